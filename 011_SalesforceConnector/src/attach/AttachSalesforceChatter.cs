@@ -1,0 +1,40 @@
+using System;
+
+using RenveRix.common;
+
+using SalesforceConnector.interfaces;
+
+using JalreTix;
+
+namespace SalesforceConnector.attach
+{
+    public class AttachSalesforceChatter : IAttach
+    {
+        /// <summary>
+        /// Added method as part of implementing IAttach interface
+        /// </summary>
+        public bool Attach(string crmXmlPath, SFAttachmentData data, ISalesforceCore core, ref Consts.ReturnCode rc, ref string errMsg)
+        {
+            bool isAttachment = false;
+            try
+            {
+                bool ret = core.AttachFileToSalesforceChatter(data.FilePath, data.FieldDestination, data.BaseObjectId, data.GenerateNewFileName, data.ProjectName, isAttachment, ref rc, ref errMsg);                
+                if (ret)
+                {
+                    ElterixLogger.Instance.DefaultLogger.WriteInfo("File " + data.FilePath + " attached to Salesforce successfully");
+                }
+                else
+                {
+                    ElterixLogger.Instance.DefaultLogger.WriteError("Failed to attach file " + data.FilePath + " to Salesforce. RC: " + rc);
+                }
+                return ret;
+            }
+            catch (Exception e)
+            {
+                ElterixLogger.Instance.DefaultLogger.WriteError(e);
+                rc = Consts.ReturnCode.InvalidData;
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.ComponentModel.Design;
+using System.Security.Permissions;
+using nsoftware.IPWorksSSH;
+using nsoftware.core;
+
+namespace nsoftware.IPWorksSSH {
+  public sealed class DirEntryList : IList<DirEntry>, IList {
+
+    private IList m_List = null;
+    private bool readOnly = false;
+
+    internal DirEntryList(IList list, bool readOnly) {
+      this.m_List = list;
+      this.readOnly = readOnly;
+    }
+
+
+    #region IList Members
+
+    public void Add(DirEntry value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.Add(UnwrapHelper(value));
+    }
+
+
+    public bool Contains(DirEntry value) {
+      return m_List.Contains(UnwrapHelper(value));
+    }
+
+    public int IndexOf(DirEntry value) {
+      return m_List.IndexOf(UnwrapHelper(value));
+    }
+
+    public void Insert(int index, DirEntry value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.Insert(index, UnwrapHelper(value));
+    }
+
+    public bool Remove(DirEntry value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      bool b = m_List.Contains(value);
+      m_List.Remove(UnwrapHelper(value));
+      return b;
+    }
+
+
+    public void CopyTo(DirEntry[] array, int index) {
+      System.Collections.IEnumerator en = this.GetEnumerator();
+      while (en.MoveNext() && index < array.Length)
+        array.SetValue(WrapHelper(en.Current), index++);
+    }
+
+    public IEnumerator<DirEntry> GetEnumerator() {
+      return new DirEntryEnumerator(m_List.GetEnumerator(), Wrap);
+    }
+
+    #endregion
+
+    #region IList Members
+
+    public int Add(object value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      return m_List.Add(UnwrapHelper(value));
+    }
+
+    public bool Contains(object value) {
+      return m_List.Contains(UnwrapHelper(value));
+    }
+
+    public int IndexOf(object value) {
+      return m_List.IndexOf(UnwrapHelper(value));
+    }
+
+    public void Insert(int index, object value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.Insert(index, UnwrapHelper(value));
+    }
+
+    object IList.this[int index] {
+      get {
+        return WrapHelper(m_List[index]);
+      }
+      set {
+        if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+        m_List[index] = UnwrapHelper(value);
+      }
+    }
+
+    public void Remove(object value) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.Remove(UnwrapHelper(value));
+    }
+
+
+    public void CopyTo(Array array, int index) {
+      System.Collections.IEnumerator en = m_List.GetEnumerator();
+      while (en.MoveNext() && index < array.Length)
+        array.SetValue(WrapHelper(en.Current), index++);
+    }
+
+
+    static object Wrap(object o) {
+      if (o is DirEntry) return o;
+      else return new DirEntry((iph80cb)o);
+    }
+
+    static object Unwrap(object o) {
+      if (o is iph80cb) return o;
+      else return ((DirEntry)o).Unwrap();
+    }
+
+    private object WrapHelper(object o) {
+      return o == null ? null : Wrap(o);
+    }
+
+    private object UnwrapHelper(object o) {
+      return o == null ? null : Unwrap(o);
+    }
+
+
+    public int Count {
+      get {
+        return m_List.Count;
+      }
+    }
+
+    public bool IsSynchronized {
+      get {
+        return m_List.IsSynchronized;
+      }
+    }
+
+    public object SyncRoot {
+      get {
+        return m_List.SyncRoot;
+      }
+    }
+
+    #endregion
+
+    #region ICollection<DirEntry> Members
+
+    public void AddRange(DirEntryList coll) {
+      foreach (DirEntry item in coll)
+        this.Add((DirEntry)item.Clone());
+    }
+
+    public void Clear() {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.Clear();
+    }
+
+    public bool IsFixedSize {
+      get {
+        return m_List.IsFixedSize;
+      }
+    }
+
+    public bool IsReadOnly {
+      get {
+        return this.readOnly;
+      }
+    }
+
+    #endregion
+
+    #region IList<DirEntry> Members
+
+
+    public void RemoveAt(int index) {
+      if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+      m_List.RemoveAt(index);
+    }
+
+    public DirEntry this[int index] {
+      get {
+        return (DirEntry)WrapHelper(m_List[index]);
+      }
+      set {
+        if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
+        m_List[index] = UnwrapHelper(value);
+      }
+    }
+
+    #endregion
+
+    #region IEnumerable Members
+
+    IEnumerator IEnumerable.GetEnumerator() {
+      return new iph80cf(m_List.GetEnumerator(), Wrap);
+    }
+
+    #endregion
+  }
+
+  public class DirEntryEnumerator : IEnumerator<DirEntry> {
+
+    private iph80aq Wrap;
+
+    private IEnumerator m_Enumerator = null;
+
+    internal DirEntryEnumerator(IEnumerator enumerator, iph80aq wrap) {
+      this.m_Enumerator = enumerator;
+      this.Wrap = wrap;
+    }
+
+    protected object WrapHelper(object o) {
+      return o == null ? null : Wrap(o);
+    }
+
+    #region IEnumerator<DirEntry> Members
+
+    public DirEntry Current {
+      get {
+        return (DirEntry)WrapHelper(m_Enumerator.Current);
+      }
+    }
+
+    #endregion
+
+    #region IEnumerator Members
+
+    object IEnumerator.Current {
+      get {
+        return WrapHelper(m_Enumerator.Current);
+      }
+    }
+
+    public bool MoveNext() {
+      return m_Enumerator.MoveNext();
+    }
+
+    public void Reset() {
+      m_Enumerator.Reset();
+    }
+
+    #endregion
+
+    #region IDisposable Members
+
+    public void Dispose() {
+      m_Enumerator = null;
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,94 @@
+namespace ObreLia
+{
+    /// <summary>
+    /// Immutable choices made in the dialog, exposed as flags.
+    /// </summary>
+    public class GuiSettings
+    {
+        public enum fileSelectedOptions
+        {
+            PROJECT_FILE,
+            DISCOVERY_FILE,
+            BOTH,
+            NONE
+        }
+
+        public enum SendfileOptions
+        {
+            EMAIL_OPTION,
+            FTP_OPTION
+        }
+
+        private string m_subject;
+        private string m_desc;
+        private fileSelectedOptions m_fileSelected;
+        private SendfileOptions m_sendOption;
+        public GuiSettings(string subject, string desc,
+            fileSelectedOptions fileSelected, SendfileOptions sendOption)
+        {
+            m_subject = subject;
+            m_desc = desc;
+            m_fileSelected = fileSelected;
+            m_sendOption = sendOption;
+        }
+
+        public string Subject
+        {
+            get { return m_subject; }
+        }
+
+        public string Description
+        {
+            get { return m_desc; }
+        }
+
+        /// <summary>
+        /// BOTH turns on both file flags. NONE turns on neither, which makes the copy step fail.
+        /// </summary>
+        public bool ProjectFileSelected
+        {
+            get
+            {
+                if (m_fileSelected.Equals(fileSelectedOptions.PROJECT_FILE)
+                    || m_fileSelected.Equals(fileSelectedOptions.BOTH))
+                    return true;
+
+                return false;
+            }
+        }
+
+        public bool DiscoveryFileSelected
+        {
+            get
+            {
+                if (m_fileSelected.Equals(fileSelectedOptions.DISCOVERY_FILE)
+                    || m_fileSelected.Equals(fileSelectedOptions.BOTH))
+                    return true;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Exactly one of the two send flags is true, since the option has only two values.
+        /// </summary>
+        public bool SendByEmailSelected
+        {
+            get
+            {
+                if (m_sendOption.Equals(SendfileOptions.EMAIL_OPTION))
+                    return true;
+                return false;
+            }
+        }
+
+        public bool SendByFtpSelected
+        {
+            get
+            {
+                if (m_sendOption.Equals(SendfileOptions.FTP_OPTION))
+                    return true;
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Data;
+using System.Data.Common;
+
+namespace Solbetia.DX.DAL.Utils
+{
+ public class Query_GetDeviceRules:BaseQuery
+   {
+	
+
+		        private const string _sql = "SELECT DISTINCT PRODUCT_ID FROM TBL_NRE_MODEL_RULES WHERE PRODUCT_ID IN ({0})";
+
+        public Query_GetDeviceRules(DbConnection db)
+			: base(db)
+		{
+		}
+
+
+			public object ProductIds { get; set; }
+
+
+		public string SQL
+		{
+			get
+			{
+				return string.Format(_sql, ProductIds);
+			}
+		}
+
+
+		public int ExecuteNonQuery_p1()
+        {
+			return ExecuteNonQuery(SQL);
+        }
+		public object ExecuteScalar_p1()
+		{
+			return ExecuteScalar(SQL);
+		}
+		public DataTable Load_p1()
+		{
+		return Load(SQL);
+		}
+		public DataSet LoadDS_p1()
+		{
+		return	LoadDS(SQL);
+		}
+  }
+}

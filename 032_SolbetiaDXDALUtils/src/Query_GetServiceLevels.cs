@@ -1,0 +1,54 @@
+using System.Data;
+using System.Data.Common;
+
+using ZenraFen;
+using ZenraFen.Diagnostics;
+
+namespace Solbetia.DX.DAL.Utils
+{
+	public class Query_GetServiceLevels : BaseQuery
+	{
+
+		#region Privates
+        private const string _sql =
+        @"SELECT DISTINCT SERVICES.SERVICETYPE FROM SERVICES INNER JOIN RELATIONS ON SERVICES.SERVICEID = RELATIONS.SERVICEID INNER JOIN PRODUCTS ON RELATIONS.PRODUCTID = PRODUCTS.PRODUCTID WHERE PRODUCTNAME = UPPER(@CATALOGNUM) ";
+
+        object _catalogNum = System.DBNull.Value;
+		#endregion
+
+		#region Constructors
+		public Query_GetServiceLevels(DbConnection db) : base(db, null)
+		{
+		}
+		#endregion
+
+		#region Properties
+		public object CatalogNum { get{return _catalogNum;} set{_catalogNum = value;} }
+
+		public string SQL{get{return _sql;}}
+		#endregion
+
+		#region Methods
+		public int ExecuteNonQuery_p1( )
+		{
+			return ExecuteNonQuery(SQL);
+		}
+
+		public object ExecuteScalar_p1( )
+		{
+			return ExecuteScalar(SQL);
+		}
+
+		public DataTable Load_p1()
+		{
+			return Load(SQL);
+		}
+
+		public DataSet LoadDS_p1()
+		{
+			return LoadDS(SQL);
+		}
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+namespace NnetGEventSink
+{
+    public class DxNetActionTbl : IDxNetActionTbl
+    {
+        /// <summary>
+        /// Native field pointer shared with the creating AdvisorField, not owned here.
+        /// </summary>
+        private unsafe GField* m_pSource;
+
+        public unsafe DxNetActionTbl(GField* pSource)
+        {
+            m_pSource = pSource;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace BeldeTia.OAGI4
+{
+    ///<remarks/>
+    [GeneratedCode("System.Xml", "4.6.1064.2")]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.openapplications.org/oagis/10")]
+    [XmlInclude(typeof(OpenMeasureType))]
+    [DataContract(Name = "MeasureType", Namespace = "http://www.openapplications.org/oagis/10")]
+    public partial class MeasureType : MeasureType_671290
+    {
+    }
+}

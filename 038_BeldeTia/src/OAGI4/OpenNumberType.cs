@@ -1,0 +1,53 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace BeldeTia.OAGI4
+{
+    ///<remarks/>
+    [GeneratedCode("System.Xml", "4.6.1064.2")]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.openapplications.org/oagis/10")]
+    [DataContract(Name = "OpenNumberType", Namespace = "http://www.openapplications.org/oagis/10")]
+    public partial class OpenNumberType
+    {
+        private string _typeCode;
+
+        private decimal _value;
+
+        ///<remarks/>
+        [XmlAttribute(DataType = "token")]
+        [DataMember]
+        public string typeCode
+        {
+            get
+            {
+                return this._typeCode;
+            }
+            set
+            {
+                this._typeCode = value;
+            }
+        }
+
+        ///<remarks/>
+        [XmlText]
+        [DataMember]
+        public decimal Value
+        {
+            get
+            {
+                return this._value;
+            }
+            set
+            {
+                this._value = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace BeldeTia.OAGI4
+{
+    ///<remarks/>
+    [GeneratedCode("System.Xml", "4.6.1064.2")]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.openapplications.org/oagis/10")]
+    [XmlRoot("ConfiguredQuantity", Namespace = "http://www.openapplications.org/oagis/10", IsNullable = false)]
+    [XmlInclude(typeof(OpenQuantityType))]
+    [DataContract(Name = "QuantityType", Namespace = "http://www.openapplications.org/oagis/10")]
+    public partial class QuantityType : QuantityType_201330
+    {
+    }
+}

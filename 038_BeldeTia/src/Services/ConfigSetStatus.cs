@@ -1,0 +1,15 @@
+using Microsoft.Web.Administration;
+
+namespace BeldeTia.Services
+{
+    /// <summary>
+    /// Outcome of checking a configuration set; UNKNOWN is the default value.
+    /// </summary>
+    public enum ConfigSetStatus
+    {
+        UNKNOWN,
+        VALID,
+        INVALID,
+        UNVERIFIED
+    }
+}

@@ -1,0 +1,13 @@
+namespace CSAWrapper
+{
+    /// <summary>
+    /// Holds no state or behaviour.
+    /// </summary>
+    public class Class1
+    {
+        public Class1()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using RenveRix.common;
+
+namespace QuaraVo.ui
+{
+    /// <summary>
+    /// Delegates for marshalling progress form updates onto its UI thread.
+    /// </summary>
+    internal delegate void FormProgressShowCancelMessageDelegate();
+    internal delegate void FormProgressShowFailedMessageDelegate(string caption, string message);
+    /// <summary>
+    /// State defaults to the PB value when omitted.
+    /// </summary>
+    internal delegate void FormProgressUpdateProgressDelegate(string message, RenveRix.common.SyncProgressState state = RenveRix.common.SyncProgressState.PB);
+}

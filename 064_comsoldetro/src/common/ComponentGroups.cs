@@ -1,0 +1,95 @@
+using System.Runtime.CompilerServices;
+using com.soldetro.graph;
+using com.soldetro.util;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using java.io;
+using java.lang;
+using java.util;
+using java.util.function;
+using java.util.stream;
+
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Holds the node-component and edge-component lists of a layout, and keeps each node's
+	/// component index in its node wrapper.
+	/// </summary>
+	[SourceFile(null)]
+	public class ComponentGroups : DescribedBase
+	{
+	    private TSDList components;
+	    private TSDList edgeComponents;
+
+	    public ComponentGroups()
+		{
+			components = new TSDList();
+			edgeComponents = new TSDList();
+		}
+
+		internal override NodeBackedObject CreateNodeWrapper(TSNode tSNode)
+		{
+			return new CounterNodeInfo(tSNode, this);
+		}
+
+		/// <summary>
+		/// Casts the wrapper to CounterNodeInfo, which only holds for wrappers made by
+		/// CreateNodeWrapper here.
+		/// </summary>
+		public virtual int GetComponentIndex(TSNode node)
+		{
+			CounterNodeInfo counterNodeInfo = (CounterNodeInfo)(object)GetWrapper(node);
+			return counterNodeInfo.OrderNumber;
+		}
+
+		internal virtual void SetComponentIndex(TSNode node, int value)
+		{
+			CounterNodeInfo counterNodeInfo = (CounterNodeInfo)(object)GetWrapper(node);
+			counterNodeInfo.OrderNumber = value;
+		}
+
+		/// <summary>
+		/// Returns the live list, so callers' changes show up in this object.
+		/// </summary>
+		public virtual List GetComponents()
+		{
+			return components;
+		}
+
+		public virtual List GetEdgeComponents()
+		{
+			return edgeComponents;
+		}
+
+		/// <summary>
+		/// Null lists are counted as zero components, so this text can be built at any time.
+		/// </summary>
+		protected internal override string GetDataName()
+		{
+			int num;
+			if (components != null)
+			{
+				num = components.size();
+			}
+			else
+			{
+				num = 0;
+			}
+			int num2;
+			if (edgeComponents != null)
+			{
+				num2 = edgeComponents.size();
+			}
+			else
+			{
+				num2 = 0;
+			}
+			return new StringBuilder().append("\tcomponent list has ").append(num).append(" components")
+				.append(TSSystem.eol)
+				.append("\tedge component list has ")
+				.append(num2)
+				.append(" components")
+				.toString();
+		}
+	}
+}

@@ -1,0 +1,1158 @@
+using System.Runtime.CompilerServices;
+using com.soldetro.graph;
+using com.soldetro.util;
+using java.util;
+
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Picks a low-weight set of edges to reverse so the graph becomes acyclic. The work happens on
+	/// copies built per component, and the results are mapped back to the original edges through
+	/// the next-edge links.
+	/// </summary>
+	public class CycleReductionSolver : EdgeNormalizer
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CycleReductionSolver() => InitializeState();
+
+		/// <summary>
+		/// Queues the endpoints of an edge that have just become chain nodes. Returns how many were
+		/// added, so the caller can grow its pending count by that amount.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private int AddDegreeTwoEndpoints(TSEdge edge, TSDList degreeTwoNodes)
+		{
+			var tSNode = edge.getSourceNode();
+			var tSNode2 = edge.getTargetNode();
+			int num = 0;
+			// A node counts as a chain node only if it has one in-edge and one out-edge and its
+			// neighbours differ. Merging a node whose in-neighbour is also its out-neighbour would
+			// produce a self-loop.
+			if (((tSNode.inDegree() == 1 && tSNode.outDegree() == 1) && ((tSNode.inEdge().getSourceNode() != tSNode.outEdge().getTargetNode()))))
+			{
+				degreeTwoNodes.add(tSNode);
+				num++;
+			}
+
+			if (((tSNode2.inDegree() == 1 && tSNode2.outDegree() == 1) && ((tSNode2.outEdge().getTargetNode() != tSNode2.inEdge().getSourceNode()))))
+			{
+				degreeTwoNodes.add(tSNode2);
+				num++;
+			}
+
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReduceGraph(PrinoVan graph)
+		{
+			// Reductions run only when at least one processing step is enabled. With none enabled,
+			// the graph goes straight to cycle breaking.
+			var options = (ProcessingOptions)GetOwner();
+			if (options.CountEnabledSteps() > 0)
+			{
+				graph = ApplyReductions(graph);
+			}
+
+			BreakCycles(graph);
+			if (options.CountEnabledSteps() > 0)
+			{
+				// Every reduction pushed on the action stack has to be undone here. Otherwise the
+				// reversal flags stay on merged edges that are not part of the graph being mapped
+				// back.
+				RestoreReductions(graph);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void PrintGraph(PrinoVan graph, int operation)
+		{
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				var state = (NetworkState)GetContext();
+				TSSystem.println("Graph after operation number " + operation, 3);
+				var iterator = graph.nodes().iterator();
+				while (iterator.hasNext())
+				{
+					var tSNode = (TSNode)iterator.next();
+					TSSystem.println("node: " + state.GetLinkedNode(tSNode).getName(), 3);
+				}
+
+				var iterator2 = graph.edges().iterator();
+				while (iterator2.hasNext())
+				{
+					var tSEdge = (TSEdge)iterator2.next();
+					TSSystem.println("edge: " + state.GetLinkedNode(tSEdge.getSourceNode()).getName() + ", " + state.GetLinkedNode(tSEdge.getTargetNode()).getName(), 3);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private int CountForwardEdges(PrinoVan graph, AcyclicSortData sortData)
+		{
+			int num = 0;
+			var iterator = graph.edges().iterator();
+			while (iterator.hasNext())
+			{
+				var tSEdge = (TSEdge)iterator.next();
+				// Counts edges that go from a lower sort position to a higher one. These are the
+				// edges kept as they are; the rest get reversed.
+				if (sortData.GetSortOrder(tSEdge.getSourceNode()) < sortData.GetSortOrder(tSEdge.getTargetNode()))
+				{
+					num++;
+				}
+			}
+
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreAction(PrinoVan graph, NetworkAction action)
+		{
+			if (action.GetKind() == 1)
+			{
+				TSSystem.println("restore multi edges:", 3);
+				RestoreMultiEdges(graph, action);
+			}
+			else if (action.GetKind() == 2)
+			{
+				TSSystem.println("restore opposite edges:", 3);
+				RestoreOppositeEdges(graph, action);
+			}
+			else if (action.GetKind() == 3)
+			{
+				TSSystem.println("restore degree two nodes:", 3);
+				RestoreDegreeTwoNode(graph, action);
+			}
+		}
+
+		/// <summary>
+		/// Collects the initial candidates for parallel-edge merging, opposite-pair cancelling and
+		/// chain-node removal.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void FindReductions(PrinoVan graph, TSDList multiEdges, TSDList oppositeEdges, TSDList degreeTwoNodes)
+		{
+			var state = (NetworkState)GetContext();
+			var iterator = graph.edges().iterator();
+			TSEdge tSEdge;
+			while (iterator.hasNext())
+			{
+				tSEdge = (TSEdge)iterator.next();
+				// The touched flag keeps each group of parallel edges listed once. Its other
+				// members are marked here, so only the first edge of the group is added.
+				if (!state.IsTouched(tSEdge))
+				{
+					TSNode sourceNode = tSEdge.getSourceNode();
+					TSNode targetNode = tSEdge.getTargetNode();
+					var iterator2 = sourceNode.outEdges().iterator();
+					int num = 0;
+					while (iterator2.hasNext())
+					{
+						var tSEdge2 = (TSEdge)iterator2.next();
+						if (tSEdge2 != tSEdge && tSEdge2.getTargetNode() == targetNode)
+						{
+							state.SetTouched(tSEdge2, true);
+							num = 1;
+						}
+					}
+
+					if (num != 0)
+					{
+						multiEdges.add(tSEdge);
+					}
+				}
+			}
+
+			// Touched flags are cleared between the two passes, so parallel-edge marks do not hide
+			// opposite pairs.
+			iterator = graph.edges().iterator();
+			while (iterator.hasNext())
+			{
+				tSEdge = (TSEdge)iterator.next();
+				state.SetTouched(tSEdge, false);
+			}
+
+			iterator = graph.edges().iterator();
+			while (iterator.hasNext())
+			{
+				tSEdge = (TSEdge)iterator.next();
+				if (!state.IsTouched(tSEdge))
+				{
+					var iterator3 = tSEdge.getTargetNode().outEdges().iterator();
+					int num2 = 0;
+					while (iterator3.hasNext())
+					{
+						var tSEdge3 = (TSEdge)iterator3.next();
+						// Marking the opposite edge stops the pair from being listed twice, once
+						// from each direction.
+						if (tSEdge3.getTargetNode() == tSEdge.getSourceNode())
+						{
+							num2 = 1;
+							state.SetTouched(tSEdge3, true);
+						}
+					}
+
+					if (num2 != 0)
+					{
+						oppositeEdges.add(tSEdge);
+					}
+				}
+			}
+
+			var iterator4 = graph.nodes().iterator();
+			while (true)
+			{
+				if (!iterator4.hasNext())
+				{
+					break;
+				}
+
+				var tSNode = (TSNode)iterator4.next();
+				if (tSNode.inDegree() == 1 && tSNode.outDegree() == 1 && tSNode.inEdge().getSourceNode() != tSNode.outEdge().getTargetNode())
+				{
+					degreeTwoNodes.add(tSNode);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReduceDegreeTwoNode(TSNode node)
+		{
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				TSSystem.println("degree two node reduction: " + node.getName(), 3);
+			}
+
+			var state = (NetworkState)GetContext();
+			var action = new NetworkAction();
+			var tSDList = action.GetEdges();
+			var tSEdge = node.inEdge();
+			var tSEdge2 = node.outEdge();
+			tSDList.add(tSEdge);
+			tSDList.add(tSEdge2);
+			var ownerGraph = node.getOwnerGraph();
+			int num = state.GetWeight(tSEdge);
+			int num2 = state.GetWeight(tSEdge2);
+			// The merged edge gets the smaller weight of the two. Breaking the chain anywhere
+			// costs only the cheaper link; for weights 3 and 5 it gets 3.
+			int weight = num2;
+			if (num < num2)
+			{
+				weight = num;
+			}
+
+			// Removing the node also removes its two edges. They are kept in the action so that
+			// restoring can put them back.
+			ownerGraph.remove(node);
+			var sourceNode = tSEdge.getSourceNode();
+			var targetNode = tSEdge2.getTargetNode();
+			var tSEdge3 = ownerGraph.addEdge(sourceNode, targetNode);
+			state.SetWeight(tSEdge3, weight);
+			action.SetNode(node);
+			action.SetEdge(tSEdge3);
+			action.SetKind(3);
+			state.PushAction(action);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplyNextReduction(TSDList multiEdges, TSDList oppositeEdges, TSDList degreeTwoNodes)
+		{
+			// Reductions run in a fixed order: parallel edges first, then opposite pairs, then
+			// chain nodes. One reduction is applied per call.
+			if (multiEdges.size() > 0)
+			{
+				ReduceMultiEdge((TSEdge)multiEdges.get(0));
+			}
+			else if (oppositeEdges.size() > 0)
+			{
+				ReduceOppositeEdge((TSEdge)oppositeEdges.get(0));
+			}
+			else if (degreeTwoNodes.size() > 0)
+			{
+				ReduceDegreeTwoNode((TSNode)degreeTwoNodes.get(0));
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private PrinoVan BuildSubgraph(List edges)
+		{
+			var state = (NetworkState)GetContext();
+			var iterator = edges.iterator();
+			PrinoVan prinoVan = null;
+			// An empty list gives a null graph. The loop below then does nothing, because it never
+			// reaches addNode.
+			if (edges.size() > 0)
+			{
+				prinoVan = new PrinoVan();
+				state.GetEntries().add(prinoVan);
+			}
+
+			while (iterator.hasNext())
+			{
+				var tSEdge = (TSEdge)iterator.next();
+				var sourceNode = tSEdge.getSourceNode();
+				var targetNode = tSEdge.getTargetNode();
+				// The replacement-node map makes each original node get exactly one copy, even
+				// when many edges share it.
+				if (state.GetReplacementNode(sourceNode) == null)
+				{
+					var tSNode = prinoVan.addNode();
+					if (TSSystem.isDebugLevelOn(3))
+					{
+						tSNode.setName(sourceNode.getName());
+					}
+
+					state.SetLinkedNode(tSNode, sourceNode);
+					state.SetReplacementNode(sourceNode, tSNode);
+				}
+
+				if (state.GetReplacementNode(targetNode) == null)
+				{
+					var tSNode = prinoVan.addNode();
+					if (TSSystem.isDebugLevelOn(3))
+					{
+						tSNode.setName(targetNode.getName());
+					}
+
+					state.SetLinkedNode(tSNode, targetNode);
+					state.SetReplacementNode(targetNode, tSNode);
+				}
+
+				var tSEdge2 = prinoVan.addEdge(state.GetReplacementNode(sourceNode), state.GetReplacementNode(targetNode));
+				// These links in both directions let TransferReversals copy reversal flags back to
+				// the original edges.
+				state.SetNextEdge(tSEdge2, tSEdge);
+				state.SetReversedEdge(tSEdge, tSEdge2);
+			}
+
+			return prinoVan;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private PrinoVan ApplyReductions(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			var tSDList = new TSDList();
+			var tSDList2 = new TSDList();
+			var tSDList3 = new TSDList();
+			FindReductions(graph, tSDList, tSDList2, tSDList3);
+			// The pending count is the total size of the three lists. Each reduction uses up one
+			// candidate and may create new ones, which UpdateReductionLists reports.
+			int num = ((tSDList.size() + tSDList2.size()) + tSDList3.size());
+			int num2 = 0;
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				PrintGraph(graph, num2);
+			}
+
+			while (true)
+			{
+				if (num <= 0)
+				{
+					break;
+				}
+
+				// The changed flag makes BreakCycles use recursion rather than the topological
+				// heuristic on the reduced graph.
+				state.SetChanged(true);
+				ApplyNextReduction(tSDList, tSDList2, tSDList3);
+				if (TSSystem.isDebugLevelOn(3))
+				{
+					num2++;
+					PrintGraph(graph, num2);
+				}
+
+				num--;
+				num += UpdateReductionLists(tSDList, tSDList2, tSDList3);
+			}
+
+			return graph;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreMultiEdges(PrinoVan graph, NetworkAction action)
+		{
+			var state = (NetworkState)GetContext();
+			var tSEdge = action.GetEdge();
+			bool flag = state.IsReversed(tSEdge);
+			var tSDList = action.GetEdges();
+			var iterator = tSDList.iterator();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				var tSEdge2 = (TSEdge)iterator.next();
+				// If the merged edge was reversed, every parallel edge it stood for is reversed as
+				// well, since they all share the same direction.
+				if (flag)
+				{
+					var sourceNode = tSEdge2.getSourceNode();
+					tSEdge2.setSourceNode(tSEdge2.getTargetNode());
+					tSEdge2.setTargetNode(sourceNode);
+					state.SetReversed(tSEdge2, true);
+				}
+
+				graph.insert(tSEdge2);
+			}
+
+			graph.discard(tSEdge);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private int UpdateReductionLists(TSDList multiEdges, TSDList oppositeEdges, TSDList degreeTwoNodes)
+		{
+			var state = (NetworkState)GetContext();
+			var action = state.PeekAction();
+			int num = 0;
+			if (action.GetKind() == 1)
+			{
+				multiEdges.remove(0);
+				var tSDList = action.GetEdges();
+				var iterator = tSDList.iterator();
+				int num2 = 0;
+				while (true)
+				{
+					if (!iterator.hasNext())
+					{
+						break;
+					}
+
+					var item = (TSEdge)iterator.next();
+					if (oppositeEdges.remove(item))
+					{
+						// An edge merged away can no longer be an opposite candidate. If any such
+						// edge was dropped, the merged edge takes its place.
+						num += -1;
+						num2++;
+					}
+				}
+
+				if (num2 > 0)
+				{
+					oppositeEdges.add(action.GetEdge());
+					num++;
+				}
+
+				num += AddDegreeTwoEndpoints(action.GetEdge(), degreeTwoNodes);
+			}
+			else if (action.GetKind() == 2)
+			{
+				oppositeEdges.remove(0);
+				var iterator2 = action.GetEdges().iterator();
+				TSEdge tSEdge = null;
+				while (true)
+				{
+					if (!iterator2.hasNext())
+					{
+						break;
+					}
+
+					tSEdge = (TSEdge)iterator2.next();
+					if (multiEdges.remove(tSEdge))
+					{
+						num += -1;
+					}
+				}
+
+				num += AddDegreeTwoEndpoints(tSEdge, degreeTwoNodes);
+			}
+			else if (action.GetKind() == 3)
+			{
+				degreeTwoNodes.remove(0);
+				var tSEdge = action.GetEdge();
+				var sourceNode = tSEdge.getSourceNode();
+				var targetNode = tSEdge.getTargetNode();
+				var iterator2 = sourceNode.outEdges().iterator();
+				int num2 = 0;
+				TSEdge tSEdge2 = null;
+				TSEdge tSEdge3;
+				while (true)
+				{
+					// Stops after two matches. One other parallel edge is enough to make the new
+					// edge a multi-edge candidate.
+					if (!iterator2.hasNext() || num2 >= 2)
+					{
+						break;
+					}
+
+					tSEdge3 = (TSEdge)iterator2.next();
+					if (tSEdge3 != tSEdge && tSEdge3.getSourceNode() == sourceNode && tSEdge3.getTargetNode() == targetNode)
+					{
+						num2++;
+					}
+				}
+
+				iterator2 = sourceNode.inEdges().iterator();
+				while (true)
+				{
+					if (!iterator2.hasNext() || tSEdge2 != null)
+					{
+						break;
+					}
+
+					tSEdge3 = (TSEdge)iterator2.next();
+					if (tSEdge3.getTargetNode() == sourceNode && tSEdge3.getSourceNode() == targetNode)
+					{
+						tSEdge2 = tSEdge3;
+					}
+				}
+
+				if (num2 == 1)
+				{
+					multiEdges.add(tSEdge);
+					num++;
+				}
+
+				// An edge that is both parallel and opposite is listed only as a multi-edge
+				// candidate. Multi-edges are reduced first.
+				if (num2 == 0 && tSEdge2 != null)
+				{
+					oppositeEdges.add(tSEdge);
+					num++;
+				}
+
+				// The endpoints are removed first and then re-checked, because their degrees
+				// changed when the chain node was merged.
+				if (degreeTwoNodes.remove(sourceNode))
+				{
+					num += -1;
+				}
+
+				if (degreeTwoNodes.remove(targetNode))
+				{
+					num += -1;
+				}
+
+				num += AddDegreeTwoEndpoints(tSEdge, degreeTwoNodes);
+			}
+
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReduceMultiEdge(TSEdge edge)
+		{
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				TSSystem.println("multi edge reduction: " + edge.getSourceNode().getName() + ", " + edge.getTargetNode().getName(), 3);
+			}
+
+			var state = (NetworkState)GetContext();
+			var action = new NetworkAction();
+			var sourceNode = edge.getSourceNode();
+			var targetNode = edge.getTargetNode();
+			var iterator = sourceNode.outEdges().iterator();
+			int num = 0;
+			var tSDList = action.GetEdges();
+			var ownerGraph = edge.getOwnerGraph();
+			TSEdge tSEdge;
+			while (iterator.hasNext())
+			{
+				tSEdge = (TSEdge)iterator.next();
+				if (tSEdge.getTargetNode() == targetNode)
+				{
+					tSDList.add(tSEdge);
+					// The merged edge's weight is the sum of the parallel weights. Reversing it
+					// costs reversing all of them; weights 2 and 4 give 6.
+					num += state.GetWeight(tSEdge);
+				}
+			}
+
+			// Edges are removed in a second pass so that outEdges is not changed while it is being
+			// iterated.
+			iterator = tSDList.iterator();
+			while (iterator.hasNext())
+			{
+				tSEdge = (TSEdge)iterator.next();
+				ownerGraph.remove(tSEdge);
+			}
+
+			var tSEdge2 = ownerGraph.addEdge(sourceNode, targetNode);
+			state.SetWeight(tSEdge2, num);
+			action.SetKind(1);
+			action.SetEdge(tSEdge2);
+			state.PushAction(action);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void BreakCycles(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			if (!state.IsChanged())
+			{
+				ReverseByTopologicalOrder(graph);
+			}
+			else
+			{
+				ReverseByRecursion(graph);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreOppositeEdges(PrinoVan graph, NetworkAction action)
+		{
+			var state = (NetworkState)GetContext();
+			var tSDList = action.GetEdges();
+			var tSEdge = (TSEdge)tSDList.get(0);
+			var tSEdge2 = (TSEdge)tSDList.get(1);
+			var tSEdge3 = action.GetEdge();
+			var sourceNode = tSEdge.getSourceNode();
+			var targetNode = tSEdge.getTargetNode();
+			TSNode tSNode;
+			TSEdge tSEdge4;
+			// The pair is ordered so that tSEdge is the lighter edge and sourceNode/targetNode are
+			// its endpoints.
+			if (state.GetWeight(tSEdge2) < state.GetWeight(tSEdge))
+			{
+				tSNode = sourceNode;
+				sourceNode = targetNode;
+				targetNode = tSNode;
+				tSEdge4 = tSEdge2;
+				tSEdge2 = tSEdge;
+				tSEdge = tSEdge4;
+			}
+
+			// If the weights were equal, the pair cancelled and no residual edge exists to
+			// discard.
+			if (tSEdge3 != null)
+			{
+				graph.discard(tSEdge3);
+			}
+
+			var pathSearch = new ShortestPathAlgorithm();
+			var searchState = new UndirectedSearchState(graph);
+			var searchResult = new SearchResult();
+			pathSearch.SetOwner(searchState);
+			pathSearch.SetParentOwner(searchResult);
+			searchState.SetUndirected(false);
+			searchState.SetStartNode(sourceNode);
+			searchState.SetFinishNode(targetNode);
+			int num = pathSearch.Run();
+			searchState.Clear();
+			if (num != 0)
+			{
+				((DisconnectedGraphData)state).SetReturnCode(99);
+				if (TSSystem.isDebugLevelOn(1))
+				{
+					TSSystem.println("Error in path exists alg. Return code = " + num, 1);
+				}
+			}
+
+			// If no path runs from the lighter edge's source to its target without it, reversing
+			// the lighter edge cannot form a cycle, so the cheaper edge is reversed. Otherwise the
+			// heavier edge is reversed.
+			if (!searchResult.IsFound())
+			{
+				tSNode = tSEdge.getSourceNode();
+				tSEdge.setSourceNode(tSEdge.getTargetNode());
+				tSEdge.setTargetNode(tSNode);
+				state.SetReversed(tSEdge, true);
+			}
+			else
+			{
+				tSNode = tSEdge2.getSourceNode();
+				tSEdge2.setSourceNode(tSEdge2.getTargetNode());
+				tSEdge2.setTargetNode(tSNode);
+				state.SetReversed(tSEdge2, true);
+			}
+
+			searchResult.Clear();
+			graph.insert(tSEdge);
+			graph.insert(tSEdge2);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReduceOppositeEdge(TSEdge edge)
+		{
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				TSSystem.println("opposite edge reduction: " + edge.getSourceNode().getName() + ", " + edge.getTargetNode().getName(), 3);
+			}
+
+			var state = (NetworkState)GetContext();
+			var action = new NetworkAction();
+			var ownerGraph = edge.getOwnerGraph();
+			var tSEdge = EdgeNormalizer.FindEdge(edge.getTargetNode(), edge.getSourceNode());
+			int num = state.GetWeight(edge);
+			int num2 = state.GetWeight(tSEdge);
+			var tSDList = action.GetEdges();
+			tSDList.add(edge);
+			tSDList.add(tSEdge);
+			var sourceNode = edge.getSourceNode();
+			var targetNode = edge.getTargetNode();
+			TSEdge tSEdge2;
+			// Equal weights cancel completely and no residual edge is added. Otherwise the
+			// residual edge points the heavier way with the weight difference; weights 2 and 5
+			// give 3 in the heavier direction.
+			if (num < num2)
+			{
+				tSEdge2 = ownerGraph.addEdge(targetNode, sourceNode);
+				state.SetWeight(tSEdge2, num2 - num);
+				action.SetEdge(tSEdge2);
+			}
+			else if (num > num2)
+			{
+				tSEdge2 = ownerGraph.addEdge(sourceNode, targetNode);
+				state.SetWeight(tSEdge2, num - num2);
+				action.SetEdge(tSEdge2);
+			}
+
+			ownerGraph.remove(edge);
+			ownerGraph.remove(tSEdge);
+			action.SetKind(2);
+			state.PushAction(action);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReverseByTopologicalOrder(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			var sorter = new TopologicalSorter();
+			var edgeValues = new EdgeValueStore(graph);
+			var sortData = new AcyclicSortData();
+			sorter.SetSuppressed(true);
+			sorter.SetOwner(edgeValues);
+			sorter.SetParentOwner(sortData);
+			var iterator = graph.edges().iterator();
+			TSEdge item;
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				item = (TSEdge)iterator.next();
+				edgeValues.SetEdgeValue2(item, state.GetWeight(item));
+			}
+
+			int num = sorter.Run();
+			if (num != 0)
+			{
+				((DisconnectedGraphData)state).SetReturnCode(99);
+				if (TSSystem.isDebugLevelOn(1))
+				{
+					TSSystem.println("Error in topological heuristic alg. Return code = " + num, 1);
+				}
+			}
+
+			edgeValues.Clear();
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				TSSystem.println("out degree first: " + CountForwardEdges(graph, sortData) + " edges", 3);
+			}
+
+			iterator = graph.edges().iterator();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					sortData.Clear();
+					return;
+				}
+
+				var tSEdge = (TSEdge)iterator.next();
+				// Edges that run against the sort order are reversed, which makes the graph follow
+				// the order.
+				if (sortData.GetSortOrder(tSEdge.getSourceNode()) > sortData.GetSortOrder(tSEdge.getTargetNode()))
+				{
+					state.SetReversed(tSEdge, true);
+					var sourceNode = tSEdge.getSourceNode();
+					var targetNode = tSEdge.getTargetNode();
+					var tSNode = sourceNode;
+					tSEdge.setSourceNode(targetNode);
+					tSEdge.setTargetNode(tSNode);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreDegreeTwoNode(PrinoVan graph, NetworkAction action)
+		{
+			var state = (NetworkState)GetContext();
+			var tSEdge = action.GetEdge();
+			bool flag = state.IsReversed(tSEdge);
+			var tSNode = action.GetNode();
+			var tSDList = action.GetEdges();
+			var tSEdge2 = (TSEdge)tSDList.get(0);
+			var tSEdge3 = (TSEdge)tSDList.get(1);
+			// A reversed merged edge needs only one of the two chain edges reversed to break the
+			// same cycles. The lighter one is chosen.
+			if (flag)
+			{
+				TSNode tSNode2;
+				if (state.GetWeight(tSEdge2) < state.GetWeight(tSEdge3))
+				{
+					tSNode2 = tSEdge2.getSourceNode();
+					tSEdge2.setSourceNode(tSEdge2.getTargetNode());
+					tSEdge2.setTargetNode(tSNode2);
+					state.SetReversed(tSEdge2, true);
+				}
+				else
+				{
+					tSNode2 = tSEdge3.getSourceNode();
+					tSEdge3.setSourceNode(tSEdge3.getTargetNode());
+					tSEdge3.setTargetNode(tSNode2);
+					state.SetReversed(tSEdge3, true);
+				}
+			}
+
+			graph.insert(tSNode);
+			graph.discard(tSEdge);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReverseByRecursion(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			var options = (ProcessingOptions)GetOwner();
+			// The reduced graph is solved by a nested solver with the same step count. The edges
+			// it reports as backward are reversed here.
+			var solver = new CycleReductionSolver();
+			var subOptions = new ProcessingOptions(graph);
+			var edgeLists = new EdgeLists();
+			solver.SetSuppressed(true);
+			solver.SetOwner(subOptions);
+			solver.SetParentOwner(edgeLists);
+			subOptions.SetLevel3(options.CountEnabledSteps());
+			int num = solver.Run();
+			subOptions.Clear();
+			if (num != 0)
+			{
+				((DisconnectedGraphData)state).SetReturnCode(99);
+				if (TSSystem.isDebugLevelOn(1))
+				{
+					TSSystem.println("Error in recursive call. Return code = " + num, 1);
+				}
+			}
+
+			var iterator = edgeLists.GetEdges().iterator();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					edgeLists.Clear();
+					return;
+				}
+
+				var tSEdge = (TSEdge)iterator.next();
+				state.SetReversed(tSEdge, true);
+				var sourceNode = tSEdge.getSourceNode();
+				var targetNode = tSEdge.getTargetNode();
+				var tSNode = sourceNode;
+				tSEdge.setSourceNode(targetNode);
+				tSEdge.setTargetNode(tSNode);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreReductions(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			// Restore snapshots are numbered from 1000 in debug output so they are kept apart from
+			// the reduction snapshots.
+			int num = 1000;
+			if (TSSystem.isDebugLevelOn(3))
+			{
+				PrintGraph(graph, num);
+			}
+
+			while (true)
+			{
+				if (state.IsActionStackEmpty())
+				{
+					break;
+				}
+
+				var action = state.PopAction();
+				RestoreAction(graph, action);
+				if (TSSystem.isDebugLevelOn(3))
+				{
+					num++;
+					PrintGraph(graph, num);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RemoveUnnecessaryReversals(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			var tSDList = new TSDList();
+			tSDList.addAll(graph.edges());
+			var tSDList2 = state.GetOutputEdges();
+			int num = 1;
+			TSEdge tSEdge = null;
+			while (true)
+			{
+				if (num == 0)
+				{
+					break;
+				}
+
+				num = 0;
+				var iterator = tSDList.iterator();
+				int num2 = 0;
+				while (true)
+				{
+					// After a change, the next pass stops once it reaches the edge last
+					// un-reversed. Otherwise the pass runs over all edges.
+					if (!iterator.hasNext() || num2 != 0)
+					{
+						break;
+					}
+
+					var tSEdge2 = (TSEdge)iterator.next();
+					if (tSEdge2 == tSEdge)
+					{
+						num2 = 1;
+					}
+
+					if (!state.IsReversed(tSEdge2))
+					{
+						continue;
+					}
+
+					var sourceNode = tSEdge2.getSourceNode();
+					var targetNode = tSEdge2.getTargetNode();
+					// The edge is taken out while the test runs, so the test checks whether the
+					// other edges alone would make its original direction close a cycle.
+					graph.remove(tSEdge2);
+					var cycleDriver = new NewCycleDriver();
+					cycleDriver.SetSuppressed(true);
+					var endpoints = new EdgeEndpoints(graph);
+					cycleDriver.SetOwner(endpoints);
+					var cycleFlag = new CreatesCycleFlag();
+					cycleDriver.SetParentOwner(cycleFlag);
+					// The endpoints are swapped because the edge is currently reversed. The test
+					// uses its original direction.
+					endpoints.SetSourceNode(targetNode);
+					endpoints.SetTargetNode(sourceNode);
+					int num3 = cycleDriver.Run();
+					endpoints.Clear();
+					graph.insert(tSEdge2);
+					if (num3 != 0)
+					{
+						((DisconnectedGraphData)state).SetReturnCode(99);
+						TSSystem.println("error in new cycles test algorithm.", 1);
+					}
+
+					if (!cycleFlag.IsCreatesCycle())
+					{
+						if (TSSystem.isDebugLevelOn(3))
+						{
+							TSSystem.println("edge " + tSEdge2.getSourceNode().getName() + ", " + tSEdge2.getTargetNode().getName() + " not necessary", 3);
+						}
+
+						tSEdge = tSEdge2;
+						num = 1;
+						state.SetReversed(tSEdge2, false);
+						tSDList2.remove(tSEdge2);
+						var sourceNode2 = tSEdge2.getSourceNode();
+						tSEdge2.setSourceNode(tSEdge2.getTargetNode());
+						tSEdge2.setTargetNode(sourceNode2);
+					}
+
+					cycleFlag.Clear();
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void TransferReversals(PrinoVan graph)
+		{
+			var state = (NetworkState)GetContext();
+			var iterator = graph.edges().iterator();
+			var tSDList = state.GetOutputEdges();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				var tSEdge = (TSEdge)iterator.next();
+				// Reversal flags are copied onto the original edges, and reversed originals are
+				// added to the output list.
+				state.SetReversed(state.GetNextEdge(tSEdge), state.IsReversed(tSEdge));
+				if (state.IsReversed(tSEdge))
+				{
+					tSDList.add(state.GetNextEdge(tSEdge));
+				}
+			}
+		}
+
+		private void InitializeState()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReduceComponents()
+		{
+			var prinoVan = GetGraph();
+			var state = (NetworkState)GetContext();
+			var options = (ProcessingOptions)GetOwner();
+			var componentSearch = new ComponentSearchTask();
+			var graphState = new DefaultGraphState(prinoVan);
+			componentSearch.SetOwner(graphState);
+			var componentGroups = new ComponentGroups();
+			componentSearch.SetParentOwner(componentGroups);
+			int num = componentSearch.Run();
+			if (num != 0)
+			{
+				((DisconnectedGraphData)state).SetReturnCode(99);
+				TSSystem.println("Error in SCC alg. Return code = " + num, 1);
+			}
+
+			var tSDList = (TSDList)componentGroups.GetEdgeComponents();
+			var iterator = tSDList.iterator();
+			graphState.Clear();
+			componentGroups.Clear();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				var list = (List)iterator.next();
+				if (list.size() <= 0)
+				{
+					continue;
+				}
+
+				PrinoVan prinoVan2 = BuildSubgraph(list);
+				ReduceGraph(prinoVan2);
+				// Pruning of unneeded reversals only runs when more than one step is enabled.
+				if (options.CountEnabledSteps() > 1)
+				{
+					RemoveUnnecessaryReversals(prinoVan2);
+				}
+
+				TransferReversals(prinoVan2);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override int GetStatus()
+		{
+			// Status 1 means the options owner is missing and 3 means the result holder is
+			// missing. Computing needs both.
+			if (GetOwner() == null)
+			{
+				return 1;
+			}
+
+			if (GetParentOwner() == null)
+			{
+				return 3;
+			}
+
+			return 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void Prepare()
+		{
+			var edgeLists = (EdgeLists)GetParentOwner();
+			var prinoVan = edgeLists.GetGraph();
+			edgeLists.GetEdges().clear();
+			edgeLists.GetReflexiveEdges().clear();
+			if (prinoVan != null)
+			{
+				var iterator = prinoVan.edges().iterator();
+				while (iterator.hasNext())
+				{
+					var tSEdge = (TSEdge)iterator.next();
+					edgeLists.SetBackwardEdge(tSEdge, false);
+				}
+			}
+		}
+
+		protected internal override void Setup()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override int Compute()
+		{
+			var prinoVan = GetGraph();
+			var state = (NetworkState)GetContext();
+			var options = (ProcessingOptions)GetOwner();
+			// Self-loops are taken out first. No reversal can remove them, and Finish reports them
+			// separately as reflexive edges.
+			RemoveSelfLoops();
+			// With steps enabled, each strongly connected component is solved on its own. Edges
+			// between components cannot be on a cycle.
+			if (options.CountEnabledSteps() > 0)
+			{
+				ReduceComponents();
+			}
+			else
+			{
+				var tSDList = new TSDList();
+				tSDList.addAll(prinoVan.edges());
+				var graphToReduce = BuildSubgraph(tSDList);
+				ReduceGraph(graphToReduce);
+				TransferReversals(graphToReduce);
+			}
+
+			return state.GetReturnCode();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void Finish()
+		{
+			var edgeLists = (EdgeLists)GetParentOwner();
+			var state = (NetworkState)GetContext();
+			edgeLists.Initialize(state.GetGraph2());
+			var iterator = state.GetOutputEdges().iterator();
+			List edges = edgeLists.GetEdges();
+			List reflexiveEdges = edgeLists.GetReflexiveEdges();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				var tSEdge2 = (TSEdge)iterator.next();
+				// Output edges are converted to their alternate edges before being reported and
+				// marked backward.
+				edges.add(state.GetEdgeAlternate(tSEdge2));
+				edgeLists.SetBackwardEdge(state.GetEdgeAlternate(tSEdge2), true);
+			}
+
+			iterator = GetGraph().nodes().iterator();
+			while (true)
+			{
+				if (!iterator.hasNext())
+				{
+					break;
+				}
+
+				var item = (TSNode)iterator.next();
+				var iterator2 = state.GetNodeList(item).iterator();
+				while (iterator2.hasNext())
+				{
+					var item2 = (TSEdge)iterator2.next();
+					reflexiveEdges.add(state.GetEdgeAlternate(item2));
+				}
+			}
+		}
+
+		internal override void ProcessEdges()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override DisconnectedGraphData CreateContext()
+		{
+			return new NetworkState();
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using ikvm.@internal;
+using ikvm.runtime;
+
+namespace com.soldetro.common
+{
+    /// <summary>
+    /// Converts between Integer and BigDecimal; null gives null.
+    /// </summary>
+    public class IntegerBigDecimalConverter : ConverterBase2
+    {
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public IntegerBigDecimalConverter() : base()
+        {
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [global::IKVM.Attributes.ThrowsAttribute(new string[] {
+                "com.soldetro.common.ConversionException"
+            })]
+        public override object Format(object obj)
+        {
+            if (obj != null)
+            {
+                java.lang.Class inputClass = java.lang.Object.instancehelper_getClass(obj);
+                if (inputClass == ikvm.@internal.ClassLiteral<global::java.lang.Integer>.Value)
+                {
+                    return new global::java.math.BigDecimal(((global::java.lang.Integer)obj).intValue());
+                }
+                if (inputClass == ikvm.@internal.ClassLiteral<global::java.math.BigDecimal>.Value)
+                {
+                    // intValue drops the fraction and keeps only the low 32 bits, so out-of-range
+                    // values wrap around without any error, unlike the range check in
+                    // IntegerLongConverter.
+                    return new global::java.lang.Integer(((global::java.math.BigDecimal)obj).intValue());
+                }
+                string message = "Conversion is not defined for input class: ";
+                throw new InvalidInputTypeException(message, inputClass);
+            }
+            return null;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [global::IKVM.Attributes.ThrowsAttribute(new string[] {
+                "com.soldetro.common.ConversionException"
+            })]
+        public override object Format(object obj1, object obj2)
+        {
+            string message = "This converter is not customizable.";
+            throw new global::java.lang.UnsupportedOperationException(message);
+        }
+    }
+}

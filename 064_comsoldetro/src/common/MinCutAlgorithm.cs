@@ -1,0 +1,240 @@
+using com.soldetro.graph;
+using com.soldetro.util;
+using java.util;
+using IKVM.Attributes;
+using System.Runtime.CompilerServices;
+
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Minimum s-t cut. Runs max-flow on a copy of the graph, collects edges leaving the reachable
+	/// side, and maps them back to the caller's edges with their summed value.
+	/// </summary>
+	[SourceFile(null)]
+	public class MinCutAlgorithm : EdgeNormalizer
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializeNetwork(LabelledNetwork network)
+		{
+			NodeEdgeListAttributes attributes = (NodeEdgeListAttributes)GetContext();
+			FlowNodeRange range = (FlowNodeRange)GetOwner();
+			PrinoVan prinoVan = GetGraph();
+			Iterator enumerator = prinoVan.edges().iterator();
+			// Source and sink are translated to the working graph's nodes. The solver never sees
+			// the caller's nodes.
+			network.SetSourceNode(attributes.GetNodeReference(range.GetSourceNode()));
+			network.SetSinkNode(attributes.GetNodeReference(range.GetSinkNode()));
+			while (enumerator.hasNext())
+			{
+				TSEdge tSEdge = (TSEdge)enumerator.next();
+				// Capacity comes from the caller's value on the matching original edge.
+				network.SetEdgeCapacity(tSEdge, range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge)));
+			}
+		}
+
+		private void InitializeFields()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MinCutAlgorithm()
+		{
+			InitializeFields();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override int GetStatus()
+		{
+			// Codes: 0 ok, 1 no owner, 3 no result object, 12 or 13 source missing or not in the
+			// graph, 14 or 15 sink likewise, 17 some edge value is negative.
+			int num = 0;
+			AlgorithmData owner = GetOwner();
+			AlgorithmData parentOwner = GetParentOwner();
+			if (owner == null)
+			{
+				num = 1;
+			}
+			else if (parentOwner == null)
+			{
+				num = 3;
+			}
+			else if (((FlowNodeRange)owner).GetSourceNode() == null)
+			{
+				num = 12;
+			}
+			else if (((FlowNodeRange)owner).GetSourceNode().getOwnerGraph() != ((FlowNodeRange)owner).GetGraph() || !((FlowNodeRange)owner).GetSourceNode().isOwned())
+			{
+				num = 13;
+			}
+			else if (((FlowNodeRange)owner).GetSinkNode() == null)
+			{
+				num = 14;
+			}
+			else if (((FlowNodeRange)owner).GetSinkNode().getOwnerGraph() != ((FlowNodeRange)owner).GetGraph() || !((FlowNodeRange)owner).GetSinkNode().isOwned())
+			{
+				num = 15;
+			}
+			else
+			{
+				FlowNodeRange range = (FlowNodeRange)owner;
+				PrinoVan prinoVan = range.GetGraph();
+				Iterator enumerator = prinoVan.edges().iterator();
+				int num2 = 0;
+				// Stops at the first negative value. Zero values are allowed.
+				while (enumerator.hasNext() && num2 == 0)
+				{
+					TSEdge tSEdge = (TSEdge)enumerator.next();
+					if (range.GetEdgeValue(tSEdge) < 0)
+					{
+						num2 = 1;
+					}
+				}
+				if (num2 != 0)
+				{
+					num = 17;
+				}
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void Prepare()
+		{
+			// The result is emptied before computing, so a failed run leaves cost 0 and no edges.
+			CutResult result = (CutResult)GetParentOwner();
+			result.GetEdgeList().clear();
+			result.SetCost(0);
+		}
+
+		protected internal override void Setup()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override int Compute()
+		{
+			NodeEdgeListAttributes attributes = (NodeEdgeListAttributes)GetContext();
+			FlowNodeRange range = (FlowNodeRange)GetOwner();
+			TSNode tSNode = range.GetSourceNode();
+			TSNode tSNode2 = range.GetSinkNode();
+			TSDList edgeList = attributes.EdgeList();
+			PrinoVan prinoVan = GetGraph();
+			MaxFlowSolver solver = new MaxFlowSolver();
+			LabelledNetwork network = new LabelledNetwork(prinoVan);
+			FlowState flowState = new FlowState();
+			solver.SetOwner(network);
+			solver.SetParentOwner(flowState);
+			InitializeNetwork(network);
+			// A nonzero solver code is recorded as 99 and logged, but collection still goes ahead
+			// with whatever visited set the solver left.
+			int num = solver.Run();
+			// The network is cleared right after the run. The visited nodes are read from
+			// flowState, which is cleared only at the end.
+			network.Clear();
+			if (num != 0)
+			{
+				attributes.SetReturnCode(99);
+				TSSystem.println("Error in max flow. Return code is " + num, 1);
+			}
+			TSDList dList = flowState.GetVisitedNodes();
+			Iterator enumerator = dList.iterator();
+			while (enumerator.hasNext())
+			{
+				TSNode tSNode3 = (TSNode)enumerator.next();
+				// All visited nodes are flagged before any edge is tested, so membership checks
+				// see the complete reachable set.
+				attributes.SetNodeFlag(tSNode3, true);
+			}
+			enumerator = dList.iterator();
+			while (enumerator.hasNext())
+			{
+				TSNode tSNode3 = (TSNode)enumerator.next();
+				Iterator enumerator2 = tSNode3.outEdges().iterator();
+				while (enumerator2.hasNext())
+				{
+					TSEdge tSEdge = (TSEdge)enumerator2.next();
+					if (attributes.GetNodeFlag(tSEdge.getTargetNode()))
+					{
+						if (tSEdge.getTargetNode() != attributes.GetNodeReference(tSNode))
+						{
+							continue;
+						}
+						if (tSEdge.getTargetNode() != attributes.GetNodeReference(tSNode2))
+						{
+							continue;
+						}
+						if (tSEdge.getSourceNode() == tSEdge.getTargetNode())
+						{
+							continue;
+						}
+					}
+					edgeList.add(tSEdge);
+				}
+			}
+			flowState.Clear();
+			return attributes.GetReturnCode();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void Finish()
+		{
+			NodeEdgeListAttributes attributes = (NodeEdgeListAttributes)GetContext();
+			FlowNodeRange range = (FlowNodeRange)GetOwner();
+			CutResult result = (CutResult)GetParentOwner();
+			// Edges are added after Initialize, so this list replaces whatever Prepare cleared.
+			result.Initialize(attributes.GetGraph2());
+			TSDList tSDList = (TSDList)result.GetEdgeList();
+			int num = 0;
+			TSDList tSDList2 = attributes.EdgeList();
+			Iterator enumerator = tSDList2.iterator();
+			while (enumerator.hasNext())
+			{
+				TSEdge tSEdge = (TSEdge)enumerator.next();
+				tSDList.add(attributes.GetEdgeAlternate(tSEdge));
+				// Cost sums original edge values of the cut edges. For example, values 3 and 5
+				// give cost 8.
+				num += range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge));
+			}
+			enumerator = GetGraph().edges().iterator();
+			while (enumerator.hasNext())
+			{
+				TSEdge tSEdge = (TSEdge)enumerator.next();
+				// Zero-value edges are appended to the list but add nothing to the cost.
+				if (range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge)) == 0)
+				{
+					tSDList.add(attributes.GetEdgeAlternate(tSEdge));
+				}
+			}
+			// When source equals sink there is no flow. Positive self-loops on that node are
+			// counted as the cut instead.
+			if (range.GetSourceNode() == range.GetSinkNode())
+			{
+				enumerator = range.GetSourceNode().outEdges().iterator();
+				while (enumerator.hasNext())
+				{
+					TSEdge tSEdge = (TSEdge)enumerator.next();
+					if (tSEdge.getTargetNode() == tSEdge.getSourceNode() && range.GetEdgeValue(tSEdge) > 0)
+					{
+						tSDList.add(tSEdge);
+						num += range.GetEdgeValue(tSEdge);
+					}
+				}
+			}
+			result.SetCost(num);
+		}
+
+		protected internal override void ApplyProcessing()
+		{
+		}
+
+		protected internal override void ApplyResult()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override DisconnectedGraphData CreateContext()
+		{
+			return new NodeEdgeListAttributes();
+		}
+	}
+}

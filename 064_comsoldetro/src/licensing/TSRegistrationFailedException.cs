@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+
+
+namespace com.soldetro.licensing
+{
+	/// <summary>
+	/// Raised when registration fails; it is unchecked.
+	/// </summary>
+	[global::System.Serializable]
+	[global::IKVM.Attributes.SourceFile(null)]
+	public class TSRegistrationFailedException : global::com.soldetro.licensing.TSLicenseRuntimeException
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TSRegistrationFailedException(string str)
+			: base(str)
+		{
+		}
+
+		/// <summary>
+		/// Serialization constructor. It passes the stored state to the base class.
+		/// </summary>
+		[global::IKVM.Attributes.HideFromJava]
+		protected TSRegistrationFailedException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+	}
+}

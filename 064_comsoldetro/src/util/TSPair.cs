@@ -1,0 +1,26 @@
+namespace com.soldetro.util
+{
+    /// <summary>
+    /// Pair subtype that overrides the two setters but only calls the base versions.
+    /// </summary>
+    public class TSPair : TSConstPair
+    {
+        public TSPair(object obj1, object obj2) : base(obj1, obj2)
+        {
+        }
+
+        public TSPair()
+        {
+        }
+
+        protected internal override void setFirstObject(object obj)
+        {
+            base.setFirstObject(obj);
+        }
+
+        protected internal override void setSecondObject(object obj)
+        {
+            base.setSecondObject(obj);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using IKVM.Attributes;
+using ikvm.runtime;
+using java.io;
+using java.util;
+using com.soldetro.util.condition;
+using com.soldetro.util.evaluator;
+
+namespace com.soldetro.util.condition {
+[System.Serializable]
+[IKVM.Attributes.SourceFile(null)]
+public class TSContainsCondition : TSStringComparisonCondition {
+    private const long serialVersionUID = -4722732314103239323L;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public TSContainsCondition(string str1, string str2) : base(str1, str2) {
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected internal override bool isSatisfied(TSEvaluatorManagerInterface tsemi, object obj1, object obj2, TSContext tsc) {
+        if (obj1 != null && obj2 != null) {
+            string value1 = this.getValue(obj1);
+            // When the first value cannot be converted, the second is never converted.
+            string value2 = value1 == null ? null : this.getValue(obj2);
+            return (value1 == null || value2 == null || java.lang.String.instancehelper_indexOf(value1, value2) == -1 ? 0 : 1) != 0;
+        }
+        return false;
+    }
+
+    [HideFromJava]
+    protected TSContainsCondition(SerializationInfo info, StreamingContext context) : base(info, context) {
+    }
+}
+}

@@ -1,0 +1,1436 @@
+internal partial class Module1
+{
+    internal static unsafe void dei(abh* e, int key, ATL.eh* newValue)
+    {
+        ejq(dgp(e, key), newValue);
+    }
+
+    internal static unsafe void del(il* e, char* key, int newValue)
+    {
+        *dgs(e, key) = newValue;
+    }
+
+    internal static unsafe void des(hb* e, NreDevice* key, NreDevice* newValue)
+    {
+        *(int*)der(e, key) = newValue;
+    }
+
+    internal static unsafe __POSITION* dev(yg* e)
+    {
+        return *(int*)((nint)e + 4);
+    }
+
+    /// <summary>
+    /// Advances the caller's position to the next node and returns the element stored 8 bytes into
+    /// the current node. The caller must not pass a null position.
+    /// </summary>
+    internal static unsafe ATL.eh* dew(yg* e, __POSITION** rPosition)
+    {
+        yg.CNode* h = *(int*)rPosition;
+        *(int*)rPosition = *(int*)h;
+        return (ATL.eh*)((nint)h + 8);
+    }
+
+    /// <summary>
+    /// Returns 1 when the count at offset 12 is zero, otherwise 0.
+    /// </summary>
+    internal static unsafe int dfa(dq* e)
+    {
+        return (*(int*)((nint)e + 12) != 0 ? 0 : 1);
+    }
+
+    /// <summary>
+    /// The head node must exist. An empty list throws an invalid-argument exception instead of
+    /// returning an address near zero.
+    /// </summary>
+    internal static unsafe NreLinkData** dfb(dq* e)
+    {
+        uint h = (uint)(*(int*)((nint)e + 4));
+        if (h == 0)
+        {
+            AfxThrowInvalidArgException();
+        }
+        return h + 8;
+    }
+
+    internal static unsafe void dff(abz* e, int key, ElterixDevice* newValue)
+    {
+        *(int*)dhd(e, key) = newValue;
+    }
+
+    /// <summary>
+    /// Returns a non-null start position (~0) only when the count at offset 12 is non-zero. Callers
+    /// treat null as an empty map.
+    /// </summary>
+    internal static unsafe __POSITION* dfg(abz* e)
+    {
+        int h = 0;
+        if (*(int*)((nint)e + 12) != 0)
+        {
+            h = ~0;
+        }
+        return h;
+    }
+
+    /// <summary>
+    /// Same empty-map rule: a zero count gives a null position, so iteration never starts.
+    /// </summary>
+    internal static unsafe __POSITION* dfn(aca* e)
+    {
+        int h = 0;
+        if (*(int*)((nint)e + 12) != 0)
+        {
+            h = ~0;
+        }
+        return h;
+    }
+
+    internal static unsafe void dgc(abb* e, int key, CMapStringToString* newValue)
+    {
+        *(int*)dic(e, key) = newValue;
+    }
+
+    internal static unsafe void dge(abc* e)
+    {
+        abc.CNode* h = *(int*)((nint)e + 4);
+        if (h != null)
+        {
+            do
+            {
+                h = *(int*)h;
+            }
+            while (h != null);
+        }
+        *(int*)((nint)e + 12) = 0;
+        *(int*)((nint)e + 16) = 0;
+        *(int*)((nint)e + 8) = 0;
+        *(int*)((nint)e + 4) = 0;
+        // Frees the block chain and nulls it, so repeated resets are harmless.
+        emj(*(int*)((nint)e + 20));
+        *(int*)((nint)e + 20) = 0;
+    }
+
+    /// <summary>
+    /// Pushes the node onto the free list at offset 16 and drops the count. When the count reaches
+    /// 0, the whole list is reset and its block memory released.
+    /// </summary>
+    internal static unsafe void dgg(abc* e, abc.CNode* @this)
+    {
+        *(int*)@this = *(int*)((nint)e + 16);
+        *(int*)((nint)e + 16) = @this;
+        *(int*)((nint)e + 12) = *(int*)((nint)e + 12) - 1;
+        if (*(int*)((nint)e + 12) == 0)
+        {
+            dge(e);
+        }
+    }
+
+    /// <summary>
+    /// Clears every variant held in the nodes before the block memory is released, so BSTRs and
+    /// interfaces owned by the variants are freed.
+    /// </summary>
+    internal static unsafe void dgl(abd* e)
+    {
+        abd.CNode* h = *(int*)((nint)e + 4);
+        if (h != null)
+        {
+            do
+            {
+                VariantClear((tagVARIANT*)((nint)h + 8));
+                h = *(int*)h;
+            }
+            while (h != null);
+        }
+        *(int*)((nint)e + 12) = 0;
+        *(int*)((nint)e + 16) = 0;
+        *(int*)((nint)e + 8) = 0;
+        *(int*)((nint)e + 4) = 0;
+        // Releases the node blocks only after the head, tail, count and free list are zeroed, then
+        // nulls the block pointer so a second reset has nothing to free.
+        emj(*(int*)((nint)e + 20));
+        *(int*)((nint)e + 20) = 0;
+    }
+
+    internal static unsafe void dgn(abf* e, char* key, NreDevice* newValue)
+    {
+        *(int*)dif(e, key) = newValue;
+    }
+
+    internal static unsafe void dhc(dq* e)
+    {
+        dq.CNode* h = *(int*)((nint)e + 4);
+        if (h != null)
+        {
+            do
+            {
+                h = *(int*)h;
+            }
+            while (h != null);
+        }
+        *(int*)((nint)e + 12) = 0;
+        *(int*)((nint)e + 16) = 0;
+        *(int*)((nint)e + 8) = 0;
+        *(int*)((nint)e + 4) = 0;
+        // Same reset order: clear the bookkeeping fields, then free the blocks.
+        emj(*(int*)((nint)e + 20));
+        *(int*)((nint)e + 20) = 0;
+    }
+
+    /// <summary>
+    /// Writes or reads an array of map pointers through the archive, 4 bytes per element. A null
+    /// array is accepted only when nCount is 0.
+    /// </summary>
+    internal static unsafe void dhi(CArchive* ar, CMapStringToString** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        // MFC keeps the load flag in bit 0 of the archive mode. Clear means storing, so this
+        // branch writes; the else branch reads.
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            CMapStringToString** ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    // Chunks are capped at 536870911 elements so that the byte count, 536870911 *
+                    // 4 = 2147483644, still fits in a signed int passed to the archive.
+                    if (num >= 536870911)
+                    {
+                        num3 = 536870911;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3;
+                    emp(ar, ptr, num2 * 4);
+                    num -= num2;
+                    ptr = (CMapStringToString**)((int)(num2 * 4) + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            CMapStringToString** ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 536870911)
+                {
+                    num6 = 536870911;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num5 = (uint)num6;
+                uint num7 = num5 * 4;
+                // A short read means the file ended early. The loop stops and the remaining count
+                // stays non-zero.
+                if (emq(ar, ptr2, num7) != num7)
+                {
+                    break;
+                }
+                num4 -= num5;
+                ptr2 = (CMapStringToString**)((int)(num5 * 4) + (nint)ptr2);
+            }
+            while (num4 > 0);
+            // Any elements left unread are reported as an end-of-file archive exception, code 3.
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Same chunked store/load as the map-pointer overload, for device pointers at 4 bytes each.
+    /// </summary>
+    internal static unsafe void dhj(CArchive* ar, ElterixDevice** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            ElterixDevice** ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 536870911)
+                    {
+                        num3 = 536870911;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3;
+                    emp(ar, ptr, num2 * 4);
+                    num -= num2;
+                    ptr = (ElterixDevice**)((int)(num2 * 4) + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            ElterixDevice** ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 536870911)
+                {
+                    num6 = 536870911;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num5 = (uint)num6;
+                uint num7 = num5 * 4;
+                if (emq(ar, ptr2, num7) != num7)
+                {
+                    break;
+                }
+                num4 -= num5;
+                ptr2 = (ElterixDevice**)((int)(num5 * 4) + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stores or loads variants as raw 16-byte blocks. The chunk cap of 134217727 keeps 134217727 *
+    /// 16 = 2147483632 bytes within a signed int.
+    /// </summary>
+    internal static unsafe void dhk(CArchive* ar, ATL.CComVariant* pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            ATL.CComVariant* ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 134217727)
+                    {
+                        num3 = 134217727;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    // The byte count is computed once and reused to advance the pointer, so the
+                    // pointer step and the write size always match.
+                    uint num2 = (uint)num3 * 16;
+                    emp(ar, ptr, num2);
+                    num -= (uint)num3;
+                    ptr = (ATL.CComVariant*)((int)num2 + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            ATL.CComVariant* ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 134217727)
+                {
+                    num6 = 134217727;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num7 = (uint)num6;
+                uint num5 = num7 * 16;
+                uint num8 = num5;
+                if (emq(ar, ptr2, num8) != num8)
+                {
+                    break;
+                }
+                num4 -= num7;
+                ptr2 = (ATL.CComVariant*)((int)num5 + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Chunked 4-byte store/load for link-data pointers, with the same end-of-file rule as above.
+    /// </summary>
+    internal static unsafe void dhl(CArchive* ar, NreLinkData** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            NreLinkData** ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 536870911)
+                    {
+                        num3 = 536870911;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3;
+                    emp(ar, ptr, num2 * 4);
+                    num -= num2;
+                    ptr = (NreLinkData**)((int)(num2 * 4) + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            NreLinkData** ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 536870911)
+                {
+                    num6 = 536870911;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num5 = (uint)num6;
+                uint num7 = num5 * 4;
+                if (emq(ar, ptr2, num7) != num7)
+                {
+                    break;
+                }
+                num4 -= num5;
+                ptr2 = (NreLinkData**)((int)(num5 * 4) + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Chunked 16-byte store/load, with the same chunk cap and short-read handling as the variant
+    /// overload.
+    /// </summary>
+    internal static unsafe void dhm(CArchive* ar, SyncCCWNode* pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            SyncCCWNode* ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 134217727)
+                    {
+                        num3 = 134217727;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3 * 16;
+                    emp(ar, ptr, num2);
+                    num -= (uint)num3;
+                    ptr = (SyncCCWNode*)((int)num2 + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            SyncCCWNode* ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 134217727)
+                {
+                    num6 = 134217727;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num7 = (uint)num6;
+                uint num5 = num7 * 16;
+                uint num8 = num5;
+                if (emq(ar, ptr2, num8) != num8)
+                {
+                    break;
+                }
+                num4 -= num7;
+                ptr2 = (SyncCCWNode*)((int)num5 + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Destructor helper. The variant is always cleared; its 16-byte storage is freed only when bit
+    /// 0 of flags is set.
+    /// </summary>
+    internal static unsafe void* dho(ATL.CComVariant* ptr, uint flags)
+    {
+        VariantClear((tagVARIANT*)ptr);
+        if ((flags & 1) != 0)
+        {
+            delete(ptr, 16u);
+        }
+        return ptr;
+    }
+
+    internal static unsafe void dhp(abf.CAssoc* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    /// <summary>
+    /// The string member sits at offset 4, after the int key, so that is where it is destroyed.
+    /// </summary>
+    internal static unsafe void dhq(abh.CAssoc* e)
+    {
+        ekf((ATL.eh*)((nint)e + 4));
+    }
+
+    internal static unsafe void dhr(aca.CAssoc* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    internal static unsafe void dht(abf.CPair* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    internal static unsafe void dhu(abh.CPair* e)
+    {
+        ekf((ATL.eh*)((nint)e + 4));
+    }
+
+    internal static unsafe void dhv(il.CPair* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    internal static unsafe void dhw(zj.CPair* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    internal static unsafe void dhx(aca.CPair* e)
+    {
+        ekf((ATL.eh*)e);
+    }
+
+    internal static unsafe zj.CAssoc* dhy(zj.CAssoc* e, char* key)
+    {
+        ejt((ATL.eh*)e, key);
+        return e;
+    }
+
+    internal static unsafe hb.CAssoc* dhz(hb.CAssoc* e, NreDevice* key)
+    {
+        *(int*)e = key;
+        return e;
+    }
+
+    internal static unsafe zj.CPair* dia(zj.CPair* e, char* keyval)
+    {
+        ejt((ATL.eh*)e, keyval);
+        return e;
+    }
+
+    internal static unsafe hb.CPair* dib(hb.CPair* e, NreDevice* keyval)
+    {
+        *(int*)e = keyval;
+        return e;
+    }
+
+    /// <summary>
+    /// Returns 1 when both slots hold the same pointer and 0 otherwise. Null slots throw.
+    /// </summary>
+    internal static unsafe int dis(NreDevice** pElement1, NreDevice** pElement2)
+    {
+        if (pElement1 == null || pElement2 == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        return ((*(int*)pElement1 != *(int*)pElement2) ? 0 : 1);
+    }
+
+    internal static unsafe abz.CAssoc* diu(abz.CAssoc* e, int key)
+    {
+        *(int*)e = key;
+        return e;
+    }
+
+    internal static unsafe il.CAssoc* div(il.CAssoc* e, char* key)
+    {
+        ejt((ATL.eh*)e, key);
+        return e;
+    }
+
+    /// <summary>
+    /// Sets the int key, then constructs the string member that follows it at offset 4.
+    /// </summary>
+    internal static unsafe abh.CAssoc* diw(abh.CAssoc* e, int key)
+    {
+        *(int*)e = key;
+        ejt((ATL.eh*)((nint)e + 4));
+        return e;
+    }
+
+    internal static unsafe abz.CPair* diz(abz.CPair* e, int keyval)
+    {
+        *(int*)e = keyval;
+        return e;
+    }
+
+    internal static unsafe il.CPair* dja(il.CPair* e, char* keyval)
+    {
+        ejt((ATL.eh*)e, keyval);
+        return e;
+    }
+
+    /// <summary>
+    /// Same layout as the association: int key first, string at offset 4.
+    /// </summary>
+    internal static unsafe abh.CPair* djb(abh.CPair* e, int keyval)
+    {
+        *(int*)e = keyval;
+        ejt((ATL.eh*)((nint)e + 4));
+        return e;
+    }
+
+    internal static unsafe abf.CAssoc* djj(abf.CAssoc* e, char* key)
+    {
+        ejt((ATL.eh*)e, key);
+        return e;
+    }
+
+    internal static unsafe abb.CAssoc* djk(abb.CAssoc* e, int key)
+    {
+        *(int*)e = key;
+        return e;
+    }
+
+    internal static unsafe abf.CPair* djl(abf.CPair* e, char* keyval)
+    {
+        ejt((ATL.eh*)e, keyval);
+        return e;
+    }
+
+    internal static unsafe abb.CPair* djm(abb.CPair* e, int keyval)
+    {
+        *(int*)e = keyval;
+        return e;
+    }
+
+    internal static unsafe int djo(NXISafePtr* pElement1, NXISafePtr* pElement2)
+    {
+        if (pElement1 == null || pElement2 == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        return emw(pElement1, pElement2);
+    }
+
+    internal static unsafe int djq(ATL.CComVariant* e, tagVARIANT* pSrc)
+    {
+        return VariantCopy((tagVARIANT*)e, pSrc);
+    }
+
+    internal static unsafe void djr(ATL.CComVariant* e, tagVARIANT* pSrc)
+    {
+        // On copy failure the variant is left as VT_ERROR (10) holding the HRESULT before the
+        // exception is thrown, so it never holds a half-copied value.
+        int hr = VariantCopy((tagVARIANT*)e, pSrc);
+        if (hr < 0)
+        {
+            *(short*)e = 10;
+            *(int*)((nint)e + 8) = hr;
+            dlc(hr);
+        }
+    }
+
+    internal static unsafe ATL.CComVariant* djs(ATL.CComVariant* e, ATL.CComVariant* varSrc)
+    {
+        // Self-assignment is skipped because VariantCopy would clear the source before copying it.
+        if (e != varSrc)
+        {
+            int hr = VariantCopy((tagVARIANT*)e, (tagVARIANT*)varSrc);
+            if (hr < 0)
+            {
+                *(short*)e = 10;
+                *(int*)((nint)e + 8) = hr;
+                dlc(hr);
+            }
+        }
+        return e;
+    }
+
+    /// <summary>
+    /// Chunked 16-byte store/load for safe-pointer elements. A null array is allowed only when
+    /// nCount is 0.
+    /// </summary>
+    internal static unsafe void djt(CArchive* ar, NXISafePtr* pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            NXISafePtr* ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 134217727)
+                    {
+                        num3 = 134217727;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3 * 16;
+                    emp(ar, ptr, num2);
+                    num -= (uint)num3;
+                    ptr = (NXISafePtr*)((int)num2 + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            NXISafePtr* ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 134217727)
+                {
+                    num6 = 134217727;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num7 = (uint)num6;
+                uint num5 = num7 * 16;
+                if (emq(ar, ptr2, num5) != num5)
+                {
+                    break;
+                }
+                num4 -= num7;
+                ptr2 = (NXISafePtr*)((int)num5 + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    internal static unsafe zk.CPair* djw(zk.CPair* e, int keyval)
+    {
+        *(int*)e = keyval;
+        return e;
+    }
+
+    internal static unsafe zk.CAssoc* djx(zk.CAssoc* e, int key)
+    {
+        *(int*)e = key;
+        return e;
+    }
+
+    internal static unsafe void dka(zk* e, int key, int newValue)
+    {
+        *(int*)djz(e, key) = newValue;
+    }
+
+    /// <summary>
+    /// Chunked store/load for plain ints, 4 bytes each. For example, 10 ints are written as one
+    /// 40-byte block.
+    /// </summary>
+    internal static unsafe void dkc(CArchive* ar, int* pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint num = (uint)nCount;
+            int* ptr = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    int num3;
+                    if (num >= 536870911)
+                    {
+                        num3 = 536870911;
+                    }
+                    else
+                    {
+                        num3 = (int)num;
+                    }
+                    uint num2 = (uint)num3;
+                    emp(ar, ptr, num2 * 4);
+                    num -= num2;
+                    ptr = (int*)((int)(num2 * 4) + (nint)ptr);
+                }
+                while (num > 0);
+            }
+        }
+        else
+        {
+            uint num4 = (uint)nCount;
+            int* ptr2 = pElements;
+            if ((uint)nCount <= 0)
+            {
+                return;
+            }
+            do
+            {
+                int num6;
+                if (num4 >= 536870911)
+                {
+                    num6 = 536870911;
+                }
+                else
+                {
+                    num6 = (int)num4;
+                }
+                uint num5 = (uint)num6;
+                uint num7 = num5 * 4;
+                if (emq(ar, ptr2, num7) != num7)
+                {
+                    break;
+                }
+                num4 -= num5;
+                ptr2 = (int*)((int)(num5 * 4) + (nint)ptr2);
+            }
+            while (num4 > 0);
+            if (num4 > 0)
+            {
+                AfxThrowArchiveException(3, null);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Compares by value: 1 when equal, 0 otherwise. Null pointers throw.
+    /// </summary>
+    internal static unsafe int dke(int* pElement1, int* pElement2)
+    {
+        if (pElement1 == null || pElement2 == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        return ((*pElement1 != *pElement2) ? 0 : 1);
+    }
+
+    internal static unsafe zi.CPair* dkh(zi.CPair* e, int keyval)
+    {
+        *(int*)e = keyval;
+        return e;
+    }
+
+    internal static unsafe zi.CAssoc* dki(zi.CAssoc* e, int key)
+    {
+        *(int*)e = key;
+        return e;
+    }
+
+    internal static unsafe void dkl(zi* e, int key, int newValue)
+    {
+        *(int*)dkk(e, key) = newValue;
+    }
+
+    /// <summary>
+    /// A zero value is the empty time.
+    /// </summary>
+    internal static unsafe ATL.CTime* dkq(ATL.CTime* e)
+    {
+        *(long*)e = 0L;
+        return e;
+    }
+
+    /// <summary>
+    /// A failed clear is turned into an exception, while dky ignores the result and dkx returns it.
+    /// </summary>
+    internal static unsafe void dkr(ATL.CComVariant* e)
+    {
+        int num = VariantClear((tagVARIANT*)e);
+        if (num < 0)
+        {
+            dlc(num);
+        }
+    }
+
+    internal static unsafe ATL.CComVariant* djs(ATL.CComVariant* e, char* lpszSrc)
+    {
+        // When the variant already holds this same BSTR pointer, nothing is done. Reallocating
+        // would free the string being copied.
+        if (*(ushort*)e != 8 || *(int*)((nint)e + 8) != (nint)lpszSrc)
+        {
+            int hr = VariantClear((tagVARIANT*)e);
+            if (hr < 0)
+            {
+                dlc(hr);
+            }
+            *(short*)e = 8;
+            // A null result with a non-null source means allocation failed. The variant becomes
+            // VT_ERROR with E_OUTOFMEMORY and a memory exception is thrown.
+            char* h = SysAllocString(lpszSrc);
+            *(int*)((nint)e + 8) = (int)h;
+            if (h == null && lpszSrc != null)
+            {
+                *(short*)e = 10;
+                *(int*)((nint)e + 8) = -2147024882;
+                dlc(-2147024882);
+            }
+        }
+        return e;
+    }
+
+    internal static unsafe ATL.CComVariant* dks(ATL.CComVariant* e, char* lpszSrc)
+    {
+        *(short*)e = 0;
+        djs(e, lpszSrc);
+        return e;
+    }
+
+    /// <summary>
+    /// A non-zero count gives the ~0 start position; an empty map gives null.
+    /// </summary>
+    internal static unsafe __POSITION* dkt(CMapStringToOb* e)
+    {
+        int h = 0;
+        if (*(int*)((nint)e + 12) != 0)
+        {
+            h = ~0;
+        }
+        return h;
+    }
+
+    internal static unsafe int dku(CPtrList* e)
+    {
+        return (int)(*(int*)((nint)e + 12));
+    }
+
+    internal static unsafe void** dkv(CPtrList* e)
+    {
+        return *(int*)((nint)e + 4) + 8;
+    }
+
+    internal static unsafe int dkw(CPtrList* e)
+    {
+        return (*(int*)((nint)e + 12) != 0 ? 0 : 1);
+    }
+
+    internal static unsafe CWinApp* AfxGetApp()
+    {
+        return *(int*)((nint)AfxGetModuleState() + 4);
+    }
+
+    internal static unsafe int dkx(ATL.CComVariant* e)
+    {
+        return VariantClear((tagVARIANT*)e);
+    }
+
+    internal static unsafe void dky(ATL.CComVariant* e)
+    {
+        VariantClear((tagVARIANT*)e);
+    }
+
+    /// <summary>
+    /// Values of 0 or below pass through unchanged. Positive Win32 codes keep their low 16 bits
+    /// under facility 7 with the failure bit set; for example, 5 becomes 0x80070005.
+    /// </summary>
+    internal static int HRESULT_FROM_WIN32(uint x)
+    {
+        uint num;
+        if ((int)x <= 0)
+        {
+            num = x;
+        }
+        else
+        {
+            num = ((x & 0xFFFFu) | 0x80070000u);
+        }
+        return (int)num;
+    }
+
+    internal static unsafe int dkz(CStringList* e)
+    {
+        return (int)(*(int*)((nint)e + 12));
+    }
+
+    /// <summary>
+    /// Placement delete does nothing; the storage belongs to the caller.
+    /// </summary>
+    internal static unsafe void delete(void* A_0, void* A_1, d.__clr_placement_new_t __unnamed000)
+    {
+    }
+
+    /// <summary>
+    /// Placement new returns the given storage unchanged.
+    /// </summary>
+    internal static unsafe void* @new(uint __unnamed000, void* _Where, d.__clr_placement_new_t __unnamed002)
+    {
+        return _Where;
+    }
+
+    /// <summary>
+    /// A null window gives a null handle instead of dereferencing.
+    /// </summary>
+    internal static unsafe HWND__* dla(CWnd* e)
+    {
+        return (HWND__*)((e != null) ? *(int*)((nint)e + 32) : 0);
+    }
+
+    /// <summary>
+    /// E_OUTOFMEMORY becomes an MFC memory exception; every other HRESULT becomes an OLE exception.
+    /// </summary>
+    internal static void dlc(int hr)
+    {
+        if (hr == -2147024882)
+        {
+            AfxThrowMemoryException();
+        }
+        AfxThrowOleException(hr);
+    }
+
+    internal static unsafe CRuntimeClass* dld()
+    {
+        return erg();
+    }
+
+    internal static unsafe AFX_MSGMAP* dlj(NreDxClrHelperWpfImpl* e)
+    {
+        return dlk();
+    }
+
+    /// <summary>
+    /// Moves keyboard focus to the next focusable element inside the hosted control.
+    /// </summary>
+    internal static unsafe void dlm(NreDxClrHelperWpfImpl* e)
+    {
+        System.Windows.FrameworkElement control = dmd((adu*)((nint)e + 136));
+        control.MoveFocus(new System.Windows.Input.TraversalRequest(System.Windows.Input.FocusNavigationDirection.Next));
+    }
+
+    internal static unsafe void dln(NreDxClrHelperWpfImpl* e)
+    {
+        dme((adu*)((nint)e + 136));
+    }
+
+    /// <summary>
+    /// Clear is found by reflection on the hosted object's runtime type. When that type has no
+    /// Clear, the call does nothing.
+    /// </summary>
+    internal static unsafe void dlq(NreDxClrHelperWpfImpl* e)
+    {
+        ads* handle = (ads*)((nint)e + 152);
+        System.Reflection.MethodInfo clearMethod = dlu(handle).GetType().GetMethod("Clear");
+        if (clearMethod != null)
+        {
+            clearMethod.Invoke(dlv(handle), null);
+        }
+    }
+
+    /// <summary>
+    /// Refresh is invoked with (string, int, int) in that order. The argument array must match that
+    /// signature or Invoke throws.
+    /// </summary>
+    internal static unsafe void dlq(NreDxClrHelperWpfImpl* e, ATL.eh* catalogNum, int productID, int graphicsID)
+    {
+        ads* handle = (ads*)((nint)e + 152);
+        System.Reflection.MethodInfo refreshMethod = dlu(handle).GetType().GetMethod("Refresh");
+        if (refreshMethod != null)
+        {
+            object[] args = new object[3];
+            args[0] = new string(ejr((ATL.gh*)catalogNum));
+            args[1] = productID;
+            args[2] = graphicsID;
+            refreshMethod.Invoke(dlv(handle), args);
+        }
+    }
+
+    /// <summary>
+    /// The base handler runs first, then the hosted WPF control is shown or hidden. Hidden keeps
+    /// its layout space.
+    /// </summary>
+    internal static unsafe void dlr(NreDxClrHelperWpfImpl* e, int bShow, uint nStatus)
+    {
+        erd((CWnd*)e);
+        if (bShow != 0)
+        {
+            dmd((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
+        }
+        else
+        {
+            dmd((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Hidden;
+        }
+    }
+
+    /// <summary>
+    /// Resizes the hosted child only when its handle exists. HWND_NOTOPMOST with SWP_NOMOVE |
+    /// SWP_NOZORDER (6) changes only the size.
+    /// </summary>
+    internal static unsafe void dls(NreDxClrHelperWpfImpl* e, uint nType, int cx, int cy)
+    {
+        uint h = (uint)(*(int*)((nint)e + 128));
+        if (h != 0)
+        {
+            SetWindowPos(h, -2, 0, 0, cx, cy, 6u);
+        }
+        erd((CWnd*)e);
+    }
+
+    /// <summary>
+    /// Invalidates with erase, then sends WM_PAINT (15) so the child repaints at once instead of
+    /// waiting for the queue.
+    /// </summary>
+    internal static unsafe void dlt(NreDxClrHelperWpfImpl* e, int x, int y)
+    {
+        erd((CWnd*)e);
+        uint h = (uint)(*(int*)((nint)e + 128));
+        if (h != 0)
+        {
+            InvalidateRect(h, 0, 1);
+            SendMessageW(*(int*)((nint)e + 128), 15u, 0u, 0);
+        }
+    }
+
+    /// <summary>
+    /// The field holds a GCHandle as an int; the handle's target is the hosted object.
+    /// </summary>
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe object dlu(ads* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        return gCHandle.Target;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe object dlv(ads* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        return gCHandle.Target;
+    }
+
+    /// <summary>
+    /// Replaces the target of the existing handle; the handle itself stays allocated.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe ads* dlw(ads* e, object t)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Target = t;
+        return e;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the field, so the field must not be read as a handle afterwards.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void dlx(ads* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)e = 0;
+    }
+
+    /// <summary>
+    /// Allocates a normal handle with a null target. Set the target before any read casts it.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe ads* dly(ads* e)
+    {
+        System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)e = (int)(void*)intPtr;
+        return e;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe System.Windows.Interop.HwndSource dlz(adt* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        return (System.Windows.Interop.HwndSource)gCHandle.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe adt* dma(adt* e, System.Windows.Interop.HwndSource t)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Target = t;
+        return e;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the field, as for the other handle holders.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void dmb(adt* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)e = 0;
+    }
+
+    /// <summary>
+    /// Same allocate-with-null pattern for the HwndSource handle.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe adt* dmc(adt* e)
+    {
+        System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)e = (int)(void*)intPtr;
+        return e;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe System.Windows.Controls.UserControl dmd(adu* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        return (System.Windows.Controls.UserControl)gCHandle.Target;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe System.Windows.Controls.UserControl dme(adu* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        return (System.Windows.Controls.UserControl)gCHandle.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe adu* dmf(adu* e, System.Windows.Controls.UserControl t)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Target = t;
+        return e;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the field, as for the other handle holders.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void dmg(adu* e)
+    {
+        System.IntPtr intPtr = new System.IntPtr(*(int*)e);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)e = 0;
+    }
+
+    /// <summary>
+    /// Same allocate-with-null pattern for the UserControl handle.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe adu* dmh(adu* e)
+    {
+        System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)e = (int)(void*)intPtr;
+        return e;
+    }
+
+    /// <summary>
+    /// Uses the raw HWND stored at offset 32 of the window object.
+    /// </summary>
+    internal static unsafe void dmi(CWnd* e)
+    {
+        EnableWindow(*(int*)((nint)e + 32), 1);
+    }
+
+    internal static unsafe void dmj(CWnd* e)
+    {
+        EnableWindow(*(int*)((nint)e + 32), 0);
+    }
+
+    internal static unsafe void dmk(CWnd* e, CDataExchange* pDX)
+    {
+    }
+
+    internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+    {
+        return SendMessageW(hWnd, Msg, wParam, lParam);
+    }
+
+    internal static unsafe void dml(CWnd* e, int x, int y)
+    {
+        erd(e);
+    }
+
+    internal static unsafe void dmm(CWnd* e, uint nType, int cx, int cy)
+    {
+        erd(e);
+    }
+
+    internal static unsafe void dmn(CWnd* e, int bShow, uint nStatus)
+    {
+        erd(e);
+    }
+
+    /// <summary>
+    /// Width is right minus left; for example, 10..110 gives 100.
+    /// </summary>
+    internal static unsafe int dmo(CRect* e)
+    {
+        return (int)(*(int*)((nint)e + 8) - *(int*)e);
+    }
+
+    /// <summary>
+    /// Height is bottom minus top.
+    /// </summary>
+    internal static unsafe int dmp(CRect* e)
+    {
+        return (int)(*(int*)((nint)e + 12) - *(int*)((nint)e + 4));
+    }
+
+    internal static unsafe void dmq(CWnd* e, tagRECT* lpRect)
+    {
+        GetClientRect(*(int*)((nint)e + 32), lpRect);
+    }
+
+    internal static unsafe int dmr(CWnd* e, tagCREATESTRUCTW* lpCreateStruct)
+    {
+        return erd(e);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe std.aeg* dms(std.aeg* e, std.aeg* A_0)
+    {
+        return e;
+    }
+
+    /// <summary>
+    /// Collects the device's MAC addresses using the node map, then attaches them to the native
+    /// device.
+    /// </summary>
+    internal static unsafe void dnc(NDEngine.General.Device device, NDEngine.Output.Device child, System.Collections.Generic.Dictionary<object, NDEngine.General.INode> nodeMaps, NreDevice* pDevice)
+    {
+        System.Collections.Generic.IEnumerable<string> macAddresses = NDEngine.Utils.NDSerializeHelper.GetMACAddressesEx(device, child, nodeMaps, true);
+        dnd(pDevice, macAddresses);
+    }
+
+    internal static unsafe void dni(DevicePtr* e)
+    {
+        dou((aem*)e);
+    }
+
+    internal static unsafe void dnk(CloudManagedDevicePtr* e)
+    {
+        doq((ael*)e);
+    }
+
+    internal static unsafe void dno(OutputDevicePtr* e)
+    {
+        dck((zo*)e);
+    }
+}

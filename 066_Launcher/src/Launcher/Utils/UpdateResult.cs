@@ -1,0 +1,13 @@
+namespace Launcher.Utils
+{
+    /// <summary>
+    /// Processing and None let callers distinguish unfinished or absent updates.
+    /// </summary>
+    public enum UpdateResult
+    {
+        Error,
+        Success,
+        Processing,
+        None
+    }
+}

@@ -1,0 +1,8 @@
+using DevExpress.Xpf.Core;
+
+namespace Solbetia.WpfControls.Base.Core
+{
+    public class ElterixDxTabControl : DXTabControl
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace Solbetia.WpfControls.Base.Core
+{
+    public class ElterixTabItem : TabItem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using DevExpress.Xpf.Core;
+
+namespace Solbetia.WpfControls.Base.Core
+
+{
+    public class ElterixThemeManager : ThemeManager
+    {
+    }
+}

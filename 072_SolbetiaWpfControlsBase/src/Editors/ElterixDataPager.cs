@@ -1,0 +1,8 @@
+using DevExpress.Xpf.Editors.DataPager;
+
+namespace Solbetia.WpfControls.Base.Editors
+{
+    public class ElterixDataPager : DataPager
+    {
+    }
+}

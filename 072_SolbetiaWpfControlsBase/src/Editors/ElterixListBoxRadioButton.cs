@@ -1,0 +1,8 @@
+using DevExpress.Xpf.Editors;
+
+namespace Solbetia.WpfControls.Base.Editors
+{
+    public class ElterixListBoxRadioButton : ListBoxRadioButton
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using DevExpress.Xpf.Editors;
+using System.Windows;
+
+namespace Solbetia.Foundation.WPF.Controls.Editors
+{
+    /// <summary>
+    /// Empty subclass of the DevExpress ButtonEdit; it adds no behaviour of its own.
+    /// </summary>
+    public class ELTERIXButtonEdit :ButtonEdit
+    {
+    }
+}

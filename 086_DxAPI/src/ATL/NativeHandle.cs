@@ -1,0 +1,16 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace ATL;
+
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+[NativeCppClass]
+public struct NativeHandle
+{
+	[SpecialName]
+	public unsafe static void Destroy(NativeHandle* handle)
+	{
+		dss(handle);
+	}
+}

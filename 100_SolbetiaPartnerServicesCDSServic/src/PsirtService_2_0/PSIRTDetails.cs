@@ -1,0 +1,139 @@
+namespace Solbetia.PartnerServices.CDS.ServiceAgent.PsirtService_2_0 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17020")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://valueobject.psirt2_0.suta.sts.cisco.com")]
+    public partial class PSIRTDetails : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string distributionTypeField;
+        
+        private string documentNumberField;
+        
+        private string externalURLField;
+
+        private System.Nullable<System.DateTime> firstPublishedField;
+
+        private string headlineField;
+
+        private System.Nullable<System.DateTime> lastUpdatedField;
+        
+        private Message[] messageField;
+        
+        private string psirtIdField;
+        
+        private string revisionNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=0)]
+        public string distributionType {
+            get {
+                return this.distributionTypeField;
+            }
+            set {
+                this.distributionTypeField = value;
+                this.RaisePropertyChanged("distributionType");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=1)]
+        public string documentNumber {
+            get {
+                return this.documentNumberField;
+            }
+            set {
+                this.documentNumberField = value;
+                this.RaisePropertyChanged("documentNumber");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=2)]
+        public string externalURL {
+            get {
+                return this.externalURLField;
+            }
+            set {
+                this.externalURLField = value;
+                this.RaisePropertyChanged("externalURL");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=3)]
+        public System.Nullable<System.DateTime> firstPublished {
+            get {
+                return this.firstPublishedField;
+            }
+            set {
+                this.firstPublishedField = value;
+                this.RaisePropertyChanged("firstPublished");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=4)]
+        public string headline {
+            get {
+                return this.headlineField;
+            }
+            set {
+                this.headlineField = value;
+                this.RaisePropertyChanged("headline");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=5)]
+        public System.Nullable<System.DateTime> lastUpdated {
+            get {
+                return this.lastUpdatedField;
+            }
+            set {
+                this.lastUpdatedField = value;
+                this.RaisePropertyChanged("lastUpdated");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true, Order=6)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("item", Namespace="urn:suta", IsNullable=false)]
+        public Message[] message {
+            get {
+                return this.messageField;
+            }
+            set {
+                this.messageField = value;
+                this.RaisePropertyChanged("message");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=7)]
+        public string psirtId {
+            get {
+                return this.psirtIdField;
+            }
+            set {
+                this.psirtIdField = value;
+                this.RaisePropertyChanged("psirtId");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=8)]
+        public string revisionNumber {
+            get {
+                return this.revisionNumberField;
+            }
+            set {
+                this.revisionNumberField = value;
+                this.RaisePropertyChanged("revisionNumber");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

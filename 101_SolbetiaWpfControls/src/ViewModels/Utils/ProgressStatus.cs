@@ -1,0 +1,11 @@
+namespace Solbetia.WpfControls.ViewModels.Utils
+{
+    /// <summary>
+    /// Running is the default value, so an unset status reads as running.
+    /// </summary>
+    public enum ProgressStatus
+    {
+        Running,
+        Abort,
+    };
+}

@@ -1,0 +1,8 @@
+namespace DevExpress.Xpf.Utils.Themes {
+	/// <summary>
+	/// The single key for the label template.
+	/// </summary>
+	public enum LabelThemeKeys {
+		ControlTemplate
+	}
+}

@@ -1,0 +1,8 @@
+namespace DevExpress.Xpf.Utils.Themes {
+	/// <summary>
+	/// The single key for the popup border template.
+	/// </summary>
+	public enum PopupBaseThemeKeys {
+		BorderTemplate
+	}
+}

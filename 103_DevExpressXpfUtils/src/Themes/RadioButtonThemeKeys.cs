@@ -1,0 +1,8 @@
+namespace DevExpress.Xpf.Utils.Themes {
+	/// <summary>
+	/// The single key for the radio button template.
+	/// </summary>
+	public enum RadioButtonThemeKeys {
+		ControlTemplate
+	}
+}

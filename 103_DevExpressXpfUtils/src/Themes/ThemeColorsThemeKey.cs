@@ -1,0 +1,10 @@
+namespace DevExpress.Xpf.Utils.Themes {
+	/// <summary>
+	/// Theme keys for shared foreground colours.
+	/// </summary>
+	public enum ThemeColorsThemeKey {
+		BlackForegroundColor,
+		WhiteForegroundColor,
+		DXMessageBoxForegroundColor
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace vc.cppcli.attributes.i
+{
+    /// <summary>
+    /// Carries a namespace name at assembly level; may be applied several times and stores nothing.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : Attribute
+    {
+        public CppInlineNamespaceAttribute(string A_0)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace InstallerUI.ViewModel
+{
+    /// <summary>
+    /// Where the apply phase currently stands, rollback included.
+    /// </summary>
+    public enum CurrentInstallState
+    {
+        BeforeApply,
+        ApplyStarted,
+        InRollback,
+        ApplyCompleted
+    }
+}

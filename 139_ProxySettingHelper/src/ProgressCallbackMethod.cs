@@ -1,0 +1,4 @@
+namespace ProxySettingHelper
+{
+	public delegate void ProgressCallbackMethod (string progressMsg, ref bool isCanceled);
+}

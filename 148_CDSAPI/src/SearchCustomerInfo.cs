@@ -1,0 +1,28 @@
+using Solbetia.PartnerServices.CDS.DTO;
+
+namespace CDSAPI
+{
+    /// <summary>
+    /// Holds search criteria for customers. All values are plain settable strings with no checks.
+    /// </summary>
+    internal class SearchCustomerInfo : ISearchCustomerInfo
+    {
+        public SearchCustomerInfo()
+        {
+            
+        }
+        public string Name { get; set; }
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string AddressLine3 { get; set; }
+        public string City { get; set; }
+        public string County { get; set; }
+        public string State { get; set; }
+        public string Country { get; set; }
+        public string PostalCode { get; set; }
+        public string CustomerTheatre { get; set; }
+        public string VerticalMarket { get; set; }
+        public string MarketSegment { get; set; }
+    }
+    
+}

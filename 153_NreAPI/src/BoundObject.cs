@@ -1,0 +1,266 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace NreAPI
+{
+	public partial class BoundObject : INotifyPropertyChanged
+	{
+		private PropertyChangedEventHandler propertyChanged;
+
+		/// <summary>
+		/// Native device this object is bound to; null when unbound or vanished.
+		/// </summary>
+		internal unsafe NXIBaseObject* m_pNreSourceObj;
+
+		internal bool m_bCreatedByEngine;
+
+		internal Dictionary<string, List<string>> m_MapDxNameToNotifyName;
+
+		internal LinkedList<IList> m_Collections;
+
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Combine((Delegate)(object)propertyChanged, (Delegate)(object)value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Remove((Delegate)(object)propertyChanged, (Delegate)(object)value);
+			}
+		}
+
+		[SpecialName]
+		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		{
+			PropertyChangedEventHandler propertyChangedEventHandler = propertyChanged;
+			propertyChangedEventHandler?.Invoke(value0, value1);
+		}
+
+		public unsafe BoundObject()
+		{
+			m_pNreSourceObj = null;
+			m_MapDxNameToNotifyName = null;
+			m_bCreatedByEngine = false;
+		}
+
+		/// <summary>
+		/// Must be called directly inside a property getter: frame 1 of the stack is taken as that
+		/// getter.
+		/// </summary>
+		public string GetValueByProp()
+		{
+			uint num = 1u;
+			StackTrace stackTrace = new StackTrace();
+			return GetValueByMethodInfo(stackTrace.GetFrame((int)num).GetMethod());
+		}
+
+		public string GetValueByMethodInfo(MethodBase methodInfo)
+		{
+			if (methodInfo == null)
+			{
+				throw new Exception("GetValueByMethodInfo is not supported for nullptr");
+			}
+			string name = methodInfo.Name;
+			// Accepts only accessor names starting with get_; the rest, for example Name from
+			// get_Name, is the property name, which may be mapped to another name.
+			if (name.IndexOf("get_") != 0)
+			{
+				throw new Exception("GetValueByMethodInfo is supported only inside property get");
+			}
+			string text = name.Substring(4);
+			string text2 = Module1.bex(GetType(), text);
+			if (text2 == null)
+			{
+				text2 = text;
+			}
+			GC.KeepAlive(this);
+			return GetValue(text2);
+		}
+
+		public void SetValueByProp(string attrVal)
+		{
+			uint num = 1u;
+			// Frame 1 must be the calling property setter; inlining of that setter would break the
+			// lookup.
+			StackTrace stackTrace = new StackTrace();
+			SetValueByMethodInfo(stackTrace.GetFrame((int)num).GetMethod(), attrVal);
+		}
+
+		public void SetValueByMethodInfo(MethodBase methodInfo, string attrVal)
+		{
+			if (methodInfo == null)
+			{
+				throw new Exception("SetValueByMethodInfo is not supported for nullptr");
+			}
+			string name = methodInfo.Name;
+			if (name.IndexOf("set_") != 0)
+			{
+				throw new Exception("SetValueByMethodInfo is supported only inside property set");
+			}
+			string text = name.Substring(4);
+			string text2 = Module1.bex(GetType(), text);
+			if (text2 == null)
+			{
+				text2 = text;
+			}
+			SetValue(text2, attrVal);
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Moves the object to a new device: it leaves any previous device's list, then joins the
+		/// new device's list, created on demand.
+		/// </summary>
+		public virtual unsafe void BindToDevice(Device source)
+		{
+			if (m_bCreatedByEngine)
+			{
+				throw new Exception("BindToDevice is not allowed to engine created object.");
+			}
+			Module1.bev(GetType());
+			NreDevice* ptr = source.GetNreDevice();
+			// A null source device leaves the existing binding untouched.
+			if (ptr == null)
+			{
+				GC.KeepAlive(this);
+				return;
+			}
+			NreDevice* nreDevice = GetNreDevice();
+			if (nreDevice != null)
+			{
+				NreApiContextWrapper* ptr2 = (NreApiContextWrapper*)Module1.bpf(nreDevice);
+				if (ptr2 != null)
+				{
+					List<BoundObject> list = Module1.avx((gk*)((long)ptr2 + 8L));
+					if (list != null && list.Contains(this))
+					{
+						// Loops so every duplicate entry is removed, not just the first.
+						do
+						{
+							list.Remove(this);
+						}
+						while (list.Contains(this));
+					}
+				}
+			}
+			// Cleared before rebinding, so if the new device has no context the object ends
+			// unbound.
+			m_pNreSourceObj = null;
+			NreApiContextWrapper* ptr3 = Module1.bej(ptr);
+			if (ptr3 != null)
+			{
+				List<BoundObject> list2 = Module1.avx((gk*)((long)ptr3 + 8L));
+				if (list2 == null)
+				{
+					list2 = new List<BoundObject>();
+					Module1.awj((gk*)((long)ptr3 + 8L), list2);
+				}
+				m_pNreSourceObj = (NXIBaseObject*)ptr;
+				list2.Add(this);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public virtual void RaisePropertyChanged(string propertyName)
+		{
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		public void OnPropertyChanged(string info)
+		{
+			RaisePropertyChanged(info);
+		}
+
+		public bool CreatedByEngine
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return m_bCreatedByEngine;
+			}
+		}
+
+		public unsafe Device SourceDevice
+		{
+			get
+			{
+				NreDevice* nreDevice = GetNreDevice();
+				if (nreDevice == null)
+				{
+					return null;
+				}
+				return new Device((NXIBase*)nreDevice);
+			}
+		}
+
+		internal unsafe NreDevice* GetNreDevice()
+		{
+			if (m_pNreSourceObj == null)
+			{
+				return null;
+			}
+			// The pointer is returned only if the native type check confirms it is a device;
+			// otherwise null.
+			if (Module1.bpe((CObject*)(void*)m_pNreSourceObj, Module1.bpk()) == 0)
+			{
+				GC.KeepAlive(this);
+				return null;
+			}
+			GC.KeepAlive(this);
+			return (NreDevice*)(void*)m_pNreSourceObj;
+		}
+
+		internal unsafe void Vanish()
+		{
+			m_pNreSourceObj = null;
+		}
+
+		/// <summary>
+		/// Removes this object from every collection that still holds it.
+		/// </summary>
+		internal void Disconnect()
+		{
+			if (m_Collections != null)
+			{
+				// Targets are collected first because RemoveInternalObject edits m_Collections,
+				// which would break the live enumeration.
+				List<IList> list = new List<IList>();
+				IEnumerator<IList> enumerator = (IEnumerator<IList>)m_Collections.GetEnumerator();
+				if (enumerator != null && enumerator.MoveNext())
+				{
+					do
+					{
+						IList current = enumerator.Current;
+						if (current != null && current.Contains(this))
+						{
+							list.Add(current);
+						}
+					}
+					while (enumerator.MoveNext());
+				}
+				IEnumerator<IList> enumerator2 = (IEnumerator<IList>)list.GetEnumerator();
+				if (enumerator2 != null && enumerator2.MoveNext())
+				{
+					do
+					{
+						IList current2 = enumerator2.Current;
+						if (current2 != null)
+						{
+							((IBoundCollection)(object)current2).RemoveInternalObject(this);
+						}
+					}
+					while (enumerator2.MoveNext());
+				}
+			}
+		}
+	}
+}

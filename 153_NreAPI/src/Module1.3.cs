@@ -1,0 +1,1091 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Threading;
+using System.Diagnostics;
+
+internal partial class Module1
+{
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bfa(kq* self)
+	{
+		// The native object stores the GCHandle as a 32-bit integer in its first field; freeing it
+		// and zeroing the field keeps a later free from hitting a released handle.
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe kq* bfb(kq* self)
+	{
+		// Allocates an empty handle to a null target, so the target can be set later without
+		// reallocating; the native side owns the handle until the matching free runs.
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bfc(gj* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe gj* bfd(gj* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bfe(gk* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe gk* bff(gk* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe ji* bfg(ji* self, NreAPI.Variable value)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = value;
+		return self;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bfh(ji* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe ji* bfi(ji* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	internal static unsafe int bfm(NreCloneSiteDeviceParamImpl* self)
+	{
+		uint nDeviceID;
+		// The delegate handle sits at offset 36 and the device id at offset 32 of the native
+		// object; with no delegate or a zero id the copy hook reports 0 without building a device.
+		NreAPI.Device.PostCopyContentMethod user = bfn((jh*)((nint)self + 36));
+		if (user == null)
+		{
+			return 0;
+		}
+		nDeviceID = *(uint*)((nint)self + 32);
+		if (nDeviceID == 0)
+		{
+			return 0;
+		}
+		NreAPI.Device device = new NreAPI.Device(nDeviceID);
+		return user(device) ? 1 : 0;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.Device.PostCopyContentMethod bfn(jh* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.Device.PostCopyContentMethod)((GCHandle)handle).Target;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bfo(jh* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe jh* bfp(jh* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool bft(NreClrDevBoolMethodImpl* self, NreDevice* pDev)
+	{
+		// A null native device or an empty delegate handle both give false, so the native caller
+		// never sees an exception for missing input.
+		if (pDev == null)
+		{
+			return false;
+		}
+		NreAPI.Device.BoolDeviceMethod target = bfu((jg*)((nint)self + 4));
+		if (target == null)
+		{
+			return false;
+		}
+		NreAPI.Device device = new NreAPI.Device((NXIBase*)pDev);
+		return target(device);
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.Device.BoolDeviceMethod bfu(jg* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.Device.BoolDeviceMethod)((GCHandle)handle).Target;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe void bfv(jg* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe jg* bfw(jg* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	internal static unsafe NreRuleClrExternalImpl* bga(NreExternalClrEngineImpl* self, int devIndex)
+	{
+		NreRuleClrExternalImpl* pReturn;
+		// Allocates the 120-byte native rule object; if its constructor throws, the finally block
+		// runs the unwind deleter so the raw memory is not leaked.
+		NreRuleClrExternalImpl* pReggy = (NreRuleClrExternalImpl*)@new(120u);
+		bool active = false;
+		try
+		{
+			if (pReggy != null)
+			{
+				pReturn = bhd(pReggy, devIndex);
+				active = true;
+			}
+			else
+			{
+				pReturn = null;
+				active = true;
+			}
+		}
+		finally
+		{
+			if (!active)
+			{
+				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&atr), (void*)pReggy);
+			}
+		}
+		// The result, which may be null when allocation failed, is handed to the engine's
+		// collection at offset 4 either way.
+		bat((aq*)((nint)self + 4), (NXIBaseObject*)pReturn);
+		return pReturn;
+	}
+
+	internal static unsafe int bgb(NreExternalClrEngineImpl* self, NXIClrMethodInfo* methodInfo)
+	{
+		NreExternalClrEngineImpl* thisReference = (NreExternalClrEngineImpl*)((nint)self + 36);
+		// The mediator is created only once per engine; if the handle at offset 36 already holds
+		// one, success is returned without looking up the type again.
+		if (bgf((ks*)thisReference) != null)
+		{
+			return 1;
+		}
+		Type mediatorType = GetMediatorType(methodInfo);
+		if (mediatorType == null)
+		{
+			return 0;
+		}
+		// The created object must implement the mediator interface, or the cast throws; a type
+		// that cannot be found gives 0.
+		NreAPI.IExternalEngineMediator mediator = (NreAPI.IExternalEngineMediator)Activator.CreateInstance(mediatorType);
+		if (mediator == null)
+		{
+			return 0;
+		}
+		bgg((ks*)thisReference, mediator);
+		return 1;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.IExternalEngineMediator bge(ks* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.IExternalEngineMediator bgf(ks* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe ks* bgg(ks* self, NreAPI.IExternalEngineMediator value)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = value;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe void bgh(ks* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe ks* bgi(ks* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.ExternalEngine bgj(kt* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe NreAPI.ExternalEngine bgk(kt* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe kt* bgl(kt* self, NreAPI.ExternalEngine value)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = value;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe void bgm(kt* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe kt* bgn(kt* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	internal static unsafe void delete(void* memory, void* place, k.__clr_placement_new_t tag)
+	{
+	}
+
+	/// <summary>
+	/// Placement new only hands back the given address; the matching delete does nothing because
+	/// the memory belongs to the caller.
+	/// </summary>
+	internal static unsafe void* @new(uint size, void* _Where, k.__clr_placement_new_t tag)
+	{
+		return _Where;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe MethodInfo bgy(ku* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (MethodInfo)((GCHandle)handle).Target;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe MethodInfo bgz(ku* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		return (MethodInfo)((GCHandle)handle).Target;
+	}
+
+	internal static unsafe ku* bha(ku* self, ku* other)
+	{
+		MethodInfo methodInfo = bgz(other);
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = methodInfo;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe ku* bha(ku* self, MethodInfo value)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = value;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe void bhb(ku* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe ku* bhc(ku* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	internal static unsafe void bhg(NreRuleClrExternalImpl* self)
+	{
+		// The external rule handle is at offset 112 and the device index is the second 32-bit
+		// field.
+		NreRuleClrExternalImpl* thisReference = (NreRuleClrExternalImpl*)((nint)self + 112);
+		if (bdl((ki*)thisReference) != null)
+		{
+			NreAPI.Device device = NreAPI.Device.GetDevice(*((int*)self + 1));
+			if (device != null)
+			{
+				// Rule IDs to skip are collected in a list kept in the device variable
+				// "NreSkipRules"; the list is created on first use, and the same ID can be added
+				// more than once.
+				List<string> list = device.Variable["NreSkipRules"] as List<string>;
+				if (list == null)
+				{
+					list = new List<string>();
+					device.Variable["NreSkipRules"] = list;
+				}
+				list.Add(bdk((ki*)thisReference).m_RuleID);
+			}
+		}
+	}
+
+	internal static unsafe int bhh(NreRuleClrExternalImpl* self)
+	{
+		// -1 signals that no external rule is attached, so callers can tell it apart from a real
+		// order value.
+		NreAPI.ExternalRule obj = bdl((ki*)((nint)self + 112));
+		if (obj == null)
+		{
+			return -1;
+		}
+		return obj.m_nGroupOrder;
+	}
+
+	internal static unsafe int bhi(NreRuleClrExternalImpl* self)
+	{
+		NreAPI.ExternalRule obj = bdl((ki*)((nint)self + 112));
+		if (obj == null)
+		{
+			return -1;
+		}
+		return obj.m_nMessageOrder;
+	}
+
+	internal static unsafe ki* bhk(ki* self, ki* other)
+	{
+		NreAPI.ExternalRule weak = bdl(other);
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = weak;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe ki* bhk(ki* self, NreAPI.ExternalRule value)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Target = value;
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static unsafe void bhl(ki* self)
+	{
+		IntPtr handle = new IntPtr(*((int*)self));
+		GCHandle gcHandle = (GCHandle)handle;
+		gcHandle.Free();
+		*(int*)self = 0;
+	}
+
+	/// <summary>
+	/// Unlike the overload without a value, this one allocates the handle already pointing at the
+	/// given rule.
+	/// </summary>
+	internal static unsafe ki* bhm(ki* self, NreAPI.ExternalRule value)
+	{
+		IntPtr allocated = (IntPtr)GCHandle.Alloc(value);
+		*(int*)self = (int)allocated.ToPointer();
+		return self;
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal static unsafe ki* bhm(ki* self)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(null);
+		*(int*)self = (int)value.ToPointer();
+		return self;
+	}
+
+	internal static unsafe __POSITION* bhn(de* self)
+	{
+		// The head position is stored at offset 4; each node keeps the next position in its first
+		// field and the element at offset 8.
+		return *((__POSITION**)((nint)self + 4));
+	}
+
+	internal static unsafe NreLinkDataPort** bho(de* self, __POSITION** rPosition)
+	{
+		// Moves the caller's position to the next node before returning the current element, so a
+		// null position ends the walk.
+		de.CNode* ptr = (de.CNode*)(*rPosition);
+		*rPosition = *(__POSITION**)ptr;
+		return (NreLinkDataPort**)((nint)ptr + 8);
+	}
+
+	internal static unsafe void delete(void* memory, void* place, c.__clr_placement_new_t tag)
+	{
+	}
+
+	internal static unsafe void* @new(uint size, void* _Where, c.__clr_placement_new_t tag)
+	{
+		return _Where;
+	}
+
+	internal static unsafe __POSITION* bhp(eq* self)
+	{
+		return *((__POSITION**)((nint)self + 4));
+	}
+
+	internal static unsafe ATL.CComVariant* bhq(eq* self, __POSITION** rPosition)
+	{
+		eq.CNode* ptr = (eq.CNode*)(*rPosition);
+		*rPosition = *(__POSITION**)ptr;
+		return (ATL.CComVariant*)((nint)ptr + 8);
+	}
+
+	internal static unsafe void delete(void* memory, void* place, d.__clr_placement_new_t tag)
+	{
+	}
+
+	internal static unsafe void* @new(uint size, void* _Where, d.__clr_placement_new_t tag)
+	{
+		return _Where;
+	}
+
+	internal static unsafe void* bhr(NreSearchComponentNode* self, uint flags)
+	{
+		// Runs the destructor first; the 64-byte block is freed only when bit 0 of flags is set,
+		// so the same routine serves in-place and heap destruction.
+		ccv(self);
+		if ((flags & 1) != 0)
+		{
+			delete(self, 64u);
+		}
+		return self;
+	}
+
+	internal static unsafe int bhx(le* self)
+	{
+		// The count field at index 3 is zero only for an empty list, and only then does this
+		// return 1.
+		if (*((uint*)self + 3) != 0)
+		{
+			return 0;
+		}
+		return 1;
+	}
+
+	internal static unsafe void bie(ea* self)
+	{
+		ea.CNode* ptr = *((ea.CNode**)self + 1);
+		if (ptr != null)
+		{
+			// The loop only follows next links to reach the end; the nodes are not freed one by
+			// one, since their memory is released in a single call on the block chain at index 5.
+			do
+			{
+				ptr = *(ea.CNode**)ptr;
+			}
+			while (ptr != null);
+		}
+		*((uint*)self + 3) = 0;
+		*((int*)self + 4) = 0;
+		*((int*)self + 2) = 0;
+		*((int*)self + 1) = 0;
+		bnt(*((ea.CNode**)self + 5));
+		*((int*)self + 5) = 0;
+	}
+
+	internal static unsafe void bih(le* self)
+	{
+		le.CNode* ptr = *((le.CNode**)self + 1);
+		if (ptr != null)
+		{
+			do
+			{
+				ptr = *(le.CNode**)ptr;
+			}
+			while (ptr != null);
+		}
+		*((uint*)self + 3) = 0;
+		*((int*)self + 4) = 0;
+		*((int*)self + 2) = 0;
+		*((int*)self + 1) = 0;
+		bnt(*((le.CNode**)self + 5));
+		*((int*)self + 5) = 0;
+	}
+
+	/// <summary>
+	/// A freed node is pushed onto the free list at index 4 and the count is reduced; when the
+	/// count reaches zero the whole list is reset and its blocks released.
+	/// </summary>
+	internal static unsafe void bii(le* self, le.CNode* node)
+	{
+		*(int*)node = *((int*)self + 4);
+		*((int*)self + 4) = (int)node;
+		*(int*)((nint)self + 12) = *(int*)((nint)self + 12) - 1;
+		if (*((uint*)self + 3) == 0)
+		{
+			bih(self);
+		}
+	}
+
+	internal static unsafe void bij(jp* self, jp.CNode* node)
+	{
+		*(int*)node = *((int*)self + 4);
+		*((int*)self + 4) = (int)node;
+		*(int*)((nint)self + 12) = *(int*)((nint)self + 12) - 1;
+		if (*((uint*)self + 3) == 0)
+		{
+			bcp(self);
+		}
+	}
+
+	internal static unsafe void bik(CArchive* ar, NreSearchComponentNode** pElements, int nCount)
+	{
+		// A non-zero count with a null element pointer is rejected before any read or write; a
+		// zero count with null elements is allowed and does nothing.
+		if (nCount != 0 && pElements == null)
+		{
+			AfxThrowInvalidArgException();
+		}
+		// Bit 0 of the archive flags selects the direction: clear means storing (write), set means
+		// loading (read).
+		if ((*((uint*)ar + 6) & 1) == 0)
+		{
+			uint remaining = (uint)nCount;
+			NreSearchComponentNode** cursor = pElements;
+			if ((uint)nCount > 0u)
+			{
+				do
+				{
+					// Elements are moved in chunks of at most 536870911 so that chunk * 4 bytes
+					// stays within a 32-bit unsigned count; for example 600000000 elements go as
+					// 536870911 then 63129089.
+					uint chunk = ((remaining >= 536870911) ? 536870911u : remaining);
+					bnr(ar, cursor, chunk * 4u);
+					remaining -= chunk;
+					cursor += chunk;
+				}
+				while (remaining > 0);
+			}
+		}
+		else
+		{
+			uint remaining = (uint)nCount;
+			NreSearchComponentNode** cursor = pElements;
+			if ((uint)nCount > 0)
+			{
+				uint chunk;
+				uint byteCount;
+				do
+				{
+					chunk = ((remaining >= 536870911) ? 536870911u : remaining);
+					byteCount = chunk * 4u;
+					// A short read means the archive ended early, so it is raised as an archive
+					// exception instead of leaving part of the array unfilled.
+					if (bnq(ar, cursor, byteCount) != byteCount)
+					{
+						AfxThrowArchiveException(3, 0);
+					}
+					remaining -= chunk;
+					cursor += chunk;
+				}
+				while (remaining > 0);
+			}
+		}
+	}
+
+	internal static unsafe __POSITION* bim(gl* self)
+	{
+		return *((__POSITION**)((nint)self + 4));
+	}
+
+	internal static unsafe ElterixDevice** bin(gl* self, __POSITION** rPosition)
+	{
+		gl.CNode* ptr = (gl.CNode*)(*rPosition);
+		*rPosition = *(__POSITION**)ptr;
+		return (ElterixDevice**)((nint)ptr + 8);
+	}
+
+	[SpecialName]
+	internal static unsafe ATL.CComBSTR* bir(ATL.CComBSTR* self, ATL.CComBSTR* src)
+	{
+		// Copies the source BSTR by byte length, so embedded nulls and odd byte counts are kept; a
+		// null source gives null.
+		char* ptr = bis(src);
+		*(int*)self = (int)ptr;
+		// A null copy from a non-null source means the allocation failed, reported as an
+		// out-of-memory HRESULT.
+		if (*(int*)src != 0 && ptr == null)
+		{
+			avt(-2147024882);
+		}
+		return self;
+	}
+
+	internal static unsafe char* bis(ATL.CComBSTR* self)
+	{
+		uint bstr = *(uint*)self;
+		if (bstr == 0)
+		{
+			return null;
+		}
+		if (bstr != 0)
+		{
+			return SysAllocStringByteLen((char*)(*(int*)self), SysStringByteLen(bstr));
+		}
+		return SysAllocStringByteLen(null, 0u);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool bit(ATL.CComBSTR* self)
+	{
+		return *(int*)self == 0;
+	}
+
+	[SpecialName]
+	internal static unsafe ATL.CComVariant* ava(ATL.CComVariant* self, ATL.CComVariant* varSrc)
+	{
+		*(short*)self = 0;
+		int result = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
+		if (result < 0)
+		{
+			*(short*)self = 10;
+			*(int*)((nint)self + 8) = result;
+			avt(result);
+		}
+		return self;
+	}
+
+	[SpecialName]
+	internal static unsafe ATL.CFileTimeSpan* bka(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span)
+	{
+		*(long*)self = *(long*)span;
+		return self;
+	}
+
+	internal static int _AfxInitManaged()
+	{
+		return 0;
+	}
+
+	[SpecialName]
+	internal static unsafe CArchive* bkb(CArchive* self, CArchive* arSrc)
+	{
+		bnn((ATL.ab*)((nint)self + 20));
+		return self;
+	}
+
+	[SpecialName]
+	internal static unsafe CDumpContext* bkc(CDumpContext* self, CDumpContext* dcSrc)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.me* bki(ATL.me* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mg* bkj(ATL.mg* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mi* bkk(ATL.mi* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mk* bkl(ATL.mk* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mm* bkm(ATL.mm* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mo* bkn(ATL.mo* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mq* bko(ATL.mq* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.ms* bkp(ATL.ms* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mu* bkq(ATL.mu* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.mw* bkr(ATL.mw* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.my* bks(ATL.my* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.na* bkt(ATL.na* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nc* bku(ATL.nc* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.ne* bkv(ATL.ne* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.ng* bkw(ATL.ng* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.ni* bkx(ATL.ni* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nk* bky(ATL.nk* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nm* bkz(ATL.nm* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.no* bla(ATL.no* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nq* blb(ATL.nq* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.ns* blc(ATL.ns* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nu* bld(ATL.nu* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe ATL.nw* ble(ATL.nw* self, char* pszCategoryName)
+	{
+		return self;
+	}
+
+	internal static unsafe int blf(af* self)
+	{
+		return (int)(*(uint*)((nint)self + 12));
+	}
+
+	internal static unsafe __POSITION* blg(af* self)
+	{
+		int position = 0;
+		// This returns a non-null dummy position (all bits set) only when the count at offset 12
+		// is non-zero, and null for an empty collection.
+		if (*(uint*)((nint)self + 12) != 0)
+		{
+			position = ~position;
+		}
+		return (__POSITION*)position;
+	}
+
+	internal static void bli(Exception innerException, Exception nestedException)
+	{
+		throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+	}
+
+	internal static void blj(string errorMessage)
+	{
+		throw new b.ModuleLoadException(errorMessage);
+	}
+
+	internal static void blj(string errorMessage, Exception innerException)
+	{
+		throw new b.ModuleLoadException(errorMessage, innerException);
+	}
+
+	internal static void blk(EventHandler handler)
+	{
+		b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe Guid bll(_GUID* guid)
+	{
+		// Builds the managed Guid field by field from the native layout: 32-bit, two 16-bit and
+		// eight single-byte parts.
+		return new Guid(*(uint*)guid, (ushort)(*(short*)((nint)guid + 4)), (ushort)(*(short*)((nint)guid + 6)), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool __scrt_is_safe_for_managed_code()
+	{
+		// Managed code runs only when the native DllMain reason is neither 0 nor 1, which keeps it
+		// out of process detach and attach.
+		return __scrt_native_dllmain_reason != 0 && __scrt_native_dllmain_reason != 1;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe int blo(void* cookie)
+	{
+		GC.KeepAlive(int.MaxValue);
+		return 0;
+	}
+
+	[SecuritySafeCritical]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool blr()
+	{
+		if (!(blp() && !ase) && (!blq() || asl || __scrt_current_native_startup_state != __scrt_native_startup_state.uninitialized))
+		{
+			return false;
+		}
+		return true;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool bls()
+	{
+		return asc;
+	}
+
+	internal static void blu()
+	{
+		asg = 0;
+	}
+
+	internal static void blv()
+	{
+		asa = 0;
+	}
+
+	internal static void blw()
+	{
+		asj = false;
+	}
+
+	internal static void blx()
+	{
+		ask = b.Progress.Initial;
+	}
+
+	internal static void bly()
+	{
+		ash = b.Progress.Initial;
+	}
+
+	internal static void blz()
+	{
+		ary = b.Progress.Initial;
+	}
+
+	internal static void bma()
+	{
+		asb = b.Progress.Initial;
+	}
+
+	[SecuritySafeCritical]
+	internal static unsafe void bmc(b.LanguageSupport* self)
+	{
+		bmr((rt*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		blt();
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bmg(b.LanguageSupport* self)
+	{
+		bmr((rt*)self, "The C++ module failed to load during registration for the unload events.\n");
+		blk(bml);
+	}
+
+	[SecurityCritical]
+	internal static void bmi()
+	{
+		_app_exit_callback();
+	}
+
+	[SecurityCritical]
+	internal static unsafe int bmj(void* cookie)
+	{
+		_exit_callback();
+		// Native exit callbacks run first; the C runtime is shut down only if this module started
+		// it, then the startup state is reset so a later load can start again.
+		ase = false;
+		if (asi)
+		{
+			_cexit();
+			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
+			asi = false;
+		}
+		asl = false;
+		return 0;
+	}
+
+	[SecurityCritical]
+	[PrePrepareMethod]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	internal static void bml(object value, EventArgs e)
+	{
+		// Exchange on asa makes sure the unload work runs at most once per domain even if several
+		// unload events fire.
+		if (asg != 0 && Interlocked.Exchange(ref asa, 1) == 0)
+		{
+			// Only the last domain to unload, when the shared counter reaches zero, does the final
+			// native teardown.
+			bool isLast = Interlocked.Decrement(ref asf) == 0;
+			bmi();
+			if (isLast)
+			{
+				bmk();
+			}
+		}
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static unsafe void bmm(b.LanguageSupport* self, Exception innerException)
+	{
+		try
+		{
+			bool isLast = Interlocked.Decrement(ref asf) == 0;
+			bmi();
+			if (isLast)
+			{
+				bmk();
+			}
+		}
+		catch (Exception nestedException)
+		{
+			bli(innerException, nestedException);
+		}
+	}
+
+	[SecurityCritical]
+	internal static unsafe b.LanguageSupport* bmn(b.LanguageSupport* self)
+	{
+		bmt((rt*)self);
+		return self;
+	}
+
+	[SecurityCritical]
+	internal static unsafe void bmo(b.LanguageSupport* self)
+	{
+		bms((rt*)self);
+	}
+}

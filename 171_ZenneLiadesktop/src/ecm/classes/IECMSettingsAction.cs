@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using QuaraVo.ecmactions;
+using SolreTo.classes.ecm;
+
+namespace ZenneLia.desktop.ecm.classes
+{
+	public interface IECMSettingsAction
+	{
+        #region Methods...
+		/// <summary>
+		/// Returns false when the user cancels or saving fails.
+		/// </summary>
+		bool Customize();
+		#endregion Methods...
+	}
+}

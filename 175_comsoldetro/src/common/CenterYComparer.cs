@@ -1,0 +1,35 @@
+namespace com.soldetro.common
+{
+	internal class CenterYComparer : object, global::java.util.Comparator
+	{
+		internal global::com.soldetro.common.RectangleLayoutSolver owner;
+		
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal CenterYComparer(global::com.soldetro.common.RectangleLayoutSolver b)
+			: base()
+		{
+			this.owner = b;
+		}
+		
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public virtual int compare(object b, object d)
+		{
+			double e = ((global::com.soldetro.drawing.geometry.TSRect)b).getCenterY();
+			double f = ((global::com.soldetro.drawing.geometry.TSRect)d).getCenterY();
+			if (e < f)
+			{
+				return -1;
+			}
+			if (f < e)
+			{
+				return 1;
+			}
+			return 0;
+		}
+		
+		bool global::java.util.Comparator.equals(object b)
+		{
+			return ((object)this).Equals(b);
+		}
+	}
+}

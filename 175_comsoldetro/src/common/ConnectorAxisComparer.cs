@@ -1,0 +1,68 @@
+using com.soldetro.drawing;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using java.lang;
+using java.util;
+
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Orders connectors by local center along one axis: Y when horizontal, X otherwise.
+	/// </summary>
+	[SourceFile(null)]
+	[InnerClass(null, default(Modifiers))]
+	[EnclosingMethod("com.soldetro.common.fd", "a", "(Ljava.util.List;Z)Lcom.soldetro.drawing.TSConnector;")]
+	[Implements(new string[] { "java.util.Comparator" })]
+	internal class ConnectorAxisComparer : java.lang.Object, Comparator
+	{
+		[Modifiers(Modifiers.Synthetic | Modifiers.Final)]
+		internal bool horizontal;
+
+		[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
+		internal SideNodeLayout owner;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal ConnectorAxisComparer(SideNodeLayout layout, bool isHorizontal)
+		{
+			bool flag = isHorizontal;
+			owner = layout;
+			horizontal = flag;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public virtual int compare(object a, object b)
+		{
+			TSConnector tSConnector = (TSConnector) a;
+			TSConnector tSConnector2 = (TSConnector) b;
+			double num;
+			double num2;
+			if (horizontal)
+			{
+				num = (double) tSConnector.getLocalCenterY();
+				num2 = (double) tSConnector2.getLocalCenterY();
+			}
+			else
+			{
+				num = (double) tSConnector.getLocalCenterX();
+				num2 = (double) tSConnector2.getLocalCenterX();
+			}
+			// Explicit comparisons return 0 for equal centers, so the sort keeps their original
+			// order; a NaN center compares equal to anything.
+			if (num < num2)
+			{
+				return -1;
+			}
+			if (num > num2)
+			{
+				return 1;
+			}
+			return 0;
+		}
+
+		[HideFromJava]
+		bool Comparator.equals(object a)
+		{
+			return java.lang.Object.instancehelper_equals(this, a);
+		}
+	}
+}

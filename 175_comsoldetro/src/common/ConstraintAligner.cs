@@ -1,0 +1,90 @@
+using System.Runtime.CompilerServices;
+using com.soldetro.graph;
+using com.soldetro.util;
+using java.lang;
+using java.util;
+
+namespace com.soldetro.common
+{
+    public class ConstraintAligner : Object
+    {
+        private const double BoundEpsilon = 0.001;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected internal virtual double ComputeOverlap(Profile first, Profile second)
+        {
+            // Finds the largest amount by which first's upper profile rises above second's lower
+            // profile over the rows they share, plus one. Example: one row with max 5 against min
+            // 3 gives 3. With no shared rows the sentinel gives -99999.
+            int start = Math.max(first.start, second.start);
+            int end = Math.min(first.start + first.length, second.start + second.length);
+            int firstIndex = start - first.start;
+            int secondIndex = start - second.start;
+            int maxGap = -100000;
+            for (int i = 0; i < end - start; i++)
+            {
+                int gap = first.maxProfile[firstIndex] - second.minProfile[secondIndex];
+                if (gap > maxGap)
+                {
+                    maxGap = gap;
+                }
+                firstIndex++;
+                secondIndex++;
+            }
+            return (double)(maxGap + 1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ConstraintAligner()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual int ComputeAlignments(int count, ScanState[] states, int[] sources, int[] targets, double[] offsets, bool useSecondAxis, bool halve)
+        {
+            int num = useSecondAxis ? 1 : 0;
+            int num2 = halve ? 1 : 0;
+            List list = new NodeList();
+            TSHashMap tSHashMap = new TSHashMap();
+            var index = 0;
+            while (index < count)
+            {
+                Profile profile = new Profile(states[index], num != 0);
+                if (num2 != 0)
+                {
+                    profile.Halve();
+                }
+                list.add(profile);
+                tSHashMap.put(profile, Integer.valueOf(index));
+                index++;
+            }
+            NodeOrdering2 ordering = new NodeOrdering2();
+            SortedPipeline pipeline = new SortedPipeline();
+            pipeline.SetItems(list);
+            pipeline.SetEnabled(true);
+            pipeline.SetTarget(new ProfileBounds(this));
+            pipeline.SetComparator(new OffsetComparator(this));
+            ((AlgorithmBase)ordering).a((GraphObjectBase)pipeline);
+            ordering.c();
+            CollectionGraph graph = ((GraphHolder)ordering.d()).GetGraph();
+            int edgeCount = graph.numberOfEdges();
+            Iterator iterator = graph.edges().iterator();
+            var num5 = 0;
+            // Reads exactly edgeCount edges; sources, targets and offsets must hold at least that
+            // many entries.
+            while (num5 < edgeCount)
+            {
+                TSEdge tSEdge = (TSEdge)iterator.next();
+                DataNode sourceNode = (DataNode)tSEdge.getSourceNode();
+                DataNode targetNode = (DataNode)tSEdge.getTargetNode();
+                Profile sourceProfile = (Profile)sourceNode.GetValue();
+                Profile targetProfile = (Profile)targetNode.GetValue();
+                sources[num5] = ((Integer)tSHashMap.get(sourceProfile)).intValue();
+                targets[num5] = ((Integer)tSHashMap.get(targetProfile)).intValue();
+                offsets[num5] = this.ComputeOverlap(sourceProfile, targetProfile);
+                num5++;
+            }
+            return edgeCount;
+        }
+    }
+}

@@ -1,0 +1,394 @@
+using System.Runtime.CompilerServices;
+using IKVM.Attributes;
+using com.soldetro.drawing.geometry;
+using com.soldetro.service.layout;
+using com.soldetro.util;
+using java.util;
+
+namespace com.soldetro.common
+{
+    [SourceFile(null)]
+    public sealed class EdgeBundler : BundleStage
+    {
+        [Modifiers(IKVM.Attributes.Modifiers.Private | IKVM.Attributes.Modifiers.Final)]
+        private List constraints;
+        private List results;
+        private java.util.Map paths;
+        private bool forceSplit;
+        private int margin;
+        private int iterationLimit;
+
+        /// <summary>
+        /// Routes one chain. If the full flow gives no solution it retries with RouteChain using
+        /// false; the second result is applied even if it is null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RouteBundleChain(PlanarSubdivision subdivision, BundleChain chain)
+        {
+            TSServiceInterruptHelper.isInterrupted();
+            FlowRouter router = new FlowRouter(subdivision);
+            router.SwapLayout(chain.GetOwner());
+            chain.Accept(router);
+            SpacingSolver solution = router.Solve();
+            if (solution == null)
+            {
+                router = new FlowRouter(subdivision);
+                router.SwapLayout(chain.GetOwner());
+                chain.RouteChain(router, false);
+                solution = router.Solve();
+            }
+            chain.Apply(solution);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private EdgeList GetPath(RoutingEdge edge)
+        {
+            return (EdgeList)paths.get(edge);
+        }
+
+        /// <summary>
+        /// Writes the saved rectangle back onto the frame sides. This must use the same side
+        /// pairing that ExpandBounds used to capture it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RestoreBounds(TSConstRect tSConstRect)
+        {
+            MarginFrameNode frame = (MarginFrameNode)graph.Root();
+            frame.SetLeftEdge(tSConstRect.getLeft());
+            frame.SetTopEdge(tSConstRect.getRight());
+            frame.SetRightEdge(tSConstRect.getBottom());
+            frame.SetBottomEdge(tSConstRect.getTop());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CollectResults(List list)
+        {
+            TSServiceInterruptHelper.isInterrupted();
+            Iterator iterator = list.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                RouteBundle bundle = (RouteBundle)iterator.next();
+                int num = 3;
+                if (bundle.IsFlipped())
+                {
+                    num = 1;
+                }
+                Iterator iterator2 = bundle.Wires().iterator();
+                while (true)
+                {
+                    if (!iterator2.hasNext())
+                    {
+                        break;
+                    }
+                    SpacedRange range = (SpacedRange)iterator2.next();
+                    results.add((object)new SortedGroup(range.GetLimits(), 1, num));
+                }
+                results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, num));
+                // The end wire is added only when the start and end ports differ by f, which stops
+                // the same wire group being added twice.
+                if (bundle.StartPort().f() != bundle.EndPort().f())
+                {
+                    results.add((object)new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, num));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sorts in place and then routes each chain; a chain with a cycle is split into parts and
+        /// those parts are routed recursively.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RouteChains(List list, PlanarSubdivision subdivision)
+        {
+            TSServiceInterruptHelper.isInterrupted();
+            TSSort.sort(list);
+            Iterator iterator = list.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                BundleChain chain = (BundleChain)iterator.next();
+                if (chain.HasCycle())
+                {
+                    List list2 = chain.Partition();
+                    RouteChains(list2, subdivision);
+                }
+                else
+                {
+                    RouteBundleChain(subdivision, chain);
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private OrthogonalEdgeRouter2 BuildRoute(RoutingEdge edge)
+        {
+            OrthogonalEdgeRouter2 route = (OrthogonalEdgeRouter2)edge.CreateState();
+            EdgeList path = GetPath(edge);
+            RouteBuilder builder = new RouteBuilder(path);
+            builder.BuildRoute((RoutedPath)route, route.o());
+            // Routes for inverted edges are built in stored order and then reversed, so they point
+            // the way the edge points.
+            if (edge.inverted)
+            {
+                route.ReversePath();
+            }
+            return route;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LayoutBundles(List list)
+        {
+            TSServiceInterruptHelper.isInterrupted();
+            LayoutGraph layoutGraph = new LayoutGraph(list.size());
+            Iterator iterator = list.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                RouteBundle bundle = (RouteBundle)iterator.next();
+                bundle.Emit(layoutGraph);
+            }
+            BlockLayout.InitializeStatics();
+            BlockLayout layout = new BlockLayout(layoutGraph.PrimaryGraph);
+            layout.Run();
+            BlockLayout.InitializeStatics();
+            layout = new BlockLayout(layoutGraph.SecondaryGraph);
+            layout.Run();
+            layoutGraph.PrimaryGraph.a();
+            layoutGraph.SecondaryGraph.a();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RouteAll(List list)
+        {
+            TSServiceInterruptHelper.isInterrupted();
+            TSRect tSRect = ExpandBounds();
+            PlanarLayoutEngine engine = new PlanarLayoutEngine();
+            PlanarSubdivision subdivision = engine.ComputeLayout(graph, 2.0);
+            RouteChains(list, subdivision);
+            subdivision.Clear();
+            RestoreBounds(tSRect);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private TSBundleConstraint CreateBundleConstraint(List list)
+        {
+            TSBundleConstraint tSBundleConstraint = null;
+            // A single edge gives no constraint and returns null. Otherwise the bundle constraint
+            // has maximum priority and starts out unfulfilled.
+            if (list.size() > 1)
+            {
+                tSBundleConstraint = new TSBundleConstraint();
+                tSBundleConstraint.setFulfilled(false);
+                tSBundleConstraint.setPriority(int.MaxValue);
+                Iterator iterator = list.iterator();
+                while (true)
+                {
+                    if (!iterator.hasNext())
+                    {
+                        break;
+                    }
+                    RoutingEdge edge = (RoutingEdge)iterator.next();
+                    tSBundleConstraint.addEdge(edge.GetEdge());
+                }
+            }
+            return tSBundleConstraint;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List CreateBundles()
+        {
+            // These counters are static and are reset on every run, so ids start from zero each
+            // time.
+            PathChain.NextId = 0;
+            RouteBundle.avb = 0;
+            NodeList allPaths = new NodeList();
+            EdgeRouter edgeRouter = new EdgeRouter();
+            java.util.Map map = new com.soldetro.util.TSHashMap(entries.size());
+            // The path map is only replaced when it is missing, or when it is empty and there are
+            // more than 32 entries; otherwise it is reused and entries are overwritten.
+            if (paths == null || paths.isEmpty() && entries.size() > 32)
+            {
+                paths = new com.soldetro.util.TSHashMap(entries.size());
+            }
+            Iterator iterator = entries.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                RoutingEdge edge = (RoutingEdge)iterator.next();
+                List list = edgeRouter.RouteEdge(edge);
+                allPaths.addAll(list);
+                paths.put(edge, (object)list);
+                map.put(edge.GetEdge(), (object)list);
+            }
+            List list2 = CreateBundleConstraints();
+            BundleRouter bundleRouter = new BundleRouter();
+            bundleRouter.AddConstraints(constraints, forceSplit, false);
+            bundleRouter.AddConstraints(list2, true, true);
+            List list3 = bundleRouter.BuildBundles((java.util.List)entries, (java.util.List)allPaths, (java.util.Map)map);
+            Iterator iterator2 = list3.iterator();
+            while (true)
+            {
+                if (!iterator2.hasNext())
+                {
+                    break;
+                }
+                RouteBundle bundle = (RouteBundle)iterator2.next();
+                bundle.CollectShapes(graph);
+            }
+            return list3;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List BuildRoutes()
+        {
+            com.soldetro.util.TSArrayList.__n3f1040d18b54b1c2cd1e4b5e();
+            com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList(entries.size());
+            Iterator iterator = entries.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                RoutingEdge edge = (RoutingEdge)iterator.next();
+                tSArrayList.add((object)BuildRoute(edge));
+            }
+            return tSArrayList;
+        }
+
+        /// <summary>
+        /// Groups neighbouring entries whose segments compare equal, so entries have to be ordered
+        /// already for equal ones to be adjacent. For example, A A B A gives the groups {A,A}, {B}
+        /// and {A}, and only {A,A} becomes a constraint.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List CreateBundleConstraints()
+        {
+            TSArrayList tSArrayList = new TSArrayList();
+            TSArrayList tSArrayList2 = new TSArrayList();
+            RoutingEdge previous = null;
+            Iterator iterator = entries.iterator();
+            while (true)
+            {
+                if (!iterator.hasNext())
+                {
+                    break;
+                }
+                RoutingEdge current = (RoutingEdge)iterator.next();
+                if (previous == null || previous.CompareSegments(current) == 0)
+                {
+                    tSArrayList2.add((object)current);
+                    previous = current;
+                }
+                else
+                {
+                    TSBundleConstraint tSBundleConstraint = CreateBundleConstraint(tSArrayList2);
+                    if (tSBundleConstraint != null)
+                    {
+                        tSArrayList.add((object)tSBundleConstraint);
+                    }
+                    tSArrayList2.clear();
+                    tSArrayList2.add((object)current);
+                    previous = current;
+                }
+            }
+            TSBundleConstraint tSBundleConstraint2 = CreateBundleConstraint(tSArrayList2);
+            if (tSBundleConstraint2 != null)
+            {
+                tSArrayList.add((object)tSBundleConstraint2);
+            }
+            return tSArrayList;
+        }
+
+        /// <summary>
+        /// Saves the frame sides before widening them by the margin (15 by default), so
+        /// RestoreBounds can undo the change after routing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private TSRect ExpandBounds()
+        {
+            MarginFrameNode frame = (MarginFrameNode)graph.Root();
+            TSRect.Initialize();
+            TSRect result = new TSRect(frame.GetFirstSideValue(), frame.GetFourthSideValue(), frame.GetThirdSideValue(), frame.GetSecondSideValue());
+            frame.ApplySideFlags(margin);
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal EdgeBundler(ConstraintSystem constraintSystem)
+            : base(constraintSystem)
+        {
+            constraints = new TSArrayList();
+            paths = new TSHashMap();
+            forceSplit = false;
+            margin = 15;
+            iterationLimit = 1;
+            results = new TSArrayList();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public sealed override List Execute()
+        {
+            List list = CreateBundles();
+            // Results are cleared only after the bundles are built, so GetResults during that step
+            // still shows the previous run.
+            results = new TSArrayList();
+            List list2 = ChainGrouper.GroupConnectedNodes((java.util.List)list);
+            RouteAll(list2);
+            LayoutBundles(list);
+            List result = BuildRoutes();
+            CollectResults(list);
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AddEdges(java.util.Collection c)
+        {
+            constraints.addAll(c);
+        }
+
+        public void SetForceSplit(bool b)
+        {
+            int flag = b ? 1 : 0;
+            forceSplit = flag != 0;
+        }
+
+        public int GetMargin()
+        {
+            return margin;
+        }
+
+        public void SetMargin(int i)
+        {
+            margin = i;
+        }
+
+        public int GetIterationLimit()
+        {
+            return iterationLimit;
+        }
+
+        public void SetIterationLimit(int i)
+        {
+            iterationLimit = i;
+        }
+
+        public List GetResults()
+        {
+            return results;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Runtime.CompilerServices;
+using java.lang;
+using java.util;
+
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Orders chain walkers by the cross coordinate of the endpoint at index zero, ascending.
+	/// </summary>
+	internal class FirstValueComparator : global::java.lang.Object, Comparator
+	{
+		internal ChannelGroup Owner;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal FirstValueComparator(ChannelGroup owner)
+		{
+			Owner = owner;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual int compare(object b, object d)
+		{
+			ChainWalker walker = (ChainWalker)b;
+			ChainWalker walker2 = (ChainWalker)d;
+			double num = walker.GetEndpoint(0).GetCrossCoord();
+			double num2 = walker2.GetEndpoint(0).GetCrossCoord();
+			if (num < num2)
+			{
+				return -1;
+			}
+			if (num > num2)
+			{
+				return 1;
+			}
+			return 0;
+		}
+
+		bool Comparator.equals(object b)
+		{
+			return global::java.lang.Object.instancehelper_equals(this, b);
+		}
+	}
+}

@@ -1,0 +1,2439 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.soldetro.drawing;
+using com.soldetro.drawing.complexity;
+using com.soldetro.drawing.geometry;
+using com.soldetro.service;
+using com.soldetro.service.layout;
+using com.soldetro.util;
+using IKVM.Attributes;
+using java.util;
+using Math = java.lang.Math;
+
+namespace com.soldetro.common
+{
+	[SourceFile(null)]
+	public class NestedGraphLayout2 : OrthogonalConnectorRouter
+	{
+		internal static LayoutOptions GetContext(NestedGraphLayout2 layout)
+		{
+			return layout.options;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void RunLayout()
+		{
+			this.options = (LayoutOptions)this.e();
+			ListContainer result = new ListContainer();
+			this.b(result);
+			this.graphs = new TSArrayList(this.options.GetElements());
+			this.graphManager = (TSDGraphManager)this.GetGraph().getOwnerGraphManager();
+			this.contactNodes.clear();
+			this.contactNodes.addAll(this.options.NodeGroupA());
+			this.contactNodes.addAll(this.options.NodeGroupB());
+			this.contactNodes.addAll(this.options.NodeGroupC());
+			this.contactNodes.addAll(this.options.NodeGroupD());
+			this.BuildGroupGraphs();
+			this.layoutGraphs.clear();
+			this.layoutGraphs.addAll(this.graphs);
+			SpacingSettings spacing = this.options.GetGraphData(this.GetGraph());
+			this.contactConstraints = new NodeList();
+			// Side distances are the larger of the option weight and the contact spacing. Created
+			// constraints are collected in contactConstraints for later removal.
+			TSCommonGraphLayoutHelper.addConstraintsForContactNodes(this.GetGraph(), spacing.ConstraintManager(), this.options.NodeGroupA(), this.options.NodeGroupB(), this.options.NodeGroupC(), this.options.NodeGroupD(), Math.max(this.options.LeftWeight(), this.GetHorizontalContactSpacing()), Math.max(this.options.RightWeight(), this.GetHorizontalContactSpacing()), Math.max(this.options.BottomWeight(), this.GetVerticalContactSpacing()), Math.max(this.options.TopWeight(), this.GetVerticalContactSpacing()), null, this.contactConstraints, null);
+			this.AssignContactEdgeSides();
+			// Margin updates are suspended while graphs change and are turned back on after
+			// routing.
+			this.SetUpdateOriginalMargins(false);
+			this.ReplaceRouteConstraintEdges();
+			RoutingHooks hooks = new RoutingHooks(this);
+			// Without a seed, edges are routed first, clusters are collapsed and the whole nesting
+			// is laid out. With a seed, the existing positions are reused after node sizes are
+			// restored.
+			if (!this.options.UseSeed())
+			{
+				Iterator iterator = this.graphs.iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph dGraph = (TSDGraph)iterator.next();
+					hooks.RouteEdges(dGraph);
+				}
+				this.CollapseAllClusters();
+				this.RunNestedLayout();
+			}
+			else
+			{
+				this.RestoreNodeSizes();
+				this.PlaceSourceNodes();
+			}
+			this.LayOutGraphs(hooks);
+			// The contact constraints were only needed during layout. They are removed before
+			// final routing.
+			this.RemoveContactConstraints();
+			this.RouteAllEdges();
+			this.SetUpdateOriginalMargins(true);
+			result.SetTertiaryList(this.options.NodeGroupC());
+			result.SetQuaternaryList(this.options.NodeGroupD());
+			result.SetPrimaryList(this.options.NodeGroupA());
+			result.SetSecondaryList(this.options.NodeGroupB());
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static void ClearMap(Map map)
+		{
+			ListViews.a(map);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public NestedGraphLayout2(LayoutOptions layoutOptions)
+		{
+			this.a(layoutOptions);
+			this.Setup();
+			GC.KeepAlive(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal NestedGraphLayout2()
+		{
+			this.Setup();
+			GC.KeepAlive(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void Initialize(LayoutOptions layoutOptions)
+		{
+			this.InitializeCollections();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializeCollections()
+		{
+			this.routeEdgesByGraph = new TSHashMap();
+			this.routeMidpoints = new TSHashMap();
+			this.connectorMap = new TSHashMap();
+			this.sourceConnectors = new TSHashMap();
+			this.targetConnectors = new TSHashMap();
+			this.groupNodeMap = new TSHashMap();
+			this.groupGraphs = new NodeList();
+			this.contactNodes = new NodeSet();
+			this.layoutGraphs = new NodeSet();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void Setup()
+		{
+			LayoutOptions layoutOptions = (LayoutOptions)this.e();
+			if (layoutOptions != null)
+			{
+				this.Initialize(layoutOptions);
+			}
+			else
+			{
+				this.InitializeCollections();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Throws(new string[]
+		{
+			"java.lang.Throwable"
+		})]
+		protected internal override void ClearCaches()
+		{
+			NestedGraphLayout2.ClearMap(this.routeEdgesByGraph);
+			NestedGraphLayout2.ClearMap(this.routeConstraintsByGraph);
+			this.routeMidpoints.clear();
+			this.connectorMap.clear();
+			this.sourceConnectors.clear();
+			this.targetConnectors.clear();
+			this.groupNodeMap.clear();
+			base.ClearCaches();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SetUpdateOriginalMargins(bool update)
+		{
+			Iterator iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)iterator.next();
+				tsdgraph.setUpdateOriginalMargins(update);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AssignContactEdgeSides()
+		{
+			SpacingSettings spacing = this.options.GetGraphData(this.GetGraph());
+			NodeSet eo = new NodeSet(this.options.NodeGroupA());
+			NodeSet eo2 = new NodeSet(this.options.NodeGroupB());
+			NodeSet eo3 = new NodeSet(this.options.NodeGroupC());
+			NodeSet eo4 = new NodeSet(this.options.NodeGroupD());
+			TSArrayList tsarrayList = new TSArrayList(this.GetGraph().edges());
+			tsarrayList.addAll(TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(this.GetGraph()));
+			Iterator iterator = tsarrayList.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator.next();
+				TSDNode tsdnode = (TSDNode)tsdedge.getSourceNode();
+				TSDNode tsdnode2 = (TSDNode)tsdedge.getTargetNode();
+				// Source-side weight and target-side cost encode which contact group the end
+				// belongs to: A=2, B=1, C=8, D=4. An edge whose end is in no group keeps its
+				// existing value. The check order means a node in several groups takes the first
+				// match.
+				if (eo.contains(tsdnode))
+				{
+					spacing.SetEdgeWeight(tsdedge, 2);
+				}
+				else if (eo2.contains(tsdnode))
+				{
+					spacing.SetEdgeWeight(tsdedge, 1);
+				}
+				else if (eo3.contains(tsdnode))
+				{
+					spacing.SetEdgeWeight(tsdedge, 8);
+				}
+				else if (eo4.contains(tsdnode))
+				{
+					spacing.SetEdgeWeight(tsdedge, 4);
+				}
+				if (eo.contains(tsdnode2))
+				{
+					spacing.SetEdgeCost(tsdedge, 2);
+				}
+				else if (eo2.contains(tsdnode2))
+				{
+					spacing.SetEdgeCost(tsdedge, 1);
+				}
+				else if (eo3.contains(tsdnode2))
+				{
+					spacing.SetEdgeCost(tsdedge, 8);
+				}
+				else if (eo4.contains(tsdnode2))
+				{
+					spacing.SetEdgeCost(tsdedge, 4);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayOutGraphs(EdgeConnectorBuilder builder)
+		{
+			TSDGraph tsdgraph = this.GetGraph();
+			double num = this.GetHorizontalContactSpacing();
+			double num2 = this.GetVerticalContactSpacing();
+			// Walks from the innermost graphs outward, so that a child is laid out and its cluster
+			// nodes are expanded before the parent that contains it is placed. The last iteration
+			// handles the outermost graph, and only then are nodes arranged around the bounds.
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph2 = (TSDGraph)listIterator.previous();
+				this.LayOutGraph(tsdgraph2);
+				// The node list is copied because ExpandClusterNode inserts and discards nodes in
+				// this graph while the loop runs.
+				TSArrayList tsarrayList = new TSArrayList(tsdgraph2.nodes());
+				Iterator iterator = tsarrayList.iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)iterator.next();
+					// groupNodeMap holds both directions, cluster node to graph and graph to node.
+					// Only keys that are nodes in this graph map to a graph to expand.
+					TSDGraph tsdgraph3 = (TSDGraph)this.groupNodeMap.get(tsdnode);
+					if (tsdgraph3 != null)
+					{
+						this.ExpandClusterNode(tsdnode, tsdgraph3);
+					}
+				}
+				this.RestoreRouteConstraints(tsdgraph2);
+				builder.RefreshConnectors(tsdgraph2);
+				if (!listIterator.hasPrevious())
+				{
+					SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+					double num3 = Math.max(this.options.BottomMargin(), 2.0 * spacing.GetVerticalGap());
+					double num4 = Math.max(this.options.TopMargin(), 2.0 * spacing.GetHorizontalGap());
+					// Both margins are capped at 5.0 whatever the options ask for. The side
+					// spacings are raised to at least the contact spacing computed from the
+					// minimum node size.
+					this.ArrangeNodesAroundBounds(Math.min(num3, 5.0), Math.min(num4, 5.0), Math.max(this.options.LeftWeight(), num), Math.max(this.options.RightWeight(), num), Math.max(this.options.BottomWeight(), num2), Math.max(this.options.TopWeight(), num2));
+				}
+				if (this.options.UseSeed())
+				{
+					this.StraightenEdges(tsdgraph2);
+				}
+				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(tsdgraph2);
+				tsdgraph2.updateBounds(true);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AddGapEdges(ConstraintGraph constraintGraph, bool horizontal, List pairs)
+		{
+			double gap = 0.0;
+			TSHashMap gapNodes = new TSHashMap();
+			Iterator iterator = pairs.iterator();
+			while (iterator.hasNext())
+			{
+				TSPair pair = (TSPair)iterator.next();
+				object first = pair.getFirstObject();
+				object second = pair.getSecondObject();
+				// First pass creates one shared constraint node per non-node gap object, so that
+				// pairs naming the same gap meet at one node. The second pass links the right (or
+				// top) side of the first node to the left (or bottom) side of the second with gap
+				// 0.
+				if (!(first is TSDNode) && gapNodes.get(first) == null)
+				{
+					gapNodes.put(first, constraintGraph.CreateNode());
+				}
+				if (!(second is TSDNode) && gapNodes.get(second) == null)
+				{
+					gapNodes.put(second, constraintGraph.CreateNode());
+				}
+			}
+			iterator = pairs.iterator();
+			while (iterator.hasNext())
+			{
+				TSPair pair = (TSPair)iterator.next();
+				object first = pair.getFirstObject();
+				object second = pair.getSecondObject();
+				ConstraintNode firstNode;
+				if (first is TSDNode)
+				{
+					if (horizontal)
+					{
+						firstNode = constraintGraph.GetRightNode((TSDNode)first);
+					}
+					else
+					{
+						firstNode = constraintGraph.GetTopNode((TSDNode)first);
+					}
+				}
+				else
+				{
+					firstNode = (ConstraintNode)gapNodes.get(first);
+				}
+				ConstraintNode secondNode;
+				if (second is TSDNode)
+				{
+					if (horizontal)
+					{
+						secondNode = constraintGraph.GetLeftNode((TSDNode)second);
+					}
+					else
+					{
+						secondNode = constraintGraph.GetBottomNode((TSDNode)second);
+					}
+				}
+				else
+				{
+					secondNode = (ConstraintNode)gapNodes.get(second);
+				}
+				constraintGraph.AddWeightedEdge(firstNode, secondNode, gap);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ConfigureRoutingSettings(LayoutSettings4 settings)
+		{
+			settings.Graph(this.GetGraph());
+			Set fixedObjects = this.GetFixedObjects();
+			fixedObjects.addAll(this.options.ExtraNodes());
+			settings.FixedNodes(fixedObjects);
+			ConstraintGraph horizontalGraph = new ConstraintGraph(this.GetGraph().numberOfNodes());
+			ConstraintGraph verticalGraph = new ConstraintGraph(this.GetGraph().numberOfNodes());
+			settings.SetHorizontalPadding(this.options.GetSpacing());
+			settings.SetVerticalPadding(this.options.GetMargin());
+			NodeList selectedLabels = new NodeList();
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				this.CopySpacing(spacing, settings);
+				this.ApplyConstraints(spacing.ConstraintManager(), horizontalGraph, verticalGraph, settings);
+				if (spacing.GetAllowResize())
+				{
+					this.MarkCollapsedGraphNodes(tsdgraph, settings);
+				}
+				List labels = TSCommonGraphLayoutHelper.getGraphLabels(tsdgraph);
+				Iterator labelIterator = labels.iterator();
+				while (labelIterator.hasNext())
+				{
+					TSLabel label = (TSLabel)labelIterator.next();
+					if (((LabelStore)spacing.Options()).IsLabelSelected(label))
+					{
+						selectedLabels.add(label);
+					}
+				}
+			}
+			// Fixed spacing is only kept in seed mode, by pinning the gaps found between nodes.
+			if (this.options.UseSeed())
+			{
+				Iterator iterator = this.graphs.iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph tsdgraph = (TSDGraph)iterator.next();
+					SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+					if (spacing.GetUseFixedSpacing())
+					{
+						List horizontalGaps = this.FindNodeGaps(tsdgraph, true);
+						this.AddGapEdges(horizontalGraph, true, horizontalGaps);
+						List verticalGaps = this.FindNodeGaps(tsdgraph, false);
+						this.AddGapEdges(verticalGraph, false, verticalGaps);
+					}
+				}
+			}
+			settings.SetSourceLayers(horizontalGraph);
+			settings.SetTargetLayers(verticalGraph);
+			settings.SetLabelsFromList(selectedLabels);
+			Iterator graphIterator = this.graphManager.graphs().iterator();
+			while (graphIterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)graphIterator.next();
+				// Only nested graphs that are part of this layout are routed.
+				if (tsdgraph.isUnderAnchorGraph() && this.layoutGraphs.contains(tsdgraph))
+				{
+					settings.AddRoutedGraph(tsdgraph);
+					settings.SetGraphRouted(tsdgraph, true);
+				}
+			}
+			this.MarkCollapsedNodes(this.options.NodeGroupA(), settings);
+			this.MarkCollapsedNodes(this.options.NodeGroupB(), settings);
+			this.MarkCollapsedNodes(this.options.NodeGroupC(), settings);
+			this.MarkCollapsedNodes(this.options.NodeGroupD(), settings);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CopySpacing(SpacingSettings spacing, LayoutSettings4 settings)
+		{
+			settings.SetGraphHorizontalSpacing(spacing.GetMinHeight(), spacing.Graph());
+			settings.SetGraphVerticalSpacing(spacing.GetMinWidth(), spacing.Graph());
+			settings.SetGraphEdgeHorizontalSpacing(spacing.GetHorizontalGap(), spacing.Graph());
+			settings.SetGraphEdgeVerticalSpacing(spacing.GetVerticalGap(), spacing.Graph());
+			// The horizontal-only value takes the vertical gap and the vertical-only value takes
+			// the horizontal gap. Any change here has to keep that pairing.
+			settings.SetHorizontalSpacingOnly(spacing.Graph(), spacing.GetVerticalGap());
+			settings.SetVerticalSpacingOnly(spacing.Graph(), spacing.GetHorizontalGap());
+			if (spacing.Graph() == this.GetGraph())
+			{
+				NodeSet verticalSideNodes = new NodeSet(this.options.NodeGroupA());
+				verticalSideNodes.addAll(this.options.NodeGroupB());
+				NodeSet horizontalSideNodes = new NodeSet(this.options.NodeGroupC());
+				horizontalSideNodes.addAll(this.options.NodeGroupD());
+				// Contact-node clearance is half the corresponding margin, but never less than the
+				// graph's gap.
+				double verticalSpacing = Math.max(this.options.BottomMargin() / 2.0, spacing.GetVerticalGap());
+				double horizontalSpacing = Math.max(this.options.TopMargin() / 2.0, spacing.GetHorizontalGap());
+				Iterator iterator = this.GetGraph().nodes().iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)iterator.next();
+					if (verticalSideNodes.contains(tsdnode))
+					{
+						settings.SetObjectSpacing(tsdnode, horizontalSpacing, true);
+					}
+					if (horizontalSideNodes.contains(tsdnode))
+					{
+						settings.SetObjectSpacing(tsdnode, verticalSpacing, false);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreNodeSizes()
+		{
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				Set fixedObjects = spacing.FixedNodes();
+				Iterator iterator = tsdgraph.nodes().iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)iterator.next();
+					if (!tsdnode.isExpanded())
+					{
+						TSConstSize localOriginalSize = tsdnode.getLocalOriginalSize();
+						// A collapsed node is only grown back to its original size, never shrunk.
+						// Expanded nodes lose their original size so that they fit their children.
+						if (localOriginalSize.getWidth() > tsdnode.getLocalWidth())
+						{
+							tsdnode.setLocalWidthInternal(localOriginalSize.getWidth());
+						}
+						if (localOriginalSize.getHeight() > tsdnode.getLocalHeight())
+						{
+							tsdnode.setLocalHeightInternal(localOriginalSize.getHeight());
+						}
+					}
+					else
+					{
+						tsdnode.setOriginalSize(0.0, 0.0);
+					}
+					Iterator iterator2 = tsdnode.connectors().iterator();
+					while (iterator2.hasNext())
+					{
+						TSConnector tsconnector = (TSConnector)iterator2.next();
+						if (fixedObjects.contains(tsconnector))
+						{
+							// An unused fixed connector is recentred.
+							if (tsconnector.degree() == 0)
+							{
+								tsconnector.setConstantXOffset(0.0);
+								tsconnector.setConstantYOffset(0.0);
+								tsconnector.setProportionalXOffset(0.0);
+								tsconnector.setProportionalYOffset(0.0);
+							}
+							else
+							{
+								TSConstPoint localCenter = tsconnector.getLocalCenter();
+								// A used fixed connector lying outside its node is moved back onto
+								// the border as a proportional offset, clamped to ±0.5. Example:
+								// center 30 right of a width-40 node gives 0.75, clamped to 0.5. A
+								// zero size gives offset 0 to avoid dividing by zero.
+								if (!tsdnode.getLocalBounds().contains(localCenter))
+								{
+									double num = localCenter.getX() - tsdnode.getLocalCenterX();
+									double num2 = localCenter.getY() - tsdnode.getLocalCenterY();
+									if (tsdnode.getLocalWidth() == 0.0)
+									{
+										num = 0.0;
+									}
+									else
+									{
+										num /= tsdnode.getLocalWidth();
+										if (num > 0.5)
+										{
+											num = 0.5;
+										}
+										else if (num < -0.5)
+										{
+											num = -0.5;
+										}
+									}
+									if (tsdnode.getLocalHeight() == 0.0)
+									{
+										num2 = 0.0;
+									}
+									else
+									{
+										num2 /= tsdnode.getLocalHeight();
+										if (num2 > 0.5)
+										{
+											num2 = 0.5;
+										}
+										else if (num2 < -0.5)
+										{
+											num2 = -0.5;
+										}
+									}
+									tsconnector.setConstantXOffset(0.0);
+									tsconnector.setConstantYOffset(0.0);
+									tsconnector.setProportionalXOffset(num);
+									tsconnector.setProportionalYOffset(num2);
+								}
+							}
+						}
+					}
+				}
+				if (!spacing.GetUseFixedSpacing())
+				{
+					NodeBoundsUpdater updater = new NodeBoundsUpdater();
+					LayoutSettings5 settings = new LayoutSettings5();
+					settings.SetGraph(tsdgraph);
+					settings.SetSpacing(Math.min(spacing.GetMinHeight(), spacing.GetMinWidth()));
+					updater.a(settings);
+					updater.c();
+				}
+				tsdgraph.updateBounds();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void PlaceSourceNodes()
+		{
+			TSDGraph tsdgraph = (TSDGraph)TSCommonGraphLayoutHelper.newDGraphManager().addGraph();
+			tsdgraph.setGeometryChangeNotified(false);
+			Map map = new TSHashMap(this.graphManager.numberOfNodes());
+			NodeSet fixedConnectors = new NodeSet();
+			SynoFenConstraintManager synofenConstraintManager = new SynoFenConstraintManager();
+			ContactNodeLayout layout = new ContactNodeLayout();
+			LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings(tsdgraph, synofenConstraintManager);
+			constraintSettings.FixedNodes(fixedConnectors);
+			layout.a(constraintSettings);
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph2 = (TSDGraph)listIterator.previous();
+				TSDNode tsdnode = null;
+				TSConstPoint tsconstPoint = null;
+				// The parent node's center is saved because laying out the child graph can move
+				// it. It is restored after source nodes are placed.
+				if (tsdgraph2 != this.graphManager.getAnchorGraph())
+				{
+					tsdnode = (TSDNode)tsdgraph2.getParent();
+					tsconstPoint = tsdnode.getLocalCenter();
+				}
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph2);
+				List sourceNodes = spacing.SourceNodes();
+				if (sourceNodes != null && !sourceNodes.isEmpty())
+				{
+					tsdgraph.emptyTopology();
+					map.clear();
+					fixedConnectors.clear();
+					synofenConstraintManager.clear();
+					NodeSet eo = new NodeSet(sourceNodes);
+					Iterator iterator = tsdgraph2.nodes().iterator();
+					while (iterator.hasNext())
+					{
+						TSDNode tsdnode2 = (TSDNode)iterator.next();
+						TSDNode tsdnode3 = (TSDNode)tsdgraph.addNode();
+						tsdnode3.setLocalBounds(tsdnode2.getLocalBounds());
+						// The map holds copy↔original for nodes, connectors and edges in both
+						// directions. It is cleared for every graph.
+						map.put(tsdnode2, tsdnode3);
+						map.put(tsdnode3, tsdnode2);
+						Iterator iterator2 = tsdnode2.connectors().iterator();
+						while (iterator2.hasNext())
+						{
+							TSConnector tsconnector = (TSConnector)iterator2.next();
+							TSConnector tsconnector2 = tsdnode3.addConnector();
+							tsconnector2.setProportionalXOffset(tsconnector.getProportionalXOffset());
+							tsconnector2.setProportionalYOffset(tsconnector.getProportionalYOffset());
+							tsconnector2.setConstantXOffset(tsconnector.getConstantXOffset());
+							tsconnector2.setConstantYOffset(tsconnector.getConstantYOffset());
+							if (spacing.FixedNodes().contains(tsconnector))
+							{
+								fixedConnectors.add(tsconnector2);
+							}
+							map.put(tsconnector, tsconnector2);
+							map.put(tsconnector2, tsconnector);
+						}
+						// Every node except the source nodes is pinned at its current center, so
+						// the temporary layout only moves source nodes.
+						if (!eo.contains(tsdnode2))
+						{
+							TSPointFixedRegionConstraint tspointFixedRegionConstraint = new TSPointFixedRegionConstraint();
+							tspointFixedRegionConstraint.setNode(tsdnode3);
+							tspointFixedRegionConstraint.setCenter(tsdnode3.getLocalCenterX(), tsdnode3.getLocalCenterY());
+							synofenConstraintManager.addConstraint(tspointFixedRegionConstraint);
+						}
+					}
+					Iterator iterator3 = tsdgraph2.edges().iterator();
+					while (iterator3.hasNext())
+					{
+						TSDEdge tsdedge = (TSDEdge)iterator3.next();
+						TSDNode tsdnode4 = (TSDNode)map.get(tsdedge.getSourceNode());
+						TSDNode tsdnode5 = (TSDNode)map.get(tsdedge.getTargetNode());
+						TSDEdge tsdedge2 = (TSDEdge)tsdgraph.addEdge(tsdnode4, tsdnode5);
+						if (tsdedge.getSourceConnector() != null)
+						{
+							tsdedge2.setSourceConnector((TSConnector)map.get(tsdedge.getSourceConnector()));
+						}
+						if (tsdedge.getTargetConnector() != null)
+						{
+							tsdedge2.setTargetConnector((TSConnector)map.get(tsdedge.getTargetConnector()));
+						}
+						map.put(tsdedge, tsdedge2);
+						map.put(tsdedge2, tsdedge);
+					}
+					layout.c();
+					iterator3 = tsdgraph2.nodes().iterator();
+					while (iterator3.hasNext())
+					{
+						TSDNode tsdnode6 = (TSDNode)iterator3.next();
+						if (eo.contains(tsdnode6))
+						{
+							TSDNode tsdnode5 = (TSDNode)map.get(tsdnode6);
+							tsdnode6.setLocalCenter(tsdnode5.getLocalCenter());
+						}
+					}
+					tsdgraph2.updateBounds();
+					if (tsdnode != null)
+					{
+						tsdnode.setLocalCenter(tsconstPoint);
+					}
+				}
+				else
+				{
+					tsdgraph2.updateBounds();
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReplaceRouteConstraintEdges()
+		{
+			NestedGraphLayout2.ClearMap(this.routeEdgesByGraph);
+			this.routeMidpoints.clear();
+			this.routeConstraintsByGraph = new TSHashMap();
+			Iterator graphIterator = this.graphs.iterator();
+			while (graphIterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)graphIterator.next();
+				TSConstraintManager tsconstraintManager = this.options.GetGraphData(tsdgraph).ConstraintManager();
+				Iterator iterator = tsconstraintManager.getConstraints().iterator();
+				while (iterator.hasNext())
+				{
+					TSConstraint tsconstraint = (TSConstraint)iterator.next();
+					if (tsconstraint is TSRouteConstraint)
+					{
+						TSRouteConstraint routeConstraint = (TSRouteConstraint)tsconstraint;
+						TSDEdge tsdedge = (TSDEdge)routeConstraint.getEdge();
+						TSDGraph tsdgraph2 = (TSDGraph)tsdedge.getTransformGraph();
+						List list = this.GetRouteConstraints(tsdgraph2);
+						list.add(routeConstraint);
+						if (!tsdedge.isIntergraphEdge())
+						{
+							// Records the straight-line midpoint before the edge is removed, so
+							// that RestoreRouteConstraints can shift its bends by however far the
+							// endpoints moved. Intergraph edges get no midpoint and are never
+							// shifted there.
+							double num = (tsdedge.getLocalSourceCenter().getX() + tsdedge.getLocalTargetCenter().getX()) / 2.0;
+							double num2 = (tsdedge.getLocalSourceCenter().getY() + tsdedge.getLocalTargetCenter().getY()) / 2.0;
+							this.routeMidpoints.put(tsdedge, new TSPoint(num, num2));
+						}
+						List list2 = this.GetRouteEdges(tsdgraph2);
+						TSDNode tsdnode = (TSDNode)tsdedge.getSourceNode();
+						// The constrained edge is removed from the manager and replaced by a chain
+						// of edges through each route node in order. For a route A→B with nodes
+						// [X,Y], the chain is A→X, X→Y, Y→B. The chain lives in routeEdgesByGraph
+						// until RestoreRouteConstraints discards it and reinserts the original
+						// edge.
+						this.graphManager.remove(tsdedge);
+						Iterator iterator2 = routeConstraint.getNodeList().iterator();
+						while (iterator2.hasNext())
+						{
+							TSDNode tsdnode2 = (TSDNode)iterator2.next();
+							list2.add(this.graphManager.addEdge(tsdnode, tsdnode2));
+							tsdnode = tsdnode2;
+						}
+						list2.add(this.graphManager.addEdge(tsdnode, tsdedge.getTargetNode()));
+						// Marked fulfilled so that ApplyConstraints later hands the node list to
+						// the router as a fixed edge route.
+						tsconstraint.setFulfilled(true);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void BuildGroupGraphs()
+		{
+			TSArrayList tsarrayList = new TSArrayList(this.graphs.size());
+			this.groupGraphs.clear();
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
+				List list = this.CreateGroupGraphs(tsdgraph);
+				tsarrayList.addAll(list);
+				tsarrayList.add(tsdgraph);
+				this.groupGraphs.addAll(list);
+			}
+			// Each level contributes its group subgraphs before itself. After the reversal, every
+			// graph precedes the group graphs created from it. Backward walks therefore reach the
+			// innermost group graphs first and this.graphs.get(0) last.
+			Collections.reverse(tsarrayList);
+			this.graphs = tsarrayList;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CollapseAllClusters()
+		{
+			this.connectorMap.clear();
+			this.sourceConnectors.clear();
+			this.targetConnectors.clear();
+			this.groupNodeMap.clear();
+			Set set = this.GetIntergraphEndNodes();
+			Iterator iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph graph = (TSDGraph)iterator.next();
+				// Resizable graphs are not collapsed. ConfigureRoutingSettings instead locks their
+				// collapsed nodes for routing.
+				if (!this.options.GetGraphData(graph).GetAllowResize())
+				{
+					this.CollapseClusters(graph, set);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Set GetIntergraphEndNodes()
+		{
+			NodeSet eo = new NodeSet();
+			Iterator iterator = this.graphManager.intergraphEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator.next();
+				eo.add(tsdedge.getSourceNode());
+				eo.add(tsdedge.getTargetNode());
+			}
+			return eo;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RunNestedLayout()
+		{
+			NestedGraphLayout4 nestedLayout = new NestedGraphLayout4();
+			DrawingSettings drawingSettings = new DrawingSettings();
+			drawingSettings.SetEntries(this.graphs);
+			if (this.options.Converged())
+			{
+				drawingSettings.SetIsActive(true);
+				if (!this.options.UseSeed())
+				{
+					drawingSettings.SetScale(0.0);
+				}
+			}
+			else
+			{
+				drawingSettings.SetIsActive(this.options.UseSeed());
+			}
+			Iterator iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)iterator.next();
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings();
+				constraintSettings.Graph(tsdgraph);
+				constraintSettings.EdgeSpacing(spacing.EdgeSpacing());
+				constraintSettings.NodeSpacing(spacing.NodeSpacing());
+				constraintSettings.Rotated(spacing.Rotated());
+				constraintSettings.Padding(spacing.Padding());
+				constraintSettings.MaxDistance(spacing.MaxDistance());
+				constraintSettings.MinDistance(spacing.MinDistance());
+				constraintSettings.PassCount(spacing.PassCount());
+				constraintSettings.FixedNodes(spacing.FixedNodes());
+				constraintSettings.ConstraintManager(spacing.ConstraintManager());
+				constraintSettings.SetNodeSpacing(spacing.GetMinWidth());
+				drawingSettings.SetStyle(tsdgraph, constraintSettings);
+				if (tsdgraph == this.graphManager.getMainDisplayGraph())
+				{
+					constraintSettings.Offset(this.options.Offset());
+					constraintSettings.Scale(this.options.Scale());
+				}
+			}
+			nestedLayout.a(drawingSettings);
+			nestedLayout.c();
+			iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph graph = (TSDGraph)iterator.next();
+				TSCommonGraphLayoutHelper.discardAllBends(graph);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RouteAllEdges()
+		{
+			ConnectorOrderLayout connectorLayout = new ConnectorOrderLayout();
+			EdgeRouteCache routeCache = new EdgeRouteCache();
+			this.ConfigureRoutingSettings(routeCache);
+			int num = 0;
+			int num2 = 0;
+			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tsdgraph);
+				list.addAll(tsdgraph.edges());
+				Iterator iterator = list.iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tsdedge = (TSDEdge)iterator.next();
+					routeCache.SetEdgeWeight(tsdedge, spacing.GetEdgeWeight(tsdedge));
+					routeCache.SetEdgeCost(tsdedge, spacing.GetEdgeCost(tsdedge));
+				}
+				// num is a boolean flag: 1 if any graph or owned edge has labels. Label placement
+				// runs only when the options are active and a label exists.
+				num |= ((tsdgraph.numberOfLabels() > 0) ? 1 : 0);
+				num |= ((TSCommonGraphLayoutHelper.getEdgeLabels(list).size() > 0) ? 1 : 0);
+				// The router uses the largest pass count requested by any graph.
+				num2 = Math.max(num2, spacing.PassCount());
+			}
+			routeCache.PassCount(num2);
+			bool labeling = this.options.IsActive() && num != 0;
+			routeCache.SetSnapped(!this.options.Rotated());
+			// Balancing and reversal are turned off in the router only when the registry will do
+			// label placement. The registry then sets both itself.
+			routeCache.SetBalanced(!(this.IsEnabled() && labeling));
+			routeCache.SetReversed(!(this.IsEnabled() && labeling));
+			routeCache.SetHasBundles(this.options.IsVisible());
+			routeCache.SetOuterY(5.0);
+			routeCache.SetOuterX(0.5);
+			if (!this.options.UseSeed())
+			{
+				Iterator graphIterator = this.graphs.iterator();
+				while (graphIterator.hasNext())
+				{
+					TSDGraph tsdgraph2 = (TSDGraph)graphIterator.next();
+					routeCache.AddEdges(tsdgraph2.edges());
+				}
+				routeCache.AddEdges(TSCommonGraphLayoutHelper.getIntergraphEdgeList(this.layoutGraphs));
+			}
+			else
+			{
+				GraphSpacingMap spacingMap = new GraphSpacingMap();
+				spacingMap.SetItems(this.graphs);
+				Iterator graphIterator = this.graphs.iterator();
+				while (graphIterator.hasNext())
+				{
+					TSDGraph graph = (TSDGraph)graphIterator.next();
+					spacingMap.SetSpacing(graph, this.options.GetGraphData(graph));
+				}
+				BundleRouteLayout bundleLayout = new BundleRouteLayout();
+				bundleLayout.a(spacingMap);
+				bundleLayout.c();
+				LayoutNodeLists nodeLists = (LayoutNodeLists)bundleLayout.d();
+				routeCache.AddEdges(nodeLists.GetSecondList());
+				routeCache.SetHiddenFlag(true);
+				routeCache.SetFixedWidth(true);
+			}
+			// Bit set of non-empty contact groups, matching the codes above: A=1, B=2, C=4, D=8.
+			// Example: only A and D populated gives 9.
+			int num3 = 0;
+			if (!this.options.NodeGroupA().isEmpty())
+			{
+				num3 |= 1;
+			}
+			if (!this.options.NodeGroupB().isEmpty())
+			{
+				num3 |= 2;
+			}
+			if (!this.options.NodeGroupC().isEmpty())
+			{
+				num3 |= 4;
+			}
+			if (!this.options.NodeGroupD().isEmpty())
+			{
+				num3 |= 8;
+			}
+			routeCache.SetMode(num3);
+			if (labeling)
+			{
+				GraphRegistry registry = new GraphRegistry();
+				registry.Graph(this.GetGraph());
+				registry.AddGraphs(this.graphs);
+				registry.UseSeed(this.IsEnabled());
+				registry.SetDeferred(true);
+				this.ConfigureRoutingSettings(registry);
+				ListIterator listIterator2 = this.graphs.listIterator(this.graphs.size());
+				while (listIterator2.hasPrevious())
+				{
+					TSDGraph tsdgraph3 = (TSDGraph)listIterator2.previous();
+					registry.SetData(tsdgraph3, this.options.GetGraphData(tsdgraph3).Options());
+					if (this.options.GetGraphData(tsdgraph3).IsCompact())
+					{
+						registry.AddDirectGraph(tsdgraph3);
+					}
+				}
+				registry.SetBalanced(true);
+				registry.SetReversed(true);
+				routeCache.SetHelper(registry);
+			}
+			routeCache.Padding(this.options.GetGraphData(this.GetGraph()).GetPadding());
+			GroupConstraintPostprocessor postprocessor = new GroupConstraintPostprocessor();
+			postprocessor.a(this.groupGraphs);
+			routeCache.AddItem(postprocessor);
+			// With any group subgraphs present, the hidden flag is forced on even in the non-seed
+			// branch.
+			if (!this.groupGraphs.isEmpty())
+			{
+				routeCache.SetHiddenFlag(true);
+			}
+			connectorLayout.a(routeCache);
+			connectorLayout.c();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Set GetFixedObjects()
+		{
+			NodeSet eo = new NodeSet();
+			Iterator iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)iterator.next();
+				eo.addAll(this.options.GetGraphData(tsdgraph).FixedNodes());
+			}
+			return eo;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private double GetVerticalContactSpacing()
+		{
+			SpacingSettings spacing = this.options.GetGraphData(this.GetGraph());
+			// Twice the top graph's minimum height plus 5. Example: 10 gives 25.
+			return 2.0 * spacing.GetMinHeight() + 5.0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private double GetHorizontalContactSpacing()
+		{
+			SpacingSettings spacing = this.options.GetGraphData(this.GetGraph());
+			return 2.0 * spacing.GetMinWidth() + 5.0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RemoveContactConstraints()
+		{
+			TSConstraintManager tsconstraintManager = this.options.GetGraphData(this.GetGraph()).ConstraintManager();
+			Iterator iterator = this.contactConstraints.iterator();
+			while (iterator.hasNext())
+			{
+				TSConstraint tsconstraint = (TSConstraint)iterator.next();
+				tsconstraintManager.removeConstraint(tsconstraint);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SimplifyRoute(TSRouteConstraint routeConstraint)
+		{
+			List list = new NodeList(routeConstraint.getNodeList());
+			routeConstraint.clear();
+			TSDNode tsdnode = (TSDNode)routeConstraint.getEdge().getSourceNode();
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode routeNode = (TSDNode)iterator.next();
+				// Route nodes that are the expanded parent of the previous node are dropped,
+				// walking forward from the source. The backward pass does the same from the
+				// target.
+				if (routeNode != tsdnode && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode.getOwnerGraph(), tsdnode) == routeNode)
+				{
+					iterator.remove();
+				}
+				else
+				{
+					tsdnode = routeNode;
+				}
+			}
+			TSDNode tsdnode2 = (TSDNode)routeConstraint.getEdge().getTargetNode();
+			ListIterator listIterator = list.listIterator(list.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDNode routeNode2 = (TSDNode)listIterator.previous();
+				if (routeNode2 != tsdnode2 && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode2.getOwnerGraph(), tsdnode2) == routeNode2)
+				{
+					listIterator.remove();
+				}
+				else
+				{
+					tsdnode2 = routeNode2;
+				}
+			}
+			Iterator iterator2 = list.iterator();
+			while (iterator2.hasNext())
+			{
+				routeConstraint.addNode((TSDNode)iterator2.next());
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplyEdgeSpacing()
+		{
+			GraphValueSettings settings = new GraphValueSettings();
+			settings.Graph(this.GetGraph());
+			settings.SetItems(this.graphs);
+			Iterator iterator = this.graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tsdgraph = (TSDGraph)iterator.next();
+				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				settings.SetGraphSpacing(tsdgraph, spacing.GetMinWidth());
+				settings.SetGraphPadding(tsdgraph, spacing.GetMinHeight());
+				settings.SetGraphMargin(tsdgraph, spacing.GetVerticalGap());
+				settings.SetGraphScale(tsdgraph, spacing.GetHorizontalGap());
+			}
+			settings.NodeGroupA(this.options.NodeGroupA());
+			settings.NodeGroupB(this.options.NodeGroupB());
+			settings.NodeGroupC(this.options.NodeGroupC());
+			settings.NodeGroupD(this.options.NodeGroupD());
+			settings.BottomMargin(this.options.BottomMargin());
+			settings.TopMargin(this.options.TopMargin());
+			EdgeSpacingLayout spacingLayout = new EdgeSpacingLayout();
+			spacingLayout.a(settings);
+			spacingLayout.c();
+			EdgeBoundaryLayout boundaryLayout = new EdgeBoundaryLayout();
+			boundaryLayout.a(settings);
+			boundaryLayout.c();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsContactNode(TSDNode node)
+		{
+			return this.contactNodes.contains(node);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ExtendOpenGroups(List groups, Set usedNodes)
+		{
+			TSHashMap tshashMap = new TSHashMap();
+			TSNoDuplicateList tsnoDuplicateList = new TSNoDuplicateList();
+			Iterator iterator = groups.iterator();
+			while (iterator.hasNext())
+			{
+				List list = (List)iterator.next();
+				tshashMap.clear();
+				tsnoDuplicateList.clear();
+				Iterator iterator2 = list.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)iterator2.next();
+					Iterator iterator3 = tsdnode.outAndInEdgeIterator();
+					while (iterator3.hasNext())
+					{
+						TSDEdge tsdedge = (TSDEdge)iterator3.next();
+						TSDNode tsdnode2 = (TSDNode)tsdedge.getOtherNode(tsdnode);
+						if (!usedNodes.contains(tsdnode2))
+						{
+							java.lang.Integer integer = (java.lang.Integer)tshashMap.get(tsdnode2);
+							if (integer == null)
+							{
+								integer = new java.lang.Integer(0);
+							}
+							tshashMap.put(tsdnode2, new java.lang.Integer(integer.intValue() + 1));
+							tsnoDuplicateList.add(tsdnode2);
+						}
+					}
+				}
+				iterator2 = tsnoDuplicateList.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)iterator2.next();
+					int num = ((java.lang.Integer)tshashMap.get(tsdnode)).intValue();
+					// A node joins an open group only when more than 60% of its edges reach that
+					// group. Example: degree 5 with 4 such edges gives 4 > 3.0, so it joins; 3
+					// edges would not. Contact nodes are never pulled in, and a node already used
+					// by one group cannot join a later one.
+					if (num > 0.6 * tsdnode.degree() && !this.IsContactNode(tsdnode))
+					{
+						list.add(tsdnode);
+						usedNodes.add(tsdnode);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private double ClampConnectorX(TSConnector connector, double num)
+		{
+			TSDGraph tsdgraph = (TSDGraph)connector.getOwnerGraph();
+			// Clamping applies only when the connector lies strictly inside its graph
+			// horizontally. Otherwise its current center is kept.
+			if (connector.getLeft() > tsdgraph.getLeft() && connector.getRight() < tsdgraph.getRight())
+			{
+				num = Math.max(tsdgraph.getLeft() + connector.getWidth() / 2.0, Math.min(tsdgraph.getRight() - connector.getWidth() / 2.0, num));
+			}
+			else
+			{
+				num = connector.getCenterX();
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private double ClampConnectorY(TSConnector connector, double num)
+		{
+			TSDGraph tsdgraph = (TSDGraph)connector.getOwnerGraph();
+			// Same rule vertically.
+			if (connector.getBottom() > tsdgraph.getBottom() && connector.getTop() < tsdgraph.getTop())
+			{
+				num = Math.max(tsdgraph.getBottom() + connector.getHeight() / 2.0, Math.min(tsdgraph.getTop() - connector.getHeight() / 2.0, num));
+			}
+			else
+			{
+				num = connector.getCenterY();
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClipEdgeEnds(TSDEdge edge)
+		{
+			if (edge.getSourceConnector() == null)
+			{
+				List list = edge.pathNodes();
+				TSConstRect bounds = ((TSDNode)edge.getSourceNode()).getBounds();
+				int num = this.CountPathNodesInside(list, bounds);
+				TSConstPoint tsconstPoint;
+				if (num < list.size())
+				{
+					tsconstPoint = ((TSPNode)list.get(num)).getCenter();
+				}
+				else
+				{
+					tsconstPoint = edge.getTargetPoint();
+				}
+				TSConstPoint tsconstPoint2;
+				if (num > 0)
+				{
+					tsconstPoint2 = ((TSPNode)list.get(num - 1)).getCenter();
+				}
+				else
+				{
+					tsconstPoint2 = edge.getSourcePoint();
+				}
+				TSConstPoint tsconstPoint3 = bounds.intersection(tsconstPoint2.getX(), tsconstPoint2.getY(), tsconstPoint.getX(), tsconstPoint.getY());
+				if (tsconstPoint3 != null)
+				{
+					// Bends before the crossing lie inside the node and are discarded.
+					for (int i = 0; i < num; i++)
+					{
+						edge.discard((TSPNode)list.get(i));
+					}
+					Set fixedObjects = this.options.GetGraphData((TSDGraph)edge.getSourceNode().getOwnerGraph()).FixedNodes();
+					TSCommonGraphLayoutHelper.setEndPointLocation(tsconstPoint3.getX() - bounds.getCenterX(), tsconstPoint3.getY() - bounds.getCenterY(), true, edge, fixedObjects, false);
+				}
+			}
+			if (edge.getTargetConnector() == null)
+			{
+				List list2 = edge.pathNodes();
+				Collections.reverse(list2);
+				TSConstRect bounds2 = ((TSDNode)edge.getTargetNode()).getBounds();
+				int num2 = this.CountPathNodesInside(list2, bounds2);
+				TSConstPoint tsconstPoint;
+				if (num2 < list2.size())
+				{
+					tsconstPoint = ((TSPNode)list2.get(num2)).getCenter();
+				}
+				else
+				{
+					tsconstPoint = edge.getSourcePoint();
+				}
+				TSConstPoint tsconstPoint2;
+				if (num2 > 0)
+				{
+					tsconstPoint2 = ((TSPNode)list2.get(num2 - 1)).getCenter();
+				}
+				else
+				{
+					tsconstPoint2 = edge.getTargetPoint();
+				}
+				TSConstPoint tsconstPoint4 = bounds2.intersection(tsconstPoint2.getX(), tsconstPoint2.getY(), tsconstPoint.getX(), tsconstPoint.getY());
+				if (tsconstPoint4 != null)
+				{
+					for (int j = 0; j < num2; j++)
+					{
+						edge.discard((TSPNode)list2.get(j));
+					}
+					Set fixedObjects2 = this.options.GetGraphData((TSDGraph)edge.getTargetNode().getOwnerGraph()).FixedNodes();
+					TSCommonGraphLayoutHelper.setEndPointLocation(tsconstPoint4.getX() - bounds2.getCenterX(), tsconstPoint4.getY() - bounds2.getCenterY(), false, edge, fixedObjects2, false);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private int CountPathNodesInside(List list, TSConstRect rect)
+		{
+			// Counts the leading path nodes inside rect and stops at the first one outside. An
+			// empty list gives 0.
+			int num = 0;
+			int num2 = 0;
+			if (!list.isEmpty())
+			{
+				Iterator iterator = list.iterator();
+				while (iterator.hasNext() && num2 == 0)
+				{
+					TSConstPoint center = ((TSPNode)iterator.next()).getCenter();
+					if (!rect.contains(center.getX(), center.getY()))
+					{
+						num2 = 1;
+					}
+					else
+					{
+						num++;
+					}
+				}
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreRouteConstraints(TSDGraph graph)
+		{
+			List list = this.GetRouteEdges(graph);
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge routeEdge = (TSDEdge)iterator.next();
+				this.graphManager.discard(routeEdge);
+			}
+			List list2 = this.GetRouteConstraints(graph);
+			Iterator iterator2 = list2.iterator();
+			while (iterator2.hasNext())
+			{
+				TSRouteConstraint tsrouteConstraint = (TSRouteConstraint)iterator2.next();
+				TSDEdge tsdedge = (TSDEdge)tsrouteConstraint.getEdge();
+				TSConstRect localBounds = ((TSDGraph)tsdedge.getOwnerGraph()).getLocalBounds();
+				this.graphManager.insert(tsdedge);
+				if (!tsdedge.isIntergraphEdge())
+				{
+					double midX = (tsdedge.getLocalSourceCenter().getX() + tsdedge.getLocalTargetCenter().getX()) / 2.0;
+					double midY = (tsdedge.getLocalSourceCenter().getY() + tsdedge.getLocalTargetCenter().getY()) / 2.0;
+					TSPoint tsPoint = (TSPoint)this.routeMidpoints.get(tsdedge);
+					List list3 = new TSArrayList(tsdedge.numberOfPathNodes());
+					Iterator iterator3 = tsdedge.bendIterator();
+					while (iterator3.hasNext())
+					{
+						TSPNode tspnode = (TSPNode)iterator3.next();
+						// Shifts each bend by the distance the edge midpoint moved since the route
+						// edges replaced it. Example: recorded midpoint (10,10), current (30,15),
+						// so a bend at (5,5) goes to (25,20). Bends that would land outside the
+						// owner graph's local bounds are discarded rather than clipped.
+						double num = tspnode.getLocalCenterX() + midX - tsPoint.getX();
+						double num2 = tspnode.getLocalCenterY() + midY - tsPoint.getY();
+						if (localBounds.contains(num, num2))
+						{
+							tspnode.setLocalCenter(num, num2);
+						}
+						else
+						{
+							list3.add(tspnode);
+						}
+					}
+					iterator3 = list3.iterator();
+					while (iterator3.hasNext())
+					{
+						TSPNode bend = (TSPNode)iterator3.next();
+						tsdedge.discard(bend);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void MarkCollapsedGraphNodes(TSDGraph graph, LayoutSettings4 settings)
+		{
+			this.MarkCollapsedNodes(graph.nodes(), settings);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private SpacingSettings CreateGroupSettings(TSDGraph graph, SpacingSettings parentSettings)
+		{
+			SpacingSettings spacing = (SpacingSettings)parentSettings.clone();
+			spacing.Graph(graph);
+			spacing.ConstraintManager(new SynoFenConstraintManager());
+			spacing.Padding(0.0);
+			spacing.Offset(0.0);
+			spacing.Scale(0.0);
+			spacing.NodeGroupC(Collections.EMPTY_LIST);
+			spacing.NodeGroupD(Collections.EMPTY_LIST);
+			spacing.NodeGroupA(Collections.EMPTY_LIST);
+			spacing.NodeGroupB(Collections.EMPTY_LIST);
+			spacing.Rotated(false);
+			spacing.Balanced(false);
+			return spacing;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSDGraph CreateGroupGraph(TSDGraph graph, List groupNodes)
+		{
+			TSNoDuplicateList tsnoDuplicateList = new TSNoDuplicateList();
+			Iterator iterator = groupNodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tsdnode = (TSDNode)iterator.next();
+				Iterator iterator2 = tsdnode.outAndInEdgeIterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge item = (TSDEdge)iterator2.next();
+					tsnoDuplicateList.add(item);
+				}
+			}
+			// Member edges are removed before the nodes move and reinserted afterward through the
+			// manager. This lets the manager file each edge under its new owner graph, including
+			// edges that become intergraph edges.
+			iterator = tsnoDuplicateList.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				graph.remove(edge);
+			}
+			TSDGraph tsdgraph = (TSDGraph)this.graphManager.addGraph();
+			TSDNode tsdnode2 = (TSDNode)graph.addNode();
+			// Tiny margin and nesting spacing keep the group's parent node close to its members.
+			tsdgraph.getTailor().setMargin(0.01);
+			tsdgraph.getTailor().setNestedViewSpacing(0.01);
+			tsdnode2.setChildGraph(tsdgraph);
+			TSNestingManager.expand(tsdnode2);
+			tsdgraph.setGeometryChangeNotified(false);
+			Iterator iterator3 = groupNodes.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDNode node = (TSDNode)iterator3.next();
+				graph.remove(node);
+				tsdgraph.insert(node);
+			}
+			iterator3 = tsnoDuplicateList.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator3.next();
+				this.graphManager.insert(tsdedge);
+			}
+			tsdgraph.updateBounds();
+			return tsdgraph;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CollapseClusters(TSDGraph graph, Set endNodes)
+		{
+			List list = this.FindClusters(graph, endNodes);
+			SpacingSettings spacing = this.options.GetGraphData(graph);
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				List cluster = (List)iterator.next();
+				TSDGraph tsdgraph = this.CollapseCluster(graph, cluster);
+				SideNodeLayout sideLayout = new SideNodeLayout();
+				LayoutSpacing layoutSpacing = new LayoutSpacing(tsdgraph);
+				layoutSpacing.FixedNodes(spacing.FixedNodes());
+				layoutSpacing.SetSpacing(spacing.GetMinWidth());
+				layoutSpacing.SetMargin(spacing.GetMinHeight());
+				sideLayout.a(layoutSpacing);
+				sideLayout.c();
+				this.ResizeClusterNode(tsdgraph);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List FindNodeGaps(TSDGraph graph, bool horizontal)
+		{
+			NodeGapFinder finder = new NodeGapFinder();
+			LayoutContext3 context = new LayoutContext3();
+			context.Graph(graph);
+			context.SetEnabled(horizontal);
+			finder.a(context);
+			finder.c();
+			ExtendedListHolder holder = (ExtendedListHolder)finder.d();
+			return holder.GetItems();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ExpandClusterNode(TSDNode clusterNode, TSDGraph clusterGraph)
+		{
+			TSDGraph tsdgraph = (TSDGraph)clusterNode.getOwnerGraph();
+			TSDNode tsdnode = this.FindHighestDegreeNode(clusterGraph.nodes());
+			clusterGraph.setLocalCenter(clusterNode.getLocalCenter());
+			TSArrayList tsarrayList = new TSArrayList(clusterGraph.edges());
+			Iterator iterator = tsarrayList.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				clusterGraph.remove(edge);
+				tsdgraph.insert(edge);
+			}
+			TSArrayList tsarrayList2 = new TSArrayList(clusterGraph.nodes());
+			Iterator iterator2 = tsarrayList2.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDNode node = (TSDNode)iterator2.next();
+				clusterGraph.remove(node);
+				tsdgraph.insert(node);
+			}
+			TSArrayList tsarrayList3 = new TSArrayList(clusterNode.inEdges());
+			TSArrayList tsarrayList4 = new TSArrayList(clusterNode.outEdges());
+			// Intergraph edges under the anchor graph are not among in/out edges, but they were
+			// redirected to the cluster node, so they are reattached too.
+			Iterator iterator3 = clusterNode.disconnectedEdges().iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator3.next();
+				if (tsdedge.isIntergraphEdge() && tsdedge.isUnderAnchorGraph())
+				{
+					if (tsdedge.getSourceNode() == clusterNode)
+					{
+						tsarrayList4.add(tsdedge);
+					}
+					else
+					{
+						tsarrayList3.add(tsdedge);
+					}
+				}
+			}
+			iterator3 = tsarrayList3.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator3.next();
+				// Edges go to the highest-degree node of the expanded graph, which is not
+				// necessarily the same node they came from. Null entries in targetConnectors leave
+				// the edge with no connector.
+				tsdedge.setTargetNode(tsdnode);
+				tsdedge.setTargetConnector((TSConnector)this.targetConnectors.get(tsdedge));
+			}
+			iterator3 = tsarrayList4.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tsdedge2 = (TSDEdge)iterator3.next();
+				tsdedge2.setSourceNode(tsdnode);
+				tsdedge2.setSourceConnector((TSConnector)this.sourceConnectors.get(tsdedge2));
+			}
+			tsdgraph.discard(clusterNode);
+			this.graphManager.discard(clusterGraph);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsHorizontalBend(TSDNode node, TSConstPoint bendA, TSConstPoint bendB, TSConstPoint other)
+		{
+			bool result;
+			// An end point within 0.1 of the node's left or right side means a horizontal segment.
+			// Within 0.1 of top or bottom means a vertical one. Otherwise the segment shapes
+			// decide.
+			if (Math.abs(bendA.getX() - node.getRight()) < 0.1 || Math.abs(bendA.getX() - node.getLeft()) < 0.1)
+			{
+				result = true;
+			}
+			else if (Math.abs(bendA.getY() - node.getTop()) < 0.1 || Math.abs(bendA.getY() - node.getBottom()) < 0.1)
+			{
+				result = false;
+			}
+			else
+			{
+				double num = Math.abs(bendA.getX() - bendB.getX());
+				double num2 = Math.abs(bendA.getY() - bendB.getY());
+				double num3 = Math.abs(bendB.getX() - other.getX());
+				double num4 = Math.abs(bendB.getY() - other.getY());
+				if (num * num3 > num2 * num4)
+				{
+					result = (num > num2);
+				}
+				else
+				{
+					result = (num3 < num4);
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClassifyEdges(TSDNode node, List members, List internalEdges, List inEdges, List outEdges)
+		{
+			NodeSet eo = new NodeSet(members);
+			Iterator iterator = node.outAndInEdgeIterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator.next();
+				if (eo.contains(tsdedge.getSourceNode()) && eo.contains(tsdedge.getTargetNode()))
+				{
+					// A self-loop is returned twice by the in-and-out iterator, so it is added
+					// only once.
+					if (tsdedge.getSourceNode() == tsdedge.getTargetNode())
+					{
+						if (!internalEdges.contains(tsdedge))
+						{
+							internalEdges.add(tsdedge);
+						}
+					}
+					else
+					{
+						internalEdges.add(tsdedge);
+					}
+				}
+				else if (tsdedge.getSourceNode() == node)
+				{
+					outEdges.add(tsdedge);
+				}
+				else
+				{
+					inEdges.add(tsdedge);
+				}
+			}
+			iterator = node.disconnectedEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge2 = (TSDEdge)iterator.next();
+				if (tsdedge2.isIntergraphEdge() && tsdedge2.isUnderAnchorGraph())
+				{
+					if (tsdedge2.getSourceNode() == node)
+					{
+						outEdges.add(tsdedge2);
+					}
+					else
+					{
+						inEdges.add(tsdedge2);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplyConstraints(TSConstraintManager constraintManager, ConstraintGraph horizontalGraph, ConstraintGraph verticalGraph, LayoutSettings4 settings)
+		{
+			horizontalGraph.ApplyConstraints(constraintManager);
+			verticalGraph.ApplyConstraintsInverse(constraintManager);
+			this.ApplyAlignmentConstraints(constraintManager, horizontalGraph, verticalGraph, settings);
+			Iterator iterator = constraintManager.getConstraints().iterator();
+			while (iterator.hasNext())
+			{
+				TSConstraint tsconstraint = (TSConstraint)iterator.next();
+				if (tsconstraint.isFulfilled())
+				{
+					if (tsconstraint is TSPointFixedRegionConstraint)
+					{
+						settings.SetNodeAllSides((TSDNode)((TSPointFixedRegionConstraint)tsconstraint).getNode(), true);
+					}
+					else if (tsconstraint is TSRouteConstraint)
+					{
+						TSRouteConstraint routeConstraint = (TSRouteConstraint)tsconstraint;
+						settings.SetEdgeRoute((TSDEdge)routeConstraint.getEdge(), routeConstraint.getNodeList());
+					}
+				}
+				if (tsconstraint is TSBundleConstraint)
+				{
+					TSBundleConstraint bundleConstraint = (TSBundleConstraint)tsconstraint;
+					// Bundle constraints are passed on only to the route cache, regardless of
+					// whether they are fulfilled.
+					if (settings is EdgeRouteCache)
+					{
+						settings.AddBundleConstraint(bundleConstraint);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplyAlignmentConstraints(TSConstraintManager tsconstraintManager, ConstraintGraph horizontalGraph, ConstraintGraph verticalGraph, LayoutSettings4 settings)
+		{
+			Iterator iterator = tsconstraintManager.getConstraints().iterator();
+			while (iterator.hasNext())
+			{
+				TSConstraint tsconstraint = (TSConstraint)iterator.next();
+				if (tsconstraint is TSAlignmentConstraint)
+				{
+					TSAlignmentConstraint tsalignmentConstraint = (TSAlignmentConstraint)tsconstraint;
+					// Only fulfilled alignments with at least two nodes and alignment 0 are used.
+					// Each node is tied to the first one by a pair of edges, +d and −d, which
+					// fixes its offset exactly. Here d is half the size difference, which centers
+					// the nodes. Example: heights 40 and 20 give d=10.
+					if (tsalignmentConstraint.isFulfilled() && tsalignmentConstraint.getNodeList().size() > 1 && tsalignmentConstraint.getAlignment() == 0)
+					{
+						Iterator iterator2 = tsalignmentConstraint.getNodeList().iterator();
+						TSDNode tsdnode = (TSDNode)iterator2.next();
+						ConstraintNode firstNode;
+						if (tsalignmentConstraint.getOrientation() == 1)
+						{
+							firstNode = verticalGraph.GetBottomNode(tsdnode);
+						}
+						else
+						{
+							firstNode = horizontalGraph.GetLeftNode(tsdnode);
+						}
+						while (iterator2.hasNext())
+						{
+							TSDNode tsdnode2 = (TSDNode)iterator2.next();
+							ConstraintNode otherNode;
+							double num;
+							if (tsalignmentConstraint.getOrientation() == 1)
+							{
+								otherNode = verticalGraph.GetBottomNode(tsdnode2);
+								num = (tsdnode.getLocalHeight() - tsdnode2.getLocalHeight()) / 2.0;
+								verticalGraph.AddWeightedEdge(firstNode, otherNode, num);
+								verticalGraph.AddWeightedEdge(otherNode, firstNode, -num);
+								settings.SetNodeLocked(tsdnode2, true);
+								settings.SetNodeLocked(tsdnode, true);
+							}
+							else
+							{
+								otherNode = horizontalGraph.GetLeftNode(tsdnode2);
+								num = (tsdnode.getLocalWidth() - tsdnode2.getLocalWidth()) / 2.0;
+								horizontalGraph.AddWeightedEdge(firstNode, otherNode, num);
+								horizontalGraph.AddWeightedEdge(otherNode, firstNode, -num);
+								settings.SetNodeSelected(tsdnode2, true);
+								settings.SetNodeSelected(tsdnode, true);
+							}
+						}
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DiscardTemporaryEdges(List edges)
+		{
+			Iterator iterator = edges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				TSDGraph ownerGraph = (TSDGraph)edge.getOwnerGraph();
+				TSDNode sourceNode = (TSDNode)edge.getSourceNode();
+				TSDNode targetNode = (TSDNode)edge.getTargetNode();
+				TSConnector sourceConnector = edge.getSourceConnector();
+				TSConnector targetConnector = edge.getTargetConnector();
+				ownerGraph.discard(edge);
+				// The temporary connectors are discarded along with the proxy edge.
+				sourceNode.discard(sourceConnector);
+				targetNode.discard(targetConnector);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List GetRouteEdges(TSDGraph key)
+		{
+			object obj = this.routeEdgesByGraph.get(key);
+			if (obj == null)
+			{
+				obj = new TSArrayList(key.numberOfEdges());
+				this.routeEdgesByGraph.put(key, obj);
+			}
+			return (List)obj;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List GetRouteConstraints(TSDGraph key)
+		{
+			object obj = this.routeConstraintsByGraph.get(key);
+			if (obj == null)
+			{
+				obj = new NodeList();
+				this.routeConstraintsByGraph.put(key, obj);
+			}
+			return (List)obj;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CreateGroupGraphs(TSDGraph graph)
+		{
+			TSArrayList tsarrayList = new TSArrayList(0);
+			List list = this.CollectGroups(graph);
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				List groupNodes = (List)iterator.next();
+				TSDGraph tsdgraph = this.CreateGroupGraph(graph, groupNodes);
+				// A group graph inherits its parent graph's spacing settings, but with no contact
+				// groups, its own empty constraint manager, zero padding, offset and scale, and
+				// rotation and balancing off.
+				this.options.SetGraphData(tsdgraph, this.CreateGroupSettings(tsdgraph, this.options.GetGraphData(graph)));
+				tsarrayList.add(tsdgraph);
+			}
+			graph.updateBounds();
+			return tsarrayList;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSDGraph CollapseCluster(TSDGraph graph, List cluster)
+		{
+			// The cluster's highest-degree member stands in for the whole cluster. Only its edges
+			// are redirected to the new cluster node, and ExpandClusterNode later reattaches them
+			// to the highest-degree node of the cluster graph.
+			TSDNode tsdnode = this.FindHighestDegreeNode(cluster);
+			TSDGraph tsdgraph = (TSDGraph)this.graphManager.addGraph();
+			tsdgraph.setGeometryChangeNotified(false);
+			List internalEdges = new NodeList();
+			List inEdges = new NodeList();
+			List outEdges = new NodeList();
+			this.ClassifyEdges(tsdnode, cluster, internalEdges, inEdges, outEdges);
+			TSDNode tsdnode2 = (TSDNode)graph.addNode();
+			tsdnode2.setLocalCenter(tsdnode.getLocalCenter());
+			// Stored in both directions: ResizeClusterNode looks up by graph, and LayOutGraphs
+			// looks up by node.
+			this.groupNodeMap.put(tsdgraph, tsdnode2);
+			this.groupNodeMap.put(tsdnode2, tsdgraph);
+			Set fixedObjects = this.options.GetGraphData(graph).FixedNodes();
+			Iterator iterator = tsdnode.connectors().iterator();
+			while (iterator.hasNext())
+			{
+				TSConnector originalConnector = (TSConnector)iterator.next();
+				// Fixed connectors are not copied onto the cluster node. Edges that used one are
+				// detached from any connector while collapsed, and their original connector is
+				// kept in source/targetConnectors for restoring.
+				if (!fixedObjects.contains(originalConnector))
+				{
+					TSConnector tsconnector = tsdnode2.addConnector();
+					this.connectorMap.put(tsconnector, originalConnector);
+					this.connectorMap.put(originalConnector, tsconnector);
+				}
+			}
+			iterator = inEdges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge = (TSDEdge)iterator.next();
+				TSConnector tsconnector2 = tsdedge.getTargetConnector();
+				tsdedge.setTargetNode(tsdnode2);
+				if (tsconnector2 != null)
+				{
+					// Remembered before being replaced, so that ExpandClusterNode can restore the
+					// exact original connector, including a fixed one.
+					this.targetConnectors.put(tsdedge, tsconnector2);
+				}
+				if (tsconnector2 != null && !fixedObjects.contains(tsconnector2))
+				{
+					tsdedge.setTargetConnector((TSConnector)this.connectorMap.get(tsconnector2));
+				}
+				else
+				{
+					tsdedge.setTargetConnector(null);
+				}
+			}
+			iterator = outEdges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tsdedge2 = (TSDEdge)iterator.next();
+				TSConnector sourceConnector = tsdedge2.getSourceConnector();
+				tsdedge2.setSourceNode(tsdnode2);
+				if (sourceConnector != null)
+				{
+					this.sourceConnectors.put(tsdedge2, sourceConnector);
+				}
+				if (sourceConnector != null && !fixedObjects.contains(sourceConnector))
+				{
+					tsdedge2.setSourceConnector((TSConnector)this.connectorMap.get(sourceConnector));
+				}
+				else
+				{
+					tsdedge2.setSourceConnector(null);
+				}
+			}
+			iterator = internalEdges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				graph.remove(edge);
+				tsdgraph.insert(edge);
+			}
+			iterator = cluster.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode node = (TSDNode)iterator.next();
+				graph.remove(node);
+				tsdgraph.insert(node);
+			}
+			return tsdgraph;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List FindClusters(TSDGraph graph, Set endNodes)
+		{
+			ClusterBuilder2 builder = new ClusterBuilder2();
+			NodeStateBase state = new NodeStateBase();
+			DefaultLayoutBase result = new DefaultLayoutBase();
+			state.SetGraph(graph);
+			// State level 4 is passed unchanged to ClusterBuilder2.
+			state.SetLevel(4);
+			Iterator iterator = graph.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tsdnode = (TSDNode)iterator.next();
+				if (tsdnode.isExpanded())
+				{
+					// Expanded nodes, nodes under non-route constraints and, at top level, contact
+					// nodes are selected. Intergraph edge ends are marked.
+					state.SetSelected(tsdnode, true);
+				}
+				if (endNodes.contains(tsdnode))
+				{
+					state.SetMarked(tsdnode, true);
+				}
+			}
+			TSConstraintManager tsconstraintManager = this.options.GetGraphData(graph).ConstraintManager();
+			Iterator constraintIterator = tsconstraintManager.getConstraints().iterator();
+			while (constraintIterator.hasNext())
+			{
+				TSConstraint tsconstraint = (TSConstraint)constraintIterator.next();
+				if (!(tsconstraint is TSRouteConstraint))
+				{
+					List nodeList = SynoFenConstraints.buildAllNodeLists(tsconstraint);
+					Iterator nodeIterator = nodeList.iterator();
+					while (nodeIterator.hasNext())
+					{
+						TSDNode tsdnode = (TSDNode)nodeIterator.next();
+						state.SetSelected(tsdnode, true);
+					}
+				}
+			}
+			// Contact nodes belong to the outermost graph, which is first after BuildGroupGraphs.
+			// Selecting them keeps them out of clusters.
+			if (graph == this.graphs.get(0))
+			{
+				TSArrayList sideNodes = new TSArrayList(this.options.NodeGroupA());
+				sideNodes.addAll(this.options.NodeGroupB());
+				sideNodes.addAll(this.options.NodeGroupC());
+				sideNodes.addAll(this.options.NodeGroupD());
+				Iterator sideIterator = sideNodes.iterator();
+				while (sideIterator.hasNext())
+				{
+					TSDNode tsdnode = (TSDNode)sideIterator.next();
+					state.SetSelected(tsdnode, true);
+				}
+			}
+			builder.a(state);
+			builder.b(result);
+			builder.c();
+			List clusters = result.b();
+			Iterator clusterIterator = clusters.iterator();
+			while (clusterIterator.hasNext())
+			{
+				List cluster = (List)clusterIterator.next();
+				// Single-node clusters are dropped because collapsing them would change nothing.
+				if (cluster.size() == 1)
+				{
+					clusterIterator.remove();
+				}
+			}
+			return clusters;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CollectGroups(TSDGraph graph)
+		{
+			TSConstraintManager tsconstraintManager = this.options.GetGraphData(graph).ConstraintManager();
+			TSArrayList tsarrayList = new TSArrayList(tsconstraintManager.getConstraints());
+			NodeList openGroups = new NodeList();
+			NodeList closedGroups = new NodeList();
+			// eo holds every node claimed by any accepted constraint. eo2 holds only nodes claimed
+			// by groups.
+			NodeSet eo = new NodeSet();
+			NodeSet eo2 = new NodeSet();
+			// The manager is emptied first and then refilled only with accepted non-group
+			// constraints. Order in the original list decides which of two conflicting constraints
+			// survives.
+			tsconstraintManager.clear();
+			Iterator iterator = tsarrayList.iterator();
+			while (iterator.hasNext())
+			{
+				SynoFenConstraint synofenConstraint = (SynoFenConstraint)iterator.next();
+				// Group constraints are exclusive. A group is rejected if any of its nodes already
+				// belongs to any earlier accepted constraint. Any constraint is rejected if it
+				// touches a node already in an accepted group. Rejected constraints are marked
+				// unfulfilled and dropped from the manager. Accepted non-group constraints are
+				// re-added, and accepted groups are turned into subgraphs instead.
+				int flag = (!(synofenConstraint is TSOpenGroupConstraint) && !(synofenConstraint is TSClosedGroupConstraint)) ? 0 : 1;
+				List nodeList;
+				if (synofenConstraint is TSRouteConstraint)
+				{
+					nodeList = new TSArrayList(2);
+					TSRouteConstraint routeConstraint = (TSRouteConstraint)synofenConstraint;
+					TSDNode tsdnode = (TSDNode)routeConstraint.getEdge().getSourceNode();
+					TSDNode tsdnode2 = (TSDNode)routeConstraint.getEdge().getTargetNode();
+					// A route constraint only reserves its two endpoints, lifted to their
+					// ancestors in this graph, so that they cannot be claimed by a later group.
+					nodeList.add(tsdnode.getAncestorInGraph(graph));
+					nodeList.add(tsdnode2.getAncestorInGraph(graph));
+				}
+				else
+				{
+					nodeList = SynoFenConstraints.buildAllNodeLists(synofenConstraint);
+				}
+				int flag2 = 0;
+				Iterator iterator2 = nodeList.iterator();
+				while (iterator2.hasNext() && flag2 == 0)
+				{
+					TSDNode tsdnode2 = (TSDNode)iterator2.next();
+					if (flag != 0 && eo.contains(tsdnode2))
+					{
+						flag2 = 1;
+					}
+					else if (eo2.contains(tsdnode2))
+					{
+						flag2 = 1;
+					}
+				}
+				if (flag2 != 0)
+				{
+					synofenConstraint.setFulfilled(false);
+				}
+				else
+				{
+					eo.addAll(nodeList);
+					if (flag != 0)
+					{
+						eo2.addAll(nodeList);
+						synofenConstraint.setFulfilled(true);
+						if (synofenConstraint is TSOpenGroupConstraint)
+						{
+							openGroups.add(new TSArrayList(nodeList));
+						}
+						else
+						{
+							closedGroups.add(new TSArrayList(nodeList));
+						}
+					}
+					else
+					{
+						tsconstraintManager.addConstraint(synofenConstraint);
+					}
+				}
+			}
+			this.ExtendOpenGroups(openGroups, eo);
+			TSArrayList tsarrayList2 = new TSArrayList(openGroups.size() + closedGroups.size());
+			tsarrayList2.addAll(openGroups);
+			tsarrayList2.addAll(closedGroups);
+			return tsarrayList2;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResizeClusterNode(TSDGraph clusterGraph)
+		{
+			TSDNode clusterNode = (TSDNode)this.groupNodeMap.get(clusterGraph);
+			TSConstPoint center = clusterNode.getLocalCenter();
+			// Centering both at the origin lets each connector copy the original connector's local
+			// center as an offset. The saved center is then put back.
+			clusterGraph.setLocalCenter(0.0, 0.0);
+			clusterNode.setLocalCenter(0.0, 0.0);
+			TSConstSize size = clusterGraph.getLocalSize();
+			clusterNode.setLocalSize(size);
+			Iterator iterator = clusterNode.connectors().iterator();
+			while (iterator.hasNext())
+			{
+				TSConnector connector = (TSConnector)iterator.next();
+				TSConnector originalConnector = (TSConnector)this.connectorMap.get(connector);
+				connector.setLocalCenter(originalConnector.getLocalCenter());
+			}
+			clusterNode.setLocalCenter(center);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CreateIntergraphProxyEdges(TSDGraph graph)
+		{
+			NodeList proxyEdges = new NodeList();
+			List edges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph);
+			Iterator iterator = edges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				// Intergraph edges are stood in for by temporary edges between the expanded
+				// ancestors in this graph. Connectors are placed at the real end centers, so the
+				// layout sees those attachment points. DiscardTemporaryEdges removes the edges and
+				// the connectors afterward.
+				TSDNode sourceNode = TSNestingManager.getExpandedParentOf(graph, (TSDNode)edge.getSourceNode());
+				TSDNode targetNode = TSNestingManager.getExpandedParentOf(graph, (TSDNode)edge.getTargetNode());
+				TSDEdge proxyEdge = (TSDEdge)graph.addEdge(sourceNode, targetNode);
+				TSConnector sourceConnector = sourceNode.addConnector();
+				TSConnector targetConnector = targetNode.addConnector();
+				sourceConnector.setCenter(edge.getSourceCenter());
+				targetConnector.setCenter(edge.getTargetCenter());
+				proxyEdge.setSourceConnector(sourceConnector);
+				proxyEdge.setTargetConnector(targetConnector);
+				proxyEdges.add(proxyEdge);
+			}
+			return proxyEdges;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayOutGraph(TSDGraph graph)
+		{
+			List proxyEdges = this.CreateIntergraphProxyEdges(graph);
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(graph);
+			TSConstPoint parentCenter = null;
+			if (parentNode != null)
+			{
+				parentCenter = parentNode.getLocalCenter();
+			}
+			SpacingSettings spacing = this.options.GetGraphData(graph);
+			NodeSizeSettings nodeSizes = new NodeSizeSettings();
+			nodeSizes.SetDefaultWidth(spacing.GetMinWidth());
+			nodeSizes.SetDefaultHeight(spacing.GetMinHeight());
+			nodeSizes.UseSeed(this.options.UseSeed());
+			if (graph == this.GetGraph())
+			{
+				nodeSizes.NodeGroupA(this.options.NodeGroupA());
+				nodeSizes.NodeGroupB(this.options.NodeGroupB());
+				nodeSizes.NodeGroupC(this.options.NodeGroupC());
+				nodeSizes.NodeGroupD(this.options.NodeGroupD());
+			}
+			if (this.options.UseSeed())
+			{
+				nodeSizes.SetUseDefaultSize(spacing.GetUseFixedSpacing());
+			}
+			ForceDirectedLayout forceLayout = new ForceDirectedLayout();
+			forceLayout.a(nodeSizes);
+			ConstraintAnchorLayout anchorLayout = new ConstraintAnchorLayout();
+			LayoutOptions2 anchorOptions = new LayoutOptions2(this.groupNodeMap.size());
+			anchorOptions.UseSeed(this.options.UseSeed());
+			Iterator keyIterator = this.groupNodeMap.keySet().iterator();
+			while (keyIterator.hasNext())
+			{
+				object key = keyIterator.next();
+				if (key is TSDNode)
+				{
+					anchorOptions.AddNode((TSDNode)key);
+				}
+			}
+			// Nested graphs, and the top graph when it has contact nodes, use spacings derived
+			// from the minimum node size instead of the graph's own spacing settings.
+			if (graph != this.GetGraph() || !this.options.NodeGroupA().isEmpty() || !this.options.NodeGroupB().isEmpty() || !this.options.NodeGroupC().isEmpty() || !this.options.NodeGroupD().isEmpty())
+			{
+				anchorOptions.UseSeed(true);
+				double maxSize = Math.max(spacing.GetMinWidth(), spacing.GetMinHeight());
+				anchorOptions.EdgeSpacing(maxSize);
+				anchorOptions.NodeSpacing(0.0);
+				anchorOptions.SetBorderSpacing(maxSize);
+				anchorOptions.SetEdgeSpacing(0.0);
+			}
+			else
+			{
+				anchorOptions.EdgeSpacing(spacing.EdgeSpacing());
+				anchorOptions.NodeSpacing(spacing.NodeSpacing());
+				anchorOptions.SetBorderSpacing(spacing.MaxDistance());
+				anchorOptions.SetEdgeSpacing(spacing.MinDistance());
+				if (spacing.Rotated())
+				{
+					anchorOptions.EdgeSpacing(spacing.EdgeSpacing());
+					anchorOptions.NodeSpacing(spacing.NodeSpacing());
+				}
+				else
+				{
+					anchorOptions.EdgeSpacing(Math.max(spacing.BottomMargin(), spacing.TopMargin()));
+					anchorOptions.NodeSpacing(0.0);
+				}
+				if (spacing.Balanced())
+				{
+					anchorOptions.SetBorderSpacing(spacing.MaxDistance());
+					anchorOptions.SetEdgeSpacing(spacing.MinDistance());
+				}
+				else
+				{
+					anchorOptions.SetBorderSpacing(spacing.EdgeSpacing());
+					anchorOptions.SetEdgeSpacing(spacing.NodeSpacing());
+				}
+				double minSize = double.PositiveInfinity;
+				Iterator nodeIterator = graph.nodes().iterator();
+				while (nodeIterator.hasNext())
+				{
+					TSDNode node = (TSDNode)nodeIterator.next();
+					if (node.getLocalWidth() > 0.0)
+					{
+						minSize = Math.min(minSize, node.getLocalWidth());
+					}
+					if (node.getLocalHeight() > 0.0)
+					{
+						minSize = Math.min(minSize, node.getLocalHeight());
+					}
+				}
+				// Border spacing is at least 1% of the smallest positive node side, capped at 1.0.
+				// Example: smallest side 40 gives 0.4. With no positive sizes, minSize stays
+				// infinite and the minimum is 1.0.
+				anchorOptions.SetBorderSpacing(Math.max(Math.min(1.0, minSize / 100.0), anchorOptions.BorderSpacing()));
+			}
+			if (this.options.UseSeed())
+			{
+				anchorOptions.SetEnabled(spacing.Smoothing());
+			}
+			else
+			{
+				anchorOptions.SetEnabled(true);
+			}
+			anchorOptions.Balanced(spacing.Balanced());
+			anchorOptions.Padding(spacing.Padding());
+			anchorLayout.a(anchorOptions);
+			ConstraintLayout constraintLayout = new ConstraintLayout();
+			ConstraintLayoutOptions constraintOptions = new ConstraintLayoutOptions(graph, spacing.ConstraintManager());
+			constraintLayout.a(constraintOptions);
+			constraintOptions.UseSeed(this.options.UseSeed());
+			constraintOptions.FixedNodes(spacing.FixedNodes());
+			constraintOptions.SetPrimaryLayout(forceLayout);
+			constraintOptions.SetSecondaryLayout(anchorLayout);
+			constraintOptions.Rotated(spacing.Rotated());
+			constraintLayout.c();
+			// The constraint layout can move the parent node, so its center is put back.
+			if (parentNode != null)
+			{
+				parentNode.setLocalCenter(parentCenter);
+			}
+			this.DiscardTemporaryEdges(proxyEdges);
+			// In seed mode, when the parent has a connector that is not fixed, the child graph's
+			// margins are reset to the original ones.
+			if (parentNode != null && this.options.UseSeed())
+			{
+				bool hasFreeConnector = false;
+				TSDGraph ownerGraph = (TSDGraph)parentNode.getOwnerGraph();
+				if (this.layoutGraphs.contains(ownerGraph))
+				{
+					SpacingSettings ownerSpacing = this.options.GetGraphData(ownerGraph);
+					Iterator connectorIterator = parentNode.connectors().iterator();
+					while (connectorIterator.hasNext() && !hasFreeConnector)
+					{
+						TSConnector connector = (TSConnector)connectorIterator.next();
+						if (!ownerSpacing.FixedNodes().contains(connector))
+						{
+							hasFreeConnector = true;
+						}
+					}
+					if (hasFreeConnector)
+					{
+						PrinoVanTailor tailor = graph.getTailor();
+						tailor.setTopMargin(tailor.getOriginalTopMargin());
+						tailor.setBottomMargin(tailor.getOriginalBottomMargin());
+						tailor.setLeftMargin(tailor.getOriginalLeftMargin());
+						tailor.setRightMargin(tailor.getOriginalRightMargin());
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StraightenEdges(TSDGraph graph)
+		{
+			List edges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph);
+			Iterator iterator = edges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (!this.layoutGraphs.contains(edge.getSourceNode().getOwnerGraph()) || !this.layoutGraphs.contains(edge.getTargetNode().getOwnerGraph()))
+				{
+					iterator.remove();
+				}
+			}
+			edges.addAll(graph.edges());
+			Set fixedObjects = this.options.GetGraphData(graph).FixedNodes();
+			if (edges.size() > 0)
+			{
+				TSPoint nextPoint = new TSPoint();
+				TSPoint bendPoint = new TSPoint();
+				Iterator edgeIterator = edges.iterator();
+				while (edgeIterator.hasNext())
+				{
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
+					TSConstPoint sourcePoint = edge.getSourcePoint();
+					TSConstPoint targetPoint = edge.getTargetPoint();
+					if (edge.numberOfPathNodes() > 0)
+					{
+						// Path nodes are indexed from 1 here. Index 1 is the first bend and index
+						// numberOfPathNodes is the last.
+						TSPNode firstBend = edge.getPathNodeAt(1);
+						if (edge.numberOfPathNodes() > 1)
+						{
+							nextPoint.setLocation(edge.getPathNodeAt(2).getCenter());
+						}
+						else
+						{
+							nextPoint.setLocation(targetPoint);
+						}
+						bendPoint.setLocation(firstBend.getCenter());
+						// The first and last segments are made orthogonal by aligning the end bend
+						// with the end point on the axis IsHorizontalBend picks.
+						if (this.IsHorizontalBend((TSDNode)edge.getSourceNode(), sourcePoint, bendPoint, nextPoint))
+						{
+							firstBend.setCenterY(sourcePoint.getY());
+						}
+						else
+						{
+							firstBend.setCenterX(sourcePoint.getX());
+						}
+						TSPNode lastBend = edge.getPathNodeAt(edge.numberOfPathNodes());
+						if (edge.numberOfPathNodes() > 1)
+						{
+							nextPoint.setLocation(edge.getPathNodeAt(edge.numberOfPathNodes() - 1).getCenter());
+						}
+						else
+						{
+							nextPoint.setLocation(sourcePoint);
+						}
+						bendPoint.setLocation(lastBend.getCenter());
+						if (this.IsHorizontalBend((TSDNode)edge.getTargetNode(), targetPoint, bendPoint, nextPoint))
+						{
+							lastBend.setCenterY(targetPoint.getY());
+						}
+						else
+						{
+							lastBend.setCenterX(targetPoint.getX());
+						}
+					}
+					else
+					{
+						TSDNode sourceNode = (TSDNode)edge.getSourceNode();
+						TSDNode targetNode = (TSDNode)edge.getTargetNode();
+						TSConnector sourceConnector = edge.getSourceConnector();
+						TSConnector targetConnector = edge.getTargetConnector();
+						double top = Math.min(sourceNode.getTop(), targetNode.getTop());
+						double bottom = Math.max(sourceNode.getBottom(), targetNode.getBottom());
+						// When the two nodes overlap in Y, the straight edge is made horizontal.
+						// The y value is kept 0.01 inside the shared band, and only connectors
+						// that are fixed and have degree at most 1 are moved.
+						if (top > bottom)
+						{
+							double y;
+							if (sourceConnector != null)
+							{
+								y = sourceConnector.getCenterY();
+							}
+							else if (targetConnector != null)
+							{
+								y = targetConnector.getCenterY();
+							}
+							else
+							{
+								y = (sourcePoint.getY() + targetPoint.getY()) / 2.0;
+							}
+							if (y > top - 0.01)
+							{
+								y = top - 0.01;
+							}
+							if (y < bottom + 0.01)
+							{
+								y = bottom + 0.01;
+							}
+							if (sourceConnector != null)
+							{
+								if (fixedObjects.contains(sourceConnector) && sourceConnector.degree() <= 1)
+								{
+									// A connector on a node in another graph is kept inside that
+									// graph's bounds.
+									if (sourceNode.getOwnerGraph() != graph)
+									{
+										y = this.ClampConnectorY(sourceConnector, y);
+									}
+									sourceConnector.setProportionalYOffset((y - sourceNode.getCenterY()) / sourceNode.getHeight());
+									sourceConnector.setConstantYOffset(0.0);
+									edge.setSourceClipping(0.0, 0.0, true);
+								}
+							}
+							else
+							{
+								edge.setSourceClipping(edge.getSourceClipping().getXOffset(), (y - sourceNode.getCenterY()) / sourceNode.getHeight(), true);
+							}
+							if (targetConnector != null)
+							{
+								if (fixedObjects.contains(targetConnector) && targetConnector.degree() <= 1)
+								{
+									if (targetNode.getOwnerGraph() != graph)
+									{
+										y = this.ClampConnectorY(targetConnector, y);
+									}
+									targetConnector.setProportionalYOffset((y - targetNode.getCenterY()) / targetNode.getHeight());
+									targetConnector.setConstantYOffset(0.0);
+									edge.setTargetClipping(0.0, 0.0, true);
+								}
+							}
+							else
+							{
+								edge.setTargetClipping(edge.getTargetClipping().getXOffset(), (y - targetNode.getCenterY()) / targetNode.getHeight(), true);
+							}
+						}
+						else
+						{
+							double right = Math.min(sourceNode.getRight(), targetNode.getRight());
+							double left = Math.max(sourceNode.getLeft(), targetNode.getLeft());
+							// When the nodes overlap in X instead, the same is done vertically.
+							// With no overlap on either axis, the edge is left as is.
+							if (right > left)
+							{
+								double x;
+								if (sourceConnector != null)
+								{
+									x = sourceConnector.getCenterX();
+								}
+								else if (targetConnector != null)
+								{
+									x = targetConnector.getCenterX();
+								}
+								else
+								{
+									x = (sourcePoint.getX() + targetPoint.getX()) / 2.0;
+								}
+								if (x > right - 0.01)
+								{
+									x = right - 0.01;
+								}
+								if (x < left + 0.01)
+								{
+									x = left + 0.01;
+								}
+								if (sourceConnector != null)
+								{
+									if (fixedObjects.contains(sourceConnector) && sourceConnector.degree() <= 1)
+									{
+										if (sourceNode.getOwnerGraph() != graph)
+										{
+											x = this.ClampConnectorX(sourceConnector, x);
+										}
+										sourceConnector.setProportionalXOffset((x - sourceNode.getCenterX()) / sourceNode.getWidth());
+										sourceConnector.setConstantXOffset(0.0);
+										edge.setSourceClipping(0.0, 0.0, true);
+									}
+								}
+								else
+								{
+									edge.setSourceClipping((x - sourceNode.getCenterX()) / sourceNode.getWidth(), edge.getSourceClipping().getYOffset(), true);
+								}
+								if (targetConnector != null)
+								{
+									if (fixedObjects.contains(targetConnector) && targetConnector.degree() <= 1)
+									{
+										if (targetNode.getOwnerGraph() != graph)
+										{
+											x = this.ClampConnectorX(targetConnector, x);
+										}
+										targetConnector.setProportionalXOffset((x - targetNode.getCenterX()) / targetNode.getWidth());
+										targetConnector.setConstantXOffset(0.0);
+										edge.setTargetClipping(0.0, 0.0, true);
+									}
+								}
+								else
+								{
+									edge.setTargetClipping((x - targetNode.getCenterX()) / targetNode.getWidth(), edge.getTargetClipping().getYOffset(), true);
+								}
+							}
+						}
+					}
+					// Bends left inside an end node are removed and the end is clipped where the
+					// path crosses the node border. Ends with a connector are left alone.
+					this.ClipEdgeEnds(edge);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSDNode FindHighestDegreeNode(List nodes)
+		{
+			TSDNode tsdnode = null;
+			Iterator iterator = nodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tsdnode2 = (TSDNode)iterator.next();
+				// Ties keep the earliest node. An empty list returns null.
+				if (tsdnode == null || tsdnode.degree() < tsdnode2.degree())
+				{
+					tsdnode = tsdnode2;
+				}
+			}
+			return tsdnode;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void MarkCollapsedNodes(List nodes, LayoutSettings4 settings)
+		{
+			Iterator iterator = nodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tsdnode = (TSDNode)iterator.next();
+				// Only collapsed nodes are selected and locked for routing.
+				if (!tsdnode.isExpanded())
+				{
+					settings.SetNodeSelectedAndLocked(tsdnode, true);
+				}
+			}
+		}
+
+		private LayoutOptions options;
+
+		private List graphs;
+
+		private List contactConstraints;
+
+		private TSDGraphManager graphManager;
+
+		private Map routeConstraintsByGraph;
+
+		private Map routeEdgesByGraph;
+
+		private Map routeMidpoints;
+
+		private Map connectorMap;
+
+		private Map sourceConnectors;
+
+		private Map targetConnectors;
+
+		private Map groupNodeMap;
+
+		private List groupGraphs;
+
+		private Set contactNodes;
+
+		private Set layoutGraphs;
+	}
+}

@@ -1,0 +1,4529 @@
+using IKVM.Attributes;
+using System.Runtime.CompilerServices;
+using com.soldetro.drawing;
+using com.soldetro.drawing.complexity;
+using com.soldetro.drawing.geometry;
+using com.soldetro.graph;
+using com.soldetro.service;
+using com.soldetro.service.layout;
+using com.soldetro.util;
+using java.lang;
+using java.util;
+
+namespace com.soldetro.common
+{
+	[SourceFile(null)]
+	public class NestedGraphLayout3 : AlgorithmBase
+	{
+		private Set addedConnectors;
+
+		private List dummyNodes;
+
+		private List removedEdges;
+
+		private List separationConstraints;
+
+		private List splitEdges;
+
+		private List splitNodes;
+
+		private List splitConstraints;
+
+		private bool useHierarchicalFitting = false;
+
+		private Map originalLeftMargins = new TSHashMap(1);
+
+		private Map originalRightMargins = new TSHashMap(1);
+
+		private Map originalTopMargins = new TSHashMap(1);
+
+		private Map originalBottomMargins = new TSHashMap(1);
+
+		private Map nodeCounts = new TSHashMap();
+
+		private double targetWidth = 0.0;
+
+		private double targetHeight = 0.0;
+
+		private LayoutServiceBridge bridge;
+
+		private NodeValueCache nodeValueCache;
+
+		private Set movableConnectors;
+
+		private Set proxyConnectors = new NodeSet();
+
+		private List frozenEdgeLabels = new TSArrayList();
+
+		private List temporarilyFixedLabels = new TSArrayList();
+
+		private SynoFenInputTailor layoutTailor;
+
+		private TSLabelingInputTailor labelingTailor;
+
+		private TSRoutingInputTailor routingTailor;
+
+		private EdgeRoutingPreprocessor preprocessor;
+
+		private TSDGraphManager graphManager;
+
+		private List allGraphs = new NodeList();
+
+		private Set fixedGraphs = new NodeSet();
+
+		private List movableGraphs;
+
+		private Map originalSourceNodes = new TSHashMap();
+
+		private Map originalSourceConnectors = new TSHashMap();
+
+		private Map originalTargetNodes = new TSHashMap();
+
+		private Map originalTargetConnectors = new TSHashMap();
+
+		private Map originalSourceSides = new TSHashMap();
+
+		private Map originalTargetSides = new TSHashMap();
+
+		private double tolerance;
+
+		private TSConstraintManager constraintManager;
+
+		private Map intergraphEdgesByGraph = new TSHashMap();
+
+		private List displacedLabels;
+
+		private Map constraintManagersByGraph = new TSHashMap();
+
+		private Map replacementEdges = new TSHashMap();
+
+		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
+		internal static TSRoutingInputTailor GetRoutingTailor(NestedGraphLayout3 layout)
+		{
+			return layout.routingTailor;
+		}
+
+		/// <summary>
+		/// After reattaching, every fixed graph other than the anchor is treated by its own and its
+		/// parent's style. A style-1 or 2 graph is rerouted around unless its parent is also fixed
+		/// with style 1 or 2, and any other style is clipped when its parent is style 1 or 2.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RouteAroundFixedGraphs()
+		{
+			// Tolerance for merging nearly equal bend points in the routines below.
+			tolerance = 0.001;
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				if (tSDGraph != graphManager.getAnchorGraph() && IsFixedGraph(tSDGraph))
+				{
+					int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+					TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDGraph.getParent()).getOwnerGraph();
+					int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph2);
+					if (layoutStyle == 2 || layoutStyle == 1)
+					{
+						if (!IsFixedGraph(tSDGraph2) || (layoutStyle2 != 2 && layoutStyle2 != 1))
+						{
+							RerouteAroundFixedGraph(tSDGraph);
+						}
+					}
+					else if (layoutStyle2 == 2 || layoutStyle2 == 1)
+					{
+						ClipEdgesAtFixedGraph(tSDGraph);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Straightens intergraph edges that touch a fixed graph and join different expanded
+		/// parents, unless an endpoint needs its own routing.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RouteStraightIntergraphEdges()
+		{
+			TSArrayList tSArrayList = new TSArrayList(graphManager.numberOfIntergraphEdges());
+			if (graphManager.queryIntergraph() != null)
+			{
+				Iterator iterator = graphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (tSDEdge.isUnderAnchorGraph() && TouchesFixedGraph(tSDEdge))
+					{
+						TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+						TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
+						TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
+						if (expandedParentOf != expandedParentOf2 && CanRerouteEdge(tSDEdge, (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph()))
+						{
+							((List)tSArrayList).add((object)tSDEdge);
+							tSDEdge.discardAllPathNodes();
+							tSDEdge.discardCalculatedClippings();
+						}
+					}
+				}
+			}
+			TSCommonGraphLayoutHelper.routeStraightEdges(tSArrayList, 5.0, movableConnectors);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool AreAlignedDirections(int first, int second)
+		{
+			return first == second || TSCommonGraphLayoutHelper.getDirection(first, true) == second;
+		}
+
+		/// <summary>
+		/// Picks the node side closest to the connector centre. Ties go to the first of left,
+		/// right, bottom and top, because only strictly smaller distances replace the current
+		/// choice.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private int GetNearestSide(TSConnector connector)
+		{
+			TSDNode tSDNode = (TSDNode)connector.getOwner();
+			double num = Math.abs(tSDNode.getLocalLeft() - connector.getLocalCenterX());
+			double num2 = Math.abs(tSDNode.getLocalRight() - connector.getLocalCenterX());
+			double num3 = Math.abs(tSDNode.getLocalBottom() - connector.getLocalCenterY());
+			double num4 = Math.abs(tSDNode.getLocalTop() - connector.getLocalCenterY());
+			double num5 = num;
+			int result = 1;
+			if (num2 < num5)
+			{
+				num5 = num2;
+				result = 2;
+			}
+			if (num3 < num5)
+			{
+				num5 = num3;
+				result = 4;
+			}
+			if (num4 < num5)
+			{
+				result = 8;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Places the connector at an exact point. The offset is constant relative to the node
+		/// centre, and proportional parts are zeroed.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void MoveConnectorTo(TSConnector connector, TSConstPoint point)
+		{
+			TSDNode tSDNode = (TSDNode)connector.getOwner();
+			connector.setConstantXOffset(point.getX() - tSDNode.getCenterX());
+			connector.setConstantYOffset(point.getY() - tSDNode.getCenterY());
+			connector.setProportionalXOffset(0f);
+			connector.setProportionalYOffset(0f);
+		}
+
+		/// <summary>
+		/// Builds one bend list for an original edge from its helper pieces. Interior connector
+		/// centres are kept only where the boundary is not shared with an orthogonal parent, so
+		/// pieces join at container borders.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List BuildMergedPath(TSDEdge edge)
+		{
+			List result = new NodeList();
+			List list = preprocessor.GetEdgePaths(edge);
+			NodeSet sourceLeft = new NodeSet(8);
+			NodeSet sourceRight = new NodeSet(8);
+			NodeSet sourceBottom = new NodeSet(8);
+			NodeSet sourceTop = new NodeSet(8);
+			NodeSet targetLeft = new NodeSet(8);
+			NodeSet targetRight = new NodeSet(8);
+			NodeSet targetBottom = new NodeSet(8);
+			NodeSet targetTop = new NodeSet(8);
+			TSConstPoint tSConstPoint = null;
+			TSConstPoint tSConstPoint2 = null;
+			TSConstPoint tSConstPoint3 = null;
+			TSConstPoint tSConstPoint4 = null;
+			int num = 1;
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				// num is 1 only for the first piece. Its source point is remembered instead of
+				// adding a connector centre there.
+				if (num == 0)
+				{
+					if (tSDEdge.getSourceConnector() != null)
+					{
+						TSDGraph nestedGraph = TSNestingManager.getNestedGraph((TSDNode)tSDEdge.getSourceNode());
+						if (NeedsBoundaryRouting(nestedGraph) && !IsOrthogonalWithParent(nestedGraph))
+						{
+							TSConstPoint center = tSDEdge.getSourceConnector().getCenter();
+							result.add((object)center);
+							AssignToSide(center, (TSDNode)tSDEdge.getSourceNode(), (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop);
+							if (tSConstPoint == null)
+							{
+								tSConstPoint = center;
+							}
+						}
+					}
+				}
+				else
+				{
+					tSConstPoint3 = tSDEdge.getSourcePoint();
+				}
+				List list2 = tSDEdge.localBendPoints();
+				TSDGraph edgeGraph = preprocessor.GetEdgeGraph(tSDEdge);
+				Iterator iterator2 = list2.iterator();
+				while (iterator2.hasNext())
+				{
+					TSConstPoint tSConstPoint5 = (TSConstPoint)iterator2.next();
+					TSPoint tSPoint = new TSPoint(tSConstPoint5);
+					edgeGraph.expandedTransformPoint(tSPoint);
+					result.add((object)tSPoint);
+				}
+				if (iterator.hasNext())
+				{
+					if (tSDEdge.getTargetConnector() != null)
+					{
+						TSDGraph nestedGraph2 = TSNestingManager.getNestedGraph((TSDNode)tSDEdge.getTargetNode());
+						if (NeedsBoundaryRouting(nestedGraph2) && !IsOrthogonalWithParent(nestedGraph2))
+						{
+							TSConstPoint center2 = tSDEdge.getTargetConnector().getCenter();
+							result.add((object)center2);
+							AssignToSide(center2, (TSDNode)tSDEdge.getTargetNode(), (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop);
+							tSConstPoint2 = center2;
+						}
+					}
+				}
+				else
+				{
+					tSConstPoint4 = tSDEdge.getTargetPoint();
+				}
+				num = 0;
+			}
+			// Backtracking is removed from both ends. The list is reversed so the same routine
+			// handles the target end, and then reversed back. A change at either end marks the
+			// edge's labels for relayout.
+			if (RemoveBacktracking(result, (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop, tSConstPoint4))
+			{
+				displacedLabels.addAll((Collection)edge.labels());
+			}
+			Collections.reverse(result);
+			if (RemoveBacktracking(result, (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop, tSConstPoint3))
+			{
+				displacedLabels.addAll((Collection)edge.labels());
+			}
+			Collections.reverse(result);
+			// If a recorded connector centre was removed, the clipping computed at that end no
+			// longer matches the path and is dropped.
+			if (tSConstPoint != null && !result.contains(tSConstPoint))
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)list.get(0);
+				tSDEdge2.discardCalculatedSourceClipping();
+			}
+			if (tSConstPoint2 != null && !result.contains(tSConstPoint2))
+			{
+				TSDEdge tSDEdge3 = (TSDEdge)list.get(list.size() - 1);
+				tSDEdge3.discardCalculatedTargetClipping();
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Replaces the part of edge inside bounds with the route found for the helper. Path nodes
+		/// inside bounds are dropped, the helper's connector point is added unless one already lies
+		/// within tolerance, then the helper's bends are copied.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void MergeRerouteIntoEdge(TSDEdge edge, TSDEdge reroutedEdge, TSConstRect bounds)
+		{
+			// Compared as squared distance. With tolerance 0.001 the limit is 1e-6.
+			double num = tolerance * tolerance;
+			if (edge.getSourceNode() == reroutedEdge.getSourceNode())
+			{
+				TSGNode tSGNode = (TSGNode)edge.getSourceEdge().getTargetNode();
+				while (tSGNode.isPathNode() && bounds.contains(tSGNode.getCenter()))
+				{
+					TSPNode node = (TSPNode)tSGNode;
+					tSGNode = (TSGNode)tSGNode.outEdge().getTargetNode();
+					edge.discard(node);
+				}
+				TSConstPoint center = reroutedEdge.getTargetConnector().getCenter();
+				if (!tSGNode.isPathNode() || tSGNode.getCenter().distanceSquared(center) > num)
+				{
+					edge.addPathNode(edge.getSourceEdge(), center);
+				}
+				tSGNode = (TSGNode)reroutedEdge.getTargetEdge().getSourceNode();
+				while (tSGNode.isPathNode())
+				{
+					edge.addPathNode(edge.getSourceEdge(), tSGNode.getCenter());
+					tSGNode = (TSGNode)tSGNode.inEdge().getSourceNode();
+				}
+				edge.setSourceClipping(reroutedEdge.getSourceClipping());
+			}
+			else
+			{
+				TSGNode tSGNode2 = (TSGNode)edge.getTargetEdge().getSourceNode();
+				while (tSGNode2.isPathNode() && bounds.contains(tSGNode2.getCenter()))
+				{
+					TSPNode node2 = (TSPNode)tSGNode2;
+					tSGNode2 = (TSGNode)tSGNode2.inEdge().getSourceNode();
+					edge.discard(node2);
+				}
+				TSConstPoint center2 = reroutedEdge.getSourceConnector().getCenter();
+				if (!tSGNode2.isPathNode() || tSGNode2.getCenter().distanceSquared(center2) > num)
+				{
+					edge.addPathNode(edge.getTargetEdge(), center2);
+				}
+				tSGNode2 = (TSGNode)reroutedEdge.getSourceEdge().getTargetNode();
+				while (tSGNode2.isPathNode())
+				{
+					edge.addPathNode(edge.getTargetEdge(), tSGNode2.getCenter());
+					tSGNode2 = (TSGNode)tSGNode2.outEdge().getTargetNode();
+				}
+				edge.setTargetClipping(reroutedEdge.getTargetClipping());
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool CanRerouteEdge(TSDEdge edge, TSDGraph graph)
+		{
+			int result = 1;
+			if (NeedsOwnRouting((TSDNode)edge.getSourceNode(), graph))
+			{
+				result = 0;
+			}
+			else if (NeedsOwnRouting((TSDNode)edge.getTargetNode(), graph))
+			{
+				result = 0;
+			}
+			return result != 0;
+		}
+
+		/// <summary>
+		/// Cuts an edge at the bounds. Starting from one end, segments are walked until one crosses
+		/// bounds, the bends passed are discarded, and the crossing point becomes the new end bend.
+		/// Without a crossing, every bend on the walked side is discarded.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClipEdgeAtBounds(TSDEdge edge, TSConstRect bounds, bool fromSource)
+		{
+			int num = (fromSource ? 1 : 0);
+			TSPEdge tSPEdge = edge.getTargetEdge();
+			if (num != 0)
+			{
+				tSPEdge = edge.getSourceEdge();
+			}
+			TSConstPoint tSConstPoint = null;
+			TSArrayList tSArrayList = new TSArrayList(edge.numberOfPathNodes());
+			while (tSConstPoint == null && tSPEdge != null)
+			{
+				tSConstPoint = bounds.intersection(tSPEdge.getSourcePoint(), tSPEdge.getTargetPoint());
+				if (tSConstPoint != null)
+				{
+					continue;
+				}
+				if (num != 0)
+				{
+					if (tSPEdge != edge.getTargetEdge())
+					{
+						((List)tSArrayList).add((object)tSPEdge.getTargetNode());
+						tSPEdge = (TSPEdge)tSPEdge.getTargetNode().outEdge();
+					}
+					else
+					{
+						tSPEdge = null;
+					}
+				}
+				else if (tSPEdge != edge.getSourceEdge())
+				{
+					((List)tSArrayList).add((object)tSPEdge.getSourceNode());
+					tSPEdge = (TSPEdge)tSPEdge.getSourceNode().inEdge();
+				}
+				else
+				{
+					tSPEdge = null;
+				}
+			}
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSPNode node = (TSPNode)iterator.next();
+				edge.discard(node);
+			}
+			double num2 = tolerance * tolerance;
+			if (num != 0)
+			{
+				if (tSConstPoint != null)
+				{
+					TSGNode tSGNode = (TSGNode)edge.getSourceEdge().getTargetNode();
+					if (!tSGNode.isPathNode() || tSGNode.getCenter().distanceSquared(tSConstPoint) > num2)
+					{
+						edge.addPathNode(edge.getSourceEdge(), tSConstPoint);
+					}
+				}
+				// The clipping at the cut end is discarded because the edge now ends at a
+				// different point.
+				edge.discardCalculatedSourceClipping();
+				return;
+			}
+			if (tSConstPoint != null)
+			{
+				TSGNode tSGNode2 = (TSGNode)edge.getTargetEdge().getSourceNode();
+				if (!tSGNode2.isPathNode() || tSGNode2.getCenter().distanceSquared(tSConstPoint) > num2)
+				{
+					edge.addPathNode(edge.getTargetEdge(), tSConstPoint);
+				}
+			}
+			edge.discardCalculatedTargetClipping();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSConstPoint FindBoundaryCrossing(TSDEdge edge, TSConstRect bounds, bool fromSource, List points)
+		{
+			int num = (fromSource ? 1 : 0);
+			TSPEdge tSPEdge = ((num != 0) ? edge.getSourceEdge() : edge.getTargetEdge());
+			TSConstPoint tSConstPoint = null;
+			points.clear();
+			while (tSConstPoint == null && tSPEdge != null)
+			{
+				TSConstPoint sourcePoint = tSPEdge.getSourcePoint();
+				TSConstPoint targetPoint = tSPEdge.getTargetPoint();
+				tSConstPoint = bounds.intersection(sourcePoint, targetPoint);
+				if (num != 0)
+				{
+					if (tSPEdge != edge.getTargetEdge())
+					{
+						points.add((object)targetPoint);
+						tSPEdge = (TSPEdge)tSPEdge.getTargetNode().outEdge();
+					}
+					else
+					{
+						tSPEdge = null;
+					}
+				}
+				else if (tSPEdge != edge.getSourceEdge())
+				{
+					points.add((object)sourcePoint);
+					tSPEdge = (TSPEdge)tSPEdge.getSourceNode().inEdge();
+				}
+				else
+				{
+					tSPEdge = null;
+				}
+			}
+			if (num == 0)
+			{
+				Collections.reverse(points);
+			}
+			if (tSConstPoint == null)
+			{
+				if (num != 0)
+				{
+					tSConstPoint = edge.getTargetPoint();
+				}
+				else
+				{
+					tSConstPoint = edge.getSourcePoint();
+				}
+			}
+			return tSConstPoint;
+		}
+
+		/// <summary>
+		/// Moves the preprocessor's label copies back onto the original labels. Displaced and spare
+		/// labels are then laid out again, each label only once.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreEdgeLabels(TSDGraph graph)
+		{
+			List list = preprocessor.GetNewLabels();
+			Map map = preprocessor.GetLabelMap();
+			NodeSet seenLabels = new NodeSet();
+			NodeList labels = new NodeList();
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
+				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)map.get(tSEdgeLabel);
+				TSDGraph tSDGraph = preprocessor.GetEdgeGraph((TSDEdge)tSEdgeLabel.getOwner());
+				TSPoint tSPoint = new TSPoint(tSEdgeLabel.getLocalCenter());
+				tSDGraph.expandedTransformPoint(tSPoint);
+				if (labelingTailor.getFixed(tSEdgeLabel2) || !layoutTailor.getPerformLabeling())
+				{
+					tSEdgeLabel2.ltShiftBounds();
+				}
+				else
+				{
+					tSEdgeLabel2.setCenter((TSConstPoint)tSPoint);
+				}
+				if (((Set)seenLabels).add((object)tSEdgeLabel2))
+				{
+					((List)labels).add((object)tSEdgeLabel2);
+				}
+			}
+			iterator = displacedLabels.iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel3 = (TSEdgeLabel)iterator.next();
+				if (((Set)seenLabels).add((object)tSEdgeLabel3))
+				{
+					((List)labels).add((object)tSEdgeLabel3);
+				}
+			}
+			iterator = preprocessor.GetSpareEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel4 = (TSEdgeLabel)iterator.next();
+				if (((Set)seenLabels).add((object)tSEdgeLabel4))
+				{
+					((List)labels).add((object)tSEdgeLabel4);
+				}
+			}
+			if (!((List)labels).isEmpty())
+			{
+				LayoutEdgeLabels(graph, (List)labels);
+			}
+		}
+
+		/// <summary>
+		/// Edges re-ended by DetachFixedEndpoints get weight or cost 15 at the proxy end.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void MarkProxyEdgeSides(TSDGraph graph, LayoutSettings2 settings)
+		{
+			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
+			((List)tSArrayList).addAll((Collection)(List)intergraphEdgesByGraph.get(graph));
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (originalSourceNodes.containsKey(tSDEdge))
+				{
+					settings.SetEdgeWeight(tSDEdge, 15);
+				}
+				if (originalTargetNodes.containsKey(tSDEdge))
+				{
+					settings.SetEdgeCost(tSDEdge, 15);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Enlarges a graph's margins so that its frame covers everything the layout placed around
+		/// it: side dummy nodes, the bends of crossing edges and their labels. Each margin is set
+		/// as original + overflow, so repeated calls do not accumulate.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AdjustGraphMargins(TSDGraph graph, TSConstRect previousBounds, ListContainer sideNodes)
+		{
+			TSConstRect localBounds = graph.getLocalBounds();
+			PrinoVanTailor tailor = graph.getTailor();
+			TSRect tSRect = new TSRect(localBounds);
+			if (NeedsBoundaryRouting(graph))
+			{
+				double left = previousBounds.getLeft();
+				double right = previousBounds.getRight();
+				double top = previousBounds.getTop();
+				double bottom = previousBounds.getBottom();
+				// Clearance from side nodes is half the parent's edge spacing, but at least 5.
+				// Example: spacing 20 gives 10, and spacing 6 gives 5.
+				double num = Math.max(5.0, GetParentEdgeSpacing(graph, true) / 2.0);
+				double num2 = Math.max(5.0, GetParentEdgeSpacing(graph, false) / 2.0);
+				TSRect tSRect2 = MergeNodeBounds(sideNodes.GetPrimaryList());
+				TSRect tSRect3 = MergeNodeBounds(sideNodes.GetSecondaryList());
+				TSRect tSRect4 = MergeNodeBounds(sideNodes.GetQuaternaryList());
+				TSRect tSRect5 = MergeNodeBounds(sideNodes.GetTertiaryList());
+				// A vertical band (left or right dummies) stretches top and bottom only when no
+				// dummies lie on that horizontal side. If there are some, that side's own band
+				// decides the extent.
+				if (tSRect2 != null && tSRect4 == null)
+				{
+					top = Math.max(top, tSRect2.getTop() + num2);
+				}
+				if (tSRect2 != null && tSRect5 == null)
+				{
+					bottom = Math.min(bottom, tSRect2.getBottom() - num2);
+				}
+				if (tSRect3 != null && tSRect4 == null)
+				{
+					top = Math.max(top, tSRect3.getTop() + num2);
+				}
+				if (tSRect3 != null && tSRect5 == null)
+				{
+					bottom = Math.min(bottom, tSRect3.getBottom() - num2);
+				}
+				if (tSRect4 != null && tSRect2 == null)
+				{
+					left = Math.min(left, tSRect4.getLeft() - num);
+				}
+				if (tSRect4 != null && tSRect3 == null)
+				{
+					right = Math.max(right, tSRect4.getRight() + num);
+				}
+				if (tSRect5 != null && tSRect2 == null)
+				{
+					left = Math.min(left, tSRect5.getLeft() - num);
+				}
+				if (tSRect5 != null && tSRect3 == null)
+				{
+					right = Math.max(right, tSRect5.getRight() + num);
+				}
+				// The graph's margins and nested spacing are removed from the stretched box. What
+				// remains is compared with the content bounds, and only a growing side is applied.
+				left += tailor.getLeftMargin() + tailor.getLeftNestedViewSpacing();
+				right -= tailor.getRightMargin() + tailor.getRightNestedViewSpacing();
+				top -= tailor.getTopMargin() + tailor.getTopNestedViewSpacing();
+				bottom += tailor.getBottomMargin() + tailor.getBottomNestedViewSpacing();
+				if (left < tSRect.getLeft())
+				{
+					tSRect.setLeft(left);
+				}
+				if (right > tSRect.getRight())
+				{
+					tSRect.setRight(right);
+				}
+				if (bottom < tSRect.getBottom())
+				{
+					tSRect.setBottom(bottom);
+				}
+				if (top > tSRect.getTop())
+				{
+					tSRect.setTop(top);
+				}
+			}
+			TSDList tSDList = new TSDList();
+			TSDList tSDList2 = new TSDList();
+			Iterator iterator = preprocessor.GetIncomingEdges(graph).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				((List)tSDList).addAll((Collection)tSDEdge.localBendPoints());
+				((List)tSDList2).addAll((Collection)tSDEdge.labels());
+			}
+			iterator = preprocessor.GetOutgoingEdges(graph).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
+				((List)tSDList).addAll((Collection)tSDEdge2.localBendPoints());
+				((List)tSDList2).addAll((Collection)tSDEdge2.labels());
+			}
+			iterator = ((List)tSDList).iterator();
+			while (iterator.hasNext())
+			{
+				TSConstPoint tSConstPoint = (TSConstPoint)iterator.next();
+				if (tSConstPoint.getX() < tSRect.getLeft())
+				{
+					tSRect.setLeft(tSConstPoint.getX());
+				}
+				if (tSConstPoint.getX() > tSRect.getRight())
+				{
+					tSRect.setRight(tSConstPoint.getX());
+				}
+				if (tSConstPoint.getY() < tSRect.getBottom())
+				{
+					tSRect.setBottom(tSConstPoint.getY());
+				}
+				if (tSConstPoint.getY() > tSRect.getTop())
+				{
+					tSRect.setTop(tSConstPoint.getY());
+				}
+			}
+			iterator = ((List)tSDList2).iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
+				TSConstRect localBounds2 = tSEdgeLabel.getLocalBounds();
+				if (localBounds2.getLeft() < tSRect.getLeft())
+				{
+					tSRect.setLeft(localBounds2.getLeft());
+				}
+				if (localBounds2.getRight() > tSRect.getRight())
+				{
+					tSRect.setRight(localBounds2.getRight());
+				}
+				if (localBounds2.getBottom() < tSRect.getBottom())
+				{
+					tSRect.setBottom(localBounds2.getBottom());
+				}
+				if (localBounds2.getTop() > tSRect.getTop())
+				{
+					tSRect.setTop(localBounds2.getTop());
+				}
+			}
+			// Local y grows upward here: top is the larger value and bottom the smaller. Each
+			// overflow is a positive amount added to the original margin.
+			if (tSRect.getLeft() < localBounds.getLeft())
+			{
+				tailor.setLeftMargin(tailor.getOriginalLeftMargin() + localBounds.getLeft() - tSRect.getLeft());
+			}
+			if (tSRect.getRight() > localBounds.getRight())
+			{
+				tailor.setRightMargin(tailor.getOriginalRightMargin() + tSRect.getRight() - localBounds.getRight());
+			}
+			if (tSRect.getBottom() < localBounds.getBottom())
+			{
+				tailor.setBottomMargin(tailor.getOriginalBottomMargin() + localBounds.getBottom() - tSRect.getBottom());
+			}
+			if (tSRect.getTop() > localBounds.getTop())
+			{
+				tailor.setTopMargin(tailor.getOriginalTopMargin() + tSRect.getTop() - localBounds.getTop());
+			}
+			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
+			if (tSDNode != null)
+			{
+				// The parent node must learn about the new nested bounds, or its size would not
+				// follow the enlarged margins.
+				TSNestingManager.getManager(graphManager).updateOnNestedGraphBoundsChange(tSDNode);
+			}
+		}
+
+		/// <summary>
+		/// Fixed labels stay in place, and those outside this graph are moved inside their bounds.
+		/// Each free label is kept within the maximum bounds of its own graph.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutEdgeLabels(TSDGraph graph, List labelList)
+		{
+			NodeList labels = new NodeList((Collection)labelList);
+			LabelLayoutTask task = new LabelLayoutTask();
+			LayoutOptions5 options = new LayoutOptions5();
+			((GraphReference)options).SetGraph(graph);
+			Iterator iterator = ((List)labels).iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
+				options.SetEdgeLabelKind(label, labelingTailor.getAssociation(label));
+				options.SetEdgeLabelSide(label, labelingTailor.getRegion(label));
+				if (labelingTailor.getFixed(label))
+				{
+					if (label.getTransformGraph() != graph)
+					{
+						TSCommonGraphLayoutHelper.moveLabelInsideBounds(label);
+					}
+					iterator.remove();
+				}
+			}
+			iterator = ((List)labels).iterator();
+			while (iterator.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
+				if (tSEdgeLabel.getTransformGraph() != graph)
+				{
+					options.SetLabelBounds((TSLabel)tSEdgeLabel, (TSConstRect)TSCommonGraphLayoutHelper.getNestedGraphMaximumBounds((TSDGraph)tSEdgeLabel.getTransformGraph()));
+				}
+			}
+			options.SetItems(labels);
+			task.a((GraphObjectBase)options);
+			task.c();
+		}
+
+		/// <summary>
+		/// Routes only the helper edges of non-fixed originals. Every other edge in the affected
+		/// graphs is marked so the router keeps it as it is.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RouteSideNodeEdges(TSDGraph graph, List sideNodes, List graphs)
+		{
+			EdgeRouteCache routeCache = new EdgeRouteCache();
+			((LayoutSettings2)routeCache).Graph(graph);
+			((LayoutSettings4)routeCache).SetAllSidesFlagged(true);
+			((LayoutSettings4)routeCache).SetFullyLocked(true);
+			((LayoutSettings2)routeCache).FixedNodes(movableConnectors);
+			TSArrayList fixedEdges = new TSArrayList();
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				((List)fixedEdges).addAll((Collection)tSDGraph.edges());
+				((List)fixedEdges).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph));
+				int inheritSpacing = 1;
+				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+				// Style 2, and style 1 with orthogonal routing, give half their node and edge
+				// spacings. Other graphs inherit the parent's half spacings when these are
+				// smaller.
+				if (layoutStyle == 2)
+				{
+					TSOrthogonalLayoutInputTailor orthogonalTailor = new TSOrthogonalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
+					((LayoutSettings4)routeCache).SetGraphVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenNodes() / 2.0, tSDGraph);
+					routeCache.SetGraphHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenNodes() / 2.0, tSDGraph);
+					routeCache.SetGraphEdgeVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0, tSDGraph);
+					routeCache.SetGraphEdgeHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0, tSDGraph);
+					routeCache.SetHorizontalSpacingOnly(tSDGraph, orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+					routeCache.SetVerticalSpacingOnly(tSDGraph, orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0);
+					inheritSpacing = 0;
+				}
+				else if (layoutStyle == 1)
+				{
+					TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
+					if (hierarchicalTailor.getOrthogonalRouting())
+					{
+						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(hierarchicalTailor.getConstantHorizontalSpacingBetweenNodes() / 2.0, tSDGraph);
+						routeCache.SetGraphHorizontalSpacing(hierarchicalTailor.getConstantVerticalSpacingBetweenNodes() / 2.0, tSDGraph);
+						routeCache.SetGraphEdgeVerticalSpacing(hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0, tSDGraph);
+						routeCache.SetGraphEdgeHorizontalSpacing(hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0, tSDGraph);
+						routeCache.SetHorizontalSpacingOnly(tSDGraph, hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+						routeCache.SetVerticalSpacingOnly(tSDGraph, hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0);
+						inheritSpacing = 0;
+					}
+				}
+				if (inheritSpacing != 0)
+				{
+					TSDGraph parentGraph = (TSDGraph)((PrinoVanObject)tSDGraph.getParent()).getOwnerGraph();
+					if (((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphVerticalSpacing(tSDGraph))
+					{
+						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph), tSDGraph);
+					}
+					if (((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(tSDGraph))
+					{
+						routeCache.SetGraphHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph), tSDGraph);
+					}
+					if (((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(tSDGraph))
+					{
+						routeCache.SetGraphEdgeVerticalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph), tSDGraph);
+					}
+					if (((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(tSDGraph))
+					{
+						routeCache.SetGraphEdgeHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph), tSDGraph);
+					}
+					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(tSDGraph, false))
+					{
+						routeCache.SetHorizontalSpacingOnly(tSDGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false));
+					}
+					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(tSDGraph, true))
+					{
+						routeCache.SetVerticalSpacingOnly(tSDGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true));
+					}
+				}
+			}
+			TSArrayList sideEdges = new TSArrayList();
+			Iterator iterator2 = sideNodes.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator2.next();
+				((List)sideEdges).addAll((Collection)tSDNode.inEdges());
+				((List)sideEdges).addAll((Collection)tSDNode.outEdges());
+				((List)sideEdges).addAll((Collection)tSDNode.disconnectedEdges());
+			}
+			iterator2 = ((List)sideEdges).iterator();
+			while (iterator2.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+				TSDEdge originalEdge = (TSDEdge)((PrinoVanObject)tSDEdge).getUserObject();
+				if (!IsInFixedGraph(originalEdge))
+				{
+					routeCache.AddEdge(tSDEdge);
+				}
+			}
+			((List)fixedEdges).removeAll((Collection)new NodeSet((Collection)routeCache.GetEdges()));
+			iterator2 = ((List)fixedEdges).iterator();
+			while (iterator2.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)iterator2.next();
+				((LayoutSettings4)routeCache).SetEdgeMarked(tSDEdge2, true);
+			}
+			TSHierarchicalLayoutInputTailor tailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+			Iterator iterator3 = routeCache.GetEdges().iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
+				TSDEdge originalEdge2 = (TSDEdge)((PrinoVanObject)tSDEdge3).getUserObject();
+				// An end that still touches the original node keeps that edge's allowed attachment
+				// sides, but only in an orthogonal owner graph.
+				if (tSDEdge3.getSourceNode() == originalEdge2.getSourceNode())
+				{
+					TSDGraph ownerGraph = (TSDGraph)((PrinoVanObject)tSDEdge3.getSourceNode()).getOwner();
+					int ownerStyle = layoutTailor.getLayoutStyle(ownerGraph);
+					tailor.setGraph(ownerGraph);
+					if (ownerStyle == 2 || (ownerStyle == 1 && tailor.getOrthogonalRouting()))
+					{
+						((LayoutSettings2)routeCache).SetEdgeWeight(tSDEdge3, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), originalEdge2));
+					}
+				}
+				if (tSDEdge3.getTargetNode() == originalEdge2.getTargetNode())
+				{
+					TSDGraph ownerGraph2 = (TSDGraph)((PrinoVanObject)tSDEdge3.getTargetNode()).getOwner();
+					int ownerStyle2 = layoutTailor.getLayoutStyle(ownerGraph2);
+					tailor.setGraph(ownerGraph2);
+					if (ownerStyle2 == 2 || (ownerStyle2 == 1 && tailor.getOrthogonalRouting()))
+					{
+						((LayoutSettings2)routeCache).SetEdgeCost(tSDEdge3, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), originalEdge2));
+					}
+				}
+			}
+			ConnectorOrderLayout connectorLayout = new ConnectorOrderLayout();
+			((AlgorithmBase)connectorLayout).a((GraphObjectBase)routeCache);
+			connectorLayout.c();
+		}
+
+		/// <summary>
+		/// Sorts a parent's dummy nodes by the parent side they lie nearest, with ties resolved
+		/// left, right, bottom, top. Left and right lists are sorted by y, bottom and top lists by
+		/// x. Nothing is filled for the anchor graph, which has no parent node.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClassifyDummyNodesBySide(TSDGraph graph, List left, List right, List bottom, List top)
+		{
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(graph);
+			if (parentNode != null)
+			{
+				TSConstRect bounds = parentNode.getBounds();
+				Iterator iterator = preprocessor.GetDummyNodes(graph).iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tSDNode = (TSDNode)iterator.next();
+					TSConstPoint center = tSDNode.getCenter();
+					double num = Math.abs(center.getX() - bounds.getLeft());
+					double num2 = Math.abs(center.getX() - bounds.getRight());
+					double num3 = Math.abs(center.getY() - bounds.getBottom());
+					double num4 = Math.abs(center.getY() - bounds.getTop());
+					double num5 = num;
+					if (num2 < num5)
+					{
+						num5 = num2;
+					}
+					if (num3 < num5)
+					{
+						num5 = num3;
+					}
+					if (num4 < num5)
+					{
+						num5 = num4;
+					}
+					if (num == num5)
+					{
+						left.add((object)tSDNode);
+					}
+					else if (num2 == num5)
+					{
+						right.add((object)tSDNode);
+					}
+					else if (num3 == num5)
+					{
+						bottom.add((object)tSDNode);
+					}
+					else
+					{
+						top.add((object)tSDNode);
+					}
+				}
+				NodeCenterXComparer xComparer = new NodeCenterXComparer(this);
+				CenterYComparator yComparer = new CenterYComparator(this);
+				TSSort.sort(left, (Comparator)yComparer);
+				TSSort.sort(right, (Comparator)yComparer);
+				TSSort.sort(bottom, (Comparator)xComparer);
+				TSSort.sort(top, (Comparator)xComparer);
+			}
+		}
+
+		/// <summary>
+		/// Breadth-first collection. Nested graphs that are not roots join this group. Non-fixed
+		/// roots start their own group through recursion, and fixed graphs are skipped entirely.
+		/// Each group is appended after the groups of its inner roots, so inner groups come earlier
+		/// in the list.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CollectLayoutGroups(TSDGraph graph, List groups, Set roots)
+		{
+			NodeList group = new NodeList();
+			((List)group).add((object)graph);
+			int index = 0;
+			// group grows while it is scanned. The index loop visits newly added graphs too, which
+			// is how the group descends through all non-root levels.
+			while (index < ((List)group).size())
+			{
+				TSDGraph tSDGraph = (TSDGraph)((List)group).get(index);
+				index++;
+				NodeList nestedGraphs = new NodeList();
+				TSNestingManager.buildNestedGraphList(tSDGraph, nestedGraphs, false);
+				Iterator iterator = ((List)nestedGraphs).iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
+					if (!roots.contains((object)tSDGraph2) && !IsFixedGraph(tSDGraph2))
+					{
+						((List)group).add((object)tSDGraph2);
+					}
+					else if (!IsFixedGraph(tSDGraph2))
+					{
+						CollectLayoutGroups(tSDGraph2, groups, roots);
+					}
+				}
+			}
+			groups.add((object)group);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CollectOrthogonalGroup(TSDGraph graph, Set graphs)
+		{
+			NodeList group = new NodeList();
+			NodeList nestedGraphs = new NodeList();
+			((List)group).add((object)graph);
+			int index = 0;
+			while (index < ((List)group).size())
+			{
+				TSDGraph tSDGraph = (TSDGraph)((List)group).get(index);
+				((List)nestedGraphs).clear();
+				TSNestingManager.buildNestedGraphList(tSDGraph, nestedGraphs, false);
+				Iterator iterator = ((List)nestedGraphs).iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
+					if (graphs.contains((object)tSDGraph2) && layoutTailor.getLayoutStyle(tSDGraph2) == 2)
+					{
+						((List)group).add((object)tSDGraph2);
+					}
+				}
+				index++;
+			}
+			return group;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private double GetParentEdgeSpacing(TSDGraph graph, bool horizontal)
+		{
+			int num = (horizontal ? 1 : 0);
+			double result = 0.0;
+			TSDGraph parentGraph = TSNestingManager.nestedWithinGraph(graph);
+			if (parentGraph != null)
+			{
+				int layoutStyle = layoutTailor.getLayoutStyle(parentGraph);
+				double horizontalSpacing = 0.0;
+				double verticalSpacing = 0.0;
+				if (layoutStyle == 2)
+				{
+					TSOrthogonalLayoutInputTailor orthogonalTailor = new TSOrthogonalLayoutInputTailor(bridge.GetInputData(), parentGraph);
+					horizontalSpacing = orthogonalTailor.getHorizontalSpacingBetweenEdges();
+					verticalSpacing = orthogonalTailor.getVerticalSpacingBetweenEdges();
+				}
+				else if (layoutStyle == 1)
+				{
+					TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), parentGraph);
+					horizontalSpacing = hierarchicalTailor.getHorizontalSpacingBetweenEdges();
+					verticalSpacing = hierarchicalTailor.getVerticalSpacingBetweenEdges();
+				}
+				if (num != 0)
+				{
+					result = horizontalSpacing;
+				}
+				else
+				{
+					result = verticalSpacing;
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Lays out one graph that is not orthogonal. combined reports that a whole-group layout
+		/// has already placed it, and keepSize skips the scale, offset and fitting targets.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutSingleGraph(TSDGraph graph, bool combined, bool keepSize)
+		{
+			int num = (combined ? 1 : 0);
+			int num2 = (keepSize ? 1 : 0);
+			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
+			TSConstPoint tSConstPoint = null;
+			if (tSDNode != null)
+			{
+				// The parent's local centre is saved here and reapplied at the end. Resizing the
+				// nested graph must not move the parent node.
+				tSConstPoint = tSDNode.getLocalCenter();
+			}
+			ServiceLayoutInput layoutInput = new ServiceLayoutInput(graph, bridge.GetInputData());
+			layoutInput.UseSeed(bridge.IsIncrementalLayout());
+			((LayoutSettings2)layoutInput).ConstraintManager(GetConstraintManager(graph));
+			layoutInput.Converged(num != 0);
+			layoutInput.ExtraNodes(proxyConnectors);
+			layoutInput.SetHighlightedEdges(originalSourceNodes.keySet());
+			layoutInput.SetSelectedEdges(originalTargetNodes.keySet());
+			if (num2 == 0)
+			{
+				layoutInput.Scale(targetWidth);
+				layoutInput.Offset(targetHeight);
+				layoutInput.Padding(layoutTailor.getDrawingFitting());
+			}
+			NodeList leftNodes = new NodeList();
+			NodeList rightNodes = new NodeList();
+			NodeList bottomNodes = new NodeList();
+			NodeList topNodes = new NodeList();
+			// Dummy nodes standing for edges leaving the parent are grouped by the parent side
+			// they lie nearest, so the layout can keep them on that side.
+			ClassifyDummyNodesBySide(graph, (List)leftNodes, (List)rightNodes, (List)bottomNodes, (List)topNodes);
+			layoutInput.NodeGroupA((List)leftNodes);
+			layoutInput.NodeGroupB((List)rightNodes);
+			layoutInput.NodeGroupC((List)bottomNodes);
+			layoutInput.NodeGroupD((List)topNodes);
+			PrinoVanTailor tailor = graph.getTailor();
+			layoutInput.LeftWeight(tailor.getLeftMargin() + tailor.getLeftNestedViewSpacing());
+			layoutInput.RightWeight(tailor.getRightMargin() + tailor.getRightNestedViewSpacing());
+			layoutInput.TopWeight(tailor.getTopMargin() + tailor.getTopNestedViewSpacing());
+			layoutInput.BottomWeight(tailor.getBottomMargin() + tailor.getBottomNestedViewSpacing());
+			layoutInput.BottomMargin(GetParentEdgeSpacing(graph, true));
+			layoutInput.TopMargin(GetParentEdgeSpacing(graph, false));
+			layoutInput.ExcludedNodes(GetBoundaryConnectors(graph));
+			((LayoutSettings2)layoutInput).Router(preprocessor);
+			int layoutStyle = layoutTailor.getLayoutStyle(graph);
+			// Styles 3 and 4 lay out with replacement edges between expanded parents. Those edges
+			// need connectors at the original endpoints while the layout runs, and are swapped
+			// back right after it.
+			if (layoutStyle == 4 || layoutStyle == 3)
+			{
+				AddReplacementConnectors(graph);
+			}
+			GeneralLayoutTask task = new GeneralLayoutTask();
+			((AlgorithmBase)task).a((GraphObjectBase)layoutInput);
+			task.c();
+			Iterator iterator = graph.edges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				// Connectors on edges that were just laid out are no longer treated as movable.
+				// Later passes, such as routing straight edges, must not shift them.
+				movableConnectors.remove(tSDEdge.getSourceConnector());
+				movableConnectors.remove(tSDEdge.getTargetConnector());
+			}
+			if (layoutStyle == 4 || layoutStyle == 3)
+			{
+				RestoreReplacedEdges(graph);
+			}
+			LayoutResult result = (LayoutResult)task.d();
+			FinishGraphLabels(graph, result.GetAuxiliaryList());
+			// Style 1 saves per-node values for constraint checks. Style 4 saves per-edge values.
+			if (layoutTailor.getLayoutStyle(graph) == 1)
+			{
+				nodeValueCache.GetPrimaryMap().putAll(result.GetNodeMap());
+			}
+			if (layoutTailor.getLayoutStyle(graph) == 4)
+			{
+				nodeValueCache.GetSecondaryMap().putAll(result.GetEdgeMap());
+			}
+			// Bounds are read before the dummy nodes are removed, so AdjustGraphMargins sees the
+			// extent the layout produced including them.
+			TSConstRect localBounds = graph.getLocalBounds();
+			preprocessor.RemoveDummyNodes(graph);
+			graph.updateBounds();
+			AdjustGraphMargins(graph, localBounds, (ListContainer)result);
+			PlaceBoundaryConnectors(graph);
+			if (tSDNode != null)
+			{
+				tSDNode.setLocalCenter(tSConstPoint);
+			}
+		}
+
+		/// <summary>
+		/// Reset puts a node at the origin with its original size. An expanded node also gets an
+		/// identity transform for its nested graph, and the nesting manager is notified.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetNode(TSDNode node)
+		{
+			node.assignBounds(0f, 0f, node.getOriginalWidth(), node.getOriginalHeight());
+			if (node.isExpanded())
+			{
+				// The original size of an expanded node is set to zero, so its size comes from the
+				// nested graph again.
+				node.setOriginalSize(0.0, 0.0);
+				TSDGraph nestedGraph = TSNestingManager.getNestedGraph(node);
+				nestedGraph.updateTransform(new TSExpTransform());
+				TSNestingManager tSNestingManager = TSNestingManager.getManager((TSDGraphManager)((PrinoVanObject)node).getOwner().getOwnerGraphManager());
+				tSNestingManager.updateOnNestedGraphBoundsChange(node);
+			}
+			if (!node.connectors().isEmpty())
+			{
+				Iterator iterator = node.connectors().iterator();
+				while (iterator.hasNext())
+				{
+					TSConnector tSConnector = (TSConnector)iterator.next();
+					ResetConnector(tSConnector);
+				}
+			}
+			if (!node.labels().isEmpty())
+			{
+				Iterator iterator2 = node.labels().iterator();
+				while (iterator2.hasNext())
+				{
+					TSLabel tSLabel = (TSLabel)iterator2.next();
+					ResetLabel(tSLabel);
+				}
+			}
+		}
+
+		/// <summary>
+		/// True when the graph, or any expanded graph on the way up from the node, is not fixed and
+		/// not style 3 or 4. A collapsed node on the way resets the answer, so only the part of the
+		/// chain above it counts.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool NeedsOwnRouting(TSDNode node, TSDGraph graph)
+		{
+			int num = 0;
+			while (node.getOwnerGraph() != graph && node.getOwnerGraph().getParent() != null)
+			{
+				TSDGraph tSDGraph = (TSDGraph)node.getOwnerGraph();
+				node = TSNestingManager.nestedWithinNode(tSDGraph);
+				if (node.isExpanded())
+				{
+					int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+					if (!IsFixedGraph(tSDGraph) && layoutStyle != 3 && layoutStyle != 4)
+					{
+						num = 1;
+					}
+				}
+				else
+				{
+					num = 0;
+				}
+			}
+			int layoutStyle2 = layoutTailor.getLayoutStyle(graph);
+			if (!IsFixedGraph(graph) && layoutStyle2 != 3 && layoutStyle2 != 4)
+			{
+				num = 1;
+			}
+			return num != 0;
+		}
+
+		/// <summary>
+		/// Rotates the node box and points until side is 2, spreads them along the bottom, moves
+		/// them 1 unit down, then rotates the points back until side returns to its start value.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DistributeBendsOnSide(TSDNode node, List pathNodes, int side)
+		{
+			TSRect tSRect = new TSRect(node.getBounds());
+			TSArrayList tSArrayList = new TSArrayList(pathNodes.size());
+			Iterator iterator = pathNodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSPNode tSPNode = (TSPNode)iterator.next();
+				((List)tSArrayList).add((object)new TSPoint(tSPNode.getCenter()));
+			}
+			int num = side;
+			while (side != 2)
+			{
+				side = TSCommonGraphLayoutHelper.rotateSide(side);
+				tSRect.rotate();
+				Iterator iterator2 = ((List)tSArrayList).iterator();
+				while (iterator2.hasNext())
+				{
+					TSPoint tSPoint = (TSPoint)iterator2.next();
+					tSPoint.rotate();
+				}
+			}
+			SpreadPointsAlongBottom((TSConstRect)tSRect, (List)tSArrayList);
+			Iterator iterator3 = ((List)tSArrayList).iterator();
+			while (iterator3.hasNext())
+			{
+				TSPoint tSPoint2 = (TSPoint)iterator3.next();
+				tSPoint2.setY(tSPoint2.getY() - 1f);
+			}
+			while (side != num)
+			{
+				side = TSCommonGraphLayoutHelper.rotateSide(side);
+				Iterator iterator4 = ((List)tSArrayList).iterator();
+				while (iterator4.hasNext())
+				{
+					TSPoint tSPoint3 = (TSPoint)iterator4.next();
+					tSPoint3.rotate();
+				}
+			}
+			Iterator iterator5 = pathNodes.iterator();
+			Iterator iterator6 = ((List)tSArrayList).iterator();
+			while (iterator6.hasNext())
+			{
+				TSPoint tSPoint4 = (TSPoint)iterator6.next();
+				TSPNode tSPNode2 = (TSPNode)iterator5.next();
+				tSPNode2.setCenter((TSConstPoint)tSPoint4);
+			}
+		}
+
+		/// <summary>
+		/// Level direction 0 sends forward bends to side 1 and backward bends to side 0, and so on
+		/// for the other directions. A null list is treated as empty.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DistributeBends(TSDNode node, List forwardNodes, List backwardNodes, int levelDirection)
+		{
+			if (forwardNodes == null)
+			{
+				forwardNodes = Collections.EMPTY_LIST;
+			}
+			if (backwardNodes == null)
+			{
+				backwardNodes = Collections.EMPTY_LIST;
+			}
+			if (levelDirection == 0)
+			{
+				DistributeBendsOnSide(node, forwardNodes, 1);
+				DistributeBendsOnSide(node, backwardNodes, 0);
+			}
+			else if (levelDirection == 2)
+			{
+				DistributeBendsOnSide(node, forwardNodes, 0);
+				DistributeBendsOnSide(node, backwardNodes, 1);
+			}
+			else if (levelDirection == 1)
+			{
+				DistributeBendsOnSide(node, forwardNodes, 3);
+				DistributeBendsOnSide(node, backwardNodes, 2);
+			}
+			else if (levelDirection == 3)
+			{
+				DistributeBendsOnSide(node, forwardNodes, 2);
+				DistributeBendsOnSide(node, backwardNodes, 3);
+			}
+		}
+
+		/// <summary>
+		/// Margins can only be raised back to their originals here, never lowered, so enlarged
+		/// margins survive a run that does not reset.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClampMargins(PrinoVanTailor tailor)
+		{
+			if (tailor.getTopMargin() < tailor.getOriginalTopMargin())
+			{
+				tailor.setTopMargin(tailor.getOriginalTopMargin());
+			}
+			if (tailor.getBottomMargin() < tailor.getOriginalBottomMargin())
+			{
+				tailor.setBottomMargin(tailor.getOriginalBottomMargin());
+			}
+			if (tailor.getLeftMargin() < tailor.getOriginalLeftMargin())
+			{
+				tailor.setLeftMargin(tailor.getOriginalLeftMargin());
+			}
+			if (tailor.getRightMargin() < tailor.getOriginalRightMargin())
+			{
+				tailor.setRightMargin(tailor.getOriginalRightMargin());
+			}
+		}
+
+		/// <summary>
+		/// Fixed labels, or any label when labeling is off, are only shifted to their current
+		/// place. Only free labels are moved back to the origin.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetLabel(TSLabel label)
+		{
+			if (!labelingTailor.getFixed(label) && labelingTailor.getPerformLabeling())
+			{
+				label.assignBounds(0f, 0f, label.getLocalWidth(), label.getLocalHeight());
+				if (label is TSEdgeLabel)
+				{
+					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)label;
+					tSEdgeLabel.setDistanceFromSource(0f);
+					tSEdgeLabel.setLocalOffset(0.0, 0.0);
+				}
+				else if (label is TSRectangularObjectLabel)
+				{
+					TSRectangularObjectLabel tSRectangularObjectLabel = (TSRectangularObjectLabel)label;
+					tSRectangularObjectLabel.setDefaultOffset();
+				}
+			}
+			else if (label is TSEdgeLabel)
+			{
+				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)label;
+				tSEdgeLabel2.ltShiftBounds();
+			}
+			else
+			{
+				// Any label that is not an edge label is assumed to be a rectangular object label.
+				// Another type would make this cast fail.
+				TSRectangularObjectLabel tSRectangularObjectLabel2 = (TSRectangularObjectLabel)label;
+				tSRectangularObjectLabel2.ltShiftBounds();
+			}
+		}
+
+		/// <summary>
+		/// Chooses the side node for a boundary point. On equal distances left wins, then right,
+		/// bottom and top.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSDNode SelectSideNode(TSConstPoint point, TSDNode node, TSDNode leftNode, TSDNode rightNode, TSDNode bottomNode, TSDNode topNode)
+		{
+			TSConstRect bounds = node.getBounds();
+			double num = Math.abs(bounds.getLeft() - point.getX());
+			double num2 = Math.abs(bounds.getRight() - point.getX());
+			double num3 = Math.abs(bounds.getBottom() - point.getY());
+			double num4 = Math.abs(bounds.getTop() - point.getY());
+			double num5 = Math.min(Math.min(num, num2), Math.min(num3, num4));
+			TSDNode result = leftNode;
+			if (num2 == num5)
+			{
+				result = rightNode;
+			}
+			else if (num3 == num5)
+			{
+				result = bottomNode;
+			}
+			else if (num4 == num5)
+			{
+				result = topNode;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Same side test as GetNearestSide, in world coordinates. The point goes to exactly one
+		/// set.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AssignToSide(TSConstPoint point, TSDNode node, Set left, Set right, Set bottom, Set top)
+		{
+			double num = Math.abs(node.getLeft() - point.getX());
+			double num2 = Math.abs(node.getRight() - point.getX());
+			double num3 = Math.abs(node.getBottom() - point.getY());
+			double num4 = Math.abs(node.getTop() - point.getY());
+			double num5 = num;
+			Set set = left;
+			if (num2 < num5)
+			{
+				num5 = num2;
+				set = right;
+			}
+			if (num3 < num5)
+			{
+				num5 = num3;
+				set = bottom;
+			}
+			if (num4 < num5)
+			{
+				set = top;
+			}
+			set.add((object)point);
+		}
+
+		/// <summary>
+		/// True when the step from a point on a side moves back into the node: rightward from the
+		/// left side, leftward from the right side, up from the bottom, down from the top. Points
+		/// in no side set never count.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsBacktracking(TSConstPoint sidePoint, TSConstPoint nextPoint, Set left, Set right, Set bottom, Set top)
+		{
+			int result = 0;
+			if (left.contains(sidePoint))
+			{
+				result = ((nextPoint.getX() > sidePoint.getX()) ? 1 : 0);
+			}
+			else if (right.contains(sidePoint))
+			{
+				result = ((nextPoint.getX() < sidePoint.getX()) ? 1 : 0);
+			}
+			else if (bottom.contains(sidePoint))
+			{
+				result = ((nextPoint.getY() > sidePoint.getY()) ? 1 : 0);
+			}
+			else if (top.contains(sidePoint))
+			{
+				result = ((nextPoint.getY() < sidePoint.getY()) ? 1 : 0);
+			}
+			return result != 0;
+		}
+
+		/// <summary>
+		/// Each point's offset measures how far it lies along the border from the centre: points
+		/// above centre are moved to the nearer side first, then the vertical and horizontal
+		/// distances are added, and the sign is negative on the left half. After sorting, the
+		/// points are placed evenly. Example: width 100 with 3 points gives a spacing of 25, so x =
+		/// left + 25, 50, 75.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SpreadPointsAlongBottom(TSConstRect rect, List points)
+		{
+			TSArrayList tSArrayList = new TSArrayList(points.size());
+			Iterator iterator = points.iterator();
+			while (iterator.hasNext())
+			{
+				TSPoint tSPoint = (TSPoint)iterator.next();
+				((List)tSArrayList).add((object)new PointOffset(tSPoint));
+			}
+			iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				PointOffset pointOffset = (PointOffset)iterator.next();
+				if (PointOffset.GetPoint(pointOffset).getY() > rect.getCenterY())
+				{
+					if (PointOffset.GetPoint(pointOffset).getX() < rect.getCenterX())
+					{
+						PointOffset.AddToOffset(pointOffset, PointOffset.GetPoint(pointOffset).getX() - rect.getLeft());
+						PointOffset.GetPoint(pointOffset).setX(rect.getLeft());
+					}
+					else
+					{
+						PointOffset.AddToOffset(pointOffset, rect.getRight() - PointOffset.GetPoint(pointOffset).getX());
+						PointOffset.GetPoint(pointOffset).setX(rect.getRight());
+					}
+				}
+			}
+			iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				PointOffset pointOffset2 = (PointOffset)iterator.next();
+				PointOffset.AddToOffset(pointOffset2, PointOffset.GetPoint(pointOffset2).getY() - rect.getBottom());
+			}
+			iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				PointOffset pointOffset3 = (PointOffset)iterator.next();
+				if (PointOffset.GetPoint(pointOffset3).getX() < rect.getCenterX())
+				{
+					PointOffset.AddToOffset(pointOffset3, rect.getCenterX() - PointOffset.GetPoint(pointOffset3).getX());
+					PointOffset.SetOffset(pointOffset3, -PointOffset.GetOffset(pointOffset3));
+				}
+				else
+				{
+					PointOffset.AddToOffset(pointOffset3, PointOffset.GetPoint(pointOffset3).getX() - rect.getCenterX());
+				}
+			}
+			TSSort.sort((List)tSArrayList, (Comparator)new PlacementComparer(this));
+			double num = rect.getWidth() / (points.size() + 1);
+			double num2 = rect.getLeft() + num;
+			Iterator iterator2 = ((List)tSArrayList).iterator();
+			while (iterator2.hasNext())
+			{
+				PointOffset pointOffset4 = (PointOffset)iterator2.next();
+				PointOffset.GetPoint(pointOffset4).setLocation(num2, rect.getBottom());
+				num2 += num;
+			}
+		}
+
+		/// <summary>
+		/// A bundle is kept only if each edge's graph is style 2 and every graph between each
+		/// endpoint and that graph is style 2 as well. The scan stops at the first failure.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsBundleSupported(TSBundleConstraint constraint)
+		{
+			int num = 1;
+			Iterator iterator = constraint.getEdgeList().iterator();
+			while (iterator.hasNext() && num != 0)
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+				if (layoutTailor.getLayoutStyle(tSDGraph) != 2)
+				{
+					num = 0;
+					continue;
+				}
+				TSArrayList tSArrayList = new TSArrayList(2);
+				((List)tSArrayList).add((object)tSDEdge.getSourceNode());
+				((List)tSArrayList).add((object)tSDEdge.getTargetNode());
+				Iterator iterator2 = ((List)tSArrayList).iterator();
+				while (iterator2.hasNext() && num != 0)
+				{
+					TSDNode tSDNode = (TSDNode)iterator2.next();
+					while (((PrinoVanObject)tSDNode).getOwner() != tSDGraph && num != 0)
+					{
+						TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDNode).getOwner();
+						if (layoutTailor.getLayoutStyle(tSDGraph2) != 2)
+						{
+							num = 0;
+						}
+						tSDNode = (TSDNode)tSDGraph2.getParent();
+					}
+				}
+			}
+			return num != 0;
+		}
+
+		/// <summary>
+		/// Returns the graph whose manager owns the constraint. For a bundle this is the deepest
+		/// graph that contains the transform graphs of all its edges.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSDGraph GetConstraintGraph(SynoFenConstraint constraint)
+		{
+			TSDGraph result = null;
+			if (constraint is TSRouteConstraint)
+			{
+				result = (TSDGraph)((PrinoVanMember)((TSRouteConstraint)constraint).getEdge()).getTransformGraph();
+			}
+			else if (constraint is TSBundleConstraint)
+			{
+				Iterator iterator = ((TSBundleConstraint)constraint).getEdgeList().iterator();
+				result = (TSDGraph)((TSGEdge)(TSDEdge)iterator.next()).getTransformGraph();
+				NodeList ancestors = new NodeList();
+				// The ancestor chain of the first edge's graph is built innermost first. Each
+				// further edge walks up until it meets the chain, and entries inside the meeting
+				// point are dropped, so the first entry ends as the common ancestor.
+				while (result != null)
+				{
+					((LinkedList)ancestors).add((object)result);
+					result = TSNestingManager.nestedWithinGraph(result);
+				}
+				NodeSet ancestorSet = new NodeSet((Collection)ancestors);
+				while (iterator.hasNext())
+				{
+					result = (TSDGraph)((TSGEdge)(TSDEdge)iterator.next()).getTransformGraph();
+					while (!((Set)ancestorSet).contains(result))
+					{
+						result = TSNestingManager.nestedWithinGraph(result);
+					}
+					while (((LinkedList)ancestors).getFirst() != (object)result)
+					{
+						((Set)ancestorSet).remove(((LinkedList)ancestors).removeFirst());
+					}
+				}
+				result = (TSDGraph)((LinkedList)ancestors).getFirst();
+			}
+			else if (constraint is TSHasSingleNodeConstraint)
+			{
+				TSHasSingleNodeConstraint tSHasSingleNodeConstraint = (TSHasSingleNodeConstraint)constraint;
+				result = (TSDGraph)tSHasSingleNodeConstraint.getNode().getOwnerGraph();
+			}
+			else if (constraint is TSHasNodeListConstraint)
+			{
+				List nodeList = ((TSHasNodeListConstraint)constraint).getNodeList();
+				// List constraints are assigned by their first node or edge. An empty list would
+				// make get(0) throw.
+				TSDNode tSDNode = (TSDNode)nodeList.get(0);
+				result = (TSDGraph)tSDNode.getOwnerGraph();
+			}
+			else if (constraint is TSHasTwoNodeListsConstraint)
+			{
+				TSHasTwoNodeListsConstraint tSHasTwoNodeListsConstraint = (TSHasTwoNodeListsConstraint)constraint;
+				TSDNode tSDNode2 = (TSDNode)tSHasTwoNodeListsConstraint.getFirstNodeList().get(0);
+				result = (TSDGraph)tSDNode2.getOwnerGraph();
+			}
+			else if (constraint is TSHasEdgeListConstraint)
+			{
+				TSHasEdgeListConstraint tSHasEdgeListConstraint = (TSHasEdgeListConstraint)constraint;
+				List edgeList = tSHasEdgeListConstraint.getEdgeList();
+				TSDEdge tSDEdge = (TSDEdge)edgeList.get(0);
+				result = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A route constraint is kept only if its edge, every node on the route, both endpoints and
+		/// all graphs between them and the edge's graph are style 2. An expanded route node must
+		/// also nest a style-2 graph.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsRouteSupported(TSRouteConstraint constraint)
+		{
+			TSDGraph tSDGraph = (TSDGraph)((PrinoVanMember)constraint.getEdge()).getTransformGraph();
+			if (layoutTailor.getLayoutStyle(tSDGraph) != 2)
+			{
+				return false;
+			}
+			List nodeList = constraint.getNodeList();
+			TSArrayList tSArrayList = new TSArrayList(nodeList.size() + 2);
+			((List)tSArrayList).addAll((Collection)nodeList);
+			((List)tSArrayList).add((object)constraint.getEdge().getSourceNode());
+			((List)tSArrayList).add((object)constraint.getEdge().getTargetNode());
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				while (tSDNode.getOwnerGraph() != tSDGraph)
+				{
+					if (layoutTailor.getLayoutStyle((TSDGraph)tSDNode.getOwnerGraph()) != 2)
+					{
+						return false;
+					}
+					tSDNode = TSNestingManager.nestedWithinNode((TSDGraph)tSDNode.getOwnerGraph());
+				}
+			}
+			iterator = nodeList.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode2 = (TSDNode)iterator.next();
+				if (tSDNode2.isExpanded() && layoutTailor.getLayoutStyle(TSNestingManager.getNestedGraph(tSDNode2)) != 2)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AddToListMap(object key, Map map, object value)
+		{
+			List list = (List)map.get(key);
+			if (list == null)
+			{
+				list = new NodeList();
+				map.put(key, (object)list);
+			}
+			list.add(value);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List GetCrossingEdges(LinkedHashSet nodes)
+		{
+			TSArrayList tSArrayList = new TSArrayList();
+			Iterator iterator = ((HashSet)nodes).iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				Iterator iterator2 = tSDNode.disconnectedEdges().iterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+					if (tSDEdge.isIntergraphEdge() && tSDEdge.isUnderAnchorGraph() && !((HashSet)nodes).contains(tSDEdge.getOtherNode((TSNode)tSDNode)))
+					{
+						((List)tSArrayList).add((object)tSDEdge);
+					}
+				}
+			}
+			return (List)tSArrayList;
+		}
+
+		/// <summary>
+		/// Lays out one group. Graphs are processed in reverse order, innermost first, so every
+		/// parent is laid out after its children have their final sizes.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutGroup(List graphs)
+		{
+			int num = 0;
+			displacedLabels = new NodeList();
+			if (bridge.IsIncrementalLayout())
+			{
+				// Incremental runs keep positions and only refresh node bounds. A non-incremental
+				// group of several graphs is first laid out as a whole, and the later passes are
+				// told the result is converged.
+				if (graphs.size() > 1)
+				{
+					UpdateNodeBounds(graphs);
+				}
+			}
+			else if (graphs.size() > 1)
+			{
+				LayoutGraphsTogether(graphs);
+				num = 1;
+			}
+			preprocessor = new EdgeRoutingPreprocessor();
+			InitializePreprocessor(graphs);
+			Iterator iterator = preprocessor.GetEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				// The preprocessor's original intergraph edges are taken out of the manager while
+				// each graph is laid out on its own. They are reinserted below, once every graph
+				// in the group is done.
+				graphManager.remove((TSEdge)tSDEdge);
+			}
+			NodeSet graphSet = new NodeSet((Collection)graphs);
+			ListIterator listIterator = graphs.listIterator(graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
+				// keepSize is passed on as the third argument. It is set for graphs that are not
+				// viewable, and for graphs whose subtree has at most 70% of the parent's subtree
+				// node count. Example: a child with 7 nodes under a parent with 10 gives 7 ≤ 7.0,
+				// so the size target is skipped.
+				int num2 = (tSDGraph.isViewable() ? 0 : 1);
+				if (tSDGraph != graphManager.getAnchorGraph())
+				{
+					int num3 = ((Integer)nodeCounts.get(tSDGraph)).intValue();
+					int num4 = ((Integer)nodeCounts.get(((PrinoVanObject)tSDGraph.getParent()).getOwner())).intValue();
+					if ((double)num3 <= num4 * 0.7)
+					{
+						num2 = 1;
+					}
+				}
+				UpdateAttachmentSides(tSDGraph);
+				if (layoutTailor.getLayoutStyle(tSDGraph) == 2)
+				{
+					TSDGraph tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
+					// An orthogonal graph (style 2) is handled here only if its parent is outside
+					// this group or is not style 2. Otherwise it was already laid out inside its
+					// ancestor's orthogonal group.
+					if (!((Set)graphSet).contains(tSDGraph2) || layoutTailor.getLayoutStyle(tSDGraph2) != 2)
+					{
+						List list = CollectOrthogonalGroup(tSDGraph, (Set)graphSet);
+						LayoutOrthogonalGroup(list, num != 0, num2 != 0);
+						Iterator iterator2 = list.iterator();
+						while (iterator2.hasNext())
+						{
+							TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
+							UpdateConstraintFulfillment(tSDGraph3);
+						}
+					}
+				}
+				else
+				{
+					LayoutSingleGraph(tSDGraph, num != 0, num2 != 0);
+					UpdateConstraintFulfillment(tSDGraph);
+				}
+			}
+			Iterator iterator3 = graphs.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDGraph tSDGraph4 = (TSDGraph)iterator3.next();
+				// Original margins are frozen while edges are reinserted and rerouted, so bends
+				// and labels that spill outside a graph do not become its new original margins.
+				tSDGraph4.setUpdateOriginalMargins(false);
+			}
+			iterator3 = preprocessor.GetEdges().iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
+				graphManager.insert((TSEdge)tSDEdge2);
+			}
+			RerouteOriginalEdges();
+			RestoreEdgeLabels((TSDGraph)graphs.get(0));
+			// Frame bounds are captured before the routed helper edges are removed and then
+			// reapplied. This keeps the frames the layout produced even though removing the
+			// helpers recomputes bounds.
+			TSConstRect[] array = CaptureFrameBounds(graphs);
+			preprocessor.RemoveRoutedEdges();
+			RestoreFrameBounds(graphs, array);
+			Iterator iterator4 = graphs.iterator();
+			while (iterator4.hasNext())
+			{
+				TSDGraph tSDGraph5 = (TSDGraph)iterator4.next();
+				tSDGraph5.setUpdateOriginalMargins(true);
+			}
+		}
+
+		/// <summary>
+		/// Gives each intergraph edge of a nested graph a dummy node in the parent graph. A
+		/// separation constraint per direction then keeps the dummies apart from the parent node.
+		/// Edges already proxied are skipped.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AddSeparationConstraints(List graphs, DrawingSettings settings, List excludedEdges)
+		{
+			TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+			removedEdges = new NodeList();
+			dummyNodes = new NodeList();
+			separationConstraints = new NodeList();
+			NodeSet excluded = new NodeSet((Collection)excludedEdges);
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				TSDNode tSDNode = TSNestingManager.nestedWithinNode(tSDGraph);
+				if (tSDNode == null || !graphs.contains((object)tSDNode.getOwnerGraph()))
+				{
+					continue;
+				}
+				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getOwnerGraph();
+				if (layoutTailor.getLayoutStyle(tSDGraph) == 1 || layoutTailor.getLayoutStyle(tSDGraph2) == 1)
+				{
+					TSSeparationConstraint[] array = new TSSeparationConstraint[4];
+					List list = tSDNode.buildIncidentIntergraphEdgeList(false, true, false, false, false);
+					int num = -1;
+					int num2 = -1;
+					if (layoutTailor.getLayoutStyle(tSDGraph) == 1)
+					{
+						tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
+						num2 = tSHierarchicalLayoutInputTailor.getLevelDirection();
+						num = num2;
+					}
+					if (layoutTailor.getLayoutStyle(tSDGraph2) == 1)
+					{
+						tSHierarchicalLayoutInputTailor.setGraph(tSDGraph2);
+						num2 = tSHierarchicalLayoutInputTailor.getLevelDirection();
+						if (num == -1)
+						{
+							num = num2;
+						}
+					}
+					LayoutConstraintSettings graphSettings = settings.GetStyle(tSDGraph2);
+					TSConstraintManager manager = graphSettings.ConstraintManager();
+					Iterator iterator2 = list.iterator();
+					while (iterator2.hasNext())
+					{
+						TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+						if (!((Set)excluded).contains(tSDEdge))
+						{
+							TSDNode tSDNode2 = (TSDNode)tSDGraph2.addNode();
+							dummyNodes.add((object)tSDNode2);
+							graphManager.addEdge(tSDEdge.getSourceNode(), (TSNode)tSDNode2);
+							graphManager.addEdge((TSNode)tSDNode2, tSDEdge.getTargetNode());
+							graphManager.remove((TSEdge)tSDEdge);
+							removedEdges.add((object)tSDEdge);
+							int num3 = 0;
+							if (TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode()) != null)
+							{
+								num3 = 1;
+							}
+							int direction;
+							// When the two level directions are equal or opposite, the parent's
+							// direction is used. Otherwise the child's is used.
+							if (AreAlignedDirections(num, num2))
+							{
+								direction = TSCommonGraphLayoutHelper.getDirection(num2, num3 != 0);
+							}
+							else
+							{
+								direction = TSCommonGraphLayoutHelper.getDirection(num, num3 != 0);
+							}
+							TSSeparationConstraint tSSeparationConstraint = array[direction];
+							if (tSSeparationConstraint == null)
+							{
+								tSSeparationConstraint = new TSSeparationConstraint();
+								tSSeparationConstraint.setDirection(direction);
+								array[direction] = tSSeparationConstraint;
+								tSSeparationConstraint.addNodeToSecondList((TSNode)tSDNode);
+								tSSeparationConstraint.setPriority(10000);
+								manager.addConstraint((TSConstraint)tSSeparationConstraint);
+								separationConstraints.add((object)tSSeparationConstraint);
+							}
+							tSSeparationConstraint.addNodeToFirstList((TSNode)tSDNode2);
+						}
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplySideNodeRoutes(List sideNodes, TSConstRect bounds)
+		{
+			Iterator iterator = sideNodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				Iterator iterator2 = tSDNode.inAndOutEdgeIterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+					TSDEdge tSDEdge2 = (TSDEdge)((PrinoVanObject)tSDEdge).getUserObject();
+					if (!IsInFixedGraph(tSDEdge2))
+					{
+						MergeRerouteIntoEdge(tSDEdge2, tSDEdge, bounds);
+					}
+				}
+				Iterator iterator3 = tSDNode.disconnectedEdges().iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
+					TSDEdge tSDEdge4 = (TSDEdge)((PrinoVanObject)tSDEdge3).getUserObject();
+					if (!IsInFixedGraph(tSDEdge4))
+					{
+						MergeRerouteIntoEdge(tSDEdge4, tSDEdge3, bounds);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Undoes the split and the constraints above. Then bends are added on the expanded
+		/// parents' borders and spread out along the matching side.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreHierarchicalIntergraphEdges(List graphs, List forwardEdges)
+		{
+			Iterator iterator = splitNodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				TSDGraph tSDGraph = (TSDGraph)tSDNode.getOwnerGraph();
+				tSDGraph.discard((TSNode)tSDNode);
+			}
+			iterator = splitEdges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				graphManager.insert((TSEdge)edge);
+			}
+			iterator = splitConstraints.iterator();
+			while (iterator.hasNext())
+			{
+				TSSeparationConstraint tSSeparationConstraint = (TSSeparationConstraint)iterator.next();
+				tSSeparationConstraint.getConstraintManager().removeConstraint((TSConstraint)tSSeparationConstraint);
+			}
+			NodeSet forwardSet = new NodeSet((Collection)forwardEdges);
+			Iterator iterator2 = graphs.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
+				if (layoutTailor.getLayoutStyle(tSDGraph2) != 1)
+				{
+					continue;
+				}
+				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph2);
+				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph2);
+				TSHashMap map = new TSHashMap();
+				TSHashMap map2 = new TSHashMap();
+				Iterator iterator3 = list.iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator3.next();
+					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph2, (TSDNode)tSDEdge.getSourceNode());
+					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph2, (TSDNode)tSDEdge.getTargetNode());
+					if (tSDEdge.getSourceNode() != expandedParentOf)
+					{
+						TSConstPoint tSConstPoint = null;
+						if (expandedParentOf != expandedParentOf2)
+						{
+							tSConstPoint = expandedParentOf.getBounds().intersectionWithRay(tSDEdge.getSourcePoint(), tSDEdge.getTargetPoint());
+						}
+						else
+						{
+							switch (tSHierarchicalLayoutInputTailor.getLevelDirection())
+							{
+							case 0:
+								tSConstPoint = new TSConstPoint(expandedParentOf.getRight(), tSDEdge.getSourceY());
+								break;
+							case 2:
+								tSConstPoint = new TSConstPoint(expandedParentOf.getLeft(), tSDEdge.getSourceY());
+								break;
+							case 1:
+								tSConstPoint = new TSConstPoint(tSDEdge.getSourceX(), expandedParentOf.getTop());
+								break;
+							case 3:
+								tSConstPoint = new TSConstPoint(tSDEdge.getSourceX(), expandedParentOf.getBottom());
+								break;
+							}
+						}
+						TSPNode node = tSDEdge.addPathNode(tSDEdge.getTargetEdge(), tSConstPoint);
+						// Bends are split by direction of travel so that forward and backward
+						// edges use opposite sides of the parent.
+						if (((Set)forwardSet).contains(tSDEdge) || expandedParentOf == expandedParentOf2)
+						{
+							AddToListMap(expandedParentOf, (Map)map, (object)node);
+						}
+						else
+						{
+							AddToListMap(expandedParentOf, (Map)map2, (object)node);
+						}
+					}
+					if (tSDEdge.getTargetNode() != expandedParentOf2)
+					{
+						TSConstPoint tSConstPoint2 = null;
+						if (expandedParentOf != expandedParentOf2)
+						{
+							tSConstPoint2 = expandedParentOf2.getBounds().intersectionWithRay(tSDEdge.getTargetPoint(), tSDEdge.getSourcePoint());
+						}
+						else
+						{
+							switch (tSHierarchicalLayoutInputTailor.getLevelDirection())
+							{
+							case 0:
+								tSConstPoint2 = new TSConstPoint(expandedParentOf.getRight(), tSDEdge.getTargetY());
+								break;
+							case 2:
+								tSConstPoint2 = new TSConstPoint(expandedParentOf.getLeft(), tSDEdge.getTargetY());
+								break;
+							case 1:
+								tSConstPoint2 = new TSConstPoint(tSDEdge.getTargetX(), expandedParentOf.getTop());
+								break;
+							case 3:
+								tSConstPoint2 = new TSConstPoint(tSDEdge.getTargetX(), expandedParentOf.getBottom());
+								break;
+							}
+						}
+						TSPNode node2 = tSDEdge.addPathNode(tSDEdge.getTargetEdge(), tSConstPoint2);
+						if (!((Set)forwardSet).contains(tSDEdge) || expandedParentOf == expandedParentOf2)
+						{
+							AddToListMap(expandedParentOf2, (Map)map, (object)node2);
+						}
+						else
+						{
+							AddToListMap(expandedParentOf2, (Map)map2, (object)node2);
+						}
+					}
+				}
+				Iterator iterator4 = tSDGraph2.nodes().iterator();
+				while (iterator4.hasNext())
+				{
+					TSDNode tSDNode2 = (TSDNode)iterator4.next();
+					if (tSDNode2.isExpanded())
+					{
+						DistributeBends(tSDNode2, (List)((Map)map).get(tSDNode2), (List)((Map)map2).get(tSDNode2), tSHierarchicalLayoutInputTailor.getLevelDirection());
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// For style-1 graphs, intergraph edges between different expanded parents become temporary
+		/// proxy edges. Their acyclic order decides the separation direction, and the proxies are
+		/// then discarded again.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void PrepareHierarchicalIntergraphEdges(List graphs, List forwardEdges, List proxiedEdges)
+		{
+			TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+			splitEdges.clear();
+			splitNodes.clear();
+			splitConstraints.clear();
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				if (layoutTailor.getLayoutStyle(tSDGraph) != 1)
+				{
+					continue;
+				}
+				List ownedEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph);
+				NodeList proxyEdges = new NodeList();
+				TSHashMap proxyToOriginal = new TSHashMap();
+				NodeList sameParentEdges = new NodeList();
+				Iterator iterator2 = ownedEdges.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
+					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
+					if (expandedParentOf != expandedParentOf2)
+					{
+						TSEdge proxyEdge = tSDGraph.addEdge((TSNode)expandedParentOf, (TSNode)expandedParentOf2);
+						((List)proxyEdges).add((object)proxyEdge);
+						((Map)proxyToOriginal).put((object)proxyEdge, (object)tSDEdge);
+						proxiedEdges.add((object)tSDEdge);
+					}
+					else
+					{
+						((List)sameParentEdges).add((object)tSDEdge);
+					}
+				}
+				AcyclicOrderingAlgorithm ordering = new AcyclicOrderingAlgorithm();
+				EdgeListContext context = new EdgeListContext();
+				((GraphHolder2)context).SetGraph(tSDGraph);
+				((AlgorithmBase)ordering).a((GraphObjectBase)context);
+				ordering.c();
+				ListLayoutResult orderingResult = (ListLayoutResult)ordering.d();
+				NodeSet forwardSet = new NodeSet((Collection)orderingResult.GetItemList());
+				tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
+				int levelDirection = tSHierarchicalLayoutInputTailor.getLevelDirection();
+				int reverseDirection = TSCommonGraphLayoutHelper.getDirection(levelDirection, true);
+				TSConstraintManager manager = GetConstraintManager(tSDGraph);
+				Iterator iterator3 = ((List)proxyEdges).iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
+					TSSeparationConstraint tSSeparationConstraint = new TSSeparationConstraint();
+					// Top priority with zero spacing: the order must hold, but the nodes may
+					// touch.
+					tSSeparationConstraint.setPriority(int.MaxValue);
+					tSSeparationConstraint.setSpacing(0f);
+					tSSeparationConstraint.addNodeToFirstList(tSDEdge2.getSourceNode());
+					tSSeparationConstraint.addNodeToSecondList(tSDEdge2.getTargetNode());
+					if (((Set)forwardSet).contains(tSDEdge2))
+					{
+						tSSeparationConstraint.setDirection(levelDirection);
+						forwardEdges.add(((Map)proxyToOriginal).get(tSDEdge2));
+					}
+					else
+					{
+						tSSeparationConstraint.setDirection(reverseDirection);
+					}
+					manager.addConstraint((TSConstraint)tSSeparationConstraint);
+				}
+				iterator3 = ((List)proxyEdges).iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
+					tSDGraph.discard((TSEdge)tSDEdge3);
+				}
+				// An edge inside a single expanded parent is split through a dummy node that sits
+				// one level past its end inside this graph.
+				iterator3 = ((List)sameParentEdges).iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge4 = (TSDEdge)iterator3.next();
+					TSDNode tSDNode = (TSDNode)tSDGraph.addNode();
+					graphManager.remove((TSEdge)tSDEdge4);
+					graphManager.addEdge(tSDEdge4.getSourceNode(), (TSNode)tSDNode);
+					graphManager.addEdge((TSNode)tSDNode, tSDEdge4.getTargetNode());
+					splitEdges.add((object)tSDEdge4);
+					splitNodes.add((object)tSDNode);
+					TSSeparationConstraint tSSeparationConstraint2 = new TSSeparationConstraint();
+					tSSeparationConstraint2.setPriority(int.MaxValue);
+					tSSeparationConstraint2.setSpacing(0f);
+					tSSeparationConstraint2.setDirection(levelDirection);
+					if (tSDEdge4.getSourceNode().getOwnerGraph() == tSDGraph)
+					{
+						tSSeparationConstraint2.addNodeToFirstList(tSDEdge4.getSourceNode());
+					}
+					else
+					{
+						tSSeparationConstraint2.addNodeToFirstList(tSDEdge4.getTargetNode());
+					}
+					tSSeparationConstraint2.addNodeToSecondList((TSNode)tSDNode);
+					manager.addConstraint((TSConstraint)tSSeparationConstraint2);
+					splitConstraints.add((object)tSSeparationConstraint2);
+				}
+				manager.sortByPriority();
+			}
+		}
+
+		/// <summary>
+		/// Removes loops where a merged path touches a node side and then turns back inward. The
+		/// end point is appended only as a test partner for the last side point and is never kept.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool RemoveBacktracking(List points, Set left, Set right, Set bottom, Set top, TSConstPoint endPoint)
+		{
+			int result = 0;
+			NodeSet sidePoints = new NodeSet((Collection)left);
+			((Set)sidePoints).addAll((Collection)right);
+			((Set)sidePoints).addAll((Collection)bottom);
+			((Set)sidePoints).addAll((Collection)top);
+			NodeList keptPoints = new NodeList();
+			points.add((object)endPoint);
+			Iterator iterator = points.iterator();
+			while (iterator.hasNext())
+			{
+				TSConstPoint tSConstPoint = (TSConstPoint)iterator.next();
+				// When a side point backtracks, it is dropped together with the points kept before
+				// it, back to the previous side point. The loop repeats in case that point
+				// backtracks too.
+				while (!((List)keptPoints).isEmpty() && ((Set)sidePoints).contains(((EdgeList)keptPoints).getLast()) && IsBacktracking((TSConstPoint)((EdgeList)keptPoints).getLast(), tSConstPoint, left, right, bottom, top))
+				{
+					((EdgeList)keptPoints).removeLast();
+					result = 1;
+					while (!((List)keptPoints).isEmpty() && !((Set)sidePoints).contains(((EdgeList)keptPoints).getLast()))
+					{
+						((EdgeList)keptPoints).removeLast();
+					}
+				}
+				if (tSConstPoint != endPoint)
+				{
+					((EdgeList)keptPoints).add((object)tSConstPoint);
+				}
+			}
+			points.clear();
+			points.addAll((Collection)keptPoints);
+			return result != 0;
+		}
+
+		/// <summary>
+		/// Same job as LayoutSingleGraph, but for a chain of nested style-2 graphs laid out in one
+		/// call. graphs[0] is the outermost graph of the chain.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutOrthogonalGroup(List graphs, bool combined, bool keepSize)
+		{
+			int num = (combined ? 1 : 0);
+			int num2 = (keepSize ? 1 : 0);
+			TSDGraph tSDGraph = (TSDGraph)graphs.get(0);
+			TSDNode tSDNode = TSNestingManager.nestedWithinNode(tSDGraph);
+			TSConstPoint tSConstPoint = null;
+			if (tSDNode != null)
+			{
+				tSConstPoint = tSDNode.getLocalCenter();
+			}
+			LayoutOptions options = new LayoutOptions();
+			((LayoutSettings2)options).Graph(tSDGraph);
+			options.SetElements(graphs);
+			options.UseSeed(bridge.IsIncrementalLayout());
+			options.Converged(num != 0);
+			options.SetVisible(layoutTailor.getBundleOppositeMultiEdges());
+			options.SetActive(bridge.IsPerformLabeling());
+			options.ExtraNodes(proxyConnectors);
+			if (num2 == 0)
+			{
+				options.Offset(targetHeight);
+				options.Scale(targetWidth);
+			}
+			options.SetMargin(routingTailor.getHorizontalSpacingBetweenEdges());
+			options.SetSpacing(routingTailor.getVerticalSpacingBetweenEdges());
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
+				TSConstraintManager manager = GetConstraintManager(tSDGraph2);
+				// Graphs without a manager still get an empty one, because the settings factory
+				// needs a manager.
+				if (manager == null)
+				{
+					manager = new SynoFenConstraintManager();
+				}
+				LayoutSettings2 graphSettings = OrthogonalLayoutFactory.CreateOrthogonalLayoutSettings(bridge.GetInputData(), tSDGraph2, manager);
+				MarkProxyEdgeSides(tSDGraph2, graphSettings);
+				graphSettings.ExtraNodes(proxyConnectors);
+				graphSettings.Options(LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), tSDGraph2, false));
+				// Only the main display graph gets the drawing-fitting padding.
+				if (tSDGraph2 == graphManager.getMainDisplayGraph())
+				{
+					graphSettings.Padding(layoutTailor.getDrawingFitting());
+				}
+				options.SetGraphData(tSDGraph2, (SpacingSettings)(object)graphSettings);
+				graphSettings.UseSeed(bridge.IsIncrementalLayout());
+			}
+			NodeList leftNodes = new NodeList();
+			NodeList rightNodes = new NodeList();
+			NodeList bottomNodes = new NodeList();
+			NodeList topNodes = new NodeList();
+			ClassifyDummyNodesBySide(tSDGraph, (List)leftNodes, (List)rightNodes, (List)bottomNodes, (List)topNodes);
+			options.NodeGroupA((List)leftNodes);
+			options.NodeGroupB((List)rightNodes);
+			options.NodeGroupC((List)bottomNodes);
+			options.NodeGroupD((List)topNodes);
+			PrinoVanTailor tailor = tSDGraph.getTailor();
+			options.LeftWeight(tailor.getLeftMargin() + tailor.getLeftNestedViewSpacing());
+			options.RightWeight(tailor.getRightMargin() + tailor.getRightNestedViewSpacing());
+			options.TopWeight(tailor.getTopMargin() + tailor.getTopNestedViewSpacing());
+			options.BottomWeight(tailor.getBottomMargin() + tailor.getBottomNestedViewSpacing());
+			options.BottomMargin(GetParentEdgeSpacing(tSDGraph, true));
+			options.TopMargin(GetParentEdgeSpacing(tSDGraph, false));
+			NestedGraphLayout2 nestedLayout = new NestedGraphLayout2(options);
+			nestedLayout.c();
+			Iterator iterator2 = graphs.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
+				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph3);
+				list.addAll((Collection)tSDGraph3.edges());
+				Iterator iterator3 = list.iterator();
+				while (iterator3.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator3.next();
+					movableConnectors.remove(tSDEdge.getSourceConnector());
+					movableConnectors.remove(tSDEdge.getTargetConnector());
+				}
+			}
+			ListContainer sideNodes = (ListContainer)nestedLayout.d();
+			TSConstRect localBounds = tSDGraph.getLocalBounds();
+			preprocessor.RemoveDummyNodes(tSDGraph);
+			tSDGraph.updateBounds();
+			AdjustGraphMargins(tSDGraph, localBounds, sideNodes);
+			PlaceBoundaryConnectors(tSDGraph);
+			if (tSDNode != null)
+			{
+				tSDNode.setLocalCenter(tSConstPoint);
+			}
+		}
+
+		/// <summary>
+		/// Walks in reverse order, exactly as CaptureFrameBounds, so index i refers to the same
+		/// graph. Both calls must get the same list.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreFrameBounds(List graphs, TSConstRect[] frameBounds)
+		{
+			int num = 0;
+			ListIterator listIterator = graphs.listIterator(graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
+				tSDGraph.updateBounds();
+				if (frameBounds[num] != null)
+				{
+					TSCommonGraphLayoutHelper.setGraphFrameBounds(tSDGraph, frameBounds[num]);
+				}
+				num++;
+			}
+		}
+
+		/// <summary>
+		/// Removes every graph on the ownership chain from the node up to, but not including,
+		/// graph. The loop assumes graph is an ancestor of the node; otherwise the walk leaves the
+		/// nesting.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RemoveAncestorGraphs(Set graphs, TSDGraph graph, TSDNode node)
+		{
+			while (node.getOwnerGraph() != graph)
+			{
+				graphs.remove((object)node.getOwnerGraph());
+				node = TSNestingManager.nestedWithinNode((TSDGraph)node.getOwnerGraph());
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetConnector(TSConnector connector)
+		{
+			// Only movable connectors lose their offsets. Fixed connectors keep their place, but
+			// their labels are still reset.
+			if (movableConnectors.contains(connector))
+			{
+				connector.setConstantXOffset(0f);
+				connector.setConstantYOffset(0f);
+				connector.setProportionalXOffset(0f);
+				connector.setProportionalYOffset(0f);
+			}
+			if (!connector.labels().isEmpty())
+			{
+				Iterator iterator = connector.labels().iterator();
+				while (iterator.hasNext())
+				{
+					TSLabel tSLabel = (TSLabel)iterator.next();
+					ResetLabel(tSLabel);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetEdge(TSDEdge edge)
+		{
+			edge.discardAllPathNodes();
+			edge.discardCalculatedClippings();
+			if (!edge.labels().isEmpty())
+			{
+				Iterator iterator = edge.labels().iterator();
+				while (iterator.hasNext())
+				{
+					TSLabel tSLabel = (TSLabel)iterator.next();
+					ResetLabel(tSLabel);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A nested graph needs boundary routing unless both it and its parent are style 3 or 4.
+		/// The anchor graph never does.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool NeedsBoundaryRouting(TSDGraph graph)
+		{
+			int num = 0;
+			TSDGraph tSDGraph = TSNestingManager.nestedWithinGraph(graph);
+			if (tSDGraph != null)
+			{
+				int layoutStyle = layoutTailor.getLayoutStyle(graph);
+				int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph);
+				if (layoutStyle != 4 && layoutStyle != 3)
+				{
+					num = 1;
+				}
+				else if (layoutStyle2 != 4 && layoutStyle2 != 3)
+				{
+					num = 1;
+				}
+			}
+			return num != 0;
+		}
+
+		/// <summary>
+		/// Shifts labels into place and refreshes bounds. Labeling then runs without the labels
+		/// listed in excludedLabels.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void FinishGraphLabels(TSDGraph graph, List excludedLabels)
+		{
+			List list = CollectLabels(ListViews.a((object)graph));
+			ShiftLabels(list);
+			if (!list.isEmpty())
+			{
+				graph.updateBounds();
+			}
+			if (bridge.IsPerformLabeling())
+			{
+				LabelCollector collector = new LabelCollector();
+				LabelOptions options = LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), graph, false);
+				options.SetCollapsed(false);
+				((LabelStore)options).SetEnabled(bridge.IsIncrementalLayout());
+				options.SetExcluded(excludedLabels);
+				options.SetResizable(true);
+				options.SetMovable(true);
+				options.SetSelectable(true);
+				collector.a((GraphObjectBase)options);
+				collector.c();
+			}
+		}
+
+		/// <summary>
+		/// Puts four helper nodes in a 40-unit band around the parent of a fixed graph: left,
+		/// right, bottom and top, with the corners overlapping. Each crossing edge is replaced by a
+		/// helper edge from its inner endpoint to a connector on the side node it crosses.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CreateSideNodes(TSDGraph graph, List edges, Set innerNodes)
+		{
+			TSDNode tSDNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = tSDNode.getBounds();
+			TSDNode tSDNode2 = (TSDNode)graph.addNode();
+			TSDNode tSDNode3 = (TSDNode)graph.addNode();
+			TSDNode tSDNode4 = (TSDNode)graph.addNode();
+			TSDNode tSDNode5 = (TSDNode)graph.addNode();
+			double num = 40.0;
+			tSDNode2.setBounds(bounds.getLeft() - num, bounds.getBottom() - num, bounds.getLeft(), bounds.getTop() + num);
+			tSDNode3.setBounds(bounds.getRight(), bounds.getBottom() - num, bounds.getRight() + num, bounds.getTop() + num);
+			tSDNode4.setBounds(bounds.getLeft() - num, bounds.getBottom() - num, bounds.getRight() + num, bounds.getBottom());
+			tSDNode5.setBounds(bounds.getLeft() - num, bounds.getTop(), bounds.getRight() + num, bounds.getTop() + num);
+			TSArrayList tSArrayList = new TSArrayList();
+			Iterator iterator = edges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator.next();
+				int num2 = (innerNodes.contains((object)edge.getSourceNode()) ? 1 : 0);
+				TSConstPoint point = FindBoundaryCrossing(edge, bounds, num2 != 0, (List)tSArrayList);
+				TSDNode tSDNode6 = SelectSideNode(point, tSDNode, tSDNode2, tSDNode3, tSDNode4, tSDNode5);
+				TSConnector tSConnector = tSDNode6.addConnector();
+				tSConnector.setCenter(point);
+				TSDEdge tSDEdge;
+				if (num2 != 0)
+				{
+					tSDEdge = (TSDEdge)graphManager.addEdge(edge.getSourceNode(), (TSNode)tSDNode6);
+					tSDEdge.setTargetConnector(tSConnector);
+					tSDEdge.reroute((List)tSArrayList);
+					tSDEdge.setSourceConnector(edge.getSourceConnector());
+					tSDEdge.setSourceClipping(edge.getSourceClipping());
+				}
+				else
+				{
+					tSDEdge = (TSDEdge)graphManager.addEdge((TSNode)tSDNode6, edge.getTargetNode());
+					tSDEdge.setSourceConnector(tSConnector);
+					tSDEdge.reroute((List)tSArrayList);
+					tSDEdge.setTargetConnector(edge.getTargetConnector());
+					tSDEdge.setTargetClipping(edge.getTargetClipping());
+				}
+				((PrinoVanObject)tSDEdge).setUserObject((object)edge);
+			}
+			TSArrayList tSArrayList2 = new TSArrayList(4);
+			((List)tSArrayList2).add((object)tSDNode2);
+			((List)tSArrayList2).add((object)tSDNode3);
+			((List)tSArrayList2).add((object)tSDNode4);
+			((List)tSArrayList2).add((object)tSDNode5);
+			return (List)tSArrayList2;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSConstRect[] CaptureFrameBounds(List graphs)
+		{
+			TSConstRect[] array = new TSConstRect[graphs.size()];
+			int num = 0;
+			ListIterator listIterator = graphs.listIterator(graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				array[num] = TSCommonGraphLayoutHelper.getNestedGraphFrameBounds(graph);
+				num++;
+			}
+			return array;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsInFixedGraph(TSDEdge edge)
+		{
+			return IsFixedGraph((TSDGraph)((TSGEdge)edge).getTransformGraph());
+		}
+
+		/// <summary>
+		/// True only when both the graph and its parent route orthogonally: style 2, or style 1
+		/// with orthogonal routing.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsOrthogonalWithParent(TSDGraph graph)
+		{
+			int num = 0;
+			TSDGraph tSDGraph = TSNestingManager.nestedWithinGraph(graph);
+			if (tSDGraph != null)
+			{
+				int layoutStyle = layoutTailor.getLayoutStyle(graph);
+				int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph);
+				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+				int num2 = 0;
+				int num3 = 0;
+				if (layoutStyle == 2)
+				{
+					num2 = 1;
+				}
+				else if (layoutStyle == 1)
+				{
+					tSHierarchicalLayoutInputTailor.setGraph(graph);
+					num2 = (tSHierarchicalLayoutInputTailor.getOrthogonalRouting() ? 1 : 0);
+				}
+				if (layoutStyle2 == 2)
+				{
+					num3 = 1;
+				}
+				else if (layoutStyle2 == 1)
+				{
+					tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
+					num3 = (tSHierarchicalLayoutInputTailor.getOrthogonalRouting() ? 1 : 0);
+				}
+				if (num2 != 0 && num3 != 0)
+				{
+					num = 1;
+				}
+			}
+			return num != 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void UpdateNodeBounds(List graphs)
+		{
+			ListIterator listIterator = graphs.listIterator(graphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
+				if (layoutTailor.getLayoutStyle(tSDGraph) != 1)
+				{
+					NodeBoundsUpdater updater = new NodeBoundsUpdater();
+					LayoutSettings5 settings = new LayoutSettings5();
+					((GraphReference)settings).SetGraph(tSDGraph);
+					updater.a((GraphObjectBase)settings);
+					updater.c();
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool TouchesFixedGraph(TSDEdge edge)
+		{
+			TSDGraph tSDGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
+			TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)edge.getSourceNode()).getOwner();
+			TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)edge.getTargetNode()).getOwner();
+			return !IsFixedGraph(tSDGraph) && (IsFixedGraph(tSDGraph2) || IsFixedGraph(tSDGraph3));
+		}
+
+		/// <summary>
+		/// Swaps replacement edges back to the originals, drops the added connectors and routes the
+		/// originals straight. Frame bounds are kept across the swap.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreReplacedEdges(TSDGraph graph)
+		{
+			NodeList nestedGraphs = new NodeList();
+			TSNestingManager.buildAllNestedGraphList(graph, nestedGraphs, false);
+			TSConstRect[] array = CaptureFrameBounds((List)nestedGraphs);
+			NodeList restoredEdges = new NodeList();
+			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)replacementEdges.get(tSDEdge);
+				if (tSDEdge2 != null)
+				{
+					TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
+					TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
+					TSConnector sourceConnector = tSDEdge.getSourceConnector();
+					TSConnector targetConnector = tSDEdge.getTargetConnector();
+					graph.discard((TSEdge)tSDEdge);
+					if (addedConnectors.contains(sourceConnector))
+					{
+						tSDNode.discard(sourceConnector);
+					}
+					if (addedConnectors.contains(targetConnector))
+					{
+						tSDNode2.discard(targetConnector);
+					}
+					graphManager.insert((TSEdge)tSDEdge2);
+					((List)restoredEdges).add((object)tSDEdge2);
+				}
+			}
+			iterator = ((List)restoredEdges).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge3 = (TSDEdge)iterator.next();
+				tSDEdge3.discardAllPathNodes();
+				tSDEdge3.discardCalculatedClippings();
+			}
+			TSCommonGraphLayoutHelper.routeStraightEdges(restoredEdges, 5.0, movableConnectors);
+			RestoreFrameBounds((List)nestedGraphs, array);
+		}
+
+		/// <summary>
+		/// Lays out a whole group at once, with hierarchical helpers and separation constraints,
+		/// then removes all helpers again.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutGraphsTogether(List graphs)
+		{
+			NestedGraphLayout4 nestedLayout = new NestedGraphLayout4();
+			DrawingSettings settings = new DrawingSettings();
+			settings.SetEntries(graphs);
+			settings.SetIsActive(false);
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				LayoutConstraintSettings graphSettings = new LayoutConstraintSettings(tSDGraph, GetConstraintManager(tSDGraph));
+				graphSettings.UseSeed(false);
+				((LayoutSettings2)graphSettings).FixedNodes(movableConnectors);
+				graphSettings.SetContactAlignment(true);
+				settings.SetStyle(tSDGraph, graphSettings);
+			}
+			NodeList forwardEdges = new NodeList();
+			NodeList proxiedEdges = new NodeList();
+			PrepareHierarchicalIntergraphEdges(graphs, (List)forwardEdges, (List)proxiedEdges);
+			AddSeparationConstraints(graphs, settings, (List)proxiedEdges);
+			RoutingOptionsAdapter router = new RoutingOptionsAdapter(this);
+			Iterator iterator2 = graphs.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
+				if (layoutTailor.getLayoutStyle(tSDGraph2) == 2)
+				{
+					router.RouteEdges(tSDGraph2);
+				}
+			}
+			((AlgorithmBase)nestedLayout).a((GraphObjectBase)settings);
+			nestedLayout.c();
+			iterator2 = graphs.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
+				if (layoutTailor.getLayoutStyle(tSDGraph3) == 2)
+				{
+					((EdgeConnectorBuilder)router).RefreshConnectors(tSDGraph3);
+				}
+			}
+			TSCommonGraphLayoutHelper.routeStraightEdges(TSCommonGraphLayoutHelper.getIntergraphEdgeList(new NodeSet((Collection)graphs)), 5.0, movableConnectors);
+			RemoveSeparationHelpers();
+			RestoreHierarchicalIntergraphEdges(graphs, (List)forwardEdges);
+		}
+
+		/// <summary>
+		/// Gives each node of a style-1 graph its rank within its level, counted in the
+		/// level-direction order. Other styles get an empty map.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Map BuildLevelPositions(TSDGraph graph)
+		{
+			Map levels = nodeValueCache.GetPrimaryMap();
+			TSHashMap positions;
+			if (layoutTailor.getLayoutStyle(graph) == 1)
+			{
+				TSArrayList nodes = new TSArrayList((Collection)graph.nodes());
+				positions = new TSHashMap(((List)nodes).size());
+				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+				tSHierarchicalLayoutInputTailor.setGraph(graph);
+				// The shared level map is locked while the comparator reads it.
+				lock (levels)
+				{
+					TSSort.sort((List)nodes, (Comparator)new LevelComparator(levels, tSHierarchicalLayoutInputTailor.getLevelDirection()));
+				}
+				int index = 0;
+				int currentLevel = -1;
+				Iterator iterator = ((List)nodes).iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tSDNode = (TSDNode)iterator.next();
+					// Assumes every node has a level entry. The comparator itself treats missing
+					// entries as 0.
+					int level = ((Integer)levels.get(tSDNode)).intValue();
+					if (level == currentLevel)
+					{
+						index++;
+					}
+					else
+					{
+						index = 0;
+						currentLevel = level;
+					}
+					((Map)positions).put((object)tSDNode, (object)new Integer(index));
+				}
+			}
+			else
+			{
+				positions = new TSHashMap();
+			}
+			return positions;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializePreprocessor(List graphs)
+		{
+			NodeList edges = new NodeList();
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				List graphEdges = (List)intergraphEdgesByGraph.get(iterator.next());
+				if (graphEdges != null)
+				{
+					((List)edges).addAll((Collection)graphEdges);
+				}
+			}
+			preprocessor.Initialize((List)edges, bridge.GetInputData());
+		}
+
+		/// <summary>
+		/// One full pass. Constraints are redistributed and their fulfilled flags cleared on every
+		/// call, because Run may call this twice.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void ExecuteLayout()
+		{
+			constraintManager.sortByPriority();
+			Iterator iterator = constraintManager.getConstraints().iterator();
+			while (iterator.hasNext())
+			{
+				TSConstraint tSConstraint = (TSConstraint)iterator.next();
+				// Flags are cleared before the pass. UpdateConstraintFulfillment then sets them
+				// only for constraints whose geometry is checked and met, and
+				// DistributeConstraints marks accepted route constraints.
+				tSConstraint.setFulfilled(false);
+			}
+			DistributeConstraints();
+			CollectMovableConnectors();
+			// Geometry notifications and automatic bound updates are off while the pass moves many
+			// objects. They are switched back on at the end of this method.
+			graphManager.setGeometryChangeNotified(false);
+			graphManager.setBoundsUpdatingEnabled(false);
+			TSDGraph intergraph = (TSDGraph)graphManager.queryIntergraph();
+			if (intergraph != null)
+			{
+				intergraph.setGeometryChangeNotified(false);
+			}
+			// Operation 1000 that is not incremental starts from reset geometry. Every other run
+			// keeps the current geometry and only raises margins back to their originals.
+			if (bridge.GetOperationCode() == 1000 && !bridge.IsIncrementalLayout())
+			{
+				ResetAllGraphs();
+			}
+			else
+			{
+				ClampAllMargins();
+			}
+			// Operation 1002 only places labels, and 1001 only routes. Any other code runs the
+			// full nested layout.
+			if (bridge.GetOperationCode() == 1002)
+			{
+				LabelOnly();
+			}
+			else if (bridge.GetOperationCode() == 1001)
+			{
+				RouteOnly();
+			}
+			else
+			{
+				LayoutAll();
+			}
+			graphManager.setGeometryChangeNotified(true);
+			graphManager.setBoundsUpdatingEnabled(true);
+			if (intergraph != null)
+			{
+				intergraph.setGeometryChangeNotified(true);
+			}
+		}
+
+		/// <summary>
+		/// Marks a constraint fulfilled when the final geometry meets it. Constraints already
+		/// marked are not checked again.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void UpdateConstraintFulfillment(TSDGraph graph)
+		{
+			TSConstraintManager manager = GetConstraintManager(graph);
+			Map positions = BuildLevelPositions(graph);
+			Map levels = nodeValueCache.GetPrimaryMap();
+			Iterator iterator = manager.getConstraints().iterator();
+			while (iterator.hasNext())
+			{
+				SynoFenConstraint constraint = (SynoFenConstraint)iterator.next();
+				if (constraint.isFulfilled())
+				{
+					continue;
+				}
+				if (constraint is TSBandFloatingRegionConstraint)
+				{
+					TSBandFloatingRegionConstraint bandConstraint = (TSBandFloatingRegionConstraint)constraint;
+					int orientation = bandConstraint.getOrientation();
+					double distance = bandConstraint.getDistance();
+					double maxValue = double.NegativeInfinity;
+					double minValue = double.PositiveInfinity;
+					Iterator bandIterator = bandConstraint.getNodeList().iterator();
+					while (bandIterator.hasNext())
+					{
+						TSDNode tSDNode = (TSDNode)bandIterator.next();
+						if (orientation == 1)
+						{
+							maxValue = Math.max(maxValue, tSDNode.getLocalTop());
+							minValue = Math.min(minValue, tSDNode.getLocalBottom());
+						}
+						else
+						{
+							maxValue = Math.max(maxValue, tSDNode.getLocalRight());
+							minValue = Math.min(minValue, tSDNode.getLocalLeft());
+						}
+					}
+					// A band is met when the nodes' total extent is below distance. Example: tops
+					// up to 50 and bottoms down to 10 give an extent of 40, which passes only for
+					// distance > 40.
+					if (maxValue - minValue < distance)
+					{
+						constraint.setFulfilled(true);
+					}
+				}
+				else if (constraint is TSSeparationConstraint)
+				{
+					TSSeparationConstraint separationConstraint = (TSSeparationConstraint)constraint;
+					double spacing = separationConstraint.getSpacing();
+					int direction = separationConstraint.getDirection();
+					double firstExtent;
+					double secondExtent;
+					// Directions 1 and 0 need the second list beyond the first, up or right.
+					// Directions 2 and 3 need it below the first, left or down. The start values
+					// are chosen so that empty lists fail the check.
+					if (direction == 1 || direction == 0)
+					{
+						firstExtent = double.NegativeInfinity;
+						secondExtent = double.PositiveInfinity;
+					}
+					else
+					{
+						firstExtent = double.PositiveInfinity;
+						secondExtent = double.NegativeInfinity;
+					}
+					Iterator firstIterator = separationConstraint.getFirstNodeList().iterator();
+					while (firstIterator.hasNext())
+					{
+						TSDNode tSDNode2 = (TSDNode)firstIterator.next();
+						switch (direction)
+						{
+						case 1:
+							firstExtent = Math.max(firstExtent, tSDNode2.getLocalTop());
+							break;
+						case 0:
+							firstExtent = Math.max(firstExtent, tSDNode2.getLocalRight());
+							break;
+						case 2:
+							firstExtent = Math.min(firstExtent, tSDNode2.getLocalLeft());
+							break;
+						case 3:
+							firstExtent = Math.min(firstExtent, tSDNode2.getLocalBottom());
+							break;
+						}
+					}
+					Iterator secondIterator = separationConstraint.getSecondNodeList().iterator();
+					while (secondIterator.hasNext())
+					{
+						TSDNode tSDNode3 = (TSDNode)secondIterator.next();
+						switch (direction)
+						{
+						case 1:
+							secondExtent = Math.min(secondExtent, tSDNode3.getLocalBottom());
+							break;
+						case 0:
+							secondExtent = Math.min(secondExtent, tSDNode3.getLocalLeft());
+							break;
+						case 2:
+							secondExtent = Math.max(secondExtent, tSDNode3.getLocalRight());
+							break;
+						case 3:
+							secondExtent = Math.max(secondExtent, tSDNode3.getLocalTop());
+							break;
+						}
+					}
+					if (direction == 1 || direction == 0)
+					{
+						// Example for direction 0: first list reaching right 100, second list
+						// starting at left 130, spacing 20 gives a gap of 30 > 20, so the
+						// constraint is met.
+						if (secondExtent - firstExtent > spacing)
+						{
+							constraint.setFulfilled(true);
+						}
+					}
+					else if (firstExtent - secondExtent > spacing)
+					{
+						constraint.setFulfilled(true);
+					}
+				}
+				else if (constraint is TSSequenceConstraint)
+				{
+					TSSequenceConstraint sequenceConstraint = (TSSequenceConstraint)constraint;
+					int satisfied = 1;
+					int sequenceDirection = sequenceConstraint.getDirection();
+					double sequenceSpacing = sequenceConstraint.getSpacing();
+					TSDNode current = null;
+					Iterator sequenceIterator = sequenceConstraint.getNodeList().iterator();
+					while (sequenceIterator.hasNext() && satisfied != 0)
+					{
+						TSDNode previous = current;
+						current = (TSDNode)sequenceIterator.next();
+						if (previous == null)
+						{
+							continue;
+						}
+						if (sequenceDirection == 1 || sequenceDirection == 3)
+						{
+							// The gap is the centre distance minus both half sizes. Example:
+							// centres 0 and 50 with heights 20 and 40 give 50 − 10 − 20 = 20, so
+							// spacing 20 fails because the test is strict.
+							if (sequenceSpacing > Math.abs(previous.getCenterY() - current.getCenterY()) - previous.getLocalHeight() / 2.0 - current.getLocalHeight() / 2.0)
+							{
+								satisfied = 0;
+							}
+							if (sequenceDirection == 1)
+							{
+								if (previous.getCenterY() > current.getCenterY())
+								{
+									satisfied = 0;
+								}
+							}
+							else if (previous.getCenterY() < current.getCenterY())
+							{
+								satisfied = 0;
+							}
+						}
+						else
+						{
+							if (sequenceSpacing > Math.abs(previous.getCenterX() - current.getCenterX()) - previous.getLocalWidth() / 2.0 - current.getLocalWidth() / 2.0)
+							{
+								satisfied = 0;
+							}
+							if (sequenceDirection == 0)
+							{
+								if (previous.getCenterX() > current.getCenterX())
+								{
+									satisfied = 0;
+								}
+							}
+							else if (previous.getCenterX() < current.getCenterX())
+							{
+								satisfied = 0;
+							}
+						}
+					}
+					if (satisfied != 0)
+					{
+						constraint.setFulfilled(true);
+					}
+				}
+				else if (constraint is TSClosedGroupConstraint && layoutTailor.getLayoutStyle(graph) == 1)
+				{
+					TSClosedGroupConstraint groupConstraint = (TSClosedGroupConstraint)constraint;
+					int satisfied = 1;
+					int minPosition = int.MaxValue;
+					int maxPosition = int.MinValue;
+					int groupLevel = -1;
+					int done = 0;
+					Iterator groupIterator = groupConstraint.getNodeList().iterator();
+					while (groupIterator.hasNext() && done == 0)
+					{
+						TSDNode tSDNode4 = (TSDNode)groupIterator.next();
+						// Each group node must have a level and a position. A node without an
+						// entry would make the unboxing throw.
+						int level = ((Integer)levels.get(tSDNode4)).intValue();
+						if (level != groupLevel && groupLevel != -1)
+						{
+							satisfied = 0;
+							done = 1;
+						}
+						else
+						{
+							groupLevel = level;
+							int position = ((Integer)positions.get(tSDNode4)).intValue();
+							maxPosition = Math.max(maxPosition, position);
+							minPosition = Math.min(minPosition, position);
+						}
+					}
+					// A closed group is met when all nodes share one level and their positions are
+					// contiguous. Example: positions 2, 3 and 4 for three nodes give 4 − 2 = 3 −
+					// 1.
+					if (maxPosition - minPosition != groupConstraint.getNodeList().size() - 1)
+					{
+						satisfied = 0;
+					}
+					if (satisfied != 0)
+					{
+						constraint.setFulfilled(true);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSRect MergeNodeBounds(List nodes)
+		{
+			TSRect result = null;
+			if (!nodes.isEmpty())
+			{
+				Iterator iterator = nodes.iterator();
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				result = new TSRect(tSDNode.getLocalBounds());
+				while (iterator.hasNext())
+				{
+					TSDNode tSDNode2 = (TSDNode)iterator.next();
+					result.merge(tSDNode2.getLocalBounds());
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClampAllMargins()
+		{
+			TSDGraph anchorGraph = graphManager.getAnchorGraph();
+			NodeList nestedGraphs = new NodeList();
+			TSNestingManager.buildAllNestedGraphList(anchorGraph, nestedGraphs, false);
+			ClampMargins(anchorGraph.getTailor());
+			Iterator iterator = ((List)nestedGraphs).iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				ClampMargins(tSDGraph.getTailor());
+			}
+		}
+
+		/// <summary>
+		/// Edges on preprocessor connectors get the attachment side nearest to where the connector
+		/// lies.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void UpdateAttachmentSides(TSDGraph graph)
+		{
+			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
+			((List)tSArrayList).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph));
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.getSourceConnector() != null && preprocessor.ContainsConnector(tSDEdge.getSourceConnector()))
+				{
+					routingTailor.setSourceAttachmentSide(tSDEdge, GetNearestSide(tSDEdge.getSourceConnector()));
+				}
+				if (tSDEdge.getTargetConnector() != null && preprocessor.ContainsConnector(tSDEdge.getTargetConnector()))
+				{
+					routingTailor.setTargetAttachmentSide(tSDEdge, GetNearestSide(tSDEdge.getTargetConnector()));
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShiftLabels(List labels)
+		{
+			Iterator iterator = labels.iterator();
+			while (iterator.hasNext())
+			{
+				TSLabel tSLabel = (TSLabel)iterator.next();
+				if (tSLabel is TSEdgeLabel)
+				{
+					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)tSLabel;
+					tSEdgeLabel.ltShiftBounds();
+				}
+				else
+				{
+					TSRectangularObjectLabel tSRectangularObjectLabel = (TSRectangularObjectLabel)tSLabel;
+					tSRectangularObjectLabel.ltShiftBounds();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Rebuilds every original edge from its pieces and copies end clippings only where the
+		/// outer pieces had calculated ones. Edges left with no bends and no clippings are routed
+		/// straight.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RerouteOriginalEdges()
+		{
+			NodeList straightEdges = new NodeList();
+			Iterator iterator = preprocessor.GetEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				tSDEdge.reroute(BuildMergedPath(tSDEdge));
+				List list = preprocessor.GetEdgePaths(tSDEdge);
+				TSDEdge firstEdge = (TSDEdge)list.get(0);
+				TSDEdge lastEdge = (TSDEdge)list.get(list.size() - 1);
+				if (firstEdge.getSourceClipping().isCalculated())
+				{
+					tSDEdge.setSourceClipping(firstEdge.getSourceClipping());
+				}
+				else
+				{
+					tSDEdge.discardCalculatedSourceClipping();
+				}
+				if (lastEdge.getTargetClipping().isCalculated())
+				{
+					tSDEdge.setTargetClipping(lastEdge.getTargetClipping());
+				}
+				else
+				{
+					tSDEdge.discardCalculatedTargetClipping();
+				}
+				if (tSDEdge.numberOfPathNodes() == 0 && !tSDEdge.getSourceClipping().isCalculated() && !tSDEdge.getTargetClipping().isCalculated())
+				{
+					((List)straightEdges).add((object)tSDEdge);
+				}
+			}
+			TSCommonGraphLayoutHelper.routeStraightEdges(straightEdges, 5.0, movableConnectors);
+		}
+
+		/// <summary>
+		/// Places each boundary connector where the edge leaves the parent frame. Without boundary
+		/// routing it goes to the far end's centre.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void PlaceBoundaryConnectors(TSDGraph graph)
+		{
+			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
+			if (tSDNode == null)
+			{
+				return;
+			}
+			TSConstRect bounds = tSDNode.getBounds();
+			Iterator iterator = preprocessor.GetOutgoingEdges(graph).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDNode sourceNode = (TSDNode)tSDEdge.getSourceNode();
+				TSConnector connector = preprocessor.GetConnectorOf(sourceNode);
+				TSConstPoint point = tSDEdge.getTargetCenter();
+				if (NeedsBoundaryRouting(graph))
+				{
+					TSPoint tSPoint = new TSPoint(tSDEdge.getSourceEdge().getLocalTargetPoint());
+					graph.expandedTransformPoint(tSPoint);
+					point = bounds.intersectionWithRay(tSPoint, sourceNode.getCenter());
+				}
+				MoveConnectorTo(connector, point);
+			}
+			iterator = preprocessor.GetIncomingEdges(graph).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
+				TSDNode targetNode = (TSDNode)tSDEdge2.getTargetNode();
+				TSConnector connector2 = preprocessor.GetConnectorOf(targetNode);
+				TSConstPoint point2 = tSDEdge2.getSourceCenter();
+				if (NeedsBoundaryRouting(graph))
+				{
+					TSPoint tSPoint2 = new TSPoint(tSDEdge2.getTargetEdge().getLocalSourcePoint());
+					graph.expandedTransformPoint(tSPoint2);
+					point2 = bounds.intersectionWithRay(tSPoint2, targetNode.getCenter());
+				}
+				MoveConnectorTo(connector2, point2);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List CollectLabels(List graphs)
+		{
+			NodeList labels = new NodeList();
+			Iterator iterator = graphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				((List)labels).addAll((Collection)tSDGraph.buildConnectorLabels(4096));
+				((List)labels).addAll((Collection)tSDGraph.buildEdgeLabels(4096));
+				((List)labels).addAll((Collection)tSDGraph.buildNodeLabels(4096));
+				Iterator iterator2 = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph).iterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+					if (tSDEdge.isUnderAnchorGraph())
+					{
+						((List)labels).addAll((Collection)tSDEdge.labels());
+					}
+				}
+			}
+			return labels;
+		}
+
+		/// <summary>
+		/// Full layout sequence. Fixed-graph endpoints are detached first and reattached last, so
+		/// the groups laid out in between never see edges that end inside a fixed graph.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LayoutAll()
+		{
+			if (HasFixedGraphs())
+			{
+				DetachFixedEndpoints();
+			}
+			// GroupIntergraphEdges must run before ReplaceIntergraphEdges, which reads and
+			// rewrites the per-graph lists it builds.
+			GroupIntergraphEdges();
+			ReplaceIntergraphEdges();
+			List list = BuildLayoutGroups();
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				List group = (List)iterator.next();
+				LayoutGroup(group);
+			}
+			if (HasFixedGraphs())
+			{
+				ReattachFixedEndpoints();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TSConstraintManager GetConstraintManager(TSDGraph graph)
+		{
+			TSConstraintManager manager = (TSConstraintManager)constraintManagersByGraph.get(graph);
+			if (manager == null)
+			{
+				manager = new SynoFenConstraintManager();
+				constraintManagersByGraph.put(graph, (object)manager);
+			}
+			return manager;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool HasMovableEdge(List edges)
+		{
+			int num = 0;
+			Iterator iterator = edges.iterator();
+			while (iterator.hasNext() && num == 0)
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				num = (IsInFixedGraph(tSDEdge) ? 0 : 1);
+			}
+			return num != 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void GroupIntergraphEdges()
+		{
+			intergraphEdgesByGraph.clear();
+			if (graphManager.queryIntergraph() == null)
+			{
+				return;
+			}
+			Iterator iterator = graphManager.intergraphEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isUnderAnchorGraph())
+				{
+					TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+					List list = (List)intergraphEdgesByGraph.get(tSDGraph);
+					if (list == null)
+					{
+						list = new NodeList();
+						intergraphEdgesByGraph.put(tSDGraph, (object)list);
+					}
+					list.add((object)tSDEdge);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Connectors are added at the original endpoints' centres so the layout sees where the
+		/// real edge attaches. They are recorded in addedConnectors so RestoreReplacedEdges can
+		/// remove them.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AddReplacementConnectors(TSDGraph graph)
+		{
+			Iterator iterator = graph.edges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)replacementEdges.get(tSDEdge);
+				if (tSDEdge2 == null)
+				{
+					continue;
+				}
+				TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
+				TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
+				if (tSDEdge.getSourceNode() != tSDEdge2.getSourceNode())
+				{
+					TSConnector tSConnector = tSDNode.addConnector();
+					tSConnector.setCenter(tSDEdge2.getSourceCenter());
+					tSDEdge.setSourceConnector(tSConnector);
+					addedConnectors.add((object)tSConnector);
+				}
+				if (tSDEdge.getTargetNode() != tSDEdge2.getTargetNode())
+				{
+					TSConnector tSConnector2 = tSDNode2.addConnector();
+					tSConnector2.setCenter(tSDEdge2.getTargetCenter());
+					tSDEdge.setTargetConnector(tSConnector2);
+					addedConnectors.add((object)tSConnector2);
+				}
+			}
+		}
+
+		/// <summary>
+		/// For style 3 and 4 graphs, intergraph edges between different expanded parents are
+		/// replaced by one edge between those parents, with desired length and cost copied.
+		/// replacementEdges maps in both directions.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReplaceIntergraphEdges()
+		{
+			TSSymmetricLayoutInputTailor tSSymmetricLayoutInputTailor = new TSSymmetricLayoutInputTailor(bridge.GetInputData());
+			TSCircularLayoutInputTailor tSCircularLayoutInputTailor = new TSCircularLayoutInputTailor(bridge.GetInputData());
+			replacementEdges.clear();
+			addedConnectors.clear();
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+				if (layoutStyle != 3 && layoutStyle != 4)
+				{
+					continue;
+				}
+				List list = (List)intergraphEdgesByGraph.get(tSDGraph);
+				if (list == null)
+				{
+					continue;
+				}
+				NodeList edges = new NodeList((Collection)list);
+				// A copy replaces the stored list, and replaced edges are removed from it, so the
+				// preprocessor only receives edges that stayed.
+				intergraphEdgesByGraph.put(tSDGraph, (object)edges);
+				Iterator iterator2 = ((List)edges).iterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
+					if (!CanRerouteEdge(tSDEdge, tSDGraph))
+					{
+						continue;
+					}
+					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
+					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
+					if (expandedParentOf != expandedParentOf2)
+					{
+						TSDEdge tSDEdge2 = (TSDEdge)tSDGraph.addEdge((TSNode)expandedParentOf, (TSNode)expandedParentOf2);
+						if (expandedParentOf == tSDEdge.getSourceNode())
+						{
+							tSDEdge2.setSourceConnector(tSDEdge.getSourceConnector());
+						}
+						if (expandedParentOf2 == tSDEdge.getTargetNode())
+						{
+							tSDEdge2.setTargetConnector(tSDEdge.getTargetConnector());
+						}
+						graphManager.remove((TSEdge)tSDEdge);
+						iterator2.remove();
+						tSSymmetricLayoutInputTailor.setDesiredLength(tSDEdge2, tSSymmetricLayoutInputTailor.getDesiredLength(tSDEdge));
+						tSCircularLayoutInputTailor.setCost(tSDEdge2, tSCircularLayoutInputTailor.getCost(tSDEdge));
+						replacementEdges.put(tSDEdge2, tSDEdge);
+						replacementEdges.put(tSDEdge, tSDEdge2);
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List GetBoundaryConnectors(TSDGraph graph)
+		{
+			NodeList connectors = new NodeList();
+			Iterator iterator = graph.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				Iterator iterator2 = tSDNode.connectors().iterator();
+				while (iterator2.hasNext())
+				{
+					TSConnector tSConnector = (TSConnector)iterator2.next();
+					if (preprocessor.ContainsConnector(tSConnector) && NeedsBoundaryRouting(TSNestingManager.getNestedGraph((TSDNode)tSConnector.getOwner())))
+					{
+						((List)connectors).add((object)tSConnector);
+					}
+				}
+			}
+			return connectors;
+		}
+
+		/// <summary>
+		/// Removes the dummy nodes and constraints added above. Split edges are reinserted only if
+		/// both ends are still owned.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RemoveSeparationHelpers()
+		{
+			Iterator iterator = dummyNodes.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				tSDNode.getOwnerGraph().remove((TSNode)tSDNode);
+			}
+			iterator = removedEdges.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (((PrinoVanObject)tSDEdge.getSourceNode()).isOwned() && ((PrinoVanObject)tSDEdge.getTargetNode()).isOwned())
+				{
+					graphManager.insert((TSEdge)tSDEdge);
+					tSDEdge.discardAllPathNodes();
+				}
+			}
+			iterator = separationConstraints.iterator();
+			while (iterator.hasNext())
+			{
+				TSConstraint tSConstraint = (TSConstraint)iterator.next();
+				tSConstraint.getConstraintManager().removeConstraint(tSConstraint);
+			}
+		}
+
+		/// <summary>
+		/// Fixed graphs keep their contents and their nested graphs untouched. Their margins are
+		/// still reset to the originals.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetGraph(TSDGraph graph)
+		{
+			if (!fixedGraphs.contains(graph))
+			{
+				NodeList nestedGraphs = new NodeList();
+				TSNestingManager.buildNestedGraphList(graph, nestedGraphs, false);
+				Iterator iterator = ((List)nestedGraphs).iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph nestedGraph = (TSDGraph)iterator.next();
+					ResetGraph(nestedGraph);
+				}
+				if (!graph.nodes().isEmpty())
+				{
+					iterator = graph.nodes().iterator();
+					while (iterator.hasNext())
+					{
+						TSDNode tSDNode = (TSDNode)iterator.next();
+						ResetNode(tSDNode);
+					}
+				}
+				if (!graph.edges().isEmpty())
+				{
+					iterator = graph.edges().iterator();
+					while (iterator.hasNext())
+					{
+						TSDEdge tSDEdge = (TSDEdge)iterator.next();
+						ResetEdge(tSDEdge);
+					}
+				}
+				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph);
+				Iterator iterator2 = list.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)iterator2.next();
+					ResetEdge(tSDEdge2);
+				}
+			}
+			PrinoVanTailor tailor = graph.getTailor();
+			tailor.setTopMargin(tailor.getOriginalTopMargin());
+			tailor.setBottomMargin(tailor.getOriginalBottomMargin());
+			tailor.setLeftMargin(tailor.getOriginalLeftMargin());
+			tailor.setRightMargin(tailor.getOriginalRightMargin());
+			graph.updateBounds();
+		}
+
+		/// <summary>
+		/// Route-only run. Only edges from the routing input are routed. Other edges are marked
+		/// fixed when everything is fixed or both of their ends are. Labels are placed afterwards
+		/// with the same settings.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RouteOnly()
+		{
+			NodeList graphs = new NodeList();
+			((List)graphs).add((object)graphManager.getAnchorGraph());
+			TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), graphs, false);
+			TSRoutingInputTailor tSRoutingInputTailor = new TSRoutingInputTailor(bridge.GetInputData());
+			int num = (tSRoutingInputTailor.getFixedPositions() ? 1 : 0);
+			int num2 = (tSRoutingInputTailor.getFixedSizes() ? 1 : 0);
+			NodeList fixedLabels = new NodeList();
+			ListIterator listIterator = ((List)graphs).listIterator(((List)graphs).size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
+				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(tSDGraph);
+				tSDGraph.updateBounds();
+				((List)fixedLabels).addAll((Collection)TSCommonGraphLayoutHelper.getFixedLabels(bridge.GetInputData(), tSDGraph));
+			}
+			NodeSet graphSet = new NodeSet((Collection)graphs);
+			NodeList routedEdges = new NodeList();
+			Iterator iterator = tSRoutingInputTailor.getEdgeList().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (((Set)graphSet).contains((object)((TSGEdge)tSDEdge).getTransformGraph()))
+				{
+					((List)routedEdges).add((object)tSDEdge);
+				}
+			}
+			NodeList frozenEdges = new NodeList();
+			Iterator iterator2 = ((List)graphs).iterator();
+			while (iterator2.hasNext())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
+				((List)frozenEdges).addAll((Collection)tSDGraph2.edges());
+			}
+			((List)frozenEdges).addAll((Collection)TSCommonGraphLayoutHelper.getIntergraphEdgeList(graphSet));
+			((List)frozenEdges).removeAll((Collection)new NodeSet((Collection)routedEdges));
+			ConnectorOrderLayout connectorLayout = new ConnectorOrderLayout();
+			EdgeRouteCache routeCache = new EdgeRouteCache();
+			((LayoutSettings2)routeCache).Graph((TSDGraph)((List)graphs).get(0));
+			((LayoutSettings2)routeCache).FixedNodes(movableConnectors);
+			routeCache.SetLabelsFromList((List)fixedLabels);
+			Iterator iterator3 = ((List)routedEdges).iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
+				((LayoutSettings2)routeCache).SetEdgeWeight(tSDEdge2, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), tSDEdge2));
+				((LayoutSettings2)routeCache).SetEdgeCost(tSDEdge2, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), tSDEdge2));
+			}
+			iterator3 = ((List)graphs).iterator();
+			while (iterator3.hasNext())
+			{
+				TSDGraph tSDGraph3 = (TSDGraph)iterator3.next();
+				Iterator iterator4 = tSDGraph3.nodes().iterator();
+				while (iterator4.hasNext())
+				{
+					TSDNode node = (TSDNode)iterator4.next();
+					routeCache.SetNodeAllSides(node, num != 0 || tSRoutingInputTailor.getFixedPosition(node));
+					routeCache.SetNodeSelectedAndLocked(node, num2 != 0 || tSRoutingInputTailor.getFixedSize(node));
+				}
+			}
+			iterator3 = ((List)graphs).iterator();
+			while (iterator3.hasNext())
+			{
+				TSDGraph graph = (TSDGraph)iterator3.next();
+				routeCache.SetGraphRouted(graph, true);
+			}
+			iterator3 = ((List)frozenEdges).iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
+				if (num != 0 || (tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge3.getSourceNode()) && tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge3.getTargetNode())))
+				{
+					((LayoutSettings4)routeCache).SetEdgeMarked(tSDEdge3, true);
+				}
+			}
+			// Edge spacings are halved, and the horizontal and vertical inputs are crossed over,
+			// as in RouteSideNodeEdges.
+			routeCache.SetEdgeVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+			routeCache.SetEdgeHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+			((LayoutSettings4)routeCache).SetDefaultGraphVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenNodes() / 2.0);
+			((LayoutSettings4)routeCache).SetDefaultGraphHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenNodes() / 2.0);
+			routeCache.SetDefaultHorizontalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+			routeCache.SetDefaultVerticalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+			routeCache.AddEdges((List)routedEdges);
+			((AlgorithmBase)connectorLayout).a((GraphObjectBase)routeCache);
+			connectorLayout.c();
+			int num6 = graphManager.numberOfConnectorLabels() + graphManager.numberOfEdgeLabels() + graphManager.numberOfNodeLabels();
+			if (num6 > 0 && bridge.IsPerformLabeling())
+			{
+				DirectLabelLayout labelLayout = new DirectLabelLayout();
+				GraphRegistry registry = new GraphRegistry();
+				((LayoutSettings2)registry).Graph((TSDGraph)((List)graphs).get(0));
+				((LayoutSettings2)registry).FixedNodes(movableConnectors);
+				registry.SetLabelsFromList((List)fixedLabels);
+				Iterator iterator5 = ((List)graphs).iterator();
+				while (iterator5.hasNext())
+				{
+					TSDGraph tSDGraph4 = (TSDGraph)iterator5.next();
+					registry.AddGraph(tSDGraph4);
+					registry.SetData(tSDGraph4, LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), tSDGraph4, false));
+					Iterator iterator6 = tSDGraph4.nodes().iterator();
+					while (iterator6.hasNext())
+					{
+						TSDNode tSDNode = (TSDNode)iterator6.next();
+						registry.SetNodeAllSides(tSDNode, num != 0 || tSRoutingInputTailor.getFixedPosition(tSDNode));
+						registry.SetNodeSelectedAndLocked(tSDNode, num2 != 0 || tSRoutingInputTailor.getFixedSize(tSDNode));
+					}
+				}
+				iterator5 = ((List)graphs).iterator();
+				while (iterator5.hasNext())
+				{
+					TSDGraph tSDGraph5 = (TSDGraph)iterator5.next();
+					registry.SetGraphRouted(tSDGraph5, true);
+				}
+				iterator5 = ((List)frozenEdges).iterator();
+				while (iterator5.hasNext())
+				{
+					TSDEdge tSDEdge4 = (TSDEdge)iterator5.next();
+					if (num != 0 || (tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge4.getSourceNode()) && tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge4.getTargetNode())))
+					{
+						((LayoutSettings4)registry).SetEdgeMarked(tSDEdge4, true);
+					}
+				}
+				registry.SetEdgeVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+				registry.SetEdgeHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+				registry.SetDefaultGraphVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenNodes() / 2.0);
+				((LayoutSettings4)registry).SetDefaultGraphHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenNodes() / 2.0);
+				registry.SetDefaultHorizontalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+				registry.SetDefaultVerticalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+				((AlgorithmBase)labelLayout).a((GraphObjectBase)registry);
+				labelLayout.c();
+			}
+		}
+
+		/// <summary>
+		/// Used when the fixed graph is not orthogonal but its parent is. Crossing edges are only
+		/// cut at the parent's border instead of being rerouted.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClipEdgesAtFixedGraph(TSDGraph graph)
+		{
+			TSArrayList graphs = new TSArrayList();
+			((List)graphs).add((object)graph);
+			TSNestingManager.buildAllNestedGraphList(graph, graphs, false);
+			TSDNode tSDNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = tSDNode.getBounds();
+			LinkedHashSet linkedHashSet = new LinkedHashSet();
+			Iterator iterator = ((List)graphs).iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				((AbstractCollection)linkedHashSet).addAll((Collection)tSDGraph.nodes());
+			}
+			List list = GetCrossingEdges(linkedHashSet);
+			Iterator iterator2 = list.iterator();
+			while (iterator2.hasNext())
+			{
+				TSDEdge edge = (TSDEdge)iterator2.next();
+				if (!IsInFixedGraph(edge))
+				{
+					ClipEdgeAtBounds(edge, bounds, ((HashSet)linkedHashSet).contains(edge.getSourceNode()));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Label-only run over all graphs, starting from shifted labels.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LabelOnly()
+		{
+			NodeList graphs = new NodeList();
+			((List)graphs).add((object)graphManager.getAnchorGraph());
+			TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), graphs, false);
+			List list = CollectLabels((List)graphs);
+			ShiftLabels(list);
+			LabelCollector collector = new LabelCollector();
+			LabelOptions options = LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), graphManager.getAnchorGraph(), true);
+			options.SetCollapsed(true);
+			collector.a((GraphObjectBase)options);
+			collector.c();
+		}
+
+		/// <summary>
+		/// Routes edges that leave a fixed graph around it, using temporary side nodes. The side
+		/// nodes are removed again and the graph bounds refreshed afterwards.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RerouteAroundFixedGraph(TSDGraph graph)
+		{
+			TSArrayList graphs = new TSArrayList();
+			((List)graphs).add((object)graph);
+			TSNestingManager.buildAllNestedGraphList(graph, graphs, false);
+			TSDNode tSDNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = tSDNode.getBounds();
+			LinkedHashSet linkedHashSet = new LinkedHashSet();
+			Iterator iterator = ((List)graphs).iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				((AbstractCollection)linkedHashSet).addAll((Collection)tSDGraph.nodes());
+			}
+			List list = GetCrossingEdges(linkedHashSet);
+			if (HasMovableEdge(list))
+			{
+				List list2 = CreateSideNodes(graph, list, (Set)linkedHashSet);
+				RouteSideNodeEdges(graph, list2, (List)graphs);
+				ApplySideNodeRoutes(list2, bounds);
+				Iterator iterator2 = list2.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDNode tSDNode2 = (TSDNode)iterator2.next();
+					graph.discard((TSNode)tSDNode2);
+				}
+				graph.updateBounds();
+			}
+		}
+
+		/// <summary>
+		/// A group is one graph plus the nested graphs laid out together with it. Nothing is
+		/// grouped when the anchor graph itself is fixed.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private List BuildLayoutGroups()
+		{
+			Set set = GetGroupRoots();
+			NodeList groups = new NodeList();
+			if (!IsFixedGraph(graphManager.getAnchorGraph()))
+			{
+				CollectLayoutGroups(graphManager.getAnchorGraph(), (List)groups, set);
+			}
+			return groups;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsFixedGraph(TSDGraph graph)
+		{
+			return fixedGraphs.contains(graph);
+		}
+
+		/// <summary>
+		/// Roots are the graphs that start their own group. A graph crossed by an intergraph edge,
+		/// or holding a node of a route constraint, is removed from the roots so that it is laid
+		/// out together with its ancestor.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private Set GetGroupRoots()
+		{
+			NodeSet roots = new NodeSet((Collection)movableGraphs);
+			Iterator iterator;
+			// Label-only runs (1002) keep every movable graph as a root, because edges are not
+			// laid out.
+			if (bridge.GetOperationCode() != 1002)
+			{
+				iterator = graphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (tSDEdge.isUnderAnchorGraph())
+					{
+						TSDGraph transformGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)tSDEdge.getSourceNode());
+						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)tSDEdge.getTargetNode());
+					}
+				}
+			}
+			// Route constraints affect grouping only in a full layout (1000). A route node that is
+			// itself expanded also pulls its nested graph into the group.
+			if (bridge.GetOperationCode() == 1000)
+			{
+				iterator = constraintManager.getConstraints().iterator();
+				while (iterator.hasNext())
+				{
+					TSConstraint tSConstraint = (TSConstraint)iterator.next();
+					if (!(tSConstraint is TSRouteConstraint))
+					{
+						continue;
+					}
+					TSRouteConstraint tSRouteConstraint = (TSRouteConstraint)tSConstraint;
+					TSDGraph edgeGraph = (TSDGraph)((PrinoVanMember)tSRouteConstraint.getEdge()).getTransformGraph();
+					Iterator iterator2 = tSRouteConstraint.getNodeList().iterator();
+					while (iterator2.hasNext())
+					{
+						TSDNode tSDNode = (TSDNode)iterator2.next();
+						RemoveAncestorGraphs((Set)roots, edgeGraph, tSDNode);
+						if (tSDNode.isExpanded())
+						{
+							((Set)roots).remove(TSNestingManager.getNestedGraph(tSDNode));
+						}
+					}
+				}
+			}
+			return (Set)roots;
+		}
+
+		/// <summary>
+		/// Splits the global constraint list into one manager per graph. Invalid constraints and
+		/// constraints that the target graph's style does not support are removed from the global
+		/// manager.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DistributeConstraints()
+		{
+			constraintManagersByGraph.clear();
+			NodeSet routedEdges = new NodeSet();
+			TSArrayList tSArrayList = new TSArrayList((Collection)constraintManager.getConstraints());
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				SynoFenConstraint synoFenConstraint = (SynoFenConstraint)iterator.next();
+				if (!synoFenConstraint.checkValidity())
+				{
+					constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					continue;
+				}
+				TSDGraph tSDGraph = GetConstraintGraph(synoFenConstraint);
+				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+				if (!SynoFenConstraints.isSupported((TSConstraint)synoFenConstraint, layoutStyle) || (synoFenConstraint.getStyle() & SynoFenConstraints.getStyleFlag(layoutStyle)) == 0)
+				{
+					constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					continue;
+				}
+				if (synoFenConstraint is TSRouteConstraint)
+				{
+					TSRouteConstraint tSRouteConstraint = (TSRouteConstraint)synoFenConstraint;
+					// Only one route constraint per edge is kept. The first one that passes is
+					// accepted and marked fulfilled at once, and later ones for the same edge are
+					// dropped.
+					if (((Set)routedEdges).contains(tSRouteConstraint.getEdge()) || !IsRouteSupported(tSRouteConstraint))
+					{
+						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+						continue;
+					}
+					GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+					((Set)routedEdges).add(tSRouteConstraint.getEdge());
+					synoFenConstraint.setFulfilled(true);
+				}
+				else if (synoFenConstraint is TSBundleConstraint)
+				{
+					TSBundleConstraint constraint = (TSBundleConstraint)synoFenConstraint;
+					if (!IsBundleSupported(constraint))
+					{
+						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					}
+					else
+					{
+						GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+					}
+				}
+				else if (synoFenConstraint is TSBandFloatingRegionConstraint)
+				{
+					if (layoutStyle == 1)
+					{
+						TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
+						int levelDirection = tSHierarchicalLayoutInputTailor.getLevelDirection();
+						int orientation = ((TSBandFloatingRegionConstraint)synoFenConstraint).getOrientation();
+						// Level directions 1 and 3 map to orientation 0, and 0 and 2 map to 1. A
+						// band is kept only when its orientation differs from this mapped level
+						// orientation, and is dropped otherwise.
+						if (levelDirection == 3 || levelDirection == 1)
+						{
+							levelDirection = 0;
+						}
+						else
+						{
+							levelDirection = 1;
+						}
+						if (levelDirection != orientation)
+						{
+							GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+							continue;
+						}
+						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					}
+					else
+					{
+						GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+					}
+				}
+				else
+				{
+					GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CollectMovableConnectors()
+		{
+			movableConnectors = new NodeSet();
+			TSGeneralLayoutInputTailor tSGeneralLayoutInputTailor = new TSGeneralLayoutInputTailor(bridge.GetInputData(), (TSDGraph)null);
+			Iterator iterator = movableGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				Iterator iterator2 = tSDGraph.nodes().iterator();
+				while (iterator2.hasNext())
+				{
+					TSDNode tSDNode = (TSDNode)iterator2.next();
+					Iterator iterator3 = tSDNode.connectors().iterator();
+					while (iterator3.hasNext())
+					{
+						TSConnector tSConnector = (TSConnector)iterator3.next();
+						if (tSGeneralLayoutInputTailor.getMovable(tSConnector))
+						{
+							movableConnectors.add(tSConnector);
+						}
+					}
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetAllGraphs()
+		{
+			ResetGraph(graphManager.getAnchorGraph());
+		}
+
+		/// <summary>
+		/// Counts every graph's own nodes first, then adds children into parents in reverse order,
+		/// so each count covers the whole subtree.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void CountNodes()
+		{
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				nodeCounts.put(tSDGraph, (object)new Integer(tSDGraph.numberOfNodes()));
+			}
+			ListIterator listIterator = allGraphs.listIterator(allGraphs.size());
+			while (listIterator.hasPrevious())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)listIterator.previous();
+				int num = ((Integer)nodeCounts.get(tSDGraph2)).intValue();
+				if (tSDGraph2 != graphManager.getAnchorGraph())
+				{
+					TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)tSDGraph2.getParent()).getOwner();
+					int num2 = ((Integer)nodeCounts.get(tSDGraph3)).intValue();
+					nodeCounts.put(tSDGraph3, (object)new Integer(num2 + num));
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SaveOriginalMargins()
+		{
+			originalLeftMargins.clear();
+			originalRightMargins.clear();
+			originalBottomMargins.clear();
+			originalTopMargins.clear();
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				PrinoVanTailor tailor = tSDGraph.getTailor();
+				originalLeftMargins.put(tSDGraph, (object)new Double(tailor.getOriginalLeftMargin()));
+				originalRightMargins.put(tSDGraph, (object)new Double(tailor.getOriginalRightMargin()));
+				originalBottomMargins.put(tSDGraph, (object)new Double(tailor.getOriginalBottomMargin()));
+				originalTopMargins.put(tSDGraph, (object)new Double(tailor.getOriginalTopMargin()));
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreOriginalMargins()
+		{
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				PrinoVanTailor tailor = tSDGraph.getTailor();
+				tailor.setOriginalLeftMargin(((Double)originalLeftMargins.get(tSDGraph)).doubleValue());
+				tailor.setOriginalRightMargin(((Double)originalRightMargins.get(tSDGraph)).doubleValue());
+				tailor.setOriginalBottomMargin(((Double)originalBottomMargins.get(tSDGraph)).doubleValue());
+				tailor.setOriginalTopMargin(((Double)originalTopMargins.get(tSDGraph)).doubleValue());
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClassifyFixedGraphs()
+		{
+			fixedGraphs.clear();
+			movableGraphs = new TSArrayList(allGraphs.size());
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				TSDGraph tSDGraph2 = null;
+				if (tSDGraph != graphManager.getAnchorGraph())
+				{
+					tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
+				}
+				if (layoutTailor.isFixed(tSDGraph) || fixedGraphs.contains(tSDGraph2))
+				{
+					fixedGraphs.add(tSDGraph);
+				}
+				else
+				{
+					movableGraphs.add(tSDGraph);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool HasFixedGraphs()
+		{
+			return !fixedGraphs.isEmpty();
+		}
+
+		/// <summary>
+		/// Edges that touch a fixed graph are re-ended at the innermost enclosing node that is not
+		/// inside a fixed graph, on a new proxy connector with attachment side value 15. The
+		/// original node, connector and sides are saved for ReattachFixedEndpoints.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DetachFixedEndpoints()
+		{
+			originalSourceNodes.clear();
+			originalSourceConnectors.clear();
+			originalTargetNodes.clear();
+			originalTargetConnectors.clear();
+			originalSourceSides.clear();
+			originalTargetSides.clear();
+			proxyConnectors.clear();
+			frozenEdgeLabels.clear();
+			temporarilyFixedLabels.clear();
+			if (graphManager.queryIntergraph() == null)
+			{
+				return;
+			}
+			TSArrayList tSArrayList = new TSArrayList((Collection)graphManager.intergraphEdges());
+			Iterator iterator = ((List)tSArrayList).iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (!tSDEdge.isUnderAnchorGraph() || !TouchesFixedGraph(tSDEdge))
+				{
+					continue;
+				}
+				TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
+				TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
+				TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDNode).getOwner();
+				TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)tSDNode2).getOwner();
+				frozenEdgeLabels.addAll((Collection)tSDEdge.labels());
+				Iterator iterator2 = tSDEdge.labels().iterator();
+				while (iterator2.hasNext())
+				{
+					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator2.next();
+					// Labels on these edges are fixed for the layout. Only those that were not
+					// fixed before are recorded, so only they are released later.
+					if (!labelingTailor.getFixed(tSEdgeLabel))
+					{
+						labelingTailor.setFixed(tSEdgeLabel, true);
+						temporarilyFixedLabels.add((object)tSEdgeLabel);
+					}
+				}
+				if (IsFixedGraph(tSDGraph2))
+				{
+					TSDNode tSDNode3 = (TSDNode)tSDGraph2.getParent();
+					while (IsFixedGraph((TSDGraph)((PrinoVanObject)tSDNode3).getOwner()))
+					{
+						tSDNode3 = (TSDNode)((TSDGraph)((PrinoVanObject)tSDNode3).getOwner()).getParent();
+					}
+					originalSourceNodes.put(tSDEdge, tSDEdge.getSourceNode());
+					originalSourceConnectors.put(tSDEdge, tSDEdge.getSourceConnector());
+					originalSourceSides.put(tSDEdge, (object)new Integer(TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), tSDEdge)));
+					// An edge must be removed from the manager before its endpoint changes, and
+					// reinserted afterwards.
+					graphManager.remove((TSEdge)tSDEdge);
+					TSConnector tSConnector = tSDNode3.addConnector();
+					tSConnector.setCenter(tSDNode.getCenter());
+					tSDEdge.setSourceNode((TSNode)tSDNode3);
+					tSDEdge.setSourceConnector(tSConnector);
+					routingTailor.setSourceAttachmentSide(tSDEdge, 15);
+					graphManager.insert((TSEdge)tSDEdge);
+					proxyConnectors.add(tSConnector);
+				}
+				if (IsFixedGraph(tSDGraph3))
+				{
+					TSDNode tSDNode4 = (TSDNode)tSDGraph3.getParent();
+					while (IsFixedGraph((TSDGraph)((PrinoVanObject)tSDNode4).getOwner()))
+					{
+						tSDNode4 = (TSDNode)((TSDGraph)((PrinoVanObject)tSDNode4).getOwner()).getParent();
+					}
+					originalTargetNodes.put(tSDEdge, tSDEdge.getTargetNode());
+					originalTargetConnectors.put(tSDEdge, tSDEdge.getTargetConnector());
+					originalTargetSides.put(tSDEdge, (object)new Integer(TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), tSDEdge)));
+					graphManager.remove((TSEdge)tSDEdge);
+					TSConnector tSConnector2 = tSDNode4.addConnector();
+					tSConnector2.setCenter(tSDNode2.getCenter());
+					tSDEdge.setTargetNode((TSNode)tSDNode4);
+					tSDEdge.setTargetConnector(tSConnector2);
+					routingTailor.setTargetAttachmentSide(tSDEdge, 15);
+					graphManager.insert((TSEdge)tSDEdge);
+					proxyConnectors.add(tSConnector2);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Undoes DetachFixedEndpoints. The layout's proxy clipping point is kept as a bend for
+		/// style 1 and 2 owners, so the route still reaches the container edge.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ReattachFixedEndpoints()
+		{
+			Iterator iterator = allGraphs.iterator();
+			while (iterator.hasNext())
+			{
+				TSDGraph tSDGraph = (TSDGraph)iterator.next();
+				tSDGraph.setUpdateOriginalMargins(false);
+			}
+			TSConstRect[] array = CaptureFrameBounds(allGraphs);
+			Iterator iterator2 = frozenEdgeLabels.iterator();
+			while (iterator2.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator2.next();
+				((TSDEdge)tSEdgeLabel.getOwner()).remove(tSEdgeLabel);
+			}
+			List list = graphManager.buildEdges();
+			Iterator iterator3 = list.iterator();
+			while (iterator3.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator3.next();
+				if (originalSourceNodes.containsKey(tSDEdge))
+				{
+					int layoutStyle = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)tSDEdge.getSourceNode()).getOwner());
+					TSConstPoint sourceClippingPoint = tSDEdge.getSourceClippingPoint();
+					graphManager.remove((TSEdge)tSDEdge);
+					((TSDNode)tSDEdge.getSourceNode()).discard(tSDEdge.getSourceConnector());
+					tSDEdge.setSourceNode((TSNode)originalSourceNodes.get(tSDEdge));
+					tSDEdge.setSourceConnector((TSConnector)originalSourceConnectors.get(tSDEdge));
+					routingTailor.setSourceAttachmentSide(tSDEdge, ((Integer)originalSourceSides.get(tSDEdge)).intValue());
+					graphManager.insert((TSEdge)tSDEdge);
+					if (layoutStyle == 1 || layoutStyle == 2)
+					{
+						tSDEdge.addPathNode(tSDEdge.getSourceEdge(), sourceClippingPoint);
+					}
+				}
+				if (originalTargetNodes.containsKey(tSDEdge))
+				{
+					int layoutStyle2 = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)tSDEdge.getTargetNode()).getOwner());
+					TSConstPoint targetClippingPoint = tSDEdge.getTargetClippingPoint();
+					graphManager.remove((TSEdge)tSDEdge);
+					((TSDNode)tSDEdge.getTargetNode()).discard(tSDEdge.getTargetConnector());
+					tSDEdge.setTargetNode((TSNode)originalTargetNodes.get(tSDEdge));
+					tSDEdge.setTargetConnector((TSConnector)originalTargetConnectors.get(tSDEdge));
+					routingTailor.setTargetAttachmentSide(tSDEdge, ((Integer)originalTargetSides.get(tSDEdge)).intValue());
+					graphManager.insert((TSEdge)tSDEdge);
+					if (layoutStyle2 == 1 || layoutStyle2 == 2)
+					{
+						tSDEdge.addPathNode(tSDEdge.getTargetEdge(), targetClippingPoint);
+					}
+				}
+			}
+			RouteStraightIntergraphEdges();
+			RouteAroundFixedGraphs();
+			// Frame bounds are restored twice, because label layout can change bounds again.
+			RestoreFrameBounds(allGraphs, array);
+			Iterator iterator4 = frozenEdgeLabels.iterator();
+			while (iterator4.hasNext())
+			{
+				TSEdgeLabel label = (TSEdgeLabel)iterator4.next();
+				((TSDEdge)label.getOwner()).insert(label);
+				label.ltShiftBounds();
+			}
+			iterator4 = temporarilyFixedLabels.iterator();
+			while (iterator4.hasNext())
+			{
+				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)iterator4.next();
+				labelingTailor.setFixed(tSEdgeLabel2, false);
+			}
+			if (!frozenEdgeLabels.isEmpty())
+			{
+				LayoutEdgeLabels(graphManager.getAnchorGraph(), frozenEdgeLabels);
+			}
+			RestoreFrameBounds(allGraphs, array);
+			Iterator iterator5 = allGraphs.iterator();
+			while (iterator5.hasNext())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)iterator5.next();
+				tSDGraph2.setUpdateOriginalMargins(true);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public NestedGraphLayout3()
+		{
+			addedConnectors = new NodeSet();
+			splitEdges = new NodeList();
+			splitNodes = new NodeList();
+			splitConstraints = new NodeList();
+		}
+
+		/// <summary>
+		/// Entry point. Everything runs under a try/finally so the manager's parent-centre-on-move
+		/// flag is always restored. That flag is switched off during layout because nested bounds
+		/// change constantly here, and a parent node must not be re-centred each time one of them
+		/// does.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void Run()
+		{
+			bridge = (LayoutServiceBridge)e();
+			graphManager = bridge.GetGraphManager();
+			bool num = graphManager.isMaintainParentNodeCenterOnMove();
+			// Turned off for the whole run. Methods such as LayoutSingleGraph save and restore
+			// each parent's centre themselves.
+			graphManager.setMaintainParentNodeCenterOnMove(false);
+			try
+			{
+				allGraphs.clear();
+				allGraphs.add(graphManager.getAnchorGraph());
+				// allGraphs lists the anchor first and then every nested graph, with parents
+				// before their children. CountNodes, CaptureFrameBounds and the reverse loops rely
+				// on this order.
+				TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), allGraphs, false);
+				int num2 = 0;
+				Iterator iterator = allGraphs.iterator();
+				while (iterator.hasNext())
+				{
+					TSDGraph tSDGraph = (TSDGraph)iterator.next();
+					num2 += tSDGraph.numberOfNodes();
+				}
+				// The cache is sized by the total node count of all graphs, so it can hold one
+				// value per node.
+				nodeValueCache = new NodeValueCache(num2);
+				((AlgorithmBase)this).b((GraphObjectBase)nodeValueCache);
+				SaveOriginalMargins();
+				CountNodes();
+				layoutTailor = new SynoFenInputTailor(bridge.GetInputData());
+				routingTailor = new TSRoutingInputTailor(bridge.GetInputData());
+				labelingTailor = new TSLabelingInputTailor(bridge.GetInputData());
+				ClassifyFixedGraphs();
+				constraintManager = bridge.GetConstraintManager();
+				if (constraintManager == null)
+				{
+					constraintManager = new SynoFenConstraintManager();
+				}
+				// The caller's drawing-fitting value is kept in val and put back after the first
+				// pass. The first pass may run with fitting forced to zero.
+				double val = layoutTailor.getDrawingFitting();
+				int needsFitting = 0;
+				Iterator iterator2 = movableGraphs.iterator();
+				while (iterator2.hasNext())
+				{
+					TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
+					// useHierarchicalFitting is false here, so only a movable graph of style 2
+					// turns on the two-pass fitting.
+					if ((useHierarchicalFitting && bridge.GetLayoutStyle(tSDGraph2) == 1) || bridge.GetLayoutStyle(tSDGraph2) == 2)
+					{
+						needsFitting = 1;
+						break;
+					}
+				}
+				if (needsFitting != 0 && !bridge.IsIncrementalLayout())
+				{
+					// The first non-incremental pass ignores fitting. The actual aspect ratio is
+					// measured afterwards, and a second pass is run only if that ratio is too far
+					// off.
+					layoutTailor.setDrawingFitting(0.0);
+				}
+				targetWidth = 0.0;
+				targetHeight = 0.0;
+				ExecuteLayout();
+				layoutTailor.setDrawingFitting(val);
+				double num3 = bridge.GetGraphManager().getMainDisplayGraph().getHeight();
+				double num4 = bridge.GetGraphManager().getMainDisplayGraph().getWidth();
+				double num5 = num4 * num3;
+				double num6 = 0.0;
+				Iterator iterator3 = bridge.GetGraphManager().getMainDisplayGraph().nodes().iterator();
+				while (iterator3.hasNext())
+				{
+					TSDNode tSDNode = (TSDNode)iterator3.next();
+					num6 += tSDNode.getArea();
+				}
+				int num7 = bridge.GetGraphManager().getMainDisplayGraph().numberOfNodes();
+				// Fitting is considered only when the average node area is at most a quarter of
+				// the drawing area. Example: a 400 by 100 drawing has area 40000, so the average
+				// node area must be at most 10000. With zero nodes the average is 0/0 = NaN, the
+				// comparison is false, and no refit happens.
+				bool flag = num6 / (double)num7 <= num5 / 4.0;
+				if (bridge.IsIncrementalLayout() || needsFitting == 0)
+				{
+					flag = false;
+				}
+				if (bridge.GetOperationCode() == 1000 && val != 0.0 && flag)
+				{
+					// This derives a target box with aspect ratio val and the same area as the
+					// drawing, then enlarges both sides by 1.4. Example: area 40000 and val 1 give
+					// height 200 and width 200, which become 280 by 280.
+					targetHeight = Math.sqrt(num5 / val);
+					targetWidth = targetHeight * val;
+					targetHeight *= 1.4;
+					targetWidth *= 1.4;
+					// The second pass runs only when width/height falls outside 0.8 to 1.2 times
+					// val. Example: 400/100 = 4 is well above 1.2 for val 1, so the layout is
+					// redone with targetWidth and targetHeight set.
+					if (num4 / num3 > val * 1.2 || num4 / num3 < val * 0.8)
+					{
+						// Original margins are restored before rerunning, so the second pass does
+						// not start from margins the first pass enlarged.
+						RestoreOriginalMargins();
+						ExecuteLayout();
+					}
+				}
+			}
+			finally
+			{
+				graphManager.setMaintainParentNodeCenterOnMove(num);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Throws(new string[] { "java.lang.Throwable" })]
+		protected internal override void ResetState()
+		{
+			originalLeftMargins.clear();
+			originalRightMargins.clear();
+			originalBottomMargins.clear();
+			originalTopMargins.clear();
+			intergraphEdgesByGraph.clear();
+			constraintManagersByGraph.clear();
+			replacementEdges.clear();
+			nodeCounts.clear();
+			base.ResetState();
+		}
+
+		[SourceFile(null)]
+		[InnerClass(null, Modifiers.Private | Modifiers.Static)]
+		internal class PointOffset : Object
+		{
+			private TSPoint point;
+
+			private double offset;
+
+			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
+			internal static double GetOffset(PointOffset pointOffset)
+			{
+				return pointOffset.offset;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal PointOffset(TSPoint point)
+			{
+				this.point = point;
+			}
+
+			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
+			internal static TSPoint GetPoint(PointOffset pointOffset)
+			{
+				return pointOffset.point;
+			}
+
+			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
+			internal static double AddToOffset(PointOffset pointOffset, double amount)
+			{
+				double num = pointOffset.offset + amount;
+				pointOffset.offset = num;
+				return num;
+			}
+
+			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
+			internal static double SetOffset(PointOffset pointOffset, double value)
+			{
+				pointOffset.offset = value;
+				return value;
+			}
+		}
+
+		[InnerClass(null, Modifiers.Private | Modifiers.Static)]
+		[Implements(new string[] { "java.util.Comparator" })]
+		[SourceFile(null)]
+		internal class LevelComparator : Object, Comparator
+		{
+			private Map levels;
+
+			private int direction;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public LevelComparator(Map levels, int direction)
+			{
+				this.levels = levels;
+				this.direction = direction;
+			}
+
+			// Orders nodes by level, then by x for directions 1 and 3, else by y. A missing level
+			// counts as 0.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public virtual int compare(object first, object second)
+			{
+				TSDNode tSDNode = (TSDNode)first;
+				TSDNode tSDNode2 = (TSDNode)second;
+				Integer integer = (Integer)levels.get(first);
+				Integer integer2 = (Integer)levels.get(second);
+				int num = ((integer == null) ? 0 : integer.intValue());
+				int num2 = ((integer2 == null) ? 0 : integer2.intValue());
+				double num3;
+				double num4;
+				if (direction == 1 || direction == 3)
+				{
+					num3 = tSDNode.getCenterX();
+					num4 = tSDNode2.getCenterX();
+				}
+				else
+				{
+					num3 = tSDNode.getCenterY();
+					num4 = tSDNode2.getCenterY();
+				}
+				if (num < num2)
+				{
+					return -1;
+				}
+				if (num == num2)
+				{
+					if (num3 < num4)
+					{
+						return -1;
+					}
+					if (num3 == num4)
+					{
+						return 0;
+					}
+					if (num3 > num4)
+					{
+						return 1;
+					}
+					return 0;
+				}
+				if (num > num2)
+				{
+					return 1;
+				}
+				return 0;
+			}
+
+			[HideFromJava]
+			bool Comparator.equals(object obj)
+			{
+				return Object.instancehelper_equals(this, obj);
+			}
+		}
+	}
+}

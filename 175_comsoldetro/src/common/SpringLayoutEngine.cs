@@ -1,0 +1,2225 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.soldetro.drawing;
+using com.soldetro.drawing.geometry;
+using com.soldetro.graph;
+using com.soldetro.service;
+using com.soldetro.service.layout;
+using com.soldetro.util;
+
+
+namespace com.soldetro.common
+{
+	
+	public class SpringLayoutEngine : OrthogonalConnectorRouter
+	{
+		private SparseMatrix costMatrix;
+		private double[][] forces;
+		private double[][] displacements;
+		private java.util.Map offsetNodeMap;
+		private java.util.Map groupBounds;
+		private java.util.List closedGroups;
+		private java.util.Map nodeGroups;
+		private java.util.Set groupMembers;
+		private java.util.List groupEdges;
+		private java.util.Map savedPositions;
+		private double connectorWeight;
+		private double connectorForceLimit;
+		private double connectorOffsetScale;
+		private int connectorDepth;
+		private double previousTemperature;
+		private java.util.List connectorAnchors;
+		internal RandomCoordinates randomSource;
+		private DefaultGraph layoutGraph;
+		private int nodeCount;
+		private double nodeSpacing;
+		private DetailedNode[] nodes;
+		private DetailedNode[] shuffledNodes;
+		private double temperature;
+		private double gravity;
+		private double edgeLength;
+		private bool incremental;
+		private BarnesHutSolver repulsion;
+		private DetailedNode forceResult;
+		private java.util.Map nodeMap;
+		private double springFactor;
+		private ConstraintSolver3 xConstraints;
+		private ConstraintSolver3 yConstraints;
+		private bool hasOrderConstraints;
+		private DifferenceConstraintSolver xSolver;
+		private DifferenceConstraintSolver ySolver;
+		private double anchorStrength;
+		private java.util.Set closedNodes;
+		private java.util.List components;
+		private double overlapTolerance;
+		private double damping;
+		private double diameter;
+		private SparseSolver solver;
+		
+		/// <summary>
+		/// With an empty graph nothing is allocated and no simulation runs. ApplyPositions then
+		/// iterates an empty node set.
+		/// </summary>
+		private void  Initialize()
+		{
+			if (this.nodeCount > 0)
+			{
+				this.nodes = new DetailedNode[this.nodeCount];
+				this.shuffledNodes = new DetailedNode[this.nodeCount];
+				// nodes keeps graph order for indexed access; shuffledNodes is a randomly permuted
+				// copy that is handed to the repulsion solver.
+				this.layoutGraph.nodes().toArray((System.Object[]) this.nodes);
+				java.lang.System.arraycopy(this.nodes, 0, this.shuffledNodes, 0, this.nodeCount);
+				this.randomSource.a((System.Object[]) this.shuffledNodes, this.nodeCount);
+				// forces holds one row per axis (x, y and a third coordinate), and displacements
+				// holds x and y only. The third axis is solved per node in SolveDisplacements
+				// rather than through the sparse solver.
+				this.forces = new double[3][];
+				this.forces[0] = new double[this.nodeCount];
+				this.forces[1] = new double[this.nodeCount];
+				this.forces[2] = new double[this.nodeCount];
+				this.displacements = new double[2][];
+				this.displacements[0] = new double[this.nodeCount];
+				this.displacements[1] = new double[this.nodeCount];
+				this.connectorAnchors = new TSArrayList(this.nodeCount);
+				this.forceResult = new DetailedNode();
+				// Order matters here. Constraints must exist before PrepareNodes, because
+				// InitializeAttraction reads constraint membership. Components must be found
+				// before RunSimulation calls AlignComponents.
+				this.InitializeConstraints();
+				this.PrepareNodes();
+				this.FindComponents();
+				this.RunSimulation();
+			}
+		}
+		
+		/// <summary>
+		/// Per node, the sum of the degrees of its non-closed neighbours is i2, and its square root
+		/// becomes Jitter, with a floor of 1. When that root exceeds 4, Value grows. For example,
+		/// 25 neighbour degrees give a root of 5, which adds 0.25 of the smaller of Value and the
+		/// mean neighbour Value.
+		/// </summary>
+		private void  PrepareNodes()
+		{
+			java.util.Iterator i = this.layoutGraph.nodes().iterator();
+			while (i.hasNext())
+			{
+				DetailedNode n = (DetailedNode) i.next();
+				if (!this.closedNodes.contains(n))
+				{
+					int i2 = 0;
+					double d2 = 0;
+					int i3 = 0;
+					java.util.Iterator i4 = n.outEdges().iterator();
+					while (i4.hasNext())
+					{
+						WeightedEdge2 i5 = (WeightedEdge2) i4.next();
+						com.soldetro.graph.TSNode i6 = i5.getTargetNode();
+						if (!this.closedNodes.contains(i6))
+						{
+							i2 += i6.degree();
+							i3++;
+							d2 += ((DetailedNode) i6).Value;
+						}
+					}
+					double d1 = System.Math.Sqrt(i2);
+					n.Jitter = System.Math.Max(d1, 1.0D);
+					// A root above 4 means i2 is above 16, so at least one neighbour was counted
+					// and the division by i3 cannot be by zero.
+					if (d1 > 4.0D)
+					{
+						double d3 = System.Math.Min(n.Value, d2 / i3);
+						n.Value += (d1 - 4.0D) * d3 / 4.0D;
+					}
+				}
+				else
+				{
+					n.Jitter = 1.0D;
+				}
+			}
+			this.edgeLength = 0.0D;
+			i = this.layoutGraph.edges().iterator();
+			while (i.hasNext())
+			{
+				WeightedEdge2 i7 = (WeightedEdge2) i.next();
+				DetailedNode n7 = (DetailedNode) i7.getSourceNode();
+				DetailedNode n8 = (DetailedNode) i7.getTargetNode();
+				double d4 = n7.Value + n8.Value;
+				// Weights are rescaled by 30 divided by the combined node size, times the spring
+				// factor. For example, two nodes of Value 15 keep their weight times the factor.
+				// Quality accumulates the scaled out-weight of each source node.
+				i7.Weight *= 30.0D / d4 * this.springFactor;
+				n7.Quality += i7.Weight;
+				this.edgeLength += d4;
+				// The rest length of a spring is the sum of the two node sizes divided by 1.15, so
+				// neighbours settle slightly closer than touching radius sums.
+				i7.Slack = d4 / 1.15D;
+			}
+			// Every connection appears as two directed edges, so halving gives the per-pair sum.
+			// Dividing by edges×30 then yields an average length unit. For example, sizes 30 over
+			// one pair give 60/2/(2×30)=0.5.
+			this.edgeLength /= 2.0D;
+			this.edgeLength /= (this.layoutGraph.edges().size() * 30);
+			// With no edges the division above is 0/0 and gives NaN, so the value is replaced here
+			// from the node spacing.
+			if (this.layoutGraph.edges().size() == 0)
+			{
+				this.edgeLength = (this.nodeSpacing + 1.0D) / 2.0D;
+			}
+			double d5 = 0.0D;
+			double d6 = 0.0D;
+			// In incremental mode, new random positions are centred on the mean original position
+			// of the inactive nodes. Otherwise they are centred on the origin.
+			if (this.incremental)
+			{
+				int i8 = 0;
+				int i9 = 0;
+				while (i9 < this.nodeCount)
+				{
+					DetailedNode n9 = this.shuffledNodes[i9];
+					if (!n9.Active)
+					{
+						d5 += n9.Bias;
+						d6 += n9.Cost;
+						i8++;
+					}
+					i9++;
+				}
+				if (i8 > 0)
+				{
+					d5 /= i8;
+					d6 /= i8;
+				}
+			}
+			GraphDiameter i10 = new GraphDiameter(this.layoutGraph);
+			this.diameter = i10.EstimateDiameter();
+			// The scatter width grows with the estimated diameter, so larger graphs start more
+			// spread out.
+			double d7 = this.diameter * this.edgeLength * 30.0D;
+			LayoutConstraintSettings i11 = (LayoutConstraintSettings) this.e();
+			if (i11.IsCenterNodes())
+			{
+				// A negative previous temperature tells ComputeForces to adopt the current
+				// temperature on its first call.
+				this.previousTemperature = - (1.0D);
+				this.connectorDepth = (int) (this.diameter);
+				this.connectorWeight = 300.0D;
+				this.connectorForceLimit = 0.15D;
+				this.connectorOffsetScale = 2.0D;
+				this.CreateConnectorAnchors();
+			}
+			int i12 = 0;
+			while (i12 < this.nodeCount)
+			{
+				DetailedNode n10 = this.nodes[i12];
+				// Fixed (Ready) nodes keep the position from BuildLayoutGraph. In incremental
+				// mode, inactive nodes also keep their original coordinates.
+				if (!n10.Ready)
+				{
+					if (!this.incremental || n10.Active)
+					{
+						n10.Score = d5 + (this.randomSource.a() - 0.5D) * d7;
+						n10.Threshold = d6 + (this.randomSource.a() - 0.5D) * d7;
+					}
+				}
+				// The third coordinate always starts random, including for fixed nodes. It only
+				// exists to let nodes pass each other during the simulation.
+				n10.Upper = this.randomSource.a();
+				i12++;
+			}
+			this.InitializeAttraction();
+		}
+		
+		/// <summary>
+		/// For every edge that leaves a node through a connector, this records the connector's
+		/// offset from the node centre, scaled by connectorOffsetScale, as a preferred offset of
+		/// the neighbour. It is added in both directions, then spread outward by PropagateAnchor.
+		/// </summary>
+		private void  CreateConnectorAnchors()
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			java.util.Iterator i2 = i.t().nodes().iterator();
+			NodeList i3 = new NodeList();
+			while (i2.hasNext())
+			{
+				com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i2.next();
+				double d2 = this.connectorOffsetScale;
+				if (i4.connectors().size() > 0)
+				{
+					DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
+					java.util.Iterator i5 = i4.outAndInEdgeIterator();
+					while (i5.hasNext())
+					{
+						com.soldetro.drawing.TSDEdge i6 = (com.soldetro.drawing.TSDEdge) i5.next();
+						com.soldetro.drawing.TSDNode i7 = (com.soldetro.drawing.TSDNode) i6.getOtherNode(i4);
+						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i7);
+						com.soldetro.drawing.TSConnector i8;
+						if (i6.getSourceConnector() != null && i6.getSourceNode() == i4)
+						{
+							i8 = i6.getSourceConnector();
+						}
+						else if (i6.getTargetConnector() != null && i6.getTargetNode() == i4)
+						{
+							i8 = i6.getTargetConnector();
+						}
+						else
+						{
+							i8 = null;
+						}
+						// Self-loops never create an anchor, even when they use a connector.
+						if (i4 == i7)
+						{
+							i8 = null;
+						}
+						if (i8 != null)
+						{
+							EdgeBounds i9 = new EdgeBounds(n, n2);
+							i9.SetX((i8.getCenterX() - i4.getCenterX()) * d2);
+							i9.SetY((i8.getCenterY() - i4.getCenterY()) * d2);
+							i9.SetZ(this.randomSource.a());
+							i9.SetWeight(this.connectorWeight);
+							this.connectorAnchors.add(i9);
+							this.connectorAnchors.add(i9.Reverse());
+							i3.add(i9);
+						}
+					}
+				}
+			}
+			// Propagation uses only the directly created anchors, not their reversed copies, so
+			// each seed is spread once.
+			while (!i3.isEmpty())
+			{
+				this.connectorAnchors.addAll(this.PropagateAnchor((EdgeBounds) i3.removeFirst()));
+			}
+		}
+		
+		/// <summary>
+		/// Hue is a uniform base stiffness: the mean per-node spring weight divided by a term that
+		/// grows with the diameter. Nodes with no out-edges contribute 0.01 to the mean.
+		/// </summary>
+		private void  InitializeAttraction()
+		{
+			double d2 = 0.0D;
+			// This is the log of nodes per diameter unit plus 1. For example, 100 nodes with
+			// diameter 10 give ln(10)+1≈3.3.
+			double d3 = System.Math.Log(this.nodeCount / this.diameter) + 1.0D;
+			int i = 0;
+			while (i < this.nodeCount)
+			{
+				DetailedNode n = this.nodes[i];
+				if (n.outDegree() == 0)
+				{
+					d2 += 0.01D;
+				}
+				else
+				{
+					d2 += n.Quality / n.outEdges().size();
+				}
+				i++;
+			}
+			d2 /= this.nodeCount;
+			double d4 = d2;
+			d2 /= (d3 * this.diameter + 10.0D);
+			int i2 = 0;
+			while (i2 < this.nodeCount)
+			{
+				this.nodes[i2].Hue = d2;
+				i2++;
+			}
+			if (this.incremental)
+			{
+				i2 = 0;
+				while (i2 < this.nodeCount)
+				{
+					DetailedNode n2 = this.nodes[i2];
+					if (!n2.Active)
+					{
+						// Inactive nodes in incremental mode get an extra pull toward their old
+						// position, proportional to size and capped at 1.
+						n2.Scale = (float) (this.anchorStrength * n2.Value * 0.002D);
+						if (n2.Scale > 1f)
+						{
+							n2.Scale = 1f;
+						}
+						n2.Hue += n2.Scale;
+					}
+					i2++;
+				}
+			}
+			// d4 is the mean weight before the diameter scaling. Constrained nodes get this larger
+			// amount added to their stiffness.
+			this.StrengthenConstrainedNodes(d4);
+		}
+		
+		/// <summary>
+		/// The repulsion pass runs first. It is assumed to leave its per-node force contribution in
+		/// fields that ComputeNodeForce then reads. Connector anchors then add pulls into Limit and
+		/// Margin before the spring pass.
+		/// </summary>
+		private void  ComputeForces()
+		{
+			this.repulsion.Solve((LayoutNode4[]) this.shuffledNodes, this.nodeCount);
+			if (this.previousTemperature < 0f)
+			{
+				this.previousTemperature = this.temperature;
+			}
+			java.util.Iterator i = this.connectorAnchors.iterator();
+			while (i.hasNext())
+			{
+				EdgeBounds i2 = (EdgeBounds) i.next();
+				DetailedNode n = i2.GetEnd();
+                n.Limit += (i2.GetStart().Score + i2.GetX() - n.Score)* i2.GetWeight();
+                n.Margin += (i2.GetStart().Threshold + i2.GetY() - n.Threshold)* i2.GetWeight();
+                n.Noise += (this.randomSource.a() - 0.5D);
+                // Anchor weight is scaled by the ratio of the old to the new temperature, so
+                // anchors stiffen as the system cools. The weights compound over the run.
+                i2.SetWeight(i2.GetWeight() * this.previousTemperature / this.temperature);
+			}
+			this.previousTemperature = this.temperature;
+			int i3 = 0;
+			while (i3 < this.nodeCount)
+			{
+				DetailedNode n2 = this.nodes[i3];
+				// forceResult is one shared scratch object, so its values must be copied out
+				// before the next node overwrites them.
+				this.ComputeNodeForce(n2);
+				this.forces[0][i3] = this.forceResult.Alpha;
+				this.forces[1][i3] = this.forceResult.Beta;
+				this.forces[2][i3] = this.forceResult.Height;
+				i3++;
+			}
+		}
+		
+		/// <summary>
+		/// With setting 2, the solver degree grows with the log of the node count. For example,
+		/// 1000 nodes give 4+6=10. Otherwise the degree is 4.
+		/// </summary>
+		private void  CreateSolver()
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			LayoutSolver i2 = new LayoutSolver();
+			if (i.w() == 2)
+			{
+				i2.SetDegree(4 + (int) (System.Math.Log(this.nodeCount)));
+			}
+			else
+			{
+				i2.SetDegree(4);
+			}
+			this.solver = i2.Solve(this.layoutGraph);
+			this.costMatrix = i2.CostMatrix;
+		}
+		
+		/// <summary>
+		/// The x and y displacements come from the sparse solver. The third axis uses a diagonal
+		/// division by the per-node Gain set in ComputeNodeForce.
+		/// </summary>
+		private void  SolveDisplacements()
+		{
+			this.solver.Solve(this.forces[0], this.displacements[0]);
+			this.solver.Solve(this.forces[1], this.displacements[1]);
+			int i = 0;
+			while (i < this.nodeCount)
+			{
+				DetailedNode n = this.nodes[i];
+				n.Factor = this.forces[2][i] / n.Gain;
+				n.Delta = this.displacements[0][i];
+				n.Energy = this.displacements[1][i];
+				i++;
+			}
+		}
+		
+		/// <summary>
+		/// For every group, this records the centroid (Left holds x, Right holds y) and the largest
+		/// member distance from it (Bottom). Top keeps the target radius from ComputeGroupRadius.
+		/// </summary>
+		private void  UpdateGroupBounds()
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			if (i.v() != null && i.v().numberOfConstraints() != 0)
+			{
+				java.util.Iterator i2 = i.v().getConstraints().iterator();
+				while (i2.hasNext())
+				{
+					com.soldetro.service.TSConstraint i3 = (com.soldetro.service.TSConstraint) i2.next();
+					double d2 = 0.0D;
+					double d3 = 0.0D;
+					if (i3 is com.soldetro.service.layout.TSOpenGroupConstraint || i3 is com.soldetro.service.layout.TSClosedGroupConstraint)
+					{
+						java.util.List i4 = ((com.soldetro.service.layout.TSNodeListConstraint) i3).getNodeList();
+						java.util.Iterator i5 = i4.iterator();
+						while (i5.hasNext())
+						{
+							com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
+							DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
+							d2 += n.Score;
+							d3 += n.Threshold;
+						}
+						// A group with an empty node list would divide by zero here. The reference
+						// node added in Execute means each group has at least one member.
+						d2 /= i4.size();
+						d3 /= i4.size();
+						double d4 = 0.0D;
+						java.util.Iterator i7 = i4.iterator();
+						while (i7.hasNext())
+						{
+							com.soldetro.drawing.TSDNode i8 = (com.soldetro.drawing.TSDNode) i7.next();
+							DetailedNode n2 = (DetailedNode) this.nodeMap.get(i8);
+							double d5 = (d2 - n2.Score) * (d2 - n2.Score) + (d3 - n2.Threshold) * (d3 - n2.Threshold);
+							d4 = System.Math.Max(d4, d5);
+						}
+						BoundingBox i9 = (BoundingBox) this.groupBounds.get(i3);
+						i9.SetLeft(d2);
+						i9.SetRight(d3);
+						i9.SetBottom(System.Math.Sqrt(d4));
+						this.groupBounds.put(i3, i9);
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// One damped step. The step length d6 is the ratio of force times displacement to the
+		/// quadratic energy of the displacement, capped at 1, like an exact line search on a
+		/// quadratic. If the energy is 1E-100 or smaller, the full step is taken.
+		/// </summary>
+		private void  Step()
+		{
+			this.ComputeForces();
+			this.SolveDisplacements();
+			double d2 = 0.0D;
+			int i = 0;
+			while (i < this.nodeCount)
+			{
+				DetailedNode n = this.nodes[i];
+				d2 += n.Delta * this.forces[0][i] + n.Energy * this.forces[1][i] + n.Factor * this.forces[2][i];
+				i++;
+			}
+			double d3 = 0.0D;
+			java.util.Iterator i2 = this.layoutGraph.edges().iterator();
+			while (i2.hasNext())
+			{
+				WeightedEdge2 i3 = (WeightedEdge2) i2.next();
+				DetailedNode n2 = (DetailedNode) i3.getSourceNode();
+				DetailedNode n3 = (DetailedNode) i3.getTargetNode();
+				double d4 = n2.Delta - n3.Delta;
+				double d5 = n2.Energy - n3.Energy;
+				d3 += i3.Weight * (d4 * d4 + d5 * d5);
+			}
+			// Each pair is counted twice through the two directed edges, so the edge energy is
+			// halved.
+			d3 /= 2.0D;
+			int i4 = 0;
+			while (i4 < this.nodeCount)
+			{
+				DetailedNode n4 = this.nodes[i4];
+				d3 += (n4.Hue + n4.Interval) * (n4.Delta * n4.Delta + n4.Energy * n4.Energy);
+				d3 += n4.Factor * n4.Factor * n4.Gain;
+				i4++;
+			}
+			double d6 = 1.0D;
+			if (d3 > 1E-100)
+			{
+				d6 = d2 / d3 * 1.0D;
+			}
+			if (d6 > 1.0D)
+			{
+				d6 = 1.0D;
+			}
+			int i5 = 0;
+			while (i5 < this.nodeCount)
+			{
+				DetailedNode n5 = this.nodes[i5];
+				// Fixed nodes never move here. Free nodes keep momentum (damping), then get random
+				// noise of width equal to the temperature on all three axes.
+				if (!n5.Ready)
+				{
+					n5.Alpha = n5.Alpha * this.damping + n5.Delta * d6;
+					n5.Beta = n5.Beta * this.damping + n5.Energy * d6;
+					n5.Height = n5.Height * this.damping + n5.Factor * d6;
+					n5.Score += n5.Alpha;
+					n5.Threshold += n5.Beta;
+					n5.Upper += n5.Height;
+					double d7 = this.temperature;
+					n5.Score += (this.randomSource.a() - 0.5D) * d7;
+					n5.Threshold += (this.randomSource.a() - 0.5D) * d7;
+					n5.Upper += (this.randomSource.a() - 0.5D) * d7;
+				}
+				i5++;
+			}
+		}
+		
+		/// <summary>
+		/// The interrupt check runs every iteration so a long layout can be cancelled. The
+		/// constraint projections follow the force step so positions leave each iteration feasible.
+		/// </summary>
+		private void  Iterate()
+		{
+            com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
+			this.UpdateGroupBounds();
+			this.Step();
+			this.EnforceCircleConstraints();
+			this.ApplyXConstraints();
+			this.ApplyYConstraints();
+		}
+		
+		/// <summary>
+		/// Simulated annealing. Each temperature level runs i iterations: 7, 10 or 25 depending on
+		/// the quality setting, and 1.5 times that with constraints. The temperature is then
+		/// divided by 1.9 and reduced by 0.5 until it falls to half the edge length.
+		/// </summary>
+		private void  RunSimulation()
+		{
+            com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
+			int i = 10;
+			LayoutConstraintSettings i2 = (LayoutConstraintSettings) this.e();
+			if (i2.w() == 0)
+			{
+				i = 7;
+			}
+			else if (i2.w() == 1)
+			{
+			}
+			else
+			{
+				i = 25;
+			}
+			if (this.incremental)
+			{
+				// Incremental runs start cooler, without the diameter factor, so existing
+				// placements are disturbed less.
+				this.temperature = this.edgeLength * 30.0D;
+			}
+			else
+			{
+				this.temperature = this.diameter * this.edgeLength * 30.0D;
+			}
+			this.gravity = 0.1D;
+			this.damping = 0.8D;
+			if (i2.v() != null && i2.v().numberOfConstraints() > 0)
+			{
+				i = (int) (i * 1.5);
+				this.damping = 0.6D;
+			}
+			int i3 = i;
+			// d2 keeps the initial force limit so UpdateRepulsion can measure how much the limit
+			// has grown since the start.
+			this.repulsion.ForceLimit = this.gravity * 2.0D;
+			double d2 = this.repulsion.ForceLimit;
+			this.CreateSolver();
+			int i4 = 1;
+			int i5 = 1;
+			while (this.temperature > this.edgeLength / 2.0D)
+			{
+                if (i3-- <= 0)
+				{
+					i3 = i;
+					this.temperature = this.temperature / 1.9D - 0.5D;
+					// Below 20 edge lengths, the cooling phase tightens gravity and repulsion and
+					// refactors the solver. Overlap removal runs at every level only when there
+					// are no constraints.
+					if (this.temperature < 20.0D * this.edgeLength)
+					{
+						this.damping = 0.5D;
+						this.gravity = this.gravity * 1.9D + 0.1D;
+						BarnesHutSolver repulsionSolver = this.repulsion;
+						repulsionSolver.ForceLimit *= 1.5;
+						this.UpdateRepulsion(d2);
+						if ((i2.v() == null || i2.v().numberOfConstraints() == 0) && i4 != 0)
+						{
+							this.RemoveOverlaps();
+						}
+					}
+					else if (this.temperature < 160.0D * this.edgeLength)
+					{
+						this.damping = 0.6D;
+						if ((i2.v() == null || i2.v().numberOfConstraints() == 0) && i4 != 0)
+						{
+							this.RemoveOverlaps();
+						}
+					}
+					else if (i4 != 0)
+					{
+						this.RemoveOverlaps();
+					}
+					this.AlignComponents();
+					this.UpdateNestedGraphs();
+				}
+				this.Iterate();
+				this.CheckDivergence();
+			}
+			// The final pass calls AdjustOverlaps(false), which differs from RemoveOverlaps only
+			// in the enabled flag. It runs only for unconstrained graphs.
+			if (i2.v() == null || i2.v().numberOfConstraints() == 0)
+			{
+				if (i4 == 0 || i5 != 0)
+				{
+					this.AdjustOverlaps(false);
+				}
+			}
+			this.AlignComponents();
+		}
+		
+		/// <summary>
+		/// If more than 5% of edges attach through a connector offset by over 0.125 of the node
+		/// size, overlap tolerance is set to zero. That turns off every later AdjustOverlaps call.
+		/// </summary>
+		private void  CheckConnectorOffsets()
+		{
+			int i = 0;
+			java.util.Iterator i2 = this.GetGraph().edges().iterator();
+			while (i2.hasNext())
+			{
+				com.soldetro.drawing.TSDEdge i3 = (com.soldetro.drawing.TSDEdge) i2.next();
+				if (i3.getSourceNode() != i3.getTargetNode())
+				{
+					com.soldetro.drawing.TSConnector i4 = i3.getSourceConnector();
+					com.soldetro.drawing.TSConnector i5 = i3.getTargetConnector();
+					if (i4 != null && !this.GetObstacles().contains(i4))
+					{
+						if (System.Math.Abs(i4.getProportionalXOffset()) > 0.125 || System.Math.Abs(i4.getProportionalYOffset()) > 0.125)
+						{
+							i++;
+						}
+					}
+					if (i5 != null && !this.GetObstacles().contains(i5))
+					{
+						if (System.Math.Abs(i5.getProportionalXOffset()) > 0.125 || System.Math.Abs(i5.getProportionalYOffset()) > 0.125)
+						{
+							i++;
+						}
+					}
+				}
+			}
+			if (i > 0.05 * this.GetGraph().edges().size())
+			{
+				this.overlapTolerance = 0.0D;
+			}
+		}
+		
+		private void  RemoveOverlaps()
+		{
+			this.AdjustOverlaps(true);
+		}
+		
+		/// <summary>
+		/// With several components and constraints, components can drift apart. Once any coordinate
+		/// exceeds ten times the total node size plus spacing, they are re-aligned.
+		/// </summary>
+		private void  CheckDivergence()
+		{
+			if (this.components.size() > 1)
+			{
+				double d2 = 0.0D;
+				double d3 = 0.0D;
+				java.util.Iterator i = this.layoutGraph.nodes().iterator();
+				while (i.hasNext())
+				{
+					DetailedNode n = (DetailedNode) i.next();
+					if (System.Math.Abs(n.Score) > d2)
+					{
+						d2 = System.Math.Abs(n.Score);
+					}
+					if (System.Math.Abs(n.Threshold) > d2)
+					{
+						d2 = System.Math.Abs(n.Threshold);
+					}
+					d3 += n.Value;
+				}
+				d3 += this.nodeSpacing * this.nodeCount;
+				if (d2 > d3 * 10.0D)
+				{
+					this.AlignComponents();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Zero counts as positive, so a node exactly on a group axis is still pushed one way.
+		/// </summary>
+		internal virtual int SignOf(double d2)
+		{
+			int i;
+			if (d2 < 0.0D)
+			{
+				i = - 1;
+			}
+			else
+			{
+				i = 1;
+			}
+			return i;
+		}
+		
+		/// <summary>
+		/// Breadth-first spread of an anchor offset up to connectorDepth rings. The weight falls
+		/// linearly, (depth−ring)/(depth+1); for example, with depth 8, ring 0 gets 8/9 and ring 7
+		/// gets 1/9. Nodes that have connectors receive an anchor but are not expanded further.
+		/// </summary>
+		private java.util.List PropagateAnchor(EdgeBounds anchor)
+		{
+			NodeList i = new NodeList();
+			// The visited set keeps each node to one anchor per seed, even when several paths
+			// reach it.
+			NodeSet i2 = new NodeSet(anchor.GetStart().getOwnerGraph().numberOfNodes());
+			i2.add(anchor.GetStart());
+			i2.add(anchor.GetEnd());
+			NodeList i3 = new NodeList();
+			NodeList i4 = new NodeList();
+			i4.add(anchor.GetEnd());
+			int i5 = 0;
+			while (i5 < this.connectorDepth && !i4.isEmpty())
+			{
+				i3.clear();
+				i3.addAll(i4);
+				i4.clear();
+				while (!i3.isEmpty())
+				{
+					DetailedNode n = (DetailedNode) i3.removeFirst();
+					java.util.Iterator i6 = n.outAndInEdgeIterator();
+					while (i6.hasNext())
+					{
+						WeightedEdge2 i7 = (WeightedEdge2) i6.next();
+						DetailedNode n2 = (DetailedNode) i7.getOtherNode(n);
+						if (!i2.contains(n2))
+						{
+							EdgeBounds i8 = new EdgeBounds(n, n2);
+							i8.SetCoords(anchor.GetX(), anchor.GetY(), anchor.GetZ());
+							i8.SetWeight(anchor.GetWeight() * (this.connectorDepth - i5) / (this.connectorDepth + 1));
+							if (((com.soldetro.drawing.TSDNode) this.nodeMap.get(n2)).numberOfConnectors() == 0)
+							{
+								i4.add(n2);
+							}
+							i.add(i8);
+							i.add(i8.Reverse());
+							i2.add(n2);
+						}
+					}
+				}
+				i5++;
+			}
+			return i;
+		}
+		
+		private void  ComputeNodeForce(DetailedNode n)
+		{
+			java.util.List i = n.outEdges();
+			double d2 = this.connectorForceLimit;
+			// The accumulated connector pull is clamped so that its larger component has a
+			// magnitude of 1/limit, about 6.7 for 0.15, while the x:y direction is kept.
+			if (System.Math.Abs(n.Limit) > 1f / d2 || System.Math.Abs(n.Margin) > 1f / d2)
+			{
+				if (System.Math.Abs(n.Limit) > System.Math.Abs(n.Margin) && n.Limit != 0f)
+				{
+					n.Margin = (n.Margin/(d2 * System.Math.Abs(n.Limit)));
+					n.Limit = (n.Limit/(d2 * System.Math.Abs(n.Limit)));
+				}
+				else if (n.Margin != 0f)
+				{
+					n.Limit = (n.Limit/(d2 * System.Math.Abs(n.Margin)));
+					n.Margin = (n.Margin/(d2 * System.Math.Abs(n.Margin)));
+				}
+			}
+			double d3 = n.Limit;
+			double d4 = n.Margin;
+			double d5 = 0.0D;
+			// The pull fields are accumulators, so they are cleared after being read. Otherwise
+			// forces would add up across iterations.
+			n.Limit = 0f;
+			n.Margin = 0f;
+			n.Noise = 0f;
+			int i2 = 0;
+			while (i2 < i.size())
+			{
+				WeightedEdge2 i3 = (WeightedEdge2) i.get(i2);
+				DetailedNode n2 = (DetailedNode) i3.getTargetNode();
+				double d6 = n.Score - n2.Score + i3.Flow;
+				double d7 = n.Threshold - n2.Threshold + i3.Capacity;
+				double d8 = n.Upper - n2.Upper;
+				double d9 = System.Math.Sqrt(d6 * d6 + d7 * d7 + d8 * d8);
+				// The distance is floored at 0.01 so that coincident nodes do not divide by zero.
+				if (d9 < 0.01)
+				{
+					d9 = 0.01;
+				}
+				// A positive value means the spring is shorter than its rest length and pushes
+				// apart; a negative value pulls together. Flow and Capacity shift the target by
+				// the averaged connector offsets.
+				double d10 = (i3.Slack - d9) * i3.Weight / d9;
+				d3 += d10 * d6;
+				d4 += d10 * d7;
+				d5 += d10 * d8;
+				i2++;
+			}
+			if (this.nodeGroups.get(n) != null)
+			{
+				java.util.List i4 = (java.util.List) this.nodeGroups.get(n);
+				java.util.Iterator i5 = i4.iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.service.TSConstraint i6 = (com.soldetro.service.TSConstraint) i5.next();
+					BoundingBox i7 = (BoundingBox) this.groupBounds.get(i6);
+					double d11 = n.Score - i7.GetLeft();
+					double d12 = n.Threshold - i7.GetRight();
+					double d13 = System.Math.Sqrt(d11 * d11 + d12 * d12);
+					if (d13 < 0.01)
+					{
+						d13 = 0.01;
+					}
+					double d14 = i7.GetTop();
+					double d15 = d13 * d14 / System.Math.Max(i7.GetBottom(), d14);
+					double d16;
+					// Inside 0.8 of the target radius, the pull toward the centroid is weak. Past
+					// it, the pull grows with the current spread. Isolated nodes get a constant
+					// inward 1/d pull.
+					if (d13 < 0.8 * d14)
+					{
+						d16 = 10.0D * (d13 / d14 / d14 - d13 / d15 / d14);
+					}
+					else if (n.degree() == 0)
+					{
+						d16 = - 1.0D / d13;
+					}
+					else
+					{
+						d16 = 20.0D * d13 / i7.GetBottom() * (1.0D / d13 - 1.0D / d15);
+					}
+					// A single-member group applies no force.
+					if (((com.soldetro.service.layout.TSNodeListConstraint) i6).getNodeList().size() == 1)
+					{
+						d16 = 0.0D;
+					}
+					d3 += d16 * d11;
+					d4 += d16 * d12;
+				}
+			}
+			if (this.closedGroups.size() > 0)
+			{
+				java.util.Iterator i8 = this.closedGroups.iterator();
+				while (i8.hasNext())
+				{
+					com.soldetro.service.TSConstraint i9 = (com.soldetro.service.TSConstraint) i8.next();
+					BoundingBox i10 = (BoundingBox) this.groupBounds.get(i9);
+					double d17 = i10.GetLeft() - n.Score;
+					double d18 = i10.GetRight() - n.Threshold;
+					double d19 = System.Math.Sqrt(d17 * d17 + d18 * d18);
+					double d20 = System.Math.Min(i10.GetTop(), i10.GetBottom());
+					// Non-members within 1.5 times the smaller of target radius and spread are
+					// pushed out, axis by axis. Isolated nodes get a unit push.
+					if (d19 < 1.5 * d20 && !this.groupMembers.contains(new TSPair(n, i9)))
+					{
+						double d21 = (1.5 * d20 - d19) / d20 * 0.5;
+						if (n.degree() == 0)
+						{
+							d3 += SignOf(d17);
+							d4 += SignOf(d18);
+						}
+						else
+						{
+							d3 -= d21 * SignOf(d17) * (1.5 * d20 - System.Math.Abs(d17));
+							d4 -= d21 * SignOf(d18) * (1.5 * d20 - System.Math.Abs(d18));
+						}
+					}
+				}
+			}
+			// ExtentX, ExtentY and Depth are assumed to carry the repulsion output, scaled by 15.
+			d3 += n.ExtentX * 15.0D;
+			d4 += n.ExtentY * 15.0D;
+			d5 += n.Depth * 15.0D;
+			double d22 = 0.5;
+			if (n.outDegree() > 0)
+			{
+				// A node with no out-edges gets a fixed pull of 0.5 on the third axis toward zero.
+				// Otherwise the pull grows with gravity, Jitter and the mean out-weight, which
+				// flattens the third axis as gravity rises.
+				d22 = this.gravity * n.Jitter * n.Quality / n.outDegree();
+			}
+			d5 -= n.Upper * d22;
+			n.Gain = d22 + n.Quality;
+			if (this.incremental && !n.Active)
+			{
+				d3 += n.Scale * (n.Bias - n.Score);
+				d4 += n.Scale * (n.Cost - n.Threshold);
+			}
+			this.forceResult.Alpha = d3;
+			this.forceResult.Beta = d4;
+			this.forceResult.Height = d5;
+		}
+		
+		/// <summary>
+		/// Each drawing node maps to a layout node and back in the same map. Parallel and reverse
+		/// edges between the same pair are merged into one NodePair, and each merged pair becomes
+		/// exactly two directed layout edges.
+		/// </summary>
+		private void  BuildLayoutGraph(com.soldetro.drawing.TSDGraph tsdgraph)
+		{
+            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+			nodeMap = new com.soldetro.util.TSHashMap(tsdgraph.numberOfNodes() * 2);
+			layoutGraph = new DefaultGraph();
+            java.util.Iterator enumeration = tsdgraph.nodes().iterator();
+			while (enumeration.hasNext())
+			{
+                com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)enumeration.next();
+				DetailedNode nodeAdapter = (DetailedNode) layoutGraph.addNode();
+				nodeMap.put(tsdnode, nodeAdapter);
+				nodeMap.put(nodeAdapter, tsdnode);
+				// Width and height are rounded to 1/1024 so that tiny float differences do not
+				// change node sizes.
+				double d2 = (int) (tsdnode.getLocalWidth() * 1024.0D + 0.5D) / 1024.0D;
+				double d3 = (int) (tsdnode.getLocalHeight() * 1024.0D + 0.5D) / 1024.0D;
+				nodeAdapter.Value = System.Math.Sqrt(d2 * d2 + d3 * d3) / 2.0D + nodeSpacing;
+				if (nodeAdapter.Value < 1f)
+				{
+					nodeAdapter.Value = 1f;
+				}
+				// A random jitter is added so that nodes stacked at one point can separate. Bias
+				// and Cost keep the exact original centre.
+				nodeAdapter.Score = tsdnode.getLocalCenterX() + randomSource.a();
+				nodeAdapter.Threshold = tsdnode.getLocalCenterY() + randomSource.a();
+				nodeAdapter.Bias = tsdnode.getLocalCenterX();
+				nodeAdapter.Cost = tsdnode.getLocalCenterY();
+				if (tsDGraphLayoutInfo.u())
+				{
+					nodeAdapter.Active = false;
+				}
+				else
+				{
+					nodeAdapter.Active = true;
+				}
+                nodeAdapter.Ready = tsDGraphLayoutInfo.IsFixedNode(tsdnode);
+				if (tsDGraphLayoutInfo.IsReferenceNode(tsdnode))
+				{
+					closedNodes.add(nodeAdapter);
+				}
+			}
+            enumeration = tsDGraphLayoutInfo.x().iterator();
+			while (enumeration.hasNext())
+			{
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumeration.next();
+				DetailedNode nodeAdapter = (DetailedNode) nodeMap.get(node);
+				if (nodeAdapter != null)
+				{
+					nodeAdapter.Active = true;
+				}
+			}
+
+			com.soldetro.util.TSHashMap duplicateEdgeMap = new com.soldetro.util.TSHashMap(tsdgraph.numberOfEdges());
+            enumeration = tsdgraph.edges().iterator();
+			while (enumeration.hasNext())
+			{
+                com.soldetro.drawing.TSDEdge tsdedge = (com.soldetro.drawing.TSDEdge)enumeration.next();
+				DetailedNode nodeAdapter = (DetailedNode) nodeMap.get(tsdedge.getSourceNode());
+				DetailedNode nodeAdapter2 = (DetailedNode) nodeMap.get(tsdedge.getTargetNode());
+
+				// Self-loops are dropped from the layout graph.
+				if (nodeAdapter != nodeAdapter2)
+				{
+					NodePair tsdedgeInfo = new NodePair(nodeAdapter, nodeAdapter2);
+					NodePair tsdedgeInfo2 = (NodePair)duplicateEdgeMap.get(tsdedgeInfo);
+					if (tsdedgeInfo2 == null)
+					{
+						duplicateEdgeMap.put(tsdedgeInfo, tsdedgeInfo);
+						tsdedgeInfo2 = tsdedgeInfo;
+					}
+					tsdedgeInfo2.AddWeight(tsDGraphLayoutInfo.GetEdgeWeight3(tsdedge));
+					double d2 = tsdedge.getLocalSourceCenter().getX();
+					d2 -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterX();
+					double d3 = tsdedge.getLocalSourceCenter().getY();
+					d3 -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterY();
+					double d4 = tsdedge.getLocalTargetCenter().getX();
+					d4 -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterX();
+					double d5 = tsdedge.getLocalTargetCenter().getY();
+					d5 -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterY();
+					double d6 = d2 - d4;
+					double d7 = d3 - d5;
+					// The connector offset difference is stored relative to the pair's first node.
+					// An edge seen in the opposite direction adds the negated offset.
+					if (tsdedgeInfo2.FirstNode() == nodeAdapter)
+					{
+                        tsdedgeInfo2.AddSecondary(d6);
+                        tsdedgeInfo2.AddTertiary(d7);
+					}
+					else
+					{
+                        tsdedgeInfo2.AddSecondary(- d6);
+                        tsdedgeInfo2.AddTertiary(- d7);
+					}
+				}
+			}
+
+            enumeration = tsdgraph.edges().iterator();
+			while (enumeration.hasNext())
+			{
+                com.soldetro.drawing.TSDEdge tsdedge = (com.soldetro.drawing.TSDEdge)enumeration.next();
+				DetailedNode nodeAdapter = (DetailedNode) nodeMap.get(tsdedge.getSourceNode());
+				DetailedNode nodeAdapter2 = (DetailedNode) nodeMap.get(tsdedge.getTargetNode());
+				// Self-loops were never stored, so the lookup returns null and they are skipped.
+				// Removing the pair once it is used means duplicates do not add edges twice.
+				NodePair tsdedgeInfo = new NodePair(nodeAdapter, nodeAdapter2);
+				NodePair tsdedgeInfo2 = (NodePair)duplicateEdgeMap.get(tsdedgeInfo);
+				if (tsdedgeInfo2 != null)
+				{
+					com.soldetro.graph.TSNode sourceNode = tsdedgeInfo2.FirstNode();
+					com.soldetro.graph.TSNode targetNode = tsdedgeInfo2.SecondNode();
+
+					WeightedEdge2 edge = (WeightedEdge2)layoutGraph.addEdge(sourceNode, targetNode);
+					WeightedEdge2 edge2 = (WeightedEdge2)layoutGraph.addEdge(targetNode, sourceNode);
+
+					double d2 = tsdedgeInfo2.GetAverageWeight();
+
+					// The spring weight is the reciprocal of the mean edge weight, capped at 100.
+					// For example, weight 2 gives 0.5, and 0.005 gives 100. Group edges are always
+					// 0.1.
+					if (d2 > 0.01)
+					{
+						d2 = 1.0/d2;
+					}
+					else
+					{
+						d2 = 100.0;
+					}
+					if (d2 > 100.0)
+					{
+						d2 = 100.0;
+					}
+					if (this.groupEdges.contains(tsdedge))
+					{
+						d2 = 0.1;
+					}
+
+					edge.Weight = d2;
+					edge2.Weight = d2;
+
+					double d4 = tsdedgeInfo2.GetAverageSecondary();
+					double d5 = tsdedgeInfo2.GetAverageTertiary();
+
+					edge.Flow = d4;
+					edge.Capacity = d5;
+					// The reverse edge carries the negated offset so both directions agree.
+					edge2.Flow = - d4;
+					edge2.Capacity = - d5;
+
+                    duplicateEdgeMap.remove(tsdedgeInfo2);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The target group radius is the square root of the summed member areas, each padded by
+		/// spacing on every side. For example, four 10×10 nodes with spacing 5 give √(4×400)=40.
+		/// </summary>
+		private double ComputeGroupRadius(com.soldetro.service.TSConstraint tsglConstraint)
+		{
+			double d2 = 0;
+			java.util.Iterator i = ((com.soldetro.service.layout.TSNodeListConstraint) tsglConstraint).getNodeList().iterator();
+			while (i.hasNext())
+			{
+				com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) i.next();
+				d2 += (i2.getHeight() + 2 * this.nodeSpacing) * (i2.getWidth() + 2 * this.nodeSpacing);
+			}
+			return 1.0 * System.Math.Sqrt(d2);
+		}
+		
+		private void  AdjustOverlaps(bool expand)
+		{
+            // The flag is passed as the optimizer's enabled switch. The whole adjustment is
+            // skipped in incremental mode or when the tolerance is zero.
+            var didExpand = expand ? 1 : 0;
+			if (this.overlapTolerance != 0.0 && !this.incremental)
+			{
+				AdjustmentOptions i = new AdjustmentOptions();
+				OrientationOptimizer i2 = new OrientationOptimizer();
+				TSArrayList i3 = new TSArrayList(this.nodeCount);
+				this.offsetNodeMap = new com.soldetro.util.TSHashMap(this.nodeCount);
+				int i4 = 0;
+				while (i4 < this.nodeCount)
+				{
+					DetailedNode n = this.nodes[i4];
+					OffsetNode i5 = new OffsetNode();
+					i5.SetOffsetX(n.Score);
+					i5.SetOffsetY(n.Threshold);
+					i5.SetWeight(n.Value);
+					i3.add(i5);
+					this.offsetNodeMap.put(i5, n);
+					i4++;
+				}
+				i.SetTolerance(this.overlapTolerance);
+				i.SetTargetItems(i3);
+				i.SetEnabled(didExpand != 0);
+				i2.a(i);
+				i2.c();
+				java.util.Iterator i6 = i3.iterator();
+				while (i6.hasNext())
+				{
+					OffsetNode i7 = (OffsetNode) i6.next();
+					DetailedNode n2 = (DetailedNode) this.offsetNodeMap.get(i7);
+					n2.Score = i7.GetOffsetX();
+					n2.Threshold = i7.GetOffsetY();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Fixed-point constraints that are already met get their node's stiffness multiplied by
+		/// 3000, so the node stays pinned. Every node named in any constraint then gains the mean
+		/// weight. A node listed several times gains it once per listing.
+		/// </summary>
+		private void  StrengthenConstrainedNodes(double d2)
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			if (i.v() != null && i.v().numberOfConstraints() != 0)
+			{
+				NodeList i2 = new NodeList();
+				java.util.Iterator i3 = i.v().getConstraints().iterator();
+				while (i3.hasNext())
+				{
+					com.soldetro.service.TSConstraint i4 = (com.soldetro.service.TSConstraint) i3.next();
+					if (i4 is com.soldetro.service.TSHasNodeListConstraint)
+					{
+						i2.addAll(((com.soldetro.service.TSHasNodeListConstraint) i4).getNodeList());
+					}
+					if (i4 is com.soldetro.service.TSHasTwoNodeListsConstraint)
+					{
+						i2.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) i4).getFirstNodeList());
+						i2.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) i4).getSecondNodeList());
+					}
+					if (i4 is com.soldetro.service.TSHasSingleNodeConstraint)
+					{
+						i2.add(((com.soldetro.service.TSHasSingleNodeConstraint) i4).getNode());
+					}
+					if (i4 is com.soldetro.service.layout.TSPointFixedRegionConstraint && i4.isFulfilled())
+					{
+						com.soldetro.service.layout.TSPointFixedRegionConstraint i5 = (com.soldetro.service.layout.TSPointFixedRegionConstraint) i4;
+						DetailedNode n = (DetailedNode) this.nodeMap.get(i5.getNode());
+						n.Hue *= 3000.0D;
+					}
+				}
+				i3 = i2.iterator();
+				while (i3.hasNext())
+				{
+					DetailedNode n2 = (DetailedNode) this.nodeMap.get(i3.next());
+					n2.Hue += d2;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Positions are written first and validated afterwards. A NaN or a coordinate beyond 1E+10
+		/// throws, after earlier nodes may already have moved.
+		/// </summary>
+		private void  ApplyPositions(com.soldetro.drawing.TSDGraph tsdgraph)
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			int i2 = 0;
+			double d2 = - 1.0E+10;
+			double d3 = 1.0E+10;
+			double d4 = - 1.0E+10;
+			double d5 = 1.0E+10;
+			java.util.Iterator i3 = tsdgraph.nodes().iterator();
+			while (i3.hasNext())
+			{
+				com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
+				DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
+				d2 = System.Math.Max(d2, n.Score);
+				d3 = System.Math.Min(d3, n.Score);
+				d4 = System.Math.Max(d4, n.Threshold);
+				d5 = System.Math.Min(d5, n.Threshold);
+				i4.setLocalCenter(n.Score, n.Threshold);
+				if (System.Double.IsNaN(n.Threshold) || System.Double.IsNaN(n.Score) || System.Math.Abs(n.Threshold) > 1E+10 || System.Math.Abs(n.Score) > 1E+10)
+				{
+					System.String i6 = "symmetric layout error";
+					java.lang.RuntimeException i7 = new java.lang.RuntimeException(i6);
+					throw i7;
+				}
+				if (n.Ready)
+				{
+					i2 = 1;
+				}
+			}
+			// Contact alignment runs only when no node is fixed. With order constraints, the
+			// constraint solver is used instead of the plain bounds updater.
+			if (i2 == 0 && i.IsContactAlignment())
+			{
+				if (!this.hasOrderConstraints)
+				{
+					NodeBoundsUpdater i8 = new NodeBoundsUpdater();
+					LayoutSettings5 i9 = new LayoutSettings5();
+					i9.SetSpacing(this.nodeSpacing);
+					i9.SetGraph(tsdgraph);
+					i8.a(i9);
+					i8.c();
+				}
+				else
+				{
+					this.SolveConstraintsIteratively();
+					this.CopyPositionsToGraph();
+				}
+			}
+			this.CheckCircleConstraints();
+			this.CheckGroupConstraints();
+		}
+		
+		/// <summary>
+		/// The increase in repulsion limit since the start is added to each node's Interval, larger
+		/// for small nodes and high-Jitter nodes. The change is applied to the matrix diagonal,
+		/// which is then refactored, so it must run before the next SolveDisplacements.
+		/// </summary>
+		private void  UpdateRepulsion(double d2)
+		{
+			double d3 = this.repulsion.ForceLimit - d2;
+			int i = 0;
+			while (i < this.costMatrix.Size())
+			{
+				DetailedNode n = this.nodes[i];
+				double d4 = n.Interval;
+				n.Interval = (d3 * 20.0D / n.Value) + (d3 * System.Math.Max(n.Jitter - 4.0D, 0.5) / this.edgeLength);
+				double d5 = n.Interval - d4;
+				double d6 = this.costMatrix.GetValue(i, i);
+				this.costMatrix.AddEntry(i, i, d6 + d5);
+				i++;
+			}
+			this.solver.Factor(this.nodeCount, this.costMatrix);
+		}
+		
+		/// <summary>
+		/// Nested graphs are processed from last to first, and each is updated only after its own
+		/// nodes are placed. Expanded nodes whose nested graph is in the list are left for that
+		/// graph's own update. Positions are then read back into the layout nodes.
+		/// </summary>
+		private void  UpdateNestedGraphs()
+		{
+			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+			if (i.FixedNodeList != null && i.FixedNodeList.size() != 0)
+			{
+				NodeSet i2 = new NodeSet(i.FixedNodeList);
+				java.util.ListIterator i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
+				while (i3.hasPrevious())
+				{
+					com.soldetro.drawing.TSDGraph i4 = (com.soldetro.drawing.TSDGraph) i3.previous();
+					java.util.Iterator i5 = i4.nodes().iterator();
+					while (i5.hasNext())
+					{
+						com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
+						com.soldetro.drawing.TSDNode i7 = (com.soldetro.drawing.TSDNode) i.NodeValues.get(i6);
+						DetailedNode n = (DetailedNode) this.nodeMap.get(i7);
+						if (!i6.isExpanded())
+						{
+							i6.setLocalCenter(n.Score, n.Threshold);
+						}
+						else
+						{
+							com.soldetro.drawing.TSDGraph i8 = com.soldetro.drawing.complexity.TSNestingManager.getNestedGraph(i6);
+							if (i8.numberOfNodes() == 0 || !i2.contains(i8))
+							{
+								i6.setLocalCenter(n.Score, n.Threshold);
+							}
+						}
+					}
+					i4.updateBounds();
+				}
+				i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
+				while (i3.hasPrevious())
+				{
+					com.soldetro.drawing.TSDGraph i9 = (com.soldetro.drawing.TSDGraph) i3.previous();
+					NodeBoundsUpdater i10 = new NodeBoundsUpdater();
+					LayoutSettings5 i11 = new LayoutSettings5();
+					i11.SetGraph(i9);
+					i11.SetSpacing(12.0D);
+					i10.a(i11);
+					i10.c();
+				}
+				i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
+				while (i3.hasPrevious())
+				{
+					com.soldetro.drawing.TSDGraph i12 = (com.soldetro.drawing.TSDGraph) i3.previous();
+					java.util.Iterator i13 = i12.nodes().iterator();
+					while (i13.hasNext())
+					{
+						com.soldetro.drawing.TSDNode i14 = (com.soldetro.drawing.TSDNode) i13.next();
+						com.soldetro.drawing.TSDNode i15 = (com.soldetro.drawing.TSDNode) i.NodeValues.get(i14);
+						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i15);
+						n2.Score = i14.getLocalCenterX();
+						n2.Threshold = i14.getLocalCenterY();
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// This only reports status. Tolerances are 0.1 on squared distance: ON-circle needs the
+		/// squared distance within 0.1 of r², and IN-circle needs it at or below r²+0.1. It stops
+		/// at the first failing node, and an empty list counts as fulfilled.
+		/// </summary>
+		private void  CheckCircleConstraints()
+		{
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+			{
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+				while (enumeration.hasNext())
+				{
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
+					if (constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint)
+					{
+						com.soldetro.service.layout.TSCircleFixedRegionConstraint i2 = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
+						double d2 = i2.getX();
+						double d3 = i2.getY();
+						double d4 = i2.getRadius();
+						int i3 = 1;
+						java.util.Iterator i4 = i2.getNodeList().iterator();
+                        while (i3 != 0 && i4.hasNext())
+						{
+                            com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)i4.next();
+                            double d5 = n.getLocalCenterX() - d2;
+                            double d6 = n.getLocalCenterY() - d3;
+							double d7 = d5 * d5 + d6 * d6;
+							if (constraint is com.soldetro.service.layout.TSOnCircleConstraint)
+							{
+                                i3 = System.Math.Abs(d7 - d4 * d4) < 0.1 ? 1 : 0;
+							}
+							else
+							{
+                                i3 = d7 <= d4 * d4 + 0.1 ? 1 : 0;
+							}
+						}
+						constraint.setFulfilled(i3 != 0);
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// A group is fulfilled when its spread is below 1.5 times its target radius plus 0.1, and,
+		/// for closed groups, when no non-member lies within that spread of the centroid.
+		/// </summary>
+		private void  CheckGroupConstraints()
+		{
+			this.UpdateGroupBounds();
+            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+			{
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+				while (enumeration.hasNext())
+				{
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
+					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+					{
+						com.soldetro.service.layout.TSNodeListConstraint i2 = (com.soldetro.service.layout.TSNodeListConstraint) constraint;
+						BoundingBox i3 = (BoundingBox) this.groupBounds.get(i2);
+						double d2 = i3.GetTop();
+						double d3 = i3.GetLeft();
+						double d4 = i3.GetRight();
+						double d5 = i3.GetBottom();
+						constraint.setFulfilled(true);
+						if (1.5 * d2 + 0.1 > d5)
+						{
+							if (constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+							{
+								int i4 = 0;
+								while (i4 < this.nodeCount && constraint.isFulfilled())
+								{
+									DetailedNode n = this.nodes[i4];
+									double d6 = System.Math.Sqrt((n.Score - d3) * (n.Score - d3) + (n.Threshold - d4) * (n.Threshold - d4));
+									if (d6 < d5 && !this.groupMembers.contains(new TSPair(n, constraint)))
+									{
+										constraint.setFulfilled(false);
+									}
+									i4++;
+								}
+							}
+						}
+						else
+						{
+							constraint.setFulfilled(false);
+						}
+					}
+				}
+			}
+		}
+		
+		private void  CopyPositionsToGraph()
+		{
+			java.util.Iterator i = this.GetGraph().nodes().iterator();
+			while (i.hasNext())
+			{
+				com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) i.next();
+				DetailedNode n = (DetailedNode) this.nodeMap.get(i2);
+				i2.setLocalCenter(n.Score, n.Threshold);
+			}
+		}
+		
+		/// <summary>
+		/// Nodes outside the circle, and for ON-circle constraints anything beyond r/100 from the
+		/// centre, are projected radially onto the circle and have their x and y momentum cleared.
+		/// A node exactly at the centre is left alone.
+		/// </summary>
+		private void  EnforceCircleConstraints()
+		{
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+			{
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+				while (enumeration.hasNext())
+				{
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
+					if (constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint)
+					{
+						com.soldetro.service.layout.TSCircleFixedRegionConstraint i2 = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
+						double d2 = i2.getX();
+						double d3 = i2.getY();
+						double d4 = i2.getRadius();
+						java.util.Iterator i3 = i2.getNodeList().iterator();
+                        while (i3.hasNext())
+                        {
+                            com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)i3.next();
+                            DetailedNode tsdnodeInfo = (DetailedNode)nodeMap.get(tsdnode);
+                            double d5 = tsdnodeInfo.Score - d2;
+                            double d6 = tsdnodeInfo.Threshold - d3;
+                            double d7 = d5 * d5 + d6 * d6;
+							if (d7 > d4 * d4 || constraint is com.soldetro.service.layout.TSOnCircleConstraint && d7 > d4 * d4 / 10000.0D)
+							{
+								double d8 = d4 / System.Math.Sqrt(d7);
+								double d9 = d2 + d5 * d8;
+								double d10 = d3 + d6 * d8;
+                                tsdnodeInfo.Alpha = 0f;
+                                tsdnodeInfo.Beta = 0f;
+                                tsdnodeInfo.Score = d9;
+                                tsdnodeInfo.Threshold = d10;
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Saved positions are keyed by drawing node. A node with no saved entry is restored at the
+		/// origin.
+		/// </summary>
+		private void  SavePositions()
+		{
+            java.util.Iterator enumeration = this.GetGraph().nodes().iterator();
+            while (enumeration.hasNext())
+            {
+                com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)enumeration.next();
+                DetailedNode tsdnodeInfo = (DetailedNode)nodeMap.get(tsdnode);
+                savedPositions.put(tsdnode, new com.soldetro.drawing.geometry.TSPoint(tsdnodeInfo.Score, tsdnodeInfo.Threshold));
+			}
+		}
+		
+		private void  RestorePositions()
+		{
+            java.util.Iterator enumeration = this.GetGraph().nodes().iterator();
+            while (enumeration.hasNext())
+            {
+                com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)enumeration.next();
+                DetailedNode tsdnodeInfo = (DetailedNode)nodeMap.get(tsdnode);
+                com.soldetro.drawing.geometry.TSPoint point = (com.soldetro.drawing.geometry.TSPoint)savedPositions.get(tsdnode);
+				if (point != null)
+				{
+					tsdnodeInfo.Score = point.getX();
+					tsdnodeInfo.Threshold = point.getY();
+				}
+				else
+				{
+					tsdnodeInfo.Score = 0.0D;
+					tsdnodeInfo.Threshold = 0.0D;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// One constraint pass along x and one along y, with the y pass run on transposed
+		/// coordinates. The pass then repeats from the saved positions for as long as
+		/// CheckConstraints on y returns true. The loop ends only when that check returns false.
+		/// </summary>
+		private void  SolveConstraintsIteratively()
+		{
+			double d2 = 0.01;
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            com.soldetro.drawing.TSDGraph tsdgraph = this.GetGraph();
+			LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, 0.0D);
+			this.CreateXConstraintSolver();
+			this.ApplyXConstraints();
+			this.CopyPositionsToGraph();
+			NodeTransposer i = new NodeTransposer(tsdgraph.nodes());
+			i.TransposeAll();
+			LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, this.nodeSpacing);
+			i.TransposeAll();
+			this.CreateYConstraintSolver();
+			this.ApplyYConstraints();
+			this.CopyPositionsToGraph();
+			this.SavePositions();
+            if (tsDGraphLayoutInfo.v() != null)
+			{
+                tsDGraphLayoutInfo.v().setFulfilled(true);
+			}
+			bool flag1 = true;
+			while (true)
+			{
+				if (!flag1)
+                    break;
+				this.xConstraints = new ConstraintSolver3(this.GetGraph().numberOfNodes());
+				this.yConstraints = new ConstraintSolver3(this.GetGraph().numberOfNodes());
+				this.xConstraints.SetTolerance(0.00005);
+				this.yConstraints.SetTolerance(0.00005);
+				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, 0.0D);
+                LayoutConstraintHelper.CheckConstraints(this.xConstraints, tsDGraphLayoutInfo.v(), 1, this.groupBounds);
+				this.xConstraints.GetGraph().GetOrCreateSource();
+				this.CreateXConstraintSolver();
+				this.ApplyXConstraints();
+				this.CopyPositionsToGraph();
+				i = new NodeTransposer(tsdgraph.nodes());
+				i.TransposeAll();
+				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing, this.nodeSpacing);
+                flag1 = LayoutConstraintHelper.CheckConstraints(this.yConstraints, tsDGraphLayoutInfo.v(), 0, this.groupBounds);
+				this.yConstraints.GetGraph().GetOrCreateSource();
+				i.TransposeAll();
+				this.CreateYConstraintSolver();
+				this.ApplyYConstraints();
+				if (flag1)
+				{
+					this.RestorePositions();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Circle and group members are tied together through temporary hub nodes, so each
+		/// constrained set falls into one component. The hubs and their edges are removed
+		/// afterwards. The list is cleared when at most one component holds a non-reference node,
+		/// which disables alignment.
+		/// </summary>
+		private void  FindComponents()
+		{
+			if (this.hasOrderConstraints)
+			{
+				LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
+				TSArrayList i2 = new TSArrayList();
+				TSArrayList i3 = new TSArrayList();
+				com.soldetro.drawing.TSDGraph i4 = this.GetGraph();
+				java.util.Iterator i5 = i.v().getConstraints().iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.service.TSConstraint i6 = (com.soldetro.service.TSConstraint) i5.next();
+					if (i6 is com.soldetro.service.layout.TSCircleFixedRegionConstraint || i6 is com.soldetro.service.layout.TSClosedGroupConstraint || i6 is com.soldetro.service.layout.TSOpenGroupConstraint)
+					{
+						com.soldetro.service.layout.TSNodeListConstraint i7 = (com.soldetro.service.layout.TSNodeListConstraint) i6;
+						com.soldetro.drawing.TSDNode i8 = (com.soldetro.drawing.TSDNode) i4.addNode();
+						i2.add(i8);
+						java.util.Iterator i9 = i7.getNodeList().iterator();
+						while (i9.hasNext())
+						{
+							com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
+							com.soldetro.graph.TSEdge i11 = i4.addEdge(i10, i8);
+							i3.add(i11);
+						}
+					}
+				}
+				ClusterLayoutPass i12 = new ClusterLayoutPass();
+				GraphWrapper i13 = new GraphWrapper(this.GetGraph());
+				CollectorStage i14 = new CollectorStage();
+				i12.a(i13);
+				i12.b(i14);
+				i12.C();
+				this.components = i14.b();
+				NodeSet i15 = new NodeSet(i2);
+				i5 = i3.iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.drawing.TSDEdge i16 = (com.soldetro.drawing.TSDEdge) i5.next();
+					i4.discard(i16);
+				}
+				i5 = i2.iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i17 = (com.soldetro.drawing.TSDNode) i5.next();
+					i4.discard(i17);
+				}
+				int i18 = 0;
+				java.util.Iterator i19 = this.components.iterator();
+				while (i19.hasNext())
+				{
+					java.util.List i20 = (java.util.List) i19.next();
+					// Hub nodes are removed from the component lists, since they no longer exist
+					// in the graph.
+					i20.removeAll(i15);
+					int i21 = 0;
+					java.util.Iterator i22 = i20.iterator();
+					while (i22.hasNext() && i21 == 0)
+					{
+						com.soldetro.drawing.TSDNode i23 = (com.soldetro.drawing.TSDNode) i22.next();
+						if (!i.IsReferenceNode(i23))
+						{
+							i21 = 1;
+						}
+					}
+					if (i21 != 0)
+					{
+						i18++;
+					}
+				}
+				if (i18 <= 1)
+				{
+					this.components.clear();
+				}
+			}
+			else
+			{
+				this.components = java.util.Collections.EMPTY_LIST;
+			}
+		}
+		
+		/// <summary>
+		/// Two solves per axis. The first fits nodes to their current positions to read each node's
+		/// offset within its component. The second freezes those offsets as equalities and pulls
+		/// everything toward zero, so components pack together without changing their inner shape.
+		/// </summary>
+		private void  AlignComponents()
+		{
+            double d2 = 0.01;
+            if (this.components.size() > 1)
+			{
+				this.CopyPositionsToGraph();
+				com.soldetro.drawing.TSDGraph i = this.GetGraph();
+				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, i.nodes(), this.nodeSpacing + d2, 0.0D);
+				java.util.Iterator i2 = i.nodes().iterator();
+				while (i2.hasNext())
+				{
+					this.xConstraints.GetOrCreateVariable(i2.next());
+				}
+				this.CreateXConstraintSolver();
+				ConstraintSolver4 i3 = (ConstraintSolver4) this.xSolver.e();
+				i3.ResetWeights();
+                i3.SetStepSize(0.005);
+				java.util.Iterator i4 = i.nodes().iterator();
+				while (i4.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i5 = (com.soldetro.drawing.TSDNode) i4.next();
+					ValueWrapper i6 = this.xConstraints.GetVariable(i5);
+					DetailedNode n = (DetailedNode) this.nodeMap.get(i5);
+					i3.AddSquaredTerm(i6.GetWrapped(), n.Score, 1.0);
+				}
+				this.xSolver.c();
+				EdgeValueLookup i7 = (EdgeValueLookup) this.xSolver.d();
+				// Values are read relative to the source variable, so only differences are
+				// meaningful.
+				double d3 = i7.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator i8 = this.components.iterator();
+				while (i8.hasNext())
+				{
+					java.util.List i9 = (java.util.List) i8.next();
+					java.util.Iterator i10 = i9.iterator();
+					com.soldetro.drawing.TSDNode i11 = (com.soldetro.drawing.TSDNode) i10.next();
+					ValueWrapper i12 = this.xConstraints.GetVariable(i11);
+					ValuedNode i13 = i12.GetWrapped();
+					double d4 = i7.GetValue(i13) - d3;
+					while (i10.hasNext())
+					{
+						com.soldetro.drawing.TSDNode i14 = (com.soldetro.drawing.TSDNode) i10.next();
+						ValueWrapper i15 = this.xConstraints.GetVariable(i14);
+						ValuedNode i16 = i15.GetWrapped();
+						double d5 = i7.GetValue(i16) - d3;
+						i3.AddEquality(i16, i13, d4 - d5);
+					}
+				}
+				i3.ResetWeights();
+				i3.SetStepSize(0.01);
+				i3.SetEnabled(true);
+				i8 = i.nodes().iterator();
+				while (i8.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i17 = (com.soldetro.drawing.TSDNode) i8.next();
+					ValueWrapper i18 = this.xConstraints.GetVariable(i17);
+					i3.AddSquaredTerm(i18.GetWrapped(), 0.0, 1.0);
+				}
+				this.xSolver.c();
+				i7 = (EdgeValueLookup) this.xSolver.d();
+				d3 = i7.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				i8 = i.nodes().iterator();
+				while (i8.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i19 = (com.soldetro.drawing.TSDNode) i8.next();
+					ValueWrapper i20 = this.xConstraints.GetVariable(i19);
+					if (i20 != null)
+					{
+						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i19);
+						ValuedNode i21 = i20.GetWrapped();
+						n2.Score = i7.GetValue(i21) - d3;
+					}
+				}
+				this.CopyPositionsToGraph();
+				NodeTransposer i22 = new NodeTransposer(i.nodes());
+				i22.TransposeAll();
+				java.util.Iterator i23 = i.nodes().iterator();
+				while (i23.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i24 = (com.soldetro.drawing.TSDNode) i23.next();
+					this.yConstraints.GetOrCreateVariable(i24);
+				}
+				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, i.nodes(), this.nodeSpacing, this.nodeSpacing);
+				i22.TransposeAll();
+				this.CreateYConstraintSolver();
+				ConstraintSolver4 i25 = (ConstraintSolver4) this.ySolver.e();
+				i25.ResetWeights();
+                i25.SetStepSize(0.005);
+				i8 = i.nodes().iterator();
+				while (i8.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i26 = (com.soldetro.drawing.TSDNode) i8.next();
+					ValueWrapper i27 = this.yConstraints.GetVariable(i26);
+					DetailedNode n3 = (DetailedNode) this.nodeMap.get(i26);
+					i25.AddSquaredTerm(i27.GetWrapped(), n3.Threshold, 1.0);
+				}
+				this.ySolver.c();
+				i25 = (ConstraintSolver4) this.ySolver.e();
+				EdgeValueLookup i28 = (EdgeValueLookup) this.ySolver.d();
+				d3 = i28.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator i29 = this.components.iterator();
+				while (i29.hasNext())
+				{
+					java.util.List i30 = (java.util.List) i29.next();
+					java.util.Iterator i31 = i30.iterator();
+					com.soldetro.drawing.TSDNode i32 = (com.soldetro.drawing.TSDNode) i31.next();
+					ValueWrapper i33 = this.yConstraints.GetVariable(i32);
+					ValuedNode i34 = i33.GetWrapped();
+					double d6 = i28.GetValue(i34) - d3;
+					while (i31.hasNext())
+					{
+						com.soldetro.drawing.TSDNode i35 = (com.soldetro.drawing.TSDNode) i31.next();
+						ValueWrapper i36 = this.yConstraints.GetVariable(i35);
+						ValuedNode i37 = i36.GetWrapped();
+						double d7 = i28.GetValue(i37) - d3;
+						i25.AddEquality(i37, i34, d6 - d7);
+					}
+				}
+				i25.ResetWeights();
+				i25.SetStepSize(0.01);
+				i25.SetEnabled(true);
+				i29 = i.nodes().iterator();
+				while (i29.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i38 = (com.soldetro.drawing.TSDNode) i29.next();
+					ValueWrapper i39 = this.yConstraints.GetVariable(i38);
+					i25.AddSquaredTerm(i39.GetWrapped(), 0.0, 1.0);
+				}
+				this.ySolver.c();
+				i28 = (EdgeValueLookup) this.ySolver.d();
+				d3 = i28.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				i29 = i.nodes().iterator();
+				while (i29.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i40 = (com.soldetro.drawing.TSDNode) i29.next();
+					ValueWrapper i41 = this.yConstraints.GetVariable(i40);
+					if (i41 != null)
+					{
+						DetailedNode n4 = (DetailedNode) this.nodeMap.get(i40);
+						ValuedNode i42 = i41.GetWrapped();
+						n4.Threshold = i28.GetValue(i42) - d3;
+					}
+				}
+				// The constraint solvers were reused with added equalities, so they are rebuilt.
+				// Velocities are damped so the jump does not carry into the next steps.
+				this.InitializeConstraints();
+				this.DampComponentVelocities();
+			}
+		}
+		
+		/// <summary>
+		/// Each component's mean velocity is removed. Any leftover component larger than the node
+		/// size is zeroed, and the rest is halved.
+		/// </summary>
+		private void  DampComponentVelocities()
+		{
+			java.util.Iterator i = this.components.iterator();
+            while (i.hasNext())
+			{
+				java.util.List i2 = (java.util.List) i.next();
+				double d2 = 0;
+				double d3 = 0;
+				java.util.Iterator i3 = i2.iterator();
+				while (i3.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
+					DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
+					d2 += n.Alpha;
+					d3 += n.Beta;
+				}
+				// Component lists never include hubs, but a component emptied by removeAll would
+				// divide by zero here.
+				d2 /= i2.size();
+				d3 /= i2.size();
+				i3 = i2.iterator();
+				while (i3.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i5 = (com.soldetro.drawing.TSDNode) i3.next();
+					DetailedNode n2 = (DetailedNode) this.nodeMap.get(i5);
+					n2.Alpha -= d2;
+					n2.Beta -= d3;
+					if (System.Math.Abs(n2.Alpha) > n2.Value)
+					{
+						n2.Alpha = 0.0;
+					}
+					else
+					{
+						n2.Alpha *= 0.5;
+					}
+					if (System.Math.Abs(n2.Beta) > n2.Value)
+					{
+						n2.Beta = 0.0;
+					}
+					else
+					{
+						n2.Beta *= 0.5;
+					}
+					if (System.Math.Abs(n2.Height) > n2.Value)
+					{
+						n2.Height = 0.0;
+					}
+					else
+					{
+						n2.Height *= 0.5;
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The solver starts disabled with step 0.01. It is seeded with each variable's current
+		/// value.
+		/// </summary>
+		private void  CreateXConstraintSolver()
+		{
+			this.xSolver = new DifferenceConstraintSolver();
+			ConstraintSolver4.InitializeClass();
+            ConstraintSolver4 constraints = new ConstraintSolver4(this.xConstraints.GetGraph().numberOfNodes());
+			java.util.Iterator i = this.xConstraints.GetGraph().edges().iterator();
+			while (i.hasNext())
+			{
+				WeightedEdge i2 = (WeightedEdge) i.next();
+				constraints.AddSeparation(i2.getSourceNode(), i2.getTargetNode(), i2.GetWeight());
+			}
+			constraints.SetConverged(true);
+			constraints.SetStepSize(0.01);
+            constraints.SetEnabled(false);
+			this.xSolver.a(constraints);
+			i = this.xConstraints.GetGraph().nodes().iterator();
+			while (i.hasNext())
+			{
+				ValuedNode i3 = (ValuedNode) i.next();
+				constraints.SetPosition(i3, i3.GetValue());
+			}
+		}
+		
+		private void  CreateYConstraintSolver()
+		{
+			this.ySolver = new DifferenceConstraintSolver();
+			ConstraintSolver4.InitializeClass();
+            ConstraintSolver4 constraints = new ConstraintSolver4(this.yConstraints.GetGraph().numberOfNodes());
+			java.util.Iterator i = this.yConstraints.GetGraph().edges().iterator();
+			while (i.hasNext())
+			{
+				WeightedEdge i2 = (WeightedEdge) i.next();
+				constraints.AddSeparation(i2.getSourceNode(), i2.getTargetNode(), i2.GetWeight());
+			}
+			constraints.SetConverged(true);
+			constraints.SetStepSize(0.01);
+            constraints.SetEnabled(false);
+			this.ySolver.a(constraints);
+			i = this.yConstraints.GetGraph().nodes().iterator();
+			while (i.hasNext())
+			{
+				ValuedNode i3 = (ValuedNode) i.next();
+				constraints.SetPosition(i3, i3.GetValue());
+			}
+		}
+		
+		/// <summary>
+		/// Any constraint other than circle, open group or closed group turns on the
+		/// order-constraint solvers. Their variable tables are sized at twice the node count.
+		/// </summary>
+		private void  InitializeConstraints()
+		{
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            this.hasOrderConstraints = false;
+			this.groupBounds = new com.soldetro.util.TSHashMap();
+			this.nodeGroups = new com.soldetro.util.TSHashMap();
+			this.groupMembers = new TSNoDuplicateList();
+            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+			{
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+				while (enumeration.hasNext())
+				{
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
+					if (!(constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint) && !(constraint is com.soldetro.service.layout.TSClosedGroupConstraint) && !(constraint is com.soldetro.service.layout.TSOpenGroupConstraint))
+					{
+						this.hasOrderConstraints = true;
+					}
+					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+					{
+						BoundingBox i2 = new BoundingBox();
+						i2.SetTop(this.ComputeGroupRadius(constraint));
+						this.groupBounds.put(constraint, i2);
+						java.util.Iterator i3 = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
+						while (i3.hasNext())
+						{
+							com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
+							DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
+							if (this.nodeGroups.get(n) == null)
+							{
+								this.nodeGroups.put(n, new NodeList());
+							}
+							java.util.List i5 = (java.util.List) this.nodeGroups.get(n);
+							i5.add(constraint);
+							this.nodeGroups.put(n, i5);
+							this.groupMembers.add(new TSPair(n, constraint));
+						}
+					}
+				}
+				if (this.hasOrderConstraints)
+				{
+					int i6 = this.GetGraph().numberOfNodes() * 2;
+					this.xConstraints = new ConstraintSolver3(i6);
+					this.yConstraints = new ConstraintSolver3(i6);
+					this.xConstraints.SetTolerance(0.00005);
+					this.yConstraints.SetTolerance(0.00005);
+					if (tsDGraphLayoutInfo.v() != null)
+					{
+						tsDGraphLayoutInfo.v().setFulfilled(true);
+					}
+                    LayoutConstraintHelper.ResolveConstraintsAcrossGraphs(this.xConstraints, this.yConstraints, tsDGraphLayoutInfo.v(), this.groupBounds);
+					this.xConstraints.GetGraph().GetOrCreateSource();
+					this.CreateXConstraintSolver();
+					this.yConstraints.GetGraph().GetOrCreateSource();
+					this.CreateYConstraintSolver();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Projects x onto the constraints. A jump larger than the node size clears the x momentum;
+		/// otherwise half the jump is added to it. The solver is reseeded from stored values when
+		/// the violation reaches the step size.
+		/// </summary>
+		private void  ApplyXConstraints()
+		{
+			if (this.hasOrderConstraints)
+			{
+				com.soldetro.drawing.TSDGraph i = this.GetGraph();
+				ConstraintSolver4 i2 = (ConstraintSolver4) this.xSolver.e();
+				i2.ResetWeights();
+				double d2 = i2.GetMaxViolation(true);
+				if (d2 >= i2.GetStepSize())
+				{
+					java.util.Iterator i3 = this.xConstraints.GetGraph().nodes().iterator();
+					while (i3.hasNext())
+					{
+						ValuedNode i4 = (ValuedNode) i3.next();
+						i2.SetPosition(i4, i4.GetValue());
+					}
+				}
+				java.util.Iterator i5 = i.nodes().iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
+					ValueWrapper i7 = this.xConstraints.GetVariable(i6);
+					if (i7 != null)
+					{
+						DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
+						i2.AddSquaredTerm(i7.GetWrapped(), n.Score, 1.0);
+					}
+				}
+				this.xSolver.c();
+				EdgeValueLookup i8 = (EdgeValueLookup) this.xSolver.d();
+				double d3 = i8.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator i9 = i.nodes().iterator();
+				while (i9.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
+					ValueWrapper i11 = this.xConstraints.GetVariable(i10);
+					if (i11 != null)
+					{
+						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i10);
+						ValuedNode i12 = i11.GetWrapped();
+						double d4 = i8.GetValue(i12) - d3;
+						double d5 = d4 - n2.Score;
+						if (System.Math.Abs(d5) > n2.Value)
+						{
+							n2.Alpha = 0.0;
+						}
+						else
+						{
+							n2.Alpha += d5 / 2.0;
+						}
+						n2.Score = d4;
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Same as ApplyXConstraints for y, using Threshold and Beta.
+		/// </summary>
+		private void  ApplyYConstraints()
+		{
+			if (this.hasOrderConstraints)
+			{
+				com.soldetro.drawing.TSDGraph i = this.GetGraph();
+				ConstraintSolver4 i2 = (ConstraintSolver4) this.ySolver.e();
+				i2.ResetWeights();
+				double d2 = i2.GetMaxViolation(true);
+				if (d2 >= i2.GetStepSize())
+				{
+					java.util.Iterator i3 = this.yConstraints.GetGraph().nodes().iterator();
+					while (i3.hasNext())
+					{
+						ValuedNode i4 = (ValuedNode) i3.next();
+						i2.SetPosition(i4, i4.GetValue());
+					}
+				}
+				java.util.Iterator i5 = i.nodes().iterator();
+				while (i5.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
+					ValueWrapper i7 = this.yConstraints.GetVariable(i6);
+					if (i7 != null)
+					{
+						DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
+						i2.AddSquaredTerm(i7.GetWrapped(), n.Threshold, 1.0);
+					}
+				}
+				this.ySolver.c();
+				EdgeValueLookup i8 = (EdgeValueLookup) this.ySolver.d();
+				double d3 = i8.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator i9 = i.nodes().iterator();
+				while (i9.hasNext())
+				{
+					com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
+					ValueWrapper i11 = this.yConstraints.GetVariable(i10);
+					if (i11 != null)
+					{
+						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i10);
+						ValuedNode i12 = i11.GetWrapped();
+						double d4 = i8.GetValue(i12) - d3;
+						double d5 = d4 - n2.Threshold;
+						if (System.Math.Abs(d5) > n2.Value)
+						{
+							n2.Beta = 0.0;
+						}
+						else
+						{
+							n2.Beta += d5 / 2.0;
+						}
+						n2.Threshold = d4;
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Entry point. Each open or closed group gets a temporary zero-size reference node, joined
+		/// to every member by an edge of weight 5. The graph is then converted and laid out. The
+		/// temporary nodes and edges are discarded before positions are written back, so the
+		/// caller's graph keeps its original node and edge set.
+		/// </summary>
+		protected internal override void  Execute()
+		{
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            this.incremental = tsDGraphLayoutInfo.u();
+            this.nodeSpacing = tsDGraphLayoutInfo.GetNodeSpacing();
+			this.randomSource = new RandomCoordinates(tsDGraphLayoutInfo.GetEdgeStyle());
+			this.springFactor = tsDGraphLayoutInfo.GetFactor();
+			this.anchorStrength = tsDGraphLayoutInfo.GetNodeScale();
+			this.overlapTolerance = tsDGraphLayoutInfo.q();
+			this.previousTemperature = - 1.0;
+			// A tolerance of zero or less skips the connector check entirely;
+			// CheckConnectorOffsets can only lower the tolerance to zero.
+			if (this.overlapTolerance > 0.0)
+			{
+				this.CheckConnectorOffsets();
+			}
+			com.soldetro.drawing.TSDGraph tsDGraph = tsDGraphLayoutInfo.t();
+			NodeList i = new NodeList();
+			this.closedGroups = new NodeList();
+			this.groupEdges = new NodeList();
+            java.util.List tsglConstraints;
+            if (tsDGraphLayoutInfo.v() != null)
+			{
+                tsglConstraints = tsDGraphLayoutInfo.v().getConstraints();
+			}
+			else
+			{
+                tsglConstraints = null;
+			}
+			if (tsglConstraints != null)
+			{
+                java.util.Iterator enumeration = tsglConstraints.iterator();
+                while (enumeration.hasNext())
+				{
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
+					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+					{
+						if (constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+						{
+							this.closedGroups.add(constraint);
+						}
+						com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) tsDGraph.addNode();
+						i2.setHeight(0.0D);
+						i2.setWidth(0.0D);
+						i.add(i2);
+						tsDGraphLayoutInfo.SetReferenceNode(i2, true);
+						java.util.Iterator i3 = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
+						while (i3.hasNext())
+						{
+							com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
+							com.soldetro.drawing.TSDEdge i5 = (com.soldetro.drawing.TSDEdge) tsDGraph.addEdge(i2, i4);
+							tsDGraphLayoutInfo.SetEdgeWeight(i5, 5.0D);
+							this.groupEdges.add(i5);
+						}
+						((com.soldetro.service.layout.TSNodeListConstraint) constraint).addNode(i2);
+					}
+				}
+			}
+			// BuildLayoutGraph must run after the reference nodes and group edges exist. It reads
+			// groupEdges to give those edges their fixed weight of 0.1.
+			this.BuildLayoutGraph(tsDGraph);
+			// nodeCount includes the temporary reference nodes. Every per-node array is sized from
+			// it.
+			this.nodeCount = this.layoutGraph.nodes().size();
+			this.Initialize();
+			java.util.Iterator i7 = i.iterator();
+			while (i7.hasNext())
+			{
+                tsDGraph.discard((com.soldetro.drawing.TSDNode)i7.next());
+			}
+			i7 = this.groupEdges.iterator();
+			while (i7.hasNext())
+			{
+                tsDGraph.discard((com.soldetro.drawing.TSDEdge)i7.next());
+			}
+			// Positions are applied only after the temporary nodes are gone, so bounds and contact
+			// alignment see only real nodes.
+			this.ApplyPositions(tsDGraph);
+		}
+		
+		/// <summary>
+		/// Defaults here are overridden in PrepareNodes when nodes are centred: connector weight
+		/// becomes 300 and depth becomes the diameter.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public SpringLayoutEngine()
+		{
+			this.repulsion = new BarnesHutSolver();
+			anchorStrength = 1f;
+			closedNodes = new NodeSet();
+			damping = 0.9;
+			savedPositions = new com.soldetro.util.TSHashMap();
+			connectorWeight = 200.0;
+			connectorForceLimit = 0.15;
+			connectorOffsetScale = 2.0;
+			connectorDepth = 8;
+			previousTemperature = -1.0;
+			System.GC.KeepAlive(this);
+		}
+	}
+}

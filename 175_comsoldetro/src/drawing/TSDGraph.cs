@@ -1,0 +1,4941 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.soldetro.drawing.complexity;
+using com.soldetro.drawing.geometry;
+using com.soldetro.graph;
+using com.soldetro.util;
+using IKVM.Attributes;
+using java.lang;
+using java.util;
+namespace com.soldetro.drawing
+{
+
+	[IKVM.Attributes.SourceFile(null)]
+	[ImplementsAttribute(new string[] { "com.soldetro.drawing.TSGeometricObject" })]
+	[Serializable()]
+	public class TSDGraph : PrinoVan, TSGeometricObject, global::com.soldetro.graph.TSAbstractGraphObject
+	{
+		internal int connectorLabelCount;
+		internal int edgeLabelCount;
+		internal global::com.soldetro.drawing.geometry.TSExpTransform transform;
+		private bool updateOriginalMargins;
+		private bool aspectRatioCall;
+		internal PrinoVanTailor tailor;
+		internal global::com.soldetro.drawing.geometry.TSRect localBounds;
+		public TSDGraph hideOrHideFromGraph;
+		internal bool boundsStale;
+		internal int nodeLabelCount;
+		internal int connectorCount;
+		internal bool geometryChangeNotified;
+		internal int stateFlags;
+		internal const int ViewableOnlyFlag = 16;
+		internal const int NotViewableOnlyFlag = 32;
+		internal const int ReachableOnlyFlag = 64;
+		internal const int UnreachableOnlyFlag = 128;
+		public const int WITH_BENDS = 1;
+		public const int WITH_LABELS = 2;
+		public const int WITH_CONNECTORS = 4;
+		public const int WITH_EVERYTHING = 7;
+		internal const int BendsFlag = 1;
+		internal const int LabelsFlag = 2;
+		internal const int ConnectorsFlag = 4;
+		private const long serialVersionUID = 1L;
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void InitializeStatics()
+		{
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstPoint getLocalCenter()
+		{
+			return this.localBounds.getCenter();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void updateBounds()
+		{
+			global::com.soldetro.drawing.geometry.TSConstRect tSConstRect = this.calculateGraphBounds();
+			if (!this.localBounds.equalGeometry(tSConstRect))
+			{
+				this.setLocalBounds(tSConstRect);
+			}
+			else
+			{
+				this.setBoundsStale(false);
+			}
+			this.notifyParentOnBoundsUpdate();
+		}
+		public virtual PrinoVanTailor getTailor()
+		{
+			return this.tailor;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double expandedTransformX(double d)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			double result;
+			if (anchorGraph != null && anchorGraph != this)
+			{
+				result = this.expandedTransformX(anchorGraph, d);
+			}
+			else
+			{
+				result = d;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double expandedTransformY(double d)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			double result;
+			if (anchorGraph != null && anchorGraph != this)
+			{
+				result = this.expandedTransformY(anchorGraph, d);
+			}
+			else
+			{
+				result = d;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect getBounds()
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect(this.getLocalBounds());
+				this.expandedTransformRect(rect);
+				return rect;
+			}
+			TSRect.Initialize();
+			return new TSRect(this.getLocalBounds());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect getFrameBounds()
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			global::com.soldetro.drawing.geometry.TSConstRect result;
+			if (anchorGraph != null && anchorGraph != this)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect(this.getLocalFrameBounds());
+				this.expandedTransformRect(anchorGraph, rect);
+				result = rect;
+			}
+			else
+			{
+				result = this.getLocalFrameBounds();
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformPoint(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			return (anchorGraph != this && anchorGraph != null && this.expandedTransformPoint(anchorGraph, tsp)) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformPoint(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			// Unlike the forward version, this does not skip the case where this graph is the
+			// anchor; the callee treats that as an identity that succeeds.
+			return (anchorGraph != null && this.inverseExpandedTransformPoint(anchorGraph, tsp)) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override global::com.soldetro.graph.PrinoVanManager getOwnerGraphManager()
+		{
+			if (this.isHideGraph())
+			{
+				return (global::com.soldetro.graph.PrinoVanManager)this.hideFromGraph().getOwner();
+			}
+			return (global::com.soldetro.graph.PrinoVanManager)base.getOwner();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override TSEdge addEdge(TSNode tsn1, TSNode tsn2)
+		{
+			TSEdge tSEdge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge();
+			tSEdge.setSourceNode(tsn1);
+			tSEdge.setTargetNode(tsn2);
+			this.insert(tSEdge);
+			return tSEdge;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void insert(TSNode tsn)
+		{
+			// The node is inserted before nested graphs and bounds are updated, because intergraph
+			// edge lookups and bounds merging expect it to be present.
+			base.insert(tsn);
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			// Nested graphs of an expanded node take on this graph's viewability and anchor state;
+			// a hide graph passes neither.
+			if (((TSDNode)tsn).isExpanded() && !this.isHideGraph())
+			{
+				List nestedGraphsWithin = TSNestingManager.getNestedGraphsWithin((TSDGraph)tsn.getChildGraph());
+				Iterator enumerator = nestedGraphsWithin.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDGraph tSDGraph = (TSDGraph)obj;
+					tSDGraph.setViewability(this.isViewable());
+					tSDGraph.setUnderAnchorGraph(this.isUnderAnchorGraph());
+				}
+			}
+			if (tSDGraphManager != null && tSDGraphManager.isBoundsUpdatingEnabled())
+			{
+				List list = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
+				Iterator enumerator2 = list.iterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator2.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					if (tSDEdge.isReachable())
+					{
+						TSDGraph tSDGraph2 = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
+						if (tSDGraph2 != null)
+						{
+							// Each reachable intergraph edge touching the node is merged into its
+							// common graph as well, since that graph's bounds include the edge.
+							tSDGraph2.updateGraphBoundsOnInsert(tSDEdge.getLocalBounds(7));
+						}
+					}
+				}
+			}
+			this.updateGraphBoundsOnInsert(((TSDNode)tsn).getLocalBounds(7));
+			if (((TSDNode)tsn).isExpanded())
+			{
+				// The child graph's transform is fitted after the node's own bounds are merged.
+				global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = TSNestingManager.fitToNestedGraph((TSDNode)tsn);
+				TSDGraph tSDGraph3 = (TSDGraph)tsn.getChildGraph();
+				tSDGraph3.updateTransform(tSExpTransform);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void remove(TSNode tsn)
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSVector tSVector = null;
+			// The common graphs of the node's intergraph edges are collected before removal,
+			// because the edges cannot be resolved once the node is gone.
+			if (tSDGraphManager.isBoundsUpdatingEnabled())
+			{
+				tSVector = new TSVector();
+				List list = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					if (tSDEdge.isReachable())
+					{
+						TSDGraph tSDGraph = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
+						if (tSDGraph != null)
+						{
+							((List)tSVector).add(tSDGraph);
+						}
+					}
+				}
+			}
+			if (((TSDNode)tsn).hasChildGraph())
+			{
+				// The node's whole nested subtree, including its direct child graph, stops being
+				// viewable and leaves the anchor tree.
+				TSDLList tSDLList = new TSDLList();
+				((TSDNode)tsn).getChildGraph().buildAllChildGraphList((List)tSDLList);
+				((TSDList)tSDLList).add(((TSDNode)tsn).getChildGraph());
+				Iterator enumerator2 = ((TSDList)tSDLList).iterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator2.next();
+					TSDGraph tSDGraph2 = (TSDGraph)obj;
+					tSDGraph2.setViewability(false);
+					tSDGraph2.setUnderAnchorGraph(false);
+				}
+			}
+			base.remove(tsn);
+			if (this.isGeometryChangeNotified())
+			{
+				this.updateGraphBoundsOnRemove(((TSDNode)tsn).getLocalBounds(7));
+			}
+			if (tSVector != null)
+			{
+				Iterator enumerator3 = ((List)tSVector).iterator();
+				while (true)
+				{
+					if (!enumerator3.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator3.next();
+					TSDGraph tSDGraph3 = (TSDGraph)obj;
+					// Graphs collected earlier are recomputed fully, since a removed edge may have
+					// held any side.
+					if (tSDGraph3.isBoundsUpdatingEnabled())
+					{
+						tSDGraph3.updateBounds(true);
+					}
+				}
+			}
+		}
+		public virtual void setGeometryChangeNotified(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			this.geometryChangeNotified = (num != 0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildEdgeLabels()
+		{
+			return this.buildEdgeLabels(0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildNodeLabels()
+		{
+			return this.buildNodeLabels(0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual int numberOfLabels()
+		{
+			return this.numberOfNodeLabels() + this.numberOfEdgeLabels() + this.numberOfConnectorLabels();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildConnectorLabels()
+		{
+			return this.buildConnectorLabels(0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void emptyTopology()
+		{
+			((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(false);
+			base.emptyTopology();
+			((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(true);
+			this.InitializeGraphObject(true);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getBottom()
+		{
+			return this.expandedTransformY(this.getLocalBottom());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLeft()
+		{
+			return this.expandedTransformX(this.getLocalLeft());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect getLocalBounds()
+		{
+			if (this.areBoundsStale())
+			{
+				this.updateBounds();
+			}
+			TSConstRect.RunStaticInit();
+			return new TSConstRect((TSConstRect)this.localBounds);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstSize getLocalSize()
+		{
+			return this.localBounds.getSize();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override PrinoVanMember getParent()
+		{
+			if (this.isHideGraph())
+			{
+				return this.hideFromGraph().getParent();
+			}
+			return base.getParent();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getRight()
+		{
+			return this.expandedTransformX(this.getLocalRight());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getTop()
+		{
+			return this.expandedTransformY(this.getLocalTop());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void insert(TSEdge tse)
+		{
+			((TSDEdge)tse).recomputeClippingPoints();
+			base.insert(tse);
+		}
+		public override bool isUnderAnchorGraph()
+		{
+			return ((this.stateFlags & 4) != 0) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void remove(TSEdge tse)
+		{
+			// The transform graph is read before removal, while the edge still reports it.
+			TSDGraph tSDGraph = (TSDGraph)tse.getTransformGraph();
+			base.remove(tse);
+			if (tse.isIntergraphEdge() && ((TSDEdge)tse).isReachable() && tSDGraph != null && !tSDGraph.isHideGraph() && this.isGeometryChangeNotified())
+			{
+				tSDGraph.updateGraphBoundsOnRemove(((TSDEdge)tse).getLocalBounds(7));
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setLocalCenter(double d1, double d2)
+		{
+			// The shift is the distance from the current center to the requested one; every node,
+			// bend and label moves by the same amount.
+			double localCenterX = (double)(d1 - this.getLocalCenterX());
+			double localCenterY = (double)(d2 - this.getLocalCenterY());
+			Iterator enumerator = this.nodes().iterator();
+			TSDNode tSDNode;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDNode = (TSDNode)obj;
+				tSDNode.setLocalCenter(tSDNode.getLocalCenterX() + localCenterX, tSDNode.getLocalCenterY() + localCenterY);
+			}
+			enumerator = this.edges().iterator();
+			TSDEdge tSDEdge;
+			Iterator enumerator2;
+			TSPNode tSPNode;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				enumerator2 = tSDEdge.bendIterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj2 = enumerator2.next();
+					tSPNode = (TSPNode)obj2;
+					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+				}
+			}
+			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+			List list = null;
+			if (ownerGraphManager.queryIntergraph() != null)
+			{
+				list = ownerGraphManager.intergraphEdges();
+				if (list.size() > 0)
+				{
+					enumerator = list.iterator();
+					while (true)
+					{
+						if (!enumerator.hasNext())
+						{
+							break;
+						}
+						object obj = enumerator.next();
+						tSDEdge = (TSDEdge)obj;
+						if (tSDEdge.isReachable())
+						{
+							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+							if (tSDGraph == this)
+							{
+								enumerator2 = tSDEdge.bendIterator();
+								while (true)
+								{
+									if (!enumerator2.hasNext())
+									{
+										break;
+									}
+									object obj3 = enumerator2.next();
+									tSPNode = (TSPNode)obj3;
+									tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.disconnectedEdges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				enumerator2 = tSDEdge.bendIterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj4 = enumerator2.next();
+					tSPNode = (TSPNode)obj4;
+					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				tSDEdge.ltUpdateBoundsOfLabels();
+			}
+			if (list != null && list.size() > 0)
+			{
+				enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					tSDEdge = (TSDEdge)obj;
+					if (tSDEdge.isReachable())
+					{
+						TSDGraph tSDGraph2 = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+						if (tSDGraph2 == this)
+						{
+							tSDEdge.ltUpdateBoundsOfLabels();
+						}
+					}
+				}
+			}
+			enumerator = this.disconnectedEdges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				tSDEdge.ltUpdateBoundsOfLabels();
+			}
+			enumerator = this.nodes().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode2 = (TSDNode)obj;
+				tSDNode2.ltUpdateBoundsOfLabels();
+				enumerator2 = tSDNode2.connectors().iterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj5 = enumerator2.next();
+					TSConnector tSConnector = (TSConnector)obj5;
+					tSConnector.ltUpdateBoundsOfLabels();
+				}
+			}
+			// An empty graph has no contents to move, so its empty bounds are recentred directly.
+			if (this.localBounds != null && this.localBounds.isEmpty())
+			{
+				this.localBounds.setCenter((double)d1, (double)d2);
+			}
+			this.updateBounds(true);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setLocalCenter(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			this.setLocalCenter(tscp.getX(), tscp.getY());
+		}
+		public virtual void setUpdateOriginalMargins(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			this.updateOriginalMargins = (num != 0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void updateBounds(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			if (num != 0)
+			{
+				this.setBoundsStale(true);
+			}
+			this.updateBounds();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildConnectorLabels(int i)
+		{
+			if (this.numberOfConnectorLabels() <= 0)
+			{
+				return new TSArrayList(0);
+			}
+			List list = this.buildNodes(i);
+			List tSDLList = new TSDLList();
+			Iterator enumerator = list.iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)enumerator.next();
+				Iterator enumerator2 = tSDNode.connectors().iterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					TSConnector tSConnector = (TSConnector)enumerator2.next();
+					tSDLList.addAll((Collection)tSConnector.labels());
+				}
+			}
+			return tSDLList;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildEdgeLabels(int i)
+		{
+			if (this.numberOfEdgeLabels() <= 0)
+			{
+				return new TSArrayList(0);
+			}
+			List list = this.buildEdges(i);
+			TSArrayList tSArrayList = new TSArrayList(this.numberOfEdgeLabels());
+			if (list is RandomAccess)
+			{
+				int size = list.size();
+				int num = 0;
+				while (num < size)
+				{
+					((List)tSArrayList).addAll((Collection)((TSDEdge)list.get(num)).labels());
+					num++;
+				}
+			}
+			else
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					((List)tSArrayList).addAll((Collection)((TSDEdge)enumerator.next()).labels());
+				}
+			}
+			return tSArrayList;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildNodeLabels(int i)
+		{
+			List list = this.buildNodes(i);
+			TSArrayList tSArrayList = new TSArrayList(this.numberOfNodeLabels());
+			if (list is RandomAccess)
+			{
+				int size = list.size();
+				int num = 0;
+				while (num < size)
+				{
+					((List)tSArrayList).addAll((Collection)((TSDNode)list.get(num)).labels());
+					num++;
+				}
+			}
+			else
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					((List)tSArrayList).addAll((Collection)((TSDNode)enumerator.next()).labels());
+				}
+			}
+			return tSArrayList;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getHeight()
+		{
+			return this.getLocalHeight();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getWidth()
+		{
+			return this.getLocalWidth();
+		}
+		public override bool isViewable()
+		{
+			return ((this.stateFlags & 2) != 0) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void updateTransform(global::com.soldetro.drawing.geometry.TSExpTransform tset)
+		{
+			// Nothing is done when the transform is unchanged.
+			if (!tset.equals(this.transform))
+			{
+				if (this.getOwnerGraphManager() != null && ((TSDGraphManager)this.getOwnerGraphManager()).isMaintainParentNodeCenterOnMove())
+				{
+					// With parent-centre maintenance on, a transform-change event is fired even
+					// when events were off. The previous firing state is restored in the finally
+					// block.
+					bool wasFiringEvents = this.isFiringEvents();
+					try
+					{
+						global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = (global::com.soldetro.drawing.geometry.TSExpTransform)this.transform.clone();
+						this.transform.copy(tset);
+						if (!wasFiringEvents)
+						{
+							this.setFireEvents(true);
+						}
+						global::com.soldetro.drawing.events.TSDrawingChangeEvent.Initialize();
+						global::com.soldetro.drawing.events.TSDrawingChangeEventData.InitializeType();
+						this.fireEvent(new global::com.soldetro.drawing.events.TSDrawingChangeEvent(134217728L, new global::com.soldetro.drawing.events.TSDrawingChangeEventData(this, tSExpTransform, tset.clone())));
+					}
+					finally
+					{
+						if (!wasFiringEvents)
+						{
+							this.setFireEvents(false);
+						}
+					}
+				}
+				else
+				{
+					this.transform.copy(tset);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalHeight()
+		{
+			return this.localBounds.getHeight();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalWidth()
+		{
+			return this.localBounds.getWidth();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getCenterX()
+		{
+			return this.expandedTransformX(this.getLocalCenterX());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getCenterY()
+		{
+			return this.expandedTransformY(this.getLocalCenterY());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getClonedTransform()
+		{
+			global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = new global::com.soldetro.drawing.geometry.TSExpTransform();
+			tSExpTransform.copy(this.getTransform());
+			return tSExpTransform;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstPoint getCenter()
+		{
+			TSPoint.RunStaticInit();
+			TSPoint center = new TSPoint(this.getLocalCenter());
+			this.expandedTransformPoint(center);
+			return center;
+		}
+		public virtual void setBoundsStale(bool b)
+		{
+			if (this.boundsStale != b)
+			{
+				this.boundsStale = b;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setCenter(double d1, double d2)
+		{
+			TSPoint tSPoint = new TSPoint(d1, d2);
+			this.inverseExpandedTransformPoint(tSPoint);
+			this.setLocalCenter(tSPoint.getX(), tSPoint.getY());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setCenter(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			this.setLocalCenter((TSConstPoint)point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override List buildEdges(int i)
+		{
+			List list = base.buildEdges(i);
+			// Zero or negative flags return the base list unfiltered; positive flags keep only
+			// edges matching every selected bit.
+			if (i <= 0)
+			{
+				return list;
+			}
+			TSDLList tSDLList = new TSDLList();
+			Iterator enumerator = list.iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge = (TSDEdge)obj;
+				if ((((i & 4) != 0) && tSDEdge.isMetaEdge()) || (i & 4) == 0)
+				{
+					if ((((i & 8) != 0) && !tSDEdge.isMetaEdge()) || (i & 8) == 0)
+					{
+						if ((((i & 16) != 0) && tSDEdge.isViewable()) || (i & 16) == 0)
+						{
+							if ((((i & 32) != 0) && !tSDEdge.isViewable()) || (i & 32) == 0)
+							{
+								if ((((i & 64) != 0) && tSDEdge.isReachable()) || (i & 64) == 0)
+								{
+									if ((((i & 128) != 0) && !tSDEdge.isReachable()) || (i & 128) == 0)
+									{
+										if ((((i & 4096) != 0) && tSDEdge.isUnderAnchorGraph()) || (i & 4096) == 0)
+										{
+											if ((((i & 8192) != 0) && !tSDEdge.isUnderAnchorGraph()) || (i & 8192) == 0)
+											{
+												((List)tSDLList).add(tSDEdge);
+												continue;
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				// Only reached when the caller passed -1.
+				if (i == -1)
+				{
+					((List)tSDLList).add(tSDEdge);
+				}
+			}
+			return tSDLList;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildNodes(int i)
+		{
+			List list = this.nodes();
+			// Zero or negative flags return a copy of the node list, so the caller may modify it.
+			if (i <= 0)
+			{
+				return new TSArrayList((Collection)list);
+			}
+			TSDLList tSDLList = new TSDLList();
+			Iterator enumerator = list.iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode = (TSDNode)obj;
+				if ((((i & 256) != 0) && tSDNode.isExpanded()) || (i & 256) == 0)
+				{
+					if ((((i & 512) != 0) && !tSDNode.isExpanded()) || (i & 512) == 0)
+					{
+						if ((((i & 1024) != 0) && TSNestingManager.isCollapsed(tSDNode)) || (i & 1024) == 0)
+						{
+							if ((((i & 2048) != 0) && !TSNestingManager.isCollapsed(tSDNode)) || (i & 2048) == 0)
+							{
+								if ((((i & 16) != 0) && tSDNode.isViewable()) || (i & 16) == 0)
+								{
+									if ((((i & 32) != 0) && !tSDNode.isViewable()) || (i & 32) == 0)
+									{
+										if ((((i & 64) != 0) && tSDNode.isReachable()) || (i & 64) == 0)
+										{
+											if ((((i & 128) != 0) && !tSDNode.isReachable()) || (i & 128) == 0)
+											{
+												if ((((i & 4096) != 0) && tSDNode.isUnderAnchorGraph()) || (i & 4096) == 0)
+												{
+													if ((((i & 8192) != 0) && !tSDNode.isUnderAnchorGraph()) || (i & 8192) == 0)
+													{
+														((List)tSDLList).add(tSDNode);
+														continue;
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				if (i == -1)
+				{
+					((List)tSDLList).add(tSDNode);
+				}
+			}
+			return tSDLList;
+		}
+		public virtual void setUnderAnchorGraph(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			if (num != 0)
+			{
+				this.stateFlags |= 4;
+			}
+			else
+			{
+				this.stateFlags &= -5;
+			}
+		}
+		public virtual void setViewability(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			if (num != 0)
+			{
+				this.stateFlags |= 2;
+			}
+			else
+			{
+				this.stateFlags &= -3;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformRect(global::com.soldetro.drawing.geometry.TSRect tsr)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			return (anchorGraph != null && anchorGraph != this && this.expandedTransformRect(anchorGraph, tsr)) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformRect(global::com.soldetro.drawing.geometry.TSRect tsr)
+		{
+			return this.inverseExpandedTransformRect(this.getAnchorGraph(), tsr);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isAnchorGraph()
+		{
+			return (this == this.getAnchorGraph()) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isExpandedTransformRequired()
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			return (anchorGraph != null && anchorGraph != this) ? true : false;
+		}
+		public virtual bool isGeometryChangeNotified()
+		{
+			return this.geometryChangeNotified;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void updateGraphBoundsOnMove(global::com.soldetro.drawing.geometry.TSConstRect tscr1, global::com.soldetro.drawing.geometry.TSConstRect tscr2)
+		{
+			if (this.getOwnerGraphManager() != null && !((TSDGraphManager)this.getOwnerGraphManager()).isFileReadingInProgress())
+			{
+				this.updateMargins();
+				if (this.isBoundsUpdatingEnabled())
+				{
+					// Flags are computed from the old rectangle: they tell which sides of the
+					// graph the object was holding before it moved.
+					int num = this.ComputeBoundsSideFlags(tscr1);
+					TSRect rect;
+					bool merged;
+					// The old rectangle touched no side, so the bounds can only grow: merging the
+					// new rectangle is enough.
+					if (num == 0)
+					{
+						TSRect.Initialize();
+						rect = new TSRect((TSConstRect)this.localBounds);
+						merged = rect.merge(tscr2);
+						this.setLocalBounds(rect);
+						if (merged)
+						{
+							this.notifyParentOnBoundsUpdate();
+						}
+					}
+					else if ((num & 15) == 3)
+					{
+						this.FitBoundsToContents(num);
+						TSRect.Initialize();
+						rect = new TSRect((TSConstRect)this.localBounds);
+						merged = rect.merge(tscr2);
+						this.setLocalBounds(rect);
+						if (merged)
+						{
+							this.notifyParentOnBoundsUpdate();
+						}
+					}
+					else if ((num & 15) == 4)
+					{
+						// With at most one node, a full recompute is used instead of a partial
+						// refit.
+						if (this.numberOfNodes() <= 1)
+						{
+							this.updateBounds();
+						}
+						else
+						{
+							this.FitBoundsToContents(num);
+							TSRect.Initialize();
+							rect = new TSRect((TSConstRect)this.localBounds);
+							merged = rect.merge(tscr2);
+							this.setLocalBounds(rect);
+							if (merged)
+							{
+								this.notifyParentOnBoundsUpdate();
+							}
+						}
+					}
+					else
+					{
+						// Nonzero while the move is known to keep every touched side in place or
+						// push it outward; any side that moved inward forces a refit of the
+						// flagged sides.
+						int num5 = 1;
+						if ((num & 128) != 0 && tscr1.getLeft() < tscr2.getLeft())
+						{
+							num5 = 0;
+						}
+						if ((num & 32) != 0 && tscr1.getRight() > tscr2.getRight())
+						{
+							num5 = 0;
+						}
+						if ((num & 64) != 0 && tscr1.getBottom() < tscr2.getBottom())
+						{
+							num5 = 0;
+						}
+						if ((num & 16) != 0 && tscr1.getTop() > tscr2.getTop())
+						{
+							num5 = 0;
+						}
+						if (num5 != 0)
+						{
+							TSRect.Initialize();
+							rect = new TSRect((TSConstRect)this.localBounds);
+							merged = rect.merge(tscr2);
+							this.setLocalBounds(rect);
+							if (merged)
+							{
+								this.notifyParentOnBoundsUpdate();
+							}
+						}
+						else
+						{
+							this.FitBoundsToContents(num);
+							TSRect.Initialize();
+							rect = new TSRect((TSConstRect)this.localBounds);
+							merged = rect.merge(tscr2);
+							this.setLocalBounds(rect);
+							if (merged)
+							{
+								this.notifyParentOnBoundsUpdate();
+							}
+						}
+					}
+					// Every branch above leaves the bounds current, so the stale flag is cleared
+					// here once.
+					this.setBoundsStale(false);
+				}
+				else
+				{
+					// Bounds updating is off, so the change is only recorded as stale and is
+					// picked up by the next getLocalBounds call.
+					this.setBoundsStale(true);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void updateGraphBoundsOnResize(global::com.soldetro.drawing.geometry.TSConstRect tscr1, global::com.soldetro.drawing.geometry.TSConstRect tscr2)
+		{
+			if (this.getOwnerGraphManager() != null && !((TSDGraphManager)this.getOwnerGraphManager()).isFileReadingInProgress())
+			{
+				if (this.isBoundsUpdatingEnabled())
+				{
+					// An old rectangle outside the current bounds means the bounds are already
+					// inconsistent, so a full recompute replaces the incremental update.
+					if (!this.localBounds.contains(tscr1))
+					{
+						this.updateMargins();
+						this.updateBounds();
+						return;
+					}
+					// An object that grew or kept its size in both directions can only push the
+					// bounds outward, so a merge is enough.
+					if (tscr1.getWidth() <= tscr2.getWidth() && tscr1.getHeight() <= tscr2.getHeight())
+					{
+						TSRect.Initialize();
+						TSRect rect = new TSRect((TSConstRect)this.localBounds);
+						bool merged = rect.merge(tscr2);
+						this.setLocalBounds(rect);
+						if (merged)
+						{
+							this.updateMargins();
+							this.notifyParentOnBoundsUpdate();
+						}
+					}
+					else
+					{
+						// A shrink in either direction is handled as a remove of the old rectangle
+						// followed by an insert of the new one, so sides it held are refitted.
+						this.updateGraphBoundsOnRemove(tscr1);
+						this.updateGraphBoundsOnInsert(tscr2);
+					}
+					this.setBoundsStale(false);
+				}
+				else
+				{
+					this.setBoundsStale(true);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformSize(global::com.soldetro.drawing.geometry.TSSize tss)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			return (anchorGraph != null && anchorGraph != this && this.expandedTransformSize(anchorGraph, tss)) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformPoint(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDGraph tSDGraph = this;
+			while (true)
+			{
+				if (tSDGraph == tsdg)
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
+				if (tSDGraph2 == null)
+				{
+					break;
+				}
+				tSDGraph.getTransform().transformPoint(tsp, tsp);
+				tSDGraph = tSDGraph2;
+			}
+			return (tSDGraph == tsdg) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform()
+		{
+			global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = new global::com.soldetro.drawing.geometry.TSExpTransform();
+			return this.getLocalToAnchorGraphTransform(tSExpTransform);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform(global::com.soldetro.drawing.geometry.TSExpTransform tset)
+		{
+			if (this.isHideGraph())
+			{
+				return TSDGraph.getLocalToAnchorGraphTransform(this.hideFromGraph(), tset);
+			}
+			return TSDGraph.getLocalToAnchorGraphTransform(this, tset);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformPoint(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDGraph tSDGraph = this.GetNestingGraph();
+			bool result;
+			if (this == tsdg)
+			{
+				result = true;
+			}
+			else if (tSDGraph != null)
+			{
+				bool flag = tSDGraph.inverseExpandedTransformPoint(tsdg, tsp);
+				this.getTransform().inverseTransformPoint(tsp, tsp);
+				result = flag;
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+		public override bool isHideGraph()
+		{
+			return ((this.stateFlags & 1) != 0) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void updateGraphBoundsOnInsert(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			if (this.getOwnerGraphManager() != null && !((TSDGraphManager)this.getOwnerGraphManager()).isFileReadingInProgress())
+			{
+				this.updateMargins();
+				if (this.isBoundsUpdatingEnabled())
+				{
+					if (this.localBounds.isEmpty())
+					{
+						this.setLocalBounds(tscr);
+					}
+					else
+					{
+						TSRect.Initialize();
+						TSRect rect = new TSRect((TSConstRect)this.localBounds);
+						rect.merge(tscr);
+						this.setLocalBounds(rect);
+					}
+					this.notifyParentOnBoundsUpdate();
+					this.setBoundsStale(false);
+				}
+				else
+				{
+					this.setBoundsStale(true);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void updateGraphBoundsOnRemove(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			// Unlike the insert, move and resize handlers, this runs when there is no owner
+			// manager; only file reading in progress skips it.
+			if (this.getOwnerGraphManager() == null || !((TSDGraphManager)this.getOwnerGraphManager()).isFileReadingInProgress())
+			{
+				this.updateMargins();
+				if (this.isBoundsUpdatingEnabled())
+				{
+					// A removed rectangle outside the current bounds means they cannot be trimmed
+					// incrementally, so the stale flag is set and a full recompute follows.
+					if (!this.localBounds.contains(tscr))
+					{
+						this.updateBounds(true);
+					}
+					else
+					{
+						int edge = this.ComputeBoundsSideFlags(tscr);
+						// Exactly one side was held by the removed object, so only that side is
+						// scanned again.
+						if ((edge & 15) == 1)
+						{
+							if ((edge & 128) != 0)
+							{
+								this.RecalculateLeft();
+							}
+							else if ((edge & 32) != 0)
+							{
+								this.RecalculateRight();
+							}
+							else if ((edge & 16) != 0)
+							{
+								this.RecalculateTop();
+							}
+							else if ((edge & 64) != 0)
+							{
+								this.RecalculateBottom();
+							}
+						}
+						else if ((edge & 15) == 4 && this.numberOfNodes() <= 0)
+						{
+							TSRect.Initialize();
+							TSRect rect = new TSRect((TSConstRect)this.localBounds);
+							rect.setWidth(0f);
+							rect.setHeight(0f);
+							this.setLocalBounds(rect);
+							this.notifyParentOnBoundsUpdate();
+						}
+						else if (edge > 0)
+						{
+							this.FitBoundsToContents(edge);
+						}
+						this.setBoundsStale(false);
+					}
+				}
+				else
+				{
+					this.setBoundsStale(true);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal TSDGraph()
+		{
+			// Bounds start empty and stale, so the first read computes them.
+			this.localBounds = new global::com.soldetro.drawing.geometry.TSRect();
+			this.boundsStale = true;
+			this.updateOriginalMargins = true;
+			this.aspectRatioCall = true;
+			this.initGraphObject();
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void RecalculateRight()
+		{
+			double left = (double)this.localBounds.getLeft();
+			Iterator enumerator = this.nodes().iterator();
+			TSDNode tSDNode;
+			double num;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDNode = (TSDNode)obj;
+				num = (double)tSDNode.getLocalRight(7);
+				if (num > left)
+				{
+					left = num;
+				}
+			}
+			if (!this.isHideGraph())
+			{
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				List list = ownerGraphManager.intergraphEdges();
+				if (list.size() > 0)
+				{
+					enumerator = list.iterator();
+					while (true)
+					{
+						if (!enumerator.hasNext())
+						{
+							break;
+						}
+						object obj = enumerator.next();
+						TSDEdge tSDEdge = (TSDEdge)obj;
+						if (tSDEdge.isReachable())
+						{
+							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+							if (tSDGraph == this)
+							{
+								double num2 = (double)tSDEdge.getLocalRight(7);
+								if (num2 > left)
+								{
+									left = num2;
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				num = (double)tSDEdge2.getLocalRight(7);
+				if (num > left)
+				{
+					left = num;
+				}
+			}
+			if (this.localBounds.getRight() != left)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect((TSConstRect)this.localBounds);
+				rect.setRight(left);
+				this.setLocalBounds(rect);
+				this.notifyParentOnBoundsUpdate();
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void FitBoundsToContents(int h)
+		{
+			int num = this.isCoalesce() ? 1 : 0;
+			// Coalescing is turned on during the refit and the caller's setting is restored at the
+			// end.
+			this.setCoalesce(true);
+			global::com.soldetro.drawing.geometry.TSRect tSRect = null;
+			int num2 = ((h & 128) != 0) ? 1 : 0;
+			int num3 = ((h & 32) != 0) ? 1 : 0;
+			int num4 = ((h & 16) != 0) ? 1 : 0;
+			int num5 = ((h & 64) != 0) ? 1 : 0;
+			Iterator enumerator = this.nodes().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode = (TSDNode)obj;
+				if (tSRect == null)
+				{
+					global::com.soldetro.drawing.geometry.TSRect.Initialize();
+					tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDNode.getLocalBounds(7));
+				}
+				else
+				{
+					tSDNode.mergeLocalBounds(tSRect, 7);
+				}
+			}
+			// A hide graph skips intergraph edges; only the graph it hides from takes their
+			// extents.
+			if (!this.isHideGraph())
+			{
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				if (ownerGraphManager.queryIntergraph() != null)
+				{
+					List list = ownerGraphManager.intergraphEdges();
+					if (list.size() > 0)
+					{
+						enumerator = list.iterator();
+						while (true)
+						{
+							if (!enumerator.hasNext())
+							{
+								break;
+							}
+							object obj2 = enumerator.next();
+							TSDEdge tSDEdge = (TSDEdge)obj2;
+							if (tSDEdge.isReachable())
+							{
+								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+								if (tSDGraph == this)
+								{
+									if (tSRect == null)
+									{
+										global::com.soldetro.drawing.geometry.TSRect.Initialize();
+										tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDEdge.getLocalBounds(7));
+									}
+									else
+									{
+										tSDEdge.mergeLocalBounds(tSRect, 7);
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj3 = enumerator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)obj3;
+				if (tSRect == null)
+				{
+					global::com.soldetro.drawing.geometry.TSRect.Initialize();
+					tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDEdge2.getLocalBounds(7));
+				}
+				else
+				{
+					tSDEdge2.mergeLocalBounds(tSRect, 7);
+				}
+			}
+			// With no nodes or edges there is nothing to fit, and the bounds stay as they are.
+			if (tSRect != null)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect((TSConstRect)this.localBounds);
+				int num6 = 0;
+				if (num2 != 0 && rect.getLeft() != tSRect.getLeft())
+				{
+					rect.setLeft(tSRect.getLeft());
+					num6 = 1;
+				}
+				if (num3 != 0 && rect.getRight() != tSRect.getRight())
+				{
+					rect.setRight(tSRect.getRight());
+					num6 = 1;
+				}
+				if (num4 != 0 && rect.getTop() != tSRect.getTop())
+				{
+					rect.setTop(tSRect.getTop());
+					num6 = 1;
+				}
+				if (num5 != 0 && rect.getBottom() != tSRect.getBottom())
+				{
+					rect.setBottom(tSRect.getBottom());
+					num6 = 1;
+				}
+				// The bounds are written and the parent is notified only when a flagged side
+				// actually moved.
+				if (num6 != 0)
+				{
+					this.setLocalBounds(rect);
+					this.notifyParentOnBoundsUpdate();
+				}
+			}
+			this.setCoalesce(num != 0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void LinkHideGraph(TSDGraph h)
+		{
+			// A hide graph cannot own another hide graph. The two graphs point at each other
+			// through hideOrHideFromGraph.
+			if (!this.isHideGraph())
+			{
+				h.setHideGraph(true);
+				this.hideOrHideFromGraph = h;
+				h.hideOrHideFromGraph = this;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializeGraphObject(bool skipBaseInitialization)
+		{
+			if (!skipBaseInitialization)
+			{
+				base.initGraphObject();
+			}
+			this.InitializeMembers();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect addFrameMargin(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			PrinoVanTailor tailor = this.getTailor();
+			TSRect.Initialize();
+			// Example: bounds from 0 to 100 horizontally with left margin 5 and right margin 10
+			// give a frame from -5 to 110.
+			return new TSRect(tscr.getLeft() - tailor.getLeftMargin(), tscr.getBottom() - tailor.getBottomMargin(), tscr.getRight() + tailor.getRightMargin(), tscr.getTop() + tailor.getTopMargin());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph allocateHideGraph()
+		{
+			TSDGraph result;
+			if (!this.isHideGraph())
+			{
+				if (this.hideOrHideFromGraph == null)
+				{
+					TSDGraph tSDGraph = this.newHideGraph();
+					tSDGraph.setViewability(false);
+					tSDGraph.setUnderAnchorGraph(false);
+					tSDGraph.setOwner(this);
+					tSDGraph.setOwned(true);
+					this.LinkHideGraph(tSDGraph);
+					result = tSDGraph;
+				}
+				else
+				{
+					result = this.hideOrHideFromGraph;
+				}
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool areBoundsStale()
+		{
+			return ((!this.boundsStale && this.localBounds != null && (!this.localBounds.isEmpty() || this.numberOfNodes() == 0)) ? false : true) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void RecalculateLeft()
+		{
+			double right = (double)this.localBounds.getRight();
+			Iterator enumerator = this.nodes().iterator();
+			TSDNode tSDNode;
+			double num;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDNode = (TSDNode)obj;
+				num = (double)tSDNode.getLocalLeft(7);
+				if (num < right)
+				{
+					right = num;
+				}
+			}
+			if (!this.isHideGraph())
+			{
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				List list = ownerGraphManager.intergraphEdges();
+				if (list.size() > 0)
+				{
+					enumerator = list.iterator();
+					while (true)
+					{
+						if (!enumerator.hasNext())
+						{
+							break;
+						}
+						object obj = enumerator.next();
+						TSDEdge tSDEdge = (TSDEdge)obj;
+						if (tSDEdge.isReachable())
+						{
+							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+							if (tSDGraph == this)
+							{
+								double num2 = (double)tSDEdge.getLocalLeft(7);
+								if (num2 < right)
+								{
+									right = num2;
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				num = (double)tSDEdge2.getLocalLeft(7);
+				if (num < right)
+				{
+					right = num;
+				}
+			}
+			if (this.localBounds.getLeft() != right)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect((TSConstRect)this.localBounds);
+				rect.setLeft(right);
+				this.setLocalBounds(rect);
+				this.notifyParentOnBoundsUpdate();
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual bool ComputeTransformToGraph(TSDGraph graph, global::com.soldetro.drawing.geometry.TSPoint offset, global::com.soldetro.drawing.geometry.TSPoint scale)
+		{
+			offset.setLocation(0.0, 0.0);
+			scale.setLocation(1.0, 1.0);
+			if (this == graph)
+			{
+				return true;
+			}
+			if (graph != null && this.GetNestingGraph() != null)
+			{
+				TSDGraph nestedWithinGraph = this;
+				TSDGraph tSDGraph = nestedWithinGraph.GetNestingGraph();
+				global::com.soldetro.drawing.geometry.TSExpTransform transform = nestedWithinGraph.getTransform();
+				double num = 0.0;
+				double offsetX = transform.getOffsetX();
+				// Scale factors are stored as reciprocals, so the accumulated pair maps in the
+				// direction the caller composes. Example: scale 2 at one level gives 0.5.
+				double num2 = 1f / transform.getScaleX();
+				double num3 = 0.0;
+				double offsetY = transform.getOffsetY();
+				double num4 = 1f / transform.getScaleY();
+				while (tSDGraph != null && tSDGraph != graph)
+				{
+					nestedWithinGraph = tSDGraph;
+					tSDGraph = nestedWithinGraph.GetNestingGraph();
+					transform = nestedWithinGraph.getTransform();
+					num -= offsetX * num2;
+					num3 -= offsetY * num4;
+					offsetX = transform.getOffsetX();
+					offsetY = transform.getOffsetY();
+					num2 *= transform.getScaleX();
+					num4 *= transform.getScaleY();
+				}
+				if (tSDGraph == graph)
+				{
+					offset.setLocation(num - offsetX * num2, num3 - offsetY * num4);
+					scale.setLocation(num2, num4);
+					return true;
+				}
+			}
+			return false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual int ComputeBoundsSideFlags(global::com.soldetro.drawing.geometry.TSConstRect h)
+		{
+			int num = 0;
+			// Ceil and floor widen the test by up to one unit, so a rectangle within a fractional
+			// unit of a side still counts as touching it.
+			if (java.lang.Math.ceil(h.getTop()) >= java.lang.Math.floor(this.localBounds.getTop()))
+			{
+				num += 17;
+			}
+			if (java.lang.Math.floor(h.getBottom()) <= java.lang.Math.ceil(this.localBounds.getBottom()))
+			{
+				num += 65;
+			}
+			if (java.lang.Math.floor(h.getLeft()) <= java.lang.Math.ceil(this.localBounds.getLeft()))
+			{
+				num += 129;
+			}
+			if (java.lang.Math.ceil(h.getRight()) >= java.lang.Math.floor(this.localBounds.getRight()))
+			{
+				num += 33;
+			}
+			return num;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildConnectors(int i)
+		{
+			List list = this.buildNodes(i);
+			List tSDLList = new TSDLList();
+			if (list is RandomAccess)
+			{
+				int size = list.size();
+				int num = 0;
+				while (num < size)
+				{
+					tSDLList.addAll((Collection)((TSDNode)list.get(num)).connectors());
+					num++;
+				}
+			}
+			else
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					tSDLList.addAll((Collection)((TSDNode)enumerator.next()).connectors());
+				}
+			}
+			return tSDLList;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void RecalculateTop()
+		{
+			double top = (double)this.localBounds.getBottom();
+			Iterator enumerator = this.nodes().iterator();
+			TSDNode tSDNode;
+			double num;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDNode = (TSDNode)obj;
+				num = (double)tSDNode.getLocalTop(7);
+				if (num > top)
+				{
+					top = num;
+				}
+			}
+			if (!this.isHideGraph())
+			{
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				List list = ownerGraphManager.intergraphEdges();
+				if (list.size() > 0)
+				{
+					enumerator = list.iterator();
+					while (true)
+					{
+						if (!enumerator.hasNext())
+						{
+							break;
+						}
+						object obj = enumerator.next();
+						TSDEdge tSDEdge = (TSDEdge)obj;
+						if (tSDEdge.isReachable())
+						{
+							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+							if (tSDGraph == this)
+							{
+								double num2 = (double)tSDEdge.getLocalTop(7);
+								if (num2 > top)
+								{
+									top = num2;
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				num = (double)tSDEdge2.getLocalTop(7);
+				if (num > top)
+				{
+					top = num;
+				}
+			}
+			if (this.localBounds.getTop() != top)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect((TSConstRect)this.localBounds);
+				rect.setTop(top);
+				this.setLocalBounds(rect);
+				this.notifyParentOnBoundsUpdate();
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual bool ComputeInverseTransformToGraph(TSDGraph graph, global::com.soldetro.drawing.geometry.TSPoint offset, global::com.soldetro.drawing.geometry.TSPoint scale)
+		{
+			offset.setLocation(0.0, 0.0);
+			scale.setLocation(1.0, 1.0);
+			if (this == graph)
+			{
+				return true;
+			}
+			if (graph != null && this.GetNestingGraph() != null)
+			{
+				TSDGraph nestedWithinGraph = this;
+				global::com.soldetro.drawing.geometry.TSExpTransform transform = nestedWithinGraph.getTransform();
+				double num = 1f / transform.getScaleX();
+				double num2 = num;
+				double num3 = 0.0;
+				double offsetX = transform.getOffsetX();
+				double num4 = 1f / transform.getScaleY();
+				double num5 = num4;
+				double num6 = 0.0;
+				double offsetY = transform.getOffsetY();
+				nestedWithinGraph = nestedWithinGraph.GetNestingGraph();
+				while (nestedWithinGraph != null && nestedWithinGraph != graph)
+				{
+					transform = nestedWithinGraph.getTransform();
+					num = 1f / transform.getScaleX();
+					num4 = 1f / transform.getScaleY();
+					num2 *= num;
+					num5 *= num4;
+					num3 = (num3 + offsetX) * num;
+					num6 = (num6 + offsetY) * num4;
+					offsetX = transform.getOffsetX();
+					offsetY = transform.getOffsetY();
+					nestedWithinGraph = nestedWithinGraph.GetNestingGraph();
+				}
+				if (nestedWithinGraph == graph)
+				{
+					offset.setLocation(offsetX + num3, offsetY + num6);
+					scale.setLocation(num2, num5);
+					return true;
+				}
+			}
+			return false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual global::com.soldetro.drawing.geometry.TSConstRect calculateGraphBounds()
+		{
+			global::com.soldetro.drawing.geometry.TSRect tSRect = new global::com.soldetro.drawing.geometry.TSRect();
+			// An empty graph returns a zero-size rectangle centred on the old center, so the graph
+			// keeps its position.
+			if (this.numberOfNodes() > 0)
+			{
+				// The first node seeds the rectangle; each later object is merged into it.
+				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).firstCell();
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				tSRect.setBounds(tSDNode.getLocalBounds(7));
+				tSDListCell = tSDListCell.getNext();
+				while (true)
+				{
+					if (tSDListCell == null)
+					{
+						break;
+					}
+					((TSDNode)tSDListCell.getObject()).mergeLocalBounds(tSRect, 7);
+					tSDListCell = tSDListCell.getNext();
+				}
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				if (ownerGraphManager != null && ownerGraphManager.queryIntergraph() != null)
+				{
+					List list = ownerGraphManager.intergraphEdges();
+					if (ownerGraphManager != null && list.size() > 0)
+					{
+						Iterator enumerator = list.iterator();
+						while (true)
+						{
+							if (!enumerator.hasNext())
+							{
+								break;
+							}
+							object obj = enumerator.next();
+							TSDEdge tSDEdge = (TSDEdge)obj;
+							if (tSDEdge.isReachable())
+							{
+								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+								if (tSDGraph == this)
+								{
+									tSDEdge.recomputeClippingPoints();
+									tSDEdge.ltUpdateBoundsOfLabels();
+									tSDEdge.mergeLocalBounds(tSRect, 7);
+								}
+							}
+						}
+					}
+				}
+				Iterator enumerator2 = this.edges().iterator();
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj2 = enumerator2.next();
+					TSDEdge tSDEdge2 = (TSDEdge)obj2;
+					tSDEdge2.recomputeClippingPoints();
+					tSDEdge2.ltUpdateBoundsOfLabels();
+					tSDEdge2.mergeLocalBounds(tSRect, 7);
+				}
+			}
+			else if (this.localBounds != null)
+			{
+				tSRect.setCenter(this.localBounds.getCenter());
+			}
+			return tSRect;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void createMapping(Map m1, Map m2)
+		{
+			base.createMapping(m1, m2);
+			if (this.hideGraph() != null)
+			{
+				this.hideGraph().createMapping(m1, m2);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void RecalculateBottom()
+		{
+			double bottom = (double)this.localBounds.getTop();
+			Iterator enumerator = this.nodes().iterator();
+			TSDNode tSDNode;
+			double num;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				tSDNode = (TSDNode)enumerator.next();
+				num = (double)tSDNode.getLocalBottom(7);
+				if (num < bottom)
+				{
+					bottom = num;
+				}
+			}
+			if (!this.isHideGraph())
+			{
+				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+				List list = ownerGraphManager.intergraphEdges();
+				if (list.size() > 0)
+				{
+					enumerator = list.iterator();
+					while (true)
+					{
+						if (!enumerator.hasNext())
+						{
+							break;
+						}
+						object obj = enumerator.next();
+						TSDEdge tSDEdge = (TSDEdge)obj;
+						if (tSDEdge.isReachable())
+						{
+							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
+							if (tSDGraph == this)
+							{
+								double num2 = (double)tSDEdge.getLocalBottom(7);
+								if (num2 < bottom)
+								{
+									bottom = num2;
+								}
+							}
+						}
+					}
+				}
+			}
+			enumerator = this.edges().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				num = (double)tSDEdge2.getLocalBottom(7);
+				if (num < bottom)
+				{
+					bottom = num;
+				}
+			}
+			if (this.localBounds.getBottom() != bottom)
+			{
+				TSRect.Initialize();
+				TSRect rect = new TSRect((TSConstRect)this.localBounds);
+				rect.setBottom(bottom);
+				this.setLocalBounds(rect);
+				this.notifyParentOnBoundsUpdate();
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual global::com.soldetro.drawing.geometry.TSConstRect GetNestedViewBounds()
+		{
+			TSRect.Initialize();
+			TSRect rect = new TSRect(TSNestingManager.nestedWithinNode(this).getLocalBounds());
+			PrinoVanTailor tailor = this.getTailor();
+			double leftNestedViewSpacing = (double)tailor.getLeftNestedViewSpacing();
+			double rightNestedViewSpacing = (double)tailor.getRightNestedViewSpacing();
+			double bottomNestedViewSpacing = (double)tailor.getBottomNestedViewSpacing();
+			double topNestedViewSpacing = (double)tailor.getTopNestedViewSpacing();
+			rect.setBounds(rect.getLeft() + leftNestedViewSpacing, rect.getBottom() + bottomNestedViewSpacing, rect.getRight() - rightNestedViewSpacing, rect.getTop() - topNestedViewSpacing);
+			return rect;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformRect(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSRect tsr)
+		{
+			TSDGraph tSDGraph = this;
+			while (true)
+			{
+				if (tSDGraph == tsdg)
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
+				if (tSDGraph2 == null)
+				{
+					break;
+				}
+				tSDGraph.getTransform().transformRect(tsr, tsr);
+				tSDGraph = tSDGraph2;
+			}
+			return (tSDGraph == tsdg) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool expandedTransformSize(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSSize tss)
+		{
+			TSDGraph tSDGraph = this;
+			while (true)
+			{
+				if (tSDGraph == tsdg)
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
+				if (tSDGraph2 == null)
+				{
+					break;
+				}
+				tSDGraph.getTransform().transformSize(tss, tss);
+				tSDGraph = tSDGraph2;
+			}
+			return (tSDGraph == tsdg) ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double expandedTransformX(TSDGraph tsdg, double d)
+		{
+			TSDGraph tSDGraph = this;
+			while (true)
+			{
+				if (tSDGraph == tsdg)
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
+				if (tSDGraph2 == null)
+				{
+					break;
+				}
+				d = tSDGraph.getTransform().transformX((double)d);
+				tSDGraph = tSDGraph2;
+			}
+			return d;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double expandedTransformY(TSDGraph tsdg, double d)
+		{
+			TSDGraph tSDGraph = this;
+			while (true)
+			{
+				if (tSDGraph == tsdg)
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
+				if (tSDGraph2 == null)
+				{
+					break;
+				}
+				d = tSDGraph.getTransform().transformY((double)d);
+				tSDGraph = tSDGraph2;
+			}
+			return d;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual TSDGraph GetNestingGraph()
+		{
+			return TSNestingManager.nestedWithinGraph(this);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializeMembers()
+		{
+			global::com.soldetro.licensing.TSILicenseManager.checkLicenseException(global::com.soldetro.util.TSInternalFeatures.TSLN_BASE);
+			this.tailor = new PrinoVanTailor(this);
+			this.localBounds = new global::com.soldetro.drawing.geometry.TSRect();
+			this.setBoundsStale(true);
+			this.setGeometryChangeNotified(this.isGeometryChangeNotifiedByDefault());
+			this.transform = new global::com.soldetro.drawing.geometry.TSExpTransform();
+			this.hideOrHideFromGraph = null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph getAnchorGraph()
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraph result;
+			if (tSDGraphManager != null)
+			{
+				result = tSDGraphManager.getAnchorGraph();
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual PrinoVan getGreatestAncestor()
+		{
+			TSDGraph tSDGraph = this;
+			PrinoVanMember prinoVanMember = this.getParent();
+			while (true)
+			{
+				if (prinoVanMember == null || !prinoVanMember.isOwned())
+				{
+					break;
+				}
+				TSDGraph tSDGraph2 = (TSDGraph)prinoVanMember.getOwner();
+				if (tSDGraph2.isHideGraph())
+				{
+					tSDGraph = tSDGraph2.hideFromGraph();
+				}
+				else
+				{
+					tSDGraph = (TSDGraph)prinoVanMember.getTransformGraph();
+					if (tSDGraph == null)
+					{
+						tSDGraph = (TSDGraph)prinoVanMember.getChildGraph();
+						break;
+					}
+				}
+				prinoVanMember = tSDGraph.getParent();
+			}
+			return tSDGraph;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getIntergraphEdgeLabelsInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.getOwnerGraphManager().intergraphEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible() && tSDEdge.isViewable())
+				{
+					result = tSDEdge.getLabelsInsideBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getIntergraphEdgesInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible() && tSDEdge.isViewable() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.inside(tscr))
+				{
+					result.add(0, tSDEdge);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalBottom()
+		{
+			return this.localBounds.getBottom();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalCenterX()
+		{
+			return this.localBounds.getCenterX();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalCenterY()
+		{
+			return this.localBounds.getCenterY();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalConnectorLabelsInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					Iterator connectorIterator = tSDNode.connectors().iterator();
+					while (connectorIterator.hasNext())
+					{
+						TSConnector tSConnector = (TSConnector)connectorIterator.next();
+						if (tSConnector.isVisible())
+						{
+							result = tSConnector.getLocalLabelsInsideBounds(tscr, result);
+						}
+					}
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalConnectorLabelsTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					Iterator connectorIterator = tSDNode.connectors().iterator();
+					while (connectorIterator.hasNext())
+					{
+						TSConnector tSConnector = (TSConnector)connectorIterator.next();
+						if (tSConnector.isVisible())
+						{
+							result = tSConnector.getLocalLabelsTouchingBounds(tscr, result);
+						}
+					}
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalConnectorsInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					result = tSDNode.getLocalConnectorsInsideBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalConnectorsTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					result = tSDNode.getLocalConnectorsTouchingBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalEdgeLabelsInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.edges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible())
+				{
+					result = tSDEdge.getLocalLabelsInsideBounds(tscr, result);
+				}
+			}
+			return this.getIntergraphEdgeLabelsInsideBounds(tscr, result);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalEdgeLabelsTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					{
+						result = tSDEdge.getLocalLabelsTouchingBounds(tscr, result);
+					}
+				}
+			}
+			Iterator edgeIterator = this.edges().iterator();
+			while (edgeIterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
+				if (tSDEdge2.isVisible())
+				{
+					result = tSDEdge2.getLocalLabelsTouchingBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalEdgesInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.edgeSet.iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible() && tSDEdge.locallyInside(tscr))
+				{
+					result.add(0, tSDEdge);
+				}
+			}
+			return this.getIntergraphEdgesInsideBounds(tscr, result);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalEdgesTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			if (!this.edgeSet.isEmpty())
+			{
+				Iterator iterator = this.edgeSet.iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (tSDEdge.isVisible() && tSDEdge.locallyIntersects(tscr))
+					{
+						result.add(0, tSDEdge);
+					}
+				}
+			}
+			return this.getLocalIntergraphEdgesTouchingBounds(tscr, result);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnectorLabel getLocalFirstConnectorLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.nodes().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode = (TSDNode)obj;
+				if (tSDNode.isVisible())
+				{
+					Iterator enumerator2 = tSDNode.connectors().iterator();
+					while (true)
+					{
+						if (!enumerator2.hasNext())
+						{
+							break;
+						}
+						object obj2 = enumerator2.next();
+						TSConnector tSConnector = (TSConnector)obj2;
+						if (tSConnector.isVisible())
+						{
+							TSConnectorLabel tSConnectorLabel = tSConnector.FindLabelTouchingBounds(tscr, (object)tsgo);
+							if (tSConnectorLabel != null)
+							{
+								return tSConnectorLabel;
+							}
+						}
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnector getLocalFirstConnectorTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.nodes().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode = (TSDNode)obj;
+				if (tSDNode.isVisible())
+				{
+					TSConnector tSConnector = tSDNode.FindFirstConnectorAfter(tscr, (object)tsgo);
+					if (tSConnector != null)
+					{
+						return tSConnector;
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSEdgeLabel getLocalFirstEdgeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.edges().iterator();
+			TSDEdge tSDEdge;
+			TSEdgeLabel tSEdgeLabel;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				if (tSDEdge.isVisible())
+				{
+					tSEdgeLabel = tSDEdge.getLocalFirstLabelTouchingBounds(tscr, tsgo);
+					if (tSEdgeLabel != null)
+					{
+						return tSEdgeLabel;
+					}
+				}
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					{
+						tSEdgeLabel = tSDEdge2.getLocalFirstLabelTouchingBounds(tscr, tsgo);
+						if (tSEdgeLabel != null)
+						{
+							return tSEdgeLabel;
+						}
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLocalFirstEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			// The search returns the first match after tsgo. With a null tsgo the first match is
+			// returned.
+			int num = (tsgo != null) ? 0 : 1;
+			Iterator enumerator = this.edges().iterator();
+			while (enumerator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
+				if (tSDEdge.isVisible() && tSDEdge.locallyIntersects(tscr))
+				{
+					if (num != 0)
+					{
+						return tSDEdge;
+					}
+					num = (java.lang.Object.instancehelper_equals(tSDEdge, tsgo) ? 1 : 0);
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLocalFirstIntergraphEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDGraph tSDGraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
+			if (tSDGraph == null)
+			{
+				return null;
+			}
+			Iterator enumerator = tSDGraph.disconnectedEdges().iterator();
+			while (true)
+			{
+				// Skips past tsgo. A null tsgo means searching starts from the beginning.
+				if (tsgo == null || !enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDEdge tSDEdge = (TSDEdge)obj;
+				if ((object)tSDEdge == (object)tsgo)
+				{
+					tsgo = null;
+				}
+			}
+			TSDEdge tSDEdge2 = null;
+			while (true)
+			{
+				if (!enumerator.hasNext() || tSDEdge2 != null)
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge2 = (TSDEdge)obj;
+				if ((object)tSDEdge2.getTransformGraph() == (object)this && tSDEdge2.isVisible() && tSDEdge2.isViewable())
+				{
+					if (!tSDEdge2.locallyIntersects(tscr))
+					{
+						tSDEdge2 = null;
+					}
+				}
+				else
+				{
+					tSDEdge2 = null;
+				}
+			}
+			return tSDEdge2;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSNodeLabel getLocalFirstNodeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.nodes().iterator();
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				TSDNode tSDNode = (TSDNode)obj;
+				if (tSDNode.isVisible())
+				{
+					TSNodeLabel tSNodeLabel = tSDNode.FindFirstLabelAfter(tscr, (object)tsgo);
+					if (tSNodeLabel != null)
+					{
+						return tSNodeLabel;
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDNode getLocalFirstNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			int num = (tsgo != null) ? 0 : 1;
+			Iterator enumerator = this.nodes().iterator();
+			while (enumerator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)enumerator.next();
+				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				{
+					if (num != 0)
+					{
+						return tSDNode;
+					}
+					num = (java.lang.Object.instancehelper_equals(tSDNode, tsgo) ? 1 : 0);
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPEdge getLocalFirstPathEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.edges().iterator();
+			TSDEdge tSDEdge;
+			TSPEdge tSPEdge;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				if (tSDEdge.isVisible())
+				{
+					tSPEdge = tSDEdge.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
+					if (tSPEdge != null)
+					{
+						return tSPEdge;
+					}
+				}
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					{
+						tSPEdge = tSDEdge2.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
+						if (tSPEdge != null)
+						{
+							return tSPEdge;
+						}
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPNode getLocalFirstPathNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			Iterator enumerator = this.edges().iterator();
+			TSDEdge tSDEdge;
+			TSPNode tSPNode;
+			while (true)
+			{
+				if (!enumerator.hasNext())
+				{
+					break;
+				}
+				object obj = enumerator.next();
+				tSDEdge = (TSDEdge)obj;
+				if (tSDEdge.isVisible())
+				{
+					tSPNode = tSDEdge.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
+					if (tSPNode != null)
+					{
+						return tSPNode;
+					}
+				}
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					{
+						tSPNode = tSDEdge2.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
+						if (tSPNode != null)
+						{
+							return tSPNode;
+						}
+					}
+				}
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect getLocalFrameBounds()
+		{
+			return this.addFrameMargin(this.localBounds);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalIntergraphEdgesTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible() && tSDEdge.isViewable() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.locallyIntersects(tscr))
+				{
+					result.add(0, tSDEdge);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnectorLabel getLocalLastConnectorLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				if (tSDNode.isVisible())
+				{
+					TSDListCell tSDListCell2 = ((TSDLList)tSDNode.connectors()).lastCell();
+					while (true)
+					{
+						if (tSDListCell2 == null)
+						{
+							break;
+						}
+						TSConnector tSConnector = (TSConnector)tSDListCell2.getObject();
+						if (tSConnector.isVisible())
+						{
+							TSConnectorLabel tSConnectorLabel = tSConnector.getLocalLastLabelTouchingBounds(tscr, tsgo);
+							if (tSConnectorLabel != null)
+							{
+								return tSConnectorLabel;
+							}
+						}
+						tSDListCell2 = tSDListCell2.getPrevious();
+					}
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnector getLocalLastConnectorTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				if (tSDNode.isVisible())
+				{
+					TSConnector tSConnector = tSDNode.FindLastConnectorBefore(tscr, (object)tsgo);
+					if (tSConnector != null)
+					{
+						return tSConnector;
+					}
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSEdgeLabel getLocalLastEdgeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			PrinoVan prinoVan = null;
+			if (tSDGraphManager != null)
+			{
+				prinoVan = tSDGraphManager.queryIntergraph();
+			}
+			if (prinoVan != null)
+			{
+				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				while (true)
+				{
+					if (tSDListCell == null)
+					{
+						break;
+					}
+					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
+					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					{
+						TSEdgeLabel tSEdgeLabel = tSDEdge.getLocalLastLabelTouchingBounds(tscr, tsgo);
+						if (tSEdgeLabel != null)
+						{
+							return tSEdgeLabel;
+						}
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell2 == null)
+				{
+					break;
+				}
+				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
+				if (tSDEdge2.isVisible())
+				{
+					TSEdgeLabel tSEdgeLabel2 = tSDEdge2.getLocalLastLabelTouchingBounds(tscr, tsgo);
+					if (tSEdgeLabel2 != null)
+					{
+						return tSEdgeLabel2;
+					}
+				}
+				tSDListCell2 = tSDListCell2.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLocalLastEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			int num = (tsgo != null) ? 0 : 1;
+			TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
+				if (tSDEdge.isVisible() && tSDEdge.locallyIntersects(tscr))
+				{
+					if (num != 0)
+					{
+						return tSDEdge;
+					}
+					num = (java.lang.Object.instancehelper_equals(tSDEdge, tsgo) ? 1 : 0);
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLocalLastIntergraphEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDGraph tSDGraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
+			if (tSDGraph == null)
+			{
+				return null;
+			}
+			TSDListCell tSDListCell = ((TSDLList)tSDGraph.freeSet).lastCell();
+			while (true)
+			{
+				if (tsgo == null || tSDListCell == null)
+				{
+					break;
+				}
+				TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
+				if ((object)tSDEdge == (object)tsgo)
+				{
+					tsgo = null;
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			TSDEdge tSDEdge2 = null;
+			while (true)
+			{
+				if (tSDListCell == null || tSDEdge2 != null)
+				{
+					break;
+				}
+				tSDEdge2 = (TSDEdge)tSDListCell.getObject();
+				if ((object)tSDEdge2.getTransformGraph() != (object)this || !tSDEdge2.isVisible() || !tSDEdge2.isViewable() || !tSDEdge2.locallyIntersects(tscr))
+				{
+					tSDEdge2 = null;
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return tSDEdge2;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSNodeLabel getLocalLastNodeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				if (tSDNode.isVisible())
+				{
+					TSNodeLabel tSNodeLabel = tSDNode.getLocalLastLabelTouchingBounds(tscr, tsgo);
+					if (tSNodeLabel != null)
+					{
+						return tSNodeLabel;
+					}
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDNode getLocalLastNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			int num = (tsgo != null) ? 0 : 1;
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				{
+					if (num != 0)
+					{
+						return tSDNode;
+					}
+					num = (java.lang.Object.instancehelper_equals(tSDNode, tsgo) ? 1 : 0);
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPEdge getLocalLastPathEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			PrinoVan prinoVan = null;
+			if (tSDGraphManager != null)
+			{
+				prinoVan = tSDGraphManager.queryIntergraph();
+			}
+			if (prinoVan != null)
+			{
+				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				while (true)
+				{
+					if (tSDListCell == null)
+					{
+						break;
+					}
+					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
+					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					{
+						TSPEdge tSPEdge = tSDEdge.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
+						if (tSPEdge != null)
+						{
+							return tSPEdge;
+						}
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell2 == null)
+				{
+					break;
+				}
+				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
+				if (tSDEdge2.isVisible())
+				{
+					TSPEdge tSPEdge2 = tSDEdge2.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
+					if (tSPEdge2 != null)
+					{
+						return tSPEdge2;
+					}
+				}
+				tSDListCell2 = tSDListCell2.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPNode getLocalLastPathNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			PrinoVan prinoVan = null;
+			if (tSDGraphManager != null)
+			{
+				prinoVan = tSDGraphManager.queryIntergraph();
+			}
+			if (prinoVan != null)
+			{
+				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				while (true)
+				{
+					if (tSDListCell == null)
+					{
+						break;
+					}
+					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
+					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					{
+						TSPNode tSPNode = tSDEdge.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
+						if (tSPNode != null)
+						{
+							return tSPNode;
+						}
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell2 == null)
+				{
+					break;
+				}
+				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
+				if (tSDEdge2.isVisible())
+				{
+					TSPNode tSPNode2 = tSDEdge2.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
+					if (tSPNode2 != null)
+					{
+						return tSPNode2;
+					}
+				}
+				tSDListCell2 = tSDListCell2.getPrevious();
+			}
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalLeft()
+		{
+			return this.localBounds.getLeft();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalNodeLabelsInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					result = tSDNode.getLocalLabelsInsideBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalNodeLabelsTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible())
+				{
+					result = tSDNode.getLocalLabelsTouchingBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalNodesInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodeSet.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible() && tSDNode.locallyInside(tscr))
+				{
+					result.add(0, tSDNode);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalNodesTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.nodeSet.iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				{
+					result.add(0, tSDNode);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalPathEdgesInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					{
+						result = tSDEdge.getLocalPathEdgesInsideBounds(tscr, result);
+					}
+				}
+			}
+			Iterator edgeIterator = this.edges().iterator();
+			while (edgeIterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
+				if (tSDEdge2.isVisible())
+				{
+					result = tSDEdge2.getLocalPathEdgesInsideBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalPathEdgesTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					{
+						result = tSDEdge.getLocalPathEdgesTouchingBounds(tscr, result);
+					}
+				}
+			}
+			Iterator edgeIterator = this.edges().iterator();
+			while (edgeIterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
+				if (tSDEdge2.isVisible())
+				{
+					result = tSDEdge2.getLocalPathEdgesTouchingBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalPathNodesInsideBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			Iterator iterator = this.edges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				if (tSDEdge.isVisible())
+				{
+					result = tSDEdge.getLocalPathNodesInsideBounds(tscr, result);
+				}
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				iterator = tSDGraphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
+					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					{
+						result = tSDEdge2.getLocalPathNodesInsideBounds(tscr, result);
+					}
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getLocalPathNodesTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, List l)
+		{
+			List result = l;
+			if (result == null)
+			{
+				result = new global::com.soldetro.common.NodeList();
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			{
+				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				while (iterator.hasNext())
+				{
+					TSDEdge tSDEdge = (TSDEdge)iterator.next();
+					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					{
+						result = tSDEdge.getLocalPathNodesTouchingBounds(tscr, result);
+					}
+				}
+			}
+			Iterator edgeIterator = this.edges().iterator();
+			while (edgeIterator.hasNext())
+			{
+				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
+				if (tSDEdge2.isVisible())
+				{
+					result = tSDEdge2.getLocalPathNodesTouchingBounds(tscr, result);
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalRight()
+		{
+			return this.localBounds.getRight();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal static global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSExpTransform tset)
+		{
+			TSDGraph tSDGraph = tsdg;
+			while (true)
+			{
+				if (!tSDGraph.isAnchorGraph())
+				{
+					TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
+					if (tSDGraph2 != null)
+					{
+						tSDGraph = tSDGraph2;
+						continue;
+					}
+				}
+				break;
+			}
+			if (!tSDGraph.isAnchorGraph())
+			{
+				return null;
+			}
+			if (!tset.isDefaultTransform())
+			{
+				tset.setScaleX(1f);
+				tset.setScaleY(1f);
+				tset.setOffsetX(0f);
+				tset.setOffsetY(0f);
+			}
+			while (true)
+			{
+				if (tSDGraph != tsdg)
+				{
+					if (tsdg.GetNestingGraph() != null)
+					{
+						tset.compose(tsdg.getTransform());
+						tsdg = tsdg.GetNestingGraph();
+						continue;
+					}
+				}
+				break;
+			}
+			return tset;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double getLocalTop()
+		{
+			return this.localBounds.getTop();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual global::com.soldetro.drawing.geometry.TSConstRect getLocalViewBounds()
+		{
+			global::com.soldetro.drawing.geometry.TSConstRect tSConstRect;
+			if (TSNestingManager.isNested(this))
+			{
+				// A nested graph's view area is the parent node's bounds minus the nested view
+				// spacing, mapped back into local coordinates.
+				tSConstRect = this.GetNestedViewBounds();
+				this.inverseExpandedTransformRect(this.GetNestingGraph(), (global::com.soldetro.drawing.geometry.TSRect)tSConstRect);
+			}
+			else
+			{
+				tSConstRect = this.getLocalFrameBounds();
+			}
+			return tSConstRect;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph getMainDisplayGraph()
+		{
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraph result;
+			if (tSDGraphManager != null)
+			{
+				result = tSDGraphManager.getMainDisplayGraph();
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDEdge getMetaEdge(TSDNode tsdn1, TSDNode tsdn2)
+		{
+			TSDEdge result;
+			if (tsdn1 != null && tsdn2 != null)
+			{
+				Iterator enumerator;
+				if (this.isIntergraph())
+				{
+					enumerator = this.disconnectedEdges().iterator();
+				}
+				else
+				{
+					TSVector tSVector = new TSVector(this.numberOfEdges() + this.numberOfDisconnectedEdges());
+					((List)tSVector).addAll(this.edges());
+					((List)tSVector).addAll(this.disconnectedEdges());
+					enumerator = ((List)tSVector).iterator();
+				}
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					if (tSDEdge.isMetaEdge())
+					{
+						// With compressed directed meta edges, an edge between the two nodes in
+						// either direction matches.
+						if (tSDEdge.getSourceNode() == tsdn1 && tSDEdge.getTargetNode() == tsdn2 || ((TSDGraphManager)this.getOwnerGraphManager()).getCompressDirectedMetaEdges() && tSDEdge.getSourceNode() == tsdn2 && tSDEdge.getTargetNode() == tsdn1)
+						{
+							return tSDEdge;
+						}
+					}
+				}
+				result = null;
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+		public global::com.soldetro.drawing.geometry.TSExpTransform getTransform()
+		{
+			return this.transform;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph hideFromGraph()
+		{
+			TSDGraph result;
+			if (this.isHideGraph())
+			{
+				result = this.hideOrHideFromGraph;
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph hideGraph()
+		{
+			TSDGraph result;
+			if (this.isHideGraph())
+			{
+				result = null;
+			}
+			else
+			{
+				result = this.hideOrHideFromGraph;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void initGraphObject()
+		{
+			this.InitializeGraphObject(false);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformRect(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSRect tsr)
+		{
+			bool result;
+			if (this == tsdg)
+			{
+				result = true;
+			}
+			else if (tsdg == null)
+			{
+				result = false;
+			}
+			else
+			{
+				TSDGraph tSDGraph = this.GetNestingGraph();
+				if (tSDGraph != null)
+				{
+					bool flag = tSDGraph.inverseExpandedTransformRect(tsdg, tsr);
+					this.getTransform().inverseTransformRect(tsr, tsr);
+					result = flag;
+				}
+				else
+				{
+					result = false;
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformSize(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSSize tss)
+		{
+			TSDGraph tSDGraph = this.GetNestingGraph();
+			bool result;
+			if (this == tsdg)
+			{
+				result = true;
+			}
+			else if (tSDGraph != null)
+			{
+				bool flag = tSDGraph.inverseExpandedTransformSize(tsdg, tss);
+				this.getTransform().inverseTransformSize(tss, tss);
+				result = flag;
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double inverseExpandedTransformX(TSDGraph tsdg, double d)
+		{
+			TSDGraph tSDGraph = this.GetNestingGraph();
+			double result;
+			if (tsdg != this && tSDGraph != null)
+			{
+				result = this.getTransform().inverseTransformX(tSDGraph.inverseExpandedTransformX(tsdg, d));
+			}
+			else
+			{
+				result = d;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double inverseExpandedTransformY(TSDGraph tsdg, double d)
+		{
+			TSDGraph tSDGraph = this.GetNestingGraph();
+			double result;
+			if (tsdg != this && tSDGraph != null)
+			{
+				result = this.getTransform().inverseTransformY(tSDGraph.inverseExpandedTransformY(tsdg, d));
+			}
+			else
+			{
+				result = d;
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isBoundsUpdatingEnabled()
+		{
+			return this.getOwnerGraphManager() != null && ((TSDGraphManager)this.getOwnerGraphManager()).isBoundsUpdatingEnabled();
+		}
+		public virtual bool isGeometryChangeNotifiedByDefault()
+		{
+			return true;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverConnector(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			// Finds the topmost node under the point. If it is expanded, the point is mapped into
+			// the child graph and tested there, and the point argument is modified in place.
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			bool result;
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
+				bool flag = tSDNode.isOverConnector(tsp);
+				tSDGraph.inverseExpandedTransformPoint(this, tsp);
+				result = flag || tSDGraph.isLocallyOverConnector(tsp);
+			}
+			else
+			{
+				result = false;
+			}
+			// When the nested test fails, every visible node is checked from last to first, so the
+			// most recently added node wins.
+			if (!result)
+			{
+				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+				while (tSDListCell != null)
+				{
+					TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
+					if (tSDNode2.isVisible() && tSDNode2.isLocallyOverConnector(tsp))
+					{
+						return true;
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverConnectorLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
+				tSDGraph.inverseExpandedTransformPoint(this, tsp);
+				return tSDGraph.isLocallyOverConnectorLabel(tsp);
+			}
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
+				TSDListCell tSDListCell2 = ((TSDLList)tSDNode2.connectors()).lastCell();
+				while (true)
+				{
+					if (tSDListCell2 == null)
+					{
+						break;
+					}
+					TSConnector tSConnector = (TSConnector)tSDListCell2.getObject();
+					if (tSConnector.isVisible() && tSConnector.isLocallyOverLabel(tsp))
+					{
+						return true;
+					}
+					tSDListCell2 = tSDListCell2.getPrevious();
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverEdgeLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+			List list = ownerGraphManager.intergraphEdges();
+			if (list.size() > 0)
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
+					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverLabel(tsp))
+					{
+						return true;
+					}
+				}
+			}
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			bool result;
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
+				tSDGraph2.inverseExpandedTransformPoint(this, tsp);
+				result = tSDGraph2.isLocallyOverEdgeLabel(tsp);
+			}
+			else
+			{
+				result = false;
+			}
+			if (!result)
+			{
+				TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
+				while (tSDListCell != null)
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)tSDListCell.getObject();
+					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverLabel(tsp))
+					{
+						return true;
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverNode(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			while (true)
+			{
+				if (tSDListCell == null)
+				{
+					break;
+				}
+				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
+				if (tSDNode.isVisible() && tSDNode.locallyContains(tsp))
+				{
+					if (tSDNode.isExpanded())
+					{
+						if (tSDNode.locallyIntersectsNodeFrame(tsp))
+						{
+							return true;
+						}
+						TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
+						tSDGraph.inverseExpandedTransformPoint(this, tsp);
+						return tSDGraph.isLocallyOverNode(tsp);
+					}
+					else
+					{
+						return true;
+					}
+				}
+				tSDListCell = tSDListCell.getPrevious();
+			}
+			return false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverNodeLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			bool result;
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
+				tSDGraph.inverseExpandedTransformPoint(this, tsp);
+				result = tSDGraph.isLocallyOverNodeLabel(tsp);
+			}
+			else
+			{
+				result = false;
+			}
+			if (!result)
+			{
+				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+				while (tSDListCell != null)
+				{
+					TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
+					if (tSDNode2.isVisible() && tSDNode2.isLocallyOverLabel(tsp))
+					{
+						return true;
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverPathEdge(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+			List list = ownerGraphManager.intergraphEdges();
+			if (list.size() > 0)
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
+					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathEdge(tscr))
+					{
+						return true;
+					}
+				}
+			}
+			int num = 0;
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(tscr, null);
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
+				TSRect childRect = new TSRect(tscr);
+				tSDGraph2.inverseExpandedTransformRect(this, childRect);
+				num = ((tSDGraph2.isLocallyOverPathEdge(childRect)) ? 1 : 0);
+			}
+			Iterator enumerator2 = this.edges().iterator();
+			if (num == 0)
+			{
+				while (true)
+				{
+					if (!enumerator2.hasNext())
+					{
+						break;
+					}
+					object obj2 = enumerator2.next();
+					TSDEdge tSDEdge2 = (TSDEdge)obj2;
+					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverPathEdge(tscr))
+					{
+						return true;
+					}
+				}
+			}
+			return num != 0;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isLocallyOverPathNode(global::com.soldetro.drawing.geometry.TSPoint tsp)
+		{
+			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+			List list = ownerGraphManager.intergraphEdges();
+			if (list.size() > 0)
+			{
+				Iterator enumerator = list.iterator();
+				while (true)
+				{
+					if (!enumerator.hasNext())
+					{
+						break;
+					}
+					object obj = enumerator.next();
+					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
+					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathNode(tsp))
+					{
+						return true;
+					}
+				}
+			}
+			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			bool result;
+			if (tSDNode != null && tSDNode.isExpanded())
+			{
+				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
+				tSDGraph2.inverseExpandedTransformPoint(this, tsp);
+				result = tSDGraph2.isLocallyOverPathNode(tsp);
+			}
+			else
+			{
+				result = false;
+			}
+			if (!result)
+			{
+				TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
+				while (tSDListCell != null)
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)tSDListCell.getObject();
+					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverPathNode(tsp))
+					{
+						return true;
+					}
+					tSDListCell = tSDListCell.getPrevious();
+				}
+			}
+			return result;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverConnector(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverConnector(point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverConnectorLabel(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverConnectorLabel(point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverEdgeLabel(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverEdgeLabel(point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverNode(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverNode(point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverNodeLabel(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverNodeLabel(point);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverPathNode(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
+		{
+			TSPoint point = new TSPoint(tscp);
+			this.inverseExpandedTransformPoint(point);
+			return this.isLocallyOverPathNode(point);
+		}
+		public virtual bool isUpdateOriginalMargins()
+		{
+			return this.updateOriginalMargins;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double localDistanceTo(double d1, double d2, double d3, double d4)
+		{
+			return this.localBounds.distanceToRect(d1, d2, d3, d4);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool locallyIntersects(double d1, double d2, double d3, double d4)
+		{
+			return this.localBounds.intersects(d1, d2, d3, d4);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool locallyIntersects(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			return this.localBounds.intersects(tscr);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSDGraph newHideGraph()
+		{
+			return new TSDGraph();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void notifyParentOnBoundsUpdate()
+		{
+			PrinoVanMember prinoVanMember = this.getParent();
+			// Only an expanded parent node lays out around its nested graph, so only that case
+			// triggers the nesting update.
+			if (prinoVanMember != null && prinoVanMember.isExpanded())
+			{
+				TSNestingManager tSNestingManager = TSNestingManager.getManager((TSDGraphManager)this.getOwnerGraphManager());
+				tSNestingManager.updateOnNestedGraphBoundsChange((TSDNode)prinoVanMember);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void nullifyUtilityObject()
+		{
+			base.nullifyUtilityObject();
+			if (this.hideGraph() != null)
+			{
+				this.hideGraph().nullifyUtilityObject();
+			}
+		}
+		public virtual int numberOfConnectorLabels()
+		{
+			return this.connectorLabelCount;
+		}
+		public virtual int numberOfConnectors()
+		{
+			return this.connectorCount;
+		}
+		public virtual int numberOfEdgeLabels()
+		{
+			return this.edgeLabelCount;
+		}
+		public virtual int numberOfNodeLabels()
+		{
+			return this.nodeLabelCount;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override int numberOfObjects()
+		{
+			return base.numberOfObjects() + this.numberOfLabels() + this.numberOfConnectors();
+		}
+		public virtual void setHideGraph(bool b)
+		{
+			int num;
+			if (b)
+			{
+				num = 1;
+			}
+			else
+			{
+				num = 0;
+			}
+			if (num != 0)
+			{
+				this.stateFlags |= 1;
+			}
+			else
+			{
+				this.stateFlags &= -2;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setLocalBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr)
+		{
+			if (!tscr.equalGeometry(this.localBounds))
+			{
+				int num = this.isFiringEvents() ? 1 : 0;
+				global::com.soldetro.drawing.geometry.TSConstRect tSConstRect;
+				if (num != 0)
+				{
+					TSConstRect.RunStaticInit();
+					tSConstRect = new TSConstRect((TSConstRect)this.localBounds);
+				}
+				else
+				{
+					tSConstRect = null;
+				}
+				global::com.soldetro.drawing.geometry.TSConstRect tscr2 = tSConstRect;
+				// Setting bounds always clears staleness, including for callers that set them
+				// partially.
+				this.setBoundsStale(false);
+				this.localBounds.setBounds(tscr);
+				if (num != 0)
+				{
+					global::com.soldetro.drawing.events.TSDrawingChangeEvent.Initialize();
+					this.fireEvent(new global::com.soldetro.drawing.events.TSDrawingChangeEvent(8388608L, new global::com.soldetro.drawing.events.TSDrawingChangeEventData(this, tscr2, tscr)));
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual void updateMargins()
+		{
+			if (this.isUpdateOriginalMargins())
+			{
+				TSRect.Initialize();
+				TSRect previousFrame = new TSRect(this.getLocalFrameBounds());
+				PrinoVanTailor tailor = this.getTailor();
+				int num = this.isCoalesce() ? 1 : 0;
+				this.setCoalesce(true);
+				tailor.setTopMargin(tailor.getOriginalTopMargin());
+				tailor.setBottomMargin(tailor.getOriginalBottomMargin());
+				tailor.setLeftMargin(tailor.getOriginalLeftMargin());
+				tailor.setRightMargin(tailor.getOriginalRightMargin());
+				this.setCoalesce(num != 0);
+				if (!this.getLocalFrameBounds().equalGeometry(previousFrame))
+				{
+					this.notifyParentOnBoundsUpdate();
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override bool utilityObjectInUse()
+		{
+			bool flag = base.utilityObjectInUse() ? true : false;
+			if (!flag && this.hideGraph() != null)
+			{
+				flag = (this.hideGraph().utilityObjectInUse() ? true : false);
+			}
+			return flag ? true : false;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void resetNullifableMembers()
+		{
+			base.resetNullifableMembers();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void resetMembersToDefault()
+		{
+			base.resetMembersToDefault();
+			this.InitializeMembers();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getMetaEdge(TSDEdge tsde, TSDNode tsdn1, TSDNode tsdn2)
+		{
+			return this.getMetaEdge(tsdn1, tsdn2);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void buildMetaEdges(List l, bool b1, bool b2)
+		{
+			if (l != null)
+			{
+				Iterator iterator = this.edges().iterator();
+				TSDEdge tSDEdge;
+				while (iterator.hasNext())
+				{
+					tSDEdge = (TSDEdge)iterator.next();
+					if (tSDEdge.isMetaEdge())
+					{
+						l.add(tSDEdge);
+					}
+				}
+				if (b1)
+				{
+					iterator = this.disconnectedEdges().iterator();
+					while (iterator.hasNext())
+					{
+						tSDEdge = (TSDEdge)iterator.next();
+						if (tSDEdge.isMetaEdge())
+						{
+							l.add(tSDEdge);
+						}
+					}
+				}
+				// Hide graph edges are scanned only when the hide graph has at least one edge.
+				if (b2 && this.hideGraph() != null)
+				{
+					if (this.hideGraph().numberOfEdges() != 0 || this.hideGraph().numberOfDisconnectedEdges() != 0)
+					{
+						iterator = this.hideGraph().edges().iterator();
+						while (iterator.hasNext())
+						{
+							tSDEdge = (TSDEdge)iterator.next();
+							if (tSDEdge.isMetaEdge())
+							{
+								l.add(tSDEdge);
+							}
+						}
+						iterator = this.hideGraph().disconnectedEdges().iterator();
+						while (iterator.hasNext())
+						{
+							tSDEdge = (TSDEdge)iterator.next();
+							if (tSDEdge.isMetaEdge())
+							{
+								l.add(tSDEdge);
+							}
+						}
+					}
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSConstSize getSize()
+		{
+			return this.getLocalSize();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void restoreOriginalNodeSizes()
+		{
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				tSDNode.assignSize(tSDNode.getOriginalWidth(), tSDNode.getOriginalHeight());
+			}
+			this.updateBounds(true);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool intersects(TSConstRect tscr)
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect rect = new TSRect(tscr);
+				this.inverseExpandedTransformRect(rect);
+				return this.locallyIntersects((TSConstRect)rect);
+			}
+			return this.locallyIntersects(tscr);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool intersects(double d1, double d2, double d3, double d4)
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect rect = new TSRect(d1, d2, d3, d4);
+				this.inverseExpandedTransformRect(rect);
+				return this.locallyIntersects(rect.getLeft(), rect.getBottom(), rect.getRight(), rect.getTop());
+			}
+			return this.locallyIntersects(d1, d2, d3, d4);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double distanceTo(double d1, double d2, double d3, double d4)
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect rect = new TSRect(d1, d2, d3, d4);
+				this.inverseExpandedTransformRect(rect);
+				return this.localDistanceTo(rect.getLeft(), rect.getBottom(), rect.getRight(), rect.getTop());
+			}
+			return this.localDistanceTo(d1, d2, d3, d4);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setAllPathNodesVisited(bool b)
+		{
+			Iterator iterator = this.edges().iterator();
+			while (iterator.hasNext())
+			{
+				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				tSDEdge.setAllPathNodesVisited(b);
+			}
+			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
+			List list = ownerGraphManager.intergraphEdges();
+			if (list.size() > 0)
+			{
+				Iterator intergraphIterator = list.iterator();
+				while (intergraphIterator.hasNext())
+				{
+					TSDEdge tSDEdge2 = (TSDEdge)intergraphIterator.next();
+					TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge2);
+					if (tSDGraph == this)
+					{
+						tSDEdge2.setAllPathNodesVisited(b);
+					}
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void setAllConnectorsVisited(bool b)
+		{
+			Iterator iterator = this.nodes().iterator();
+			while (iterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)iterator.next();
+				Iterator connectorIterator = tSDNode.connectors().iterator();
+				while (connectorIterator.hasNext())
+				{
+					TSConnector tSConnector = (TSConnector)connectorIterator.next();
+					tSConnector.setVisited(b);
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverPathEdge(TSConstRect tscr)
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect rect = new TSRect(tscr);
+				this.inverseExpandedTransformRect(rect);
+				return this.isLocallyOverPathEdge(rect);
+			}
+			return this.isLocallyOverPathEdge(tscr);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isOverSolidGeometricGraphObject(TSConstPoint tscp)
+		{
+			return this.isOverNode(tscp) || this.isOverEdgeLabel(tscp) || this.isOverPathNode(tscp) || this.isOverNodeLabel(tscp) || this.isOverConnectorLabel(tscp) || this.isOverConnector(tscp);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getNodesTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalNodesTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDNode getFirstNodeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstNodeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDNode getLastNodeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastNodeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getEdgesTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalEdgesTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getFirstEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLastEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getIntergraphEdgesTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalIntergraphEdgesTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getFirstIntergraphEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstIntergraphEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSDEdge getLastIntergraphEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastIntergraphEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getConnectorsTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalConnectorsTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnector getFirstConnectorTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstConnectorTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnector getLastConnectorTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastConnectorTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getPathEdgesTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalPathEdgesTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPEdge getFirstPathEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstPathEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPEdge getLastPathEdgeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastPathEdgeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getPathNodesTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalPathNodesTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPNode getFirstPathNodeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstPathNodeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSPNode getLastPathNodeTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastPathNodeTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getNodeLabelsTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalNodeLabelsTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSNodeLabel getFirstNodeLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstNodeLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSNodeLabel getLastNodeLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastNodeLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getEdgeLabelsTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalEdgeLabelsTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSEdgeLabel getFirstEdgeLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstEdgeLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSEdgeLabel getLastEdgeLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastEdgeLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getConnectorLabelsTouchingBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalConnectorLabelsTouchingBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnectorLabel getFirstConnectorLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalFirstConnectorLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual TSConnectorLabel getLastConnectorLabelTouchingBounds(TSConstRect tscr, TSGeometricObject tsgo)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalLastConnectorLabelTouchingBounds(rect, tsgo);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getNodesInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalNodesInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getEdgesInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalEdgesInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getConnectorsInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalConnectorsInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getPathEdgesInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalPathEdgesInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getPathNodesInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalPathNodesInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getNodeLabelsInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalNodeLabelsInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getEdgeLabelsInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalEdgeLabelsInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual List getConnectorLabelsInsideBounds(TSConstRect tscr, List l)
+		{
+			TSRect rect = new TSRect(tscr);
+			this.inverseExpandedTransformRect(rect);
+			return this.getLocalConnectorLabelsInsideBounds(rect, l);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void onEdgeBecomesConnected(TSEdge tse)
+		{
+			base.onEdgeBecomesConnected(tse);
+			// Label counts track only connected edges, so they rise when an edge connects and fall
+			// when it disconnects.
+			this.edgeLabelCount += ((TSDEdge)tse).numberOfLabels();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void onEdgeBecomesDisconnected(TSEdge tse)
+		{
+			base.onEdgeBecomesDisconnected(tse);
+			this.edgeLabelCount -= ((TSDEdge)tse).numberOfLabels();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void AddNodeCounts(TSNode node)
+		{
+			this.nodeLabelCount += ((TSDNode)node).numberOfLabels();
+			this.connectorLabelCount += ((TSDNode)node).numberOfConnectorLabels();
+			this.connectorCount += ((TSDNode)node).numberOfConnectors();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void RemoveNodeCounts(TSNode node)
+		{
+			this.nodeLabelCount -= ((TSDNode)node).numberOfLabels();
+			this.connectorLabelCount -= ((TSDNode)node).numberOfConnectorLabels();
+			this.connectorCount -= ((TSDNode)node).numberOfConnectors();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual void SetBoundsInAnchorSpace(TSConstRect bounds)
+		{
+			if (this.isExpandedTransformRequired())
+			{
+				TSRect rect = new TSRect(bounds);
+				this.inverseExpandedTransformRect(rect);
+				this.setLocalBounds(rect);
+			}
+			else
+			{
+				this.setLocalBounds(bounds);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual void setBoundsUpdatingEnabled(bool b)
+		{
+			if (this.getOwnerGraphManager() != null)
+			{
+				((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(b);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Obsolete]
+		public virtual bool getUpdateOriginalMargins()
+		{
+			return this.isUpdateOriginalMargins();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void transfer(PrinoVan tsg)
+		{
+			((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(false);
+			base.transfer(tsg);
+			TSDGraph source = (TSDGraph)tsg;
+			this.setHideGraph(source.isHideGraph());
+			this.hideOrHideFromGraph = source.hideOrHideFromGraph;
+			if (this.hideOrHideFromGraph != null)
+			{
+				this.hideOrHideFromGraph.hideOrHideFromGraph = this;
+			}
+			source.hideOrHideFromGraph = null;
+			((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(true);
+			((TSDGraphManager)this.getOwnerGraphManager()).updateBounds();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void copy(object obj, bool b)
+		{
+			base.copy(obj, b);
+			if (obj is TSDGraph)
+			{
+				TSDGraph source = (TSDGraph)obj;
+				this.tailor.copy(source.tailor);
+				this.localBounds.setBounds((TSConstRect)source.localBounds);
+				this.boundsStale = source.boundsStale;
+				this.setGeometryChangeNotified(source.isGeometryChangeNotified());
+				this.setHideGraph(source.isHideGraph());
+				this.setViewability(source.isViewable());
+				this.setUnderAnchorGraph(source.isUnderAnchorGraph());
+				this.transform = source.getClonedTransform();
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void duplicateTopology(PrinoVan tsg, bool b1, bool b2, bool b3)
+		{
+			// Geometry notification and bounds updating are suspended while topology is copied and
+			// restored afterwards. One full recompute follows.
+			bool wasGeometryChangeNotified = this.isGeometryChangeNotified();
+			bool wasBoundsUpdatingEnabled = this.isBoundsUpdatingEnabled();
+			this.setGeometryChangeNotified(false);
+			if (this.getOwnerGraphManager() != null)
+			{
+				((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(false);
+			}
+			base.duplicateTopology(tsg, b1, b2, b3);
+			if (tsg is TSDGraph && b3)
+			{
+				TSDGraph source = (TSDGraph)tsg;
+				TSDGraph sourceHideGraph = source.hideGraph();
+				if (sourceHideGraph != null)
+				{
+					// With b3 the source hide graph is copied too; the utility object maps the
+					// source hide graph to its copy.
+					TSDGraph targetHideGraph = this.allocateHideGraph();
+					sourceHideGraph.setUtilityObject(targetHideGraph);
+					targetHideGraph.copy(sourceHideGraph, b1, (Map)null, (Map)null, true, true);
+				}
+			}
+			this.setGeometryChangeNotified(wasGeometryChangeNotified);
+			if (this.getOwnerGraphManager() != null)
+			{
+				((TSDGraphManager)this.getOwnerGraphManager()).setBoundsUpdatingEnabled(wasBoundsUpdatingEnabled);
+			}
+			this.updateBounds(true);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void dispose()
+		{
+			if (this.getParent() != null)
+			{
+				// A graph with a parent is detached from it and discarded from the manager before
+				// the base dispose runs.
+				this.getParent().setChildGraph((PrinoVan)null);
+				this.getOwnerGraphManager().discard((PrinoVan)this);
+			}
+			base.dispose();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override long assignIDs(PrinoVanObjectTable tsgot, long l)
+		{
+			l = base.assignIDs(tsgot, l);
+			Iterator iterator;
+			// Hidden nodes and edges receive IDs after the visible ones, so the numbering covers
+			// the whole graph.
+			if (TSHidingManager.hasHiddenNodes(this))
+			{
+				iterator = this.hideGraph().nodes().iterator();
+				while (iterator.hasNext())
+				{
+					TSDNode tSDNode = (TSDNode)iterator.next();
+					l = tSDNode.assignIDs(tsgot, l);
+				}
+			}
+			if (TSHidingManager.hasHiddenEdges(this))
+			{
+				iterator = this.hideGraph().edges().iterator();
+				TSDEdge tSDEdge;
+				while (iterator.hasNext())
+				{
+					tSDEdge = (TSDEdge)iterator.next();
+					l = tSDEdge.assignIDs(tsgot, l);
+				}
+				iterator = this.hideGraph().disconnectedEdges().iterator();
+				while (iterator.hasNext())
+				{
+					tSDEdge = (TSDEdge)iterator.next();
+					l = tSDEdge.assignIDs(tsgot, l);
+				}
+			}
+			return l;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override TSNode newNode()
+		{
+			return new TSDNode();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override TSNode newNode(int i)
+		{
+			return new TSDNode();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override TSEdge newEdge()
+		{
+			// Edges must come from the graph manager, which allocates the drawing edge type.
+			throw new UnsupportedOperationException("This cannot be used at this level. Use the graph manager's newEdge method instead.");
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override TSEdge newEdge(int i)
+		{
+			throw new UnsupportedOperationException("This cannot be used at this level. Use the graph manager's newEdge method instead.");
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override TSEdge addEdge(int i, TSNode tsn1, TSNode tsn2)
+		{
+			TSEdge tSEdge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge(i);
+			tSEdge.setSourceNode(tsn1);
+			tSEdge.setTargetNode(tsn2);
+			this.insert(tSEdge);
+			return tSEdge;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isMainDisplayGraph()
+		{
+			return this == this.getMainDisplayGraph();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual List buildConnectors()
+		{
+			return this.buildConnectors(0);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void buildAllObjects(List l)
+		{
+			// Capacity is reserved up front for the known object count when the list type supports
+			// it.
+			if (l is global::com.soldetro.common.CapacityList)
+			{
+				((global::com.soldetro.common.CapacityList)l).ensureCapacity(this.numberOfObjects());
+			}
+			else if (l is ArrayList)
+			{
+				((ArrayList)l).ensureCapacity(this.numberOfObjects());
+			}
+			else if (l is Vector)
+			{
+				((Vector)l).ensureCapacity(this.numberOfObjects());
+			}
+			Iterator nodeIterator = this.nodes().iterator();
+			Iterator edgeIterator = this.edges().iterator();
+			Iterator disconnectedEdgeIterator = this.disconnectedEdges().iterator();
+			while (nodeIterator.hasNext())
+			{
+				TSDNode tSDNode = (TSDNode)nodeIterator.next();
+				l.add(tSDNode);
+				l.addAll((Collection)tSDNode.labels());
+				l.addAll((Collection)tSDNode.connectors());
+				Iterator connectorIterator = tSDNode.connectors().iterator();
+				while (connectorIterator.hasNext())
+				{
+					l.addAll((Collection)((TSConnector)connectorIterator.next()).labels());
+				}
+			}
+			TSDEdge tSDEdge;
+			while (edgeIterator.hasNext())
+			{
+				tSDEdge = (TSDEdge)edgeIterator.next();
+				l.add(tSDEdge);
+				l.addAll((Collection)tSDEdge.labels());
+			}
+			while (disconnectedEdgeIterator.hasNext())
+			{
+				tSDEdge = (TSDEdge)disconnectedEdgeIterator.next();
+				l.add(tSDEdge);
+				l.addAll((Collection)tSDEdge.labels());
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual TSConstRect getViewBounds(bool b)
+		{
+			TSConstRect viewBounds = this.getLocalViewBounds();
+			if (!b)
+			{
+				// The view bounds are reused when they are already mutable; otherwise a copy is
+				// transformed.
+				TSRect rect = (viewBounds is TSRect) ? (TSRect)viewBounds : new TSRect(viewBounds);
+				this.expandedTransformRect(rect);
+				return rect;
+			}
+			return viewBounds;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool inverseExpandedTransformSize(TSSize tss)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			return anchorGraph != null && this.inverseExpandedTransformSize(anchorGraph, tss);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double inverseExpandedTransformX(double d)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			if (anchorGraph != null)
+			{
+				return this.inverseExpandedTransformX(anchorGraph, d);
+			}
+			return d;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual double inverseExpandedTransformY(double d)
+		{
+			TSDGraph anchorGraph = this.getAnchorGraph();
+			if (anchorGraph != null)
+			{
+				return this.inverseExpandedTransformY(anchorGraph, d);
+			}
+			return d;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual bool ComputeTransformBetween(TSDGraph other, TSPoint offset, TSPoint scale)
+		{
+			offset.setLocation(0.0, 0.0);
+			scale.setLocation(1.0, 1.0);
+			if (other != this)
+			{
+				TSPoint otherOffset = new TSPoint();
+				TSPoint otherScale = new TSPoint(1.0, 1.0);
+				TSDGraphManager manager = (TSDGraphManager)base.getOwner();
+				TSNestingManager nestingManager = TSNestingManager.getManager(manager);
+				TSDGraph commonGraph = nestingManager.getCommonNestedGraphOwner(this, other);
+				if (other.ComputeInverseTransformToGraph(commonGraph, otherOffset, otherScale) && this.ComputeTransformToGraph(commonGraph, offset, scale))
+				{
+					offset.setLocation(offset.getX() + otherOffset.getX() * scale.getX(), offset.getY() + otherOffset.getY() * scale.getY());
+					scale.setLocation(scale.getX() * otherScale.getX(), scale.getY() * otherScale.getY());
+					return true;
+				}
+			}
+			return false;
+		}
+		public override int levelNumber()
+		{
+			return 1;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool isReachable()
+		{
+			TSDGraph graph = this;
+			// A hide graph or an unowned graph is never reachable.
+			if (graph.isHideGraph() || !graph.isOwned())
+			{
+				return false;
+			}
+			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraph greatestAncestor = (TSDGraph)tSDGraphManager.getMainDisplayGraph().getGreatestAncestor();
+			// Climbs through owned parents until the greatest ancestor of the main display graph
+			// is reached. An unowned parent on the way makes the graph unreachable.
+			while (graph != null && graph != greatestAncestor && !graph.isHideGraph())
+			{
+				PrinoVanMember parent = graph.getParent();
+				if (parent != null && parent.isOwned())
+				{
+					graph = (TSDGraph)parent.getTransformGraph();
+				}
+				else
+				{
+					return false;
+				}
+			}
+			return graph != null && !graph.isHideGraph();
+		}
+		public virtual void setAspectRatioCall(bool b)
+		{
+			this.aspectRatioCall = b;
+		}
+		public virtual bool getAspectRatioCall()
+		{
+			return this.aspectRatioCall;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override string getAttributeString()
+		{
+			string baseString = base.getAttributeString();
+			java.lang.StringBuilder builder = new java.lang.StringBuilder((baseString == null) ? 64 : (java.lang.String.instancehelper_length(baseString) + 64));
+			builder.append(baseString);
+			builder.append(TSSystem.eol);
+			builder.append("\tbounds = ");
+			builder.append((object)this.localBounds);
+			builder.append(TSSystem.eol);
+			builder.append("\tstaleBounds = ");
+			builder.append(this.areBoundsStale());
+			return builder.toString();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override PrinoVan getTransformGraph()
+		{
+			if (this.isHideGraph())
+			{
+				return this.hideFromGraph();
+			}
+			return this;
+		}
+		[HideFromJava]
+		long global::com.soldetro.graph.TSAbstractGraphObject.getID()
+		{
+			return this.getID();
+		}
+		[HideFromJava]
+		bool global::com.soldetro.graph.TSAbstractGraphObject.isOwned()
+		{
+			return this.isOwned();
+		}
+		[HideFromJava]
+		PrinoVan global::com.soldetro.graph.TSAbstractGraphObject.getOwnerGraph()
+		{
+			return this.getOwnerGraph();
+		}
+		[HideFromJava]
+		global::com.soldetro.graph.PrinoVanObject global::com.soldetro.graph.TSAbstractGraphObject.getOwner()
+		{
+			return this.getOwner();
+		}
+		[HideFromJava]
+		object global::com.soldetro.graph.TSAbstractGraphObject.getName()
+		{
+			return this.getName();
+		}
+		[HideFromJava]
+		object global::com.soldetro.graph.TSAbstractGraphObject.getTag()
+		{
+			return this.getTag();
+		}
+		[HideFromJava]
+		void global::com.soldetro.graph.TSAbstractGraphObject.setName(object o)
+		{
+			this.setName(o);
+		}
+		[HideFromJava]
+		void global::com.soldetro.graph.TSAbstractGraphObject.setTag(object o)
+		{
+			this.setTag(o);
+		}
+		[HideFromJava]
+		string global::com.soldetro.graph.TSAbstractGraphObject.getText()
+		{
+			return this.getText();
+		}
+		[HideFromJava]
+		object global::com.soldetro.graph.TSAbstractGraphObject.getUserObject()
+		{
+			return this.getUserObject();
+		}
+		[HideFromJava]
+		void global::com.soldetro.graph.TSAbstractGraphObject.setUserObject(object o)
+		{
+			this.setUserObject(o);
+		}
+		[HideFromJava]
+		bool global::com.soldetro.graph.TSAbstractGraphObject.isVisible()
+		{
+			return this.isVisible();
+		}
+		[HideFromJava]
+		void global::com.soldetro.graph.TSAbstractGraphObject.setVisible(bool b)
+		{
+			this.setVisible(b);
+		}
+		[HideFromJava]
+		protected TSDGraph(System.Runtime.Serialization.SerializationInfo A_1, System.Runtime.Serialization.StreamingContext A_2) : base(A_1, A_2)
+		{
+		}
+	}
+}

@@ -1,0 +1,123 @@
+using System.Runtime.CompilerServices;
+using com.soldetro.drawing;
+using com.soldetro.drawing.geometry;
+using com.soldetro.graph;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using java.lang;
+using java.util;
+
+namespace com.soldetro.service.layout
+{
+	/// <summary>
+	/// Orders edges by the smaller of their two endpoint node IDs. For example, edge 5-2 (min 2)
+	/// sorts before edge 3-9 (min 3).
+	/// </summary>
+	[Implements(new string[] { "java.util.Comparator" })]
+	[SourceFile("TSCommonGraphLayoutHelper.java")]
+	[EnclosingMethod("com.soldetro.service.layout.TSCommonGraphLayoutHelper", "routeStraightEdges", "(Ljava.util.List;DLjava.util.Set;)V")]
+	[InnerClass(null, Modifiers.Static)]
+	internal sealed class EdgeNodeIdComparer : Object, Comparator
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal EdgeNodeIdComparer()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public int compare(object a, object b)
+		{
+			TSDEdge tSDEdge = (TSDEdge)a;
+			TSDEdge tSDEdge2 = (TSDEdge)b;
+			// Direction is ignored: taking the minimum makes source and target interchangeable.
+			long firstMinId = Math.min(((PrinoVanObject)tSDEdge.getSourceNode()).getID(), ((PrinoVanObject)tSDEdge.getTargetNode()).getID());
+			long secondMinId = Math.min(((PrinoVanObject)tSDEdge2.getSourceNode()).getID(), ((PrinoVanObject)tSDEdge2.getTargetNode()).getID());
+			int result;
+			if (firstMinId < secondMinId)
+			{
+				result = -1;
+			}
+			else
+			{
+				if (firstMinId <= secondMinId)
+				{
+					// Edges with the same smaller endpoint compare equal even when their other
+					// endpoints differ. A stable sort keeps their input order.
+					return 0;
+				}
+				result = 1;
+			}
+			return result;
+		}
+
+		[HideFromJava]
+		bool Comparator.equals(object a)
+		{
+			return Object.instancehelper_equals(this, a);
+		}
+	}
+
+	/// <summary>
+	/// Orders direction vectors by angle. Points with y &gt;= 0 come before points with y &lt; 0,
+	/// and points within a half-plane are ordered by cross product.
+	/// </summary>
+	[Implements(new string[] { "java.util.Comparator" })]
+	[SourceFile("TSCommonGraphLayoutHelper.java")]
+	[EnclosingMethod("com.soldetro.service.layout.TSCommonGraphLayoutHelper", "a", "(Lcom.soldetro.drawing.TSDGraph;Ljava.util.Set;)V")]
+	[InnerClass(null, Modifiers.Static)]
+	internal sealed class PointAngleComparer : Object, Comparator
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal PointAngleComparer()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public int compare(object a, object b)
+		{
+			TSConstPoint tSConstPoint = (TSConstPoint)a;
+			TSConstPoint tSConstPoint2 = (TSConstPoint)b;
+			int result;
+			// The product is negative only when the two Y values have strictly opposite signs. A
+			// point on the x-axis has a product of 0 and falls to the cross product test.
+			if (tSConstPoint.getY() * tSConstPoint2.getY() < 0f)
+			{
+				if (tSConstPoint.getY() < 0f)
+				{
+					// The first point lies below the x-axis, so it sorts after the second point.
+					result = 1;
+				}
+				else
+				{
+					result = -1;
+				}
+			}
+			else
+			{
+				// This is the cross product x1*y2 - y1*x2. For (1,0) against (0,1) it is 1, so
+				// (1,0) sorts after (0,1).
+				double num = tSConstPoint.getX() * tSConstPoint2.getY() - tSConstPoint.getY() * tSConstPoint2.getX();
+				if (num > 0f)
+				{
+					result = 1;
+				}
+				else if (num < 0f)
+				{
+					result = -1;
+				}
+				else
+				{
+					// Collinear vectors, or a zero vector, compare equal regardless of length.
+					result = 0;
+				}
+			}
+			return result;
+		}
+
+		[HideFromJava]
+		bool Comparator.equals(object a)
+		{
+			return Object.instancehelper_equals(this, a);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Solbetia.Configuration.Models
+{
+    /// <summary>
+    /// Carries no state or behaviour.
+    /// </summary>
+    public class PartnerCentralModel
+    {
+        public PartnerCentralModel()
+        {
+        }
+    }
+}

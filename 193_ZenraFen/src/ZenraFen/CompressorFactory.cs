@@ -1,0 +1,9 @@
+namespace ZenraFen
+{
+    public class CompressorFactory
+    {
+        public static ICompressor GetCompressor() {
+            return new GZipCompressor();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZenraFen
+{
+    /// <summary>
+    /// Posibles valores para el rango de datos del informe de tabla
+    /// </summary>
+    public enum TableInfoRange
+    {
+        /// <summary>
+        /// Values are 0 to 3 in order; reordering changes any stored selection.
+        /// </summary>
+        All, NoTotal, OnlyTotal, OnlyHeader
+    }
+}
