@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using log4net;
 using UpdaterServiceSetting;
 using System.Reflection;
-using EncryptDecrypt;
+using Solbetia.Encryption;
 
 namespace UpdaterService
 {
@@ -105,7 +105,7 @@ namespace UpdaterService
                     object obj;
                     // The empty string is passed as the key argument to the encryption helper;
                     // SaveEncrypted passes the same value, and both sides must match.
-                    new FileInfo(fileName).DeserializeAndDecrypted<PersistServiceData>(out obj, "");
+                    new FileInfo(fileName).DeserializeAndDecrypt<PersistServiceData>(out obj, "");
                     // A file that decrypts to a different type yields null, so Load falls back to
                     // the backup copy.
                     res = obj as PersistServiceData;

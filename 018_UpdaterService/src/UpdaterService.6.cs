@@ -11,7 +11,7 @@ using System.ServiceModel.Description;
 using System.Threading;
 using System.Threading.Tasks;
 using Contract;
-using EncryptDecrypt;
+using Solbetia.Encryption;
 using log4net;
 using Solbetia.UploadManager;
 using Updater;

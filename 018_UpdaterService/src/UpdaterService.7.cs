@@ -5,7 +5,7 @@ using System.Threading;
 using System.Xml.Serialization;
 using Contract;
 using DownLoadManager;
-using EncryptDecrypt;
+using Solbetia.Encryption;
 using ProjectDownloaderManager;
 using log4net;
 using UpdaterUtils;

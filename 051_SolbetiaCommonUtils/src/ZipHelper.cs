@@ -14,7 +14,7 @@ namespace Solbetia.Common.Utils
         {
             Success = 0,
             Unknow,
-            Capacity
+            ZipFileTotalSizeExceedConfigMaxFileSize
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Solbetia.Common.Utils
 
                 if (FileUtils.Instance.GetFileSize(zipFileName) > zipMaxLength)
                 {
-                    errorCode = ZipErrorCode.Capacity;
+                    errorCode = ZipErrorCode.ZipFileTotalSizeExceedConfigMaxFileSize;
                     return false;
                 }
                 return true;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
-using EncryptDecrypt;
+using Solbetia.Encryption;
 using log4net;
 using Solbetia.DXHubDAL.Model;
 
@@ -114,7 +114,7 @@ namespace Solbetia.UploadManager
             {
                 object obj;
                 var fileInfo = new FileInfo(fileName);
-                fileInfo.DeserializeAndDecrypted<PersistUploaderData>(out obj);
+                fileInfo.DeserializeAndDecrypt<PersistUploaderData>(out obj);
                 // If the decrypted object is of another type, this yields null rather than
                 // throwing.
                 return obj as PersistUploaderData;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
@@ -40,7 +41,7 @@ namespace Solbetia.Encryption
 
 				_rijndaelAlg = Aes.Create();
 				_rijndaelAlg.Key = keyBytes;
-				_rijndaelAlg.IV = _initVectorBytes;
+				_rijndaelAlg.IV = _initVectorBytes.Take(_rijndaelAlg.BlockSize / 8).ToArray();
 				_rijndaelAlg.Mode = CipherMode.CBC;
 			}
 			catch (Exception ex)

@@ -7,7 +7,7 @@ using System.Web;
 
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
-using Solbetia.EncryptDecrypt;
+using Solbetia.Encryption;
 
 using System.Xml.Serialization;
 using Solbetia.ZenraFen;
