@@ -105,7 +105,7 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary {
         private void WriteInternal(object message, bool isAsync, bool addStackTrace = false, bool addManagedSecurityInfo = false, bool addUnmanagedSecurityInfo = false, bool addComPlusInfo = false) {
             // Default category is "General" with low priority and Info severity, matching the
             // source name used by the settings-object setup.
-            WriteInternal(message, "General", LogPriorityLevel.Low, LogSeverityLevel.Info, isAsync, addStackTrace, addManagedSecurityInfo, addUnmanagedSecurityInfo, addComPlusInfo);
+            WriteInternal(message, "General", LogPriorityLevel.BelowNormal, LogSeverityLevel.Information, isAsync, addStackTrace, addManagedSecurityInfo, addUnmanagedSecurityInfo, addComPlusInfo);
         }
         private void WriteInternal(object message, string category, LogPriorityLevel priority, LogSeverityLevel severity, bool isAsync, bool addStackTrace = false, bool addManagedSecurityInfo = false, bool addUnmanagedSecurityInfo = false, bool addComPlusInfo = false) {
             WriteInternal(message, null, category, priority, severity, isAsync, string.Empty, addStackTrace, addManagedSecurityInfo, addUnmanagedSecurityInfo, addComPlusInfo);
@@ -275,7 +275,7 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary {
                                                               new TextFormatter(DefaultTemplate),
                                                               set.RollSize,
                                                               "yyyy-MM-dd", //set default here
-                                                              set.RollBehavior,
+                                                              (RollFileExistsBehavior)set.RollBehavior,
                                                               RollInterval.None,
                                                               set.MaxRolls)
                                 }, 

@@ -134,7 +134,7 @@ namespace Solbetia.Foundation.Logger.Log4Net
             var fileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
 
             // The config file name is resolved relative to this assembly's folder.
-            var xmlFile = fileInfo.Directory + @"\" + ConfigLoggerName;
+            var xmlFile = Path.Combine(fileInfo.DirectoryName, ConfigLoggerName);
 
             if (File.Exists(xmlFile))
             {
