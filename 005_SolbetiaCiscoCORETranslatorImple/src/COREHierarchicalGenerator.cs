@@ -7,7 +7,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
 {
     public class COREHierarchicalGenerator : CORETranslator
     {
-        public COREHierarchicalGenerator(ICommunicator communicator, IApplicationLogger logger) : base(communicator, logger) 
+        public COREHierarchicalGenerator(ICommunicator communicator, IApplicationLogger logger = null) : base(communicator, logger) 
         {
         }
 

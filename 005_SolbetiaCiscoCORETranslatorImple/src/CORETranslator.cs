@@ -25,7 +25,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
             }
         }
 
-        public CORETranslator(ICommunicator incommunicator, IApplicationLogger logger)
+        public CORETranslator(ICommunicator incommunicator, IApplicationLogger logger = null)
         {
             communicator = incommunicator;
             IsCOREDebug = false;

@@ -145,13 +145,13 @@ namespace UpdaterUtils
 
         private static string GetEntryTargetPath(string targetPath, string entryName)
         {
-            // Trailing separators are trimmed so the prefix test below adds exactly one backslash.
+            // Trailing separators are trimmed so the prefix test below adds exactly one separator.
             string basePath = Path.GetFullPath(targetPath).TrimEnd('\\', '/');
-            string fullPath = Path.GetFullPath(targetPath + "\\" + entryName);
+            string fullPath = Path.GetFullPath(targetPath + Path.DirectorySeparatorChar + entryName);
             // Rejects entries whose resolved path leaves the target folder, such as names with
             // "..". Comparing against base plus a separator keeps a sibling like "target2" from
             // passing as inside "target".
-            if (!fullPath.StartsWith(basePath + "\\", StringComparison.OrdinalIgnoreCase) &&
+            if (!fullPath.StartsWith(basePath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase) &&
                 !fullPath.Equals(basePath, StringComparison.OrdinalIgnoreCase))
             {
                 throw new Exception(string.Format("Zip entry '{0}' is outside of the target folder.", entryName));

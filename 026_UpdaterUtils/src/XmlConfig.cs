@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using log4net;
 using System.Reflection;
-using EncryptDecrypt;
+using Solbetia.Encryption;
 
 namespace UpdaterUtils
 {
@@ -62,7 +62,7 @@ namespace UpdaterUtils
             // The result is typed dynamic and returned as XmlConfig, so a mismatched runtime type
             // fails at this cast rather than inside the decrypt call. The second argument is
             // passed as an empty string.
-            new FileInfo(fileName).DeserializeAndDecrypted<XmlConfig>(out outputSerializableObject, "");
+            new FileInfo(fileName).DeserializeAndDecrypt<XmlConfig>(out outputSerializableObject, "");
             return outputSerializableObject;
         }
 

@@ -1,4 +1,3 @@
-using Solbetia.Foundation.Catalog.Services.Common.Contracts;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;

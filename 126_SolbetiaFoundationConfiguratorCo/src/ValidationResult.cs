@@ -1,4 +1,3 @@
-using Solbetia.Foundation.Catalog.Services.Common.Contracts;
 using System.Collections.Generic;
 
 namespace Solbetia.Foundation.Configurator.Contract

@@ -14,7 +14,17 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         SERVICE,
         SUBSCRIPTION,
         UserPicked,
-        Included
+        Included,
+        DISTI,
+        UNKNOWN,
+        ityp_undefined,
+        ityp_sellable,
+        Server,
+        Bundle,
+        System,
+        Option,
+        NoProduct,
+        NotAssigned
     };
 
     /// <summary>
@@ -44,7 +54,13 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         [EnumMember]
         PLViolated,
         [EnumMember]
-        XAASViolated
+        XAASViolated,
+        [EnumMember]
+        None,
+        [EnumMember]
+        InvalidItem,
+        [EnumMember]
+        InvalidItemXAAS
     }
 
     /// <summary>

@@ -79,6 +79,8 @@ namespace ProxySettingHelper
 
 		public static void InitUsageTracker()
 		{
+			if (JalreTix.Analytics.UsageTrackerFactory.Instance == null)
+				JalreTix.Analytics.UsageTrackerFactory.SetFactory(new JalreTix.Analytics.UsageTrackerDefaultFactory());
 			JalreTix.Analytics.UsageTracker.SetInstanceWithProxy(Instance.GetProxy(ProxyType.Http));
 		}
 		

@@ -212,7 +212,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation.Extension
         /// Clears the list first, so it holds only paths collected by this call. A positive system
         /// quantity returns true before any child is checked, leaving the list empty.
         /// </summary>
-        public static bool HasClassOrNonHiddenOptionAndCheckQty(this XElement elem, LinkedList<string> qtyViolatedPathes)
+        public static bool HasClassOrNonHiddenOptionAndCheckQty(this XElement elem, LinkedList<string> qtyViolatedPathes = null)
         {
             if (qtyViolatedPathes != null)
                 qtyViolatedPathes.Clear();
