@@ -142,8 +142,7 @@ namespace Solbetia.AppStream
                     // with the same FileName overwrite each other.
                     string targetFolderPath = data.IsSpecialFolderAppData ? HomeFolderAppDataDirectory : HomeFolderProgramDataDirectory;
 
-                    // The target is the home folder itself; for a single file, File.Copy treats
-                    // that folder path as the destination file name.
+                    // The target is the home folder itself; CopyData copies into it.
                     CopyData(data, data.FullPath, targetFolderPath );
                 });
             }
@@ -226,6 +225,7 @@ namespace Solbetia.AppStream
 
             try
             {
+                Directory.CreateDirectory(targetPath);
                 if (fileData.IsDirectory)
                 {
                     if (!Directory.Exists(sourcePath))
@@ -241,7 +241,7 @@ namespace Solbetia.AppStream
                         throw new Exception(string.Format(Resource.IDS_FILE_NOT_EXIST, sourcePath));
 
                     // true overwrites any earlier saved copy.
-                    File.Copy(sourcePath, targetPath, true);
+                    File.Copy(sourcePath, Path.Combine(targetPath, Path.GetFileName(sourcePath)), true);
                 }
             }
             catch (IOException ex)

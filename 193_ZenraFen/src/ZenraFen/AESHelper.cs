@@ -21,7 +21,7 @@ namespace ZenraFen
 
     public string AesDecrypt(string encrypted)
     {
-      return StringCipher.Decrypt(encrypted, "");
+      return StringCipher.Decrypt(encrypted, "<AES_PASSPHRASE>");
     }
   }
 }

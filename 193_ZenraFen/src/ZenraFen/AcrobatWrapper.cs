@@ -52,7 +52,7 @@ namespace ZenraFen
           Aspose.Cells.Cells cells = worksheet.Cells;
           int nMaxRow = cells.MaxDataRow;
           int nMaxCol = cells.MaxDataColumn;
-          string area = "A1:AA" + nMaxRow.ToString();
+          string area = "A1:AA" + (nMaxRow + 1).ToString();
           worksheet.PageSetup.PrintArea = area;
         }
 

@@ -12,7 +12,8 @@ namespace ZenraFen
         DXProject,
         Configuration,
         Hub,
-        CiscoData
+        CiscoData,
+        GENERAL
     }
 
     /// <summary>

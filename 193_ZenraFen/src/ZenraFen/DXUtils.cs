@@ -311,7 +311,7 @@ namespace ZenraFen
         /// <returns></returns>
         public static bool IsSubfolder(string parentPath, string childPath)
         {
-            Uri parentUri = new Uri(parentPath);
+            Uri parentUri = new Uri(parentPath.TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar);
             Uri childUri = new Uri(childPath);
             if (parentUri == childUri)
                 return false;
@@ -852,7 +852,7 @@ namespace ZenraFen
             {
                 try
                 {
-                    file.CopyTo(System.IO.Path.Combine(newDirectoryInfo.FullName, file.Name));
+                    file.CopyTo(System.IO.Path.Combine(newDirectoryInfo.FullName, file.Name), true);
                 }
                 catch (Exception ex)
                 {

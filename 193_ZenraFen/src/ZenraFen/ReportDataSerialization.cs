@@ -26,7 +26,7 @@ namespace ZenraFen
         {
             get
             {
-                return StartPath + @"\" + PROCESS_EXE_FILE_NAME;
+                return Path.Combine(StartPath, PROCESS_EXE_FILE_NAME);
             }
         }
         internal string StringToMask(string str)
@@ -38,7 +38,7 @@ namespace ZenraFen
         {
             get
             {
-                return StartPath + @"\" + BINARY_FILE_NAME;
+                return Path.Combine(StartPath, BINARY_FILE_NAME);
             }
         }
 
@@ -127,7 +127,7 @@ namespace ZenraFen
                 {
                     if (proc != null)
                     {
-                        proc.WaitForExit();
+                        proc.WaitForExit(timeOut);
 
                         if (!proc.HasExited)
                         {
@@ -142,8 +142,7 @@ namespace ZenraFen
                             return false;
                         }
                     }
-                    proc?.Kill();
-                    return false;
+                    return proc != null;
                 }
             }
             catch

@@ -1,0 +1,5 @@
+// Stand-in for Aspose.Cells.PageOrientationType.
+namespace Aspose.Cells
+{
+    public enum PageOrientationType { Landscape, Portrait }
+}
