@@ -42,7 +42,7 @@ namespace Solbetia.ND.Telnet
         Firewall =
         {
           Port = 1080,
-          FirewallType = FirewallTypes.ftNone,
+          FirewallType = FirewallTypes.fwNone,
         },
       };
 

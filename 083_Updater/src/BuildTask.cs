@@ -42,7 +42,7 @@ namespace Updater
 
         bool ApplyP1(string fileQueryPath);
 
-        bool ApplyP1New(string dbFolder, bool isLast);
+        bool ApplyP1New(string dbFolder, bool isLast = false);
 
         bool ApplyPrivateUpdate(IDatabase privateDb, List<string> sqlFiles);
 

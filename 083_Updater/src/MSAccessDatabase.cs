@@ -259,7 +259,7 @@ namespace Updater
                 // deleted in the catch.
                 jet.CompactDatabase(accsssdbConnectionStr, tmpAccsssdbConnectionStr);
 
-                Utils.MoveFile(tmpDb, db, deleteIfExists: true);
+                Utils.MoveFile(tmpDb, db, deleteFileBeforeMove: true);
                 fi.Refresh();
                 finalSize = fi.Length;
                 Marshal.ReleaseComObject(jet);
@@ -575,6 +575,16 @@ namespace Updater
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The new P1 format attaches a SQLite schema database (Schema/lib.sqlite) and runs its
+        /// scripts; an Access database cannot attach it, so the package is refused.
+        /// </summary>
+        public bool ApplyP1New(string dbFolder, bool isLast)
+        {
+            _log.ErrorFormat("The new P1 format (SQLite schema and scripts) cannot be applied to an Access database. <DbFolder = {0}> <Db = {1}>", dbFolder, GetDbPath());
+            return false;
         }
 
         public bool ApplyP1(string fileQueryPath)

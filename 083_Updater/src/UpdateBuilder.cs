@@ -436,11 +436,11 @@ namespace Updater
             string paFile = null;
             string lastVersion = null;
 
-            // The packages must be sorted ascending; the first incremental package that holds a
+            // The packages must be sorted ascending; the first full (PA) package that holds a
             // "-PA-DB" zip is used and later ones are skipped.
             foreach (var dbPackage in sortedDbPackages)
             {
-                if (dbPackage.PackageType == UpdaterServiceSetting.UpdateType.Incremental)
+                if (dbPackage.PackageType == UpdaterServiceSetting.UpdateType.Full)
                 {
                     var url = dbPackage.UrlDataList.FirstOrDefault(urlData => IsDbPA(urlData.FilePathOnDisk));
                     if (url != null)
@@ -536,9 +536,7 @@ namespace Updater
             string dirPostfix = DateTime.Now.ToString(DATE_FORMAT);
             string targetDir = Path.Combine(DbInfoManager.DbsRootFolder, dirPostfix);
 
-            // overwriteIfExists is false, so extraction into a time-named folder that already
-            // exists is not allowed to overwrite it.
-            bool bSuccess = Utils.ExtractZipFile(paFile, targetDir, _cancellationToken, overwriteIfExists: false);
+            bool bSuccess = Utils.ExtractZipFile(paFile, targetDir, _cancellationToken);
 
             if (bSuccess)
             {
@@ -663,13 +661,13 @@ namespace Updater
                 switch (dbInfo.DatabaseType)
                 {
                     case DbType.Access:
-                        return new MSAccessDatabase(dbInfo, tempDB: false, ct: _cancellationToken);
+                        return new MSAccessDatabase(dbInfo, openExclusive: false, cancellationToken: _cancellationToken);
                     case DbType.SqlExpress2008:
                         return new SqlDatabase(dbInfo, ct: _cancellationToken);
                     case DbType.Sqlite:
-                        // A SQLite helper keeps its sql file unless it is created only to delete
+                        // A SQLite helper opens its database unless it is created only to delete
                         // the database.
-                        return new SQLiteDatabase(dbInfo, ct: _cancellationToken, keepSqlFile: (createType != DbCreateType.Delete));
+                        return new SQLiteDatabase(dbInfo, cancellationToken: _cancellationToken, openDb: (createType != DbCreateType.Delete));
                     default:
                         throw new ArgumentOutOfRangeException("dataBaseType");
                 }
@@ -745,11 +743,11 @@ namespace Updater
                 string tempTargetPath = Path.Combine(_targetRoot, "Tmp_Software" + "_" + nextVerInfo.SoftwareVersion);
 
                 // if it is a PA - delete old files
-                if (updatePackage.PackageType == UpdaterServiceSetting.UpdateType.Incremental)
+                if (updatePackage.PackageType == UpdaterServiceSetting.UpdateType.Full)
                 {
                     _log.InfoFormat("PA Software was received. Clearing files from previous update...  <PA Version: {0}>", updatePackage.ToVersion);
-                    // An incremental (PA) package is a full snapshot, so the software folder is
-                    // cleared before it; cumulative packages merge on top of what is already
+                    // A full (PA) package is a full snapshot, so the software folder is
+                    // cleared before it; delta packages merge on top of what is already
                     // there.
                     Utils.DeleteDirectory(softwareDir, true);
                 }
@@ -937,7 +935,7 @@ namespace Updater
                 string tempTargetPath = Path.Combine(_targetRoot, "Tmp_Database" + "_" + nextVerInfo.FileVersion);
 
                 // if it is a PA - delete old files
-                if (updatePackage.PackageType == UpdaterServiceSetting.UpdateType.Incremental)
+                if (updatePackage.PackageType == UpdaterServiceSetting.UpdateType.Full)
                 {
                     _log.InfoFormat("PA File was received. Clearing files from previous update...  <PA Version: {0}>", updatePackage.ToVersion);
                     Utils.DeleteDirectory(dataContentDir, true);
@@ -969,9 +967,9 @@ namespace Updater
 
                 foreach (UpdaterServiceSetting.UrlData urlData in dbPackage.UrlDataList)
                 {
-                    // Only cumulative DB packages run scripts here; incremental (PA) packages were
+                    // Only delta DB packages run scripts here; full (PA) packages were
                     // already consumed by InitDb.
-                    if (dbPackage.PackageType == UpdaterServiceSetting.UpdateType.Cumulative)
+                    if (dbPackage.PackageType == UpdaterServiceSetting.UpdateType.Delta)
                     {
                         bool bSuccess = ProcessDbZipFile(urlData.FilePathOnDisk, nextVerInfo.DBVersion, dbPackage == lastDbPackage);
 
@@ -1089,7 +1087,7 @@ namespace Updater
                     {
                         // The "Schema" folder is searched up to two levels deep, and its parent
                         // folder is what the new format script runner expects.
-                        string schemaParentDir = Directory.GetParent(Utils.FindFolder(targetPath, "Schema", maxDepth: 2)).FullName;
+                        string schemaParentDir = Directory.GetParent(Utils.FindFolder(targetPath, "Schema", maxLevel: 2)).FullName;
                         bRes = _idb.ApplyP1New(schemaParentDir, isLast);
                     }
                     else
@@ -1128,7 +1126,7 @@ namespace Updater
         {
             try
             {
-                string schemaDir = Utils.FindFolder(path, "Schema", maxDepth: 2);
+                string schemaDir = Utils.FindFolder(path, "Schema", maxLevel: 2);
 
                 if (!string.IsNullOrEmpty(schemaDir))
                 {

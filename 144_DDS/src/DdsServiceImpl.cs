@@ -427,23 +427,21 @@ namespace DDS
 
         private static UpdaterServiceSetting.DdsResponse.ErrorCode ConvertErrorCode(ErrorInfo errorInfo)
         {
-            switch (errorInfo.ErrorCode)
+            // ErrorCodeEnum and DdsResponse.ErrorCode share their member names (None ... RequestFailed).
+            UpdaterServiceSetting.DdsResponse.ErrorCode errorCode;
+            if (Enum.IsDefined(typeof(ErrorCodeEnum), errorInfo.ErrorCode) && Enum.TryParse(errorInfo.ErrorCode.ToString(), out errorCode))
             {
-                case ErrorCodeEnum.InvalidRequest: // This error should not happen with new DDS API
-                    return UpdaterServiceSetting.DdsResponse.ErrorCode.InvalidRequest;
-                case ErrorCodeEnum.InvalidRegistration:
-                    return UpdaterServiceSetting.DdsResponse.ErrorCode.InvalidRegistration;
-                // Unknown codes map to NoError while ServerMessage is still set by the caller, so
-                // a message can arrive with no error code.
-                default:
-                    _log.ErrorFormat("Failed to convert error code - invalid sourceError. <SourceError = {0}>", errorInfo.ErrorCode);
-                    return UpdaterServiceSetting.DdsResponse.ErrorCode.NoError;
+                return errorCode;
             }
+            // Unknown codes map to None while ServerMessage is still set by the caller, so
+            // a message can arrive with no error code.
+            _log.ErrorFormat("Failed to convert error code - invalid sourceError. <SourceError = {0}>", errorInfo.ErrorCode);
+            return UpdaterServiceSetting.DdsResponse.ErrorCode.None;
         }
 
         /// <summary>
         /// Unlike GetUpdateResponse, a 503 here yields a non-null response flagged with
-        /// ErrorWhileGettingResponseFromServer.
+        /// RequestFailed.
         /// </summary>
         public UpdaterServiceSetting.DdsResponse GetAvailableCrsForPlugin(Contract.RegistrationInfo registrationInfo, string pluginName, string designXpertVersion)
         {
@@ -470,7 +468,7 @@ namespace DDS
                 if (statusCode == HttpStatusCode.ServiceUnavailable)
                 {
                     _log.WarnFormat("DDS service is unavailable - returning empty response.");
-                    ddsResponse = new UpdaterServiceSetting.DdsResponse() { ServerErrorCode = UpdaterServiceSetting.DdsResponse.ErrorCode.ErrorWhileGettingResponseFromServer };
+                    ddsResponse = new UpdaterServiceSetting.DdsResponse() { ServerErrorCode = UpdaterServiceSetting.DdsResponse.ErrorCode.RequestFailed };
                 }
                 else if (statusCode == HttpStatusCode.ProxyAuthenticationRequired)
                 {
@@ -618,7 +616,7 @@ namespace DDS
             {
                 errorMessage = "RegistrationInfo is null or missing data";
                 _log.ErrorFormat(errorMessage);
-                return Contract.RegistrationStatus.Error;
+                return Contract.RegistrationStatus.Failed;
             }
 
             try
@@ -658,7 +656,7 @@ namespace DDS
                     if (element == null)
                     {
                         _log.Error("Non valid Response from server - could not find 'AuthCode' element");
-                        return Contract.RegistrationStatus.Error;
+                        return Contract.RegistrationStatus.Failed;
                     }
                     // Only the exact text "1" counts as success; whitespace or any other value is
                     // a failure.
@@ -670,21 +668,21 @@ namespace DDS
                             errorMessage = errorMsgElement.Value;
                             _log.ErrorFormat("Validate registration data has failed. <Message = {0}>", errorMessage);
                         }
-                        return Contract.RegistrationStatus.Error; ;
+                        return Contract.RegistrationStatus.Failed; ;
                     }
                     _log.InfoFormat("Validating registration data has succeeded!");
                 }
-                return Contract.RegistrationStatus.Valid;
+                return Contract.RegistrationStatus.Succeed;
             }
             catch (WebException webException)
             {
                 _log.ErrorFormat("Validate registration data has failed. <Message = {0}>", webException.Message);
-                return Contract.RegistrationStatus.FailedWsConnection;
+                return Contract.RegistrationStatus.Timeout;
             }
             catch (Exception exception)
             {
                 _log.ErrorFormat("Validate registration data has failed. <Message = {0}>", exception.Message);
-                return Contract.RegistrationStatus.Error;
+                return Contract.RegistrationStatus.Failed;
             }
         }
 

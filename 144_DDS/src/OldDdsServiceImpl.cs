@@ -175,7 +175,7 @@ namespace DDS
         }
 
         [SuppressMessage("Microsoft.Exceptions", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        private static MachineInfo GetMachineInformation(ClientParams request)
+        private static DdsService.MachineInfo GetMachineInformation(ClientParams request)
         {
             // The machine details come from the running process, not from the request; only the
             // machine id comes from the client parameters. Failure yields null MachineInformation
@@ -185,7 +185,7 @@ namespace DDS
                 _log.DebugFormat("MachineInfo: <MachineId = {0}> <OSVersion = {1}> <OSIs64Bit = {2}> <OSName = {3}>",
                                  request.ComputerId, Environment.OSVersion.Version,
                                  Environment.Is64BitOperatingSystem, Environment.OSVersion.VersionString);
-                var machineInfo = new MachineInfo
+                var machineInfo = new DdsService.MachineInfo
                 {
                     MachineId = request.ComputerId,
                     OSVersion = Environment.OSVersion.Version,
@@ -276,6 +276,23 @@ namespace DDS
         }
 
         /// <summary>
+        /// The registration check is a plain HTTP request in both APIs, so it is the new one's.
+        /// </summary>
+        public RegistrationStatus ValidateUserRegistrationData(RegistrationInfo regInfo, string validateServerUrl, ref string errorMessage)
+        {
+            return new DdsServiceImpl(_proxy).ValidateUserRegistrationData(regInfo, validateServerUrl, ref errorMessage);
+        }
+
+        /// <summary>
+        /// The old service has no plugin CR packages, so the answer holds none.
+        /// </summary>
+        public DdsResponse GetAvailableCrsForPlugin(RegistrationInfo registrationInfo, string pluginName, string designXpertVersion)
+        {
+            _log.InfoFormat("The old DDS API has no CR packages. <PluginName = {0}>", pluginName);
+            return new DdsResponse();
+        }
+
+        /// <summary>
         /// Uses the same case-insensitive parse as ParseUserMode, so a value accepted here will not
         /// fall back to Production there.
         /// </summary>
@@ -322,7 +339,7 @@ namespace DDS
         {
             // The service's code is returned unchanged, so this relies on the two error code types
             // staying identical.
-            return updates.ValidationError.Code;
+            return (DdsResponse.ErrorCode)updates.ValidationError.Code;
         }
 
         private List<UpdatePackage> ConvertToUpdatePackgesList(UpdateData[] updateDataArr)
@@ -353,13 +370,13 @@ namespace DDS
 
         private static UpdateType ExtractUpdateType(UpdateData updateData)
         {
-            // A URL ending in "-P1-<word>.Zip" or "-Updater.Zip", in any case, is a patch;
+            // A URL ending in "-P1-<word>.Zip" or "-Updater.Zip", in any case, is a patch (delta);
             // anything else is treated as a full package. The unescaped dot matches any character,
             // so "-UpdaterXZip" also counts as a patch.
             const string pattern = @"(-P1-\w+.Zip)|(-Updater.Zip)";
             if (Regex.Match(updateData.Url, pattern, RegexOptions.IgnoreCase).Success)
             {
-                return UpdateType.Patch;
+                return UpdateType.Delta;
             }
             else
             {

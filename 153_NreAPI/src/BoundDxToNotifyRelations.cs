@@ -42,7 +42,7 @@ namespace NreAPI
                 foreach (System.Reflection.PropertyInfo pinfo in pinfos)
                 {
                     Object[] attrs = pinfo.GetCustomAttributes(true);
-                    foreach (Attribute attr in attrs)
+                    foreach (System.Attribute attr in attrs)
                     {
                         // Derived attribute types count as a match too.
                         if (attr.GetType() == boundCalculationAttributeType ||

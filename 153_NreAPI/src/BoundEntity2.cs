@@ -5,14 +5,14 @@ using System.Text;
 
 namespace NreAPI
 {
-    public partial class BoundEntity2<T> : BoundEntityBase
+    public unsafe partial class BoundEntity2<T> : BoundEntityBase
     {
         public BoundObjectFactory2<T> m_Factory;
         public BoundCollection2<T> m_collection;
 
         public Device m_Device;
         public BoundEntityType m_Type;
-        public BoolDeviceMethod m_filterMethod;
+        public Device.BoolDeviceMethod m_filterMethod;
 
         /// <summary>
         /// Binds on first read and caches the result. With no factory it returns null, and each
@@ -52,14 +52,14 @@ namespace NreAPI
         /// Returns null when the device, its native handle or its context pointer is missing. Every
         /// call registers a new entity, with no check for an existing one.
         /// </summary>
-        public static BoundEntity2<T> CreateEntity(BoundObjectFactory2<T> factory, Device dev, BoundEntityType type, BoolDeviceMethod filterMethodPtr)
+        public static BoundEntity2<T> CreateEntity(BoundObjectFactory2<T> factory, Device dev, BoundEntityType type, Device.BoolDeviceMethod filterMethodPtr)
         {
             if (dev == null)
             {
                 return null;
             }
 
-            IntPtr hPtr = dev.GetNreDevice();
+            IntPtr hPtr = (IntPtr)dev.GetNreDevice();
             if (hPtr == IntPtr.Zero) 
             {
                 return null;
@@ -105,7 +105,7 @@ namespace NreAPI
                 return null_object;
             }
 
-            IntPtr hDev = dev.GetNreDevice();
+            IntPtr hDev = (IntPtr)dev.GetNreDevice();
             if (hDev == IntPtr.Zero)
             {
                 return null_object;
@@ -171,7 +171,7 @@ namespace NreAPI
         /// site-content entities, the device's context pointer must equal this entity's device
         /// handle. bo is set to null only on success.
         /// </summary>
-        internal override bool IsSupported(NreDevice pDev, ref BoundObject bo)
+        internal override unsafe bool IsSupported(NreDevice* pDev, ref BoundObject bo)
         {
 	        //bo is reserved for future usage, must be null
         
@@ -185,7 +185,7 @@ namespace NreAPI
                 return false;
             }
 
-            IntPtr hPtrDevice = tmpDev.GetNreDevice();
+            IntPtr hPtrDevice = (IntPtr)tmpDev.GetNreDevice();
             if (hPtrDevice == IntPtr.Zero)
             {
                 return false;
@@ -193,7 +193,7 @@ namespace NreAPI
 
             if (BoundEntityType.BoundEntityTypeSiteContent == m_Type)
             {
-                IntPtr ptrNreDevice = pDev.GetNreApiContext();
+                IntPtr ptrNreDevice = pDev->GetNreApiContext();
                 if (ptrNreDevice != hPtrDevice)
                 {
                     System.GC.KeepAlive(this);

@@ -39,7 +39,7 @@ namespace NreAPI
 
 		public BoundEntityType m_Type;
 
-		public BoolDeviceMethod m_filterMethod;
+		public Device.BoolDeviceMethod m_filterMethod;
 
 		/// <summary>
 		/// Built lazily on first read and cached; null when no factory was given.
@@ -78,7 +78,7 @@ namespace NreAPI
 		/// Returns null on a null device, a missing native device or no context; otherwise
 		/// registers the entity in the context's compound, creating that compound on first use.
 		/// </summary>
-		public static unsafe BoundEntity<T, colType> CreateEntity(BoundObjectFactory<T, colType> factory, Device device, BoundEntityType type, BoolDeviceMethod filterMethod)
+		public static unsafe BoundEntity<T, colType> CreateEntity(BoundObjectFactory<T, colType> factory, Device device, BoundEntityType type, Device.BoolDeviceMethod filterMethod)
 		{
 			if (device == null)
 			{

@@ -6,7 +6,7 @@ namespace NreAPI
 	/// <summary>
 	/// Builds bound objects of T and files them in a collection typed by colType.
 	/// </summary>
-	public class BoundObjectFactory<T, colType> where T : BoundObject, colType, new()
+	public partial class BoundObjectFactory<T, colType> where T : BoundObject, colType, new()
 	{
 		protected virtual T GenerateObject()
 		{

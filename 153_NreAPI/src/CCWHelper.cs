@@ -3,7 +3,7 @@ using NreApi;
 
 namespace NreAPI
 {
-    public class CCWHelper
+    public unsafe class CCWHelper
     {
         public static String GetCCWSyncInfo(Device dev, String key)
         {
@@ -33,7 +33,7 @@ namespace NreAPI
         /// </summary>
         public static void ResetSyncInfo(Device dev)
         {
-            IntPtr hDevice = dev.GetNreDevice();
+            IntPtr hDevice = (IntPtr)dev.GetNreDevice();
             if (hDevice != IntPtr.Zero)
             {
                 NreApiContext.ResetSyncCCWInfo(hDevice);

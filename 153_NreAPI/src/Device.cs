@@ -86,12 +86,12 @@ namespace NreAPI
 
 		public Property GetProperty(int nPropID)
 		{
-			return base.GetPropertyInternalInt(nPropID);
+			return (Property)base.GetPropertyInternalInt(nPropID);
 		}
 
 		public Property GetProperty(string strPropName)
 		{
-			return base.GetPropertyInternalString(strPropName);
+			return (Property)base.GetPropertyInternalString(strPropName);
 		}
 
 		/// <summary>

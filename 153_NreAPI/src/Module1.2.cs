@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
+using ElterixAPI;
 using NreAPI;
 
 internal partial class Module1

@@ -1,4 +1,5 @@
 using System;
+using ElterixAPI;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;

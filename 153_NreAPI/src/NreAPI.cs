@@ -157,7 +157,7 @@ namespace NreAPI
 		}
 	}
 
-	public abstract class IPContainer
+	public abstract partial class IPContainer
 	{
 		protected unsafe IIPvContaner* m_pAddresses;
 

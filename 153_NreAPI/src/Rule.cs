@@ -5,7 +5,7 @@ using ElterixAPI;
 
 namespace NreAPI
 {
-    public partial class Rule : ElterixObject
+    public unsafe partial class Rule : ElterixObject
     {
         /// <summary>
         /// Native object pointer. While it is zero, GetClrRuleRuntime returns zero and every
@@ -99,18 +99,18 @@ namespace NreAPI
             return 0;
         }
 
-        public override IntPtr GetActualObject()
+        public override unsafe void* GetActualObject()
         {
-            return m_pActObject;
+            return (void*)m_pActObject;
         }
 
         /// <summary>
         /// Replaces the native pointer used by every later call; no type check happens until
         /// GetClrRuleRuntime.
         /// </summary>
-        public override void SetNXIBase(IntPtr pSorceObj)
+        public override unsafe void SetNXIBase(void* pSorceObj)
         {
-            m_pActObject = pSorceObj;
+            m_pActObject = (IntPtr)pSorceObj;
         }
 
         public virtual Boolean CheckOptions(List<Option> options)
@@ -134,12 +134,12 @@ namespace NreAPI
             {
                 return;
             }
-            IntPtr hDeviceCurrent = CurDevice.GetNreDevice();
+            IntPtr hDeviceCurrent = (IntPtr)CurDevice.GetNreDevice();
             if (hDeviceCurrent == IntPtr.Zero)
             {
                 return;
             }
-            IntPtr pDeviceChildLib = Device.GetLibraryDeviceByName(ChildLibDevice);
+            IntPtr pDeviceChildLib = (IntPtr)Device.GetLibraryDeviceByName(ChildLibDevice);
             if (pDeviceChildLib == IntPtr.Zero)
             {
                 return;
@@ -177,13 +177,13 @@ namespace NreAPI
                 return;
             }
 
-            IntPtr hDeviceCurrent = CurDevice.GetNreDevice();
+            IntPtr hDeviceCurrent = (IntPtr)CurDevice.GetNreDevice();
             if (hDeviceCurrent == IntPtr.Zero)
             {
                 return;
             }
 
-            IntPtr pDeviceLib = ChildLibDevice.GetNreLibraryDeviceBase();
+            IntPtr pDeviceLib = (IntPtr)ChildLibDevice.GetNreLibraryDeviceBase();
             if (pDeviceLib == IntPtr.Zero)
             {
                 return;
@@ -221,7 +221,7 @@ namespace NreAPI
                 return;
             }
 
-            IntPtr hDevice = RemoveDevice.GetNreDevice();
+            IntPtr hDevice = (IntPtr)RemoveDevice.GetNreDevice();
             if (hDevice == IntPtr.Zero)
             {
                 return;
@@ -257,19 +257,19 @@ namespace NreAPI
                 return;
             }
 
-            IntPtr hRemove = RemoveDevice.GetNreDevice();
+            IntPtr hRemove = (IntPtr)RemoveDevice.GetNreDevice();
             if (hRemove == IntPtr.Zero)
             {
                 return;
             }
 
-            IntPtr hCurrent = CurDevice.GetNreDevice();
+            IntPtr hCurrent = (IntPtr)CurDevice.GetNreDevice();
             if (hCurrent == IntPtr.Zero)
             {
                 return;
             }
 
-            IntPtr pDeviceChildLib = Device.GetLibraryDeviceByName(ChildLibDevice);
+            IntPtr pDeviceChildLib = (IntPtr)Device.GetLibraryDeviceByName(ChildLibDevice);
             if (pDeviceChildLib == IntPtr.Zero)
             {
                 return;
@@ -298,19 +298,19 @@ namespace NreAPI
                 return;
             }
 
-            IntPtr hRemove = RemoveDevice.GetNreDevice();
+            IntPtr hRemove = (IntPtr)RemoveDevice.GetNreDevice();
             if (hRemove == IntPtr.Zero)
             {
                 return;
             }
 
-            IntPtr hCurrent = CurDevice.GetNreDevice();
+            IntPtr hCurrent = (IntPtr)CurDevice.GetNreDevice();
             if (hCurrent == IntPtr.Zero)
             {
                 return;
             }
 
-            IntPtr pDeviceChildLib = ChildLibDevice.GetNreLibraryDeviceBase();
+            IntPtr pDeviceChildLib = (IntPtr)ChildLibDevice.GetNreLibraryDeviceBase();
             if (pDeviceChildLib == IntPtr.Zero)
             {
                 return;

@@ -9,7 +9,7 @@ namespace NreAPI
 	/// </summary>
 	public class ValuedObject : ElterixObject
 	{
-		internal virtual object Value
+		public virtual object Value
 		{
 			get
 			{

@@ -7,7 +7,7 @@ namespace ElterixAPI
     /// Forwards native log calls to a shared ILogger; every write is silently dropped while no
     /// logger has been assigned.
     /// </summary>
-    public class CppElterixLogger : IElterixLogger
+    public partial class CppElterixLogger : IElterixLogger
     {
         private ILogger logger;
 

@@ -52,20 +52,21 @@ namespace ElterixAPI
         {
             if (IsElterixAnalyticsAvailable())
             {
-                // Any native state with no match below is sent as Default rather than rejected.
-                AnalyticsParticipationState dhPS = AnalyticsParticipationState.Default;
+                // Any native state with no match below is sent as None (not chosen) rather than
+                // rejected. Full participation is Expose, partial is Anonymous.
+                AnalyticsParticipationState dhPS = AnalyticsParticipationState.None;
 
                 if (state == ParticipationState.Enable)
                 {
-                    dhPS = AnalyticsParticipationState.Enable;
+                    dhPS = AnalyticsParticipationState.Expose;
                 }
                 if (state == ParticipationState.Disable)
                 {
-                    dhPS = AnalyticsParticipationState.Disable;
+                    dhPS = AnalyticsParticipationState.Off;
                 }
                 if (state == ParticipationState.Partial)
                 {
-                    dhPS = AnalyticsParticipationState.Partial;
+                    dhPS = AnalyticsParticipationState.Anonymous;
                 }
 
                 usageTracker.SetParticipationState(dhPS);

@@ -1,4 +1,4 @@
-namespace EvreNex
+namespace ElterixAPI
 {
     using System;
     using System.Runtime.CompilerServices;

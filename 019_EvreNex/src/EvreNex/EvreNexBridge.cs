@@ -1,9 +1,9 @@
-namespace EvreNex
+namespace ElterixAPI
 {
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    public class EvreNexBridge
+    public class ElterixAPIBridge
     {
 
         /// <summary>

@@ -1,4 +1,4 @@
-namespace EvreNex
+namespace ElterixAPI
 {
     using System;
     using System.Data;
@@ -169,6 +169,10 @@ namespace EvreNex
                     result = optionaValueTable;
                 }
                 return result;
+            }
+            set
+            {
+                SetOptionalValuesTable(value);
             }
         }
 

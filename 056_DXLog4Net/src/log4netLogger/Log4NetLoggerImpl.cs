@@ -1,7 +1,7 @@
 using System;
 using log4net;
 using JalreTix;
-using JalreTix.Consts;
+using static JalreTix.Consts;
 using JalreTix.interfaces;
 
 namespace DX.Log4Net.log4netLogger
@@ -27,7 +27,7 @@ namespace DX.Log4Net.log4netLogger
                     _log4netLogger.Debug(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
                 else if (level == LogMessageLevel.Info)
                     _log4netLogger.Info(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
-                else if (level == LogMessageLevel.Warn)
+                else if (level == LogMessageLevel.Warning)
                     _log4netLogger.Warn(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
                 else if (level == LogMessageLevel.Error)
                     _log4netLogger.Error(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));

@@ -9,7 +9,7 @@ using log4net.Core;
 using log4net.Repository;
 using log4net.Util;
 using JalreTix;
-using JalreTix.Consts;
+using static JalreTix.Consts;
 using JalreTix.interfaces;
 
 namespace DX.Log4Net.log4netLogger
@@ -178,7 +178,7 @@ namespace DX.Log4Net.log4netLogger
             }
 
             // The dictionary is rebuilt on every call, replacing wrappers from earlier calls.
-            _loggers = new Dictionary<string, ILogger>();
+            _loggers = new Dictionary<string, JalreTix.interfaces.ILogger>();
             var logeers = LogManager.GetCurrentLoggers();
             foreach (var logger in logeers)
             {
@@ -205,7 +205,7 @@ namespace DX.Log4Net.log4netLogger
                     // as Error, and failures are swallowed.
                     if (level == LogMessageLevel.Debug) logger.Debug(message);
                     else if (level == LogMessageLevel.Info) logger.Info(message);
-                    else if (level == LogMessageLevel.Warn) logger.Warn(message);
+                    else if (level == LogMessageLevel.Warning) logger.Warn(message);
                     else if (level == LogMessageLevel.Error) logger.Error(message);
                     else if (level == LogMessageLevel.Fatal) logger.Fatal(message);
                     else logger.Error(message);

@@ -16,7 +16,7 @@ namespace Solbetia.WpfControls.Base.Utils
 		/// show search panel. Cut, copy, paste, hide and show all are not part of this set, and a
 		/// null item gives false.
 		/// </summary>
-		internal static bool IsCustomizedMenu(BarButtonItem menuItem)
+		internal static bool IsCustomizedMenu(this BarButtonItem menuItem)
 		{
 			return IsMenuColumnChooser(menuItem) || IsMenuGroupByColumn(menuItem) || IsMenuShowGroupPanel(menuItem) || IsMenuShowSearchPanel(menuItem);
 		}

@@ -8,7 +8,7 @@ namespace Solbetia.Foundation.WPF.Core.Composite
     /// <summary>
     /// Holds one root property and the names of the properties it depends on.
     /// </summary>
-    internal class DependencyRoot<TViewModel> : IDependencyRoot<TViewModel>
+    internal class DependencyRoot<TViewModel> : IDependencyRoot<TViewModel>, IDependnecyRoot
         where TViewModel : ViewModelBase
     {
         private LambdaExpression _root;

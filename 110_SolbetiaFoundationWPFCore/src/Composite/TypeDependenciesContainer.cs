@@ -11,7 +11,7 @@ namespace Solbetia.Foundation.WPF.Core.Composite
     /// property dependencies. Instances of this type are not neccessary to utilize
     /// property dependencies.
     /// </summary>
-    internal class TypeDependenciesContainer<TViewModel> : IDependenciesContainer<TViewModel>
+    internal class TypeDependenciesContainer<TViewModel> : IDependenciesContainer<TViewModel>, IDependenciesContainer
         where TViewModel : ViewModelBase
     {
         /// <summary>

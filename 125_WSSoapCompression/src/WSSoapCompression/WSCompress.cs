@@ -5,6 +5,7 @@ namespace WSSoapCompression {
     using System.Web.Services.Protocols;
 
     using NZlib.Zip;
+    using ICSharpCode.SharpZipLib.Zip;
 
     /// <summary>
     /// SOAP extension that compresses and decompresses the SOAP messages.

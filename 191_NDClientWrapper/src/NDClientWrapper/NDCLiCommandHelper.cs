@@ -1,5 +1,3 @@
-using SelraDor.NDCliClient;
-using SelraDor.NDCliClient.Interface;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -12,7 +12,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Collections.Concurrent;
-using SaveSettings;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml.Linq;

@@ -22,6 +22,8 @@ namespace NDClientWrapper
 
         string un, hn;
 
+        readonly object _readLock = new object();
+
         /// <summary>
         /// Disposal errors are logged, not thrown, and the field is cleared even if Dispose fails,
         /// so a later Connect always starts from no client.
@@ -75,16 +77,18 @@ namespace NDClientWrapper
                     HandleServerVersion(hostAddr, reqId);
 
                     PrintDebug("CreateShellStream()", $"IP = {hostAddr}");
-                    // The shell is 80 columns by 40 rows with a 1024-byte buffer. The handler is
-                    // passed here so output is delivered from the first bytes. The null check
+                    // The shell is 80 columns by 40 rows with a 1024-byte buffer. SSH.NET takes no
+                    // handler here, so it is attached as soon as the stream exists. The null check
                     // covers a client cleared by Cleanup or VanishClient while connecting.
-                    sshStream = client?.CreateShellStream("vt100", 80, 40, 80, 40, 1024, null, DataRecived);
+                    sshStream = client?.CreateShellStream("vt100", 80, 40, 80, 40, 1024, null);
                     if (sshStream == null)
                     {
                         Manager.LogError($"{hostAddr} is disconnected during connect for {userName}, _isDisposed= {_isDisposed}");
                         SendError($"{hostAddr} is disconnected during connect for {userName}", -1);
                         return;
                     }
+                    sshStream.DataReceived += DataRecived;
+                    DataRecived(sshStream, null);
                     PrintDebug($"Connect completed", $"IP = {hostAddr}");
                 }
                 catch (Exception err)
@@ -151,7 +155,9 @@ namespace NDClientWrapper
             HandleServerVersion(hostAddr, reqId);
 
             PrintDebug("CreateShellStream()", $"IP = {hostAddr}");
-            sshStream = client.CreateShellStream("vt100", 80, 40, 80, 40, 1024, null, DataRecived);
+            sshStream = client.CreateShellStream("vt100", 80, 40, 80, 40, 1024, null);
+            sshStream.DataReceived += DataRecived;
+            DataRecived(sshStream, null);
          
        
             PrintDebug($"Connect completed", $"IP = {hostAddr}");
@@ -178,15 +184,18 @@ namespace NDClientWrapper
         }
 
         /// <summary>
-        /// Each chunk is decoded on its own as UTF-8 and passed on with the request id of the last
-        /// Connect.
+        /// The stream keeps every byte, also those that came before this handler was attached, so
+        /// what it holds is read here (once more right after attaching) and passed on, in order and
+        /// once, with the request id of the last Connect.
         /// </summary>
         void DataRecived(object sender, ShellDataEventArgs args)
         {
-            if (args.Data != null)
+            lock (_readLock)
             {
-                var sRsp = Encoding.UTF8.GetString(args.Data);
-                _onReceive(_reqId, sRsp, PrintDebug);
+                var stream = sshStream;
+                var sRsp = stream != null && stream.DataAvailable ? stream.Read() : null;
+                if (!String.IsNullOrEmpty(sRsp))
+                    _onReceive(_reqId, sRsp, PrintDebug);
             }
         }
 

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace ElterixAPI
+{
+    public partial class ElterixClrImage
+    {
+        public ElterixClrImage(Image image)
+        {
+            this.image = image;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for the native host's ATL CTraceCategory instance "me".
+// A pointer to it is what the wrappers hold; the host stand-in gives it meaning (see NativeHeap).
+namespace ATL
+{
+    public struct me
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for the host's COM type library stdole. NreAPI's Module1 imports it but calls nothing
+// from it, so the stand-in only declares the namespace. Compiled into 153.
+namespace stdole
+{
+    internal static class TypeLibrary
+    {
+    }
+}

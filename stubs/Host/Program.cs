@@ -1,0 +1,84 @@
+// The host program of the stand-in: it does the native host's part and no more. It opens a project
+// file, then calls the entry of a plug-in assembly of the suite that the host would call, by the
+// names given on its command line, and prints what comes back.
+//
+//   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [string arguments...]
+//   Host <project.xml> rule <assembly.dll> <Namespace.RuleClass> <device name>
+//   Host <project.xml> devices
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: Host <project.xml> call <assembly.dll> <Type> <Method> [args...]");
+                Console.Error.WriteLine("       Host <project.xml> rule <assembly.dll> <RuleClass> <device name>");
+                Console.Error.WriteLine("       Host <project.xml> devices");
+                return 1;
+            }
+            try
+            {
+                HostProject project = HostProject.Load(args[0], DeviceLibrary.LoadDefault());
+                NativeHost.Open(project);
+                Console.WriteLine("Project " + project.Name + ": " + project.Devices.Count() + " devices");
+                switch (args[1])
+                {
+                    case "devices":
+                        foreach (HostDevice d in project.Devices)
+                            Console.WriteLine("  #" + d.Index + " " + d.Name + " (" + d.Entry.CatalogNumber + ")"
+                                + string.Concat(d.Attributes.Select(a => ", " + a.Name + "=" + a.Value)));
+                        return 0;
+                    case "call":
+                        return Call(args);
+                    case "rule":
+                        return Rule(project, args);
+                    default:
+                        Console.Error.WriteLine("Unknown command: " + args[1]);
+                        return 1;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Error: " + e.Message);
+                return 2;
+            }
+        }
+
+        private static int Call(string[] args)
+        {
+            if (args.Length < 5) throw new ArgumentException("call needs <assembly.dll> <Type> <Method>");
+            Assembly plugin = ManagedRules.LoadRuleAssembly(args[2]);
+            Type type = plugin.GetType(args[3], true);
+            string[] callArgs = args.Skip(5).ToArray();
+            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+                .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Length == callArgs.Length
+                    && m.GetParameters().All(p => p.ParameterType == typeof(string)));
+            if (method == null) throw new MissingMethodException(args[3], args[4]);
+            object result = method.Invoke(null, callArgs);
+            Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
+            NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
+            return 0;
+        }
+
+        private static int Rule(HostProject project, string[] args)
+        {
+            if (args.Length < 5) throw new ArgumentException("rule needs <assembly.dll> <RuleClass> <device name>");
+            HostDevice device = project.FindDevice(args[4]);
+            if (device == null) throw new ArgumentException("No device named " + args[4] + " in the project");
+            int result;
+            HostRuleRuntime run = ManagedRules.Evaluate(args[2], args[3], device, out result);
+            Console.WriteLine("Rule " + args[3] + " on " + device.Name + ": " + (result < 0 ? "failed" : "passed") + " (" + result + ")");
+            if (run.Title.Length > 0) Console.WriteLine("  " + run.Title);
+            foreach (HostCorrection c in run.Corrections) Console.WriteLine("  proposes: " + c);
+            NativeHost.Log("Host: rule " + args[3] + " on " + device.Name + " returned " + result);
+            return 0;
+        }
+    }
+}
