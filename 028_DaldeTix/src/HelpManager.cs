@@ -155,7 +155,7 @@ namespace DaldeTix
         private static void LoadHelpConfigurationFile()
         {
             string helpFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)
-                + Consts.CONFIGFILELOCATION + "\\" + Consts.FILENAME;
+                + (Consts.CONFIGFILELOCATION + "\\" + Consts.FILENAME).Replace('\\', Path.DirectorySeparatorChar);
 
             if (HelpUtility.IsFileExist(helpFilePath))
             {

@@ -122,7 +122,7 @@ namespace DaldeTix
         /// </summary>
         public static void OpenAlternativeHelp(string htmPath)
         {
-            string locationForNewMainHelp = Path.Combine(RelativePathForHelpFile, Consts.MAIN_HELPFILE_LOCATION);
+            string locationForNewMainHelp = Path.Combine(RelativePathForHelpFile, Consts.MAIN_HELPFILE_LOCATION.Replace('\\', Path.DirectorySeparatorChar));
 
             if (HelpUtility.IsFileExist(locationForNewMainHelp))
             {

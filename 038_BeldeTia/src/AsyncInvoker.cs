@@ -45,13 +45,6 @@ namespace BeldeTia
             Task tsk = new Task(() => { Invoke(request, method, keyToCompare); });
             tsk.Start();
         }
-        public class Utf8StringWriter : StringWriter
-        {
-            public override System.Text.Encoding Encoding
-            {
-                get { return System.Text.Encoding.UTF8; }
-            }
-        }
         public Response GetObject(KeyToCompare keyToCompare)
         {
             if (keyToCompare == null)
@@ -165,6 +158,14 @@ namespace BeldeTia
             {
                 this.storeContainer.NotifyFinish(status);
             }
+        }
+    }
+
+    public class Utf8StringWriter : StringWriter
+    {
+        public override System.Text.Encoding Encoding
+        {
+            get { return System.Text.Encoding.UTF8; }
         }
     }
 }

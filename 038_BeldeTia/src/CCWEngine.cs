@@ -106,7 +106,7 @@ namespace BeldeTia
 			{
 				System.Threading.Thread.Sleep(200);
 				bool abortingFlag = false;
-				ProgressCallBack(info, out abortingFlag);
+				ProgressCallBack(info, ref abortingFlag);
 
 				if (abortingFlag == true)
 				{
@@ -136,7 +136,7 @@ namespace BeldeTia
 
 		#region Methods
 
-		public static TResult Invoke(IOperationLogger logger, ProgressCallbackMethod progressCallBack, ClientBase<TChannel> channel, ref TMessaging msg, TRequest request, InvokeMethod function, out CommunicationError err)
+		public static TResult Invoke(IOperationLogger logger, ProgressCallbackMethod progressCallBack, ClientBase<TChannel> channel, ref TMessaging msg, TRequest request, InvokeMethod function, ref CommunicationError err)
 		{
 			err = null;
 
@@ -237,7 +237,7 @@ namespace BeldeTia
 			{
 				System.Threading.Thread.Sleep(200);
 				bool abortingFlag = false;
-				ProgressCallBack(info, out abortingFlag);
+				ProgressCallBack(info, ref abortingFlag);
 
 				if (abortingFlag == true)
 				{
@@ -483,7 +483,7 @@ namespace BeldeTia
 
 				if (ProgressCallBack != null)
 				{
-					ProgressCallBack(info, out abortingFlag);
+					ProgressCallBack(info, ref abortingFlag);
 
 					// Cancel is acted on once; later flag values are ignored.
 					if (abortingFlag && !aborting)

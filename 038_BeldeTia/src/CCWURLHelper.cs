@@ -1,4 +1,4 @@
-using CCWEngineOAGI;
+using static BeldeTia.CCWEngineOAGI;
 
 namespace BeldeTia
 {

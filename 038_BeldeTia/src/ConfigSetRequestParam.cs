@@ -1,11 +1,10 @@
 using System;
 using System.IO;
-using JALRITOEngineOAGI;
+using static BeldeTia.CCWEngineOAGI;
 using System.Reflection;
 using BeldeTia.Contract;
 using BeldeTia.Helpers;
 using System.Net;
-using BeldeTia.Cache;
 
 namespace BeldeTia
 {
@@ -60,13 +59,13 @@ namespace BeldeTia
                 {
                     return true;
                 }
-                // This reads jalrito_ws_endpointAddress with no null check, so it must be set
+                // This reads ccw_ws_endpointAddress with no null check, so it must be set
                 // before this property is read.
-                if (string.IsNullOrEmpty(this.jalrito_ws_endpointAddress.IPToCP))
+                if (string.IsNullOrEmpty(this.ccw_ws_endpointAddress.IPToCP))
                 {
                     return true; 
                 }
-                if (this.jalrito_ws_endpointAddress.ForceUSEExternalVCS)
+                if (this.ccw_ws_endpointAddress.ForceUSEExternalVCS)
                 {
                     return true;
                 }
@@ -87,16 +86,16 @@ namespace BeldeTia
                     return true;
                 }
                 // With no endpoint set and no marker file, JSON is off.
-                if (this.jalrito_ws_endpointAddress == null)
+                if (this.ccw_ws_endpointAddress == null)
                 {
                     return false;
                 }
-                return this.jalrito_ws_endpointAddress.UseJson;
+                return this.ccw_ws_endpointAddress.UseJson;
             }
         }
 
-        public JALRITO_WS_EndpointAddress jalrito_ws_endpointAddress { get; set; }
-        public JALRITOLocation InstallLocation { get; set; }
+        public CCW_WS_EndpointAddress ccw_ws_endpointAddress { get; set; }
+        public CCWLocation InstallLocation { get; set; }
 
         public ProgressCallbackMethod CallbackMethod { get; set; }
         public Func<Func<bool>, bool> ProgressIndicator { get; set; }

@@ -1,4 +1,4 @@
-using JALRITOEngineOAGI;
+using static BeldeTia.CCWEngineOAGI;
 
 namespace BeldeTia
 {

@@ -184,7 +184,7 @@ namespace BeldeTia
             // above.
             if (configItem.XAASInfo?.Terms?.AutoRenewalTerm != null)
             {
-                ret.Add(new OAGI2.OpenNumberType() { typeCode = "AutoRenewalTerm", Value = configItem.XAASInfo.Terms.AutoRenewalTerm.Value });
+                ret.Add(new OAGI2.OpenNumberType() { typeCode = "AutoRenewalTerm", Value = configItem.XAASInfo.Terms.AutoRenewalTerm });
             }
             // Returns null rather than an empty array, so the quote-line extension leaves Number
             // unset when there are no terms.
@@ -1500,7 +1500,7 @@ namespace BeldeTia
                     // Each share target gets its own header extension. A share type other than SSO
                     // or EMAIL leaves ID null but still adds the entry.
                     var e = new OAGI2.QuoteHeaderExtensionType();
-                    if (cur.ShareType == Services.ShareEstimateRequestItem.ShareTypeEnum.SSO)
+                    if (cur.ShareType == Services.ShareEstimateRequestItem.ShareTypeEnum.CCOID)
                     {
                         e.ID = new OAGI2.OpenIDType[] { new OAGI2.OpenIDType() { typeCode = "ccoid", Value = cur.Value } };
                     }

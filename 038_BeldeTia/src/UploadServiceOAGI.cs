@@ -41,7 +41,7 @@ namespace BeldeTia
 
 					ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_createConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.InvokeMethod meth = new ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_createConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.InvokeMethod(client.b2bngcCreateConfigset);
 
-					BeldeTia.OAGI1.AcknowledgeConfigurationType r1 = ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_createConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.Invoke(param.Logger, param.CallbackMethod, client, ref msg, requestMsg, meth, out err);
+					BeldeTia.OAGI1.AcknowledgeConfigurationType r1 = ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_createConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.Invoke(param.Logger, param.CallbackMethod, client, ref msg, requestMsg, meth, ref err);
 
 					// A transport or service fault is returned as a response carrying only
 					// CommunicationError; the caller must check it before reading the ID or the
@@ -107,7 +107,7 @@ namespace BeldeTia
 
 					ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_updateConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.InvokeMethod meth = new ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_updateConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.InvokeMethod(client.b2bngcUpdateConfigset);
 
-					BeldeTia.OAGI1.AcknowledgeConfigurationType r1 = ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_updateConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.Invoke(param.Logger, param.CallbackMethod, client, ref msg, requestMsg, meth, out err);
+					BeldeTia.OAGI1.AcknowledgeConfigurationType r1 = ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_updateConfigurationsetPortType, BeldeTia.OAGI1.Messaging, BeldeTia.OAGI1.ProcessConfigurationType, BeldeTia.OAGI1.AcknowledgeConfigurationType>.Invoke(param.Logger, param.CallbackMethod, client, ref msg, requestMsg, meth, ref err);
 
 					if (err != null)
 					{

@@ -145,7 +145,7 @@ namespace BeldeTia.Contract
             return res;
         }
 
-        public static string ToJson<T>(T data)
+        public static string ToJson<T>(this T data)
         {
             DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(T));
 
@@ -158,7 +158,7 @@ namespace BeldeTia.Contract
             }
         }
 
-        public static T Deserialise<T>(string json)
+        public static T Deserialise<T>(this string json)
         {
             try
             {
@@ -177,7 +177,7 @@ namespace BeldeTia.Contract
             }
         }
 
-        public static void ParseExeption(Exception e, CommunicationError err)
+        public static void ParseExeption(this Exception e, CommunicationError err)
         {
             // A cancelled or aborted call only sets HasBeenCanceled and leaves ErrMsg untouched.
             // The last test matches the exception text exactly, so it depends on the framework's
@@ -1231,7 +1231,7 @@ namespace BeldeTia.Contract
         {
             var configSetServiceRes = new GetConfigSetServiceResponse();
 
-            OAGI3RequestHelper.FillGetEstimateResponse(buffer?.ExtractFromSoapResponse<ShowQuoteType>("ShowQuote", "http://www.openapplications.org/oagis/9"), configSetServiceRes);
+            OAGI3RequestHelper.FillGetEstimateResponse(buffer?.ExtractFromSoapResponse<OAGI3.ShowQuoteType>("ShowQuote", "http://www.openapplications.org/oagis/9"), configSetServiceRes);
 
             return configSetServiceRes;
         }

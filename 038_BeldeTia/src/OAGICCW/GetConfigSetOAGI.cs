@@ -4,13 +4,7 @@ using System.Xml.Serialization;
 using BeldeTia;
 using BeldeTia.Helpers;
 using BeldeTia.OAGI1;
-using Calranex.CCW.IPContactManager;
-using Calranex.CCW.IPContactManager.ExceptionHandling;
-using Calranex.CCW.IPContactManager.ServiceDelegation;
-using Calranex.CCW.IPContactManager.ServiceDelegation.Helpers;
-using NGCCommunicationProxy;
 using static BeldeTia.CCWUtil;
-using static BeldeTia.ErrorInfo;
 
 namespace OAGICCW
 {

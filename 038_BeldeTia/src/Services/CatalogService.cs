@@ -48,7 +48,7 @@ namespace BeldeTia.Services
             // The gzip flag reported by the helper is discarded here, so any decompression has to
             // happen inside InvokeHttpRequest.
             request.Headers["Accept-Encoding"] = "gzip,deflate";
-            return HttpRequestHelper.InvokeHttpRequest(param, requestStr, request, "CatalogOAGI", bIsJson ? ".json" : null, false, out err, out bIsGzip);
+            return HttpRequestHelper.InvokeHttpRequest(param, requestStr, request, "CatalogOAGI", bIsJson ? ".json" : null, false, ref err, ref bIsGzip);
         }
         #endregion
     }

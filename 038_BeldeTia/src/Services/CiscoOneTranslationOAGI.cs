@@ -115,7 +115,7 @@ namespace BeldeTia.Services
             // The header declares a gzip body, so InvokeHttpRequest must compress requestStr to
             // match; sending it as plain text would make the server misread the request.
             request.Headers["Content-Encoding"] = "gzip";
-            return HttpRequestHelper.InvokeHttpRequest(param, requestStr, request, isB2B ? "CiscoOneTranslationB2B" : "CiscoOneTranslation", null, bIsAsync, out err, out bIsGzip);
+            return HttpRequestHelper.InvokeHttpRequest(param, requestStr, request, isB2B ? "CiscoOneTranslationB2B" : "CiscoOneTranslation", null, bIsAsync, ref err, ref bIsGzip);
         }
         #endregion
     }

@@ -1,4 +1,3 @@
-using Microsoft.Web.Administration;
 
 namespace BeldeTia.Services
 {

@@ -2,6 +2,7 @@ namespace BeldeTia.Services
 {
     using BeldeTia.Contract;
     using BeldeTia.OAGI1;
+    using ProductType = BeldeTia.ProductType;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -1,7 +1,6 @@
 using BeldeTia.Contract;
 
 using BeldeTia.OAGI2;
-using CCWEngines.Addin.AppSettings;
 
 using System;
 using System.Diagnostics;

@@ -1,6 +1,5 @@
 using BeldeTia.Contract;
 using BeldeTia.OAGI2;
-using CCWEngines.Addin.AppSettings;
 
 using Elterix.Communication.Helpers;
 

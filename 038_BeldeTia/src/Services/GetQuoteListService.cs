@@ -1,7 +1,6 @@
 using BeldeTia.Contract;
 
 using BeldeTia.OAGI3;
-using CCWEngines.Addin.AppSettings;
 
 using Elterix.Communication.Helpers;
 

@@ -12,7 +12,6 @@ namespace BeldeTia.Services
     using System.Threading;
     using System.Threading.Tasks;
 
-    using Delegates;
     using Helpers;
 
     #endregion

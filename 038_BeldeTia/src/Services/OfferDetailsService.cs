@@ -1,6 +1,5 @@
 using BeldeTia.Contract;
 using BeldeTia.OfferDetails;
-using CCWEngines.Addin.AppSettings;
 using System;
 using System.Linq;
 using System.Net;

@@ -7,7 +7,6 @@ namespace BeldeTia.Services
     using Helpers;
 
     using BeldeTia.OAGI1;
-    using BeldeTia.Contract.Requests;
 
     public class TechnicalServiceDetailsServiceOAGI
     {

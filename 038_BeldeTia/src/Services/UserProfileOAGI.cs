@@ -1,5 +1,4 @@
 using BeldeTia.Contract;
-using BeldeTia.Contract.Requests;
 using BeldeTia.OAGI1;
 using Elterix.Communication.Helpers;
 using System;

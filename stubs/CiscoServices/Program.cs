@@ -1,0 +1,38 @@
+// Stand-in for Cisco's web services that the suite calls: the CCW sign-in (OAuth token), the CCW
+// configuration-set services (validate, create/update/get configuration set, user profile), the
+// estimate services (create/update/acquire/list) and the quote services (list/acquire).
+//
+// Start:  mono stubs/CiscoServices/bin/Debug/net48/CiscoServices.exe [PORT] [SETTINGS_DIR]
+//         PORT 0 (the default) takes a free port. It serves HTTPS on https://127.0.0.1:PORT/ with the
+//         self-signed certificate standin.pfx, prints its address and runs until Enter or Ctrl+C.
+//         With SETTINGS_DIR it writes SETTINGS_DIR/db/files/common/CCWURLs.xml, the endpoint settings
+//         the suite reads (CCWEngineOAGI.CCW_WS_EndpointAddress), pointing at itself.
+//         In-process: var host = CiscoServices.StandInServer.Start(); host.WriteCcwUrls(dir); ... host.Stop();
+//         A client process trusts the stand-in's certificate with StandInServer.TrustCertificate().
+// Prices come from prices.csv beside the program; a part number not listed there is unknown.
+// One handler file per service under Handlers/; other services are added there the same way.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace CiscoServices
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 0;
+            using (var host = StandInServer.Start(port))
+            {
+                Console.WriteLine("Cisco services stand-in on " + host.BaseUrl);
+                if (args.Length > 1)
+                    Console.WriteLine("Settings written to " + host.WriteCcwUrls(args[1]));
+                var done = new ManualResetEvent(false);
+                Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+                new Thread(() => { try { if (Console.ReadLine() != null) done.Set(); } catch (IOException) { } }) { IsBackground = true }.Start();
+                done.WaitOne();
+            }
+            return 0;
+        }
+    }
+}

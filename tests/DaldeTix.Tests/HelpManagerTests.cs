@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DaldeTix.Tests
+{
+    public class HelpManagerTests : IDisposable
+    {
+        // The local user help that the shipped Help\ConfigFile.xml points into, beside DaldeTix.dll.
+        readonly string mainHelp = Path.Combine(HelpUtility.RelativePathForHelpFile, "Help", "User Help", "Solbetia DesignXpert user help.htm");
+        readonly List<object> errors = new List<object>();
+
+        public HelpManagerTests()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(mainHelp));
+            File.WriteAllText(mainHelp, "<html><body>user help</body></html>");
+            Events.LogError = errors.Add;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Path.GetDirectoryName(mainHelp), true);
+            Events.LogError = null;
+            Events.DisableHelp = null;
+        }
+
+        // Runs the help for a screen and returns the page of the help window it opened (closed at once).
+        static string RunHelpAndReadWindow(string screenName)
+        {
+            string shown = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<HelpWebBrowserForm>().FirstOrDefault();
+                if (form == null) return;
+                timer.Stop();
+                shown = form.Address;
+                form.Close();
+            };
+            Events.DisableHelp = flag => timer.Start();
+            HelpManager.RunHelp(screenName);
+            timer.Dispose();
+            return shown;
+        }
+
+        [Fact]
+        public void OpensTheScreensPageInTheLocalHelp()
+        {
+            Assert.Equal(mainHelp + "#Choose_Price_List.htm", RunHelpAndReadWindow("Choose Price List"));
+            Assert.Equal(mainHelp + "#DX_Welcome.htm", RunHelpAndReadWindow("Welcome"));
+            Assert.Empty(errors);
+        }
+
+        [Fact]
+        public void AnUnknownScreenIsLoggedAndOpensTheWelcomePage()
+        {
+            Assert.Equal(mainHelp + "#DX_Welcome.htm", RunHelpAndReadWindow("No Such Screen"));
+            Assert.Single(errors);
+        }
+    }
+}
