@@ -8,7 +8,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
     /// Requires at least two group members, each written as "category" or "category$amount" and
     /// joined with Constants.Seperator.
     /// </summary>
-    internal class GroupRule : ValidationRule
+    internal class GroupRule : ValidationRule, IValidationRule
     {
         private const int GroupIndex = 0;
 

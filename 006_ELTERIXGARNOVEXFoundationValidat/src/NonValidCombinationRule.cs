@@ -6,7 +6,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
     /// <summary>
     /// Parts from at most one of the listed categories may be present together.
     /// </summary>
-    public class NonValidCombinationRule : ValidationRule
+    public class NonValidCombinationRule : ValidationRule, IValidationRule
     {
         private const int EnemiesIndex = 0;
         private const int ShowSKUIndex = 1;

@@ -3,7 +3,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
     /// <summary>
     /// Base for rules that compare the total weight in one category with a requested amount.
     /// </summary>
-    public abstract class QuantityRule : ValidationRule, IRule
+    public abstract class QuantityRule : ValidationRule, IValidationRule
     {
         private int _amountIndex;
         private int _categoryIndex;

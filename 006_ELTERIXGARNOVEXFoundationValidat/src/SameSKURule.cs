@@ -6,7 +6,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
     /// <summary>
     /// Every part in the category must share one catalog number.
     /// </summary>
-    public class SameSKURule : ValidationRule
+    public class SameSKURule : ValidationRule, IValidationRule
     {
         private const int CategoryIndex = 0;
 

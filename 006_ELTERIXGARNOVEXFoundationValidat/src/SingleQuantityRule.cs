@@ -8,7 +8,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
     /// <summary>
     /// Each catalog number in the category may appear at most once in total quantity.
     /// </summary>
-    internal class SingleQuantityRule : ValidationRule
+    internal class SingleQuantityRule : ValidationRule, IValidationRule
     {
         private const int CategoryIndex = 0;
 

@@ -11,7 +11,8 @@ namespace DravoVex.Public.Tokens {
         ProjectFile = 2, // .npr package project file (may or not have a package counterpart)
         DrawingImage = 4, // .jpeg preview and other docs
         BillOfMaterialFile = 8, // .bom package documentation
-        CatalogPricesFile = 16 // .cpr package costs only (without .npk source) generated from a bom (at least gross and net known)
+        CatalogPricesFile = 16, // .cpr package costs only (without .npk source) generated from a bom (at least gross and net known)
+        CustomerData = 32 // .xml report data uploaded with the project (the client's ReportXML files)
     }
 
     /// <summary>

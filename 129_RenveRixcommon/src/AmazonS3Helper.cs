@@ -3,9 +3,7 @@ using System.Resources;
 using System.IO;
 using Amazon.S3;
 using Amazon.S3.Model;
-using Solbetia.Common.source.Settings;
 using RenveRix.common.interfaces;
-using RenveRix.Languages;
 using System.Xml;
 
 namespace RenveRix.common
@@ -62,7 +60,7 @@ namespace RenveRix.common
                 // This assignment changes the certificate policy for every web request in the
                 // process, not just this client.
                 System.Net.ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
-                AmazonS3 s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey);
+                IAmazonS3 s3Client = new AmazonS3Client(accessKey, secretKey, Amazon.RegionEndpoint.USEast1);
                 ListBucketsResponse listBucketsResponse = s3Client.ListBuckets();
                 return true;
             }
@@ -97,12 +95,12 @@ namespace RenveRix.common
         public bool CheckValidBucketName(string accessKey, string secretKey, string bucketName)
         {
             System.Net.ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
-            AmazonS3 s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey);
+            IAmazonS3 s3Client = new AmazonS3Client(accessKey, secretKey, Amazon.RegionEndpoint.USEast1);
             try
             {
                 PutBucketRequest putBucketRequest = new PutBucketRequest();
-                putBucketRequest.WithBucketName(bucketName);
-                putBucketRequest.WithBucketRegion(S3Region.US);
+                putBucketRequest.BucketName = bucketName;
+                putBucketRequest.BucketRegion = S3Region.USEast1;
                 PutBucketResponse putBucketResponse = s3Client.PutBucket(putBucketRequest);
                 return true;
             }
@@ -126,15 +124,15 @@ namespace RenveRix.common
         {
             errMsg = "";
             System.Net.ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
-            AmazonS3 s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey);
+            IAmazonS3 s3Client = new AmazonS3Client(accessKey, secretKey, Amazon.RegionEndpoint.USEast1);
 
             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteInfo("Upload file to AmazonS3.\nAccessKey: " + accessKey + "\nSecretKey: ***" + "\nBucketName: " + bucketName + "\nKeyName: " + keyName + "\nFilePath: " + filePath);
 
             try
             {
                 PutBucketRequest putBucketRequest = new PutBucketRequest();
-                putBucketRequest.WithBucketName(bucketName);
-                putBucketRequest.WithBucketRegion(S3Region.US);
+                putBucketRequest.BucketName = bucketName;
+                putBucketRequest.BucketRegion = S3Region.USEast1;
                 PutBucketResponse putBucketResponse = s3Client.PutBucket(putBucketRequest);                
             }
             catch (Exception ex)
@@ -156,9 +154,9 @@ namespace RenveRix.common
             {
 
                 PutObjectRequest putObjectRequest = new PutObjectRequest();
-                putObjectRequest.WithBucketName(bucketName);
-                putObjectRequest.WithKey(keyName);
-                putObjectRequest.WithFilePath(filePath);
+                putObjectRequest.BucketName = bucketName;
+                putObjectRequest.Key = keyName;
+                putObjectRequest.FilePath = filePath;
                 PutObjectResponse putObjectResponse = s3Client.PutObject(putObjectRequest);
                 return true;
             }
@@ -177,7 +175,7 @@ namespace RenveRix.common
         public string GenerateSignedURL(string accessKey, string secretKey, string bucketName, string keyName)
         {
             System.Net.ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
-            AmazonS3 s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey);
+            IAmazonS3 s3Client = new AmazonS3Client(accessKey, secretKey, Amazon.RegionEndpoint.USEast1);
 
             try
             {
@@ -204,12 +202,12 @@ namespace RenveRix.common
 
             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteInfo("download file from AmazonS3.\nAccessKey: " + accessKey + "\nSecretKey: ***" + "\nBucketName: " + bucketName + "\nKeyName: " + keyName + "\nFilePath: " + filePath);
  
-            AmazonS3 s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey);
+            IAmazonS3 s3Client = new AmazonS3Client(accessKey, secretKey, Amazon.RegionEndpoint.USEast1);
             try
             {
                 GetObjectRequest getObjectRequest = new GetObjectRequest();
-                getObjectRequest.WithBucketName(bucketName);
-                getObjectRequest.WithKey(keyName);
+                getObjectRequest.BucketName = bucketName;
+                getObjectRequest.Key = keyName;
 
                 GetObjectResponse getObjectResponse = s3Client.GetObject(getObjectRequest);
 

@@ -1,8 +1,5 @@
 using System;
 
-using Solbetia.Common.source.Settings;
-using Solbetia.Common.source.UXPackager;
-using RenveRix.Drawing;
 using RenveRix.common.interfaces;
 
 namespace RenveRix.common

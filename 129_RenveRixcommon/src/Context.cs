@@ -1,10 +1,7 @@
 using System.Resources;
 using Microsoft.Win32;
 
-using Solbetia.Common.source.Connectors;
-using Solbetia.Common.source.Settings;
 using RenveRix.common.interfaces;
-using RenveRix.Drawing;
 
 namespace RenveRix.common
 {

@@ -1,5 +1,3 @@
-using Solbetia.Common.source.Settings;
-using Solbetia.Common.source.UXPackager;
 using RenveRix.common.interfaces;
 
 namespace RenveRix.common

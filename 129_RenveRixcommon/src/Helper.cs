@@ -20,7 +20,6 @@ using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Security.Principal;
 using System.Linq;
-using RenveRix.DesignXpert;
 using Amazon;
 
 namespace RenveRix.common
@@ -608,7 +607,7 @@ namespace RenveRix.common
                 try
                 {
                     Ping myPing = new Ping();
-                    String host = "4.2.2.1";
+                    String host = ConnectivitySetting("ConnectivityPingHost", "4.2.2.1");
                     bool pingFailure = false;
                     try
                     {
@@ -645,7 +644,7 @@ namespace RenveRix.common
         public bool HeadToServer()
         {
             HttpWebResponse response = null;
-            WebRequest request = WebRequest.Create("https://updates.example/services/updateV4/updateserver.aspx");
+            WebRequest request = WebRequest.Create(ConnectivitySetting("ConnectivityServerUrl", "https://updates.example/services/updateV4/updateserver.aspx"));
             request.Timeout = 5000;
             request.Method = "HEAD";
 
@@ -670,6 +669,16 @@ namespace RenveRix.common
                 count++;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Reads a connectivity address from this assembly's .config appSettings; the given default is used when
+        /// the key is absent or empty.
+        /// </summary>
+        private string ConnectivitySetting(string key, string defaultValue)
+        {
+            string value = new Solbetia.Common.Utils.AppConfigFileHelper().GetValueFromAppConfig(System.Reflection.Assembly.GetExecutingAssembly().Location, key);
+            return string.IsNullOrEmpty(value) ? defaultValue : value;
         }
 
         private WebRequest GetHeadRequest(string serverAddress, int timeout)
@@ -893,7 +902,7 @@ namespace RenveRix.common
                 StreamReader reader = null;
                 try
                 {
-                    request = System.Net.WebRequest.Create("http://checkip.dyndns.org/");
+                    request = System.Net.WebRequest.Create(ConnectivitySetting("PublicIPServiceUrl", "http://checkip.dyndns.org/"));
                     response = request.GetResponse();
                     reader = new System.IO.StreamReader(response.GetResponseStream());
                     string ipAddress = reader.ReadToEnd();

@@ -3,7 +3,7 @@ using System.Linq;
 using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 
 namespace RenveRix.common
 {

@@ -6,9 +6,10 @@ using RenveRix.common.xml;
 using System.IO;
 using DravoVex.Client.classes;
 using System.Text;
-using DravoVex.Client.classes.UploadData;
+using static DravoVex.Client.classes.UploadData;
 using RenveRix.common;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using System.Threading;
 
 namespace RalnoTor
@@ -131,7 +132,7 @@ namespace RalnoTor
                 
                     string comment = "";
                     string fullPath = "";
-                    UploadFileItem.FileType fileType = UploadFileItem.FileType.NP;
+                    UploadFileItem.FileType fileType = UploadFileItem.FileType.Project;
                     bool isSelected = true;
 
                     // Extension checks are suffix matches on the lower-cased name without a dot,
@@ -139,7 +140,7 @@ namespace RalnoTor
                     if (fi.Name.ToLower().EndsWith("npz") ||
                         fi.Name.ToLower().EndsWith("npr"))
                     {
-                        fileType = UploadFileItem.FileType.NP;
+                        fileType = UploadFileItem.FileType.Project;
                         fullPath = fi.FullName;
                         // Comment keys must be lower-case file names to be found.
                         if (filesComments.ContainsKey(fi.Name.ToLower()))
@@ -149,7 +150,7 @@ namespace RalnoTor
                     }
                     else if (fi.Name.ToLower().EndsWith("xls"))
                     {
-                        fileType = UploadFileItem.FileType.Excel;
+                        fileType = UploadFileItem.FileType.BOM;
                         fullPath = fi.FullName;
                         if (filesComments.ContainsKey(fi.Name.ToLower()))
                         {
@@ -158,12 +159,12 @@ namespace RalnoTor
                     }
                     else if(fi.Name.ToLower().EndsWith("xml"))
                     {
-                        fileType = UploadFileItem.FileType.PLB_Structure;
+                        fileType = UploadFileItem.FileType.ReportXML;
                         fullPath = fi.FullName;
                     }
                     else // Must be drawing - set drawing flag only for actually uploaded drawings
                     {
-                        fileType = UploadFileItem.FileType.Drawing;
+                        fileType = UploadFileItem.FileType.DrawingImage;
                         fullPath = fi.FullName;
                         // A file with no dot makes LastIndexOf return -1 and Substring throws.
                         string drawingName = fi.Name.Substring(0, fi.Name.LastIndexOf("."));
@@ -264,8 +265,8 @@ namespace RalnoTor
 
                 if (!OK)
                 {
-                    // Returns the default result, so the error text and code from the token
-                    // request are not passed to the caller.
+                    result.ErrorMessage = errMsg;
+                    result.RC = rc;
                     return result;
                 }
                 else
@@ -276,7 +277,7 @@ namespace RalnoTor
 
             if (!OK)
             {
-                if (rc == Consts.ReturnCode.SSOFailure)
+                if (rc == Consts.ReturnCode.ErrorAuthorization)
                 {
                     //Reget token - user is probably logged in to another PC
                     OK = Client.Instance.GetIdentityToken(data.Username, data.Password, ref token, ref rc, ref errMsg);

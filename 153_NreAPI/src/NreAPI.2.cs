@@ -959,7 +959,7 @@ namespace NreAPI {
             }
         }
     }
-    public class SearchComponentHelper {
+    public partial class SearchComponentHelper {
         public  SearchComponentHelper() {
         }
     }

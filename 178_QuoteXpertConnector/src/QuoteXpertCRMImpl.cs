@@ -139,13 +139,13 @@ namespace QuoteXpertConnector
         {
             if (ctx == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_CONTEXT_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullContext;
                 return false;
             }
 
             if (ctx.Application == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_APPLICATION_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullApplication;
                 return false;
             }
             
@@ -154,7 +154,7 @@ namespace QuoteXpertConnector
             if (string.IsNullOrEmpty(ctx.Credentials.Username) || string.IsNullOrEmpty(ctx.Credentials.Password))
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError("[QuoteXpert Adapter] - Login failed. Username or Password is empty.");
-                rc = RenveRix.common.Consts.ReturnCode.INVALID_USERNAME_OR_PASSWORD;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
                 return false;
             }
 
@@ -173,20 +173,20 @@ namespace QuoteXpertConnector
             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteInfo("[QuoteXpert Adapter] - Login to QuoteXpert. Username: " + username);
             if (ctx == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_CONTEXT_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullContext;
                 return false;
             }
 
             if (ctx.Application == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_APPLICATION_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullApplication;
                 return false;
             }
             
             if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError("[QuoteXpert Adapter] - Login failed. Username or Password is empty.");
-                rc = RenveRix.common.Consts.ReturnCode.INVALID_USERNAME_OR_PASSWORD;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
                 return false;
             }
 
@@ -358,14 +358,14 @@ namespace QuoteXpertConnector
         {
             if (ctx == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_CONTEXT_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullContext;
                 message = "Context is null";
                 return false;
             }
 
             if (ctx.Project == null)
             {
-                rc = RenveRix.common.Consts.ReturnCode.DX_PROJECT_IS_NULL;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorNullProject;
                 message = "Project is null";
                 return false;
             }
@@ -407,6 +407,39 @@ namespace QuoteXpertConnector
         {
             return false;
         }
+
+        /// <summary>
+        /// The QuoteXpert address the host last set; the service addresses themselves come from the system XML.
+        /// </summary>
+        public string CRMSystemURL { get; set; }
+
+        public object CRMUnderlineObject
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// QuoteXpert takes the BOM as a file (UploadFile), not as native line items, so there is nothing to send.
+        /// </summary>
+        public bool UploadLineItems( string objectTypeName , string objectInstanceId , string objectInstanceName , string lineItemObjectName , string priceBookName , string xmlSource , ref string message , ref RenveRix.common.Consts.ReturnCode rc , ref string messageToOutputWindow )
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Design buckets have no typed fields: values are sent as they are.
+        /// </summary>
+        public void ConvertToFieldType( string targetObjectName , string objectInstanceId , string fieldName , ref string value )
+        {
+        }
+
+        /// <summary>
+        /// Design buckets have no fields to update; the project's attributes travel with the BOM (UploadBOM).
+        /// </summary>
+        public bool UpdateBulkFields( string targetObjectName , string objectInstanceId , string objectInstanceName , Dictionary<string, string> fields , ref string message , ref RenveRix.common.Consts.ReturnCode rc )
+        {
+            return true;
+        }
         #endregion
 
         #region ADDITIONAL METHODS (NOT REQUIRED BY ICRM, BUT USED INTERNALLY)
@@ -424,7 +457,7 @@ namespace QuoteXpertConnector
             if ((ex.Message == "Invalid username and/or password") || ex.Message.Contains("Could not load user "))
             {
                 message = RenveRix.common.Helper.Instance.GetResourceKey("QX_LOGIN_FAILED_MESSAGE");
-                rc = RenveRix.common.Consts.ReturnCode.QX_INVALID_USERNAME_OR_PASSWORD;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
             }
             else if (ex is System.ServiceModel.Security.MessageSecurityException)
             {
@@ -434,14 +467,14 @@ namespace QuoteXpertConnector
                 if ((messageSecurityException.InnerException != null) && (messageSecurityException.InnerException.InnerException != null) && messageSecurityException.InnerException.InnerException.Message.Contains("ID3242: The security token could not be authenticated or authorized."))
                 {
                     message = RenveRix.common.Helper.Instance.GetResourceKey("QX_LOGIN_FAILED_MESSAGE");
-                    rc = RenveRix.common.Consts.ReturnCode.QX_INVALID_USERNAME_OR_PASSWORD;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
                 }
             }
             else if (ex.Message.Contains("that could accept the message. This is often caused by an incorrect address or SOAP action. See InnerException, if present, for more details") ||
                 ex.Message.Contains("ID3082: The request scope is not valid or is unsupported."))
             {
                 message = RenveRix.common.Helper.Instance.GetResourceKey("QX_GENERAL_ERROR_MESSAGE");
-                rc = RenveRix.common.Consts.ReturnCode.QX_GENERAL_ERROR;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorQXGeneralError;
             }
             else if (ex.Message.StartsWith("There was no endpoint listening at") ||
                 (ex.InnerException != null && ex.InnerException.Message == "The remote server returned an error: (503) Server Unavailable."))
@@ -451,18 +484,18 @@ namespace QuoteXpertConnector
                 if (RenveRix.common.Helper.Instance.AvailableInternetConnection)
                 {
                     message = RenveRix.common.Helper.Instance.GetResourceKey("NO_INTERNET_OR_WCF_UNAVAILABLE");
-                    rc = RenveRix.common.Consts.ReturnCode.QX_WCF_UNAVAILABLE;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorNoConnectionOrWcfEndPointNotAvailable;
                 }
                 else
                 {
                     message = RenveRix.common.Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
-                    rc = RenveRix.common.Consts.ReturnCode.DX_AND_QX_NO_INTERNET_CONNECTION;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorNoConnection;
                 }
             }
             else if (ex.InnerException != null && ex.InnerException.Message.Contains("Design") && ex.InnerException.Message.Contains("already exists"))
             {
                 message = RenveRix.common.Helper.Instance.GetResourceKey("DESIGN_BUCKET_NAME_ALREADY_EXIST");
-                rc = RenveRix.common.Consts.ReturnCode.DESIGN_BUCKET_NAME_ALREADY_EXIST;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorDesignBucketNameAlreadyExist;
             }
 
             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteDebug("Exception Message: " + ex.Message + "\nException Inner: " + ex.InnerException + "\nMessage: " + message + ". RC: " + rc.ToString());

@@ -110,7 +110,7 @@ namespace QuoteXpertConnector
                 SecurityToken token = GetSecurityToken(systemXmlPath , isUserConnected);
                 using (ChannelFactory<ILoginService> channelFactory = FederatedWCFClient<ILoginService>.CreateFactory(token, endPointAddress))
                 {
-                    ILoginService channel = channelFactory.CreateChannelWithIssuedToken(token);
+                    ILoginService channel = ChannelFactoryOperations.CreateChannelWithIssuedToken(channelFactory, token);
                     // The channel is opened and used inside the factory's using block; the factory
                     // is disposed once the call returns.
                     loginInfo = channel.Login(ctx.Application.Version);
@@ -119,9 +119,9 @@ namespace QuoteXpertConnector
                 // An obsolete client or inactive user still counts as logged in; only rc carries
                 // the warning.
                 if (loginInfo.IsClientObsolete)
-                    rc = RenveRix.common.Consts.ReturnCode.DX_CLIENT_IS_OBSOLETE;
+                    rc = RenveRix.common.Consts.ReturnCode.WarningForceClientUpgrade;
                 else if (!loginInfo.IsUserActivated)
-                    rc = RenveRix.common.Consts.ReturnCode.DX_USER_IS_INACTIVE;
+                    rc = RenveRix.common.Consts.ReturnCode.WarningUserIsNotActive;
 
                 ElterixLogger.Instance.DefaultLogger.WriteInfo("[QuoteXpert Adapter] - Login to QuoteXpert (username " + username + ") completed successfully. ReturnCode: " + rc.ToString());
                 return new QuoteXpertCRMImpl.QuoteXpertLoginInfo(username, password, true, loginInfo.BomUploadRedirectUri);
@@ -158,7 +158,7 @@ namespace QuoteXpertConnector
 
                 using (ChannelFactory<IDataService> channelFactory = FederatedWCFClient<IDataService>.CreateFactory(token, endPointAddress))
                 {
-                    IDataService channel = channelFactory.CreateChannelWithIssuedToken(token);
+                    IDataService channel = ChannelFactoryOperations.CreateChannelWithIssuedToken(channelFactory, token);
                     if (string.IsNullOrEmpty( bucketId ))
                         listBuckets = channel.GetDesignBuckets().ToList();
                     else
@@ -201,7 +201,7 @@ namespace QuoteXpertConnector
 
                 using (ChannelFactory<IDataService> channelFactory = FederatedWCFClient<IDataService>.CreateFactory(token, endPointAddress))
                 {
-                    IDataService channel = channelFactory.CreateChannelWithIssuedToken(token);
+                    IDataService channel = ChannelFactoryOperations.CreateChannelWithIssuedToken(channelFactory, token);
                     channel.AddDesignBucket( new Solbetia.Online.Services.DXQX.Contracts.Data.DesignBucket(){ Name = bucketName } );
                 }
 
@@ -235,7 +235,7 @@ namespace QuoteXpertConnector
                 if (!System.IO.File.Exists( filePath ))
                 {
                     ElterixLogger.Instance.DefaultLogger.WriteError("[QuoteXpert Adapter] - Fail to upload file " + filePath + " which not exist");
-                    rc = RenveRix.common.Consts.ReturnCode.FILE_TO_UPLOAD_NOT_EXISTS;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
                 else
@@ -251,7 +251,7 @@ namespace QuoteXpertConnector
                 EndpointAddress endPointAddress = new EndpointAddress(GetServiceUri(ctx.SystemXmlPath, QuoteXpertCRMImpl.QuoteXpertServices.BomUploadService.ToString()));
                 using (ChannelFactory<IBomUploadService> channelFactory = FederatedWCFClient<IBomUploadService>.CreateFactory(token, endPointAddress))
                 {
-                    IBomUploadService channel = channelFactory.CreateChannelWithIssuedToken(token);
+                    IBomUploadService channel = ChannelFactoryOperations.CreateChannelWithIssuedToken(channelFactory, token);
 
                     DesignProperty[] properties = null;
                     // Attributes are read after the channel is created, so a failure here leaves

@@ -5,6 +5,8 @@
 //   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [string arguments...]
 //   Host <project.xml> rule <assembly.dll> <Namespace.RuleClass> <device name>
 //   Host <project.xml> devices
+//   Host <project.xml> options <assembly.dll> <Namespace.RuleClass> <device name>   (see RuleCommands)
+//   Host <project.xml> object <assembly.dll> <Namespace.Type> [<Method> ...]   (see ObjectCommand)
 using System;
 using System.IO;
 using System.Linq;
@@ -21,12 +23,15 @@ namespace Host
                 Console.Error.WriteLine("usage: Host <project.xml> call <assembly.dll> <Type> <Method> [args...]");
                 Console.Error.WriteLine("       Host <project.xml> rule <assembly.dll> <RuleClass> <device name>");
                 Console.Error.WriteLine("       Host <project.xml> devices");
+                Console.Error.WriteLine("       Host <project.xml> options <assembly.dll> <RuleClass> <device name>");
+                Console.Error.WriteLine("       Host <project.xml> object <assembly.dll> <Type> [<Method> ...]");
                 return 1;
             }
             try
             {
                 HostProject project = HostProject.Load(args[0], DeviceLibrary.LoadDefault());
                 NativeHost.Open(project);
+                HostMainWindow.Open(project);
                 Console.WriteLine("Project " + project.Name + ": " + project.Devices.Count() + " devices");
                 switch (args[1])
                 {
@@ -39,6 +44,10 @@ namespace Host
                         return Call(args);
                     case "rule":
                         return Rule(project, args);
+                    case "options":
+                        return RuleCommands.Options(project, args);
+                    case "object":
+                        return ObjectCommand.Run(args);
                     default:
                         Console.Error.WriteLine("Unknown command: " + args[1]);
                         return 1;
@@ -73,10 +82,13 @@ namespace Host
             HostDevice device = project.FindDevice(args[4]);
             if (device == null) throw new ArgumentException("No device named " + args[4] + " in the project");
             int result;
+            int lastIndex = project.Devices.Max(d => d.Index);
             HostRuleRuntime run = ManagedRules.Evaluate(args[2], args[3], device, out result);
             Console.WriteLine("Rule " + args[3] + " on " + device.Name + ": " + (result < 0 ? "failed" : "passed") + " (" + result + ")");
             if (run.Title.Length > 0) Console.WriteLine("  " + run.Title);
             foreach (HostCorrection c in run.Corrections) Console.WriteLine("  proposes: " + c);
+            RuleCommands.PrintAttached(project, lastIndex);
+            RuleCommands.PrintCompound(args[2], device);
             NativeHost.Log("Host: rule " + args[3] + " on " + device.Name + " returned " + result);
             return 0;
         }

@@ -130,7 +130,7 @@ namespace Solbetia.NreRules.Locators
             bool res = true;
             // Without a path, matching on product id alone is enough.
             if (ItemPath != null)
-                res = object.Equals(itemPath, option.ItemPath);
+                res = Utils.IsEqual(itemPath, option.ItemPath);
             return res;
         }
 

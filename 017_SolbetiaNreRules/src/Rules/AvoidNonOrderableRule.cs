@@ -44,7 +44,7 @@ namespace Solbetia.NreRules.Rules
         private void CollectIgnored(Device dev, List<Device> toDrop)
         {
             var physSons = dev.GetPhysicalSons(true);
-            foreach (var physSon in physSons)
+            foreach (Device physSon in physSons)
             {
                 // Once an unavailable item is marked for removal, its subtree is not searched,
                 // since removing the item takes its children with it.

@@ -1,10 +1,9 @@
 using DravoVex.Public.Tokens;
 using Solbetia.Common.Utils;
 using Solbetia.Common.Utils.Interfaces;
-using Solbetia.Online.Central.Public.Tokens;
 using DravoVex.Client.interfaces;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix;
 using JalreTix.interfaces;
 using ProxySettingHelper;
@@ -124,7 +123,7 @@ namespace DravoVex.Client.classes
                 // blank credentials are.
                 if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
                 {
-                    rc = ReturnCode.InvalidUsernameOrPassword;
+                    rc = ReturnCode.ErrorIncorrectUsernameOrPassword;
                     DravoVexErrorHandler.Instance.ProcessError(rc, ref errMsg);
                     return false;
                 }
@@ -133,7 +132,7 @@ namespace DravoVex.Client.classes
 
                 // This replaces the process-wide default proxy, which also affects every other
                 // WebRequest in the process.
-                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.HttpProxy);
+                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.Http);
 
                 var factory = new Microsoft.IdentityModel.Protocols.WSTrust.WSTrustChannelFactory(new UserNameWSTrustBinding(SecurityMode.TransportWithMessageCredential), endpoint);
                 factory.TrustVersion = System.ServiceModel.Security.TrustVersion.WSTrust13;
@@ -192,11 +191,11 @@ namespace DravoVex.Client.classes
                 {
                     FileInfo file = new FileInfo(data.ZipFileName);
                     // Reading runs before the Exists check, so a missing file throws here and ends
-                    // in the catch as SDKError.
+                    // in the catch as ErrorUnknown.
                     byte[] fileBytes = System.IO.File.ReadAllBytes(file.FullName);
                     if (!file.Exists)
                     {
-                        rc = ReturnCode.SDKError;
+                        rc = ReturnCode.ErrorUnknown;
                         return false;
                     }
 
@@ -237,10 +236,10 @@ namespace DravoVex.Client.classes
             }
             catch (Exception ex)
             {
-                // Only the message is logged and errMsg is not set, so callers see SDKError with
+                // Only the message is logged and errMsg is not set, so callers see ErrorUnknown with
                 // no text.
                 ElterixLogger.Instance.DefaultLogger.WriteError(ex.Message);
-                rc = ReturnCode.SDKError;
+                rc = ReturnCode.ErrorUnknown;
                 return false;
             }
             finally
@@ -269,7 +268,7 @@ namespace DravoVex.Client.classes
                 if (!DravoVexHelper.GetEndPointUrl(DravoVexConsts.EndPointItem.Upload, ref uploadEndPointUrl, ref errMsg, ref rc))
                     return false;
 
-                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.HttpProxy);
+                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.Http);
 
                 // With the default config value of -1 this becomes a -1 ms span, which HttpClient
                 // treats as an infinite timeout.
@@ -331,7 +330,7 @@ namespace DravoVex.Client.classes
                 if (!DravoVexHelper.GetEndPointUrl(DravoVexConsts.EndPointItem.Upload, ref uploadEndPointUrl, ref errMsg, ref rc))
                     return false;
 
-                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.HttpProxy);
+                WebRequest.DefaultWebProxy = ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxyType.Http);
 
                 client.Timeout = TimeSpan.FromMilliseconds(DravoVexHelper.GetTimeOut());
 
@@ -408,11 +407,11 @@ namespace DravoVex.Client.classes
         internal AssetType GetAssetType(UploadData.UploadFileItem.FileType type)
         {
             if (type.Equals(DravoVex.Client.classes.UploadData.UploadFileItem.FileType.Project))
-                return AssetType.Layout;
+                return AssetType.ProjectFile;
             else if (type.Equals(DravoVex.Client.classes.UploadData.UploadFileItem.FileType.BOM))
-                return AssetType.BillOfMaterials;
+                return AssetType.BillOfMaterialFile;
             else if (type.Equals(DravoVex.Client.classes.UploadData.UploadFileItem.FileType.DrawingImage))
-                return AssetType.FabricationDrawing;
+                return AssetType.DrawingImage;
             else if (type == DravoVex.Client.classes.UploadData.UploadFileItem.FileType.ReportXML)
                 return AssetType.CustomerData;
             else
@@ -431,12 +430,12 @@ namespace DravoVex.Client.classes
                 {
                     if (errcode == Solbetia.Common.Utils.ZipHelper.ZipErrorCode.ZipFileTotalSizeExceedConfigMaxFileSize)
                     {                        
-                        rc = ReturnCode.FileSizeExceeded;
+                        rc = ReturnCode.ErrorZipCapacity;
                         errMsg = Helper.Instance.GetResourceKey("DRAVOVEX_FILE_SIZE_EXCEEDED_MESSAGE");
                     }
                     else
                     {
-                        rc = ReturnCode.FileCompressFailed;
+                        rc = ReturnCode.ErrorZip;
                         errMsg = "Files failed to compress.";
                     }
                 }
@@ -445,7 +444,7 @@ namespace DravoVex.Client.classes
             catch (Exception ex)
             {
                 Logger.WriteError(ex);
-                rc = ReturnCode.FileCompressFailed;
+                rc = ReturnCode.ErrorZip;
                 errMsg = "Files failed to compress.";
                 return false;
             }

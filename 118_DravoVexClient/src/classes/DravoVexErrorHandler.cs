@@ -1,5 +1,5 @@
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using JalreTix;
 using JalreTix.interfaces;
@@ -70,16 +70,16 @@ namespace DravoVex.Client.classes
         {
             if (httpStatucCode == HttpStatusCode.Unauthorized)
             {
-                rc = ReturnCode.Unauthorized;
+                rc = ReturnCode.ErrorAuthorization;
             }
             else if (httpStatucCode == HttpStatusCode.NotFound)
             {
-                rc = ReturnCode.NetworkFailed;
+                rc = ReturnCode.ErrorCloudNoConnection;
                 errMsg = string.Format(CommonConnectorsHelper.GetResourceKey("SYSTEM_NOT_RESPONSE"), "DravoVex");
             }
             else
             {
-                rc = ReturnCode.SDKError;
+                rc = ReturnCode.ErrorUnknown;
                 errMsg = "";
             }
             Logger.WriteInfo("HttpStatusCode: " + httpStatucCode.ToString() + " ReturnCode: " + rc.ToString() + " ErrorMessage: " + errMsg);
@@ -87,51 +87,51 @@ namespace DravoVex.Client.classes
 
         /// <summary>
         /// Classifies by English exception message text, so localized framework messages fall
-        /// through to SDKError.
+        /// through to ErrorUnknown.
         /// </summary>
         public void ProcessError(Exception ex, ref ReturnCode rc, ref string errMsg)
         {
             if (ex.Message.StartsWith("An unsecured or incorrectly secured fault was received from the other party. See the inner FaultException for the fault code and detail."))
             {
-                rc = ReturnCode.InvalidUsernameOrPassword;
+                rc = ReturnCode.ErrorIncorrectUsernameOrPassword;
                 errMsg = CommonConnectorsHelper.GetResourceKey("DX_DRAVOVEX_INCORRECT_USERNAME_OR_PASSWORD");
             }
             else if (ex.Message.StartsWith("The server was unable to process the request due to an internal error"))
             {
-                rc = ReturnCode.NetworkFailed;
+                rc = ReturnCode.ErrorCloudNoConnection;
                 errMsg = string.Format(CommonConnectorsHelper.GetResourceKey("SYSTEM_NOT_RESPONSE"), "DravoVex");
             }
             else if (ex.InnerException != null && ex.InnerException.Message == "The remote server returned an error: (407) Proxy Authentication Required.")
             {
-                rc = ReturnCode.ProxyAuthenticationRequired;
+                rc = ReturnCode.ErrorProxyAuth;
                 errMsg = string.Format(Helper.Instance.GetResourceKey("PROXY_AUTHENTICATION_REQUIRED"), "DravoVex");
             }
             else if (ex.Message.StartsWith("There was no endpoint listening at"))
             {
-                rc = ReturnCode.NetworkFailed;
+                rc = ReturnCode.ErrorCloudNoConnection;
                 errMsg = string.Format(CommonConnectorsHelper.GetResourceKey("SYSTEM_NOT_RESPONSE"), "DravoVex");
             }
             else if (ex.InnerException != null && ex.InnerException.InnerException != null && ex.InnerException.InnerException.Message.StartsWith("The remote name could not be resolved:"))
             {
-                rc = ReturnCode.NetworkFailed;
+                rc = ReturnCode.ErrorCloudNoConnection;
                 errMsg = string.Format(CommonConnectorsHelper.GetResourceKey("SYSTEM_NOT_RESPONSE"), "DravoVex");
             }
             else
             {
-                rc = ReturnCode.SDKError;
+                rc = ReturnCode.ErrorUnknown;
             }
 
             Logger.WriteInfo("Exception: " + ex.Message + " ReturnCode: " + rc.ToString() + " ErrorMessage: " + errMsg);
         }
 
         /// <summary>
-        /// Only InvalidUsernameOrPassword gets a message; every other code leaves errMsg unchanged.
+        /// Only ErrorIncorrectUsernameOrPassword gets a message; every other code leaves errMsg unchanged.
         /// </summary>
         public void ProcessError(ReturnCode rc, ref string errMsg)
         {
             switch (rc)
             {
-                case ReturnCode.InvalidUsernameOrPassword:
+                case ReturnCode.ErrorIncorrectUsernameOrPassword:
                     errMsg = CommonConnectorsHelper.GetResourceKey("DX_DRAVOVEX_INCORRECT_USERNAME_OR_PASSWORD");
                     break;
             }

@@ -1,7 +1,7 @@
 using Solbetia.Common.Utils;
 using Solbetia.Common.Utils.Interfaces;
 using DravoVex.Client.interfaces;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using System.Reflection;
 
 namespace DravoVex.Client.classes

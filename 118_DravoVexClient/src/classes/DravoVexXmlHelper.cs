@@ -1,5 +1,5 @@
 using DravoVex.Client.interfaces;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix;
 using System;
 using System.IO;
@@ -19,14 +19,14 @@ namespace DravoVex.Client.classes
         private const int DEFAULT_TIMEOUT = -1;
         public bool GetEndPoint(string xmlPath, DravoVexConsts.EndPointItem endPointName, ref string endPointUrl, ref string errMsg, ref ReturnCode rc)
         {
-            // Preset so that every false return carries SDKError.
-            rc = ReturnCode.SDKError;
+            // Preset so that every false return carries ErrorUnknown.
+            rc = ReturnCode.ErrorUnknown;
 
             try
             {
                 if (string.IsNullOrEmpty(xmlPath))
                 {
-                    rc = ReturnCode.SDKError;
+                    rc = ReturnCode.ErrorUnknown;
                     return false;
                 }
 
@@ -35,7 +35,7 @@ namespace DravoVex.Client.classes
                 if (!File.Exists(fullXmlPath))
                 {
                     ElterixLogger.Instance.DefaultLogger.WriteError("File " + fullXmlPath + " not exist");
-                    rc = ReturnCode.SDKError;
+                    rc = ReturnCode.ErrorUnknown;
                     return false;
                 }
 
@@ -44,13 +44,13 @@ namespace DravoVex.Client.classes
                            select new
                            {
                                // An element without the url attribute throws
-                               // NullReferenceException here, which is reported as SDKError.
+                               // NullReferenceException here, which is reported as ErrorUnknown.
                                Value = ex.Attribute(DravoVexConsts.DravoVexXml.UrlAttributeName).Value
                            };
 
                 if (urls == null || urls.ToList().Count == 0)
                 {
-                    rc = ReturnCode.SDKError;
+                    rc = ReturnCode.ErrorUnknown;
                     return false;
                 }
 
@@ -63,7 +63,7 @@ namespace DravoVex.Client.classes
             catch (Exception ex)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(ex.Message);
-                rc = ReturnCode.SDKError;
+                rc = ReturnCode.ErrorUnknown;
                 return false;
             }
         }

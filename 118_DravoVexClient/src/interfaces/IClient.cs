@@ -1,4 +1,4 @@
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 
 namespace DravoVex.Client.interfaces
 {

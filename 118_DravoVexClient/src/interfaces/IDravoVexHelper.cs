@@ -1,5 +1,5 @@
 using DravoVex.Client.classes;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 
 namespace DravoVex.Client.interfaces
 {

@@ -34,6 +34,7 @@ namespace Host
                 SetProperty(HostProperty.StateId, "Enabled");
                 foreach (string port in entry.Ports)
                     Ports.Add(new HostPort(this, port));
+                DeviceCatalog.AddProperties(this);
             }
         }
 
@@ -252,5 +253,11 @@ namespace Host
 
         public LibraryEntry Item { get; private set; }
         public HostErrorPrevention ErrorPrevention { get; private set; }
+        /// <summary>The device the item would be attached to, and the option classes leading to it.</summary>
+        public HostDevice Parent { get; set; }
+        public List<int> ItemPath { get; set; }
+        /// <summary>The rules that turned the option down, and the messages they gave.</summary>
+        public List<string> FailedRules { get; } = new List<string>();
+        public List<string> Errors { get; set; } = new List<string>();
     }
 }

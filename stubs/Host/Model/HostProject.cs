@@ -25,6 +25,8 @@ namespace Host
 
         public string Name { get; set; }
         public string FilePath { get; set; }
+        /// <summary>Opened read-only: the host does not write it back.</summary>
+        public bool ReadOnly { get; set; }
         public HostVlanManager Vlans { get; private set; }
         public DeviceLibrary Library { get; private set; }
         public List<HostDrawing> Drawings { get; private set; }
@@ -75,7 +77,7 @@ namespace Host
 
         /// <summary>
         /// Reads a project file: &lt;Project Name=".."&gt; holding &lt;Drawing Name=".."&gt;s of
-        /// &lt;Device Product=".." Name=".."&gt;s (with &lt;Attribute Name Value Type ReadOnly&gt;s and inner
+        /// &lt;Device Product=".." Name=".." Quantity=".."&gt;s (with &lt;Attribute Name Value Type ReadOnly&gt;s and inner
         /// &lt;Device&gt;s), and &lt;Link From="device/port" To="device/port" Media Speed Length&gt;s.
         /// </summary>
         public static HostProject Load(string path, DeviceLibrary library)
@@ -112,6 +114,7 @@ namespace Host
                 throw new InvalidDataException("Product not in the device library: " + product);
             HostDevice device = parent.Attach(entry);
             if (x.Attribute("Name") != null) device.Name = (string)x.Attribute("Name");
+            if (x.Attribute("Quantity") != null) device.SetProperty(HostProperty.QuantityId, (double)x.Attribute("Quantity"));
             foreach (XElement a in x.Elements("Attribute"))
             {
                 HostAttributeType type;

@@ -20,6 +20,12 @@ namespace Host
         public ElterixFailureActionCode FailureAction { get; set; }
         public string Title { get; set; }
         public List<HostCorrection> Corrections { get; private set; }
+        /// <summary>The error message the rule gives, and the quantities its add and remove lists fail by.</summary>
+        public string ErrorMessage { get; set; }
+        public int FailedQtyForAddList { get; set; }
+        public int FailedQtyForRemoveList { get; set; }
+        /// <summary>The device being configured when options are checked; the rule's own device otherwise.</summary>
+        public HostDevice CurrentDevice { get; set; }
     }
 
     /// <summary>A managed rule known to the engine for a device: its class in a plug-in assembly.</summary>

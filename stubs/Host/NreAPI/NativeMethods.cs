@@ -265,7 +265,7 @@ internal static unsafe class NativeMethods
         if (d != null) d.OptionalValues = null;
     }
 
-    internal static int IsOptionClass(NreDevice* device) { return 0; }
+    internal static int IsOptionClass(NreDevice* device) { return NativeCatalog.IsOptionClass(Dev(device)) ? 1 : 0; }
     internal static int IsFieldType(int type) { return 0; }
     internal static int IsPersistentProperty(int propID) { return HostProperty.NameOf(propID).StartsWith("Property") ? 0 : 1; }
 

@@ -1,0 +1,95 @@
+// Stands in for the host's CMainFrame, its MFC main window, and the main-frame functions DxAPI calls
+// (active drawing and view, favourites tree, freeze prices, find results, document). A pointer to it
+// names the Host.HostMainFrame; there is none before the host has started. Compiled into DxAPI.
+using Host;
+
+public struct CMainFrame
+{
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>AfxGetMainWnd: the main frame, or null before the host has started.</summary>
+    internal static CWnd* AfxGetMainWnd()
+    {
+        return (CWnd*)DxClasses.Of(HostMainFrame.Current);
+    }
+
+    private static HostMainFrame Frame(void* p)
+    {
+        return NativeHeap.Get<HostMainFrame>(p);
+    }
+
+    /// <summary>CMainFrame::GetActiveDrawing.</summary>
+    internal static GDrawing* drn(CMainFrame* frame)
+    {
+        HostMainFrame f = Frame(frame);
+        return f == null ? null : (GDrawing*)DxClasses.Of(f.ActiveDrawing);
+    }
+
+    /// <summary>CMainFrame::GetActiveView: the view of the active drawing.</summary>
+    internal static CView* drl(CMainFrame* frame)
+    {
+        return (CView*)drn(frame);
+    }
+
+    /// <summary>The run-time class of CMainFrame.</summary>
+    internal static CRuntimeClass* dmh()
+    {
+        return DxClasses.Ptr(DxClasses.CMainFrame);
+    }
+
+    /// <summary>CMainFrame::ActivateDrawing.</summary>
+    internal static void dvl(CMainFrame* frame, NXIDrawing* drawing)
+    {
+        HostMainFrame f = Frame(frame);
+        HostDrawing d = NativeHeap.Get<HostDrawing>(drawing);
+        if (f != null && d != null) f.ActiveDrawing = d;
+    }
+
+    /// <summary>CMainFrame::GetFavoritesTree.</summary>
+    internal static GProjectTree* dmz(CMainFrame* frame)
+    {
+        HostMainFrame f = Frame(frame);
+        return f == null ? null : (GProjectTree*)NativeHeap.Ptr(f.Favorites);
+    }
+
+    /// <summary>CMainFrame::GetActiveDocument: the open project.</summary>
+    internal static GDocBase* dzm(CMainFrame* frame)
+    {
+        return Frame(frame) == null ? null : (GDocBase*)DxClasses.Of(NativeHost.Project);
+    }
+
+    /// <summary>Freeze prices: all devices (dnw), devices added from now on (dnv), none (dnu).</summary>
+    internal static void dnw(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.All); }
+
+    internal static void dnv(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.New); }
+
+    internal static void dnu(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.None); }
+
+    /// <summary>CMainFrame::ShowFindResults: shows the find-results pane.</summary>
+    internal static void doj(CMainFrame* frame, int paneId)
+    {
+        Frame(frame).FindResultsPane = paneId;
+    }
+
+    /// <summary>CMainFrame::HasAdvisorOpen: the stand-in opens no advisor windows.</summary>
+    internal static int dpf(CMainFrame* frame, int kind, int index)
+    {
+        return 0;
+    }
+
+    /// <summary>The CCW ordering-system flex flag kept in the application data: not set.</summary>
+    internal static int dlt(CMainFrame* frame)
+    {
+        return 0;
+    }
+
+    /// <summary>Library pane: show or hide end-of-life devices; country flags changed; upload to the
+    /// design repository. The stand-in has no panes to redraw and no repository: nothing to do.</summary>
+    internal static void dmg(CMainFrame* frame) { }
+
+    internal static void dmf(CMainFrame* frame, int redraw) { }
+
+    internal static void doa(CMainFrame* frame) { }
+}

@@ -1,0 +1,29 @@
+// Stands in for the host's GView, the window showing a drawing, and the view functions DxAPI calls
+// (active layer, zoom, invalidate). A pointer to it names the Host.HostDrawing shown; the stand-in
+// draws nothing, so zoom and invalidate have nothing to do. Compiled into DxAPI.
+using Host;
+
+public struct GView
+{
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The run-time class of drawing views.</summary>
+    internal static CRuntimeClass* drk()
+    {
+        return DxClasses.Ptr(DxClasses.GView);
+    }
+
+    /// <summary>GView::GetActiveLayer: the foreground layer (1).</summary>
+    internal static int duq(GView* view)
+    {
+        return 1;
+    }
+
+    internal static void dwh(GView* view) { }
+
+    internal static void dwi(GView* view, int erase, int update) { }
+
+    internal static void drj(GView* view, int a, int b, int c) { }
+}

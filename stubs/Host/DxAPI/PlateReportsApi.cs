@@ -1,0 +1,9 @@
+// Stands in for the host's PlateReportsApi: whether the Design Center can open. The stand-in has no
+// Design Center. Compiled into DxAPI.
+public static class PlateReportsApi
+{
+    public static bool CanDCOpen()
+    {
+        return false;
+    }
+}
