@@ -1,6 +1,6 @@
 namespace NnetGEventSink
 {
-    public class DxNetActionTbl : IDxNetActionTbl
+    public partial class DxNetActionTbl : IDxNetActionTbl
     {
         /// <summary>
         /// Native field pointer shared with the creating AdvisorField, not owned here.

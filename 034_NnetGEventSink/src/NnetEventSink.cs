@@ -2,6 +2,7 @@ using ElterixAPI;
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using static Module1;
 
 namespace NnetGEventSink
 {

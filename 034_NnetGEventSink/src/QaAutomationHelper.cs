@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using static Module1;
 
 namespace NnetGEventSink
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace NnetGEventSink
 {
@@ -11,6 +12,12 @@ namespace NnetGEventSink
     {
         public DxAdvisorFields()
         {
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Contains(string Name)
+        {
+            return Exists(field => field.Name == Name);
         }
     }
 }

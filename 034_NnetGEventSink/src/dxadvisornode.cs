@@ -12,6 +12,7 @@ namespace NnetGEventSink
         /// </summary>
         private string m_sName;
         private bool m_bSelected;
+        private IDxAdvisorGrids m_pGrids;
 
         // @user_begindoc(advisornode)
         //@begindoc(advisornodes)
@@ -36,6 +37,11 @@ namespace NnetGEventSink
             [param: MarshalAs(UnmanagedType.U1)]
             set => m_bSelected = value;
         }
+
+        /// <summary>
+        /// The tab's table fields, as read when the node was made.
+        /// </summary>
+        public virtual IDxAdvisorGrids Grids { get => m_pGrids; set => m_pGrids = value; }
         //@enddoc
         // @user_enddoc
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace NnetGEventSink
 {
@@ -21,5 +22,19 @@ namespace NnetGEventSink
         /// Setting this does not change the Selected flag on any node.
         /// </summary>
         public virtual IDxAdvisorNode Selected { get => m_pSelected; set => m_pSelected = value; }
+
+        /// <summary>
+        /// Selects the node's tab in the host's advisor; only then does Selected change to it.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool Select(IDxAdvisorNode newVal)
+        {
+            if (newVal == null || !Contains(newVal) || !new QaAutomationHelper().SelectAdvisorTab(newVal.Name))
+            {
+                return false;
+            }
+            m_pSelected = newVal;
+            return true;
+        }
     }
 }

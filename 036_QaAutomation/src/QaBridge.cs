@@ -188,7 +188,7 @@ namespace QaAutomation
 			foreach (NnetGEventSink.IDxAdvisorGrid pGrid in pGrids)
 			{
 				richTextBoxGrids.Text += pGrid.Name + " - " + pGrid.Rows + "\n";
-				if(pGrid.Type == NnetGEventSink.AdvisorFieldType.AFT_NetActionGrid)
+				if(pGrid.Type == NnetGEventSink.AdvisorFieldType.DynamicTable)
 				{
 					// Action grids get a second line giving the row count of their action table,
 					// next to the grid's own row count.
@@ -213,7 +213,7 @@ namespace QaAutomation
 				// matching name is processed, not just the first.
 				if(ctlName == pGrid.Name)
 				{
-					if(pGrid.Type == NnetGEventSink.AdvisorFieldType.AFT_NetActionGrid)
+					if(pGrid.Type == NnetGEventSink.AdvisorFieldType.DynamicTable)
 					{
 						var m_actTab = pGrid.NetActionTbl;	
 						if(m_actTab != null)

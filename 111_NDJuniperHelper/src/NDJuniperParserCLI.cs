@@ -138,7 +138,7 @@ namespace NDJuniperHelper
                 default:
                     return;
             }
-           _cliCommandHelper.Connect(_connectionDetials.HostAddr, _connectionDetials.Username, _connectionDetials.Password, "", false, cmd, _connectionDetials.Timeout, (int)cmdQuery);
+           _cliCommandHelper.Connect(_connectionDetials.HostAddr, _connectionDetials.Username, _connectionDetials.Password, "", false, cmd, _connectionDetials.Timeout, (int)cmdQuery, null, null);
  
         }
 

@@ -51,6 +51,7 @@ namespace SelriRia {
 
         public ElmeTecToolbar() {
             this.InitializeComponent();
+            s_Toolbars.Add(this);
         }
 
         /// <summary>

@@ -519,7 +519,7 @@ namespace EADAPI
     /// <summary>
     /// Private constructor means only code inside this class can create an instance.
     /// </summary>
-    public class IPUtils : IDisposable
+    public partial class IPUtils : IDisposable
     {
         private IPUtils()
         {
