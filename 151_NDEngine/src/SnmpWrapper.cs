@@ -1060,7 +1060,7 @@ namespace NDEngine
                 SnmpValueType expType;
                 if (optionalColumnTypesDict != null &&
                     optionalColumnTypesDict.TryGetValue(column, out expType) &&
-                    expType == SnmpValueType.HexString)
+                    expType == SnmpValueType.Hex)
                 {
                     var oidVal = vb.Value as OctetString;
                     if (oidVal != null)

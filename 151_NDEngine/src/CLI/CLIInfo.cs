@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using CSAWrapper.Cli;
 using NDEngine.General;
 using NDEngine.Output;
+using Device = NDEngine.General.Device;
 using NDEngine.CLI.ParsingRules;
 
 namespace NDEngine.CLI

@@ -1,11 +1,12 @@
 using CSAWrapper.Cli;
-using Discovery;
+using static NDEngine.Discovery;
 using log4net;
 using NDClientWrapper;
 using NDCliClient;
 using NDEngine.General;
 using NDEngine.General.Managers;
 using NDEngine.Output;
+using Device = NDEngine.General.Device;
 using NDEngine.Utils;
 using System;
 using System.Collections.Generic;
@@ -248,12 +249,12 @@ namespace NDEngine.CLI
             // its own run is loaded instead.
             if (cliData == null && device != null)
             {
-                cliData = DbDal.GetCliDataListEx(device.Id, device.RunId);
+                cliData = Discovery.DbDal.GetCliDataListEx(device.Id, device.RunId);
             }
             if (stateManager != null && cliData != null && device != null && another != null &&
                 stateManager.RunkCLIStateSuccess(device) >= stateManager.RunkCLIStateSuccess(another))
             {
-                var anotherCLiData = DbDal.GetCliDataListEx(another.Id, another.RunId);
+                var anotherCLiData = Discovery.DbDal.GetCliDataListEx(another.Id, another.RunId);
 
                 // Only commands that the kept device does not already have are copied over;
                 // commands it already has are never overwritten.
@@ -265,7 +266,7 @@ namespace NDEngine.CLI
                     // record swap event
                     var msg = String.Format("device {0} CLI data updated by {1} CLI data.", another?.IP?.ToString(), device.IP);
                     DiscoveryManager.Inst?.ProgressMessageEvent?.Invoke(msg, another.KeyForLog, DiscoveryManager.DiscoveryProgressMessageType.Warning, DiscoveryManager.DiscoveryProgressAreaType.IPArea, DiscoveryManager.DiscoveryProgressProtocolType.CLI);
-                    DbDal.SaveCliData(another.Id, differentCommands.ToList(), another.RunId);
+                    Discovery.DbDal.SaveCliData(another.Id, differentCommands.ToList(), another.RunId);
 
                     // MIX20.3 - NDSIP-20646 - update the inventory at least
                     if (another.CurStateName == "Completed")
@@ -397,7 +398,7 @@ namespace NDEngine.CLI
                 // Another device that owns one of these addresses makes the save fail, and
                 // existedDeviceId then holds that device's Id.
                 if (ipAddressesCLi != null &&
-                    !DbDal.TrySaveIpAddressesCLI(device.Id, ipAddressesCLi, ref existedDeviceId, DiscoveryManager.Inst.CurrentRunId))
+                    !Discovery.DbDal.TrySaveIpAddressesCLI(device.Id, ipAddressesCLi, ref existedDeviceId, DiscoveryManager.Inst.CurrentRunId))
                 {
                     var another = DeviceList.Inst.FindById(existedDeviceId);
 
@@ -410,7 +411,7 @@ namespace NDEngine.CLI
                     CliResponse.MergeCLIDataIfNeed(device, cliData, another);
                     DeviceList.Inst.Remove(device);
 
-                    DbDal.DeleteDeviceByNodeId(device.Id);
+                    Discovery.DbDal.DeleteDeviceByNodeId(device.Id);
                     return false;
                 }
             }

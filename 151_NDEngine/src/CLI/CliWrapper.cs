@@ -118,7 +118,7 @@ namespace NDEngine.CLI
             _request = request;                             // NDSIP-19799
 
             _commands = commands;
-            _cliType = (_credentialsModel.CliConnectionType == NDEngine.General.CliConnectionType.Telnet) ? "Telnet" : "SSH";       // NDSIP-19799 - Remove CliHelper
+            _cliType = (_credentialsModel.CliConnectionType == NDEngine.General.CliConnectionTypeEnum.Telnet) ? "Telnet" : "SSH";       // NDSIP-19799 - Remove CliHelper
 
             NDCLiCommandHelperEx.InitCliRegEx();     // NDSIP-20349 - Performance improvments
             return RunMultiCommands();

@@ -1,24 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ElterixNGND;
-using NDStandardTypes;
 using NDCliClient;
 using NDEngine;
 using CSAWrapper;
-using NDCliClient.Protocol.CliModes;
-using NDRulesClass;
 using log4net;
-using static NDClientWrapper.NDClientWrapper;
 using NDEngine.General;
-using NDEngine.Dal;
-using NDEngine.Discovery;
-using NDEngine.Topology;
+using static NDEngine.Discovery;
 using NDEngine.Utils;
 using Newtonsoft.Json.Linq;
 using NDEngine.CLI;
 using static NDEngine.CLI.ParsingCompound;
-using ElterixNGND.Application;
 
 namespace NDEngine.CLI
 {
@@ -48,7 +40,7 @@ namespace NDEngine.CLI
         public Dictionary<string, IEnumerable<CliAttrNode>> AttrToSet { get; set; }
         public bool InvokeEnable { get; set; }
         public Action<CliCommandResult> CleanupMethod { get; set; }
-        public NDClientWrapper.NDClientWrapper.ExtendedCLParams CLIParams { get; set; }
+        public global::NDClientWrapper.ExtendedCLParams CLIParams { get; set; }
 
         /// <summary>
         /// Merges the attribute maps of all parameters into one map keyed by attribute name. For

@@ -1,13 +1,13 @@
 using CSAWrapper.Cli;
-using Discovery;
+using static NDEngine.Discovery;
 using NDCliClient;
 using NDClientWrapper;
-using NDCom;
-using NDEngine.Discovery;
+using static NDEngine.Discovery;
 using NDEngine.General;
-using NDEngine.General.HierachicalInfo;
+using static NDEngine.General.HierachicalInfo;
 using NDEngine.General.Managers;
 using NDEngine.Output;
+using Device = NDEngine.General.Device;
 using NDEngine.Utils;
 using System;
 using System.Collections.Generic;

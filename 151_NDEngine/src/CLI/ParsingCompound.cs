@@ -1,22 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ElterixNGND;
-using NDStandardTypes;
 using NDCliClient;
 using NDEngine;
 using CSAWrapper;
 using CSAWrapper.Cli;
-using NDCliClient.Protocol.CliModes;
-using NDRulesClass;
 using System.Text.RegularExpressions;
 using log4net;
 using System.Reflection;
-using static NDClientWrapper.NDClientWrapper;
 using NDEngine.General;
-using NDEngine.Dal;
-using NDEngine.Discovery;
-using NDEngine.Topology;
+using static NDEngine.Discovery;
 using NDEngine.Utils;
 using Newtonsoft.Json.Linq;
 
@@ -26,7 +19,7 @@ namespace NDEngine.CLI
     {
         private string[] commands;
 
-        public ParsingAttribute(string[] commands)
+        public ParsingAttribute(params string[] commands)
         {
             this.commands = commands;
         }
@@ -43,7 +36,7 @@ namespace NDEngine.CLI
 
     public class InvetoryParsingAttribute : ParsingAttribute
     {
-        public InvetoryParsingAttribute(string[] commands): base(commands)
+        public InvetoryParsingAttribute(params string[] commands): base(commands)
         {
 
         }
@@ -51,7 +44,7 @@ namespace NDEngine.CLI
 
     public class SystemNameParsingAttribute : ParsingAttribute
     {
-        public SystemNameParsingAttribute(string[] commands) : base(commands)
+        public SystemNameParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -59,15 +52,15 @@ namespace NDEngine.CLI
 
     public class ApNeighboursParsingAttribute : ParsingAttribute
     {
-        public ApNeighboursParsingAttribute(string[] commands) : base(commands)
+        public ApNeighboursParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
     }
 
-    public class ArpDistributionParsingAttributeAttribute : ParsingAttribute
+    public class ArpDistributionParsingAttribute : ParsingAttribute
     {
-        public ArpDistributionParsingAttributeAttribute(string[] commands) : base(commands)
+        public ArpDistributionParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -75,7 +68,7 @@ namespace NDEngine.CLI
 
     public class IPAddresesFromIntfParsingAttribute : ParsingAttribute
     {
-        public IPAddresesFromIntfParsingAttribute(string[] commands) : base(commands)
+        public IPAddresesFromIntfParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -83,7 +76,7 @@ namespace NDEngine.CLI
 
     public class IPAddresessParsingAttribute : ParsingAttribute
     {
-        public IPAddresessParsingAttribute(string[] commands) : base(commands)
+        public IPAddresessParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -91,7 +84,7 @@ namespace NDEngine.CLI
 
     public class IterfacesParsingAttribute : ParsingAttribute
     {
-        public IterfacesParsingAttribute(string[] commands) : base(commands)
+        public IterfacesParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -99,7 +92,7 @@ namespace NDEngine.CLI
 
     public class ConnectivityParsingAttribute : ParsingAttribute
     {
-        public ConnectivityParsingAttribute(string[] commands) : base(commands)
+        public ConnectivityParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -107,7 +100,7 @@ namespace NDEngine.CLI
 
     public class SwInfoParsingAttribute : ParsingAttribute
     {
-        public SwInfoParsingAttribute(string[] commands) : base(commands)
+        public SwInfoParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -115,7 +108,7 @@ namespace NDEngine.CLI
 
     public class ConfigFileParsingAttribute : ParsingAttribute
     {
-        public ConfigFileParsingAttribute(string[] commands) : base(commands)
+        public ConfigFileParsingAttribute(params string[] commands) : base(commands)
         {
 
         }
@@ -205,7 +198,7 @@ namespace NDEngine.CLI
         /// The checks run in order: sysOID first, then SSH version, then login banner.
         /// isMatchdeBySNMP is true only when the first check hit.
         /// </summary>
-        public virtual bool IsInvokeBruteForce(Device device, global::NDClientWrapper.NDClientWrapper.CLIServerVersionInfo cLIServerVersionInfo, ref bool isMatchdeBySNMP)
+        public virtual bool IsInvokeBruteForce(Device device, global::NDClientWrapper.CLIServerVersionInfo cLIServerVersionInfo, ref bool isMatchdeBySNMP)
         {
             isMatchdeBySNMP = false;
             if (IsMatchedBySNMP(device))

@@ -519,11 +519,11 @@ LEFT JOIN
                     {
                         if (bSave)
                         {
-                            NDFHelper.Save(_dbPath, _zipSource);
+                            NDFHelper.Save(_dbPath, _zipSource, true);
                         }
                         else
                         {
-                            NDFHelper.DeleteWorkingDir(_dbPath);
+                            NDFHelper.DeleteWorkingDir(_dbPath, true);
                         }
                     }
                 }

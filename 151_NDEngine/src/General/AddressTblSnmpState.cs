@@ -1,4 +1,4 @@
-using Discovery;
+using static NDEngine.Discovery;
 using NDEngine.SNMP;
 using static NDEngine.General.Managers.DiscoveryManager;
 

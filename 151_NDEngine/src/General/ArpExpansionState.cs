@@ -1,7 +1,7 @@
 using NDEngine.SNMP;
 using NDEngine.General.Managers;
 using static NDEngine.General.Managers.DiscoveryManager;
-using Discovery;
+using static NDEngine.Discovery;
 using System.Data;
 
 namespace NDEngine.General
@@ -46,21 +46,21 @@ namespace NDEngine.General
             };
 
             if (device.IpAddressData == null)
-                device.IpAddressData = DbDal.LoadIpAddresses(device.Id);
+                device.IpAddressData = Discovery.DbDal.LoadIpAddresses(device.Id);
 
             // On a re-run for a device that already completed this state, the stored ARP table is
             // replayed through the normal handler instead of being queried again.
             if (device.IsStateCompletedSuccessfully(this))
             {
                 _log.InfoFormat("{0}: Simulating ARP response...", device.IP);
-                DataTable result = DbDal.LoadExpansionTable(device.Id, ARP_TABLE_NAME);
+                DataTable result = Discovery.DbDal.LoadExpansionTable(device.Id, ARP_TABLE_NAME);
                 SnmpResponse.ArpTblResponse(new AsyncResult(AsyncResult.ResultValue.Success, ""), result, request, true);
             }
             else
             {
                 // Check that we have some results to work on... if no results then mark this device as done.
                 if (device.IpAddressData != null && device.IpAddressData.Rows.Count > 0)
-                    RequestQueue.Enqueue(request);
+                    DiscoveryManager.RequestQueue.Enqueue(request);
                 else
                     DiscoveryManager.Inst.OnRequestCompleted(request, null, true);
             }

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CSAWrapper.Utils;
-using Discovery;
+using static NDEngine.Discovery;
 using Newtonsoft.Json;
 using NDEngine.SNMP;
 using static NDEngine.General.Managers.DiscoveryManager;
@@ -62,7 +61,7 @@ namespace NDEngine.General
             if (device.IsStateCompletedSuccessfully(this))
             {
                 _log.InfoFormat("{0}: Simulating  BNS AP Tabl response...", device.IP);
-                DataTable result = DbDal.LoadExpansionTable(device.Id, BNS_AP_TABLE_NAME);
+                DataTable result = Discovery.DbDal.LoadExpansionTable(device.Id, BNS_AP_TABLE_NAME);
                 BNSAPTblResponse(new AsyncResult(AsyncResult.ResultValue.Success, ""), result, request, true);
             }
             else
@@ -129,7 +128,7 @@ namespace NDEngine.General
                     _log.InfoFormat("{0}: SNMP response Success. <Rows = {1}> {2}", mainDevice.IP, result.Rows.Count, dummyResponse ? "<dummyResponse>" : "");
 
                     string val = JsonConvert.SerializeObject(result);
-                    DbDal.SaveDeviceAttributeToDb(mainDevice.Id, mainDevice.IP.ToString(),
+                    Discovery.DbDal.SaveDeviceAttributeToDb(mainDevice.Id, mainDevice.IP.ToString(),
                                      "1.3.6.1.4.1.14179.2.2.1.1", val,
                                      mainDevice.RunId);
                     // The SKU lookup is only applied for this one controller sysObjectID.
@@ -140,7 +139,7 @@ namespace NDEngine.General
                         // Builds a serial-to-SKU map from the device's stored entity table, taken
                         // from any run (-1), using columns "11" (serial) and "13" (SKU). The first
                         // SKU seen for a serial wins; rows with an empty value are skipped.
-                        string mainEntity = DbDal.GetAttrVal(mainDevice.Id, 
+                        string mainEntity = Discovery.DbDal.GetAttrVal(mainDevice.Id, 
                             "1.3.6.1.2.1.47.1.1.1.1",
                             -1);
                         if (!string.IsNullOrEmpty(mainEntity))
@@ -165,7 +164,7 @@ namespace NDEngine.General
                     }
                     // Saved only on success. The replay path in DoState loads this table, so a
                     // failed run has nothing to replay.
-                    DbDal.SaveExpansionTable(mainDevice.Id, BNS_AP_TABLE_NAME, result, mainDevice.RunId);
+                    Discovery.DbDal.SaveExpansionTable(mainDevice.Id, BNS_AP_TABLE_NAME, result, mainDevice.RunId);
                 } 
                 else
                 {

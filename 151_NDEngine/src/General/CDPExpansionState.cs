@@ -58,7 +58,7 @@ namespace NDEngine.General
             if (device.IsStateCompletedSuccessfully(this))
             {
                 _log.InfoFormat("{0}: Simulating CDP response...", device.IP);
-                DataTable result = DbDal.LoadExpansionTable(device.Id, CDP_TABLE_NAME);
+                DataTable result = Discovery.DbDal.LoadExpansionTable(device.Id, CDP_TABLE_NAME);
                 SnmpResponse.CdpTblResponse(new AsyncResult(AsyncResult.ResultValue.Success, ""), result, request, true);
             }
             else

@@ -4,7 +4,6 @@ using NDEngine.CLI;
 using System.Collections.Generic;
 using static NDEngine.General.Managers.DiscoveryManager;
 using NDClientWrapper;
-using static NDEngine.General.BaseCliRequestsExProcessor;
 
 namespace NDEngine.General
 {

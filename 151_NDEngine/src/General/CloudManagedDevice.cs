@@ -1,11 +1,7 @@
-using Device;
 using log4net;
 using Newtonsoft.Json;
 using NDEngine.Cloud;
 using NDEngine.Cloud.Meraki.Contracts;
-using NDEngine.Contracts;
-using NDEngine.Groups;
-using NDEngine.Net;
 using NDEngine.Utils;
 using System;
 using System.Collections.Generic;
@@ -13,8 +9,7 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.IO;
-using NDEngine.Meraki;
-using static Device.MatchMACInfoNode;
+using static NDEngine.General.Device.MatchMACInfoNode;
 
 namespace NDEngine.General
 {

@@ -2,7 +2,7 @@ using Newtonsoft.Json.Linq;
 using NDEngine.Cloud;
 using NDEngine.Cloud.Meraki;
 using NDEngine.Cloud.Meraki.Contracts;
-using NDEngine.Discovery;
+using static NDEngine.Discovery;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -159,7 +159,7 @@ namespace NDEngine.General
                     // Devices are matched across sources by MAC address normalised with
                     // ToSyncMACAddress, so the same device seen with differently formatted MACs
                     // still maps to one entry.
-                    var dev = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MacAddress, deviceHeader.mac?.ToSyncMACAddress())?.FirstOrDefault();
+                    var dev = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MACAddress, deviceHeader.mac?.ToSyncMACAddress())?.FirstOrDefault();
                     if (dev != null)
                     {
                         // A MAC already owned by another organization ends the whole call, not
@@ -211,7 +211,7 @@ namespace NDEngine.General
                             UpdateLicense(dev, item.RestAPIModel);
                         }
 
-                    var devStatus = _deviceStatusHeadersIndexedList.GetByStrIndex(DeviceStatusHeaderIndexedList.StringIndexType.MacAddress, deviceHeader.mac?.ToSyncMACAddress())?.FirstOrDefault()?.RestAPIModel;
+                    var devStatus = _deviceStatusHeadersIndexedList.GetByStrIndex(DeviceStatusHeaderIndexedList.StringIndexType.MACAddress, deviceHeader.mac?.ToSyncMACAddress())?.FirstOrDefault()?.RestAPIModel;
 
                     if (devStatus != null)
                     {
@@ -243,7 +243,7 @@ namespace NDEngine.General
                 {
                     foreach (var dev in devices)
                     {
-                        var devFound = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MacAddress, dev.MACAddress?.ToSyncMACAddress())?.FirstOrDefault();
+                        var devFound = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MACAddress, dev.MACAddress?.ToSyncMACAddress())?.FirstOrDefault();
                         if (devFound == null)
                         {
                             _devices.Add(dev, false);
@@ -352,7 +352,7 @@ namespace NDEngine.General
                 {
                     foreach (var h in headers)
                     {
-                        var devs = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MacAddress, h.RestAPIModel?.mac?.ToSyncMACAddress());
+                        var devs = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MACAddress, h.RestAPIModel?.mac?.ToSyncMACAddress());
                         if (devs != null)
                             foreach (var dev in devs)
                             {
@@ -365,7 +365,7 @@ namespace NDEngine.General
                 foreach (var ds in dsHeaders)
                 {
                     _deviceStatusHeadersIndexedList.Add(new CloudManagedNode<DeviceStatusHeader>(organizationId, ds), false);
-                    var dev = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MacAddress, ds.mac?.ToSyncMACAddress())?.FirstOrDefault();
+                    var dev = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MACAddress, ds.mac?.ToSyncMACAddress())?.FirstOrDefault();
 
                     if (dev != null)
                         dev.UpdateDeviceStatusHeader(ds);
@@ -405,7 +405,7 @@ namespace NDEngine.General
         public void LoadFromDB()
         {
             //first from SNMP
-            var snmpControllers = DbDal.GetAllSnmpConrollerInfo(-1);
+            var snmpControllers = Discovery.DbDal.GetAllSnmpConrollerInfo(-1);
             if (snmpControllers != null)
             {
                 foreach (var dict in snmpControllers.Values)
@@ -416,7 +416,7 @@ namespace NDEngine.General
 
 
             //now from Meraki Cloud Rest API
-            using (var dt = DbDal.GetMerakiRestAPIDT())
+            using (var dt = Discovery.DbDal.GetMerakiRestAPIDT())
             {
                 foreach (DataRow dr in dt.Rows)
                 {

@@ -19,7 +19,7 @@ using NDClientWrapper;
 namespace NDEngine.General
 {
     [Serializable, System.Diagnostics.DebuggerDisplay("Id {" + nameof(Id) + "} IP {IP.ToString()} Name {" + nameof(Name) + "} SerialNumber {" + nameof(SerialNumber) + "}")]
-    public class Device : SNMPSupportingDiscoveryNode
+    public partial class Device : SNMPSupportingDiscoveryNode
     {
         public enum AttributeType
         {
@@ -1192,7 +1192,7 @@ namespace NDEngine.General
         }
         public override String KeyForLog { get { return IP?.ToString(); } }
         public override IPAddress IPForSnmp{ get { return IP; } }
-        public override void HandleSNMPResult(Dictionary<string, NDEngine.Models.SnmpTblCommandsParams> commandsDictionary, 
+        public override void HandleSNMPResult(Dictionary<string, SnmpTblCommandsParams> commandsDictionary, 
             AsyncResult asyncResult, Dictionary<SnmpTblCommandsParams, DataTable> result)
         {
             DiscoveryNode._log.InfoFormat("{0}: CSA SNMP ResultValue = {1}. " +

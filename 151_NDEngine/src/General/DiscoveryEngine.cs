@@ -1,15 +1,9 @@
 using CSAWrapper;
 using CSAWrapper.Cli;
-using CSAWrapper.Http;
-using CSAWrapper.MerakiCloud;
-using CSAWrapper.Snmp;
 using log4net;
 using NDEngine.CLI;
-using NDEngine.CloudEntities;
-using NDEngine.CSA;
 using NDEngine.General;
 using NDEngine.Models;
-using NDEngine.Snmp;
 using Newtonsoft.Json;
 using BraroZo.NDEngine.Utils;
 using DataTable = System.Data.DataTable;

@@ -40,7 +40,7 @@ namespace NDEngine.General
         /// </summary>
         public void AddError(string err)
         {
-            Errors = Errors + ((!string.IsNullOrEmpty(Errors)) ? Environment.NewLine : "") + err;
+            Errors = Errors + ((!string.IsNullOrEmpty(Errors)) ? System.Environment.NewLine : "") + err;
         }
 
         string _curStateName;

@@ -8,8 +8,6 @@ using System.Xml.Linq;
 using log4net;
 using NDEngine.CLI;
 using NDEngine.Output;
-using NDEngine.SNMP.JuniperMIB;
-using NDEngine.SNMP.SnmpMIB;
 using NDEngine.Utils;
 
 namespace NDEngine.General
@@ -1153,7 +1151,7 @@ namespace NDEngine.General
             HierachicalInfo containerNode,
             HierachicalInfo parentNode, 
             HierachicalInfo parentToStoreNode,
-            List<NDEngine.Output.InterfaceSearchNode> seachNodes)
+            List<InterfaceSearchNode> seachNodes)
         {
             if (parentNode?.children == null)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NDEngine.Model;
 
 namespace NDEngine.General
 {

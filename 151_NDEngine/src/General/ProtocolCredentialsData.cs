@@ -2,22 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Discovery;
+using static NDEngine.Discovery;
 using log4net;
 using NDEngine.Output;
-using NDEngine.DataSetters;
-using NDEngine.MessageProcessorHandlers;
-using NDEngine.Requests;
-using NDEngine.Responses;
 using NDEngine.Utils;
 using Newtonsoft.Json;
-using SelraDor.NameUtils;
 using System.Collections.Concurrent;
-using NDEngine.ServicesInteractions;
-using SelraDor.CSAWrapper;
 using log4net.Repository.Hierarchy;
-using NDEngine.General.NetworkWithBridges;
-using NDEngine.ProtocolUtils;
 
 namespace NDEngine.General
 {

@@ -1,5 +1,5 @@
 using CSAWrapper.Cli;
-using Discovery;
+using static NDEngine.Discovery;
 using Newtonsoft.Json;
 using NDEngine.Models;
 using NDEngine.SNMP;
@@ -98,7 +98,7 @@ namespace NDEngine.General
                     // A null value in the result dictionary throws here and aborts the rest of the
                     // loop.
                     string val = kvp.Value.ToString();
-                    DbDal.AddSNMPControllerInfo(GetKey(), kvp.Key, val, DiscoveryManager.Inst.CurrentRunId);
+                    Discovery.DbDal.AddSNMPControllerInfo(GetKey(), kvp.Key, val, DiscoveryManager.Inst.CurrentRunId);
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace NDEngine.General
                     // Each table is stored as JSON keyed by its table OID, so that
                     // UpdateLocalDevices can deserialize it back into a DataTable.
                     string val = JsonConvert.SerializeObject(kvp.Value);
-                    DbDal.AddSNMPControllerInfo(GetKey(), kvp.Key.TblOid, val, DiscoveryManager.Inst.CurrentRunId);
+                    Discovery.DbDal.AddSNMPControllerInfo(GetKey(), kvp.Key.TblOid, val, DiscoveryManager.Inst.CurrentRunId);
 
                 }
             }
@@ -130,7 +130,7 @@ namespace NDEngine.General
         /// </summary>
         public static void UpdateLocalDevices(Action<string> updateUImethod)
         {
-            IEnumerable<string> vals = DbDal.GetAllSNMPControllerInfoForOID("1.3.6.1.4.1.29671.1.1.4.1", -1);
+            IEnumerable<string> vals = Discovery.DbDal.GetAllSNMPControllerInfoForOID("1.3.6.1.4.1.29671.1.1.4.1", -1);
             if (vals != null && vals.Any())
             {
                 int count = 0;

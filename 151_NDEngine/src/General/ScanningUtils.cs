@@ -7,7 +7,6 @@ using NDEngine.Output;
 using NDEngine.Models;
 using NDEngine.Utils;
 using System.Data;
-using NDEngine.Output.Tables;
 using NDEngine.General.Managers;
 using CSAWrapper.Cli;
 using System.Data.SqlClient;

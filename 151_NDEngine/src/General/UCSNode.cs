@@ -1,10 +1,8 @@
-using Discovery;
+using static NDEngine.Discovery;
 using log4net;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using SelraDor.NameUtils;
 using NDEngine.Output;
-using NDEngine.DataSetters;
 using NDEngine.Utils;
 using System;
 using System.Collections.Concurrent;
@@ -13,9 +11,6 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Dynamic;
 using System.Linq;
-using NDEngine.ProtocolUtils;
-using NDEngine.ServicesInteractions;
-using SelraDor.CSAWrapper;
 
 namespace NDEngine.General
 {

@@ -1,9 +1,7 @@
-using Discovery;
+using static NDEngine.Discovery;
 using log4net;
 using Microsoft.Win32;
-using SelraDor.NameUtils;
 using NDEngine.Output;
-using NDEngine.DataSetters;
 using NDEngine.Utils;
 using Newtonsoft.Json;
 using System;
@@ -15,8 +13,6 @@ using System.Dynamic;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using NDEngine.ProtocolUtils;
-using NDEngine.ServicesInteractions;
 
 namespace NDEngine.General
 {

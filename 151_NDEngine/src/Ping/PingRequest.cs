@@ -1,5 +1,4 @@
 using System;
-using include;
 using log4net;
 using NDEngine.General;
 using NDEngine.General.Managers;

@@ -2,7 +2,7 @@ using NDEngine.General;
 using NDEngine.General.Managers;
 using System;
 using System.Collections.Generic;
-using static NDEngine.SNMP.SnmpWrapper;
+using static NDEngine.SnmpWrapper;
 
 namespace NDEngine.SNMP
 {

@@ -6,9 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Runtime.Remoting;
-using include;
 using log4net;
-using NDEngine.Generic;
 using NDEngine.General;
 using NDEngine.General.Managers;
 using NDEngine.Utils;
@@ -486,7 +484,7 @@ namespace NDEngine.SNMP
                             {
                                 // Leaf devices still record neighbour details but never widen
                                 // discovery.
-                                DiscoveryManager.Inst.StartSeedDeviceDiscovery(ip, device.HopCount);
+                                DiscoveryManager.Inst.StartSeedDeviceDiscovery(ip, device.HopCount, null);
                             }
                             var discoveredDeviceData = new Dictionary<string, string>();
                             try
@@ -567,7 +565,7 @@ namespace NDEngine.SNMP
                                 }
                                 ipsSet.Add(ip);
                                 _log.DebugFormat("{0}: trying to expand (via route) to <{1}>", device.IP, ip);
-                                DiscoveryManager.Inst.StartSeedDeviceDiscovery(ip, device.HopCount);
+                                DiscoveryManager.Inst.StartSeedDeviceDiscovery(ip, device.HopCount, null);
                             }
                         }
                         if (!dummyResponse)

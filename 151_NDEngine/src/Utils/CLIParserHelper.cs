@@ -4,6 +4,7 @@ using NDEngine.CLI;
 using NDEngine.General;
 using NDEngine.General.Managers;
 using NDEngine.Output;
+using Device = NDEngine.General.Device;
 using System.Collections.Generic;
 
 namespace NDEngine.Utils

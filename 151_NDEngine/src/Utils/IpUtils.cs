@@ -55,7 +55,7 @@ namespace NDEngine.Utils
             return string.Join(".", ipAddressArr);
         }
 
-        public static string CIDRToIPStr(int cidr)
+        public static string CIDRToIPStr(this int cidr)
         {
             // The sign-extended shift sets the top cidr bits: 24 gives 0xFFFFFF00, so
             // 255.255.255.0.
@@ -124,13 +124,13 @@ namespace NDEngine.Utils
             return m == (-1);
         }
 
-        public static bool IsLoopback(string address)
+        public static bool IsLoopback(this string address)
         {
             IPAddress o;
             return !string.IsNullOrEmpty(address) && IPAddress.TryParse(address, out o) && IPAddress.IsLoopback(o);
         }
 
-        public static string HexIpToIp(string hexIp)
+        public static string HexIpToIp(this string hexIp)
         {
             if (string.IsNullOrWhiteSpace(hexIp))
                 return "";
@@ -171,12 +171,12 @@ namespace NDEngine.Utils
                 return null;
             return new Tuple<string, string>(spArr[0], spArr[1]);
         }
-        public static string ToAddressWithMaskString(string address, string mask)
+        public static string ToAddressWithMaskString(this string address, string mask)
         {
             return address + "/" + mask;
         }
 
-        public static Tuple<string, string> GetSubnetAddress(string addressWithMask, bool avoidLoopback)    //192.168.12.1/255.255.255.0
+        public static Tuple<string, string> GetSubnetAddress(this string addressWithMask, bool avoidLoopback)    //192.168.12.1/255.255.255.0
         {
             var spArr = addressWithMask.Split('/');
             if (spArr == null || spArr.Count() != 2)

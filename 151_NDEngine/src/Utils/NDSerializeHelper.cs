@@ -637,7 +637,7 @@ namespace NDEngine.Utils
             return all.Distinct();
         }
 
-        public static IEnumerable<string> GetMACAddresses(NDEngine.General.Device device, bool bTrimAndMakeLow)
+        public static IEnumerable<string> GetMACAddresses(this NDEngine.General.Device device, bool bTrimAndMakeLow)
         {
 
             var main = device?.MACAddress;
@@ -892,7 +892,7 @@ namespace NDEngine.Utils
             public InterfaceInfoBase DI { get; set; }
         }
 
-        public static string TrimAndMakeLower(string cur)
+        public static string TrimAndMakeLower(this string cur)
         {
             // Strips whitespace and the common MAC separators before lower-casing, so
             // "00:1A-2B.3c" and "001a2b3c" compare equal.

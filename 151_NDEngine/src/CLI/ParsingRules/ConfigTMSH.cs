@@ -1,9 +1,8 @@
 #region Using Directives
 
 using CSAWrapper.Cli;
-using NDEngine.CLI.displayParsing.intefaces;
 using NDEngine.General;
-using NDEngine.General.HierachicalInfo;
+using static NDEngine.General.HierachicalInfo;
 using NDEngine.Output;
 using NDEngine.Utils;
 using System;
@@ -16,7 +15,7 @@ using System.Text.RegularExpressions;
 
 namespace NDEngine.CLI.ParsingRules
 {
-    using NDEngine.General.HierachicalInfo;
+    using static NDEngine.General.HierachicalInfo;
     using NDEngine.Output;
     using NDEngine.Utils;
     using System.Text.RegularExpressions;

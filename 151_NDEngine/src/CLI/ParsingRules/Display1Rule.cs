@@ -16,7 +16,7 @@ namespace NDEngine.CLI.ParsingRules
     using CSAWrapper.Cli;
 
     using NDEngine.General;
-    using NDEngine.General.HierachicalInfo;
+    using static NDEngine.General.HierachicalInfo;
     using NDEngine.General.Managers;
     using NDEngine.Output;
     using NDEngine.Utils;

@@ -8,7 +8,6 @@ using NDEngine.General;
 using static NDEngine.General.HierachicalInfo;
 using NDEngine.Output;
 using NDEngine.Utils;
-using static NDEngine.Utils.Extensions;
 
 namespace NDEngine.CLI.ParsingRules
 {

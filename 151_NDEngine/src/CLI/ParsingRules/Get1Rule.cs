@@ -6,7 +6,6 @@ using NDEngine;
 using NDEngine.General;
 using static NDEngine.General.HierachicalInfo;
 using NDEngine.Utils;
-using static NDEngine.Utils.Extensions;
 
 namespace NDEngine.CLI.ParsingRules
 {

@@ -3,7 +3,6 @@ using NDEngine.Utils;
 using Newtonsoft.Json;
 using NDEngine.General;
 using NDEngine.General.Managers;
-using NDEngine.URL;
 using NDEngine.Models;
 
 namespace NDEngine.Cloud.Meraki

@@ -9,7 +9,7 @@ using NDEngine.Utils;
 using NDEngine.General;
 using Newtonsoft.Json;
 using System.Linq;
-using Discovery;
+using static NDEngine.Discovery;
 using NDEngine.General.Managers;
 using NDEngine.Models;
 
@@ -76,7 +76,7 @@ namespace NDEngine.Cloud.Meraki
 
         public static void UpdateLocalDevices(Action<string> updateUImethod)
         {
-            var devResps = DbDal.GetMerakiRestAPIForUrlPostfix("/devices");
+            var devResps = Discovery.DbDal.GetMerakiRestAPIForUrlPostfix("/devices");
             if (devResps != null && devResps.Any())
             {
                 int invokesNum = 0;

@@ -21,11 +21,9 @@ using System.Collections;
 using log4net;
 using ICSharpCode.SharpZipLib.Zip;
 using NDCliClient;
-using NDEngine.Entities;
 using CSAWrapper;
 using System.Diagnostics;
-using NDEngine.General.Settings;
-using HierachicalInfo;
+using static NDEngine.General.HierachicalInfo;
 
 namespace NDEngine.General.Managers
 {
@@ -547,6 +545,12 @@ namespace NDEngine.General.Managers
         {
             return StatesManager.Instance?.GetState(typeof(CliSmartState)) as CliSmartState;
         }
+        /// <summary>
+        /// A state that finishes without sending its request (nothing to ask, or already completed) ends it as a
+        /// dummy response.
+        /// </summary>
+        public void OnRequestCompleted(BaseRequest request) => OnRequestCompleted(request, null, true);
+
         public void OnRequestCompleted(BaseRequest request, AsyncResult asyncResult, bool dummyResponse = false, System.Action enqueueNextRequest = null)
         {
 
@@ -604,7 +608,7 @@ namespace NDEngine.General.Managers
                     // Ping state failed, no need to continue.
                     if (device != null && device.Id != 0 && !string.IsNullOrEmpty(device.SerialNumber) && asyncResult.Result != AsyncResult.ResultValue.Canceled && asyncResult.Result != AsyncResult.ResultValue.PartialResult)
                     {
-                        device.Errors += String.IsNullOrEmpty(device.Errors) ? "" : Environment.NewLine;
+                        device.Errors += String.IsNullOrEmpty(device.Errors) ? "" : System.Environment.NewLine;
                         device.Errors += curState.GetErrorString(asyncResult);
                     }
                     device.CurStateName = IsStopping ? "Stopped" : "Completed";
@@ -634,7 +638,7 @@ namespace NDEngine.General.Managers
                 // Store error message
                 if (asyncResult.Result != AsyncResult.ResultValue.Canceled && asyncResult.Result != AsyncResult.ResultValue.PartialResult)
                 {
-                    device.Errors += String.IsNullOrEmpty(device.Errors) ? "" : Environment.NewLine;
+                    device.Errors += String.IsNullOrEmpty(device.Errors) ? "" : System.Environment.NewLine;
                     device.Errors += curState.GetErrorString(asyncResult);
                 }
 

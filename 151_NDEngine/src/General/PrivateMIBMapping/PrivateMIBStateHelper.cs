@@ -1,6 +1,6 @@
 using log4net;
 using Newtonsoft.Json;
-using NDEngine.Discovery;
+using static NDEngine.Discovery;
 using NDEngine.Utils;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using NDEngine.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NDEngine.InventoryFilter;
 using NDEngine.Utils;
 
 namespace NDEngine.General.Ranges

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CSAWrapper.Cli;
 using log4net;
-using NDEngine.General.Interfaces;
 using NDEngine.General.Managers;
 using NDEngine.SNMP;
 

@@ -71,7 +71,7 @@ namespace NDEngine.General.States
                     return () => EnqueueNextCall(asyncResult, request, clisummaryResponse);
                 }
                 return null;
-            });
+            }, null);
             // Also called directly after parsing; with an empty summary it returns at once without
             // reporting completion.
             EnqueueNextCall(asyncResult, request, clisummaryResponse);

@@ -16,7 +16,7 @@ namespace BraroZo.NDEngine.Utils
         public static Dictionary<string, List<int>> GetNodeIdsPerSubnet(bool bAddressOnly, bool allowNoMaskIfNotOther)
         {
             var devicesPerIp = global::NDEngine.General.DeviceList.Inst.GetAllDevicesPerIP();
-            var connectivity = NDSerializeHelper.GetConnectvity(devicesPerIp);
+            var connectivity = NDSerializeHelper.GetConnectvity(devicesPerIp, null, null);
             var allAdrdresessPerNodes = global::NDEngine.Discovery.DbDal.GetAllAdresesForNodes();
 
             var linkedMatches = devicesPerIp.Select(cur =>
@@ -33,7 +33,7 @@ namespace BraroZo.NDEngine.Utils
                 if (allAdrdresessPerNodes.TryGetValue(nodeId, out addrresesWithMask))
                 {
                     var fromSource = ToSubnets(addrresesWithMask);
-                    retVal = IpUtils.GetBestMatchSubnet(fromSource, cur.Key);
+                    retVal = IpUtils.GetBestMatchSubnet(fromSource, cur.Key, null);
                     if ((retVal != null) && (retVal.Item2 != "0.0.0.0"))
                     {
                         return new { nodeId, subnet = retVal };
@@ -71,7 +71,7 @@ namespace BraroZo.NDEngine.Utils
                 IEnumerable<Tuple<string, string>> addrresesWithMask = null;
                 if (allAdrdresessPerNodes.TryGetValue(curLink.SourceNodeId, out addrresesWithMask))
                 {
-                    retVal = IpUtils.GetBestMatchSubnet(ToSubnets(addrresesWithMask), curLink.DestinationIP);
+                    retVal = IpUtils.GetBestMatchSubnet(ToSubnets(addrresesWithMask), curLink.DestinationIP, null);
                 }
                 if (retVal != null)
                 {
