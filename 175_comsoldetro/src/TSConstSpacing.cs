@@ -7,9 +7,7 @@ using com.soldetro;
 using com.soldetro.drawing;
 using com.soldetro.drawing.geometry;
 using com.soldetro.drawing.geometry.shared;
-using com.soldetro.drawing.shared;
 using com.soldetro.util.xml;
-using com.soldetro.xml;
 using IKVM.Attributes;
 using IKVM.Runtime;
 

@@ -8,8 +8,6 @@ using IKVM.Runtime;
 using java.io;
 using java.lang;
 using java.util;
-using java.util.function;
-using java.util.stream;
 
 namespace com.soldetro.common
 {

@@ -46,7 +46,7 @@ namespace com.soldetro.common
             byte[] compressedOnce = GetCompressor().EncodeBytes(raw);
             byte[] compressedTwice = GetCompressor().EncodeBytes(compressedOnce);
             // Base64 makes the binary gzip output storable as text.
-            return com.soldetro.licensing.util.Base64.encodeBytes(compressedTwice);
+            return com.soldetro.util.Base64.encodeBytes(compressedTwice);
         }
 
         protected internal virtual IByteTransform GetCompressor()
@@ -60,7 +60,7 @@ namespace com.soldetro.common
         {
             // Base64 is undone first, then the outer gzip layer, then the inner one, reversing
             // EncodeString step by step.
-            byte[] decompressedOnce = GetCompressor().DecodeBytes(com.soldetro.licensing.util.Base64.decode(text));
+            byte[] decompressedOnce = GetCompressor().DecodeBytes(com.soldetro.util.Base64.decode(text));
             byte[] decompressedTwice = GetCompressor().DecodeBytes(decompressedOnce);
             // The bytes are read with the same charset used to produce them, so non-ASCII text
             // comes back unchanged.

@@ -174,7 +174,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PenalizePath(PathSearchState path, int i)
         {
-            List edges = path.Entries;
+            List edges = path.Entries();
 
             // Runs 0 and 1 grow the weight of every used edge linearly: w*1.5 + 0.5*ref. Later
             // runs use e^(ln(w*1.2)) + ref, which equals w*1.2 + ref. Example: w=2 and ref=1 give
@@ -254,8 +254,8 @@ namespace com.soldetro.common
             // This replaces Entries with original-graph edges. After this call the path can no
             // longer be compared with, or hashed against, working-graph paths.
             TSArrayList.InitializeStatics();
-            List ts = new TSArrayList(path.EntryCount);
-            Iterator iter = path.Entries.iterator();
+            List ts = new TSArrayList(path.EntryCount());
+            Iterator iter = path.Entries().iterator();
 
             while (iter.hasNext())
             {
@@ -273,7 +273,7 @@ namespace com.soldetro.common
                 ts.add(orthoDirectFlowEdge);
             }
 
-            path.Entries = ts;
+            path.Entries(ts);
             return;
         }
 
@@ -306,7 +306,7 @@ namespace com.soldetro.common
                 {
                     if (path != null)
                     {
-                        if (path.EntryCount < cutting_lvl)
+                        if (path.EntryCount() < cutting_lvl)
                         {
                             if (!iterator.hasNext())
                             {
@@ -329,11 +329,11 @@ namespace com.soldetro.common
                 // is handed over.
                 while (path != null && level <= minCyckle)
                 {
-                    if (path.EntryCount == level)
+                    if (path.EntryCount() == level)
                     {
                         List levelPaths = new ObjectLinkedList();
 
-                        while (path != null && path.EntryCount == level)
+                        while (path != null && path.EntryCount() == level)
                         {
                             levelPaths.add(path);
                             if (iterator.hasNext())
@@ -975,7 +975,7 @@ namespace com.soldetro.common
                             while (num4 > attempts)
                             {
                                 PathSearchState path = new PathSearchState();
-                                path.Entries = pathEdges;
+                                path.Entries(pathEdges);
 
                                 int paths_nesting_degree = 0;
                                 int paths_cycle_degree = 0;
@@ -995,8 +995,8 @@ namespace com.soldetro.common
                                         paths_cycle_degree += GetNodeCost(graphEdge.getTargetNode());
                                     }
                                 }
-                                path.FirstValue = paths_nesting_degree;
-                                path.SecondValue = paths_cycle_degree;
+                                path.FirstValue(paths_nesting_degree);
+                                path.SecondValue(paths_cycle_degree);
 
                                 if (AddPath(path))
                                 {
@@ -1071,8 +1071,8 @@ namespace com.soldetro.common
                 // The hash XORs edge hashes, so it ignores edge order. equals compares edges in
                 // order, so two paths with the same edges in a different order share a hash but
                 // are still distinct keys.
-                int hash = _path.EntryCount;
-                Iterator iterator = _path.Entries.iterator();
+                int hash = _path.EntryCount();
+                Iterator iterator = _path.Entries().iterator();
 
                 while (iterator.hasNext())
                 {
@@ -1098,14 +1098,14 @@ namespace com.soldetro.common
                     EdgeSetKey other = (EdgeSetKey)obj;
                     int same = 1;
 
-                    if (_path.EntryCount != other._path.EntryCount)
+                    if (_path.EntryCount() != other._path.EntryCount())
                     {
                         same = 0;
                     }
                     else
                     {
-                        Iterator iterator = _path.Entries.iterator();
-                        Iterator iterator2 = other._path.Entries.iterator();
+                        Iterator iterator = _path.Entries().iterator();
+                        Iterator iterator2 = other._path.Entries().iterator();
 
                         while (same != 0 && iterator.hasNext())
                         {

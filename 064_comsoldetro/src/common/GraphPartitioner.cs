@@ -230,12 +230,12 @@ namespace com.soldetro.common
          // seeds from node weights.
          if (forceResult.GetDefault() <= cutResult.GetWeight())
          {
-            halves = forceResult.d();
+            halves = forceResult.GetGroups();
             this.useForceResult = true;
          }
          else
          {
-            halves = cutResult.d();
+            halves = cutResult.GetGroups();
             this.useForceResult = false;
          }
          List firstNodes = (List)halves.get(0);

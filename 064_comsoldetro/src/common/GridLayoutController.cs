@@ -831,7 +831,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetValue(TSNode tsn, double value)
         {
-            GetOrCreateNodeMetrics(tsn).Top = value;
+            GetOrCreateNodeMetrics(tsn).Weight = value;
         }
 
         public virtual void SetPinned(bool value)
@@ -848,7 +848,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual double GetValue(TSNode tsn)
         {
-            return GetOrCreateNodeMetrics(tsn).Top;
+            return GetOrCreateNodeMetrics(tsn).Weight;
         }
 
         private void ResetPinned()

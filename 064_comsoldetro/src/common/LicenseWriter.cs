@@ -405,6 +405,27 @@ namespace com.soldetro.common{
 		}
 
 		/// <summary>
+		/// Constructs a writer that writes to the given file, UTF-16 encoded and gzip compressed as
+		/// requested.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[IKVM.Attributes.Throws(new string[] { "java.io.FileNotFoundException" })]
+		public LicenseWriter(java.io.File f, bool flag, bool flag1) : this()
+		{
+			this.OpenFile(f, flag, flag1);
+		}
+
+		/// <summary>
+		/// Constructs a writer that writes to the file at the given path, UTF-16 encoded and gzip
+		/// compressed as requested.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[IKVM.Attributes.Throws(new string[] { "java.io.FileNotFoundException" })]
+		public LicenseWriter(string fileName, bool flag, bool flag1) : this(new java.io.File(fileName), flag, flag1)
+		{
+		}
+
+		/// <summary>
 		/// Writes the XML to the file at the given path, UTF-16 encoded and gzip
 		/// compressed as requested.
 		/// </summary>

@@ -72,7 +72,7 @@ namespace com.soldetro.common
                 // Same output as the named-user branch, so both licence kinds produce the same
                 // "user" layout.
                 ConcurrentNamedUserLicense concurrentNamedUser = (ConcurrentNamedUserLicense)state;
-                java.util.Iterator featureSets = concurrentNamedUser.GetFeatureSetMap().values().iterator();
+                java.util.Iterator featureSets = concurrentNamedUser.getAllocatedFeatureset().values().iterator();
                 while (featureSets.hasNext())
                 {
                     TSFeatureSet featureSet = (TSFeatureSet)featureSets.next();
@@ -155,7 +155,7 @@ namespace com.soldetro.common
                 ExpirationRestriction expiration = (ExpirationRestriction)state;
                 // The expiry is stored as epoch milliseconds from Date.getTime, set on the root
                 // element itself.
-                java.util.Date expirationDate = expiration.GetExpiration().ToDate();
+                java.util.Date expirationDate = expiration.GetExpiration().GetTimestamp();
                 XmlHelper.SetLongAttribute("date", expirationDate.getTime(), root);
             }
             else if (state is InvalidCentralRestriction)

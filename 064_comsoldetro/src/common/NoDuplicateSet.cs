@@ -30,9 +30,9 @@ namespace com.soldetro.common
         /// A null is rejected and returns false without reaching the base list. Duplicates are left
         /// for the base class to reject.
         /// </summary>
-        public override bool Add(object obj)
+        public override bool add(object obj)
         {
-            return (((object)obj) != null) && (base.Add(obj));
+            return (((object)obj) != null) && (base.add(obj));
         }
 
         [HideFromJava]

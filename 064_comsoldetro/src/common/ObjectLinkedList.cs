@@ -17,6 +17,14 @@ namespace com.soldetro.common
         public ObjectLinkedList()
         {
         }
+
+        /// <summary>
+        /// A list holding the elements of the given collection, in its iteration order.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ObjectLinkedList(Collection c) : base(c)
+        {
+        }
         /// <summary>
         /// A null array adds nothing. Elements are appended in array order, after any existing
         /// content.

@@ -124,7 +124,7 @@ public class PathExistsCheck : global::com.soldetro.common.EdgeNormalizer {
             // Success means no path uses fewer route edges than the route has. Example: a route of
             // 3 edges with distance 3 succeeds; with distance 2 a shorter path exists, so it
             // fails.
-            if (distances.f() < num2)
+            if (distances.GetCost() < num2)
             {
                 outcome.SetSuccessful(false);
             }

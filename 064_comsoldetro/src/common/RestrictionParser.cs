@@ -86,7 +86,7 @@ namespace com.soldetro.common
               long attribute3 = global::java.lang.Long.parseLong(element.getAttribute("validAfter"));
               long attribute4 = global::java.lang.Long.parseLong(element.getAttribute("lastAccessed"));
               TSFeatureSet featureSet = this.license.getFeatureSet(attribute1);
-			  ((ConcurrentNamedUserLicense)obj).AllocateSlot(unrestrictedUserId, featureSet, attribute2, attribute3, attribute4);
+			  ((ConcurrentNamedUserLicense)obj).allocateFeatureAndUser(unrestrictedUserId, featureSet, attribute2, attribute3, attribute4);
             }
           }
         }

@@ -256,7 +256,7 @@ namespace com.soldetro.common
 					result = 99;
 				}
 				orderSettings.Clear();
-				acyclicCheck.c();
+				acyclicCheck.Clear();
 			}
 			return result;
 		}

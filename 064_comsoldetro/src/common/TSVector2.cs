@@ -16,6 +16,9 @@ namespace com.soldetro.common
 		[Implements(new string[] { "com.soldetro.util.TSVectorInterface" })]
 		public partial class VectorStorage : Vector, IObjectList, TSVectorInterface
 		{
+			// The vector that owns this storage.
+			internal TSVector2 a;
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public VectorStorage(TSVector2 g, int i1, int i2) : base(i1, i2)
 			{

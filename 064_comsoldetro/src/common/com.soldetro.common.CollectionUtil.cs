@@ -24,11 +24,11 @@ namespace com.soldetro.common
 global::com.soldetro.common.ListCursor cursor = new global::com.soldetro.common.ListCursor(l);
 while (true)
 {
-if (!cursor.HasNext())
+if (!cursor.hasNext())
 {
 break;
 }
-((java.util.List)copy).add((object)cursor.Next());
+((java.util.List)copy).add((object)cursor.next());
 }
 return copy;
         }

@@ -21,10 +21,16 @@ namespace com.soldetro.graph {
     [SourceFile(null)]
 public class PrinoVan : com.soldetro.graph.PrinoVanObject, com.soldetro.util.events.TSChildEventSource
 {
+	/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+	public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
     [HideFromJava]
 static PrinoVan() {
 PrinoVanObject.InitializeStatics();
     }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining), System.Runtime.CompilerServices.SpecialName]
+    public static void InitializeStatics2() {}
 
 
     private com.soldetro.graph.TSChildGraphForestNode childGraphForestNode;

@@ -15,6 +15,9 @@ namespace com.soldetro.graph
     [Serializable]
     public class PrinoVanManager : PrinoVanObject
     {
+    	/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+    	public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
         internal TSEventManager eventManager;
         protected internal bool batchProcessing;
         private TSDLList graphList;

@@ -17,6 +17,9 @@ namespace com.soldetro.graph
     [SourceFile((string) null)]
     public abstract class PrinoVanObject : TSConcreteAttributedObject, TSChildEventSource
     {
+    	/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+    	public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
         private static PrinoVanObject.IdGenerator idGenerator;
         private bool marked;
         // Static and shared by all graph objects; when set, every clone is recorded in its

@@ -22,6 +22,9 @@ namespace com.soldetro.graph
 	[Serializable]
 	public class TSChildGraphForest : TSTreeGraph
 	{
+		/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
 		private const long serialVersionUID = -2269494343655238894L;
 
 		public static void EnsureInitialized2()

@@ -16,6 +16,9 @@ namespace com.soldetro.graph
 	[Serializable]
 	public class TSChildGraphForestEdge : TSTreeEdge
 	{
+		/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
 		private const long serialVersionUID = -8831327312047284724L;
 
 		private PrinoVanMember graphMember;

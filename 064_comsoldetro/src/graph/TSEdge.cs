@@ -22,6 +22,9 @@ namespace com.soldetro.graph
 [Serializable]
 public class TSEdge : PrinoVanMember
 {
+	/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+	public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
     internal TSNode SourceNode = null;
     internal TSNode TargetNode = null;
     internal bool Traversed = false;

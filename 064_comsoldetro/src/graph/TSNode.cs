@@ -12,6 +12,9 @@ namespace com.soldetro.graph
 	[IKVM.Attributes.SourceFileAttribute(null)]
 	public class TSNode : PrinoVanMember
 	{
+		/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
 		private static int InitialEdgeListCapacity;
 
 		internal List InEdgeList;

@@ -20,7 +20,7 @@ using com.soldetro.licensing.client;
 
 using com.soldetro.licensing.util;
 
-using Base64 = com.soldetro.licensing.util.Base64;
+using Base64 = com.soldetro.util.Base64;
 
 namespace com.soldetro.licensing
 {

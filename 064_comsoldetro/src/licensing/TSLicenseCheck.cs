@@ -40,7 +40,7 @@ namespace com.soldetro.licensing
 			}
 			global::com.soldetro.licensing.TSLicenseCheckResult tSLicenseCheckResult = new global::com.soldetro.licensing.TSLicenseCheckResult();
 			// Starts invalid, so a null or invalid license falls through to a failing result.
-			tSLicenseCheckResult.setValid(valid: false);
+			tSLicenseCheckResult.setValid(false);
 			global::com.soldetro.licensing.TSLicense license = getLicense();
 			if (license != null && license.isValid())
 			{
@@ -59,7 +59,7 @@ namespace com.soldetro.licensing
 				}
 				// Reached only when every restriction passed. With no restrictions, the initial
 				// result is marked valid.
-				tSLicenseCheckResult.setValid(valid: true);
+				tSLicenseCheckResult.setValid(true);
 			}
 			return tSLicenseCheckResult;
 		}

@@ -28,7 +28,7 @@ namespace com.soldetro.licensing
 				mac.update(global::java.lang.String.instancehelper_getBytes(str1, "UTF-8"));
 				// HmacSHA1 yields 20 bytes here, whatever the input length.
 				byte[] barr = mac.doFinal();
-				result = global::com.soldetro.licensing.util.Base64.encodeBytes(barr, false);
+				result = global::com.soldetro.util.Base64.encodeBytes(barr, false);
 			}
 			catch (global::java.security.NoSuchAlgorithmException ex)
 			{

@@ -225,7 +225,7 @@ namespace com.soldetro.service
 			com.soldetro.common.CollectionUtil.ClearMap(map);
 		}
 
-		protected override void finalize()
+		protected internal override void finalize()
 		{
 			base.finalize();
 		}

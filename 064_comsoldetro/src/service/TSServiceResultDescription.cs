@@ -14,6 +14,11 @@ namespace com.soldetro.service
 	{
 		private const long serialVersionUID = 1573246124435544673L;
 
+		public TSServiceResultDescription(string name, string context, string type, string textDescription, com.soldetro.util.TSOrderedHashtable enumsTable, bool exposed)
+			: base(name, context, type, textDescription, enumsTable, exposed, false)
+		{
+		}
+
 		[HideFromJava]
 		protected TSServiceResultDescription(SerializationInfo info, StreamingContext streamingContext) : base(info, streamingContext)
 		{

@@ -4,6 +4,9 @@ namespace com.soldetro.util
 	[System.Serializable]
 	public class TSArrayList:java.util.ArrayList, com.soldetro.common.IObjectList, com.soldetro.common.ICapacityList, com.soldetro.common.IIndexedCollection
 	{
+		/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
 		/// <summary> Inner class. This is for testing only. Omits unnecessary optimizations.<br>
 		/// 
 		/// </summary>

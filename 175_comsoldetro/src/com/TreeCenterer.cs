@@ -102,12 +102,12 @@ namespace com
 							tSDNode4 = tSDNode5;
 						}
 					}
-					IterativeTraversal traversal = new IterativeTraversal();
-					ad visitor = new ad(z);
-					by positions = new by(z.numberOfNodes());
-					visitor.a(true);
-					traversal.a(visitor);
-					traversal.b(positions);
+					BreadthFirstTraversal traversal = new BreadthFirstTraversal();
+					TraversalGraph visitor = new TraversalGraph(z);
+					NodeLabelTable positions = new NodeLabelTable(z.numberOfNodes());
+					visitor.SetUndirected(true);
+					traversal.SetOwner(visitor);
+					traversal.SetParentOwner(positions);
 					int num6 = 0;
 					while (true)
 					{
@@ -115,8 +115,8 @@ namespace com
 						// runs, and 1 node gives none, so positions keep their starting values.
 						if (!((double)num6 >= java.lang.Math.log((double)z.numberOfNodes()) / java.lang.Math.log(2.0)))
 						{
-							visitor.a_(tSDNode4);
-							traversal.C();
+							visitor.SetStartNode(tSDNode4);
+							traversal.Run();
 							int num7 = 0;
 							tSDNode4 = null;
 							// The next start is the busiest-level node with the largest position
@@ -124,9 +124,9 @@ namespace com
 							for (int k = 0; k < levelNodes.size(); k++)
 							{
 								com.soldetro.drawing.TSDNode tSDNode6 = (com.soldetro.drawing.TSDNode)levelNodes.get(k);
-								if (num7 < positions.b(tSDNode6))
+								if (num7 < positions.GetNodeIndex(tSDNode6))
 								{
-									num7 = positions.b(tSDNode6);
+									num7 = positions.GetNodeIndex(tSDNode6);
 									tSDNode4 = tSDNode6;
 								}
 							}
@@ -138,7 +138,7 @@ namespace com
 							while (iterator4.hasNext())
 							{
 								com.soldetro.drawing.TSDNode tSDNode6 = (com.soldetro.drawing.TSDNode)iterator4.next();
-								tSDNode6.setLocalCenterX(positions.b(tSDNode6));
+								tSDNode6.setLocalCenterX(positions.GetNodeIndex(tSDNode6));
 							}
 							break;
 						}
@@ -149,7 +149,7 @@ namespace com
 				private void LoadGraph()
 				{
 					DefaultLayoutOptions options = (DefaultLayoutOptions)e();
-					this.graph = options.Graph;
+					this.graph = options.Graph();
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,8 +17,8 @@ namespace com.soldetro.common
 		/// </summary>
 		public virtual int compare(object first, object second)
 		{
-			double value = NodeOrdering2.GetSource(Owner).e().a(first);
-			double value2 = NodeOrdering2.GetSource(Owner).e().a(second);
+			double value = NodeOrdering2.GetSource(Owner).GetTarget().GetWeight(first);
+			double value2 = NodeOrdering2.GetSource(Owner).GetTarget().GetWeight(second);
 			if (value < value2)
 			{
 				return -1;

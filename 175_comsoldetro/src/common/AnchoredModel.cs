@@ -2,6 +2,9 @@ namespace com.soldetro.common
 {
 	public class AnchoredModel : ConstraintSolver4
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeClass2() { }
+
 		internal object anchor;
 
 		/// <summary>

@@ -3,7 +3,7 @@ namespace com.soldetro.common {
 		private EditableSegment segment;
 		private BinaryNode left;
 		private BinaryNode right;
-		private static EdgeOrderComparer orderComparer;
+		internal static EdgeOrderComparer orderComparer;
 
 		public static void ClassInit() {
 		}
@@ -113,7 +113,7 @@ namespace com.soldetro.common {
 		}
 
 		public sealed override global::java.util.List GetSegments() {
-			return ListViews.a((object)this);
+			return CollectionUtil.CreateSingletonList((object)this);
 		}
 
 		static BinaryNode() {

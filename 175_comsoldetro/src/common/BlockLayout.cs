@@ -4,6 +4,9 @@ namespace com.soldetro.common
 {
 	public class BlockLayout : java.lang.Object
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeStatics() { }
+
 		private static java.util.Comparator segmentOrder;
 
 		private java.util.List blocks;

@@ -9,6 +9,10 @@ namespace com.soldetro.common
     [SourceFile(null)]
     public partial class BoundedSpanEdge : EndpointPair3
     {
+        private double limit;
+
+        private double tolerance;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BoundedSpanEdge(OrientedSegment source, OrientedSegment target, double d)
             : base(source, target)

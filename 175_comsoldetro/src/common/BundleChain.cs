@@ -7,6 +7,11 @@ namespace com.soldetro.common
 	[SourceFile(null)]
 	public sealed partial class BundleChain : LayoutModel
 	{
+		private NodeList Bundles;
+
+		private NodeSet Groups;
+
+
 		/// <summary>
 		/// Splits the chain into parts so that no part both leaves and re-enters a cluster. A new
 		/// part begins at a bundle whose end cluster was already seen, and that part starts with

@@ -633,7 +633,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void MarkRoutedEdges(List edges, SpacingSettings settings)
 		{
-			GraphRouteBuilder.a(edges, settings.FixedNodes(), (Collection)this.excludedEdges);
+			GraphRouteBuilder.CollectUnroutableEdges(edges, settings.FixedNodes(), (Collection)this.excludedEdges);
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace com.soldetro.common
 		private void InitializeLayout()
 		{
 			global::com.soldetro.common.TreeLayoutSpecification spec = (global::com.soldetro.common.TreeLayoutSpecification)(object)this.e();
-			global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.discardEdgeConnectors(this.i(), spec.ExtraNodes());
+			global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.discardEdgeConnectors(this.GetGraph(), spec.ExtraNodes());
 			this.fixedConnectors = new global::com.soldetro.common.NodeSet((global::java.util.Collection)spec.FixedNodes());
 			this.fixedConnectors.addAll((global::java.util.Collection)spec.ExtraNodes());
 			this.distanceSolver = spec.GetTree();

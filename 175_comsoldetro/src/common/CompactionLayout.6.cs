@@ -207,7 +207,7 @@ namespace com.soldetro.common {
                 lowerBound = java.lang.Math.min(lowerBound, positions[n] - GetHalfWidth(n));
                 upperBound = java.lang.Math.max(upperBound, positions[n] + GetHalfWidth(n));
             }
-            AddSeparationConstraints(solver, variables, variableCount, groupOfNode, lowerBound, upperBound);
+            AddBoundaryPairConstraints(solver, variables, variableCount, groupOfNode, lowerBound, upperBound);
             // Pulls the two bound variables toward the current span, upper minus lower.
             AddSpacingConstraint(solver, variables[variableCount - 2], variables[variableCount - 1], upperBound - lowerBound, 1d);
             AddEdgeConstraints(solver, variables, edges, edgeLengths, groupOfComponent, edgeWeights);

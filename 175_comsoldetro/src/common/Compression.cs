@@ -58,7 +58,7 @@ namespace com.soldetro.common
                 OrthogonalEdgeRouter2 router = (OrthogonalEdgeRouter2)iterator.next();
                 // Consecutive shapes along each route, from source through the bend points to
                 // target, are pulled together.
-                RectangularShape current = router.GetSourceShape();
+                RectangularShape current = (RectangularShape)router.GetSourceShape();
                 Iterator shapes = router.GetPointList().iterator();
                 while (shapes.hasNext())
                 {
@@ -66,7 +66,7 @@ namespace com.soldetro.common
                     current = (RectangularShape)shapes.next();
                     this.AddPair(system, previous, current);
                 }
-                TBox target = router.GetTargetShape();
+                TBox target = (TBox)router.GetTargetShape();
                 this.AddPair(system, current, (RectangularShape)target);
             }
             if (this.compressRoot)

@@ -9,6 +9,9 @@ namespace com.soldetro.common
 	[global::System.Serializable]
 	public class ConnectorBounds : com.soldetro.drawing.geometry.TSConstRect
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void ResetStatics() { }
+
 		private com.soldetro.drawing.TSConnector connector;
 
 		public ConnectorBounds(com.soldetro.drawing.geometry.TSConstRect tscr, com.soldetro.drawing.TSConnector tsc) : base(tscr)

@@ -530,11 +530,11 @@ namespace com.soldetro.common
 				RoutedPath path = (RoutedPath)session.GetConstraintGraph().FindNode(edge);
 				if (connector == edge.getTargetConnector())
 				{
-					connector.setCenter(new TSConstPoint(path.N().x()));
+					connector.setCenter(new TSConstPoint(path.GetLastChild().GetEndPoint()));
 				}
 				else if (connector == edge.getSourceConnector())
 				{
-					connector.setCenter(new TSConstPoint(path.M().k()));
+					connector.setCenter(new TSConstPoint(path.GetFirstChild().GetConstPoint()));
 				}
 			}
 		}
@@ -700,7 +700,7 @@ namespace com.soldetro.common
 					}
 					// The connector is removed from the clipper table so it is not treated as free
 					// again.
-					clipper.GetEdgeConnectorTable().b().remove(connector);
+					clipper.GetEdgeConnectorTable().GetConnectors().remove(connector);
 				}
 				if (detachedSources.get(edge) != null)
 				{
@@ -725,7 +725,7 @@ namespace com.soldetro.common
 					{
 						this.GetLayoutContext().SetEdgeWeight(edge, 4);
 					}
-					clipper.GetEdgeConnectorTable().b().remove(connector);
+					clipper.GetEdgeConnectorTable().GetConnectors().remove(connector);
 				}
 			}
 		}
@@ -1023,7 +1023,7 @@ namespace com.soldetro.common
 			int result = 0;
 			// Returns -1 when required state is missing, or when there are no edges and nothing
 			// else requires a run.
-			if (this.e() == null || this.i() == null || this.GetLayoutContext().GetEdges() == null || (!this.NeedsExtraPass() && this.GetLayoutContext().GetEdges().isEmpty()))
+			if (this.e() == null || this.GetGraph() == null || this.GetLayoutContext().GetEdges() == null || (!this.NeedsExtraPass() && this.GetLayoutContext().GetEdges().isEmpty()))
 			{
 				result = -1;
 			}

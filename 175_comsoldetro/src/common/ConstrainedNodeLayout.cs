@@ -953,7 +953,7 @@ namespace com.soldetro.common {
             constrainedNodeLayoutAlgorithm.SetPrimaryValue(this.settings.GetLevelDirection());
             constrainedNodeLayoutAlgorithm.SetLevelAlignment(this.settings.GetLevelAlignment());
             ((LayoutSpecification)constrainedNodeLayoutAlgorithm).SetSpacing(this.settings.GetSpacing());
-            constrainedNodeLayoutAlgorithm.e(this.settings.GetBackwardEdgeMode());
+            constrainedNodeLayoutAlgorithm.SetBackwardEdgeMode(this.settings.GetBackwardEdgeMode());
             ((LayoutSettings2)constrainedNodeLayoutAlgorithm).Padding((double)0.0);
             ((AlgorithmBase)tSVertexBlockNodeLayout).a((GraphObjectBase)constrainedNodeLayoutAlgorithm);
             tSVertexBlockNodeLayout.c();
@@ -1090,9 +1090,9 @@ namespace com.soldetro.common {
             // The layer sequence and slot constraints are appended to pathItems. That changes the
             // list, which stays in use until the next ResolvePaths.
             this.AddLayerConstraints(this.pathItems);
-            // The graph variables are prepared before compaction and finished after it. The c, e
-            // and d calls are kept in that order around the run.
-            this.layoutContext.GetGraphVars().c();
+            // The graph variables are prepared before compaction and finished after it. The
+            // begin, rollback and commit calls are kept in that order around the run.
+            this.layoutContext.GetGraphVars().BeginChanges();
             CompactionLayout compaction = new CompactionLayout();
             TreeLayoutSpecification planarLayout = new TreeLayoutSpecification();
             ((LayoutSettings2)planarLayout).Graph(tSDGraph);
@@ -1113,8 +1113,8 @@ namespace com.soldetro.common {
             ((LayoutSettings2)planarLayout).Padding(this.settings.Padding());
             ((AlgorithmBase)compaction).a((GraphObjectBase)planarLayout);
             compaction.c();
-            this.layoutContext.GetGraphVars().e();
-            this.layoutContext.GetGraphVars().d();
+            this.layoutContext.GetGraphVars().RollbackChanges();
+            this.layoutContext.GetGraphVars().CommitChanges();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1522,7 +1522,7 @@ namespace com.soldetro.common {
             java.lang.Integer index = new java.lang.Integer(0);
             // Each node maps to the index of its component. ComputeRanks uses that index to attach
             // each layer constraint to the component that holds its first node.
-            com.soldetro.util.TSHashMap minRank = new com.soldetro.util.TSHashMap(ListViews.c(originalCompSets));
+            com.soldetro.util.TSHashMap minRank = new com.soldetro.util.TSHashMap(CollectionUtil.CountElements(originalCompSets));
             java.util.Iterator enumerator = originalCompSets.iterator();
             while (enumerator.hasNext()) {
                 java.util.List compset = (java.util.List)(object)enumerator.next();
@@ -1644,7 +1644,7 @@ namespace com.soldetro.common {
                 LayoutStep folder = new LayoutStep();
                 DrawingGraphContainer inserter = new DrawingGraphContainer();
                 ResultItemList collector = new ResultItemList();
-                inserter.a(tSDGraph);
+                inserter.SetGraph(tSDGraph);
                 ((AlgorithmBase)folder).a((GraphObjectBase)inserter);
                 folder.b((GraphObjectBase)collector);
                 folder.c();
@@ -1652,7 +1652,7 @@ namespace com.soldetro.common {
                 while (enumerator.hasNext()) {
                     tSDGraph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)(object)enumerator.next());
                 }
-                components = new com.soldetro.util.TSArrayList((java.util.Collection)collector.b());
+                components = new com.soldetro.util.TSArrayList((java.util.Collection)collector.GetItems());
             } else
             {
                 // A single component holding every node.
@@ -2038,7 +2038,7 @@ namespace com.soldetro.common {
             ConfigurableOptions result = (ConfigurableOptions)(object)solver.d();
             // The items and options are kept for RemoveCrossingPaths, which marks constraints
             // unfulfilled through these maps.
-            this.constraintItems = result.d();
+            this.constraintItems = result.GetItems();
             this.constraintOptions = result.GetOptions();
             return result.IsEnabled();
         }
@@ -2053,7 +2053,7 @@ namespace com.soldetro.common {
             ((AlgorithmBase)maximumAlignmentPaths).a((GraphObjectBase)plresolver);
             maximumAlignmentPaths.c();
             MappedState result = (MappedState)(object)maximumAlignmentPaths.d();
-            this.pathItems = result.d();
+            this.pathItems = result.GetItems();
             // The map links each path item to its source item, which RemoveCrossingPaths uses to
             // find the constraint.
             this.pathConstraints = result.GetMap();
@@ -2484,7 +2484,7 @@ namespace com.soldetro.common {
             {
                 LabelCollector labelLayout = new LabelCollector();
                 LabelOptions labelOptions = this.settings.Options();
-                com.soldetro.drawing.TSDGraph origprocessed = labelOptions.m();
+                com.soldetro.drawing.TSDGraph origprocessed = labelOptions.Graph();
                 ((GraphReference)labelOptions).SetGraph(this.GetGraph());
                 labelLayout.a((GraphObjectBase)labelOptions);
                 labelLayout.c();

@@ -28,7 +28,7 @@ namespace com.soldetro.common
 		{
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public override void Execute()
+		protected internal override void Execute()
 		{
 			global::com.soldetro.drawing.TSDGraph graph = this.GetGraph();
 			global::com.soldetro.common.LayoutOptions2 options = (global::com.soldetro.common.LayoutOptions2)this.e();

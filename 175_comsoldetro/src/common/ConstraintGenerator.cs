@@ -167,7 +167,7 @@ namespace com.soldetro.common
 		private void BuildLayerConstraints()
 		{
 			SpacingSettings2 settings = (SpacingSettings2) this.e();
-			TSDGraph graph = this.i();
+			TSDGraph graph = this.GetGraph();
 			// The start and end maps must be filled before any constraint lookup, so this runs
 			// before AddExtraConstraints.
 			this.constraintGraph = new ConstraintGraph(graph.numberOfNodes());

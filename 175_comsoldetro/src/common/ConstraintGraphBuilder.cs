@@ -239,7 +239,7 @@ namespace com.soldetro.common
 					int num2 = (IsAccepted(current) ? 1 : 0);
 					if (!lowest.IsAfter(end) && !start.IsAfter(highest))
 					{
-						java.util.SortedSet sortedSet = intervals.subSet(start, end);
+						com.soldetro.util.TSTreeSet sortedSet = intervals.subSet(start, end);
 						if (sortedSet.isEmpty())
 						{
 							if (lowest.IsBefore(start) && !highest.IsBefore(end))

@@ -228,7 +228,7 @@ namespace com.soldetro.common
 			}
 			// Both lists must be sorted the same way, because the merge below walks them once in
 			// step and never goes back.
-			TSSort.sort(constraintEdgeList, BinaryNode.bqq);
+			TSSort.sort(constraintEdgeList, BinaryNode.orderComparer);
 			TSSort.sort((java.util.List)arrayList, ConstraintGraphBuilder2.pairComparator);
 			NodeList components = new NodeList();
 			int num = 0;

@@ -67,9 +67,9 @@ namespace com.soldetro.common
 				TSNode virtualNode = graph.addNode();
 
 				// incident to all nodes that are affected by a constraint
-				if (tsdtreelayoutinfo.ConstraintManager != null)
+				if (tsdtreelayoutinfo.ConstraintManager() != null)
 				{
-					Iterator constraints = tsdtreelayoutinfo.ConstraintManager.getConstraints().iterator();
+					Iterator constraints = tsdtreelayoutinfo.ConstraintManager().getConstraints().iterator();
 					while (constraints.hasNext())
 					{
 						SynoFenConstraint constraint = (SynoFenConstraint)constraints.next();
@@ -138,7 +138,7 @@ namespace com.soldetro.common
 
 			// If desired, add a virtual node to the graph
 			// and attach every connected node to that virtual node.
-			if (!info.Rotated)
+			if (!info.Rotated())
 			{
 				TSNode virtualNode = graph.addNode();
 
@@ -154,7 +154,7 @@ namespace com.soldetro.common
 					{
 						// Helper nodes have no drawing node and are linked only if they have
 						// edges; when Balanced is false, every node is linked, even isolated ones.
-						if(node != null && node.degree() > 0 || (tsnode.degree() > 0 || !info.Balanced))
+						if(node != null && node.degree() > 0 || (tsnode.degree() > 0 || !info.Balanced()))
 						{
 							graph.addEdge(virtualNode, tsnode);
 						}
@@ -171,7 +171,7 @@ namespace com.soldetro.common
 		{
 			ConstraintLayoutOptions info = (ConstraintLayoutOptions)GetInput();
 
-			TSConstraintManager tscm = info.ConstraintManager;
+			TSConstraintManager tscm = info.ConstraintManager();
 			LayoutStep step = new LayoutStep();
 			DrawingGraphContainer container = new DrawingGraphContainer();
 			step.SetInput(container);
@@ -208,19 +208,19 @@ namespace com.soldetro.common
 			NodeBinding binding = new NodeBinding();
 
 			settings.SetCompactMode(false);
-			settings.FixedNodes = GetObstacles();
-			settings.ExtraNodes = info.ExtraNodes;
+			settings.FixedNodes(GetObstacles());
+			settings.ExtraNodes(info.ExtraNodes());
 			settings.SetLayoutAlgorithm(grouping);
 			settings.SetInputGraph(info.GetPrimaryLayout());
 			settings.SetOutputGraph(info.GetSecondaryLayout());
 			settings.SetIncremental(false);
-			settings.UseSeed = info.UseSeed;
+			settings.UseSeed(info.UseSeed());
 			// Rotated is set from the initialized flag, not from info.Rotated.
-			settings.Rotated = !info.IsInitialized();
-			settings.Router = info.Router;
-			settings.Options = info.Options;
-			settings.Offset = info.Offset;
-			settings.Scale = info.Scale;
+			settings.Rotated(!info.IsInitialized());
+			settings.Router(info.Router());
+			settings.Options(info.Options());
+			settings.Offset(info.Offset());
+			settings.Scale(info.Scale());
 
 			iter = GetGraph().edges().iterator();
 			while (iter.hasNext())

@@ -24,19 +24,19 @@ namespace com.soldetro.common
 		{
 			ConstraintLayout2.EdgeConstraint left = (ConstraintLayout2.EdgeConstraint) first;
 			ConstraintLayout2.EdgeConstraint right = (ConstraintLayout2.EdgeConstraint) second;
-			if (left.GetSource().v() < right.GetSource().v())
+			if (left.GetSource().GetDepth() < right.GetSource().GetDepth())
 			{
 				return - 1;
 			}
-			if (left.GetSource().v() > right.GetSource().v())
+			if (left.GetSource().GetDepth() > right.GetSource().GetDepth())
 			{
 				return 1;
 			}
-			if (left.GetTarget().v() < right.GetTarget().v())
+			if (left.GetTarget().GetDepth() < right.GetTarget().GetDepth())
 			{
 				return - 1;
 			}
-			if (left.GetTarget().v() > right.GetTarget().v())
+			if (left.GetTarget().GetDepth() > right.GetTarget().GetDepth())
 			{
 				return 1;
 			}
@@ -65,8 +65,8 @@ namespace com.soldetro.common
 		{
 			ConstraintLayout2.PortPlacement left = (ConstraintLayout2.PortPlacement) first;
 			ConstraintLayout2.PortPlacement right = (ConstraintLayout2.PortPlacement) second;
-			double leftStart = (double) left.node.j();
-			double rightStart = (double) right.node.j();
+			double leftStart = (double) left.node.GetCenterX();
+			double rightStart = (double) right.node.GetCenterX();
 			int result;
 			if (leftStart < rightStart)
 			{
@@ -78,10 +78,10 @@ namespace com.soldetro.common
 			}
 			else
 			{
-				double leftEnd = (double) left.node.k();
-				double rightEnd = (double) right.node.k();
-				int leftSide = left.b();
-				int rightSide = right.b();
+				double leftEnd = (double) left.node.GetCenterY();
+				double rightEnd = (double) right.node.GetCenterY();
+				int leftSide = left.GetFirstFlag();
+				int rightSide = right.GetFirstFlag();
 				// On differing sides the side-0 placement sorts after the other.
 				if (leftSide != rightSide)
 				{
@@ -96,12 +96,12 @@ namespace com.soldetro.common
 				}
 				else if (leftEnd == rightEnd)
 				{
-					if (left.c() == right.c())
+					if (left.GetSecondFlag() == right.GetSecondFlag())
 					{
 						// Last resort is the node index difference, keeping the order total.
-						result = left.node.g() - right.node.g();
+						result = left.node.GetDegree() - right.node.GetDegree();
 					}
-					else if (left.c() == leftSide)
+					else if (left.GetSecondFlag() == leftSide)
 					{
 						result = 1;
 					}
@@ -121,7 +121,7 @@ namespace com.soldetro.common
 					}
 					// The shorter segment goes first, unless its two side values match, which
 					// flips the result.
-					if (shorter.b() == shorter.c())
+					if (shorter.GetFirstFlag() == shorter.GetSecondFlag())
 					{
 						result = - result;
 					}
@@ -191,8 +191,8 @@ namespace com.soldetro.common
 		{
 			ConstraintLayout2.PortPlacement left = (ConstraintLayout2.PortPlacement) first;
 			ConstraintLayout2.PortPlacement right = (ConstraintLayout2.PortPlacement) second;
-			double leftStart = (double) left.node.k();
-			double rightStart = (double) right.node.k();
+			double leftStart = (double) left.node.GetCenterY();
+			double rightStart = (double) right.node.GetCenterY();
 			int result;
 			if (leftStart < rightStart)
 			{
@@ -204,10 +204,10 @@ namespace com.soldetro.common
 			}
 			else
 			{
-				double leftEnd = (double) left.node.j();
-				double rightEnd = (double) right.node.j();
-				int leftSide = left.c();
-				int rightSide = right.c();
+				double leftEnd = (double) left.node.GetCenterX();
+				double rightEnd = (double) right.node.GetCenterX();
+				int leftSide = left.GetSecondFlag();
+				int rightSide = right.GetSecondFlag();
 				if (leftSide != rightSide)
 				{
 					if (leftSide == 0)
@@ -221,11 +221,11 @@ namespace com.soldetro.common
 				}
 				else if (leftEnd == rightEnd)
 				{
-					if (left.b() == right.b())
+					if (left.GetFirstFlag() == right.GetFirstFlag())
 					{
-						result = left.node.g() - right.node.g();
+						result = left.node.GetDegree() - right.node.GetDegree();
 					}
-					else if (left.b() == leftSide)
+					else if (left.GetFirstFlag() == leftSide)
 					{
 						result = - 1;
 					}
@@ -243,7 +243,7 @@ namespace com.soldetro.common
 						shorter = right;
 						result = - 1;
 					}
-					if (shorter.b() == shorter.c())
+					if (shorter.GetFirstFlag() == shorter.GetSecondFlag())
 					{
 						result = - result;
 					}

@@ -16,6 +16,9 @@ namespace com.soldetro.common
 	/// </summary>
 	public sealed class ConstraintLayout2 : HierarchyNode
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void EnsureLoaded() { }
+
 		private readonly Orientation orientation;
 
 		private readonly double weight;
@@ -250,7 +253,7 @@ namespace com.soldetro.common
 			{
 				BinaryNode node = (BinaryNode) iter.next();
 
-				node.GetSource().a(position);
+				node.GetSource().SetOrder(position);
 
 				position++;
 			}

@@ -526,7 +526,7 @@ namespace com.soldetro.common
 		private void Initialize()
 		{
 			// One path-finder slot is reserved for each level.
-			int levelCount = global::com.soldetro.common.ListViews.c(this.settings.GetNodeLists());
+			int levelCount = global::com.soldetro.common.CollectionUtil.CountElements(this.settings.GetNodeLists());
 			this.levelObjects = new global::com.soldetro.util.TSArrayList(levelCount);
 			this.pathFinder = new global::com.soldetro.common.PathFinder(levelCount);
 			this.constraintGraph = new global::com.soldetro.common.ConstraintGraph(this.GetGraph().numberOfNodes());

@@ -45,18 +45,19 @@ namespace com.soldetro.common
 		}
 
 		/// <summary>
-		/// Gets or sets the rotated flag.
+		/// Gets the rotated flag.
 		/// </summary>
-		public override bool Rotated
+		public override bool Rotated()
 		{
-			get
-			{
-				return rotated;
-			}
-			set
-			{
-				rotated = value;
-			}
+			return rotated;
+		}
+
+		/// <summary>
+		/// Sets the rotated flag.
+		/// </summary>
+		public override void Rotated(bool b)
+		{
+			rotated = b;
 		}
 
 		/// <summary>

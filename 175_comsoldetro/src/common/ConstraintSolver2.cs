@@ -333,7 +333,7 @@ namespace com.soldetro.common
             compactions = new NodeList();
             constraintByItem = new TSHashMap();
             reducer = new NodeRankAdapter(this);
-            pathFinder = new PathFinder(options.d().numberOfNodes());
+            pathFinder = new PathFinder(options.GetGraph().numberOfNodes());
             InitNodeGroups();
             java.util.Iterator constraintIterator = options.GetLabels().iterator();
             while (constraintIterator.hasNext())

@@ -9,6 +9,9 @@ namespace com.soldetro.common
 	/// </summary>
 	public class ConstraintSolver4 : GraphObjectBase
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeClass() { }
+
 		protected internal static bool DebugEnabled;
 
 		private double[] weights;

@@ -12,6 +12,35 @@ namespace com.soldetro.common
     [global::IKVM.Attributes.SourceFile(null)]
     public partial class ConstraintSystem : global::java.lang.Object
     {
+    	// The names the converted callers use for these members.
+    	/// <summary>Runs a layout option on this system; the rules it adds are kept under its name.</summary>
+    	public bool a(ILayoutOption option)
+    	{
+    	    PushOperation(option.GetName());
+    	    try
+    	    {
+    	        return option.Supports(this);
+    	    }
+    	    finally
+    	    {
+    	        PopOperation();
+    	    }
+    	}
+
+    	/// <summary>Drops the rules an operation added (equalities, inequalities and bounds).</summary>
+    	public void b(string operation) { ClearEqualities(operation); }
+    	public void e(string operation) { ClearInequalities(operation); }
+    	public void a(string operation) { ClearBounds(operation); }
+
+    	/// <summary>Keeps the second segment at or after the first.</summary>
+    	public void AddOrdering(OrientedSegment first, OrientedSegment second) { AddLowerBound(first, second, 0.0); }
+    	public void AddPrecedence(OrientedSegment first, OrientedSegment second) { AddOrdering(first, second); }
+    	public void f(OrientedSegment first, OrientedSegment second) { AddOrdering(first, second); }
+
+    	/// <summary>The connector segments that end on the given segment, or null.</summary>
+    	public List c(OrientedSegment segment) { return (List)levelMap.get(segment); }
+
+
         private Map linkSets;
 
         private bool upToDate;
@@ -1287,7 +1316,7 @@ namespace com.soldetro.common
             upToDate = true;
             fixedSegment = null;
             fixedXDominantSegment = null;
-            System.GC.KeepAlive(this);
+            global::System.GC.KeepAlive(this);
         }
 
         /// <summary>

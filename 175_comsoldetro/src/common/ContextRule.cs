@@ -18,7 +18,7 @@ namespace com.soldetro.common
 		{
 			// Orientation comes from the context segment, so the context must be non-null when
 			// this is called.
-			return GetContext().h();
+			return GetContext().GetOrientationNode();
 		}
 	}
 }

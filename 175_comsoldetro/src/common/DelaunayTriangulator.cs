@@ -890,6 +890,8 @@ namespace com.soldetro.common
 
 		public sealed partial class EdgeEnd : java.lang.Object
 		{
+			public BinaryNode a;
+
 			public int side;
 
 			/// <summary>

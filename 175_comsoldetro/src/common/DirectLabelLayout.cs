@@ -33,7 +33,7 @@ namespace com.soldetro.common
 				registry.SetData(registry.Graph(), registry.Options());
 			}
 			global::com.soldetro.common.LabelPlacer3 labelPlacer = new global::com.soldetro.common.LabelPlacer3(registry, registry);
-			this.Apply(global::com.soldetro.common.ListViews.a(labelPlacer));
+			this.Apply(global::com.soldetro.common.CollectionUtil.CreateSingletonList(labelPlacer));
 			labelPlacer.PlaceUnplacedLabels();
 		}
 	}

@@ -88,9 +88,9 @@ namespace com.soldetro.common
                     results.add((object)new SortedGroup(range.GetLimits(), 1, num));
                 }
                 results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, num));
-                // The end wire is added only when the start and end ports differ by f, which stops
-                // the same wire group being added twice.
-                if (bundle.StartPort().f() != bundle.EndPort().f())
+                // The end wire is added only when the start and end ports have different
+                // clusters, which stops the same wire group being added twice.
+                if (bundle.StartPort().GetCluster() != bundle.EndPort().GetCluster())
                 {
                     results.add((object)new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, num));
                 }
@@ -163,8 +163,8 @@ namespace com.soldetro.common
             BlockLayout.InitializeStatics();
             layout = new BlockLayout(layoutGraph.SecondaryGraph);
             layout.Run();
-            layoutGraph.PrimaryGraph.a();
-            layoutGraph.SecondaryGraph.a();
+            layoutGraph.PrimaryGraph.UpdateNodes();
+            layoutGraph.SecondaryGraph.UpdateNodes();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,7 +210,7 @@ namespace com.soldetro.common
             // These counters are static and are reset on every run, so ids start from zero each
             // time.
             PathChain.NextId = 0;
-            RouteBundle.avb = 0;
+            RouteBundle.VersionCounter = 0;
             NodeList allPaths = new NodeList();
             EdgeRouter edgeRouter = new EdgeRouter();
             java.util.Map map = new com.soldetro.util.TSHashMap(entries.size());

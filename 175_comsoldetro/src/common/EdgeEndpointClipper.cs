@@ -109,9 +109,9 @@ namespace com.soldetro.common
 				TSConstRect targetBounds = edge.getTargetConnector().getBounds();
 				// The connectors overlap horizontally within the tolerance, and vertically within
 				// the nested test, so one common side is chosen for both ends.
-				if (Math.abs(sourceBounds.getLeft() - targetBounds.getLeft()) < edgeParams.g.c())
+				if (Math.abs(sourceBounds.getLeft() - targetBounds.getLeft()) < edgeParams.primaryCost.GetRegularCost())
 				{
-					if (Math.abs(sourceBounds.getBottom() - targetBounds.getBottom()) < edgeParams.g.d())
+					if (Math.abs(sourceBounds.getBottom() - targetBounds.getBottom()) < edgeParams.primaryCost.GetSpecialCost())
 					{
 						TSConstRect nodeBounds = ((TSDNode)edge.getSourceNode()).getBounds();
 						double minLeft = (double)global::System.Math.Min(sourceBounds.getLeft(), targetBounds.getLeft());
@@ -197,7 +197,7 @@ namespace com.soldetro.common
 						}
 					}
 				}
-				else if (Math.abs(sourceBounds.getBottom() - targetBounds.getBottom()) < edgeParams.g.d())
+				else if (Math.abs(sourceBounds.getBottom() - targetBounds.getBottom()) < edgeParams.primaryCost.GetSpecialCost())
 				{
 					if (sourceBounds.getLeft() < targetBounds.getLeft())
 					{
@@ -289,7 +289,7 @@ namespace com.soldetro.common
 				// A connector lying outside its owner by more than the tolerance closes the sides
 				// that face away from it. The masks only ever add closed sides; they never reopen
 				// one.
-				if (Math.abs(offsetX) > halfWidth + edgeParams.g.c() || Math.abs(offsetY) > halfHeight + edgeParams.g.d())
+				if (Math.abs(offsetX) > halfWidth + edgeParams.primaryCost.GetRegularCost() || Math.abs(offsetY) > halfHeight + edgeParams.primaryCost.GetSpecialCost())
 				{
 					int mask = 0;
 					if (offsetX > halfWidth)

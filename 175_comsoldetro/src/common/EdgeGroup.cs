@@ -203,7 +203,7 @@ namespace com.soldetro.common
 			LinkedEdge first = (LinkedEdge)items.get(0);
 			// num is 1 when the vertical test and the node-base flag disagree, and then depths
 			// ascend; otherwise they descend.
-			int num = (!((object)first.GetGroup() == (object)Orientation.Vertical == first.GetNodeBase().E()) ? 1 : 0);
+			int num = (!((object)first.GetGroup() == (object)Orientation.Vertical == first.GetNodeBase().IsForward()) ? 1 : 0);
 			int num2 = GetDepth();
 			if (num == 0)
 			{

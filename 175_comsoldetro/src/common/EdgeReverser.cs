@@ -37,7 +37,7 @@ namespace com.soldetro.common
 			com.soldetro.drawing.TSConnector targetConnector = edge.getTargetConnector();
 			com.soldetro.drawing.TSDNode sourceNode = (com.soldetro.drawing.TSDNode)edge.getSourceNode();
 			com.soldetro.drawing.TSDNode targetNode = (com.soldetro.drawing.TSDNode)edge.getTargetNode();
-			com.soldetro.common.BendPointList bendPoints = (com.soldetro.common.BendPointList)(object)edge.bendPoints();
+			java.util.List bendPoints = (java.util.List)(object)edge.bendPoints();
 			// Bend points are reversed in place so they still run from the new source to the new
 			// target when passed to reroute.
 			java.util.Collections.reverse((java.util.List)bendPoints);
@@ -100,19 +100,19 @@ namespace com.soldetro.common
 				{
 					root = PickRoot(component);
 				}
-				com.soldetro.common.IterativeTraversal traversal = new com.soldetro.common.IterativeTraversal();
-				com.soldetro.common.ad input = new com.soldetro.common.ad(graph);
-				com.soldetro.common.by output = new com.soldetro.common.by(graph.numberOfNodes());
-				input.a_(root);
-				input.a(true);
-				((com.soldetro.common.LayoutPipeline)traversal).a((com.soldetro.common.IStepInput)input);
-				((com.soldetro.common.LayoutPipeline)traversal).b((com.soldetro.common.IStepInput)output);
-				((com.soldetro.common.LayoutPipeline)traversal).C();
+				com.soldetro.common.BreadthFirstTraversal traversal = new com.soldetro.common.BreadthFirstTraversal();
+				com.soldetro.common.TraversalGraph input = new com.soldetro.common.TraversalGraph(graph);
+				com.soldetro.common.NodeLabelTable output = new com.soldetro.common.NodeLabelTable(graph.numberOfNodes());
+				input.SetStartNode(root);
+				input.SetUndirected(true);
+				traversal.SetOwner(input);
+				traversal.SetParentOwner(output);
+				traversal.Run();
 				java.util.Iterator nodeIter = component.iterator();
 				while (nodeIter.hasNext())
 				{
 					com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIter.next();
-					SetRank(node, output.b(node));
+					SetRank(node, output.GetNodeIndex(node));
 				}
 			}
 		}

@@ -114,8 +114,8 @@ namespace com.soldetro.common
 			{
 				EdgeRoutingParams defaults = new EdgeRoutingParams();
 				defaults.ApplyDefaults();
-				settings.primaryCost.api = defaults.primaryCost.api;
-				settings.primaryCost.aph = defaults.primaryCost.aph;
+				settings.primaryCost.SetCost(defaults.primaryCost.GetCost(Orientation.Horizontal), Orientation.Horizontal);
+				settings.primaryCost.SetCost(defaults.primaryCost.GetCost(Orientation.Vertical), Orientation.Vertical);
 			}
 		}
 
@@ -128,13 +128,13 @@ namespace com.soldetro.common
 			EdgeRoutingParams result = new EdgeRoutingParams();
 			result.CopyFrom(settings);
 			result.edge = edge;
-			result.primaryCost.a(GetSpacing(edge, true), Orientation.Horizontal);
-			result.primaryCost.a(GetSpacing(edge, false), Orientation.Vertical);
+			result.primaryCost.SetCost(GetSpacing(edge, true), Orientation.Horizontal);
+			result.primaryCost.SetCost(GetSpacing(edge, false), Orientation.Vertical);
 			// Secondary spacing comes from the edge's transform graph rather than from the edge
 			// itself.
 			TSDGraph transformGraph = (TSDGraph)edge.getTransformGraph();
-			result.secondaryCost.a(GetHorizontalSpacing(transformGraph, true), Orientation.Horizontal);
-			result.secondaryCost.a(GetHorizontalSpacing(transformGraph, false), Orientation.Vertical);
+			result.secondaryCost.SetCost(GetHorizontalSpacing(transformGraph, true), Orientation.Horizontal);
+			result.secondaryCost.SetCost(GetHorizontalSpacing(transformGraph, false), Orientation.Vertical);
 			result.SetHorizontalFlags(GetEdgeWeight(edge));
 			result.SetVerticalFlags(GetEdgeCost(edge));
 			// A bounding rectangle is applied only when one was stored for this edge. Weights are
@@ -271,22 +271,22 @@ namespace com.soldetro.common
 
 		public virtual void SetOuterY(double space)
 		{
-			settings.primaryCost.aph = space;
+			settings.primaryCost.SetCost(space, Orientation.Vertical);
 		}
 
 		public virtual void SetOuterX(double space)
 		{
-			settings.primaryCost.api = space;
+			settings.primaryCost.SetCost(space, Orientation.Horizontal);
 		}
 
 		public virtual void SetInnerY(double space)
 		{
-			settings.secondaryCost.aph = space;
+			settings.secondaryCost.SetCost(space, Orientation.Vertical);
 		}
 
 		public virtual void SetInnerX(double space)
 		{
-			settings.secondaryCost.api = space;
+			settings.secondaryCost.SetCost(space, Orientation.Horizontal);
 		}
 
 		public virtual void SetActiveFlag(bool b)
@@ -364,7 +364,7 @@ namespace com.soldetro.common
 
 		public virtual java.util.List GetItems()
 		{
-			return ListViews.d(items);
+			return CollectionUtil.AsUnmodifiable(items);
 		}
 
 		public virtual EdgeRoutingParams GetSettings()

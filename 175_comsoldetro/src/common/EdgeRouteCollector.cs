@@ -211,7 +211,7 @@ namespace com.soldetro.common
         public virtual bool IsRoutedEdge(TSDEdge tsde)
         {
             // Building a route just to test for one repeats that work on every call.
-            return GraphRouteBuilder.FindRoute(tsde, this) != null;
+            return GraphRouteBuilder.ComputeRoute(tsde, this) != null;
         }
 
         /// <summary>

@@ -10,6 +10,9 @@ namespace com.soldetro.common
 	/// </summary>
 	public class EditableSegment : OrientedSegment
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeType2() { }
+
 		public double MinSpan;
 
 		public double MaxSpan;

@@ -15,10 +15,10 @@ namespace com.soldetro.common
             int result = 0;
             if (first != second)
             {
-                LayoutNode3 firstSource = first.GetSourceEnd().a.r();
-                LayoutNode3 firstTarget = first.GetTargetEnd().a.r();
-                LayoutNode3 secondSource = second.GetSourceEnd().a.r();
-                LayoutNode3 secondTarget = second.GetTargetEnd().a.r();
+                LayoutNode3 firstSource = first.GetSourceEnd().a;
+                LayoutNode3 firstTarget = first.GetTargetEnd().a;
+                LayoutNode3 secondSource = second.GetSourceEnd().a;
+                LayoutNode3 secondTarget = second.GetTargetEnd().a;
                 // Edges that share both end nodes compare as equal.
                 if (firstSource != secondSource || firstTarget != secondTarget)
                 {
@@ -28,8 +28,8 @@ namespace com.soldetro.common
                     // Only the first edge's side values are read. A negative side reverses the
                     // tree order of the sources, and on the target end the sign works the other
                     // way.
-                    int sourceSide = first.GetSourceEnd().b;
-                    int targetSide = first.GetTargetEnd().b;
+                    int sourceSide = first.GetSourceEnd().side;
+                    int targetSide = first.GetTargetEnd().side;
                     if (sourceOrder != 0)
                     {
                         if (sourceSide < 0)

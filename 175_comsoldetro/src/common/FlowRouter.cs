@@ -237,8 +237,8 @@ namespace com.soldetro.common
             // subtracting 1 keeps the modulo non-negative.
             int nextSide = (layer + 1) % 4;
             int previousSide = (layer + 3) % 4;
-            Port lower = edge.Sides[previousSide].f;
-            Port upper = edge.Sides[nextSide].g;
+            Port lower = edge.Sides[previousSide].head;
+            Port upper = edge.Sides[nextSide].tail;
             Port crossBound = null;
             Port sweepBound = null;
 
@@ -320,8 +320,8 @@ namespace com.soldetro.common
 
                 // A side is open when its best bound lies beyond the side's limit (aiq); a null
                 // bound counts as open.
-                bool lowerOpen = !(lowerBest != null && lowerBest.Weight <= edge.Sides[previousSide].aiq);
-                bool boundaryOpen = !(segment.LeftBoundary != null && segment.LeftBoundary.Weight <= edge.Sides[previousSide].aiq);
+                bool lowerOpen = !(lowerBest != null && lowerBest.Weight <= edge.Sides[previousSide].distance);
+                bool boundaryOpen = !(segment.LeftBoundary != null && segment.LeftBoundary.Weight <= edge.Sides[previousSide].distance);
                 SweepSegment2 step = segment.Duplicate();
                 step.UpdateBoundaries(lowerBest, upperBest);
                 step.RefreshBounds();
@@ -466,7 +466,7 @@ namespace com.soldetro.common
 
                 if (beforePrevious != null)
                 {
-                    previous.l().d();
+                    previous.GetDirection().IsPositive();
                 }
 
                 beforePrevious = previous;
@@ -486,7 +486,7 @@ namespace com.soldetro.common
             {
                 // Once a goal exists, only strictly cheaper segments are queued, which bounds the
                 // search by the best route found so far.
-                if (Goal == null || cost < Goal.Cost.bap)
+                if (Goal == null || cost < Goal.Cost.MinX)
                 {
                     // The stamp gives each queued segment a distinct, increasing sequence number
                     // for this search.
@@ -522,8 +522,8 @@ namespace com.soldetro.common
             int layer = segment.Layer;
             int nextSide = (layer + 1) % 4;
             int previousSide = (layer + 3) % 4;
-            Port lower = edge.Sides[previousSide].f;
-            Port upper = edge.Sides[nextSide].g;
+            Port lower = edge.Sides[previousSide].head;
+            Port upper = edge.Sides[nextSide].tail;
             Port crossBound = null;
             Port sweepBound = null;
 
@@ -599,8 +599,8 @@ namespace com.soldetro.common
                     upperCursor = upperCursor.Next;
                 }
 
-                bool upperOpen = !(upperBest != null && upperBest.Weight <= edge.Sides[nextSide].aiq);
-                bool boundaryOpen = !(segment.RightBoundary != null && segment.RightBoundary.Weight <= edge.Sides[nextSide].aiq);
+                bool upperOpen = !(upperBest != null && upperBest.Weight <= edge.Sides[nextSide].distance);
+                bool boundaryOpen = !(segment.RightBoundary != null && segment.RightBoundary.Weight <= edge.Sides[nextSide].distance);
                 SweepSegment2 step = segment.Duplicate();
                 step.UpdateBoundaries(lowerBest, upperBest);
                 step.RefreshBounds();
@@ -699,7 +699,7 @@ namespace com.soldetro.common
             // Splitting needs widening enabled, a port on the previous side, and the left boundary
             // lying beyond that side's limit. Without a split, only the plain positive turn is
             // expanded.
-            bool split = enabled && edge.Sides[previousSide].f != null && !(segment.LeftBoundary.Weight <= edge.Sides[previousSide].aiq);
+            bool split = enabled && edge.Sides[previousSide].head != null && !(segment.LeftBoundary.Weight <= edge.Sides[previousSide].distance);
             SweepSegment2 start = segment;
 
             if (split)
@@ -721,7 +721,7 @@ namespace com.soldetro.common
             if (split)
             {
                 SweepSegment2 copy = segment.Duplicate();
-                Port side = edge.Sides[previousSide].f;
+                Port side = edge.Sides[previousSide].head;
                 turn = copy.SpawnPositive();
                 turn.UpdateBoundaries(side.SecondaryNetwork.GetPrimaryEdge(layer), (Port)null);
                 turn.RefreshBounds();
@@ -734,7 +734,7 @@ namespace com.soldetro.common
                 copy.UpdateBoundaries(edge.GetRotatedPrevEdge(layer), (Port)null);
                 copy.RefreshBounds();
                 turn = copy.SpawnPositive();
-                turn.UpdateBoundaries(edge.Sides[layer].f, (Port)null);
+                turn.UpdateBoundaries(edge.Sides[layer].head, (Port)null);
                 turn.RefreshBounds();
                 turn.AdjustActiveCount(1);
                 ExpandLeft(turn, edge);
@@ -754,7 +754,7 @@ namespace com.soldetro.common
             SweepSegment2 start = segment;
             // Mirror of ExpandTop for the next side and right boundary, turning in the negative
             // direction.
-            bool split = enabled && edge.Sides[nextSide].g != null && !(segment.RightBoundary.Weight <= edge.Sides[nextSide].aiq);
+            bool split = enabled && edge.Sides[nextSide].tail != null && !(segment.RightBoundary.Weight <= edge.Sides[nextSide].distance);
 
             if (split)
             {
@@ -773,7 +773,7 @@ namespace com.soldetro.common
             if (split)
             {
                 SweepSegment2 copy = segment.Duplicate();
-                Port side = edge.Sides[nextSide].g;
+                Port side = edge.Sides[nextSide].tail;
                 turn = copy.SpawnNegative();
                 turn.UpdateBoundaries((Port)null, side.SecondaryNetwork.GetPrimaryEdge(layer));
                 turn.RefreshBounds();
@@ -785,7 +785,7 @@ namespace com.soldetro.common
                 copy = segment.Duplicate();
                 copy.UpdateBoundaries((Port)null, edge.GetRotatedNextEdge(layer));
                 copy.RefreshBounds();
-                side = edge.Sides[layer].f;
+                side = edge.Sides[layer].head;
                 turn = copy.SpawnNegative();
                 turn.UpdateBoundaries((Port)null, side);
                 turn.RefreshBounds();
@@ -864,7 +864,7 @@ namespace com.soldetro.common
 
                 // Ports on one side are walked while they share the side's attribute; only those
                 // within the side's span seed segments.
-                while (port != null && (object)port.GetAttribute() == (object)side.bar)
+                while (port != null && (object)port.GetAttribute() == (object)side.Segment)
                 {
                     if (side.IsWithinSpan(port))
                     {
@@ -1161,7 +1161,7 @@ namespace com.soldetro.common
             {
                 // The capacity is the smallest extent over all contour sides of the slot, or
                 // infinity when it has none.
-                capacity = (double)java.lang.Math.min(capacity, side.Extent.baq);
+                capacity = (double)java.lang.Math.min(capacity, side.Extent.MinY);
                 side = side.Next;
             }
 

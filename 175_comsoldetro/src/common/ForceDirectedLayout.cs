@@ -97,7 +97,7 @@ namespace com.soldetro.common
 					double targetOffset = edge.getLocalTargetCenter().getX() - ((com.soldetro.drawing.TSDNode) edge.getTargetNode()).getLocalCenterX();
 					// Attraction works on the connection points, so the edge end offsets from the
 					// node centers are included.
-					this.AddEdgeAttraction(model, constraints.GetOrCreateVariable(edge.getSourceNode()).b(), sourceOffset, constraints.GetOrCreateVariable(edge.getTargetNode()).b(), targetOffset, edgeWeight);
+					this.AddEdgeAttraction(model, constraints.GetOrCreateVariable(edge.getSourceNode()).GetWrapped(), sourceOffset, constraints.GetOrCreateVariable(edge.getTargetNode()).GetWrapped(), targetOffset, edgeWeight);
 				}
 			}
 			iterator = graph.nodes().iterator();
@@ -108,7 +108,7 @@ namespace com.soldetro.common
 				com.soldetro.drawing.TSDNode graphNode = (com.soldetro.drawing.TSDNode) iterator.next();
 				// Anchor term toward each node's current x. With anchorWeight 0 only the
 				// separations and edge pulls decide the result.
-				model.AddSquaredTerm(constraints.GetOrCreateVariable(graphNode).b(), graphNode.getLocalCenterX(), weight);
+				model.AddSquaredTerm(constraints.GetOrCreateVariable(graphNode).GetWrapped(), graphNode.getLocalCenterX(), weight);
 			}
 			model.SetConverged(true);
 			model.SetStepSize(0.01);

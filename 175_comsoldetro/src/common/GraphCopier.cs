@@ -64,7 +64,7 @@ namespace com.soldetro.common
 
 		private static int CountItems(global::java.util.List items)
 		{
-			return com.soldetro.common.ListViews.c(items);
+			return com.soldetro.common.CollectionUtil.CountElements(items);
 		}
 
 		internal virtual void PrepareGraph()

@@ -5,7 +5,6 @@ using com.soldetro.drawing.geometry;
 using com.soldetro.graph;
 using com.soldetro.service.layout;
 using com.soldetro.util;
-using com.soldetro.util.datastructures;
 
 
 namespace com.soldetro.common

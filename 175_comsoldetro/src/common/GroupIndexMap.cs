@@ -40,7 +40,7 @@ namespace com.soldetro.common
         private void BuildIndex()
         {
             // The index map is rebuilt from scratch each time groups are set.
-            indexByNode = new TSHashMap(ListViews.c(groups));
+            indexByNode = new TSHashMap(CollectionUtil.CountElements(groups));
             Integer index = new Integer(0);
             Iterator groupIterator = groups.iterator();
             while (true)

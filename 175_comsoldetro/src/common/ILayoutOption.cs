@@ -8,6 +8,24 @@ namespace com.soldetro.common
 /// </summary>
 public interface ILayoutOption
 {
+
+
+    /// <summary>
+    /// Reports whether the option can be used with the given constraint system.
+    /// </summary>
+    bool Supports(ConstraintSystem constraintSystem);
+
+    string GetName();
+
+}
+
+
+/// <summary>
+/// The constants of ILayoutOption, kept beside it as IKVM keeps Java interface fields (Name__Fields),
+/// since an interface here can hold no constants.
+/// </summary>
+public static class ILayoutOption__Fields
+{
     /// <summary>
     /// Display names for options. The text is returned as it stands, so these strings must stay
     /// exactly as they are.
@@ -30,15 +48,5 @@ public interface ILayoutOption
     public const string BundleSmoothing2 = "Bundle smoothing";
     public const string BundleIntegration2 = "Bundle integration";
     public const string RemoveLabelOverlaps = "Remove label overlaps";
-
-
-    /// <summary>
-    /// Reports whether the option can be used with the given constraint system.
-    /// </summary>
-    bool Supports(ConstraintSystem constraintSystem);
-
-    string GetName();
-
 }
-
 }

@@ -8,17 +8,6 @@ namespace com.soldetro.common
 /// </summary>
 public interface IStateHolder
 {
-    public const int StateZero  = 0;
-    public const int StateOne = 1;
-    public const int StateTwo = 2;
-    public const int StateThree = 3;
-
-    public const int ModeZero = 0;
-    public const int ModeOne = 1;
-    public const int ModeTwo = 2;
-    public const int ModeThree = 3;
-    public const int ModeFour = 4;
-    public const int ModeFive = 5;
 
     bool IsActive();
 
@@ -36,5 +25,24 @@ public interface IStateHolder
     bool IsValid2();
 
     bool IsReady();
+}
+
+/// <summary>
+/// The constants of IStateHolder, kept beside it as IKVM keeps Java interface fields (Name__Fields),
+/// since an interface here can hold no constants.
+/// </summary>
+public static class IStateHolder__Fields
+{
+    public const int StateZero  = 0;
+    public const int StateOne = 1;
+    public const int StateTwo = 2;
+    public const int StateThree = 3;
+
+    public const int ModeZero = 0;
+    public const int ModeOne = 1;
+    public const int ModeTwo = 2;
+    public const int ModeThree = 3;
+    public const int ModeFour = 4;
+    public const int ModeFive = 5;
 }
 }

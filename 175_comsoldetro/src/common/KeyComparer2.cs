@@ -17,8 +17,8 @@ namespace com.soldetro.common
 		/// </summary>
 		public virtual int compare(object first, object second)
 		{
-			double value = NodeOrdering2.GetSource(Owner).e().b(first);
-			double value2 = NodeOrdering2.GetSource(Owner).e().b(second);
+			double value = NodeOrdering2.GetSource(Owner).GetTarget().GetPenalty(first);
+			double value2 = NodeOrdering2.GetSource(Owner).GetTarget().GetPenalty(second);
 			if (value < value2)
 			{
 				return -1;

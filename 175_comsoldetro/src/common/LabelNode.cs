@@ -143,6 +143,27 @@ namespace com.soldetro.common {
 		}
 
 		/// <summary>
+		/// Constructs a label centred at (x, y) and tied to a route segment: frame is the graph frame
+		/// found large enough to hold the label, owner the frame of the label's own graph.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public  LabelNode(TSLabel tsl, double x, double y, MarginFrameNode frame, MarginFrameNode owner, OrientedSegment segment, double margin, int side, int placementMode, double weight, bool fixedPosition, bool clampToAnchor) : base(new TSConstRect(x - tsl.getWidth() / 2, y - tsl.getHeight() / 2, x + tsl.getWidth() / 2, y + tsl.getHeight() / 2)) {
+			this.weight = weight;
+			AttachedObject = segment;
+			this.margin = margin;
+			Owner = owner;
+			((PathShape)this).Payload = tsl;
+			this.Owner2 = frame;
+			this.frame = frame;
+			this.side = side;
+			Size = new TSSize(tsl.getSize());
+			PlacementMode = placementMode;
+			this.fixedPosition = fixedPosition;
+			this.clampToAnchor = clampToAnchor;
+			((PathShape)this).Status = 1;
+		}
+
+		/// <summary>
 		/// Centers the label within the given graph bounds.
 		/// 
 		/// <param name="tscr">the graph bounds.</param>

@@ -12,7 +12,7 @@ namespace com.soldetro.common
 			int nested = includeNested ? 1 : 0;
 			global::com.soldetro.common.LabelOptions options = new global::com.soldetro.common.LabelOptions();
 			((global::com.soldetro.common.GraphReference)options).SetGraph(graph);
-			object graphs = global::com.soldetro.common.ListViews.a((object)graph);
+			object graphs = global::com.soldetro.common.CollectionUtil.CreateSingletonList((object)graph);
 			if (nested != 0)
 			{
 				graphs = new global::com.soldetro.common.NodeList();

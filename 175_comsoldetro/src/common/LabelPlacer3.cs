@@ -8,6 +8,9 @@ namespace com.soldetro.common
 {
 	public class LabelPlacer3 : java.lang.Object, ILayoutOption
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeStatics() { }
+
 		private java.util.List externalLabels;
 		private java.util.List unplacedLabels;
 		private java.util.List internalLabels;

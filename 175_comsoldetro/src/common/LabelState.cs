@@ -33,7 +33,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal  double ComputeCost(double amount)
 		{
-			return Context.GetSpacingModel().UnitCost * amount * Context.Extent;
+			return Context.GetSpacingModel().Factor * amount * Context.Extent;
 		}
 		
 		
@@ -78,7 +78,7 @@ namespace com.soldetro.common
 				Pending = 0;
 				Elapsed = other.Elapsed;
 				this.Parent = other;
-				AddAccumulated(other.Context.GetSpacingModel().FixedCost * other.Context.Extent);
+				AddAccumulated(other.Context.GetSpacingModel().Length * other.Context.Extent);
 				Context = other.Context;
 			}
 			else
@@ -126,7 +126,7 @@ namespace com.soldetro.common
 		internal  double Finish()
 		{
 			Flush();
-			AddAccumulated(Context.GetSpacingModel().FixedCost);
+			AddAccumulated(Context.GetSpacingModel().Length);
 			return Accumulated;
 		}
 		

@@ -511,11 +511,11 @@ namespace com.soldetro.common
                     TSConstraint constraint = (TSConstraint)iterator.next();
                     bool horizontalViolated = false;
                     bool verticalViolated = false;
-                    // The graph's e() call is made before each constraint; when that constraint
-                    // fails, f() and g() run and the copied node maps are restored, so the
-                    // constraint's additions are undone.
-                    horizontalSolver.GetGraph().e();
-                    verticalSolver.GetGraph().e();
+                    // A checkpoint is begun before each constraint; when that constraint fails, the
+                    // graph is rolled back, the checkpoint ended and the copied node maps are
+                    // restored, so the constraint's additions are undone.
+                    horizontalSolver.GetGraph().BeginCheckpoint();
+                    verticalSolver.GetGraph().BeginCheckpoint();
                     // The maps are copied before any variable is created, because
                     // GetOrCreateVariable adds entries that must be discarded on failure.
                     TSHashMap horizontalNodeMap = new TSHashMap(horizontalSolver.GetNodeMap());
@@ -625,11 +625,11 @@ namespace com.soldetro.common
                     if (verticalViolated || horizontalViolated)
                     {
                         constraint.setFulfilled(false);
-                        verticalSolver.GetGraph().f();
-                        verticalSolver.GetGraph().g();
+                        verticalSolver.GetGraph().Rollback();
+                        verticalSolver.GetGraph().EndCheckpoint();
                         verticalSolver.SetNodeMap(verticalNodeMap);
-                        horizontalSolver.GetGraph().f();
-                        horizontalSolver.GetGraph().g();
+                        horizontalSolver.GetGraph().Rollback();
+                        horizontalSolver.GetGraph().EndCheckpoint();
                         horizontalSolver.SetNodeMap(horizontalNodeMap);
                     }
                 }

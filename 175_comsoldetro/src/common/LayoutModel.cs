@@ -27,6 +27,8 @@ namespace com.soldetro.common
 
 		public abstract void Apply(SpacingSolver p0);
 
+		public abstract int CompareTo(object obj);
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LayoutModel()
 		{

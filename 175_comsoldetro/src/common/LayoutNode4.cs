@@ -13,6 +13,9 @@ namespace com.soldetro.common
 	[Serializable]
 	public class LayoutNode4 : TSNode
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeType() { }
+
 		internal double Score;
 
 		internal double Threshold;

@@ -534,7 +534,7 @@ namespace com.soldetro.common
 		public virtual bool IsGraphRouted(TSDGraph graph)
 		{
 			// The main graph always counts as routed, whether or not it is in graphsToRoute.
-			return this.graphsToRoute.contains(graph) || this.Graph == graph;
+			return this.graphsToRoute.contains(graph) || this.Graph() == graph;
 		}
 		
 		/// <summary>
@@ -718,8 +718,8 @@ namespace com.soldetro.common
 		public virtual EdgeRouteCollector CreateLayoutState()
 		{
 			EdgeRouteCollector collector = new EdgeRouteCollector();
-			collector.SetOwnerGraph(this.Graph);
-			Iterator iterator = this.FixedNodes.iterator();
+			collector.SetOwnerGraph(this.Graph());
+			Iterator iterator = this.FixedNodes().iterator();
 			while (iterator.hasNext())
 			{
 				collector.AddConnector((TSConnector) iterator.next());

@@ -44,7 +44,7 @@ namespace com.soldetro.common
 		
         internal double ComputeSpacing(double o, int z)
 		{
-			return GetSpacingModel().secondaryCost.a(o, this.MaxLength, Direction.FromOrdinal(z).GetAxis());
+			return GetSpacingModel().secondaryCost.Evaluate(o, this.MaxLength, Direction.FromOrdinal(z).GetAxis());
 		}
         
 		internal ContourSide GetSlot(int o)
@@ -82,7 +82,7 @@ namespace com.soldetro.common
         {
             // The slot table is indexed by the segment's level, so a second slot at the same level
             // replaces the first in the table while both stay in the FirstSlot list.
-            Slots[(int) o.bar.GetLevel()] = o;
+            Slots[(int) o.Segment.GetLevel()] = o;
         }
 		
 		public ContourSide FindSlot(OrientedSegment o)
@@ -281,7 +281,7 @@ namespace com.soldetro.common
                     o.Extent.ClearToZero();
                 }
                 o.Extent.AddX(o.Cost);
-                int aa = o.bar.GetOrientation().GetOrdinal();
+                int aa = o.Segment.GetOrientation().GetOrdinal();
                 // Spacing is taken along the direction preceding the segment's own orientation.
                 aa = (int)LayoutMath.PreviousDirection(aa);
                 o.Extent.AddX((double)ComputeSpacing(o.TotalWidth(), aa));

@@ -292,7 +292,7 @@ namespace com.soldetro.common
             }
             else
             {
-                Environment = routing.app - routing.horizontalWeight;
+                Environment = routing.verticalWeight - routing.horizontalWeight;
             }
         }
 

@@ -362,7 +362,7 @@ namespace com.soldetro.common
 
 			if (count > 0)
 			{
-				a(array, 0, count, Root);
+				BuildTree(array, 0, count, Root);
 			}
 		}
 

@@ -81,7 +81,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void ClearMap(Map map)
 		{
-			ListViews.a(map);
+			CollectionUtil.ClearMap(map);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -937,7 +937,7 @@ namespace com.soldetro.common
 			}
 			routeCache.Padding(this.options.GetGraphData(this.GetGraph()).GetPadding());
 			GroupConstraintPostprocessor postprocessor = new GroupConstraintPostprocessor();
-			postprocessor.a(this.groupGraphs);
+			postprocessor.SetGroupGraphs(this.groupGraphs);
 			routeCache.AddItem(postprocessor);
 			// With any group subgraphs present, the hidden flag is forced on even in the non-seed
 			// branch.
@@ -1862,7 +1862,7 @@ namespace com.soldetro.common
 			builder.a(state);
 			builder.b(result);
 			builder.c();
-			List clusters = result.b();
+			List clusters = result.GetItems();
 			Iterator clusterIterator = clusters.iterator();
 			while (clusterIterator.hasNext())
 			{

@@ -2492,7 +2492,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FinishGraphLabels(TSDGraph graph, List excludedLabels)
 		{
-			List list = CollectLabels(ListViews.a((object)graph));
+			List list = CollectLabels(CollectionUtil.CreateSingletonList((object)graph));
 			ShiftLabels(list);
 			if (!list.isEmpty())
 			{

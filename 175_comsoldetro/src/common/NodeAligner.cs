@@ -44,7 +44,7 @@ namespace com.soldetro.common
             int flag = (!source.GetEndpointPair().IsConnector() || target.GetEndpointPair() != source.GetEndpointPair()) ? 0 : 1;
             if (this.costEnabled && flag == 0 || this.forceCost)
             {
-                num = (double)this.constraints.Context().a(this.constraints, source, target);
+                num = (double)this.constraints.Context().Measure(this.constraints, source, target);
             }
             double num1 = (double)(target.GetCrossCoord() - source.GetCrossCoord());
             // Alignment is allowed when the actual gap between cross coordinates, target minus

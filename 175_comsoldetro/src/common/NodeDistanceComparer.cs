@@ -32,8 +32,8 @@ namespace com.soldetro.common
 		{
 			// Each call asks the layout result for the value again, so a sort calls it twice per
 			// comparison.
-			double firstDistance = SugiyamaLayout.GetLayoutResult(this.NodeSortHost).a((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)first);
-			double secondDistance = SugiyamaLayout.GetLayoutResult(this.NodeSortHost).a((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)second);
+			double firstDistance = SugiyamaLayout.GetLayoutResult(this.NodeSortHost).GetValue((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)first);
+			double secondDistance = SugiyamaLayout.GetLayoutResult(this.NodeSortHost).GetValue((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)second);
 			// Only the sign of the difference is used; equal distances compare as equal.
 			return SugiyamaLayout.GetSign(firstDistance - secondDistance);
 		}

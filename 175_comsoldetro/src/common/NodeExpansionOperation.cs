@@ -69,8 +69,8 @@ namespace com.soldetro.common
                     }
                     else
                     {
-                        shiftX = frame.XGuide.B() - graph.expandedTransformX(0.0);
-                        shiftY = frame.YGuide.B() - graph.expandedTransformY(0.0);
+                        shiftX = frame.XGuide.GetCrossCoord() - graph.expandedTransformX(0.0);
+                        shiftY = frame.YGuide.GetCrossCoord() - graph.expandedTransformY(0.0);
                     }
                     // With no nodes the graph has no transform to shift, so the owning node is
                     // moved instead.
@@ -158,7 +158,7 @@ namespace com.soldetro.common
                     TSDGraph nestedGraph = TSNestingManager.getNestedGraph(node);
                     UpdateGraph(nestedGraph, offsetX, offsetY);
                 }
-                bounds.a();
+                bounds.UpdateNodeBounds();
             }
 
             java.util.Iterator connectorIterator = node.connectors().iterator();

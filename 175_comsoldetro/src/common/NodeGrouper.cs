@@ -183,16 +183,16 @@ namespace com.soldetro.common
         }
 
         /// <summary>
-        /// Both getters return views made by ListViews.d over the internal lists.
+        /// Both getters return views made by CollectionUtil.AsUnmodifiable over the internal lists.
         /// </summary>
         public virtual List GetGroups()
         {
-            return ListViews.d(groups);
+            return CollectionUtil.AsUnmodifiable(groups);
         }
 
         public virtual List GetElements()
         {
-            return ListViews.d(this.elements);
+            return CollectionUtil.AsUnmodifiable(this.elements);
         }
     }
 }

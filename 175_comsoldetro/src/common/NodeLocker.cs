@@ -33,7 +33,7 @@ namespace com.soldetro.common
 				if (holder.IsLocked())
 				{
 					ExpandableNodeBounds bounds = (ExpandableNodeBounds)holder;
-					com.soldetro.drawing.TSDNode node = bounds.b();
+					com.soldetro.drawing.TSDNode node = bounds.GetNode();
 					MarginFrameNode frame = (MarginFrameNode)bounds.GetOwner2();
 					// Flag bits pick which sides are tied to the frame: 4 and 8 to YGuide, 1 and 2
 					// to XGuide.

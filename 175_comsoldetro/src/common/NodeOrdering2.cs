@@ -45,7 +45,7 @@ namespace com.soldetro.common
 			{
 				// A start that is not after the next end is taken first, so intervals that only
 				// touch at a point still overlap and get an edge.
-				if (!((global::java.util.List)byStart).isEmpty() && pipeline.GetTarget().GetStart((object)byStart.getFirst()) <= pipeline.GetTarget().GetEnd((object)byEnd.getFirst()))
+				if (!((global::java.util.List)byStart).isEmpty() && pipeline.GetTarget().GetWeight((object)byStart.getFirst()) <= pipeline.GetTarget().GetPenalty((object)byEnd.getFirst()))
 				{
 					object item = byStart.removeFirst();
 					active.Insert(item);

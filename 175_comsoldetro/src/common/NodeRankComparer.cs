@@ -16,8 +16,8 @@ namespace com.soldetro.common
         {
             TSNode first = (TSNode)a;
             TSNode second = (TSNode)b;
-            int firstRank = ConstrainedNodeLayout.GetNodeRanks(owner).a(first);
-            int secondRank = ConstrainedNodeLayout.GetNodeRanks(owner).a(second);
+            int firstRank = ConstrainedNodeLayout.GetNodeRanks(owner).GetValue(first);
+            int secondRank = ConstrainedNodeLayout.GetNodeRanks(owner).GetValue(second);
             // Subtraction gives ascending rank order; ranks that are far apart could overflow int
             // and give the wrong sign.
             return firstRank - secondRank;

@@ -26,8 +26,8 @@ namespace com.soldetro.common
 			com.soldetro.drawing.TSDNode secondNode = (com.soldetro.drawing.TSDNode)ConstraintLayout4.GetComponentNodes(owner).get(second);
 			// Equal values return 0, so nodes with the same value keep their input order under a
 			// stable sort.
-			double firstValue = ConstraintLayout4.GetSubLayout(owner).a((com.soldetro.graph.TSNode)firstNode);
-			double secondValue = ConstraintLayout4.GetSubLayout(owner).a((com.soldetro.graph.TSNode)secondNode);
+			double firstValue = ConstraintLayout4.GetSubLayout(owner).GetValue((com.soldetro.graph.TSNode)firstNode);
+			double secondValue = ConstraintLayout4.GetSubLayout(owner).GetValue((com.soldetro.graph.TSNode)secondNode);
 			if (firstValue < secondValue)
 			{
 				return -1;

@@ -38,7 +38,7 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public hj ReverseEdge(LayoutEdge edge)
+		public LayoutEdge ReverseEdge(LayoutEdge edge)
 		{
 			// The payload is updated before the endpoints swap.
 			edge.GetPayload().m();
@@ -58,13 +58,13 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsSourceRightOfTarget(LayoutEdge edge)
 		{
-			return edge.GetSourceLayoutNode().GetPayload().i().P() > edge.GetTargetLayoutNode().GetPayload().h().P();
+			return edge.GetSourceLayoutNode().GetPayload().i().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().h().GetCrossCoord();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsTargetRightOfSource(LayoutEdge edge)
 		{
-			return edge.GetSourceLayoutNode().GetPayload().h().P() > edge.GetTargetLayoutNode().GetPayload().i().P();
+			return edge.GetSourceLayoutNode().GetPayload().h().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().i().GetCrossCoord();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -74,13 +74,13 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override TSNode newNode()
+		protected internal override TSNode newNode()
 		{
 			return new LayoutNode2();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override TSEdge newEdge()
+		protected internal override TSEdge newEdge()
 		{
 			return new LayoutEdge();
 		}

@@ -113,7 +113,7 @@ namespace com.soldetro.common
         {
             // A side with Index 1 is the same bar seen from the opposite direction, so it is
             // loaded as usual and then turned half a turn.
-            this.LoadFromSegment(side.bar);
+            this.LoadFromSegment(side.Segment);
             if (side.Index == 1)
             {
                 this.RotateQuarter();

@@ -705,7 +705,7 @@ namespace com.soldetro.common
 					}
 				}
 			}
-			return GraphRouteBuilder.a((java.util.List)edges, this.edgeClipper.GetEdgeConnectorTable());
+			return GraphRouteBuilder.FilterRoutableEdges((java.util.List)edges, this.edgeClipper.GetEdgeConnectorTable());
 		}
 
 		/// <summary>

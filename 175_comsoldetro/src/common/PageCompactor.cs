@@ -80,8 +80,8 @@ namespace com.soldetro.common
                     else
                     {
                         // A group with no recorded representative falls back to the segment
-                        // returned by its own a().
-                        representative = segment.GetGroup().a();
+                        // returned by its own GetFirstMember().
+                        representative = segment.GetGroup().GetFirstMember();
                     }
                 }
                 else

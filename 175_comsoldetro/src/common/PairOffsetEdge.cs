@@ -7,6 +7,10 @@ namespace com.soldetro.common
     [SourceFile(null)]
     public partial class PairOffsetEdge : ContextRule
     {
+        private double firstOffset;
+
+        private double secondOffset;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PairOffsetEdge(EditableSegment segment, double d1, double d2)
             : base(segment)

@@ -37,6 +37,8 @@ namespace com.soldetro.common
 		
 		private RoutingEdge edge;
 		
+		private RouteBundle listener;
+		
 		private readonly int id;
 		
 		internal void  SetListener(RouteBundle o)

@@ -79,10 +79,10 @@ namespace com.soldetro.common {
 					;
 			// A side segment may have no slot; then that side is left unbound.
 			if (slot.FindSlot(segment) is {}) {
-				slot.FindSlot(segment).c(
+				slot.FindSlot(segment).LeftEdge = (
 					GetPortForDirection(cluster.Direction, cluster.GetStartLimit())
 				);
-				slot.FindSlot(segment).d(
+				slot.FindSlot(segment).RightEdge = (
 					GetPortForOppositeDirection(
 						cluster.Direction,
 						cluster.GetEndLimit()
@@ -97,13 +97,13 @@ namespace com.soldetro.common {
 					)
 					;
 			if (slot.FindSlot(segment) is {}) {
-				slot.FindSlot(segment).c(
+				slot.FindSlot(segment).LeftEdge = (
 					GetPortForDirection(
 						cluster.Direction.Opposite(),
 						cluster.GetEndLimit()
 					)
 				);
-				slot.FindSlot(segment).d(
+				slot.FindSlot(segment).RightEdge = (
 					GetPortForOppositeDirection(
 						cluster.Direction.Opposite(),
 						cluster.GetStartLimit()

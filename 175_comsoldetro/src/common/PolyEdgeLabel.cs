@@ -13,6 +13,9 @@ using TSPEdge = com.soldetro.drawing.TSPEdge;
 [System.Serializable]
 internal class PolyEdgeLabel : LabelBox
 {
+	/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+	public static void ClassInitializer() { }
+
 	internal virtual double GetWeight()
 	{
 		return this.weight;

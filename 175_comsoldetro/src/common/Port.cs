@@ -203,7 +203,7 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public RangeNode InsertInterval(RangeNode cselPrev, int segIndex)
 		{
-			RangeNode ch = this.GetNodeStore().faceRegistry.a();
+			RangeNode ch = this.GetNodeStore().faceRegistry.Acquire();
 			ch.owner = this;
 			ch.next = cselPrev;
 			if (cselPrev == null)

@@ -262,7 +262,7 @@ namespace com.soldetro.common
 						ConnectorBounds2 connectorBounds = (ConnectorBounds2)box;
 						if (gCheckConstraints.IsSelectableConnector(connectorBounds.GetConnector()))
 						{
-							gNetwork.Context().a((java.util.Collection)connectorBounds.GetChildren());
+							gNetwork.Context().AddExcluded((java.util.Collection)connectorBounds.GetChildren());
 						}
 					}
 				}

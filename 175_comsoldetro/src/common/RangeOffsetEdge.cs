@@ -7,6 +7,10 @@ namespace com.soldetro.common
     [SourceFile(null)]
     public partial class RangeOffsetEdge : EndpointPair3
     {
+        private double startOffset;
+
+        private double endOffset;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RangeOffsetEdge(OrientedSegment source, OrientedSegment target, double d1, double d2)
             : base(source, target)

@@ -12,12 +12,13 @@ namespace com.soldetro.common
         {
             LinkedEdge first = (LinkedEdge)a;
             LinkedEdge second = (LinkedEdge)b;
-            // Compares by P() in descending order and never returns 0 for two different edges, so
-            // equal P values get an order that depends on which edge is passed first.
+            // Compares by the start neighbour's cross coordinate in descending order and never
+            // returns 0 for two different edges, so equal values get an order that depends on
+            // which edge is passed first.
             int result = 0;
             if (first != second)
             {
-                if (first.GetNodeBase().v().P() > second.GetNodeBase().v().P())
+                if (first.GetNodeBase().GetStartNeighbor().GetCrossCoord() > second.GetNodeBase().GetStartNeighbor().GetCrossCoord())
                 {
                     result = -1;
                 }

@@ -67,8 +67,8 @@ public sealed class RouteBuilder : java.lang.Object
                 }
 
                 // For a reversed chain the flip request is inverted.
-                this.AddPoints(bundle.ava, intermediatePath2, (newPathCreationNeeded2 != 0 ? 0 : 1) != 0);
-                java.util.ListIterator listIterator = (java.util.ListIterator)((java.util.List)bundle.auy).listIterator(bundle.auy.size());
+                this.AddPoints(bundle.EndLimits, intermediatePath2, (newPathCreationNeeded2 != 0 ? 0 : 1) != 0);
+                java.util.ListIterator listIterator = (java.util.ListIterator)((java.util.List)bundle.MiddleRanges).listIterator(bundle.MiddleRanges.size());
                 while (true)
                 {
                     if (!listIterator.hasPrevious())
@@ -79,7 +79,7 @@ public sealed class RouteBuilder : java.lang.Object
                     this.AddSegment((SpacedRange)listIterator.previous(), true);
                 }
 
-                this.AddPoints(bundle.auz, intermediatePath, (newPathCreationNeeded != 0 ? 0 : 1) != 0);
+                this.AddPoints(bundle.StartLimits, intermediatePath, (newPathCreationNeeded != 0 ? 0 : 1) != 0);
                 lastGroup = bundle.StartPort();
             }
             else
@@ -90,8 +90,8 @@ public sealed class RouteBuilder : java.lang.Object
                     this.BeginRoute(firstGroup, startSide);
                 }
 
-                this.AddPoints(bundle.auz, intermediatePath, newPathCreationNeeded != 0);
-                java.util.Iterator iterator2 = bundle.auy.iterator();
+                this.AddPoints(bundle.StartLimits, intermediatePath, newPathCreationNeeded != 0);
+                java.util.Iterator iterator2 = bundle.MiddleRanges.iterator();
                 while (true)
                 {
                     if (!iterator2.hasNext())
@@ -102,7 +102,7 @@ public sealed class RouteBuilder : java.lang.Object
                     this.AddSegment((SpacedRange)iterator2.next(), false);
                 }
 
-                this.AddPoints(bundle.ava, intermediatePath2, newPathCreationNeeded2 != 0);
+                this.AddPoints(bundle.EndLimits, intermediatePath2, newPathCreationNeeded2 != 0);
                 lastGroup = bundle.EndPort();
             }
 

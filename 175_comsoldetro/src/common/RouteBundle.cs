@@ -335,7 +335,7 @@ namespace com.soldetro.common
 					cursor.GetRoute().MergeFlow(endpoint.Flow);
 				}
 				Chains.add(chain);
-				MergeProfile(chain.GetEdgeRef().g());
+				MergeProfile(chain.GetEdgeRef().GetOwner());
 			}
 		}
 
@@ -463,7 +463,7 @@ namespace com.soldetro.common
 					cursor.GetRoute().MergeFlow(endpoint.Flow);
 				}
 				Chains.add(chain);
-				MergeProfile(chain.GetEdgeRef().g());
+				MergeProfile(chain.GetEdgeRef().GetOwner());
 			}
 		}
 
@@ -655,7 +655,7 @@ namespace com.soldetro.common
 				PathChain chain = (PathChain)chains.next();
 				chain.SetListener(this);
 				Chains.add(chain);
-				MergeProfile(chain.GetEdgeRef().g());
+				MergeProfile(chain.GetEdgeRef().GetOwner());
 			}
 			// Detaches other before its cursors are cleared, because StartConnections and
 			// EndConnections look it up through those cursors.

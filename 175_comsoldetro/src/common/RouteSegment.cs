@@ -22,13 +22,13 @@ namespace com.soldetro.common
 			// Inverted directions swap the bounds so LowLimit is always the smaller side.
 			if (this.IsInverted())
 			{
-				this.LowLimit = segment.UpperBound.B();
-				this.HighLimit = segment.LowerBound.B();
+				this.LowLimit = segment.UpperBound.GetAttribute();
+				this.HighLimit = segment.LowerBound.GetAttribute();
 			}
 			else
 			{
-				this.LowLimit = segment.LowerBound.B();
-				this.HighLimit = segment.UpperBound.B();
+				this.LowLimit = segment.LowerBound.GetAttribute();
+				this.HighLimit = segment.UpperBound.GetAttribute();
 			}
 			this.Path = new NodeList();
 			this.Position = (double)this.GetLowValue();

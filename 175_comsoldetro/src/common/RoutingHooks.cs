@@ -19,13 +19,13 @@ namespace com.soldetro.common
         protected internal override int GetSourceSide(TSDEdge edge)
         {
             // Returns the configured edge weight as the source side.
-            LayoutSettings2 settings = NestedGraphLayout2.GetContext(owner).GetSettings((TSDGraph)edge.getTransformGraph());
+            LayoutSettings2 settings = NestedGraphLayout2.GetContext(owner).GetGraphData((TSDGraph)edge.getTransformGraph());
             return settings.GetEdgeWeight(edge);
         }
 
         protected internal override int GetTargetSide(TSDEdge edge)
         {
-            LayoutSettings2 settings = NestedGraphLayout2.GetContext(owner).GetSettings((TSDGraph)edge.getTransformGraph());
+            LayoutSettings2 settings = NestedGraphLayout2.GetContext(owner).GetGraphData((TSDGraph)edge.getTransformGraph());
             // Returns the configured edge cost as the target side.
             return settings.GetEdgeCost(edge);
         }
@@ -33,7 +33,7 @@ namespace com.soldetro.common
         protected internal override bool IsConnectorValid(TSConnector connector)
         {
             // A connector counts as valid only if it appears in the fixed set of its own graph.
-            return NestedGraphLayout2.GetContext(owner).GetSettings((TSDGraph)connector.getTransformGraph()).FixedNodes().contains(connector);
+            return NestedGraphLayout2.GetContext(owner).GetGraphData((TSDGraph)connector.getTransformGraph()).FixedNodes().contains(connector);
         }
 
         protected internal override void ApplyConnectors(bool remove, List connectors, TSDGraph graph)
@@ -42,11 +42,11 @@ namespace com.soldetro.common
             {
                 // Changes the fixed set of the given graph, which may differ from the graph each
                 // connector belongs to.
-                NestedGraphLayout2.GetContext(owner).GetSettings(graph).FixedNodes().removeAll(connectors);
+                NestedGraphLayout2.GetContext(owner).GetGraphData(graph).FixedNodes().removeAll(connectors);
             }
             else
             {
-                NestedGraphLayout2.GetContext(owner).GetSettings(graph).FixedNodes().addAll(connectors);
+                NestedGraphLayout2.GetContext(owner).GetGraphData(graph).FixedNodes().addAll(connectors);
             }
         }
     }

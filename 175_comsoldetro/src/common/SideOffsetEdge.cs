@@ -7,6 +7,12 @@ namespace com.soldetro.common
     [SourceFile(null)]
     public partial class SideOffsetEdge : ContextRule
     {
+        private double firstCoordinate;
+
+        private double secondCoordinate;
+
+        private bool contextFirst;
+
         /// <summary>
         /// Constructor with the segment second; the context segment goes after the first
         /// coordinate.

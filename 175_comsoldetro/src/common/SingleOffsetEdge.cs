@@ -7,6 +7,8 @@ namespace com.soldetro.common
     [SourceFile(null)]
     public partial class SingleOffsetEdge : EndpointPair3
     {
+        private double offset;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SingleOffsetEdge(OrientedSegment source, OrientedSegment target, double d)
             : base(source, target)
@@ -29,7 +31,7 @@ namespace com.soldetro.common
             {
                 num = 1;
                 // One offset term between source and target.
-                model.a(GetSource(), GetTarget(), offset);
+                model.AddPairWeight(GetSource(), GetTarget(), offset);
             }
             return num != 0;
         }

@@ -43,9 +43,9 @@ namespace com.soldetro.common
                 RectangularShape shape = (RectangularShape)segment.GetEndpointPair();
                 EditableSegment startSide = shape.GetStartSide(xDominant == 0);
                 EditableSegment endSide = shape.GetEndSide(xDominant == 0);
-                // The segment is removed from the system before it is routed, and the returned
-                // list holds the segments it crossed, in order from the start side.
-                List crossing = system.RemoveNode(segment);
+                // The list holds the segments at this segment's level, in order from the start
+                // side.
+                List crossing = system.GetLevelSegments(segment);
                 double extent;
                 if (xDominant != 0) {
                     extent = ((RectangularShape)endSide.GetEndpointPair()).GetSize().getHeight();

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace com.soldetro.common {
 	/// <summary>
 	/// Ordering by attached object id. When both share one attachment, they are ordered by
-	/// o().GetId() instead.
+	/// GetFirstSide().GetId() instead.
 	/// </summary>
 	internal sealed class SourceOrderComparator : global::java.lang.Object, global::java.util.Comparator {
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -21,8 +21,8 @@ namespace com.soldetro.common {
 			int num2;
 			if ((object)labelNode.GetAttached() == (object)labelNode2.GetAttached())
 			{
-				num = labelNode.o().GetId();
-				num2 = labelNode2.o().GetId();
+				num = labelNode.GetFirstSide().GetId();
+				num2 = labelNode2.GetFirstSide().GetId();
 			}
 			else
 			{

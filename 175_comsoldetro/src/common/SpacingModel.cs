@@ -9,6 +9,9 @@ namespace com.soldetro.common
 	/// </summary>
 	public class SpacingModel : AnchoredModel, java.lang.Cloneable.__Interface
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void InitializeClass3() { }
+
 		private Map lengths;
 
 		private double horizontalGap;

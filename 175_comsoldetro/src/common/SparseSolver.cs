@@ -157,13 +157,13 @@ namespace com.soldetro.common
                     int entryCount = column.size();
                     List upper = upperEntries[i];
                     List lower = lowerEntries[i];
-                    if (entryCount > 0 && upper is CapacityList)
+                    if (entryCount > 0 && upper is ICapacityList)
                     {
-                        ((CapacityList)upper).ensureCapacity(entryCount);
+                        ((ICapacityList)upper).ensureCapacity(entryCount);
                     }
-                    if (entryCount > 0 && lower is CapacityList)
+                    if (entryCount > 0 && lower is ICapacityList)
                     {
-                        ((CapacityList)lower).ensureCapacity(entryCount);
+                        ((ICapacityList)lower).ensureCapacity(entryCount);
                     }
                     for (int j = 0; j < entryCount; j++)
                     {

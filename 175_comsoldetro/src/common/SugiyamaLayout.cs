@@ -436,7 +436,7 @@ namespace com.soldetro.common
 				object constraint = iterator.next();
 				if (!(constraint is FlaggedList))
 				{
-					globalOrderer.a(constraint);
+					globalOrderer.ProcessItem(constraint);
 				}
 			}
 			int layerCount = layeredGraph.GetLayerCount();
@@ -508,7 +508,7 @@ namespace com.soldetro.common
 						int rank = node.GetRank();
 						if (layerState[rank] == 2)
 						{
-							layerOrderers[rank].a(layerConstraint[rank]);
+							layerOrderers[rank].ProcessItem(layerConstraint[rank]);
 							layerConstraint[rank] = null;
 						}
 						layerState[node.GetRank()] = 0;
@@ -544,7 +544,7 @@ namespace com.soldetro.common
 						// slot on the first visit makes sure the same piece is not added twice.
 						if (layerConstraint[rank] != null && ((WeightedNodeList) layerConstraint[rank]).GetNodes().size() > 1)
 						{
-							layerOrderers[rank].a(layerConstraint[rank]);
+							layerOrderers[rank].ProcessItem(layerConstraint[rank]);
 						}
 						layerConstraint[rank] = null;
 					}
@@ -588,8 +588,8 @@ namespace com.soldetro.common
 						if (members.size() > 1)
 						{
 							layerGroup.SetEntries(members);
-							layerOrderers[rank].a(layerGroup);
-							globalOrderer.a(layerGroup);
+							layerOrderers[rank].ProcessItem(layerGroup);
+							globalOrderer.ProcessItem(layerGroup);
 						}
 					}
 				}
@@ -1384,7 +1384,7 @@ namespace com.soldetro.common
 		{
 			com.soldetro.util.TSArrayList components = new com.soldetro.util.TSArrayList((java.util.Collection) GetConnectedComponents(graph));
 			com.soldetro.util.TSArrayList componentEdges = new com.soldetro.util.TSArrayList(components.size());
-			com.soldetro.util.TSHashMap componentOf = new com.soldetro.util.TSHashMap(ListViews.c((java.util.List) components));
+			com.soldetro.util.TSHashMap componentOf = new com.soldetro.util.TSHashMap(CollectionUtil.CountElements((java.util.List) components));
 			for (int k = 0; k < components.size(); k++)
 			{
 				java.util.List component = (java.util.List) components.@get(k);
@@ -2638,7 +2638,7 @@ namespace com.soldetro.common
 							keepNeighbors = CountLeftOf(rightUpper, leftPrevious) + CountRightOf(leftUpper, rightPrevious) + CountLeftOf(rightLower, leftNext) + CountRightOf(leftLower, rightNext);
 							swapNeighbors = CountRightOf(rightUpper, leftPrevious) + CountLeftOf(leftUpper, rightPrevious) + CountRightOf(rightLower, leftNext) + CountLeftOf(leftLower, rightNext);
 						}
-						if (a((java.util.List) nodes, k, left, right, leftGroup, rightGroup, (java.util.List) leftBlock, (java.util.List) rightBlock, direction, keepCrossings, swapCrossings, keepDistance, swapDistance, keepNeighbors, swapNeighbors, constrainedOnly))
+						if (SwapBlocks((java.util.List) nodes, k, (java.util.List) leftBlock, (java.util.List) rightBlock, keepCrossings, swapCrossings, keepDistance, swapDistance, keepNeighbors, swapNeighbors))
 						{
 							swapped = true;
 							if (keepCrossings > swapCrossings)
@@ -3523,7 +3523,7 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void ExecuteLayout()
 		{
-			if (i().numberOfNodes() > 1)
+			if (GetGraph().numberOfNodes() > 1)
 			{
 				ReadOptions();
 				ComputeAverageNodeSize();
@@ -3533,7 +3533,7 @@ namespace com.soldetro.common
 				ExtendGroups();
 				FindConstrainedLayers();
 				BuildOrderers();
-				O();
+				PrintLayers();
 				// The strategy value comes from GetIterations. 1 runs weighted barycenter
 				// iterations plus chain untangling and a final swap pass. 2 and 3 use swap sweeps,
 				// and 3 keeps the current order as the start. 4 keeps the order and only solves

@@ -39,8 +39,8 @@ namespace com.soldetro.common
 				this.Current = endpoint;
 				if (this.Parent != null && endpoint.PrimaryNetwork != null)
 				{
-					Port lower = endpoint.PrimaryNetwork.c(endpoint.orientation, false);
-					Port upper = endpoint.PrimaryNetwork.d(endpoint.orientation, false);
+					Port lower = endpoint.PrimaryNetwork.GetLeftNeighborEdge(endpoint.orientation, false);
+					Port upper = endpoint.PrimaryNetwork.GetRightNeighborEdge(endpoint.orientation, false);
 					this.UpdateBoundaries(lower, upper);
 				}
 				if (endpoint.HasBoundary())
@@ -81,8 +81,8 @@ namespace com.soldetro.common
 				{
 					if (this.Current.SecondaryNetwork != null)
 					{
-						Port lower = this.Current.SecondaryNetwork.c(this.Current.orientation, true);
-						Port upper = this.Current.SecondaryNetwork.d(this.Current.orientation, true);
+						Port lower = this.Current.SecondaryNetwork.GetLeftNeighborEdge(this.Current.orientation, true);
+						Port upper = this.Current.SecondaryNetwork.GetRightNeighborEdge(this.Current.orientation, true);
 						this.UpdateBoundaries(lower, upper);
 					}
 					this.RefreshBounds();
@@ -138,7 +138,7 @@ namespace com.soldetro.common
 			{
 				if (this.IsMarkerSegment(lower.GetAttribute()))
 				{
-					Port[] sides = this.GetRouter().Context.bai;
+					Port[] sides = this.GetRouter().Context.halfEdgeHeads;
 					lower = sides[(this.Layer + 3) % 4];
 				}
 				if (this.LeftBoundary == null || this.LeftBoundary.Weight > lower.Weight)
@@ -151,7 +151,7 @@ namespace com.soldetro.common
 			{
 				if (this.IsMarkerSegment(upper.GetAttribute()))
 				{
-					Port[] sides = this.GetRouter().Context.bai;
+					Port[] sides = this.GetRouter().Context.halfEdgeHeads;
 					upper = sides[(this.Layer + 1) % 4];
 				}
 				if (this.RightBoundary == null || this.RightBoundary.Weight > upper.Weight)
@@ -285,9 +285,9 @@ namespace com.soldetro.common
 			branch.Anchor = null;
 			branch.AnchorRegion = null;
 			branch.Layer = LayoutMath.NextDirection(this.Layer);
-			Port[] sides = this.GetRouter().Context.bai;
+			Port[] sides = this.GetRouter().Context.halfEdgeHeads;
 			branch.MinCoordinate = -(double)sides[(branch.Layer + 3) % 4].y2;
-			Port[] sides2 = this.GetRouter().Context.bai;
+			Port[] sides2 = this.GetRouter().Context.halfEdgeHeads;
 			branch.LowerBound = sides2[(branch.Layer + 3) % 4];
 			branch.MaxCoordinate = -this.pivotPosition;
 			branch.UpperBound = this.PivotEndpoint.Twin;
@@ -330,9 +330,9 @@ namespace com.soldetro.common
 			branch.Layer = LayoutMath.PreviousDirection(this.Layer);
 			branch.MinCoordinate = this.pivotPosition;
 			branch.LowerBound = this.PivotEndpoint.Twin;
-			Port[] sides = this.GetRouter().Context.bai;
+			Port[] sides = this.GetRouter().Context.halfEdgeHeads;
 			branch.MaxCoordinate = (double)sides[(branch.Layer + 1) % 4].y2;
-			Port[] sides2 = this.GetRouter().Context.bai;
+			Port[] sides2 = this.GetRouter().Context.halfEdgeHeads;
 			branch.UpperBound = sides2[(branch.Layer + 1) % 4];
 			branch.crossPosition = this.sweepPosition;
 			branch.pivotPosition = -this.MaxCoordinate;
@@ -838,7 +838,7 @@ namespace com.soldetro.common
 				ContourSide side = this.labelState.Context.FindSlot(endpoint.GetAttribute());
 				Port left = side.LeftEdge;
 				Port right = side.RightEdge;
-				if ((object)side.bar.g().h() != (object)global::com.soldetro.common.Direction.FromOrdinal(endpoint.orientation))
+				if ((object)side.Segment.GetOrientation().CounterClockwise() != (object)global::com.soldetro.common.Direction.FromOrdinal(endpoint.orientation))
 				{
 					left = side.RightEdge;
 					right = side.LeftEdge;

@@ -41,7 +41,7 @@ namespace com.soldetro.common
 			double result;
 			if (nearest != null)
 			{
-				result = nearest.ais;
+				result = nearest.y2;
 			}
 			else
 			{

@@ -129,7 +129,7 @@ namespace com.soldetro.common
 				case 3:
 				{
 					system.PartitionConstraints(GetChildren());
-					system.RemoveFromGroups(GetFirstChild());
+					system.RemoveFromGroups(CollectionUtil.CreateSingletonList((object)GetFirstChild()));
 					break;
 				}
 

@@ -169,8 +169,8 @@ namespace com.soldetro.common
         }
         public void LoadCoordinates(EdgeRoutingParams e)
         {
-            ((PathShape)this).X3 = (double)e.p[((IStateHolder)this).GetLevel()][0];
-            Y3 = (double)e.p[((IStateHolder)this).GetLevel()][1];
+            ((PathShape)this).X3 = (double)e.Table[((IStateHolder)this).GetLevel()][0];
+            Y3 = (double)e.Table[((IStateHolder)this).GetLevel()][1];
         }
         public PathShape() : base()
         {

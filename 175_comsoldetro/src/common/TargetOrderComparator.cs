@@ -20,8 +20,8 @@ namespace com.soldetro.common {
 			int num2;
 			if ((object)labelNode.GetAttached() == (object)labelNode2.GetAttached())
 			{
-				num = labelNode.p().GetId();
-				num2 = labelNode2.p().GetId();
+				num = labelNode.GetFourthSide().GetId();
+				num2 = labelNode2.GetFourthSide().GetId();
 			}
 			else
 			{

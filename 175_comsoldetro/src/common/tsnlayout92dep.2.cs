@@ -245,18 +245,18 @@ namespace com.soldetro.common
 		}
 
 		/// <summary>
-		/// Validity is decided by the CycleBreaker pipeline run over the target graph, with the
-		/// result read from the change tracker.
+		/// Validity is decided by the acyclicity test run over the target graph, with the result
+		/// read from the acyclicity result.
 		/// </summary>
 		private bool IsGraphValid(com.soldetro.graph.PrinoVan target)
 		{
-			global::CycleBreaker pipeline = new global::CycleBreaker();
-			global::GraphEdgeReverser reverser = new global::GraphEdgeReverser(target);
-			global::ChangeTracker tracker = new global::ChangeTracker();
-			pipeline.a(reverser);
-			pipeline.b(tracker);
-			pipeline.C();
-			return tracker.b();
+			TopologicalSortAlgorithm2 pipeline = new TopologicalSortAlgorithm2();
+			GraphNetwork reverser = new GraphNetwork(target);
+			AcyclicityResult tracker = new AcyclicityResult();
+			pipeline.SetOwner(reverser);
+			pipeline.SetParentOwner(tracker);
+			pipeline.Run();
+			return tracker.IsAcyclic();
 		}
 
 		private void SetOriginal(com.soldetro.graph.TSNode node, com.soldetro.graph.TSNode original)

@@ -618,7 +618,7 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void ApplyLayout()
+		protected internal override void ApplyLayout()
 		{
 			TSDGraph gTSDGraph = this.GetGraph();
 			TSCommonGraphLayoutHelper.discardAllBends(this.GetGraph());

@@ -36,7 +36,7 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool GetFlag()
         {
-            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), f(), "allPairsShortestPaths:graph:undirected");
+            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), GetGraph(), "allPairsShortestPaths:graph:undirected");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,7 +63,7 @@ namespace com.soldetro.dotnet
         {
             // The round trip through 0 or 1 keeps the bool value unchanged.
             int dg = b ? 1 : 0;
-            GetInputData().setOption(f(), "allPairsShortestPaths:graph:undirected", dg != 0);
+            GetInputData().setOption(GetGraph(), "allPairsShortestPaths:graph:undirected", dg != 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

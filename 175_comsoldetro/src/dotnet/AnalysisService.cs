@@ -283,17 +283,17 @@ namespace com.soldetro.dotnet
 
         private void RunAcyclicTest()
         {
-            fq pipeline = new fq();
-            jo input = new jo(graph);
-            hv output = new hv();
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
+            TopologicalSortAlgorithm2 pipeline = new TopologicalSortAlgorithm2();
+            GraphNetwork input = new GraphNetwork(graph);
+            AcyclicityResult output = new AcyclicityResult();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
             // The pipeline runs here, and its integer result is the error code. Outputs are still
             // read before CheckErrorCode, so a failing run can leave partial values in the output.
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "acyclicTest:none:acyclic", output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            var num = pipeline.Run();
+            outputData.setValue(null, "acyclicTest:none:acyclic", output.IsAcyclic());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -323,11 +323,11 @@ namespace com.soldetro.dotnet
         /// </summary>
         private void RunAllPairsShortestPaths()
         {
-            wk pipeline = new wk();
-            oa input = new oa(graph);
-            kr output = new kr();
+            FloydWarshallAlgorithm pipeline = new FloydWarshallAlgorithm();
+            GraphDataStore input = new GraphDataStore(graph);
+            ShortestPathTable output = new ShortestPathTable();
             AllPairsShortestPaths options = new AllPairsShortestPaths(inputData);
-            input.a(options.GetFlag());
+            input.SetUndirected(options.GetFlag());
             Iterator enumerator = graph.nodes().iterator();
 
             while (true)
@@ -338,7 +338,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -350,16 +350,16 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
 
                 // Both the index and the flag are set per edge before the pipeline runs, because
-                // the input is read only when C() executes.
-                input.a(edge, options.HasEdgeFlag(edge));
+                // the input is read only when Run() executes.
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
             enumerator = graph.nodes().iterator();
 
             while (true)
@@ -385,13 +385,13 @@ namespace com.soldetro.dotnet
                     TSArrayList pair = new TSArrayList(2);
                     pair.add(source);
                     pair.add(target);
-                    outputData.setValue(pair, "allPairsShortestPaths:(TSNode,TSNode):totalCost", output.b(source, target));
-                    outputData.setValue(pair, "allPairsShortestPaths:(TSNode,TSNode):lastEdge", (object)output.d(source, target));
+                    outputData.setValue(pair, "allPairsShortestPaths:(TSNode,TSNode):totalCost", output.GetPathWeight(source, target));
+                    outputData.setValue(pair, "allPairsShortestPaths:(TSNode,TSNode):lastEdge", (object)output.GetEdgeBetween(source, target));
                 }
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -579,20 +579,20 @@ namespace com.soldetro.dotnet
             var num = ((LayoutPipeline)pipeline).C();
             outputData.setValue(null, "biconnectedComponents:none:componentList", (object)output.b());
 
-            outputData.setValue(null, "biconnectedComponents:none:articulationNodeList", (object)output.d());
-            ((rm)input).c();
-            ((rm)output).c();
+            outputData.setValue(null, "biconnectedComponents:none:articulationNodeList", (object)output.GetArticulationNodes());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunBreadthFirstSearch()
         {
-            ir pipeline = new ir();
-            ad input = new ad(graph);
-            by output = new by(graph.numberOfNodes());
+            BreadthFirstTraversal pipeline = new BreadthFirstTraversal();
+            TraversalGraph input = new TraversalGraph(graph);
+            NodeLabelTable output = new NodeLabelTable(graph.numberOfNodes());
             BreadthFirstSearch options = new BreadthFirstSearch(inputData);
-            input.a(options.GetFlag());
-            input.a_(options.GetParentNode());
+            input.SetUndirected(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
             Iterator enumerator = graph.edges().iterator();
 
             while (true)
@@ -603,15 +603,15 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
             // Node order numbers are published for every node in the graph, not only for nodes in
             // the returned list.
-            outputData.setValue(null, "breadthFirstSearch:none:nodeList", (object)output.b());
+            outputData.setValue(null, "breadthFirstSearch:none:nodeList", (object)output.NodeList());
             enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -621,11 +621,11 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                outputData.setValue(node, "breadthFirstSearch:node:orderNumber", output.b(node));
+                outputData.setValue(node, "breadthFirstSearch:node:orderNumber", output.GetNodeIndex(node));
             }
 
-            ((rm)input).c();
-            output.c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -724,7 +724,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node1 = (TSNode)enumerator.next();
-                outputData.setValue(node1, "clustering:node:clusterNumber", output.c(node1));
+                outputData.setValue(node1, "clustering:node:clusterNumber", output.GetGroupIndex(node1));
             }
 
             // Walks the original constraints and their converted groups in lockstep. This is
@@ -750,8 +750,8 @@ namespace com.soldetro.dotnet
 
             }
 
-            ((rm)input).c();
-            output.c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num1);
         }
 
@@ -777,21 +777,21 @@ namespace com.soldetro.dotnet
                 outputData.setValue(node, "connectedComponents:node:componentNumber", output.b(node));
             }
 
-            ((rm)input).c();
-            output.c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunCycleBreakingEdgeDetection()
         {
-            qa pipeline = new qa();
-            nh input = new nh(graph);
-            ly output = new ly();
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "cycleBreakingEdgeDetection:none:edgeList", (object)output.b());
-            outputData.setValue(null, "cycleBreakingEdgeDetection:none:reflexiveEdgeList", (object)output.d());
+            CycleReductionSolver pipeline = new CycleReductionSolver();
+            ProcessingOptions input = new ProcessingOptions(graph);
+            EdgeLists output = new EdgeLists();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "cycleBreakingEdgeDetection:none:edgeList", (object)output.GetEdges());
+            outputData.setValue(null, "cycleBreakingEdgeDetection:none:reflexiveEdgeList", (object)output.GetReflexiveEdges());
             Iterator enumerator = graph.edges().iterator();
             while (true)
             {
@@ -801,24 +801,24 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                outputData.setValue(edge, "cycleBreakingEdgeDetection:edge:backward", output.b(edge));
+                outputData.setValue(edge, "cycleBreakingEdgeDetection:edge:backward", output.IsBackwardEdge(edge));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunDepthFirstSearch()
         {
-            ho pipeline = new ho();
-            hi input = new hi(graph);
+            com.soldetro.common.DepthFirstSearch pipeline = new com.soldetro.common.DepthFirstSearch();
+            SearchContext input = new SearchContext(graph);
             // Sized by both node and edge count, because the search records per-node numbers and a
             // per-edge type.
-            yu output = new yu(graph.numberOfNodes(), graph.numberOfEdges());
+            GraphLabelMap output = new GraphLabelMap(graph.numberOfNodes(), graph.numberOfEdges());
             DepthFirstSearch options = new DepthFirstSearch(inputData);
-            input.a(options.GetFlag());
-            input.a_(options.GetParentNode());
+            input.SetUndirected(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
             Iterator enumerator = graph.edges().iterator();
 
             while (true)
@@ -829,12 +829,12 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "depthFirstSearch:none:nodeList", (object)output.d());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "depthFirstSearch:none:nodeList", (object)output.GetNodeList());
             enumerator = graph.nodes().iterator();
 
             while (true)
@@ -845,9 +845,9 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                outputData.setValue(node, "depthFirstSearch:node:orderNumber", output.b(node));
-                outputData.setValue(node, "depthFirstSearch:node:completionNumber", output.c(node));
-                outputData.setValue(node, "depthFirstSearch:node:parent", (object)output.d(node));
+                outputData.setValue(node, "depthFirstSearch:node:orderNumber", output.GetNodeIndex(node));
+                outputData.setValue(node, "depthFirstSearch:node:completionNumber", output.GetNodeOrder(node));
+                outputData.setValue(node, "depthFirstSearch:node:parent", (object)output.GetNodeParent(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -862,40 +862,40 @@ namespace com.soldetro.dotnet
                 TSEdge edge = (TSEdge)enumerator.next();
                 // Each edge's type goes through MapEdgeType, so values outside 1 to 4 reach the
                 // caller as 0.
-                outputData.setValue(edge, "depthFirstSearch:edge:type", MapEdgeType(output.b(edge)));
+                outputData.setValue(edge, "depthFirstSearch:edge:type", MapEdgeType(output.GetEdgeWeight(edge)));
             }
-            input.c();
-            output.c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunDisjointPaths()
         {
-            ot pipeline = new ot();
-            jy input = new jy(graph);
-            ft output = new ft();
+            AugmentingPathAlgorithm pipeline = new AugmentingPathAlgorithm();
+            DisjointPathQuery input = new DisjointPathQuery(graph);
+            DisjointPathResult output = new DisjointPathResult();
             DisjointPaths options = new DisjointPaths(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
-            input.d_(options.IsNodeDisjoint());
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "disjointPaths:none:numberOfDisjointPaths", output.d());
-            outputData.setValue(null, "disjointPaths:none:pathList", (object)output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
+            input.SetNodeDisjointPaths(options.IsNodeDisjoint());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "disjointPaths:none:numberOfDisjointPaths", output.GetDisjointPathCount());
+            outputData.setValue(null, "disjointPaths:none:pathList", (object)output.GetPathList());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunMaximumFlow()
         {
-            abc pipeline = new abc();
-            dg input = new dg(graph);
-            ov output = new ov();
+            MaxFlowSolver pipeline = new MaxFlowSolver();
+            LabelledNetwork input = new LabelledNetwork(graph);
+            FlowState output = new FlowState();
             MaximumFlow options = new MaximumFlow(inputData);
-            input.b(options.GetCurrentNode());
-            input.g(options.GetHeldNode());
+            input.SetSourceNode(options.GetCurrentNode());
+            input.SetSinkNode(options.GetHeldNode());
             Iterator enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -905,7 +905,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.b(node, options.GetNodeIndex(node));
+                input.SetNodeCapacity(node, options.GetNodeIndex(node));
 
             }
 
@@ -918,13 +918,13 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.b(edge, options.GetEdgeValue(edge));
+                input.SetEdgeCapacity(edge, options.GetEdgeValue(edge));
 
             }
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "maximumFlow:none:totalFlow", output.b());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "maximumFlow:none:totalFlow", output.GetFlowValue());
             enumerator = graph.edges().iterator();
             while (true)
             {
@@ -934,11 +934,11 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge1 = (TSEdge)enumerator.next();
-                outputData.setValue(edge1, "maximumFlow:edge:flow", output.b(edge1));
+                outputData.setValue(edge1, "maximumFlow:edge:flow", output.GetEdgeFlow(edge1));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -946,13 +946,13 @@ namespace com.soldetro.dotnet
         {
             // This pipeline is sized by the edge count, so edges added after construction would
             // not be covered.
-            fn pipeline = new fn(graph.numberOfEdges());
-            vp input = new vp(graph);
-            xa output = new xa();
+            MinCostFlowSolver pipeline = new MinCostFlowSolver(graph.numberOfEdges());
+            FlowAugmentation input = new FlowAugmentation(graph);
+            FlowCostResult output = new FlowCostResult();
             MinimumCostFlow options = new MinimumCostFlow(inputData);
-            input.b(options.GetCurrentNode());
-            input.g(options.GetHeldNode());
-            input.d(options.GetDesiredFlow());
+            input.SetSourceNode(options.GetCurrentNode());
+            input.SetSinkNode(options.GetHeldNode());
+            input.SetDesiredFlow(options.GetDesiredFlow());
             var enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -962,10 +962,10 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.b(node, options.GetNodeIndex(node));
+                input.SetNodeCapacity(node, options.GetNodeIndex(node));
                 // Each node is given two separate per-node values from the options, and each edge
-                // below is given two per-edge values. Both must be set before C() runs.
-                input.a(node, options.GetNodeIndex2(node));
+                // below is given two per-edge values. Both must be set before Run().
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -977,15 +977,15 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.b(edge, options.GetEdgeValue(edge));
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeCapacity(edge, options.GetEdgeValue(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "minimumCostFlow:none:totalFlow", output.b());
-            outputData.setValue(null, "minimumCostFlow:none:totalCost", output.d());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "minimumCostFlow:none:totalFlow", output.FlowValue());
+            outputData.setValue(null, "minimumCostFlow:none:totalCost", output.Cost());
             enumerator = graph.edges().iterator();
 
             while (true)
@@ -996,22 +996,22 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge1 = (TSEdge)enumerator.next();
-                outputData.setValue(edge1, "minimumCostFlow:edge:flow", output.b(edge1));
+                outputData.setValue(edge1, "minimumCostFlow:edge:flow", output.GetEdgeFlow(edge1));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunMinimumCut()
         {
-            qz pipeline = new qz();
-            hh input = new hh(graph);
-            yc output = new yc();
+            MinCutAlgorithm pipeline = new MinCutAlgorithm();
+            FlowNodeRange input = new FlowNodeRange(graph);
+            CutResult output = new CutResult();
             MinimumCut options = new MinimumCut(inputData);
-            input.b(options.GetCurrentNode());
-            input.g(options.GetHeldNode());
+            input.SetSourceNode(options.GetCurrentNode());
+            input.SetSinkNode(options.GetHeldNode());
             Iterator enumerator = graph.edges().iterator();
 
             while (true)
@@ -1022,23 +1022,23 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "minimumCut:none:edgeList", (object)output.d());
-            outputData.setValue(null, "minimumCut:none:totalCost", output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "minimumCut:none:edgeList", (object)output.GetEdgeList());
+            outputData.setValue(null, "minimumCut:none:totalCost", output.GetCost());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunMinimumSpanningTree()
         {
-            e pipeline = new e();
-            adl input = new adl(graph);
-            qf output = new qf();
+            SpanningTreeSolver pipeline = new SpanningTreeSolver();
+            CostEdgeGraph input = new CostEdgeGraph(graph);
+            TreeResult output = new TreeResult();
             MinimumSpanningTree options = new MinimumSpanningTree(inputData);
             Iterator enumerator = graph.edges().iterator();
 
@@ -1050,14 +1050,14 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "minimumSpanningTree:none:totalCost", output.d());
-            outputData.setValue(null, "minimumSpanningTree:none:treeEdgeList", (object)output.b());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "minimumSpanningTree:none:totalCost", output.GetCost());
+            outputData.setValue(null, "minimumSpanningTree:none:treeEdgeList", (object)output.GetEdges());
             enumerator = graph.edges().iterator();
 
             while (true)
@@ -1068,40 +1068,40 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                outputData.setValue(edge, "minimumSpanningTree:edge:treeEdge", output.b(edge));
+                outputData.setValue(edge, "minimumSpanningTree:edge:treeEdge", output.IsSelected(edge));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunNewCycleTest()
         {
-            of pipeline = new of();
-            cb input = new cb(graph);
-            jl output = new jl();
+            NewCycleDriver pipeline = new NewCycleDriver();
+            EdgeEndpoints input = new EdgeEndpoints(graph);
+            CreatesCycleFlag output = new CreatesCycleFlag();
             NewCycleTest options = new NewCycleTest(inputData);
-            input.b(options.GetCurrentNode());
-            input.c(options.GetBufferNode());
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "newCycleTest:none:willCreateCycle", output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            input.SetSourceNode(options.GetCurrentNode());
+            input.SetTargetNode(options.GetBufferNode());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "newCycleTest:none:willCreateCycle", output.IsCreatesCycle());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunPathExistsTest()
         {
-            abx pipeline = new abx();
-            cx input = new cx(graph);
-            hx output = new hx();
+            ShortestPathAlgorithm pipeline = new ShortestPathAlgorithm();
+            UndirectedSearchState input = new UndirectedSearchState(graph);
+            SearchResult output = new SearchResult();
             PathExistsTest options = new PathExistsTest(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
-            input.a(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
+            input.SetUndirected(options.GetFlag());
             Iterator enumerator = graph.edges().iterator();
             while (true)
             {
@@ -1111,37 +1111,37 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
 
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "pathExistsTest:none:pathExists", output.b());
-            outputData.setValue(null, "pathExistsTest:none:edgeList", (object)output.d());
-            ((rm)input).c();
-            ((rm)output).c();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "pathExistsTest:none:pathExists", output.IsFound());
+            outputData.setValue(null, "pathExistsTest:none:edgeList", (object)output.GetNodeList());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunReachableNodes()
         {
-            acz pipeline = new acz();
-            ua input = new ua(graph);
-            hl output = new hl();
+            ShortestPathRunner pipeline = new ShortestPathRunner();
+            SearchSettings input = new SearchSettings(graph);
+            NodeListResult output = new NodeListResult();
             ReachableNodes options = new ReachableNodes(inputData);
-            input.a_(options.GetParentNode());
-            input.a(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
+            input.SetUndirected(options.GetFlag());
             // A range of -1 is passed through as -1, just like any other value, so the input
             // receives the option value unchanged.
             if (options.GetRange() == -1)
             {
-                input.a_(-1);
+                input.SetLevel(-1);
             }
             else
             {
-                input.a_(options.GetRange());
+                input.SetLevel(options.GetRange());
             }
 
             Iterator enumerator = graph.nodes().iterator();
@@ -1153,7 +1153,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -1165,38 +1165,38 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.HasEdgeFlag(edge));
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "reachableNodes:none:nodeList", (object)output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "reachableNodes:none:nodeList", (object)output.GetNodeList());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunRootCause()
         {
-            zm pipeline = new zm();
-            ev input = new ev(graph);
-            ur output = new ur();
+            NodeGroupingAlgorithm pipeline = new NodeGroupingAlgorithm();
+            GraphAttributeStore input = new GraphAttributeStore(graph);
+            NodeListIndex output = new NodeListIndex();
             RootCauseService options = new RootCauseService(inputData);
             // The effect nodes, the threshold and the flag are all set before the per-node and
-            // per-edge values, and the pipeline reads them only when C() runs.
-            input.a(options.GetEffectNodeList());
-            input.a(options.GetThreshold());
-            input.a(options.GetFlag());
+            // per-edge values, and the pipeline reads them only when Run() runs.
+            input.SetOrderedNodes(options.GetEffectNodeList());
+            input.SetSpacing(options.GetThreshold());
+            input.SetUndirected(options.GetFlag());
             // As in RunReachableNodes, the range is forwarded unchanged whether or not it is -1.
             if (options.GetRange() == -1)
             {
-                input.a_(-1);
+                input.SetLevel(-1);
             }
             else
             {
-                input.a_(options.GetRange());
+                input.SetLevel(options.GetRange());
             }
             Iterator enumerator = graph.nodes().iterator();
             while (true)
@@ -1207,8 +1207,8 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
-                input.c(node, options.GetNodeRank(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
+                input.SetNodeLevel(node, options.GetNodeRank(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -1220,17 +1220,17 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "rootCause:none:causeNodeList", (object)output.b());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "rootCause:none:causeNodeList", (object)output.GetEntries2());
             // Reached-node lists are published only for the nodes returned as causes, not for
             // every node in the graph.
-            Iterator enumerator1 = output.b().iterator();
+            Iterator enumerator1 = output.GetEntries2().iterator();
 
             while (true)
             {
@@ -1240,11 +1240,11 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node1 = (TSNode)enumerator1.next();
-                outputData.setValue(node1, "rootCause:node:reachedNodeList", (object)output.b(node1));
+                outputData.setValue(node1, "rootCause:node:reachedNodeList", (object)output.GetListsFor(node1));
             }
 
-            input.c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -1300,13 +1300,13 @@ namespace com.soldetro.dotnet
 
         private void RunShortestPaths()
         {
-            aat pipeline = new aat();
-            cy input = new cy(graph);
-            abt output = new abt();
+            GraphPathAlgorithm pipeline = new GraphPathAlgorithm();
+            PathSearchSettings input = new PathSearchSettings(graph);
+            com.soldetro.common.PathResult output = new com.soldetro.common.PathResult();
             ShortestPaths options = new ShortestPaths(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
-            input.a(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
+            input.SetUndirected(options.GetFlag());
             Iterator enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -1316,7 +1316,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -1328,31 +1328,31 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "shortestPaths:none:pathExists", output.d());
-            outputData.setValue(null, "shortestPaths:none:totalCost", output.f());
-            outputData.setValue(null, "shortestPaths:none:edgeList", (object)output.e());
-            ((rm)input).c();
-            ((rm)output).c();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "shortestPaths:none:pathExists", output.IsFound());
+            outputData.setValue(null, "shortestPaths:none:totalCost", output.GetCost());
+            outputData.setValue(null, "shortestPaths:none:edgeList", (object)output.GetEdges());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunStronglyConnectedComponents()
         {
-            dd pipeline = new dd();
-            ps input = new ps(graph);
-            bx output = new bx();
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "stronglyConnectedComponents:none:componentList", (object)output.b());
-            outputData.setValue(null, "stronglyConnectedComponents:none:edgeComponentList", (object)output.d());
+            ComponentSearchTask pipeline = new ComponentSearchTask();
+            DefaultGraphState input = new DefaultGraphState(graph);
+            ComponentGroups output = new ComponentGroups();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "stronglyConnectedComponents:none:componentList", (object)output.GetComponents());
+            outputData.setValue(null, "stronglyConnectedComponents:none:edgeComponentList", (object)output.GetEdgeComponents());
             Iterator enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -1362,11 +1362,11 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                outputData.setValue(node, "stronglyConnectedComponents:node:componentNumber", output.b(node));
+                outputData.setValue(node, "stronglyConnectedComponents:node:componentNumber", output.GetComponentIndex(node));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
@@ -1394,39 +1394,39 @@ namespace com.soldetro.dotnet
                 outputData.setValue(node, "topologicalSort:node:orderNumber", output.b(node));
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunTreeTest()
         {
-            bd pipeline = new bd();
-            ym input = new ym(graph);
-            xh output = new xh();
+            ForestTreeTester pipeline = new ForestTreeTester();
+            DirectedGraph input = new DirectedGraph(graph);
+            ForestTreeFlags output = new ForestTreeFlags();
             TreeTest options = new TreeTest(inputData);
             // Whether the tree test treats edges as directed comes from the options and must be
             // set before the pipeline runs.
-            input.c(options.IsDirected());
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "treeTest:none:tree", output.d());
-            outputData.setValue(null, "treeTest:none:forest", output.b());
-            ((rm)input).c();
-            ((rm)output).c();
+            input.SetDirected(options.IsDirected());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "treeTest:none:tree", output.IsTree());
+            outputData.setValue(null, "treeTest:none:forest", output.IsForest());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunUniquePathTest()
         {
-            nb pipeline = new nb();
-            yz input = new yz(graph);
-            aam output = new aam();
+            PathExistsCheck pipeline = new PathExistsCheck();
+            PathSpec input = new PathSpec(graph);
+            SearchOutcome output = new SearchOutcome();
             UniquePathTest options = new UniquePathTest(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
-            input.a(options.GetFlag());
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
+            input.SetUndirected(options.GetFlag());
             var enumerator = graph.edges().iterator();
             while (true)
             {
@@ -1436,29 +1436,29 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "uniquePathTest:none:uniquePathExists", output.b());
-            outputData.setValue(null, "uniquePathTest:none:edgeList", (object)output.d());
-            ((rm)input).c();
-            ((rm)output).c();
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "uniquePathTest:none:uniquePathExists", output.IsSuccessful());
+            outputData.setValue(null, "uniquePathTest:none:edgeList", (object)output.GetMatches());
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunSortedPaths()
         {
-            xk pipeline = new xk();
-            qv input = new qv(graph);
+            ShortestPathTree pipeline = new ShortestPathTree(graph.numberOfNodes(), graph.numberOfEdges());
+            PathCostTracker input = new PathCostTracker(graph);
             // Sized by node and edge count, because results are stored per node and per edge of
             // the input graph.
-            so output = new so(graph.numberOfNodes(), graph.numberOfEdges());
+            TraversalState output = new TraversalState(graph.numberOfNodes(), graph.numberOfEdges());
             SortedPaths options = new SortedPaths(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
             Iterator enumerator = graph.nodes().iterator();
 
             while (true)
@@ -1469,7 +1469,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -1481,28 +1481,28 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "sortedPaths:none:pathExists", output.b());
-            outputData.setValue(null, "sortedPaths:none:numberOfPaths", output.k());
-            outputData.setValue(null, "sortedPaths:none:acyclic", output.l());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "sortedPaths:none:pathExists", output.IsMarked());
+            outputData.setValue(null, "sortedPaths:none:numberOfPaths", output.GetPhase());
+            outputData.setValue(null, "sortedPaths:none:acyclic", output.IsFixed());
             // The path graph, its end nodes, costs and per-element values are published only when
             // a path exists. Otherwise only pathExists, numberOfPaths and acyclic are set.
-            if (output.b())
+            if (output.IsMarked())
             {
-                outputData.setValue(null, "sortedPaths:none:pathGraph", (object)output.d());
-                outputData.setValue(null, "sortedPaths:none:rootNode", (object)output.e());
-                outputData.setValue(null, "sortedPaths:none:shortestPathLength", output.f());
-                outputData.setValue(null, "sortedPaths:none:startNode", (object)output.h());
-                outputData.setValue(null, "sortedPaths:none:finishNode", (object)output.i());
-                outputData.setValue(null, "sortedPaths:none:finishNodeCost", output.j());
+                outputData.setValue(null, "sortedPaths:none:pathGraph", (object)output.GetGraph4());
+                outputData.setValue(null, "sortedPaths:none:rootNode", (object)output.GetNode());
+                outputData.setValue(null, "sortedPaths:none:shortestPathLength", output.GetDepth());
+                outputData.setValue(null, "sortedPaths:none:startNode", (object)output.GetStartNode());
+                outputData.setValue(null, "sortedPaths:none:finishNode", (object)output.GetEndNode());
+                outputData.setValue(null, "sortedPaths:none:finishNodeCost", output.GetCounter());
                 // Sidetrack edges, edge costs and edge types are keyed by elements of the returned
                 // path graph. Tree edges below are keyed by nodes of the input graph.
-                Iterator enumerator1 = output.d().nodes().iterator();
+                Iterator enumerator1 = output.GetGraph4().nodes().iterator();
 
                 while (true)
                 {
@@ -1512,10 +1512,10 @@ namespace com.soldetro.dotnet
                     }
 
                     TSNode node1 = (TSNode)enumerator1.next();
-                    outputData.setValue(node1, "sortedPaths:node:sidetrackEdge", (object)output.c(node1));
+                    outputData.setValue(node1, "sortedPaths:node:sidetrackEdge", (object)output.GetEdgeByNode(node1));
                 }
 
-                enumerator1 = output.d().edges().iterator();
+                enumerator1 = output.GetGraph4().edges().iterator();
                 while (true)
                 {
                     if (!enumerator1.hasNext())
@@ -1524,10 +1524,10 @@ namespace com.soldetro.dotnet
                     }
 
                     TSEdge edge1 = (TSEdge)enumerator1.next();
-                    outputData.setValue(edge1, "sortedPaths:edge:cost", output.b(edge1));
-                    // Edge types go through MapSortedPathEdgeType, so any value other than 1 or 2
+                    outputData.setValue(edge1, "sortedPaths:edge:cost", output.GetEdgeIndex(edge1));
+                    // Edge types go through MapSortedPathEdgeType, TraversalState any value other than 1 or 2
                     // is published as 0.
-                    outputData.setValue(edge1, "sortedPaths:edge:type", MapSortedPathEdgeType(output.c(edge1)));
+                    outputData.setValue(edge1, "sortedPaths:edge:type", MapSortedPathEdgeType(output.GetEdgeValue(edge1)));
                 }
 
                 enumerator1 = graph.nodes().iterator();
@@ -1539,30 +1539,30 @@ namespace com.soldetro.dotnet
                     }
 
                     TSNode node2 = (TSNode)enumerator1.next();
-                    outputData.setValue(node2, "sortedPaths:node:treeEdge", (object)output.d(node2));
+                    outputData.setValue(node2, "sortedPaths:node:treeEdge", (object)output.GetNodeEdge(node2));
                 }
 
             }
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 
         private void RunSimplePaths()
         {
-            ga pipeline = new ga();
-            qi input = new qi(graph);
-            wq output = new wq();
+            SimplePathSearch pipeline = new SimplePathSearch();
+            SimplePathSettings input = new SimplePathSettings(graph);
+            SimplePathResult output = new SimplePathResult();
             SimplePaths options = new SimplePaths(inputData);
-            input.a_(options.GetParentNode());
-            input.d(options.GetSlotNode());
+            input.SetStartNode(options.GetParentNode());
+            input.SetFinishNode(options.GetSlotNode());
             // The hop bounds, the per-category path count, the flag and the sort criteria are all
-            // fixed before the per-element values, and the pipeline reads them only when C() runs.
-            input.b(options.GetMinHops());
-            input.c(options.GetMaxHops());
-            input.e(options.GetPathCountInHopCategory());
-            input.a(options.GetFlag());
-            input.f(options.GetSortCriteria());
+            // fixed before the per-element values, and the pipeline reads them only when Run() runs.
+            input.SetMinHops(options.GetMinHops());
+            input.SetMaxHops(options.GetMaxHops());
+            input.SetPathsPerHopCount(options.GetPathCountInHopCategory());
+            input.SetUndirected(options.GetFlag());
+            input.SetSortCriteria(options.GetSortCriteria());
             var enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -1572,7 +1572,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                input.a(node, options.GetNodeIndex2(node));
+                input.SetNodeValue(node, options.GetNodeIndex2(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -1584,25 +1584,25 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                input.a(edge, options.GetEdgeIndex(edge));
-                input.c(edge, options.GetEdgeLength(edge));
-                input.a(edge, options.HasEdgeFlag(edge));
+                input.SetEdgeValue(edge, options.GetEdgeIndex(edge));
+                input.SetEdgeLength(edge, options.GetEdgeLength(edge));
+                input.SetEdgeFlag(edge, options.HasEdgeFlag(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
-            outputData.setValue(null, "simplePaths:none:pathExists", output.b());
-            outputData.setValue(null, "simplePaths:none:numberOfPaths", output.e());
+            pipeline.SetOwner(input);
+            pipeline.SetParentOwner(output);
+            var num = pipeline.Run();
+            outputData.setValue(null, "simplePaths:none:pathExists", output.IsFound());
+            outputData.setValue(null, "simplePaths:none:numberOfPaths", output.GetPathCount());
             // The path, cost and length lists are parallel: index i of each describes the same
             // path. They are filled only when a path exists, and their capacity is the reported
             // number of paths.
-            if (output.b())
+            if (output.IsFound())
             {
-                TSArrayList pathList = new TSArrayList(output.e());
-                TSArrayList costList = new TSArrayList(output.e());
-                TSArrayList lengthList = new TSArrayList(output.e());
-                Iterator enumerator1 = output.d().iterator();
+                TSArrayList pathList = new TSArrayList(output.GetPathCount());
+                TSArrayList costList = new TSArrayList(output.GetPathCount());
+                TSArrayList lengthList = new TSArrayList(output.GetPathCount());
+                Iterator enumerator1 = output.GetPaths().iterator();
 
                 while (true)
                 {
@@ -1611,12 +1611,12 @@ namespace com.soldetro.dotnet
                         break;
                     }
 
-                    abw path = (abw)enumerator1.next();
-                    pathList.add(path.a());
+                    SimplePath path = (SimplePath)enumerator1.next();
+                    pathList.add(path.GetEdges());
                     // Cost and length are boxed as java.lang.Integer so the lists hold Java
                     // objects, as the service output data expects.
-                    costList.add(new java.lang.Integer(path.c()));
-                    lengthList.add(new java.lang.Integer(path.b()));
+                    costList.add(new java.lang.Integer(path.GetCost()));
+                    lengthList.add(new java.lang.Integer(path.GetLength()));
                 }
 
                 outputData.setValue(null, "simplePaths:none:pathList", (object)pathList);
@@ -1624,8 +1624,8 @@ namespace com.soldetro.dotnet
                 outputData.setValue(null, "simplePaths:none:lengthList", (object)lengthList);
             }
 
-            ((rm)input).c();
-            ((rm)output).c();
+            input.Clear();
+            output.Clear();
             CheckErrorCode(num);
         }
 

@@ -9,9 +9,9 @@ namespace com.soldetro.dotnet
     /// </summary>
     internal class CostComparer : java.lang.Object, java.util.Comparator
     {
-        internal y.GraphLayoutContext owner;
+        internal SortedPathsResult.GraphLayoutContext owner;
 		
-        internal CostComparer(y.GraphLayoutContext context)
+        internal CostComparer(SortedPathsResult.GraphLayoutContext context)
         {
             this.owner = context;
         }
@@ -23,19 +23,19 @@ namespace com.soldetro.dotnet
         {
             WeightedEntry entry1 = (WeightedEntry)arg_1;
             WeightedEntry entry2 = (WeightedEntry)arg_2;
-            if (entry1.GetCost() < entry2.GetCost())
+            if (entry1.GetPathLength() < entry2.GetPathLength())
             {
                 return -1;
             }
-            if (entry1.GetCost() > entry2.GetCost())
+            if (entry1.GetPathLength() > entry2.GetPathLength())
             {
                 return 1;
             }
-            if (entry1.GetSecondaryCost() < entry2.GetSecondaryCost())
+            if (entry1.GetSequence() < entry2.GetSequence())
             {
                 return -1;
             }
-            if (entry1.GetSecondaryCost() > entry2.GetSecondaryCost())
+            if (entry1.GetSequence() > entry2.GetSequence())
             {
                 return 1;
             }

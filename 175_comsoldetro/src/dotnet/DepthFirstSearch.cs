@@ -28,14 +28,14 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool GetFlag()
         {
-            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), f(), "depthFirstSearch:graph:undirected");
+            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), GetGraph(), "depthFirstSearch:graph:undirected");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TSNode GetParentNode()
         {
             // The parent node is the node the search starts from.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "depthFirstSearch:graph:startNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "depthFirstSearch:graph:startNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace com.soldetro.dotnet
         public virtual void SetFlag(bool b)
         {
             int dg = b ? 1 : 0;
-            GetInputData().setOption(f(), "depthFirstSearch:graph:undirected", dg != 0);
+            GetInputData().setOption(GetGraph(), "depthFirstSearch:graph:undirected", dg != 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,7 +69,7 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetParentNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "depthFirstSearch:graph:startNode", tsn);
+            GetInputData().setOption(GetGraph(), "depthFirstSearch:graph:startNode", tsn);
         }
     }
 }

@@ -205,9 +205,9 @@ namespace com.soldetro.dotnet
 					if (path.size() == i)
 					{
 						PathResult pathResult = new PathResult();
-						pathResult.SetPath(path);
-                        pathResult.SetCost(cost.intValue());
-                        pathResult.SetLength(length.intValue());
+						pathResult.SetItems(path);
+                        pathResult.SetCount(cost.intValue());
+                        pathResult.SetSize(length.intValue());
 						list.add(pathResult);
 					}
 				}
@@ -245,9 +245,9 @@ namespace com.soldetro.dotnet
 					java.lang.Integer cost = (java.lang.Integer)costIterator.next();
 					java.lang.Integer length = (java.lang.Integer)lengthIterator.next();
 					PathResult pathResult = new PathResult();
-					pathResult.SetPath(path);
-                    pathResult.SetCost(cost.intValue());
-                    pathResult.SetLength(length.intValue());
+					pathResult.SetItems(path);
+                    pathResult.SetCount(cost.intValue());
+                    pathResult.SetSize(length.intValue());
 					list.add(pathResult);
 				}
 			}

@@ -4,12 +4,10 @@ using com.soldetro.graph;
 
 using com.soldetro.common;
 using com.soldetro.util;
-using com.soldetro.algorithm;
 using com.soldetro.graph;
 using com.soldetro.service;
 using com.soldetro.service.layout;
 using com.soldetro.drawing;
-using com.soldetro.drawing.algorithm;
 using com.soldetro.drawing.geometry;
 using java.util;
 

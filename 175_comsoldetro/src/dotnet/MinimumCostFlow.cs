@@ -31,7 +31,7 @@ namespace com.soldetro.dotnet
         public virtual TSNode GetHeldNode()
         {
             // The held node is the sink of the flow; the current node is the source.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "minimumCostFlow:graph:sinkNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "minimumCostFlow:graph:sinkNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,14 +51,14 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TSNode GetCurrentNode()
         {
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "minimumCostFlow:graph:sourceNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "minimumCostFlow:graph:sourceNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int GetDesiredFlow()
         {
             // The desired flow is read as an integer from the graph-level options.
-            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), f(), "minimumCostFlow:graph:desiredFlow");
+            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), GetGraph(), "minimumCostFlow:graph:desiredFlow");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -84,19 +84,19 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetDesiredFlow(int i)
         {
-            GetInputData().setOption(f(), "minimumCostFlow:graph:desiredFlow", i);
+            GetInputData().setOption(GetGraph(), "minimumCostFlow:graph:desiredFlow", i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetCurrentNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "minimumCostFlow:graph:sourceNode", tsn);
+            GetInputData().setOption(GetGraph(), "minimumCostFlow:graph:sourceNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetHeldNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "minimumCostFlow:graph:sinkNode", tsn);
+            GetInputData().setOption(GetGraph(), "minimumCostFlow:graph:sinkNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -30,22 +30,22 @@ namespace com.soldetro.dotnet
 		{
 			// Source and sink live as graph-level options keyed by f(), so setting either one
 			// replaces the previous value.
-			this.GetInputData().setOption((object)this.f(), "minimumCut:graph:sourceNode", (object)tsn);
+			this.GetInputData().setOption((object)this.GetGraph(), "minimumCut:graph:sourceNode", (object)tsn);
 		}
 
 		public virtual TSNode GetCurrentNode()
 		{
-			return (TSNode)((TSOptionHelper)this.GetHelper()).getOption((TSOptionData)this.GetInputData(), (object)this.f(), "minimumCut:graph:sourceNode");
+			return (TSNode)((TSOptionHelper)this.GetHelper()).getOption((TSOptionData)this.GetInputData(), (object)this.GetGraph(), "minimumCut:graph:sourceNode");
 		}
 
 		public virtual void SetHeldNode(TSNode tsn)
 		{
-			this.GetInputData().setOption((object)this.f(), "minimumCut:graph:sinkNode", (object)tsn);
+			this.GetInputData().setOption((object)this.GetGraph(), "minimumCut:graph:sinkNode", (object)tsn);
 		}
 
 		public virtual TSNode GetHeldNode()
 		{
-			return (TSNode)((TSOptionHelper)this.GetHelper()).getOption((TSOptionData)this.GetInputData(), (object)this.f(), "minimumCut:graph:sinkNode");
+			return (TSNode)((TSOptionHelper)this.GetHelper()).getOption((TSOptionData)this.GetInputData(), (object)this.GetGraph(), "minimumCut:graph:sinkNode");
 		}
 
 		public virtual void SetEdgeIndex(TSEdge tse, int i)

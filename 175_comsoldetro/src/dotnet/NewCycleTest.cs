@@ -22,14 +22,14 @@ namespace com.soldetro.dotnet
         public virtual TSNode GetBufferNode()
         {
             // Reads the node stored by SetBufferNode; the key is the target node, not the source.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "newCycleTest:graph:targetNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "newCycleTest:graph:targetNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TSNode GetCurrentNode()
         {
             // Reads the node stored by SetCurrentNode under the sourceNode key.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "newCycleTest:graph:sourceNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "newCycleTest:graph:sourceNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,13 +49,13 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetCurrentNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "newCycleTest:graph:sourceNode", tsn);
+            GetInputData().setOption(GetGraph(), "newCycleTest:graph:sourceNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetBufferNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "newCycleTest:graph:targetNode", tsn);
+            GetInputData().setOption(GetGraph(), "newCycleTest:graph:targetNode", tsn);
         }
     }
 }

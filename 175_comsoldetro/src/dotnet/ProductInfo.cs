@@ -86,8 +86,9 @@ namespace com.soldetro.dotnet
             return "[Unknown Certification]";
         }
         
+        // TSProduct uses default serialization and has no (info, context) constructor.
         protected ProductInfo(SerializationInfo info, StreamingContext context)
-        : base(info, context)
+        : base()
         {
 		}
     }

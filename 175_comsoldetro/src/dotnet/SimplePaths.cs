@@ -36,7 +36,7 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool GetFlag()
         {
-            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), f(), "simplePaths:graph:undirected");
+            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:undirected");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,13 +55,13 @@ namespace com.soldetro.dotnet
         public virtual TSNode GetParentNode()
         {
             // The parent node is the start of the paths, and the slot node is the finish.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "simplePaths:graph:startNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:startNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TSNode GetSlotNode()
         {
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "simplePaths:graph:finishNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:finishNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,20 +69,20 @@ namespace com.soldetro.dotnet
         {
             // The minimum and maximum hop counts are stored independently, and nothing here checks
             // that the minimum is not above the maximum.
-            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), f(), "simplePaths:graph:minNumberOfHops");
+            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:minNumberOfHops");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int GetMaxHops()
         {
-            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), f(), "simplePaths:graph:maxNumberOfHops");
+            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:maxNumberOfHops");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int GetPathCountInHopCategory()
         {
             // Holds the number of paths to keep in each hop category.
-            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), f(), "simplePaths:graph:numberOfPathsInHopCategory");
+            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:numberOfPathsInHopCategory");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -90,7 +90,7 @@ namespace com.soldetro.dotnet
         {
             // The sort criterion is stored as a plain integer, and its meaning is left to the
             // service.
-            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), f(), "simplePaths:graph:sortCriteria");
+            return ((TSOptionHelper)GetHelper()).getOptionAsInteger((TSOptionData)GetInputData(), GetGraph(), "simplePaths:graph:sortCriteria");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -111,7 +111,7 @@ namespace com.soldetro.dotnet
         {
             // The bool is turned into 0 or 1 and back, so true stores true and false stores false.
             int dg = b ? 1 : 0;
-            GetInputData().setOption(f(), "simplePaths:graph:undirected", dg != 0);
+            GetInputData().setOption(GetGraph(), "simplePaths:graph:undirected", dg != 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -124,13 +124,13 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetParentNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "simplePaths:graph:startNode", tsn);
+            GetInputData().setOption(GetGraph(), "simplePaths:graph:startNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetSlotNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "simplePaths:graph:finishNode", tsn);
+            GetInputData().setOption(GetGraph(), "simplePaths:graph:finishNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,25 +156,25 @@ namespace com.soldetro.dotnet
         public virtual void SetMinHops(int i)
         {
             // Stores the lower hop bound, with no range check.
-            this.GetInputData().setOption(f(), "simplePaths:graph:minNumberOfHops", i);
+            this.GetInputData().setOption(GetGraph(), "simplePaths:graph:minNumberOfHops", i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetMaxHops(int i)
         {
-            this.GetInputData().setOption(f(), "simplePaths:graph:maxNumberOfHops", i);
+            this.GetInputData().setOption(GetGraph(), "simplePaths:graph:maxNumberOfHops", i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetPathCountInHopCategory(int i)
         {
-            this.GetInputData().setOption(f(), "simplePaths:graph:numberOfPathsInHopCategory", i);
+            this.GetInputData().setOption(GetGraph(), "simplePaths:graph:numberOfPathsInHopCategory", i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetSortCriteria(int i)
         {
-            this.GetInputData().setOption(f(), "simplePaths:graph:sortCriteria", i);
+            this.GetInputData().setOption(GetGraph(), "simplePaths:graph:sortCriteria", i);
         }
     }
 }

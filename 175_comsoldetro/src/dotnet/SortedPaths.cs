@@ -36,13 +36,13 @@ namespace com.soldetro.dotnet
         public virtual TSNode GetParentNode()
         {
             // The parent node is the start of the paths, and the slot node is the finish.
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "sortedPaths:graph:startNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "sortedPaths:graph:startNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TSNode GetSlotNode()
         {
-            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), f(), "sortedPaths:graph:finishNode");
+            return (TSNode)((TSOptionHelper)GetHelper()).getOption((TSOptionData)GetInputData(), GetGraph(), "sortedPaths:graph:finishNode");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,13 +61,13 @@ namespace com.soldetro.dotnet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetParentNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "sortedPaths:graph:startNode", tsn);
+            GetInputData().setOption(GetGraph(), "sortedPaths:graph:startNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void SetSlotNode(TSNode tsn)
         {
-            GetInputData().setOption(f(), "sortedPaths:graph:finishNode", tsn);
+            GetInputData().setOption(GetGraph(), "sortedPaths:graph:finishNode", tsn);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

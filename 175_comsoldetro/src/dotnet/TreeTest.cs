@@ -21,7 +21,7 @@ namespace com.soldetro.dotnet
         public virtual bool IsDirected()
         {
             // Reads the flag written by SetDirected.
-            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), f(), "treeTest:graph:directed");
+            return ((TSOptionHelper)GetHelper()).getOptionAsBoolean((TSOptionData)GetInputData(), GetGraph(), "treeTest:graph:directed");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,7 +43,7 @@ namespace com.soldetro.dotnet
         {
             // The round trip through 0 or 1 keeps the bool value unchanged.
             int dg = b ? 1 : 0;
-            GetInputData().setOption(f(), "treeTest:graph:directed", dg != 0);
+            GetInputData().setOption(GetGraph(), "treeTest:graph:directed", dg != 0);
         }
     }
 }

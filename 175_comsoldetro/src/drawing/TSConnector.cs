@@ -1397,7 +1397,7 @@ namespace com.soldetro.drawing
             return new TSConnectorLabel();
         }
 
-        public override void onDiscard(PrinoVanObject tsgo)
+        protected internal override void onDiscard(PrinoVanObject tsgo)
         {
             PrinoVan graph = this.getOwnerGraph();
             if (graph != null && graph.isFiringEvents() && this.isOwned() && base.getOwner().isOwned())
@@ -2219,7 +2219,7 @@ namespace com.soldetro.drawing
         /// The node gathers this connector's labels first. The insert event is raised only when the
         /// node is already in a graph that is firing events.
         /// </summary>
-        public override void onInsert(PrinoVanObject tsgo)
+        protected internal override void onInsert(PrinoVanObject tsgo)
         {
             base.onInsert(tsgo);
             TSDNode node = (TSDNode)tsgo;
@@ -2240,7 +2240,7 @@ namespace com.soldetro.drawing
         /// subtracts the labels, the event fires, the base removal runs, and the node's clippings
         /// are recomputed without this connector.
         /// </summary>
-        public override void onRemove(PrinoVanObject tsgo)
+        protected internal override void onRemove(PrinoVanObject tsgo)
         {
             Iterator incidentIter = this.incidentEdges().iterator();
             while (incidentIter.hasNext())

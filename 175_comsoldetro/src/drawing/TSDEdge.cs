@@ -2569,10 +2569,10 @@ public class TSDEdge : TSGEdge, TSLabelContainer, TSDTopologyObject, com.soldetr
         TSPNode k;
         object m, n;
         if (numberOfPathEdges() > 1) {
-            // A CapacityList is given room up front. A null list is replaced with a new one, and
+            // A ICapacityList is given room up front. A null list is replaced with a new one, and
             // any other list is appended to.
-            if ((object)(java.util.List)i is com.soldetro.common.CapacityList) {
-                ((com.soldetro.common.CapacityList)(java.util.List)i).ensureCapacity(numberOfPathEdges() - 1);
+            if ((object)(java.util.List)i is com.soldetro.common.ICapacityList) {
+                ((com.soldetro.common.ICapacityList)(java.util.List)i).ensureCapacity(numberOfPathEdges() - 1);
             } else if ((object)(java.util.List)i == null) {
                 i = new com.soldetro.util.TSArrayList(numberOfPathEdges() - 1);
             }
@@ -3593,7 +3593,7 @@ public class TSDEdge : TSGEdge, TSLabelContainer, TSDTopologyObject, com.soldetr
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public override void onDiscard(com.soldetro.graph.PrinoVanObject tsgo) {
+    protected internal override void onDiscard(com.soldetro.graph.PrinoVanObject tsgo) {
         // The path's ties to the end nodes and both connectors are cleared before the base
         // discard.
         getSourceEdge().setSourceNode((com.soldetro.graph.TSNode)null);
@@ -3604,13 +3604,13 @@ public class TSDEdge : TSGEdge, TSLabelContainer, TSDTopologyObject, com.soldetr
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public override void onInsert(com.soldetro.graph.PrinoVanObject tsgo) {
+    protected internal override void onInsert(com.soldetro.graph.PrinoVanObject tsgo) {
         base.onInsert(tsgo);
         RefreshLabelBounds();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public override void onRemove(com.soldetro.graph.PrinoVanObject tsgo) {
+    protected internal override void onRemove(com.soldetro.graph.PrinoVanObject tsgo) {
         base.onRemove(tsgo);
         recomputeClippingPoints();
     }

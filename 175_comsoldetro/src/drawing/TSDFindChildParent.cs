@@ -7,6 +7,12 @@ namespace com.soldetro.drawing
 	public class TSDFindChildParent : com.soldetro.graph.TSFindChildParent
 	{
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public TSDFindChildParent(com.soldetro.graph.TSNode startNode, global::java.util.List newNodeList, global::java.util.List newEdgeList, long traversalDepth, int childOrParent, bool intergraph) : base(startNode, newNodeList, newEdgeList, traversalDepth, childOrParent, intergraph)
+		{
+		}
+
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void find(com.soldetro.graph.TSEdge edge, com.soldetro.graph.TSNode node, long depth)
 		{
 			// Depth -2 means unlimited depth and is never decremented; other negative depths stop

@@ -4704,9 +4704,9 @@ namespace com.soldetro.drawing
 		{
 			// Capacity is reserved up front for the known object count when the list type supports
 			// it.
-			if (l is global::com.soldetro.common.CapacityList)
+			if (l is global::com.soldetro.common.ICapacityList)
 			{
-				((global::com.soldetro.common.CapacityList)l).ensureCapacity(this.numberOfObjects());
+				((global::com.soldetro.common.ICapacityList)l).ensureCapacity(this.numberOfObjects());
 			}
 			else if (l is ArrayList)
 			{

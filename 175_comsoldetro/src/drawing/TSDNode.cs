@@ -971,7 +971,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		internal virtual TSNodeLabel FindFirstLabelAfter(TSConstRect tscr, object o)
 		{
 			// When o is null the first visible label meeting the rectangle is returned; otherwise
@@ -1036,7 +1036,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		internal virtual TSConnector FindFirstConnectorAfter(TSConstRect tscr, object o)
 		{
 			bool exist = (o == null ? 1 : 0) != 0;
@@ -1058,7 +1058,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		internal virtual TSConnector FindLastConnectorBefore(TSConstRect tscr, object o)
 		{
 			// When obj is null the first matching connector from the end is returned; otherwise
@@ -1120,7 +1120,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLocalConnectorsInsideBounds(TSConstRect tscr, java.util.List l)
 		{
 			java.util.List result = l;
@@ -1144,7 +1144,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLocalConnectorsTouchingBounds(TSConstRect tscr, java.util.List l)
 		{
 			java.util.List result = l;
@@ -1166,7 +1166,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLocalLabelsInsideBounds(TSConstRect tscr, java.util.List l)
 		{
 			java.util.List result = l;
@@ -1188,7 +1188,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLocalLabelsTouchingBounds(TSConstRect tscr, java.util.List l)
 		{
 			java.util.List result = l;
@@ -1210,7 +1210,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual TSNodeLabel getLocalLastLabelTouchingBounds(TSConstRect tscr, object obj)
 		{
 			bool exist = (obj == null ? 1 : 0) != 0;
@@ -1822,7 +1822,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void onInsert(PrinoVanObject tsgo)
+		protected internal override void onInsert(PrinoVanObject tsgo)
 		{
 			base.onInsert(tsgo);
 			TSDGraph graph = (TSDGraph) (object) tsgo;
@@ -1830,7 +1830,7 @@ namespace com.soldetro.drawing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void onRemove(PrinoVanObject tsgo)
+		protected internal override void onRemove(PrinoVanObject tsgo)
 		{
 			// Graph counters are removed before the base removal, the reverse of onInsert, which
 			// counts after the base insert.
@@ -1840,7 +1840,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void onDiscard(PrinoVanObject tsgo)
+		protected internal override void onDiscard(PrinoVanObject tsgo)
 		{
 			base.onDiscard(tsgo);
 		}
@@ -1964,7 +1964,7 @@ namespace com.soldetro.drawing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLabelsTouchingBounds(TSConstRect tscr, java.util.List l)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -1977,7 +1977,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getConnectorsTouchingBounds(TSConstRect tscr, java.util.List l)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -1990,7 +1990,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual TSNodeLabel getFirstLabelTouchingBounds(TSConstRect tscr, object obj)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -2003,7 +2003,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual TSNodeLabel getLastLabelTouchingBounds(TSConstRect tscr, object obj)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -2016,7 +2016,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual TSConnector getFirstConnectorTouchingBounds(TSConstRect tscr, object obj)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -2029,7 +2029,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual TSConnector getLastConnectorTouchingBounds(TSConstRect tscr, object obj)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -2042,7 +2042,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getLabelsInsideBounds(TSConstRect tscr, java.util.List l)
 		{
 			TSRect trect = new TSRect(tscr);
@@ -2055,7 +2055,7 @@ namespace com.soldetro.drawing
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[System.Obsolete]
+		[global::System.Obsolete]
 		public virtual java.util.List getConnectorsInsideBounds(TSConstRect tscr, java.util.List l)
 		{
 			TSRect trect = new TSRect(tscr);

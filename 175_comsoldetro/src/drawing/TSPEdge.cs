@@ -98,7 +98,7 @@ namespace com.soldetro.drawing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void connect()
+        protected internal override void connect()
         {
             // Returns early when already connected, so a second call never notifies the end nodes
             // twice.

@@ -191,7 +191,7 @@ namespace com.soldetro.drawing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void onDiscard(PrinoVanObject tsgo)
+        protected internal override void onDiscard(PrinoVanObject tsgo)
         {
             // A discard notifies the owner graph only while one is reachable. The event is fired
             // before the base class detaches the node, so listeners still see it attached.
@@ -204,7 +204,7 @@ namespace com.soldetro.drawing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void onInsert(PrinoVanObject tsgo)
+        protected internal override void onInsert(PrinoVanObject tsgo)
         {
             base.onInsert(tsgo);
         }
@@ -214,7 +214,7 @@ namespace com.soldetro.drawing
         /// That graph must be non-null, and the event precedes the base removal.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void onRemove(PrinoVanObject tsgo)
+        protected internal override void onRemove(PrinoVanObject tsgo)
         {
             PrinoVan ownerGraph = tsgo.getOwnerGraph();
             ownerGraph.fireEvent((TSEvent)new TSDrawingChangeEvent(32L, new TSDrawingChangeEventData(this, (object)tsgo, (object)null)));

@@ -20,6 +20,9 @@ namespace com.soldetro.graph.events
 	[Serializable]
 	public class TSEventManager : com.soldetro.util.events.TSBaseEventManager
 	{
+		/// <summary>IKVM's class-initialisation hook (__&lt;clinit&gt;): calling it runs the static constructor.</summary>
+		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
 		/// <summary>
 		/// Graph-change listener that forwards the source of every event it receives to its owning
 		/// manager as a discarded event source.

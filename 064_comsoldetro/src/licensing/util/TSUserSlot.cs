@@ -89,7 +89,7 @@ namespace com.soldetro.licensing.util
 					.append("\"/></li>")
 					.toString();
 			}
-			else if (((TSStringID)user).equals((object)com.soldetro.common.ConcurrentNamedUserLicense.ady))
+			else if (((TSStringID)user).equals((object)com.soldetro.common.ConcurrentNamedUserLicense.unrestrictedUser))
 			{
 				text = new java.lang.StringBuilder().append(text).append("<li>User name: <input disabled type = \"textfield\"\tname = \"userSlot_").append(socketLabel)
 					.append("\" value = \"")

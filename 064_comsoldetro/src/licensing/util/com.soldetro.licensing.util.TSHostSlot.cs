@@ -34,7 +34,7 @@ namespace com.soldetro.licensing.util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TSHostSlot(int i, global::com.soldetro.licensing.util.TSHostID tshid, long l1, long l2)
+        public TSHostSlot(int i, global::com.soldetro.licensing.TSHostID tshid, long l1, long l2)
         {
 index = i;
 host = tshid;
@@ -42,7 +42,7 @@ validAfter = l1;
 lastAccessed = l2;
         }
 
-        public virtual void setHost(global::com.soldetro.licensing.util.TSHostID tshid)
+        public virtual void setHost(global::com.soldetro.licensing.TSHostID tshid)
         {
             host = tshid;
         }
@@ -102,14 +102,14 @@ result = 0;
 if (obj is TSHostSlot)
 {
     TSHostSlot hostSlot = (TSHostSlot)obj;
-    result = ((com.soldetro.licensing.util.TSHostID)getHost()).compareTo(hostSlot.getHost());
+    result = ((com.soldetro.licensing.TSHostID)getHost()).compareTo(hostSlot.getHost());
 }
 
 return result;
         }
 
         public static int ACTIVE_SLOT_VALID_TIME = 0;
-        private com.soldetro.licensing.util.TSHostID host;
+        private com.soldetro.licensing.TSHostID host;
         private static long timeOutPeriod;
     }
 }

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using com.soldetro.common;
 using com.soldetro.util;
 using com.soldetro.util.option;
-using com.soldetro.util.resource;
 using com.soldetro.util.xml;
 using org.w3c.dom;
 using java.lang;

@@ -6,7 +6,6 @@ using com.soldetro.util.xml;
 using org.w3c.dom;
 using java.lang;
 using java.util;
-using com.soldetro.util.resource;
 
 namespace com.soldetro.service.xml
 {
@@ -45,6 +44,15 @@ namespace com.soldetro.service.xml
         /// <exception cref="java.io.FileNotFoundException">  if unable to create file. </exception>
         public TSServiceOutputDataXMLWriter(java.io.File f)
             : base(f)
+        {
+            initialize();
+        }
+
+        /// <summary>
+        /// Creates a writer which writes to a file, in Unicode and compressed as requested.
+        /// </summary>
+        public TSServiceOutputDataXMLWriter(string str, bool unicode, bool compressed)
+            : base(str, unicode, compressed)
         {
             initialize();
         }

@@ -23,7 +23,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected internal override bool isSatisfied(object obj1, object obj2, global::com.soldetro.util.condition.TSContext tsc, global::java.util.Comparator c) {
+        protected internal override bool isSatisfied(object obj1, object obj2, global::com.soldetro.util.TSContext tsc, global::java.util.Comparator c) {
             // A null on either side skips the comparator and getValue entirely, so neither has to
             // cope with null.
             if (obj1 != null && obj2 != null) {

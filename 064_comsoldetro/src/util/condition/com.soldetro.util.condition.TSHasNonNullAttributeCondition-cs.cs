@@ -12,7 +12,7 @@ namespace com.soldetro.util.condition {
         private string attributeName;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(object obj, global::com.soldetro.util.TSContext tsc) {
             // Objects that do not carry attributes never satisfy this condition.
             if (obj is global::com.soldetro.util.TSAttributedObject) {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;
@@ -37,7 +37,7 @@ namespace com.soldetro.util.condition {
         /// evaluated.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             return isSatisfied(obj, tsc);
         }
 

@@ -33,7 +33,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             var num = 0;
             if (obj is global::com.soldetro.util.TSAttributedObject) {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;

@@ -22,7 +22,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected internal override bool isSatisfied(object obj1, object obj2, global::com.soldetro.util.condition.TSContext tsc, global::java.util.Comparator c) {
+        protected internal override bool isSatisfied(object obj1, object obj2, global::com.soldetro.util.TSContext tsc, global::java.util.Comparator c) {
             if (obj1 != null && obj2 != null) {
                 if (c != null) {
                     return c.compare(obj1, obj2) < 0;

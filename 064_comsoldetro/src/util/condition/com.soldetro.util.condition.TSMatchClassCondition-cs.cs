@@ -17,7 +17,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(object obj, global::com.soldetro.util.TSContext tsc) {
             // The identity check lets a Class value match itself, even though it is not an
             // instance of the class it names.
             return (obj == null || getMatchClass() == null || obj != (object) getMatchClass() && !getMatchClass().isInstance(obj) ? 0 : 1) != 0;
@@ -33,7 +33,7 @@ namespace com.soldetro.util.condition {
         /// type.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             return isSatisfied(obj, tsc);
         }
     }

@@ -31,7 +31,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             var num = 0;
             var it = conditions.iterator();
             // Evaluation stops at the first child that holds, so later children are not evaluated.

@@ -15,7 +15,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected internal override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj1, object obj2, global::com.soldetro.util.condition.TSContext tsc) {
+        protected internal override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj1, object obj2, global::com.soldetro.util.TSContext tsc) {
             if (obj1 != null && obj2 != null) {
                 var value = getValue(obj1);
                 // getValue on the second operand is skipped when the first value is null, because

@@ -13,11 +13,11 @@ namespace com.soldetro.util.condition {
         public TSTrueCondition() {
         }
 
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             return true;
         }
 
-        public override bool isSatisfied(object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(object obj, global::com.soldetro.util.TSContext tsc) {
             return true;
         }
     }

@@ -40,7 +40,7 @@ namespace com.soldetro.util.condition {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.condition.TSContext tsc) {
+        public override bool isSatisfied(global::com.soldetro.util.evaluator.TSEvaluatorManagerInterface tsemi, object obj, global::com.soldetro.util.TSContext tsc) {
             if (obj is global::com.soldetro.util.TSAttributedObject) {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;
                 // Stays null when valueId is null, which can then match only a null target.

@@ -4,7 +4,6 @@ using ikvm.runtime;
 
 namespace com.soldetro.util.evaluator
 {
-	using TSEvaluationException = com.soldetro.util.evaluator.TSEvaluationException;
 	using ObjectLinkedList = com.soldetro.common.ObjectLinkedList;
 	
 	// This is the utility class for splitting expressions into lexical tokens for the custom expression evaluator.

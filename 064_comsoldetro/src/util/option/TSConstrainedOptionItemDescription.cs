@@ -41,6 +41,15 @@ namespace com.soldetro.util.option
 		/// <summary>
 		/// Fields are restored by the base class's deserialization constructor.
 		/// </summary>
+		public TSConstrainedOptionItemDescription(string name, string context, string type, string textDescription, com.soldetro.util.TSOrderedHashtable enumsTable, bool exposed, bool deprecated, int minArity, int maxArity, object defaultValue, string range)
+			: base(name, context, type, textDescription, enumsTable, exposed, deprecated)
+		{
+			this.minArity = minArity;
+			this.maxArity = maxArity;
+			this.defaultValue = defaultValue;
+			this.range = range;
+		}
+
 		[HideFromJava]
 		protected TSConstrainedOptionItemDescription(SerializationInfo info, StreamingContext streamingContext) : base(info, streamingContext)
 		{

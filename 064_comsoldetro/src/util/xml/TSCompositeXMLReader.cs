@@ -138,5 +138,9 @@ namespace com.soldetro.util.xml
 			readersTable = new SerializableHashtable();
 			objectsToRead = new TSOrderedHashtable();
 		}
+
+		protected TSCompositeXMLReader(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+		}
 	} // TSCompositeXMLReader
 } // com.soldetro.util.xml

@@ -16,6 +16,9 @@ namespace com.soldetro.drawing.geometry
 	[SourceFile(null)]
 	public class TSConstPoint : java.lang.Object, ISerializable, Serializable.__Interface, Cloneable.__Interface
 	{
+		/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+		public static void NoOp() { }
+
 		internal static NumberFormat Formatter;
 		internal double X;
 		internal double Y;

@@ -5,6 +5,9 @@ namespace com.soldetro.drawing.geometry {
 /// </summary>
 [global::System.Serializable()]
 public class TSRect : global::com.soldetro.drawing.geometry.TSConstRect {
+	/// <summary>Class-initialisation hook the converted callers call: calling it runs the static constructor.</summary>
+	public static void Initialize() { }
+
     #region Private Constants
     private const long serialVersionUID = 1L;
     #endregion

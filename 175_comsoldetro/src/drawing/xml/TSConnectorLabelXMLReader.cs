@@ -5,16 +5,12 @@ using IKVM.Attributes;
 using IKVM.Runtime;
 using com.soldetro.drawing;
 using com.soldetro.util.xml;
-using com.soldetro.drawing.shared;
 using com.soldetro.drawing.geometry.shared;
 using com.soldetro.util;
 using com.soldetro.drawing.geometry;
 using com.soldetro.graph;
-using com.soldetro.graph.shared;
-using com.soldetro.xml;
 using com.soldetro.graph.xml;
 using com.soldetro.drawing.xml;
-using com.soldetro.graphbase;
 using java.io;
 
 namespace com.soldetro.drawing.xml

@@ -241,8 +241,8 @@ namespace com.soldetro.drawing.xml
 		{
 			// Hidden nodes and hidden edges are grouped by owner graph, so each graph gets a
 			// single hide call.
-			java.util.Map tSHashMap = new com.soldetro.common.TSHashMap(256);
-			java.util.Map tSHashMap2 = new com.soldetro.common.TSHashMap(256);
+			java.util.Map tSHashMap = new com.soldetro.util.TSHashMap(256);
+			java.util.Map tSHashMap2 = new com.soldetro.util.TSHashMap(256);
 			if (getGraphManager() is TSDGraphManager)
 			{
 				Element element2 = TSXMLUtilities.findElement(element, "hiddenObjects");
@@ -360,7 +360,7 @@ namespace com.soldetro.drawing.xml
 				{
 					java.util.Iterator iterator = TSXMLUtilities.getChildrenByName("nestingRelation", element3).iterator();
 					java.util.List arrayList = new com.soldetro.common.NodeList();
-					java.util.Map tSHashMap = new com.soldetro.common.TSHashMap();
+					java.util.Map tSHashMap = new com.soldetro.util.TSHashMap();
 					while (iterator.hasNext())
 					{
 						Element element4 = (Element) iterator.next();

@@ -346,8 +346,8 @@ namespace com.soldetro.drawing.xml
 
 					if (isUsingTemplates())
 					{
-						// Template cleanup runs last, after every element has been added.
-						TSTemplateFactory.clean4TemplateUsage(e);
+						// Templates are applied last, after every element has been added.
+						TemplateRules.ApplyTemplates(e);
 					}
 				}
 			}

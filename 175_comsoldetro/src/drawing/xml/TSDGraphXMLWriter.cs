@@ -2,7 +2,6 @@ namespace com.soldetro.drawing.xml
 {
 	using com.soldetro.drawing;
 	using com.soldetro.drawing.complexity;
-	using com.soldetro.drawing.util;
 	using com.soldetro.graph;
 	using com.soldetro.graph.xml;
 	using com.soldetro.util.xml;

@@ -21,12 +21,12 @@ namespace com.soldetro.service.layout
 		/// twice.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static global::java.util.List buildAllNodeLists(global::com.soldetro.service.layout.TSConstraint tsc)
+		public static global::java.util.List buildAllNodeLists(global::com.soldetro.service.TSConstraint tsc)
 		{
 			global::java.util.List arrayList = global::com.soldetro.service.layout.SynoFenConstraints.buildFirstNodeList(tsc);
-			if (tsc is global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)
+			if (tsc is global::com.soldetro.service.TSHasTwoNodeListsConstraint)
 			{
-				((global::java.util.List)arrayList).addAll(((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc).getSecondNodeList());
+				((global::java.util.List)arrayList).addAll(((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc).getSecondNodeList());
 			}
 			return (global::java.util.List)arrayList;
 		}
@@ -57,7 +57,7 @@ namespace com.soldetro.service.layout
 		/// Tells whether layout style code i accepts this kind of constraint. The test uses "is",
 		/// so subclasses match too. A null constraint or an unknown code gives false.
 		/// </summary>
-		public static bool isSupported(global::com.soldetro.service.layout.TSConstraint tsc, int i)
+		public static bool isSupported(global::com.soldetro.service.TSConstraint tsc, int i)
 		{
 			bool result = false;
 			// Code 6 has no flag in getStyleFlag, yet it has its own row here.
@@ -89,13 +89,13 @@ namespace com.soldetro.service.layout
 		/// where they decide which of tsc1's lists gets tsdn1.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void addMatchingNodeToConstraint(global::com.soldetro.drawing.TSDNode tsdn1, global::com.soldetro.service.layout.TSConstraint tsc1, global::com.soldetro.drawing.TSDNode tsdn2, global::com.soldetro.service.layout.TSConstraint tsc2)
+		public static void addMatchingNodeToConstraint(global::com.soldetro.drawing.TSDNode tsdn1, global::com.soldetro.service.TSConstraint tsc1, global::com.soldetro.drawing.TSDNode tsdn2, global::com.soldetro.service.TSConstraint tsc2)
 		{
 			// The checks run from single node, to node list, to two lists, and the first match
 			// wins. A constraint that matches none of these is left unchanged.
-			if (tsc1 is global::com.soldetro.service.layout.TSHasSingleNodeConstraint)
+			if (tsc1 is global::com.soldetro.service.TSHasSingleNodeConstraint)
 			{
-				((global::com.soldetro.service.layout.TSHasSingleNodeConstraint)tsc1).setNode(tsdn1);
+				((global::com.soldetro.service.TSHasSingleNodeConstraint)tsc1).setNode(tsdn1);
 			}
 			else
 			{
@@ -111,19 +111,19 @@ namespace com.soldetro.service.layout
 					// Returning here keeps a node list constraint out of the two-list branch.
 					return;
 				}
-				if (tsc1 is global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)
+				if (tsc1 is global::com.soldetro.service.TSHasTwoNodeListsConstraint)
 				{
 					// The side is chosen from tsc2, not tsc1. If tsdn2 is in tsc2's first list,
 					// tsdn1 goes to tsc1's first list; otherwise it goes to the second. So tsc2
 					// must also be a two-list constraint, or the cast throws InvalidCastException.
 					// A node found in neither of tsc2's lists ends up in the second list.
-					if (((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc2).getFirstNodeList().contains(tsdn2))
+					if (((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc2).getFirstNodeList().contains(tsdn2))
 					{
-						((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc1).addNodeToFirstList(tsdn1);
+						((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc1).addNodeToFirstList(tsdn1);
 					}
 					else
 					{
-						((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc1).addNodeToSecondList(tsdn1);
+						((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc1).addNodeToSecondList(tsdn1);
 					}
 				}
 			}
@@ -134,12 +134,12 @@ namespace com.soldetro.service.layout
 		/// none of the three kinds.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static global::java.util.List buildFirstNodeList(global::com.soldetro.service.layout.TSConstraint tsc)
+		public static global::java.util.List buildFirstNodeList(global::com.soldetro.service.TSConstraint tsc)
 		{
 			global::com.soldetro.common.NodeList nodeList = new global::com.soldetro.common.NodeList();
-			if (tsc is global::com.soldetro.service.layout.TSHasSingleNodeConstraint)
+			if (tsc is global::com.soldetro.service.TSHasSingleNodeConstraint)
 			{
-				global::com.soldetro.drawing.TSDNode tsdnode = (global::com.soldetro.drawing.TSDNode)((global::com.soldetro.service.layout.TSHasSingleNodeConstraint)tsc).getNode();
+				global::com.soldetro.drawing.TSDNode tsdnode = (global::com.soldetro.drawing.TSDNode)((global::com.soldetro.service.TSHasSingleNodeConstraint)tsc).getNode();
 				// A single node constraint with no node set gives an empty list rather than one
 				// holding null.
 				if (tsdnode != null)
@@ -151,9 +151,9 @@ namespace com.soldetro.service.layout
 			{
 				((global::java.util.List)nodeList).addAll(((global::com.soldetro.service.layout.TSNodeListConstraint)tsc).getNodeList());
 			}
-			else if (tsc is global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)
+			else if (tsc is global::com.soldetro.service.TSHasTwoNodeListsConstraint)
 			{
-				((global::java.util.List)nodeList).addAll(((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc).getFirstNodeList());
+				((global::java.util.List)nodeList).addAll(((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc).getFirstNodeList());
 			}
 			return (global::java.util.List)nodeList;
 		}
@@ -168,12 +168,12 @@ namespace com.soldetro.service.layout
 		/// rather than null.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static global::java.util.List buildSecondNodeList(global::com.soldetro.service.layout.TSConstraint tsc)
+		public static global::java.util.List buildSecondNodeList(global::com.soldetro.service.TSConstraint tsc)
 		{
 			global::com.soldetro.common.NodeList nodeList = new global::com.soldetro.common.NodeList();
-			if (tsc is global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)
+			if (tsc is global::com.soldetro.service.TSHasTwoNodeListsConstraint)
 			{
-				((global::java.util.List)nodeList).addAll(((global::com.soldetro.service.layout.TSHasTwoNodeListsConstraint)tsc).getSecondNodeList());
+				((global::java.util.List)nodeList).addAll(((global::com.soldetro.service.TSHasTwoNodeListsConstraint)tsc).getSecondNodeList());
 			}
 			return (global::java.util.List)nodeList;
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using com.soldetro.drawing;
 using com.soldetro.graph;
-using com.soldetro.graphlayout;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using java.io;

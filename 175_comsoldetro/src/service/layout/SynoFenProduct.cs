@@ -147,7 +147,8 @@ namespace com.soldetro.service.layout
 
 		[HideFromJava]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected SynoFenProduct(SerializationInfo serializationInfo, StreamingContext streamingContext) : base(serializationInfo, streamingContext)
+		// TSProduct uses default serialization and has no (info, context) constructor.
+		protected SynoFenProduct(SerializationInfo serializationInfo, StreamingContext streamingContext) : base()
 		{
 		}
 	}

@@ -44,8 +44,8 @@ namespace com.soldetro.service.layout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List getEdgeList()
 		{
-			// Callers get a view produced by ListViews rather than the internal list itself.
-			return ListViews.d((List)edges);
+			// Callers get a view produced by CollectionUtil.AsUnmodifiable rather than the internal list itself.
+			return CollectionUtil.AsUnmodifiable((List)edges);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -126,7 +126,7 @@ namespace com.soldetro.service.layout
 		{
 			// The clone carries style, priority, center and radius but starts with an empty node
 			// list.
-			TSCircleFixedRegionConstraint tSCircleFixedRegionConstraint = new TSCircleFixedRegionConstraint(((TSConstraint)this).getStyle(), ((TSConstraint)this).getPriority());
+			TSCircleFixedRegionConstraint tSCircleFixedRegionConstraint = new TSCircleFixedRegionConstraint(getStyle(), ((TSConstraint)this).getPriority());
 			tSCircleFixedRegionConstraint.setCenter(getX(), getY());
 			tSCircleFixedRegionConstraint.setRadius(circleRadius);
 			return tSCircleFixedRegionConstraint;

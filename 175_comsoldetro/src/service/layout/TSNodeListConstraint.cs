@@ -26,7 +26,7 @@ namespace com.soldetro.service.layout
 		{
 			// Callers get the list through this wrapper rather than the field itself, so changes
 			// should go through addNode, removeNode and clear to keep events firing.
-			return global::com.soldetro.common.ListViews.d((global::java.util.List)nodes);
+			return global::com.soldetro.common.CollectionUtil.AsUnmodifiable((global::java.util.List)nodes);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -86,7 +86,7 @@ namespace com.soldetro.service.layout
 		public override TSConstraint cloneWithAttributes()
 		{
 			// The clone carries style, priority and center, but no node.
-			TSPointFixedRegionConstraint tSPointFixedRegionConstraint = new TSPointFixedRegionConstraint(((TSConstraint)this).getStyle(), ((TSConstraint)this).getPriority());
+			TSPointFixedRegionConstraint tSPointFixedRegionConstraint = new TSPointFixedRegionConstraint(getStyle(), ((TSConstraint)this).getPriority());
 			tSPointFixedRegionConstraint.setCenter(getX(), getY());
 			return tSPointFixedRegionConstraint;
 		}

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using com.soldetro.drawing;
-using com.soldetro.layout;
 using com.soldetro.service;
 using com.soldetro.service.layout;
 using com.soldetro.util;

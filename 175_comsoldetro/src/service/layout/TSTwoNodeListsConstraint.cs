@@ -27,15 +27,15 @@ namespace com.soldetro.service.layout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List getFirstNodeList()
 		{
-			// Callers receive a view built by ListViews rather than the field itself; edits go
+			// Callers receive a view built by CollectionUtil.AsUnmodifiable rather than the field itself; edits go
 			// through the add and remove methods so events fire.
-			return ListViews.d(firstNodeList);
+			return CollectionUtil.AsUnmodifiable(firstNodeList);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List getSecondNodeList()
 		{
-			return ListViews.d(secondNodeList);
+			return CollectionUtil.AsUnmodifiable(secondNodeList);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,7 +20,7 @@ namespace com.soldetro.util.swing.ui
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public bool IsMet()
+		public bool ShouldDisable()
 		{
 			// This is the negation of isSelected, so an unticked box (the Swing default) counts as
 			// met.

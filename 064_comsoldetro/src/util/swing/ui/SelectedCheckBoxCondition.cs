@@ -20,12 +20,12 @@ namespace com.soldetro.util.swing.ui
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public bool IsMet()
+		public bool ShouldDisable()
 		{
 			return this.checkBox.isSelected();
 		}
 		
-		// The check box is the only trigger, because its selection is the only state IsMet reads.
+		// The check box is the only trigger, because its selection is the only state ShouldDisable reads.
 		public global::javax.swing.JComponent[] Triggers()
 		{
 			return new global::javax.swing.JComponent[]{this.checkBox};

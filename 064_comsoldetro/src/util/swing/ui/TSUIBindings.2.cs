@@ -18,12 +18,12 @@ namespace com.soldetro.util.swing.ui
 		{
 			// Null and empty text both count as empty, so the button is enabled only when the
 			// field holds at least one character.
-			int shouldBeEnabled = Owner.source.getText() == null || Owner.source.getText().Length == 0 ? 0 : 1;
+			int shouldBeEnabled = Owner.textField.getText() == null || Owner.textField.getText().Length == 0 ? 0 : 1;
 			// The state is written only when it differs from the current one, which avoids a
 			// redundant setEnabled call on every run.
-			if (shouldBeEnabled != (Owner.target.isEnabled() ? 1 : 0))
+			if (shouldBeEnabled != (Owner.component.isEnabled() ? 1 : 0))
 			{
-				Owner.target.setEnabled(shouldBeEnabled != 0);
+				Owner.component.setEnabled(shouldBeEnabled != 0);
 			}
 		}
 	} // TextFieldEnabledUpdater
@@ -41,8 +41,8 @@ namespace com.soldetro.util.swing.ui
 		/// <seealso cref= java.lang.Runnable#run() </seealso>
 		public virtual void run()
 		{
-			// The output field is editable only while the source is not in textual byte mode.
-			Owner.outputText.setEnabled(!Owner.source.getTextualByteMode());
+			// The component is enabled only while the condition does not ask to disable it.
+			Owner.component.setEnabled(!Owner.condition.ShouldDisable());
 		}
 	} // EnabledStateUpdater
 } // com.soldetro.util.swing.ui

@@ -21,12 +21,12 @@ namespace com.soldetro.util.swing.ui
                 if (jcomponent is global::javax.swing.AbstractButton)
                 {
                     global::javax.swing.AbstractButton abstractbutton = (global::javax.swing.AbstractButton)jcomponent;
-                    abstractbutton.addChangeListener(new DisableOnChangeListener(jc, tsuib));
+                    abstractbutton.addChangeListener(new ToggleBindingContext(jc, tsuib));
                 }
                 else if (jcomponent is global::javax.swing.text.JTextComponent)
                 {
                     global::javax.swing.text.JTextComponent jtextcomponent = (global::javax.swing.text.JTextComponent)jcomponent;
-                    jtextcomponent.getDocument().addDocumentListener(new DocumentDisableListener(tsuib, jc));
+                    jtextcomponent.getDocument().addDocumentListener(new DocumentConditionListener(tsuib, jc));
                 }
                 i++;
             }
@@ -38,7 +38,7 @@ namespace com.soldetro.util.swing.ui
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void disableIfDeselected(global::javax.swing.JComponent jc, global::javax.swing.JCheckBox jcb)
         {
-            disableIf(jc, new DeselectedCheckCondition(jcb));
+            disableIf(jc, new DeselectedCheckBoxCondition(jcb));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -49,7 +49,7 @@ namespace com.soldetro.util.swing.ui
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void disableIfSelected(global::javax.swing.JComponent jc, global::javax.swing.JCheckBox jcb)
         {
-            disableIf(jc, new SelectedCheckCondition(jcb));
+            disableIf(jc, new SelectedCheckBoxCondition(jcb));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -65,7 +65,7 @@ namespace com.soldetro.util.swing.ui
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void disableIfEmpty(global::javax.swing.JTextField jtf, global::javax.swing.JComponent jc)
         {
-            jtf.getDocument().addDocumentListener(new EmptyTextEnableListener(jtf, jc));
+            jtf.getDocument().addDocumentListener(new TextBindingContext(jtf, jc));
             // This evaluates to 1 when the text is non-empty; the component is enabled only if the
             // field has text.
             int i = jtf.getText() == null || global::java.lang.String.instancehelper_length(jtf.getText()) == 0 ? 0 : 1;

@@ -11,10 +11,10 @@ namespace com.soldetro.util.swing.ui
 	internal class TextCopyTask : object, global::java.lang.Runnable
 	{
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Synthetic | global::IKVM.Attributes.Modifiers.Final)]
-		internal global::com.soldetro.util.swing.ui.CopyTextBinding owner;
+		internal global::com.soldetro.util.swing.ui.ValueBindingListener owner;
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal TextCopyTask(global::com.soldetro.util.swing.ui.CopyTextBinding owner)
+		internal TextCopyTask(global::com.soldetro.util.swing.ui.ValueBindingListener owner)
 		{
 			this.owner = owner;
 		}

@@ -26,7 +26,7 @@ namespace com.soldetro.util.swing.ui
         {
             // Deferred with invokeLater because Swing forbids changing a document from inside its
             // own listener; the copy runs after the current edit has finished.
-            global::javax.swing.SwingUtilities.invokeLater(new SyncTargetRunnable(this));
+            global::javax.swing.SwingUtilities.invokeLater(new TextCopyTask(this));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

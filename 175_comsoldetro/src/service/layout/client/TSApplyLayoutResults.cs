@@ -6,6 +6,7 @@ using com.soldetro.service;
 using com.soldetro.drawing;
 using com.soldetro.drawing.complexity;
 using com.soldetro.drawing.geometry;
+using com.soldetro.graph;
 using com.soldetro.drawing.events;
 using com.soldetro.util;
 using IKVM.Attributes;

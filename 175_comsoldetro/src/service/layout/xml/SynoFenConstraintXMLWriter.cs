@@ -19,12 +19,12 @@ namespace com.soldetro.service.layout.xml
 	[SourceFile("SynoFenConstraintXMLWriter.java")]
 	public class SynoFenConstraintXMLWriter : TSConstraintXMLWriter
 	{
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public SynoFenConstraintXMLWriter() : base()
 		{
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeEdgeList(TSHasEdgeListConstraint constraint, Element root)
 		{
 			Element edgeListElement = createElement("edgeList", root);
@@ -43,7 +43,7 @@ namespace com.soldetro.service.layout.xml
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeNodeList(TSHasNodeListConstraint constraint, Element root)
 		{
 			Element nodeListElement = createElement("nodeList", root);
@@ -83,7 +83,7 @@ namespace com.soldetro.service.layout.xml
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeNodeReference(TSHasSingleNodeConstraint constraint, Element root)
 		{
 			var node = constraint.getNode();
@@ -101,7 +101,7 @@ namespace com.soldetro.service.layout.xml
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeTwoNodeLists(TSHasTwoNodeListsConstraint constraint, Element root)
 		{
 			var firstList = constraint.getFirstNodeList();
@@ -143,7 +143,7 @@ namespace com.soldetro.service.layout.xml
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeAlignmentConstraint(TSAlignmentConstraint constraint, Element root)
 		{
 			Element orientationElement = createElement("orientation", root);
@@ -157,7 +157,7 @@ namespace com.soldetro.service.layout.xml
 			writeValue(TSConstraintEnumerationTable.getTable().getNameForValue("alignment", constraint.getAlignment()), alignmentElement);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeBandFloatingRegion(TSBandFloatingRegionConstraint constraint, Element root)
 		{
 			Element orientationElement = createElement("orientation", root);
@@ -169,7 +169,7 @@ namespace com.soldetro.service.layout.xml
 			writeValue(String.valueOf(constraint.getDistance()), distanceElement);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeCircleFixedRegion(TSCircleFixedRegionConstraint constraint, Element root)
 		{
 			Element locationElement = createElement("location", root);
@@ -184,7 +184,7 @@ namespace com.soldetro.service.layout.xml
 			writeDoubleAttribute(String.valueOf("value"), constraint.getRadius(), radiusElement);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writePointFixedRegion(TSPointFixedRegionConstraint constraint, Element root)
 		{
 			Element locationElement = createElement("location", root);
@@ -194,7 +194,7 @@ namespace com.soldetro.service.layout.xml
 			writeDoubleAttribute("y", constraint.getY(), locationElement);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeRouteConstraint(TSRouteConstraint constraint, Element root)
 		{
 			// A missing edge writes no edgeref, so reading it back leaves the edge unset.
@@ -208,7 +208,7 @@ namespace com.soldetro.service.layout.xml
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeSeparationConstraint(TSSeparationConstraint constraint, Element root)
 		{
 			Element directionElement = createElement("direction", root);
@@ -220,7 +220,7 @@ namespace com.soldetro.service.layout.xml
 			writeValue(String.valueOf(constraint.getSpacing()), spacingElement);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void writeSequenceConstraint(TSSequenceConstraint constraint, Element root)
 		{
 			Element directionElement = createElement("direction", root);
@@ -233,7 +233,7 @@ namespace com.soldetro.service.layout.xml
 		}
 
 		// Populate the DOM.
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void populateDOMElement(Element e)
 		{
 
@@ -280,7 +280,7 @@ namespace com.soldetro.service.layout.xml
                 }
             }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override string getNameForConstraint(TSConstraint tsc)
 		{
 			// The element name comes from the runtime class, so each concrete constraint type

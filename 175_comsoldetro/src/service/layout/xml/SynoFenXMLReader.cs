@@ -11,7 +11,6 @@ using com.soldetro.service.xml;
 using java.io;
 using java.net;
 using com.soldetro.drawing;
-using com.soldetro.util.shared;
 
 namespace com.soldetro.service.layout.xml
 {

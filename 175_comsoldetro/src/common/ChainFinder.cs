@@ -1,0 +1,31 @@
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Finds the biconnected components of a graph: the graph library's BiconnectedComponents
+	/// driven as a LayoutPipeline, with a GraphAdapter as input and a ResultCollector as result.
+	/// </summary>
+	public class ChainFinder : BiconnectedComponents, LayoutPipeline
+	{
+		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
+		public int C() { return this.Run(); }
+		public AlgorithmData E() { return this.GetParentOwner(); }
+		public void SetSource(IStepInput input) { this.a(input); }
+		public void SetSink(IStepInput output) { this.b(output); }
+	}
+
+	/// <summary>The graph a ChainFinder works on.</summary>
+	public class GraphAdapter : BlankLabelGraph, IStepInput
+	{
+		public GraphAdapter(com.soldetro.graph.PrinoVan graph) : base(graph)
+		{
+		}
+	}
+
+	/// <summary>What a ChainFinder found: b() the components (node lists), e() their edge lists with the edge count.</summary>
+	public class ResultCollector : ConnectivityResult, IStepInput
+	{
+		public java.util.List b() { return this.GetComponents(); }
+		public com.soldetro.util.TSPair e() { return this.BuildFilteredPair(); }
+	}
+}

@@ -1,0 +1,37 @@
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Finds the connected components of a graph: the graph library's ComponentFinder driven as a
+	/// LayoutPipeline, with a GraphWrapper as input and a CollectorStage as result.
+	/// </summary>
+	public class ClusterLayoutPass : ComponentFinder, LayoutPipeline
+	{
+		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
+		public int C() { return this.Run(); }
+		public AlgorithmData E() { return this.GetParentOwner(); }
+		public void SetSource(IStepInput input) { this.a(input); }
+		public void SetSink(IStepInput output) { this.b(output); }
+		public void SetTarget(IStepInput output) { this.b(output); }
+		public int Execute() { return this.Run(); }
+	}
+
+	/// <summary>The graph whose components a ClusterLayoutPass finds.</summary>
+	public class GraphWrapper : BlankLabelGraph2, IStepInput
+	{
+		public GraphWrapper(com.soldetro.graph.PrinoVan graph) : base(graph)
+		{
+		}
+	}
+
+	/// <summary>
+	/// The components a ClusterLayoutPass found: b() lists them (each a list of nodes) and
+	/// b(node) or GetNodeIndex(node) gives the number of the node's component.
+	/// </summary>
+	public class CollectorStage : ComponentIndex, IStepInput
+	{
+		public java.util.List b() { return this.GetComponents(); }
+		public int b(com.soldetro.graph.TSNode node) { return this.GetNodeValue(node); }
+		public int GetNodeIndex(com.soldetro.graph.TSNode node) { return this.GetNodeValue(node); }
+	}
+}

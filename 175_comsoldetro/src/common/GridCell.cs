@@ -1,0 +1,60 @@
+namespace com.soldetro.common
+{
+	/// <summary>A cell of a grid: its column (a) and row (b).</summary>
+	public class GridCell : java.lang.Object
+	{
+		private int column;
+
+		private int row;
+
+		public GridCell()
+		{
+		}
+
+		public GridCell(int column, int row)
+		{
+			this.column = column;
+			this.row = row;
+		}
+
+		public virtual int a()
+		{
+			return this.column;
+		}
+
+		public virtual int b()
+		{
+			return this.row;
+		}
+
+		public virtual void a(int value)
+		{
+			this.column = value;
+		}
+
+		public virtual void b(int value)
+		{
+			this.row = value;
+		}
+
+		public virtual void SetColumn(int value)
+		{
+			this.column = value;
+		}
+
+		public virtual void SetRow(int value)
+		{
+			this.row = value;
+		}
+
+		public override bool equals(object obj)
+		{
+			return obj is GridCell other && other.column == this.column && other.row == this.row;
+		}
+
+		public override int hashCode()
+		{
+			return this.column * 31 + this.row;
+		}
+	}
+}

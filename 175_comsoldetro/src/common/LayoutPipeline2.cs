@@ -1,0 +1,58 @@
+namespace com.soldetro.common
+{
+	/// <summary>
+	/// Sorts the nodes of a graph topologically: the graph library's TopologicalSortAlgorithm
+	/// driven as a LayoutPipeline, with a GraphNodeSource as input and a NodeOrdering as result.
+	/// </summary>
+	public class LayoutPipeline2 : TopologicalSortAlgorithm, LayoutPipeline
+	{
+		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
+		public int C() { return this.Run(); }
+		public AlgorithmData E() { return this.GetParentOwner(); }
+		public void SetSource(IStepInput input) { this.a(input); }
+		public void SetSink(IStepInput output) { this.b(output); }
+	}
+
+	/// <summary>The graph a LayoutPipeline2 sorts.</summary>
+	public class GraphNodeSource : TopologicalOrderSettings, IStepInput
+	{
+		public GraphNodeSource(com.soldetro.graph.PrinoVan graph) : base(graph)
+		{
+		}
+	}
+
+	/// <summary>
+	/// The order a LayoutPipeline2 found: b() tells whether the graph was acyclic, d() or
+	/// GetNodes() lists the nodes in order, b(node) gives a node's number in it.
+	/// </summary>
+	public class NodeOrdering : AcyclicCheck, IStepInput
+	{
+		public NodeOrdering(int capacity) : base(capacity)
+		{
+		}
+
+		public bool b() { return this.IsAcyclic(); }
+		public java.util.List d() { return this.GetNodeList(); }
+		public java.util.List GetNodes() { return this.GetNodeList(); }
+		public int b(com.soldetro.graph.TSNode node) { return this.GetNodeNumber(node); }
+	}
+
+	/// <summary>A LayoutPipeline2 as the constraint graph drives it, with pre- and post-node steps.</summary>
+	public class ComponentTraversal : LayoutPipeline2
+	{
+		public void addPreNodeAlgorithm(IStepInput input) { this.a(input); }
+		public void addPostNodeAlgorithm(IStepInput output) { this.b(output); }
+		public int preOrderNodes() { return this.C(); }
+	}
+
+	/// <summary>The order a ComponentTraversal found.</summary>
+	public class NodeIndexAssigner : NodeOrdering
+	{
+		public NodeIndexAssigner(int capacity) : base(capacity)
+		{
+		}
+
+		public java.util.List getNodeList() { return this.GetNodeList(); }
+	}
+}
