@@ -408,7 +408,7 @@ namespace Solbetia.DX.DAL.Utils
             {
                 var query = new Query_GetProductId(_libraryDb)
                 {
-                    ProductsNames = string.Join("','", productsNames.Select(EscapeQuotes))
+                    ProductsNames = "'" + string.Join("','", productsNames.Select(EscapeQuotes)) + "'"
                 };
 
                 return query.Load_p1();

@@ -163,8 +163,8 @@ namespace Solbetia.DX.DAL.Utils
 				if (!File.Exists(_path))
 					return null;
 				FileInfo _config = new FileInfo(_path);
-				object o = null;
-				_config.DeserializeAndDecrypt<ConfigInfo>(ref o);
+				object o;
+				_config.DeserializeAndDecrypt<ConfigInfo>(out o);
 				// A file that decrypts to some other type also gives null.
 				return o as ConfigInfo;
 			}

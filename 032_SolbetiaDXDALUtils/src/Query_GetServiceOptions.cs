@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.Common;
 
 using ZenraFen;
-using ZenraFen.Diagnostics;
 
 namespace Solbetia.DX.DAL.Utils
 {

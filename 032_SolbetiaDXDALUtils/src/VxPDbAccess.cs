@@ -112,9 +112,8 @@ namespace Solbetia.DX.DAL.Utils
                     Sku = sku
                 };
                 var response = query.ExecuteScalar_p1();
-                // The scalar must be boxed as int; any other type throws and the method returns
-                // false.
-                return (int)response > 0;
+                // SQLite gives COUNT(*) as a long, so the count is converted rather than unboxed.
+                return Convert.ToInt32(response) > 0;
             }
             catch (Exception ex)
             {
@@ -132,7 +131,7 @@ namespace Solbetia.DX.DAL.Utils
                     Skus = "\"" + string.Join("\",\"", skus) + "\"",
                 };
                 var response = query.ExecuteScalar_p1();
-                return (int)response > 0;
+                return Convert.ToInt32(response) > 0;
             }
             catch (Exception ex)
             {
@@ -218,7 +217,7 @@ namespace Solbetia.DX.DAL.Utils
                             // Cached only after a successful insert; if it throws, the error is
                             // logged and the alternate row is still attempted with whatever VipId
                             // holds.
-                            tempStore[vipName] = (int)queryInsertAltSkuData.VipId;
+                            tempStore[vipName] = Convert.ToInt32(queryInsertAltSkuData.VipId);
                         }
                         catch (Exception ex)
                         {
@@ -226,7 +225,7 @@ namespace Solbetia.DX.DAL.Utils
                         }
                     }
                     else
-                        tempStore[vipName] = (int)queryInsertAltSkuData.VipId;
+                        tempStore[vipName] = Convert.ToInt32(queryInsertAltSkuData.VipId);
 
                     //set all values for insert alternate data in single transaction
                     queryInsertAltSkuData.Sku = item.SKU;

@@ -52,9 +52,10 @@ static partial class Module1
 		results["Quantity"] = intQuantity.ToString();
 		vendorId = device.VendorID;
 		results["VendorId"] = vendorId.ToString();
-		results["LastValidationTime"] = device.LastValidationTime;
+		string lastValidationTime = device.GetAttribute("LastValidationTime")?.Value as string;
+		results["LastValidationTime"] = lastValidationTime;
 		// A non-empty LastValidationTime counts as "Valid"; null or empty gives "Invalid".
-		if (device.LastValidationTime != null && device.LastValidationTime != string.Empty) {
+		if (lastValidationTime != null && lastValidationTime != string.Empty) {
 			results["ValidationStatus"] = "Valid";
 		} else {
 			results["ValidationStatus"] = "Invalid";

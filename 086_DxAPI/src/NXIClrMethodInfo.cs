@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
+using static global::Module1;
 
 /// <summary>
 /// Size must match the native type, here 16 bytes.

@@ -7,7 +7,7 @@ namespace NreAPI
 	/// Static queries over the native rule engine; the instance holds no state, so disposal does
 	/// nothing.
 	/// </summary>
-	public class ApplicationUtils : IDisposable
+	public partial class ApplicationUtils : IDisposable
 	{
 		public static unsafe int GetExcludeVendorId()
 		{

@@ -103,7 +103,7 @@ namespace NreAPI {
         public  NreAPIConstants() {
         }
     }
-    public class DBLibManager : System.IDisposable {
+    public partial class DBLibManager : System.IDisposable {
         public static bool IsSQLServer { 
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get {

@@ -2,7 +2,7 @@
 // file, then calls the entry of a plug-in assembly of the suite that the host would call, by the
 // names given on its command line, and prints what comes back.
 //
-//   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [string arguments...]
+//   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [arguments: strings, numbers, enum names...]
 //   Host <project.xml> rule <assembly.dll> <Namespace.RuleClass> <device name>
 //   Host <project.xml> devices
 //   Host <project.xml> options <assembly.dll> <Namespace.RuleClass> <device name>   (see RuleCommands)
@@ -68,9 +68,11 @@ namespace Host
             string[] callArgs = args.Skip(5).ToArray();
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Length == callArgs.Length
-                    && m.GetParameters().All(p => p.ParameterType == typeof(string)));
+                    && m.GetParameters().All(p => p.ParameterType == typeof(string) || p.ParameterType.IsEnum || p.ParameterType.IsPrimitive));
             if (method == null) throw new MissingMethodException(args[3], args[4]);
-            object result = method.Invoke(null, callArgs);
+            // Numbers, true/false and enum names given on the command line are passed as such.
+            object result = method.Invoke(null, method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, callArgs[i], true)
+                : Convert.ChangeType(callArgs[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
             Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             return 0;

@@ -11,8 +11,8 @@ using global::Solbetia.DX.DAL.Utils;
 using global::Solbetia.Utils.OnlineDataHelper;
 using global::ElterixAPI;
 using global::ZenraFen;
-using global::MitaVel;
 using global::NreAPI;
+using static global::Module1;
 
 namespace DxAPI;
 
@@ -790,7 +790,7 @@ public partial class Application : IDisposable
 		FilePath = string.Empty;
 		// Every Cisco service lookup returns null, false or empty when the services file path
 		// cannot be resolved.
-		if (!CCWServiceProvider.GetFilePath(ref FilePath))
+		if (!CCWServiceProvider.GetFilePath(out FilePath))
 		{
 			return null;
 		}
@@ -801,7 +801,7 @@ public partial class Application : IDisposable
 	{
 		string FilePath = null;
 		FilePath = string.Empty;
-		if (!CCWServiceProvider.GetFilePath(ref FilePath))
+		if (!CCWServiceProvider.GetFilePath(out FilePath))
 		{
 			return null;
 		}
@@ -813,7 +813,7 @@ public partial class Application : IDisposable
 	{
 		string FilePath = null;
 		FilePath = string.Empty;
-		if (!CCWServiceProvider.GetFilePath(ref FilePath))
+		if (!CCWServiceProvider.GetFilePath(out FilePath))
 		{
 			return false;
 		}
@@ -824,7 +824,7 @@ public partial class Application : IDisposable
 	{
 		string FilePath = null;
 		FilePath = string.Empty;
-		if (!CCWServiceProvider.GetFilePath(ref FilePath))
+		if (!CCWServiceProvider.GetFilePath(out FilePath))
 		{
 			return string.Empty;
 		}

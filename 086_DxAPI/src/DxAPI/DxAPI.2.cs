@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Aldavo.Solbetia.OnlineDataHelper;
+using Solbetia.Utils.OnlineDataHelper;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;

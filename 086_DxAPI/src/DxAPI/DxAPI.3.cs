@@ -291,6 +291,7 @@ namespace DxAPI
         DXAPI_LAYER_BACKGROUND = 0,
         DXAPI_LAYER_FOREGROUND = 1,
         DXAPI_LAYER_VIRTUAL = 2,
+        DXAPI_LAYER_PHYSICAL = 3,
     }
 
     public enum LogonDataType

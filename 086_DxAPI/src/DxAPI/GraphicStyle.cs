@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using NetExpress.GrExpress.Transactions;
-using NetExpress.GrExpress.Document;
 
 namespace DxAPI
 {

@@ -4,7 +4,6 @@ using NExpose;
 using System.Drawing;
 
 using System.Runtime.CompilerServices;
-using NExpose.neNFXIStd;
 
 namespace DxAPI
 {

@@ -1,6 +1,7 @@
 using NExpose;
 using System;
 using System.Collections.Generic;
+using static global::Module1;
 
 namespace DxAPI
 {

@@ -2,6 +2,7 @@ using System;
 using BOOL = System.Boolean;
 using System.Collections.Generic;
 using NExpose;
+using static global::Module1;
 
 namespace DxAPI
 {

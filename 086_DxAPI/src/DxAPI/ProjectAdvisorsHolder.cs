@@ -1,4 +1,5 @@
 using NExpose;
+using static global::Module1;
 
 namespace DxAPI
 {

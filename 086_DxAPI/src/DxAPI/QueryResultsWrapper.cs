@@ -1,5 +1,5 @@
 using System;
-using Aldavo.Solbetia.OnlineDataHelper;
+using Solbetia.Utils.OnlineDataHelper;
 using System.Runtime.Versioning;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;

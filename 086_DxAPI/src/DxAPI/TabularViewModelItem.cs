@@ -7,12 +7,9 @@ using NExpose;
 
 
 using StringBuilderPtr = System.IntPtr;
-using NExpose.neNFXIStd;
-using NExpose.NreAPI;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using DxAPI.Utils;
-using NExpose.neNFXIUtils;
+using static global::Module1;
 
 namespace DxAPI
 {

@@ -1,7 +1,7 @@
 using System;
 using BOOL = System.Boolean;
-using NExpose.NreAPI;
 using NExpose;
+using static global::Module1;
 
 namespace DxAPI
 {

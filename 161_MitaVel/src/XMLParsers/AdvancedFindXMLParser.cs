@@ -185,8 +185,8 @@ namespace MitaVel.XMLParsers
         /// </summary>
         public virtual void LoadAdvQueryFromXML(QueryObject obj, XElement advElem)
         {
-            var querySequence = from el in advElem.Elements(Resource.IDS_ATTRS_COLLECTION)
-                                select el;
+            var querySequence = from e in advElem.Elements(Resource.IDS_ATTRS_COLLECTION)
+                                select e;
 
             if (querySequence == null)
             {

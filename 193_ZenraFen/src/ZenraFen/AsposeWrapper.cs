@@ -71,5 +71,21 @@ namespace ZenraFen
         {
             timeMsg = string.Format("{0}: {1:0.000} seconds", title, (DateTime.Now - startTime).TotalSeconds);
         }
+
+        /// <summary>How long the report process may run, in milliseconds.</summary>
+        private const int ReportProcessTimeOut = 10 * 60 * 1000;
+
+        /// <summary>
+        /// Makes the report of the template into the output file in the report process: the data is
+        /// serialised beside the program and the process is run on it. False when the data cannot be
+        /// written or the process fails or times out.
+        /// </summary>
+        public static bool GenerateReportSeparatedProcess(string templateName, string templateFolderName, System.Collections.Generic.Dictionary<string, string> templateMap,
+            System.Collections.Generic.List<string> reportList, bool openIt, bool saveAsPdf, string destinationFileName)
+        {
+            ReportDataSerializationExcel data = ReportDataSerializationExcel.GetInstance;
+            data.Init(templateName, templateFolderName, templateMap, reportList, openIt, saveAsPdf, destinationFileName);
+            return ReportDataSerialization.SerializeReportData(data) && data.RunProcess(ReportProcessTimeOut, ProceeRunType.EXCEL);
+        }
     }
 }

@@ -93,3 +93,21 @@ internal static unsafe partial class Module1
 
     internal static void doa(CMainFrame* frame) { }
 }
+
+internal static unsafe partial class Module1
+{
+    internal static bool CMainFrame_RunReport(string xml, string folder, int range, out string outputFile, out string error)
+    {
+        HostMainFrame f = HostMainFrame.Current;
+        if (f == null)
+        {
+            outputFile = null;
+            error = "The host has not started";
+            return false;
+        }
+        return f.RunReport(xml, folder, range, out outputFile, out error);
+    }
+
+    /// <summary>The device's configuration dialog: the stand-in host shows no dialogs, so none is configured.</summary>
+    internal static bool CMainFrame_ConfigureDevice(int deviceIndex) { return false; }
+}

@@ -2,7 +2,7 @@
 // Host.HostProject. Compiled into DxAPI.
 using Host;
 
-public unsafe struct CProject
+internal unsafe struct CProject
 {
     public static CProject* GetActiveProject()
     {

@@ -81,3 +81,34 @@ internal static unsafe partial class Module1
         return false;
     }
 }
+
+internal static unsafe partial class Module1
+{
+    private static string currency = "";
+
+    /// <summary>The folder the host program runs from.</summary>
+    internal static string GApp_GetAppPath() { return HostMainFrame.AppPath; }
+
+    /// <summary>The currency prices are shown in; "" for the price list's own.</summary>
+    internal static bool GApp_SetCurrency(string value)
+    {
+        currency = value ?? "";
+        return true;
+    }
+
+    /// <summary>The library folders the library filter leaves shown: it filters none, so no list is given.</summary>
+    internal static string GApp_GetFilteredFolders(ref bool includeFolderIds)
+    {
+        includeFolderIds = false;
+        return string.Empty;
+    }
+
+    /// <summary>Writes the XML form of a report template: its name and the file it was read from.</summary>
+    internal static bool GApp_ExportTemplate(string templatePath, string outputPath)
+    {
+        new System.Xml.Linq.XElement("Template",
+            new System.Xml.Linq.XAttribute("Name", System.IO.Path.GetFileNameWithoutExtension(templatePath)),
+            new System.Xml.Linq.XAttribute("Source", templatePath)).Save(outputPath);
+        return true;
+    }
+}

@@ -3,3 +3,25 @@
 public struct GProject
 {
 }
+
+internal static unsafe partial class Module1
+{
+    private static readonly System.Collections.Generic.Dictionary<Host.HostProject, System.Collections.Generic.List<string[]>> drawingAttrs =
+        new System.Collections.Generic.Dictionary<Host.HostProject, System.Collections.Generic.List<string[]>>();
+
+    /// <summary>The drawing attributes the project gives new drawings: name, group, type, default value, access rights.</summary>
+    internal static System.Collections.Generic.List<string[]> GProject_GetDrawingAttrs(GProject* project)
+    {
+        System.Collections.Generic.List<string[]> attrs;
+        Host.HostProject p = Host.NativeHeap.Get<Host.HostProject>(project);
+        return p != null && drawingAttrs.TryGetValue(p, out attrs) ? attrs : new System.Collections.Generic.List<string[]>();
+    }
+
+    internal static bool GProject_SetDrawingAttrs(GProject* project, System.Collections.Generic.List<string[]> attrs)
+    {
+        Host.HostProject p = Host.NativeHeap.Get<Host.HostProject>(project);
+        if (p == null || p.ReadOnly) return false;
+        drawingAttrs[p] = attrs;
+        return true;
+    }
+}

@@ -2,7 +2,7 @@
 // managed helper the host calls back (report generation), and the edition check. Compiled into DxAPI.
 using Host;
 
-public static class Methods
+internal static class Methods
 {
     /// <summary>The managed helper the host holds once the bridge is initialised.</summary>
     internal static DxAPI.NreDXClrHelperImpl ClrHelper;

@@ -131,7 +131,7 @@ internal static unsafe partial class Module1
 namespace NExpose
 {
     /// <summary>The rule engine as the host's NExpose type library declares it (its advisor).</summary>
-    public struct NreRuleEngine
+    internal struct NreRuleEngine
     {
         /// <summary>Drops the advisor's action sets; the stand-in's engine keeps none.</summary>
         public void CleanActionSets()

@@ -3,7 +3,7 @@
 // Compiled into DxAPI.
 using Host;
 
-public static class UpdaterService
+internal static class UpdaterService
 {
     public static void SendTrackingInformation(string name, string data, int version)
     {

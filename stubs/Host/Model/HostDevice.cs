@@ -102,9 +102,11 @@ namespace Host
             Modified = true;
         }
 
+        /// <summary>An attribute by its name, or by its name within a group ("group/name").</summary>
         public HostAttribute FindAttribute(string name)
         {
-            return Attributes.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+            return Attributes.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase))
+                ?? Attributes.FirstOrDefault(a => a.Name.EndsWith("/" + name, StringComparison.OrdinalIgnoreCase));
         }
 
         public HostAttribute AddAttribute(string name, string value, HostAttributeType type = HostAttributeType.String)
