@@ -12,9 +12,6 @@ using Infragistics.Win.UltraWinGrid;
 using ElterixAPI;
 using WelveZo;
 using NnetGEventSink;
-using NElement = ElterixAPI.NElement;
-using NProcedure = ElterixAPI.NProcedure;
-using NVariable = ElterixAPI.NVariable;
 using DataColumn = System.Data.DataColumn;
 using NnetGUtils;
 using System.Text;
@@ -60,7 +57,7 @@ namespace AlveRel
             {
                 UltraGridColumn column = cols[colIndex];
                 Infragistics.Win.UltraWinGrid.ColumnHeader colHeader = column.Header;
-                NnetDataColumn dsColumn = (NnetDataColumn)this.m_DataSource.GetDataColumn(column.Index);
+                ElmetecDataColumn dsColumn = (ElmetecDataColumn)this.m_DataSource.GetDataColumn(column.Index);
 
                 if (dsColumn.HasColumnHeaderColor)
                 {
@@ -75,12 +72,12 @@ namespace AlveRel
                     this.m_ColumnKeyToIndexMap.Add(sKey, colIndex);
 
                 int colWidth;
-                // The cast to NnetStaticDataSource needs the data source to be static whenever
+                // The cast to ElmetecStaticDataSource needs the data source to be static whenever
                 // m_bStatic is set and the column width is not fixed.
                 if (!m_bStatic || IsFixedColumnWidth)             //Dynamic
                     colWidth = dsColumn.CalculateColumnWidth(m_Font);
                 else                                    //Static
-                    colWidth = ((NnetStaticDataSource)m_DataSource).CalcColumnWidth(m_Font, column.Index);
+                    colWidth = ((ElmetecStaticDataSource)m_DataSource).CalcColumnWidth(m_Font, column.Index);
 
                 if (!this.EnhancedMode)
                 {
@@ -121,7 +118,7 @@ namespace AlveRel
                             UltraGridCell cell = row.Cells[0];
                             if (cell != null)
                             {
-                                NnetDataRow r = GetDataRow(cell);
+                                ElmetecDataRow r = GetDataRow(cell);
                                 if (r != null)
                                 {
                                     // The 16-pixel help-image allowance is added once for the
@@ -780,7 +777,7 @@ namespace AlveRel
             {
                 try
                 {
-                    NnetDataRow r = (NnetDataRow)this.m_DataSource.Rows[row.ListIndex].Tag;
+                    ElmetecDataRow r = (ElmetecDataRow)this.m_DataSource.Rows[row.ListIndex].Tag;
                     if (r == null)
                         return false;
                     IDevice dev = r.GetSource();
@@ -817,7 +814,7 @@ namespace AlveRel
             if (!FireOnShowRuleForRow(gridRow))
                 return false;
 
-            NnetDataRow dsRow = (NnetDataRow)row.Tag;
+            ElmetecDataRow dsRow = (ElmetecDataRow)row.Tag;
 
             IDevice dev = dsRow.GetCell(columnIndex);
             if (dev == null)
@@ -950,7 +947,7 @@ namespace AlveRel
             if (row == null)
                 return false;
 
-            NnetDataRow dsRow = (NnetDataRow)row.Tag;
+            ElmetecDataRow dsRow = (ElmetecDataRow)row.Tag;
             if (dsRow == null)
                 return false;
 

@@ -8,6 +8,7 @@ namespace AlveRel
 	using System.Windows.Forms;
 
 	using Alvavik.Ab.Util;
+	using ZenviNo;
 
 	public partial class AlveRelControl : System.Windows.Forms.UserControl
 	{
@@ -24,7 +25,7 @@ namespace AlveRel
 
 			// we are not in our update loop any more. We will
 			// check cell rules if the user changed the cell
-			WelveZo.NnetDataRow dataRow	= (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+			WelveZo.ElmetecDataRow dataRow	= (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
             // The row's source record is stored as the refresh hint before the field-exit event
             // fires.
             m_RefreshHint               = dataRow.GetSource();
@@ -103,7 +104,7 @@ namespace AlveRel
 				return true;
 
 			// get the device from the cell
-			WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+			WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
 			if (dataRow == null)
 				return true;
 			ElterixAPI.IDevice cellDev = dataRow.GetCell(cell.Column.Index);
@@ -380,7 +381,7 @@ namespace AlveRel
 			// dropLists do not results in cross-talk (one field's selection
 			// affecting another)
 			WindowWrapper owner = new WindowWrapper(m_hWndParent);
-			gridForm = new NNetDropDownList();
+			gridForm = new ElmeTecDropDownList();
 
 			gridForm.Source = source;
 			gridForm.Delimiter = delim;
@@ -442,8 +443,8 @@ namespace AlveRel
 			uint ypos	= System.Convert.ToUInt32(cursorLocation.Y);
 
 			// A down followed by an up gives one left click at the given point.
-			mouse_event((uint)MouseEventFlag.LeftDown, xpos, ypos, 0, 0);
-			mouse_event((uint)MouseEventFlag.LeftUp, xpos, ypos, 0, 0);
+			mouse_event((uint)MouseEventFlag.LeftDown, xpos, ypos, 0, IntPtr.Zero);
+			mouse_event((uint)MouseEventFlag.LeftUp, xpos, ypos, 0, IntPtr.Zero);
 		}
 		
 		
@@ -511,7 +512,7 @@ namespace AlveRel
 					if (newValue == null )
 						newValue = "";
 					
-					WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+					WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
 					if (dataRow == null)
 						return;
 					ElterixAPI.IDevice cellDev = dataRow.GetCell(cell.Column.Index);
@@ -726,14 +727,14 @@ namespace AlveRel
 			for(int i = 0; i < columns.Count; i++)
 			{
 				Infragistics.Win.UltraWinGrid.UltraGridColumn col = columns[i];
-				WelveZo.NnetDataColumn dataColumn = m_DataSource.GetDataColumn(col.Index);
+				WelveZo.ElmetecDataColumn dataColumn = m_DataSource.GetDataColumn(col.Index);
 
 				// A dynamic column takes its caption from the active row's device. In enhanced
 				// mode a null caption hides the column; otherwise the column's own Hidden flag
 				// applies.
 				if(dataColumn.IsDynamicColumn())
 				{
-					WelveZo.NnetDataRow dataRow = GetDataRow(m_ActiveRow.Cells[i]);
+					WelveZo.ElmetecDataRow dataRow = GetDataRow(m_ActiveRow.Cells[i]);
 
 					if (dataRow == null)
 						continue;
@@ -816,7 +817,7 @@ namespace AlveRel
 			cell.Activated			= true;
 			cell.Selected			= true;
             
-            WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+            WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
 			if (dataRow == null)
 				return;
 			ElterixAPI.IDevice cellDev = dataRow.GetCell(cell.Column.Index);
@@ -840,7 +841,7 @@ namespace AlveRel
 			if (row == null)
 				return;
 
-			WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+			WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
 
 			// if it's not there, an Initialize has to happen after it is added to the recordset
 			if (dataRow == null)
@@ -873,7 +874,7 @@ namespace AlveRel
 		}
 
 
-		private void HandleNewRow(WelveZo.NnetDataRow dataRow, Infragistics.Win.UltraWinGrid.UltraGridRow row)
+		private void HandleNewRow(WelveZo.ElmetecDataRow dataRow, Infragistics.Win.UltraWinGrid.UltraGridRow row)
 		{
 			if (row == null)
 				return;
@@ -898,7 +899,7 @@ namespace AlveRel
 		}
 
 
-		public WelveZo.NnetDataRow GetDataRow(Infragistics.Win.UltraWinGrid.UltraGridCell cell)
+		public WelveZo.ElmetecDataRow GetDataRow(Infragistics.Win.UltraWinGrid.UltraGridCell cell)
 		{
 			return m_DataSource.GetDataRow(cell.Row.ListIndex);
 		}
@@ -988,7 +989,7 @@ namespace AlveRel
 			// update header text if show all columns
 			foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn col in this.ultraGridCtrl.DisplayLayout.Bands[0].Columns)
 			{
-				WelveZo.NnetDataColumn dataCol = m_DataSource.GetDataColumn(col.Index);
+				WelveZo.ElmetecDataColumn dataCol = m_DataSource.GetDataColumn(col.Index);
 				col.Hidden = dataCol.Hidden;
 			}
 			
@@ -996,7 +997,7 @@ namespace AlveRel
 
 			// A global refresh hint invalidates and redraws all rows, except while the field-exit
 			// event is running.
-			if (refHint == NnetGEventSink.NnetEventSink.RefreshHint.GlobalUpdate && !m_bOnFieldExit)
+			if (refHint == NnetGEventSink.NnetEventSink.RefreshHint.ALL && !m_bOnFieldExit)
 				InvalidateAllRows();
 
 			if (IsForceGUIRefrseh)
@@ -1004,7 +1005,7 @@ namespace AlveRel
 		    
             UpdateInvalidRows();
             
-			if (refHint == NnetGEventSink.NnetEventSink.RefreshHint.GlobalUpdate && !m_bOnFieldExit)
+			if (refHint == NnetGEventSink.NnetEventSink.RefreshHint.ALL && !m_bOnFieldExit)
 				UpdateGrid();
 		}
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 
@@ -180,7 +181,7 @@ namespace AlveRel
         /// the sink when the device does not notify the engine. Otherwise returns the sink's
         /// answer.
         /// </summary>
-        protected bool FireOnFieldExitEvent(WelveZo.NnetDataRow dataRow, UltraGridCell cell)
+        protected bool FireOnFieldExitEvent(WelveZo.ElmetecDataRow dataRow, UltraGridCell cell)
         {
             if (dataRow == null)
             {
@@ -249,7 +250,7 @@ namespace AlveRel
                 return;
             }
 
-            WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+            WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
             if (dataRow == null)
             {
                 return;
@@ -287,7 +288,7 @@ namespace AlveRel
             m_EventSink.EndWaitCursor();
         }
 
-        private void Collapse(WelveZo.NnetDataRow dataRow)
+        private void Collapse(WelveZo.ElmetecDataRow dataRow)
         {
             BeginUpdate();
             this.ultraGridCtrl.SuspendRowSynchronization();
@@ -298,7 +299,7 @@ namespace AlveRel
             EndUpdate();
         }
 
-        private void CollapseHelper(WelveZo.NnetDataRow dataRow)
+        private void CollapseHelper(WelveZo.ElmetecDataRow dataRow)
         {
             if (dataRow.Expanded == false)
             {
@@ -326,7 +327,7 @@ namespace AlveRel
                     return;
                 } 
 
-                WelveZo.NnetDataRow childDataRow = this.m_DataSource.GetDataRow(device.Row);
+                WelveZo.ElmetecDataRow childDataRow = this.m_DataSource.GetDataRow(device.Row);
                 if (childDataRow == null)
                 {
                     return;
@@ -339,7 +340,7 @@ namespace AlveRel
             }
         }
 
-        private void Expand(UltraGridRow row , WelveZo.NnetDataRow dataRow, bool recursive)
+        private void Expand(UltraGridRow row , WelveZo.ElmetecDataRow dataRow, bool recursive)
         {
             if (dataRow.Expanded)
             {
@@ -357,7 +358,7 @@ namespace AlveRel
         /// Same as Expand but without BeginUpdate or sync suspension, for use inside InsertBranch,
         /// which already holds an update.
         /// </summary>
-        private void ExpandInternal(UltraGridRow row, WelveZo.NnetDataRow dataRow, bool recursive)
+        private void ExpandInternal(UltraGridRow row, WelveZo.ElmetecDataRow dataRow, bool recursive)
         {
             if (dataRow.Expanded)
             {
@@ -395,7 +396,7 @@ namespace AlveRel
                 return;
             }
 
-            WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+            WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
             if (dataRow == null)
             {
                 return;
@@ -444,7 +445,7 @@ namespace AlveRel
 
                 if (cell != null)
                 {
-                    WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+                    WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
                     if (dataRow == null)
                     {
                         return null;
@@ -468,7 +469,7 @@ namespace AlveRel
                 }
 
 
-                WelveZo.NnetDataRow dataRow2 = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+                WelveZo.ElmetecDataRow dataRow2 = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
                 if (dataRow2 == null)
                 {
                     return null;
@@ -492,7 +493,7 @@ namespace AlveRel
                     return null;
                 }
 
-                WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+                WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
                 if (dataRow == null)
                 {
                     return null;
@@ -634,7 +635,7 @@ namespace AlveRel
                 return false;
             }
 
-            WelveZo.NnetDataRow dataRow = this.m_DataSource.GetDataRow(rowDev.Row);
+            WelveZo.ElmetecDataRow dataRow = this.m_DataSource.GetDataRow(rowDev.Row);
             if (dataRow == null)
             {
                 return false;
@@ -712,7 +713,7 @@ namespace AlveRel
                 }
             }
 
-            WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[parentRow.ListIndex].Tag;
+            WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[parentRow.ListIndex].Tag;
             if (dataRow == null)
             {
                 return false;
@@ -743,7 +744,7 @@ namespace AlveRel
             // InitializeNewRow run. It is reset to -1 right after them.
             m_nCurrentRowIndex = row.Index+1;
 
-            WelveZo.NnetDataRow newDataRow = m_DataSource.AddRow(dev.Row, dataRow, row.ListIndex + 1, nLevel , false);
+            WelveZo.ElmetecDataRow newDataRow = m_DataSource.AddRow(dev.Row, dataRow, row.ListIndex + 1, nLevel , false);
 
             if (newDataRow == null)
             {
@@ -775,7 +776,7 @@ namespace AlveRel
                 UltraGridRow insertedRow = m_InsertedRow;
                 m_InsertedRow = null;
 
-                WelveZo.NnetDataRow insertedDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[insertedRow.ListIndex].Tag;
+                WelveZo.ElmetecDataRow insertedDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[insertedRow.ListIndex].Tag;
                 if (insertedDataRow != null)
                 {
                     this.HandleNewRow(insertedDataRow, insertedRow);
@@ -821,7 +822,7 @@ namespace AlveRel
             }
 
             int nLastIndex = row.Index;
-            ElterixAPI.IDevice[] sons = dev.GetPhysicalAndLogicalSons();
+            ElterixAPI.IDevice[] sons = dev.GetPhysicalAndLogicalSons().Cast<ElterixAPI.IDevice>().ToArray();
 
             foreach (ElterixAPI.IDevice son in sons)
             {
@@ -883,7 +884,7 @@ namespace AlveRel
             return nIndex;
         }
 
-        public WelveZo.NnetDataRow DataRowFromDevice(ElterixAPI.IDevice device)
+        public WelveZo.ElmetecDataRow DataRowFromDevice(ElterixAPI.IDevice device)
         {
             return this.m_DataSource.GetDataRow(device);
         }
@@ -1200,7 +1201,7 @@ namespace AlveRel
                 return;
             }
 
-            WelveZo.NnetDataRow dataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+            WelveZo.ElmetecDataRow dataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
             if (dataRow == null)
             {
                 return;

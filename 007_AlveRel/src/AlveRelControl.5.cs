@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -257,7 +258,7 @@ namespace AlveRel
                     UltraDataRow ultraDataRow = m_DataSource.Rows[gridRow.ListIndex];
                     if (ultraDataRow != null)
                     {
-                        WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)ultraDataRow.Tag;
+                        WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)ultraDataRow.Tag;
                         IDevice device = nnetDataRow.GetCell(columnIndex);
                         if (device != null && device.FieldValue != szCheckValue)
                         {
@@ -410,7 +411,7 @@ namespace AlveRel
                     return;
                 }
 
-                WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+                WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
                 if (nnetDataRow != null && nnetDataRow.HasChildren())
                 {
                     this.Expand(row, nnetDataRow, true);
@@ -426,7 +427,7 @@ namespace AlveRel
         {
             foreach (UltraGridRow row in ultraGridCtrl.Rows)
             {
-                WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+                WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
                 if (nnetDataRow != null && nnetDataRow.Parent != null)
                 {
                     this.Collapse(nnetDataRow);
@@ -441,7 +442,7 @@ namespace AlveRel
                 return;
             }
 
-            WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+            WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
             if (nnetDataRow == null)
             {
                 return;
@@ -501,7 +502,7 @@ namespace AlveRel
             }
 
             int index = curRow.ListIndex;
-            WelveZo.NnetDataRow dataRow = m_DataSource.GetDataRow(index);
+            WelveZo.ElmetecDataRow dataRow = m_DataSource.GetDataRow(index);
             if (dataRow == null)
             {
                 return;
@@ -540,7 +541,7 @@ namespace AlveRel
             }
 
             int index = gridRow.ListIndex;
-            WelveZo.NnetDataRow dataRow = m_DataSource.GetDataRow(index);
+            WelveZo.ElmetecDataRow dataRow = m_DataSource.GetDataRow(index);
             if (dataRow == null)
             {
                 return false;
@@ -612,7 +613,7 @@ namespace AlveRel
             foreach (UltraGridRow gridRow in ultraGridCtrl.Rows)
             {
                 int index = gridRow.ListIndex;
-                WelveZo.NnetDataRow dataRow = m_DataSource.GetDataRow(index);
+                WelveZo.ElmetecDataRow dataRow = m_DataSource.GetDataRow(index);
                 if (dataRow != null)
                 {
                     ElterixAPI.IDevice source = dataRow.GetSource();
@@ -634,7 +635,7 @@ namespace AlveRel
             }
 
             int index = curRow.ListIndex;
-            WelveZo.NnetDataRow dataRow = m_DataSource.GetDataRow(index);
+            WelveZo.ElmetecDataRow dataRow = m_DataSource.GetDataRow(index);
             if (dataRow == null)
             {
                 return null;
@@ -667,7 +668,7 @@ namespace AlveRel
         /// </summary>
         public bool IsExpandedEnabled()
         {
-            WelveZo.NnetDataRow row = null;
+            WelveZo.ElmetecDataRow row = null;
             SelectedCellsCollection cells = this.GetSelectedCells();
             if (cells == null)
             {
@@ -706,7 +707,7 @@ namespace AlveRel
         {
             isExpandAllEnabled = false;
             isCollapseAllEnabled = false;
-            WelveZo.NnetDataRow nnetDataRow = null;
+            WelveZo.ElmetecDataRow nnetDataRow = null;
             foreach (UltraGridRow row in ultraGridCtrl.Rows)
             {
                 nnetDataRow = this.GetDataRow(row.Cells[0]);
@@ -728,7 +729,7 @@ namespace AlveRel
 
         }
 
-        private WelveZo.NnetDataRow GetCurrentDataRow()
+        private WelveZo.ElmetecDataRow GetCurrentDataRow()
         {
             UltraGridCell activeCell = this.ActiveCell;
             if (activeCell == null)
@@ -742,7 +743,7 @@ namespace AlveRel
                 return null;
             }
 
-            return (WelveZo.NnetDataRow)m_DataSource.Rows[activeRow.ListIndex].Tag;
+            return (WelveZo.ElmetecDataRow)m_DataSource.Rows[activeRow.ListIndex].Tag;
         }
 
         /// <summary>
@@ -797,7 +798,7 @@ namespace AlveRel
                         m_InvalidRows.Add((int)row.Tag, row);
                     }
 
-                    WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+                    WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
                     if (nnetDataRow != null)
                     {
                         nnetDataRow.UltraDataRow.ResetCachedValues();
@@ -808,7 +809,7 @@ namespace AlveRel
 
         /// <summary>
         /// Turns the sink's refresh hint into a set of invalid rows. A simple grid always does a
-        /// full invalidation. RH_DEVICE invalidates nothing here. The row-based hints need
+        /// full invalidation. THIS_DEVICE invalidates nothing here. The row-based hints need
         /// m_RefreshHint and clear it, so each hint is used once.
         /// </summary>
         public void InvalidateRows()
@@ -822,15 +823,15 @@ namespace AlveRel
 
             if (this.SimpleGrid)
             {
-                refreshHint = NnetGEventSink.NnetEventSink.RefreshHint.RH_NONE;
+                refreshHint = NnetGEventSink.NnetEventSink.RefreshHint.NO_REFRESH;
 
             }
 
-            if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_NONE || refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_UNKNOWN)
+            if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.NO_REFRESH || refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.UNKNOWN)
             {
                 this.InvalidateAllRows();
             }
-            else if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_DEVICE)
+            else if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.THIS_DEVICE)
             {
                 return;
             }
@@ -842,14 +843,14 @@ namespace AlveRel
                     return;
                 }
 
-                if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_ROW)
+                if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.THIS_ROW)
                 {
-                    // RH_ROW marks just the row of the hint device's parent.
+                    // THIS_ROW marks just the row of the hint device's parent.
                     UltraGridRow gridRow = this.GetGridRow(device.Row);
                     this.InvalidateRow(gridRow);
                     m_RefreshHint = null;
                 }
-                else if( refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_ROW_AND_SONS)
+                else if( refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.THIS_ROW_AND_SONS)
                 {
                     UltraGridRow gridRow = this.GetGridRow(device.Row);
                     this.InvalidateRow(gridRow);
@@ -861,16 +862,16 @@ namespace AlveRel
                         return;
                     }
 
-                    // RH_ROW_AND_SONS also marks the rows of the physical and logical sons of the
+                    // THIS_ROW_AND_SONS also marks the rows of the physical and logical sons of the
                     // hint device's parent.
-                    List<ElterixAPI.IDevice> physAndLogSons = hintDevice.GetPhysicalAndLogicalSons();
+                    List<ElterixAPI.IDevice> physAndLogSons = hintDevice.GetPhysicalAndLogicalSons().Cast<ElterixAPI.IDevice>().ToList();
                     foreach (ElterixAPI.IDevice son in physAndLogSons)
                     { 
                         UltraGridRow gridRowSon = this.GetGridRow(son.Row);
                         this.InvalidateRow(gridRowSon);
                     }
                 }
-                else if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.RH_ROW_AND_ANCCESORS)
+                else if (refreshHint == NnetGEventSink.NnetEventSink.RefreshHint.THIS_ROW_AND_PARENTS)
                 {
                     if (m_bStatic == false)
                     {
@@ -951,7 +952,7 @@ namespace AlveRel
 
             foreach (UltraGridRow gridRow in m_InvalidRows.Values)
             {
-                WelveZo.NnetDataRow nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[gridRow.ListIndex].Tag;
+                WelveZo.ElmetecDataRow nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[gridRow.ListIndex].Tag;
                 if (nnetDataRow != null)
                 {
                     // Hidden state is applied to every invalid row, visible or not. Virtual rows
@@ -1003,10 +1004,10 @@ namespace AlveRel
         /// </summary>
         private void UpdateCellsState(UltraGridRow row)
         {
-            WelveZo.NnetDataRow nnetDataRow = null;
+            WelveZo.ElmetecDataRow nnetDataRow = null;
             try
             {
-                nnetDataRow = (WelveZo.NnetDataRow)m_DataSource.Rows[row.ListIndex].Tag;
+                nnetDataRow = (WelveZo.ElmetecDataRow)m_DataSource.Rows[row.ListIndex].Tag;
             }
             catch (Exception ex)
             {
@@ -1214,7 +1215,7 @@ namespace AlveRel
                     return null;
                 }
 
-                WelveZo.NnetDataColumn nnetDataColumn = m_DataSource.GetDataColumn(columnHeader.Column.Index);
+                WelveZo.ElmetecDataColumn nnetDataColumn = m_DataSource.GetDataColumn(columnHeader.Column.Index);
                 if (nnetDataColumn == null)
                 {
                     return null;
@@ -1246,7 +1247,7 @@ namespace AlveRel
                 return null;
             }
 
-            WelveZo.NnetDataRow nnetDataRow = GetDataRow(gridCell);
+            WelveZo.ElmetecDataRow nnetDataRow = GetDataRow(gridCell);
             if (nnetDataRow == null)
             {
                 return null;

@@ -303,7 +303,7 @@ namespace AlveRel
 			if(col == null)
 				return null;
 
-			NnetDataColumn dataCol = m_DataSource.GetDataColumn(col.Index);
+			ElmetecDataColumn dataCol = m_DataSource.GetDataColumn(col.Index);
 			if(dataCol == null)
 				return null;
 
@@ -388,7 +388,7 @@ namespace AlveRel
 				if(si == Infragistics.Win.UltraWinGrid.SortIndicator.None || si == Infragistics.Win.UltraWinGrid.SortIndicator.Disabled)
 					continue;
 
-				NnetDataColumn dataCol = m_DataSource.GetDataColumn(j);
+				ElmetecDataColumn dataCol = m_DataSource.GetDataColumn(j);
 				if(dataCol == null)
 					return null;
 				string key = dataCol.GetKey();
@@ -476,7 +476,7 @@ namespace AlveRel
 			if(row == null)
 				return false;
 
-			NnetDataRow dataRow = this.m_DataSource.GetDataRow(rowDev);
+			ElmetecDataRow dataRow = this.m_DataSource.GetDataRow(rowDev);
 			if(dataRow == null)
 				return false;
 
@@ -639,7 +639,7 @@ namespace AlveRel
 				if(cell == null)
 					return;
 
-				ElterixAPI.IDevice dev = ((WelveZo.NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag).GetCell(cell.Column.Index);
+				ElterixAPI.IDevice dev = ((WelveZo.ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag).GetCell(cell.Column.Index);
 				if(dev == null)
 					return;
 
@@ -850,7 +850,7 @@ namespace AlveRel
 			if(listIndex < 0 || listIndex >= m_DataSource.Rows.Count)
 				return null;
 					
-			NnetDataRow dataRow = (NnetDataRow)m_DataSource.Rows[listIndex].Tag;
+			ElmetecDataRow dataRow = (ElmetecDataRow)m_DataSource.Rows[listIndex].Tag;
 			if(dataRow == null)
 				return null;
 					
@@ -875,7 +875,7 @@ namespace AlveRel
 			if (m_EventSink == null)
 				return;
 
-			if (m_EventSink.GetRefreshHintType() == NnetEventSink.RefreshHint.eExternalRefresh)
+			if (m_EventSink.GetRefreshHintType() == NnetEventSink.RefreshHint.EXTERNAL)
 				m_EventSink.Refresh();
 		}
 
@@ -939,7 +939,7 @@ namespace AlveRel
 			if(cell == null)
 				return null;
 
-			NnetDataRow dataRow = this.GetDataRow(cell);
+			ElmetecDataRow dataRow = this.GetDataRow(cell);
 			if(dataRow == null)
 				return null;
 
@@ -979,7 +979,7 @@ namespace AlveRel
 		//--------------------------
 		// Desc: Needed when we cant use the Device's getValueAsString() because we have presicion limitations
 		//--------------------------
-		private string GetFloatColumnPresicionFormat(NnetDataColumn dataCol)
+		private string GetFloatColumnPresicionFormat(ElmetecDataColumn dataCol)
 		{
 			if (dataCol == null || dataCol.Source == null)
 				return DEFAULT_FLOAT_FIELD_FORMAT;
@@ -1001,7 +1001,7 @@ namespace AlveRel
 			return formatStr;
 		}
 
-		public bool HasVisibleChild(NnetDataRow dataRow)
+		public bool HasVisibleChild(ElmetecDataRow dataRow)
 		{
 			return m_DataSource.HasVisibleChild(dataRow);
 		}

@@ -38,7 +38,7 @@ namespace AlveRel
 
         private ElterixAPI.IDevice m_Source;
         private DataTable m_CurrentDataTable;
-        private NNetDropDownList gridForm;
+        private ElmeTecDropDownList gridForm;
         private int dropDownColumnIndex;
 
         private IntPtr m_hWndParent;//pointer to a MDI parent form
@@ -76,7 +76,7 @@ namespace AlveRel
         protected ArrayList m_UninitializedRows;//list of rows that need to be initialized
 
         protected NnetEventSink m_EventSink;//pointer to an event sink
-        protected NnetDataSource m_DataSource;//pointer to a data source
+        protected ElmetecDataSource m_DataSource;//pointer to a data source
 
         private Dictionary<int, UltraGridRow> m_InvalidRows;//set of invalid rows ( row has changed it's content )
         private Dictionary<ElterixAPI.IDevice, UltraGridRow> m_DeviceToRowMap;//mapping gdev -> GridRow
@@ -212,7 +212,7 @@ namespace AlveRel
 
             m_bAreaSelection = true;
 
-            m_DataSource = new NnetDataSource();
+            m_DataSource = new ElmetecDataSource();
 
             m_InvalidRows = new Dictionary<int, UltraGridRow>();
             m_DeviceToRowMap = new Dictionary<ElterixAPI.IDevice, UltraGridRow>();
@@ -312,7 +312,7 @@ namespace AlveRel
             if (m_bInEditMode && (pVisibleCell != null) && pVisibleCell.IsInEditMode)
             {
                 pVisibleCell.Value = pVisibleCell.Text;   
-                internal_AfterCellUpdate(pVisibleCell);
+                AfterCellUpdate(pVisibleCell);
             }
 
             // Every cache below is keyed to rows of the old binding, so all are emptied together
@@ -400,7 +400,7 @@ namespace AlveRel
             // null because its Length is read.
             foreach (UltraDataColumn uColumn in m_DataSource.Band.Columns)
             {
-                NnetDataColumn nColumn = (NnetDataColumn)uColumn.Tag;
+                ElmetecDataColumn nColumn = (ElmetecDataColumn)uColumn.Tag;
                 if (!nColumn.HasCaption)
                 {
                     if (nColumn.Caption.Length < 1)
@@ -422,7 +422,7 @@ namespace AlveRel
                 // Static mode replaces the data source before binding, and nothing here sets
                 // m_bStatic back to false.
                 m_bStatic = true;
-                m_DataSource = new NnetStaticDataSource(); // Create static grid
+                m_DataSource = new ElmetecStaticDataSource(); // Create static grid
             }
 
             m_bRecursive = recursive;
@@ -552,12 +552,12 @@ namespace AlveRel
             {
                 UltraGridColumn uGridColumn = ultraGridCtrl.DisplayLayout.Bands[0].Columns[i];
                 uGridColumn.Header.FixedHeaderIndicator = FixedHeaderIndicator.Button;
-                NnetDataColumn nNetColumn = m_DataSource.GetDataColumn(uGridColumn.Index);
+                ElmetecDataColumn nNetColumn = m_DataSource.GetDataColumn(uGridColumn.Index);
                 uGridColumn.Header.Caption = nNetColumn.Caption;
                 // set appearance for a date type column
                 if ((nNetColumn != null) && nNetColumn.IsDateColumn())
                 {
-                    uGridColumn.Style = ColumnStyle.Date;
+                    uGridColumn.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Date;
                 }
                 else if (uGridColumn.DataType == typeof(string))
                 {
@@ -638,7 +638,7 @@ namespace AlveRel
                 return;
             }
 
-            NnetDataRow nRow = GetDataRow(cell);
+            ElmetecDataRow nRow = GetDataRow(cell);
             if (nRow == null)
             {
                 return;
@@ -674,7 +674,7 @@ namespace AlveRel
 
             foreach (UltraGridRow pRow in ultraGridCtrl.Rows)
             {
-                NnetDataRow pDataRow = m_DataSource.GetDataRow(pRow.ListIndex);
+                ElmetecDataRow pDataRow = m_DataSource.GetDataRow(pRow.ListIndex);
                 if (pDataRow == null)
                 {
                     // The first row with no data row or no first cell ends the whole pass, so rows

@@ -4,25 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using ElterixAPI;
 using NnetGEventSink;
+using ZenviNo;
 
 namespace AlveRel
 {
-    /// <summary>
-    /// Wraps a raw window handle so it can be passed as the owner of a form.
-    /// </summary>
-    public class WindowWrapper : System.Windows.Forms.IWin32Window
-    {
-        IntPtr _hwnd;
-
-        public WindowWrapper(IntPtr handle) {
-            _hwnd = handle;
-        }
-
-        public IntPtr Handle
-        {
-            get { return _hwnd; }
-        }
-    }
+    // WindowWrapper (wraps a raw window handle so it can be passed as the owner of a form): the
+    // copy built is ZenviNo.WindowWrapper (102).
     public partial class NNetMultiSelectDropDown : UserControl
     {
         IntPtr                  m_hWndParent;
@@ -31,7 +18,7 @@ namespace AlveRel
         NnetEventSink           m_EventSink;
         string                  m_strDelimiter;
         string                  m_strValue;
-        NNetDropDownList        gridForm;
+        ElmeTecDropDownList        gridForm;
 
         public NNetMultiSelectDropDown()
         {
@@ -52,7 +39,7 @@ namespace AlveRel
             //create a new grid form to contain the grid
             WindowWrapper wrapper = new WindowWrapper(m_hWndParent);
             // A new list form is built on every drop-down and discarded in ComboCloseUp.
-            gridForm = new NNetDropDownList();
+            gridForm = new ElmeTecDropDownList();
             gridForm.Grid.LostFocus += new EventHandler(gridForm_LostFocus);
 
             gridForm.Source = m_Source;

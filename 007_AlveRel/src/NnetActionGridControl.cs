@@ -17,7 +17,7 @@ namespace AlveRel
 		private System.Drawing.Color m_HeaderBackColor = Color.FromArgb(223, 230, 255);
 		private System.Drawing.Color m_HeaderBackColor2 = Color.FromArgb(174, 192, 255);
 
-		protected NnetActionDataSource m_DataSource;
+		protected ElmetecActionDataSource m_DataSource;
 		/// <summary>
 		/// Static, so one timer is shared by every instance of this control; the last caller of
 		/// DelayedRedraw owns its Tag and interval.
@@ -38,7 +38,7 @@ namespace AlveRel
 		{
 			// A new data source is created on every call; on failure it stays assigned but is not
 			// attached to the grid.
-			m_DataSource = new NnetActionDataSource();
+			m_DataSource = new ElmetecActionDataSource();
 			if( m_DataSource.Bind( nBindingContext ) == false )
 				return false;
 
@@ -122,7 +122,7 @@ namespace AlveRel
 			{
 				UltraGridColumn column = columns[i];
 				Font headerFont = column.Header.Appearance.CreateFont( gridFont );
-				NnetDataColumn dataColumn = m_DataSource.GetDataColumn( column.Index );
+				ElmetecDataColumn dataColumn = m_DataSource.GetDataColumn( column.Index );
 
 				// A '|' in the header text means the width is computed from the header font plus a
 				// 20 pixel margin; other headers use fixed shares of the grid width.

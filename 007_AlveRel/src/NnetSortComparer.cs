@@ -84,7 +84,7 @@ namespace AlveRel
                 {
                     // Every level is compared by the column's declared type, taken from the first
                     // cell's column.
-                    Type columnType = ((NnetDataSource)firstCell.Band.Layout.Grid.DataSource).GetColumnDataType(firstCell.Column.Index);
+                    Type columnType = ((ElmetecDataSource)firstCell.Band.Layout.Grid.DataSource).GetColumnDataType(firstCell.Column.Index);
                     retVal = CompareByType(firstCellValue[i], secondCellValue[i], columnType);
                     isEqual = false;
 
@@ -238,13 +238,13 @@ namespace AlveRel
 
                 //build identification from bottom (parent) of grid
                 //Get cell tag, ie source node
-                NnetDataRow parent = ((NnetDataSource)cell.Band.Layout.Grid.DataSource).Rows[cell.Row.ListIndex].Tag as NnetDataRow;
+                ElmetecDataRow parent = ((ElmetecDataSource)cell.Band.Layout.Grid.DataSource).Rows[cell.Row.ListIndex].Tag as ElmetecDataRow;
                 if (parent == null)
                     return;
 
                 //Get source of tag
                 parent.GetSource();
-                NnetDataRow child = parent;
+                ElmetecDataRow child = parent;
 
                 // With the hierarchy view off, only the row's own level is used, so rows are
                 // compared purely by value.

@@ -27,11 +27,11 @@ namespace AlveRel
         /// true for the life of the filter.
         /// </summary>
         private bool m_bOffset;
-        private NnetDataSource m_DataSource;
+        private ElmetecDataSource m_DataSource;
         private AlveRelControl m_Control;
 
 
-        public NnetUIElementDrawFilter(NnetDataSource DataSource, AlveRelControl control)
+        public NnetUIElementDrawFilter(ElmetecDataSource DataSource, AlveRelControl control)
         {
             this.m_DataSource = DataSource;
             this.m_Control = control;
@@ -62,11 +62,11 @@ namespace AlveRel
                     if (cell.Column.Index == 0 && !m_Control.IsDisableHierarchyView())
                     {
 
-                        NnetDataRow row;
+                        ElmetecDataRow row;
 
                         // The grid row's ListIndex is used as the index into the data source rows,
                         // so the two orders must match.
-                        row = (NnetDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
+                        row = (ElmetecDataRow)m_DataSource.Rows[cell.Row.ListIndex].Tag;
                         if (row == null)
                         {
                             return false;
@@ -173,7 +173,7 @@ namespace AlveRel
         /// A level of -1 draws the text with a fixed 5 pixel inset; otherwise the inset is 10 *
         /// (level + 2), e.g. level 1 gives 30 pixels, with the width reduced by the inset plus 4.
         /// </summary>
-        public void DrawText(ref UIElementDrawParams drawParams, NnetDataRow dataRow, int level)
+        public void DrawText(ref UIElementDrawParams drawParams, ElmetecDataRow dataRow, int level)
         {
             string s;
             if (dataRow == null)

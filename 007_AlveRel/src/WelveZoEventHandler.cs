@@ -6,7 +6,7 @@ namespace AlveRel
 	/// <summary>
 	/// Summary description for WelveZoEventHandler.
 	/// </summary>
-	class WelveZoEventHandler : NnetEventHandler
+	class WelveZoEventHandler : ElmetecEventHandler
 	{
 		private AlveRelControl	m_GridControl;
 

@@ -175,7 +175,7 @@ namespace UpdaterService
                 // Failure handling runs on another task instead of inside this catch.
                 // OnDownloadFail may call CheckForUpdateToDownload, and that could lead back into
                 // this method.
-                Task.Factory.StartNew(() => OnDownloadFail(DownloadStatus.DownloadFailed, id, null));
+                Task.Factory.StartNew(() => OnDownloadFail(DownloadStatus.Error, id, null));
             }
         }
 
@@ -328,11 +328,11 @@ namespace UpdaterService
 
             if (!ValidateAllPackagesInDownloadedList(clientData.DdsResponseToDownload, downloadedFiles))
             {
-                OnDownloadFail(DownloadStatus.DownloadFailed, id, downloadedFiles);
+                OnDownloadFail(DownloadStatus.Error, id, downloadedFiles);
                 return;
             }
 
-            NotifyStatusToGui(clientData, ServiceStatus.Validating, "");
+            NotifyStatusToGui(clientData, ServiceStatus.DownloadCompleted, "");
             // Only one build may run per client. If another build holds the state, the download is
             // kept as DownloadReady and saved, so it can be built later without downloading again.
             if (TryEnterBuildState(clientData))
@@ -419,7 +419,7 @@ namespace UpdaterService
         private void StartBuildSelfUpdate(ClientData clientData, DdsResponse ddsResponse)
         {
             clientData.HasError = false;
-            NotifyStatusToGui(clientData, ServiceStatus.UpdateDownloaded, "");
+            NotifyStatusToGui(clientData, ServiceStatus.BuildStarted, "");
             clientData.CancelTokenSource = new System.Threading.CancellationTokenSource();
 
             var downloadFolder = Utils.GetUpdaterSelfUpdatePendingFolder();
@@ -443,7 +443,7 @@ namespace UpdaterService
             updateBuilder.ProgressBuildMsgEvent +=
                 (msg) =>
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.ProgressMsg, msg);
+                    NotifyStatusToGui(clientData, ServiceStatus.TextUpdate, msg);
                 };
 
             Task.Factory.StartNew(() =>
@@ -479,7 +479,7 @@ namespace UpdaterService
             }
             _log.InfoFormat("Target build path for: Id = {0} targetPath: {1}", id, targetPath);
 
-            NotifyStatusToGui(clientData, ServiceStatus.UpdateDownloaded, "");
+            NotifyStatusToGui(clientData, ServiceStatus.BuildStarted, "");
             clientData.HasError = false;
 
             List<string> privateContentFiles = null;
@@ -515,7 +515,7 @@ namespace UpdaterService
             updateBuilder.ProgressBuildMsgEvent +=
                 msg =>
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.ProgressMsg, msg);
+                    NotifyStatusToGui(clientData, ServiceStatus.TextUpdate, msg);
                 };
 
             Task.Factory.StartNew(
@@ -528,7 +528,7 @@ namespace UpdaterService
                 {
                     _log.Error("Client build task reached a faulted state!");
                     Utils.PrintUnhandledAggregateException(result.Exception);
-                    OnBuildClientUpdateFailed(clientData, BuildFailStatus.UnknownError);
+                    OnBuildClientUpdateFailed(clientData, BuildFailStatus.GeneralError);
                 }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
@@ -562,7 +562,7 @@ namespace UpdaterService
                         return;
                     }
 
-                    NotifyStatusToGui(clientData, ServiceStatus.UpdateDownloaded, "");
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildStarted, "");
                     clientData.HasError = false;
 
                     clientData.CancelTokenSource = new System.Threading.CancellationTokenSource();
@@ -582,7 +582,7 @@ namespace UpdaterService
 
                     updateBuilder.ProgressBuildMsgEvent += msg =>
                         {
-                            NotifyStatusToGui(clientData, ServiceStatus.ProgressMsg, msg);
+                            NotifyStatusToGui(clientData, ServiceStatus.TextUpdate, msg);
                         };
 
                     Task.Factory.StartNew(() =>
@@ -634,7 +634,7 @@ namespace UpdaterService
 
             // Partly downloaded zips are kept for resuming, unless the user cancelled or resuming
             // is disabled.
-            if (downloadStatus == DownloadStatus.CanceledByUser || ServiceData.DisableResumeDownload)
+            if (downloadStatus == DownloadStatus.Cancel || ServiceData.DisableResumeDownload)
             {
                 DeleteZipFiles();
             }
@@ -660,15 +660,15 @@ namespace UpdaterService
 
         private void SendDownloadFailNotifications(DownloadStatus downloadStatus, ClientData clientData)
         {
-            if (downloadStatus == DownloadStatus.CanceledByUser)
+            if (downloadStatus == DownloadStatus.Cancel)
             {
-                // A user cancel is reported as PermissionDenied with the cancel message. It
+                // A user cancel is reported as DownloadCancelCompleted with the cancel message. It
                 // returns early and does not set HasError.
-                NotifyStatusToGui(clientData, ServiceStatus.PermissionDenied, DOWNLOAD_CANCEL_MSG);
+                NotifyStatusToGui(clientData, ServiceStatus.DownloadCancelCompleted, DOWNLOAD_CANCEL_MSG);
                 return;
             }
 
-            if (downloadStatus == DownloadStatus.NoEnoughDiskSpace)
+            if (downloadStatus == DownloadStatus.NoDiskSpace)
             {
                 NotifyStatusToGui(clientData, ServiceStatus.DownloadFailed, DOWNLOAD_NO_ENOUGH_DISK_SPACE_MSG);
                 // A timeout of 0 is passed for the error balloons, while the licence warning uses
@@ -676,7 +676,7 @@ namespace UpdaterService
                 SendBaloonMessage(BALLOON_TITLE, DOWNLOAD_NO_ENOUGH_DISK_SPACE_MSG, BalloonTipIcon.Error, 0);
             }
 
-            else if (downloadStatus == DownloadStatus.CouldNotInitiateDownload)
+            else if (downloadStatus == DownloadStatus.PreDownloadError)
             {
                 NotifyStatusToGui(clientData, ServiceStatus.DownloadFailed, DOWNLOAD_NOT_STARTED);
                 SendBaloonMessage(BALLOON_TITLE, DOWNLOAD_NOT_STARTED, BalloonTipIcon.Error, 0);
@@ -744,7 +744,7 @@ namespace UpdaterService
                     case ApplicationType.DesignXpert:
                         valueName = "DxUpdaterDropFolder";
                         break;
-                    case ApplicationType.Experts:
+                    case ApplicationType.SalesXpertPlus:
                         valueName = "SxpUpdaterDropFolder";
                         break;
                     default:
@@ -808,7 +808,7 @@ namespace UpdaterService
 
                 if (uiProcess != null)
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.UpdaterSelfUpdate, "");
+                    NotifyStatusToGui(clientData, ServiceStatus.RestartClientUiCommand, "");
                     if (!uiProcess.WaitForExit(10000))
                     {
                         _log.Info("Killing UpdaterClientUI...");
@@ -875,7 +875,7 @@ namespace UpdaterService
                 {
                     clientData.ReadyUpdateInfo = new UpdateInfo
                                                         {
-                                                            Status = UpdateState.Ready,
+                                                            Status = UpdateState.NewUpdate,
                                                             UpdatesPath = updatePath,
                                                             Versions = updatedVerInfo
                                                         };
@@ -911,7 +911,7 @@ namespace UpdaterService
 
                     if (resetRuntimeId)
                     {
-                        NotifyStatusToGui(clientData, ServiceStatus.UpdateSucceeded, "");
+                        NotifyStatusToGui(clientData, ServiceStatus.BuildCompleted, "");
                     }
 
                     _log.InfoFormat("Updates are ready. <ReadyVersions = {0}>", updatedVerInfo);

@@ -36,7 +36,7 @@ namespace UpdaterService
                 return;
             }
 
-            if (clientData.CurDownloadState != DownloadState.Idle ||
+            if (clientData.CurDownloadState != DownloadState.None ||
                 clientData.CurUpdateStatus != UpdateStatus.NotInUse)
             {
                 _log.WarnFormat("Cannot apply silent consume while the service is busy. Invalid state!. <CurDownloadState: {0}>, <CurUpdateStatus: {1}>",
@@ -92,7 +92,7 @@ namespace UpdaterService
                 return;
             }
 
-            if (buildFailStatus.HasFlag(BuildFailStatus.FailReasonPrepareExeDirectory) || _newRegisterationDone)
+            if (buildFailStatus.HasFlag(BuildFailStatus.PreparedUpdateCorrupt) || _newRegisterationDone)
             {
                 string targetPathFolder = GetTargetPathFolder(clientData.ID);
                 DeletePreparedData(clientData, targetPathFolder);
@@ -113,7 +113,7 @@ namespace UpdaterService
             {
                 HandlePostRegistration(clientData);
             }
-            else if (buildFailStatus.HasFlag(BuildFailStatus.FailReasonCanelByUser))
+            else if (buildFailStatus.HasFlag(BuildFailStatus.Canceled))
             {
                 CheckForUpdateToDownload(clientData.ID, false, false, false);
             }
@@ -128,7 +128,7 @@ namespace UpdaterService
         {
             _log.InfoFormat("Calling 'CheckForUpdateToDownload' after registration for Guid:{0}", clientData.ID);
             _newRegisterationDone = false;
-            CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode != ScheduleMode.NextTimeBeforeLoad /*isStartup*/, false, false);
+            CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode != ScheduleMode.Manual /*isStartup*/, false, false);
         }
 
         /// <summary>
@@ -144,39 +144,39 @@ namespace UpdaterService
                 return;
             }
 
-            if (failStatus.HasFlag(BuildFailStatus.FailReasonCanelByUser))
+            if (failStatus.HasFlag(BuildFailStatus.Canceled))
             {
-                NotifyStatusToGui(clientData, ServiceStatus.PrepareCancel, BUILD_CANCEL_MSG);
+                NotifyStatusToGui(clientData, ServiceStatus.BuildCancelCompleted, BUILD_CANCEL_MSG);
             }
             else
             {
-                if (failStatus.HasFlag(BuildFailStatus.FailReasonUpdInstallAndNoRerun))
+                if (failStatus.HasFlag(BuildFailStatus.GeneralError))
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.Exception, BUILD_FAILED_MSG);
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildFailed, BUILD_FAILED_MSG);
                 }
-                else if (failStatus.HasFlag(BuildFailStatus.FailReasonNoDiskSpace))
+                else if (failStatus.HasFlag(BuildFailStatus.NoEnoughDiskSpace))
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.Exception, BUILD_FAILED_MSG_NO_DISK_SPACE);
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildFailed, BUILD_FAILED_MSG_NO_DISK_SPACE);
                     SendBaloonMessage(BALLOON_TITLE, BUILD_FAILED_MSG_NO_DISK_SPACE, BalloonTipIcon.Error);
                 }
-                else if (failStatus.HasFlag(BuildFailStatus.FailReasonVerifyErrors))
+                else if (failStatus.HasFlag(BuildFailStatus.ZipFilesNoValid))
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.Exception, BUILD_FAILED_MSG);
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildFailed, BUILD_FAILED_MSG);
                 }
-                else if (failStatus.HasFlag(BuildFailStatus.FailReasonPrepare))
+                else if (failStatus.HasFlag(BuildFailStatus.PreparedUpdateCorrupt))
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.Exception, BUILD_FAILED_MSG);
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildFailed, BUILD_FAILED_MSG);
                 }
                 else
                 {
-                    NotifyStatusToGui(clientData, ServiceStatus.Exception, BUILD_FAILED_MSG);
+                    NotifyStatusToGui(clientData, ServiceStatus.BuildFailed, BUILD_FAILED_MSG);
                     _log.WarnFormat("No notification handling for this fail reason. <failStatus = {0}>", failStatus);
                 }
 
                 clientData.HasError = true;
             }
 
-            NotifyStatusToGui(clientData, ServiceStatus.ReadyForInstallUpdate, null);
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData, null);
         }
 
         /// <summary>
@@ -220,8 +220,8 @@ namespace UpdaterService
                     ServiceData.SaveToFile();
                     ApplySchedulerMode();
 
-                    Task.Factory.StartNew(()=>CheckForUpdateToDownload(clientId, ServiceData.ScheduelInfo.Mode == ScheduleMode.Startup /*isStartup*/, false, false));
-                    NotifyStatusToGui(clientData, ServiceStatus.ReadyForInstallUpdate, "");
+                    Task.Factory.StartNew(()=>CheckForUpdateToDownload(clientId, ServiceData.ScheduelInfo.Mode == ScheduleMode.Auto /*isStartup*/, false, false));
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
                 }
                 else
                 {
@@ -249,7 +249,7 @@ namespace UpdaterService
                         }
 
                         ServiceData.SelfUpdateAvailable = false;
-                        NotifyStatusToGui(clientData, ServiceStatus.ReadyForInstallUpdate, "");
+                        NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
                         
                     }
                     else
@@ -336,7 +336,7 @@ namespace UpdaterService
                     existingClientParams.PrivateContentXmlPathPattern = newClientParams.PrivateContentXmlPathPattern;
                 }
 
-                if (newClientParams.AppType != ApplicationType.UnderDevelopment)
+                if (newClientParams.AppType != ApplicationType.None)
                 {
                     existingClientParams.AppType = newClientParams.AppType;
                 }
@@ -384,7 +384,7 @@ namespace UpdaterService
                     clientData = ServiceData.SetClientParams(clientId, clientParams);
                     clientData.RecoverDbInfoMgr();                                        
                     ServiceData.SaveToFile();
-                    NotifyStatusToGui(clientData,ServiceStatus.ReadyForInstallUpdate, "");
+                    NotifyStatusToGui(clientData,ServiceStatus.ReloadData, "");
                 }
                 else
                 {
@@ -431,7 +431,7 @@ namespace UpdaterService
             if (_isDisposed || _isDisposing)
             {
                 _log.Warn("RegisterProduct called while service is being disposed.");
-                return RegistrationStatus.FailOther;
+                return RegistrationStatus.Failed;
             }
 
             try
@@ -442,12 +442,12 @@ namespace UpdaterService
                 {
                     errorMessage = "Could not save user registration data. If the problem persists please contact Solbetia support.";
                     _log.ErrorFormat("Registration Failed - Could not find Client <ID = {0}> or ClientParams are missing", id);
-                    return RegistrationStatus.FailNoUserData;
+                    return RegistrationStatus.Failed;
                 }
 
                 RegistrationStatus status = ValidateUserRegistrationData(regInfo, ref errorMessage);
                 
-                if (status != RegistrationStatus.Success)
+                if (status != RegistrationStatus.Succeed)
                 {
                     return status;
                 }
@@ -462,7 +462,7 @@ namespace UpdaterService
                 if (!UpdateRegistrationInfo(clientData, regInfo))
                 {
                     errorMessage = "Could not save user registration data. If the problem persists please contact Solbetia support.";
-                    return RegistrationStatus.FailNoUserData;
+                    return RegistrationStatus.Failed;
                                         
                 }
             }
@@ -470,10 +470,10 @@ namespace UpdaterService
             {
                 _log.ErrorFormat("Exception while trying to register product. <Exception = {0}>", e);
                 errorMessage = "Unexpected error has occurred during the registration process. If the problem persists please contact Solbetia support.";
-                return RegistrationStatus.FailNoUserData;
+                return RegistrationStatus.Failed;
             }
 
-            return RegistrationStatus.Success;
+            return RegistrationStatus.Succeed;
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ namespace UpdaterService
                 {
                     _log.Warn("It seem that the UpdaterClientUI is not running (and we are in user account). Can't check registration data.");
                     errorMessage = "Could not validate registration data while in User account and Solbetia Updater is down. Please start Solbetia Updater.";
-                    status = RegistrationStatus.FailOther;
+                    status = RegistrationStatus.Failed;
                 }
             }
             else
@@ -542,11 +542,11 @@ namespace UpdaterService
                 _log.InfoFormat("New registration performed. Calling DeleteAndClearAllClientAvailAndPrepData and CheckForUpdateToDownload.");
                 string targetPathFolder = GetTargetPathFolder(clientData.ID);
                 DeleteAndClearAllClientAvailAndPrepData(clientData, targetPathFolder);
-                CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode == ScheduleMode.Startup /*isStartup*/, false, false);
+                CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode == ScheduleMode.Auto /*isStartup*/, false, false);
             }
 
             SendBaloonMessage(BALLOON_TITLE, notificationMsg, BalloonTipIcon.Info);
-            NotifyStatusToGui(clientData, ServiceStatus.ReadyForInstallUpdate, null);
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData, null);
             return true;
         }
 

@@ -12,7 +12,7 @@ using log4net;
 using UpdaterServiceSetting;
 using UpdaterUtils;
 using System.Threading;
-using UploadManager;
+using Solbetia.UploadManager;
 using Updater;
 
 
@@ -89,7 +89,7 @@ namespace UpdaterService
             if (_curExecutingProcess == null)
             {
                 _log.ErrorFormat("No process object found for: {0}", exeFileName);
-                return ProcessStatus.FinishedFail;
+                return ProcessStatus.ExitWithError;
             }
 
             if (!_curExecutingProcess.StartInfo.FileName.Equals(exeFileName,
@@ -101,7 +101,7 @@ namespace UpdaterService
                 _curExecutingProcess.Kill();
                 _curExecutingProcess.Dispose();
                 _curExecutingProcess = null;
-                return ProcessStatus.FinishedFail;
+                return ProcessStatus.ExitWithError;
             }
 
             if (_curExecutingProcess.HasExited)
@@ -110,7 +110,7 @@ namespace UpdaterService
                 _log.InfoFormat("Exit code: '{0}', Success: {1}", _curExecutingProcess.ExitCode, isExitCodeSuccess);
                 _curExecutingProcess.Dispose();
                 _curExecutingProcess = null;
-                return isExitCodeSuccess ? ProcessStatus.FinishedSuccess : ProcessStatus.FinishedFail;
+                return isExitCodeSuccess ? ProcessStatus.ExitSuccessfully : ProcessStatus.ExitWithError;
             }
 
             _log.DebugFormat("Exe <{0}> is still running...", exeFileName);
@@ -203,7 +203,7 @@ namespace UpdaterService
             }
             
             //Don't wait for consume handling
-            if (status != ConsumeStatus.Success)
+            if (status != ConsumeStatus.StartConsuming)
             {
                 if(_launcherKeepAliveTimer != null)
                 {
@@ -305,7 +305,7 @@ namespace UpdaterService
                 
             _log.InfoFormat("consumption status for ID = {0} is :{1}", id, status);
 
-            if (status == ConsumeStatus.Success)
+            if (status == ConsumeStatus.StartConsuming)
             {
                 if(_launcherKeepAliveTimer == null)
                 {
@@ -319,13 +319,13 @@ namespace UpdaterService
                 return;
             }
 
-            if (status == ConsumeStatus.Starting)
+            if (status == ConsumeStatus.SkipConsuming)
             {
                 clientData.CurUpdateStatus = UpdateStatus.NotInUse;
                 return;
             }
 
-            HandleEndConsume(clientData, status == ConsumeStatus.FinishedSuccess);
+            HandleEndConsume(clientData, status == ConsumeStatus.EndSucceeded);
         }
 
         public void OnLauncherKeepAlive(object sender, ClientData clientData)
@@ -386,11 +386,11 @@ namespace UpdaterService
         private static void OnDbConsumptionCompleted(ClientData clientData)
         {
             var dbInfoManager = clientData.DbInfoMgr;
-            if (dbInfoManager.RequestedDbType != DbType.Unknown && dbInfoManager.RequestedDbType == dbInfoManager.NextDb.DatabaseType)
+            if (dbInfoManager.RequestedDbType != DbType.NotSet && dbInfoManager.RequestedDbType == dbInfoManager.NextDb.DatabaseType)
             {
                 _log.InfoFormat(@"Setting client's DB type as the requested - change request completed. <RequestedDbType = {0}>", dbInfoManager.RequestedDbType);
                 clientData.CurClientParams.DatabaseType = dbInfoManager.RequestedDbType.ToString();
-                dbInfoManager.RequestedDbType = DbType.Unknown;
+                dbInfoManager.RequestedDbType = DbType.NotSet;
             }
 
             var dbToDelete = dbInfoManager.WorkingDb;
@@ -399,7 +399,7 @@ namespace UpdaterService
 
             Task.Factory.StartNew(() =>
             {
-                using (IDatabase dbHelper = UpdateBuilder.CreateDatabaseHelper(dbToDelete, DbCreateType.Regular))
+                using (IDatabase dbHelper = UpdateBuilder.CreateDatabaseHelper(dbToDelete, DbCreateType.Open))
                 {
                     if (dbHelper != null)
                     {
@@ -445,7 +445,7 @@ namespace UpdaterService
                     ClearReadyUpdateVerAndInfo(clientData);
                     SetHubDalConfigFilePath(clientData);
 
-                    bool requestedDbChanged = clientData.DbInfoMgr.RequestedDbType != DbType.Unknown;
+                    bool requestedDbChanged = clientData.DbInfoMgr.RequestedDbType != DbType.NotSet;
 
                     if (clientData.CurDownloadState == DownloadState.DownloadReady)
                     {
@@ -464,7 +464,7 @@ namespace UpdaterService
                     }
 
                     clientData.CurUpdateStatus = UpdateStatus.NotInUse;
-                    NotifyStatusToGui(clientData, ServiceStatus.ResetClient, "");
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
 
                     ServiceData.SaveToFile();
 
@@ -533,7 +533,7 @@ namespace UpdaterService
             clientData.CurUpdateStatus = UpdateStatus.NotInUse;
             clientData.HasError = true;
             NotifyStatusToGui(clientData, ServiceStatus.ConsumeFailed, CONSUME_FAILED_MSG);
-            NotifyStatusToGui(clientData, ServiceStatus.ResetClient, null);
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData, null);
 
             ServiceData.SaveToFile();
         }
@@ -563,7 +563,7 @@ namespace UpdaterService
                 DbInfo nextDbToDelete = clientData.DbInfoMgr.NextDb;
                 Task.Factory.StartNew(() =>
                 {
-                    using (IDatabase dbHelper = UpdateBuilder.CreateDatabaseHelper(nextDbToDelete, DbCreateType.Regular))
+                    using (IDatabase dbHelper = UpdateBuilder.CreateDatabaseHelper(nextDbToDelete, DbCreateType.Open))
                     {
                         if (dbHelper != null)
                         {
@@ -606,14 +606,14 @@ namespace UpdaterService
 
             var dbTypeBeforeChange = clientData.DbInfoMgr.NextDb != null? clientData.DbInfoMgr.NextDb.DatabaseType : clientData.DbInfoMgr.WorkingDb.DatabaseType;
             var requestedDbType = clientData.DbInfoMgr.RequestedDbType;
-            if (requestedDbType != DbType.Unknown && dbTypeBeforeChange != requestedDbType)
+            if (requestedDbType != DbType.NotSet && dbTypeBeforeChange != requestedDbType)
             {
                 _log.InfoFormat("Change in db type detected - Reseting DB only. <dbTypeBeforeChange = {0}> <requestedDbType = {1}", dbTypeBeforeChange,
                     requestedDbType);
                 clientParamsToSearch.Versions.DBVersion = "-1";
             }
 
-            clientParamsToSearch.DatabaseType = requestedDbType != DbType.Unknown
+            clientParamsToSearch.DatabaseType = requestedDbType != DbType.NotSet
                 ? requestedDbType.ToString()
                 : dbTypeBeforeChange.ToString();
 
@@ -644,7 +644,7 @@ namespace UpdaterService
             }
         }
 
-        private bool DoStartDownload(Guid id, DdsResponse ddsResponse, List<string> privateContentFiles)
+        private bool DoStartDownload(Guid id, DdsResponse ddsResponse, List<string> privateContentFiles = null)
         {
             var clientData = ServiceData.GetClientData(id);
             
@@ -669,7 +669,7 @@ namespace UpdaterService
                     clientData.DownloadPrivateContentFiles = privateContentFiles;
                     clientData.HasError = false;
                     ServiceData.SaveToFile();
-                    NotifyStatusToGui(clientData, ServiceStatus.ResetClient, "");
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
                     StopSilentConsumeTimer();
                     DownloadFiles(ddsResponse, privateContentFiles, clientData);
                 }
@@ -730,7 +730,7 @@ namespace UpdaterService
 
             if (clientData.CurDownloadState == DownloadState.Downloading)
             {
-                NotifyStatusToGui(clientData, ServiceStatus.CanceledDowloading, DOWNLOAD_CANCEL_IN_PROGRESS_MSG);
+                NotifyStatusToGui(clientData, ServiceStatus.DownloadCancelStarted, DOWNLOAD_CANCEL_IN_PROGRESS_MSG);
                 
                 if (_downloadManager != null)
                 {
@@ -827,7 +827,7 @@ namespace UpdaterService
                 }
 
                 using (IDatabase curDbHandler = UpdateBuilder.CreateDatabaseHelper(clientData.DbInfoMgr.WorkingDb,
-                    DbCreateType.Regular))
+                    DbCreateType.Open))
                 {
                     if (curDbHandler != null)
                     {
@@ -883,9 +883,9 @@ namespace UpdaterService
                 _log.InfoFormat(@"Changed drop location successfully. <Updater Working Location: {0}>",
                     ServiceData.UpdaterWorkingLocation);
 
-                NotifyStatusToGui(clientData, ServiceStatus.ResetClient, "");
+                NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
 
-                CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode == ScheduleMode.Regular, false, false);
+                CheckForUpdateToDownload(clientData.ID, ServiceData.ScheduelInfo.Mode == ScheduleMode.Auto, false, false);
             }
         }
 

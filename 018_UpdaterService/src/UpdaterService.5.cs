@@ -59,12 +59,12 @@ namespace UpdaterService
 
         public static UpdateType GetUpdateTypeFromZipName(string zipFilePath)
         {
-            // A match means Partial: either a "-P1-<word>" suffix before the extension (e.g.
+            // A match means Delta (partial): either a "-P1-<word>" suffix before the extension (e.g.
             // "app-2.1-P1-Db.zip") or a "-Updater" suffix. Any other name, e.g.
             // "app-2.1-Software.zip", is treated as Full.
             if (Regex.Match(zipFilePath, @"(-P1-\w+.Zip)|(-Updater.Zip)", RegexOptions.IgnoreCase).Success)
             {
-                return UpdateType.Partial;
+                return UpdateType.Delta;
             }
 
             return UpdateType.Full;
@@ -226,7 +226,7 @@ namespace UpdaterService
 
         /// <summary>
         /// Claims the shared _canCheckUpdates flag for a plugin request. It refuses while this
-        /// client is downloading or has any update status other than NoOperation. When it returns
+        /// client is downloading or has any update status other than NotInUse. When it returns
         /// true, the caller must set _canCheckUpdates back to true, or every later check stays
         /// blocked.
         /// </summary>
@@ -237,7 +237,7 @@ namespace UpdaterService
             lock (_syncObj)
             {
                 if (clientData.CurDownloadState == DownloadState.Downloading ||
-                    clientData.CurUpdateStatus != UpdateStatus.NoOperation)
+                    clientData.CurUpdateStatus != UpdateStatus.NotInUse)
                 {
                     return false;
                 }
@@ -334,8 +334,8 @@ namespace UpdaterService
                 string failureMsg =
                     string.Format("Can't install {0}. Please try again later or contact Solbetia tech support.",
                         crInfoToDownload != null ? crInfoToDownload.Name : "CR");
-                SendBaloonMessage(BALLOON_TITLE, failureMsg);
-                NotifyStatusToGui(clientData, ServiceStatus.Error, failureMsg);
+                SendBaloonMessage(BALLOON_TITLE, failureMsg, BalloonTipIcon.Error);
+                NotifyStatusToGui(clientData, ServiceStatus.UserMessageUpdate, failureMsg);
             }
         }
 
@@ -721,7 +721,7 @@ namespace UpdaterService
             {
                 // The GUI is told first, so it shows "cancel in progress" while the build winds
                 // down.
-                NotifyStatusToGui(clientData, ServiceStatus.CancelInProgress, BUILD_CANCEL_IN_PROGRESS_MSG);
+                NotifyStatusToGui(clientData, ServiceStatus.BuildCancelStarted, BUILD_CANCEL_IN_PROGRESS_MSG);
 
                 clientData.CancelTokenSource.Cancel();
             }
@@ -819,7 +819,7 @@ namespace UpdaterService
             // A cheap early exit without the lock. The flag below is the actual guard against
             // concurrent checks.
             if (clientData.CurDownloadState == DownloadState.Downloading ||
-                clientData.CurUpdateStatus != UpdateStatus.NoOperation)
+                clientData.CurUpdateStatus != UpdateStatus.NotInUse)
             {
                 return false;
             }
@@ -875,11 +875,11 @@ namespace UpdaterService
 
                     ServiceData.SaveToFile();
 
-                    NotifyStatusToGui(clientData, ServiceStatus.CheckedForUpdates, "");
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
 
                     // An inactive account may trigger a downgrade to the generic library. That
                     // path decides the return value.
-                    if (ddsResponse != null && ddsResponse.ServerErrorCode == DdsResponse.ErrorCode.ClientAccountNotActive)
+                    if (ddsResponse != null && ddsResponse.ServerErrorCode == DdsResponse.ErrorCode.AccountNotActive)
                     {
                         return HandleClientAccountNotActive(clientData, ddsResponse.ServerMessage);
                     }
@@ -901,7 +901,7 @@ namespace UpdaterService
 
                 ServiceData.SaveToFile();
 
-                NotifyStatusToGui(clientData, ServiceStatus.CheckedForUpdates);
+                NotifyStatusToGui(clientData, ServiceStatus.ReloadData);
 
                 LogDdsResponse(clientData, ddsResponse, privateContentDownloadList);
 
@@ -938,8 +938,8 @@ namespace UpdaterService
                     // max attempts reached - can't download/build/consume update
                     // Make sure we report to GUI that update has failed
                     SendBaloonMessage(BALLOON_TITLE,
-                        "Can't install update. Please try again later or contact Solbetia tech support.");
-                    NotifyStatusToGui(clientData, ServiceStatus.Error,
+                        "Can't install update. Please try again later or contact Solbetia tech support.", BalloonTipIcon.Error);
+                    NotifyStatusToGui(clientData, ServiceStatus.UserMessageUpdate,
                                                   "Can't install update. Please try again later or contact Solbetia tech support.");
 
                     return false;
@@ -987,7 +987,7 @@ namespace UpdaterService
                     int minNumFilesForOutdatedLibraryMessage =
                         Utils.GetValFromAppConfig("OutdatedLibrary_FilesNumToShowMessage",
                                                   defaultVal: 12,
-                                                                                    configFileName: "Updater");
+                                                                                    category: "Updater");
 
                     // check if there's a DB update or more than X files to update.
                     if (ddsResponse.GetUpdatesCount() >= minNumFilesForOutdatedLibraryMessage
@@ -997,7 +997,7 @@ namespace UpdaterService
                         int tooltimeout =
                             Utils.GetValFromAppConfig("OutdatedLibrary_BalloonTimeout",
                                                       defaultVal: 3600000,
-                                                      configFileName: "Updater");
+                                                      category: "Updater");
                         // there are updates - show message at the end of automatic check
                         string appTypeDesc = clientData.CurClientParams.AppType.GetDescription();
                         string msg = string.Format(
@@ -1033,7 +1033,7 @@ namespace UpdaterService
                 if ("Generic Library".Equals(clientData.CurClientParams.Versions.DBVersion, StringComparison.InvariantCultureIgnoreCase))
                 {
                     _log.InfoFormat("The working DB is already generic DB - downgrade not needed.");
-                    NotifyStatusToGui(clientData, ServiceStatus.Error, serverErrorMessage != null ? serverErrorMessage : "Your account has been deactivated or has expired.\r\nPlease contact Solbetia Technical Support for further assistance.");
+                    NotifyStatusToGui(clientData, ServiceStatus.UserMessageUpdate, serverErrorMessage != null ? serverErrorMessage : "Your account has been deactivated or has expired.\r\nPlease contact Solbetia Technical Support for further assistance.");
                 }
                 else if (clientData.ReadyVersionInfo == null ||
                          !"Generic Library".Equals(clientData.ReadyVersionInfo.DBVersion, StringComparison.InvariantCultureIgnoreCase))

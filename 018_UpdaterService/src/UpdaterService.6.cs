@@ -53,7 +53,7 @@ namespace UpdaterService
             {
                 msg = "Can't install update. Please try again later or contact Solbetia tech support.";
                 SendBaloonMessage(BALLOON_TITLE, msg, BalloonTipIcon.Info);
-                NotifyStatusToGui(clientData, ServiceStatus.Completed, msg);
+                NotifyStatusToGui(clientData, ServiceStatus.TextUpdate, msg);
 
                 downloadNow = false;
             }
@@ -62,7 +62,7 @@ namespace UpdaterService
             {
                 _log.Info("Starting to download self update.");
                 ServiceData.SelfUpdateAvailable = false;
-                NotifyStatusToGui(clientData, ServiceStatus.UpdaterSelfUpdateDownloadStart);
+                NotifyStatusToGui(clientData, ServiceStatus.DownloadStarted);
 
                 DdsResponse newDdsResponse = new DdsResponse { UpdaterPackages = ddsResponse.UpdaterPackages };
                 DoStartDownload(clientData.ID, newDdsResponse);
@@ -180,7 +180,7 @@ namespace UpdaterService
                 if (_connectionFailure)
                 {
                     _connectionFailure = false;
-                    NotifyStatusToGui(clientData, ServiceStatus.NoError);
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData);
                 }
 
                 if (ddsResponse.LicenseRemainingDays > clientData.LicenseRemainingDays)
@@ -203,11 +203,11 @@ namespace UpdaterService
                     _attemptToConnectDdsCtr = 0;
                     SendBaloonMessage(BALLOON_TITLE, DDS_CONNECTION_FAILURE_MSG, BalloonTipIcon.Info);
                     _connectionFailure = true;
-                    NotifyStatusToGui(clientData, ServiceStatus.NoError);
+                    NotifyStatusToGui(clientData, ServiceStatus.ReloadData);
                 }
 
-                if (ServiceData.ScheduelInfo.Mode == ScheduleMode.Manually ||
-                    ServiceData.ScheduelInfo.Mode == ScheduleMode.Automatically)
+                if (ServiceData.ScheduelInfo.Mode == ScheduleMode.Manual ||
+                    ServiceData.ScheduelInfo.Mode == ScheduleMode.Auto)
                 {
                     _attemptToConnectDdsCtr++;
                 }
@@ -842,7 +842,7 @@ namespace UpdaterService
             string targetPath = GetTargetPathFolder(clientData.ID);
             DeleteAndClearAllClientAvailAndPrepData(clientData, targetPath);
             clientData.CurClientParams.Versions.DBVersion = ver;
-            NotifyStatusToGui(clientData, ServiceStatus.NoError);
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData);
         }
 
         private void SetFileWorkingVer(Guid id, string ver)
@@ -856,7 +856,7 @@ namespace UpdaterService
             string targetPath = GetTargetPathFolder(clientData.ID);
             DeleteAndClearAllClientAvailAndPrepData(clientData, targetPath);
             clientData.CurClientParams.Versions.FileVersion = ver;
-            NotifyStatusToGui(clientData, ServiceStatus.NoError);
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData);
         }
     }
 }

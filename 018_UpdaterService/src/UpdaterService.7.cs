@@ -6,12 +6,9 @@ using System.Xml.Serialization;
 using Contract;
 using DownLoadManager;
 using Solbetia.Encryption;
-using ProjectDownloaderManager;
 using log4net;
 using UpdaterUtils;
-using UploadManager;
-using DDSWrapper;
-using DDSBridgeWrapper;
+using Solbetia.UploadManager;
 using System.CodeDom.Compiler;
 using Updater;
 
@@ -55,7 +52,7 @@ namespace UpdaterService
             // before the new version is recorded.
             DeleteAndClearAllClientAvailAndPrepData(clientData, targetPath);
             clientData.CurClientParams.Versions.SoftwareVersion = ver;
-            NotifyStatusToGui(clientData, ServiceStatus.Working, "");
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
         }
 
         private void SetUpdaterWorkingVer(Guid id, string ver)
@@ -66,7 +63,7 @@ namespace UpdaterService
             }
             ServiceData.UpdaterVersion = ver;
             var clientData = ServiceData.GetClientData(id);
-            NotifyStatusToGui(clientData, ServiceStatus.Working, "");
+            NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
         }
 
         private void SetUsername(Guid id, string username)

@@ -461,7 +461,7 @@ namespace UpdaterService
             {
                 // Set only when empty, so a user mode already saved in the persist file overrides
                 // the config value.
-                ServiceData.UserModeStr = Utils.GetValFromAppConfig("UserMode", UserMode.Production.ToString());
+                ServiceData.UserModeStr = Utils.GetValFromAppConfig("UserMode", DDS.DdsService.UserMode.Production.ToString());
                 _log.InfoFormat("Initializing UserModeStr in persist. <UserModeStr = {0}>", ServiceData.UserModeStr);
             }
         }
@@ -510,7 +510,7 @@ namespace UpdaterService
                 _schedulerTimer = null;
             }
 
-            if (ServiceData.ScheduelInfo.Mode == ScheduleMode.Specific)
+            if (ServiceData.ScheduelInfo.Mode == ScheduleMode.Schedule)
             {
                 // Reset so that the one-per-window guard in SchedulerTimerElapsed does not block
                 // the first slot after a mode change.
@@ -646,7 +646,7 @@ namespace UpdaterService
 
         private string GetClientSoftwareVersion(ClientData clientData)
         {
-            if (clientData.CurClientParams.AppType == ApplicationType.Unknown)
+            if (clientData.CurClientParams.AppType == ApplicationType.None)
             {
                 _log.WarnFormat("Unknown client type supplied. <AppType = {0}>", clientData.CurClientParams.AppType);
                 return null;
@@ -675,14 +675,14 @@ namespace UpdaterService
                     //Selfupdate
                     if (Directory.Exists(Utils.GetUpdaterSelfUpdatePendingFolder() + "Tmp"))
                     {
-                        Task.Factory.StartNew(() => this.OnBuildSelfUpdateFailed(clientData, Updater.BuildFailStatus.CouldNotMoveToPendingFolder));
+                        Task.Factory.StartNew(() => this.OnBuildSelfUpdateFailed(clientData, Updater.BuildFailStatus.BuildSelfUpdateFailed));
                             
                         return;
                     }
 
-                    // Any other interrupted build is reported as a failure flagged as recovery, so
-                    // it gets retried instead of left half done.
-                    Task.Factory.StartNew(() => this.OnBuildClientUpdateFailed(clientData, BuildFailStatus.GeneralFailure | BuildFailStatus.BuildDuringForRecovery));
+                    // Any other interrupted build is reported as a general failure, so it gets
+                    // retried instead of left half done.
+                    Task.Factory.StartNew(() => this.OnBuildClientUpdateFailed(clientData, BuildFailStatus.GeneralError));
                     return;
 
                 case UpdateStatus.WaitingConsume:
@@ -749,7 +749,7 @@ namespace UpdaterService
 
         private ConsumeStatus GetConsumeStatusFromFile(string launcherConsumePersist)
         {
-            ConsumeStatus consumeStatus = ConsumeStatus.UnknownStatus;
+            ConsumeStatus consumeStatus = ConsumeStatus.EndFailed;
             if (_isDisposed || _isDisposing) return consumeStatus;
             List<string> consumeStatusFileLines = Utils.GetAllLinesInFile(launcherConsumePersist);
             if (consumeStatusFileLines.Any())
@@ -763,7 +763,7 @@ namespace UpdaterService
                     // an extra '=' leaves the status as UnknownStatus.
                     if (keyVal.Count() == 2 && !Enum.TryParse(keyVal[1], true, out consumeStatus))
                     {
-                        consumeStatus = ConsumeStatus.UnknownStatus;
+                        consumeStatus = ConsumeStatus.EndFailed;
                     }
                 }
             }
@@ -823,12 +823,12 @@ namespace UpdaterService
         private void SchedulerTimerElapsed(object sender)
         {
             if (_isDisposed) return;
-            if (ServiceData.ScheduelInfo.Mode != ScheduleMode.Specific) return;
+            if (ServiceData.ScheduelInfo.Mode != ScheduleMode.Schedule) return;
 
             DateTime now = DateTime.Now;
             DateTime schedTime = ServiceData.ScheduelInfo.Time;
 
-            if (ServiceData.ScheduelInfo.WeekDaily != DailySchedule.EveryDay && now.DayOfWeek != ServiceData.ScheduelInfo.ToDayOfWeek())
+            if (ServiceData.ScheduelInfo.WeekDaily != DailySchedule.Daily && now.DayOfWeek != ServiceData.ScheduelInfo.ToDayOfWeek())
             {
                 return; //If needed to run in specific day continue only if during this day.
             }

@@ -20,7 +20,9 @@ namespace NnetGEventSink
             THIS_ROW,
             THIS_ROW_AND_SONS,
             THIS_ROW_AND_PARENTS,
-            EXTERNAL
+            EXTERNAL,
+            THIS_DEVICE,
+            UNKNOWN
         };
 
         /// <summary>

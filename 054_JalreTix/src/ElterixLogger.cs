@@ -1,3 +1,4 @@
+using System;
 using JalreTix.interfaces;
 
 namespace JalreTix
@@ -5,11 +6,12 @@ namespace JalreTix
     /// <summary>
     /// The suite's logging entry point. A logging back end (for instance the log4net one) registers
     /// its factory through <see cref="InitManager"/> at start; until then no logger is set up and
-    /// <see cref="DefaultLogger"/> is null.
+    /// messages written to <see cref="DefaultLogger"/> are dropped.
     /// </summary>
     public class ElterixLogger
     {
         private static readonly ElterixLogger _instance = new ElterixLogger();
+        private static readonly ILogger _dropping = new DroppingLogger();
         private ILoggerManager _manager;
 
         public static ElterixLogger Instance
@@ -24,12 +26,31 @@ namespace JalreTix
 
         public ILogger DefaultLogger
         {
-            get { return _manager?.DefaultLogger; }
+            get { return _manager?.DefaultLogger ?? _dropping; }
         }
 
         public ILogger GetLogger(string loggerName)
         {
-            return _manager?.GetLogger(loggerName);
+            return _manager?.GetLogger(loggerName) ?? _dropping;
+        }
+
+        private class DroppingLogger : ILogger
+        {
+            public void WriteFatal(object obj) { }
+            public void WriteFatal(object obj, Exception exception) { }
+            public void WriteError(object obj) { }
+            public void WriteError(object obj, Exception exception) { }
+            public void WriteWarning(object obj) { }
+            public void WriteWarning(object obj, Exception exception) { }
+            public void WriteInfo(object obj) { }
+            public void WriteInfo(object obj, Exception exception) { }
+            public void WriteDebug(object obj) { }
+            public void WriteDebug(object obj, Exception exception) { }
+            public void WriteFatal(string message, string assemblyName, string className, string methodName) { }
+            public void WriteError(string message, string assemblyName, string className, string methodName) { }
+            public void WriteWarning(string message, string assemblyName, string className, string methodName) { }
+            public void WriteInfo(string message, string assemblyName, string className, string methodName) { }
+            public void WriteDebug(string message, string assemblyName, string className, string methodName) { }
         }
     }
 }

@@ -94,7 +94,7 @@ namespace UpdaterClientUI
             }
 
             errorMessage = "Could not validate registration data. Please re-start Solbetia Updater, if the problem persists please contact Solbetia support.";
-            return RegistrationStatus.ERROR;
+            return RegistrationStatus.Failed;
         }
 
     

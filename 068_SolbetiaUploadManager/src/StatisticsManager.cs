@@ -78,7 +78,7 @@ namespace Solbetia.UploadManager
         {
             // The file holds every event not yet sent, so events queued before a restart are sent
             // again.
-            _persistPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Solbetia\NewUpdater\PersistStatisticsData");
+            _persistPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Solbetia\NewUpdater\PersistStatisticsData".Replace('\\', Path.DirectorySeparatorChar));
 
             if (File.Exists(_persistPath))
             {

@@ -139,7 +139,7 @@ namespace Solbetia.UploadManager
         private void LoadPersistData()
         {
             var persistPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                           @"Solbetia\NewUpdater\PersistUploaderData.xml");
+                                           @"Solbetia\NewUpdater\PersistUploaderData.xml".Replace('\\', Path.DirectorySeparatorChar));
             // A null result means nothing usable was stored, and the queue starts empty.
             _persistData = PersistUploaderData.Load(persistPath);
             if (_persistData == null)
@@ -184,9 +184,9 @@ namespace Solbetia.UploadManager
                 lock (_syncQueueLockObj)
                 {
                     projectsToUpload.AddRange(GetDataList(_currUploadingList, ProjectUploadStatus.ProjectStatus.Uploading));
-                    projectsToUpload.AddRange(GetDataList(_pendingUploadList.Values, ProjectUploadStatus.ProjectStatus.Queued));
-                    projectsToUpload.AddRange(GetDataList(_uploadCompletedList, ProjectUploadStatus.ProjectStatus.Completed));
-                    projectsToUpload.AddRange(GetDataList(_uploadFailedList, ProjectUploadStatus.ProjectStatus.Failed));
+                    projectsToUpload.AddRange(GetDataList(_pendingUploadList.Values, ProjectUploadStatus.ProjectStatus.WaitingUpload));
+                    projectsToUpload.AddRange(GetDataList(_uploadCompletedList, ProjectUploadStatus.ProjectStatus.UploadCompleted));
+                    projectsToUpload.AddRange(GetDataList(_uploadFailedList, ProjectUploadStatus.ProjectStatus.UploadFailed));
                 }
             }
             catch (Exception ex)

@@ -5,11 +5,13 @@ namespace InstallerUI
     /// </summary>
     public enum ErrorCodes
     {
-        None = 0,                  // A 0 is a success!
+        Success = 0,               // A 0 is a success!
         GeneralError = 1,
         NotAdmin = 2,
         AnotherCdInstalled = 3,
-        NoSupportedOs = 4
+        NoSupportedOs = 4,
+        WixErr = 5,                // the engine reported a Windows Installer error before apply
+        WixException = 6           // the engine reported any other error before apply
     }
 
     public enum InstallationState

@@ -84,7 +84,10 @@ namespace WinService
 			//Start WCF service
 			try
 			{
-				_wcfServiceHost = new ServiceHost(typeof(UpdaterService.UpdaterService));
+				// The one service instance (InstanceContextMode.Single) is handed to the host: given only the type,
+				// Mono's WCF makes one instance for each endpoint, and the launcher's and the UI's calls would not
+				// share the clients' data.
+				_wcfServiceHost = new ServiceHost(new UpdaterService.UpdaterService());
 				_wcfServiceHost.Faulted += ServiceHost_Faulted;
 				_wcfServiceHost.Closed += ServiceHost_Closed;
 				_wcfServiceHost.Open();
@@ -155,6 +158,8 @@ namespace WinService
 			}
 			finally
 			{
+				// A host given its instance leaves it to its owner; the service stops its timers and work here.
+				(p_serviceHostToClose.SingletonInstance as IDisposable)?.Dispose();
 				p_serviceHostToClose.Faulted -= ServiceHost_Faulted;
 				p_serviceHostToClose.Closed -= ServiceHost_Closed;
 				p_serviceHostToClose = null;

@@ -88,7 +88,7 @@ namespace Solbetia.DXHubDAL
                 // ServicePointManager settings are global.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 ProxySetting ps = ProxySetting.Instance;
-                IWebProxy proxy = ps.GetProxy(ProxyType.https);
+                IWebProxy proxy = ps.GetProxy(ProxyType.Https);
                 using (ExtendedHttpClient client = ExtendedHttpClient.CreateClient())
                 {
                     string constantPrefix = ConstantConnection;
@@ -120,7 +120,7 @@ namespace Solbetia.DXHubDAL
                 throw new Exception("Missing Username or Password");
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ProxySetting ps = ProxySetting.Instance;
-            IWebProxy proxy = ps.GetProxy(ProxyType.https);
+            IWebProxy proxy = ps.GetProxy(ProxyType.Https);
             using (ExtendedHttpClient client = ExtendedHttpClient.CreateClient())
             {
                 string constantPrefix = ConstantConnection;
@@ -371,9 +371,9 @@ namespace Solbetia.DXHubDAL
             ProxySetting ps = ProxySetting.Instance;
             // A proxy handler is only built when the mode is not Direct and a proxy is returned.
             // Otherwise the default handler is used.
-            if (ps.Mode != ProxyMode.Direct)
+            if (ps.Mode != ProxyMode.None)
             {
-                IWebProxy proxy = ps.GetProxy(ProxyType.https);
+                IWebProxy proxy = ps.GetProxy(ProxyType.Https);
                 if (proxy != null)
                 {
                     httpClientHandler = new HttpClientHandler

@@ -228,9 +228,14 @@ namespace Solbetia.DXHubDAL
             if (request != null)
             {
                 IWebProxy proxy;
-                // The proxy is chosen by the URI scheme. Any scheme other than https, including
-                // ftp or file, gets the Http proxy.
-                if (address.Scheme.Equals("https", StringComparison.InvariantCultureIgnoreCase))
+                // A proxy set through HubDAL.SetClientProxy (null there means direct) comes first.
+                // Otherwise the proxy is chosen by the URI scheme. Any scheme other than https,
+                // including ftp or file, gets the Http proxy.
+                if (HubDAL.HasClientProxy)
+                {
+                    proxy = HubDAL.ClientProxy;
+                }
+                else if (address.Scheme.Equals("https", StringComparison.InvariantCultureIgnoreCase))
                 {
                     proxy = ProxySetting.Instance.GetProxy(ProxyType.Https);
                 }

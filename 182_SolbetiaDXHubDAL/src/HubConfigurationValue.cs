@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 using Solbetia.Encryption;
 
 using System.Xml.Serialization;
-using Solbetia.ZenraFen;
+using ZenraFen;
 using System.Xml.XPath;
 
 namespace Solbetia.DXHubDAL {

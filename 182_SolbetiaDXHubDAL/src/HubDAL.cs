@@ -20,7 +20,7 @@ namespace Solbetia.DXHubDAL
     /// Singleton gateway to the project hub: reads settings from a local config file, holds one
     /// Auth0 session, and opens a new ExtendedWebClient for every request using the shared timeout.
     /// </summary>
-    public class HubDAL
+    public partial class HubDAL
     {
         /// <summary>
         /// Runs once before the first use of HubDAL. The private info folder path is fixed here, so
@@ -63,7 +63,7 @@ namespace Solbetia.DXHubDAL
         /// The order of steps matters. Config must be loaded before the timeout is read, and the
         /// timeout must be set before the background credential load opens a web client.
         /// </summary>
-        private HubDAL(String favoritesPath = null)
+        public HubDAL(String favoritesPath = null)
         {
             _favoritesPath = favoritesPath;
             String favorites = String.Empty;
@@ -100,7 +100,7 @@ namespace Solbetia.DXHubDAL
         private static String GetHubDalConfigurationFilePath(out String favorites)
         {
             String assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            String localConfigFilePath = Path.Combine(assemblyPath, "db\\Common\\HubDAL.config");
+            String localConfigFilePath = Path.Combine(assemblyPath, "db\\Common\\HubDAL.config".Replace('\\', Path.DirectorySeparatorChar));
             favorites = String.Empty;
             if (!String.IsNullOrEmpty(_favoritesPath))
             {
@@ -115,7 +115,7 @@ namespace Solbetia.DXHubDAL
         private static String GetPrivateInfoFolderPath()
         {
             var commonDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            return Path.Combine(commonDirectory, "Solbetia\\DesignXpert\\Hub");
+            return Path.Combine(commonDirectory, "Solbetia\\DesignXpert\\Hub".Replace('\\', Path.DirectorySeparatorChar));
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for Cisco's service hosts: a small HTTPS (HTTP/1.1, keep-alive) server on 127.0.0.1 that
+// Stand-in for Cisco's service hosts: a small HTTPS (or plain HTTP) HTTP/1.1 keep-alive server on 127.0.0.1 that
 // hands each request to the handler registered for its path. TLS is done with SslStream over a
 // TcpListener, because HttpListener only serves HTTPS with a certificate bound outside the program.
 using System;
@@ -56,10 +56,11 @@ namespace CiscoServices
         TcpListener listener;
         X509Certificate2 certificate;
         volatile bool running;
+        bool https = true;
         readonly List<IServiceHandler> handlers = new List<IServiceHandler>();
 
         public int Port { get; private set; }
-        public string BaseUrl { get { return "https://127.0.0.1:" + Port + "/"; } }
+        public string BaseUrl { get { return (https ? "https" : "http") + "://127.0.0.1:" + Port + "/"; } }
         public PriceBook Prices { get; private set; }
         public TokenHandler Tokens { get; private set; }
         /// <summary>Every request served, in order, for inspection: "METHOD path".</summary>
@@ -87,15 +88,19 @@ namespace CiscoServices
                 errors == SslPolicyErrors.None || (cert != null && new X509Certificate2(cert).Thumbprint == thumb);
         }
 
-        public static StandInServer Start(int port = 0, string priceFile = null)
+        /// <summary>With https false it serves plain HTTP (the CORE engine that runs on the user's machine).</summary>
+        public static StandInServer Start(int port = 0, string priceFile = null, bool https = true)
         {
-            var server = new StandInServer();
+            var server = new StandInServer { https = https };
             server.Prices = PriceBook.Load(priceFile ?? Path.Combine(Folder, "prices.csv"));
             server.Tokens = new TokenHandler();
             server.handlers.Add(server.Tokens);
             server.handlers.Add(new ConfigurationHandler(server.Tokens, server.Prices));
             server.handlers.Add(new EstimateHandler(server.Tokens, server.Prices));
             server.handlers.Add(new QuoteHandler(server.Tokens, server.Prices));
+            server.handlers.Add(new IctwsHandler(server.Prices));
+            server.handlers.Add(new VcsHandler(server.Prices));
+            server.handlers.Add(new CoreHandler(server.Tokens, server.Prices));
             server.certificate = LoadCertificate();
             server.listener = new TcpListener(IPAddress.Loopback, port);
             server.listener.Start();
@@ -140,6 +145,7 @@ namespace CiscoServices
                 { "PortalURL", b + "ccw/" },
                 { "PartyID", "designxpert.example" },
                 { "IPToCP", b + "ccw/iptocp" },
+                { "COREOnline", b + "core" },
             };
             var doc = new XDocument(new XElement("CCWURLs", settings.Select(kv => new XElement(kv.Key, new XAttribute("value", kv.Value)))));
             string path = Path.Combine(folder, "CCWURLs.xml");
@@ -164,9 +170,9 @@ namespace CiscoServices
             try
             {
                 using (client)
-                using (var ssl = new SslStream(client.GetStream(), false))
+                using (Stream ssl = https ? new SslStream(client.GetStream(), false) : (Stream)client.GetStream())
                 {
-                    ssl.AuthenticateAsServer(certificate, false, SslProtocols.Tls12 | SslProtocols.Tls11 | SslProtocols.Tls, false);
+                    if (https) ((SslStream)ssl).AuthenticateAsServer(certificate, false, SslProtocols.Tls12 | SslProtocols.Tls11 | SslProtocols.Tls, false);
                     var reader = new HttpReader(ssl);
                     while (running)
                     {

@@ -1,6 +1,7 @@
 // The host program's `object` command: the host makes an object of a plug-in type the way its windows
-// do (an event sink over the open form: a constructor taking the form and its first field; otherwise
-// a plain constructor), calls the named methods on it in turn and prints what each returns. While a
+// do (an event sink over the open form: a constructor taking the form and its first field; a control
+// that binds to a form field, shown for the form's table field (HostControlField); otherwise a plain
+// constructor), calls the named methods on it in turn and prints what each returns. While a
 // window the plug-in opened is up, it runs the main window's message loop until that window closes
 // or the main window runs File\Exit.
 using System;
@@ -30,7 +31,7 @@ namespace Host
                     (IntPtr)(field == null ? null : field.Pointer()) });
             }
             else
-                target = Activator.CreateInstance(type);
+                target = HostControlField.Make(type, form) ?? Activator.CreateInstance(type);
             foreach (string name in args.Skip(4))
             {
                 MethodInfo method = type.GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);

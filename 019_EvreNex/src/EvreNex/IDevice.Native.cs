@@ -5,13 +5,18 @@ namespace ElterixAPI
 
     /// <summary>
     /// A device's state in the host. The engine names are the ones NreAPI uses; the others are the
-    /// names the GUI parts use for the same states.
+    /// names the GUI parts use for the same states. STA_NAME and STA_NAME_S are the states of a
+    /// device being added or copied (its name still being given).
     /// </summary>
     public enum States
     {
         ELTERIX_STATE_ENABLED = 0,
         ELTERIX_STATE_DISABLED = 1,
         ELTERIX_STATE_HIDDEN = 2,
+        STA_NAME = 3,
+        STA_NAME_S = 4,
+        STATE_NORMAL = ELTERIX_STATE_ENABLED,
+        STA_0 = ELTERIX_STATE_ENABLED,
         Enabled = ELTERIX_STATE_ENABLED,
         Disabled = ELTERIX_STATE_DISABLED,
         Hidden = ELTERIX_STATE_HIDDEN,

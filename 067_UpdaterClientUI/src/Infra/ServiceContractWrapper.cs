@@ -52,7 +52,7 @@ namespace UpdaterClientUI.Infra
         public bool IsChannelOpened
         {
             // Reads the shared static channel, so every caller sees the same state.
-            get { return _uiServiceProxy != null && _uiServiceProxy.State == CommunicationState.Opened; }
+            get { return _uiServiceProxy != null && ((ICommunicationObject)_uiServiceProxy).State == CommunicationState.Opened; }
         }
 
         private bool OpenChannel()
@@ -66,16 +66,16 @@ namespace UpdaterClientUI.Infra
                 // reconnect cycle.
                 if (_uiServiceProxy != null)
                 {
-                    _uiServiceProxy.Faulted -= OnServiceFaulted;
+                    ((ICommunicationObject)_uiServiceProxy).Faulted -= OnServiceFaulted;
                 }
 
                 _uiServiceProxy = _factory.CreateChannel();
-                _uiServiceProxy.Faulted += OnServiceFaulted;
+                ((ICommunicationObject)_uiServiceProxy).Faulted += OnServiceFaulted;
                 _uiServiceProxy.Subscribe();
             }
             catch (Exception ex)
             {                
-                _uiServiceProxy.Abort();
+                ((ICommunicationObject)_uiServiceProxy).Abort();
                 _log.ErrorFormat("Create UIService Proxy failed. <Message: {0}>", ex.Message);                
                 isOpened = false;
                 
@@ -104,7 +104,7 @@ namespace UpdaterClientUI.Infra
             if (_reconnectToServiceTimer == null)
             {
                 // Read from the "Updater" config section. It falls back to 10000 ms when unset.
-                var reconnectToServiceInterval = Utils.GetValFromAppConfig<int>("ReconnectToServiceIntervalMs", 10000, "Updater");
+                var reconnectToServiceInterval = Utils.GetValFromAppConfig("ReconnectToServiceIntervalMs", 10000, "Updater");
                 TimerCallback timerCallback = state => ReconnectToService();
                 // A due time of 0 makes the first attempt run at once on a thread-pool thread,
                 // then once every interval.
@@ -135,7 +135,7 @@ namespace UpdaterClientUI.Infra
                 return;
             }
 
-            var state = _uiServiceProxy.State;
+            var state = ((ICommunicationObject)_uiServiceProxy).State;
             _log.InfoFormat("Trying to reconnect to service. Service channel state = {0} (expected to be != Opened)", state);
             // Skipped if the channel is already open. A failed OpenChannel here sees the timer
             // set, so it does not re-enter the fault path and the timer simply retries.
@@ -197,7 +197,7 @@ namespace UpdaterClientUI.Infra
                 return;
             }
 
-            var state = _uiServiceProxy.State;
+            var state = ((ICommunicationObject)_uiServiceProxy).State;
             _log.InfoFormat("Closing service channel. Channel state = {0}", state);
             // Only an opened channel is closed. A CommunicationException on Close falls back to
             // Abort, and other states are left alone.
@@ -205,11 +205,11 @@ namespace UpdaterClientUI.Infra
             {
                 try
                 {
-                    _uiServiceProxy.Close();
+                    ((ICommunicationObject)_uiServiceProxy).Close();
                 }
                 catch (CommunicationException)
                 {
-                    _uiServiceProxy.Abort();
+                    ((ICommunicationObject)_uiServiceProxy).Abort();
                 }
             }
         }

@@ -373,16 +373,16 @@ namespace UpdaterClientUI.ViewModels
             // other status keeps the previous ProgressStatus.
             this._uiStatusMsgDict = new Dictionary<ServiceStatus, string>
                                    {
-                                       { ServiceStatus.Downloading, "Downloading" },
+                                       { ServiceStatus.DownloadStarted, "Downloading" },
                                        { ServiceStatus.DownloadFailed, "Download failed" },
-                                       { ServiceStatus.Building, "Installing" },
+                                       { ServiceStatus.BuildStarted, "Installing" },
                                        { ServiceStatus.BuildFailed, "Install failed" },
-                                       { ServiceStatus.Consuming, "Updating" },
+                                       { ServiceStatus.ConsumeStarted, "Updating" },
                                        { ServiceStatus.ConsumeFailed, "Update failed" },
-                                       { ServiceStatus.BuildCanceling, "Canceling install..." },
-                                       { ServiceStatus.DownloadAborted, "Canceling download..." },
-                                       { ServiceStatus.BuildCanceled, "Install canceled" },
-                                       { ServiceStatus.DownloadCanceled, "Download canceled" }
+                                       { ServiceStatus.BuildCancelStarted, "Canceling install..." },
+                                       { ServiceStatus.DownloadCancelStarted, "Canceling download..." },
+                                       { ServiceStatus.BuildCancelCompleted, "Install canceled" },
+                                       { ServiceStatus.DownloadCancelCompleted, "Download canceled" }
                                    };
         }
 
@@ -403,15 +403,15 @@ namespace UpdaterClientUI.ViewModels
                 // one flag is set.
                 if (version.IsDownloading)
                 {
-                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.Downloading];
+                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.DownloadStarted];
                 }
                 else if (version.IsBuilding)
                 {
-                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.Building];
+                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.BuildStarted];
                 }
                 else if (version.IsConsuming) 
                 {
-                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.Consuming];
+                    recoveryStatus = this._uiStatusMsgDict[ServiceStatus.ConsumeStarted];
                 }
 
                 // A saved status message takes precedence over the text derived from the flags.
@@ -465,7 +465,7 @@ namespace UpdaterClientUI.ViewModels
 
                 switch (status)
                 {
-                    case ServiceStatus.Downloading:
+                    case ServiceStatus.DownloadStarted:
                         {
                             item.IsDownloading = true;
                             break;
@@ -473,33 +473,33 @@ namespace UpdaterClientUI.ViewModels
 
                     // A completed or canceled download both end the downloading state in the same
                     // way.
-                    case ServiceStatus.Downloaded:
-                    case ServiceStatus.DownloadCanceled:
+                    case ServiceStatus.DownloadCompleted:
+                    case ServiceStatus.DownloadCancelCompleted:
                         {
                             item.IsDownloading = false;
                             break;
                         }
 
-                    case ServiceStatus.Consuming:
+                    case ServiceStatus.ConsumeStarted:
                         {
                             item.IsConsuming = true;
                             break;
                         }
 
-                    case ServiceStatus.Consumed:
+                    case ServiceStatus.ConsumeCompleted:
                         {
                             item.IsConsuming = false;
                             break;
                         }
 
-                    case ServiceStatus.Building:
+                    case ServiceStatus.BuildStarted:
                         {
                             item.IsBuilding = true;
                             break;
                         }
 
-                    case ServiceStatus.Builded:
-                    case ServiceStatus.BuildCanceled:
+                    case ServiceStatus.BuildCompleted:
+                    case ServiceStatus.BuildCancelCompleted:
                         {
                             item.IsBuilding = false;
                             break;
@@ -528,8 +528,8 @@ namespace UpdaterClientUI.ViewModels
 
                     // Abort and cancel requests only mark the item; the running flag stays set
                     // until the final canceled status arrives.
-                    case ServiceStatus.DownloadAborted:
-                    case ServiceStatus.BuildCanceling:
+                    case ServiceStatus.DownloadCancelStarted:
+                    case ServiceStatus.BuildCancelStarted:
                         {
                             item.IsCanceled = true;
                             break;
@@ -537,13 +537,13 @@ namespace UpdaterClientUI.ViewModels
 
                     // General and user messages return early, so they change text without touching
                     // the flags, visibility or progress values.
-                    case ServiceStatus.GeneralStatusMessage:
+                    case ServiceStatus.TextUpdate:
                         {
                             this.ProgressStatus = statusMsg;
                             return;
                         }
 
-                    case ServiceStatus.UserMessage:
+                    case ServiceStatus.UserMessageUpdate:
                         {
                             this.UserMessage = statusMsg;
                             return;

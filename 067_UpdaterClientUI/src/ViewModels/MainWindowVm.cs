@@ -358,7 +358,7 @@ namespace UpdaterClientUI.ViewModels
                 {
                     if (_downloadManager != null)
                     {
-                        InfoStatusVm.OnServiceStatusEvent(id, ServiceStatus.CancelingDownload, "Canceling download...");
+                        InfoStatusVm.OnServiceStatusEvent(id, ServiceStatus.DownloadCancelStarted, "Canceling download...");
                         _downloadManager.CancelDownloading();
                     }
                     else
@@ -1055,7 +1055,7 @@ namespace UpdaterClientUI.ViewModels
         {
             switch (balloonIcon)
             {
-                case BalloonTipIcon.CustomIco:
+                case BalloonTipIcon.None:
                     return null;
                 default:
                     return $"..\\Resources\\{balloonIcon.ToString()}.jpg";
@@ -1594,7 +1594,7 @@ namespace UpdaterClientUI.ViewModels
                 return;
             }
 
-            if (status == ServiceStatus.RestartUi)
+            if (status == ServiceStatus.ReloadData)
             {
                 Task.Factory.StartNew(() =>
                     {
@@ -1603,16 +1603,16 @@ namespace UpdaterClientUI.ViewModels
                         RefillTrayIconContextMenu();
                     });
             }
-            else if (status == ServiceStatus.LaunchRestartProcessToStartUi)
+            else if (status == ServiceStatus.RestartClientUiCommand)
             {
                 Application.Current.Dispatcher.Invoke(new Action(OnRestartCommand));
             }
-            else if (status == ServiceStatus.SelfUpdateAvailable)
+            else if (status == ServiceStatus.UpdaterSelfUpdateAvailable)
             {
                 ShowAvailableSelfUpdate = true;
                 DisableContextMenu();
             }
-            else if (status == ServiceStatus.SelfUpdateStarted)
+            else if (status == ServiceStatus.UpdaterSelfUpdateNotAvailable)
             {
                 ShowAvailableSelfUpdate = false;
             }

@@ -81,7 +81,7 @@ namespace UpdaterClientUI.ViewModels
         /// </summary>
         public bool EnableCustomSettings
         {
-            get { return Mode != ProxyMode.UseIeSettings; }
+            get { return Mode != ProxyMode.DefaultIE; }
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Linq.Expressions;
 
 namespace UpdaterClientUI.ViewModels
 {
@@ -21,6 +23,14 @@ namespace UpdaterClientUI.ViewModels
             {
                 handler.Invoke(this, new PropertyChangedEventArgs(strPropertyName));
             }
+        }
+
+        /// <summary>
+        /// The property named by a member access such as () =&gt; Name.
+        /// </summary>
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            RaisePropertyChanged(((MemberExpression)propertyExpression.Body).Member.Name);
         }
     }
 }

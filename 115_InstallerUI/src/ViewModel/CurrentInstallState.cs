@@ -5,7 +5,7 @@ namespace InstallerUI.ViewModel
     /// </summary>
     public enum CurrentInstallState
     {
-        BeforeApply,
+        NotStarted,
         ApplyStarted,
         InRollback,
         ApplyCompleted

@@ -918,7 +918,7 @@ namespace InstallerUI.ViewModel
                 this.InnerVm.ProgressVm.Progress = 0;
             });
             
-            this._engine.Detect(this._interactionService.GetMainWindowHandle());
+            _engine.Detect(this._interactionService.GetMainWindowHandle());
         }
 
         /// <summary>

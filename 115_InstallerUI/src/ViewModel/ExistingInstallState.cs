@@ -5,7 +5,7 @@ namespace InstallerUI.ViewModel
     /// </summary>
     public enum ExistingInstallState
     {
-        None,
+        NotInstalled,
         NewCd,
         OldCd
     }

@@ -7,7 +7,7 @@ using Host;
 using JalreTix;
 using JalreTix.Analytics;
 
-internal static unsafe class Module1
+internal static unsafe partial class Module1
 {
     internal static void* @new(uint size)
     {

@@ -274,7 +274,8 @@ namespace Host
         /// <summary>
         /// Reads the project file's &lt;Form Name Device Removable RefreshHint&gt; of &lt;Tab Name Selected&gt;s of
         /// &lt;Field Name Type&gt;s, each with &lt;Row&gt;s of '|'-separated cells, &lt;DropDown Column&gt;
-        /// lists and &lt;Action&gt; rows. Null when the file has no form.
+        /// lists and &lt;Action&gt; rows, or &lt;Column&gt;s of a table view (HostGridView). Null when the
+        /// file has no form.
         /// </summary>
         public static HostForm Load(HostProject project, HostMainWindow main)
         {
@@ -292,6 +293,7 @@ namespace Host
                 foreach (XElement f in t.Elements("Field"))
                     tab.Fields.Add(HostField.Read(f, form));
             }
+            HostGridView.Read(form, x);
             return form;
         }
     }

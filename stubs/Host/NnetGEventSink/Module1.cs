@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using Host;
 
-internal static unsafe class Module1
+internal static unsafe partial class Module1
 {
     /// <summary>The host's CGMainHostWnd; a pointer to it names the Host.HostMainWindow.</summary>
     internal struct GMainHostWnd

@@ -182,7 +182,7 @@ namespace Launcher.DesignXpert
             // Blocks until GetUpdates has set the event; it is called from the dispatcher too,
             // which then waits for the service call.
             _waitForUpdateTask.WaitOne();
-            bool res = (_updateInfo != null) && (_updateInfo.Status == UpdaterServiceSetting.UpdateState.Ready);
+            bool res = (_updateInfo != null) && (_updateInfo.Status == UpdaterServiceSetting.UpdateState.NewUpdate);
             _log.InfoFormat("Update exists: '{0}'", res);
             return res;
         }
@@ -220,7 +220,7 @@ namespace Launcher.DesignXpert
 
             try
             {
-                if (_updateInfo.Status == UpdaterServiceSetting.UpdateState.Ready)
+                if (_updateInfo.Status == UpdaterServiceSetting.UpdateState.NewUpdate)
                 {
                     _log.Info("Update info found, Start Update Process");
                     result = UpdaterMgr.UpdateProcess(_updateInfo);
@@ -483,7 +483,7 @@ namespace Launcher.DesignXpert
                 // GetUpdate returns null when the service is unreachable, which counts as no
                 // update and leads to launching the application.
                 _updateInfo = serviceMgr.GetUpdate(_runInSilentMode);
-                if (_updateInfo != null && _updateInfo.Status == UpdaterServiceSetting.UpdateState.NotRegistered)
+                if (_updateInfo != null && _updateInfo.Status == UpdaterServiceSetting.UpdateState.ClientNotRegistered)
                 {
                     _log.InfoFormat("Client not registered in the service. Sending recover registration request.");
                     serviceMgr.RecoverRegistration(_launcherConfigData);
@@ -530,9 +530,9 @@ namespace Launcher.DesignXpert
                 {
                     // Consume state is stored locally and sent to the service both before and
                     // after the update, so an interrupted consume stays recorded as Started.
-                    LauncherHelper.WriteLauncherPersistConsumeState(ConsumeStatus.Started);
-                    svcMgr.NotifyUpdateStatus(ConsumeStatus.Started);
-                    var status = StartUpdate() ? ConsumeStatus.Succeeded : ConsumeStatus.Failed;
+                    LauncherHelper.WriteLauncherPersistConsumeState(ConsumeStatus.StartConsuming);
+                    svcMgr.NotifyUpdateStatus(ConsumeStatus.StartConsuming);
+                    var status = StartUpdate() ? ConsumeStatus.EndSucceeded : ConsumeStatus.EndFailed;
                     LauncherHelper.WriteLauncherPersistConsumeState(status);
                     svcMgr.NotifyUpdateStatus(status);
                 }, _cts.Token).ContinueWith(ar =>
@@ -540,8 +540,8 @@ namespace Launcher.DesignXpert
                     if (ar.Exception != null)
                     {
                         UpdaterUtils.Utils.PrintUnhandledAggregateException(ar.Exception);
-                        LauncherHelper.WriteLauncherPersistConsumeState(ConsumeStatus.Failed);
-                        svcMgr.NotifyUpdateStatus(ConsumeStatus.Failed);
+                        LauncherHelper.WriteLauncherPersistConsumeState(ConsumeStatus.EndFailed);
+                        svcMgr.NotifyUpdateStatus(ConsumeStatus.EndFailed);
                     }
                     LaunchApplication();
                 });

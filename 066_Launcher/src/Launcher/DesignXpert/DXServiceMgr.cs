@@ -189,11 +189,11 @@ namespace Launcher.DesignXpert
                             System.Threading.Thread.Sleep(pollingInterval);
                             continue;
                         }
-                        if (status == ProcessStatus.AbortedByUser)
+                        if (status == ProcessStatus.ExitWithError)
                         {
                             return false;
                         }
-                        if (status == ProcessStatus.Finished)
+                        if (status == ProcessStatus.ExitSuccessfully)
                         {
                             return true;
                         }

@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Core
         public string Name { get; private set; }
     }
 
-    public class ThemeManager : DependencyObject
+    public partial class ThemeManager : DependencyObject
     {
         public static readonly DependencyProperty ThemeNameProperty =
             DependencyProperty.RegisterAttached("ThemeName", typeof(string), typeof(ThemeManager), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));

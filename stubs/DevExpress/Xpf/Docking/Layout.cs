@@ -15,7 +15,7 @@ namespace DevExpress.Xpf.Docking
         public object Caption { get { return GetValue(CaptionProperty); } set { SetValue(CaptionProperty, value); } }
     }
 
-    public class LayoutPanel : BaseLayoutItem
+    public partial class LayoutPanel : BaseLayoutItem
     {
     }
 
@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.Docking
     }
 
     [ContentProperty("LayoutRoot")]
-    public class DockLayoutManager : Control
+    public partial class DockLayoutManager : Control
     {
         public LayoutGroup LayoutRoot { get; set; }
     }
