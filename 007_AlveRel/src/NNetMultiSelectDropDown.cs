@@ -8,8 +8,22 @@ using ZenviNo;
 
 namespace AlveRel
 {
-    // WindowWrapper (wraps a raw window handle so it can be passed as the owner of a form): the
-    // copy built is ZenviNo.WindowWrapper (102).
+    /// <summary>
+    /// Wraps a raw window handle so it can be passed as the owner of a form.
+    /// </summary>
+    public class WindowWrapper : System.Windows.Forms.IWin32Window
+    {
+        IntPtr _hwnd;
+
+        public WindowWrapper(IntPtr handle) {
+            _hwnd = handle;
+        }
+
+        public IntPtr Handle
+        {
+            get { return _hwnd; }
+        }
+    }
     public partial class NNetMultiSelectDropDown : UserControl
     {
         IntPtr                  m_hWndParent;
