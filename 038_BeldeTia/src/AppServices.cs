@@ -92,6 +92,22 @@ namespace BeldeTia
         Included,
         Product,
         UsageServiceRootItem,
-        UsageServiceChild
+        UsageServiceChild,
+        Unknown,
+        Cable,
+        COSServicebuy,
+        Software,
+        Services,
+        PartNumber,
+        StackComponent,
+        MSG,
+        SWSubscriptionProduct,
+        XaaSSystemComponent,
+        Root,
+        NonPickable,
+        Pickable,
+        SingleVersion,
+        MultiVersion,
+        GTCSS
     }
 }

@@ -2,7 +2,7 @@ namespace Solbetia.CiscoCORE.Translator.JARCommunicator
 {
     using Solbetia.CiscoCORE.Translator.Communicator;
     using System;
-    public class JARCommunicator : Communicator.Communicator
+    public class JARCommunicator : Communicator
     {
         /// <summary>
         /// Mirrors the OnCheckSupported setting from JavaConfig.xml, which is true unless that file

@@ -17,7 +17,7 @@ namespace Solbetia.CiscoCORE.Translator.JARCommunicator
             Process newProcess = System.Diagnostics.Process.Start(info);
             newProcess.EnableRaisingEvents = true;
             processes.Add(newProcess);
-            // The Exited handler runs on another thread and changes the list without locking.
+            // The Exited handler runs on another thread and changes the list; Dispose walks a copy.
             newProcess.Exited += (sender, e) =>
             {
                 processes.Remove(newProcess);
@@ -46,7 +46,7 @@ namespace Solbetia.CiscoCORE.Translator.JARCommunicator
                 disposed = true;
                 // Kill failures, for example a process that exits between the check and the kill,
                 // are ignored so the remaining processes are still handled.
-                foreach (var process in processes)
+                foreach (var process in processes.ToArray())
                 {
                     try
                     {

@@ -4,8 +4,6 @@ using NreAPI;
 using ElterixAPI;
 using CiscoHashCodeHelper.CiscoICTWebService;
 using System.Windows.Forms;
-using CiscoHashCodeHelper.Helpers.ProductLineItems;
-using CiscoHashCodeHelper.Helpers;
 
 namespace CiscoHashCodeHelper
 {

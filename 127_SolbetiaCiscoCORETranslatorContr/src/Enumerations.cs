@@ -24,7 +24,13 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         System,
         Option,
         NoProduct,
-        NotAssigned
+        NotAssigned,
+        Cable,
+        COSServicebuy,
+        Software,
+        Services,
+        ConfigBase,
+        Container
     };
 
     /// <summary>
@@ -60,7 +66,9 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         [EnumMember]
         InvalidItem,
         [EnumMember]
-        InvalidItemXAAS
+        InvalidItemXAAS,
+        [EnumMember]
+        DynamicXAASRequired
     }
 
     /// <summary>

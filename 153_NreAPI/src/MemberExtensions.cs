@@ -24,6 +24,14 @@ namespace NreAPI
 					return (value == null) ? string.Empty : Convert.ToString(value, CultureInfo.InvariantCulture);
 				}
 			}
+
+			/// <summary>
+			/// A device of the project (Device.IsPhysical).
+			/// </summary>
+			public unsafe bool IsPhysical()
+			{
+				return (device as Device ?? new Device(device.GetActualObject())).IsPhysical();
+			}
 		}
 
 		extension(Variable variable)

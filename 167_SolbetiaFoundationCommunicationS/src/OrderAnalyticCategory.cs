@@ -13,6 +13,12 @@ namespace Solbetia.Foundation.CommunicationServiceContract
         [EnumMember(Value = "Service")]
         Service,
         [EnumMember(Value = "Subscription")]
-        Subscription
+        Subscription,
+        [EnumMember(Value = "MSG")]
+        MSG,
+        [EnumMember(Value = "XAAS")]
+        XAAS,
+        [EnumMember(Value = "Undefined")]
+        Undefined
     }
 }

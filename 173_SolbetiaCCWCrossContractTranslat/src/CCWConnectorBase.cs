@@ -9,6 +9,7 @@ using BeldeTia.Contract;
 using BeldeTia.Services;
 using DiscountInfoExType = Solbetia.Foundation.CommunicationServiceContract.DiscountInfoExType;
 using AllowanceInfoExType = Solbetia.Foundation.CommunicationServiceContract.AllowanceInfoExType;
+using DateRangeInfo = Solbetia.Foundation.Configurator.ConfigurationServiceContract.DateRangeInfo;
 
 namespace Solbetia.CCWCrossContractTranslatorBase
 {
@@ -247,8 +248,8 @@ namespace Solbetia.CCWCrossContractTranslatorBase
 		}
 
 		/// <summary>
-		/// Checks are made in priority order: token violation first, then the removed or storage
-		/// failure status, then any message text. Only when none of these apply is NoError
+		/// Checks are made in priority order: token violation first, then the missing or non-accessible
+		/// failure status, then any message text. Only when none of these apply is Unknown
 		/// returned.
 		/// </summary>
 		private static CCWBufferError FillBufferError(GetConfigSetServiceResponse resp)
@@ -257,21 +258,21 @@ namespace Solbetia.CCWCrossContractTranslatorBase
 			{
 				return new CCWBufferError()
 				{
-					Status = CCWBufferErrorStatus.CiscoTokenViolated
+					Status = CCWBufferErrorStatus.TokenViolationError
 				};
 			}
 			switch (resp.EnityFailureStatus)
 			{
-				case EnityFailureStatusType.RemovedFromCCW:
+				case EnityFailureStatusType.EntityMissingError:
 					return new CCWBufferError()
 					{
-						Status = CCWBufferErrorStatus.ConfigSetRemoved,
+						Status = CCWBufferErrorStatus.EntityMissingError,
 						ErrMsg = resp.ErrorMessage
 					};
-				case EnityFailureStatusType.StorageError:
+				case EnityFailureStatusType.EntityNonAccessibleError:
 					return new CCWBufferError()
 					{
-						Status = CCWBufferErrorStatus.StorageError,
+						Status = CCWBufferErrorStatus.EntityNonAccessibleError,
 						ErrMsg = resp.ErrorMessage
 					};
 			}
@@ -280,14 +281,14 @@ namespace Solbetia.CCWCrossContractTranslatorBase
 			{
 				return new CCWBufferError()
 				{
-					Status = CCWBufferErrorStatus.UnknownError,
+					Status = CCWBufferErrorStatus.BufferWithError,
 					ErrMsg = resp.ErrorMessage
 				};
 			}
 
 			return new CCWBufferError()
 			{
-				Status = CCWBufferErrorStatus.NoError
+				Status = CCWBufferErrorStatus.Unknown
 			};
 		}
 

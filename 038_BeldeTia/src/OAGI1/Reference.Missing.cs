@@ -378,6 +378,9 @@ namespace BeldeTia.OAGI1 {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.openapplications.org/oagis/9")]
     public partial class LocationType : LocationABIEType {
+        /// <summary>Typed descriptions of the location (OperatingUnit, Default, PartnerERP, DistiERP).</summary>
+        [System.Xml.Serialization.XmlElementAttribute("Description", Order=4)]
+        public DescriptionType[] Description { get; set; }
     }
 
     [System.SerializableAttribute()]

@@ -1,6 +1,5 @@
 namespace CiscoHashCodeHelper.CiscoICTWebService
 {
-    using CiscoHashCodeHelper.Utils;
     using System.ServiceModel;
     using System.Xml.Serialization;
 

@@ -2,7 +2,6 @@ namespace CiscoHashCodeHelper.Interfaces
 {
     using JalreTix;
     using ElterixAPI;
-    using CiscoHashCodeHelper.Utils;
     using System.Collections;
     using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 namespace CiscoHashCodeHelper.Interfaces
 {
-    using CiscoHashCodeHelper.Utils;
     using NreAPI;
 
     public interface ICiscoReferenceCodeService

@@ -1,6 +1,5 @@
 namespace CiscoHashCodeHelper.Interfaces
 {
-    using CiscoHashCodeHelper.Logic;
     using ElterixAPI;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

@@ -55,6 +55,8 @@ namespace Host
         public Dictionary<string, List<HostDevice>> Relations { get; private set; }
         /// <summary>The managed rules the engine evaluates on the device.</summary>
         public List<HostRuleDefinition> RuleDefinitions { get; private set; }
+        /// <summary>Added by the configurator rather than chosen by the user.</summary>
+        public bool SystemSelected { get; set; }
         public bool NoSort { get; set; }
         public bool AllowsDrop { get; set; }
         public int FloatColumnPrecision { get; set; }
@@ -224,6 +226,8 @@ namespace Host
         public HostAttributeType Type { get; set; }
         public bool ReadOnly { get; set; }
         public string Value { get; set; }
+        /// <summary>Kept for the session only, not saved with the project.</summary>
+        public bool Transient { get; set; }
     }
 
     /// <summary>Valid flag and quantity limits the host keeps for an option (ElterixErrorPreventionData).</summary>

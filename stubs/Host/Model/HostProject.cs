@@ -114,6 +114,7 @@ namespace Host
                 throw new InvalidDataException("Product not in the device library: " + product);
             HostDevice device = parent.Attach(entry);
             if (x.Attribute("Name") != null) device.Name = (string)x.Attribute("Name");
+            device.SystemSelected = (bool?)x.Attribute("SystemSelected") ?? false;
             if (x.Attribute("Quantity") != null) device.SetProperty(HostProperty.QuantityId, (double)x.Attribute("Quantity"));
             foreach (XElement a in x.Elements("Attribute"))
             {

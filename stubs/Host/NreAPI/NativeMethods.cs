@@ -542,7 +542,7 @@ internal unsafe class ExternalRuleRoot_Ref
 /// reach the host: devices by index or name, attributes and their values, attaching from the
 /// library, relations, rule definitions.
 /// </summary>
-internal static unsafe class NativeDevices
+internal static unsafe partial class NativeDevices
 {
     private static HostDevice Dev(void* p)
     {
