@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Solbetia.Foundation.Configurator.Engine;
 using Solbetia.Foundation.Configurator.Contract;
 using Solbetia.Foundation.Configurator.InternalContract;
@@ -193,5 +195,57 @@ namespace Solbetia.Foundation.Configurator
             return this.Engine.GetOptions(tag, requirements, this._payload);
         }
         #endregion // end selection option data operations
+
+        #region component counts
+        // Counts are by quantity: a component with quantity 3 counts as 3. Specs are read from the
+        // components' tags, a tag "Spec=Value" giving the spec a value and a bare "Spec" none.
+        public int CountComponents(string manufacturerId, string vendorName)
+        {
+            return CountWhere(c => c.CatalogID != null && c.CatalogID.VendorPartNo == manufacturerId && c.CatalogID.VendorName == vendorName);
+        }
+
+        public int CountComponents(string productID)
+        {
+            return CountWhere(c => c.CatalogID != null && c.CatalogID.ToString() == productID);
+        }
+
+        public int CountComponentsWithSpec(string specName)
+        {
+            return CountWhere(c => SpecTags(c, specName).Any());
+        }
+
+        public double SumOfSpecValue(string specName)
+        {
+            double sum = 0;
+            foreach (var component in Components(GetConfiguration()))
+                foreach (var tag in SpecTags(component, specName))
+                {
+                    double value;
+                    if (tag.Length > specName.Length && double.TryParse(tag.Substring(specName.Length + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                        sum += value * component.Quantity;
+                }
+            return sum;
+        }
+
+        private int CountWhere(Func<ConfigurationComponent, bool> match)
+        {
+            return Components(GetConfiguration()).Where(match).Sum(c => c.Quantity);
+        }
+
+        private static IEnumerable<string> SpecTags(ConfigurationComponent component, string specName)
+        {
+            return component.Tags == null ? Enumerable.Empty<string>()
+                : component.Tags.Where(t => t == specName || t.StartsWith(specName + "="));
+        }
+
+        private static IEnumerable<ConfigurationComponent> Components(ConfigurationComponent root)
+        {
+            if (root == null) yield break;
+            yield return root;
+            foreach (var child in root.Children)
+                foreach (var item in Components(child))
+                    yield return item;
+        }
+        #endregion // end component counts
     }
 }

@@ -371,7 +371,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 return;
             }
-            if(newTree.TreeItemType != ConsolidatedTreeItemType.PhisicalItem)
+            if(newTree.TreeItemType != ConsolidatedTreeItemType.RegularItem)
             {
                 return;
             }
@@ -398,7 +398,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 if(child.OriginalItem != null)
                 {
-                    if (child.TreeItemType == ConsolidatedTreeItemType.ExternalContentTile)
+                    if (child.TreeItemType == ConsolidatedTreeItemType.ContainerItem)
                     {
                         ItemIdentifier childID = new ItemIdentifier();
                         childID.CopyContentFrom(child.OriginalItem);
@@ -454,7 +454,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                                                 child.Children = new ConsolidatedTreeItemList();
                                             }
                                             child.Children.Add(newItem);
-                                            if (newItem.TreeItemType == ConsolidatedTreeItemType.Unresolved)
+                                            if (newItem.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem)
                                             {
                                                 envelop.SetHasUnrseolvedFlag(true);
                                             }
@@ -530,7 +530,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                                 }
                                 cur.Children.Add(item);
 
-                                if (item.TreeItemType == ConsolidatedTreeItemType.Unresolved)
+                                if (item.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem)
                                 {
                                     envelop.SetHasUnrseolvedFlag(true);
                                 }
@@ -599,9 +599,9 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 // These item types are collected and not descended into, so anything below them
                 // moves together with them.
-                if(item.TreeItemType == ConsolidatedTreeItemType.Service  ||
-                   item.TreeItemType == ConsolidatedTreeItemType.Unresolved ||
-                   item.TreeItemType == ConsolidatedTreeItemType.PrivateContentTile)
+                if(item.TreeItemType == ConsolidatedTreeItemType.ServiceItem  ||
+                   item.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem ||
+                   item.TreeItemType == ConsolidatedTreeItemType.PrivateContentItem)
                 {
                     lst.Add(item);
                     continue;
@@ -635,7 +635,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                     AddExternalFolders(envelop, child,false);
                 }
             }
-            if (cur.TreeItemType != ConsolidatedTreeItemType.PhisicalItem)
+            if (cur.TreeItemType != ConsolidatedTreeItemType.RegularItem)
             {
                 return;
             }
@@ -779,7 +779,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                 envelop.DisclaimerMessage = new ConfigurationMessage()
                 {
                     Message = ret,
-                    MessageType = string.IsNullOrEmpty(errCode) && !bIsConnectivity ? MessageType.Actual : MessageType.Error
+                    MessageType = string.IsNullOrEmpty(errCode) && !bIsConnectivity ? MessageType.Info : MessageType.RegularError
                 };
                 
             }
@@ -1021,7 +1021,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 envelop.MainExtededOptionGroup = null;
                 if (externalItemsProvider != null 
-                    && treeItem.TreeItemType == ConsolidatedTreeItemType.ExternalContentTile 
+                    && treeItem.TreeItemType == ConsolidatedTreeItemType.ContainerItem 
                     && IsExternalID(treeItem.OriginalItem))
                 {
                     envelop.ExtendedOptionalGroups = externalItemsProvider.GetExtendedOptionalGroups(envelop, treeItem);
@@ -1152,7 +1152,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                 {
                     envelop.ConnectivityDisclaimer = new ConfigurationMessage()
                     {
-                        MessageType = MessageType.Error,
+                        MessageType = MessageType.RegularError,
                         Message = externalItemsProvider != null && !externalItemsProvider.IsMTMode ?
                                     $"Configuring {envelop?.ConsolidatedTree?.Name} requires online access.\r\n" +
                                     "Either DesignXpert lacks internet connectivity, or problems exist inside the Cisco environment.\r\n" +
@@ -1323,7 +1323,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 return;
             }
-            if(treeItem.TreeItemType != ConsolidatedTreeItemType.PrivateContentTile)
+            if(treeItem.TreeItemType != ConsolidatedTreeItemType.PrivateContentItem)
             {
                 return;
             }
@@ -1383,9 +1383,9 @@ namespace Solbetia.Foundation.CCWConfigurator
                     {
                         // Only client-side item types can be removed from the tree directly. Other
                         // unresolvable items stay.
-                        if(item.TreeItemType == ConsolidatedTreeItemType.Unresolved ||
-                           item.TreeItemType == ConsolidatedTreeItemType.PrivateContentTile ||
-                           item.TreeItemType == ConsolidatedTreeItemType.Service
+                        if(item.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem ||
+                           item.TreeItemType == ConsolidatedTreeItemType.PrivateContentItem ||
+                           item.TreeItemType == ConsolidatedTreeItemType.ServiceItem
                         )
                         {
                             parentItem.Children.Remove(item);
@@ -1997,7 +1997,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             foreach (var item in (List<ConsolidatedTreeItem>)treeItem.Children)
             {
                 // Only removable services are cleared.
-                if(item.TreeItemType == ConsolidatedTreeItemType.Service && item.IsRemoveEnabled)
+                if(item.TreeItemType == ConsolidatedTreeItemType.ServiceItem && item.IsRemoveEnabled)
                 {
                     lst.Add(item);
                 }

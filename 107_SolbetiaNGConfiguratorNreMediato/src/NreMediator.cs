@@ -208,7 +208,7 @@ namespace Solbetia.NGConfigurator.NreMediator
                 ConfigurationHelper.SetComponentSlotIndex(newComponent, device.InSlot);
             }
 
-            ConfigurationHelper.SetRelativeSelectionPath(newComponent, device.GetItemPath(false), ":");
+            ConfigurationHelper.SetRelativeSelectionPath(newComponent, device.ItemPath, ":");
 
             // The device index stored here is the only link back from a configurator component to
             // its device; Device.GetDevice resolves it when actions are applied or reported.
@@ -328,22 +328,22 @@ namespace Solbetia.NGConfigurator.NreMediator
 
 
         /// <summary>
-        /// Any severity not listed maps to Unknown.
+        /// Any severity not listed maps to RULE_UNKNOWN_FAILURE_ACTION_CODE.
         /// </summary>
         private static RuleFailureActionCode MessageSeverity2RuleFailureActionCode(MessageSeverity messageSeverity)
         {
             switch (messageSeverity)
             {
                 case MessageSeverity.Warning:
-                    return RuleFailureActionCode.Alert;
+                    return RuleFailureActionCode.RULE_WARNING_FAILURE;
                 case MessageSeverity.Critical:
-                    return RuleFailureActionCode.Shutdown;
+                    return RuleFailureActionCode.RULE_ABORT_CURRENT_RULE;
                 case MessageSeverity.Error:
-                    return RuleFailureActionCode.Disable;
-                case MessageSeverity.Info:
-                    return RuleFailureActionCode.Nothing;
+                    return RuleFailureActionCode.RULE_INVALIDITY_FAILURE;
+                case MessageSeverity.Information:
+                    return RuleFailureActionCode.RULE_UNKNOWN_FAILURE_ACTION_CODE;
                 default:
-                    return RuleFailureActionCode.Unknown;
+                    return RuleFailureActionCode.RULE_UNKNOWN_FAILURE_ACTION_CODE;
             }
         }
 

@@ -16,6 +16,8 @@ namespace Solbetia.Foundation.Configurator.Contract
         [EnumMemberAttribute]
         Suggestion = 2,
         [EnumMemberAttribute]
-        Information = 3
+        Information = 3,
+        [EnumMemberAttribute]
+        Critical = 4
     }
 }

@@ -271,6 +271,7 @@ namespace NreAPI {
         internal string m_RuleID;
         internal int m_nGroupOrder;
         internal int m_nMessageOrder;
+        internal string m_Description;
         /// <summary>
         /// Each early return leaves the failed statement unchanged; a name not found in the library
         /// silently adds nothing.
@@ -365,6 +366,7 @@ namespace NreAPI {
             }
             System.GC.KeepAlive(this);
         }
+        public string Description { get { return m_Description; } set { m_Description = value; } }
         public int GroupOrder { get { return m_nGroupOrder; } set { m_nGroupOrder = value; } }
         public int MessageOrder { get { return m_nMessageOrder; } set { m_nMessageOrder = value; } }
         /// <summary>

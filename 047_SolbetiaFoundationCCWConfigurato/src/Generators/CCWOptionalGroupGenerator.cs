@@ -244,7 +244,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                 SalesInfoList = SalesInfoGenearator.Generate(item),
                 DateRangeSupported = hasFlexDuration,
                 DateRangeOffset = hasFlexDuration?1:0,
-                SourceType = isSubscription ? OptionSourceType.CiscoService : OptionSourceType.Product,
+                SourceType = isSubscription ? OptionSourceType.Subscription : OptionSourceType.Physical,
                 IsUsage = item.Parent?.GetNamedValue("chargeType") == "Usage",
                 UnitOfMeasure = item.Parent?.GetNamedValue("unitOfMeasure"),
                 VendorID = CCWConfigurationService.CiscoVendorID

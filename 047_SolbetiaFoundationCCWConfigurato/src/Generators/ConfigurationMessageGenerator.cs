@@ -137,7 +137,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                             var msgType = GetMessageType(msg);
                             var cmsg = new ConfigurationMessage { Message = message, OriginalItem = id, MessageType = msgType };
 
-                            if(msgType == MessageType.ErrorMessage)
+                            if(msgType == MessageType.RegularError)
                             {
                                 result.Add(cmsg);
                             }
@@ -159,7 +159,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             {
                 foreach(var msg in violatedDoc.Descendants("message"))
                 {
-                    var violatedMsg = GetMessage(msg, MessageType.Violations, null);
+                    var violatedMsg = GetMessage(msg, MessageType.ViolationError, null);
 
                     if(violatedMsg != null)
                     {
@@ -177,7 +177,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     foreach(var msg in msgs)
                     {
                         // Only messages of type "ERROR" are taken from the response.
-                        var defect = GetMessage(msg, MessageType.ErrorMessage, "ERROR");
+                        var defect = GetMessage(msg, MessageType.RegularError, "ERROR");
                         if(defect != null)
                         {
                             result.Add(defect);
@@ -190,7 +190,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                 {
                     foreach(var msg in pricingMsgs)
                     {
-                        var defect = GetPricingMessage(msg, MessageType.ErrorMessage);
+                        var defect = GetPricingMessage(msg, MessageType.RegularError);
                         if(defect != null)
                         {
                             result.Add(defect);
@@ -204,7 +204,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             {
                 ItemIdentifier id = new ItemIdentifier();
                 id.SetValue("unresolvedMsg", "1", true);
-                var cmsg = new ConfigurationMessage { OriginalItem = id, Message = "Your configuration contains unresolved items. Go to the left configuration pane to fix these items manually.", MessageType = MessageType.UnresolvedMessage };
+                var cmsg = new ConfigurationMessage { OriginalItem = id, Message = "Your configuration contains unresolved items. Go to the left configuration pane to fix these items manually.", MessageType = MessageType.Warning };
                 result.Add(cmsg);
             }
 
@@ -220,19 +220,19 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
 
         /// <summary>
         /// Warning takes precedence over info, and anything unflagged is treated as an error.
-        /// Warnings map to the unresolved message type.
+        /// Warnings map to the Warning message type.
         /// </summary>
         private static MessageType GetMessageType(XElement item)
         {
             if (item.Attribute("isWarning") != null && item.Attribute("isWarning").Value == "1")
             {
-                return MessageType.UnresolvedMessage;
+                return MessageType.Warning;
             }
             if (item.Attribute("isInfo") != null && item.Attribute("isInfo").Value == "1")
             {
-                return MessageType.InformationMessage;
+                return MessageType.Info;
             }
-            return MessageType.ErrorMessage;
+            return MessageType.RegularError;
         }
     }
 }

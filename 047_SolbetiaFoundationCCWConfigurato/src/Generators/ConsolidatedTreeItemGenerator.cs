@@ -187,9 +187,9 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         ret.NonConsolidatedQty = new QuantityInfo() { Value = nonConsolidatedQty };
                 }
                 if (ret.IsPhysical)
-                    ret.TreeItemType = ConsolidatedTreeItemType.PHYSICAL;
+                    ret.TreeItemType = ConsolidatedTreeItemType.RegularItem;
                 else
-                    ret.TreeItemType = ConsolidatedTreeItemType.SOFTWARE;
+                    ret.TreeItemType = ConsolidatedTreeItemType.SoftwareItem;
             }
 
             // Major lines, and items whose compound path equals their config path, become the

@@ -70,8 +70,8 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     Name = "vip",
                     Metadata = new BaseToken()
                 };
-                vip.Metadata.SetValue("vipprogram", vipprog.Value, clone: true);
-                vip.Metadata.SetValue("name", name, clone: true);
+                vip.Metadata.SetValue("vipprogram", vipprog.Value, bNoDuplicate: true);
+                vip.Metadata.SetValue("name", name, bNoDuplicate: true);
                 salesInfo.Add(vip);
             }
             aeosFlag = attributes.Element(q3fy14NS + "aeos");
@@ -86,11 +86,11 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     Name = "aeos",
                     Metadata = new BaseToken()
                 };
-                aeos.Metadata.SetValue("eosdate", eosDate.Value, clone: true);
-                aeos.Metadata.SetValue("name", name, clone: true);
+                aeos.Metadata.SetValue("eosdate", eosDate.Value, bNoDuplicate: true);
+                aeos.Metadata.SetValue("name", name, bNoDuplicate: true);
                 if (replacementPid != null && !string.IsNullOrEmpty(replacementPid.Value))
                 {
-                    aeos.Metadata.SetValue("replacementpid", replacementPid.Value, clone: true);
+                    aeos.Metadata.SetValue("replacementpid", replacementPid.Value, bNoDuplicate: true);
                 }
                 salesInfo.Add(aeos);
             }
@@ -108,9 +108,9 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         Name = "reman",
                         Metadata = new BaseToken()
                     };
-                    reman.Metadata.SetValue("replacename", replacename.Value, clone: true);
-                    reman.Metadata.SetValue("price", replaceprice.Value, clone: true);
-                    reman.Metadata.SetValue("name", name, clone: true);
+                    reman.Metadata.SetValue("replacename", replacename.Value, bNoDuplicate: true);
+                    reman.Metadata.SetValue("price", replaceprice.Value, bNoDuplicate: true);
+                    reman.Metadata.SetValue("name", name, bNoDuplicate: true);
                     salesInfo.Add(reman);
                 }
             }
@@ -126,7 +126,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         Name = "nph",
                         Metadata = new BaseToken()
                     };
-                    nph.Metadata.SetValue("nphreleasedate", releasedate.Value, clone: true);
+                    nph.Metadata.SetValue("nphreleasedate", releasedate.Value, bNoDuplicate: true);
                     salesInfo.Add(nph);
                 }
             }

@@ -22,7 +22,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             {
                 Description = "Terms and Payments",
                 OriginalItem = CCWIDToXMLService.GetItemIdentifyer(elem),
-                MainType = MainExtendedOptionalGroupType.TermPayment
+                MainType = MainExtendedOptionalGroupType.XAASExtendedOptionGroup
             };
             XNamespace q1fy16NS = (XNamespace)"urn:q1fy16";
             // Accepts either the "xaasterms" element itself or a parent that holds it in the
@@ -108,11 +108,11 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             string billingModelStr = xaasTerms?.Element(q4fy15NS + "billingModel")?.Attribute("selected")?.Value;
             if (!string.IsNullOrEmpty(initialTermsStr))
             {
-                token.SetValue("Initial Term", initialTermsStr + " Months", clone: true);
+                token.SetValue("Initial Term", initialTermsStr + " Months", bNoDuplicate: true);
             }
             if (!string.IsNullOrEmpty(billingModelStr))
             {
-                token.SetValue("Billing Model", billingModelStr, clone: true);
+                token.SetValue("Billing Model", billingModelStr, bNoDuplicate: true);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                 Description = GetDescriptionForItem(elem),
                 OriginalItem = CCWIDToXMLService.GetItemIdentifyer(elem),
                 Children = new List<ExtendedOptionalGroup>(),
-                MainType = MainExtendedOptionalGroupType.Normal
+                MainType = MainExtendedOptionalGroupType.Guided
             };
             // A null element still returns a group with an empty child list rather than null.
             IEnumerable<XElement> optGroups = ((elem != null) ? GetOptionGroups(elem) : null);
@@ -245,15 +245,15 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     {
                         if (controlType == "TEXTBOX" || templateType == "TEXTBOX_SIDEWAYS")
                         {
-                            beh = BehaviorType.InputQuestionary;
+                            beh = BehaviorType.NumericTextBox;
                         }
                         else if (controlType == "RADIO")
                         {
-                            beh = BehaviorType.SelectQuestionary;
+                            beh = BehaviorType.RadioButton;
                         }
                         else if (controlType == "CHECKBOX")
                         {
-                            beh = BehaviorType.MultiselectQuestionary;
+                            beh = BehaviorType.CheckBox;
                         }
                     }
                     else if (elemName == CCWXML.CoreTags.OPTION)
@@ -265,22 +265,22 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         {
                             if (controlType == "RADIO")
                             {
-                                beh = BehaviorType.ChooseOneOptional;
+                                beh = BehaviorType.SingleSelect;
                             }
                             else
                             {
-                                beh = BehaviorType.ChooseManyOptional;
+                                beh = BehaviorType.MultiSelect;
                             }
                         }
                         else if (templateType == "TBL")
                         {
                             if (controlType == "RADIO")
                             {
-                                beh = BehaviorType.ChooseOneOptionalWithQty;
+                                beh = BehaviorType.SingleSelectQty;
                             }
                             else
                             {
-                                beh = BehaviorType.ChooseManyOptionalWithQty;
+                                beh = BehaviorType.MultiSelectQty;
                             }
 
                         }
@@ -288,15 +288,15 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         {
                             if (controlType == "TEXTBOX" || templateType == "TEXTBOX_SIDEWAYS")
                             {
-                                beh = BehaviorType.InputQuestionary;
+                                beh = BehaviorType.NumericTextBox;
                             }
                             else if (controlType == "RADIO")
                             {
-                                beh = BehaviorType.SelectQuestionary;
+                                beh = BehaviorType.RadioButton;
                             }
                             else if (controlType == "CHECKBOX")
                             {
-                                beh = BehaviorType.MultiselectQuestionary;
+                                beh = BehaviorType.CheckBox;
                             }
                         }
                     }
@@ -310,7 +310,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                             Behavior = beh,
                             Options = OptionGenerator.Generate(envelop, cu, parser),
                             IsReadOnly = (
-                        beh == BehaviorType.InputQuestionary &&
+                        beh == BehaviorType.NumericTextBox &&
                         elem.Elements(CCWXML.CoreTags.ITEM).Any((XElement cur) => cur.GetSystemQty() > 0 && cur.GetUserQty() == 0)
                     ),
                             IsUsage = (cu.GetNamedValue("chargeType") == "Usage"),
@@ -359,7 +359,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             {
                 Description = "Terms and Payments",
                 OriginalItem = CCWIDToXMLService.GetItemIdentifyer(elem),
-                MainType = MainExtendedOptionalGroupType.TermPaymentSubscription
+                MainType = MainExtendedOptionalGroupType.XAASSubscriptionExtendedOptionGroup
             };
             XNamespace q4fy15NS = (XNamespace)"urn:q4fy15";
             XElement terms = xaasTerms.Element("terms");
@@ -386,7 +386,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     startDateIdent.CopyContentFrom(dateRangeIdent);
                     // The start and end entries share the range's identifier and are told apart
                     // only by the "xaasDateRangeNode" value.
-                    startDateIdent.SetValue("xaasDateRangeNode", "startdate", clone: true);
+                    startDateIdent.SetValue("xaasDateRangeNode", "startdate", bNoDuplicate: true);
                     result.DateRange = new DateTimeRangeEntity
                     {
                         OriginalItem = dateRangeIdent,
@@ -411,7 +411,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                     {
                         ItemIdentifier endDateIdent = new ItemIdentifier();
                         endDateIdent.CopyContentFrom(dateRangeIdent);
-                        endDateIdent.SetValue("xaasDateRangeNode", "enddate", clone: true);
+                        endDateIdent.SetValue("xaasDateRangeNode", "enddate", bNoDuplicate: true);
                         result.DateRange.EndtDate = new DateTimeEntityEx
                         {
                             OriginalItem = endDateIdent,

@@ -198,17 +198,17 @@ namespace PelreVo.Converters
         {
             Uri imageUri = null;
 
-            if (MessageType.ERROR == type || MessageType.ERROR_HARD == type) 
+            if (MessageType.RegularError == type || MessageType.ViolationError == type) 
             {
                 imageUri = new Uri("pack://application:,,,/PelreVo;component/Resources/Error_16_16.png");
                 toolTip = "Errors indicate invalid Cisco configurations (cannot be ordered)";
             }
-            else if (MessageType.ERROR_HE == type)
+            else if (MessageType.Warning == type)
             {
                 imageUri = new Uri("pack://application:,,,/PelreVo;component/Resources/Warning-Sign_16_16.png");
                 toolTip = "Warnings might indicate a configuration which is not optimal";
             }
-            else if (MessageType.ERROR_INFO == type) 
+            else if (MessageType.Info == type) 
             {
                 imageUri = new Uri("pack://application:,,,/PelreVo;component/Resources/info_16_16.png");
                 toolTip = "Informational messages";

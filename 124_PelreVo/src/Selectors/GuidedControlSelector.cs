@@ -26,7 +26,7 @@ namespace PelreVo.Selectors
                     return feContainer.FindResource("guidedProductSelectionControl") as DataTemplate;
                 else
                 {
-                    if (viewModel.Behavior == BehaviorType.HBT_NUMERIC_SELECT)
+                    if (viewModel.Behavior == BehaviorType.NumericTextBox)
                         return feContainer.FindResource("guidedNumericControl") as DataTemplate;
                 }
             }

@@ -20,9 +20,9 @@ namespace PelreVo.Selectors
             {
                 switch (viewModel.GroupBehavior)
                 {
-                    case BehaviorType.HBT_MULTI_SELECT_WITH_QTY:
+                    case BehaviorType.CheckBox:
                         return feContainer.FindResource("guidedCheckBox") as DataTemplate;
-                    case BehaviorType.HBT_SINGLE_SELECT:
+                    case BehaviorType.RadioButton:
                          return feContainer.FindResource("guidedRadioButton") as DataTemplate;
                 }
             }

@@ -357,7 +357,7 @@ namespace PelreVo.ViewModels
             get
             {
                 if (_configEnvelop.DisclaimerMessage != null &&
-                    _configEnvelop.DisclaimerMessage.MessageType == MessageType.Error)
+                    _configEnvelop.DisclaimerMessage.MessageType == MessageType.RegularError)
                     return Brushes.Red;
 
                 return Brushes.Black;
@@ -950,7 +950,7 @@ namespace PelreVo.ViewModels
             ActiveConsolidatedTreeItemChanged(SelectedTreeItem);
         }
 
-        public void Attach(Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option _option, int qty)
+        public void Attach(Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option _option, int qty = 1)
         {
             _configEnvelop = _configurationService.Attach(_configEnvelop, _option, qty);
             UpdateTreeViewItem();
@@ -961,7 +961,7 @@ namespace PelreVo.ViewModels
             // A connectivity error is shown only once: it is cleared from the envelope after the
             // message box is closed.
             if (_configEnvelop.ConnectivityDisclaimer != null &&
-                _configEnvelop.ConnectivityDisclaimer.MessageType == MessageType.Error)
+                _configEnvelop.ConnectivityDisclaimer.MessageType == MessageType.RegularError)
             {
                 MessageBox.Show(_configEnvelop.ConnectivityDisclaimer.Message, string.Empty,
                     MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -1306,7 +1306,7 @@ namespace PelreVo.ViewModels
         private bool ClearServicesCommandCanExecute()
         {
             // Services cannot be cleared when the root is itself an extended group.
-            if (_configEnvelop.ConsolidatedTree.TreeItemType == ConsolidatedTreeItemType.ExtendedGroup)
+            if (_configEnvelop.ConsolidatedTree.TreeItemType == ConsolidatedTreeItemType.ExtendedGroupItem)
                 return false;
 
             return _configEnvelop.ConsolidatedTree.ContainsServices();

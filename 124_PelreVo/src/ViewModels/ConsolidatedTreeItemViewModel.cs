@@ -267,8 +267,8 @@ namespace PelreVo.ViewModels
 		public bool AttentionRequired => ConsolidatedTreeItem.AttentionRequired;
 
 
-        public bool isUnresolvedItem { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.Unresolved; } }
-        public bool isService { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.Service; } }
+        public bool isUnresolvedItem { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem; } }
+        public bool isService { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.ServiceItem; } }
         public bool isServiceOptionGroup
         {
             get
@@ -280,7 +280,7 @@ namespace PelreVo.ViewModels
         /// <summary>
         /// Gives the same result as isUnresolvedItem.
         /// </summary>
-        public bool IsUnresolved { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.Unresolved; } }
+        public bool IsUnresolved { get { return ConsolidatedTreeItem.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem; } }
 
 		public string ValidationInfo => _configuratorClientViewModel.ConfigEnvelop.GetValidationInfo();
 

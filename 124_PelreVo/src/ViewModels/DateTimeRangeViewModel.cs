@@ -15,7 +15,7 @@ namespace PelreVo.ViewModels
         ConfiguratorClientViewModel configuatorClientViewModel;
         private ExtendedOptionsGroupViewModel group;
 
-        public DateTimeRangeViewModel(DateTimeRangeEntity entity, ConfiguratorClientViewModel configuatorClientViewModel, ExtendedOptionsGroupViewModel group)
+        public DateTimeRangeViewModel(DateTimeRangeEntity entity, ConfiguratorClientViewModel configuatorClientViewModel, ExtendedOptionsGroupViewModel group = null)
         {
             this.entity = entity;
             this.configuatorClientViewModel = configuatorClientViewModel;

@@ -70,7 +70,7 @@ namespace PelreVo.ViewModels
         
         #region Relations
 
-        internal ExtendedOptionsGroupViewModel(ExtendedOptionalGroup group, ConfiguratorClientViewModel configuratorClientViewModel, IEnumerable<Option> optionsCollection)
+        internal ExtendedOptionsGroupViewModel(ExtendedOptionalGroup group, ConfiguratorClientViewModel configuratorClientViewModel, IEnumerable<Option> optionsCollection = null)
             : base(group, configuratorClientViewModel)
         {
             // Options passed in take precedence over the group's own options; when both are null,
@@ -92,18 +92,18 @@ namespace PelreVo.ViewModels
         public static ExtendedOptionsGroupViewModel Create(ExtendedOptionalGroup group, ConfiguratorClientViewModel configuratorClientViewModel)
         {
             
-            if (group != null && ((group.Behavior == BehaviorType.SingleSelectRadioButton || group.Behavior == BehaviorType.DropDownSingleSelect)))
+            if (group != null && ((group.Behavior == BehaviorType.SingleSelect || group.Behavior == BehaviorType.SingleSelectQty)))
             {
                 return new SingleSelectExtendedOptionsGroupViewModel(group, configuratorClientViewModel, null);
             }
 
-            if (group != null && (group.Behavior == BehaviorType.MultiSelectCheckBox ||
-                                 group.Behavior == BehaviorType.MultiSelectDropDown))
+            if (group != null && (group.Behavior == BehaviorType.MultiSelect ||
+                                 group.Behavior == BehaviorType.MultiSelectQty))
             {
                 return new MulySelectExtendedOptionsGroupViewModel(group, configuratorClientViewModel);
             }
 
-            if (group != null && group.Behavior == BehaviorType.NumericInput)
+            if (group != null && group.Behavior == BehaviorType.NumericTextBox)
             {
                 return new NumericExtendedOptionsGroupViewModel(group, configuratorClientViewModel, null);
             }

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
 using PelreVo.Commands;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions;
-using PelreVo.Resources;
 using System.Windows.Media.Imaging;
 
 
@@ -343,8 +342,8 @@ namespace PelreVo.ViewModels
                 if (this._optionsGroupViewModel == null)
                 {
                     // With no group, the row acts as if its group were
-                    // SelectableSelectedByDefault.
-                    return BehaviorType.SelectableSelectedByDefault;
+                    // None.
+                    return BehaviorType.None;
                 }
                 return this._optionsGroupViewModel.Behavior;
             }
@@ -443,7 +442,7 @@ namespace PelreVo.ViewModels
                 // A missing option is reported as a plain Option source type.
                 if (this._option == null)
                 {
-                    return OptionSourceType.Option;
+                    return OptionSourceType.Physical;
                 }
                 return this._option.SourceType;
             }

@@ -1,7 +1,6 @@
 using PelreVo.Commands;
 using System.Windows;
 using System.Windows.Media;
-using PelreVo.Resources;
 
 
 namespace PelreVo.ViewModels

@@ -10,7 +10,7 @@ namespace PelreVo.ViewModels
     public class XAASSubscriptionExtendedOptionsGroupViewModel : ExtendedOptionsGroupViewModel
     {
         public XAASSubscriptionExtendedOptionsGroupViewModel(XAASSubscriptionExtendedOptionGroup group, ConfiguratorClientViewModel configuratorClientViewModel,
-            IEnumerable<Option> optionsCollection) : base(group, configuratorClientViewModel, optionsCollection)
+            IEnumerable<Option> optionsCollection = null) : base(group, configuratorClientViewModel, optionsCollection)
         {
             if (group.BillingModel != null)
             {

@@ -1,5 +1,4 @@
 using GUIAdapter;
-using PelreVo.Processors;
 using PelreVo.ViewModels;
 using System;
 using System.Collections.ObjectModel;

@@ -1,4 +1,3 @@
-using PelreVo.Processors;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;

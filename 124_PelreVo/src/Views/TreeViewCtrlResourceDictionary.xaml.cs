@@ -1,4 +1,3 @@
-using Solbetia.Application.Contract.Configurator;
 using PelreVo.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

@@ -21,14 +21,14 @@ namespace Solbetia.DeviceConfiguration.Models
             FixByClick = fixByClick;
         }
 
-        [Accessibility(AccessibilityEnum.WriteOnly)]
+        [Accessibility(AccessibilityEnum.Paste)]
         public string Message
         {
             get { return (string)GetValue(MessageProperty); }
             set { SetValue(MessageProperty, value); }
         }
 
-        [Accessibility(AccessibilityEnum.WriteOnly)]
+        [Accessibility(AccessibilityEnum.Paste)]
         public long Id
         {
             get { return (long)GetValue(IdProperty); }

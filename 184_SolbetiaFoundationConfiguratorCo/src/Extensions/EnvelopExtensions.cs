@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Solbetia.Foundation.Configurator.ConfigurationServiceContract.NetConfiguratorProductInfoContract;
 using Solbetia.Foundation.CommunicationServiceContract;
 namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions
 {
@@ -210,9 +209,9 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             {
                 return false;
             }
-            // Both the PendingServices type and the exact description text are required; a case
+            // Both the OptionGroup type and the exact description text are required; a case
             // difference in the text gives false.
-            if (treeItem.TreeItemType != ConsolidatedTreeItemType.PendingServices)
+            if (treeItem.TreeItemType != ConsolidatedTreeItemType.OptionGroup)
             {
                 return false;
             }
@@ -385,7 +384,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
         
         /// <summary>
-        /// Same walk as Descendants, but a SecondPartyServices node is yielded without descending
+        /// Same walk as Descendants, but a ServiceItem node is yielded without descending
         /// into its children.
         /// </summary>
         public static IEnumerable<ConsolidatedTreeItem> DescendantsNoSecondaryService(this ConsolidatedTreeItem root)
@@ -395,7 +394,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             {
                 ConsolidatedTreeItem node = nodes.Pop();
                 yield return node;
-                if (node.Children != null && node.TreeItemType != ConsolidatedTreeItemType.SecondPartyServices)
+                if (node.Children != null && node.TreeItemType != ConsolidatedTreeItemType.ServiceItem)
                 {
                     foreach (var n in (List<ConsolidatedTreeItem>)node.Children)
                     {
@@ -594,7 +593,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
 
         /// <summary>
-        /// True when at least one Validation message has no extMsgId, meaning it was not attached
+        /// True when at least one RegularError message has no extMsgId, meaning it was not attached
         /// from an external source. Messages without an OriginalItem are ignored.
         /// </summary>
         public static bool HasOriginalMessages(this ConfigurationEnvelop envelop)
@@ -609,7 +608,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             }
             foreach(ConfigurationMessage cur in envelop.ValidationMessages)
             {
-                if (cur.MessageType == MessageType.Validation && 
+                if (cur.MessageType == MessageType.RegularError && 
                     cur.OriginalItem != null &&
                     string.IsNullOrEmpty(cur.OriginalItem.GetValue("extMsgId")))
                 {
@@ -644,12 +643,12 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
 
         /// <summary>
-        /// Searches for a SecondPartyServices node under physical items. For a non-physical child,
+        /// Searches for a ServiceItem node under physical items. For a non-physical child,
         /// the check starts at that child's children.
         /// </summary>
         public static bool ContainsServices(this ConsolidatedTreeItem treeItem)
         {
-            if (treeItem.TreeItemType == ConsolidatedTreeItemType.SecondPartyServices)
+            if (treeItem.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
             {
                 return true;
             }
@@ -742,7 +741,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     return true;
                 }
             }
-            if (treeItem.TreeItemType == ConsolidatedTreeItemType.SecondPartyServices)
+            if (treeItem.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
             {
                 return true;
             }
@@ -831,7 +830,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                         }
                         else
                         {
-                            if (cur.TreeItemType != ConsolidatedTreeItemType.PhysicalContainer)
+                            if (cur.TreeItemType != ConsolidatedTreeItemType.ContainerItem)
                             {
                                 newItems.Add(cur);
                             }
@@ -1213,13 +1212,13 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
 
         /// <summary>
-        /// Falls back to CategoryOrdered whenever no display mode can be read.
+        /// Falls back to CategoryTree whenever no display mode can be read.
         /// </summary>
         public static TreeDisplayMode GetTreeDisplayMode(this BasicRequest request) 
         { 
             if (request == null)
             {
-                return TreeDisplayMode.CategoryOrdered;
+                return TreeDisplayMode.CategoryTree;
             }
             {
                 InitialConfigurationRequest conf = request as InitialConfigurationRequest;
@@ -1235,7 +1234,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     return conf.State.DisplayMode;
                 }
             } 
-            return TreeDisplayMode.CategoryOrdered;
+            return TreeDisplayMode.CategoryTree;
         }
 
         /// <summary>
@@ -1376,7 +1375,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         {
             if (request == null)
             {
-                return SkipRules.None;
+                return SkipRules.DoNotSkip;
             }
             {
                 InitialConfigurationRequest conf = request as InitialConfigurationRequest;
@@ -1392,7 +1391,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     return conf.State.HandleSkipRules;
                 }
             }
-            return SkipRules.None;
+            return SkipRules.DoNotSkip;
         }
 
         /// <summary>
@@ -1670,39 +1669,39 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         /// </summary>
         public static bool IsQuestion(this BehaviorType bType)
         {
-            return bType == BehaviorType.InclusiveQuestion ||
-                   bType == BehaviorType.ExclusiveQuestion ||
-                   bType == BehaviorType.Question;
+            return bType == BehaviorType.CheckBox ||
+                   bType == BehaviorType.RadioButton ||
+                   bType == BehaviorType.NumericTextBox;
         }
         /// <summary>
-        /// Only inclusive and exclusive questions render as checkboxes or radio buttons; a plain
+        /// Only inclusive and exclusive questions render as checkboxes or radio buttons; a numeric-input
         /// Question does not.
         /// </summary>
         public static bool IsRadioOrCheckBox(this BehaviorType bType)
         {
-            return bType == BehaviorType.InclusiveQuestion ||
-                   bType == BehaviorType.ExclusiveQuestion;
+            return bType == BehaviorType.CheckBox ||
+                   bType == BehaviorType.RadioButton;
         }
 
         public static bool IsSingleSelectGroup(this BehaviorType bType)
         {
-            return bType == BehaviorType.ExclusiveSelect ||
-                   bType == BehaviorType.ExclusiveSelectWithQty;
+            return bType == BehaviorType.SingleSelect ||
+                   bType == BehaviorType.SingleSelectQty;
         }
 
         public static bool IsMultySelectGroup(this BehaviorType bType)
         {
-            return bType == BehaviorType.IndependentSelect ||
-                   bType == BehaviorType.IndependentSelectWithQty ||
+            return bType == BehaviorType.MultiSelectSingleInst ||
+                   bType == BehaviorType.MultiSelectQtySingleInst ||
                    bType == BehaviorType.MultiSelect ||
-                   bType == BehaviorType.Associative;
+                   bType == BehaviorType.MultiSelectQty;
         }
 
         public static bool ShowQuantity(this BehaviorType bType)
         {
-            return bType == BehaviorType.IndependentSelectWithQty ||
-                   bType == BehaviorType.ExclusiveSelectWithQty ||
-                   bType == BehaviorType.Associative;
+            return bType == BehaviorType.MultiSelectQtySingleInst ||
+                   bType == BehaviorType.SingleSelectQty ||
+                   bType == BehaviorType.MultiSelectQty;
         }
         /// <summary>
         /// Takes any object. InitialConfigurationRequest answers from its own property. The other

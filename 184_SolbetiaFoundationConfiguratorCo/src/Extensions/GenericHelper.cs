@@ -4,9 +4,9 @@ using System.Linq;
 
 namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions
 {
-    public class GenericHelper
+    public static class GenericHelper
     {
-        public static IEnumerable<T> GetDescendantsWithRoot<T>(T component, Func<T, bool> hasChildren,
+        public static IEnumerable<T> GetDescendantsWithRoot<T>(this T component, Func<T, bool> hasChildren,
     Func<T, IEnumerable<T>> getChildren)
         {
             // Union drops duplicates under the default equality of T, so a root that also appears

@@ -6,7 +6,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
 {
     public static class JSonExtension
     {
-        public static string ToJson<T>(T data)
+        public static string ToJson<T>(this T data)
         {
             // T is the declared type, so a subclass passed as data must be known to the serializer
             // or WriteObject throws.
@@ -20,7 +20,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             }
         }
 
-        public static T Deserialise<T>(string json)
+        public static T Deserialise<T>(this string json)
         {
             // Any failure, including null json or malformed input, returns default(T), so callers
             // cannot tell bad input from a serialized null.

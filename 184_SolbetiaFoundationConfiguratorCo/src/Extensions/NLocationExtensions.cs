@@ -20,7 +20,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
 
         //Find a location based on its attributes, not its identity
-        public static NLocation Find(NLocation location, ICollection<NLocation> collection)
+        public static NLocation Find(this NLocation location, ICollection<NLocation> collection)
         {
 
             if (location == null || collection == null)

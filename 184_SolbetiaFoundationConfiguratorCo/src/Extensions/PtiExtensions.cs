@@ -640,7 +640,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         /// the add, so it includes any actions already there. For example, with 2 earlier actions,
         /// a root gets 3 and its first child gets 4.
         /// </summary>
-        public static void CreateAddActions(ProductTreeItem root, Guid? parentId, List<PtiAction> actions)
+        public static void CreateAddActions(this ProductTreeItem root, Guid? parentId, List<PtiAction> actions)
         {
             var action = new PtiActionAdd() { ParentPtiId = parentId, PtiToAdd = root, ActionType = PtiActionType.ActionAdd };
             actions.Add(action);

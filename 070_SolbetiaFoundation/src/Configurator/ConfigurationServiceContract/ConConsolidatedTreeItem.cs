@@ -32,6 +32,9 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract
         public string Description { get; set; }
 
         [DataMember]
+        public string DisplayName { get; set; }
+
+        [DataMember]
         public bool IsPhysical { get; set; }
 
         [DataMember]

@@ -34,7 +34,16 @@ public enum ConsolidatedTreeItemType
     UnresolvedItem,
 
     [EnumMember(Value = "PrivateContentItem")]
-    PrivateContentItem
+    PrivateContentItem,
+
+    [EnumMember(Value = "SoftwareItem")]
+    SoftwareItem,
+
+    [EnumMember(Value = "ContainerItem")]
+    ContainerItem,
+
+    [EnumMember(Value = "ExtendedGroupItem")]
+    ExtendedGroupItem
 }
 
 /// <summary>

@@ -1,6 +1,7 @@
 // Stands in for DevExpress.Xpf.Docking's floating groups and dock events: a manager keeps its float
-// groups and raises DockItemClosed when a panel is closed and ShowingDockHints before dock guides are
-// shown; a float group keeps its location and size, a panel whether it is closed. Floating only draws.
+// groups and offers the DockItemClosed and ShowingDockHints events; a float group keeps its location
+// and size, a panel whether it is closed, the hint arguments the guides a handler hid. Floating,
+// docking and the guides only draw, so nothing here raises the events.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -38,21 +39,6 @@ namespace DevExpress.Xpf.Docking
         public event DockItemClosedEventHandler DockItemClosed;
 
         public event ShowingDockHintsEventHandler ShowingDockHints;
-
-        /// <summary>Closes the panel and tells the DockItemClosed handlers.</summary>
-        public void ClosePanel(LayoutPanel panel)
-        {
-            panel.Closed = true;
-            if (DockItemClosed != null) DockItemClosed(this, new DockItemClosedEventArgs(panel));
-        }
-
-        /// <summary>The dock guides left to show for the item after the ShowingDockHints handlers ran.</summary>
-        public IEnumerable<DockGuide> GetDockHints(BaseLayoutItem item)
-        {
-            var e = new ShowingDockHintsEventArgs(item);
-            if (ShowingDockHints != null) ShowingDockHints(this, e);
-            return e.Visible;
-        }
     }
 }
 
@@ -64,18 +50,12 @@ namespace DevExpress.Xpf.Docking.Base
 
     public class DockItemClosedEventArgs : EventArgs
     {
-        public DockItemClosedEventArgs(BaseLayoutItem item) { Item = item; }
-        public BaseLayoutItem Item { get; private set; }
     }
 
     public class ShowingDockHintsEventArgs : EventArgs
     {
-        private readonly List<DockGuide> _visible = new List<DockGuide>((DockGuide[])Enum.GetValues(typeof(DockGuide)));
+        private readonly List<DockGuide> _hidden = new List<DockGuide>();
 
-        public ShowingDockHintsEventArgs(BaseLayoutItem item) { DraggingSource = item; }
-        public BaseLayoutItem DraggingSource { get; private set; }
-        public IEnumerable<DockGuide> Visible { get { return _visible; } }
-
-        public void Hide(DockGuide guide) { _visible.Remove(guide); }
+        public void Hide(DockGuide guide) { if (!_hidden.Contains(guide)) _hidden.Add(guide); }
     }
 }

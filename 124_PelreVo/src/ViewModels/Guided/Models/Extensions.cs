@@ -1,5 +1,4 @@
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
-using PelreVo.Resources;
 using PelreVo.ViewModels.Guided.Interfaces;
 using System.Collections.Generic;
 using System.Linq;

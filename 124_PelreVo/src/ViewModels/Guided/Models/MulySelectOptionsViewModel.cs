@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
-using PelreVo.Resources;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions;
 using PelreVo.ViewModels.Guided.Interfaces;
 
