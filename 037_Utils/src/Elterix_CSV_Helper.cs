@@ -5,6 +5,7 @@ using System.Reflection;
 using System.IO;
 using NreAPI;
 using System.Data;
+using Rule = NreAPI.Rule;
 
 namespace Utils
 {

@@ -605,9 +605,9 @@ internal partial class Module1
         // The device is invalidated first, as in _BuildTreeUncoditional.
         InvalidateFromDevice(pDevice);
 
-        // Only TreeDisplayMode.Flat turns on flat display. Every other mode is passed on as
+        // Only TreeDisplayMode.CategoryTree turns on flat display. Every other mode is passed on as
         // non-flat.
-        int bFlatDisplay = tmd == TreeDisplayMode.Flat ? 1 : 0;
+        int bFlatDisplay = tmd == TreeDisplayMode.CategoryTree ? 1 : 0;
         var treeItem = ConvertDeviceToConsolidatedTreeItem(pDevice, showOptionClasses, bIsUnifiedTreeItem, retrievalMode, bRetrieveOptionalGroupsOnly, bRetrieveSlotOptions, bFlatDisplay, bForEnvelope, pAttributeList);
         // Trees built with option classes are tagged isOptClassTree = "1" in their metadata.
         if (showOptionClasses != 0)

@@ -1299,7 +1299,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// True when any message is High or Normal. A null response or a null message list gives false.
+    /// True when any message is an error (RegularError or ViolationError). A null response or a
+    /// null message list gives false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static Boolean bem(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationResponse removeResponse)
@@ -1328,7 +1329,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static Boolean ben(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationMessage errMsg)
     {
-        if ((errMsg.MessageType != MessageType.High) && (errMsg.MessageType != MessageType.Normal))
+        if ((errMsg.MessageType != MessageType.RegularError) && (errMsg.MessageType != MessageType.ViolationError))
         {
             return false;
         }

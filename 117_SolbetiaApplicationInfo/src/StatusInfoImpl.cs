@@ -14,7 +14,7 @@ namespace Solbetia.Application.Info
         public static bool Init()
         {
 
-            NreAPI.Device.EngineVariable.Map[".CiscoExternalServiceDataProvider"] =
+            NreAPI.Device.EngineVariable[".CiscoExternalServiceDataProvider"] =
                 CCWServiceProvider.IsSQLite ? new ExternalServiceDataProvider() : null;
 
             if (s_IStatusInfo == null)
@@ -130,7 +130,7 @@ namespace Solbetia.Application.Info
                 DateTime? lastdownTime = default(DateTime?);
                 bool is_down = false;
 
-                TechnicalServiceDetailsServiceOAGI.CheckStatus(param, out has_tran, out lastdownTime,out is_down);
+                TechnicalServiceDetailsServiceOAGI.CheckStatus(param, ref has_tran, ref lastdownTime, ref is_down);
 
                 info.HasTransientBuffer = has_tran;
                 info.LastDownladedTime = lastdownTime;

@@ -5,6 +5,7 @@ using Solbetia.CiscoCORE.Translator.Implementation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProductType = BeldeTia.ProductType;
 
 namespace Solbetia.CCWCrossContractTranslator
 {

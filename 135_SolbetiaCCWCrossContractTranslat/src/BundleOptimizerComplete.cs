@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BeldeTia;
-using Solbetia.CiscoCORE.Translator.Communicator.WebAPI;
 using Solbetia.CiscoCORE.Translator.Contracts;
-using Solbetia.CiscoCORE.Translator.Communicator.WCF;
 using Solbetia.CiscoCORE.Translator.Implementation;
 
 namespace Solbetia.CCWCrossContractTranslator

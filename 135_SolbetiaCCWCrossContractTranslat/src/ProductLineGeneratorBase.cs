@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using BeldeTia;
 using Solbetia.CiscoCORE.Translator.Contracts.Extensions;
-using XAASUtility;
 using Solbetia.CiscoCORE.Translator.Contracts;
 using System.Xml.Linq;
 using SpecialFlags = BeldeTia.SpecialFlags;
 using System.Web;
-using Solbetia.Configurator.CCW;
 using Solbetia.CiscoCORE.Translator;
-using BeldeTia.Cache;
 using Solbetia.CiscoCORE.Translator.Implementation;
 
 namespace Solbetia.CCWCrossContractTranslator
@@ -86,7 +83,7 @@ namespace Solbetia.CCWCrossContractTranslator
                             // the error returned is not checked.
                             string token = CCWEngineOAGI.TakeToken(param, param.CallbackMethod, param.UserName, param.Password);
                             CommunicationError error = null;
-                            string tranxId = BeldeTia.Services.GetTransactionInfoService.GetTransactionId(param, token, xaasConfigItems, ref error);
+                            string tranxId = BeldeTia.Services.GetTransactionInfoService.GetTransactionId(param, token, xaasConfigItems, out error);
                             var xaasTerms = xaasConfigItems.FirstOrDefault()?.XAASInfo?.Terms;
                             if (xaasTerms != null)
                             {
@@ -206,7 +203,7 @@ namespace Solbetia.CCWCrossContractTranslator
                             curID = lineNumCount,
                             ParentID = ci.curID,
                             Price = item.SubscriptionItem.Price,
-                            ProductType = BeldeTia.ProductType.Subscription,
+                            ProductType = BeldeTia.ProductType.SUBSCRIPTION,
                             PartNumber = item.SubscriptionItem.ProductName,
                             Description = item.SubscriptionItem.Description,
                             SericeDurationYears = item.SubscriptionItem.SericeDurationYears,
@@ -273,7 +270,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 curID = lineNumCount,
                 ParentID = parentID,
                 Price = item.Price,
-                ProductType = BeldeTia.ProductType.Service,
+                ProductType = BeldeTia.ProductType.SERVICE,
                 PartNumber = item.ProductName,
                 Description = item.Description,
                 SericeDurationYears = item.SericeDurationYears,

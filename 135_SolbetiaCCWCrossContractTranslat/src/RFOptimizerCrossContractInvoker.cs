@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using ProductType = BeldeTia.ProductType;
 
 namespace Solbetia.CCWCrossContractTranslator
 {
@@ -81,7 +82,7 @@ namespace Solbetia.CCWCrossContractTranslator
             var newServiceIDMap =
                 (from cur in
                      (from cur in ret.SourceList
-                      where cur.ProductType == ProductType.Service
+                      where cur.ProductType == ProductType.SERVICE
                       select new {srv = cur, parent = srcIDToCIDMap.TryGetValue(cur.ParentID, out var srv) ? srv : null})
                  where cur.parent != null
                  select cur).GroupBy(cur => cur.srv).ToDictionary(cur => cur.Key,
@@ -149,7 +150,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     cur.InstallLocation = root.InstallLocation;
             }
 
-            var src_Servicelist = ret.SourceList?.Where(cur => cur.ProductType == ProductType.Service);
+            var src_Servicelist = ret.SourceList?.Where(cur => cur.ProductType == ProductType.SERVICE);
             var optimized_serviceList = newServiceIDMap.Values.Distinct();
             var oldSrvToNewSrvMap = new Dictionary<ConfigItem, ConfigItem>();
             // Only services attached straight to the root (parent with ParentID 0) are linked to a
@@ -196,7 +197,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     var newSrv = new ConfigItem()
                     {
                         curID = curID,
-                        ProductType = ProductType.Service,
+                        ProductType = ProductType.SERVICE,
                         Qty = mappedService.Qty,
                         PartNumber = mappedService.PartNumber,
                         Description = mappedService.Description,

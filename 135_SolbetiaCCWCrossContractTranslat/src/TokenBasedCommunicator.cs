@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Text;
+using ILogger = Solbetia.Foundation.CCWConfigurator.ILogger;
 
 namespace Solbetia.CCWCrossContractTranslator
 {
@@ -299,7 +300,7 @@ namespace Solbetia.CCWCrossContractTranslator
                             bool isCancelled = false;
                             CommunicationError error = null;
 
-                            token = CCWEngineOAGI.TakeTokenEx(param, param.CallbackMethod, userName, password, false, false, clientId, secretId, ref isCancelled, ref error);
+                            token = CCWEngineOAGI.TakeTokenEx(param, param.CallbackMethod, userName, password, false, false, clientId, secretId, out isCancelled, out error);
                             // The time is stamped even when the fetch returned no token. An empty
                             // token still forces a retry on the next read.
                             tokenTime = DateTime.Now;
@@ -376,7 +377,7 @@ namespace Solbetia.CCWCrossContractTranslator
             bool isCancelled = false;
             CommunicationError error = null;
 
-            token = CCWEngineOAGI.TakeTokenEx(param, param.CallbackMethod, userName, password, false, false, clientId, secretId, ref isCancelled, ref error);
+            token = CCWEngineOAGI.TakeTokenEx(param, param.CallbackMethod, userName, password, false, false, clientId, secretId, out isCancelled, out error);
 
             if (error != null)
             {

@@ -9,6 +9,7 @@ using Solbetia.CiscoCORE.Translator.Contracts.Extensions;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using ProductType = BeldeTia.ProductType;
+using DateRangeInfo = Solbetia.CiscoCORE.Translator.Contracts.DateRangeInfo;
 
 namespace Solbetia.CCWCrossContractTranslator
 {
@@ -21,17 +22,17 @@ namespace Solbetia.CCWCrossContractTranslator
                 case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Cable:
                     return ProductType.Cable;
                 case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Bundle:
-                    return ProductType.Bundle;
+                    return ProductType.BUNDLE;
                 case Solbetia.CiscoCORE.Translator.Contracts.ProductType.COSServicebuy:
                     return ProductType.COSServicebuy;
-                case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Service:
-                    return ProductType.Service;
+                case Solbetia.CiscoCORE.Translator.Contracts.ProductType.SERVICE:
+                    return ProductType.SERVICE;
                 case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Software:
                     return ProductType.Software;
                 case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Services:
                     return ProductType.Services;
-                case Solbetia.CiscoCORE.Translator.Contracts.ProductType.Subscription:
-                    return ProductType.Subscription;
+                case Solbetia.CiscoCORE.Translator.Contracts.ProductType.SUBSCRIPTION:
+                    return ProductType.SUBSCRIPTION;
                 // Any value not listed maps to Services.
                 default:
                     return ProductType.Services;
@@ -44,18 +45,18 @@ namespace Solbetia.CCWCrossContractTranslator
             {
                 case ProductType.Cable:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Cable;
-                case ProductType.Bundle:
+                case ProductType.BUNDLE:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Bundle;
                 case ProductType.COSServicebuy:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.COSServicebuy;
-                case ProductType.Service:
-                    return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Service;
+                case ProductType.SERVICE:
+                    return Solbetia.CiscoCORE.Translator.Contracts.ProductType.SERVICE;
                 case ProductType.Software:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Software;
                 case ProductType.Services:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Services;
-                case ProductType.Subscription:
-                    return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Subscription;
+                case ProductType.SUBSCRIPTION:
+                    return Solbetia.CiscoCORE.Translator.Contracts.ProductType.SUBSCRIPTION;
                 // Any value not listed maps to Services.
                 default:
                     return Solbetia.CiscoCORE.Translator.Contracts.ProductType.Services;
@@ -85,7 +86,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 
                 // Service and subscription lines are not tree nodes. They are grouped under their
                 // ParentID and attached later by FixQtyAndSetServicesAndSubscriptions.
-                if (cfg.ProductType == ProductType.Service)
+                if (cfg.ProductType == ProductType.SERVICE)
                 {
                     var service = cfg.ToServiceItem();
                     LinkedList<ServiceItem> servicelList = null;
@@ -97,7 +98,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     servicelList.AddLast(service);
                     continue;
                 }
-                else if (cfg.ProductType == ProductType.Subscription)
+                else if (cfg.ProductType == ProductType.SUBSCRIPTION)
                 {
                     var service = cfg.ToServiceItem();
                     LinkedList<ServiceItem> servicelList = null;
@@ -211,7 +212,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 }
 
 
-                if (cfg.ProductType == ProductType.Service)
+                if (cfg.ProductType == ProductType.SERVICE)
                 {
                     var service = cfg.ToServiceItem();
                     LinkedList<ServiceItem> servicelList = null;
@@ -223,7 +224,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     servicelList.AddLast(service);
                     continue;
                 }
-                else if (cfg.ProductType == ProductType.Subscription)
+                else if (cfg.ProductType == ProductType.SUBSCRIPTION)
                 {
                     var service = cfg.ToServiceItem();
                     LinkedList<ServiceItem> servicelList = null;
@@ -538,7 +539,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 // The primary match is by ConfigPath. Subscription items that have no matching
                 // path fall back to matching by part number, first on the node itself and then on
                 // its direct children only.
-                if (!string.IsNullOrEmpty(item.ConfigPath) && item.ProductType != ProductType.Service && item.ProductType != ProductType.Subscription)
+                if (!string.IsNullOrEmpty(item.ConfigPath) && item.ProductType != ProductType.SERVICE && item.ProductType != ProductType.SUBSCRIPTION)
                 {
                     ConfigCoreItemHierarchical curConfigItem = null;
                     if (configPathMap.TryGetValue(item.ConfigPath, out curConfigItem))
@@ -564,8 +565,8 @@ namespace Solbetia.CCWCrossContractTranslator
                         }
                     }
                 }
-                else if (item.ProductType != ProductType.Service 
-                    && item.ProductType != ProductType.Subscription
+                else if (item.ProductType != ProductType.SERVICE 
+                    && item.ProductType != ProductType.SUBSCRIPTION
                     && item.ParentID == 0
                     && tree.PartNumber == item.PartNumber)
                 {
@@ -578,8 +579,8 @@ namespace Solbetia.CCWCrossContractTranslator
 
             foreach (var item in list)
             {
-                if (item.ProductType == ProductType.Service 
-                    || item.ProductType == ProductType.Subscription)
+                if (item.ProductType == ProductType.SERVICE 
+                    || item.ProductType == ProductType.SUBSCRIPTION)
                 {
                     decimal parentID = 0;
                     if (!childParentMap.TryGetValue(item.curID, out parentID))
@@ -595,12 +596,12 @@ namespace Solbetia.CCWCrossContractTranslator
 
                     // Keys are copied only when the node already has a service or subscription
                     // entry. Without one, the item keeps its existing keys.
-                    if (item.ProductType == ProductType.Service && curConfigItem.ServiceItem != null)
+                    if (item.ProductType == ProductType.SERVICE && curConfigItem.ServiceItem != null)
                     {
                         CopySynkKey(item, curConfigItem.ServiceItem.SyncKeys);
                     }
 
-                    if (item.ProductType == ProductType.Subscription && curConfigItem.SubscriptionItem != null)
+                    if (item.ProductType == ProductType.SUBSCRIPTION && curConfigItem.SubscriptionItem != null)
                     {
                         CopySynkKey(item, curConfigItem.SubscriptionItem.SyncKeys);
                     }
@@ -764,8 +765,8 @@ namespace Solbetia.CCWCrossContractTranslator
                     // Full selection runs only for subscription items directly under a bundle
                     // root, or for top-level items that are not bundles. Items it can return, and
                     // any others, get just a subscription node built from their terms.
-                    bool bRoot = root.ProductType == ProductType.Bundle && xaasItem.ParentID == root.curID;
-                    if (bRoot || xaasItem.ParentID == 0 && xaasItem.ProductType != ProductType.Bundle)
+                    bool bRoot = root.ProductType == ProductType.BUNDLE && xaasItem.ParentID == root.curID;
+                    if (bRoot || xaasItem.ParentID == 0 && xaasItem.ProductType != ProductType.BUNDLE)
                     {
                         // The selection input is the item itself followed by its direct children.
                         XAASHelper.GetXAASSelection(param, xaasItem, bRoot, new List<ConfigItem>() { xaasItem }.Union(list.Where(cur => cur.ParentID == xaasItem.curID)).ToList(),

@@ -3,6 +3,7 @@ using Solbetia.CiscoCORE.Translator.Communicator;
 using Solbetia.CiscoCORE.Translator.Implementation;
 using Solbetia.Foundation.CCWConfigurator;
 using System;
+using ILogger = Solbetia.Foundation.CCWConfigurator.ILogger;
 
 namespace Solbetia.CCWCrossContractTranslator
 {

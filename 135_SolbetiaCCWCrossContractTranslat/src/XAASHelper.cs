@@ -1,12 +1,8 @@
 using BeldeTia;
 using BeldeTia.Services;
-using Solbetia.BeldeTia;
 using Solbetia.Foundation.CCWConfigurator.Generators;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
-using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Generators;
-using Solbetia.CiscoCORE.Translator.Contracts.Extensions.GeneratorManagers;
 using Solbetia.CiscoCORE.Translator.Implementation.Extension;
-using Solbetia.Foundation.Log;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -86,7 +82,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 if (!string.IsNullOrEmpty(xaasRoot.XAASInfo.Terms?.TransactionReferenceId))
                 {
                     CommunicationError err = null;
-                    var r1 = GetTransactionInfoService.GetConfigsFromTransaction(param, communicator.Token, xaasRoot.XAASInfo.Terms?.TransactionReferenceId, ref err);
+                    var r1 = GetTransactionInfoService.GetConfigsFromTransaction(param, communicator.Token, xaasRoot.XAASInfo.Terms?.TransactionReferenceId, out err);
                     requestDoc = XDocument.Parse(r1);
                 }
                 else
@@ -112,7 +108,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 // without it and receive it here.
                 requestDoc.Descendants("selections").FirstOrDefault().AddFirst(root);
                 string response2 = null;
-                communicator.GetResponseEx1("", "/xaasselections", requestDoc.ToString(), false, false, ref response2);
+                communicator.GetResponseEx1("", "/xaasselections", requestDoc.ToString(), false, false, out response2);
 
                 // If the full request gets no answer, the request is retried with only the
                 // top-level items. requestDoc still holds the full list, which is what later
@@ -133,7 +129,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     // to a second parent, so it stays in requestDoc as well.
                     requestDocNormalize.Descendants("selections").FirstOrDefault().AddFirst(root);
                     response2 = null;
-                    communicator.GetResponseEx1("", "/xaasselections", requestDocNormalize.ToString(), false, false, ref response2);
+                    communicator.GetResponseEx1("", "/xaasselections", requestDocNormalize.ToString(), false, false, out response2);
                 }
 
 
@@ -152,7 +148,7 @@ namespace Solbetia.CCWCrossContractTranslator
 
                         var request2String = request2Doc.ToString();
                         string resp2 = null;
-                        communicator.GetResponseEx1("", "/xaasselections",request2String, false, false, ref resp2);
+                        communicator.GetResponseEx1("", "/xaasselections",request2String, false, false, out resp2);
                         // Missing-item repair runs only for transaction-based requests. Other
                         // requests take the second response as it is.
                         if (!string.IsNullOrEmpty(xaasRoot.XAASInfo.Terms?.TransactionReferenceId) && !string.IsNullOrEmpty(resp2))
@@ -227,7 +223,7 @@ namespace Solbetia.CCWCrossContractTranslator
                 toQuery.Add(lst);
                 string request3 = request2Doc.ToString();
                 string resp3 = null;
-                communicator.GetResponseEx1("", "/xaasselections", request3, false, false, ref resp3);
+                communicator.GetResponseEx1("", "/xaasselections", request3, false, false, out resp3);
                 if (!string.IsNullOrEmpty(resp3))
                 {
                     newRequest = request3;
@@ -421,7 +417,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     ParentID = parentId != null ? parentId.Value : 0,
                     XAASInfo = ParseXAASType(cur, parentId == null),
                     IsSystemSelected = true,
-                    ProductType = ProductType.AutomaticallyIncludedOption,
+                    ProductType = ProductType.Included,
                     Description = cur.Element("description")?.Value
                 });
                 count++;

@@ -43,7 +43,7 @@ namespace CiscoIPToCPTranslatorProxy
                     
                     switch (item.ProductType)
                     {
-                        case ProductType.Service:
+                        case ProductType.SERVICE:
                         case ProductType.GTCSS:
                             ServiceLineType serviceItem = item.ToServiceLine();
                             curItemLocationMap.Add(item.curID, serviceItem);

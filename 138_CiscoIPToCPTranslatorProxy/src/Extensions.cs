@@ -15,22 +15,22 @@ namespace CiscoIPToCPTranslatorProxy
         #region LineType Checkers
         /// <summary>
         /// Checks run in priority order: a bundle major line wins over SYSTEM selection, which wins
-        /// over minor or service kind; anything else stays CPETOP.
+        /// over minor or service kind; anything else stays ATO.
         /// </summary>
         internal static ProductType GetProductType(this LineType pLine)
         {
-            ProductType retType = ProductType.CPETOP;   // 1
+            ProductType retType = ProductType.ATO;   // 1
             if (pLine is MajorLineType && ((MajorLineType)pLine).bundleFlag)
             {
                 retType = ProductType.BUNDLE;     // 0
             }
             else if (pLine.GetSelectionType() == SelectionType.SYSTEM)
             {
-                retType = ProductType.SYSTEM;   // 6
+                retType = ProductType.Included;   // 6
             }
             else if (pLine is MinorLineType)
             {
-                retType = ProductType.OPTION;   // 5
+                retType = ProductType.UserPicked;   // 5
             }
             else if (pLine is ServiceLineType)
             {
@@ -47,7 +47,7 @@ namespace CiscoIPToCPTranslatorProxy
             // line, including BUNDLE.
             if (pLine is MajorLineType && pLine.itemName == "TRN-CLC-004")
             {
-                retType = ProductType.ACCESSORY;    //2
+                retType = ProductType.SPARE;    //2
             }
             return retType;
         }
@@ -365,7 +365,7 @@ namespace CiscoIPToCPTranslatorProxy
                 selectionFlag = configItem.IsSystemSelected ? SelectionType.SYSTEM : SelectionType.USER,
                 selectionFlagSpecified = true,
                 configPath = configItem.ConfigPath,
-                bundleFlag = configItem.ProductType == CCWProductType.Bundle,
+                bundleFlag = configItem.ProductType == CCWProductType.BUNDLE,
             };
             retItem.ConfigItemToLineType(configItem);
             return (retItem);

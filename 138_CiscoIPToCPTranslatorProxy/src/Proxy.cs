@@ -94,7 +94,7 @@ namespace CiscoIPToCPTranslatorProxy
                         // A null result means the call failed. The header error is set only when
                         // an error object came back; otherwise null is returned with the header
                         // left as it was.
-                        ValidateConfigsResponse result = CCWE.ProgressInvoker<Config_Services_ValidateConfigs, ValidateConfigsRequest, ValidateConfigsResponse>.Invoke(this.ConfigSetRequest.Logger, this.ConfigSetRequest.CallbackMethod, client, req, client.ValidateConfigs, ref err);
+                        ValidateConfigsResponse result = CCWE.ProgressInvoker<Config_Services_ValidateConfigs, ValidateConfigsRequest, ValidateConfigsResponse>.Invoke(this.ConfigSetRequest.Logger, this.ConfigSetRequest.CallbackMethod, client, req, ((Config_Services_ValidateConfigs)client).ValidateConfigs, out err);
                         if (result == null)
                         {
                             if (err != null)
@@ -117,7 +117,7 @@ namespace CiscoIPToCPTranslatorProxy
                     Error = new CRT.GeneralError()
                     {
                         ErrorMessage = "Missing Cisco URL File",
-                        GenErrorCode = TranslatorServiceReturnCode.TERROR
+                        GenErrorCode = TranslatorServiceReturnCode.GeneralServerError
                     }
                 };
                 return null;
@@ -651,9 +651,9 @@ namespace CiscoIPToCPTranslatorProxy
                         MsgType = err.severity == SeverityEnum.CONFIGERROR ? CCWE.MessageType.Error :
                                  (err.severity == SeverityEnum.OKAY ||
                                   err.severity == SeverityEnum.INFO ||
-                                  err.severity == SeverityEnum.SUCCESS) ? CCWE.MessageType.Success :
+                                  err.severity == SeverityEnum.SUCCESS) ? CCWE.MessageType.INFO :
                                   CCWE.MessageType.Warning,
-                        Cause = err.cause.Equals("SERVICECONFIGERROR") ? CCWE.MessageCause.SoftwareService : CCWE.MessageCause.Others,
+                        Cause = err.cause.Equals("SERVICECONFIGERROR") ? CCWE.MessageCause.SoftwareService : CCWE.MessageCause.None,
                         Message = err.description
                     });
             }

@@ -19,6 +19,12 @@ namespace NreAPI
 			System.GC.KeepAlive(this);
 		}
 
+		/// <summary>Shows a message to the user (the host puts it in front of the user).</summary>
+		public void UserMessage(string message)
+		{
+			NativeCatalog.Host_UserMessage(message);
+		}
+
 		public void SetFailedQtyForAddList(int quantity)
 		{
 			IntPtr hClrRuleRuntime = GetClrRuleRuntime();

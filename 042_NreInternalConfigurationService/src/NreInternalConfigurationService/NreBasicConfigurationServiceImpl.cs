@@ -5,6 +5,8 @@ using Solbetia.Foundation.Configurator;
 
 namespace NreInternalConfigurationService
 {
+    using NreDevice = NreAPI.Device;
+
     public partial class NreBasicConfigurationServiceImpl : IBasicConfigurationService
     {
         public NreBasicConfigurationServiceImpl()
@@ -51,7 +53,7 @@ namespace NreInternalConfigurationService
             ConsolidatedTreeItem consolidatedTreeItem = request.Source;
             if (consolidatedTreeItem == null)
             {
-                response.AddMessage("No initial tree was given", MessageType.RequestItemIssue);
+                response.AddMessage("No initial tree was given", MessageType.RegularError);
                 return response;
             }
             
@@ -60,7 +62,7 @@ namespace NreInternalConfigurationService
             NreDevice device = LoadDeviceFromConsolidatedTree(consolidatedTreeItem);
             if (device == null)
             {
-                response.AddMessage("Failed to load the initial configuration from a tree", MessageType.RequestItemIssue);
+                response.AddMessage("Failed to load the initial configuration from a tree", MessageType.RegularError);
             }
 
             return response;
@@ -97,7 +99,7 @@ namespace NreInternalConfigurationService
             NreDevice device = LoadConfigurationRequestData(idHandlerInfo, request.ProductTree, 0);
             if (device == null)
             {
-                response.AddMessage("Could not load configuration from the given tree item", MessageType.RequestItemIssue);
+                response.AddMessage("Could not load configuration from the given tree item", MessageType.RegularError);
                 return response;
             }
 
@@ -323,7 +325,7 @@ namespace NreInternalConfigurationService
                 {
                     // A missing context still returns the state, with a request-item message and
                     // no UnifiedTree.
-                    response.AddMessage("No context was supplied", MessageType.RequestItemIssue);
+                    response.AddMessage("No context was supplied", MessageType.RegularError);
                 }
 
                 return response;

@@ -2,6 +2,7 @@ using BeldeTia.OAGI1;
 using CiscoIPToCPTranslatorProxy.ConfigService;
 using System.Collections.Generic;
 using System.Linq;
+using PriceListType = CiscoIPToCPTranslatorProxy.ConfigService.PriceListType;
 
 namespace CiscoIPToCPTranslatorProxy.Communication
 {

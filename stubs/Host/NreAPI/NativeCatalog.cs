@@ -14,6 +14,13 @@ using Host;
 
 internal static unsafe class NativeCatalog
 {
+    /// <summary>A message for the user: the host shows it on its console and in its log.</summary>
+    public static void Host_UserMessage(string message)
+    {
+        System.Console.WriteLine("Message: " + message);
+        Host.NativeHost.Log("Message: " + message);
+    }
+
     internal const string OptionClassPlatform = "OPTION CLASS";
 
     private static HostDevice Dev(void* p)
