@@ -6,6 +6,8 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Solbetia.Documents.Interfaces;
+using Color = System.Drawing.Color;
+using Font = System.Drawing.Font;
 
 namespace Solbetia.Documents
 {

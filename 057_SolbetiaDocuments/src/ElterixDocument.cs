@@ -78,7 +78,7 @@ namespace Solbetia.Documents
                 return Instance;
             }
 
-            DocumentService.Error(string.Format(Resource.IDS_CREATE_INSTANCE_FAILED));
+            DocumentService.Error(string.Format(Resource.IDS_CREATE_INSTANCE_FAILED, nameof(ElterixDocument)));
 
             return null;
         }
@@ -153,7 +153,7 @@ namespace Solbetia.Documents
                     var paragraphs = wordDoc.MainDocumentPart.Document.Body.Descendants().OfType<Paragraph>().ToList();
                     paragraphs.ForEach(p =>
                     {
-                        p.RebuildRunners();
+                        p.RebuildRunners(DocumentService.AngleBracketBegin, DocumentService.AngleBracketEnd);
                         p.RemoveHeadingStyleWithChapterNumbering();
                     });
                 }

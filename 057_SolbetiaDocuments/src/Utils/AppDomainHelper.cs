@@ -1,6 +1,7 @@
 using System;
 using System.IO.IsolatedStorage;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Security;
 using System.Security.Policy;
 using System.Threading;
@@ -27,18 +28,23 @@ namespace Solbetia.Documents.Utils
             }
 
             if (!runTimeHasRights)
-            {
-                
-                // The assembly location and the MyComputer zone are added as host evidence so that
-                // a domain store can be identified.
-                evidence.AddHostEvidence(new Url(assembly.Location));
-                evidence.AddHostEvidence(new Zone(SecurityZone.MyComputer));
-                AppDomain appDomain = Thread.GetDomain();
-                // This non-public field is read and written through reflection, so GetField
-                // returns null if the runtime has no such field, and SetValue then throws.
-                FieldInfo fieldInfo = appDomain.GetType().GetField("_SecurityIdentity",BindingFlags.Instance | BindingFlags.NonPublic);
-                fieldInfo.SetValue(appDomain, evidence);
-            }
+                AddDomainIdentity(assembly, evidence);
+        }
+
+        // Kept in a method of its own so that a runtime without Evidence.AddHostEvidence (Mono) fails
+        // only when isolated storage is refused, not on every document.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void AddDomainIdentity(Assembly assembly, Evidence evidence)
+        {
+            // The assembly location and the MyComputer zone are added as host evidence so that
+            // a domain store can be identified.
+            evidence.AddHostEvidence(new Url(assembly.Location));
+            evidence.AddHostEvidence(new Zone(SecurityZone.MyComputer));
+            AppDomain appDomain = Thread.GetDomain();
+            // This non-public field is read and written through reflection, so GetField
+            // returns null if the runtime has no such field, and SetValue then throws.
+            FieldInfo fieldInfo = appDomain.GetType().GetField("_SecurityIdentity",BindingFlags.Instance | BindingFlags.NonPublic);
+            fieldInfo.SetValue(appDomain, evidence);
         }
     }
 }

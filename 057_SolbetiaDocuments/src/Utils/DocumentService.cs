@@ -54,7 +54,7 @@ namespace Solbetia.Documents.Utils
         {
             get
             {
-                return Application.StartupPath + "\\" + ProcessExeName;
+                return Path.Combine(Application.StartupPath, ProcessExeName);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Solbetia.Documents.Utils
         {
             get
             {
-                return Application.StartupPath + "\\" + BinaryFileName;
+                return Path.Combine(Application.StartupPath, BinaryFileName);
             }
         }
 
