@@ -34,7 +34,8 @@ namespace JalreTix
             return _manager?.GetLogger(loggerName) ?? _dropping;
         }
 
-        private class DroppingLogger : ILogger
+        /// <summary>Public, since some callers reach the logger through dynamic binding.</summary>
+        public sealed class DroppingLogger : ILogger
         {
             public void WriteFatal(object obj) { }
             public void WriteFatal(object obj, Exception exception) { }

@@ -1239,7 +1239,7 @@ namespace Solbetia.PartnerServices.CDS.ServiceAgent
         {
             switch (partnerType)
             {
-                case CDS.Entities.PartnerType.CiscoSalesEngineer:
+                case CDS.Entities.PartnerType.CiscoSE:
                     return "Cisco Sales Engineer";
                 case CDS.Entities.PartnerType.Partner:
                     return "Partner";

@@ -169,7 +169,7 @@ namespace CDSAPI
             CDSEngine engine = CDSEngine.CurrentEngine;
             if (engine != null)
             {
-                return engine._CredentialReader.GetProxy(ProxySettingHelper.Utils.ProxyType.IE);
+                return engine._CredentialReader.GetProxy(ProxySettingHelper.Utils.ProxyType.Https);
             }
             return null;
         }

@@ -40,15 +40,15 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             // process statuses
             Status ipv6status;
             // Map the agent's status to the local Status enum by name, ignoring case. Any name
-            // with no matching member becomes NotAvailable.
+            // with no matching member becomes Unavailable.
             if(!Enum.TryParse<Status>(data.IPv6Status.ToString(), true, out ipv6status))
-                ipv6status = Status.NotAvailable;
+                ipv6status = Status.Unavailable;
 
             Status medianetStatus;
             // Same case-insensitive name mapping as above. An unknown Medianet status falls back
-            // to NotAvailable.
+            // to Unavailable.
             if(!Enum.TryParse<Status>(data.MedianetStatus.ToString(), true, out medianetStatus))
-                medianetStatus = Status.NotAvailable;
+                medianetStatus = Status.Unavailable;
 
             // return info
             return new ServiceStatus
@@ -131,14 +131,14 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             if (medianetDevices != null)
             {
                 mediaNetDevices = new List<IMedianetInfo>();
-                FocusArea focus;
-                PlaceInNetwork place;
+                Entities.FocusArea focus;
+                Entities.PlaceInNetwork place;
                 foreach (IMedianetDevice device in medianetDevices)
                 {
                     // TryParse results are not checked. A failed parse leaves the enum's default
                     // value (zero) in the variable for that device.
-                    Enum.TryParse<FocusArea>(device.FocusArea.ToString(), true, out focus);
-                    Enum.TryParse<PlaceInNetwork>(device.FocusArea.ToString(), true, out place);
+                    Enum.TryParse<Entities.FocusArea>(device.FocusArea.ToString(), true, out focus);
+                    Enum.TryParse<Entities.PlaceInNetwork>(device.PlaceInNetwork.ToString(), true, out place);
                     mediaNetDevices.Add(new MedianetInfo
                     {
                         DeviceId = device.DeviceId,
@@ -672,11 +672,11 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
         private static PartnerType GetContactType(UserContact contact)
         {
             // Any ContactType other than the exact strings "Partner" or "Customer", including
-            // null, maps to IndirectReseller. "Partner" maps to Direct.
-            PartnerType type = PartnerType.IndirectReseller;
+            // null, maps to Partner.
+            PartnerType type = PartnerType.Partner;
             if (contact.ContactType == "Partner")
             {
-                type = PartnerType.Direct;
+                type = PartnerType.Partner;
             }
             else if (contact.ContactType == "Customer")
             {

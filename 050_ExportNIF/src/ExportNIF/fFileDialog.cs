@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Microsoft.VisualBasic;
+using ImportNIF;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace ExportNIF

@@ -6,6 +6,7 @@ using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Access.Dao;
+using ImportNIF;
 
 namespace ExportNIF
 {

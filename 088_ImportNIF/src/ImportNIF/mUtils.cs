@@ -534,6 +534,24 @@ ref string pTitle)
         /// Returns the text after the last backslash. A name with no backslash gives "", not the
         /// name itself. For example, "C:\a\b.nif" gives "b.nif".
         /// </summary>
+        /// <summary>
+        /// True when the name has a file part without characters the file system refuses and its
+        /// folder, if one is given, exists.
+        /// </summary>
+        public static bool FileNameValidation(string pFileName)
+        {
+            try
+            {
+                string file = System.IO.Path.GetFileName(pFileName);
+                string folder = System.IO.Path.GetDirectoryName(pFileName);
+                return Strings.Len(Strings.Trim(file)) > 0 && file.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0
+                    && (string.IsNullOrEmpty(folder) || System.IO.Directory.Exists(folder));
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+        }
         public static string GetFileWithOutPath(ref string pFileName)
         {
             string local_GetFileWithOutPath = string.Empty;
@@ -972,7 +990,9 @@ ref string pFileName)
             DeviceTypeLine,
             DeviceTypeMaster,
             DeviceTypeCustomizedDevice,
-            DeviceTypeCustomizedComponent
+            DeviceTypeCustomizedComponent,
+            DeviceTypeLabel,
+            DeviceTypeGroup
         }
 
 

@@ -15,6 +15,8 @@ namespace Infragistics.Win.UltraWinGrid
         AboveCell,
         BelowCell,
         FirstCellInRow,
-        LastCellInRow
+        LastCellInRow,
+        // Scrolls to the band's last row: the stand-in grid does not scroll, so PerformAction leaves it.
+        LastRowInBand
     }
 }
