@@ -1,7 +1,5 @@
-using Solbetia.Hub.Sprint.ApiClient.ApiClient;
 using Solbetia.Hub.Sprint.Connector.Common;
 using Solbetia.Hub.Sprint.Connector.DAL.HubDAL;
-using Solbetia.Hub.Sprint.Connector.DAL.HubDAL.Responses.AccountTeamManagmentWS;
 using Solbetia.Hub.Sprint.Connector.Interfaces;
 using Solbetia.Hub.Sprint.SalesXpert.Models.SxResponses;
 using System.ComponentModel.Design;

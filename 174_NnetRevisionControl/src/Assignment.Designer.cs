@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using System.ComponentModel;
 using System.Drawing;

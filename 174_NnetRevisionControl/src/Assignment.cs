@@ -23,6 +23,7 @@ using Appearance = Infragistics.Win.Appearance;
 using AutoCompleteMode = Infragistics.Win.AutoCompleteMode;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using ToolTip = System.Windows.Forms.ToolTip;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace NnetRevisionControl
 {

@@ -11,6 +11,7 @@ using Solbetia.Hub.Sprint.Connector.Interfaces;
 using Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer;
 using Solbetia.Hub.Sprint.Connector.Common;
 using Solbetia.Hub.Sprint.ApiClient.Interfaces;
+using ISxServer = Solbetia.Hub.Sprint.Connector.Interfaces.ISxServer;
 
 using JalreTix.interfaces;
 using JalreTix;

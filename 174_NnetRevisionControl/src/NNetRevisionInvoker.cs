@@ -7,7 +7,6 @@ using System.Data;
 using System.Xml;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Diagnostics;
-using DxAPI.Classes;
 using Solbetia.Hub.Sprint.Connector;
 using Solbetia.Hub.Sprint.SalesXpert.Models;
 using Solbetia.Hub.Sprint.ApiClient;

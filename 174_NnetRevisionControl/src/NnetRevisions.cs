@@ -317,7 +317,7 @@ namespace NnetRevisionControl
 				ElterixLogger.Instance.DefaultLogger.WriteError("NNetRevision::PopulateTree failed with exception." + exception);
 				if(r.SxResponseStatus == null)
 					r.SxResponseStatus = new SxResponseStatus();
-				r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.SxActionStatusFailed;
+				r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.Fail;
 				r.SxResponseStatus.UserMessge	 = exception.Message;
 			}
 			finally
@@ -611,7 +611,7 @@ namespace NnetRevisionControl
                 ElterixLogger.Instance.DefaultLogger.WriteError("NNetRevision::RefreshGrid failed with exception." + exception);
                 if (r.SxResponseStatus == null)
                     r.SxResponseStatus = new SxResponseStatus();
-                r.SxResponseStatus.ActionStatus = SxActionStatusEnum.SxActionStatusFailed;
+                r.SxResponseStatus.ActionStatus = SxActionStatusEnum.Fail;
                 r.SxResponseStatus.UserMessge = exception.Message;
             }
             finally
@@ -785,7 +785,7 @@ namespace NnetRevisionControl
         ElterixLogger.Instance.DefaultLogger.WriteError("NNetRevision::RefreshGridNew failed with exception." + exception);
         if(r.SxResponseStatus == null)
           r.SxResponseStatus = new SxResponseStatus();
-        r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.SxActionStatusFailed;
+        r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.Fail;
         r.SxResponseStatus.UserMessge	 = exception.Message;
       }
       finally
@@ -1166,7 +1166,7 @@ namespace NnetRevisionControl
                     ElterixLogger.Instance.DefaultLogger.WriteError("NNetRevision::OpenEditNotes failed with exception." + exception);
                     if(r.SxResponseStatus == null)
                         r.SxResponseStatus = new SxResponseStatus();
-                    r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.SxActionStatusFailed;
+                    r.SxResponseStatus.ActionStatus	 = SxActionStatusEnum.Fail;
                     r.SxResponseStatus.UserMessge	 = exception.Message;
                 }
                 finally

@@ -131,4 +131,10 @@ public partial class Application
 			Module1.GProjectTree_RemoveFavorite(tree, device.ProjectPath, device.InstanceId);
 		}
 	}
+
+	/// <summary>The GUID the host gives a project id: the number in the GUID's first field, the rest zero.</summary>
+	public static Guid ConvertIntToGUID(int num)
+	{
+		return new Guid(num, 0, 0, new byte[8]);
+	}
 }

@@ -190,8 +190,8 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.HubDAL
                 AcceptGzipEncoding = _acceptGzipEncoding,
                 Logger = apiClientLogger,
                 Serializer = jsonSerializer,
-                ProxyResolver = p => p.Equals("https", StringComparison.InvariantCultureIgnoreCase) ? ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.HTTPS)
-                : ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.HTTP)
+                ProxyResolver = p => p.Equals("https", StringComparison.InvariantCultureIgnoreCase) ? ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Https)
+                : ProxySettingHelper.ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Http)
             };
             _apiClient = new ApiClient.ApiClient(apiClientOptions);
         }

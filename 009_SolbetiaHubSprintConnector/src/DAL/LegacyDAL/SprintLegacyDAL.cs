@@ -2360,11 +2360,11 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL
             IWebProxy webproxy;
             if (address.StartsWith("https", StringComparison.InvariantCultureIgnoreCase))
             {
-                webproxy = ProxySetting.Instance.GetProxy(ProxyType.HttpsProxy);
+                webproxy = ProxySetting.Instance.GetProxy(ProxyType.Https);
             }
             else
             {
-                webproxy = ProxySetting.Instance.GetProxy(ProxyType.HttpProxy);
+                webproxy = ProxySetting.Instance.GetProxy(ProxyType.Http);
             }
             return webproxy;
         }

@@ -13,14 +13,14 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
     /// Static helpers that copy the out-values of legacy server web-service calls into response
     /// models. Each method also converts the call's SxStatus into an SxResponseStatus.
     /// </summary>
-    public class SXResponseParser
+    public static class SXResponseParser
     {
         /// <summary>
         /// Enum.ToObject does not check that a value is defined in the enum. A status code the enum
         /// lacks becomes an undefined enum value rather than an exception, so callers comparing
         /// against known members must allow for that.
         /// </summary>
-        public static SxResponseStatus ParseToSxResponseStatus(SxStatus sxStatus)
+        public static SxResponseStatus ParseToSxResponseStatus(this SxStatus sxStatus)
         {
             return new SxResponseStatus
             {
@@ -35,7 +35,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static CheckinSxResponse ParseToCheckinSxResponse
-            (SxStatus sxStatus, bool returnValue, string baselineRevOut, System.Xml.XmlNode dcInfo)
+            (this SxStatus sxStatus, bool returnValue, string baselineRevOut, System.Xml.XmlNode dcInfo)
         {
             // The XmlNode is stored as its OuterXml string, which includes the node's own element
             // and not just its children. A null node gives a null DcInfo rather than an empty
@@ -58,7 +58,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static CheckOutSxResponse ParseToCheckOutSxResponse
-            (SxStatus sxStatus, bool returnValue, string checkOutRev, string checkOutUserList,
+            (this SxStatus sxStatus, bool returnValue, string checkOutRev, string checkOutUserList,
                 System.Xml.XmlNode xUserInfoResponse)
         {
             // A null user-info node leaves UserInfoResponse null.
@@ -79,7 +79,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static CheckVersionNumSxResponse ParseToCheckVersionNumSxResponse
-            (SxStatus sxStatus, bool returnValue, string updateState, string softwareUpdateState,
+            (this SxStatus sxStatus, bool returnValue, string updateState, string softwareUpdateState,
                 string minSoftwareVersion)
         {
             return new CheckVersionNumSxResponse
@@ -93,7 +93,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static CreateAndCheckoutSxResponse ParseToCreateAndCheckoutSxResponse
-            (SxStatus sxStatus, bool returnValue, string checkoutRev, string newBaseLineRev,
+            (this SxStatus sxStatus, bool returnValue, string checkoutRev, string newBaseLineRev,
                 string[] outArrProjID, System.Xml.XmlNode xUserInfoResponse)
         {
             // A null user-info node leaves UserInfoRespnseXmlNode null. The project id array is
@@ -119,7 +119,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// Shared result shape for calls that only return a bool and optionally an XML node. The
         /// node defaults to null, giving a null XmlNodeOutput.
         /// </summary>
-        public static SxBoolResponse ParseToSxBoolResponse(SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
+        public static SxBoolResponse ParseToSxBoolResponse(this SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
         {
             var xDocument = (string)null;
             if (xmlNodeOutput != null)
@@ -136,7 +136,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static GetCheckoutRevStatusSxResponse ParseToGetCheckoutRevStatusSxResponse
-            (SxStatus sxStatus, bool returnValue, string checkOutStatus)
+            (this SxStatus sxStatus, bool returnValue, string checkOutStatus)
         {
             return new GetCheckoutRevStatusSxResponse
             {
@@ -147,7 +147,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static GetIsLatestVersionSxResponse ParseToGetIsLatestVersionSxResponse
-            (SxStatus sxStatus, bool returnValue, bool bLatest, string baseLineRevOut)
+            (this SxStatus sxStatus, bool returnValue, bool bLatest, string baseLineRevOut)
         {
             return new GetIsLatestVersionSxResponse
             {
@@ -163,7 +163,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// not the DataTable.
         /// </summary>
         public static GetRevisionsSxResponse ParseToGetRevisionsSxResponse
-            (SxStatus sxStatus, bool returnValue, System.Data.DataTable revisions)
+            (this SxStatus sxStatus, bool returnValue, System.Data.DataTable revisions)
         {
             return new GetRevisionsSxResponse
             {
@@ -173,7 +173,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
             };
         }
 
-        public static SxStringResponse ParseToSxStringResponse(SxStatus sxStatus, string returnValue)
+        public static SxStringResponse ParseToSxStringResponse(this SxStatus sxStatus, string returnValue)
         {
             return new SxStringResponse
             {
@@ -186,7 +186,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// A null outXML leaves ResultXml null while NewBaselineRevision is still copied.
         /// </summary>
         public static SynchronizeSxResponse ParseToSynchronizeSxResponse
-            (SxStatus sxStatus, bool returnValue, string newBaselineRev, System.Xml.XmlNode outXML)
+            (this SxStatus sxStatus, bool returnValue, string newBaselineRev, System.Xml.XmlNode outXML)
         {
             var xDocument = (string)null;
             if (outXML != null)
@@ -204,7 +204,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         }
 
         public static UndoCheckinSxResponse ParseToUndoCheckinSxResponse
-            (SxStatus sxStatus, bool returnValue, string outCheckoutRev, string outBaselineRev)
+            (this SxStatus sxStatus, bool returnValue, string outCheckoutRev, string outBaselineRev)
         {
             return new UndoCheckinSxResponse
             {
@@ -222,7 +222,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// repeats the same field mapping for the account-team proxy. Keep the three overloads in
         /// step when SxResponseStatus changes.
         /// </summary>
-        public static SxResponseStatus ParseToSxResponseStatus(Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxAccountTeamManagment.SxStatus sxStatus)
+        public static SxResponseStatus ParseToSxResponseStatus(this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxAccountTeamManagment.SxStatus sxStatus)
         {
             return new SxResponseStatus
             {
@@ -239,7 +239,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// <summary>
         /// Same as the revisions overload, but resolves to the account-team SxStatus conversion.
         /// </summary>
-        public static SxBoolResponse ParseToSxBoolResponse(Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxAccountTeamManagment.SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
+        public static SxBoolResponse ParseToSxBoolResponse(this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxAccountTeamManagment.SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
         {
             var xDocument = (string)null;
             if (xmlNodeOutput != null)
@@ -263,7 +263,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// Task-list copy of the status mapping. Undefined status codes pass through Enum.ToObject
         /// unchecked here as well.
         /// </summary>
-        public static SxResponseStatus ParseToSxResponseStatus(Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus)
+        public static SxResponseStatus ParseToSxResponseStatus(this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus)
         {
             return new SxResponseStatus
             {
@@ -281,7 +281,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// The task-list DataTable is reduced to its XML form via AsXmlTable.
         /// </summary>
         public static GetTaskListSxResponse ParseToGetTaskListSxResponse
-            (Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable taskList)
+            (this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable taskList)
         {
             return new GetTaskListSxResponse
             {
@@ -296,7 +296,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// filled from separate tables, and both appear in the response regardless of ReturnValue.
         /// </summary>
         public static UpdateTasksSxResponse ParseToUpdateTasksSxResponse
-            (Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable conflictTable, System.Data.DataTable updateTask)
+            (this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable conflictTable, System.Data.DataTable updateTask)
         {
             return new UpdateTasksSxResponse
             {
@@ -310,7 +310,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// <summary>
         /// Task-list variant of the bool response. A null node gives a null XmlNodeOutput.
         /// </summary>
-        public static SxBoolResponse ParseToSxBoolResponse(Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
+        public static SxBoolResponse ParseToSxBoolResponse(this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Xml.XmlNode xmlNodeOutput = null)
         {
             var xDocument = (string)null;
             if (xmlNodeOutput != null)
@@ -331,7 +331,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.SxServer
         /// TestGetTaskListSxResponse model.
         /// </summary>
         public static TestGetTaskListSxResponse ParseToTestGetTaskListSxResponse
-          (Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable taskList)
+          (this Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL.ProxyClasses.SxTaskListWS.SxStatus sxStatus, bool returnValue, System.Data.DataTable taskList)
         {
             return new TestGetTaskListSxResponse
             {
