@@ -6,6 +6,7 @@ using System.Linq;
 using BeldeTia.Contract;
 using System.Xml;
 using System.IO;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator
 {

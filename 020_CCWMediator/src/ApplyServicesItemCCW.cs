@@ -3,6 +3,7 @@ using Solbetia.CiscoCORE.Translator.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator
 {

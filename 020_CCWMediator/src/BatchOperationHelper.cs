@@ -1,16 +1,14 @@
 using BeldeTia;
 using BeldeTia.Helpers;
 using Solbetia.CiscoCORE.Translator.Contracts;
-using NRE_API;
+using NreAPI;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using BeldeTia.Services;
-using BeldeTia.Services.Implementation;
 using CCWMediator.CCWCORETranslatorProxy;
 using System.Dynamic;
 using Solbetia.CCWCrossContractTranslator;
-using ELTERIX_API.elterixEntities;
-using ELTERIX_API;
+using ElterixAPI;
 using BeldeTia.Contract;
 
 namespace CCWMediator
@@ -37,7 +35,8 @@ namespace CCWMediator
         SCCEED_BUT_FAILED_IN_SYNC = 2,
         SUCCEED_BUT_DIFFERENT = 3,
         SUCCEED_NOT_SUPPORTED = 4,
-        SUCCEED = 5
+        SUCCEED = 5,
+        CANCELED = 6
     }
 
     public enum UpdateConfigCoreItemDataCallTypeEnum

@@ -14,6 +14,9 @@ using Solbetia.CCWCrossContractTranslator;
 using Solbetia.CiscoCORE.Translator.Contracts.Extensions;
 using JalreTix;
 using BeldeTia.Contract;
+using Contract = BeldeTia.Contract;
+using Services = BeldeTia.Services;
+using Rule = NreAPI.Rule;
 
 namespace CCWMediator
 {
@@ -427,7 +430,7 @@ namespace CCWMediator
                             ApplyServicesItemActionStatus vrStatus = ApplyServicesItemActionStatus.FAILED;
                             if (vr.ConfigItems != null)
                             {
-                                IEnumerable<ConfigItem> newConfItems = ret.UpdateConfigItemList(devToRetItemMap, vr.ConfigItems);
+                                IEnumerable<ConfigItem> newConfItems = devToRetItemMap.UpdateConfigItemList(vr.ConfigItems, null);
                                 // Servicability is read from the items that were sent, not from
                                 // the updated list.
                                 bool foundServicable = vr.ConfigItems.Where((cur) => cur.IsServicable).Count() > 0;
@@ -609,7 +612,7 @@ namespace CCWMediator
                 Rule r = new Rule();
                 // Emits a rule message naming the device when its result does not match the
                 // preference or no service level matched.
-                r.Message(string.Format("Service selection is not suitable, applying Cisco default services to {0}.", source.GetInstanceNameForBOM()));
+                r.UserMessage(string.Format("Service selection is not suitable, applying Cisco default services to {0}.", source.GetInstanceNameForBOM()));
             }
             return flag;
         }

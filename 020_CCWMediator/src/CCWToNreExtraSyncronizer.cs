@@ -11,6 +11,7 @@ using System.Linq;
 using Solbetia.CiscoCORE.Translator.Contracts.Extensions;
 using System.Globalization;
 using BeldeTia;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator
 {
@@ -184,14 +185,14 @@ namespace CCWMediator
         /// </summary>
         private static void SetLineAttrs(CCWLineNumberType lineNumber, Device dev, string estimetaAttr, string quouteAttr)
         {
-            if (lineNumber.Source == CCWLineNumberType.SourceType.Estimator)
+            if (lineNumber.Source == CCWLineNumberType.SourceType.ESTIMATE_TYPE)
             {
                 dev.GetAttribute(estimetaAttr).Value = lineNumber.Value;
                 dev.SetTransientAttrValue(estimetaAttr + "Tr", lineNumber.Value);
             }
             else
             {
-                if (lineNumber.Source == CCWLineNumberType.SourceType.Quoter)
+                if (lineNumber.Source == CCWLineNumberType.SourceType.QUOTE_TYPE)
                 {
                     dev.GetAttribute(quouteAttr).Value = lineNumber.Value;
                     dev.SetTransientAttrValue(quouteAttr + "Tr", lineNumber.Value);
@@ -246,13 +247,13 @@ namespace CCWMediator
                             dev.RemoveAttribute(GroupName);
                             if (item.QuotingInfo.PLInfo != null)
                             {
-                                dev.SetAttributeValueEx(NreAttributeType.INTEGER, GroupName, "Cisco Quote Price List Id", item.QuotingInfo.PLInfo.PLID.ToString());
+                                dev.SetAttributeValueEx(NreAttributeType.INT, GroupName, "Cisco Quote Price List Id", item.QuotingInfo.PLInfo.PLID.ToString());
                                 if (!string.IsNullOrEmpty(item.QuotingInfo.PLInfo.ShortDescription))
-                                    dev.SetAttributeValueEx(NreAttributeType.TEXT, GroupName, "Cisco Quote Price List Short Name", item.QuotingInfo.PLInfo.ShortDescription);
+                                    dev.SetAttributeValueEx(NreAttributeType.STRING, GroupName, "Cisco Quote Price List Short Name", item.QuotingInfo.PLInfo.ShortDescription);
                             }
                             if (!string.IsNullOrEmpty(item.QuotingInfo.NetPrice))
                             {
-                                dev.SetAttributeValueEx(NreAttributeType.NUMERIC, GroupName, "Cisco Quote Net Price", item.QuotingInfo.NetPrice);
+                                dev.SetAttributeValueEx(NreAttributeType.FLOAT, GroupName, "Cisco Quote Net Price", item.QuotingInfo.NetPrice);
                             }
                             SetDecimalVal(GroupName, "Cisco Quote Total Price", item.QuotingInfo.TotalPrice, dev);
                             SetDecimalVal(GroupName, "Cisco Quote Unit Price", item.QuotingInfo.UnitPrice, dev);
@@ -264,7 +265,7 @@ namespace CCWMediator
                                     // Discount names become part of the attribute name. Two
                                     // discounts with the same name write to the same attribute, so
                                     // the last one wins.
-                                    dev.SetAttributeValueEx(NreAttributeType.NUMERIC, GroupName, "Cisco " + disc.Name, disc.Value);
+                                    dev.SetAttributeValueEx(NreAttributeType.FLOAT, GroupName, "Cisco " + disc.Name, disc.Value);
                                 }
                             }
                             if (item.QuotingInfo.Allowances != null)
@@ -274,7 +275,7 @@ namespace CCWMediator
                                     // en-US formatting gives a '.' decimal separator whatever the
                                     // current culture is. For example, 12.5 is written as "12.5",
                                     // not "12,5".
-                                    dev.SetAttributeValueEx(NreAttributeType.NUMERIC, GroupName, "Cisco Allowance " + all.Name, all.Value.ToString(new CultureInfo("en-US")));
+                                    dev.SetAttributeValueEx(NreAttributeType.FLOAT, GroupName, "Cisco Allowance " + all.Name, all.Value.ToString(new CultureInfo("en-US")));
                                 }
                             }
 
@@ -292,7 +293,7 @@ namespace CCWMediator
         private static void SetDecimalVal(string groupName, string attrName, decimal? val, Device dev)
         {
             if (val.HasValue)
-                dev.SetAttributeValueEx(NreAttributeType.NUMERIC, groupName, attrName, val.Value.ToString(new CultureInfo("en-US")));
+                dev.SetAttributeValueEx(NreAttributeType.FLOAT, groupName, attrName, val.Value.ToString(new CultureInfo("en-US")));
         }
 
 

@@ -9,6 +9,7 @@ using Solbetia.CiscoCORE.Translator.Implementation;
 using BeldeTia;
 using JalreTix;
 using Solbetia.CCWCrossContractTranslator;
+using ProductType = Solbetia.CiscoCORE.Translator.Contracts.ProductType;
 namespace CCWMediator
 {
     public class CCWToNreSyncronizer
@@ -80,7 +81,7 @@ namespace CCWMediator
                 treeToSync.SyncKeys.AddLast(device.Index.ToString());
             }
             if (initialCoreResponse != null && initialCoreResponse.Source != null && treeToSync!=null)
-                initialCoreResponse.Source.UpdateSyncKeys(treeToSync); //in any case as there is no way to distinguish the logic to this end point...
+                ContractExtensions.UpdateSyncKeys(initialCoreResponse.Source, treeToSync); //in any case as there is no way to distinguish the logic to this end point...
             // Devices missing from the response are removed before unresolved devices are
             // re-flagged, so the flag is only applied to devices that survive.
             DropRemovedCoreItems(device, treeToSync, unresolvedDevices);
@@ -905,7 +906,7 @@ namespace CCWMediator
         protected void WriteNonFoundProduct(string productName)
         {
             string message = String.Format("The device {0} doesn't exist in your library. Please contact Tech Support", productName);
-            new Rule().Message(message);
+            new Rule().UserMessage(message);
             ElterixLogger logger = ElterixLogger.Instance;
             if (logger != null && logger.DefaultLogger != null)
             {

@@ -1,5 +1,4 @@
 using Solbetia.CCWCrossContractTranslator;
-using Solbetia.CCWCrossContractTranslator.DataAccess;
 using Solbetia.CiscoCORE.Translator.Contracts;
 using ElterixAPI;
 using JalreTix;

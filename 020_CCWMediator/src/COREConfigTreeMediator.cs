@@ -12,6 +12,8 @@ using BeldeTia.Contract;
 using BeldeTia;
 using BeldeTia.Helpers;
 using Solbetia.CCWCrossContractTranslator;
+using ProgressCallbackMethod = BeldeTia.ProgressCallbackMethod;
+using DateRangeInfo = Solbetia.CiscoCORE.Translator.Contracts.DateRangeInfo;
 
 namespace CCWMediator
 {
@@ -427,7 +429,7 @@ namespace CCWMediator
 
         private ConfigTreeItem CreateConfigTree(Device dev, ConfigTreeItem parent, LinkedList<ConfigTreeItem> additinalItems)
         {
-            if (dev == null || dev.VendorId != 88)
+            if (dev == null || dev.VendorID != 88)
             {
                 return null;
             }
@@ -665,7 +667,7 @@ namespace CCWMediator
 
         private void GenerateRequests(Device dev)
         {
-            if (dev == null || dev.VendorId != 88)
+            if (dev == null || dev.VendorID != 88)
             {
                 return;
             }
@@ -1118,7 +1120,7 @@ namespace CCWMediator
                             }
                             else
                             {
-                                IEnumerable<string> lsttUnmatchedKeys = req.GetUnmatchedKeys(resp);
+                                IEnumerable<string> lsttUnmatchedKeys = ContractExtensions.GetUnmatchedKeys(req, resp);
 
                                 if (lsttUnmatchedKeys != null)
                                 {
@@ -1208,7 +1210,7 @@ namespace CCWMediator
                     compoundResp = ProgressInvoker<CCWCORETranslatorProxy.ICORETranslatorImpl,
                                                     CORETranslatorRequestCompound,
                                                     CORETranslatorResponseCompound>.
-                                    Invoke(new WSLoggerImpl(logger), method, (proxy as CCWCORETranslatorProxy.CORETranslatorClient), compoundCurr, new Func<CORETranslatorRequestCompound, CORETranslatorResponseCompound>(proxy.TranslateCompound), ref error);
+                                    Invoke(new WSLoggerImpl(logger), method, (proxy as CCWCORETranslatorProxy.CORETranslatorClient), compoundCurr, new Func<CORETranslatorRequestCompound, CORETranslatorResponseCompound>(proxy.TranslateCompound), out error);
                     // A cancel from the progress dialog ends the bulk run with null instead of
                     // partial results.
                     if (error != null && error.HasBeenCanceled)

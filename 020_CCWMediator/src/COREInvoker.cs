@@ -321,7 +321,7 @@ namespace CCWMediator
             return ret;
         }
         public static CORETranslatorResponse UpdateRequestAndRerunIfRequired(CORETranslatorRequest request, ICommunicator orgCommunicator,
-            ICommunicator paramCommunicator, CORETranslatorResponse ret)
+            ICommunicator paramCommunicator, CORETranslatorResponse ret = null)
         {
             return Solbetia.CCWCrossContractTranslator.Translator.UpdateRequestAndRerunIfRequired(request, orgCommunicator, paramCommunicator, ret,
                 cur => COREConfigTreeMediator.GetCORETranslator(cur));

@@ -139,7 +139,7 @@ namespace CCWMediator
         }
 
         /// <summary>
-        /// Returns null for null input or when every entry has status None. Otherwise returns the
+        /// Returns null for null input or when every entry has status Valid. Otherwise returns the
         /// folder holding one file per non-empty buffer and a missing-list file per entry.
         /// </summary>
         public static string LogVerifyUplpodInfo(IEnumerable<VerifyUploadInfo> infoList)
@@ -147,7 +147,7 @@ namespace CCWMediator
             if (infoList == null)
                 return null;
 
-            var errList = infoList.Where(cur => cur.Status != MismatchDetectionStatus.None)
+            var errList = infoList.Where(cur => cur.Status != VerifyEstimateTypeStatus.Valid)
                                   .ToList();
             if (!errList.Any())
                 return null;

@@ -11,6 +11,7 @@ using NreAPI;
 using Solbetia.CiscoCORE.Translator.Contracts;
 using Solbetia.CiscoCORE.Translator.Implementation;
 using Solbetia.CiscoCORE.Translator.Contracts.Extensions;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator {
 	public class ProductLineGenrator : Solbetia.CCWCrossContractTranslator.ProductLineGeneratorBase {
@@ -339,7 +340,7 @@ namespace CCWMediator {
 				IEnumerable<CORETranslatorResponse> childResps = cOREConfigTreeMediator.Translate(logger, token, dev, PriceListID, spareMap, CallbackMethod, param.XAASCommunicator);
 				int qty = 1;
 				Device bomParent = dev.PhysicalParent;
-				if (bomParent != null && bomParent.VendorId != 88) {
+				if (bomParent != null && bomParent.VendorID != 88) {
 					qty = bomParent.GetIntAccumulatedQuantityForBOM();
 				}
 				foreach (CORETranslatorResponse child in childResps) {
@@ -516,7 +517,7 @@ namespace CCWMediator {
 				}
 				parentDevice = dev;
 			}
-			IEnumerable<Device> deviceSons = dev.GetPhysicalSons(true);
+			IEnumerable<Device> deviceSons = dev.GetPhysicalSons(true).Cast<Device>();
 			foreach (Device deviceItem in deviceSons) {
 				GeneratePayLoadLogicReq(curConfigurationTreeItems, parentDevice, thisLineItem, deviceItem, bBOM, inheritQty, level);
 			}
@@ -543,7 +544,7 @@ namespace CCWMediator {
 			} else if (dev.GetAttribute("Spare").SafeValue.ToString() == "YES") {
 				pType = ProductType.SpareLine;
 			} else {
-				if (parent == null && ((IDevice) dev).GetItemType() == ElterixAPI.ItemType.Unknown) {
+				if (parent == null && ((IDevice) dev).GetItemType() == ElterixAPI.ItemType.ITEMTYPE_UNKNOWN) {
 					pType = ProductType.NormalLine;
 				} else {
 					pType = ProductType.ChildLine;

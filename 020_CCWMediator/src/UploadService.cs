@@ -11,10 +11,9 @@ using BeldeTia.Services;
 
 using Solbetia.CiscoCORE.Translator.Contracts;
 using Solbetia.CiscoCORE.Translator.Implementation;
-using Solbetia.CiscoCORE.Translator.Implementation.Configuration;
 
 using Solbetia.CiscoCORE.Translator.JARCommunicator;
-using Diagnostics;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator
 {
@@ -439,7 +438,7 @@ namespace CCWMediator
                     updated.Add(Tuple.Create(curConfig, null as Dictionary<string, ConfigItem>, root));
                     continue;
                 }
-                var curDict = curConfig.ToDictionaryAlignQty();
+                var curDict = BeldeTia.Contract.Extensions.ToDictionaryAlignQty(curConfig);
                 if (curDict == null)
                 {
                     updated.Add(Tuple.Create(curConfig, null as Dictionary<string, ConfigItem>, root));
@@ -448,7 +447,7 @@ namespace CCWMediator
                 bool bFound = false;
                 foreach (var item in updated.Where(cur => cur.Item2 != null))
                 {
-                    if (curDict.AreEqualsKeys(item.Item2))
+                    if (BeldeTia.Contract.Extensions.AreEqualsKeys(curDict, item.Item2))
                     {
                         // Scales every item of the kept pack by (prevQty + rootQty) / prevQty. For
                         // example, a root of 2 merged with an identical root of 3 gives 5, and a
@@ -647,7 +646,7 @@ namespace CCWMediator
                                     // Line numbers and server ids are copied onto the uploaded
                                     // items matched with the returned estimate, then written to
                                     // the devices.
-                                    var equalItems = payLoad.GetSyncMap(getResult);
+                                    var equalItems = BeldeTia.Contract.Extensions.GetSyncMap(payLoad, getResult);
                                     foreach (var map in equalItems)
                                     {
                                         map.Key.CCWLineNumber = map.Value.CCWLineNumber;

@@ -7,7 +7,7 @@ using BeldeTia;
 
 namespace CCWMediator
 {
-	public class UploadServiceInputParam
+	public partial class UploadServiceInputParam
 	{
 		private ICommunicator paramCommunicator;
 

@@ -7,11 +7,11 @@ namespace CCWMediator
 	{
 		public ConfigSetResponseParam ResponseParam { get; set; }
 
-		public IEnumerable<int> UploadedDevicesNreIndexes { get; set; }
+		public List<int> UploadedDevicesNreIndexes { get; set; }
 
-		public IEnumerable<int> ReplacedDevicesNreIndexes { get; set; }
+		public List<int> ReplacedDevicesNreIndexes { get; set; }
 
-		public IEnumerable<int> FailedDevicesNreIndexes { get; set; }
+		public List<int> FailedDevicesNreIndexes { get; set; }
 
 		public Dictionary<int, string> SpareMap { get; set; }
 

@@ -3,13 +3,12 @@ using BeldeTia.Contract;
 using BeldeTia.Helpers;
 using Solbetia.CiscoCORE.Translator.Contracts;
 using Solbetia.CCWCrossContractTranslator;
-using Solbetia.CCWCrossContractTranslator.Core;
-using NRE_API;
+using NreAPI;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using ELTERIX_API.ConfigSet;
+using ElterixAPI;
 using System.IO;
 using System.Reflection;
 
@@ -118,7 +117,7 @@ namespace CCWMediator
                 return vrfInfo;
             }
             // payLoad is dereferenced only here, so it may be null on the failure paths.
-            vrfInfo.UncoveredSKUs = payLoad.CompareMajorLines(acquireResp);
+            vrfInfo.UncoveredSKUs = BeldeTia.Contract.Extensions.CompareMajorLines(payLoad, acquireResp);
             return vrfInfo;
         }
     }

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace CCWMediator
 {
-    public class ValidateResult : ValidateResultBase
+    public partial class ValidateResult : ValidateResultBase
     {
         internal CORETranslatorResponse coreResponse;
 

@@ -10,6 +10,7 @@ using Solbetia.CCWCrossContractTranslator;
 using Solbetia.CiscoCORE.Translator.Contracts;
 using Solbetia.CiscoCORE.Translator.Implementation;
 using JalreTix;
+using ProductType = BeldeTia.ProductType;
 
 namespace CCWMediator
 {

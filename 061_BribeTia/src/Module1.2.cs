@@ -159,12 +159,12 @@ internal static unsafe partial class Module1
 			return;
 		// Copies only when the source device has a location set, and the destination variable is
 		// asked for with true.
-		object var = srcVariable.get_Map(".CCWLocationSet");
+		object var = srcVariable[".CCWLocationSet"];
 		if (var != null)
 		{
 			Variable destVariable = NreAPI.Device.GetVariableByPtr((void*)pDest, true);
 			if (destVariable != null)
-				destVariable.set_Map(".CCWLocationSet", var);
+				destVariable[".CCWLocationSet"] = var;
 		}
 	}
 
@@ -193,6 +193,6 @@ internal static unsafe partial class Module1
 			return 0;
 
 		// Now check whether the BillTo/ShipTo Site was set
-		return profile.MissingBillToSite() ? 1 : 0;
+		return BeldeTia.Contract.Extensions.MissingBillToSite(profile) ? 1 : 0;
 	}
 }

@@ -36,8 +36,8 @@ internal static partial class Module1
         // location.
         if ((null != locationVar) && (null != item) && null != item.InstallLocation)
         {
-            CCWLocationSet oldSet = (CCWLocationSet)locationVar.get_Map(".CCWLocationSet");
-            locationVar.set_Map(".CCWLocationSet", BeldeTia.Contract.Extensions.MergeLocationSet(oldSet, item.InstallLocation));
+            CCWLocationSet oldSet = (CCWLocationSet)locationVar[".CCWLocationSet"];
+            locationVar[".CCWLocationSet"] = BeldeTia.Contract.Extensions.MergeLocationSet(oldSet, item.InstallLocation);
         }
     }
 }

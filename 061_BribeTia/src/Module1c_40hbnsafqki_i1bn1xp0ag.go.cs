@@ -28,6 +28,7 @@ internal class ElterixCommuicatorCacheImpl : ICommuicatorCache
     {
     this.cache = cache;;
     }
+    public string LogPrefix => (cache as ICacheEx)?.LogPrefix;
     public virtual void ChangePrefix()
     {
     cache.ChangePrefix();

@@ -17,8 +17,8 @@ namespace BribeTia
         {
             // Both values go into the engine's shared variable map under fixed keys; engine code
             // looks them up by exactly these names.
-            NreAPI.Device.EngineVariable.set_Map(".CCWParams", param);
-            NreAPI.Device.EngineVariable.set_Map(".CORECommunicator", communicator);
+            NreAPI.Device.EngineVariable[".CCWParams"] = param;
+            NreAPI.Device.EngineVariable[".CORECommunicator"] = communicator;
         }
 
         public static void SetCCWLocationMethod(GetGlobalCCWLocationMethod method) { s_GetGlobalCCWLocationMethod = method; }

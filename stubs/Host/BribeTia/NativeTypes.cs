@@ -12,8 +12,8 @@ public struct ElterixOrderRequest { public IntPtr Handle; }
 /// <summary>Holds a GCHandle (as IntPtr) whose target is the managed response.</summary>
 public struct ElterixOrderResponse { public IntPtr Handle; }
 
-/// <summary>Holds a GCHandle (as IntPtr) whose target is the managed intermediate state of an upload.</summary>
-public struct ElterixCCWIntermidateState { public IntPtr Handle; }
+/// <summary>Points at the native intermediate object, whose second pointer-size field is the GCHandle of the managed upload state.</summary>
+public struct ElterixCCWIntermidateState { public IntPtr IntermediateObject; }
 
 /// <summary>Holds a GCHandle (as IntPtr) whose target is a List of NreAPI devices.</summary>
 public struct ElterixDeviceList { public IntPtr Handle; }
