@@ -8,6 +8,7 @@ using JalreTix;
 using SharePointConnectorDesktopUtils.ui.customizer;
 using System.Windows.Forms;
 using QuaraVo.ui;
+using Consts = RenveRix.common.Consts;
 
 namespace SharePointConnectorDesktopUtils {
     /// <summary>
@@ -58,14 +59,14 @@ namespace SharePointConnectorDesktopUtils {
                                                    ref bool rememberMe,
                                                    ref string errMsg,
                                                    ref Consts.ReturnCode rc) {
-            ui.FormLogin login = null;
+            SharePointConnector.FormLogin login = null;
             // Wraps the host's raw window handle so the modal dialog stays owned by the host
             // window.
             NativeWindow nativeWindow = new NativeWindow();
             try {
                 nativeWindow.AssignHandle(new IntPtr(Context.Application.MainWindowHandle));
                 ECMXml Ecmxml = new ECMXml(SharePointXmlPath);
-                login = new ui.FormLogin(Context, Ecmxml.TargetUrl);
+                login = new SharePointConnector.FormLogin(Context, Ecmxml.TargetUrl);
                 login.ShowDialog(nativeWindow);
                 useDefaultCredentials = login.IsDefaultCredentials;
                 // With default credentials the explicit fields are cleared so stale values from a
@@ -226,7 +227,7 @@ namespace SharePointConnectorDesktopUtils {
 
         #region Wait Window
 
-        private InitWaitMessageForm _waitWindowMsg;
+        private QuaraVo.ui.customizer.InitWaitMsgForm _waitWindowMsg;
 
         private delegate void WaitWindowMimizeDelegate();
 
@@ -289,7 +290,7 @@ namespace SharePointConnectorDesktopUtils {
             return this.ShowBrowseDialog(initUrl, ref fileUrl, mode: ui.FormBrowseFolder.Mode.BrowseProject);
         }
         #endregion
-        public bool SetUploadSettings(IECM iECM, Context ctx, ref string errMsg, ref Consts.ReturnCode rc) {
+        public bool SetUploadSettings(RenveRix.common.interfaces.IECM iECM, Context ctx, ref string errMsg, ref Consts.ReturnCode rc) {
             return true;
         }
 

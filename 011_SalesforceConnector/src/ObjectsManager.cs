@@ -776,7 +776,7 @@ namespace SalesforceConnector
                 }
                 else
                 {
-                    rc = Consts.ReturnCode.SfError_Query;
+                    rc = Consts.ReturnCode.ErrorUnknown;
                     return false;
                 }
                 return true;

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix;
 using JalreTix.Analytics;
-using Prices;
+using Analytics = JalreTix.Analytics;
+using static SalesforceConnector.Prices;
 using SalesforceConnector.interfaces;
 using SalesforceConnector.SalesforceWebService;
-using SalesforceXml;
+using static SalesforceConnector.SalesforceXml;
 
 namespace SalesforceConnector
 {
@@ -205,7 +206,7 @@ namespace SalesforceConnector
                     else if (message == "storage limit exceeded")
                     {
                         message = string.Format(Helper.Instance.GetResourceKey("UPDATE_OBJECT_FAILED_STORAGE_LIMIT_EXCEEDED"), baseObjectName);
-                        rc = ReturnCode.UpdateBaseObjectFailedStorageLimit;
+                        rc = ReturnCode.ErrorStorageLimitExceeded;
                     }
                     else
                     {
@@ -315,7 +316,7 @@ namespace SalesforceConnector
             {
                 if (!File.Exists(filePath))
                 {
-                    rc = ReturnCode.FileNotFound;
+                    rc = ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 
@@ -385,7 +386,7 @@ namespace SalesforceConnector
                     }
                     else
                     {
-                        rc = ReturnCode.FileNameTooLong;
+                        rc = ReturnCode.ErrorFileNameLength;
                         return false;
                     }
                 }
@@ -420,24 +421,24 @@ namespace SalesforceConnector
                     var errMsg = saveResults[0].errors[0].message;
                     if (errMsg == "attachment data exceeded maximum size")
                     {
-                        rc = ReturnCode.AttachFileTooBig;
+                        rc = ReturnCode.ErrorFileSize;
                     }
                     else if (errMsg == "storage limit exceeded")
                     {
-                        rc = ReturnCode.AttachmentsMaximumSizeExceeded;
+                        rc = ReturnCode.ErrorFileStorageLimitExceeded;
                     }
                     else if (errMsg == "entity is deleted")
                     {
-                        rc = ReturnCode.BaseObjectIdNotFound;
+                        rc = ReturnCode.ErrorCRMInstanceObjectNotExist;
                     }
                     else if (errMsg.Contains("insufficient access rights on cross-reference id"))
                     {
-                        rc = ReturnCode.SalesforceInsufficientAccessRights;
+                        rc = ReturnCode.ErrorInsufficientAccessRights;
                         errMsg = string.Format(Helper.Instance.GetResourceKey("INSUFFICIENT_ACCESS_RIGHTS_MESSAGE"), "salesforce.com");
                     }
                     else
                     {
-                        rc = ReturnCode.GeneralAttachError;
+                        rc = ReturnCode.ErrorFileUnknown;
                     }
 
                     message = errMsg;
@@ -469,7 +470,7 @@ namespace SalesforceConnector
             {
                 if (!File.Exists(filePath))
                 {
-                    rc = ReturnCode.FileNotFound;
+                    rc = ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 
@@ -535,7 +536,7 @@ namespace SalesforceConnector
                     }
                     else
                     {
-                        rc = ReturnCode.FileNameTooLong;
+                        rc = ReturnCode.ErrorFileNameLength;
                         return false;
                     }
                 }
@@ -567,34 +568,34 @@ namespace SalesforceConnector
                     var errMsg = saveResults[0].errors[0].message;
                     if (errMsg == "attachment data exceeded maximum size")
                     {
-                        rc = ReturnCode.AttachFileTooBig;
+                        rc = ReturnCode.ErrorFileSize;
                     }
                     else if (errMsg == "storage limit exceeded")
                     {
-                        rc = ReturnCode.AttachmentsMaximumSizeExceeded;
+                        rc = ReturnCode.ErrorFileStorageLimitExceeded;
                     }
                     else if (errMsg == "entity is deleted")
                     {
-                        rc = ReturnCode.BaseObjectIdNotFound;
+                        rc = ReturnCode.ErrorCRMInstanceObjectNotExist;
                     }
                     else if (errMsg.Contains("insufficient access rights on cross-reference id"))
                     {
-                        rc = ReturnCode.SalesforceInsufficientAccessRights;
+                        rc = ReturnCode.ErrorInsufficientAccessRights;
                         errMsg = string.Format(Helper.Instance.GetResourceKey("INSUFFICIENT_ACCESS_RIGHTS_MESSAGE"), "salesforce.com");
                     }
                     else if (errMsg == "sObject type 'FeedPost' is not supported. If you are attempting to use a custom object, be sure to append the '__c' after the entity name. Please reference your WSDL or the describe call for the appropriate names.")
                     {
-                        rc = ReturnCode.ChatterNotEnabled;
+                        rc = ReturnCode.ErrorSalesforceChatterNotEnabled;
                         errMsg = "Salesforce.com Chatter is not enabled in your organization.\nPlease contact your salesforce.com administrator.";
                     }
                     else if (errMsg.EndsWith(" is not enabled for feeds"))
                     {
-                        rc = ReturnCode.EntityNotEnabledForFeeds;
+                        rc = ReturnCode.ErrorSalesforceObjectIsNotEnabledForFeeds;
                         errMsg = "The entity you are attempting to synchronize with does not support chatter.";
                     }
                     else
                     {
-                        rc = ReturnCode.GeneralAttachError;
+                        rc = ReturnCode.ErrorFileUnknown;
                     }
 
                     message = errMsg;
@@ -677,19 +678,19 @@ namespace SalesforceConnector
                     var errMsg = saveResults[0].errors[0].message;
                     if (errMsg == "attachment data exceeded maximum size")
                     {
-                        rc = ReturnCode.AttachFileTooBig;
+                        rc = ReturnCode.ErrorFileSize;
                     }
                     else if (errMsg == "storage limit exceeded")
                     {
-                        rc = ReturnCode.AttachmentsMaximumSizeExceeded;
+                        rc = ReturnCode.ErrorFileStorageLimitExceeded;
                     }
                     else if (errMsg == "entity is deleted")
                     {
-                        rc = ReturnCode.BaseObjectIdNotFound;
+                        rc = ReturnCode.ErrorCRMInstanceObjectNotExist;
                     }                    
                     else
                     {
-                        rc = ReturnCode.GeneralAttachError;
+                        rc = ReturnCode.ErrorFileUnknown;
                     }
 
                     message = errMsg;
@@ -762,7 +763,7 @@ namespace SalesforceConnector
                     }
                     else if (message.Contains("entity type cannot be updated:"))
                     {
-                        rc = ReturnCode.SalesforceInsufficientAccessRights;
+                        rc = ReturnCode.ErrorInsufficientAccessRights;
                         message = string.Format(Helper.Instance.GetResourceKey("INSUFFICIENT_ACCESS_RIGHTS_MESSAGE"), "salesforce.com");
                     }
                     else

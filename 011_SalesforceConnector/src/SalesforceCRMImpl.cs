@@ -5,10 +5,7 @@ using System.Text;
 using RenveRix.common;
 using System.IO;
 using System.Xml;
-using SalesforceConnector.Querying;
-using SalesforceConnector.crmAttach;
 using SalesforceConnector.attach;
-using RenveRix.common.misc.connectors;
 using SalesforceConnector.interfaces;
 using RenveRix.common.xml;
 using RenveRix.common.interfaces;
@@ -80,7 +77,7 @@ namespace SalesforceConnector
         }
 
         /// <summary>
-        /// Returns false with FailedToConnectCRM when the credentials, username or password are
+        /// Returns false with ErrorInvalidLogin when the credentials, username or password are
         /// missing. The token is passed through as is and may be empty.
         /// </summary>
         public bool Login(Context ctx, ref string errorMessage, ref Consts.ReturnCode rc)
@@ -88,14 +85,14 @@ namespace SalesforceConnector
             if (ctx == null)
             {
                 errorMessage = "Context is null";
-                rc = Consts.ReturnCode.NullContext;
+                rc = Consts.ReturnCode.ErrorNullContext;
                 return false;
             }
 
             if (ctx.Credentials == null || string.IsNullOrEmpty(ctx.Credentials.Username) || string.IsNullOrEmpty(ctx.Credentials.Password))
             {
                 errorMessage = Helper.Instance.GetResourceKey("SF_LOGIN_FAILED_MESSAGE");
-                rc = Consts.ReturnCode.FailedToConnectCRM;
+                rc = Consts.ReturnCode.ErrorInvalidLogin;
                 return false;
             }
 
@@ -115,7 +112,7 @@ namespace SalesforceConnector
             if (ctx == null)
             {
                 errorMessage = "Context is null";
-                rc = Consts.ReturnCode.NullContext;
+                rc = Consts.ReturnCode.ErrorNullContext;
                 return false;
             }
 
@@ -123,7 +120,7 @@ namespace SalesforceConnector
             if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
             {
                 errorMessage = Helper.Instance.GetResourceKey("SF_LOGIN_FAILED_MESSAGE");
-                rc = Consts.ReturnCode.FailedToConnectCRM;
+                rc = Consts.ReturnCode.ErrorInvalidLogin;
                 return false;
             }
 
@@ -217,14 +214,14 @@ namespace SalesforceConnector
         {
             if (ctx == null)
             {
-                rc = Consts.ReturnCode.NullContext;
+                rc = Consts.ReturnCode.ErrorNullContext;
                 message = "Context is null";
                 return false;
             }
 
             if (ctx.Project == null)
             {
-                rc = Consts.ReturnCode.NullProject;
+                rc = Consts.ReturnCode.ErrorNullProject;
                 message = "Project is null";
                 return false;
             }
@@ -459,21 +456,21 @@ namespace SalesforceConnector
         {
             if (ctx == null)
             {
-                rc = Consts.ReturnCode.NullContext;
+                rc = Consts.ReturnCode.ErrorNullContext;
                 message = "Context is null";
                 return false;
             }
 
             if (ctx.Project == null)
             {
-                rc = Consts.ReturnCode.NullProject;
+                rc = Consts.ReturnCode.ErrorNullProject;
                 message = "Project is null";
                 return false;
             }
 
             if (!File.Exists(filePath))
             {
-                rc = Consts.ReturnCode.FileNotFound;
+                rc = Consts.ReturnCode.ErrorFileNotFound;
                 message = "File '" + filePath + "' does not exist";
                 return false;
             }
@@ -1021,13 +1018,13 @@ namespace SalesforceConnector
         {
             if (ctx == null)
             {
-                rc = Consts.ReturnCode.NullContext;
+                rc = Consts.ReturnCode.ErrorNullContext;
                 errMsg = "Context is null";
                 return false;
             }
             if (ctx.Project == null)
             {
-                rc = Consts.ReturnCode.NullProject;
+                rc = Consts.ReturnCode.ErrorNullProject;
                 errMsg = "Project is null";
                 return false;
             }

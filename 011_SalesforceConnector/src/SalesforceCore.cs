@@ -8,6 +8,7 @@ using System.Web.Services.Protocols;
 using SalesforceConnector.attach;
 using SalesforceConnector.interfaces;
 using SalesforceConnector.SalesforceWebService;
+using Consts = RenveRix.common.Consts;
 
 
 
@@ -380,16 +381,16 @@ namespace SalesforceConnector
     public void HandleSalesforceError(Exception ex, ref string message, ref Consts.ReturnCode rc, string optionalParam = "")
     {
       // A null exception means the caller only has a message: a non-empty message is reported as
-      // Fail, an empty one as Success.
+      // ErrorUnknown, an empty one as Success.
       if (ex == null)
       {
         rc = Consts.ReturnCode.Success;
         if (!String.IsNullOrEmpty(message))
-          rc = Consts.ReturnCode.Fail;
+          rc = Consts.ReturnCode.ErrorUnknown;
         return;
       }
       // Network-level failures are matched by message text, so these checks depend on the
-      // framework's English exception messages. Any of them maps to BadConnection.
+      // framework's English exception messages. Any of them maps to ErrorNoConnection.
       if ((ex.Message == "Unable to connect to the remote server") ||
           (ex.Message.IndexOf("The remote name could not be resolved") >= 0) ||
           (ex.Message.IndexOf("The underlying connection was closed") >= 0) ||
@@ -397,27 +398,27 @@ namespace SalesforceConnector
           (ex.Message.IndexOf("There is an error in XML document (") >= 0))
       {
         message = RenveRix.common.Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
-        rc = Consts.ReturnCode.BadConnection;
+        rc = Consts.ReturnCode.ErrorNoConnection;
       }
       //"REQUEST_LIMIT_EXCEEDED: TotalRequests Limit exceeded."
       else if (ex.Message == "REQUEST_LIMIT_EXCEEDED: TotalRequests Limit exceeded.")
       {
         message = "TotalRequests Limit exceeded.";
-        rc = Consts.ReturnCode.RequestLimitExceeded;
+        rc = Consts.ReturnCode.ErrorTotalRequestsLimitexceeded;
       }
       else if (ex.Message.Contains("LOGIN_MUST_USE_SECURITY_TOKEN:"))
       {
-        rc = Consts.ReturnCode.InvalidUserNamePassword;
+        rc = Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
         message = RenveRix.common.Helper.Instance.GetResourceKey("LOGIN_FAILED_TOKEN_IS_MANDATORY");
       }
       else if (ex.Message.Contains("INVALID_LOGIN:"))
       {
-        rc = Consts.ReturnCode.InvalidUserNamePassword;
+        rc = Consts.ReturnCode.ErrorIncorrectUsernameOrPassword;
         message = RenveRix.common.Helper.Instance.GetResourceKey("SF_LOGIN_FAILED_MESSAGE");
       }
       else if (ex.Message == "The operation has timed out")
       {
-        rc = Consts.ReturnCode.TimeOut;
+        rc = Consts.ReturnCode.ErrorTimeout;
       }
       else if(ex.Message.Contains("No such column"))
       {
@@ -427,27 +428,27 @@ namespace SalesforceConnector
         message = ex.Message.Substring(noSuchColumnUpperBound);
         message = message.Substring(0, message.IndexOf("."));
         message = message + ".\nCreate the field in salesforce.com, or regenerate the salesforce.com xml file to include valid data.";
-        rc = Consts.ReturnCode.FieldNotFound;
+        rc = Consts.ReturnCode.ErrorFieldNotDefinedForCRMObject;
       }
       else if (ex.Message.Contains("INVALID_OPERATION_WITH_EXPIRED_PASSWORD") || 
                ex.Message.Contains("ORG_LOCKED: org is locked"))
       {
-        rc = Consts.ReturnCode.SalesforceAccountExpiredOrLocked;
+        rc = Consts.ReturnCode.ErrorPasswordExpired;
         message = RenveRix.common.Helper.Instance.GetResourceKey("SF_LOGIN_FAILED_PASSWORD_EXPIRED_MESSAGE");
       }
       else if (!String.IsNullOrEmpty(optionalParam) && (ex.Message.IndexOf("INVALID_TYPE: sObject type '" + optionalParam + "' is not supported.") >= 0))
       { 
-        rc = Consts.ReturnCode.InvalidObjectName;
+        rc = Consts.ReturnCode.ErrorCRMObjectTypeNotDefined;
         message = String.Format(RenveRix.common.Helper.Instance.GetResourceKey("SALESFORCE_OBJECT_NOT_DEFINED"), optionalParam);
       }
       else if(ex.Message.Contains("API_CURRENTLY_DISABLED") && ex.Message.Contains("Your trial has expired."))
       {
-        rc = Consts.ReturnCode.AccountIsBlocked;
+        rc = Consts.ReturnCode.ErrorAccountExpired;
         message = "Your trial account has expired. Please contact your adminstrator.";
       }
       else
       {
-        rc = Consts.ReturnCode.UnExptctedError;
+        rc = Consts.ReturnCode.ErrorUnknown;
         message = ex.Message;
       }
       // Every mapped error, including the timeout whose message stays as passed in, is sent to
@@ -471,7 +472,7 @@ namespace SalesforceConnector
           return true;
         else
         {
-          rc = Consts.ReturnCode.NotFound;
+          rc = Consts.ReturnCode.ErrorCRMInstanceObjectNotExist;
           return false;
         }
       }
@@ -784,7 +785,7 @@ namespace SalesforceConnector
           fileName = TruncateFileName(fileName);
         else
         {
-          rc = Consts.ReturnCode.AttachmentNameMaxLengthExceeded;
+          rc = Consts.ReturnCode.ErrorFileNameLength;
           return "";
         }
       }

@@ -1,6 +1,6 @@
 using JalreTix;
-using JalreTix.Loggers;
 using ProxySettingHelper;
+using Utils = ProxySettingHelper.Utils;
 using SalesforceConnector.SalesforceWebService;
 using System;
 using System.Net;
@@ -45,7 +45,7 @@ namespace SalesforceConnector
         {
             _sfService = new SforceService();
             
-            _sfService.Proxy = ProxySetting.Instance.GetProxy(Utils.ProxyType.SOAP);
+            _sfService.Proxy = ProxySetting.Instance.GetProxy(Utils.ProxyType.Https);
             _sfService.CallOptionsValue = new CallOptions();
             _sfService.CallOptionsValue.client = this.ClientID;
             _lastAccessToSalesforce = DateTime.Now;

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using SalesforceConnector.interfaces;
 using RenveRix.common;
 using SalesforceConnector.SalesforceWebService;
-using RenveRix.enums;
-using RenveRix.connector_essentials;
 using JalreTix;
 
 namespace SalesforceConnector

@@ -43,7 +43,7 @@ namespace PriceListSelectionDataAccess
         /// Each call replaces the single instance; the shared static connection is closed first so
         /// the new instance starts without a connection left open by the previous one.
         /// </summary>
-        public static DataAccessManager CreateDataAccess(string reportMdbPath, List<int> singleVendors)
+        public static DataAccessManager CreateDataAccess(string reportMdbPath, List<int> singleVendors = null)
         {
             lock (SyncObject)
             {
@@ -329,13 +329,10 @@ namespace PriceListSelectionDataAccess
             ElterixDbCommand command = dbConnection.NewCommand();
             try
             {
-                DbCommand excelCommand = dbConnection.Connection.CreateCommand();
-                // The query itself supplies the vendor name, the Discountable flag and PL_ID -5001
-                // for every imported row; HDR=YES takes column names from the first sheet row.
-                excelCommand.CommandText = String.Format("SELECT DISTINCT CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, 'Avaya (formerly Nortel products)' AS Vendor, Yes AS Discountable, -5001 AS PL_ID FROM [Excel 8.0;DATABASE={0};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber <> NULL", excelPath);
-                excelCommand.Transaction = dbConnection.Transaction;
-
-                using (DbDataReader rdr = excelCommand.ExecuteReader())
+                // Sheet1 of the workbook, its first row naming the columns, is read through ClosedXML:
+                // the SQLite connection has no Excel driver for Access's [Excel 8.0;DATABASE=...].[Sheet1$].
+                // The vendor name, the Discountable flag and PL_ID -5001 are set on every imported row.
+                using (DbDataReader rdr = ExcelPriceSheet.Read(excelPath, "Avaya (formerly Nortel products)", true, -5001))
                 {
                     DataTable dataTable = new DataTable("TableToUpdateMDB");
                     dataTable.Load(rdr);
@@ -425,9 +422,9 @@ namespace PriceListSelectionDataAccess
 
         /// <summary>
         /// Runs the queries in order in one transaction and stops at the first failure. The commit
-        /// depends only on whether every query succeeded; the bCommit argument has no effect.
+        /// depends only on whether every query succeeded; the isRollbackOnError argument has no effect.
         /// </summary>
-        public bool SetDataToMdb(string connectionString, List<string> queryList, bool bCommit)
+        public bool SetDataToMdb(string connectionString, List<string> queryList, bool isRollbackOnError = true)
         {
             // variables to return
             bool bretval = true;
@@ -550,7 +547,7 @@ namespace PriceListSelectionDataAccess
         #endregion
 
         #region vendors
-        public string GetVendorName(int vendorId, Boolean ignoreSingleVendor)
+        public string GetVendorName(int vendorId, Boolean ignoreSingleVendor = false)
         {
             DataTable dt = VendorFullDataTable(ignoreSingleVendor);
             if (dt == null)

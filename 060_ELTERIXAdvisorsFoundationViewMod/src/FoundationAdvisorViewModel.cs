@@ -73,7 +73,7 @@ namespace ELTERIX.Advisors.Foundation.ViewModel
                 this._deviceAdapterFactory = new DeviceAdapterFactory(rootDevice);
                 SynchronizableObject syncScope = this._deviceAdapterFactory.CreateScope();
                 this.Synchronizer = new DXAdvisorSynchronizer(syncScope);
-                this.Synchronizer.BaseObjectType = BaseSynchronizer.BaseObjectTypes.Produced;
+                this.Synchronizer.BaseObjectType = BaseSynchronizer.BaseObjectTypes.SiteAndSKUs;
                 this.Synchronizer.AdvisorSource = this._deviceAdapterFactory.CreateWPFAdvisor();
             }
         }

@@ -2,12 +2,12 @@ using System;
 using RenveRix.common;
 using System.Collections.Generic;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using RenveRix.common.interfaces;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 
 namespace SolreTo
 {
@@ -28,7 +28,7 @@ namespace SolreTo
             ref ReturnCode rc,
             ref String errMsg,
             bool toDeleteFile = false,
-            UploadFilesMode uploadFilesMode = UploadFilesMode.Single);
+            UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther);
 
         internal delegate bool RenameReportNameDelegate(ref string reportName,
             DXFile.Option option,
@@ -51,7 +51,7 @@ namespace SolreTo
         internal delegate bool UploadAuxiliaryFileDelegate(String filePath,
             ref ReturnCode rc,
             ref String errMsg,
-            UploadFilesMode uploadFilesMode = UploadFilesMode.Single);
+            UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther);
 
         // Associate delegates to methods on constructor
         internal InnerUploadFileDelegate InnerUploadFileDelegateMethod;
@@ -99,7 +99,7 @@ namespace SolreTo
         /// Upload configurationSets.xml file to ECM server
         /// </summary>
         /// <returns>True iff uploaded file successfully</returns>
-        public bool UploadCiscoConfigSetsFile(DXFile dxFile, string tempFolderName, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+        public bool UploadCiscoConfigSetsFile(DXFile dxFile, string tempFolderName, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             // Outputs are reset first so a success path never carries a code or message left from
             // an earlier call.
@@ -114,12 +114,12 @@ namespace SolreTo
                 return false;
             }
 
-            // Size is checked before upload so an oversized file fails with Failed_5 and a user
+            // Size is checked before upload so an oversized file fails with ErrorFileSize and a user
             // message instead of reaching the server.
             if (!this._synchronizer.CommonHelper.CheckFileSize(filePath, _synchronizer.MaxUploadFileSize))
             {
                 this._synchronizer.Logger.WriteError("Upload failed because of file size");
-                rc = ReturnCode.Failed_5;
+                rc = ReturnCode.ErrorFileSize;
                 _synchronizer.GenerateUploadResultMessageBase(filePath, rc, ref errMsg);
                 return false;
             }
@@ -144,7 +144,7 @@ namespace SolreTo
         /// Upload aCADR file to ECM server
         /// </summary>
         /// <returns>True iff uploaded file successfully</returns>
-        public bool UploadReportFile(DXFile dxFile, string selectedFile, ref ReturnCode rc, ref String errMsg, bool isXmlReport = false, UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+        public bool UploadReportFile(DXFile dxFile, string selectedFile, ref ReturnCode rc, ref String errMsg, bool isXmlReport = false, UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             // Declared outside the try so the finally block can delete whatever report was
             // produced, even after an exception.
@@ -158,7 +158,7 @@ namespace SolreTo
             try
             {
                 // Report generation needs Excel; without it no report is made and rc becomes
-                // NoMSExcelDetected below.
+                // ErrorNoMSExcel below.
                 bool excelInstalled = this._synchronizer.CommonHelper.MSExcelInstalled;  // change made by Office Team to switch between drawing and Report
                 // The indexer throws if selectedFile is not a key of Options; the catch turns that
                 // into a false return.
@@ -203,23 +203,23 @@ namespace SolreTo
                     if (!this._synchronizer.CommonHelper.CheckFileSize(outputReportPath, _synchronizer.MaxUploadFileSize))
                     {
                         this._synchronizer.Logger.WriteError("Failed to upload report " + outputReportPath + " because of file size");
-                        rc = ReturnCode.Failed_5;
+                        rc = ReturnCode.ErrorFileSize;
                         _synchronizer.GenerateUploadResultMessageBase(outputReportPath, rc, ref errMsg);
                         return false;
                     }
 
-                    // Cancellation returns true with rc UserCanceled, so callers must check rc as
+                    // Cancellation returns true with rc Cancel, so callers must check rc as
                     // well as the bool to tell a cancel from an upload.
                     if (this._synchronizer.CheckIfToCancelSync())
                     {
-                        rc = ReturnCode.UserCanceled;
+                        rc = ReturnCode.Cancel;
                         this._synchronizer.Logger.WriteInfo("Upload report canceled");
                         return true;
                     }
 
-                    // Only a Document-suffix report from the non-XML generator is renamed to .xml;
+                    // Only an XmlReport-suffix report from the non-XML generator is renamed to .xml;
                     // the XML generator already writes its own output.
-                    if (!isXmlReport && fileReportSuffix == Report.Suffix.Document)
+                    if (!isXmlReport && fileReportSuffix == Report.Suffix.XmlReport)
                     {
                         outputReportPath = ChangeGeneratedReportToXml(outputReportPath);
                     }
@@ -250,16 +250,16 @@ namespace SolreTo
                     this._synchronizer.Logger.WriteError("Failed to generate report");
                     if (!excelInstalled)    // change made by Office Team to switch between drawing and Report
                     {
-                        rc = ReturnCode.NoMSExcelDetected;
+                        rc = ReturnCode.ErrorNoMSExcel;
                     }
 
                     _synchronizer.GenerateUploadResultMessageBase(selectedFile, rc, ref errMsg);
 
                     BaseXml baseXml = new BaseXml(_synchronizer.Context.SystemXmlPath);
                     // The configured "report not found" text replaces the message only for
-                    // Failed_7 when no message has been set.
+                    // ErrorFileNotFound when no message has been set.
                     if (!string.IsNullOrEmpty(baseXml.ReportNotFoundErrorMessage) &&
-                        rc == ReturnCode.Failed_7 &&
+                        rc == ReturnCode.ErrorFileNotFound &&
                         string.IsNullOrEmpty(errMsg))
                     {
                         // The last backslash-separated segment is the file name, so "C:\r\a.x"
@@ -309,7 +309,7 @@ namespace SolreTo
 
         #region Upload include files
 
-        public bool UploadStaticFile(DXFile dxFile, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+        public bool UploadStaticFile(DXFile dxFile, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             rc = ReturnCode.Success;
             errMsg = "";
@@ -320,12 +320,12 @@ namespace SolreTo
             string filePath = relativeFilePath = dxFile.Options.Keys.First();
 
             // A path without a drive colon is resolved against BinPath; a missing file gives
-            // Failed_6 without an upload attempt.
+            // ErrorFileNotFound without an upload attempt.
             if (relativeFilePath.IndexOf(":") < 0) // Relative path
             {
                 if (!this._synchronizer.CommonHelper.IsFileExist(this._synchronizer.Context.BinPath + "\\" + relativeFilePath))
                 {
-                    rc = ReturnCode.Failed_6;
+                    rc = ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 
@@ -365,7 +365,7 @@ namespace SolreTo
 
         #region Include files
 
-        public bool UploadAuxiliaryFile(String filePath, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+        public bool UploadAuxiliaryFile(String filePath, ref ReturnCode rc, ref String errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             rc = ReturnCode.Success;
             errMsg = "";
@@ -373,7 +373,7 @@ namespace SolreTo
             if (!this._synchronizer.CommonHelper.CheckFileSize(filePath, _synchronizer.MaxUploadFileSize))
             {
                 this._synchronizer.Logger.WriteError("Upload failed because of file size");
-                rc = ReturnCode.Failed_5;
+                rc = ReturnCode.ErrorFileSize;
                 _synchronizer.GenerateUploadResultMessageBase(filePath, rc, ref errMsg);
                 return false;
             }
@@ -403,7 +403,7 @@ namespace SolreTo
             int maxUploadFileSize,
             ref ReturnCode rc,
             ref String errMsg,
-            UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+            UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
 
             #region Check file size
@@ -412,7 +412,7 @@ namespace SolreTo
             if (!_synchronizer.CommonHelper.CheckFileSize(nprojFilePath, maxUploadFileSize))
             {
                 this._synchronizer.Logger.WriteError("Upload failed because of file size");
-                rc = ReturnCode.Failed_5;
+                rc = ReturnCode.ErrorFileSize;
                 _synchronizer.GenerateUploadResultMessageBase(nprojFilePath, rc, ref errMsg);
                 return false;
             }
@@ -449,7 +449,7 @@ namespace SolreTo
             if (!this._synchronizer.CommonHelper.IsFileExist(templateFileName))
             {
                 this._synchronizer.Logger.WriteError("Failed to generate report. File " + templateFileName + " not exist");
-                rc = ReturnCode.Failed_6;
+                rc = ReturnCode.ErrorFileNotFound;
                 return false;
             }
 
@@ -473,17 +473,17 @@ namespace SolreTo
             if (!this._synchronizer.CommonHelper.IsFileExist(templateFileName))
             {
                 this._synchronizer.Logger.WriteError("Failed to generate report. File " + templateFileName + " not exist");
-                rc = ReturnCode.Failed_6;
+                rc = ReturnCode.ErrorFileNotFound;
                 return false;
             }
 
             string tempPath = this._synchronizer.Context.TempPath;
             Report.Type fileReportType = default(Report.Type);
             // The report type is only validated here; a template whose type cannot be read fails
-            // with Failed_24 before the temp folder is cleared.
-            if (!this._synchronizer.CommonHelper.GetReportType(templateFileName, ref fileReportType))
+            // with ErrorGenerateReport before the temp folder is cleared.
+            if (!this._synchronizer.CommonHelper.GetReportType(templateFileName, out fileReportType))
             {
-                rc = ReturnCode.Failed_24;
+                rc = ReturnCode.ErrorGenerateReport;
                 return false;
             }
 
@@ -506,7 +506,7 @@ namespace SolreTo
             ref ReturnCode rc,
             ref String errMsg,
             bool toDeleteFile = false,
-            UploadFilesMode uploadFilesMode = UploadFilesMode.Single)
+            UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             try
             {
@@ -594,7 +594,7 @@ namespace SolreTo
                 }
                 catch (Exception ex)
                 {
-                    rc = ReturnCode.Failed_8;
+                    rc = ReturnCode.ErrorFileUnknown;
                     errMsg = "Failed to upload file '" + this._synchronizer.Context.Project.ProjectName + "." + option.OutputReportName + "'\nReason: " + ex.Message;
                     this._synchronizer.Logger.WriteError(ex);
                     return false;
@@ -605,10 +605,10 @@ namespace SolreTo
 
         internal Report.Suffix GetReportSuffix(DXFile.Option option)
         {
-            Report.Suffix fileReportSuffix = Report.Suffix.Drawing; // Default - no suffix
+            Report.Suffix fileReportSuffix = Report.Suffix.DocumentReport; // Default - no suffix
             if (!String.IsNullOrEmpty(option.OutputType))
             {
-                fileReportSuffix = Report.Suffix.Document;
+                fileReportSuffix = Report.Suffix.XmlReport;
             }
             return fileReportSuffix;
         }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 
 namespace SolreTo
 {
@@ -14,15 +14,15 @@ namespace SolreTo
         /// Must be called before any upload so the helper has its synchronizer.
         /// </summary>
         void Init(SynchronizerBase sync);
-        bool UploadCiscoConfigSetsFile(DXFile dxFile, string tempFolderName, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode= Consts.UploadFilesMode.Normal);
-        bool UploadReportFile(DXFile dxFile, string selectedFile, ref Consts.ReturnCode rc, ref string errMsg, bool isXmlReport = false, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.Normal);
-        bool UploadStaticFile(DXFile dxFile, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.Normal);
-        bool UploadAuxiliaryFile(string filePath, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.Normal);
+        bool UploadCiscoConfigSetsFile(DXFile dxFile, string tempFolderName, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode= Consts.UploadFilesMode.OneAfterTheOther);
+        bool UploadReportFile(DXFile dxFile, string selectedFile, ref Consts.ReturnCode rc, ref string errMsg, bool isXmlReport = false, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.OneAfterTheOther);
+        bool UploadStaticFile(DXFile dxFile, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.OneAfterTheOther);
+        bool UploadAuxiliaryFile(string filePath, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.OneAfterTheOther);
         bool UploadDesignHtmlReport(DXFile dxFile, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode UploadFilesMode);
         /// <summary>
         /// maxUploadFileSize is passed in by the caller rather than read here.
         /// </summary>
-        bool UploadProjectFile(string listName, DXFile dxFile, int maxUploadFileSize, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.Normal);
+        bool UploadProjectFile(string listName, DXFile dxFile, int maxUploadFileSize, ref Consts.ReturnCode rc, ref string errMsg, Consts.UploadFilesMode uploadFilesMode = Consts.UploadFilesMode.OneAfterTheOther);
         /// <summary>
         /// filesComments maps file names to comments for the zipped upload.
         /// </summary>

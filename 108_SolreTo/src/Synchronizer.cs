@@ -6,12 +6,11 @@ using System.Threading;
 using System.Diagnostics.CodeAnalysis;
 using RenveRix;
 using RenveRix.common;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using RenveRix.common.xml;
-using RenveRix.common.Consts.Xml;
-using RenveRix.common.Consts;
-using RenveRix.common.SyncInfo;
-using RenveRix.bomReport;
+using static RenveRix.common.Consts.Xml;
+using static RenveRix.common.Consts;
+using static RenveRix.common.SyncInfo;
 
 namespace SolreTo
 {
@@ -139,14 +138,14 @@ namespace SolreTo
             get
             {
                 // Zero means neither the field nor the system XML set a mode. The value is read
-                // once and cached, and Individual is the fallback when the XML also gives zero.
+                // once and cached, and OneAfterTheOther is the fallback when the XML also gives zero.
                 if (_uploadFilesMode == 0) // if uploadFilesMode haven't set yet
                 {
                     BaseXml xml = new BaseXml(this.Context.SystemXmlPath);
                     _uploadFilesMode = xml.UploadFilesMode;
                     if (_uploadFilesMode == 0)
                     {
-                        _uploadFilesMode = UploadFilesMode.Individual;
+                        _uploadFilesMode = UploadFilesMode.OneAfterTheOther;
                     }
                 }
                 return _uploadFilesMode;
@@ -253,13 +252,13 @@ namespace SolreTo
                 {
                     case ReturnCode.Success:
                         break;
-                    case ReturnCode.FileNotFound:
+                    case ReturnCode.ErrorFileNotFound:
                         msg = String.Format(Helper.Instance.GetResourceKey("FILE_NOT_FOUND"), filePath);
                         break;
-                    case ReturnCode.FileSizeExceedsAllowed:
+                    case ReturnCode.ErrorFileSize:
                         msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_SIZE_WITHOUT_NOTE_IN_MESSAGE"), fileName);
                         break;
-                    case ReturnCode.Fail:
+                    case ReturnCode.ErrorUnknown:
                         if (!String.IsNullOrEmpty(errMsg))
                         {
                             msg = errMsg;
@@ -269,50 +268,50 @@ namespace SolreTo
                             msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_UNKNOWN"), fileName);
                         }
                         break;
-                    case ReturnCode.TimeoutFileSize: 
+                    case ReturnCode.ErrorTimeout: 
                         msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_TIMEOUT"), fileName, this.MaxUploadFileSize);
                         break;
-                    case ReturnCode.StorageFull:
+                    case ReturnCode.ErrorFileStorageLimitExceeded:
                         msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_STORAGE_LIMIT_EXCEEDED"), fileName);
                         break;
-                    case ReturnCode.NoInternetConnection: 
+                    case ReturnCode.ErrorNoConnection: 
                         msg = Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
                         break;
-                    case ReturnCode.Failed_Validation:
+                    case ReturnCode.ErrorProjectValidation:
                         msg = Helper.Instance.GetResourceKey("VALIDATION_PROJECT_ERROR_MESSAGE");
                         break;
-                    case ReturnCode.FailInReport:
+                    case ReturnCode.ErrorGenerateReport:
                         msg = String.Format(Helper.Instance.GetResourceKey("REPORT_GENERATE_FAILED"), filePath);
                         break;
-                    case ReturnCode.FailInReport_NoExcel:
+                    case ReturnCode.ErrorNoMSExcel:
                         msg = String.Format(Helper.Instance.GetResourceKey("REPORT_GENERATE_FAILED"), filePath);
                         msg += "\n";
                         msg += Helper.Instance.GetResourceKey("MS_EXCEL_NOT_INSTALLED");
                         break;
-                    case ReturnCode.AmazonS3Fail:
+                    case ReturnCode.ErrorUploadAmazonS3:
                         msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_AMAZON_S3_UNKNOWN"), fileName);
                         if (!String.IsNullOrEmpty(errMsg))
                         {
                             msg += "\n" + errMsg;
                         }
                         break;
-                    case ReturnCode.FTPConnectionError:
-                    case ReturnCode.FtpBoxAuthenticationError:
+                    case ReturnCode.ErrorFTPHostname:
+                    case ReturnCode.ErrorFTPCredentials:
                         msg = String.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_UNKNOWN"), fileName);
                         msg += "\n" + Helper.Instance.GetResourceKey("FTP_CONNECTION_FAILED");
                         break;
                     #region Error_StatusCode
-                    case ReturnCode.FailCheckInGetItemIDbyServerRelativeUrl:
-                    case ReturnCode.FailCheckInGetDocumentIDbyServerRelativeUrl:
-                    case ReturnCode.FailCheckInGetDocumentIDbyItemId:
-                    case ReturnCode.ExecuteMappingMethodError:
+                    case ReturnCode.ErrorCheckInGetItemIdByServerRelativeUrl:
+                    case ReturnCode.ErrorCheckInGetDocumentIdByServerRelativeUrl:
+                    case ReturnCode.ErrorCheckInGetDocumentIdByItemId:
+                    case ReturnCode.ErrorFailedInvokeMethod:
                     // These codes fall through to default: the caller's message is used when one
                     // is given, otherwise the generic failure text.
-                    case ReturnCode.UploadFilesCanceled:
-                    case ReturnCode.CheckInPermissionDenied:
-                    case ReturnCode.FailCheckOut:
-                    case ReturnCode.FailGetETagOfDocumentAtVault:
-                    case ReturnCode.InGetDDXmlDocumentInitialization:
+                    case ReturnCode.Cancel:
+                    case ReturnCode.ErrorInsufficientAccessRights:
+                    case ReturnCode.ErrorCheckOut:
+                    case ReturnCode.ErrorGetETagOfDocumentAtVault:
+                    case ReturnCode.ErrorGetDDXmlDocumentInitialization:
                     #endregion Error_StatusCode
                     default:
                         if (!String.IsNullOrEmpty(errMsg))
@@ -346,7 +345,7 @@ namespace SolreTo
         internal virtual void AddResynchRecommendation(string reason, ref String errMsg)
         {
             String msg = "";
-            if (this.ConnectorType == Consts.ConnectorType.MetadataConnector)
+            if (this.ConnectorType == Consts.ConnectorType.CRM)
             {
                 msg = String.Format(Helper.Instance.GetResourceKey("SYNCHRONIZATOIN_FAILED"), this.SystemName, reason);
             }
@@ -358,7 +357,7 @@ namespace SolreTo
             String recom = "";
             if (this.Xml.AddErrorMessageRecommendation)
             {
-                if (this.ConnectorType == Consts.ConnectorType.MetadataConnector)
+                if (this.ConnectorType == Consts.ConnectorType.CRM)
                 {
                     recom = String.Format(Helper.Instance.GetResourceKey("SYNCH_AGAIN_RECOMMENDATION"), this.SystemName);
                 }
@@ -398,7 +397,7 @@ namespace SolreTo
             Logger.WriteInfo("Start upload files");
 
             //clean temp folder if exist
-            if (this.UploadFilesMode == UploadFilesMode.AsAZipFile)
+            if (this.UploadFilesMode == UploadFilesMode.OneZipFile)
             {
                 // The zip temp folder is emptied before any file is processed, because everything
                 // found there is packed into the archive.
@@ -421,7 +420,7 @@ namespace SolreTo
                     else
                     {
                         Logger.WriteInfo("Upload files canceled");
-                        rc = ReturnCode.UploadFilesCanceled;
+                        rc = ReturnCode.Cancel;
                         return false;
                     }
                 }
@@ -433,16 +432,16 @@ namespace SolreTo
                         return false;
                     DateTime endTime = DateTime.Now;
                     TimeSpan diff1 = endTime - startTime;
-                    if (dxFile.Mapping.Calc == Calc.Project)
+                    if (dxFile.Mapping.Calc == Calc.ProjectFile)
                     {
                         Logger.WriteDebug("######### Time Processing of project file (NPZ): " + diff1.TotalSeconds.ToString() + " seconds");
                     }
-                    else if (dxFile.Mapping.Calc == Calc.Report)
+                    else if (dxFile.Mapping.Calc == Calc.RunReport)
                     {
                         var fileName = dxFile.Options.First().Key.Split('\\');
                         Logger.WriteDebug("######### Time Processing of BOM report  '" + fileName[fileName.Length - 1] + "' is " + diff1.TotalSeconds.ToString() + " seconds");
                     }
-                    else if (dxFile.Mapping.Calc == Calc.HtmlReport)
+                    else if (dxFile.Mapping.Calc == Calc.DesignHtmlReport)
                     {
                         Logger.WriteDebug("######### Time Processing of html drawings is " + diff1.TotalSeconds.ToString() + " seconds");
                     }
@@ -475,7 +474,7 @@ namespace SolreTo
                 else
                 {
                     Logger.WriteInfo("Upload files canceled");
-                    rc = ReturnCode.UploadFilesCanceled;
+                    rc = ReturnCode.Cancel;
                     return false;
                 }
             }
@@ -483,7 +482,7 @@ namespace SolreTo
             // In zip mode the per-file steps above only prepare content in the zip temp folder,
             // and the upload itself happens here. Without the clearing at the start, files left
             // from an earlier run would end up in the archive.
-            if (this.UploadFilesMode == UploadFilesMode.AsAZipFile
+            if (this.UploadFilesMode == UploadFilesMode.OneZipFile
                 && !ZipAndUploadDirectoryFiles(ref errMsg, ref rc))
             {
                 if (Xml.GenerateDefaultErrorMessage)
@@ -493,8 +492,8 @@ namespace SolreTo
                 if (ToCancelSync == true)
                 {
                     Logger.WriteInfo("Upload files canceled");
-                    rc = ReturnCode.UploadFilesCanceled;
-                    this.ProgressObserversManager.NotifyProgress(new SyncProgressMessage("", "", SyncProgressState.Canceled, 0, this.SystemName, this.ConnectorType));
+                    rc = ReturnCode.Cancel;
+                    this.ProgressObserversManager.NotifyProgress(new SyncProgressMessage("", "", SyncProgressState.Cancel, 0, this.SystemName, this.ConnectorType));
                     return false;
                 }
                 else
@@ -525,16 +524,16 @@ namespace SolreTo
                 DXFile dxFile = obj as DXFile;
                 if (dxFile != null)
                 {
-                    if (dxFile.Mapping.Calc == Calc.NotSet)
+                    if (dxFile.Mapping.Calc == Calc.None)
                         continue;
 
-                    if (dxFile.Mapping.Calc == Calc.HtmlReport)
+                    if (dxFile.Mapping.Calc == Calc.DesignHtmlReport)
                         isDrawing = true;
 
-                    if (dxFile.Mapping.Calc == Calc.Project)
+                    if (dxFile.Mapping.Calc == Calc.ProjectFile)
                         filenameAndCommentDic.Add(Context.Project.ProjectFile.Name.ToLower(), dxFile.Comment);
 
-                    else if (dxFile.Mapping.Calc == Calc.Report)
+                    else if (dxFile.Mapping.Calc == Calc.RunReport)
                     {
                         // A report entry is named project.OutputReportName.xls, for example
                         // "site.bom.xls".
@@ -580,9 +579,9 @@ namespace SolreTo
         {
             String selectedFile = SyncInfo.FilesToUpload[dxFile];
 
-            // Only Create mappings are uploaded. Others are logged and skipped, and the skip
+            // Only UploadFile mappings are uploaded. Others are logged and skipped, and the skip
             // counts as success so the loop goes on.
-            if (GetDxFileAction(dxFile) != Consts.Xml.Action.Create.ToString())
+            if (GetDxFileAction(dxFile) != Consts.Xml.Action.UploadFile.ToString())
             {
                 Logger.WriteWarning("DxFile action " + GetDxFileAction(dxFile) + " is not valid");
                 return true;
@@ -596,34 +595,34 @@ namespace SolreTo
 
             // In zip mode a file is only processed here, so progress says "Processing" and not
             // "Uploading".
-            if (UploadFilesMode == UploadFilesMode.Individual)
+            if (UploadFilesMode == UploadFilesMode.OneAfterTheOther)
                 ProgressObserversManager.NotifyProgress(new SyncProgressMessage("Uploading " + fileDescription, "", SyncProgressState.InProgress, 0, this.SystemName, this.ConnectorType));
             else
                 ProgressObserversManager.NotifyProgress(new SyncProgressMessage("Processing " + fileDescription, "", SyncProgressState.InProgress, 0, this.SystemName, this.ConnectorType));
 
             switch (dxFile.Mapping.Calc)
             {
-                case Calc.ConfigSet:
+                case Calc.ConfigSets:
                     if (!FilesUploaderHelper.UploadCiscoConfigSetsFile(dxFile, TempFolderPath, ref rc, ref errMsg, this.UploadFilesMode))
                         return false;
                     break;
-                case Calc.Project:
+                case Calc.ProjectFile:
 
                     if (!FilesUploaderHelper.UploadProjectFile(listName, dxFile, MaxUploadFileSize, ref rc, ref errMsg, this.UploadFilesMode))
                         return false;
                     break;
 
-                case Calc.Report:
+                case Calc.RunReport:
 
                     bool isExcelXmlReport = IsExcelXmlReport(dxFile);
                     if (!FilesUploaderHelper.UploadReportFile(dxFile, selectedFile, ref rc, ref errMsg, isExcelXmlReport, this.UploadFilesMode))
                     {
                         // A report failure while cancel is pending is turned into
-                        // UploadFilesCanceled, so the user sees a cancel and not an error.
+                        // Cancel, so the user sees a cancel and not an error.
                         if (this.ToCancelSync == true)
                         {
                             Logger.WriteInfo("Upload report " + selectedFile + " canceled");
-                            rc = ReturnCode.UploadFilesCanceled;
+                            rc = ReturnCode.Cancel;
                         }
                         else
                         {
@@ -638,20 +637,20 @@ namespace SolreTo
 
                     break;
 
-                case Calc.UploadOnlyIfNotExist:
+                case Calc.StaticFile:
 
                     if (!FilesUploaderHelper.UploadStaticFile(dxFile, ref rc, ref errMsg, this.UploadFilesMode))
                         return false;
                     break;
 
-                case Calc.HtmlReport:
+                case Calc.DesignHtmlReport:
                     if (!FilesUploaderHelper.UploadDesignHtmlReport(dxFile, ref rc, ref errMsg, this.UploadFilesMode))
                     {
                         return false;
                     }
                     break;
 
-                case Calc.NotSet:
+                case Calc.None:
                 default:
                     Logger.WriteDebug("do nothing");
                     break;
@@ -688,14 +687,14 @@ namespace SolreTo
                 comment = fileNamePath[fileNamePath.Length - 1];
             }
 
-            ProgressObserversManager.NotifyProgress(new SyncProgressMessage(((this.UploadFilesMode == UploadFilesMode.AsAZipFile) ? "Processing " + comment : "Uploading " + comment), "", SyncProgressState.InProgress, 0, this.SystemName, this.ConnectorType));
+            ProgressObserversManager.NotifyProgress(new SyncProgressMessage(((this.UploadFilesMode == UploadFilesMode.OneZipFile) ? "Processing " + comment : "Uploading " + comment), "", SyncProgressState.InProgress, 0, this.SystemName, this.ConnectorType));
             
             if (isBOM)
             {
                 Boolean success = ProcessAuxiliaryFileToUploadAsReport(auxiliryFile, ref errMsg, ref rc);
                 // A missing template gets the context's custom not-found text, formatted with the
                 // file name, when one is configured.
-                if (!success && !String.IsNullOrEmpty(Context.ReportNotFoundErrorMessage) && rc == ReturnCode.FileNotFound)
+                if (!success && !String.IsNullOrEmpty(Context.ReportNotFoundErrorMessage) && rc == ReturnCode.ErrorFileNotFound)
                 {
                     String[] fileNamePath = auxiliryFile.Path.Split('\\');
                     errMsg = String.Format(Context.ReportNotFoundErrorMessage, fileNamePath[fileNamePath.Length - 1]);
@@ -708,7 +707,7 @@ namespace SolreTo
                 if (this.ToCancelSync == true)
                 {
                     Logger.WriteInfo("Upload file " + auxiliryFile.Path + " canceled");
-                    rc = ReturnCode.UploadFilesCanceled;
+                    rc = ReturnCode.Cancel;
                 }
                 else
                 {
@@ -748,8 +747,8 @@ namespace SolreTo
 
             dxFile.Mapping = new DXFile.ObjectMapping()
             {
-                Action = Consts.Xml.Action.Create,
-                Calc = Consts.Xml.Calc.Report,
+                Action = Consts.Xml.Action.UploadFile,
+                Calc = Consts.Xml.Calc.RunReport,
                 SourceObjectName = "DesignDocument",
                 Storage = "",
                 TargetObjectName = ""
@@ -837,19 +836,19 @@ namespace SolreTo
                     new SyncProgressMessage
                     {
                         Message = "Check network conectivity...",
-                        State = SyncProgressState.Preparing
+                        State = SyncProgressState.Initialize
                     });
                 this.ProgressObserversManager.NotifyProgress(
                     new SyncProgressMessage
                     {
                         Message = "Check if " + SystemName + " is available...",
-                        State = SyncProgressState.Preparing
+                        State = SyncProgressState.Initialize
                     });
                 if (CheckIsCloudAvailableDelegateMethod != null && CheckIsCloudAvailableDelegateMethod(Context, ref errMessage, ref rc) == false)
                 {
-                    if (rc != ReturnCode.CheckInPermissionDenied && String.IsNullOrEmpty(errMessage))
+                    if (rc != ReturnCode.ErrorInsufficientAccessRights && String.IsNullOrEmpty(errMessage))
                     {
-                        rc = ReturnCode.NotResponding;
+                        rc = ReturnCode.ErrorSystemNotResponse;
                         errMessage =  String.Format(Helper.Instance.GetResourceKey("SYSTEM_NOT_RESPONSE"), SystemName);
                     }
                     Logger.WriteError("IsCloudAvailable : False");
@@ -861,7 +860,7 @@ namespace SolreTo
                     new SyncProgressMessage
                     {
                         Message = "Saving the project...",
-                        State = SyncProgressState.Preparing
+                        State = SyncProgressState.Initialize
                     });
 
                 // we have to save the project data into NPZ file because
@@ -869,10 +868,10 @@ namespace SolreTo
                 // - the user can make changes on the project (e.g. number of concerns, project note) and then synchronize or check in the project
                 //   without saving the project. The changes will not go to the NPZ file and hence will not go to the Solbetia Cloud
                 SaveProjectResult saveResult = this.Context.Project.SaveProject();
-                if (saveResult != SaveProjectResult.Success)
+                if (saveResult != SaveProjectResult.OK)
                 {
                     string msg = Helper.Instance.GetResourceKey("UPLOAD_FAILED_PROJECT_NOT_SAVED");
-                    if (this.ConnectorType == Consts.ConnectorType.MetadataConnector)
+                    if (this.ConnectorType == Consts.ConnectorType.CRM)
                     {
                         errMessage = String.Format(Helper.Instance.GetResourceKey("SYNCHRONIZATOIN_FAILED"), this.SystemName, msg);
                     }
@@ -880,7 +879,7 @@ namespace SolreTo
                     {
                         errMessage = String.Format(Helper.Instance.GetResourceKey("CHECK_IN_FAILED"), CheckInText, this.SystemName, msg);
                     }
-                    rc = ReturnCode.FailedToSaveDesignBeforeCheckIn;
+                    rc = ReturnCode.ErrorProjectNotSaved;
                     success = false;
                     return success;                    
                 }
@@ -896,7 +895,7 @@ namespace SolreTo
                 // Size and validation checks run only when a project entry is actually queued for
                 // upload.
                 IEnumerable<object> projectFiles = this.SyncInfo.FilesToUpload.Keys.Where(
-                    (object keyEntry) => (keyEntry is DXFile && (keyEntry as DXFile).Mapping.Calc == Calc.Project));
+                    (object keyEntry) => (keyEntry is DXFile && (keyEntry as DXFile).Mapping.Calc == Calc.ProjectFile));
                 if ((projectDxFile != null) && (projectFiles.Count() > 0))
                 {
                     String projFile = projectDxFile.FullName;
@@ -904,7 +903,7 @@ namespace SolreTo
                     if (!CommonHelper.CheckFileSize(projFile, this.MaxUploadFileSize))
                     {
                         Logger.WriteError("Upload failed because of file size");
-                        rc = ReturnCode.FileSizeExceedsAllowed;
+                        rc = ReturnCode.ErrorFileSize;
                         GenerateUploadResultMessageBase(projFile, rc, ref errMessage);
                         success = false;
                         return success;
@@ -912,7 +911,7 @@ namespace SolreTo
 
                     try
                     {
-                        // A throwing validator becomes Failed_Validation with the exception text.
+                        // A throwing validator becomes ErrorProjectValidation with the exception text.
                         // Success is not cleared on this path, so the finally block shows no error
                         // for it.
                         if (!this.ValidateProjectDelegateMethod(projFile, ref rc, ref errMessage))
@@ -923,7 +922,7 @@ namespace SolreTo
                     }
                     catch (Exception e)
                     {
-                        rc = ReturnCode.Failed_Validation;
+                        rc = ReturnCode.ErrorProjectValidation;
                         Logger.WriteError(e);
                         errMessage = "Failed to execute validation method.\nError Message: " + e.Message ;
                         return false;
@@ -947,7 +946,7 @@ namespace SolreTo
                         if (!CommonHelper.InvokeStaticBoolMethod(targetDLL, bsi.Class, bsi.Method, ref ret))
                         {
                             Logger.WriteError("Fail to invoke method:" + targetDLL + "." + bsi.Class + "." + bsi.Method);
-                            rc = ReturnCode.InvokeExternalMethodFail;
+                            rc = ReturnCode.ErrorFailedInvokeMethod;
                             success = false;
                             return success;
                         }
@@ -970,14 +969,14 @@ namespace SolreTo
                 int numSteps = SyncInfo.NumSelectedFiles + SyncInfo.NumAuxiliaryFiles;
                 if (this.NumHiddenDxFile > 0)
                     numSteps++;
-                if (this.ConnectorType == Consts.ConnectorType.MetadataConnector)
+                if (this.ConnectorType == Consts.ConnectorType.CRM)
                     numSteps++;
 
                 this.ProgressObserversManager.NotifyProgress(new SyncProgressMessage(SyncProgressMessage.Messages.Starting, "", SyncProgressState.Start, numSteps, this.SystemName, this.ConnectorType));
 
                 // System-to-client runs before client-to-system, and the project is saved between
                 // them, so pulled values are stored before local attributes are pushed back.
-                if (SyncInfo.MetadataSyncDirection == MetadataSynchDirection.TwoWay || SyncInfo.MetadataSyncDirection == MetadataSynchDirection.SystemToClient)
+                if (SyncInfo.MetadataSyncDirection == MetadataSynchDirection.Complete || SyncInfo.MetadataSyncDirection == MetadataSynchDirection.System2Project)
                 {
                     if (!SynchFromSystemToClientDelegateMethod(ref errMessage, ref rc))
                     {
@@ -990,7 +989,7 @@ namespace SolreTo
                 // The result of this save is ignored. A failure here does not stop the sync.
                 Context.Project.SaveProject();
 
-                if (SyncInfo.MetadataSyncDirection == MetadataSynchDirection.TwoWay || SyncInfo.MetadataSyncDirection == MetadataSynchDirection.ClientToSystem)
+                if (SyncInfo.MetadataSyncDirection == MetadataSynchDirection.Complete || SyncInfo.MetadataSyncDirection == MetadataSynchDirection.Project2System)
                 {
                     if (!SynchAttributesFromClientToSystemDelegateMethod(ref errMessage, ref rc, ref errorMessageToOutputWindow))
                     {
@@ -1048,7 +1047,7 @@ namespace SolreTo
                     BaseXml xml = new BaseXml(this.Context.SystemXmlPath);
                     if (String.IsNullOrEmpty(xml.DefaultErrorCaption))
                     {
-                        if (ConnectorType == Consts.ConnectorType.MetadataConnector)
+                        if (ConnectorType == Consts.ConnectorType.CRM)
                         {
                             msgTitle = string.Format("Solbetia adapter for {0}", SystemName);
 
@@ -1064,15 +1063,15 @@ namespace SolreTo
 
                     // An ECM permission denial gets the standard message in place of any message
                     // already built, but only when default messages are enabled.
-                    if (this.ConnectorType == Consts.ConnectorType.ECMConnector
-                        && rc == ReturnCode.CheckInPermissionDenied && xml.GenerateDefaultErrorMessage)
+                    if (this.ConnectorType == Consts.ConnectorType.ECM
+                        && rc == ReturnCode.ErrorInsufficientAccessRights && xml.GenerateDefaultErrorMessage)
                     {
                         errMessage = String.Format(Helper.Instance.GetResourceKey("ECM_PERMISSION_DENIED_MESSAGE"), "check in", "to " + SystemName);
                     }
 
                     if (!String.IsNullOrEmpty(errMessage))
                     {
-                        this.ProgressObserversManager.NotifyProgress(new SyncProgressMessage(errMessage, msgTitle, SyncProgressState.Error, 0, this.SystemName, this.ConnectorType));
+                        this.ProgressObserversManager.NotifyProgress(new SyncProgressMessage(errMessage, msgTitle, SyncProgressState.Failed, 0, this.SystemName, this.ConnectorType));
                         errMessage = "";
                     }
                 }

@@ -1,10 +1,10 @@
 using System;
 using RenveRix.common;
 using System.Collections.Generic;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using RenveRix.common.interfaces;
 using System.Diagnostics.CodeAnalysis;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix.interfaces;
 using JalreTix;
 
@@ -40,7 +40,7 @@ namespace SolreTo
             Dictionary<string, ProjectAttrToListColumnPair> metaData,
             ref ReturnCode rc,
             ref String errMsg,
-            UploadFilesMode uploadFilesMode = UploadFilesMode.Single);
+            UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther);
 
         [ExcludeFromCodeCoverage]
         public GenerateConfigSetsFileDelegate GenerateConfigSetsFileDelegateMethod { get; set; }
@@ -128,7 +128,7 @@ namespace SolreTo
         public abstract bool GenerateUploadResultMessageBase(string filePath, ReturnCode rc, ref string errMsg);
         
         /// <summary>
-        /// Polled by uploads between steps; true makes the upload stop with UserCanceled.
+        /// Polled by uploads between steps; true makes the upload stop with Cancel.
         /// </summary>
         public abstract bool CheckIfToCancelSync();
 

@@ -1,5 +1,5 @@
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using System;
 using System.Collections.Generic;
@@ -52,7 +52,7 @@ namespace SolreTo
             // make sure the assembly exist
             if (!File.Exists(assemblyPath))
             {
-                rc = ReturnCode.CouldNotFindAssembly;
+                rc = ReturnCode.ErrorValidationAssemblyNotExist;
                 errMsg = "Could not find assembly '" + assemblyPath + "'";
                 return false;
             }
@@ -75,7 +75,7 @@ namespace SolreTo
             // if the call arrive here and the class object is still null, it means that the wanted class does not exist and an error should be thrown
             if (scriptingClass == null)
             {
-                rc = ReturnCode.CouldNotFindClass;
+                rc = ReturnCode.ErrorClassNotFoundInAssembly;
                 errMsg = "Could not find class '" + className + "' in assembly '" + assemblyPath + "'";
                 return false;
             }
@@ -92,7 +92,7 @@ namespace SolreTo
             }
 
             // if the call arrive here, it means that the wanted method does not exist and an error should be returned
-            rc = ReturnCode.CouldNotFindMethod;
+            rc = ReturnCode.ErrorMethodNotFoundInAssembly;
             errMsg = "Could not find method '" + methodName + "' in class '" + className + "' (assembly:' " + assemblyPath + "')";
             return false;
         }

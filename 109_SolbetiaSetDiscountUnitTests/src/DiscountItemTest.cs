@@ -108,7 +108,7 @@ namespace Solbetia.SetDiscount.UnitTests {
             string price = null;
             bool expectedResult = false;
 
-            bool result = _discountItem.IsValidPrice(price, ref validPrice);
+            bool result = _discountItem.IsValidPrice(price, out validPrice);
 
             Assert.AreEqual(expectedResult, result);
         }

@@ -443,7 +443,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
                 // The validation state is stored as the enum's text.
                 Validation validation = CiscoHashCodeHelperActivator.CreateInstance().GetDeviceValidationStatus(skuDevice.TheDevice);
                 garnovexObject.ValidationState = validation.ToString();
-                garnovexObject.Price = skuDevice.TheDevice.Price;
+                garnovexObject.Price = (double)skuDevice.TheDevice.Price;
                 garnovexObject.TotalPrice = skuDevice.TheDevice.CalculateTotalPrice();
                 // The model site is found by matching the ".SiteName" attribute of each
                 // synchronized device; the first match wins, and with no match the model site is
@@ -999,7 +999,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
 
         private void UpdateSKUPrice(SKU skuChildDeviceObject, Model.SKU skuChildBaseObject)
         {
-            skuChildBaseObject.Price = skuChildDeviceObject.TheDevice.Price;
+            skuChildBaseObject.Price = (double)skuChildDeviceObject.TheDevice.Price;
             skuChildBaseObject.TotalPrice = skuChildDeviceObject.TheDevice.CalculateTotalPrice();
         }
 

@@ -609,7 +609,14 @@ namespace RenveRix.common
             ErrorProxyAuth,
             ErrorSalesforceChatterNotEnabled,
             ErrorSalesforceObjectIsNotEnabledForFeeds,
-            ErrorFTPAliasPath
+            ErrorFTPAliasPath,
+
+            ErrorCheckInGetItemIdByServerRelativeUrl,
+            ErrorCheckInGetDocumentIdByServerRelativeUrl,
+            ErrorCheckInGetDocumentIdByItemId,
+            ErrorGetETagOfDocumentAtVault,
+            ErrorGetDDXmlDocumentInitialization,
+            WarningPrePublishVersionFound
         }
 
         #region Registry Keys

@@ -1,6 +1,5 @@
 using RenveRix.common;
 using RenveRix.common.interfaces;
-using RenveRix.common.classes;
 using JalreTix;
 
 namespace SharePointConnector {

@@ -268,7 +268,7 @@ namespace SharePointConnector
                     {
                         if (errMsg.IndexOf("The following file(s) have been blocked by the administrator:") >= 0)
                         {
-                            rc = RenveRix.common.Consts.ReturnCode.BlockedFileName;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorFileBlockedByAdmin;
                             string filename = documentName.Substring(documentName.LastIndexOf("/") + 1);
                             errMsg = string.Format("Failed to upload file '{0}' to SharePoint.\nThe file has been blocked by the SharePoint site policy.", filename);
                         }
@@ -276,16 +276,16 @@ namespace SharePointConnector
                             SharePointInfra.HandleSharePointException(new Exception(errMsg), ref errMsg, ref rc);
                         else if (errMsg.IndexOf("contains invalid characters") >= 0)
                         {
-                            rc = RenveRix.common.Consts.ReturnCode.LinkFileNameIsInvalid;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorInvalidCharcters;
                             errMsg = "File name '" + documentName + "' contains invalid characters.";
                         }
                         else if (errMsg.Contains("msg=Access denied."))
                         {
-                            rc = RenveRix.common.Consts.ReturnCode.AccessDenied;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorInsufficientAccessRights;
                             errMsg = "Permission denied.";
                         }
                         else
-                            rc = RenveRix.common.Consts.ReturnCode.UploadFailed;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorFileUnknown;
 
                         return false;
                     }
@@ -304,7 +304,7 @@ namespace SharePointConnector
                             && documentName.IndexOfAny(new char[] { '&', '\"', ':', '*', '?', '<', '>', '#', '{', '}', '%', '~', '/', '\\' }) != -1)
                         {
                             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning("Found that SharePoint change the document name to '" + newName + "'");
-                            rc = RenveRix.common.Consts.ReturnCode.ChangedNameByProvider;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorIllegalCharacters;
                             errMsg = "File name '" + documentName + "' contains invalid charcters.";
                             return false;
                         }
@@ -321,7 +321,7 @@ namespace SharePointConnector
                             errMsg = "Please go to 'Document Library Settings>Versioning Settings>Draft Item Security'\nand verify that one of the following radio button options was selected:\n" +
                                 "1)Only users who can edit items\n" +
                                 "2)Only users who can approve items (and the author of the item)";
-                            rc = RenveRix.common.Consts.ReturnCode.UploadCheckAccessFailed;
+                            rc = RenveRix.common.Consts.ReturnCode.ErrorInsufficientAccessRights;
                             return false;
                         }
                     }
@@ -437,7 +437,7 @@ namespace SharePointConnector
                 {
                     string err = xdDoc.DocumentElement.GetElementsByTagName("ErrorText")[0].InnerText;
                     errMsg = "Failed to update meta info for document '" + documentName + "'.\nError: " + err;
-                    rc = RenveRix.common.Consts.ReturnCode.ConnectorApiError;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorFileUpdateMetaInfo;
                     return false;
                 }
                 return true;
@@ -580,7 +580,7 @@ namespace SharePointConnector
                     if (ex.Message.IndexOf("An error occurred while parsing EntityName") >= 0)
                     {
                         errMsg = "File name '" + docName + "' contains invalid characters.";
-                        rc = RenveRix.common.Consts.ReturnCode.LinkFileNameIsInvalid;
+                        rc = RenveRix.common.Consts.ReturnCode.ErrorInvalidCharcters;
                     }
                     return false;
                 }
@@ -927,7 +927,7 @@ namespace SharePointConnector
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex);
                     SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
-                    if (rc == RenveRix.common.Consts.ReturnCode.AccessDenied)
+                    if (rc == RenveRix.common.Consts.ReturnCode.ErrorInsufficientAccessRights)
                         errMsg = "Folder '" + displayedUrl + "' cannot be created due to insufficient permission.\nPlease contact your SharePoint administrator.";
                     return false;
                 }
@@ -1085,7 +1085,7 @@ namespace SharePointConnector
                             }
                             else if (type == "Choice")
                             {
-                                dataType = ListColumnMetadata.DataType.Option;
+                                dataType = ListColumnMetadata.DataType.Choice;
                                 List<string> options = new List<string>();
                                 XmlDocument choicesDoc = new XmlDocument();
                                 choicesDoc.LoadXml(field.OuterXml);
@@ -1104,7 +1104,7 @@ namespace SharePointConnector
                                 if (spInfra.GetAllUsers(webUrl, cred, ref lstUsers, ref errMsg, ref rc))
                                 {
                                     choices = lstUsers;
-                                    dataType = ListColumnMetadata.DataType.User;
+                                    dataType = ListColumnMetadata.DataType.PersonOrGroup;
                                 }
                             }
                             else if (type == "Currency")
@@ -1121,7 +1121,7 @@ namespace SharePointConnector
                             }
                             else if (type == "URL")
                             {
-                                dataType = ListColumnMetadata.DataType.HyperLink;
+                                dataType = ListColumnMetadata.DataType.Hyperlink;
                             }
                             else if (type == "Calculated")
                             {
@@ -1129,7 +1129,7 @@ namespace SharePointConnector
                             }
                             else if (type == "Boolean")
                             {
-                                dataType = ListColumnMetadata.DataType.Bool;
+                                dataType = ListColumnMetadata.DataType.Boolean;
                             }
                             ListColumnMetadata lcmd = new ListColumnMetadata(name, displayName, dataType, isreadOnly, choices, required);
                             if (!metadata.ContainsKey(displayName))
@@ -1254,7 +1254,7 @@ namespace SharePointConnector
         }
 
         /// <summary>
-        /// Deletes one version. A null-reference SOAP message is reported as VersionNotExist; a
+        /// Deletes one version. A null-reference SOAP message is reported as ErrorVersioNotExist; a
         /// version that still appears in the list is reported as a published version that cannot be
         /// deleted.
         /// </summary>
@@ -1277,7 +1277,7 @@ namespace SharePointConnector
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 if (errMsg == "Object reference not set to an instance of an object.")
                 {
-                    rc = RenveRix.common.Consts.ReturnCode.VersionNotExist;
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorVersioNotExist;
                     List<Consts.ECMVersionInfo> versions = new List<Consts.ECMVersionInfo>();
                     // This extra lookup can overwrite errMsg and rc when it fails; in that case
                     // the not-exist message below replaces errMsg but rc keeps the lookup's code.
@@ -1289,7 +1289,7 @@ namespace SharePointConnector
                             return false;
                         }
                     }
-                    errMsg = string.Format(Helper.Instance.GetResourceKey("VERSION_NOT_EXIST"), version, filePath, Consts.ECMType.SharePoint);
+                    errMsg = string.Format(Helper.Instance.GetResourceKey("VERSION_NOT_EXIST"), version, filePath, "SharePoint");
                 }
                 return false;
             }
@@ -1336,10 +1336,10 @@ namespace SharePointConnector
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
-                if (errMsg == "Object reference not set to an instance of an object." || rc == RenveRix.common.Consts.ReturnCode.VersionNotExist)
+                if (errMsg == "Object reference not set to an instance of an object." || rc == RenveRix.common.Consts.ReturnCode.ErrorVersioNotExist)
                 {
-                    rc = RenveRix.common.Consts.ReturnCode.VersionNotExist;
-                    errMsg = string.Format(Helper.Instance.GetResourceKey("VERSION_NOT_EXIST"), version, filePath, Consts.ECMType.SharePoint);
+                    rc = RenveRix.common.Consts.ReturnCode.ErrorVersioNotExist;
+                    errMsg = string.Format(Helper.Instance.GetResourceKey("VERSION_NOT_EXIST"), version, filePath, "SharePoint");
                 }
                 return false;
             }

@@ -5,11 +5,10 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using QuaraVo.ui;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
 using JalreTix;
-using SharePointConnector.ui;
 using System.Security.Principal;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +32,7 @@ namespace SharePointConnector
         /// </summary>
         private static Context _context = null;
         internal System.Net.ICredentials _userCredentials;
-        private InitWaitMessageForm _waitWindowMsg;
+        private QuaraVo.ui.customizer.InitWaitMsgForm _waitWindowMsg;
         private Dictionary<string, UserDetails> _users = new Dictionary<string, UserDetails>();
         #endregion
         //---------------------------------------------------
@@ -91,7 +90,7 @@ namespace SharePointConnector
             if(_context == null)
             {
                 errMsg = "Context is null";
-                rc = ReturnCode.ConfigurationXMLInvalid;
+                rc = ReturnCode.ErrorNullContext;
                 return false;
             }
 
@@ -102,7 +101,7 @@ namespace SharePointConnector
                 string.IsNullOrEmpty(_context.Credentials.Password) || string.IsNullOrEmpty(_context.Credentials.Domain))))
             {
                 errMsg = Helper.Instance.GetResourceKey("ECM_LOGIN_FAILED_MESSAGE");
-                rc = ReturnCode.ECMLoginFailed;
+                rc = ReturnCode.ErrorInvalidLogin;
                 return false;
             }
             
@@ -758,7 +757,7 @@ namespace SharePointConnector
                 if (versionInfo == null)
                 {
                     errMsg = "Version '" + version + "' of file '" + filePath + "'does not exist in SharePoint.";
-                    rc = ReturnCode.ECMFileNotExist;
+                    rc = ReturnCode.ErrorVersioNotExist;
                     return false;
                 }
 
@@ -771,7 +770,7 @@ namespace SharePointConnector
                     System.IO.File.Move(destination, fileTempBackup);
                 }
 
-                if (!Helper.Instance.DownloadWebFile(versionInfo.URL, destination, _userCredentials, ref errMsg))
+                if (!Helper.Instance.DownloadWebFile(versionInfo.URL, destination, _userCredentials, out errMsg))
                 {
                     if(!string.IsNullOrEmpty(fileTempBackup))
                     {
@@ -788,7 +787,7 @@ namespace SharePointConnector
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 // Access denied on the local file usually means the project is still open, so the
                 // message asks the user to close it.
-                if (rc == ReturnCode.ECMFileOpenFileAccessPermissionDenied)
+                if (rc == ReturnCode.ErrorCannotAccessFile)
                 {
                     FileInfo fi = new FileInfo(destination);
                     errMsg = "Cannot download file '" + fi.Name + "' to '" + fi.Directory + "'.";
@@ -827,7 +826,7 @@ namespace SharePointConnector
             catch (Exception ex)
             {
                 errMsg = ex.Message;
-                rc = ReturnCode.ECMFileOpenFileCreateFilePermissionDenied;
+                rc = ReturnCode.ErrorCannotAccessFile;
                 return false;
             }
         }
@@ -888,7 +887,7 @@ namespace SharePointConnector
                 }
 
                 string newUrl = DocLibHelper.RemoveDotOfDocLibraryFromFileUrl(_context.SystemXmlPath, fileUrl, true);
-                bool result = Helper.Instance.DownloadWebFile(newUrl, destFilePath, _userCredentials, ref errMsg);
+                bool result = Helper.Instance.DownloadWebFile(newUrl, destFilePath, _userCredentials, out errMsg);
                 if (!result)
                 {
                     string ext2 = (new FileInfo(destFilePath)).Extension;
@@ -986,7 +985,7 @@ namespace SharePointConnector
                 {
                     // For access denied or a missing site the dialog is not shown, since retrying
                     // with other credentials is not offered there.
-                    if (rc == ReturnCode.ECMLoginFailedAccessDenied || rc == ReturnCode.ECMConnectionFailedSiteNotFound)
+                    if (rc == ReturnCode.ErrorInsufficientAccessRights || rc == ReturnCode.ErrorSiteNotFound)
                     {
                         return false;
                     }
@@ -1224,7 +1223,7 @@ namespace SharePointConnector
             bool result = SharePointInfra.IsSharePointSiteAvailable(newUrl);
             if (!result)
             {
-                rc = ReturnCode.ECMSiteCannotBeFound;
+                rc = ReturnCode.ErrorSiteNotFound;
                 errMsg = "SharePoint site cannot be found.";
             }
             return result;

@@ -11,10 +11,9 @@ using System.Web.Services.Protocols;
 
 using System.Xml;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using QuaraVo;
-using QuaraVo.client;
 using SharePointConnector.SharePointListsWebService;
 
 using JalreTix;
@@ -148,7 +147,7 @@ namespace SharePointConnector
                 }
 
                 HandleSharePointException(ex, ref errMsg, ref rc);
-                if (rc == ReturnCode.AuthenticationFaild)
+                if (rc == ReturnCode.ErrorAuthorization)
                 {
                     errMsg = "Failed authenticating the user credentials.\nInvalid username, password or domain.";
                 }
@@ -298,18 +297,18 @@ namespace SharePointConnector
                 url = url.Trim();
                 if (Helper.Instance.CheckSiteStatus(url) != "")
                 {
-                    rc = ReturnCode.ECMSiteNotFound;
+                    rc = ReturnCode.ErrorSiteNotFound;
                 }
                 else
                 {
-                    rc = ReturnCode.SiteCannotBeFound;
+                    rc = ReturnCode.ErrorSiteNotFound;
                 }
 
                 errMsg = "Unable to connect to the SharePoint server, please check your network  connection." + Environment.NewLine + "If you are working offline then select the file from the recent project list, and select the Local Edit option." ;
             }
             else
             {
-                rc = ReturnCode.NotAvailableInternetConnection;
+                rc = ReturnCode.ErrorNoConnection;
                 errMsg = Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
             }
 
@@ -338,38 +337,38 @@ namespace SharePointConnector
             }
             else if (errMsg == "The remote server returned an error: (401) Unauthorized." || errMsg == "The request failed with HTTP status 401: Unauthorized.")
             {
-                rc = ReturnCode.AuthenticationFaild;
+                rc = ReturnCode.ErrorAuthorization;
                 errMsg = Helper.Instance.GetResourceKey("SHAREPOINT_FAIELD_AUTHORIZATION");
                 return;
             }
             else if (errMsg == "The request failed with HTTP status 404: Not Found." || errMsg == "Invalid URI: The hostname could not be parsed." || errMsg == "Invalid URI: The format of the URI could not be determined." || errMsg == "Invalid URI: The Authority/Host could not be parsed.")
             {
-                rc = ReturnCode.SiteCannotBeFound;
+                rc = ReturnCode.ErrorSiteNotFound;
                 errMsg = "SharePoint site cannot be found.";
                 return;
             }
             else if (errMsg == "The remote server returned an error: (404) Not Found.")
             {
-                rc = ReturnCode.CanotFindECMServer;
+                rc = ReturnCode.ErrorNoConnection;
                 errMsg = "Unable to connect to the SharePoint server, please check your network  connection." + Environment.NewLine + "If you are working offline then select the file from the recent project list, and select the Local Edit option.";
                 return;
             }
             else if (errMsg == "The remote server returned an error: (400) Bad Request." || errMsg == "The remote server returned an error: (414) REQUEST URI TOO LONG." || errMsg.IndexOf("The specified file or folder name is too long") >= 0)
             {
-                rc = ReturnCode.UrlPathExceeds255Charcters;
+                rc = ReturnCode.ErrorInvalidUrlLength;
                 errMsg = "The specified file or folder name is too long.\nThe URL path for all files and folders must be 260 charcters or less\nand no more that 128 charcters for any single file or folder name in the URL).";
                 return;
             }
             else if (errMsg == "Server was unable to process request. ---> Access denied.")
             {
-                rc = ReturnCode.AuthenticationFaild;
+                rc = ReturnCode.ErrorAuthorization;
                 errMsg = "Permission denied.";
                 return;
             }
 
             else if ((ex.InnerException != null && ex.InnerException.Message.Contains("The process cannot access the file") && ex.InnerException.Message.Contains("because it is being used by another process.")) || ex.Message == "The process cannot access the file because it is being used by another process.")
             {
-                rc = ReturnCode.FileBeingUsedByAnotherProcess;
+                rc = ReturnCode.ErrorCannotAccessFile;
                 return;
             }
             else if (ex is SoapException)
@@ -381,20 +380,20 @@ namespace SharePointConnector
 
                 if (errMsg.IndexOf("Guid should contain 32 digits with 4 dashes (xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx)") >= 0)
                 {
-                    rc = ReturnCode.ECMWrongRootFolder;
+                    rc = ReturnCode.ErrorRootDirectoryNotExistOrPermissionDenied;
                     errMsg = string.Format(Helper.Instance.GetResourceKey("ROOT_DIRECTORY_NOT_EXIST_ON_SYSTEM"), "SharePoint");
                 }
                 else if (errMsg == "You cannot delete the current version.")
                 {
-                    rc = ReturnCode.ECMVersionDotNotDeletable;
+                    rc = ReturnCode.ErrorCannotDeleteCurrentPublishMajorVersion;
                 }
                 else if (errMsg.StartsWith("There is no file with URL"))
                 {
-                    rc = ReturnCode.ECMFileNotFound;
+                    rc = ReturnCode.ErrorFileNotFound;
                 }
                 else if (errMsg.Contains("List does not exist."))
                 {
-                    rc = ReturnCode.ECMWrongRootFolder;
+                    rc = ReturnCode.ErrorRootDirectoryNotExistOrPermissionDenied;
                     errMsg = string.Format(Helper.Instance.GetResourceKey("ROOT_DIRECTORY_NOT_EXIST_ON_SYSTEM"), "SharePoint");
                 }
                 else if (errMsg.Contains("The underlying connection was closed") || errMsg.Contains("The operation has timed out") || errMsg.Contains("Cannot connect to the configuration database") || errMsg.Contains("The operation has timed out"))
@@ -403,16 +402,16 @@ namespace SharePointConnector
                 }
                 else
                 {
-                    rc = ReturnCode.ECMGenericError;
+                    rc = ReturnCode.ErrorUnknown;
                     if (errMsg.Contains("is checked out or locked for editing by"))
                     {
-                        rc = ReturnCode.ECMLockedFile;
+                        rc = ReturnCode.ErrorFileCheckOutByOtherUser;
                     }
                 }
             }
             else
             {
-                rc = ReturnCode.FailedToExecuteOperationOnEcmXml;
+                rc = ReturnCode.ErrorUnknown;
                 errMsg = ex.Message;
             }
 
@@ -628,7 +627,7 @@ namespace SharePointConnector
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.LoadXml(ne.Detail.OuterXml);
                 errMsg = xmlDoc.DocumentElement.GetElementsByTagName("errorstring")[0].InnerText;
-                rc = ReturnCode.ECMGenericError;
+                rc = ReturnCode.ErrorUnknown;
                 return false;
 
             }

@@ -16,11 +16,11 @@ namespace SharePointConnector
             IWebProxy iwp ;
             if (sharepointUrl.ToLower().StartsWith("http:"))
             {
-                iwp = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.HTTP);
+                iwp = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Http);
             }
             else
             {
-                iwp = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.HTTPS);
+                iwp = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Https);
             }
 
             WebRequest.DefaultWebProxy = iwp;

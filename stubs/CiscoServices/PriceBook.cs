@@ -39,6 +39,9 @@ namespace CiscoServices
             return book;
         }
 
+        /// <summary>Every part, in the order of the file.</summary>
+        public IEnumerable<Part> All { get { return parts.Values; } }
+
         /// <summary>The part, or null when the part number is unknown.</summary>
         public Part Find(string partNumber)
         {

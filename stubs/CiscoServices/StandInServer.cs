@@ -100,6 +100,7 @@ namespace CiscoServices
             server.handlers.Add(new QuoteHandler(server.Tokens, server.Prices));
             server.handlers.Add(new IctwsHandler(server.Prices));
             server.handlers.Add(new VcsHandler(server.Prices));
+            server.handlers.Add(new CoreSelectionsHandler(server.Tokens, server.Prices));
             server.handlers.Add(new CoreHandler(server.Tokens, server.Prices));
             server.certificate = LoadCertificate();
             server.listener = new TcpListener(IPAddress.Loopback, port);

@@ -7,6 +7,7 @@
 // PricebookEntry, OpportunityLineItem. query runs a SOQL subset (SELECT fields, also Parent.Field, FROM type
 // WHERE a = 'x' [AND ...], a IN (...), a = true); create, update, delete, retrieve and describe work on the
 // stored records. An attachment's body is also written to STORAGE_DIR/<id>-<name>.
+// SALESFORCE_STANDIN_LOG=1 writes each request and reply to stderr.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -132,12 +133,13 @@ namespace SalesforceServer
 
         private void Handle(HttpListenerContext ctx)
         {
-            string reply;
+            string reply, logged = "";
             int status = 200;
             try
             {
                 XmlDocument request = new XmlDocument();
                 using (StreamReader reader = new StreamReader(ctx.Request.InputStream)) request.LoadXml(reader.ReadToEnd());
+                logged = request.OuterXml;
                 XmlElement body = (XmlElement)request.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0];
                 XmlElement call = body.ChildNodes.OfType<XmlElement>().First();
                 lock (_lock)
@@ -154,13 +156,14 @@ namespace SalesforceServer
             catch (Fault f)
             {
                 status = 500;
-                reply = "<soapenv:Fault><faultcode>sf:" + f.Code + "</faultcode><faultstring>" + SecurityElement.Escape(f.Message) + "</faultstring></soapenv:Fault>";
+                reply = "<soapenv:Fault xmlns=\"\"><faultcode>sf:" + f.Code + "</faultcode><faultstring>" + SecurityElement.Escape(f.Message) + "</faultstring></soapenv:Fault>";
             }
             catch (Exception ex)
             {
                 status = 500;
-                reply = "<soapenv:Fault><faultcode>soapenv:Client</faultcode><faultstring>" + SecurityElement.Escape(ex.Message) + "</faultstring></soapenv:Fault>";
+                reply = "<soapenv:Fault xmlns=\"\"><faultcode>soapenv:Client</faultcode><faultstring>" + SecurityElement.Escape(ex.Message) + "</faultstring></soapenv:Fault>";
             }
+            if (Environment.GetEnvironmentVariable("SALESFORCE_STANDIN_LOG") != null) Console.Error.WriteLine(status + " " + logged + " => " + reply);
             byte[] data = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns=\""
                 + P + "\" xmlns:sf=\"" + S + "\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><soapenv:Body>" + reply + "</soapenv:Body></soapenv:Envelope>");
             ctx.Response.StatusCode = status;
@@ -235,8 +238,8 @@ namespace SalesforceServer
         private string Save(XmlElement o, bool create)
         {
             string type = o.ChildNodes.OfType<XmlElement>().Where(e => e.LocalName == "type").Select(e => e.InnerText).FirstOrDefault();
-            string id = o.ChildNodes.OfType<XmlElement>().Where(e => e.LocalName == "Id").Select(e => e.InnerText).FirstOrDefault();
-            Dictionary<string, string> values = o.ChildNodes.OfType<XmlElement>().Where(e => e.LocalName != "type" && e.LocalName != "Id" && e.LocalName != "fieldsToNull")
+            string id = o.ChildNodes.OfType<XmlElement>().Where(e => string.Equals(e.LocalName, "Id", StringComparison.OrdinalIgnoreCase) && e.GetAttribute("nil", "http://www.w3.org/2001/XMLSchema-instance") != "true").Select(e => e.InnerText).FirstOrDefault();
+            Dictionary<string, string> values = o.ChildNodes.OfType<XmlElement>().Where(e => e.LocalName != "type" && !string.Equals(e.LocalName, "Id", StringComparison.OrdinalIgnoreCase) && e.LocalName != "fieldsToNull")
                 .ToDictionary(e => e.LocalName, e => e.InnerText, StringComparer.OrdinalIgnoreCase);
             Func<string, string, string> error = (code, message) => "<result><errors><message>" + SecurityElement.Escape(message) + "</message><statusCode>" + code
                 + "</statusCode></errors><id xsi:nil=\"true\"/><success>false</success></result>";

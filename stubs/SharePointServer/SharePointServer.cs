@@ -100,6 +100,12 @@ namespace SharePointServer
             lock (_lock) { Doc d = Find(path); return d == null ? new string[0] : d.Versions.Select(v => v.Label).ToArray(); }
         }
 
+        /// <summary>The columns stored for a document (Title, Customer, ...).</summary>
+        public Dictionary<string, string> FieldsOf(string path)
+        {
+            lock (_lock) return new Dictionary<string, string>(Find(path).Fields);
+        }
+
         /// <summary>Checks a document out for another configured user, as that user's own client would.</summary>
         public void CheckOutAs(string path, string login)
         {
@@ -217,6 +223,9 @@ namespace SharePointServer
             name = name.Substring(0, name.IndexOf(';')).Trim('/');
             byte[] content = body.Skip(eol + 1).ToArray();
             string error = PutDocument(name, content, user);
+            if (error == null)
+                foreach (var field in MetaInfo(document))
+                    Find(name).Fields[field.Key] = field.Value;
             if (error != null)
             {
                 Reply(ctx, 200, "application/x-vermeer-rpc", "<html><body>\n<p>method=" + method + "\n<p>status=\n<ul>\n<li>status=589838\n<li>msg=" + error + "\n</ul>\n</body></html>\n");
@@ -224,6 +233,37 @@ namespace SharePointServer
             }
             Reply(ctx, 200, "application/x-vermeer-rpc", "<html><head><title>vermeer RPC packet</title></head>\n<body>\n<p>method=" + method
                 + "\n<p>message=successfully put document '" + name + "' as '" + name + "'\n<p>document=\n<ul>\n<li>document_name=" + name + "\n<li>meta_info=\n<ul>\n</ul>\n</ul>\n</body>\n</html>\n");
+        }
+
+        /// <summary>
+        /// The columns in a put document's meta_info vector: "key;SW|value;..." with ';', '|', '[',
+        /// ']' and '\\' escaped by a backslash. vti_title is the Title column; other vti_ keys are
+        /// the server's own.
+        /// </summary>
+        private static Dictionary<string, string> MetaInfo(string document)
+        {
+            var fields = new Dictionary<string, string>();
+            int start = document.IndexOf("meta_info=[");
+            if (start < 0) return fields;
+            string vector = document.Substring(start + "meta_info=[".Length);
+            List<string> tokens = new List<string>();
+            StringBuilder token = new StringBuilder();
+            for (int i = 0; i < vector.Length; i++)
+            {
+                char c = vector[i];
+                if (c == '\\' && i + 1 < vector.Length) { token.Append(vector[++i]); continue; }
+                if (c == ']') break;
+                if (c == ';') { tokens.Add(token.ToString()); token.Clear(); continue; }
+                token.Append(c);
+            }
+            if (token.Length > 0) tokens.Add(token.ToString());
+            for (int i = 0; i + 1 < tokens.Count; i += 2)
+            {
+                string key = tokens[i] == "vti_title" ? "Title" : tokens[i];
+                string value = tokens[i + 1].Substring(tokens[i + 1].IndexOf('|') + 1);
+                if (!key.StartsWith("vti_")) fields[key] = value;
+            }
+            return fields;
         }
 
         /// <summary>
@@ -346,6 +386,7 @@ namespace SharePointServer
             }
             catch (SoapFault fault)
             {
+                if (Environment.GetEnvironmentVariable("SHAREPOINT_STANDIN_LOG") != null) Console.Error.WriteLine("fault in " + call.LocalName + ": " + fault.Message);
                 Reply(ctx, 500, "text/xml; charset=utf-8", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode>"
                     + "<faultstring>Exception of type 'Microsoft.SharePoint.SoapServer.SoapServerException' was thrown.</faultstring><detail><errorstring xmlns=\"" + SoapNs + "\">"
                     + SecurityElement.Escape(fault.Message) + "</errorstring></detail></soap:Fault></soap:Body></soap:Envelope>");
@@ -426,16 +467,18 @@ namespace SharePointServer
             return sb.Append("</Results>").ToString();
         }
 
-        private Doc DocAt(string pathOrUrl)
+        /// <summary>The Lists service reports a missing file as Windows does, the Versions service by its URL.</summary>
+        private Doc DocAt(string pathOrUrl, bool listsService = false)
         {
             Doc doc = Find(SiteRelative(pathOrUrl));
-            if (doc == null) throw new SoapFault("There is no file with URL '" + pathOrUrl + "' in this Web.");
+            if (doc == null)
+                throw new SoapFault(listsService ? "The system cannot find the file specified. (Exception from HRESULT: 0x80070002)" : "There is no file with URL '" + pathOrUrl + "' in this Web.");
             return doc;
         }
 
         private bool CheckOut(string pageUrl, User user)
         {
-            Doc doc = DocAt(pageUrl);
+            Doc doc = DocAt(pageUrl, true);
             if (doc.CheckedOutBy != null && doc.CheckedOutBy != user)
                 throw new SoapFault("The file \"" + doc.Path + "\" is checked out or locked for editing by " + doc.CheckedOutBy.Login + ".");
             doc.CheckedOutBy = user;
@@ -444,7 +487,7 @@ namespace SharePointServer
 
         private bool UndoCheckOut(string pageUrl, User user)
         {
-            Doc doc = DocAt(pageUrl);
+            Doc doc = DocAt(pageUrl, true);
             if (doc.CheckedOutBy != user) throw new SoapFault("The file \"" + doc.Path + "\" is not checked out.");
             doc.CheckedOutBy = null;
             doc.File = doc.Versions.Last().File;
@@ -454,7 +497,7 @@ namespace SharePointServer
         /// <summary>0 minor, 1 major, 2 overwrite the current version.</summary>
         private bool CheckIn(string pageUrl, string comment, string type, User user)
         {
-            Doc doc = DocAt(pageUrl);
+            Doc doc = DocAt(pageUrl, true);
             if (doc.CheckedOutBy != user) throw new SoapFault("The file \"" + doc.Path + "\" is not checked out.");
             Version last = doc.Versions.Last();
             if (type == "2")

@@ -6,9 +6,9 @@ using RenveRix.common.interfaces;
 using RenveRix.common.ftp;
 
 using SalesforceConnector.interfaces;
-using SalesforceConnector.common;
 using JalreTix.interfaces;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 
 namespace SalesforceConnector.attach
@@ -45,7 +45,7 @@ namespace SalesforceConnector.attach
                 if (!CommonHelper.IsFileExist(data.FilePath))
                 {
                     Logger.WriteError("Attach failed because file " + data.FilePath + " not exist!");
-                    rc = Consts.ReturnCode.AttachedFileNotFound;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 

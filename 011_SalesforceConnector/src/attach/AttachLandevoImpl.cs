@@ -5,8 +5,8 @@ using SalesforceConnector.interfaces;
 using SalesforceConnector.LandevoWebService;
 using System.IO;
 using RenveRix.common;
-using SalesforceConnector.common;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace SalesforceConnector.attach
 {
@@ -25,7 +25,7 @@ namespace SalesforceConnector.attach
                 if (!File.Exists(data.FilePath))
                 {
                     ElterixLogger.Instance.DefaultLogger.WriteError(string.Concat("Attach failed because file ", data.FilePath, " not exist!"));
-                    rc = Consts.ReturnCode.AttachedFileNotFound;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
                 FileInfo fi = new FileInfo(data.FilePath);
@@ -107,9 +107,9 @@ namespace SalesforceConnector.attach
                         {
                             errMsg = "Failure reason: " + result[0].ErrorMsg;
                         }
-                        // Every service error code other than Success ends as InvalidData,
+                        // Every service error code other than Success ends as ErrorFileUnknown,
                         // whatever text errMsg holds.
-                        rc = Consts.ReturnCode.InvalidData;
+                        rc = Consts.ReturnCode.ErrorFileUnknown;
                     }
 
 

@@ -5,6 +5,7 @@ using RenveRix.common;
 using SalesforceConnector.interfaces;
 
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace SalesforceConnector.attach
 {
@@ -12,7 +13,7 @@ namespace SalesforceConnector.attach
     {
         /// <summary>
         /// Hands off to core.AttachSalesforceFile with isAttachment set to false. Any exception
-        /// becomes InvalidData and false, with the message left unchanged.
+        /// becomes ErrorFileUnknown and false, with the message left unchanged.
         /// </summary>
         public bool Attach(string crmXmlPath, SFAttachmentData data, ISalesforceCore core, ref Consts.ReturnCode rc, ref string message)
         {
@@ -33,7 +34,7 @@ namespace SalesforceConnector.attach
             catch (Exception e)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(e);
-                rc = Consts.ReturnCode.InvalidData;
+                rc = Consts.ReturnCode.ErrorFileUnknown;
                 return false;
             }
         }

@@ -5,6 +5,7 @@ using RenveRix.common;
 using SalesforceConnector.interfaces;
 
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace SalesforceConnector.attach
 {
@@ -32,7 +33,7 @@ namespace SalesforceConnector.attach
             catch (Exception e)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(e);
-                rc = Consts.ReturnCode.InvalidData;
+                rc = Consts.ReturnCode.ErrorFileUnknown;
                 return false;
             }
         }

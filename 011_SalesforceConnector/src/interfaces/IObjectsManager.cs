@@ -1,5 +1,4 @@
 using RenveRix.common;
-using RenveRix.common.global;
 using SalesforceConnector.SalesforceWebService;
 using System.Collections.Generic;
 

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Xml;
 
 using ReturnCode = RenveRix.common.Consts.ReturnCode;
-using Prices;
-using SalesforceXml;
+using static SalesforceConnector.Prices;
+using static SalesforceConnector.SalesforceXml;
 using SalesforceConnector.SalesforceWebService;
 
 namespace SalesforceConnector.interfaces

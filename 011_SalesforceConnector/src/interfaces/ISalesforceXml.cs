@@ -1,7 +1,7 @@
 using System;
 
 using System.Collections.Generic;
-using SalesforceXml;
+using static SalesforceConnector.SalesforceXml;
 using System.Xml.Serialization;
 
 namespace SalesforceConnector.interfaces

@@ -56,7 +56,7 @@ namespace ExchangeRates
                         {
                             try
                             {
-                                client.Proxy = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Pricelist);
+                                client.Proxy = ProxySetting.Instance.GetProxy(ProxySettingHelper.Utils.ProxyType.Http);
 
                                 string response = client.DownloadString(_exchangeUrl);
                                 ParseXmlRateResponse(response);

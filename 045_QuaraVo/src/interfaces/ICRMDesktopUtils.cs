@@ -1,5 +1,5 @@
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 
 namespace QuaraVo.interfaces
 {

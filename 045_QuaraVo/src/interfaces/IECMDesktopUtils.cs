@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 
 namespace QuaraVo.interfaces

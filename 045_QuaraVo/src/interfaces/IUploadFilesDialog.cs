@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RenveRix.common;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 
 namespace QuaraVo.interfaces
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using RenveRix.common;
 using RenveRix.common.interfaces;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 
 using JalreTix;
@@ -86,7 +86,7 @@ namespace QuaraVo.ui
             if (!_iVersions.GetVersions(_filePath, _listName, ref _listVersions, ref errMsg, ref rc))
             {
                 //close form if user has lost access
-                if (rc == ReturnCode.UserLostAccess)
+                if (rc == ReturnCode.ErrorAuthorization)
                 {
                     DialogResult = DialogResult.Cancel;
                     Close();
@@ -297,13 +297,13 @@ namespace QuaraVo.ui
                 if (!_iVersions.DeleteVersion(_filePath, _listName, verionNumber, ref errMsg, ref rc))
                 {
                     //if version is Published
-                    if (rc == ReturnCode.AdapterOperationFailed)
+                    if (rc == ReturnCode.ErrorCannotDeleteCurrentPublishMajorVersion)
                     {
                         errMsg = String.Format(Helper.Instance.GetResourceKey("PUBLISHED_VERSION_COULD_NOT_DELETE"), 
                             verionNumber, _filePath);
                     }
                     //if user has no write permissions to delete the version
-                    if (rc == ReturnCode.NoWritePermissions)
+                    if (rc == ReturnCode.ErrorInsufficientAccessRights)
                     {
                         ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
                         errMsg = string.Format(Helper.Instance.GetResourceKey("ECM_PERMISSION_DENIED_MESSAGE"),
@@ -313,7 +313,7 @@ namespace QuaraVo.ui
                     MessageBox.Show(this, errMsg, "Delete Version", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 
                     //if user has lost access because admin deleted the adapter
-                    if (rc == ReturnCode.UserLostAccess)
+                    if (rc == ReturnCode.ErrorAuthorization)
                     {
                         // This closes the dialog after lost access. The refresh below still runs
                         // on the closed form.
@@ -386,7 +386,7 @@ namespace QuaraVo.ui
                 if (!_iVersions.RestoreVersion(_filePath, _listName, vi.VersionNumber, ref newVersionNum, ref errMsg, ref rc))
                 {
                     //if user has no write permissions to restore the version
-                    if (rc == ReturnCode.NoWritePermissions)
+                    if (rc == ReturnCode.ErrorInsufficientAccessRights)
                     {
                         ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
                         errMsg = string.Format(Helper.Instance.GetResourceKey("ECM_PERMISSION_DENIED_MESSAGE"),
@@ -399,7 +399,7 @@ namespace QuaraVo.ui
                         MessageBox.Show(this, errMsg, "Restore Version", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                     //if user has lost access because admin deleted the adapter
-                    if (rc == ReturnCode.UserLostAccess)
+                    if (rc == ReturnCode.ErrorAuthorization)
                     {
                         Close();
                     }
@@ -492,7 +492,7 @@ namespace QuaraVo.ui
                         ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
 
                         //if pre-publish version is found, inform the user
-                        if (rc == ReturnCode.PrePublishVersionFound)
+                        if (rc == ReturnCode.WarningPrePublishVersionFound)
                         {
                             MessageBox.Show(this, errMsg, string.Format("Solbetia adapter for {0}", ecmXml.SystemName), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }

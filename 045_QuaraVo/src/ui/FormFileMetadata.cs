@@ -457,7 +457,7 @@ namespace QuaraVo.ui
 
                 // The grid shows user columns by login name, but a static user value is stored as
                 // the user ID. When no login matches, the typed text is kept as is.
-                if (_listMetadata[name].Type == ListColumnMetadata.DataType.User)
+                if (_listMetadata[name].Type == ListColumnMetadata.DataType.PersonOrGroup)
                 {
                     List<Consts.UserDetails> resList = _listMetadata[name].AdditionalInfo as List<Consts.UserDetails>;
 
@@ -628,7 +628,7 @@ namespace QuaraVo.ui
 
                 //certain controls
                 if (type == ListColumnMetadata.DataType.Number.ToString() ||
-                    type == ListColumnMetadata.DataType.Value.ToString())
+                    type == ListColumnMetadata.DataType.Currency.ToString())
                 {
                     string colName = dataGridViewMetadata.Rows[rowIndex].Cells[ColumnName.Name].Value.ToString();
                     double maxNumber = 0;
@@ -668,7 +668,7 @@ namespace QuaraVo.ui
                     dataGridViewMetadata.Rows[rowIndex].Cells[ColumnValue.Name].Style.SelectionBackColor = Color.White;
                     dataGridViewMetadata.Rows[rowIndex].Cells[ColumnValue.Name].Style.SelectionForeColor = Color.Black;
                 }
-                else if (type == ListColumnMetadata.DataType.Dictionary.ToString())
+                else if (type == ListColumnMetadata.DataType.Choice.ToString())
                 {
                     string colName = dataGridViewMetadata.Rows[rowIndex].Cells[ColumnName.Name].Value.ToString();
                     List<string> valuesList = _listMetadata[colName].AdditionalInfo as List<string>;
@@ -684,7 +684,7 @@ namespace QuaraVo.ui
                         dataGridViewMetadata.Rows[rowIndex].Cells[ColumnValue.Name].Value = value;
 
                 }
-                else if (type == ListColumnMetadata.DataType.User.ToString())
+                else if (type == ListColumnMetadata.DataType.PersonOrGroup.ToString())
                 {
                     string colName = dataGridViewMetadata.Rows[rowIndex].Cells[ColumnName.Name].Value.ToString();
                     List<Consts.UserDetails> list = _listMetadata[colName].AdditionalInfo as List<Consts.UserDetails>;

@@ -8,7 +8,7 @@ namespace QuaraVo.ui
     internal delegate void FormProgressShowCancelMessageDelegate();
     internal delegate void FormProgressShowFailedMessageDelegate(string caption, string message);
     /// <summary>
-    /// State defaults to the PB value when omitted.
+    /// State defaults to InProgress when omitted.
     /// </summary>
-    internal delegate void FormProgressUpdateProgressDelegate(string message, RenveRix.common.SyncProgressState state = RenveRix.common.SyncProgressState.PB);
+    internal delegate void FormProgressUpdateProgressDelegate(string message, RenveRix.common.SyncProgressState state = RenveRix.common.SyncProgressState.InProgress);
 }

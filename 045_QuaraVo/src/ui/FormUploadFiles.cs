@@ -321,8 +321,8 @@ namespace QuaraVo.ui
             }
         }
         /// <summary>
-        /// Sets the form up from the model. Version options are shown only for CRM when the
-        /// configuration does not hide them. The Synch connector hides them, and the auxiliary grid
+        /// Sets the form up from the model. Version options are shown only for ECM when the
+        /// configuration does not hide them. The CRM connector hides them, and the auxiliary grid
         /// takes the 45 freed pixels.
         /// </summary>
         public FormUploadFiles(FilesUploadDialogModel model)
@@ -331,12 +331,12 @@ namespace QuaraVo.ui
             InitializeComponent();
 
             bool hideVersions = true;
-            if (_model.ConnectorType == Consts.ConnectorType.CRM)
+            if (_model.ConnectorType == Consts.ConnectorType.ECM)
             {
                 xml.ECMXml ecmXml2 = new xml.ECMXml(model._context.SystemXmlPath);
                 hideVersions = ecmXml2.HideVersions;
             }
-            if ((_model.ConnectorType == Consts.ConnectorType.Synch) | hideVersions)
+            if ((_model.ConnectorType == Consts.ConnectorType.CRM) | hideVersions)
             {
                 groupBoxVersion.Visible = false;
 
@@ -370,7 +370,7 @@ namespace QuaraVo.ui
                 this.checkBoxOpenRepository.Hide();
             }
 
-            if (_model.ConnectorType == Consts.ConnectorType.CRM)
+            if (_model.ConnectorType == Consts.ConnectorType.ECM)
             {
                 _caption = this.CheckInText;
             }
@@ -386,7 +386,7 @@ namespace QuaraVo.ui
 
                 if (dg.Name == "ColumnMetadata")
                 {
-                    if (_model.ConnectorType == Consts.ConnectorType.Synch)
+                    if (_model.ConnectorType == Consts.ConnectorType.CRM)
                         dg.Visible = false;
                     else
                         dg.Width = 70;
@@ -394,7 +394,7 @@ namespace QuaraVo.ui
 
                 if (dg.Name == AttachmentColumnNames.ColumnStorages)
                 {
-                    if (_model.ConnectorType == Consts.ConnectorType.CRM || !_model.ShowStoragesColumn)
+                    if (_model.ConnectorType == Consts.ConnectorType.ECM || !_model.ShowStoragesColumn)
                         dg.Visible = false;
                 }
 
@@ -409,16 +409,16 @@ namespace QuaraVo.ui
             {
                 if (dg.Name == AuxiliaryColumnNames.StoragesComboBox)
                 {
-                    if (_model.ConnectorType == Consts.ConnectorType.CRM || !_model.ShowStoragesColumn)
+                    if (_model.ConnectorType == Consts.ConnectorType.ECM || !_model.ShowStoragesColumn)
                         dg.Visible = false;
                 }
 
                 if (dg.Name == AuxiliaryColumnNames.Meatadata)
                 {
-                    if (_model.ConnectorType == Consts.ConnectorType.Synch)
+                    if (_model.ConnectorType == Consts.ConnectorType.CRM)
                         dg.Visible = false;
 
-                    if (_model.ConnectorType == Consts.ConnectorType.CRM)
+                    if (_model.ConnectorType == Consts.ConnectorType.ECM)
                     {
                         dg.Visible = true;
                         dg.Width = 70;
@@ -430,7 +430,7 @@ namespace QuaraVo.ui
             // "__c" is removed from the resource text. The remaining format takes the cloud name
             // as {0} and the action word as {1}.
             text = text.Replace("__c", ""); //we do not have context
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
             { checkBoxOpenRepository.Text = string.Format(text, _model.CloudSystemName, "synchronization"); }
             else
             { checkBoxOpenRepository.Text = string.Format(text, _model.CloudSystemName, this.CheckInText.ToLower()); }
@@ -442,7 +442,7 @@ namespace QuaraVo.ui
             _mi = new MenuItem("Delete Row", new EventHandler(DeleteRowContextMenu));
             _contextMenu.MenuItems.Add(_mi);
 
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
             {
                 buttonOK.Text = "Synchronize";
             }
@@ -511,12 +511,12 @@ namespace QuaraVo.ui
 
                 xml.CRMXml crmXml = new xml.CRMXml(_model._context.SystemXmlPath);
                 // The starting value of the remembered user choice: checked for Optional and
-                // unchecked for NeverShow.
+                // unchecked for Default.
                 if (crmXml.IsBaseObjectContainLineItems(_model.BaseObjectName))
                 {
                     if (crmXml.LineItemsSyncMode == Consts.ShowMode.Optional)
                         _lastCheckBoxSynchLineItemsThatUserChecked = true;
-                    if (crmXml.LineItemsSyncMode == Consts.ShowMode.NeverShow)
+                    if (crmXml.LineItemsSyncMode == Consts.ShowMode.Default)
                         _lastCheckBoxSynchLineItemsThatUserChecked = false;
                 }
 
@@ -538,13 +538,13 @@ namespace QuaraVo.ui
         }
 
         /// <summary>
-        /// Applies the configured line-item mode for Synch only. Mandatory forces the box checked
-        /// and disabled. Optional and NeverShow restore the user's last choice. Objects without
+        /// Applies the configured line-item mode for CRM only. Mandatory forces the box checked
+        /// and disabled. Optional and Default restore the user's last choice. Objects without
         /// line items get the box off and the price book hidden.
         /// </summary>
         private void SetCheckBoxSynchLineItems()
         {
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
             {
                 xml.CRMXml crmXml = new xml.CRMXml(_model._context.SystemXmlPath);
 
@@ -568,7 +568,7 @@ namespace QuaraVo.ui
 
                                 break;
                             }
-                        case Consts.ShowMode.NeverShow:
+                        case Consts.ShowMode.Default:
                             {
                                 checkBoxSynchLineItems.Checked = check;
                                 checkBoxSynchLineItems.Enabled = true;
@@ -664,11 +664,11 @@ namespace QuaraVo.ui
 
                         // Any type text other than Calc or Attr is treated as Param.
                         ListColumnMetadata.MetadataSourceType myType =
-                            ListColumnMetadata.MetadataSourceType.Param;
-                        if (type == ListColumnMetadata.MetadataSourceType.Calc.ToString())
-                            myType = ListColumnMetadata.MetadataSourceType.Calc;
-                        else if (type == ListColumnMetadata.MetadataSourceType.Attr.ToString())
-                            myType = ListColumnMetadata.MetadataSourceType.Attr;
+                            ListColumnMetadata.MetadataSourceType.Static;
+                        if (type == ListColumnMetadata.MetadataSourceType.CalcAttribute.ToString())
+                            myType = ListColumnMetadata.MetadataSourceType.CalcAttribute;
+                        else if (type == ListColumnMetadata.MetadataSourceType.RegularAttribute.ToString())
+                            myType = ListColumnMetadata.MetadataSourceType.RegularAttribute;
                         metaData.Add(column, new ProjectAttrToListColumnPair(column, myType, value));
 
                     }
@@ -760,7 +760,7 @@ namespace QuaraVo.ui
                         if (storages.Contains(storage))
                         {
                             // On synch, if only one storage available it should be hard coded to available storage
-                            // On CRM, keep the empty combobox cell with possibilities to select.
+                            // On ECM, keep the empty combobox cell with possibilities to select.
                             if (_model.ValidStoragesForSpecificObject.Count == 1)
                             {
                                 dataGridViewAuxiliary.Rows[newRowIndex].Cells[AuxiliaryColumnNames.StoragesComboBox] = new DataGridViewTextBoxCell();
@@ -891,10 +891,10 @@ namespace QuaraVo.ui
 
             _rowToComboItems.Add(ind, itemMapper);
 
-            // For CRM, a file whose first option is of the project file type is always forced like
+            // For ECM, a file whose first option is of the project file type is always forced like
             // a mandatory row: it is read-only and drawn with the fixed checkbox.
             bool isCalranexProjectNode = false;
-            if (_model.ConnectorType == Consts.ConnectorType.CRM)
+            if (_model.ConnectorType == Consts.ConnectorType.ECM)
             {
                 if (dxFile.GetOption(0).Type == xml.BaseXml.ProjectFileTypeName) isCalranexProjectNode = true;
             }
@@ -910,11 +910,11 @@ namespace QuaraVo.ui
                 row.Cells["ColumnUpload"].ReadOnly = false;
                 (row.Cells["ColumnUpload"] as DataGridViewCheckBoxCell).Selected = true;
             }
-            else if (dxFile.ShowMode == Consts.ShowMode.NeverShow)
+            else if (dxFile.ShowMode == Consts.ShowMode.Default)
             {
                 row.Cells["ColumnUpload"].ReadOnly = false;
                 (row.Cells["ColumnUpload"] as DataGridViewCheckBoxCell).Selected = false;
-                // NeverShow rows start unchecked. The cell value is set to the column's FalseValue
+                // Default rows start unchecked. The cell value is set to the column's FalseValue
                 // instead of false, so it matches the 1/0 values set on column 0 in the
                 // constructor.
                 DataGridViewCheckBoxCell hackT = (DataGridViewCheckBoxCell)dataGridView1.Rows[ind].Cells[0];
@@ -1078,9 +1078,9 @@ namespace QuaraVo.ui
                     string storageName = "";
                     string filePath = r.Cells[AuxiliaryColumnNames.FilePath].Value.ToString();
                     string fileDesc = r.Cells[AuxiliaryColumnNames.Description].Value.ToString();
-                    // Storage is written only for Synch. For other connectors the attribute is
+                    // Storage is written only for CRM. For other connectors the attribute is
                     // saved as an empty string.
-                    if (_model.ConnectorType == Consts.ConnectorType.Synch)
+                    if (_model.ConnectorType == Consts.ConnectorType.CRM)
                         storageName = r.Cells[AuxiliaryColumnNames.StoragesComboBox].Value.ToString();
 
                     // Attribute values are escaped with SecurityElement.Escape. Metadata names and
@@ -1129,7 +1129,7 @@ namespace QuaraVo.ui
 
         private void FormUploadFiles_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
             {
                 HelpManager.RunHelp("Synchronize");
             }
@@ -1137,7 +1137,7 @@ namespace QuaraVo.ui
 
         private void FormUploadFiles_HelpButtonClicked(object sender, CancelEventArgs e)
         {
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
             {
                 HelpManager.RunHelp("Synchronize");
             }
@@ -1342,14 +1342,14 @@ namespace QuaraVo.ui
         }
 
         /// <summary>
-        /// CRM only. This finds the metadata template for a project file by matching the row's type
+        /// ECM only. This finds the metadata template for a project file by matching the row's type
         /// and description against the configured files. The first match wins and the result is
         /// cached in DXFilesMetadata, so it is built once per file. If nothing matches, no entry is
         /// added.
         /// </summary>
         private void InitMetadata(DataGridViewRow row)
         {
-            if (_model.ConnectorType != Consts.ConnectorType.CRM) return;
+            if (_model.ConnectorType != Consts.ConnectorType.ECM) return;
 
             bool found = false;
             Dictionary<string, ProjectAttrToListColumnPair> metaData = null;
@@ -1387,7 +1387,7 @@ namespace QuaraVo.ui
                                 if (o.Type == Consts.Xml.Calc.ConfigSets.ToString())
                                 { 
                                     string cname = _model._context.Project.ProjectName;
-                                    filename = cname + "." + Consts.Files.CalranexConfigSetsHtml;
+                                    filename = cname + "." + Consts.Files.CiscoConfigSetsHtml;
                                 }
                             }
 
@@ -1402,7 +1402,7 @@ namespace QuaraVo.ui
         }
 
         /// <summary>
-        /// Column 4 is ColumnMetadata. It is handled only for CRM, where InitMetadata has already
+        /// Column 4 is ColumnMetadata. It is handled only for ECM, where InitMetadata has already
         /// put an entry for the file into DXFilesMetadata.
         /// </summary>
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -1413,7 +1413,7 @@ namespace QuaraVo.ui
             if (e.RowIndex < 0)
                 return;
 
-            if (_model.ConnectorType != Consts.ConnectorType.CRM)
+            if (_model.ConnectorType != Consts.ConnectorType.ECM)
             {
                 return;
             }
@@ -1465,7 +1465,7 @@ namespace QuaraVo.ui
         /// </summary>
         private void WarnForMissingMetadataInfo()
         {
-            if (_model.ConnectorType == Consts.ConnectorType.Synch)
+            if (_model.ConnectorType == Consts.ConnectorType.CRM)
                 return;
 
             //if user already encountered with this problem
@@ -1480,7 +1480,7 @@ namespace QuaraVo.ui
             {
                 foreach (xml.DxToSystem.DXFile.MetadataInfo metd in dxFile.Metadata)
                 {
-                    if (metd.Type == ListColumnMetadata.MetadataSourceType.Calc.ToString())
+                    if (metd.Type == ListColumnMetadata.MetadataSourceType.CalcAttribute.ToString())
                     {
                         if (!CalcAttibutes.Contains(metd.Source))
                         {
@@ -1488,7 +1488,7 @@ namespace QuaraVo.ui
                                 missingAttributes.Add(metd.Source, metd.Source);
                         }
                     }
-                    else if (metd.Type == ListColumnMetadata.MetadataSourceType.Attr.ToString())
+                    else if (metd.Type == ListColumnMetadata.MetadataSourceType.RegularAttribute.ToString())
                     {
                         if (!RegularAttibutes.Contains(metd.Source))
                         {
@@ -1516,7 +1516,7 @@ namespace QuaraVo.ui
                             missingColumns.Add(pair.ColumnDisplayName, pair.ColumnDisplayName);
                     }
 
-                    if (pair.SourceType == ListColumnMetadata.MetadataSourceType.Calc)
+                    if (pair.SourceType == ListColumnMetadata.MetadataSourceType.CalcAttribute)
                     {
                         if (!CalcAttibutes.Contains(pair.Value))
                         {
@@ -1525,7 +1525,7 @@ namespace QuaraVo.ui
                         }
 
                     }
-                    else if (pair.SourceType == ListColumnMetadata.MetadataSourceType.Attr)
+                    else if (pair.SourceType == ListColumnMetadata.MetadataSourceType.RegularAttribute)
                     {
                         if (!RegularAttibutes.Contains(pair.Value))
                         {
@@ -1645,15 +1645,15 @@ namespace QuaraVo.ui
 
                 if (comboBoxMetadataSyncDirection != null && comboBoxMetadataSyncDirection.SelectedItem != null)
                 {
-                    if (comboBoxMetadataSyncDirection.SelectedItem.ToString() == Consts.MetadataSynchDirection.Both.ToString())
-                        synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.Both;
+                    if (comboBoxMetadataSyncDirection.SelectedItem.ToString() == Consts.MetadataSynchDirection.Complete.ToString())
+                        synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.Complete;
                     else
                     {
                         string mainCopyDxToCustom = "From " + _model._context.Application.Name + " to " + _model.CloudSystemName;
                         if (comboBoxMetadataSyncDirection.SelectedItem.ToString().ToLower() == mainCopyDxToCustom.ToLower())
-                            synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.DxToCustom;
+                            synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.Project2System;
                         else
-                            synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.CustomToDx;
+                            synchInfo.MetadataSyncDirection = Consts.MetadataSynchDirection.System2Project;
                     }
                 }
 

@@ -3,11 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RenveRix.common;
-using RenveRix.common.platform;
 
-using QuaraVo.logging;
-using RenveRix.common.platform.helpers;
-using RenveRix.inbound.common.utils;
 
 using RenveRix.common.xml;
 
@@ -25,7 +21,7 @@ namespace QuaraVo.ui
         private Button buttonCancel;
         bool _windowShown = false;
         string _systemName = "";
-        Consts.ConnectorType _connectorType = Consts.ConnectorType.CONNECTOR_IN;
+        Consts.ConnectorType _connectorType = Consts.ConnectorType.CRM;
         Consts.Delegates.CancelSyncDelegate _cancelSyncDelegateMethod = null;
         ProgressObserver _progressObserver = null;
         public ProgressObserver ProgressObserver { get { return _progressObserver; } }
@@ -47,7 +43,7 @@ namespace QuaraVo.ui
             if (!string.IsNullOrEmpty(context.DefaultCaption))
                 this.Text = context.DefaultCaption;
 
-            if (_connectorType == Consts.ConnectorType.CONNECTOR_IN)
+            if (_connectorType == Consts.ConnectorType.CRM)
                 labelWait.Text = "Synchronization with " + systemName + " in progress, please wait...";
             else
                 labelWait.Text = CheckInText +" to " + systemName + " in progress, please wait...";
@@ -74,7 +70,7 @@ namespace QuaraVo.ui
             Focus();
             Activate();
             WindowState = FormWindowState.Normal;
-            if (_connectorType == Consts.ConnectorType.CONNECTOR_IN)
+            if (_connectorType == Consts.ConnectorType.CRM)
                 labelWait.Text = "Synchronization completed successfully";
             else
                 labelWait.Text = CheckInText +" completed successfully";
@@ -86,9 +82,9 @@ namespace QuaraVo.ui
                 MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
-        public void UpdateProgress(string theLabelAction, SyncProgressState state = SyncProgressState.BAR_INCREMENT)
+        public void UpdateProgress(string theLabelAction, SyncProgressState state = SyncProgressState.InProgress)
         {
-            if (state == SyncProgressState.BAR_INCREMENT)
+            if (state == SyncProgressState.InProgress)
             {
                 _currentFileNumber++;
                 labelAction.Text = theLabelAction + "  (" + _currentFileNumber.ToString() + " of " + _numFilesToUpload.ToString() + " steps)";
@@ -244,7 +240,7 @@ namespace QuaraVo.ui
         }
         public override void UpdateProgress(SyncProgressMessage msg)
         {
-            if (msg.State == SyncProgressState.BAR_INCREMENT)
+            if (msg.State == SyncProgressState.InProgress)
             {
                 // Empty messages are dropped before counting, so they never advance the step
                 // number.
@@ -252,43 +248,43 @@ namespace QuaraVo.ui
                     return;
                 if (!_formUploadProgress.InvokeRequired)
                 {
-                    _formUploadProgress.UpdateProgress(msg.Message, SyncProgressState.BAR_INCREMENT);
+                    _formUploadProgress.UpdateProgress(msg.Message, SyncProgressState.InProgress);
                 }
                 else
                 {
                     // Invoke is synchronous, so the sync thread waits until the label has been
                     // updated on the UI thread.
                     _formUploadProgress.Invoke(
-                        new FormProgressUpdateProgressDelegate(_formUploadProgress.UpdateProgress), new object[] { msg.Message, SyncProgressState.BAR_INCREMENT });
+                        new FormProgressUpdateProgressDelegate(_formUploadProgress.UpdateProgress), new object[] { msg.Message, SyncProgressState.InProgress });
                 }
             }
 
-            // This is not an else-if. A BAR_INCREMENT message also reaches the else branch below,
-            // where it matches neither CANCEL nor SHOW_ERROR and does nothing more.
-            if (msg.State == SyncProgressState.TEXTONLY)
+            // This is not an else-if. An InProgress message also reaches the else branch below,
+            // where it matches neither Cancel nor Failed and does nothing more.
+            if (msg.State == SyncProgressState.Initialize)
             {
                     if (msg.Message == "")
                     return;
                 if (!_formUploadProgress.InvokeRequired)
                 {
-                    _formUploadProgress.UpdateProgress(msg.Message, SyncProgressState.TEXTONLY);
+                    _formUploadProgress.UpdateProgress(msg.Message, SyncProgressState.Initialize);
                 }
                 else
                 {
                     _formUploadProgress.Invoke(
-                        new FormProgressUpdateProgressDelegate(_formUploadProgress.UpdateProgress), new object[] { msg.Message, SyncProgressState.TEXTONLY });
+                        new FormProgressUpdateProgressDelegate(_formUploadProgress.UpdateProgress), new object[] { msg.Message, SyncProgressState.Initialize });
                 }
             }
             else
             {
-                if (msg.State == SyncProgressState.CANCEL)
+                if (msg.State == SyncProgressState.Cancel)
                 {
                     // CANCEL messages are ignored here; cancelling is driven by the button and
                     // AskIfToCancel.
                     return;
                 }
 
-                if (msg.State == SyncProgressState.SHOW_ERROR)
+                if (msg.State == SyncProgressState.Failed)
                 {
                     if (msg.Message == "")
                         return;

@@ -1,7 +1,7 @@
 using QuaraVo.ui.customizer;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
 using SalesforceConnector;
 using System;
 using System.Collections.Generic;
@@ -792,7 +792,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         /// <summary>
         /// This fills the Base Object column with the objects selected on the sync-attributes step
         /// that exist in the CRM. Objects reported as missing are skipped, but an
-        /// OBJECT_TYPE_NOT_EXIST return code aborts the fill with an exception.
+        /// ErrorCRMObjectTypeNotDefined return code aborts the fill with an exception.
         /// </summary>
         private void InitBaseObjectCombo()
         {
@@ -811,7 +811,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 string objName = ((FormCustomizer.CRM.CRMUnderlineObject as SalesforceCore).ObjectsManager.GetObjectName(obj.ToString()));
                 if (!(FormCustomizer.CRM.CRMUnderlineObject as SalesforceCore).ObjectsManager.IsObjectTypeExist(objName, ref retCode, ref retMessage))
                 {
-                    if (retCode == ReturnCode.OBJECT_TYPE_NOT_EXIST)
+                    if (retCode == ReturnCode.ErrorCRMObjectTypeNotDefined)
                     {
                         throw new Exception(retMessage);
                     }

@@ -1,8 +1,7 @@
 using System;
-using RenveRix.Customizer;
 using System.Windows.Forms;
 using QuaraVo.ui.customizer;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts.CustomizerBase;
 using RenveRix.common;
 using RenveRix;
 using JalreTix;
@@ -104,7 +103,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 string description = "";
 
                 // This overwrites valid, so the result now comes from the service alone.
-                valid = AmazonS3Helper.Instance.CheckValidCredentials(textBoxAccessKey.Text, textBoxSecretKey.Text, ref isAccessKeyVerified, ref  isSecretKeyVerified, ref description);
+                valid = AmazonS3Helper.Instance.CheckValidCredentials(textBoxAccessKey.Text, textBoxSecretKey.Text, out isAccessKeyVerified, out isSecretKeyVerified, out description);
                 if (!valid)
                 {
                     string message = "";

@@ -12,6 +12,7 @@ using RenveRix.common;
 using System.Windows.Forms;
 using SalesforceConnector;
 using SalesforceConnector.SalesforceWebService;
+using Consts = RenveRix.common.Consts;
 
 
 namespace SalesforceConnectorDesktopUtils.Customizer
@@ -168,7 +169,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                         }
                         else
                         {
-                            FormCustomizer.GeneralSettingsScreen.FTPStorage.FtpType = Consts.FtpType.Normal.ToString();
+                            FormCustomizer.GeneralSettingsScreen.FTPStorage.FtpType = Consts.FtpType.FTP.ToString();
                         }
                         FormCustomizer.GeneralSettingsScreen.FTPStorage.DownloadURL = FormCustomizer.GetSalesforceXml(_sysXmlPath).GetAttach(SalesforceConsts.Storages.FTP.ToString()).FTPDownloadURL;
                         FormCustomizer.GeneralSettingsScreen.FTPStorage.AlternativeAliasPath = FormCustomizer.GetSalesforceXml(_sysXmlPath).GetAttach(SalesforceConsts.Storages.FTP.ToString()).FTPAlternativeAliasPath;
@@ -235,10 +236,10 @@ namespace SalesforceConnectorDesktopUtils.Customizer
             DxToRepository dx2rep = bo_xml.DxToRepository;
             foreach (DxToSystem.DXFile dxFile in dx2rep.DxFiles)
             {
-                // Only hidden files that use Calc Salesforce_Functions with Action Finish are
+                // Only hidden files that use Calc Attribute with Action UpdateField are
                 // treated as field mappings. All other DX files belong to the attachments or
                 // advanced screens.
-                if (dxFile.Hidden && dxFile.Mapping.Calc == Consts.Xml.Calc.Salesforce_Functions && dxFile.Mapping.Action == Consts.Xml.Action.Finish)
+                if (dxFile.Hidden && dxFile.Mapping.Calc == Consts.Xml.Calc.Attribute && dxFile.Mapping.Action == Consts.Xml.Action.UpdateField)
                 {
                     // A "Static" source holds a fixed value rather than a project attribute. These
                     // entries go to StaticFields and are not shown in the DX-to-Salesforce grid.
@@ -390,7 +391,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                             _attributesInTheProject.Add(dx_attr, "SFDC");
                             if (!_attributesAddedOnTheFly.ContainsKey(dx_attr)) _attributesAddedOnTheFly.Add(dx_attr, dx_attr);
                         }
-                        FormCustomizer.SyncAttributesScreen.AddItemToGrid(SalesforceConsts.Customizer.SynchDirection.Dx_to_Salesforce, dx_attr, _attributesInTheProject[dx_attr], sf_attr, "");
+                        FormCustomizer.SyncAttributesScreen.AddItemToGrid(SalesforceConsts.Customizer.SynchDirection.DesignXpertToSalesforce, dx_attr, _attributesInTheProject[dx_attr], sf_attr, "");
                     }
                 }
 
@@ -404,7 +405,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                             if (!_attributesAddedOnTheFly.ContainsKey(dx_attr)) _attributesAddedOnTheFly.Add(dx_attr, dx_attr);
                         }
 
-                        FormCustomizer.SyncAttributesScreen.AddItemToGrid(SalesforceConsts.Customizer.SynchDirection.Salesforce_to_Dx, dx_attr, _attributesInTheProject[dx_attr], sf_attr, "");
+                        FormCustomizer.SyncAttributesScreen.AddItemToGrid(SalesforceConsts.Customizer.SynchDirection.SalesforceToDesignXpert, dx_attr, _attributesInTheProject[dx_attr], sf_attr, "");
                     }
                 }
             }
@@ -433,16 +434,16 @@ namespace SalesforceConnectorDesktopUtils.Customizer
             foreach (DxToSystem.DXFile dxFile in FormCustomizer.GetCRMXmlObject(_sysXmlPath).DefaultBaseObject.DxToRepository.DxFiles)
             {
                 // Project and ConfigSets files each fill their own section. Any other file that
-                // matches (Template, or Action Finish) is listed as an attachment, unless it uses
-                // bulk mode, which belongs to the custom line-item mappings.
+                // matches (RunReport, or Action UpdateField) is listed as an attachment, unless it uses
+                // UpdateObject, which belongs to the custom line-item mappings.
                 if (
-                    dxFile.Mapping.Calc == Consts.Xml.Calc.Project ||
+                    dxFile.Mapping.Calc == Consts.Xml.Calc.ProjectFile ||
                     dxFile.Mapping.Calc == Consts.Xml.Calc.ConfigSets ||
-                    dxFile.Mapping.Calc == Consts.Xml.Calc.Template ||
-                    dxFile.Mapping.Action == Consts.Xml.Action.Finish
+                    dxFile.Mapping.Calc == Consts.Xml.Calc.RunReport ||
+                    dxFile.Mapping.Action == Consts.Xml.Action.UpdateField
                    )
                 {
-                    if (dxFile.Mapping.Calc == Consts.Xml.Calc.Project)
+                    if (dxFile.Mapping.Calc == Consts.Xml.Calc.ProjectFile)
                     {
                         ElterixLogger.Instance.DefaultLogger.WriteInfo("[Customizer] - Include project file");
                         FormCustomizer.AttachmentsScreen.IncludeProjectFile = true;
@@ -465,7 +466,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                     {
                         foreach (DxToSystem.DXFile.Option option in dxFile.Options.Values)
                         {
-                            if (dxFile.Mapping.Action != Consts.Xml.Action.In_Bulk_Mode)
+                            if (dxFile.Mapping.Action != Consts.Xml.Action.UpdateObject)
                             {
                                 FormCustomizer.AttachmentsScreen.AddAttachment(option.Template, option.OutputReportName, option.Description, dxFile.Mapping.Storage, dxFile.ShowMode);
                                 ElterixLogger.Instance.DefaultLogger.WriteInfo("[Customizer] - Add attachment:\n" +
@@ -531,10 +532,10 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 foreach (DxToSystem.DXFile dxFile in FormCustomizer.GetCRMXmlObject(_sysXmlPath).GetBaseObject(baseObjKey).DxToRepository.DxFiles)
                 {
                     string targetObjName = dxFile.Mapping.TargetObjectName;
-                    // Only bulk-mode template files with a related target object define custom
+                    // Only UpdateObject report files with a related target object define custom
                     // line items.
-                    if (dxFile.Mapping.Calc == Consts.Xml.Calc.Template &&
-                        dxFile.Mapping.Action == Consts.Xml.Action.In_Bulk_Mode &&
+                    if (dxFile.Mapping.Calc == Consts.Xml.Calc.RunReport &&
+                        dxFile.Mapping.Action == Consts.Xml.Action.UpdateObject &&
                         !string.IsNullOrEmpty(targetObjName))
                     {
                         SalesforceXml.CustomObject customObjInXml = FormCustomizer.GetSalesforceXml(_sysXmlPath).GetCustomObject(baseObjKey, targetObjName);

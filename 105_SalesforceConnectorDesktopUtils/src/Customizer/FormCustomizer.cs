@@ -6,11 +6,10 @@ using RenveRix.common.interfaces;
 using QuaraVo.ui.customizer;
 using System.Collections.Generic;
 using RenveRix.common.xml;
-using RenveRix.common.Consts.XmlSections;
 using QuaraVo.ui;
 using JalreTix;
 using SalesforceConnector;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix.Analytics;
 
 namespace SalesforceConnectorDesktopUtils.Customizer

@@ -9,9 +9,8 @@ using SalesforceConnector;
 using ZenviNo;
 using System.IO;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
-using QuaraVo.common;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
 using QuaraVo.ui.customizer;
 using JalreTix;
 
@@ -411,7 +410,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 ElterixLogger.Instance.DefaultLogger.WriteError(ex);
 
                 string msg = "";
-                ReturnCode returnCode = ReturnCode.Failure;
+                ReturnCode returnCode = ReturnCode.ErrorUnknown;
                 (FormCustomizer.CRM.CRMUnderlineObject as SalesforceCore).HandleSalesforceError(ex, ref msg, ref returnCode, "");
 
                 if (string.IsNullOrEmpty(msg))

@@ -6,11 +6,10 @@ using System.Windows.Forms;
 using System.Threading;
 using RenveRix.common;
 using QuaraVo.ui.customizer;
-using RenveRix.common.Consts.XmlSections;
 using RenveRix.common.xml;
 using QuaraVo.ui;
 using SalesforceConnector.SalesforceWebService;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using SalesforceConnector;
 
 namespace SalesforceConnectorDesktopUtils.Customizer

@@ -1,6 +1,6 @@
 using QuaraVo.ui.customizer;
 using RenveRix.common;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using JalreTix;
 using SalesforceConnector;
 using System;
@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using Consts = RenveRix.common.Consts;
 
 namespace SalesforceConnectorDesktopUtils.Customizer
 {
@@ -234,7 +235,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
             {
                 StringBuilder sb = new StringBuilder(255);
                 sb.AppendLine("<Repository name='salesforce.com'>");
-                if (FormCustomizer.GeneralSettingsScreen.SalesforceEnvironment == SalesforceConsts.SfEnvironment.SANDBOX)
+                if (FormCustomizer.GeneralSettingsScreen.SalesforceEnvironment == SalesforceConsts.SfEnvironment.Sandbox)
                 {
                     sb.AppendLine("<TargetURL>" + SalesforceConsts.SfEnvironmentUrl.Sandbox + "</TargetURL>");
                 }

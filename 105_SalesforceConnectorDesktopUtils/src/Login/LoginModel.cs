@@ -161,7 +161,7 @@ namespace SalesforceConnectorDesktopUtils.Login
                     return false;
                 }
 
-                Consts.ReturnCode rc = Consts.ReturnCode.NONE;
+                Consts.ReturnCode rc = Consts.ReturnCode.Success;
                 bool retVal = true;
 
                 string currentEnv = "";
@@ -242,7 +242,7 @@ namespace SalesforceConnectorDesktopUtils.Login
                 {
                     // A no-connection code gets its own message; otherwise a generic message is
                     // used only when the CRM returned none.
-                    if (rc == Consts.ReturnCode.NO_INTERNET_CONNECTION)
+                    if (rc == Consts.ReturnCode.ErrorNoConnection)
                     {
                         msg = Helper.Instance.GetResourceKey("LOGIN_FAILED_NO_INTERNET_CONNECTION");
                     }

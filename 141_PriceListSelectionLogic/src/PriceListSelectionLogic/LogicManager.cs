@@ -707,7 +707,7 @@ namespace PriceListSelectionLogic
                         // known; otherwise the stored currency is kept.
                         if (vendorPricelist.PricelistId != 0)
                         {
-                            _dataAccessManager.GetCurrencyData(vendorPricelist.PricelistId, ref vendorCurrencyId, ref vendorCurrencyName);
+                            _dataAccessManager.GetCurrencyData(vendorPricelist.PricelistId, ref vendorCurrencyId, out vendorCurrencyName);
                             vendorPricelist.CurrencyId = vendorCurrencyId;
                             vendorPricelist.CurrencyName = vendorCurrencyName;
                         }
@@ -1161,7 +1161,7 @@ namespace PriceListSelectionLogic
             }
 
             // update the Vendor's currency
-            if (!_dataAccessManager.GetCurrencyData(pricelistId, ref vendorCurrencyId, ref vendorCurrencyName)
+            if (!_dataAccessManager.GetCurrencyData(pricelistId, ref vendorCurrencyId, out vendorCurrencyName)
                 || string.IsNullOrEmpty(vendorCurrencyName))
             {
                 vendorCurrencyId = _dataAccessManager.DefaultCurrencyId;

@@ -276,7 +276,8 @@ namespace ImportPricelist
         private void CloseForm()
         {
             // The form is closed only after a successful import, so the user can correct the path
-            // and retry after a failure.
+            // and retry after a failure. OK tells the caller that the import was completed.
+            DialogResult = DialogResult.OK;
             Dispose(true);
         }
 

@@ -13,5 +13,11 @@ namespace Aspose.Cells
 
         /// <summary>Index of the last column holding data, -1 when the sheet is empty.</summary>
         public int MaxDataColumn => Values.Count == 0 ? -1 : Values.Keys.Max(k => k.Column);
+
+        /// <summary>The cell at a row and column (0-based); a cell with no value reads as empty.</summary>
+        public Cell this[int row, int column] => new Cell(this, row, column);
+
+        /// <summary>The rows that hold data, in order.</summary>
+        public RowCollection Rows => new RowCollection(this);
     }
 }

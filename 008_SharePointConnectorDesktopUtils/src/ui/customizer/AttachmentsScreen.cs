@@ -6,11 +6,11 @@ using System.Diagnostics;
 
 using RenveRix;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
-using RenveRix.common.Consts.Xml;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts.Xml;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 
 using QuaraVo;
 using QuaraVo.ui;
@@ -111,25 +111,25 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 
         /// <summary>
         /// Converts stored mapping entries into pairs keyed by destination column. An unrecognised
-        /// Type falls back to ctVariable. A duplicate Destination makes Add throw.
+        /// Type falls back to RegularAttribute. A duplicate Destination makes Add throw.
         /// </summary>
         private Dictionary<string, ProjectAttrToListColumnPair> ConvertMetadata(List<DXFile.MetadataInfo> items)
         {
             Dictionary<string, ProjectAttrToListColumnPair> metadata = new Dictionary<string, ProjectAttrToListColumnPair>();
             foreach (DXFile.MetadataInfo item in items)
             {
-                ListColumnMetadata.MetadataSourceType type = ListColumnMetadata.MetadataSourceType.ctVariable;
-                if (item.Type == ListColumnMetadata.MetadataSourceType.ctVariable.ToString())
+                ListColumnMetadata.MetadataSourceType type = ListColumnMetadata.MetadataSourceType.RegularAttribute;
+                if (item.Type == ListColumnMetadata.MetadataSourceType.RegularAttribute.ToString())
                 {
-                    type = ListColumnMetadata.MetadataSourceType.ctVariable;
+                    type = ListColumnMetadata.MetadataSourceType.RegularAttribute;
                 }
-                else if (item.Type == ListColumnMetadata.MetadataSourceType.ctConst.ToString())
+                else if (item.Type == ListColumnMetadata.MetadataSourceType.Static.ToString())
                 {
-                    type = ListColumnMetadata.MetadataSourceType.ctConst;
+                    type = ListColumnMetadata.MetadataSourceType.Static;
                 }
-                else if (item.Type == ListColumnMetadata.MetadataSourceType.ctClarify.ToString())
+                else if (item.Type == ListColumnMetadata.MetadataSourceType.CalcAttribute.ToString())
                 {
-                    type = ListColumnMetadata.MetadataSourceType.ctClarify;
+                    type = ListColumnMetadata.MetadataSourceType.CalcAttribute;
                 }
 
                 metadata.Add(item.Destination, new ProjectAttrToListColumnPair(item.Destination, type, item.Source));
@@ -155,7 +155,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             }
             
             string userMessage = "";
-            ReturnCode ret = ReturnCode.ctFailure;
+            ReturnCode ret = ReturnCode.ErrorUnknown;
             Dictionary<string, ListColumnMetadata> listMetaData = CustomizerDataManager.GetSelectedListMetadata(_sysXmlPath, out userMessage, ref ret);
             // A non-empty userMessage is taken as failure whatever ret holds, and the dialog is
             // not opened.
@@ -190,7 +190,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                 form = new FormFileMetadata();
                 // The ProjectId string is parsed as a long and throws if it is not numeric. The
                 // form is closed and disposed in finally, whether or not OK was chosen.
-                form.Initialize(metadata, listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), comment, false, ref userMessage, ref ret);
+                form.Initialize(metadata, listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), comment, false, out userMessage, ref ret);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     SaveMetadata(form, filename);
@@ -237,20 +237,19 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             if (checkBoxInclueConfigSetsFile.Checked)
             {
                 configSetsDescription = this.labelConfigSetsDescription.Text;
-                // The combo items are the ShowMode names without the "ct" prefix ("Default",
-                // "Mandatory", "Optional"), while these compare against ShowMode.ToString(). When
-                // they differ, the result falls to ctOptional. SelectedItem must be non-null here.
-                if (comboBoxConfigSetsFileMode.SelectedItem.ToString() == ShowMode.ctMandatory.ToString())
+                // The combo items are the ShowMode names ("Default", "Mandatory", "Optional");
+                // anything else falls to Optional. SelectedItem must be non-null here.
+                if (comboBoxConfigSetsFileMode.SelectedItem.ToString() == ShowMode.Mandatory.ToString())
                 {
-                    configSetsShowMode = ShowMode.ctMandatory;
+                    configSetsShowMode = ShowMode.Mandatory;
                 }
-                else if (comboBoxConfigSetsFileMode.SelectedItem.ToString() == ShowMode.ctDefault.ToString())
+                else if (comboBoxConfigSetsFileMode.SelectedItem.ToString() == ShowMode.Default.ToString())
                 {
-                    configSetsShowMode = ShowMode.ctDefault;
+                    configSetsShowMode = ShowMode.Default;
                 }
                 else
                 {
-                    configSetsShowMode = ShowMode.ctOptional;
+                    configSetsShowMode = ShowMode.Optional;
                 }
             }
 
@@ -274,20 +273,20 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             _filesMetadata = new Dictionary<string, Dictionary<string, ProjectAttrToListColumnPair>>();
             _filesComments = new Dictionary<string, string>();
             // Resets the ConfigSet controls first, so they stay unchecked and Optional unless data
-            // holds a ctConfigSetsIdName file.
+            // holds a ConfigSets file.
             checkBoxInclueConfigSetsFile.Checked = false;
             // The combo is a DropDownList, so a value not among its items leaves the selection
             // unchanged rather than adding it.
-            comboBoxConfigSetsFileMode.SelectedItem = ShowMode.ctOptional.ToString();
+            comboBoxConfigSetsFileMode.SelectedItem = ShowMode.Optional.ToString();
 
             foreach (DXFile dxFile in data.DXFiles)
             {
-                // Only project XML, report, ConfigSet and print-version PDF files are shown. Other
+                // Only project, report, ConfigSet and other uploaded files are shown. Other
                 // mapping kinds are skipped, and their metadata and comments are not loaded.
-                if (dxFile.Mapping.Calc == Calc.ctProjectXML || dxFile.Mapping.Calc == Calc.ctReport || dxFile.Mapping.Calc == Calc.ctConfigSetsIdName 
-                    || dxFile.Mapping.Action == Action.ctPrintVersionPDF)
+                if (dxFile.Mapping.Calc == Calc.ProjectFile || dxFile.Mapping.Calc == Calc.RunReport || dxFile.Mapping.Calc == Calc.ConfigSets 
+                    || dxFile.Mapping.Action == Action.UploadFile)
                 {
-                    if (dxFile.Mapping.Calc == Calc.ctProjectXML)
+                    if (dxFile.Mapping.Calc == Calc.ProjectFile)
                     {
                         textBoxProjectFileDescription.Text = dxFile.GetOption(0).Description;
                         // "Project File" and "ConfigSets" are fixed keys shared with the edit
@@ -297,7 +296,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                         _filesComments.Add("Project File", dxFile.Comment);
 
                     }
-                    else if (dxFile.Mapping.Calc == Calc.ctConfigSetsIdName)
+                    else if (dxFile.Mapping.Calc == Calc.ConfigSets)
                     {
                         _filesMetadata.Add("ConfigSets", ConvertMetadata(dxFile.Metadata));
                         _filesComments.Add("ConfigSets", dxFile.Comment);
@@ -308,8 +307,8 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                     {
                         foreach (DXFile.Option option in dxFile.Options.Values)
                         {
-                            // Style-sheet overview actions are never listed as report attachments.
-                            if (dxFile.Mapping.Action != Action.ctStyleSheetOverview)
+                            // Field updates are never listed as report attachments.
+                            if (dxFile.Mapping.Action != Action.UpdateField)
                             {
                                 reportsGridUserControl1.AddAttachment(option.Template, option.OutputReportName, option.Description, dxFile.Mapping.Storage, 
                                     dxFile.ShowMode);
@@ -364,7 +363,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             }
 
             string strMsg = "";
-            ReturnCode ret = ReturnCode.ctFailure;
+            ReturnCode ret = ReturnCode.ErrorUnknown;
 
             Dictionary<string, ListColumnMetadata> listMetaData = new Dictionary<string, ListColumnMetadata>();
 
@@ -647,7 +646,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
         private void buttonEditProjectFileMetadata_Click(object sender, EventArgs e)
         {
             string strMsg = "";
-            ReturnCode ret = ReturnCode.ctFailure;
+            ReturnCode ret = ReturnCode.ErrorUnknown;
             FormFileMetadata form = null;
             try
             {
@@ -664,7 +663,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 
                 // Indexes "Project File" directly, so this throws KeyNotFoundException unless
                 // UpdateScreen loaded a project XML file first.
-                form.Initialize(_filesMetadata["Project File"], listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), _filesComments["Project File"], false, ref strMsg, ref ret);
+                form.Initialize(_filesMetadata["Project File"], listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), _filesComments["Project File"], false, out strMsg, ref ret);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     SaveMetadata(form, "Project File");
@@ -688,7 +687,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             {
                 Cursor.Current = Cursors.WaitCursor;
                 string strMsg = "";
-                ReturnCode ret = ReturnCode.ctFailure;
+                ReturnCode ret = ReturnCode.ErrorUnknown;
                 Dictionary<string, ListColumnMetadata> listMetaData = CustomizerDataManager.GetSelectedListMetadata(_sysXmlPath, out strMsg, ref ret);
                 if (!string.IsNullOrEmpty(strMsg))
                 {
@@ -712,7 +711,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                     _filesMetadata.Add("ConfigSets", eppMetadata);
                 }
 
-                form.Initialize(eppMetadata, listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), _filesComments.ContainsKey("ConfigSets") ? _filesComments["ConfigSets"] : "", false, ref strMsg, ref ret);
+                form.Initialize(eppMetadata, listMetaData, long.Parse(_context.Project.ProjectId), CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(), _filesComments.ContainsKey("ConfigSets") ? _filesComments["ConfigSets"] : "", false, out strMsg, ref ret);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     SaveMetadata(form, "ConfigSets");

@@ -112,7 +112,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                 var metadata = new List<string>();
                 metadata.Add(Consts.CheckInTypes.Overwrite.DisplayName);
                 metadata.Add(Consts.CheckInTypes.Major.DisplayName);
-                if (selectedList.VersionType == VersionType.Both)
+                if (selectedList.VersionType == VersionType.MajorAndMinor)
                 {
                     // Minor is only valid when the library allows both major and minor versions.
                     metadata.Add(Consts.CheckInTypes.Minor.DisplayName); ;
@@ -190,7 +190,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             ReturnCode metadataRc = ReturnCode.Success;
             _librariesDataSource = DocLibHelper.GetAllDocumentLibraries(_manager.UserCredentials,
                 CustomizerDataManager.CurrentSharePointURL,
-                ref metadataError, ref metadataRc);
+                out metadataError, ref metadataRc);
             if (_librariesDataSource != null)
             {
                 var metadata = new List<string>();
@@ -306,7 +306,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             ReturnCode metadataRc = ReturnCode.Success;
             _librariesDataSource = DocLibHelper.GetAllDocumentLibraries(_manager.UserCredentials,
                 CustomizerDataManager.CurrentSharePointURL,
-                ref metadataError, ref metadataRc);
+                out metadataError, ref metadataRc);
             if (_librariesDataSource != null)
             {
                 var metadata = new List<string>();

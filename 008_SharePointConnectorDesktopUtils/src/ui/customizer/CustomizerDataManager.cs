@@ -156,7 +156,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             // Update Attachment info
             string selectedSection = "";
             string selectedSubSection = "";
-            ShowMode selectedShowMode = ShowMode.Always;
+            ShowMode selectedShowMode = ShowMode.Optional;
             List<AttachmentItem> selectedAttachmentItems = new List<AttachmentItem>();
 
             bool IsSectionItemNone = true;

@@ -10,6 +10,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
     using System;
     using System.Drawing;
     using System.Windows.Forms;
+    using Consts = RenveRix.common.Consts;
 
     /// <summary>
     /// Settings wizard with four screens. One instance is shared through static fields, so only one
@@ -75,7 +76,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 
         /*--------------------------Constructor Region---------------------------*/
 
-        private FormCustomizer(string ecmXmlPath): base(ecmXmlPath, "Solbetia adapter for SharePoint", SharePointInfra.HandleSharePointException, Consts.ConnectorType.ECM_CONNECTOR, true)
+        private FormCustomizer(string ecmXmlPath): base(ecmXmlPath, "Solbetia adapter for SharePoint", SharePointInfra.HandleSharePointException, Consts.ConnectorType.ECM, true)
         {
             UpdateZOrder();
         }

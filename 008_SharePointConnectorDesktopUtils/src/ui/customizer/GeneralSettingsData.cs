@@ -43,7 +43,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             InteractiveCheckIn = xml.InteractiveSynchronization;
             // Project-folder mode lists the site's libraries using the given credentials and the
             // URL read just above. Any other mode only reads the landing page.
-            if (xml.PublishLocationMode == Consts.ECMPublishLocationMode.PROJECT_FOLDER)
+            if (xml.PublishLocationMode == Consts.ECMPublishLocationMode.Automatic)
             {
                 InitAutomaticPublishLocation(cred, xml);
                 ManualPathCreationData = null;
@@ -68,21 +68,21 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
         public void InitAutomaticPublishLocation(ICredentials cred, string sharePointSiteURL)
         {
             string msgToDisplay = "";
-            Consts.ReturnCode errCode = Consts.ReturnCode.SUCCESS;
+            Consts.ReturnCode errCode = Consts.ReturnCode.Success;
 
             AutomaticPathCreationData = new AutomaticPathCreationData();
             // The error message and code returned by the lookup are not examined here.
-            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, sharePointSiteURL, ref msgToDisplay, ref errCode);
+            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, sharePointSiteURL, out msgToDisplay, ref errCode);
         }
 
         private void InitAutomaticPublishLocation(ICredentials cred, ECMXml xml)
         {
             string msgToDisplay = "";
-            Consts.ReturnCode errCode = Consts.ReturnCode.SUCCESS;
+            Consts.ReturnCode errCode = Consts.ReturnCode.Success;
 
             AutomaticPathCreationData = new AutomaticPathCreationData();
             // Uses SharePointSiteUrl, so it must run after that property is loaded.
-            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, SharePointSiteUrl, ref msgToDisplay, ref errCode);
+            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, SharePointSiteUrl, out msgToDisplay, ref errCode);
             // If the default value wasn't updated, make sure it still exists
             if (AutomaticPathCreationData.AvailableLibraries.Exists(s => s.LibraryTitle == xml.UploadDocumentLibraryName))
             {
@@ -93,7 +93,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             foreach (ECMXml.FileLocationElement fileLocationElement in AutomaticPathCreationData.PathItems)
             {
                 // Adding DX attributes to Design Xpert
-                if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.DesignXpert)
+                if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.DesignXpertAttribute)
                 {
                     // The DesignXpert attribute lists are static and shared. The key check keeps a
                     // value that repeats across path items, or across repeated loads, from being

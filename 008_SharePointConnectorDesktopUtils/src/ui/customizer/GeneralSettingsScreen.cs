@@ -1,6 +1,6 @@
 using QuaraVo.ui.customizer;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using SharePointConnector;
 using System;

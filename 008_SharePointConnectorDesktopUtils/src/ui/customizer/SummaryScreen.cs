@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RenveRix.common;
 using System.IO;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
 
 namespace SharePointConnectorDesktopUtils.ui.customizer
 {
@@ -497,8 +497,8 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 				metadataForm = new QuaraVo.ui.FormFileMetadata();
                 // ProjectId must be a numeric string, because long.Parse throws on anything else.
                 metadataForm.Initialize(metadata, selectMetadata, long.Parse(_context.Project.ProjectId),
-                    CustomizerDataManager.GeneralProjectAttributes, _context.Project.GetCalculatedAttributes(),
-                    FormCustomizer.AttachmentsScreen.GetComment(fileName), true, ref errorMessage, ref returnCode);
+                    CustomizerDataManager.ProjectAttributes, _context.Project.GetCalculatedAttributes(),
+                    FormCustomizer.AttachmentsScreen.GetComment(fileName), true, out errorMessage, ref returnCode);
 				metadataForm.ShowDialog(this);
 			}
 			finally

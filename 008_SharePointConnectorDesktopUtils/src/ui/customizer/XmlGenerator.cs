@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
 using SharePointConnector;
 using QuaraVo.ui.customizer;
 using System.Linq;
@@ -196,7 +196,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 			{
 				string projectFileDescription = "";
 				string configSetsDescription = "";
-				ShowMode configSetsShowMode = ShowMode.Activation;
+				ShowMode configSetsShowMode = ShowMode.Optional;
 				List<AttachmentItem> reports = new List<AttachmentItem>();
                 // The value returned here for includeProjectFile is not used; the project file
                 // element is always written.
@@ -207,7 +207,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 
                 StringBuilder sb = new StringBuilder(10000);
                 sb.AppendLine("<DxToECM showGui=\"1\">");
-                sb.Append(GenerateProjectFileElement(ShowMode.ReadOnly, projectFileDescription, FormCustomizer.AttachmentsScreen.GetMetadata("Project File"),
+                sb.Append(GenerateProjectFileElement(ShowMode.Mandatory, projectFileDescription, FormCustomizer.AttachmentsScreen.GetMetadata("Project File"),
                     "", FormCustomizer.AttachmentsScreen.GetComment("Project File")));
 
                 // The ConfigSets element is written only when it has a description, which matches

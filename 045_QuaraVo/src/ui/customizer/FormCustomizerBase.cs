@@ -12,11 +12,9 @@ using System.Xml;
 
 using ElterixDiag = JalreTix;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.dbaccess;
-using RenveRix.dbaccess.ConnectorInfoLog;
-using RenveRix.dbaccess.ConnectorInfoLog.Customizer;
+using static RenveRix.common.Consts;
 using DaldeTix;
+using Consts = RenveRix.common.Consts;
 
 namespace QuaraVo.ui.customizer
 {
@@ -65,7 +63,7 @@ namespace QuaraVo.ui.customizer
 		/// <summary>
 		/// Connector type (Used by versions 2.x/5.0 sys xml)
 		/// </summary>
-		protected ConnectorType _connectorType = Consts.ConnectorType.Normal;
+		protected ConnectorType _connectorType = Consts.ConnectorType.CRM;
 
 
 		/// <summary>
@@ -446,7 +444,7 @@ namespace QuaraVo.ui.customizer
 			{
 				ElterixDiag.ElterixLogger.Instance.DefaultLogger.WriteError(err);
 				string message = "";
-				ReturnCode rc = ReturnCode.Fail;
+				ReturnCode rc = ReturnCode.ErrorUnknown;
 				// Any message or return code the host supplies replaces the exception text.
 				HandleSystemError(SystemErrorMethod, err, out message, ref rc);
 

@@ -22,6 +22,14 @@ namespace QuaraVo.ui.customizer
 		}
 
 		/// <summary>
+		/// Minimizes the wait window, so it does not stay over a dialog opened after it.
+		/// </summary>
+		public void Minimize()
+		{
+			WindowState = FormWindowState.Minimized;
+		}
+
+		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>

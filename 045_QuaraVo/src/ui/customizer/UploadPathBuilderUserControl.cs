@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RenveRix.common;
 using JalreTix;
 using RenveRix.common.xml;
+using Consts = RenveRix.common.Consts;
 
 namespace QuaraVo.ui.customizer
 {
@@ -128,7 +129,7 @@ namespace QuaraVo.ui.customizer
                     int rowIndex = dataGridViewPathParts.Rows.Add();
                     dataGridViewPathParts.Rows[rowIndex].Tag = rowIndex;
                     dataGridViewPathParts.Rows[rowIndex].Cells[0].Value = x;
-                    if (item.Source == ECMXml.FileLocationElement.SourceType.attribute)
+                    if (item.Source == ECMXml.FileLocationElement.SourceType.DesignXpertAttribute)
                     {
                         dataGridViewPathParts.Rows[rowIndex].Cells[1].Value = DesignXpertAttributeSource;
 
@@ -139,7 +140,7 @@ namespace QuaraVo.ui.customizer
                         dataGridViewPathParts.Rows[rowIndex].Cells[2] = cboCell;
                         dataGridViewPathParts.Rows[rowIndex].Cells[2].Value = item.Value;
                     }
-                    else if (item.Source == ECMXml.FileLocationElement.SourceType.staticValue)
+                    else if (item.Source == ECMXml.FileLocationElement.SourceType.Static)
                     {
                         dataGridViewPathParts.Rows[rowIndex].Cells[1].Value = StaticSource;
 
@@ -150,7 +151,7 @@ namespace QuaraVo.ui.customizer
                         dataGridViewPathParts.Rows[rowIndex].Cells[2] = txtCell;
                         dataGridViewPathParts.Rows[rowIndex].Cells[2].Value = item.Value;
                     }
-                    else if (item.Source == ECMXml.FileLocationElement.SourceType.systemAttribute)
+                    else if (item.Source == ECMXml.FileLocationElement.SourceType.SystemAttribute)
                     {
                         dataGridViewPathParts.Rows[rowIndex].Cells[1].Value = SystemAttributeSource;
 

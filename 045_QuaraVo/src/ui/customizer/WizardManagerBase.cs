@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix;
 
 namespace QuaraVo.ui.customizer
@@ -195,7 +195,7 @@ namespace QuaraVo.ui.customizer
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(e);
                 string errMsg = "";
-                ReturnCode retCode = ReturnCode.GeneralError;
+                ReturnCode retCode = ReturnCode.ErrorUnknown;
                 // The handler may supply a friendlier message; the raw exception text is the
                 // fallback.
                 _customizerBase.HandleSystemError(_customizerBase.SystemErrorMethod, e, out errMsg, ref retCode);
@@ -224,7 +224,7 @@ namespace QuaraVo.ui.customizer
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(e);
                 string errMsg = "";
-                ReturnCode retCode = ReturnCode.GeneralError;
+                ReturnCode retCode = ReturnCode.ErrorUnknown;
                 _customizerBase.HandleSystemError(_customizerBase.SystemErrorMethod, e, out errMsg, ref retCode);
                 if (string.IsNullOrEmpty(errMsg))
                     errMsg = e.Message;

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts;
+using static RenveRix.common.Consts.CustomizerBase;
 
 namespace QuaraVo.ui.customizer
 {

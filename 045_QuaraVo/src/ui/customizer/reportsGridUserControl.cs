@@ -1,4 +1,4 @@
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -77,9 +77,9 @@ namespace QuaraVo.ui.customizer
 
         private void InitModeColumns()
         {
-            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.APPEND.ToString());
-            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.INLINE.ToString());
-            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.LINK.ToString());
+            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.Mandatory.ToString());
+            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.Optional.ToString());
+            (dataGridViewReports.Columns[AttachmentColumns.Mode.ToString()] as DataGridViewComboBoxColumn).Items.Add(ShowMode.Default.ToString());
         }
 
         /// <summary>
@@ -178,10 +178,10 @@ namespace QuaraVo.ui.customizer
             try
             {
                 string result = String.Empty;
-                DxAPI.QueryResultsHelper helper = new DxAPI.QueryResultsHelper();
-                // GetRunTimeID fills result only when it returns true; otherwise result falls back
-                // to String.Empty, which is mapped to "DEFAULT" below.
-                result = helper.GetRunTimeID(ref result) ? result : String.Empty;
+                Solbetia.DesignXpert.Common.Utils.DBLibNlrHelper helper = new Solbetia.DesignXpert.Common.Utils.DBLibNlrHelper();
+                // The process-wide runtime id stays empty until the host sets it; an empty id is
+                // mapped to "DEFAULT" below.
+                result = helper.RuntimeId ?? String.Empty;
                 if (result != null)
                 {
                     // An empty id or the value "-1" both mean no specific runtime, so they are
@@ -354,20 +354,20 @@ namespace QuaraVo.ui.customizer
                             attachmentItem.Storage = row.Cells[AttachmentColumns.Storage.ToString()].Value.ToString();
                         attachmentItem.Description = row.Cells[AttachmentColumns.Description.ToString()].Value.ToString();
 
-                        // A row with no mode selected is returned as LINK. Mode text is matched
+                        // A row with no mode selected is returned as Default. Mode text is matched
                         // against the ShowMode names added in InitModeColumns.
                         if(row.Cells[AttachmentColumns.Mode.ToString()].Value != null)
                         {
                             string mode = row.Cells[AttachmentColumns.Mode.ToString()].Value.ToString();
-                            if (mode == ShowMode.APPEND.ToString())
-                                attachmentItem.Mode =  ShowMode.APPEND;
-                            if (mode == ShowMode.LINK.ToString())
-                                attachmentItem.Mode = ShowMode.LINK;
-                            if (mode == ShowMode.INLINE.ToString())
-                                attachmentItem.Mode = ShowMode.INLINE;
+                            if (mode == ShowMode.Mandatory.ToString())
+                                attachmentItem.Mode =  ShowMode.Mandatory;
+                            if (mode == ShowMode.Default.ToString())
+                                attachmentItem.Mode = ShowMode.Default;
+                            if (mode == ShowMode.Optional.ToString())
+                                attachmentItem.Mode = ShowMode.Optional;
                         }
                         else
-                            attachmentItem.Mode = ShowMode.LINK;
+                            attachmentItem.Mode = ShowMode.Default;
 
                         itemList.Add(attachmentItem);
                     }

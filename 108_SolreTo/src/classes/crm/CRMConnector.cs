@@ -59,7 +59,7 @@ namespace SolreTo.classes.crm
                 if (ctx == null)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning("Context is null");
-                    rc = Consts.ReturnCode.ContextIsNull;
+                    rc = Consts.ReturnCode.ErrorNullContext;
                     errMsg = "Context is null";
                     return false;
                 }
@@ -68,7 +68,7 @@ namespace SolreTo.classes.crm
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning("Configuration file '" + _context.SystemXmlPath + "' does not exist");
                     errMsg = "Configuration file '" + _context.SystemXmlPath + "' does not exist";
-                    rc = Consts.ReturnCode.MissingFileException;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
                 CRMXml crmXml = new CRMXml(_context.SystemXmlPath);
@@ -77,14 +77,14 @@ namespace SolreTo.classes.crm
                 if (string.IsNullOrEmpty(crmXml.AssemblyImplemetationPath) || !File.Exists(_context.BinPath + "\\" + crmXml.AssemblyImplemetationPath))
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning("Assembly file '" + _context.BinPath + "\\" + crmXml.AssemblyImplemetationPath + "' does not exist");
-                    rc = Consts.ReturnCode.MissingFileException;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
                 _crm = this.CRMConnectorFactory.CreateCRMConnector(_context.BinPath + "\\" + crmXml.AssemblyImplemetationPath, _context.SystemXmlPath);
                 if (_crm == null)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError("Failed to create CRM connector " + crmXml.AssemblyImplemetationPath);
-                    rc = Consts.ReturnCode.NullReference;
+                    rc = Consts.ReturnCode.ErrorCreateConnector;
                     errMsg = "Could not create connector";
                     return false;
                 }
@@ -93,7 +93,7 @@ namespace SolreTo.classes.crm
             catch (Exception e)
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(e);
-                rc = Consts.ReturnCode.GeneralFailure;
+                rc = Consts.ReturnCode.ErrorUnknown;
                 errMsg = "Fail to initialize the connector. Error: " + e.Message;
                 return false;
             }

@@ -71,7 +71,7 @@ namespace SolreTo.classes.crm
                     // The project is saved once before removal and once after; if the first save
                     // fails nothing has been removed yet and the method returns false.
                     RenveRix.common.Consts.SaveProjectResult saveResult = _context.Project.SaveProject();
-                    if (saveResult != Consts.SaveProjectResult.Success)
+                    if (saveResult != Consts.SaveProjectResult.OK)
                     {
                         Logger.WriteError("Failed to save project");
                         return false;
@@ -85,7 +85,7 @@ namespace SolreTo.classes.crm
                     RemoveLanvoroAttributes();
                 }
                 RenveRix.common.Consts.SaveProjectResult result = _context.Project.SaveProject();
-                if (result != Consts.SaveProjectResult.Success){
+                if (result != Consts.SaveProjectResult.OK){
                     Logger.WriteError("Failed to save project");
                     return false;
                 }

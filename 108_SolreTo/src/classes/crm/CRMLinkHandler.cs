@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using SolreTo.interfaces.crm;
 using RenveRix.common;
-using RenveRix.common.xml.objects;
 
 
 namespace SolreTo.classes.crm
@@ -68,7 +67,7 @@ namespace SolreTo.classes.crm
             }
             
             // A project that is already linked is refused; IsLinked fills errorMessage and sets rc
-            // to DiaprojectLinkedToCrm, so the caller sees why.
+            // to ErrorProjectAlreadyLinked, so the caller sees why.
             if (IsLinked(ref errorMessage, ref rc))
                 return false;
             
@@ -120,14 +119,14 @@ namespace SolreTo.classes.crm
                 // throw here.
                 if (result.ToString() == "Cancel")
                 {
-                    rc = Consts.ReturnCode.UserCancel;
+                    rc = Consts.ReturnCode.Cancel;
                     Logger.WriteInfo("Link ConfirmationDialog - user click on Cancel");
                     return false;
                 }
 
                 if (result.ToString() == "No")
                 {
-                    rc = Consts.ReturnCode.UserAnswerNo;
+                    rc = Consts.ReturnCode.Cancel;
                     Logger.WriteInfo("Link ConfirmationDialog - user click on No");
                     return false;
                 }
@@ -162,7 +161,7 @@ namespace SolreTo.classes.crm
             
             // The attributes are already set in memory when saving fails, so the in-memory project
             // can differ from the saved one after this returns false.
-            if (_context.Project.SaveProject() != Consts.SaveProjectResult.Success)
+            if (_context.Project.SaveProject() != Consts.SaveProjectResult.OK)
             {
                 Logger.WriteError("Failed to save project");
                 return false;
@@ -200,7 +199,7 @@ namespace SolreTo.classes.crm
             if (Helper.IsLinked(_crm))
             {
                 errMsg = "Project was previously linked. Detach the project and then try again.";
-                rc = Consts.ReturnCode.DiaprojectLinkedToCrm;
+                rc = Consts.ReturnCode.ErrorProjectAlreadyLinked;
                 return true;
             }
 

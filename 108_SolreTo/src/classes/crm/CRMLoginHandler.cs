@@ -63,7 +63,7 @@ namespace SolreTo.classes.crm
         public ICRMLinkHandler GetCRMLinkHandler(ref string errMsg, ref Consts.ReturnCode rc)
         {
             errMsg = "";
-            rc = Consts.ReturnCode.SUCCESS;
+            rc = Consts.ReturnCode.Success;
 
             // Failed login drops the cached handler and returns null; errMsg and rc then hold the
             // CRM's reason.
@@ -83,7 +83,7 @@ namespace SolreTo.classes.crm
         public ICRMDetachHandler GetCRMDetachHandler(ref string errMsg, ref Consts.ReturnCode rc)
         {
             errMsg = "";
-            rc = Consts.ReturnCode.SUCCESS;
+            rc = Consts.ReturnCode.Success;
 
             if (!IsLogin(ref errMsg, ref rc))
             {
@@ -117,7 +117,7 @@ namespace SolreTo.classes.crm
         public ICRMUtilsHandler GetCRMUtilsHandler(ref string errMsg, ref Consts.ReturnCode rc)
         {
             errMsg = "";
-            rc = Consts.ReturnCode.SUCCESS;
+            rc = Consts.ReturnCode.Success;
 
             if (!IsLogin(ref errMsg, ref rc))
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using RenveRix.common;
 using RenveRix.common.interfaces;
 using Consts = RenveRix.common.Consts;
@@ -108,7 +108,7 @@ namespace SolreTo.classes.crm
                 bool isMSExcelInstalled = CommonHelper.MSExcelInstalled;
                 // The report is generated only when Excel is installed, because of short-circuit
                 // evaluation; otherwise rc is set below.
-                if (isMSExcelInstalled && DependencySynchronizer.FilesUploaderHelper.GenerateReport(dxFile, Consts.Report.Suffix.Downstream,
+                if (isMSExcelInstalled && DependencySynchronizer.FilesUploaderHelper.GenerateReport(dxFile, Consts.Report.Suffix.XmlReport,
                     selectedFile, ref outputReportPath, ref errMsg, ref rc))
                 {
                     Logger.WriteInfo("Report " + outputReportPath + " generated successfully");
@@ -134,7 +134,7 @@ namespace SolreTo.classes.crm
 
                 if (!isMSExcelInstalled)
                 {
-                    rc = Consts.ReturnCode.NativeLineItemsFailedByMSExcelNotInstalled;
+                    rc = Consts.ReturnCode.ErrorNoMSExcel;
                 }
 
                 // Reached when Excel is missing or report generation failed; builds the

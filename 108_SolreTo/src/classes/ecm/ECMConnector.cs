@@ -1,7 +1,7 @@
 using QuaraVo.interfaces;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,10 +1,9 @@
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxFromSystem;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using JalreTix;
 using JalreTix.Analytics;
 using JalreTix.Analytics.interfaces;
@@ -14,6 +13,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml;
+using Consts = RenveRix.common.Consts;
 
 namespace SolreTo.classes.ecm
 {
@@ -29,7 +29,7 @@ namespace SolreTo.classes.ecm
         private IECM _ecm;
         private ECMXml _xml;
         /// <summary>
-        /// Set when a login or user lookup fails with ECMDownFatalError. While it is true,
+        /// Set when a login or user lookup fails with ErrorActivateECMSystem. While it is true,
         /// GetLoggedOnUser returns false without calling the adapter, and Login makes only one
         /// attempt before returning the fatal message.
         /// </summary>
@@ -188,20 +188,20 @@ namespace SolreTo.classes.ecm
 
         /// <summary>
         /// Returns false with rc set and never throws, because the catch turns any exception into
-        /// GeneralError. errMsg is left untouched when a file is missing, so callers should branch
+        /// ErrorUnknown. errMsg is left untouched when a file is missing, so callers should branch
         /// on rc.
         /// </summary>
         internal bool Init(Context ctx, ref string errMsg, ref Consts.ReturnCode rc)
 
         {
-            rc = Consts.ReturnCode.AllOk;
+            rc = Consts.ReturnCode.Success;
 
             try
             {   
                 if (ctx == null)
                 {
                     Logger.WriteWarning("Context is null");
-                    rc = Consts.ReturnCode.ContextIsNull;
+                    rc = Consts.ReturnCode.ErrorNullContext;
                     errMsg = "Context is null";
                     return false;
                 }
@@ -213,7 +213,7 @@ namespace SolreTo.classes.ecm
                 if (!CommonHelperDependency.IsFileExist(_context.SystemXmlPath))
                 {
                     Logger.WriteWarning("Configuration file '" + _context.SystemXmlPath + "' does not exist");
-                    rc = Consts.ReturnCode.SystemFilenotfound;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 
@@ -223,7 +223,7 @@ namespace SolreTo.classes.ecm
                 if (!CommonHelperDependency.IsFileExist(_context.BinPath + "\\" +  this._xml.AssemblyImplemetationPath))
                 {
                     Logger.WriteWarning("Assembly file '" + _context.BinPath + "\\" + this._xml.AssemblyImplemetationPath + "' does not exist");
-                    rc = Consts.ReturnCode.SystemFilenotfound;
+                    rc = Consts.ReturnCode.ErrorFileNotFound;
                     return false;
                 }
 
@@ -234,7 +234,7 @@ namespace SolreTo.classes.ecm
                 if (_ecm == null)
                 {
                     Logger.WriteError("Failed to create CRM connector " + _context.BinPath + "\\" + _xml.AssemblyImplemetationPath);
-                    rc = Consts.ReturnCode.CreateMasterECMConnectorError;
+                    rc = Consts.ReturnCode.ErrorCreateConnector;
                     errMsg = "Could not create connector";
                     return false;
                 }
@@ -244,7 +244,7 @@ namespace SolreTo.classes.ecm
             catch (Exception e)
             {
                 Logger.WriteError(e);
-                rc = Consts.ReturnCode.GeneralError;
+                rc = Consts.ReturnCode.ErrorUnknown;
                 errMsg = "Fail to initialize the connector. Error: " + e.Message;
                 return false;
             }
@@ -265,11 +265,11 @@ namespace SolreTo.classes.ecm
         internal virtual bool Login(ref string errMsg, ref Consts.ReturnCode rc)
         {
             errMsg = "";
-            rc = Consts.ReturnCode.AllOk;
+            rc = Consts.ReturnCode.Success;
 
             if (_ecm == null)
             {
-                rc = Consts.ReturnCode.CreateMasterECMConnectorError;
+                rc = Consts.ReturnCode.ErrorCreateConnector;
                 return false;
             }
 
@@ -286,7 +286,7 @@ namespace SolreTo.classes.ecm
                 }
                 else
                 {
-                    rc = Consts.ReturnCode.ECMDownFatalError;
+                    rc = Consts.ReturnCode.ErrorActivateECMSystem;
                     errMsg = GenerateErrorFatalMessage();
                     return false;
                 }
@@ -303,13 +303,13 @@ namespace SolreTo.classes.ecm
                 // errMsg and rc are reset so the last attempt does not carry over the error from
                 // the previous one.
                 errMsg = "";
-                rc = Consts.ReturnCode.AllOk;
+                rc = Consts.ReturnCode.Success;
                 retval = _ecm.Login(DependencyECMHelper.TargetUrl, ref errMsg, ref rc);
             }
 
             // Only a fatal code marks the system as down. Other failures leave the flag alone so
             // the next call retries normally.
-            if (!retval && rc == Consts.ReturnCode.ECMDownFatalError)
+            if (!retval && rc == Consts.ReturnCode.ErrorActivateECMSystem)
             {
                 ErrorActivateECMSystem = true;
             }
@@ -380,7 +380,7 @@ namespace SolreTo.classes.ecm
         internal virtual bool ValidateMetadata(string rootUrl, string listName, ref Dictionary<string, object> metaInfo, ref string errMsg, ref Consts.ReturnCode rc)
         {
             errMsg = "";
-            rc = Consts.ReturnCode.AllOk;
+            rc = Consts.ReturnCode.Success;
             Dictionary<string, object> updatedMetaInfo = new Dictionary<string, object>(); 
 
             //Get structure of the list that contains the uploaded file.
@@ -408,7 +408,7 @@ namespace SolreTo.classes.ecm
 
                 switch (colMeta.Type)
                 {
-                    case ListColumnMetadata.DataType.User:
+                    case ListColumnMetadata.DataType.PersonOrGroup:
                         {
                             if (!String.IsNullOrEmpty(value))
                             {
@@ -430,7 +430,7 @@ namespace SolreTo.classes.ecm
                                 value = "0";
                         }
                         break;
-                    case ListColumnMetadata.DataType.DateOnly:
+                    case ListColumnMetadata.DataType.DateTime:
                         {
                             DateTime dtValue;
                             // A date that cannot be parsed is cleared rather than sent in an
@@ -441,7 +441,7 @@ namespace SolreTo.classes.ecm
                                 value = "";
                         }
                         break;
-                    case ListColumnMetadata.DataType.Bool:
+                    case ListColumnMetadata.DataType.Boolean:
                         {
                             if (value != null && !String.IsNullOrEmpty(value.ToString()))
                             {
@@ -468,7 +468,7 @@ namespace SolreTo.classes.ecm
                         }
                         break;
                     case ListColumnMetadata.DataType.Text:
-                    case ListColumnMetadata.DataType.Unknown:
+                    case ListColumnMetadata.DataType.None:
                         break;
                 }
                 if (!updatedMetaInfo.ContainsKey(itr1))
@@ -503,10 +503,10 @@ namespace SolreTo.classes.ecm
                 // Compares enum names as text, so the two enum types only need matching member
                 // names. Any source that is neither CONSTANT nor PROJECT_ATTR is treated as a
                 // calculated attribute.
-                if (itrMeta.SourceType.ToString() == ListColumnMetadata.MetadataSourceType.CONSTANT.ToString())
+                if (itrMeta.SourceType.ToString() == ListColumnMetadata.MetadataSourceType.Static.ToString())
                     metaInfo.Add(itrMeta.ColumnDisplayName, itrMeta.Value);
                 else 
-                    if (itrMeta.SourceType.ToString() == ListColumnMetadata.MetadataSourceType.PROJECT_ATTR.ToString())
+                    if (itrMeta.SourceType.ToString() == ListColumnMetadata.MetadataSourceType.RegularAttribute.ToString())
                     {
                         string attValue = _context.Project.GetAttributeValue("", itrMeta.Value);
                         metaInfo.Add(itrMeta.ColumnDisplayName, attValue);
@@ -582,7 +582,7 @@ namespace SolreTo.classes.ecm
                     // user 12, jdoe. Only the part after '#' is shown in the message.
                     if (userDetail.ID + ";#" + userDetail.Username != statusInfo.CheckoutUser)
                     {
-                        rc = Consts.ReturnCode.AttemptToCheckOutCheckedOutFile;
+                        rc = Consts.ReturnCode.ErrorFileCheckOutByOtherUser;
                         errMsg = "File '" + statusInfo.FilePath.Substring(statusInfo.FilePath.LastIndexOf("/") + 1)
                               + "' is checked out or locked for editing by " + statusInfo.CheckoutUser.Substring(statusInfo.CheckoutUser.IndexOf("#") + 1) + ".";
                         return false;
@@ -643,7 +643,7 @@ namespace SolreTo.classes.ecm
             bool bRetVal = _ecm.GetLoggedOnUser(ref user, ref errMsg, ref rc);
             if (!bRetVal)
             {
-                if (rc == Consts.ReturnCode.ECMDownFatalError)
+                if (rc == Consts.ReturnCode.ErrorActivateECMSystem)
                 {
                     ErrorActivateECMSystem = true;
                     return bRetVal;
@@ -694,7 +694,7 @@ namespace SolreTo.classes.ecm
 
             if (!bEnabled)
             {
-                rc = Consts.ReturnCode.EcmVersioningNotEnabled;
+                rc = Consts.ReturnCode.WarningVersioningNotEnabled;
                 errMsg = String.Format(Helper.Instance.GetResourceKey("VERSIONING_NOT_ENABLED"), DependencyECMHelper.SystemName, listName);
                 return false;
             }

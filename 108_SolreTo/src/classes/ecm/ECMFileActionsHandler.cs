@@ -1,6 +1,6 @@
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
 using static RenveRix.common.xml.DxToSystem;
@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Consts = RenveRix.common.Consts;
+using Validate = RenveRix.common.xml.Validate;
 
 namespace SolreTo.classes.ecm
 {
@@ -116,7 +118,7 @@ namespace SolreTo.classes.ecm
 
              _synchronizer = new Synchronizer(
                                             _context,
-                                            Consts.ConnectorType.EMC_CONNECTOR,
+                                            Consts.ConnectorType.ECM,
                                             _ecmConnectorObjectInternal.DependencyECMHelper.SystemName,
                                             0, 
                                            _ecmConnectorObjectInternal.DependencyECMHelper.MaxUploadFileSize,
@@ -232,11 +234,11 @@ namespace SolreTo.classes.ecm
         {
             InitSynchronizer();
 
-            bool ret = Synchronizer.Synchronize(rootUrl, listName, observer, syncInfo, true, (List<FileInfo>)null, Consts.MetadataSynchDirection.CLIENT_TO_SYSTEM, ref errMsg, ref rc, ref errorMessageToOutputWindow);
+            bool ret = Synchronizer.Synchronize(rootUrl, listName, observer, syncInfo, true, (List<FileInfo>)null, Consts.MetadataSynchDirection.Project2System, ref errMsg, ref rc, ref errorMessageToOutputWindow);
 
             ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
-            // Only in OPTIONAL mode does a successful check-in leave the project read-only.
-            if (ret == true && ecmXml.ECMMode == ECMMode.OPTIONAL)
+            // Only in Regular mode does a successful check-in leave the project read-only.
+            if (ret == true && ecmXml.ECMMode == ECMMode.Regular)
             {
                 _context.Project.Readonly = true;
             }
@@ -250,7 +252,7 @@ namespace SolreTo.classes.ecm
         }
 
         /// <summary>
-        /// Lists every visible file from the configuration. The value is a display label: "FixText"
+        /// Lists every visible file from the configuration. The value is a display label: "Attribute"
         /// for fixed text, "Project File" for the project itself, otherwise the first option's
         /// template. Two entries for the same DXFile would throw on Add.
         /// </summary>
@@ -265,9 +267,9 @@ namespace SolreTo.classes.ecm
                 if (dxFile.Hidden == true) continue;
 
 
-                if (dxFile.Mapping.Calc == Consts.Xml.Calc.FixText)
+                if (dxFile.Mapping.Calc == Consts.Xml.Calc.Attribute)
                 {
-                    syncInfo.FilesToUpload.Add(dxFile, Consts.Xml.Calc.FixText.ToString());
+                    syncInfo.FilesToUpload.Add(dxFile, Consts.Xml.Calc.Attribute.ToString());
                 }
                 else if (dxFile.Mapping.Calc == Consts.Xml.Calc.ProjectFile)
                 {
@@ -287,7 +289,7 @@ namespace SolreTo.classes.ecm
         }
 
         /// <summary>
-        /// Runs before any upload. Login and the library check must both pass, and in OPTIONAL mode
+        /// Runs before any upload. Login and the library check must both pass, and in Regular mode
         /// the real file status must also allow a check-in.
         /// </summary>
         internal bool PreSynchronization(string rootUrl, string listName, ref string errMsg, ref ReturnCode rc)
@@ -299,7 +301,7 @@ namespace SolreTo.classes.ecm
                 if (_ecmConnectorObjectInternal.CheckRootLibraryExist(rootUrl, listName, ref errMsg, ref rc) == false) return false;
 
                 ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
-                if (ecmXml.ECMMode == ECMMode.OPTIONAL)
+                if (ecmXml.ECMMode == ECMMode.Regular)
                 {
                     if (_ecmConnectorObjectInternal.CheckRealFileStatus(EcmActions.CheckIn, ref errMsg, ref rc) == false)
                     {
@@ -322,7 +324,7 @@ namespace SolreTo.classes.ecm
         /// </summary>
         internal bool GenerateUploadResultMessage(string filePath, ReturnCode rc, ref string errMsg)
         {
-            if (string.IsNullOrEmpty(errMsg) && rc == ReturnCode.ECM_FILE_IS_BLOCKED)
+            if (string.IsNullOrEmpty(errMsg) && rc == ReturnCode.ErrorFileBlockedByAdmin)
             {
                 errMsg = "File '" + filePath + "' have been blocked by the administrator.";
             }
@@ -346,7 +348,7 @@ namespace SolreTo.classes.ecm
             {
                 if ((_context.Project.ValidateProject(validate, ref errMsg)) == false)
                 {
-                    rc = ReturnCode.PROJECT_IS_NOT_VALID;
+                    rc = ReturnCode.ErrorProjectValidation;
                     Synchronizer.GenerateUploadResultMessageBase(filePath, rc, ref errMsg);
                     return false;
                 }               
@@ -361,21 +363,21 @@ namespace SolreTo.classes.ecm
         internal bool SynchFromSystemToClient(ref string errMessage, ref ReturnCode rc)
         {
             errMessage = "";
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
             return true;
         }
 
         internal bool SynchAttributesFromClientToSystem(ref string errMessage, ref ReturnCode rc, ref string errorMessageToOutputWindow)
         {
             errMessage = "";
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
             return true;
         }
 
         internal bool BeforeUploadAllFilesToCloudSystem(ref string errMsg, ref ReturnCode rc)
         {
             errMsg = "";
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
             return true;
         }
 
@@ -422,9 +424,9 @@ namespace SolreTo.classes.ecm
 
         /// <summary>
         /// Uploads one file with its metadata and comment into the folder of the project file. In
-        /// any mode other than DEFAULT, the file is only copied into the zip temp folder.
+        /// any mode other than OneAfterTheOther, the file is only copied into the zip temp folder.
         /// </summary>
-        internal bool UploadFileToSystem(DXFile dxFile, string filePath, Dictionary<string, ProjectAttrToListColumnPair> metaData, ref ReturnCode rc, ref string errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.DEFAULT)
+        internal bool UploadFileToSystem(DXFile dxFile, string filePath, Dictionary<string, ProjectAttrToListColumnPair> metaData, ref ReturnCode rc, ref string errMsg, UploadFilesMode uploadFilesMode = UploadFilesMode.OneAfterTheOther)
         {
             errMsg = "";
 
@@ -489,14 +491,14 @@ namespace SolreTo.classes.ecm
                 if (CommonHelper.CheckFileSize(filePath, _ecmConnectorObjectInternal.DependencyECMHelper.MaxUploadFileSize) == false)
                 {
                     Logger.WriteWarning("Upload failed because of max file size");
-                    rc = ReturnCode.UPLOAD_FAILED_SIZE;
+                    rc = ReturnCode.ErrorFileSize;
                     errMsg = string.Format(CommonHelper.GetResourceKey("UPLOAD_FAILED_SIZE"), filePath, _ecmConnectorObjectInternal.DependencyECMHelper.MaxUploadFileSize);
                     return false;
                 }
 
                 bool retVal = false;
 
-                if (uploadFilesMode == UploadFilesMode.DEFAULT)
+                if (uploadFilesMode == UploadFilesMode.OneAfterTheOther)
                 {
                     retVal = _ecmConnectorObjectInternal.ECM.UploadFile(filePath, destinationUrlPath, metadata, comments, ref uploadedFileId, ref errMsg, ref rc);
                 }
@@ -527,24 +529,24 @@ namespace SolreTo.classes.ecm
 
         /// <summary>
         /// The template is resolved relative to the bin folder from the first option. A missing
-        /// template fails with NO_SUCH_FILE before generation.
+        /// template fails with ErrorFileNotFound before generation.
         /// </summary>
         internal bool GenerateConfigSetsFile(DXFile dxFile, out string filePath, ref ReturnCode rc, ref string errMsg)
         {
             filePath = "";
 
             errMsg = "";
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
 
             string wordTemplateFilePath = _context.BinPath + "\\" + dxFile.GetOption(0).Template;
             if (CommonHelper.IsFileExist(wordTemplateFilePath) == false)
             {
-                rc = ReturnCode.NO_SUCH_FILE;
+                rc = ReturnCode.ErrorFileNotFound;
                 errMsg = "File '" + wordTemplateFilePath + "' does not exist.";
                 return false;
             }
 
-            return _context.Project.GenerateCiscoConfigSetsFileAsMSWord(wordTemplateFilePath, ref filePath);
+            return _context.Project.GenerateCiscoConfigSetsFileAsMSWord(wordTemplateFilePath, out filePath);
 
         }
 
@@ -618,7 +620,7 @@ namespace SolreTo.classes.ecm
             }
 
             errMsg = "";
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
 
             bool requiredStatusAttribute = new ECMXml(_context.SystemXmlPath).RequiredStatusAttribute;
             var projectPath = requiredStatusAttribute == true ? fileStatus.FilePath.Substring(0, fileStatus.FilePath.LastIndexOf("/")) : "";

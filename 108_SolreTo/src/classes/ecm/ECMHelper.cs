@@ -6,6 +6,7 @@ using RenveRix.common;
 using RenveRix.common.xml;
 using static RenveRix.common.xml.DxToSystem;
 using JalreTix;
+using Validate = RenveRix.common.xml.Validate;
 
 namespace SolreTo.classes.ecm
 {

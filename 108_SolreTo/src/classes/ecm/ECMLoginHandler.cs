@@ -82,14 +82,14 @@ namespace SolreTo.classes.ecm
             rc = Consts.ReturnCode.Success;
             if (_ecmConnectorObjectInternal.IECM == null)
             {
-                rc = Consts.ReturnCode.Failure;
+                rc = Consts.ReturnCode.ErrorUnknown;
                 return false;
             }
 
             //Make sure that  ECM system was not reinitialize because of events
             if (_ecmConnectorObjectInternal.ErrorActivateECMSystem)
             {
-                rc = Consts.ReturnCode.ErrorSerialNumber;
+                rc = Consts.ReturnCode.ErrorActivateECMSystem;
                 errMsg = _ecmConnectorObjectInternal.GenerateErrorFatalMessage();
                 return false;
             }

@@ -6,6 +6,7 @@ using RenveRix.common.interfaces;
 using RenveRix.common.xml;
 using JalreTix;
 using JalreTix.interfaces;
+using Consts = RenveRix.common.Consts;
 
 namespace SolreTo.classes.ecm
 {
@@ -134,7 +135,51 @@ namespace SolreTo.classes.ecm
                 destinationUrlToSend = urlToUpload;
             }
             Consts.ECMFileInfo fileInfo = null;
-            return Publish_StepC_PublishProjectFile(urlToUpload, ref downloadFilePath, ref fileInfo, ref errMsg, ref rc);
+            return Publish_StepC_PublishProjectFile(destinationUrlToSend, ref downloadFilePath, ref fileInfo, ref errMsg, ref rc);
+        }
+
+        /// <summary>
+        /// Saves the project and uploads its file into the folder destUrl, then records the
+        /// published file in the project's status attribute. downloadFilePath is the local project
+        /// file and fileStatus the file's state on the server.
+        /// </summary>
+        public virtual bool Publish_StepC_PublishProjectFile(string destUrl, ref string downloadFilePath,
+            ref Consts.ECMFileInfo fileStatus, ref string errMsg, ref Consts.ReturnCode rc)
+        {
+            ValidateUrlFormat(ref destUrl);
+
+            if (_context.Project.SaveProject() != Consts.SaveProjectResult.OK)
+            {
+                rc = Consts.ReturnCode.ErrorProjectNotSaved;
+                errMsg = Helper.Instance.GetResourceKey("UPLOAD_FAILED_PROJECT_NOT_SAVED");
+                return false;
+            }
+
+            string projectFile = _context.Project.ProjectFile.FullName;
+            bool sizeOk = CheckFileSizeDelegateMethod != null
+                ? CheckFileSizeDelegateMethod(projectFile, DependencyECMHelper.MaxUploadFileSize)
+                : DependencyCommonHelper.CheckFileSize(projectFile, DependencyECMHelper.MaxUploadFileSize);
+            if (!sizeOk)
+            {
+                rc = Consts.ReturnCode.ErrorFileSize;
+                errMsg = string.Format(Helper.Instance.GetResourceKey("UPLOAD_FAILED_SIZE"), DependencyECMHelper.MaxUploadFileSize);
+                return false;
+            }
+
+            long fileId = 0;
+            if (!ECMConnectorObjectInternalDependency.IECM.UploadFile(projectFile, destUrl, new Dictionary<string, object>(), "",
+                ref fileId, ref errMsg, ref rc))
+            {
+                Logger.WriteError("Failed to publish " + projectFile + " to " + destUrl + ": " + errMsg);
+                return false;
+            }
+
+            ECMConnectorObjectInternalDependency.CreateStatusAttribute(fileId, destUrl);
+            fileStatus = null;
+            ParseStatusAttributeInfo(ref fileStatus);
+            downloadFilePath = projectFile;
+            Logger.WriteInfo("Project " + projectFile + " published to " + destUrl);
+            return true;
         }
 
         /// <summary>
@@ -146,7 +191,7 @@ namespace SolreTo.classes.ecm
             get
             {
                 ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
-                return ecmXml.PublishLocationMode == Consts.ECMPublishLocationMode.AUTOMATIC;
+                return ecmXml.PublishLocationMode == Consts.ECMPublishLocationMode.Automatic;
             }
         }
 
@@ -158,14 +203,14 @@ namespace SolreTo.classes.ecm
         {
             if (ECMConnectorObjectInternalDependency.IECM == null)
             {
-                rc = Consts.ReturnCode.Failure;
+                rc = Consts.ReturnCode.ErrorUnknown;
                 return false;
             }
 
             //Is ECM in Fatal Error
             if (ECMConnectorObjectInternalDependency.ErrorActivateECMSystem)
             {
-                rc = Consts.ReturnCode.ErrorSerialNumber;
+                rc = Consts.ReturnCode.ErrorActivateECMSystem;
                 errMsg = ECMConnectorObjectInternalDependency.GenerateErrorFatalMessage();
                 return false;
             }
@@ -190,7 +235,7 @@ namespace SolreTo.classes.ecm
             {
                 Logger.WriteWarning("Found that project is already published in " + DependencyECMHelper.SystemName);
                 errMsg = "Your project is already published to " + DependencyECMHelper.SystemName;
-                rc = Consts.ReturnCode.AlreadyPublish;
+                rc = Consts.ReturnCode.WarningProjectAlreadyPublished;
                 return false;
             }
 
@@ -267,17 +312,17 @@ namespace SolreTo.classes.ecm
         }
 
         /// <summary>
-        /// In online mode an unpublished project gets no handler and a ProjectNotPublish code. In
+        /// In online mode an unpublished project gets no handler and a WarningProjectNotPublished code. In
         /// other modes the handler is created whether or not the project is published.
         /// </summary>
         public IECMFileActionsHandler GetECMFileActionsHandler(ref string errMsg, ref Consts.ReturnCode rc)
         {
             //Check online mode
 
-            if ((new ECMXml(_context.SystemXmlPath).ECMMode == Consts.ECMMode.ONLINE) &&
+            if ((new ECMXml(_context.SystemXmlPath).ECMMode == Consts.ECMMode.Regular) &&
                 (!ECMConnectorObjectInternalDependency.IsPublish()))
             {
-                rc = Consts.ReturnCode.ProjectNotPublish;
+                rc = Consts.ReturnCode.WarningProjectNotPublished;
                 errMsg = "Project was not published";
                 _fileActionsHandler = null;
                 return _fileActionsHandler;
@@ -301,7 +346,7 @@ namespace SolreTo.classes.ecm
             rc = Consts.ReturnCode.Success;
             if (!ECMConnectorObjectInternalDependency.IsPublish())
             {
-                rc = Consts.ReturnCode.ProjectNotPublish;
+                rc = Consts.ReturnCode.WarningProjectNotPublished;
                 errMsg = "Project was not published";
                 _versionsHelperHandler = null;
                 return _versionsHelperHandler;
@@ -394,7 +439,7 @@ namespace SolreTo.classes.ecm
             List<string> urlDirectoriesPath = new List<string>();
             foreach (ECMXml.FileLocationElement fileLocationElement in DependencyECMHelper.FileUploadLocation)
             {
-                if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.ProjectAttribute)
+                if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.DesignXpertAttribute)
                 {
                     if (stopOnProjectAttribute)
                     {
@@ -423,7 +468,7 @@ namespace SolreTo.classes.ecm
                     }
                 }
 
-                else if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.const_Text)
+                else if (fileLocationElement.Source == ECMXml.FileLocationElement.SourceType.Static)
                 {
                     if (!string.IsNullOrEmpty(fileLocationElement.Value))
                     {

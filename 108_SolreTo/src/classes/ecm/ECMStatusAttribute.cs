@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using JalreTix.interfaces;
 
@@ -296,25 +296,25 @@ namespace SolreTo.classes.ecm
                     if (action == EcmActions.CheckIn)
                     {
                         errMsg = "In order to check-in the project must first be published in SharePoint and checked out.";
-                        rc = ReturnCode.InvalidProject;
+                        rc = ReturnCode.WarningProjectNotPublished;
                         this._context.Project.Readonly = false;
                     }
                     else if (action == EcmActions.CheckOut)
                     {
                         errMsg = "In order to check-out the project must first be published in SharePoint.";
-                        rc = ReturnCode.InvalidProject;
+                        rc = ReturnCode.WarningProjectNotPublished;
                         this._context.Project.Readonly = false;
                     }
                     else if (action == EcmActions.DisacrdCheckOut)
                     {
                         errMsg = "In order to discard a check-out the project must first be published in SharePoint and checked out.";
-                        rc = ReturnCode.InvalidProject;
+                        rc = ReturnCode.WarningProjectNotPublished;
                         this._context.Project.Readonly = false;
                     }
                     else if (action == EcmActions.GetVersions)
                     {
                         errMsg = "In order to see version history the project must first be published in SharePoint.";
-                        rc = ReturnCode.InvalidProject;
+                        rc = ReturnCode.WarningProjectNotPublished;
                         this._context.Project.Readonly = false;
                     }
                     // Cleared for every action, including ones with no message of their own, which
@@ -330,7 +330,7 @@ namespace SolreTo.classes.ecm
                         if (!realFileStatus.IsCheckOut && !IsEditLocallyMode())
                         {
                             errMsg = "In order to check-in the project must first be published in SharePoint and checked out.";
-                            rc = ReturnCode.InvalidProject;
+                            rc = ReturnCode.WarningProjectNotPublished;
                             this._context.Project.Readonly = false;
                             return false;
                         }
@@ -344,7 +344,7 @@ namespace SolreTo.classes.ecm
                         if (!realFileStatus.IsCheckOut)
                         {
                             errMsg = "In order to discard a check-out the project must first be published in SharePoint and checked out.";
-                            rc = ReturnCode.InvalidProject;
+                            rc = ReturnCode.WarningProjectNotPublished;
                             this._context.Project.Readonly = false;
                             return false;
                         }

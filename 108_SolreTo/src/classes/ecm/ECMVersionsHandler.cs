@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 
 namespace SolreTo.classes.ecm
@@ -46,7 +46,7 @@ namespace SolreTo.classes.ecm
 
             if (!retObj) // not enabled
             {
-                rc = ReturnCode.VersioningDisabled;
+                rc = ReturnCode.WarningVersioningNotEnabled;
                 errMsg = string.Format(Helper.GetResourceKey("VERSIONING_NOT_ENABLED"), _ecmConnectorObjectInternal.DependencyECMHelper.SystemName, listName);
                 return false;
             }
@@ -91,7 +91,7 @@ namespace SolreTo.classes.ecm
             if(!Validate(rootUrl, listName, ref errMsg, ref rc))
                 return false;
 
-            // Listing also demands versioning on the library and reports VersioningDisabled rather
+            // Listing also demands versioning on the library and reports WarningVersioningNotEnabled rather
             // than an empty list.
             if (!this.CheckVersioningEnabled(rootUrl, listName, ref errMsg, ref rc))
                 return false;

@@ -1,7 +1,7 @@
 using RenveRix.common;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
-using RenveRix.common.xml.CRMXml;
+using static RenveRix.common.xml.CRMXml;
 
 namespace SolreTo.interfaces.crm
 {

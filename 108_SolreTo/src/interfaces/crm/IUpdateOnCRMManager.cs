@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 
 namespace SolreTo.interfaces.crm
 {

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using QuaraVo.classes;
 using QuaraVo.interfaces;
 using RenveRix.common;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
-using RenveRix.common.xml.ECMXml;
+using static RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.ECMXml;
+using Validate = RenveRix.common.xml.Validate;
 
 namespace SolreTo.interfaces.ecm
 {

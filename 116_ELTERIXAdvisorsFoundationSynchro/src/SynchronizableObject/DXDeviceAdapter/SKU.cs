@@ -53,7 +53,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer.SynchronizableObject.DXDevice
         {
             get
             {
-                return ((ElterixAPI.IDevice)this.TheDevice).CatalogNum;
+                return this.TheDevice.CatalogNum;
             }
         }
 
@@ -127,7 +127,8 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer.SynchronizableObject.DXDevice
 
         public Boolean SetIsSystemSelected(Boolean IsSystemSelected)
         {
-            return this.TheDevice.SetIsSystemSelected(IsSystemSelected);
+            this.TheDevice.SetIsSystemSelected(IsSystemSelected);
+            return this.TheDevice.IsSystemSelected() == IsSystemSelected;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using System.Net;
 using JalreTix;
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.xml.ECMXml;
+using static RenveRix.common.xml.ECMXml;
 using QuaraVo;
 using QuaraVo.ui.customizer;
 using QuaraVo.ui.customizer.AgentsMappingScreen;

@@ -10,7 +10,7 @@ using JalreTix.ElterixSecurity;
 using JalreTix.Analytics;
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.xml.ECMXml;
+using static RenveRix.common.xml.ECMXml;
 using QuaraVo;
 using QuaraVo.ui.customizer;
 using QuaraVo.ui.customizer.AgentsMappingScreen;

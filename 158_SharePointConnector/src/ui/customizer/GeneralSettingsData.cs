@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using RenveRix.common;
-using RenveRix.common.xml.ECMXml;
+using static RenveRix.common.xml.ECMXml;
 namespace SharePointConnector.ui.customizer
 {
     /// <summary>
@@ -42,7 +42,7 @@ namespace SharePointConnector.ui.customizer
             {
                 // Path items that point to project properties missing from the project are added
                 // to the attribute cache and the to-add list, so the screen can still offer them.
-                if (item.Source == FileLocationElement.SourceType.property && 
+                if (item.Source == FileLocationElement.SourceType.DesignXpertAttribute && 
                     (!CustomizerDataManager.DesignXpertAttributes.ContainsKey(item.Value)))
                 {
                     CustomizerDataManager.DesignXpertAttributes.Add(item.Value, item.Value);

@@ -1,7 +1,7 @@
 using QuaraVo.Objects;
 using QuaraVo.ui.customizer;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using JalreTix;
 using System;
@@ -175,7 +175,7 @@ namespace SharePointConnector.ui.customizer
       // the selection.
       string selectedLibrary = SelectedLibrary;
       string errorMessage = "";
-      ReturnCode returnCode = ReturnCode.NONE;
+      ReturnCode returnCode = ReturnCode.Success;
       
 
       _librariesDataSource = DocLibHelper.GetAllDocumentLibraries(_manager.UserCredentials,
@@ -256,7 +256,7 @@ namespace SharePointConnector.ui.customizer
       {
         Cursor.Current = Cursors.WaitCursor;
         string errorMessage = "";
-        ReturnCode returnCode = ReturnCode.NONE;
+        ReturnCode returnCode = ReturnCode.Success;
         if (string.IsNullOrEmpty(this.textBoxSharePointSiteURL.Text))
         {
           return;

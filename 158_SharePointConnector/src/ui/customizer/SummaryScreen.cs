@@ -5,9 +5,9 @@ using System.Windows.Forms;
 using QuaraVo.ui.customizer;
 
 using RenveRix.common;
-using RenveRix.common.Consts.CustomizerBase;
+using static RenveRix.common.Consts.CustomizerBase;
 
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using QuaraVo.ui;
 
 namespace SharePointConnector.ui.customizer
@@ -119,7 +119,7 @@ namespace SharePointConnector.ui.customizer
                 }
 
                 string errorMessage = "";
-                ReturnCode returnCode = ReturnCode.NoError;
+                ReturnCode returnCode = ReturnCode.Success;
                 Dictionary<string, ListColumnMetadata> listMetadata = CustomizerDataManager.GetSelectedListMetadata(_sysXmlPath, out errorMessage, ref returnCode);
                 // A non-empty error message stops here before the dialog is created, and the error
                 // goes to the customizer's handler.

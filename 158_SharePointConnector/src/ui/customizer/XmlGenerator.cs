@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using RenveRix.common;
 using QuaraVo.ui.customizer;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using QuaraVo.ui;
 
 

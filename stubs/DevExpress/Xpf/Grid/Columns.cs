@@ -42,7 +42,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public abstract class ColumnBase : FrameworkContentElement
+    public abstract partial class ColumnBase : FrameworkContentElement
     {
         public static readonly DependencyProperty FieldNameProperty = DependencyProperty.Register("FieldName", typeof(string), typeof(ColumnBase));
         public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register("Header", typeof(object), typeof(ColumnBase));

@@ -13,7 +13,7 @@ using System.Xml.Linq;
 
 namespace DevExpress.Xpf.Grid
 {
-    public abstract class DataControlBase : Control
+    public abstract partial class DataControlBase : Control
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(object), typeof(DataControlBase));
         public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataControlBase));
@@ -97,7 +97,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public class GridControl : GridDataControlBase
+    public partial class GridControl : GridDataControlBase
     {
         private readonly GridColumnCollection _columns = new GridColumnCollection();
         private readonly GridSortInfoCollection _sortInfo = new GridSortInfoCollection();
@@ -114,7 +114,7 @@ namespace DevExpress.Xpf.Grid
         protected override IEnumerable<ColumnBase> ColumnsCore { get { return _columns; } }
     }
 
-    public class TreeListControl : GridDataControlBase
+    public partial class TreeListControl : GridDataControlBase
     {
         private readonly TreeListColumnCollection _columns = new TreeListColumnCollection();
 

@@ -61,7 +61,7 @@ namespace DevExpress.Xpf.Grid
     {
     }
 
-    public abstract class DataViewBase : Control
+    public abstract partial class DataViewBase : Control
     {
         private readonly BarManagerActionCollection _rowCellMenuCustomizations = new BarManagerActionCollection();
         private readonly BarManagerActionCollection _columnMenuCustomizations = new BarManagerActionCollection();
@@ -82,11 +82,11 @@ namespace DevExpress.Xpf.Grid
     {
     }
 
-    public abstract class GridViewBase : GridDataViewBase
+    public abstract partial class GridViewBase : GridDataViewBase
     {
     }
 
-    public class TableView : GridViewBase
+    public partial class TableView : GridViewBase
     {
         private readonly List<GridCell> _selectedCells = new List<GridCell>();
 
@@ -107,7 +107,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public class TreeListView : GridDataViewBase
+    public partial class TreeListView : GridDataViewBase
     {
         private readonly List<TreeListCell> _selectedCells = new List<TreeListCell>();
 

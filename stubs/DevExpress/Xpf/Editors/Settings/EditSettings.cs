@@ -39,7 +39,7 @@ namespace DevExpress.Xpf.Editors.Settings
     {
     }
 
-    public class LookUpEditSettingsBase : PopupBaseEditSettings
+    public partial class LookUpEditSettingsBase : PopupBaseEditSettings
     {
     }
 

@@ -37,7 +37,7 @@ namespace Microsoft.Office.Interop.Excel
         // [000000EB] System.Void Select(System.Object Replace)
         [global::System.Runtime.InteropServices.DispId(0xeb)]
         [global::System.Runtime.InteropServices.LCIDConversion(1)]
-        [global::System.Runtime.InteropServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
         void Select([global::System.Runtime.InteropServices.Optional, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct), global::System.Runtime.InteropServices.In] object Replace);
 
         // [0000022E] Microsoft.Office.Interop.Excel.XlSheetVisibility  Visible { get; set; }
