@@ -154,7 +154,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
       /// Callers should use the returned envelope, since it need not be the same instance as the
       /// one passed in.
       /// </summary>
-      ConfigurationEnvelop SetDurationForService(Foundation.CCWConfigurator.CCWXMLActionParser parser, ConfigurationEnvelop envelop, ItemIdentifier optionId, int quantity, DateRangeInfo dateRange, bool bForceDateRange);
+      ConfigurationEnvelop SetDurationForService(Foundation.CCWConfigurator.CCWXMLActionParser parser, ConfigurationEnvelop envelop, ItemIdentifier optionId, int quantity, ConfigurationServiceContract.DateRangeInfo dateRange, bool bForceDateRange);
 
     }
 

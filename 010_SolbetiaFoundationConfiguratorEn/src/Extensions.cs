@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
+using ILogger = Solbetia.Foundation.CCWConfigurator.ILogger;
 
 namespace Solbetia.Foundation.Configurator.EnvelopProviders
 {
@@ -37,7 +38,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         }
         public static void FillServiceNodeListInternal(this ConsolidatedTreeItem tree, LinkedList<ServiceItemNode> list, LinkedList<ServiceItemNode> dateAlignedSubscription, ServiceItem si)
         {
-            if (tree.TreeItemType == ConsolidatedTreeItemType.Service)
+            if (tree.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
             {
                 bool bMonthService = !string.IsNullOrEmpty(tree.OriginalItem.GetValue("durationMonth"));
                 // si is null only when no service or subscription lies above this node. Such a
@@ -89,7 +90,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         private static ServiceItem CreateSubscriptionItem(ConsolidatedTreeItem tree)
         {
             var si = new ServiceItem
-            {// ConsolidatedTreeItemType.Service
+            {// ConsolidatedTreeItemType.ServiceItem
                 ProductName = tree.Name,
                 SericeDurationYears = ConvertToInt32(tree.OriginalItem.GetValue("duration")) / 12,
                 ServiceDurationMonth = ConvertToInt32(tree.OriginalItem.GetValue("duration")) % 12,
@@ -112,7 +113,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         private static ServiceItem CreateServiceItemSingle(ConsolidatedTreeItem tree, bool bDurationMonth)
         {
             var si = new ServiceItem
-            {// ConsolidatedTreeItemType.Service
+            {// ConsolidatedTreeItemType.ServiceItem
                 ProductName = tree.OriginalItem.GetValue("ExtraService")
             };
             // With a month duration, "18" gives 1 year and 6 months. With a year duration, the
@@ -142,7 +143,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         }
         public static void AddExtraMsg(this XElement ret, int key, string msgTxt)
         {
-            AddExtraMsgEx(ret, key, msgTxt, BeldeTia.MessageType.normal);
+            AddExtraMsgEx(ret, key, msgTxt, BeldeTia.MessageType.ERROR);
         }
         public static void AddExtraMsgEx(this XElement ret, int key, string msgTxt, BeldeTia.MessageType messageType)
         {
@@ -159,11 +160,11 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 {
                     Value=msgTxt
                 });
-            if (messageType == BeldeTia.MessageType.warning)
+            if (messageType == BeldeTia.MessageType.WARNING)
             {
                 messageElement.SetAttributeValue("isWarning", "1");
             }
-            else if (messageType == BeldeTia.MessageType.info)
+            else if (messageType == BeldeTia.MessageType.INFO)
             {
                 messageElement.SetAttributeValue("isInfo", "1");
             }
@@ -178,7 +179,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             // Services and subscriptions have no path match of their own. They are found under the
             // tree node of their parent, which serviceToParent gives and which is resolved
             // recursively.
-            if (item.ProductType == BeldeTia.ProductType.Service || item.ProductType == BeldeTia.ProductType.Subscription)
+            if (item.ProductType == BeldeTia.ProductType.SERVICE || item.ProductType == BeldeTia.ProductType.SUBSCRIPTION)
             {
                 if (!serviceToParent.ContainsKey(item.curID))
                 {
@@ -192,12 +193,12 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 }
                 // A secondary service hangs under the first service node found among the parent's
                 // children, or else among its grandchildren. If there is none, there is no match.
-                if (item.ProductType == BeldeTia.ProductType.Service && item.IsSecondaryService)
+                if (item.ProductType == BeldeTia.ProductType.SERVICE && item.IsSecondaryService)
                 {
                     bool bFind = false;
                     foreach (ConsolidatedTreeItem child in parentTree.Children)
                     {
-                        if (child.TreeItemType == ConsolidatedTreeItemType.Service)
+                        if (child.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
                         {
                             bFind = true;
                             parentTree = child;
@@ -209,7 +210,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                             {
                                 foreach (ConsolidatedTreeItem grandChild in child.Children)
                                 {
-                                    if (grandChild.TreeItemType == ConsolidatedTreeItemType.Service)
+                                    if (grandChild.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
                                     {
                                         bFind = true;
                                         parentTree = grandChild;
@@ -239,11 +240,11 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     {
                         return child;
                     }
-                    if (item.ProductType == BeldeTia.ProductType.Service && child.Children != null) // unbundle service, subtree should be within an extra service node
+                    if (item.ProductType == BeldeTia.ProductType.SERVICE && child.Children != null) // unbundle service, subtree should be within an extra service node
                     {
                         foreach (var grandchild in child.Children)
                         {
-                            if (grandchild.TreeItemType == ConsolidatedTreeItemType.Service && grandchild.OriginalItem != null
+                            if (grandchild.TreeItemType == ConsolidatedTreeItemType.ServiceItem && grandchild.OriginalItem != null
                                 && grandchild.OriginalItem.GetValue("ExtraService") == item.PartNumber)
                             {
                                 return grandchild;
@@ -252,7 +253,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     }
                     // For a subscription, the first child that has children ends the search with
                     // that child's result, which is null if no grandchild's SubscrName matches.
-                    if (item.ProductType == BeldeTia.ProductType.Subscription && child.Children != null)//"subscription". otherwise, must be math product. Tentatively because only subscription product is so far.
+                    if (item.ProductType == BeldeTia.ProductType.SUBSCRIPTION && child.Children != null)//"subscription". otherwise, must be math product. Tentatively because only subscription product is so far.
                     {
                         try
                         {
@@ -285,7 +286,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         }
         public static void FillSyncMap(this ConsolidatedTreeItem curItem, Dictionary<BeldeTia.ConfigItem, IEnumerable<BeldeTia.ConfigItem>> servicableCanditates, Dictionary<ItemIdentifier, BeldeTia.ConfigItem> idToConfigItemMap, Dictionary<ConsolidatedTreeItem, ConsolidatedTreeItem> toDrop, Dictionary<BeldeTia.ConfigItem, ConsolidatedTreeItem> toAdd)
         {
-            if (curItem.OriginalItem != null && curItem.TreeItemType == ConsolidatedTreeItemType.Physical)
+            if (curItem.OriginalItem != null && curItem.TreeItemType == ConsolidatedTreeItemType.RegularItem)
             {
                 BeldeTia.ConfigItem configItem = null;
                 // Only physical nodes with a known config item that is a servicable candidate are
@@ -303,7 +304,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             {
                 // Service children are not descended into. Dictionary.Add throws if the same
                 // service node is reached twice.
-                if (child.TreeItemType == ConsolidatedTreeItemType.Service)
+                if (child.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
                 {
                     toDrop.Add(child, curItem);
                 }
@@ -333,11 +334,11 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 {
                     foreach (BeldeTia.ConfigMessage message in item.ConfigMessages)
                     {
-                        if (message.Cause == BeldeTia.MessageCause.Message_10111 && message.MsgType == BeldeTia.MessageType.normal)
+                        if (message.Cause == BeldeTia.MessageCause.SERVICE_CONFIG_ERROR && message.MsgType == BeldeTia.MessageType.ERROR)
                         {
                             bHas10111 = true;
                         }
-                        else if (message.MsgType == BeldeTia.MessageType.normal && item.ProductType != BeldeTia.ProductType.Service)
+                        else if (message.MsgType == BeldeTia.MessageType.ERROR && item.ProductType != BeldeTia.ProductType.SERVICE)
                         {
                             // Any other normal message on a non-service item stops the check at
                             // once.
@@ -345,7 +346,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                         }
                     }
                 }
-                if (item.ProductType == BeldeTia.ProductType.Service)
+                if (item.ProductType == BeldeTia.ProductType.SERVICE)
                 {
                     bHasService = true;
                 }
@@ -373,7 +374,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             {
                 if (!idToItemMap.ContainsKey(parent.ParentID))
                 {
-                    if (parent.ProductType != BeldeTia.ProductType.Standalone)
+                    if (parent.ProductType != BeldeTia.ProductType.ATO)
                     {
                         return null;
                     }
@@ -457,7 +458,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 }
             }
         }
-        public static BeldeTia.ConfigItem[] GetConfigItems(ConfigurationEnvelop envelop, Communicator coreCommunicator, BeldeTia.ConfigSetRequestParam param)
+        public static BeldeTia.ConfigItem[] GetConfigItems(this ConfigurationEnvelop envelop, Communicator coreCommunicator, BeldeTia.ConfigSetRequestParam param)
         {
             string lastRequest = envelop.Token.GetValue("request");
             string lastResponse = envelop.Token.GetValue("response");
@@ -525,7 +526,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             // its own. Items are then combined only within the same child, and the root is added
             // once, unmerged.
             if (baseItem.IsBundleRoot
-             || baseItem.ProductType == ProductType.Standalone)
+             || baseItem.ProductType == ProductType.ATO)
             {
                 ret.Items.AddLast(baseItem);
                 // add child bundles;                
@@ -596,7 +597,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             var param = paramProvider?.GetParams();
             return param;
         }
-        public static BeldeTia.ConfigSetRequestParam GetParam(IConfigSetParamProvider paramProvider, ConfigurationEnvelop envelope)
+        public static BeldeTia.ConfigSetRequestParam GetParam(this IConfigSetParamProvider paramProvider, ConfigurationEnvelop envelope)
         {
             // No endpoint means no usable parameters, so null is returned.
             var param = paramProvider.GetParams();
@@ -633,7 +634,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 SystemPassword = param.SystemPassword
             };
         }
-        internal static void UpdateServiceParamsInternal(int quantity, ConsolidatedTreeItem onTreeNode, string serviceName, string serviceLevel, ConsolidatedTreeItem ServiceItem, bool bDurationInMonth, bool bKeepDateRange)
+        internal static void UpdateServiceParamsInternal(int quantity, ConsolidatedTreeItem onTreeNode, string serviceName, string serviceLevel, ConsolidatedTreeItem ServiceItem, bool bDurationInMonth, bool bKeepDateRange = false)
         {
             ServiceItem.OriginalItem.SetValue("ExtraService", serviceName);
             if (bDurationInMonth)
@@ -743,7 +744,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 Name = name,
                 OriginalItem = id,
                 IsPhysical = false,
-                TreeItemType = ConsolidatedTreeItemType.Group
+                TreeItemType = ConsolidatedTreeItemType.OptionGroup
             };
         }
         public static void AddSecondaryService(this ConsolidatedTreeItem treeItem, ConsolidatedTreeItem child)
@@ -773,7 +774,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     }
                     continue;
                 }
-                if (child.TreeItemType == ConsolidatedTreeItemType.Service)
+                if (child.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
                 {
                     return child;
                 }
@@ -930,7 +931,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             var srcIDToCIDMap = r1.ResponseList.GroupBy(cur => cur.curID).ToDictionary(cur => cur.Key, cur => cur.FirstOrDefault());
             // Maps each service line to its parent hardware line from the first validation.
             // Services whose parent id is not in the response are dropped.
-            var parentServiceItemMap = r1.ResponseList.Where(cur => cur.ProductType == BeldeTia.ProductType.Service).Select(cur =>
+            var parentServiceItemMap = r1.ResponseList.Where(cur => cur.ProductType == BeldeTia.ProductType.SERVICE).Select(cur =>
             {
                 BeldeTia.ConfigItem parent = null;
                 if (!srcIDToCIDMap.TryGetValue(cur.ParentID, out parent))
@@ -975,7 +976,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 return null;
             }
 
-            var hardwareServices = r1.ResponseList?.Where(cur => cur.ProductType == BeldeTia.ProductType.Service);
+            var hardwareServices = r1.ResponseList?.Where(cur => cur.ProductType == BeldeTia.ProductType.SERVICE);
             var upadptedParentServiceItemMap = new Dictionary<BeldeTia.ConfigItem, BeldeTia.ConfigItem>();
             // Parents that were the source root are remapped to the new root. If there is no new
             // root, the new line is looked up through the parent's config path.
@@ -1028,7 +1029,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     var subitem = new BeldeTia.ConfigItem
                     {
                         curID = nextID,
-                        ProductType = BeldeTia.ProductType.Service,
+                        ProductType = BeldeTia.ProductType.SERVICE,
                         Qty = hardware.Qty,
                         PartNumber = hardware.PartNumber,
                         Description = hardware.Description,

@@ -1,5 +1,6 @@
 using Solbetia.Foundation.CCWConfigurator;
 using Solbetia.Foundation.CCWConfigurator.CCWXML;
+using CCWXML = Solbetia.Foundation.CCWConfigurator.CCWXML;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions;
 using System;
@@ -537,7 +538,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     ReadOnlyQuantity = defaultQty,
                     DateRangeSupported = dateRangeSupported,
                     DateRangeOffset = dateRangeOffset,
-                    SourceType = bIsServiceOption ? OptionSourceType.CiscoServices : OptionSourceType.Vendor,
+                    SourceType = bIsServiceOption ? OptionSourceType.Service : OptionSourceType.Physical,
                     VendorID = vendorId,
                 };
                 
@@ -547,7 +548,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 {
                     foreach (ConsolidatedTreeItem physChild in physChildren)
                     {
-                        if (physChild.TreeItemType != ConsolidatedTreeItemType.Product && physChild.Name == item[1].ToString())
+                        if (physChild.TreeItemType != ConsolidatedTreeItemType.RegularItem && physChild.Name == item[1].ToString())
                         {
                             ItemIdentifier childId = new ItemIdentifier();
                             childId.CopyContentFrom(physChild.OriginalItem);
@@ -795,7 +796,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             string extraMsgsXML = envelop.Token.GetValue("extraMessagesXML");
 
             XElement el = new XElement("errors");
-            el.AddExtraMsgEx(1, msg);
+            el.AddExtraMsg(1, msg);
             envelop.Token.SetValue("extraMessagesXML", el.ToString(), true);
         }
 
@@ -870,7 +871,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 ServiceItem = new ConsolidatedTreeItem()
                 {
                     OriginalItem = newId,
-                    TreeItemType = ConsolidatedTreeItemType.Service,
+                    TreeItemType = ConsolidatedTreeItemType.ServiceItem,
                     IsPhysical = true,
                     IsRemoveEnabled = true,
                     VendorID = CCWConfigurationService.CiscoVendorID,
@@ -977,7 +978,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     // is not changed while it is being walked.
                     foreach(ConsolidatedTreeItem item in envelop.ConsolidatedTree.DescendantsNoSecondaryService())
                     {
-                        if (item.TreeItemType == ConsolidatedTreeItemType.Service 
+                        if (item.TreeItemType == ConsolidatedTreeItemType.ServiceItem 
                             && item.OriginalItem != null
                             && item.OriginalItem.GetValue("compoundPath") == optionId.GetValue("compoundPath")
                             && item.OriginalItem.GetValue("configPath") != optionId.GetValue("configPath"))
@@ -991,7 +992,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                                 visited.Add(item);
                             }
                         }
-                        else if(item.TreeItemType == ConsolidatedTreeItemType.Container 
+                        else if(item.TreeItemType == ConsolidatedTreeItemType.ContainerItem 
                                 && item.OriginalItem != null
                                 && item.OriginalItem.GetValue(CCWXML.CCWConfiguratorConstants.externalOptionalGroupType) == CCWXML.CCWConfiguratorConstants.ciscoServices 
                                 && item.OriginalItem.GetValue("compoundPath") == optionId.GetValue("compoundPath"))
@@ -1096,7 +1097,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 {
                     foreach (ConsolidatedTreeItem item in physChildren)
                     {
-                        if (item.TreeItemType != ConsolidatedTreeItemType.Product && item.Name == productName)
+                        if (item.TreeItemType != ConsolidatedTreeItemType.RegularItem && item.Name == productName)
                         {
                             ConsolidatedTreeItem nodeParent = null;
                             ConsolidatedTreeItem nodeToRemove = envelop.ConsolidatedTree.GetConsolidatedTreeItem(item.OriginalItem, ref nodeParent);
@@ -1274,7 +1275,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                {
                    OriginalItem = childId,
                    IsPhysical = true,
-                   TreeItemType = ConsolidatedTreeItemType.VarOption,
+                   TreeItemType = ConsolidatedTreeItemType.PrivateContentItem,
                    UserQty = parentQty * quantity,
                    Name = productName,
                    IsRemoveEnabled = true,
@@ -1295,10 +1296,10 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         /// </summary>
         public void AddExternalItem(ConsolidatedTreeItem onTreeNode, ConsolidatedTreeItem toAdd)
         {
-            bool bIsServiceType = toAdd.TreeItemType == ConsolidatedTreeItemType.Service;
+            bool bIsServiceType = toAdd.TreeItemType == ConsolidatedTreeItemType.ServiceItem;
             bool bIsCiscoOption = false;
             // A service added under a service node becomes a secondary service there.
-            if (bIsServiceType && onTreeNode != null && onTreeNode.TreeItemType == ConsolidatedTreeItemType.Service)
+            if (bIsServiceType && onTreeNode != null && onTreeNode.TreeItemType == ConsolidatedTreeItemType.ServiceItem)
             {
                 onTreeNode.AddSecondaryService(toAdd);
                 return;
@@ -1536,7 +1537,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         /// </summary>
         void CollectProductNames(ConsolidatedTreeItem treeItem, List<string> prodNames)
         {
-            if (treeItem.TreeItemType == ConsolidatedTreeItemType.Product
+            if (treeItem.TreeItemType == ConsolidatedTreeItemType.RegularItem
                 && treeItem.OriginalItem != null
                 && !string.IsNullOrEmpty(treeItem.Name))
             {
@@ -1761,7 +1762,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 }
             }
 
-            if (cur.TreeItemType != ConsolidatedTreeItemType.Product)
+            if (cur.TreeItemType != ConsolidatedTreeItemType.RegularItem)
             {
                 return;
             }
@@ -1812,7 +1813,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         /// </summary>
         public List<ConsolidatedTreeItem> GetOptinalGroupsTreeItems(ConfigurationEnvelop envelop, ConsolidatedTreeItem treeItem, bool bIsBundleRoot)
         {
-            if (treeItem.TreeItemType != ConsolidatedTreeItemType.Product)
+            if (treeItem.TreeItemType != ConsolidatedTreeItemType.RegularItem)
             {
                 return null;
             }
@@ -1838,7 +1839,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 AddServiceNodeIfRequred(treeItem);
                 return null;
             }
-            if (treeItem.TreeItemType != ConsolidatedTreeItemType.Product)
+            if (treeItem.TreeItemType != ConsolidatedTreeItemType.RegularItem)
             {
                 return null;
             }
@@ -1881,7 +1882,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     id.SetValue(CCWXML.CCWConfiguratorConstants.externalOptionalGroupType, CCWXML.CCWConfiguratorConstants.privateContent, true);
                     internalContent = new ConsolidatedTreeItem() { Description = "Private Content",
                         OriginalItem = id, Name = "Private Content",
-                        IsPhysical = false, TreeItemType = ConsolidatedTreeItemType.Container };
+                        IsPhysical = false, TreeItemType = ConsolidatedTreeItemType.ContainerItem };
                 }
                 else
                 {
@@ -1897,7 +1898,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                             OriginalItem = id,
                             Name = "Spare Options",
                             IsPhysical = false,
-                            TreeItemType = ConsolidatedTreeItemType.Container
+                            TreeItemType = ConsolidatedTreeItemType.ContainerItem
                         };
                     }
                 }
@@ -2001,7 +2002,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             }
             foreach (ConsolidatedTreeItem item in envelop.ConsolidatedTree.DescendantsNoSecondaryService())
             {
-                if (item.TreeItemType == ConsolidatedTreeItemType.Service
+                if (item.TreeItemType == ConsolidatedTreeItemType.ServiceItem
                     && item.OriginalItem != null
                     && item.OriginalItem.GetValue("compoundPath") == optionId.GetValue("compoundPath")
                     && item.OriginalItem.GetValue("serviceLevel") == serviceLevel)
@@ -2045,7 +2046,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             ConsolidatedTreeItem serviceNode = new ConsolidatedTreeItem()
             {
                 OriginalItem = serviceId,
-                TreeItemType = ConsolidatedTreeItemType.Service,
+                TreeItemType = ConsolidatedTreeItemType.ServiceItem,
                 IsPhysical = true,
                 Name = serviceName,
                 Description = description,

@@ -213,7 +213,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                             Description = gv.ServiceDescription,
                             DateRangeOffset = gv.DateRangeOffset,
                             DateRangeSupported = gv.DateRangeSupported,
-                            SourceType = OptionSourceType.External,
+                            SourceType = OptionSourceType.Service,
                             VendorID = CCWConfigurationService.CiscoVendorID,
                             DefaultQty = defDuration
 
@@ -273,7 +273,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
                         Message = "System failed to retrive services due to following Cisco error: " + cur,
                         OriginalItem = id,
-                        MessageType = MessageType.error
+                        MessageType = ConfigurationServiceContract.MessageType.RegularError
                     });
 
                 }
@@ -366,7 +366,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
             IEnumerable<ConfigItem> servicesSelection = itemlist.Where(delegate (ConfigItem cur) {
 
-                return cur.ParentID == curID && cur.ProductType == ProductType.service;
+                return cur.ParentID == curID && cur.ProductType == ProductType.SERVICE;
             });
 
             ConfigItem[] result = null;
@@ -387,7 +387,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 {
                    result = itemlist.Where(delegate (ConfigItem cur) {
 
-                        return cur.ParentID != curID || cur.ProductType != ProductType.service;
+                        return cur.ParentID != curID || cur.ProductType != ProductType.SERVICE;
                     }).ToArray();
 
                     bCallFindUpdateService = false;
@@ -479,7 +479,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                                     {
                                         if( itemlist.Any(delegate(ConfigItem item) {
 
-                                            return item.ProductType == ProductType.service;
+                                            return item.ProductType == ProductType.SERVICE;
 
                                         }))
                                         {
@@ -524,7 +524,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                                         {
                                             Message = tmp,
                                             OriginalItem = id,
-                                            MessageType = MessageType.warning
+                                            MessageType = ConfigurationServiceContract.MessageType.Warning
                                         });
 
                                     }
@@ -586,7 +586,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             }
 
             ValidationProviderImlemenation.MergeTrees(envelope,
-               true, result, isGroupperContainer: true);
+               true, result, true, null);
 
 
             // Existing operation messages are kept when no warnings were collected.

@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using ILogger = Solbetia.Foundation.CCWConfigurator.ILogger;
 using Task = System.Threading.Tasks.Task;
 
 namespace Solbetia.Foundation.Configurator.EnvelopProviders
@@ -102,7 +103,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 // ever produces Valid or NotValid.
                 if (validateResult.Status == ValidateResultStatus.Valid || validateResult.Status == ValidateResultStatus.ValidExceptServices)
                 {
-                    envelop.Token.SetValue(ConfigurationToken.IsValid, "1", overideAllowed: true);
+                    envelop.Token.SetValue(EnvelopConstants.IsValid, "1", bNoDuplicate: true);
                 }
             }
 
@@ -130,7 +131,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                                     envelop.Token = new ConfigurationToken();
                                 }
 
-                                envelop.Token.SetValue(ConfigurationToken.IsValid, "1", overideAllowed: true);
+                                envelop.Token.SetValue(EnvelopConstants.IsValid, "1", bNoDuplicate: true);
                                 envelop.ConsolidatedTree.IsValid = true;
 
                             }
@@ -229,7 +230,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 return;
             }
 
-            if (itemlist.FirstOrDefault(cur => cur.ParentID == 0).ProductType == ProductType.Hardware)
+            if (itemlist.FirstOrDefault(cur => cur.ParentID == 0).ProductType == BeldeTia.ProductType.Product)
             {
                 return;
             }
@@ -279,8 +280,8 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 return null;
             }
 
-            if (itemlist.FirstOrDefault(cur => cur.ParentID == 0).ProductType == ProductType.Hardware ||
-                itemlist.FirstOrDefault(cur => cur.ParentID == 0)?.ProductType == ProductType.Services ||
+            if (itemlist.FirstOrDefault(cur => cur.ParentID == 0).ProductType == BeldeTia.ProductType.Product ||
+                itemlist.FirstOrDefault(cur => cur.ParentID == 0)?.ProductType == BeldeTia.ProductType.SERVICE ||
                 itemlist.FirstOrDefault(cur => cur.ParentID == 0)?.XAASInfo != null)
             {
                 return null;
@@ -315,7 +316,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             {
                 return;
             }
-            if (treeItem.TreeItemType == ConsolidatedTreeItemType.PrivateProduct && treeItem.Metadata != null && treeItem.Metadata.GetValue("isCisco") == "1")
+            if (treeItem.TreeItemType == ConsolidatedTreeItemType.PrivateContentItem && treeItem.Metadata != null && treeItem.Metadata.GetValue("isCisco") == "1")
             {
                 treeItems.Add(treeItem);
                 return;
@@ -346,7 +347,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             // message carries id 1.
             if (res.ConfigItems == null)
             {
-                new ItemIdentifier().SetValue(ItemIdentifier.extMsgId, extraMsgId.ToString(), overideAllowed: true);
+                new ItemIdentifier().SetValue("extMsgId", extraMsgId.ToString(), bNoDuplicate: true);
                 extraMsgId++;
                 string error = string.Empty;
                 // A cancellation takes priority. Next comes a formatted, non-empty service error.
@@ -380,7 +381,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                         {
                             // When the envelope already holds messages, only messages caused by
                             // the current validation are added, so older ones are not duplicated.
-                            if (!hasOriginalMessages || configMessage.Cause == MessageCause.Current)
+                            if (!hasOriginalMessages || configMessage.Cause == MessageCause.SERVICE)
                             {
                                 if (FilterMessageType(configMessage.MsgType, errorLevel))
                                 {
@@ -395,20 +396,20 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             }
             // The whole errors element replaces the previous extra-messages value on the token,
             // even when it is empty.
-            envelop.Token.SetValue(ConfigurationToken.extraMessagesXML, xElement.ToString(), overideAllowed: true);
+            envelop.Token.SetValue("extraMessagesXML", xElement.ToString(), bNoDuplicate: true);
         }
 
         /// <summary>
         /// errorType acts as a threshold. At 0 only application notifications pass, 1 adds errors,
         /// and 2 or more also adds internal errors. Every other message type is always dropped.
         /// </summary>
-        static private bool FilterMessageType(MessageType msgtype, int errorType)
+        static private bool FilterMessageType(BeldeTia.MessageType msgtype, int errorType)
         {
-            if (msgtype == MessageType.ApplicationNotification)
+            if (msgtype == BeldeTia.MessageType.WARNING)
                 return true;
-            if (msgtype == MessageType.Error)
+            if (msgtype == BeldeTia.MessageType.ERROR)
                 return errorType >= 1;
-            if (msgtype == MessageType.InternalError)
+            if (msgtype == BeldeTia.MessageType.INFO)
                 return errorType >= 2;
 
             return false;
@@ -457,7 +458,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                         // Services are priced by duration, XaaS items take the returned extended
                         // price as is, and everything else uses unit price times quantity. For
                         // example, Price 50 and Qty 4 give 200.
-                        treeItem.ExtendedPrice = item.ProductType == ProductType.Services ? item.DurationPrice * item.Qty : (item.XAASInfo != null ? item.ExtendedPrice : item.Price * item.Qty);
+                        treeItem.ExtendedPrice = item.ProductType == BeldeTia.ProductType.SERVICE ? item.DurationPrice * item.Qty : (item.XAASInfo != null ? item.ExtendedPrice : item.Price * item.Qty);
                     }
                 }
             }
@@ -477,7 +478,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
             foreach (ConfigItem item in configItems)
             {
-                if (item.ProductType == ProductType.Services)
+                if (item.ProductType == BeldeTia.ProductType.SERVICE)
                 {
                     List<decimal> parentList = null;
                     if (!mapParentToServices.TryGetValue(item.ParentID, out parentList))
@@ -488,7 +489,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                     parentList.Add(item.curID);
                 }
 
-                else if (item.ProductType == ProductType.Subscription)
+                else if (item.ProductType == BeldeTia.ProductType.SUBSCRIPTION)
                 {
                     mapSubscriptionToParent[item.ParentID] = item.curID;
                 }
@@ -522,7 +523,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
             foreach (ConfigItem item in configItems)
             {
-                if (!bAvoidSubscriptions || item.ProductType != ProductType.Subscription)
+                if (!bAvoidSubscriptions || item.ProductType != BeldeTia.ProductType.SUBSCRIPTION)
                 {
                     ConfigItem parentFromMap = null;
                     if (serviceToParent.TryGetValue(item.curID, out parentFromMap))
@@ -601,7 +602,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 // Services go under an existing option group marked as the services group. If
                 // there is none, a group named after the anchor with a "_Services" suffix is
                 // created and appended.
-                ConsolidatedTreeItem serviceOptionGroup = item.Value.Children == null ? null : item.Value.Children.Where(cur => cur.OriginalItem != null && cur.TreeItemType == ConsolidatedTreeItemType.Group && cur.OriginalItem.GetValue(CCWConfiguratorConstants.externalOptionalGroupType) == CCWConfiguratorConstants.ciscoServices).FirstOrDefault();
+                ConsolidatedTreeItem serviceOptionGroup = item.Value.Children == null ? null : item.Value.Children.Where(cur => cur.OriginalItem != null && cur.TreeItemType == ConsolidatedTreeItemType.OptionGroup && cur.OriginalItem.GetValue(CCWConfiguratorConstants.externalOptionalGroupType) == CCWConfiguratorConstants.ciscoServices).FirstOrDefault();
                 if (serviceOptionGroup == null)
                 {
                     serviceOptionGroup = Extensions.GenerateServicesOptionGroupTreeNode(item.Value, item.Value.Name + "_Services", durationInMonth);
@@ -634,7 +635,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             ItemIdentifier originalItem = new ItemIdentifier();
             // The new node gets a copy of the anchor's identifier, not a shared reference.
             originalItem.CopyContentFrom(ti.OriginalItem);
-            ConsolidatedTreeItem service = new ConsolidatedTreeItem() { OriginalItem = originalItem, TreeItemType = ConsolidatedTreeItemType.Product, IsPhysical = true, IsRemoveEnabled = true, VendorID = CCWConfigurationService.CiscoVendorID, Description = item.Description, DateRange = item.DateRange == null ? null : new Solbetia.Foundation.Configurator.ConfigurationServiceContract.DateRangeInfo() { StartDate = item.DateRange.StartDate, EndDate = item.DateRange.EndDate, EndDateSupported = item.DateRange.EndDateSupported } };
+            ConsolidatedTreeItem service = new ConsolidatedTreeItem() { OriginalItem = originalItem, TreeItemType = ConsolidatedTreeItemType.RegularItem, IsPhysical = true, IsRemoveEnabled = true, VendorID = CCWConfigurationService.CiscoVendorID, Description = item.Description, DateRange = item.DateRange == null ? null : new Solbetia.Foundation.Configurator.ConfigurationServiceContract.DateRangeInfo() { StartDate = item.DateRange.StartDate, EndDate = item.DateRange.EndDate, EndDateSupported = item.DateRange.EndDateSupported } };
             // In month mode the duration is years * 12 + months, so 2 years and 3 months give 27.
             // Otherwise only the year count is used and the months are ignored.
             int duration = durrationInMonth ? item.SericeDurationYears * 12 + item.ServiceDurationMonth : item.SericeDurationYears;
@@ -642,7 +643,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
             // A service added under a product node is registered as a secondary service of that
             // product. Under a group node it becomes an ordinary child.
-            if (parent.TreeItemType == ConsolidatedTreeItemType.Product)
+            if (parent.TreeItemType == ConsolidatedTreeItemType.RegularItem)
             {
                 parent.AddSecondaryService(service);
             }
@@ -797,8 +798,8 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                 if (cresp != null && !string.IsNullOrEmpty(cresp.DebugSelections) && !string.IsNullOrEmpty(cresp.DebugOptionTree))
                 {
                     ConfigurationToken lastToken = new ConfigurationToken();
-                    lastToken.SetValue(ConfigurationToken.request, cresp.DebugSelections, overideAllowed: true);
-                    lastToken.SetValue(ConfigurationToken.response, cresp.DebugOptionTree, overideAllowed: true);
+                    lastToken.SetValue("request", cresp.DebugSelections, bNoDuplicate: true);
+                    lastToken.SetValue("response", cresp.DebugOptionTree, bNoDuplicate: true);
                     ConfigurationEnvelop ret = service.GetIntialEnvelop(lastToken);
                     if (ret != null)
                     {

@@ -56,7 +56,7 @@ namespace UCSSHelper
         {
             try
             {
-                Workbook wb = new Workbook(Helper.GetRootPath() + "\\db\\files\\cisco\\UCSS\\UCSS_Lookup_Data.xlsx");
+                Workbook wb = new Workbook(Helper.GetRootPath() + "\\db\\files\\cisco\\UCSS\\UCSS_Lookup_Data.xlsx".Replace('\\', Path.DirectorySeparatorChar));
 
                 var ret = new Dictionary<string,Dictionary<string, ThirdDInfo>>();
 

@@ -883,6 +883,10 @@ namespace NreAPI
 			{
 				return base.OptionalValuesArrayEx;
 			}
+			set
+			{
+				base.OptionalValuesArrayEx = value;
+			}
 		}
 
 		public override DataTable OptionalValuesTable

@@ -11,9 +11,9 @@ namespace GenericDC
 		{
 			// The value before this change is read first, then replaced with the new one, so the
 			// next change compares against this value.
-			string old_val = (string)(base.ThisDevice.Variable.get_Map("oldValue"));
+			string old_val = (string)(base.ThisDevice.Variable["oldValue"]);
 			string new_val = (string)(base.ThisDevice.Value);
-			base.ThisDevice.Variable.set_Map("oldValue", new_val);
+			base.ThisDevice.Variable["oldValue"] = new_val;
 
 			string is_checked_in = (string)base.RootDevice.GetAttribute(".CheckedIn").Value;
 
@@ -25,7 +25,7 @@ namespace GenericDC
 			System.Collections.Generic.Dictionary<WorkFlowName, WorkFlowTransition> mapWorkFlowTransitions;
 
 			bool res = false;
-			mapWorkFlowTransitions = (System.Collections.Generic.Dictionary<WorkFlowName, WorkFlowTransition>)(base.ThisDevice.Variable.get_Map("workflow"));
+			mapWorkFlowTransitions = (System.Collections.Generic.Dictionary<WorkFlowName, WorkFlowTransition>)(base.ThisDevice.Variable["workflow"]);
 			// Only fields that OpenDCForm marked as workflow fields carry this map; other fields
 			// are left as they are.
 			if (mapWorkFlowTransitions == null)
@@ -48,7 +48,7 @@ namespace GenericDC
 				}
 
 			System.Collections.Generic.List<string> newOptionalValues = null;
-			res = ((System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>)(base.ThisDevice.Variable.get_Map("workflowValues"))).TryGetValue(new_val, out newOptionalValues);
+			res = ((System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>)(base.ThisDevice.Variable["workflowValues"])).TryGetValue(new_val, out newOptionalValues);
 			if (res == false)
 			{
 				base.ThisDevice.OptionalValuesArrayEx = null;

@@ -22,7 +22,7 @@ namespace GenericDC
 			// The settings file is looked up next to the running assembly: the folder part of its
 			// path plus "db\files\favorites\ProjectProperties.xml".
 			var projectFolderName = assembly.Location;
-			filename = projectFolderName.Remove(projectFolderName.LastIndexOf('\\') + 1) + "db\\files\\favorites\\ProjectProperties.xml";
+			filename = projectFolderName.Remove(projectFolderName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "db\\files\\favorites\\ProjectProperties.xml".Replace('\\', Path.DirectorySeparatorChar);
 
 			if (File.Exists(filename) == false)
 			{
@@ -71,7 +71,7 @@ namespace GenericDC
 
 					// The current value is stored so that FieldChangeDC can build the (old, new)
 					// transition key.
-					iDev.Variable.set_Map("oldValue", iDev.Value);
+					iDev.Variable["oldValue"] = iDev.Value;
 
 					var workFlowMap = new System.Collections.Generic.Dictionary<WorkFlowName, WorkFlowTransition>();
 					var optionalValues = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
@@ -86,8 +86,8 @@ namespace GenericDC
 
 					if (bIsWorkFlow == true)
 					{
-						iDev.Variable.set_Map("workflow", workFlowMap);
-						iDev.Variable.set_Map("workflowValues", optionalValues);
+						iDev.Variable["workflow"] = workFlowMap;
+						iDev.Variable["workflowValues"] = optionalValues;
 						// The change rule is attached only to fields that have a workflow entry in
 						// the settings file.
 						iDev.AddRuleDefenitionInfo("GenericDC.FieldChangeDC", "GenericDC.dll", RuleOrderMode.roAfter, true);

@@ -41,7 +41,7 @@ namespace Host
                                 + string.Concat(d.Attributes.Select(a => ", " + a.Name + "=" + a.Value)));
                         return 0;
                     case "call":
-                        return Call(args);
+                        return Call(project, args);
                     case "rule":
                         return Rule(project, args);
                     case "options":
@@ -60,7 +60,7 @@ namespace Host
             }
         }
 
-        private static int Call(string[] args)
+        private static int Call(HostProject project, string[] args)
         {
             if (args.Length < 5) throw new ArgumentException("call needs <assembly.dll> <Type> <Method>");
             Assembly plugin = ManagedRules.LoadRuleAssembly(args[2]);
@@ -68,12 +68,17 @@ namespace Host
             string[] callArgs = args.Skip(5).ToArray();
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Length == callArgs.Length
-                    && m.GetParameters().All(p => p.ParameterType == typeof(string) || p.ParameterType.IsEnum || p.ParameterType.IsPrimitive));
+                    && m.GetParameters().All(p => p.ParameterType == typeof(string) || p.ParameterType == typeof(string).MakeByRefType() || p.ParameterType.IsEnum || p.ParameterType.IsPrimitive));
             if (method == null) throw new MissingMethodException(args[3], args[4]);
             // Numbers, true/false and enum names given on the command line are passed as such.
-            object result = method.Invoke(null, method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, callArgs[i], true)
-                : Convert.ChangeType(callArgs[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+            int lastIndex = project.Devices.Select(d => d.Index).DefaultIfEmpty(0).Max();
+            object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, callArgs[i], true)
+                : p.ParameterType.IsByRef ? callArgs[i] : Convert.ChangeType(callArgs[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            object result = method.Invoke(null, values);
             Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
+            foreach (ParameterInfo p in method.GetParameters().Where(p => p.ParameterType.IsByRef))
+                Console.WriteLine("  " + p.Name + " = " + values[p.Position]);
+            RuleCommands.PrintAttached(project, lastIndex);
             NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             return 0;
         }

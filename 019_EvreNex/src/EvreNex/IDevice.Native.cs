@@ -132,6 +132,22 @@ namespace ElterixAPI
                 }
                 return values;
             }
+            // Kept as a "Caption"/"Value" table; null clears the optional values.
+            set
+            {
+                DataTable table = null;
+                if (value != null)
+                {
+                    table = new DataTable();
+                    table.Columns.Add("Caption");
+                    table.Columns.Add("Value");
+                    foreach (OptionalValue v in value)
+                    {
+                        table.Rows.Add(v.Caption, v.Value);
+                    }
+                }
+                SetOptionalValuesTable(table);
+            }
         }
 
         /// <summary>

@@ -21,5 +21,11 @@ namespace BeldeTia.Contract
         /// Maps each source item to the target item that replaces it.
         /// </summary>
         public Dictionary<ConfigItem, ConfigItem> ReplacingMap { get; set; }
+        /// <summary>
+        /// Why the optimisation gave no result; null when it did.
+        /// </summary>
+        public string ErrorMsg { get; set; }
+        public const string NoValidDocument = "The optimizer returned no valid document.";
+        public const string NoConfigItem = "No generated item matches the configuration items.";
     }
 }

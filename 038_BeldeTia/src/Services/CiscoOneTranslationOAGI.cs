@@ -23,7 +23,7 @@ namespace BeldeTia.Services
             return TranslateEx(param, payLoad, false);
         }
 
-        public static CiscoOneTranslationResponse TranslateEx(ConfigSetRequestParam param, ConfigItem[] payLoad, bool bIsAsync)
+        public static CiscoOneTranslationResponse TranslateEx(ConfigSetRequestParam param, ConfigItem[] payLoad, bool bIsAsync = false, bool useSubscriptionAsPrimary = false)
         {
             CiscoOneTranslationResponse response = new CiscoOneTranslationResponse();
             // The B2B endpoint takes precedence: when it is configured, the OAGI4 path is never

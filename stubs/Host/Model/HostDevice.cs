@@ -108,7 +108,8 @@ namespace Host
         public HostAttribute FindAttribute(string name)
         {
             return Attributes.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase))
-                ?? Attributes.FirstOrDefault(a => a.Name.EndsWith("/" + name, StringComparison.OrdinalIgnoreCase));
+                ?? Attributes.FirstOrDefault(a => a.Name.EndsWith("/" + name, StringComparison.OrdinalIgnoreCase))
+                ?? (string.Equals(name, "Name", StringComparison.OrdinalIgnoreCase) ? new HostNameAttribute(this) : null);
         }
 
         public HostAttribute AddAttribute(string name, string value, HostAttributeType type = HostAttributeType.String)
@@ -225,9 +226,16 @@ namespace Host
         public string Name { get; private set; }
         public HostAttributeType Type { get; set; }
         public bool ReadOnly { get; set; }
-        public string Value { get; set; }
+        public virtual string Value { get; set; }
         /// <summary>Kept for the session only, not saved with the project.</summary>
         public bool Transient { get; set; }
+    }
+
+    /// <summary>Every device's built-in "Name" attribute: the device name.</summary>
+    public class HostNameAttribute : HostAttribute
+    {
+        public HostNameAttribute(HostDevice device) : base(device, "Name", HostAttributeType.String) { }
+        public override string Value { get { return Device.Name; } set { Device.Name = value; } }
     }
 
     /// <summary>Valid flag and quantity limits the host keeps for an option (ElterixErrorPreventionData).</summary>
