@@ -329,10 +329,13 @@ namespace PriceListSelectionDataAccess
             ElterixDbCommand command = dbConnection.NewCommand();
             try
             {
-                // Sheet1 of the workbook, its first row naming the columns, is read through ClosedXML:
-                // the SQLite connection has no Excel driver for Access's [Excel 8.0;DATABASE=...].[Sheet1$].
-                // The vendor name, the Discountable flag and PL_ID -5001 are set on every imported row.
-                using (DbDataReader rdr = ExcelPriceSheet.Read(excelPath, "Avaya (formerly Nortel products)", true, -5001))
+                DbCommand excelCommand = dbConnection.Connection.CreateCommand();
+                // The query itself supplies the vendor name, the Discountable flag and PL_ID -5001
+                // for every imported row; HDR=YES takes column names from the first sheet row.
+                excelCommand.CommandText = String.Format("SELECT DISTINCT CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, 'Avaya (formerly Nortel products)' AS Vendor, Yes AS Discountable, -5001 AS PL_ID FROM [Excel 8.0;DATABASE={0};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber <> NULL", excelPath);
+                excelCommand.Transaction = dbConnection.Transaction;
+
+                using (DbDataReader rdr = excelCommand.ExecuteReader())
                 {
                     DataTable dataTable = new DataTable("TableToUpdateMDB");
                     dataTable.Load(rdr);

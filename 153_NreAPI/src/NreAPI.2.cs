@@ -825,7 +825,7 @@ namespace NreAPI {
     //
     // PriceHelper
     //
-    public class PriceHelper {
+    public partial class PriceHelper {
         /// <summary>
         /// Does nothing when no rule engine exists; the update only starts here and may not be
         /// finished on return.
