@@ -46,6 +46,8 @@ namespace CiscoHashCodeHelper.Tests
 
             Assert.True(helper.LoadHashCode(devices, ref errors));
 
+            // The stand-in writes its log line after it has answered: give the second line a moment.
+            for (int i = 0; i < 50 && cisco.Log.Count(l => l.StartsWith("POST /GCT/sparx/services/ICTWS")) < 2; i++) System.Threading.Thread.Sleep(100);
             Assert.Equal(2, cisco.Log.Count(l => l.StartsWith("POST /GCT/sparx/services/ICTWS")));
             string uplinks = RefCode(Named("Uplinks")), power = RefCode(Named("Power"));
             Assert.StartsWith("REF-", uplinks);
