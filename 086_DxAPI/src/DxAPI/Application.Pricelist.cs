@@ -22,6 +22,18 @@ public partial class Application
 	/// <summary>The infolog of the favorites in use.</summary>
 	public string InfologPath => Path.Combine(UserFolder, "Favorites", "Infolog.xml");
 
+	/// <summary>The folder of the favorites in use, ending in a separator.</summary>
+	public string FavoritesFolderPath => Path.Combine(UserFolder, "Favorites") + Path.DirectorySeparatorChar;
+
+	/// <summary>The user's application-data folder, under which the suite keeps its files.</summary>
+	public string UserAppDataPath => Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+
+	/// <summary>Makes the host reload the price list after a vendor's prices changed.</summary>
+	public static void ResetPricelist(int vendorId)
+	{
+		ResetPriceList();
+	}
+
 	/// <summary>The vendors priced online, named in the infolog: vendor id to its price file under the application data.</summary>
 	public static void OnlinePricingVendorsList(ref Dictionary<string, string> vendors)
 	{
