@@ -18,7 +18,7 @@ namespace ELTERIX.GARNOVEX.Foundation.PriceListAuthentication
 
         public string VendorName => "Riverbed Technology";
 
-        public string Url => "https://support.riverbed.com/bin/support/login?method=submit&loginPartner=true&partnerUsername={0}&partnerPassword={1}";
+        public string Url => System.Configuration.ConfigurationManager.AppSettings["RiverbedLoginUrl"] ?? "https://support.riverbed.com/bin/support/login?method=submit&loginPartner=true&partnerUsername={0}&partnerPassword={1}";
 
         public AuthenticationResult AuthenticationUser(string userName, string password)
         {
