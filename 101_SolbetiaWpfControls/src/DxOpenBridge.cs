@@ -41,7 +41,7 @@ namespace Solbetia.WpfControls
 			string defaultTemplateFilePath = null;
 			// When not opening an existing project, a default template, if available, skips the
 			// dialog and is returned as a new project.
-			if (bOpenProject == false && Utils.Utils.OpenDefaultTemplate(out defaultTemplateFilePath))
+			if (bOpenProject == false && Utils.Utils.OpenDefaultTemplate(ref defaultTemplateFilePath))
 			{
 				result = new DxOpenWinResult() {FileSelected = defaultTemplateFilePath, Result = DxOpenSelection.NewProj};
 				return true;

@@ -53,7 +53,7 @@ namespace Solbetia.WpfControls
 
 					// A selection is used only when the user picked the selected-devices scope in
 					// the dialog.
-					bEnableSelected = bEnableSelected && scopeData.ScopeRange.Equals(ScopeOption.ScopeSelected);
+					bEnableSelected = bEnableSelected && scopeData.ScopeRange.Equals(ScopeOption.USER_SELECTIONS);
 				}
 
 				if (bEnableSelected)
@@ -77,7 +77,7 @@ namespace Solbetia.WpfControls
 					    libVersion,
 					    drawingSelectedIdToNameMap,
 					    selectedValidateDevices,
-					    out validateDevicesList))
+					    ref validateDevicesList))
 				{
 					return Utils.Utils.ErrMessage(Resource.IDS_VALIDATE_FAILED_CREATE_DEVICES_MSG);
 				}

@@ -14,6 +14,9 @@ namespace Solbetia.WpfControls.Base.Grids
         /// </summary>
         Cut = 00000001,
         Copy = 00000002,
-        Paste = 0xffffffff
+        Paste = 0xffffffff,
+        Accessible = Paste,
+        ReadOnly = Copy,
+        USER = Paste
     }
 }

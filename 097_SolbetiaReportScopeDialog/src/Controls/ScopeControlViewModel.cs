@@ -1,4 +1,3 @@
-using ZenraFen.MVVMUtils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

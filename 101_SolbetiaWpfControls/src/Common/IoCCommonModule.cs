@@ -1,7 +1,6 @@
 using Autofac;
 using Solbetia.WpfControls.Utils;
 using Solbetia.WpfControls.ViewModels.BomAnalyzer;
-using Solbetia.WpfControls.ViewModels.Project;
 
 
 namespace Solbetia.WpfControls.Common

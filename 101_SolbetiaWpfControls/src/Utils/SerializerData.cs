@@ -171,7 +171,7 @@ namespace Solbetia.WpfControls.Utils
         /// <summary>
         /// Overwrites filePath with indented JSON. IO and serialization errors reach the caller.
         /// </summary>
-        public static void SerializeLocationsJson(string filePath, IEnumerable<LocationsConfiguration.LocationData> data)
+        public static void SerializeLocationsJson(string filePath, IEnumerable<Model.LocationsConfiguration.LocationData> data)
         {
             var jsonSettings = new JsonSerializerSettings { Formatting = Newtonsoft.Json.Formatting.Indented };
             var json = JsonConvert.SerializeObject(data, jsonSettings);
@@ -182,12 +182,12 @@ namespace Solbetia.WpfControls.Utils
         /// <summary>
         /// Returns null when the file does not exist. Read and parse errors reach the caller.
         /// </summary>
-        public static IEnumerable<LocationsConfiguration.LocationData> DeserializeLocationsJson(string filePath)
+        public static IEnumerable<Model.LocationsConfiguration.LocationData> DeserializeLocationsJson(string filePath)
         {
             if (!File.Exists(filePath))
                 return null;
             var json = File.ReadAllText(filePath);
-            return JsonConvert.DeserializeObject<List<LocationsConfiguration.LocationData>>(json);
+            return JsonConvert.DeserializeObject<List<Model.LocationsConfiguration.LocationData>>(json);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using Solbetia.WpfControls.Model;
 using Solbetia.DX.DAL.Utils;
 using System.Data;
 using Solbetia.WpfControls.Views;
-using Solbetia.ReportScopeDialog.Model;
 using JalreTix;
 
 

@@ -2,10 +2,8 @@ using System;
 using System.Windows;
 using Solbetia.WpfControls.Base;
 using Solbetia.WpfControls.Base.Controls;
-using Solbetia.WpfControls.Dialogs.Dialogs;
 using Solbetia.WpfControls.Resources;
 using Solbetia.WpfControls.ViewModels;
-using Solbetia.WpfControls.ViewModels.Builders;
 namespace Solbetia.WpfControls.Views
 {
     public partial class DemoUserWindow

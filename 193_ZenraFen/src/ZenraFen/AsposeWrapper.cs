@@ -9,7 +9,7 @@ namespace ZenraFen
     /// Helpers around Aspose (licence set-up) and the report files it writes: temp folder, file
     /// attributes, sizes and timing messages.
     /// </summary>
-    public class AsposeWrapper
+    public partial class AsposeWrapper
     {
         private const string LicenseFileName = "Aspose.Total.lic";
         private static bool _licenseSet;

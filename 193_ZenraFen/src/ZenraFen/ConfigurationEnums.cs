@@ -13,7 +13,10 @@ namespace ZenraFen
         Configuration,
         Hub,
         CiscoData,
-        GENERAL
+        GENERAL,
+        XML_CONFIG_GROUP_MAIN,
+        REPORT_NAME_FORMAT,
+        SYSTEM_PARAM
     }
 
     /// <summary>
@@ -56,7 +59,11 @@ namespace ZenraFen
         PricesDistributor, // 31
         DisplayVisualValidationState,   //32
         ValidationInteractiveMode,  //33
-        ValidationErrorDontShowAgain    //34
+        ValidationErrorDontShowAgain,    //34
+        PARAM_SHOW_SERVICE_VALIDATION_ERROR, //35
+        OPEN_TEMPLATE_AS_DEFAULT, //36
+        DEFAULT_TEMPLATE_PATH, //37
+        DX_OPEN_TEMPLATE_FOR_EDIT //38
     }
 
     /// <summary>

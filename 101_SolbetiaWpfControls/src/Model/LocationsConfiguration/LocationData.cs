@@ -233,7 +233,7 @@ namespace Solbetia.WpfControls.Model.LocationsConfiguration
             if (ld == null)
                 return false;
 
-            bool result = ZenraFen.DXUtils.PropertiesWithValuesEquals(this, ld);
+            bool result = ZenraFen.DXUtils.PropertiesWithValuesEquals(this, ld, false, false);
             return result;
         }
 
@@ -246,7 +246,7 @@ namespace Solbetia.WpfControls.Model.LocationsConfiguration
             if (ld == null)
                 return false;
 
-            bool result = ZenraFen.DXUtils.PropertiesWithValuesContains(this, ld);
+            bool result = ZenraFen.DXUtils.PropertiesWithValuesContains(this, ld, false, true);
             return result;
         }
 

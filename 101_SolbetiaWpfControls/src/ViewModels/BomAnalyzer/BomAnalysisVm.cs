@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 using Solbetia.WpfControls.Base.MVVM;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model;
 using Solbetia.WpfControls.Model.BomAnalyzer;
 using Solbetia.WpfControls.Utils;

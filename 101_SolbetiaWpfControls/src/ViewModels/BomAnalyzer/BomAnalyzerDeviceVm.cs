@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model;
 using Solbetia.WpfControls.Model.BomAnalyzer;
 using Solbetia.WpfControls.Utils;

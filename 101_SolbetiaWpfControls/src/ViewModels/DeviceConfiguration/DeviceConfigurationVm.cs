@@ -1,4 +1,3 @@
-using Solbetia.WpfControls.Model.DeviceConfiguration;
 
 namespace Solbetia.WpfControls.ViewModels.DeviceConfiguration
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model.DxOpenWindow;
 using Solbetia.WpfControls.Resources;
 using Solbetia.WpfControls.Utils;
@@ -295,14 +295,14 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
             string selectedFile = null;
             var filter = bBrowseTemplate ? Resource.IDS_DX_OPEN_TEMPLATE_FILE_FILTER : Resource.IDS_DX_OPEN_PROJECT_FILE_FILTER;
             // A cancelled file dialog leaves the selection unchanged and the window open.
-            if (!ZenraFen.DXUtils.OpenFileBrowserWPF(this.view, filter, null, bBrowseTemplate ? GetTempalatesInitDir() : GetProjectsInitDir(), ref selectedFile))
+            if (!ZenraFen.DXUtils.OpenFileBrowserWPF(this.view, filter, null, bBrowseTemplate ? GetTempalatesInitDir() : GetProjectsInitDir(), out selectedFile))
                 return;
             SelectedFile = selectedFile;
             if (bBrowseTemplate)
             {
                 // The result depends on the mode: new project gives NewProj, discovery gives
                 // NewEadProj, and any other mode opens the template for editing.
-                DxSelection = ProjectMode.Equals(DxProjectMode.NewProject) ? DxOpenSelection.NewProj : (ProjectMode.Equals(DxProjectMode.Discovery) ? DxOpenSelection.NewEadProj : DxOpenSelection.OpenProjTemplate);
+                DxSelection = ProjectMode.Equals(DxProjectMode.NewProject) ? DxOpenSelection.NewProj : (ProjectMode.Equals(DxProjectMode.Discovery) ? DxOpenSelection.NewEadProj : DxOpenSelection.OpenTemplate);
             }
             else
             {
@@ -381,7 +381,7 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
         protected void TryLoadDefaultTemplate()
         {
             string templatePath = null;
-            if (!Utils.Utils.OpenDefaultTemplate(ref templatePath) || string.IsNullOrEmpty(templatePath))
+            if (!WpfControls.Utils.Utils.OpenDefaultTemplate(ref templatePath) || string.IsNullOrEmpty(templatePath))
                 return;
             SelectedFile = templatePath;
             DxSelection = DxOpenSelection.NewProj;
@@ -417,7 +417,7 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
                     return;
                 // When ProjectMode matches none of these branches, DxSelection is left as it was
                 // but the window still closes.
-                DxSelection = bTemplateSelected ? DxOpenSelection.OpenProjTemplate : DxOpenSelection.OpenProj;
+                DxSelection = bTemplateSelected ? DxOpenSelection.OpenTemplate : DxOpenSelection.OpenProj;
             }
 
             CloseWindow();
@@ -450,7 +450,7 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
         /// </summary>
         protected static string GetDefaultTemplate()
         {
-            var templatePath = Utils.Utils.GetDefaultTemplatePath();
+            var templatePath = WpfControls.Utils.Utils.GetDefaultTemplatePath();
 
             if (!string.IsNullOrEmpty(templatePath) && System.IO.File.Exists(templatePath))
                 return templatePath;
@@ -459,7 +459,7 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
                 return templatePath;
 
             var message = string.Format(Resource.IDS_DX_OPEN_TEMPLATE_DOES_NOT_EXIST, templatePath);
-            if (Utils.Utils.ShowMessageYesNo(message, Resource.IDS_DX_OPEN_CAPTION).Equals(System.Windows.Forms.DialogResult.No))
+            if (WpfControls.Utils.Utils.ShowMessageYesNo(message, Resource.IDS_DX_OPEN_CAPTION).Equals(System.Windows.Forms.DialogResult.No))
                 return null;
 
             templatePath = string.Empty;

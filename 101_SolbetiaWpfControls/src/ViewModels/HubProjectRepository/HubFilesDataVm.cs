@@ -1,6 +1,6 @@
 namespace Solbetia.WpfControls.ViewModels.HubProjectRepository
 {
-    using Solbetia.WpfControls.Commands;
+    using Solbetia.WpfControls.Base.Commands;
     using Solbetia.WpfControls.Model.HubProjectRepository;
     using Solbetia.WpfControls.Resources;
     using System;

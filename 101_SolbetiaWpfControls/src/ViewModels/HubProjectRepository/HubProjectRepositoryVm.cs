@@ -1,5 +1,5 @@
 using DevExpress.XtraPrinting.Native;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model.HubProjectRepository;
 using JalreTix;
 using System;

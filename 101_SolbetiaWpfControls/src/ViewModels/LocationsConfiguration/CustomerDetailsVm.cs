@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model.LocationsConfiguration;
 namespace Solbetia.WpfControls.ViewModels.LocationsConfiguration
 {

@@ -5,7 +5,7 @@ using Solbetia.WpfControls.Model.LocationsConfiguration;
 using Solbetia.WpfControls.Resources;
 using System.Runtime.CompilerServices;
 using System.IO;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;

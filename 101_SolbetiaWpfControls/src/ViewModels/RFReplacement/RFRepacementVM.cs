@@ -1,4 +1,4 @@
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using System;
 using System.Linq;
 using System.Windows.Input;

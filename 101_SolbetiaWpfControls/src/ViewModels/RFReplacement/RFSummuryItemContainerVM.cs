@@ -1,4 +1,4 @@
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model.RackConfiguration;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

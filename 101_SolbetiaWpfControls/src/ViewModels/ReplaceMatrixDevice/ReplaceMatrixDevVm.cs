@@ -1,5 +1,5 @@
 using Solbetia.DX.DAL.Utils;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model;
 using Solbetia.WpfControls.Resources;
 using Solbetia.WpfControls.ViewModels.ReplaceMatrixDevice;

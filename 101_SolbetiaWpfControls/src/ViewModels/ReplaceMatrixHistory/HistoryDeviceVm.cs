@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Input;
 using Solbetia.DX.DAL.Utils;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Model;
 using Resource = Solbetia.WpfControls.Resources.Resource;
 using JalreTix;

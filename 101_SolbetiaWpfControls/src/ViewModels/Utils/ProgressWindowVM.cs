@@ -1,9 +1,7 @@
 using System;
-using Solbetia.WpfControls.Commands;
-using Solbetia.WpfControls.Services;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Utils;
 using Solbetia.WpfControls.Views.Utils;
-using JalreTix.Utils;
 
 namespace Solbetia.WpfControls.ViewModels.Utils
 {

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Forms;
 using System.Globalization;
 using DevExpress.Mvvm.Native;
-using Solbetia.WpfControls.Commands;
+using Solbetia.WpfControls.Base.Commands;
 using Solbetia.WpfControls.Utils;
 using Solbetia.WpfControls.Model.ValidateConfiguration;
 using Cursor = System.Windows.Forms.Cursor;
@@ -275,7 +275,7 @@ namespace Solbetia.WpfControls.ViewModels.ValidateConfiguration
 			{
 				// Results are keyed by GraphicsID; devices missing from the result stay unchanged.
 				if (!devValidMapping.ContainsKey(dev.GraphicsID)) return;
-				dev.Status = devValidMapping[dev.GraphicsID] ? ValidationStatus.Valid : ValidationStatus.Invalid;
+				dev.Status = devValidMapping[dev.GraphicsID] ? ValidationStatus.Valid : ValidationStatus.NotValid;
 				// Valid devices become unselected and get a culture-independent timestamp; invalid
 				// ones remain selected for rechecking and lose their date.
 				dev.IsSelected = !dev.Status.Equals(ValidationStatus.Valid);
@@ -301,7 +301,7 @@ namespace Solbetia.WpfControls.ViewModels.ValidateConfiguration
 			{
 				if (!dev.GraphicsID.Equals(SelectedValidateDevice.GraphicsID))
 					return;
-				dev.Status = bValid ? ValidationStatus.Valid : ValidationStatus.Invalid;
+				dev.Status = bValid ? ValidationStatus.Valid : ValidationStatus.NotValid;
 				dev.IsSelected = !dev.Status.Equals(ValidationStatus.Valid);
 				dev.LastValidationDate = dev.Status.Equals(ValidationStatus.Valid) ? DateTime.Now.ToString(CultureInfo.InvariantCulture) : string.Empty;
 			}

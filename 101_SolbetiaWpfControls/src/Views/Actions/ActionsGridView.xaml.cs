@@ -1,5 +1,3 @@
-using Solbetia.DX.DAL.DAO;
-using Solbetia.ReportScopeDialog.DataProvider;
 using Solbetia.WpfControls.Base;
 using Solbetia.WpfControls.Base.Grids;
 using Solbetia.WpfControls.Utils;
@@ -23,7 +21,7 @@ namespace Solbetia.WpfControls.Views.Actions
         /// </summary>
         private void ElterixTableView_ShowGridMenu(object sender, GridMenuEventArgs e)
         {
-            Utils.Utils.KeepSortOnlyMenus(e);
+            WpfControls.Utils.Utils.KeepSortOnlyMenus(e);
         }
 
         /// <summary>
@@ -32,7 +30,7 @@ namespace Solbetia.WpfControls.Views.Actions
         /// </summary>
         public void FixLastColumnWidthForGrid()
         {
-            Utils.Utils.FixLastColumnWidth(lv);
+            WpfControls.Utils.Utils.FixLastColumnWidth(lv);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Solbetia.WpfControls.Views.Addresses
         /// </summary>
         private void ElterixTableView_ShowGridMenu(object sender, GridMenuEventArgs e)
         {
-            Utils.Utils.KeepSortOnlyMenus(e);
+            WpfControls.Utils.Utils.KeepSortOnlyMenus(e);
         }
     }
 }

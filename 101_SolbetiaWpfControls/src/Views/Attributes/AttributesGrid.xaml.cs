@@ -139,7 +139,7 @@ namespace Solbetia.WpfControls.Views.Attributes
         }
         private void AttrGrid_ShowGridMenu(object sender, GridMenuEventArgs e)
         {
-            Utils.Utils.KeepSortOnlyMenus(e);
+            WpfControls.Utils.Utils.KeepSortOnlyMenus(e);
         }
 
         private void IOTextBox_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -31,7 +31,7 @@ namespace Solbetia.WpfControls.Views.BomAnalyzer
         {
             // Handled set to true rejects the typed text. The accepting rule lives in
             // Utils.NumberValidationTextBox.
-            e.Handled = Utils.Utils.NumberValidationTextBox(sender, e);
+            e.Handled = WpfControls.Utils.Utils.NumberValidationTextBox(sender, e);
         }
     }
 }

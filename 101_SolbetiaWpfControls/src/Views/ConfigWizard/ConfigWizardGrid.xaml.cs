@@ -3,7 +3,6 @@ using Solbetia.WpfControls.Base;
 using Solbetia.WpfControls.Utils;
 using DevExpress.Xpf.Grid;
 using Solbetia.WpfControls.Base.Grids;
-using Solbetia.WpfControls.ViewModels.Tabs;
 
 namespace Solbetia.WpfControls.Views.ConfigWizard
 {
@@ -23,7 +22,7 @@ namespace Solbetia.WpfControls.Views.ConfigWizard
         /// </summary>
         private void ElterixTableView_ShowGridMenu(object sender, GridMenuEventArgs e)
         {
-            Utils.Utils.HideAllMenus(e);
+            WpfControls.Utils.Utils.HideAllMenus(e);
         }
     }
 }

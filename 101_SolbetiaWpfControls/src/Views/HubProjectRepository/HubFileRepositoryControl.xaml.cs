@@ -52,7 +52,7 @@ namespace Solbetia.WpfControls.Views.HubProjectRepository
             string fileToUpload = string.Empty;
             // If the user cancels the file dialog, nothing is uploaded and no progress polling
             // starts.
-            if (!Utils.Utils.BrowseFile(ref fileToUpload))
+            if (!WpfControls.Utils.Utils.BrowseFile(ref fileToUpload))
                 return;
 
             this.UpdateProgressBarAsync(1);
@@ -82,7 +82,7 @@ namespace Solbetia.WpfControls.Views.HubProjectRepository
                 return;
 
             string folderName = string.Empty;
-            if (!Utils.Utils.SelectFolder(ref folderName))
+            if (!WpfControls.Utils.Utils.SelectFolder(ref folderName))
                 return;
 
             this.UpdateProgressBarAsync(1);
@@ -94,7 +94,7 @@ namespace Solbetia.WpfControls.Views.HubProjectRepository
             if (ViewModel == null)
                 return;
             string folderName = string.Empty;
-            if (!Utils.Utils.SelectFolder(ref folderName))
+            if (!WpfControls.Utils.Utils.SelectFolder(ref folderName))
                 return;
 
             // Downloading all files expects ViewModel.NumOfFiles completions, and a null file

@@ -31,7 +31,7 @@ namespace Solbetia.WpfControls.Views.RackConfiguration
         [SuppressMessage("ReSharper", "InconsistentNaming")]
         private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)
         {
-            Utils.Utils.NumberValidationTextBox(sender, e);
+            WpfControls.Utils.Utils.NumberValidationTextBox(sender, e);
         }
 
         private void CloseWindow()

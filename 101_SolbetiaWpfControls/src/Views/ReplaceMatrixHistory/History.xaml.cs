@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
 using Solbetia.DX.DAL.Utils;
-using Solbetia.DX.DAL.Utils.Protection;
 using Solbetia.WpfControls.Base;
 using Solbetia.WpfControls.Base.Utils;
 using Solbetia.WpfControls.Utils;

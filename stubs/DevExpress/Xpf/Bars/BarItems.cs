@@ -26,7 +26,7 @@ namespace DevExpress.Xpf.Bars
         public BarItem Item { get; private set; }
     }
 
-    public abstract class BarItem : FrameworkContentElement, IBarItem, IControllerAction
+    public abstract partial class BarItem : FrameworkContentElement, IBarItem, IControllerAction
     {
         public static readonly DependencyProperty ContentProperty =
             DependencyProperty.Register("Content", typeof(object), typeof(BarItem));
@@ -57,7 +57,7 @@ namespace DevExpress.Xpf.Bars
         }
     }
 
-    public class BarButtonItem : BarItem
+    public partial class BarButtonItem : BarItem
     {
     }
 

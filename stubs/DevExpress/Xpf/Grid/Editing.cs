@@ -86,7 +86,7 @@ namespace DevExpress.Xpf.Grid
         public object HeaderCaption { get { return Header ?? FieldName; } }
     }
 
-    public class GridCellMenuInfo : GridMenuInfo
+    public partial class GridCellMenuInfo : GridMenuInfo
     {
         public GridCellMenuInfo(ColumnBase column, object row) : base(column)
         {

@@ -35,7 +35,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public class GridMenuInfo
+    public partial class GridMenuInfo
     {
         public GridMenuInfo(ColumnBase column)
         {
@@ -47,7 +47,7 @@ namespace DevExpress.Xpf.Grid
 
     public delegate void GridMenuEventHandler(object sender, GridMenuEventArgs e);
 
-    public class GridMenuEventArgs : RoutedEventArgs
+    public partial class GridMenuEventArgs : RoutedEventArgs
     {
         public GridMenuEventArgs(GridMenuInfo menuInfo)
         {
