@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 
+using Solbetia.PartnerServices.CDS.DTO;
+
 namespace Solbetia.PartnerServices.CDS.Entities
 {
     /// <summary>

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using Solbetia.PartnerServices.CDS.DTO;
+
 namespace Solbetia.PartnerServices.CDS.Entities
 {
     /// <summary>

@@ -3,9 +3,9 @@ using System;
 namespace Solbetia.PartnerServices.CDS.ServiceAgent
 {
     /// <summary>
-    /// Settable implementation of Entities.IContract: a device's service contract.
+    /// Settable implementation of DTO.IContract: a device's service contract.
     /// </summary>
-    public class Contract : Entities.IContract
+    public class Contract : DTO.IContract
     {
         public string Number { get; set; }
         public string Status { get; set; }

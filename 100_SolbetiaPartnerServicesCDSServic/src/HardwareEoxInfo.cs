@@ -1,4 +1,5 @@
 using Solbetia.PartnerServices.CDS.Entities;
+using Solbetia.PartnerServices.CDS.DTO;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 namespace Solbetia.PartnerServices.CDS.ServiceAgent
 {
     using Entities;
+    using DTO;
 
     /// <summary>
     /// Plain data holder for IHardwareEoxMigrationInfo. All values, including the URL properties,

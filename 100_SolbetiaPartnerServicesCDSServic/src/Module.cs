@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Solbetia.PartnerServices.CDS.Entities;
+using Solbetia.PartnerServices.CDS.DTO;
 
 namespace Solbetia.PartnerServices.CDS.ServiceAgent
 {

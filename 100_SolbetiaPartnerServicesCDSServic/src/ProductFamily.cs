@@ -1,6 +1,7 @@
 namespace Solbetia.PartnerServices.CDS.ServiceAgent
 {
     using Entities;
+    using DTO;
 
     /// <summary>
     /// Simple name and number pair for IProductFamily with no checks.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Solbetia.PartnerServices.CDS.Entities;
+using Solbetia.PartnerServices.CDS.DTO;
 
 namespace Solbetia.PartnerServices.CDS.ServiceAgent
 {

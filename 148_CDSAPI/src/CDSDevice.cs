@@ -327,23 +327,23 @@ namespace CDSAPI
             
             XmlNode collectionNode;
             //  Add the device to the device collection node
-            collectionNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_HEADER_COLLECTION, null), outputXml.DocumentElement.NamespaceURI);
+            collectionNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_HEADER_COLLECTION, (object)null), outputXml.DocumentElement.NamespaceURI);
             outputXml.DocumentElement.AppendChild(collectionNode);
 
             //Add the ID node 
-            XmlNode ID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PARTY_DEVICE_ID, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode ID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PARTY_DEVICE_ID, (object)null), outputXml.DocumentElement.NamespaceURI);
             ID.InnerText = m_PartyID;
             collectionNode.AppendChild(ID);
 
             // bug 15253
             if(!string.IsNullOrEmpty(m_PartyIP))
             {
-                XmlNode PartyIP = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PARTY_DEVICE_IP, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode PartyIP = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PARTY_DEVICE_IP, (object)null), outputXml.DocumentElement.NamespaceURI);
                 PartyIP.InnerText = m_PartyIP;
                 collectionNode.AppendChild(PartyIP);
             }
 
-            XmlNode Time = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TIME, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode Time = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TIME, (object)null), outputXml.DocumentElement.NamespaceURI);
             Time.InnerText = time.ToString(); 
             collectionNode.AppendChild(Time);
 
@@ -353,7 +353,7 @@ namespace CDSAPI
             string catName = Root.GetCategory();
             if(!string.IsNullOrEmpty(catName))
             {
-                XmlNode deviceType = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_DEVICE_TYPE, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode deviceType = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_DEVICE_TYPE, (object)null), outputXml.DocumentElement.NamespaceURI);
                 deviceType.InnerText = catName;
                 collectionNode.AppendChild(deviceType);
             }
@@ -365,7 +365,7 @@ namespace CDSAPI
                 string ports = Root.GetPorts(bRecursiveCountPort).ToString(); //5.0 
                 if (!string.IsNullOrEmpty(ports))
                 {
-                    XmlNode portCount = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PORT_COUNT, null), outputXml.DocumentElement.NamespaceURI);
+                    XmlNode portCount = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PORT_COUNT, (object)null), outputXml.DocumentElement.NamespaceURI);
                     portCount.InnerText = ports;
                     collectionNode.AppendChild(portCount);
                 }
@@ -374,7 +374,7 @@ namespace CDSAPI
             string serialNum = Root.GetAttrVal("Serial Number");
             if(!string.IsNullOrEmpty(serialNum))
             {
-                XmlNode sn = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SERIAL_NUMBER, null), outputXml.DocumentElement.NamespaceURI);   //Serial Number
+                XmlNode sn = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SERIAL_NUMBER, (object)null), outputXml.DocumentElement.NamespaceURI);   //Serial Number
                 sn.InnerText = serialNum;
                 collectionNode.AppendChild(sn);
             }
@@ -382,7 +382,7 @@ namespace CDSAPI
             string partNum = Root.GetPartNumber();
             if(!string.IsNullOrEmpty(partNum))
             {
-                XmlNode pn = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PART_NUMBER, null), outputXml.DocumentElement.NamespaceURI);           //Part Number
+                XmlNode pn = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_PART_NUMBER, (object)null), outputXml.DocumentElement.NamespaceURI);           //Part Number
                 pn.InnerText = partNum;
                 collectionNode.AppendChild(pn);
             }
@@ -390,7 +390,7 @@ namespace CDSAPI
             string sysName = Root.GetAttrVal("SysName");
             if (!string.IsNullOrEmpty(sysName))
             {
-                XmlNode hostName = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.ID_PARTY_DEVICE_HOST_NAME, null), outputXml.DocumentElement.NamespaceURI);           //Bug 19035: Change SymbolicName=sysName to HostName node
+                XmlNode hostName = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.ID_PARTY_DEVICE_HOST_NAME, (object)null), outputXml.DocumentElement.NamespaceURI);           //Bug 19035: Change SymbolicName=sysName to HostName node
                 hostName.InnerText = sysName;
                 collectionNode.AppendChild(hostName);
             }
@@ -400,16 +400,16 @@ namespace CDSAPI
             #region SNMP
             // Add entity SNMP node
             XmlNode MIB;
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table1 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table1 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table1);
 
             #region ENTITY TABLE
             // The base GetAttrVal returns null, so the Equals check below throws unless a derived
             // class returns a string for each table attribute.
-            string strENTITY_TABLE = GetAttrVal(String.Format(Resource.IDS_ENTITY_TABLE, null));
+            string strENTITY_TABLE = GetAttrVal(String.Format(Resource.IDS_ENTITY_TABLE, (object)null));
             string tblGridPath1 = GetGridPath() + "Entity table.XML";
             // A table whose grid file is missing still leaves an empty SNMP and table node pair in
             // the output.
@@ -427,14 +427,14 @@ namespace CDSAPI
             #endregion
 
             // Add Module SNMP node
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table2 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table2 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table2);
 
             #region MODULE TABLE
-            string strMODULE_TABLE = GetAttrVal(String.Format(Resource.IDS_MODULE_TABLE, null));
+            string strMODULE_TABLE = GetAttrVal(String.Format(Resource.IDS_MODULE_TABLE, (object)null));
             string tblGridPath2 = GetGridPath() + "Module table.XML";
             if (File.Exists(tblGridPath2))
             {
@@ -450,14 +450,14 @@ namespace CDSAPI
             #endregion
 
             // Add card SNMP node
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table3 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table3 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table3);
 
             #region CARD TABLE
-            string strCARD_TABLE = GetAttrVal(String.Format(Resource.IDS_CARD_TABLE, null));
+            string strCARD_TABLE = GetAttrVal(String.Format(Resource.IDS_CARD_TABLE, (object)null));
             string tblGridPath3 = GetGridPath() + "Card table.XML";
             if (File.Exists(tblGridPath3))
             {
@@ -478,15 +478,15 @@ namespace CDSAPI
             CreateCLINodes(outputXml, collectionNode, cliCommands);
 
             // Add Chassis SNMP node
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table4 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table4 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table4);
 
             #region CHASSIS TABLE
             string tblGridPath4 = GetGridPath() + "Chassis table.XML";
-            string strCHASSIS_TABLE = GetAttrVal(String.Format(Resource.IDS_CHASSIS_TABLE, null));
+            string strCHASSIS_TABLE = GetAttrVal(String.Format(Resource.IDS_CHASSIS_TABLE, (object)null));
             if (File.Exists(tblGridPath4))
             {
                 if (!strCHASSIS_TABLE.Equals(String.Empty))
@@ -501,15 +501,15 @@ namespace CDSAPI
             #endregion
 
             // Add Chassis I SNMP node
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table5 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table5 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table5);
 
             #region NEW CHASSIS TABLE
             string tblGridPath5 = GetGridPath() + "ChassisGrp table.XML";
-            string strChassisGrp_TABLE = GetAttrVal(String.Format(Resource.IDS_CHASSIS_GRP_TABLE, null));
+            string strChassisGrp_TABLE = GetAttrVal(String.Format(Resource.IDS_CHASSIS_GRP_TABLE, (object)null));
             if (File.Exists(tblGridPath5))
             {
                 if (!strChassisGrp_TABLE.Equals(String.Empty))
@@ -526,17 +526,17 @@ namespace CDSAPI
             #endregion
 
             // Add system SNMP node
-            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, null), outputXml.DocumentElement.NamespaceURI);
+            MIB = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_SNMP, (object)null), outputXml.DocumentElement.NamespaceURI);
             collectionNode.AppendChild(MIB);
 
-            XmlNode table6 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode table6 = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_TABLE, (object)null), outputXml.DocumentElement.NamespaceURI);
             MIB.AppendChild(table6);
 
             #region SYSTEM TABLE
-            string sysDescr = GetAttrVal(String.Format(Resource.IDS_SYS_DESCR, null));
-            string sysObjectId = GetAttrVal(String.Format(Resource.IDS_SYS_OBJ_ID, null));
+            string sysDescr = GetAttrVal(String.Format(Resource.IDS_SYS_DESCR, (object)null));
+            string sysObjectId = GetAttrVal(String.Format(Resource.IDS_SYS_OBJ_ID, (object)null));
             XmlNode OID;
-            OID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+            OID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
             OID.InnerText = "1.3.6.1.2.1.1";
             table6.AppendChild(OID);
             // System values are written even when null or empty; they appear as value elements
@@ -570,16 +570,16 @@ namespace CDSAPI
                         CDSEngine.CurrentEngine.HidePasswords(cliOutput, ref cliOutput);
                     
                     //Add CLI command node.
-                    XmlNode cliNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_CLI, null), outputXml.DocumentElement.NamespaceURI);
+                    XmlNode cliNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_CLI, (object)null), outputXml.DocumentElement.NamespaceURI);
                     collectionNode.AppendChild(cliNode);
 
                     //Add Command node.
-                    XmlNode commands = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_CLI_COMMAND, null), outputXml.DocumentElement.NamespaceURI);
+                    XmlNode commands = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_CLI_COMMAND, (object)null), outputXml.DocumentElement.NamespaceURI);
                     commands.InnerText = kvp.Value;
                     cliNode.AppendChild(commands);
 
                     //Add Value node and Append CLI command output.
-                    XmlNode value = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, null), outputXml.DocumentElement.NamespaceURI);
+                    XmlNode value = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, (object)null), outputXml.DocumentElement.NamespaceURI);
                     cliNode.AppendChild(value);
                     // CDATA keeps the raw command output unescaped in the XML.
                     XmlCDataSection cdata = outputXml.CreateCDataSection(cliOutput);
@@ -602,18 +602,18 @@ namespace CDSAPI
             XmlDocument tableGrid = new XmlDocument();
             tableGrid.LoadXml(TblStr);
             // Get the list of row elements contained by the entity table xml
-            XmlNodeList rowNodes = tableGrid.GetElementsByTagName(String.Format(Resource.IDS_ROW_ELEM, null));
+            XmlNodeList rowNodes = tableGrid.GetElementsByTagName(String.Format(Resource.IDS_ROW_ELEM, (object)null));
 
             XmlDocument gridXml = new XmlDocument();
             gridXml.Load(tblGridPath);
-            XmlNodeList columnNodes = gridXml.GetElementsByTagName(String.Format(Resource.IDS_COLUMN, null));
+            XmlNodeList columnNodes = gridXml.GetElementsByTagName(String.Format(Resource.IDS_COLUMN, (object)null));
             // GetElementsByTagName returns an empty list instead of null, so a grid file with no
             // columns still writes the table OID and the padded first column.
             if (columnNodes == null)
                 return;
 
             //Add table oid
-            XmlNode tmpNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode tmpNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
             tmpNode.InnerText = oidStr;
             tableNode.AppendChild(tmpNode);
 
@@ -621,18 +621,18 @@ namespace CDSAPI
             foreach (XmlNode colNode in columnNodes)
             {
                 //Add column node
-                XmlNode column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, (object)null), outputXml.DocumentElement.NamespaceURI);
                 tableNode.AppendChild(column);
 
                 // Each grid column must carry both attributes, otherwise the Value access throws.
-                string oidNamePart = colNode.Attributes[String.Format(Resource.IDS_OID, null).ToLower()].Value;
-                string attrNameInTbl = colNode.Attributes[String.Format(Resource.IDS_ATTR_NAME, null)].Value;
+                string oidNamePart = colNode.Attributes[String.Format(Resource.IDS_OID, (object)null).ToLower()].Value;
+                string attrNameInTbl = colNode.Attributes[String.Format(Resource.IDS_ATTR_NAME, (object)null)].Value;
 
                 if (oidNamePart.Equals("1"))
                     has1stColumn = true;
 
                 //Add field name column oid
-                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
                 // Column OIDs follow table OID + ".1." + column number, e.g.
                 // "1.3.6.1.2.1.47.1.1.1" with column "2" gives "1.3.6.1.2.1.47.1.1.1.1.2".
                 fldColOID.InnerText = oidStr + ".1." + oidNamePart;
@@ -652,8 +652,8 @@ namespace CDSAPI
                     // have different numbers of values.
                     if (!string.IsNullOrEmpty(attrVal))
                     {
-                        XmlNode value = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, null), outputXml.DocumentElement.NamespaceURI);
-                        XmlAttribute indexAttr = outputXml.CreateAttribute(String.Format(Resource.IDS_INDEX, null));
+                        XmlNode value = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, (object)null), outputXml.DocumentElement.NamespaceURI);
+                        XmlAttribute indexAttr = outputXml.CreateAttribute(String.Format(Resource.IDS_INDEX, (object)null));
                         indexAttr.Value = index;
                         value.Attributes.Append(indexAttr);
                         XmlCDataSection cdata = outputXml.CreateCDataSection(attrVal);
@@ -666,10 +666,10 @@ namespace CDSAPI
             //make sure 1st column exists
             if (!has1stColumn)
             {
-                XmlNode colNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode colNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, (object)null), outputXml.DocumentElement.NamespaceURI);
 
                 //Add field name column oid
-                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
                 fldColOID.InnerText = oidStr + ".1.1";
                 colNode.AppendChild(fldColOID);
 
@@ -689,13 +689,13 @@ namespace CDSAPI
             XmlDocument gridXml = new XmlDocument();
             gridXml.Load(tblGridPath);
 
-            XmlNodeList columnNodes = gridXml.GetElementsByTagName(String.Format(Resource.IDS_COLUMN, null));
+            XmlNodeList columnNodes = gridXml.GetElementsByTagName(String.Format(Resource.IDS_COLUMN, (object)null));
 
             if (columnNodes == null)
                 return;
 
             //Add table oid
-            XmlNode tmpNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+            XmlNode tmpNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
             tmpNode.InnerText = oidStr;
             tableNode.AppendChild(tmpNode);
 
@@ -703,17 +703,17 @@ namespace CDSAPI
             foreach (XmlNode colNode in columnNodes)
             {
                 //Add column node
-                XmlNode column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, (object)null), outputXml.DocumentElement.NamespaceURI);
                 tableNode.AppendChild(column);
 
-                string oidNamePart = colNode.Attributes[String.Format(Resource.IDS_OID, null).ToLower()].Value;
-                string attrName = colNode.Attributes[String.Format(Resource.IDS_ATTR_NAME, null)].Value;
+                string oidNamePart = colNode.Attributes[String.Format(Resource.IDS_OID, (object)null).ToLower()].Value;
+                string attrName = colNode.Attributes[String.Format(Resource.IDS_ATTR_NAME, (object)null)].Value;
 
                 if (oidNamePart.Equals("1"))
                     has1stColumn = true;
 
                 //Add field name column oid
-                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
                 fldColOID.InnerText = oidStr + ".1." + oidNamePart;
                 tableNode.AppendChild(column);
                 column.AppendChild(fldColOID);
@@ -722,10 +722,10 @@ namespace CDSAPI
             //make sure 1st column exists
             if (!has1stColumn)
             {
-                XmlNode colNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode colNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, (object)null), outputXml.DocumentElement.NamespaceURI);
 
                 //Add field name column oid
-                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+                XmlNode fldColOID = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
                 fldColOID.InnerText = oidStr + ".1.1";
                 colNode.AppendChild(fldColOID);
 
@@ -746,14 +746,14 @@ namespace CDSAPI
             XmlNode column;
             XmlNode oidNode;
             XmlNode valueNode;
-            column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, null), outputXml.DocumentElement.NamespaceURI);
+            column = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_COLUMN, (object)null), outputXml.DocumentElement.NamespaceURI);
             tblNode.AppendChild(column);
-            oidNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, null), outputXml.DocumentElement.NamespaceURI);
+            oidNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_OID, (object)null), outputXml.DocumentElement.NamespaceURI);
             oidNode.InnerText = objIdStr;
             column.AppendChild(oidNode);
-            valueNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, null), outputXml.DocumentElement.NamespaceURI);
+            valueNode = outputXml.CreateElement(outputXml.DocumentElement.Prefix, String.Format(Resource.IDS_VALUE, (object)null), outputXml.DocumentElement.NamespaceURI);
             XmlAttribute indexAttr;
-            indexAttr = outputXml.CreateAttribute(String.Format(Resource.IDS_INDEX, null));
+            indexAttr = outputXml.CreateAttribute(String.Format(Resource.IDS_INDEX, (object)null));
             indexAttr.Value = "0";
             valueNode.Attributes.Append(indexAttr);
             column.AppendChild(valueNode);
@@ -776,10 +776,10 @@ namespace CDSAPI
             {
                 // Each value element must have the attribute-name attribute or this throws; the
                 // last match wins if a name repeats in a row.
-                if (valueElm.Attributes[String.Format(Resource.IDS_ATTR_NAME, null)].Value.Equals(String.Format(Resource.IDS_INSTANCE_ID, null)))
-                    index = valueElm.Attributes[String.Format(Resource.IDS_ATTR_VAL, null)].Value;
-                if (valueElm.Attributes[String.Format(Resource.IDS_ATTR_NAME, null)].Value.Equals(attrName))
-                    attrValue = valueElm.Attributes[String.Format(Resource.IDS_ATTR_VAL, null)].Value;
+                if (valueElm.Attributes[String.Format(Resource.IDS_ATTR_NAME, (object)null)].Value.Equals(String.Format(Resource.IDS_INSTANCE_ID, (object)null)))
+                    index = valueElm.Attributes[String.Format(Resource.IDS_ATTR_VAL, (object)null)].Value;
+                if (valueElm.Attributes[String.Format(Resource.IDS_ATTR_NAME, (object)null)].Value.Equals(attrName))
+                    attrValue = valueElm.Attributes[String.Format(Resource.IDS_ATTR_VAL, (object)null)].Value;
             }
             return attrValue;
         }
@@ -791,7 +791,7 @@ namespace CDSAPI
             string fullDataUrl = Assembly.GetCallingAssembly().CodeBase;
             int iFinalEnd = fullDataUrl.LastIndexOf("/") + 1;
             string subFullPath = fullDataUrl.Substring(0, iFinalEnd);
-            return (subFullPath.Substring(8) + String.Format(Resource.IDS_TABLE_GRID_PATH, null));
+            return (subFullPath.Substring(8) + String.Format(Resource.IDS_TABLE_GRID_PATH, (object)null));
         }
     }
 }

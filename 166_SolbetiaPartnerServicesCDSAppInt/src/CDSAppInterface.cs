@@ -131,14 +131,14 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             if (medianetDevices != null)
             {
                 mediaNetDevices = new List<IMedianetInfo>();
-                Entities.FocusArea focus;
-                Entities.PlaceInNetwork place;
+                DTO.FocusArea focus;
+                DTO.PlaceInNetwork place;
                 foreach (IMedianetDevice device in medianetDevices)
                 {
                     // TryParse results are not checked. A failed parse leaves the enum's default
                     // value (zero) in the variable for that device.
-                    Enum.TryParse<Entities.FocusArea>(device.FocusArea.ToString(), true, out focus);
-                    Enum.TryParse<Entities.PlaceInNetwork>(device.PlaceInNetwork.ToString(), true, out place);
+                    Enum.TryParse<DTO.FocusArea>(device.FocusArea.ToString(), true, out focus);
+                    Enum.TryParse<DTO.PlaceInNetwork>(device.PlaceInNetwork.ToString(), true, out place);
                     mediaNetDevices.Add(new MedianetInfo
                     {
                         DeviceId = device.DeviceId,
@@ -400,9 +400,10 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             d.Hardware = hwDevList;
 
             IHardwareEoxInfo hwInfo;
-            foreach (var kvp in hwEoXInfo)
+            // The device's own EoX ids select its bulletin (hwEoXInfo holds every device's bulletins).
+            foreach (string id in ids)
             {
-                if (hwEoXInfo.TryGetValue(kvp.Key, out hwInfo))
+                if (hwEoXInfo.TryGetValue(id, out hwInfo))
                 {
                     d.HardwareInfo = new HardwareInfo
                     {
@@ -467,7 +468,7 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             }
         }
 
-        private static List<Module> CreateModule(IEnumerable<Entities.IModule> modules)
+        private static List<Module> CreateModule(IEnumerable<DTO.IModule> modules)
         {
             List<Module> mods = new List<Module>();
             // A null module list maps to null, not an empty list, so callers can tell absent
@@ -477,7 +478,7 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
                 return null;
             }
 
-            foreach (Entities.IModule mod in modules)
+            foreach (DTO.IModule mod in modules)
             {
                 Module currModule = CreateModuleInternal(mod);
 
@@ -491,7 +492,7 @@ namespace Solbetia.PartnerServices.CDS.AppInterface
             return mods;
         }
 
-        private static Module CreateModuleInternal(Solbetia.PartnerServices.CDS.Entities.IModule mo)
+        private static Module CreateModuleInternal(DTO.IModule mo)
         {
             Module currModule = new Module()
             {

@@ -51,7 +51,7 @@ namespace Solbetia.PartnerServices.CDS.ServiceAgent.MedianetService {
         public string deviceId { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("focusArea", Order=1)]
         public string[] focusArea { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=2)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public bool medianetEnabled { get; set; }
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true, Order=3)]
         public string pin { get; set; }

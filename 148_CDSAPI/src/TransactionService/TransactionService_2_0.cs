@@ -292,7 +292,7 @@ namespace CDSAPI.TransactionService {
         public event isValidVersion_2_0CompletedEventHandler isValidVersion_2_0Completed;
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("isValidVersion", RequestElementName="isValidVersion", RequestNamespace="urn:suta", ResponseElementName="isValidVersionResponse", ResponseNamespace="urn:suta", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlElementAttribute("isValidVersionReturn", IsNullable=true)]
+        [return: System.Xml.Serialization.XmlElementAttribute("isValidVersionReturn")]
         public bool isValidVersion_2_0([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string applicationId, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string versionNo) {
             object[] results = this.Invoke("isValidVersion_2_0", new object[] {applicationId, versionNo});
             return ((bool)(results[0]));
