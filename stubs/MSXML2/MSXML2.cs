@@ -4,20 +4,20 @@ using System.Xml;
 
 namespace MSXML2
 {
-    public interface IXMLDOMNode
+    public partial interface IXMLDOMNode
     {
         IXMLDOMNamedNodeMap attributes { get; }
         object nodeValue { get; set; }
     }
 
-    public interface IXMLDOMAttribute : IXMLDOMNode { }
+    public partial interface IXMLDOMAttribute : IXMLDOMNode { }
 
-    public interface IXMLDOMNamedNodeMap
+    public partial interface IXMLDOMNamedNodeMap
     {
         IXMLDOMNode getNamedItem(string name);
     }
 
-    public class DOMDocument60
+    public partial class DOMDocument60
     {
         private readonly XmlDocument doc = new XmlDocument();
 
@@ -34,7 +34,7 @@ namespace MSXML2
         }
     }
 
-    internal class DomNode : IXMLDOMAttribute, IXMLDOMNamedNodeMap
+    internal partial class DomNode : IXMLDOMAttribute, IXMLDOMNamedNodeMap
     {
         private readonly XmlNode node;
         private DomNode(XmlNode node) { this.node = node; }

@@ -24,7 +24,6 @@ namespace ADODB
     public interface _Stream
     {
         
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(7)]
         ADODB.ConnectModeEnum Mode {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -32,12 +31,37 @@ namespace ADODB
             get;
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(7)]
-            [System.Runtime.InteropServices.InAttribute()]
             set;
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(17)]
         void SaveToFile([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string FileName, [System.Runtime.InteropServices.InAttribute()] ADODB.SaveOptionsEnum Options = ADODB.SaveOptionsEnum.adSaveCreateNotExist);
+    }
+
+    public enum ConnectModeEnum
+    {
+        adModeUnknown = 0,
+        adModeRead = 1,
+        adModeWrite = 2,
+        adModeReadWrite = 3,
+        adModeShareDenyRead = 4,
+        adModeShareDenyWrite = 8,
+        adModeShareExclusive = 12,
+        adModeShareDenyNone = 16,
+        adModeRecursive = 4194304,
+    }
+
+    [System.Runtime.InteropServices.GuidAttribute("00000565-0000-0010-8000-00AA006D2EA4")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(StreamClass))]
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    public interface Stream : _Stream
+    {
+    }
+
+    [System.Runtime.InteropServices.GuidAttribute("00000566-0000-0010-8000-00AA006D2EA4")]
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    public class StreamClass
+    {
     }
 }

@@ -31,7 +31,6 @@ namespace CDO
     public interface IMessage
     {
         
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(110)]
         bool MimeFormatted {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -39,7 +38,6 @@ namespace CDO
             get;
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(110)]
-            [System.Runtime.InteropServices.InAttribute()]
             set;
         }
         
@@ -51,5 +49,18 @@ namespace CDO
         [System.Runtime.InteropServices.DispIdAttribute(159)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
         ADODB.Stream GetStream();
+    }
+
+    [System.Runtime.InteropServices.GuidAttribute("CD000020-8B95-11D1-82DB-00C04FB1625D")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(MessageClass))]
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    public interface Message : IMessage
+    {
+    }
+
+    [System.Runtime.InteropServices.GuidAttribute("CD000001-8B95-11D1-82DB-00C04FB1625D")]
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    public class MessageClass
+    {
     }
 }

@@ -1894,7 +1894,7 @@ namespace galtaTia
             {
                 // NOW() cells in the first row (columns 0–99) are frozen as mm/dd/yy text, so
                 // later recalculation does not change them.
-                cell.PutValue(Strings.Format(cell.Value, "mm/dd/yy"));
+                cell.PutValue(Strings.Format(cell.Value, "MM/dd/yy"));
                 cell = m_ExcelRep.m_ActiveSheet.Cells.Find("NOW()", cell, opt);
             }
 

@@ -7,11 +7,12 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using VB6 = Microsoft.VisualBasic.Compatibility.VB6;
 
 namespace galtaTia
 {
     [DesignerGenerated()]
-    public class frmProgress : System.Windows.Forms.Form
+    public partial class frmProgress : System.Windows.Forms.Form
     {
         [DebuggerNonUserCode()]
         public frmProgress()

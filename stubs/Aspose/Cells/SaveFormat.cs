@@ -1,5 +1,5 @@
-// Stand-in for Aspose.Cells.SaveFormat: only the formats the callers save to.
+// Stand-in for Aspose.Cells.SaveFormat.
 namespace Aspose.Cells
 {
-    public enum SaveFormat { Pdf }
+    public enum SaveFormat { Auto, Xlsx, Xlsm, Xltx, Xltm, Excel97To2003, Pdf }
 }

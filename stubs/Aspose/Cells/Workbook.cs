@@ -1,8 +1,9 @@
-// Stand-in for Aspose.Cells.Workbook: opens an xlsx/xlsm/xltx file through ClosedXML (formulas are
-// evaluated as the file is read) and saves the sheets as a text PDF.
+// Stand-in for Aspose.Cells.Workbook: a live ClosedXML workbook. It opens and saves Office Open XML files
+// (.xlsx, .xlsm, .xltx, .xltm; ClosedXML evaluates formulas as they are read) and prints the sheets to a text PDF.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using ClosedXML.Excel;
 
@@ -10,32 +11,69 @@ namespace Aspose.Cells
 {
     public class Workbook
     {
-        public Workbook(string fileName)
+        internal readonly XLWorkbook Book;
+
+        /// <summary>A new workbook with one empty sheet, "Sheet1", as Aspose makes it.</summary>
+        public Workbook()
         {
-            using (var book = new XLWorkbook(fileName))
-            {
-                foreach (IXLWorksheet source in book.Worksheets)
-                {
-                    var sheet = new Worksheet(source.Name);
-                    foreach (IXLCell cell in source.CellsUsed())
-                    {
-                        XLCellValue v = cell.Value;
-                        object value = v.IsBlank ? null : v.IsNumber ? v.GetNumber() : v.IsBoolean ? v.GetBoolean()
-                            : v.IsDateTime ? v.GetDateTime() : (object)v.ToString(CultureInfo.InvariantCulture);
-                        if (value != null)
-                            sheet.Cells.Values[(cell.Address.RowNumber - 1, cell.Address.ColumnNumber - 1)] = value;
-                    }
-                    Worksheets.Sheets.Add(sheet);
-                }
-            }
+            Book = new XLWorkbook();
+            Book.AddWorksheet("Sheet1");
+            Worksheets = new WorksheetCollection(this);
         }
 
-        public WorksheetCollection Worksheets { get; } = new WorksheetCollection();
+        public Workbook(string fileName)
+        {
+            if (!File.Exists(fileName)) throw new FileNotFoundException("Could not find file.", fileName);
+            Book = new XLWorkbook(fileName);
+            FileName = fileName;
+            Worksheets = new WorksheetCollection(this);
+        }
 
-        /// <summary>The stand-in reads formula results when it opens the file, so nothing is left to compute.</summary>
-        public void CalculateFormula() { }
+        /// <summary>The file the workbook was opened from.</summary>
+        public string FileName { get; set; }
 
+        public WorksheetCollection Worksheets { get; }
+
+        public WorkbookSettings Settings => settings ?? (settings = new WorkbookSettings(this));
+        private WorkbookSettings settings;
+
+        public StyleCollection Styles { get; } = new StyleCollection();
+
+        /// <summary>Protects the workbook's structure (sheets cannot be added, moved or removed).</summary>
+        public void Protect(ProtectionType type, string password)
+        {
+            if (string.IsNullOrEmpty(password)) Book.Protect(); else Book.Protect(password);
+        }
+
+        /// <summary>Computes every formula again.</summary>
+        public void CalculateFormula() => Book.RecalculateAllFormulas();
+
+        /// <summary>Computes every formula again; with ignoreError a formula that cannot be computed keeps its value.</summary>
+        public void CalculateFormula(bool ignoreError)
+        {
+            try { Book.RecalculateAllFormulas(); }
+            catch (Exception) when (ignoreError) { }
+        }
+
+        /// <summary>Saves in the format the file's extension names.</summary>
+        public void Save(string fileName)
+        {
+            Save(fileName, string.Equals(Path.GetExtension(fileName), ".pdf", StringComparison.OrdinalIgnoreCase) ? SaveFormat.Pdf : SaveFormat.Auto);
+        }
+
+        /// <summary>PDF prints the sheets as text; the workbook formats are written by ClosedXML, which takes the
+        /// package type (workbook, template, macro-enabled) from the extension.</summary>
         public void Save(string fileName, SaveFormat format)
+        {
+            if (format == SaveFormat.Pdf) { SavePdf(fileName); return; }
+            string ext = (Path.GetExtension(fileName) ?? "").ToLowerInvariant();
+            if (ext != ".xlsx" && ext != ".xlsm" && ext != ".xltx" && ext != ".xltm")
+                throw new NotSupportedException("The stand-in writes Office Open XML workbooks (.xlsx, .xlsm, .xltx, .xltm) only: " + fileName);
+            foreach (Worksheet sheet in Worksheets.Sheets) sheet.Validations.Apply();
+            Book.SaveAs(fileName);
+        }
+
+        private void SavePdf(string fileName)
         {
             var lines = new List<string>();
             foreach (Worksheet sheet in Worksheets.Sheets)
@@ -54,8 +92,7 @@ namespace Aspose.Cells
 
         private static string Text(Cells cells, int row, int column)
         {
-            if (!cells.Values.TryGetValue((row, column), out object value)) return string.Empty;
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
+            return Convert.ToString(cells[row, column].Value, CultureInfo.InvariantCulture) ?? string.Empty;
         }
 
         // Last printed row and column: the print area's end when one is set ("A1:AA20"), else the data's end.
@@ -65,11 +102,9 @@ namespace Aspose.Cells
             lastColumn = sheet.Cells.MaxDataColumn;
             string area = sheet.PageSetup.PrintArea;
             if (string.IsNullOrEmpty(area) || !area.Contains(":")) return;
-            string end = area.Substring(area.IndexOf(':') + 1).Replace("$", string.Empty);
-            string letters = new string(end.TakeWhile(char.IsLetter).ToArray());
-            int column = letters.ToUpperInvariant().Aggregate(0, (n, ch) => n * 26 + ch - 'A' + 1) - 1;
-            lastRow = Math.Min(lastRow, int.Parse(end.Substring(letters.Length)) - 1);
-            lastColumn = Math.Min(lastColumn, column);
+            var end = CellArea.ParseCell(area.Substring(area.IndexOf(':') + 1));
+            lastRow = Math.Min(lastRow, end.Row);
+            lastColumn = Math.Min(lastColumn, end.Column);
         }
     }
 }
