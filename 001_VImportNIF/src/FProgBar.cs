@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using VImportNIF.My;
+using ImportNIF;
 namespace VImportNIF
 {
     partial class fProgBar

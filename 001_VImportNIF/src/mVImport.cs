@@ -6,6 +6,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using Recordset = Microsoft.Office.Interop.Access.Dao.Recordset;
 using RecordsetTypeEnum = Microsoft.Office.Interop.Access.Dao.RecordsetTypeEnum;
 using RecordsetOptionEnum = Microsoft.Office.Interop.Access.Dao.RecordsetOptionEnum;
+using ImportNIF;
 
 namespace VImportNIF
 {

@@ -3,6 +3,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Office.Interop.Access.Dao;
 using Microsoft.Office.Interop.Visio;
 using Microsoft.VisualBasic;
+using ImportNIF;
 namespace VExportNIF
 {
 	internal static class MdlNewCode

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
+using ImportNIF;
 
 namespace VExportNIF
 {
@@ -360,7 +361,7 @@ namespace VExportNIF
 			{
 				if (mVExport.bComeFromImport)
 				{
-					RealeseELTERIX();
+					mVExport.RealeseELTERIX();
 				}
 				mVExport.ClearAll();
 				// EndApp ends the whole program, so ClearAll and the release above must come

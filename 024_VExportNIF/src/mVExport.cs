@@ -10,6 +10,7 @@ using Document = Microsoft.Office.Interop.Visio.Document;
 using Documents = Microsoft.Office.Interop.Visio.Documents;
 using Path = System.IO.Path;
 using Process = System.Diagnostics.Process;
+using ImportNIF;
 
 namespace VExportNIF
 {

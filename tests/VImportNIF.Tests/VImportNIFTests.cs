@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ImportNIF;
+using ImportNIF.Tests;
+using Microsoft.Office.Interop.Visio;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VImportNIF.Tests
+{
+    public class VImportNIFTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "VImportNIF.Tests." + Guid.NewGuid().ToString("N"));
+
+        public VImportNIFTests()
+        {
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "roaming"));
+            mUtils.gSilent = true;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+            // GetShape's picture file, joined to the temporary folder with Windows separators.
+            File.Delete(Path.GetTempPath() + @"\NIFPictures\Temp.emf");
+        }
+
+        // mUtils.ErrorMsgLog writes to the roaming folder joined with Windows separators.
+        private static string ErrorLog()
+        {
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Solbetia\DesignXpert\Errors.Txt";
+            return File.Exists(path) ? File.ReadAllText(path) : "";
+        }
+
+        /// <summary>Runs the program's start, picking the file in its dialog.</summary>
+        private static string Import(string nif)
+        {
+            EventHandler pick = null;
+            pick = (s, e) =>
+            {
+                var dialog = System.Windows.Forms.Application.OpenForms.OfType<fFileDialog>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                System.Windows.Forms.Application.Idle -= pick;
+                dialog.txtFileName.Text = nif;
+                dialog.Import.PerformClick();
+                if (dialog.Visible) dialog.Close();
+            };
+            System.Windows.Forms.Application.Idle += pick;
+            var output = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(output);
+            try { mVImport.Main(); }
+            finally { Console.SetOut(stdout); System.Windows.Forms.Application.Idle -= pick; }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void Import_DrawsTheNifInAVisioDrawingBesideIt()
+        {
+            string nif = Path.Combine(dir, "Office.nif");
+            OfficeNif.Write(nif);
+            Assert.Contains("Import from NIF completed.", Import(nif));
+
+            Document drawing = new InvisibleApp().Documents.Open(Path.Combine(dir, "Office.vsd"));
+            Assert.Equal(new[] { "Floor 1", "Rack A", "Floor 2" }, drawing.Pages.Cast<Page>().Select(p => p.Name));
+            Page floor2 = drawing.Pages["Floor 2"];
+            Shape[] shapes = floor2.Shapes.Cast<Shape>().ToArray();
+            Assert.Equal(new[] { "Access", "Branch" }, shapes.Where(s => s.OneD == 0).Select(s => s.Name));
+            Assert.Equal("Catalyst 9300 24-port switch - Front", shapes[0].Master.Name);
+            Assert.Equal(100, shapes[0].Cells["PinX"][VisUnitCodes.visMillimeters], 3);
+            Shape[] links = shapes.Where(s => s.OneD != 0).ToArray();
+            Assert.Equal(2, links.Length);
+            Assert.All(links, l => Assert.Equal(new[] { "Access", "Branch" }, l.Connects.Cast<Connect>().Select(c => c.ToSheet.Name)));
+            Assert.Equal("Floor 1 backbone", drawing.Pages["Floor 1"].Shapes.Cast<Shape>().Single(s => s.LineStyle == "None").Text);
+        }
+
+        [Fact]
+        public void Import_ReportsAnEmptyNifFile()
+        {
+            string nif = Path.Combine(dir, "Empty.nif");
+            File.WriteAllBytes(nif, new byte[0]);
+            Assert.DoesNotContain("completed", Import(nif));
+            Assert.Contains("The NIF file is corrupted, and can not be opened.", ErrorLog());
+            Assert.False(File.Exists(Path.Combine(dir, "Empty.vsd")));
+        }
+    }
+}
