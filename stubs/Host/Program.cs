@@ -68,12 +68,12 @@ namespace Host
             string[] callArgs = args.Skip(5).ToArray();
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Length == callArgs.Length
-                    && m.GetParameters().All(p => p.ParameterType == typeof(string) || p.ParameterType == typeof(string).MakeByRefType() || p.ParameterType.IsEnum || p.ParameterType.IsPrimitive));
+                    && m.GetParameters().All(p => ValueType(p) == typeof(string) || ValueType(p).IsEnum || ValueType(p).IsPrimitive));
             if (method == null) throw new MissingMethodException(args[3], args[4]);
             // Numbers, true/false and enum names given on the command line are passed as such.
             int lastIndex = project.Devices.Select(d => d.Index).DefaultIfEmpty(0).Max();
-            object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, callArgs[i], true)
-                : p.ParameterType.IsByRef ? callArgs[i] : Convert.ChangeType(callArgs[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            object[] values = method.GetParameters().Select((p, i) => ValueType(p).IsEnum ? Enum.Parse(ValueType(p), callArgs[i], true)
+                : Convert.ChangeType(callArgs[i], ValueType(p), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
             object result = method.Invoke(null, values);
             Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             foreach (ParameterInfo p in method.GetParameters().Where(p => p.ParameterType.IsByRef))
@@ -81,6 +81,12 @@ namespace Host
             RuleCommands.PrintAttached(project, lastIndex);
             NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             return 0;
+        }
+
+        /// <summary>The type of a parameter's value: a ref parameter's element type, else its own.</summary>
+        private static Type ValueType(ParameterInfo p)
+        {
+            return p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType;
         }
 
         private static int Rule(HostProject project, string[] args)
