@@ -27,7 +27,8 @@ namespace Solbetia.CompositionHost
             IDevice device = Owner.Device;
             // The predicate keeps only content devices of the item type, so siblings of other
             // types stay out of Items.
-            _entity = BoundEntity2<TItemType>.CreateEntity(factory, device.SourceDevice, collectionType, x => x.Name == ItemDeviceName);
+            BoundEntityType entityType = collectionType == DeviceCollectionType.SiteContent ? BoundEntityType.BoundEntityTypeSiteContent : BoundEntityType.BoundEntityTypePhysicalChildren;
+            _entity = BoundEntity2<TItemType>.CreateEntity(factory, device.SourceDevice, entityType, x => x.Name == ItemDeviceName);
             Items = _entity.Content;
         }
 

@@ -344,9 +344,8 @@ namespace Solbetia.CompositionHost
             var mb = _typeBuilder.DefineMethod("get_" + propInfo.Name, getSetAttr, propInfo.PropertyType, Type.EmptyTypes);
             var il = mb.GetILGenerator();
             il.Emit(OpCodes.Ldarg_0);
-            // Binds to ModelBase's non-public Device property, so the public interface getter only
-            // re-exposes it.
-            var baseMethod = _concreteModelType.GetProperty("Device", BindingFlags.Instance | BindingFlags.NonPublic).GetGetMethod(true);
+            // Binds to ModelBase's Device property, so the interface getter only re-exposes it.
+            var baseMethod = _concreteModelType.GetProperty("Device", BindingFlags.Instance | BindingFlags.Public).GetGetMethod(true);
             il.EmitCall(OpCodes.Call, baseMethod, null);
             il.Emit(OpCodes.Ret);
             return mb;
