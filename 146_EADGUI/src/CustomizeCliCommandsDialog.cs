@@ -124,7 +124,7 @@ namespace EADGUI
          e.Layout.Bands[0].Columns[CliDB.COMMAND_COLUMN_NAME].Header.VisiblePosition = 2;
 
          e.Layout.Bands[0].Columns[FEATURE_COLUMN_NAME].Width = 100;
-         e.Layout.Bands[0].Columns[FEATURE_COLUMN_NAME].Style = ColumnStyle.DropDownList;
+         e.Layout.Bands[0].Columns[FEATURE_COLUMN_NAME].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
          e.Layout.Bands[0].Columns[FEATURE_COLUMN_NAME].Header.VisiblePosition = 3;
 
          e.Layout.Bands[0].Columns[CliDB.SYSOBJIDS_COLUMN_NAME].Header.Caption = "SysOIDs";

@@ -3,7 +3,8 @@
 // stored in it (an XML file here; the real one is the NDR Access database, which does not run here),
 // its run state, its log files (<application data>/Solbetia/ND/log/<file>_log.txt, read by EADGUI) and
 // its configuration, read from the registry key ConfigKey. The discovery itself is native code that is
-// not part of this build: a run that starts ends at once, aborted, and says so.
+// not part of this build: a run given a run configuration (as EADGUI gives it) discovers through the suite's
+// managed discovery engine (ADEngine.Discovery.cs); a run without one ends at once, aborted, and says so.
 using System;
 using System.IO;
 using System.Linq;
@@ -13,7 +14,7 @@ using System.Threading;
 using System.Xml.Linq;
 using Microsoft.Win32;
 
-internal class ADEngine
+internal partial class ADEngine
 {
     internal const string ConfigKey = @"SOFTWARE\Solbetia\Solbetia DesignXpert\Auto Discovery";
     internal const string NoEngineMessage = "The native discovery engine is not part of this build; nothing was discovered.";
@@ -137,6 +138,7 @@ internal class ADEngine
         SendOrPostCallback end = s =>
         {
             if (!Running) return;
+            if (Discover(context, quit)) return;
             Running = false;
             Log(NoEngineMessage, true);
             Set("Attributes", "Statistics", "No devices were discovered.");

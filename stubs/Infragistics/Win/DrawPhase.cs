@@ -12,6 +12,7 @@ namespace Infragistics.Win
         BeforeDrawBackColor = 2,
         BeforeDrawBorders = 4,
         BeforeDrawForeground = 8,
-        AfterDrawElement = 16
+        AfterDrawElement = 16,
+        BeforeDrawFocus = 32
     }
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace Infragistics.Win
 {
-    public class EmbeddableEditorBase
+    public partial class EmbeddableEditorBase
     {
         private readonly Func<string> editText;
 

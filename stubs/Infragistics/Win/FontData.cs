@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace Infragistics.Win
 {
-    public class FontData
+    public partial class FontData
     {
         public string Name { get; set; }
         public float SizeInPoints { get; set; }

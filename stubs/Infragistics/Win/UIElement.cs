@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-    public class UIElement
+    public partial class UIElement
     {
         private readonly object context;
 

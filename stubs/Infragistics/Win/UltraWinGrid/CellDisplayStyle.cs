@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
         Default,
         FullEditing,
         FormattedText,
-        PlainText
+        PlainText,
+        FullEditorDisplay
     }
 }

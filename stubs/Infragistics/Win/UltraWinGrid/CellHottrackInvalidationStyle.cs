@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
         Default,
         Always,
         OnlyWhenHotTrackAppearanceIsSet,
-        Never
+        Never,
+        OnCellClick
     }
 }

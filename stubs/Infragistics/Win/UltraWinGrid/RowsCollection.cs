@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class RowsCollection : IEnumerable
+    public partial class RowsCollection : IEnumerable
     {
         private List<UltraGridRow> rows = new List<UltraGridRow>();
         private readonly UltraGridLayout layout;

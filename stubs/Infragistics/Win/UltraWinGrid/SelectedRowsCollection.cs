@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class SelectedRowsCollection : IEnumerable
+    public partial class SelectedRowsCollection : IEnumerable
     {
         private readonly List<UltraGridRow> rows = new List<UltraGridRow>();
         private readonly System.Action changed;

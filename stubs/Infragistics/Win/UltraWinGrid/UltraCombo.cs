@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraCombo : UltraDropDownBase
+    public partial class UltraCombo : UltraDropDownBase
     {
         private bool openedByGrid;
 

@@ -134,6 +134,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (value == activeCell) return;
                 if (!ExitEditMode(false)) return;
                 bool rowChanged = value != null && value.Row != activeRow;
+                if (rowChanged && !OnRowActivating(value.Row)) return;
                 activeCell = value;
                 if (rowChanged) activeRow = value.Row;
                 Changed();
@@ -149,6 +150,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (value == activeRow) return;
                 if (!ExitEditMode(false)) return;
+                if (!OnRowActivating(value)) return;
                 if (activeCell != null && activeCell.Row != value) activeCell = null;
                 activeRow = value;
                 Changed();
@@ -347,6 +349,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal bool ExitEditMode(bool cancel)
         {
             if (editCell == null) return true;
+            if (!OnBeforeExitEditMode(cancel)) return false;
             UltraGridCell cell = editCell;
             string text = EditText;
             object value = null;

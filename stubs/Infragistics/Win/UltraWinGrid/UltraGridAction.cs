@@ -17,6 +17,10 @@ namespace Infragistics.Win.UltraWinGrid
         FirstCellInRow,
         LastCellInRow,
         // Scrolls to the band's last row: the stand-in grid does not scroll, so PerformAction leaves it.
-        LastRowInBand
+        LastRowInBand,
+        // Enters edit mode, or leaves it when the active cell is being edited (PerformAction with the keys' state).
+        ToggleEditMode,
+        // Copies the selected cells, as CellCopy does.
+        Copy = CellCopy
     }
 }

@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The editor of the cell; its CurrentEditText is the text typed while in edit mode.</summary>
         public EmbeddableEditorBase EditorResolved
         {
-            get { return new EmbeddableEditorBase(() => IsInEditMode ? Host.EditText : null); }
+            get { return new EmbeddableEditorBase(() => IsInEditMode ? Host.EditText : null) { EditHost = () => IsInEditMode ? Host.Control : null }; }
         }
 
         public bool Selected

@@ -11,7 +11,7 @@ using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraGridRow : SubObjectBase
+    public partial class UltraGridRow : SubObjectBase
     {
         private bool hidden;
         private int height;

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics.Win.UltraWinGrid.ExcelExport.UltraGridExcelExporter (Infragistics Windows Forms):
 // writes a grid's visible columns (captions as the first row) and its rows not hidden, as an Excel XML
-// spreadsheet (SpreadsheetML), which Excel opens.
+// spreadsheet (SpreadsheetML), which Excel opens, and gives the workbook written.
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 
         public UltraGridExcelExporter(IContainer container) { container?.Add(this); }
 
-        public void Export(UltraGrid grid, string fileName)
+        public Infragistics.Excel.Workbook Export(UltraGrid grid, string fileName)
         {
             XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
             var columns = grid.DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>().Where(c => !c.Hidden).OrderBy(c => c.Index).ToList();
@@ -25,6 +25,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
             new XDocument(new XProcessingInstruction("mso-application", "progid=\"Excel.Sheet\""),
                 new XElement(ss + "Workbook", new XAttribute(XNamespace.Xmlns + "ss", ss), new XElement(ss + "Worksheet", new XAttribute(ss + "Name", "Sheet1"), table)))
                 .Save(fileName);
+            return new Infragistics.Excel.Workbook(fileName);
         }
     }
 }
