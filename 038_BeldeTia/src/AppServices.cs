@@ -65,6 +65,7 @@ namespace BeldeTia
         NonOrderable = NONORDERABLE,
         SERVICECONFIGERROR = SERVICE_CONFIG_ERROR,
         DEFAULT = None,
+        USER,
     }
 
     /// <summary>
@@ -108,6 +109,20 @@ namespace BeldeTia
         Pickable,
         SingleVersion,
         MultiVersion,
-        GTCSS
+        GTCSS,
+        // The mediator's (020) kinds: services as the apply-services tree names them (the same
+        // kind as SERVICE), software features and upgrades, system-selected lines and single
+        // products of an imported configuration file, and the kinds of a prepared upload line.
+        Service = SERVICE,
+        SW_FEATURE,
+        SW_UPGRADE,
+        SYSTEM,
+        SINGLEPRODUCT,
+        NormalLine,
+        IncludedLine,
+        SpareLine,
+        SoftwareLine,
+        ServiceLine,
+        ChildLine
     }
 }

@@ -17,7 +17,10 @@ namespace BeldeTia
         public enum PrepareConfigSetMethod
         {
             CORE_METHOD = 0,
-            VCS_METHOD
+            VCS_METHOD,
+            CrossContract,
+            OneByOne,
+            PreEvaluation
         }
         public enum ServiceFindModeType
         {

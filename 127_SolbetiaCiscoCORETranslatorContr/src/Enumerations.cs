@@ -30,7 +30,11 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         Software,
         Services,
         ConfigBase,
-        Container
+        Container,
+        Cisco,
+        Upgrade,
+        // The same kind as SERVICE, under the name the mediator (020) reads.
+        Service = SERVICE
     };
 
     /// <summary>
@@ -68,7 +72,9 @@ namespace Solbetia.CiscoCORE.Translator.Contracts
         [EnumMember]
         InvalidItemXAAS,
         [EnumMember]
-        DynamicXAASRequired
+        DynamicXAASRequired,
+        [EnumMember]
+        PartNumberNotFound
     }
 
     /// <summary>

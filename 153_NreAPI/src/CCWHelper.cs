@@ -3,7 +3,7 @@ using NreApi;
 
 namespace NreAPI
 {
-    public unsafe class CCWHelper
+    public unsafe partial class CCWHelper
     {
         public static String GetCCWSyncInfo(Device dev, String key)
         {

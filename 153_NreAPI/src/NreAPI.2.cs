@@ -99,7 +99,7 @@ namespace NreAPI {
     //
     // NreAPIConstants
     //
-    public class NreAPIConstants {
+    public partial class NreAPIConstants {
         public  NreAPIConstants() {
         }
     }

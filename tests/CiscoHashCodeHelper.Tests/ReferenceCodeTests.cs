@@ -53,7 +53,7 @@ namespace CiscoHashCodeHelper.Tests
             Assert.StartsWith("REF-", uplinks);
             Assert.StartsWith("REF-", power);
             Assert.NotEqual(uplinks, power);
-            Assert.Null(RefCode(Named("40G uplinks")));
+            Assert.Equal("", RefCode(Named("40G uplinks")));
             var error = Assert.Single(errors, e => e.Key.DeviceIdentifier == "Core 2");
             Assert.Contains("C9300-NM-2Q is not a valid product number.", error.Value);
         }

@@ -65,7 +65,7 @@ namespace NreAPI.Tests
             Assert.Equal("Campus team", host.FindAttribute("Owner").Value);
             Assert.Equal("2024-05-01", host.FindAttribute("Asset Management/LastValidationTime").Value);
             Assert.True(core.Modified);
-            Assert.Null(core.GetAttribute("Colour"));
+            Assert.Equal("", core.GetAttribute("Colour").SafeValue);
             Assert.Equal("", DeviceReader.GetDeviceReader(host.Index).GetAttrValue("Colour"));
         }
 

@@ -14,6 +14,7 @@ namespace ElterixAPI
 		ITEM_TYPE_CHECKBOX,
 		Aspect,
 		Group5Level,
-		BOOLEAN_TYPE = ITEM_TYPE_CHECKBOX
+		BOOLEAN_TYPE = ITEM_TYPE_CHECKBOX,
+		Software
 	}
 }

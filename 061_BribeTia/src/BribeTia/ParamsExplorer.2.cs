@@ -51,5 +51,31 @@ namespace BribeTia
             }
             return ret;
         }
+
+        /// <summary>
+        /// Gives the project the engine works on a new location set: the one given when bOverride
+        /// is set, else the given locations merged over its own ones of the same type.
+        /// </summary>
+        public static void UpdateLocationSetForProject(int projectId, CCWLocationSet locationSet, bool bOverride)
+        {
+            Variable engineVariable = NreAPI.Device.EngineVariable;
+            if (engineVariable == null)
+            {
+                return;
+            }
+            CCWLocationSet ret = bOverride ? null : engineVariable[".CCWLocationSet"] as CCWLocationSet;
+            if (ret == null || locationSet == null || locationSet.Locations == null)
+            {
+                ret = locationSet;
+            }
+            else
+            {
+                foreach (CCWLocation location in locationSet.Locations)
+                {
+                    ret = BeldeTia.Contract.Extensions.MergeLocationSet(ret, location);
+                }
+            }
+            engineVariable[".CCWLocationSet"] = ret;
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace DxAPI
 	/// </summary>
 	public partial class Drawing
 	{
-		/// <summary>A drawing of the active project by its id, or by its name or full name; null when none.</summary>
+		/// <summary>A drawing of the active project by its id, its lookup key, or its name or full name; null when none.</summary>
 		public static unsafe Drawing GetDrawing(string drawingKey)
 		{
 			if (string.IsNullOrEmpty(drawingKey))
@@ -21,6 +21,13 @@ namespace DxAPI
 				return null;
 			}
 			int id;
+			long pointer;
+			if (drawingKey.StartsWith("Drawing:", StringComparison.Ordinal)
+				&& long.TryParse(drawingKey.Substring(8), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out pointer))
+			{
+				NXIBase* source = (NXIBase*)pointer;
+				return Module1.NXIBase_IsAlive(source) ? new Drawing(source) : null;
+			}
 			NXIDrawing* drawing = int.TryParse(drawingKey, NumberStyles.Integer, CultureInfo.InvariantCulture, out id)
 				? Module1.NXIProject_GetDrawing(Module1.dqp(), id)
 				: Module1.NXIProject_FindDrawing(Module1.dqp(), drawingKey);

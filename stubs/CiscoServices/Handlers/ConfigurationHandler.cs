@@ -112,6 +112,12 @@ namespace CiscoServices
             decimal qty;
             if (!decimal.TryParse(Find(ci, "ConfiguredQuantity"), NumberStyles.Number, CultureInfo.InvariantCulture, out qty)) qty = 1;
             var part = prices.Find(pn);
+            // The service names each line's source: the request line's number as SourceLineID,
+            // beside (before) its parent id.
+            var parentId = Child(Child(Child(item, "Specification"), "Property"), "ParentID");
+            string lineNumber = Child(line, "LineNumber")?.Value;
+            if (parentId != null && lineNumber != null && Child(parentId.Parent, "NameValue") == null)
+                parentId.AddBeforeSelf(new XElement(parentId.Name.Namespace + "NameValue", new XAttribute("name", "SourceLineID"), lineNumber));
             Child(line, "UserArea")?.Remove();
             line.Add(new XElement(O9 + "UserArea", new XElement(B2B + "CiscoExtensions", new XElement(B2B + "CiscoLine",
                 new XElement(B2B + "ConfigurationReference", new XElement(O9 + "Status", new XElement(O9 + "Code", part != null ? "VALID" : "INVALID")))))));

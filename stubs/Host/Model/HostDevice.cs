@@ -39,7 +39,7 @@ namespace Host
         }
 
         public HostProject Project { get; private set; }
-        public LibraryEntry Entry { get; private set; }
+        public LibraryEntry Entry { get; set; }
         /// <summary>The device's index in its project (0 until the project takes it).</summary>
         public int Index { get; internal set; }
         public int ProductId { get { return Entry == null ? 0 : Entry.ProductId; } }

@@ -580,10 +580,12 @@ internal static unsafe partial class NativeDevices
         return entry == null ? 0.0 : entry.Price;
     }
 
+    /// <summary>An attribute by name; for a name the device lacks, an empty one that it takes when written.</summary>
     internal static NXIBaseObject* GetAttribute(NreDevice* device, string name)
     {
         HostDevice d = Dev(device);
-        return d == null ? null : (NXIBaseObject*)NativeHeap.Ptr(d.FindAttribute(name));
+        if (d == null || string.IsNullOrEmpty(name)) return null;
+        return (NXIBaseObject*)NativeHeap.Ptr(d.FindAttribute(name) ?? new HostAttribute(d, name, HostAttributeType.String));
     }
 
     /// <summary>Sets an attribute of a group ("group/name"), adding it when missing.</summary>
@@ -623,6 +625,8 @@ internal static unsafe partial class NativeDevices
         {
             if (a.ReadOnly) throw new InvalidOperationException("Attribute '" + a.Name + "' is read-only.");
             a.Value = value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            // An empty attribute (see GetAttribute) joins its device when first written.
+            if (!a.Device.Attributes.Contains(a) && !(a is HostNameAttribute)) a.Device.AddAttribute(a.Name, a.Value, a.Type);
             a.Device.Modified = true;
             return;
         }

@@ -1,0 +1,76 @@
+using System.Linq;
+using BeldeTia;
+using BeldeTia.Contract;
+using BeldeTia.Services;
+using Host;
+using NreAPI;
+using Xunit;
+
+namespace CCWMediator.Tests
+{
+    [Collection("CCW")]
+    public class CCWMediatorTests
+    {
+        readonly CcwHostFixture ccw;
+
+        public CCWMediatorTests(CcwHostFixture ccw) { this.ccw = ccw; }
+
+        [Fact]
+        public void Validate_PricesTheDevicesCcwKnowsAndReportsTheOneItCannotValidate()
+        {
+            HostProject project = ccw.Open("Branch.xml");
+            Device edge = CcwHostFixture.DeviceNamed(project, "Edge");
+            Device sfp = CcwHostFixture.DeviceNamed(project, "Spare SFP");
+
+            var results = ValidateWrapper.Validate(new ValidateGlobalParams { VcsParams = ccw.Param, UpdatePrice = true }, new[] { edge, sfp }).ToList();
+
+            Assert.Equal(ValidateResultStatus.VALIDATE_SUCCESS, results.Single(r => r.Source.Index == edge.Index).Status);
+            Assert.Equal(3395.00m, results.Single(r => r.Source.Index == edge.Index).ConfigItems.Single().Price);
+            Assert.Equal("3395.00", edge.GetAttribute(NreAPIConstants.NRE_FORCED_PRICE_ATTR).Value);
+            Assert.Equal("CCW", edge.GetAttribute(NreAPIConstants.NRE_FORCED_PRICE_SOURCE_ATTR).Value);
+            Assert.Equal(ValidateResultStatus.CANNOT_VALIDATE_BY_CCW, results.Single(r => r.Source.Index == sfp.Index).Status);
+            Assert.Contains("POST /ccw/config/validateConfiguration", ccw.Cisco.Log);
+        }
+
+        [Fact]
+        public void Upload_SendsTheDevicesAsAnEstimateThatCcwKeeps()
+        {
+            HostProject project = ccw.Open("Branch.xml");
+            var input = new UploadServiceInputParam
+            {
+                ConfigSetRequestParam = ccw.Param,
+                DeviceList = new[] { CcwHostFixture.DeviceNamed(project, "Access 1"), CcwHostFixture.DeviceNamed(project, "Edge") },
+                UploadSystemType = CCWUploadSystemType.ESTIMATE_TYPE,
+            };
+            bool cancel = false;
+
+            UploadServiceOutputParam result = UploadService.UploadOrder(UploadService.PrepareOrder(input, ref cancel));
+
+            Assert.StartsWith("EST", result.ResponseParam.ConfigSetID);
+            var p = ccw.Param;
+            p.ConfigSetID = result.ResponseParam.ConfigSetID;
+            var estimate = GetEstimateServiceOAGI.GetConfigSetResponse(p);
+            p.ConfigSetID = null;
+            Assert.Equal(new[] { "C9300-24T", "C9300-NM-8X", "PWR-C1-715WAC", "ISR4331/K9" }, estimate.Select(i => i.PartNumber).Distinct());
+            Assert.Equal(2, estimate.Count(i => i.ParentID == 0));
+        }
+
+        [Fact]
+        public void PartNumberCheck_AsksCoreInThePriceList()
+        {
+            var core = COREInvoker.GetOnlineUserCommunicator(ccw.Param);
+
+            Assert.True(COREInvoker.IsPartNumberSupportedEx("C9300-24T", 1109, core));
+            Assert.False(COREInvoker.IsPartNumberSupportedEx("XX-NOT-A-PART", 1109, core));
+        }
+
+        [Fact]
+        public void Profile_GivesTheUsersPriceListsAndBillToSite()
+        {
+            UserProfileResponse profile = ProfileService.GetUserProfile(ccw.Param);
+
+            Assert.Contains(profile.PriceLists, pl => pl.PLID == 1109);
+            Assert.False(BeldeTia.Contract.Extensions.MissingBillToSite(profile));
+        }
+    }
+}
