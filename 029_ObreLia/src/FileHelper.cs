@@ -12,9 +12,9 @@ namespace ObreLia
     {
         public enum STATUS
         {
-            STATUS_FAILURE,
-            STATUS_COMPLETE,
-            STATUS_RUNNING
+            STATUS_REJECTED,
+            STATUS_COMPLETED,
+            STATUS_ONHOLD
         }
         /// <summary>
         /// Any failure while reading the active project, including no open project, yields an empty
@@ -80,7 +80,7 @@ namespace ObreLia
                     string projPath = Obj.Application.ActiveApplication.ActiveProject.Name;
                     // The log lives under the application folder's "log" subfolder and is named
                     // after the project plus the extension kept in resources.
-                    logPath =  Obj.Application.ActiveApplication.AppPath + "\\log\\" + projPath + string.Format(Resource.IDS_LOG_FILE_EXT);
+                    logPath =  Obj.Application.ActiveApplication.AppPath + "\\log\\".Replace('\\', Path.DirectorySeparatorChar) + projPath + string.Format(Resource.IDS_LOG_FILE_EXT);
                 }
                 catch { }
                 return logPath;

@@ -7,16 +7,16 @@ namespace ObreLia
     {
         public enum fileSelectedOptions
         {
-            PROJECT_FILE,
-            DISCOVERY_FILE,
-            BOTH,
+            SEND_PROJECT,
+            SEND_DISCOVERYDATA,
+            SEND_BOTH,
             NONE
         }
 
         public enum SendfileOptions
         {
-            EMAIL_OPTION,
-            FTP_OPTION
+            OPTION_1,
+            OPTION_2
         }
 
         private string m_subject;
@@ -49,8 +49,8 @@ namespace ObreLia
         {
             get
             {
-                if (m_fileSelected.Equals(fileSelectedOptions.PROJECT_FILE)
-                    || m_fileSelected.Equals(fileSelectedOptions.BOTH))
+                if (m_fileSelected.Equals(fileSelectedOptions.SEND_PROJECT)
+                    || m_fileSelected.Equals(fileSelectedOptions.SEND_BOTH))
                     return true;
 
                 return false;
@@ -61,8 +61,8 @@ namespace ObreLia
         {
             get
             {
-                if (m_fileSelected.Equals(fileSelectedOptions.DISCOVERY_FILE)
-                    || m_fileSelected.Equals(fileSelectedOptions.BOTH))
+                if (m_fileSelected.Equals(fileSelectedOptions.SEND_DISCOVERYDATA)
+                    || m_fileSelected.Equals(fileSelectedOptions.SEND_BOTH))
                     return true;
                 return false;
             }
@@ -75,7 +75,7 @@ namespace ObreLia
         {
             get
             {
-                if (m_sendOption.Equals(SendfileOptions.EMAIL_OPTION))
+                if (m_sendOption.Equals(SendfileOptions.OPTION_1))
                     return true;
                 return false;
             }
@@ -85,7 +85,7 @@ namespace ObreLia
         {
             get
             {
-                if (m_sendOption.Equals(SendfileOptions.FTP_OPTION))
+                if (m_sendOption.Equals(SendfileOptions.OPTION_2))
                     return true;
                 return false;
             }

@@ -130,7 +130,7 @@ namespace ObreLia
             Directory.CreateDirectory(tempDirPath);
             if (m_GuiSettings.ProjectFileSelected && !string.IsNullOrEmpty(ProjFilePath))
             {
-                FileHelper.Copy(ProjFilePath, tempDirPath + "\\" + ProjFileName);
+                FileHelper.Copy(ProjFilePath, tempDirPath + Path.DirectorySeparatorChar + ProjFileName);
             }
 
             // The log travels only with the discovery option, never with the project file alone.
@@ -138,11 +138,11 @@ namespace ObreLia
             {
                 if (!string.IsNullOrEmpty(DiscoverFilePath))
                 {
-                    FileHelper.Copy(DiscoverFilePath, tempDirPath + "\\" + DiscoverFilePath.Substring(DiscoverFilePath.LastIndexOf("\\") + 1));
+                    FileHelper.Copy(DiscoverFilePath, tempDirPath + Path.DirectorySeparatorChar + DiscoverFilePath.Substring(DiscoverFilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                 }
                 if (!string.IsNullOrEmpty(LogFilePath))
                 {
-                    FileHelper.Copy(LogFilePath, tempDirPath + "\\" + LogFilePath.Substring(LogFilePath.LastIndexOf("\\") + 1));
+                    FileHelper.Copy(LogFilePath, tempDirPath + Path.DirectorySeparatorChar + LogFilePath.Substring(LogFilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                 }
             }
 
@@ -172,7 +172,7 @@ namespace ObreLia
                 }
             }
 
-            zipFileName = tempDirPath + "\\" + ZipHelper.ZipFileName(zipPrefixName);
+            zipFileName = tempDirPath + Path.DirectorySeparatorChar + ZipHelper.ZipFileName(zipPrefixName);
             // ".zip" is added only when it appears nowhere in the path, case-insensitive.
             if (!zipFileName.ToLower().Contains(".zip"))
             {
@@ -214,7 +214,7 @@ namespace ObreLia
                         // The handler's return decides: true sends anyway, false cancels.
                         if (!ErrorEvent(this, string.Format(Resource.IDS_ERROR_FILE_MAX_CAPACITY), true))
                         {
-                            UpdateStatus(string.Format(Resource.IDS_CANCELED), FileHelper.STATUS.STATUS_FAILURE);
+                            UpdateStatus(string.Format(Resource.IDS_CANCELED), FileHelper.STATUS.STATUS_REJECTED);
                             return false;
                         }
                     }

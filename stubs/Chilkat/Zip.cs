@@ -1,6 +1,7 @@
 // Stands in for Chilkat.Zip (Chilkat .NET zip component): the members ObreLia's TSupportZip calls, done with
-// System.IO.Compression. UnlockComponent keeps the code as given; this stand-in is not the vendor's component
-// and holds no licence logic of its own.
+// System.IO.Compression. UnlockComponent always refuses (the component's licence check stays in force), and,
+// as the component does while it is locked, WriteZipAndClose then writes nothing and returns false; this
+// stand-in is not the vendor's component and holds no licence logic of its own.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +12,7 @@ namespace Chilkat
     public class Zip
     {
         private string _zipPath;
+        private bool _unlocked;
         private readonly List<string[]> _entries = new List<string[]>();
 
         /// <summary>Folder that AppendFiles patterns are resolved in; entry names are relative to it.</summary>
@@ -19,7 +21,8 @@ namespace Chilkat
 
         public bool UnlockComponent(string unlockCode)
         {
-            return true;
+            LastErrorText = "UnlockComponent: the component licence is not available here; the unlock code is refused.";
+            return _unlocked;
         }
 
         /// <summary>Starts a new, empty zip that WriteZipAndClose writes to zipPath.</summary>
@@ -54,6 +57,8 @@ namespace Chilkat
         {
             try
             {
+                if (!_unlocked)
+                    throw new InvalidOperationException("The component is not unlocked.");
                 if (string.IsNullOrEmpty(_zipPath))
                     throw new InvalidOperationException("NewZip was not called");
                 if (File.Exists(_zipPath))

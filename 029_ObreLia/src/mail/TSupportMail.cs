@@ -135,14 +135,14 @@ namespace ObreLia.mail
                     // callers treat it as a normal end. The handler must be subscribed, or this
                     // call throws.
                     MailStatusEvent(this, string.Format(Resource.IDS_MAIL_CANCELED),
-                        FileHelper.STATUS.STATUS_ERROR);
+                        FileHelper.STATUS.STATUS_REJECTED);
 
                     // User abort gracefully
                     return true;
                 }
 
                 MailStatusEvent(this, string.Format(Resource.IDS_UPLOAD_COMPLETED),
-                    FileHelper.STATUS.STATUS_COMPLETE);
+                    FileHelper.STATUS.STATUS_COMPLETED);
 
                 return true;
             }
@@ -154,7 +154,7 @@ namespace ObreLia.mail
 
                 // Display error in the status bar
                 MailStatusEvent(this, string.Format(Resource.IDS_MAIL_MESSAGE_FAILS), 
-                    FileHelper.STATUS.STATUS_ERROR);
+                    FileHelper.STATUS.STATUS_REJECTED);
 
                 return false;
             }

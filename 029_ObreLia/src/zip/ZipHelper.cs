@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Chilkat;
 
 namespace ObreLia.zip
@@ -33,7 +34,7 @@ namespace ObreLia.zip
         /// Directory path for zip files
         /// </summary>
         public static string TempDirecoryPath => Environment.GetFolderPath(
-            Environment.SpecialFolder.LocalApplicationData) + @"\" + 
+            Environment.SpecialFolder.LocalApplicationData) + Path.DirectorySeparatorChar + 
             string.Format(Resource.IDS_ZIP_DIRECTORY_NAME);
 
         /// <summary>

@@ -208,7 +208,7 @@ namespace NDUIApp.WPF.ViewModels
 
         static bool HadndleSystemCommands(DiscoveryConfiguration discoveryConfiguration)
         {
-            return discoveryConfiguration.CollectCsa || discoveryConfiguration.Profile == Profiles.Full;
+            return discoveryConfiguration.CollectCsa || discoveryConfiguration.Profile == Profiles.Csa;
         }
 
 

@@ -197,7 +197,7 @@ namespace NDUIApp.WPF.ViewModels
             if (LocalAppSetting.IsLicenseLimited)
             {
                 TokenInfo gpr = PocViewModel.CheckLicense(true);
-                if (gpr == null || gpr.Status != AuthStatus.Authorized)
+                if (gpr == null || gpr.Status != AuthStatus.Connected)
                     return;
             }
 

@@ -257,7 +257,7 @@ namespace NDUIApp.WPF.ViewModels
                 // profile and turns on configuration and CSA collection.
                 if (AvoidProfileChange) //We are in NDA Demo or other secured delivered application
                 {
-                    discoveryPlan.Profile = Profiles.DemoRemote;
+                    discoveryPlan.Profile = Profiles.Custom;
                     discoveryPlan.CollectConfiguration = true;
                     discoveryPlan.CollectCsa = true;
                 }
@@ -1041,7 +1041,7 @@ namespace NDUIApp.WPF.ViewModels
 
             foreach (var device in reDiscoveryDevicesList)
             {
-                var scopeRange = new ScopeRangeModel(ScopeRangeType.SingleIp)
+                var scopeRange = new ScopeRangeModel(ScopeRangeType.IPToIP)
                 {
                     RangeStart = device.IP,
                 };

@@ -11,9 +11,8 @@ using DevExpress.Mvvm;
 using log4net;
 using NDEngine.General;
 using NDEngine.General.Managers;
-using NDEngine.Scanner;
+using NDEngine.General.Ranges;
 using NDEngine.Utils;
-using NDUIApp.WPF.Models.SmartProfiles;
 using NDUIApp.WPF.Utils;
 
 namespace NDUIApp.WPF.ViewModels
@@ -482,18 +481,18 @@ namespace NDUIApp.WPF.ViewModels
 
             // Coming from idle or finished, address and multicast phases show the address tab and
             // the CSA phase the cloud tab.
-            if (prevVal == DiscoveryManager.DiscoveryPhase.PHASE_FINISHED || prevVal == DiscoveryManager.DiscoveryPhase.PHASE_IDLE)
+            if (prevVal == DiscoveryManager.DiscoveryPhase.Completed || prevVal == DiscoveryManager.DiscoveryPhase.NotInitialized)
             {
-                if (phase == DiscoveryManager.DiscoveryPhase.PHASE_IP || phase == DiscoveryManager.DiscoveryPhase.PHASE_MULTICAST)
+                if (phase == DiscoveryManager.DiscoveryPhase.Range || phase == DiscoveryManager.DiscoveryPhase.Expansion)
                 {
                     SelectedResultIndex = IPAreaIndex;
                 }
-                else if (phase == DiscoveryManager.DiscoveryPhase.PHASE_CSA)
+                else if (phase == DiscoveryManager.DiscoveryPhase.Cloud)
                 {
                     SelectedResultIndex = CloudAreaIndex;
                 }
             }
-            else if (phase == DiscoveryManager.DiscoveryPhase.PHASE_CSA)
+            else if (phase == DiscoveryManager.DiscoveryPhase.Cloud)
             {
                 // Always true here, since the message tab returned earlier.
                 if (SelectedResultIndex != MessagesAreaIndex)

@@ -93,7 +93,7 @@ namespace NDUIApp.WPF.ViewModels
             get
             {
                 var tokenInfo = ConnectorManager.TokenInfo;
-                return tokenInfo != null ? tokenInfo.Status : AuthStatus.NotStarted;
+                return tokenInfo != null ? tokenInfo.Status : AuthStatus.None;
             }
         }
 

@@ -164,12 +164,12 @@ namespace NDUIApp.WPF.ViewModels
 
             if (resp != null)
             {
-                if (resp.Status == ResponseStatus.Success)
+                if (resp.Status == ResponseStatus.SuccessResponseStatus)
                 {
                     Message = resp.FileName + " has been successfully uploaded.";
                     UploadSucceeded = true;
                 }
-                else if (resp.Status == ResponseStatus.Error)
+                else if (resp.Status == ResponseStatus.ServiceErrorResponseStatus)
                 {
                     Message = "Upload has failed. Service error: '" + resp.Message + "'.";
                     UploadSucceeded = false;

@@ -3,10 +3,9 @@ using log4net;
 using System;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using RangeValidationError = System.Tuple<System.Net.IPAddress, System.Net.IPAddress, int, string, string>;
-using NDEngine.Core.General;
 using NDEngine.General;
-using NDEngine.Scanner;
-using NDUIApp.WPF.Models.SmartProfiles;
+using NDEngine.General;
+using NDEngine.General.Ranges;
 
 
 namespace NDUIApp.WPF.ViewModels

@@ -73,7 +73,7 @@ namespace NDUIApp.WPF.ViewModels
             {
                 if (string.IsNullOrEmpty(RangeEnd))
                 {
-                    return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IpRange) { RangeStart = IPAddress.Parse(RangeStart) };
+                    return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IPToIP) { RangeStart = IPAddress.Parse(RangeStart) };
                 }
                 else
                 {
@@ -91,7 +91,7 @@ namespace NDUIApp.WPF.ViewModels
                         return null;
                     }
 
-                    return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IpRange) { RangeStart = IPAddress.Parse(RangeStart), RangeEnd = IPAddress.Parse(RangeEnd) };
+                    return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IPToIP) { RangeStart = IPAddress.Parse(RangeStart), RangeEnd = IPAddress.Parse(RangeEnd) };
                 }
             }
 
@@ -122,7 +122,7 @@ namespace NDUIApp.WPF.ViewModels
                     return null;
                 }
 
-                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.CIDR) { RangeStart = cidrIp, RangeCidr = cidrInt };
+                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IPToCIDR) { RangeStart = cidrIp, RangeCidr = cidrInt };
             }
 
             // Reached only when the part after the slash is not one or two digits, so this is
@@ -150,7 +150,7 @@ namespace NDUIApp.WPF.ViewModels
                     return null;
                 }
 
-                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.AddressWithMask) { RangeStart = range, RangeSubnetMask = mask };
+                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IPToSubnetMask) { RangeStart = range, RangeSubnetMask = mask };
             }
 
             // The advanced form is kept as the raw text, not as parsed addresses.
@@ -162,7 +162,7 @@ namespace NDUIApp.WPF.ViewModels
                     errors?.Add(nameof(RangeEnd), "End IP should be empty when advanced range is defined");
                     return null;
                 }
-                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.Advanced) { AdvancedRange = RangeStart };
+                return new ScopeRangeModel(NDEngine.General.ScopeRangeType.IPAdvanced) { AdvancedRange = RangeStart };
             }
 
             errors?.Add(nameof(RangeStart), "Value doesn't match one of possible cases: IP address, IP address with mask, IP with CIDR, advanced IP range.");

@@ -15,6 +15,7 @@ namespace NDUIApp.WPF.ViewModels
     {
         Discovery,
         SnmpCommunicationString,
+        ExcludedRangesType,
     }
 
     public class ImportRangesViewModel : ViewModelBase

@@ -101,7 +101,7 @@ namespace NDUIApp.WPF.ViewModels {
 
             #region Comnamds
 
-            StartScanCommand = new DelegateCommand(() => OnStartScanCommand(DiscoveryManager.DiscoveryMode.DualDiscovery),
+            StartScanCommand = new DelegateCommand(() => OnStartScanCommand(DiscoveryManager.DiscoveryMode.Full),
                 () => CanExecuteStartScanCommand(true));
 
             StartScanIPDiscoveryCommand = new DelegateCommand(
@@ -237,7 +237,7 @@ namespace NDUIApp.WPF.ViewModels {
         public bool IsElterixConnected {
             get {
                 var t = ConnectorManager.TokenInfo;
-                return t != null && t.Status == AuthStatus.Success;
+                return t != null && t.Status == AuthStatus.Connected;
             }
         }
 
@@ -607,7 +607,7 @@ namespace NDUIApp.WPF.ViewModels {
                 }
             }
             var t = ConnectorManager.TokenInfo;
-            if(t == null || t.Status != AuthStatus.Success) {
+            if(t == null || t.Status != AuthStatus.Connected) {
                 OnElterixConnectCommand();
             }
             return ConnectorManager.TokenInfo;
@@ -951,8 +951,8 @@ namespace NDUIApp.WPF.ViewModels {
 
                 if (bScope) {
                     // profile CSA or both modes (sma1 and csa)
-                    if ((SelectedProfile == Profiles.CSA 
-                        || (SelectedProfile == Profiles.SMARTFABRIC1 && _planEditorViewModel.DiscoveryConfig.CollectCsa ))) {
+                    if ((SelectedProfile == Profiles.Csa 
+                        || (SelectedProfile == Profiles.Custom && _planEditorViewModel.DiscoveryConfig.CollectCsa ))) {
                             
                         bScope = _planEditorViewModel.DiscoveryConfig.CliCredentials != null &&
                                  _planEditorViewModel.DiscoveryConfig.CliCredentials.Count > 0;
@@ -1229,7 +1229,7 @@ namespace NDUIApp.WPF.ViewModels {
             // aborts the export.
             if(IsLicenseLimited) { 
                 var t = CheckLicense(false);
-                if(t == null || t.Status != AuthStatus.Success) {
+                if(t == null || t.Status != AuthStatus.Connected) {
                     return;
                 }
             }
@@ -1259,7 +1259,7 @@ namespace NDUIApp.WPF.ViewModels {
 
                     void Serialize()
                     {
-                        NDSerializeHelper.SerializeAndZipDiscoveryList(sfd.FileName, null, out err, out count, out bTmp);
+                        NDSerializeHelper.SerializeAndZipDiscoveryList(sfd.FileName, null, ref err, ref count, ref bTmp);
                     }
                     InvokeMethodInTaskAndFreezeUI(Serialize);
 
@@ -1286,7 +1286,7 @@ namespace NDUIApp.WPF.ViewModels {
         private void OnExecuteUploadToAXCommand() {
 
             var t = CheckLicense(false);
-            if(t == null || t.Status != AuthStatus.Success) {
+            if(t == null || t.Status != AuthStatus.Connected) {
                 return;
             }
             string fileNameWithoutExt = Discovery.DbDal?.GetSrcFilePath();
@@ -1428,7 +1428,7 @@ namespace NDUIApp.WPF.ViewModels {
             var res = FileUploaderService.Upload(new SyriVo.Contracts.FileUploaderRequest {
                 APIURL = ConnectorManager.GetAXUploadFileURL(),
                 FilePath = fileName,
-                CustomerTargetId = tk.CalranexEndCustomerGU,
+                CustomerTargetId = tk.CiscoEndCustomerGU,
                 Token = tk.Token,
                 AddTimeStamp = true });
         }

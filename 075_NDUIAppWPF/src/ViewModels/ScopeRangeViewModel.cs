@@ -146,22 +146,22 @@ namespace NDUIApp.WPF.ViewModels
             {
                 try
                 {
-                    if (this.ScopeRangeType == ScopeRangeType.RANGE)
+                    if (this.ScopeRangeType == ScopeRangeType.IPToIP)
                     {
                         // Reads the saved model, not the fields being edited, so the summary
                         // changes only after a save. With no end address the range shows as just
                         // its start.
                         return this._scopeRangeModel.RangeEnd != null ? string.Format("{0}-{1}", this._scopeRangeModel.RangeStart, this._scopeRangeModel.RangeEnd) : this._scopeRangeModel.RangeStart?.ToString();
                     }
-                    else if (this.ScopeRangeType == ScopeRangeType.CIDR)
+                    else if (this.ScopeRangeType == ScopeRangeType.IPToCIDR)
                     {
                         return string.Format("{0}/{1}", this._scopeRangeModel.RangeStart, this._scopeRangeModel.RangeCidr);
                     }
-                    else if (this.ScopeRangeType == ScopeRangeType.MASK)
+                    else if (this.ScopeRangeType == ScopeRangeType.IPToSubnetMask)
                     {
                         return string.Format("{0}/{1}", this._scopeRangeModel.RangeStart, this._scopeRangeModel.RangeSubnetMask);
                     }
-                    else if (this.ScopeRangeType == ScopeRangeType.ADVANCED)
+                    else if (this.ScopeRangeType == ScopeRangeType.IPAdvanced)
                     {
                         return this._scopeRangeModel.AdvancedRange;
                     }
@@ -335,22 +335,22 @@ namespace NDUIApp.WPF.ViewModels
         private void ValidateAll()
         {
             this._errors.Clear();
-            if (this._scopeRangeType == ScopeRangeType.RANGE)
+            if (this._scopeRangeType == ScopeRangeType.IPToIP)
             {
                 this.ValidateProperty(nameof(RangeStart));
                 this.ValidateProperty(nameof(RangeEnd));
             }
-            else if (this._scopeRangeType == ScopeRangeType.CIDR)
+            else if (this._scopeRangeType == ScopeRangeType.IPToCIDR)
             {
                 this.ValidateProperty(nameof(RangeStart));
                 this.ValidateProperty(nameof(RangeCidr));
             }
-            else if (this._scopeRangeType == ScopeRangeType.MASK)
+            else if (this._scopeRangeType == ScopeRangeType.IPToSubnetMask)
             {
                 this.ValidateProperty(nameof(RangeStart));
                 this.ValidateProperty(nameof(RangeSubnetMask));
             }
-            else if (this._scopeRangeType == ScopeRangeType.ADVANCED)
+            else if (this._scopeRangeType == ScopeRangeType.IPAdvanced)
             {
                 this.ValidateProperty(nameof(AdvancedRange));
             }

@@ -2,7 +2,7 @@ using DevExpress.Mvvm;
 using NDEngine.General;
 using NDEngine.Models;
 using NDEngine.Utils;
-using SelraDor.CSA.ConfigModels;
+using CSAWrapper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -419,7 +419,7 @@ namespace NDUIApp.WPF.ViewModels
             else if (nameof(AuthenticationPassword) == propertyName)
             {
                 // The password is required only when an auth type other than NoAuth is chosen.
-                if (SnmpV3AuthType != SnmpV3AuthType.NoAuth)
+                if (SnmpV3AuthType != SnmpV3AuthType.None)
                 {
                     if (string.IsNullOrEmpty(AuthenticationPassword?.Trim()))
                     {
@@ -433,7 +433,7 @@ namespace NDUIApp.WPF.ViewModels
             {
                 // The privacy phrase is required only when an encryption type other than NoPriv is
                 // chosen.
-                if (SnmpV3EncType != SnmpV3EncType.NoPriv)
+                if (SnmpV3EncType != SnmpV3EncType.None)
                 {
                     if (string.IsNullOrEmpty(PrivacyPassword?.Trim()))
                     {

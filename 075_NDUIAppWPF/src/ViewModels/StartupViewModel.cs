@@ -5,6 +5,7 @@ using System;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using DiscoveryState = NDEngine.ViewModels.DiscoveryState;
 
 
 namespace NDUIApp.WPF.ViewModels
@@ -222,7 +223,7 @@ namespace NDUIApp.WPF.ViewModels
             if(PocViewModel.Instance == null)
                 return false;
             return PocViewModel.Instance.CurrentDiscoveryState == DiscoveryState.Completed ||
-                PocViewModel.Instance.CurrentDiscoveryState == DiscoveryState.NotStarted ||
+                PocViewModel.Instance.CurrentDiscoveryState == DiscoveryState.Idle ||
                 PocViewModel.Instance.CurrentDiscoveryState == DiscoveryState.Stopped;
         }
 

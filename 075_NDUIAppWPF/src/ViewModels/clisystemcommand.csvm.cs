@@ -11,8 +11,8 @@ namespace NDUIApp.WPF.ViewModels
   using log4net;
   using Newtonsoft.Json;
   using Newtonsoft.Json.Converters;
-  using NDEngine.BL.Managers;
-  using NDEngine.BL.Records;
+  using NDEngine.General.Managers;
+  using NDEngine.ViewModels;
 
   /// <summary>
   /// Holds one CLI system command row. Each setter raises PropertyChanged only when the value

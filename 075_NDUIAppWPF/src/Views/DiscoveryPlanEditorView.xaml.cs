@@ -130,7 +130,7 @@ namespace NDUIApp.WPF.Views
         /// </summary>
         private void RangeAddItem(object sender, bool bIsExluded)
         {
-            ScopeRangeViewModel newItem = new ScopeRangeViewModel(new NDEngine.Models.ScopeRangeModel(NDEngine.General.ScopeRangeType.IpV4Range))
+            ScopeRangeViewModel newItem = new ScopeRangeViewModel(new NDEngine.Models.ScopeRangeModel(NDEngine.General.ScopeRangeType.IPToIP))
             {
                 IsNewItem = true,
                 IsExcludeRange = bIsExluded

@@ -16,7 +16,7 @@ using NDUIApp.WPF.ViewModels;
 using System.Reflection;
 using DevExpress.Xpf.Grid;
 using NDUIApp;
-using NDEngine.BL.Records;
+using NDEngine.ViewModels;
 using NDUIApp.WPF.Utils.Connectors;
 
 namespace NDUIApp.WPF.Views
@@ -213,7 +213,7 @@ namespace NDUIApp.WPF.Views
 				// collection turned on.
 				if (LocalAppSetting.NoStartapPage || DiscoveryPlanEditorViewModel.AvoidProfileChange)
 				{
-					if (_viewModel.SelectedProfile == Profiles.StartupPage)
+					if (_viewModel.SelectedProfile == Profiles.None)
 					{
 						_viewModel.SelectedProfile = Profiles.Custom;
 						if (_viewModel._planEditorViewModel != null)

@@ -210,7 +210,7 @@ namespace DxAPI
 
 
 
-public class ValidateAllItem
+public partial class ValidateAllItem
 {
 	protected string _Name;
 	protected string _ConfigurationHashCode;

@@ -20,7 +20,7 @@ namespace SynoFen
 		{
 			// The labels are left unchanged unless this is a fixed-point constraint that the
 			// factory can wrap.
-			if (constraint.LayoutSubType != DxAPI.DxAPILayoutConstraintType.DxAPILayoutPointFixedConstraintType)
+			if (constraint.LayoutSubType != DxAPI.DxAPILayoutConstraintType.FixedPoint)
 				return;
 
 			PointFixedRegionConstraint lConstraint = LayoutConstraintFactory.CreateLayoutConstraint(constraint) as PointFixedRegionConstraint;

@@ -1069,21 +1069,21 @@ namespace SynoFen
             // Some constraints need some special processing.
             switch (type)
             {
-                case DxAPILayoutConstraintType.LayoutOpenGroup:
+                case DxAPILayoutConstraintType.OpenGroup:
                     cons = new SynoFen.OpenGroupConstraint();
                     break;
-                case DxAPILayoutConstraintType.LayoutClosedGroup:
+                case DxAPILayoutConstraintType.ClosedGroup:
                     cons = new SynoFen.ClosedGroupConstraint();
                     break;
-                case DxAPILayoutConstraintType.LayoutSeparateGroup:
+                case DxAPILayoutConstraintType.SeparateGroup:
                     cons = new SynoFen.SeparateGroupConstraint();
                     break;
-                case DxAPILayoutConstraintType.LayoutAlignment:
+                case DxAPILayoutConstraintType.Alignment:
                     cons = new SynoFen.AlignmentConstraint();
                     break;
                 // A point constraint pins each shape at its current centre, so one drawing
                 // constraint is stored per shape. The result reflects only the last shape's XML.
-                case DxAPILayoutConstraintType.LayoutPointFixedRegion:
+                case DxAPILayoutConstraintType.FixedPoint:
                     // Create a constraint for each shape.
                     foreach (Shape shape in shapesToBeConstrainted)
                     {
@@ -1156,7 +1156,7 @@ namespace SynoFen
             if (constraint == null)
                 return null;
 
-            if (constraint.Type !=  DxAPIConstraintType.DxAPIConstraintTypeLayout)
+            if (constraint.Type !=  DxAPIConstraintType.Layout)
                 return null;
 
             LayoutConstraint synoFenCons = null;
@@ -1165,19 +1165,19 @@ namespace SynoFen
 
             switch (type)
             {
-                case DxAPILayoutConstraintType.LayoutClosedGroup:
+                case DxAPILayoutConstraintType.ClosedGroup:
                     synoFenCons = new ClosedGroupConstraint(constraint.Shapes);
                     break;
-                case DxAPILayoutConstraintType.LayoutOpenGroup:
+                case DxAPILayoutConstraintType.OpenGroup:
                     synoFenCons = new OpenGroupConstraint(constraint.Shapes);
                     break;
-                case DxAPILayoutConstraintType.LayoutSeparateGroup:
+                case DxAPILayoutConstraintType.SeparateGroup:
                     synoFenCons = new SeparateGroupConstraint(constraint.Shapes);
                     break;
-                case DxAPILayoutConstraintType.LayoutAlignment:
+                case DxAPILayoutConstraintType.Alignment:
                     synoFenCons = new AlignmentConstraint(constraint.Shapes);
                     break;
-                case DxAPILayoutConstraintType.LayoutPointFixedRegion:
+                case DxAPILayoutConstraintType.FixedPoint:
                     // Takes the last shape of the stored constraint. With no shapes it stays null,
                     // and the node lookup then decides the outcome.
                     Shape shape = null;

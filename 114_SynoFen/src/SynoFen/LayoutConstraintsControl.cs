@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Constraint = DxAPI.Constraint;
 
 namespace SynoFen
 {
@@ -29,7 +30,7 @@ namespace SynoFen
             InitializeComponent();
             // In the designer there is no running application or drawing, so the rest of setup,
             // which calls into DxAPI and subscribes to the layout manager, is skipped there.
-            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
+            if (System.ComponentModel.LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 return;
             }
@@ -263,8 +264,8 @@ namespace SynoFen
                 return; // no active drawing, nothing to do;
             }
 
-            // Only a tool switch rebuilds the grid; other hints leave the rows as they are.
-            if (uh == DxAPIUpdateHint.ToolSwitch)
+            // Only a full update (a tool switch) rebuilds the grid; other hints leave the rows as they are.
+            if (uh == DxAPIUpdateHint.All)
             {
                 InitSelectedConstraint();
                 // The data set is cleared before refilling, so rows from a previous drawing do not
@@ -796,27 +797,27 @@ namespace SynoFen
             // Subtypes not listed here leave the type text empty, and the label shows just ":".
             switch (constraint.LayoutSubType)
             {
-                case DxAPILayoutConstraintType.ClosedGroupLayoutConstraint:
+                case DxAPILayoutConstraintType.ClosedGroup:
                     {
                         constraintTypeName = "Closed Group Constraint";
                         break;
                     }
-                case DxAPILayoutConstraintType.OpenGroupLayoutConstraint:
+                case DxAPILayoutConstraintType.OpenGroup:
                     {
                         constraintTypeName = "Open Group Constraint";
                         break;
                     }
-                case DxAPILayoutConstraintType.SeparateGroupLayoutConstraint:
+                case DxAPILayoutConstraintType.SeparateGroup:
                     {
                         constraintTypeName = "Separate Group Constraint";
                         break;
                     }
-                case DxAPILayoutConstraintType.FixPointLayoutConstraint:
+                case DxAPILayoutConstraintType.FixedPoint:
                     {
                         constraintTypeName = "Relative Position Constraint";
                         break;
                     }
-                case DxAPILayoutConstraintType.AlignmentLayoutConstraint:
+                case DxAPILayoutConstraintType.Alignment:
                     {
                         constraintTypeName = "Alignment Constraint";
                         break;
@@ -828,9 +829,9 @@ namespace SynoFen
             // The three group subtypes share one view; any other subtype shows no detail view.
             switch (constraint.LayoutSubType)
             {
-                case DxAPILayoutConstraintType.ClosedGroupLayoutConstraint:
-                case DxAPILayoutConstraintType.OpenGroupLayoutConstraint:
-                case DxAPILayoutConstraintType.SeparateGroupLayoutConstraint:
+                case DxAPILayoutConstraintType.ClosedGroup:
+                case DxAPILayoutConstraintType.OpenGroup:
+                case DxAPILayoutConstraintType.SeparateGroup:
                     {
                         // Use the group grid
                         this.groupConstraintControl.Visible = true;
@@ -840,7 +841,7 @@ namespace SynoFen
                         this.groupConstraintControl.FillData(constraint);
                         break;
                     }
-                case DxAPILayoutConstraintType.FixPointLayoutConstraint:
+                case DxAPILayoutConstraintType.FixedPoint:
                     {
                         // Use the fixed point grid
                         this.fixedPointConstraintControl.Visible = true;
@@ -848,7 +849,7 @@ namespace SynoFen
                         this.fixedPointConstraintControl.FillData(constraint);
                         break;
                     }
-                case DxAPILayoutConstraintType.AlignmentLayoutConstraint:
+                case DxAPILayoutConstraintType.Alignment:
                     {
                         // Use the alignment grid
                         this.alignmentConstraintControl.Visible = true;

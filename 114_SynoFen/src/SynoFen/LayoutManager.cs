@@ -445,8 +445,8 @@ namespace SynoFen
                     continue;
                 if (!layoutConfig.objectFilters.layoutDisconnectedNodes && shape.IsLayoutDevice && !shape.IsLinkedRecursive)
                     continue;
-                if (!layoutConfig.objectFilters.layoutProtectedObjects && (shape.GetProtection(Shape.DxAPIProtection.dxapiProtectCommands) ||
-                    shape.GetProtection(Shape.DxAPIProtection.dxapiProtectMove)))
+                if (!layoutConfig.objectFilters.layoutProtectedObjects && (shape.GetProtection(Shape.DxAPIProtection.ProtectedAll) ||
+                    shape.GetProtection(Shape.DxAPIProtection.ProtectedXPosition | Shape.DxAPIProtection.ProtectedYPosition)))
                     continue;
 
                 InitializeNode(shape);
@@ -974,7 +974,7 @@ namespace SynoFen
             float nRatioWidth = (float)szNewDrw.Width / szPrevDrw.Width;
             float nRatioHeight = (float)szNewDrw.Height / szPrevDrw.Height;
 
-            List<Shape> backgroundShapes = drw.GetShapes(Layer.dxapiLayerBackground);
+            List<Shape> backgroundShapes = drw.GetShapeList(Layer.DXAPI_LAYER_BACKGROUND);
             foreach (Shape shape in backgroundShapes)
             {
                 RectangleF rcPos = shape.PositionF;
@@ -1689,7 +1689,7 @@ namespace SynoFen
             if (node == null || shape == null)
                 return false;
 
-            ElterixAPI.Collection childCollection = shape.GetChildren(DxAPIShapeFilter.dxshpAPIFilterText);
+            ElterixAPI.Collection childCollection = shape.GetChildren(DxAPIShapeFilter.TextShapeFilter);
             if (childCollection == null)    // no labels
                 return true;
           
@@ -1709,7 +1709,7 @@ namespace SynoFen
             if (edge == null || link == null)
                 return false;
 
-            ElterixAPI.Collection childCollection = link.GetChildren(DxAPIShapeFilter.dxshpAPIFilterText);
+            ElterixAPI.Collection childCollection = link.GetChildren(DxAPIShapeFilter.TextShapeFilter);
             if (childCollection == null)    // no labels
                 return true;
 
@@ -1808,10 +1808,10 @@ namespace SynoFen
                         // to 0, target to 2, and any other value to 1.
                         switch (tShape.Association)
                         {
-                            case DxAPI.DxAPITextShapeAssociation.dxtextAssociationSource:
+                            case DxAPI.DxAPITextShapeAssociation.AssocSource:
                                 tailor.setAssociation(label, 0);
                                 break;
-                            case DxAPI.DxAPITextShapeAssociation.dxtextAssociationTarget:
+                            case DxAPI.DxAPITextShapeAssociation.AssocDest:
                                 tailor.setAssociation(label, 2);
                                 break;
                             default:
@@ -1941,12 +1941,12 @@ namespace SynoFen
                     case LayoutManagerConfig.LinkRouting.Straight:
 
                         // Set link style to straight
-                        link.LinkStyle = DxAPILinkConnType.dxlshpAPILinkStraight;
+                        link.LinkStyle = DxAPILinkConnType.Airline;
                         break;
 
                     case LayoutManagerConfig.LinkRouting.Curves:
                         // Set link style to straight
-                        link.LinkStyle = DxAPILinkConnType.dxlshpAPILinkStraight;
+                        link.LinkStyle = DxAPILinkConnType.Airline;
                         // Curves are drawn as straight segments through the bends.
                         link.Route(TSOutputBends);
 

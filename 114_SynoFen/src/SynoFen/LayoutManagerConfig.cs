@@ -9,7 +9,7 @@ using ElterixAPI;
 
 namespace SynoFen
 {
-	public class LayoutManagerConfig
+	public partial class LayoutManagerConfig
 	{
 		public DebugSettings		debugSettings;
 		public ObjectFilters		objectFilters;
@@ -1290,7 +1290,7 @@ namespace SynoFen
 		/// Node and edge label placement. Each kind is written to its own option group under the
 		/// shared service-input element and kept apart by its own key prefix.
 		/// </summary>
-		public class LabelingSettings
+		public partial class LabelingSettings
 		{
 			public NodeLabelSettings nodeLabelSettings;
 			public EdgeLabelSettings edgeLabelSettings;
@@ -1460,7 +1460,7 @@ namespace SynoFen
 				private int		m_orientation		= 1;
 			}
 
-			public class EdgeLabelSettings
+			public partial class EdgeLabelSettings
 			{
 				public bool	isFixed
 				{

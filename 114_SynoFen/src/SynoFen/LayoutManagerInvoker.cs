@@ -1,6 +1,3 @@
-using Tsl = com.soldetro.editor.layout;
-using com.soldetro.editor.layout;
-
 namespace SynoFen
 {
     /// <summary>

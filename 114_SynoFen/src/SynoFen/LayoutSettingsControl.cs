@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Tsl = com.soldetro.editor.layout;
 
 namespace SynoFen
 {

@@ -3,7 +3,6 @@ using System.Text;
 using com.soldetro.licensing;
 using com.soldetro.service;
 using com.soldetro.util;
-using com.soldetro.editor.layout;
 using java.io;
 using SynoFen.Properties;
 

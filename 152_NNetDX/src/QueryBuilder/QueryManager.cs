@@ -8,6 +8,7 @@ using DxAPI;
 using JalreTix;
 using ZenraFen;
 using MitaVel;
+using NNetQueryBuilder = MitaVel.ElmeTecQueryBuilder; // one class: 161 declares it as ElmeTecQueryBuilder
 using NreAPI;
 using Solbetia.DX.DAL.Utils;
 using System.Xml.Linq;
@@ -47,7 +48,7 @@ namespace NNetDX.QueryBuilder
     {
       if (DBLibManager.IsSQLServer)
       {
-        _DataBaseType = DataBaseType.OleDB;
+        _DataBaseType = DataBaseType.SQLServer;
       }
       else if (DBLibManager.IsSQLite)
       {
@@ -58,7 +59,7 @@ namespace NNetDX.QueryBuilder
         _DataBaseType = DataBaseType.Oracle;
       }
       else
-        _DataBaseType = DataBaseType.Unknown;
+        _DataBaseType = DataBaseType.NO_DB;
     }
 
 
@@ -95,7 +96,7 @@ namespace NNetDX.QueryBuilder
 
         var stopWatch = new System.Diagnostics.Stopwatch();
         stopWatch.Start();
-        var ds = qFind.LoadDS(0);
+        var ds = qFind.LoadDS_p1();
         stopWatch.Stop();
         int ms = (int)stopWatch.ElapsedMilliseconds;
         ApplicationUtils.LogSQLs("Find in Library", sql, ms);

@@ -223,7 +223,7 @@ namespace NNetDX.Validation
                 return true;
             }
 
-            ValidateAllHelper.ValidationResults validationResult = ValidateAllHelper.ValidationResults.VALIDATION_FAILED;
+            ValidateAllHelper.ValidationResults validationResult = ValidateAllHelper.ValidationResults.validFailed;
 
             if (bExpand)
             {
@@ -245,8 +245,8 @@ namespace NNetDX.Validation
                     // selected for another run. An aborted run stops the whole loop and returns
                     // false; rows after it keep their old status.
                     validationResult = _helper.ValidateDevice(device, bSilent);
-                    if ((validationResult == ValidateAllHelper.ValidationResults.VALIDATION_SUCCEEDED)
-                        || (validationResult == ValidateAllHelper.ValidationResults.DEVICE_STATUS_VALID))
+                    if ((validationResult == ValidateAllHelper.ValidationResults.validSucceded)
+                        || (validationResult == ValidateAllHelper.ValidationResults.validSuccededExpand))
                     {
                         validationItem.ValidationStatus = Resource.IDS_STATUS_VALID;
 
@@ -260,7 +260,7 @@ namespace NNetDX.Validation
                     }
 
                     // Abort validation due to Error.
-                    if (validationResult == ValidateAllHelper.ValidationResults.VALIDATION_ABORTED)
+                    if (validationResult == ValidateAllHelper.ValidationResults.validCancelled)
                     {
                         return false;
                     }
@@ -295,7 +295,7 @@ namespace NNetDX.Validation
                         validationResult = _helper.ValidateDevice(device, bSilent);
                         switch (validationResult)
                         {
-                            case ValidateAllHelper.ValidationResults.VALIDATION_SUCCEEDED:
+                            case ValidateAllHelper.ValidationResults.validSucceded:
                                 {
                                     nValidatedCount++;
 
@@ -319,12 +319,12 @@ namespace NNetDX.Validation
                                     validationItem.ValidationStatus = Resource.IDS_STATUS_VALID;
                                     break;
                                 }
-                            case ValidateAllHelper.ValidationResults.VALIDATION_FAILED:
+                            case ValidateAllHelper.ValidationResults.validFailed:
                                 {
                                     validationItem.ValidationStatus = Resource.IDS_STATUS_NOT_VALID_AND_FAILED;
                                     break;
                                 }
-                            case ValidateAllHelper.ValidationResults.DEVICE_STATUS_VALID:
+                            case ValidateAllHelper.ValidationResults.validSuccededExpand:
                                 {
                                     nValidatedCount++;
                                     validationItem.ValidationStatus = Resource.IDS_STATUS_VALID;
@@ -332,7 +332,7 @@ namespace NNetDX.Validation
                                 }
                             // Aborting leaves this row's group status unchanged and skips the
                             // remaining groups.
-                            case ValidateAllHelper.ValidationResults.VALIDATION_ABORTED:
+                            case ValidateAllHelper.ValidationResults.validCancelled:
                                 {
                                     validationItem.ValidationStatus = Resource.IDS_STATUS_NOT_VALID_AND_FAILED;
                                     return false;

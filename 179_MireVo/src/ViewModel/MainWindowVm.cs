@@ -5,6 +5,8 @@ using System.Windows.Input;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DxAPI;
+using Solbetia.WpfControls;
+using Solbetia.WpfControls.Base.Commands;
 
 namespace MireVo.ViewModel
 {

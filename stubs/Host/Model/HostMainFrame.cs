@@ -132,6 +132,7 @@ namespace Host
                 if (l.CableLength != 0) x.Add(new XAttribute("Length", l.CableLength));
                 root.Add(x);
             }
+            HostProjectAttributes.Write(project, root);
             new XDocument(root).Save(project.FilePath);
             foreach (HostDevice d in project.Devices) d.Modified = false;
             return true;

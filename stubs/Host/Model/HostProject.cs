@@ -102,6 +102,7 @@ namespace Host
                 link.Speed = (uint?)x.Attribute("Speed") ?? 0;
                 link.CableLength = (uint?)x.Attribute("Length") ?? 0;
             }
+            HostProjectAttributes.Read(project, root);
             foreach (HostDevice d in project.Devices) d.Modified = false;
             return project;
         }

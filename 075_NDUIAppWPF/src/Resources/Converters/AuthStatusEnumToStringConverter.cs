@@ -28,27 +28,27 @@ namespace NDUIApp.WPF.Resources.Converters
                         str = "Connecting to Solbetia server";
                         break;
 
-                    case SyriVo.Auth.AuthStatus.EmailFormat:
+                    case SyriVo.Auth.AuthStatus.UserNameAsEmailNotValid:
                         str = "Email format is incorrect";
                         break;
                     // For login page
-                    case SyriVo.Auth.AuthStatus.ErrorLogin:
+                    case SyriVo.Auth.AuthStatus.CredentialIncorrect:
                         str = "User Name\\ email or password are incorrect. Please try others";
                         break;
-                    case SyriVo.Auth.AuthStatus.ErrorLoginService:
+                    case SyriVo.Auth.AuthStatus.AuthConnectivityIssue:
                         str = "System failed to access to Solbetia authentication service. Please check internet connectivity or try later";
                         break;
-                    case SyriVo.Auth.AuthStatus.ErrorLicenseService:
+                    case SyriVo.Auth.AuthStatus.LicenseConnectivityIssue:
                         str = "System failed to access to Solbetia license service. Please check internet connectivity or try later";
                         break;
                     // For AssetXpet
-                    case SyriVo.Auth.AuthStatus.ErrorCtivity:
+                    case SyriVo.Auth.AuthStatus.LicenseMissing:
                         str = str = "User doesn't have AssetXpet license. Please contact your Solbetia account administrator for assistance";
                         break;
-                    case SyriVo.Auth.AuthStatus.ErrorCtivityExpired:
+                    case SyriVo.Auth.AuthStatus.LicenseExpired:
                         str = "AssetXpet license is expired. Please contact your Solbetia account administrator for assistance";
                         break;
-                    case SyriVo.Auth.AuthStatus.Ctivity:
+                    case SyriVo.Auth.AuthStatus.Connected:
                         str = "System is connected to Solbetia server";
                         break;
                     // Statuses not listed here show as an empty string, so a new status needs its

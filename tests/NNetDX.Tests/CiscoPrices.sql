@@ -1,0 +1,3 @@
+-- Cisco's up-to-date prices, as the host keeps them for the online-priced vendor.
+CREATE TABLE TBL_PRICES (PRODUCT_ID NUMERIC, PL_ID INTEGER, PRICE NUMERIC, CATALOG_NUM TEXT);
+INSERT INTO TBL_PRICES VALUES (1001, 19, 4990.5, 'C9300-24T'), (1007, 19, 8100, 'C9300-48T');
