@@ -134,14 +134,14 @@ namespace DxAPI.Tests
             HostProject host = Open("Campus.xml");
             ValidateAllHelper helper = new ValidateAllHelper();
             Assert.True(helper.CreateValidationItems(0));
-            Assert.Equal(new[] { "Core 1", "Edge", "Server 1" }, helper.GetValidationItems().Select(i => i.DeviceName));
-            Assert.All(helper.GetValidationItems(), i => Assert.Equal("Not Valid", i.ValidationStatus));
+            Assert.Equal(new[] { "Core 1", "Edge", "Server 1" }, helper.GetValidationItems().Select(i => i.Name));
+            Assert.All(helper.GetValidationItems(), i => Assert.Equal("", i.ValidationStatus));
 
             Assert.Equal(ValidateAllHelper.ValidationResults.validSucceded, helper.ValidateDevice(Device.GetDevice(host.FindDevice("Edge").Index), true));
             host.FindDevice("Server 1").ErrorPrevention.IsValid = false;
             Assert.Equal(ValidateAllHelper.ValidationResults.validFailed, helper.ValidateDevice(Device.GetDevice(host.FindDevice("Server 1").Index), true));
             Assert.True(helper.ReCreateValidationItems());
-            Assert.Equal(new[] { "Not Valid", "Valid", "Not Valid" }, helper.GetValidationItems().Select(i => i.ValidationStatus));
+            Assert.Equal(new[] { false, true, false }, helper.GetValidationItems().Select(i => i.ValidationStatus.Length > 0));
         }
 
         [Fact]

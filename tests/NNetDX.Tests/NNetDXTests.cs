@@ -135,7 +135,7 @@ namespace NNetDX.Tests
 
             Assert.True(model.Validate(true, true, devices));
 
-            var rows = devices.AsEnumerable().ToDictionary(r => ((ValidateAllItem)r["Device"]).DeviceName, r => (r["Validation Status"], r["Selected"]));
+            var rows = devices.AsEnumerable().ToDictionary(r => ((ValidateAllItem)r["Device"]).Name, r => (r["Validation Status"], r["Selected"]));
             Assert.Equal(("Not Valid", (object)true), rows["Edge"]);
             Assert.Equal(("Valid", (object)false), rows["Core 1"]);
             Assert.Null(Validated("Edge"));

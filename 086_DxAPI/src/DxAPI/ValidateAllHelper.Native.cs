@@ -12,8 +12,9 @@ public partial class ValidateAllHelper
 {
 	/// <summary>
 	/// Builds the validation items of a scope (0 the whole project, 1 the active drawing): one per
-	/// device placed on a drawing, with its catalog number, a hash of its configuration (its
-	/// components), vendor, validation state and quantity. False when the scope holds no device.
+	/// device placed on a drawing, with its name, a hash of its configuration (its components), its
+	/// catalog number, vendor, validation attribute (empty until validated) and quantity. False when
+	/// the scope holds no device.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	public bool CreateValidationItems(int scope)
@@ -38,8 +39,8 @@ public partial class ValidateAllHelper
 		{
 			string catalogNumber = Convert.ToString(device.GetPropertyValue("CatalogNumber"));
 			string lastValidation = device.GetAttribute("LastValidationTime")?.Value as string;
-			m_validationItems.Add(new ValidateAllItem(catalogNumber, ConfigurationHashCode(device), device.DeviceName,
-				Convert.ToString(device.GetPropertyValue("Vendor")), string.IsNullOrEmpty(lastValidation) ? "Not Valid" : "Valid",
+			m_validationItems.Add(new ValidateAllItem(device.DeviceName, ConfigurationHashCode(device), catalogNumber,
+				Convert.ToString(device.GetPropertyValue("Vendor")), lastValidation ?? string.Empty,
 				device.GetDeviceIndex().ToString(), lastValidation, device.GetIntAccumulatedQuantityForBOM()));
 		}
 		return m_validationItems.Count > 0;
