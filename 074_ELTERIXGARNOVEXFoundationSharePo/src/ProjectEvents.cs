@@ -36,7 +36,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			//define the path to the SharePoint.xml file under the DB\FILES\FAVORITES folder
 			string runtimeID = null;
 			QueryResultsHelper helper = new QueryResultsHelper();
-			if (helper.GetRunTimeID(ref runtimeID))
+			if (helper.GetRunTimeID(out runtimeID))
 			{
 				sharePointXmlFilePath = System.IO.Path.Combine(Application.ActiveApplication.AppPath, @"DB\FILES\FAVORITES", runtimeID, "SharePoint.xml");
 			}
@@ -136,11 +136,11 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Project checkout status is " + sharePointStatus);
 
-				// Unknown status has two cases. A project with no stored library path is
-				// unpublished and gets published. A project with a path but Unknown status is
+				// None status has two cases. A project with no stored library path is
+				// unpublished and gets published. A project with a path but None status is
 				// treated as read-only because the user lacks permission, and it opens without a
 				// server call.
-				if (sharePointStatus == DxProjectStatus.Unknown)
+				if (sharePointStatus == DxProjectStatus.None)
 				{
 					string docPath = GetSPProjectPath(Application.ActiveApplication.ActiveProject);
 
@@ -157,7 +157,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 						return true;
 					}
 				}
-				else if (sharePointStatus == DxProjectStatus.CheckedOut)
+				else if (sharePointStatus == DxProjectStatus.CheckOut)
 				{
 					ElterixLogger.Instance.DefaultLogger.WriteInfo("Check in the project.");
 
@@ -213,8 +213,8 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 					ElterixLogger.Instance.DefaultLogger.WriteInfo("Online mode.");
 					//Online Close and Save 
 
-					if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.Unknown || 
-						(DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut && Application.ActiveApplication.ActiveProject.ReadOnly))
+					if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.None || 
+						(DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut && Application.ActiveApplication.ActiveProject.ReadOnly))
 					{
 						ElterixLogger.Instance.DefaultLogger.WriteInfo("Project is closed, Publish it and keep it checked-in.");
 
@@ -225,7 +225,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 
 						bResult = PublishProject(projectID, projectName, true);
 					}
-					else if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut || DxSharePointApplication.Instance.IsEditLocallyMode())
+					else if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut || DxSharePointApplication.Instance.IsEditLocallyMode())
 					{
 						//Project currently checked out - Checkin because we save the changes locally in either case.
 						bResult = CheckInProject(projectID, projectName);
@@ -236,7 +236,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			else //User didn't save - undo check out
 			{
 				//If currently checked-out:
-				if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut)
+				if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut)
 				{
 					if (!DxSharePointApplication.Instance.IsSharePointSiteAvailable)
 					{
@@ -277,9 +277,9 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Project checkout status is " + sharePointStatus);
 				// Any known status leads to an undo of the old project's checkout before Save-As,
 				// so the original file is not left locked. DiscardCheckOut does nothing and
-				// returns false unless the status is CheckedOut, so a checked-in project makes
+				// returns false unless the status is CheckOut, so a checked-in project makes
 				// this hook return false.
-				if (sharePointStatus != DxProjectStatus.Unknown)
+				if (sharePointStatus != DxProjectStatus.None)
 				{
 					ElterixLogger.Instance.DefaultLogger.WriteInfo("Project is checked-out, going to check it in.");
 					bResult = DiscardCheckOut(oldProjectID, oldProjectName);
@@ -345,7 +345,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("'Save' hook, the project is in Local Edit mode. Do nothing.");
 			}
-			else if (bNewProj == 1 || DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.Unknown)
+			else if (bNewProj == 1 || DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.None)
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("'Save' hook, the project is New: bNewProj=" + bNewProj);
 				//for new project or save project as , if it is saved online, then publish it:
@@ -376,8 +376,8 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			// The condition is the same one OnCloseProject uses. For any other status Publish is
 			// skipped and false is returned, so callers with a checked-in project get a failure
 			// result.
-			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.Unknown ||
-				(DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut && Application.ActiveApplication.ActiveProject.ReadOnly))
+			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.None ||
+				(DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut && Application.ActiveApplication.ActiveProject.ReadOnly))
 			{
 				// The ordering mode is switched before the flag is set and restored after it is
 				// cleared. Every path that changes the mode pairs HandleOrderingMode with
@@ -414,9 +414,9 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			bool bResult = false;
 			ElterixLogger.Instance.DefaultLogger.WriteInfo("Check if the project " + projectName + " is currently Checked-Out.");
 
-			// Local edit mode also allows check-in even when the status is not CheckedOut.
+			// Local edit mode also allows check-in even when the status is not CheckOut.
 			// Otherwise the result is false and no server call is made.
-			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut || DxSharePointApplication.Instance.IsEditLocallyMode())
+			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut || DxSharePointApplication.Instance.IsEditLocallyMode())
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Checking-in project ID " + projectID + ":" + projectName + "to SharePoint");
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Sharepoint file path from GARNOVEX: " + sharePointXmlFilePath);
@@ -438,7 +438,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 		{
 			bool bResult = false;
 			// The revert happens only when HandleOrderingMode reports that it changed the value. A
-			// machine already in Legacy mode is never forced to Component.
+			// machine already in Legacy mode is never forced to CCW.
 			bool revertMode = HandleOrderingMode();
 
 			// The checkout closes the project and opens it again. Without the flag, the Close hook
@@ -469,13 +469,13 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 
 		private static bool DiscardCheckOut(long projectID, string projectName)
 		{
-			//if sharePointStatus == DxProjectStatus.CheckedOut then undo the check-out. Otherwise, the project is currently checked-in and in that case an exception will be thrown when trying undo check-out
+			//if sharePointStatus == DxProjectStatus.CheckOut then undo the check-out. Otherwise, the project is currently checked-in and in that case an exception will be thrown when trying undo check-out
 
 			bool bResult = false;
 			ElterixLogger.Instance.DefaultLogger.WriteInfo("Check if the project " + projectName + " is currently Checked-Out.");
 			// Undo checkout runs only when the project is checked out. For a checked-in document
 			// the call would throw, so false is returned without calling it.
-			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckedOut)
+			if (DxSharePointApplication.Instance.ProjectSharePointStatus == DxProjectStatus.CheckOut)
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Undo Check Out to project " + projectName);
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Sharepoint file path from GARNOVEX: " + sharePointXmlFilePath);
@@ -549,7 +549,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			//If the project is checked-out by another user it means that it is already open on another machine and is locked. 
 			//In this case, this project will be opened as ReadOnly.
 			//We allow opening a project which is currently being edited locally.
-			if (currentProjectStatus.CheckOutStatus == DxProjectCheckOutStatus.CheckedOutByOtherUser)
+			if (currentProjectStatus.CheckOutStatus == DxProjectCheckOutStatus.CheckOutByOtherUser)
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("The project is checked-out by another user, setting the project to Read-Only.");
 				// A document checked out by another user makes the project read-only. True is
@@ -558,7 +558,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 				return true;
 			}
 
-			if (currentProjectStatus.CheckOutStatus == DxProjectCheckOutStatus.CheckedOutByCurrenUser || currentProjectStatus.CheckOutStatus == DxProjectCheckOutStatus.CheckedOutByCurrenUserViaCopy)
+			if (currentProjectStatus.CheckOutStatus == DxProjectCheckOutStatus.CheckOutByCurrentUser)
 			{
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("The project is checked-out by the current user.");
 				// Check all projects that are currently open in DX - both current user or other users
@@ -643,7 +643,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 
 				#region Log
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("The current project (that is being opened) NPR path: " + currentProjectNprPath);
-				ElterixLogger.Instance.DefaultLogger.WriteInfo("The compare-to project NPR path: " + compareToProject.NprFilePath);
+				ElterixLogger.Instance.DefaultLogger.WriteInfo("The compare-to project NPR path: " + compareToProject.SourceFilePath);
 
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("The current project (that is being opened) is mapped to SP: " + currentProjectSPPath);
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("The compare-to project is mapped to SP: " + compareToProjectSPPath);
@@ -651,9 +651,9 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 
 				// A match needs a different local path and the same non-empty library path. Two
 				// unmapped projects from one template both have empty paths and never match.
-				if ((currentProjectNprPath != compareToProject.NprFilePath) && !string.IsNullOrEmpty(compareToProjectSPPath) && (compareToProjectSPPath == currentProjectSPPath))
+				if ((currentProjectNprPath != compareToProject.SourceFilePath) && !string.IsNullOrEmpty(compareToProjectSPPath) && (compareToProjectSPPath == currentProjectSPPath))
 				{
-					ElterixLogger.Instance.DefaultLogger.WriteInfo(string.Format("Found two different projects that point to the same SP project:{0} and {1}", currentProjectNprPath, compareToProject.NprFilePath));
+					ElterixLogger.Instance.DefaultLogger.WriteInfo(string.Format("Found two different projects that point to the same SP project:{0} and {1}", currentProjectNprPath, compareToProject.SourceFilePath));
 
 					//Close the current project being opened.
 					HandleProjectAlreadyOpen(compareToProjectSPPath);
@@ -722,7 +722,7 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			string projectCCWmode = Application.ActiveApplication.ActiveProject.GetAttributeValue("CCW Mode");
 			ElterixLogger.Instance.DefaultLogger.WriteInfo("Current project Ordering mode: " + projectCCWmode);
 			//Change required
-			if (DXRegistryCCWmode == UploadMethodType.Component.ToString() && projectCCWmode == "0")
+			if (DXRegistryCCWmode == UploadMethodType.CCW.ToString() && projectCCWmode == "0")
 			{
 				SetDXCCWMode(false);
 				revertMode = true;
@@ -794,9 +794,9 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 				{
 					if (isCCW)
 					{
-						if (configMode.ToString() != UploadMethodType.Component.ToString())
+						if (configMode.ToString() != UploadMethodType.CCW.ToString())
 						{
-							DXregistryKey.SetValue("Upload ConfigSet", UploadMethodType.Component.ToString());
+							DXregistryKey.SetValue("Upload ConfigSet", UploadMethodType.CCW.ToString());
 							ElterixLogger.Instance.DefaultLogger.WriteInfo("Ordering mode changed to CCW");
 						}
 					}

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
 
-using ilClasses;
+using static privaZa.mdlGeneral;
 
 using ZenraFen;
 using JalreTix;
@@ -1729,7 +1729,7 @@ namespace privaZa
             if (!ReportDataSerialization.SerializeReportData(process))
                 return false;
 
-            if (!process.RunProcess(REPORT_PROCESS_TIME_LIMIT_MSEC, ProceeRunType.ExtractedProcess))
+            if (!process.RunProcess(REPORT_PROCESS_TIME_LIMIT_MSEC, ProceeRunType.MHT))
                 return false;
 
             return true;

@@ -16,7 +16,7 @@ using static RenveRix.common.xml.DxToSystem;
 
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.SyncInfo;
+using static RenveRix.common.SyncInfo;
 using System.Runtime.InteropServices;
 using RalnoTor;
 using QuaraVo.ui;
@@ -511,7 +511,7 @@ namespace PrineRia
 
                 DXFile.ObjectMapping map = new DXFile.ObjectMapping();
                 map.Action = RenveRix.common.Consts.Xml.Action.UploadFile;
-                map.Calc = RenveRix.common.Consts.Xml.Calc.UploadZippedDrawing;
+                map.Calc = RenveRix.common.Consts.Xml.Calc.DesignHtmlReport;
                 dxFile.Mapping = map;
 
                 bool isselected = true;
@@ -532,7 +532,7 @@ namespace PrineRia
 
         /// <summary>
         /// Adds one row and links it to its DXFile through the row index. tagInfo carries a drawing
-        /// id. Mandatory rows, and under DEC the project file row, get the "hideCheckbox" tag
+        /// id. Mandatory rows, and for an ECM connector the project file row, get the "hideCheckbox" tag
         /// instead. That replaces any tagInfo and makes the Paint handler draw a disabled checked
         /// box over the cell.
         /// </summary>
@@ -559,7 +559,7 @@ namespace PrineRia
             _rowIdToDxFile.Add(rowindex, dxFile);
 
             bool isSelectedProjectSet = false;
-            if (_model.ConnectorType == RenveRix.common.Consts.ConnectorType.DEC)
+            if (_model.ConnectorType == RenveRix.common.Consts.ConnectorType.ECM)
             {
                 if (dxFile.GetOption(0).Type == BaseXml.ProjectFileTypeName)
                 {
@@ -577,11 +577,11 @@ namespace PrineRia
             {
                 row.Cells[ColumnSelectFile.Name].ReadOnly = false;
             }
-            else if (dxFile.ShowMode == RenveRix.common.Consts.ShowMode.Selected)
+            else if (dxFile.ShowMode == RenveRix.common.Consts.ShowMode.Default)
             {
                 row.Cells[ColumnSelectFile.Name].ReadOnly = false;
                 DataGridViewCheckBoxCell check = (DataGridViewCheckBoxCell)dataGridView1.Rows[rowindex].Cells[0];
-                // Selected show mode always starts unchecked here, overriding the remembered
+                // Default show mode always starts unchecked here, overriding the remembered
                 // selection passed in.
                 check.Value = check.FalseValue;
             }
@@ -842,7 +842,7 @@ namespace PrineRia
 
                     drawings.Mapping = new DXFile.ObjectMapping()
                     {
-                        Calc = RenveRix.common.Consts.Xml.Calc.UploadZippedDrawing,
+                        Calc = RenveRix.common.Consts.Xml.Calc.DesignHtmlReport,
                         Action = RenveRix.common.Consts.Xml.Action.UploadFile
                     };
                     ret.Add(drawings, DRAWINGS_TYPE);                    
@@ -947,7 +947,7 @@ namespace PrineRia
         /// <summary>
         /// The chosen folder is saved to the project immediately, even if the template is then
         /// rejected as a duplicate. Duplicates are checked by file name only, ignoring case,
-        /// against both user templates and project files mapped to UploadBomTemplate.
+        /// against both user templates and project files mapped to RunReport.
         /// </summary>
         private void buttonAddFile_Click(object sender, EventArgs e)
         {
@@ -971,7 +971,7 @@ namespace PrineRia
                 List<string> currentBoms = new List<string>();
                 foreach (DXFile file in _rowIdToDxFile.Values)
                 {
-                    if (file.Mapping.Calc == RenveRix.common.Consts.Xml.Calc.UploadBomTemplate)
+                    if (file.Mapping.Calc == RenveRix.common.Consts.Xml.Calc.RunReport)
                     {
                         currentBoms.Add(ExtractBomName(file.Options.First().Value.Template.ToLower()));
                     }

@@ -57,7 +57,7 @@ namespace PrineRia {
             win.AssignHandle(new System.IntPtr(ctx.Application.MainWindowHandle));
             FilesUploadDialogModel uploadModel = new FilesUploadDialogModel()
             {
-                ConnectorType = Consts.ConnectorType.Solbetia_WebEccPlatforms,
+                ConnectorType = Consts.ConnectorType.ECM,
                 CloudSystemName = Xml.SystemName,
                 BaseObjectName = "",
                 _context = ctx,

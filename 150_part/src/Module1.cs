@@ -61,165 +61,103 @@ internal partial class Module1
 	public static extern unsafe void* EncodePointer(void* _Ptr);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void DestroyCloudConnectorBase(IElterixRalnoTor* self);
+	internal static unsafe partial void DestroyCloudConnectorBase(IElterixRalnoTor* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe IElterixRalnoTor* ConstructCloudConnectorBase(IElterixRalnoTor* self);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* GetStringChars(au* str);
-
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* @new(uint size);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void FreeBlock(void* block, uint size);
+	internal static unsafe partial IElterixRalnoTor* ConstructCloudConnectorBase(IElterixRalnoTor* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void delete(void* block, uint size);
+	internal static unsafe partial char* GetStringChars(au* str);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void DestroyQuoteXpertConnectorBase(IElterixQuoteXpertConnector* self);
-
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe IElterixQuoteXpertConnector* ConstructQuoteXpertConnectorBase(IElterixQuoteXpertConnector* self);
-
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe void DestroySalesforceConnectorBase(IElterixSalesforceConnector* self);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe IElterixSalesforceConnector* ConstructSalesforceConnectorBase(IElterixSalesforceConnector* self);
+	internal static unsafe partial void* @new(uint size);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe void DestroySharePointConnectorBase(IElterixSharePointConnector* self);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe IElterixSharePointConnector* ConstructSharePointConnectorBase(IElterixSharePointConnector* self);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe am* ConstructString(am* self, char* text);
-
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe IAtlStringMgr* AfxGetStringManager();
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe au* ConstructStringWithManager(au* self, IAtlStringMgr* manager);
+	internal static unsafe partial void FreeBlock(void* block, uint size);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void DestroySimpleString(au* self);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void DestroyString(am* self);
+	internal static unsafe partial void delete(void* block, uint size);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe am* ConstructString(am* self, am* source);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe am* ConstructEmptyString(am* self);
+	internal static unsafe partial void DestroyQuoteXpertConnectorBase(IElterixQuoteXpertConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	internal static extern void AfxThrowMemoryException();
+	internal static unsafe partial IElterixQuoteXpertConnector* ConstructQuoteXpertConnectorBase(IElterixQuoteXpertConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe uint SysStringByteLen(char* bstr);
+	internal static unsafe partial void DestroySalesforceConnectorBase(IElterixSalesforceConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern void AfxThrowOleException(int hr);
+	internal static unsafe partial IElterixSalesforceConnector* ConstructSalesforceConnectorBase(IElterixSalesforceConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe char* SysAllocStringByteLen(sbyte* source, uint length);
-
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
+	internal static unsafe partial void DestroySharePointConnectorBase(IElterixSharePointConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void* _getFiberPtrId();
-
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern void _cexit();
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	internal static extern void Sleep(uint milliseconds);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern void abort();
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern void __security_init_cookie();
+	internal static unsafe partial IElterixSharePointConnector* ConstructSharePointConnectorBase(IElterixSharePointConnector* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
+	internal static unsafe partial am* ConstructString(am* self, char* text);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void** __current_exception_context();
+	internal static unsafe partial IAtlStringMgr* AfxGetStringManager();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern void terminate();
+	internal static unsafe partial au* ConstructStringWithManager(au* self, IAtlStringMgr* manager);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	internal static extern unsafe void** __current_exception();
+	internal static unsafe partial void DestroySimpleString(au* self);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial void DestroyString(am* self);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial am* ConstructString(am* self, am* source);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial am* ConstructEmptyString(am* self);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void AfxThrowMemoryException();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial uint SysStringByteLen(char* bstr);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void AfxThrowOleException(int hr);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial char* SysAllocStringByteLen(sbyte* source, uint length);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial void* _getFiberPtrId();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void _cexit();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void Sleep(uint milliseconds);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void abort();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void __security_init_cookie();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial void** __current_exception_context();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static partial void terminate();
+
+	[SuppressUnmanagedCodeSecurity]
+	internal static unsafe partial void** __current_exception();
 
 	/// <summary>
 	/// Creates the connector once and caches its pointer in the global slot, so repeated calls are

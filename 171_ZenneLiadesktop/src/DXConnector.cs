@@ -4,9 +4,8 @@ using System.Xml;
 using ZenneLia.desktop.classes;
 using ZenneLia.desktop.utils;
 using DxAPI;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
-using ElterixAPI.interfaces;
 using JalreTix;
 using RenveRix.common.xml;
 using System.Windows.Forms;
@@ -14,7 +13,6 @@ using ZenneLia.desktop.interfaces;
 using System.Runtime.InteropServices;
 using RenveRix.common;
 using SolreTo.classes.ecm;
-using SolreTo.classes.solbetiaws;
 using SolreTo.interfaces;
 
 namespace ZenneLia.desktop
@@ -78,7 +76,6 @@ namespace ZenneLia.desktop
             }
         }
 
-        [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
         public delegate void SetContextDelegate(int projectId, string crmXmlPath, ConnectorType connectorType);
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
         public SetContextDelegate SetContextDelegateMethod { get; set; }
@@ -179,7 +176,7 @@ namespace ZenneLia.desktop
         public static void ShowErrorMessage(EcmActions action, string message, ReturnCode rc, string systemName)
         {
             // The default network text is used only when the caller gave no message of its own.
-            if (string.IsNullOrEmpty(message) && rc == ReturnCode.NO_INTERNET_CONNECTION)
+            if (string.IsNullOrEmpty(message) && rc == ReturnCode.ErrorNoConnection)
                 message = Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
 
             if (action == EcmActions.CheckIn)

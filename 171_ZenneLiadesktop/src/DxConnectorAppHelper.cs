@@ -266,7 +266,7 @@ namespace ZenneLia.desktop
         public void PersistProject(RenveRix.common.Consts.ConnectorType connectorType, Object services)
         {
             // Only SharePoint connectors are persisted; any other connector type is ignored.
-            if (connectorType == RenveRix.common.Consts.ConnectorType.Sharepoint)
+            if (connectorType == RenveRix.common.Consts.ConnectorType.ECM)
                 PersistECMProject(services as ecm.IDXSharePointConnectorAPI);
         }
 
@@ -318,7 +318,7 @@ namespace ZenneLia.desktop
                 path = path.Replace("is denied.", "");
                 path = path.Trim();
                 errMsg = String.Format(msg, path);
-                rc = RenveRix.common.Consts.ReturnCode.ERR_SC_SP_CANNOT_FIND_PROJECT;
+                rc = RenveRix.common.Consts.ReturnCode.ErrorProjectExistOnReadonlyMediaType;
             }
         }
 

@@ -11,9 +11,9 @@ using Microsoft.Office.Interop.Word;
 using System.Windows.Forms;
 using JalreTix;
 using RenveRix.common.xml;
-using RenveRix.common.readwrite;
 using System.Xml.XPath;
 using System.Diagnostics.CodeAnalysis;
+using Consts = RenveRix.common.Consts;
 
 
 namespace ZenneLia.desktop
@@ -136,7 +136,7 @@ namespace ZenneLia.desktop
                         if (saveData.ToString().ToLower().Equals("true"))
                         {
                             ElterixLogger.Instance.DefaultLogger.WriteInfo("Save was cancelled");
-                            return Consts.SaveProjectResult.Cancell;
+                            return Consts.SaveProjectResult.CANCEL;
                         }
 
                         // The save can replace the project object, for example on a first save
@@ -148,14 +148,14 @@ namespace ZenneLia.desktop
                             _projectId = _project.GetProjectID();
                         }
 
-                        return Consts.SaveProjectResult.Success;
+                        return Consts.SaveProjectResult.OK;
                     }
 
-                    return Consts.SaveProjectResult.Fail;
+                    return Consts.SaveProjectResult.ERROR;
                 }
                 else
                 {
-                    return Consts.SaveProjectResult.Fail;
+                    return Consts.SaveProjectResult.ERROR;
                 }
 
             }
@@ -228,7 +228,7 @@ namespace ZenneLia.desktop
             if (!File.Exists(reportTemplatePath))
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError($"Failed to generate report. File {reportTemplatePath} not exist");
-                rc = Consts.ReturnCode.WRONG_PATH;
+                rc = Consts.ReturnCode.ErrorFileNotFound;
                 return false;
             }
 
@@ -243,16 +243,16 @@ namespace ZenneLia.desktop
             if (!File.Exists(reportTemplatePath))
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError($"Failed to generate report. File {reportTemplatePath} not exist");
-                rc = Consts.ReturnCode.WRONG_PATH;
+                rc = Consts.ReturnCode.ErrorFileNotFound;
                 return false;
             }
 
             string drawingTempPath = DxHelper.Instance.DesignXpertTempPath;
 
             Consts.Report.Type reportType = default(Consts.Report.Type);
-            if (!Helper.Instance.GetReportType(reportTemplatePath, ref reportType))
+            if (!Helper.Instance.GetReportType(reportTemplatePath, out reportType))
             {
-                rc = Consts.ReturnCode.GENERATE_REPORT_FAIL;
+                rc = Consts.ReturnCode.ErrorGenerateReport;
                 return false;
             }
 
@@ -297,14 +297,14 @@ namespace ZenneLia.desktop
                     var file = reportName.Split('\\');
                     var errformat = "Multi currency is not supported for report template '{0}'";
                     errMsg = String.Format(errformat, file[file.Length - 1]);
-                    rc = Consts.ReturnCode.MULTI_CURRENCY;
+                    rc = Consts.ReturnCode.ErrorMulticurrencyNotSupported;
                 }
                 else if (runReportErrorMessage.Contains("The report is empty."))
                 {
                     var file = reportName.Split('\\');
                     var errformat = "Cannot generate a BOM report using report template '{0}'.";
                     errMsg = String.Format(errformat, file[file.Length - 1]);
-                    rc = Consts.ReturnCode.REPORT_IS_EMPTY;
+                    rc = Consts.ReturnCode.ErrorGenerateBOM;
                 }
             }
         }
@@ -715,7 +715,7 @@ namespace ZenneLia.desktop
 
         public override void WriteMessageToOutputWindow(string msg)
         {
-            DxAPI.Application.SendOutputData(msg, OutputDestination.Design);
+            DxAPI.Application.SendOutputData(msg, OutputDestination.OutputWindow);
         }
 
         public override bool GenerateDesignHtmlReport(string outputDirectory)
@@ -836,7 +836,7 @@ namespace ZenneLia.desktop
             }
 
             Consts.SaveProjectResult result = SaveProject();
-            if (result == Consts.SaveProjectResult.Cancell)
+            if (result == Consts.SaveProjectResult.CANCEL)
             {
                 return false;
             }

@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
-using SolreTo.dx;
 using RenveRix.common;
 using RenveRix.common.xml;
-using QuaraVo.dx;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop
 {

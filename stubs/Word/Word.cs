@@ -5,14 +5,14 @@ using System.IO;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public class Application
+    public partial class Application
     {
         public Documents Documents { get; } = new Documents();
 
         public void Quit(ref object saveChanges, ref object originalFormat, ref object routeDocument) { }
     }
 
-    public class Documents
+    public partial class Documents
     {
         public Document Open(ref object fileName, ref object confirmConversions, ref object readOnly,
             ref object addToRecentFiles, ref object passwordDocument, ref object passwordTemplate, ref object revert,
@@ -22,23 +22,23 @@ namespace Microsoft.Office.Interop.Word
         {
             if (!File.Exists((string)fileName))
                 throw new FileNotFoundException("Word could not open the document.", (string)fileName);
-            return new Document();
+            return new Document { FileName = (string)fileName };
         }
     }
 
-    public class Document
+    public partial class Document
     {
         public TablesOfContents TablesOfContents { get; } = new TablesOfContents();
 
         public void Save() { }
     }
 
-    public class TablesOfContents
+    public partial class TablesOfContents
     {
         public TableOfContents this[int index] => new TableOfContents();
     }
 
-    public class TableOfContents
+    public partial class TableOfContents
     {
         public void Update() { }
     }

@@ -11,6 +11,7 @@ using static RenveRix.common.Consts.Delegates;
 using static RenveRix.common.Consts;
 using JalreTix.interfaces;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using ZenneLia.desktop.ecm;
 
 namespace ZenneLia.desktop.classes
@@ -129,20 +130,20 @@ namespace ZenneLia.desktop.classes
         public virtual bool Synchronize()
         {
             string errMsg = "";
-            Consts.ReturnCode rc = Consts.ReturnCode.SUCCESS;
+            Consts.ReturnCode rc = Consts.ReturnCode.Success;
             string errorMessageToOutputWindow = "";
             FilesUploadDialogModel model = null;
             bool wasUserCancel = false;
-            SaveProjectResult saveRC = SaveProjectResult.SUCCESS;
+            SaveProjectResult saveRC = SaveProjectResult.OK;
             try
             {
                 _synchronizerGui.Cursor = Cursors.WaitCursor;
 
                 #region save project
-                // A save that fails or is stopped ends the flow; saveRC then differs from SUCCESS,
+                // A save that fails or is stopped ends the flow; saveRC then differs from OK,
                 // so the finally block skips Clean.
                 saveRC = SaveProject();
-                if (saveRC != SaveProjectResult.SUCCESS)
+                if (saveRC != SaveProjectResult.OK)
                     return (false);
                 #endregion save project
 
@@ -157,7 +158,7 @@ namespace ZenneLia.desktop.classes
                     if (wasUserCancel)
                     {
                         // Consider it as save project for Enterprise to not call again OpenCloud because the checkout is rejected
-                        saveRC = SaveProjectResult.REQUEST_TO_STOP;
+                        saveRC = SaveProjectResult.CANCEL;
                         // A cancel counts as a success for the caller.
                         return (true);
                     }
@@ -196,7 +197,7 @@ namespace ZenneLia.desktop.classes
             finally
             {
                 // if intersynch don't close
-                if (saveRC == SaveProjectResult.SUCCESS)
+                if (saveRC == SaveProjectResult.OK)
                     Clean();
             }
         }
@@ -204,12 +205,12 @@ namespace ZenneLia.desktop.classes
         internal virtual SaveProjectResult SaveProject()
         {
             SaveProjectResult saveRC = _context.Project.SaveProject();
-            // Only FAILED shows a warning; other non-success results return quietly.
-            if (saveRC == SaveProjectResult.FAILED)
+            // Only ERROR shows a warning; other non-success results return quietly.
+            if (saveRC == SaveProjectResult.ERROR)
             {
                 DependencyLogger.WriteWarning("Faild to upload because project was not saved");
                 string msg = Helper.Instance.GetResourceKey("UPLOAD_FAILED_PROJECT_NOT_SAVED"); 
-                ShowFailureMessage(msg, Consts.ReturnCode.NEED_TO_SAVE_PROJECT);
+                ShowFailureMessage(msg, Consts.ReturnCode.ErrorProjectNotSaved);
             }
             return saveRC;
         }
@@ -227,7 +228,7 @@ namespace ZenneLia.desktop.classes
 
             // A missing save is shown as a warning, every other failure as an error.
             _synchronizerGui.ShowMessage(null, msg, String.Format("Solbetia adapter for {0}", _systemName), MessageBoxButtons.OK,
-                (rc == ReturnCode.NEED_TO_SAVE_PROJECT) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
+                (rc == ReturnCode.ErrorProjectNotSaved) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
         }
 
         internal virtual void ShowUploadFilesWindow(ref bool wasUserCancel)
@@ -253,7 +254,7 @@ namespace ZenneLia.desktop.classes
 
         internal virtual bool Synchronize(ref string errMsg, ref string errorMessageToOutputWindow, ref ReturnCode rc)
         {
-            rc = ReturnCode.SUCCESS;
+            rc = ReturnCode.Success;
             var synchInfo = _uploadFilesGui.SynchInfo;
             // synchInfo is read but not used; the property is read again inline.
             if (!_synchronizerLogic.ConnectorSynchronize(_rootUrl, _listName, _uploadProgressGui.ProgressObserver, _uploadFilesGui.SynchInfo,

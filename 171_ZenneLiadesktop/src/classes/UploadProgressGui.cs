@@ -72,6 +72,14 @@ namespace ZenneLia.desktop.classes
             }
         }
 
+        public void ShowMessage(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            if ((_form != null) && (_form.InvokeRequired))
+                _form.Invoke(new MethodInvoker(() => MessageBox.Show(_form, text, caption, buttons, icon)));
+            else
+                MessageBox.Show(_form, text, caption, buttons, icon);
+        }
+
         public void ShowFailedMessage(string text, string caption)
         {
             BaseXml xml = new BaseXml(_context.SystemXmlPath);

@@ -10,11 +10,12 @@ namespace ZenneLia.desktop.crm
     using SolreTo.classes.crm;
     using SolreTo.interfaces.crm;
 
-    using RenveRix.common.Consts.Delegates;
+    using static RenveRix.common.Consts.Delegates;
     using RenveRix.common.xml;
 
     using JalreTix.interfaces;
     using JalreTix;
+    using Consts = RenveRix.common.Consts;
 
     using RenveRix.common;
 
@@ -127,7 +128,7 @@ namespace ZenneLia.desktop.crm
                     // The session id and return code are only carried through the ref calls; their
                     // values after the calls are not inspected here.
                     string idSession = "";
-                    Consts.ReturnCode retCode = Consts.ReturnCode.SUCCESS;
+                    Consts.ReturnCode retCode = Consts.ReturnCode.Success;
 
                     ICRMLoginAction loginClientObject;
                     if (DependencyLoginAction != null)
@@ -545,7 +546,7 @@ namespace ZenneLia.desktop.crm
                 if (DependencyConnector.IsConnectorInit)
                 {
                     string idSession = "";
-                    Consts.ReturnCode retCode = Consts.ReturnCode.SUCCESS;
+                    Consts.ReturnCode retCode = Consts.ReturnCode.Success;
 
                     CRMLoginAction loginClientObject = new CRMLoginAction(DependencyConnector, Context, new CRMLoginGui(CRMDesktopUtils),
                         new CommonGui(), new CRMLoginXml(),LoginXmlPath);

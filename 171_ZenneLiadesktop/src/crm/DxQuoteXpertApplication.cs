@@ -2,9 +2,10 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using SolreTo.classes.crm;
 using SolreTo.interfaces.crm;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.crm
 {
@@ -110,7 +111,7 @@ namespace ZenneLia.desktop.crm
             if (_context == null)
             {
                 _context = new DxContext();
-                _context.Init(Consts.ConnectorType.DEFAULT, crmXmlPath, null, projectId);
+                _context.Init(Consts.ConnectorType.CRM, crmXmlPath, null, projectId);
             }
             else
             {
@@ -126,7 +127,7 @@ namespace ZenneLia.desktop.crm
                 if ((crmXmlPath != _context.SystemXmlPath) || (_context.Project.ProjectId != projectId.ToString()))
                 {
                     _context = new DxContext();
-                    _context.Init(Consts.ConnectorType.DEFAULT, crmXmlPath, credentials, Int32.Parse(project.ProjectId));
+                    _context.Init(Consts.ConnectorType.CRM, crmXmlPath, credentials, Int32.Parse(project.ProjectId));
                 }
             }
         }

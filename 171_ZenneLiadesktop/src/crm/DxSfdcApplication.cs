@@ -1,8 +1,9 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using SolreTo.classes.crm;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.crm
 {
@@ -103,7 +104,7 @@ namespace ZenneLia.desktop.crm
             {
                 DxConnectorAppHelper.WarnIfXmlChangedManually(crmXmlPath);
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;
@@ -131,7 +132,7 @@ namespace ZenneLia.desktop.crm
             {
                 DxConnectorAppHelper.WarnIfXmlChangedManually(crmXmlPath); 
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;
@@ -155,7 +156,7 @@ namespace ZenneLia.desktop.crm
             {
                 DxConnectorAppHelper.WarnIfXmlChangedManually(crmXmlPath);
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;
@@ -181,7 +182,7 @@ namespace ZenneLia.desktop.crm
             {
                 DxConnectorAppHelper.WarnIfXmlChangedManually(crmXmlPath);
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;
@@ -215,7 +216,7 @@ namespace ZenneLia.desktop.crm
 
                 Logger.WriteDebug("Call Synchronize. ProjectId: " + projectId);
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;
@@ -243,7 +244,7 @@ namespace ZenneLia.desktop.crm
 
                 Logger.WriteDebug("Call Customize.");
 
-                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.DEFAULT);
+                UpdateContext(projectId, crmXmlPath, Consts.ConnectorType.CRM);
 
                 if (Context != null)
                     Context.Application.MainWindowHandle = mainWindowHandle;

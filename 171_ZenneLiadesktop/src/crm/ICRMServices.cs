@@ -9,7 +9,7 @@ namespace ZenneLia.desktop.crm
 
     using RenveRix.common;
     using RenveRix.common.xml;
-    using RenveRix.common.Consts.Delegates;
+    using static RenveRix.common.Consts.Delegates;
 
     /// <summary>
     /// Contract for CRM project operations. Every optional argument replaces one default

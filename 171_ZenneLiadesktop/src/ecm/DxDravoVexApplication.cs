@@ -1,8 +1,9 @@
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using QuaraVo.ui;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using System;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using QuaraVo;
 using DxAPI;
+using Project = DxAPI.Project;
 
 namespace ZenneLia.desktop.ecm
 {
@@ -35,7 +37,7 @@ namespace ZenneLia.desktop.ecm
                     if (Context == null)
                     {
                         string path = _ecmServices.GetSystemXml(ECMSystemType.DravoVex);
-                        UpdateContext(-1, path, ConnectorType.Ecm);
+                        UpdateContext(-1, path, ConnectorType.ECM);
                     }
                     _ecmServices.Init(Context);
                 }
@@ -155,6 +157,52 @@ namespace ZenneLia.desktop.ecm
         }
 
         /// <summary>
+        /// Saves the project and uploads it with its files to the cloud. A template, a project on a
+        /// network drive or one too large is refused with a message; a second call while an upload
+        /// is still starting (within two seconds of the last) is ignored.
+        /// </summary>
+        public bool Upload(int projectId, string ecmXmlPath, long mainWindowHandle)
+        {
+            if ((DateTime.Now - _lastTimeUploadCalled).TotalSeconds < 2) return false;
+            _lastTimeUploadCalled = DateTime.Now;
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                Logger.WriteInfo("Start Upload");
+
+                if (String.IsNullOrEmpty(ecmXmlPath)) ecmXmlPath = ECMServices.GetSystemXml(ECMSystemType.DravoVex);
+
+                UpdateContext(projectId, ecmXmlPath, ConnectorType.ECM);
+                if (Context != null) Context.Application.MainWindowHandle = mainWindowHandle;
+                if (UsageTracker.IsUsageTrackerEnabled()) UsageTracker.TrackEvent("Collaboration", "DravoVex - Upload");
+
+                if (IsNPTFile(projectId) || !IsLocalProject(projectId) || !CheckProjectFileSize(projectId))
+                    return false;
+                ShowInfo();
+
+                if (Context.Project.SaveProject() != Consts.SaveProjectResult.OK)
+                    return false;
+
+                Context.DefaultCaption = "Solbetia Cloud";
+                Context.ReportNotFoundErrorMessage = "Save to cloud failed: File is '{0}' configured to be saved to Solbetia Cloud, but is not found. Please retrieve the file, or change your setting to omit this file.";
+                // The cloud connector clears the manager after each upload, so every upload installs its own.
+                Context.TaskCancellationManager = new TaskCancellationManager();
+                var result = ECMServices.CheckIn(null, null, false);
+                Logger.WriteInfo("Upload completed. Result:" + result.ToString());
+                return result;
+            }
+            catch (Exception ec)
+            {
+                Logger.WriteError(ec);
+                return false;
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
         /// Returns false if saving the project fails or on any exception. An empty XML path falls
         /// back to the system XML.
         /// </summary>
@@ -167,7 +215,7 @@ namespace ZenneLia.desktop.ecm
 
                 if (String.IsNullOrEmpty(ecmXmlPath)) ecmXmlPath = ECMServices.GetSystemXml(ECMSystemType.DravoVex);
 
-                UpdateContext(projectId, ecmXmlPath, ConnectorType.Ecm);
+                UpdateContext(projectId, ecmXmlPath, ConnectorType.ECM);
                 // Context is tested for null here, but the save below uses it directly.
                 if (Context != null) Context.Application.MainWindowHandle = mainWindowHandle;
                 if (UsageTracker.IsUsageTrackerEnabled()) UsageTracker.TrackEvent("Collaboration", "DravoVex - UploadSetting");
@@ -175,7 +223,7 @@ namespace ZenneLia.desktop.ecm
  
                 // The project is saved first, so the upload settings apply to the file as it is on
                 // disk.
-                if (Context.Project.SaveProject() != Consts.ReturnCode.Success)
+                if (Context.Project.SaveProject() != Consts.SaveProjectResult.OK)
                     return false;
 
                 Context.DefaultCaption = "Solbetia Cloud";

@@ -7,9 +7,8 @@ using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using RenveRix.common;
-using SolreTo.ecm;
 using SolreTo.interfaces.ecm;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using ZenneLia.desktop.utils;
 using SolreTo.classes.ecm;
@@ -68,7 +67,7 @@ namespace ZenneLia.desktop.ecm
                     if (this.Context == null)
                     {
                         string sharePointXmlPath = this._ecmServices.GetSystemXml(ECMSystemType.SharePoint);
-                        UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                        UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                     }
 
                     _ecmServices.Init(this.Context);
@@ -123,7 +122,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 // The window handle is stored only when the context exists.
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
@@ -173,7 +172,7 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = this.ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is -1.  SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                 return ECMServices.SilentLogin(ref errMsg, ref rc);
@@ -197,21 +196,21 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = this.ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is -1.  SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                 bool success = ECMServices.GetRealFileStatus(fileUrl, ref realFileStatus, ref errMsg, ref rc);
                 // When offline, the status is rebuilt from the project's stored status attribute
-                // instead of the server. rc stays InternetAccessIsNotAvailable so callers can tell
+                // instead of the server. rc stays ErrorNoConnection so callers can tell
                 // the data is local, and errMsg is cleared because this is not a failure.
-                if (rc == ReturnCode.InternetAccessIsNotAvailable)
+                if (rc == ReturnCode.ErrorNoConnection)
                 {
                     success = ECMServices.ParseStatusAttribute(ref realFileStatus);
                     // fileUrl is a by-value parameter, so this assignment does not reach the
                     // caller.
                     fileUrl = realFileStatus.FilePath;
                     errMsg = "";
-                    rc = ReturnCode.InternetAccessIsNotAvailable;
+                    rc = ReturnCode.ErrorNoConnection;
                 }
 
                 return success;
@@ -230,7 +229,7 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = this.ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is -1.  SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                 return ECMServices.GetFileUrlFromFileStatusAttribute();
@@ -259,7 +258,7 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is -1.  SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                 downloadFilePath = "";
@@ -303,7 +302,7 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(DxConnectorAppHelper.GetActiveProjectId(), sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(DxConnectorAppHelper.GetActiveProjectId(), sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is " + (DxConnectorAppHelper.GetActiveProjectId()) + ". SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                  return ECMServices.VerifyECMAttributeExist(fileUrl, sysType);
@@ -324,7 +323,7 @@ namespace ZenneLia.desktop.ecm
             try
             {
                 string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                UpdateContext(DxConnectorAppHelper.GetActiveProjectId(), sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(DxConnectorAppHelper.GetActiveProjectId(), sharePointXmlPath, Consts.ConnectorType.ECM);
                 Logger.WriteDebug("After UpdateContext. ProjectId is " + (DxConnectorAppHelper.GetActiveProjectId()) + ". SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
                 return ECMServices.UpdateStatusAttribute(fileUrl, fileId, ECMSystemType.SharePoint);
@@ -352,7 +351,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -409,7 +408,7 @@ namespace ZenneLia.desktop.ecm
 
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -511,7 +510,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -564,7 +563,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -572,7 +571,7 @@ namespace ZenneLia.desktop.ecm
                 // check-in fails early with a specific message and nothing is changed.
                 if (!ECMServices.IsSharePointSiteAvailable())
                 {
-                    DxConnectorApplicationBase.ShowErrorMessage(EcmActions.CheckIn, "", ReturnCode.InternetAccessIsNotAvailable, "SharePoint");
+                    DxConnectorApplicationBase.ShowErrorMessage(EcmActions.CheckIn, "", ReturnCode.ErrorNoConnection, "SharePoint");
                     return false;
                 }
 
@@ -653,7 +652,7 @@ namespace ZenneLia.desktop.ecm
 
                 UserDetails userDetails = null;
                 loggedOnUser = "";
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
 
                 Logger.WriteDebug("After UpdateContext. ProjectId is " + projectId + ". SharePointXmlPath:" + ecmXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
@@ -785,7 +784,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 this.DxConnectorAppHelper.WarnIfXmlChangedManually(ecmXmlPath);
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -867,7 +866,7 @@ namespace ZenneLia.desktop.ecm
         {
             // The XML is loaded from Context.SystemXmlPath but saved to ecmXmlPath, so the two are
             // expected to name the same file.
-            UpdateContext(-1, ecmXmlPath, Consts.ConnectorType.SharePoint);
+            UpdateContext(-1, ecmXmlPath, Consts.ConnectorType.ECM);
             XmlDocument xmlDoc = new XmlDocument();
 
             // Validate ECM system XML
@@ -904,7 +903,7 @@ namespace ZenneLia.desktop.ecm
                 try
                 {
                     string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-                    UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                    UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
                     Logger.WriteDebug("After UpdateContext. ProjectId is -1. SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
                      
                     return this.ECMServices.HasFataLError;
@@ -951,7 +950,7 @@ namespace ZenneLia.desktop.ecm
 
                 Logger.WriteDebug("Call VersionHistory.");
 
-                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
                 if (Context != null)
                     this.Context.Application.MainWindowHandle = mainWindowHandle;
 
@@ -977,7 +976,7 @@ namespace ZenneLia.desktop.ecm
             Logger.WriteDebug("Call InitStatusAttribute.");
 
             string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-            UpdateContext(projectId, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+            UpdateContext(projectId, sharePointXmlPath, Consts.ConnectorType.ECM);
             Logger.WriteDebug("After UpdateContext. ProjectId is " + projectId + ". SharePointXmlPath:" + sharePointXmlPath + ". Context is " + (Context != null ? "not null" : "null"));
 
 
@@ -1063,7 +1062,7 @@ namespace ZenneLia.desktop.ecm
 
         public DialogResult BrowseProjectFile(Form parent, string sharePointXmlPath, ref string fileUrl)
         {
-            UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+            UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
 
             // This uses the field rather than the ECMServices property, so the lazy creation and
             // Init are not triggered here.
@@ -1114,7 +1113,7 @@ namespace ZenneLia.desktop.ecm
         public bool IsEditLocallyMode()
         {
             string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
-            UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+            UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
 
             // A missing or empty attribute means the mode is off; any other value is compared
             // case-insensitively with "true".
@@ -1134,7 +1133,7 @@ namespace ZenneLia.desktop.ecm
 
         public bool SetEditLocallyMode(int projectId, string ecmXmlPath)
         {
-            UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.SharePoint);
+            UpdateContext(projectId, ecmXmlPath, Consts.ConnectorType.ECM);
             // SetEditLocallyMode always returns true; it does not check the server or the current
             // status.
             EditLocallyMode = true;
@@ -1163,7 +1162,7 @@ namespace ZenneLia.desktop.ecm
                 string sharePointXmlPath = ECMServices.GetSystemXml(ECMSystemType.SharePoint);
                 // The context is refreshed from the system XML with project id -1 before every
                 // availability check.
-                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.SharePoint);
+                UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
 
                 bool isSharePointSiteAvailable = this.ECMServices.IsSharePointSiteAvailable();
                 

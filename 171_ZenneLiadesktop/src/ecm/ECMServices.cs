@@ -5,7 +5,7 @@ using ZenneLia.desktop.interfaces;
 using QuaraVo.interfaces;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using System;
 using System.Collections.Generic;
@@ -575,7 +575,7 @@ namespace ZenneLia.desktop.ecm
                 ReturnCode rc = ReturnCode.Success;
                 // If the login cannot be verified for Sync, null is returned and CheckIn reports
                 // false without synchronising.
-                if (!loginAction.VerifyLogin(EcmActions.Sync, ref errorMsg, ref rc))
+                if (!loginAction.VerifyLogin(EcmActions.CheckIn, ref errorMsg, ref rc))
                 {
                     Logger.WriteError("Failed to Verify Login");
                     return null;
@@ -713,7 +713,7 @@ namespace ZenneLia.desktop.ecm
 
                 // The project is saved before the settings dialog runs. If the save does not
                 // succeed, customisation is abandoned.
-                if (_context.Project.SaveProject() != ProjectSaveToFileCode.Success)
+                if (_context.Project.SaveProject() != SaveProjectResult.OK)
                     return false;
                 Cursor.Current = Cursors.WaitCursor;
                 bool success = ECMDesktopUtils.CustomizeXml(_context, ref err, ref rc);
@@ -879,7 +879,7 @@ namespace ZenneLia.desktop.ecm
                 ReturnCode rc = ReturnCode.Success;
                 // If the login cannot be verified for version history, null is returned and
                 // VersionHistory reports false.
-                if (!loginAction.VerifyLogin(EcmActions.VersionHistory, ref errorMsg, ref rc))
+                if (!loginAction.VerifyLogin(EcmActions.GetVersions, ref errorMsg, ref rc))
                 {
                     Logger.WriteError("Failed to Verify Login");
                     return null;
@@ -937,7 +937,7 @@ namespace ZenneLia.desktop.ecm
             ECMXml m_xml = new ECMXml(sharePointXmlPath);
             string targetURL = "";
             //targetUrl could be site, library or folder, we need to calculate the url to be just to the library
-            if (m_xml.PublishLocationMode == ECMPublishLocationMode.Landing)
+            if (m_xml.PublishLocationMode == ECMPublishLocationMode.Manual)
                 targetURL = m_xml.LandingPageUrl;
             else
             {

@@ -130,30 +130,30 @@ namespace ZenneLia.desktop.utils
                 {
                     case UpgradeXmlActions.UpgradeDXFileMode:
                         XmlNodeList nodes = xDoc.DocumentElement.SelectNodes("//DxFile");
-                        RenveRix.common.Consts.ShowMode mode = RenveRix.common.Consts.ShowMode.Show;
+                        RenveRix.common.Consts.ShowMode mode = RenveRix.common.Consts.ShowMode.Default;
                         for (int i = 0; i < nodes.Count; i++)
                         {
                             isUpdated = true;
                             XmlNode node = nodes[i];
                             XmlAttribute attr = node.Attributes["mode"];
-                            // A missing mode attribute becomes ReadOnly.
+                            // A missing mode attribute becomes Mandatory.
                             if(attr == null)
-                                mode = RenveRix.common.Consts.ShowMode.ReadOnly;
+                                mode = RenveRix.common.Consts.ShowMode.Mandatory;
                             else
                             {
                                 // Matching is case-insensitive. Values that already name a
-                                // ShowMode are left untouched; anything unrecognised becomes Show.
+                                // ShowMode are left untouched; anything unrecognised becomes Default.
                                 if (attr.Value.ToString().ToLower() == "manadatory")
                                     mode = RenveRix.common.Consts.ShowMode.Mandatory;
                                 else if (attr.Value.ToString().ToLower() == "readonly")
                                     mode = RenveRix.common.Consts.ShowMode.Mandatory;
-                                else if ((attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Design.ToString().ToLower()) ||
-                                    (attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Show.ToString().ToLower()) ||
+                                else if ((attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Optional.ToString().ToLower()) ||
+                                    (attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Default.ToString().ToLower()) ||
                                     (attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Mandatory.ToString().ToLower()) ||
-                                    (attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.ReadOnly.ToString().ToLower()))
+                                    (attr.Value.ToString().ToLower() == RenveRix.common.Consts.ShowMode.Hidden.ToString().ToLower()))
                                     continue;
                                 else
-                                    mode = RenveRix.common.Consts.ShowMode.Show;
+                                    mode = RenveRix.common.Consts.ShowMode.Default;
                             }
                             attr = xDoc.CreateAttribute("mode");
                             attr.Value = mode.ToString();

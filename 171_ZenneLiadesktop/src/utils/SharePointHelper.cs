@@ -1,6 +1,5 @@
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.utils;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using ZenneLia.desktop.ecm;
 using QuaraVo.ui;
@@ -11,6 +10,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using DxAPI;
+using Project = DxAPI.Project;
 using System.Linq;
 
 namespace ZenneLia.desktop.utils
@@ -85,7 +85,7 @@ namespace ZenneLia.desktop.utils
                 ECMXml xml = new ECMXml(SharePointXmlPath);
                 // In the specific-location publish mode, an empty upload library name counts as a
                 // missing root directory and blocks the action.
-                if (xml.PublishLocationMode == ECMPublishLocationMode.ASPECIFICLOCATION && string.IsNullOrEmpty(xml.UploadDocumentLibraryName))
+                if (xml.PublishLocationMode == ECMPublishLocationMode.Manual && string.IsNullOrEmpty(xml.UploadDocumentLibraryName))
                 {
                     eStr = "Failed to activate SharePoint adapter.\n" + string.Format(Helper.Instance.GetResourceKey("ROOT_DIRECTORY_NOT_EXIST_ON_SYSTEM"), "SharePoint");
                     MessageBox.Show(parent, eStr, "Failed to activate SharePoint adapter", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -233,7 +233,7 @@ namespace ZenneLia.desktop.utils
                 bool bDowngradeToLocalEdit = false;
                 // A failed check-out still opens the file: ok is set back to true and the project
                 // is forced read-only further down.
-                if (!ok && (rc == ReturnCode.ErrorCheckoutFileFailed || rc == ReturnCode.FileAlreadyCheckOutFailed))
+                if (!ok && (rc == ReturnCode.ErrorCheckOut || rc == ReturnCode.ErrorFileCheckOutByOtherUser))
                 {
                     string str = "Failed to checkout file '" + fileUrl.Substring(fileUrl.LastIndexOf("/") + 1) + "'.\n" + errMsg;
                     MessageBox.Show(str, "Check-Out Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -295,7 +295,7 @@ namespace ZenneLia.desktop.utils
 
                     {
                         // A project reported missing is also dropped from the recent list.
-                        if (rc == ReturnCode.ErrorProjectNotExist)
+                        if (rc == ReturnCode.ErrorFileNotFound)
                         {
                             Persistance.Instance.RemoveProject("SharePoint", fileName);
                             errMsg = "Project file '" + fileUrl.Substring(fileUrl.LastIndexOf("/") + 1) + "' does not exist in SharePoint.";

@@ -9,6 +9,18 @@ namespace ZenneLia.desktop.crm.classes
     [ExcludeFromCodeCoverage]
     public class CRMDesktopUtilsFactory : ICRMDesktopUtilsFactory
     {
+        public QuaraVo.interfaces.ICRMDesktopUtils CreateCRMDesktopUtils(string assemblyPath, ICRM crm)
+        {
+            Type creatorType = null;
+            object creator = TryFindCreatorDirectly(assemblyPath, ref creatorType) ?? SearchCreatorInAssembly(assemblyPath, ref creatorType);
+            if (creator == null)
+            {
+                ElterixLogger.Instance.DefaultLogger.WriteError("Failed to create CRM desktop utils from " + assemblyPath);
+                return null;
+            }
+            return (creator as QuaraVo.interfaces.ICRMDesktopUtilsCreator).CreateCRMDesktopUtils(crm);
+        }
+
         internal object TryFindCreatorDirectly(string assemblyPath, ref Type t)
         {
             try

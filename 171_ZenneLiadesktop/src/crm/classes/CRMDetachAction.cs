@@ -4,12 +4,12 @@ using SolreTo.interfaces.crm;
 using ZenneLia.desktop.crm.interfaces;
 using ZenneLia.desktop.interfaces;
 using System.Windows.Forms;
-using RenveRix.common.xml.CRMXml;
+using static RenveRix.common.xml.CRMXml;
 using JalreTix.interfaces;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using RenveRix.common.xml;
-using RenveRix.common.xml.XpertXML;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.crm.classes
 {
@@ -48,7 +48,7 @@ namespace ZenneLia.desktop.crm.classes
                 commonGui.Cursor = Cursors.WaitCursor;
 
                 string          errMsg      = "";
-                Consts.ReturnCode rc        = Consts.ReturnCode.SUCCESS;
+                Consts.ReturnCode rc        = Consts.ReturnCode.Success;
                 if (connector.IsConnectorInit)
                 {
                     ICRMLoginHandler loginHandler = loginAction.LoginHandler;
@@ -70,9 +70,9 @@ namespace ZenneLia.desktop.crm.classes
 
                     if (detachHandler == null)
                     {
-                        // NOT_RELEVANT means the project was never linked, so it gets its own
+                        // ErrorProjectNotLinked means the project was never linked, so it gets its own
                         // message.
-                        if (rc == Consts.ReturnCode.NOT_RELEVANT)
+                        if (rc == Consts.ReturnCode.ErrorProjectNotLinked)
                         {
                             commonGui.ShowMessage(null, "Failed to detach, project was not linked.", "Faile to Detach", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
@@ -105,7 +105,7 @@ namespace ZenneLia.desktop.crm.classes
             catch (Exception e)
             {
                 string          errMsg      = "";
-                Consts.ReturnCode rc        = Consts.ReturnCode.SUCCESS;
+                Consts.ReturnCode rc        = Consts.ReturnCode.Success;
 
                 // Turns the exception into a user message and a return code. Nothing is shown if
                 // errMsg stays empty.
@@ -117,7 +117,7 @@ namespace ZenneLia.desktop.crm.classes
                     if (!string.IsNullOrEmpty(errMsg))
                         MessageToUser += "\n" + errMsg;
                     commonGui.ShowMessage(null, MessageToUser, "Failed to Detach", MessageBoxButtons.OK, 
-                        rc != Consts.ReturnCode.SESSION_EXPIRED ? MessageBoxIcon.Error : MessageBoxIcon.Warning);
+                        rc != Consts.ReturnCode.ErrorLoginRequired ? MessageBoxIcon.Error : MessageBoxIcon.Warning);
                 }
                 return false;
             }

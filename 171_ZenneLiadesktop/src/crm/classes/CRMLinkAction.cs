@@ -65,7 +65,7 @@ namespace ZenneLia.desktop.crm.classes
         public virtual bool Link(string objectTypeName)
 		{
             string                  errMsg      = "";
-            Consts.Consts.ReturnCode rc        = Consts.Consts.ReturnCode.SUCCESS;
+            Consts.ReturnCode rc        = Consts.ReturnCode.Success;
             string                  caption     = "";
 
             try
@@ -114,7 +114,7 @@ namespace ZenneLia.desktop.crm.classes
                     }
                     // The project has to be saved before linking. If the save fails, the method
                     // returns false without a message.
-                    if(_context.Project.SaveProject() != Consts.Consts.ReturnCode.SUCCESS)
+                    if(_context.Project.SaveProject() != Consts.SaveProjectResult.OK)
                         return false;
                     string              crmInstId       = ""; 
                     // An empty crmInstId after the dialog means the user picked nothing; that is
@@ -151,7 +151,7 @@ namespace ZenneLia.desktop.crm.classes
                             // recursion has no limit and stops only when the code stops being
                             // returned. When a DependencyLogger is injected, the method returns
                             // true instead.
-                            if (rc == Consts.Consts.ReturnCode.WRONG_CRM_OR_OTYPE_CHANGED)
+                            if (rc == Consts.ReturnCode.ReLink)
                             {
                                 if (DependencyLogger != null)
                                 {
@@ -160,7 +160,7 @@ namespace ZenneLia.desktop.crm.classes
                                 }
                                 return Link(objectTypeName);
                             }
-                            else if (rc != Consts.Consts.ReturnCode.NOT_CONFIRMED)
+                            else if (rc != Consts.ReturnCode.Cancel)
                             {
                                 caption = String.Format("Solbetia adapter for {0}", _crmSystemName);
                                 string MessageToUser = "The link to " + _crmSystemName + " failed.";
@@ -169,7 +169,7 @@ namespace ZenneLia.desktop.crm.classes
                                 errMsg = MessageToUser;
                                 return false;
                             }
-                            else if (rc == Consts.Consts.ReturnCode.NOT_CONFIRMED)
+                            else if (rc == Consts.ReturnCode.Cancel)
                             {
                                 return false;
                             }
@@ -208,7 +208,7 @@ namespace ZenneLia.desktop.crm.classes
                     // An expired session is shown as a warning; every other failure is shown as an
                     // error.
                     _commonGui.ShowMessage(null, errMsg, caption, MessageBoxButtons.OK,
-                        rc != Consts.Consts.ReturnCode.SESSION_EXPIRED ? MessageBoxIcon.Error : MessageBoxIcon.Warning);
+                        rc != Consts.ReturnCode.ErrorLoginRequired ? MessageBoxIcon.Error : MessageBoxIcon.Warning);
                 }
                 _commonGui.Cursor = Cursors.Default;
         }

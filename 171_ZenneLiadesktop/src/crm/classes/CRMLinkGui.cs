@@ -55,7 +55,7 @@ namespace ZenneLia.desktop.crm.classes
         /// connector and the ref parameters are passed straight to the desktop utilities; connector
         /// itself is not used.
         /// </summary>
-        public bool GetDataFromLinkDialog(ICRMConnector connector, Context context, String objectTypeName, ref string objectInstanceId, ref string errMsg, ref Consts.Consts.ReturnCode rc)
+        public bool GetDataFromLinkDialog(ICRMConnector connector, Context context, String objectTypeName, ref string objectInstanceId, ref string errMsg, ref Consts.ReturnCode rc)
         {
         	return CRMDesktopUtilsDepdendency.GetDataFromLinkDialog(context, objectTypeName, ref objectInstanceId, ref errMsg, ref rc);
         }

@@ -3,12 +3,12 @@ using ZenneLia.desktop.crm.interfaces;
 using ZenneLia.desktop.ecm;
 using ZenneLia.desktop.interfaces;
 using QuaraVo.ui;
-using SolreTo.core;
 using SolreTo.interfaces.crm;
 using RenveRix.common;
 using RenveRix.common.interfaces;
 using RenveRix.common.xml;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using System;
 using System.Windows.Forms;
 
@@ -121,12 +121,12 @@ namespace ZenneLia.desktop.crm.classes
                         // Only the generic failure branch below sets resetTokenWhenLogonFaild, so
                         // the two connectivity codes keep the stored login data for the next
                         // attempt.
-                        if (rc == Consts.ReturnCode.LOGIN_FAILED_NO_INTERNET_CONNECTION)
+                        if (rc == Consts.ReturnCode.ErrorNoConnection)
                         {
                             // overwrite errorMessage to be as expected
                             errorMessage = Helper.Instance.GetResourceKey("LOGIN_FAILED_NO_INTERNET_CONNECTION");
                         }
-                        else if (rc == Consts.ReturnCode.NO_INTERNET_OR_WCF_UNAVAILABLE)
+                        else if (rc == Consts.ReturnCode.ErrorNoConnectionOrWcfEndPointNotAvailable)
                         {
                             // One case is new computer and the text is different
                             if (String.IsNullOrEmpty(errorMessage))

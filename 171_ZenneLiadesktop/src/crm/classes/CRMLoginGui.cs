@@ -23,7 +23,7 @@ namespace ZenneLia.desktop.crm.classes
         /// <summary>
         /// Pass-through to the desktop utilities login dialog; the connector argument is ignored.
         /// </summary>
-        public DialogResult GetDataFromLoginDialog(ICRMConnector connector, RenveRix.common.Context context, ref string username, ref string password, ref string token, ref bool rememberMe, ref string errMsg, ref Consts.Consts.ReturnCode rc)
+        public DialogResult GetDataFromLoginDialog(ICRMConnector connector, RenveRix.common.Context context, ref string username, ref string password, ref string token, ref bool rememberMe, ref string errMsg, ref Consts.ReturnCode rc)
         {
             return CRMDesktopUtils.GetDataFromLoginDialog(context, ref username, ref password, ref token, ref rememberMe, ref errMsg, ref rc);
         }

@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
 using ZenneLia.desktop.crm.interfaces;
 using RenveRix.common;
-using RenveRix.common.xml.CRMXml;
+using static RenveRix.common.xml.CRMXml;
+using RenveRix.common.xml;
 using QuaraVo.ui;
 using SolreTo.interfaces.crm;
 

@@ -1,6 +1,6 @@
 using RenveRix.common;
 using RenveRix.common.xml;
-using RenveRix.common.xml.RepositoryToDX;
+using static RenveRix.common.xml.RepositoryToDX;
 using System.Collections.Generic;
 
 namespace ZenneLia.desktop.crm.classes

@@ -146,7 +146,7 @@ namespace ZenneLia.desktop.crm.classes
                     string errorTitle = "Settings failed";
                     // A forbidden return code gets a warning icon rather than an error icon.
                     CommonGui.ShowMessage(errMsg, errorTitle, MessageBoxButtons.OK,
-                        (rc == Consts.ReturnCode.ForbiddenException) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
+                        (rc == Consts.ReturnCode.ErrorAuthorization) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
                 }
                 return false;
             }
@@ -180,7 +180,7 @@ namespace ZenneLia.desktop.crm.classes
 
         internal virtual bool SaveProject()
         {
-            if (Context.Project.SaveProject() != Consts.ReturnCode.Success)
+            if (Context.Project.SaveProject() != Consts.SaveProjectResult.OK)
                 return false;
             return true;
         }

@@ -3,7 +3,7 @@ using ZenneLia.desktop.crm.interfaces;
 using ZenneLia.desktop.interfaces;
 using SolreTo.interfaces.crm;
 using RenveRix.common.xml;
-using RenveRix.common.xml.CRMXml;
+using static RenveRix.common.xml.CRMXml;
 using System.Windows.Forms;
 
 namespace ZenneLia.desktop.crm.classes

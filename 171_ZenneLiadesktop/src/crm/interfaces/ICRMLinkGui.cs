@@ -1,6 +1,6 @@
 using SolreTo.interfaces.crm;
 using RenveRix.common;
-using RenveRix.common.xml.CRMXml;
+using static RenveRix.common.xml.CRMXml;
 
 namespace ZenneLia.desktop.crm.interfaces
 {

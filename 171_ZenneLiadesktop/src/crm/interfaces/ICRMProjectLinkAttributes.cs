@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RenveRix.common.xml.RepositoryToDX;
+using static RenveRix.common.xml.RepositoryToDX;
 
 namespace ZenneLia.desktop.crm.interfaces
 {

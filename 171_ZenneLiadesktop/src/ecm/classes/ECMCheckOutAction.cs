@@ -6,8 +6,8 @@ using RenveRix.common;
 using ZenneLia.desktop.ecm.interfaces;
 using ZenneLia.desktop.interfaces;
 using SolreTo.classes.ecm;
-using SolreTo.classes.ecm.Errors;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using QuaraVo.interfaces;
 
 namespace ZenneLia.desktop.ecm.classes
@@ -146,12 +146,12 @@ namespace ZenneLia.desktop.ecm.classes
 
                 //login
                 bResult = DependencyLoginAction.LoginHandler.Login(ref errMsg, ref rc);
-                // A silent login is tried first; the interactive login for CHECK_OUT runs only if
+                // A silent login is tried first; the interactive login for CheckOut runs only if
                 // that fails, and a refusal there ends the check-out quietly.
                 if (!bResult)
                 {
                     ElterixLogger.Instance.DefaultLogger.WriteDebug("LoginHandler.VerifyLogin is false (silent login)");
-                    bResult = DependencyLoginAction.Login(EcmActions.CHECK_OUT);
+                    bResult = DependencyLoginAction.Login(EcmActions.CheckOut);
                     if (!bResult)
                     {
                         ElterixLogger.Instance.DefaultLogger.WriteDebug("_loginAction.Login is false");
@@ -189,7 +189,7 @@ namespace ZenneLia.desktop.ecm.classes
                     return false;
                 }
                 //check CheckOut action validity
-                if (!eFileActionsHandler.CheckIsValidAction(EcmActions.CHECK_OUT, ref errMsg, ref rc))
+                if (!eFileActionsHandler.CheckIsValidAction(EcmActions.CheckOut, ref errMsg, ref rc))
                 {
                     _commonGui.ShowMessage(null, errMsg, "Check-Out Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -206,7 +206,7 @@ namespace ZenneLia.desktop.ecm.classes
                         string msg = "Failed to check-out to " + _connector.SystemName + ".\n" + errMsg;
                         // Permission denied replaces the generic text with a localised message
                         // built from the resource key.
-                        if (rc == Consts.ReturnCode.PromptModule_PermissionDenied) {
+                        if (rc == Consts.ReturnCode.ErrorInsufficientAccessRights) {
                             msg = string.Format(Helper.Instance.GetResourceKey("ECM_PERMISSION_DENIED_MESSAGE"), "check out", "to " + _connector.SystemName);
 
                         }

@@ -15,6 +15,18 @@ namespace ZenneLia.desktop.ecm.classes
     [ExcludeFromCodeCoverage]
     public class ECMDesktopUtilsFactory : ZenneLia.desktop.ecm.interfaces.IECMDesktopUtilsFactory
     {
+        public IECMDesktopUtils CreateECMDesktopUtils(string assemblyPath, RenveRix.common.interfaces.IECM crm, Context context)
+        {
+            Type creatorType = null;
+            object creator = TryFindCreatorDirectly(assemblyPath, ref creatorType) ?? SearchCreatorInAssembly(assemblyPath, ref creatorType);
+            if (creator == null)
+            {
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError("Failed to create ECM desktop utils from " + assemblyPath);
+                return null;
+            }
+            return (creator as IECMDesktopUtilsCreator).CreateECMDesktopUtils(crm, context);
+        }
+
         internal object TryFindCreatorDirectly(string assemblyPath, ref Type t)
         {
             try

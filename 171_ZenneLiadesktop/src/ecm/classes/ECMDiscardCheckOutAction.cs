@@ -78,7 +78,7 @@ namespace ZenneLia.desktop.ecm.classes
                 {
                     if (DependencyLogger != null)
                         DependencyLogger.WriteDebug("LoginHandler.VerifyLogin is false (silent login)");
-                    if (!DependencyLoginAction.Login(EcmActions.DISCARD_CHECK_OUT))
+                    if (!DependencyLoginAction.Login(EcmActions.DisacrdCheckOut))
                     {
                         if (DependencyLogger != null)
                             DependencyLogger.WriteDebug("_loginAction.Login is false");
@@ -110,7 +110,7 @@ namespace ZenneLia.desktop.ecm.classes
                     _commonGui.ShowMessage(null, errMsg, "Discard Check-Out Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                if (!eFileActionsHandler.CheckIsValidAction(EcmActions.DISCARD_CHECK_OUT, ref errMsg, ref rc))
+                if (!eFileActionsHandler.CheckIsValidAction(EcmActions.DisacrdCheckOut, ref errMsg, ref rc))
                 {
                     _commonGui.ShowMessage(null, errMsg, "Discard Check-Out Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -123,7 +123,7 @@ namespace ZenneLia.desktop.ecm.classes
                     if (rc.ToString().StartsWith("Error"))
                     {
                         string msg = "Failed to discard check-out to " + _systemName + ".\n" + errMsg;
-                        if (rc == Consts.ReturnCode.PromptModule_PermissionDenied)
+                        if (rc == Consts.ReturnCode.ErrorInsufficientAccessRights)
                             msg = string.Format(Helper.Instance.GetResourceKey("ECM_PERMISSION_DENIED_MESSAGE"), "discard check-out", "to " + _systemName);
 
                         _commonGui.ShowMessage(null, msg, "Discard Check-Out Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -149,7 +149,7 @@ namespace ZenneLia.desktop.ecm.classes
                 {
                     string msg = "Failed to discard check-out to " + _systemName + ".\n" + errMsg;
 
-                    _commonGui.ShowMessage(null, msg, "Discard Check-Out Failed", MessageBoxButtons.OK, rc == Consts.ReturnCode.InvalidProjectVersion ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
+                    _commonGui.ShowMessage(null, msg, "Discard Check-Out Failed", MessageBoxButtons.OK, rc == Consts.ReturnCode.ErrorVersioNotExist ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
                 }
                 return false;
             }

@@ -136,7 +136,7 @@ namespace ZenneLia.desktop.ecm.classes
                     var loginFailedErrorMsg = "";
                     if (LoginHandler != null)
                     {
-                        if (rc == Consts.ReturnCode.LOGIN_FAILED_NO_INTERNET_CONNECTION)
+                        if (rc == Consts.ReturnCode.ErrorNoConnection)
                         {
                             loginFailedErrorMsg = Helper.Instance.GetResourceKey("LOGIN_FAILED_NO_INTERNET_CONNECTION_OR_SERVER_IS_DOWN");
                         }
@@ -154,7 +154,7 @@ namespace ZenneLia.desktop.ecm.classes
                     }
                     DxConnectorApplicationBase.ShowErrorMessage(action, loginFailedErrorMsg, rc, _systemName);
 
-                    if (rc != Consts.ReturnCode.LOGIN_FAILED_NO_INTERNET_CONNECTION)
+                    if (rc != Consts.ReturnCode.ErrorNoConnection)
                         _loginXml.PersistLoginData(false, _loginXmlPath, "", "", "");
                     return false;
                 }

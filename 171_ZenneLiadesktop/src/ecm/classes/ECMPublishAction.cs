@@ -9,6 +9,7 @@ using ZenneLia.desktop.interfaces;
 using ZenneLia.desktop.ecm.interfaces;
 using JalreTix.interfaces;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.ecm.classes
 {
@@ -101,7 +102,7 @@ namespace ZenneLia.desktop.ecm.classes
             get
             {
                 ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
-                return ecmXml.PublishLocationMode == Consts.ECMPublishLocationMode.AutomaticPath;
+                return ecmXml.PublishLocationMode == Consts.ECMPublishLocationMode.Automatic;
             }
         }
 
@@ -127,7 +128,7 @@ namespace ZenneLia.desktop.ecm.classes
         public bool Publish(bool forceMode = false, bool preventCheckOutAfterPublish = false)
         {
             string errMsg = "";
-            Consts.ReturnCode rc = Consts.ReturnCode.OK;
+            Consts.ReturnCode rc = Consts.ReturnCode.Success;
             bool actionResult = true;
             string tempPublishUrlPath = "";
             string downloadPath = "";
@@ -152,7 +153,7 @@ namespace ZenneLia.desktop.ecm.classes
                 if (!_connector.ECM.CheckIsCloudAvailable(_context, ref errMsg, ref rc))
                 {
                     errMsg = Helper.Instance.GetResourceKey("NO_INTERNET_CONNECTION_MESSAGE");
-                    rc = Consts.ReturnCode.LOCAL_NETWORK_NOT_AVAILABLE;
+                    rc = Consts.ReturnCode.ErrorNetworkConectivity;
                     actionResult = false;
                     return false;
                 }
@@ -163,7 +164,7 @@ namespace ZenneLia.desktop.ecm.classes
                     return false;
                 }
                 
-                if (_context.Project.SaveProject() != Consts.ReturnCode.OK)
+                if (_context.Project.SaveProject() != Consts.SaveProjectResult.OK)
                 {
                     Logger.WriteInfo("User cancel publish (did not save the project). Exit...");
                     return true;
@@ -284,7 +285,7 @@ namespace ZenneLia.desktop.ecm.classes
                 {
                     var msg = String.Concat("Failed to publish the project to ", _systemName, ".\n", errMsg);
                     bool toShowMessage = true;
-                    if (rc == Consts.ReturnCode.SELECTED_SITE_NOT_EXISTS_OR_INSUFFICIENT_USER_PERMISSION && errMsg.Contains("cannot be created due to insufficient permission"))
+                    if (rc == Consts.ReturnCode.ErrorInsufficientAccessRights && errMsg.Contains("cannot be created due to insufficient permission"))
                     {
                         // Try to get more infomation about the site
                         IECMGarnovexApi ecmGarnovexApi = ECMGarnovexApiInvoker.GetECMGarnovexApi(_context);
@@ -297,7 +298,7 @@ namespace ZenneLia.desktop.ecm.classes
                         }
                     }
                     if(toShowMessage)
-                        _commonGui.ShowMessage(null, msg, String.Concat("Solbetia adapter for ", _connector.SystemName), MessageBoxButtons.OK, (rc == Consts.ReturnCode.LOGIN_SYSTEM_URL_FAILED) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
+                        _commonGui.ShowMessage(null, msg, String.Concat("Solbetia adapter for ", _connector.SystemName), MessageBoxButtons.OK, (rc == Consts.ReturnCode.ErrorSiteNotFound) ? MessageBoxIcon.Warning : MessageBoxIcon.Error);
                 }
                 _commonGui.Cursor = Cursors.Default;
             }
@@ -381,7 +382,7 @@ namespace ZenneLia.desktop.ecm.classes
             selectedPath = "";
             if (dr == DialogResult.No)
             {
-                var url = publishHandler.CalculatePublishPath(ECMGarnovexApiInvoker.GetECMGarnovexApi(_context), ignoreIfProjectExists: true);
+                var url = publishHandler.CalculatePublishPath(ECMGarnovexApiInvoker.GetECMGarnovexApi(_context), stopOnProjectAttribute: true);
                 if (!_ecmPublishGui.GetPublishPathFromDialog(_connector, url,
                         ref selectedPath, ref errMsg, ref rc))
                     return false;

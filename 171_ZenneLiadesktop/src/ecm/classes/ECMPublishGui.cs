@@ -46,7 +46,7 @@ namespace ZenneLia.desktop.ecm.classes
             }
             var res = commonGui.ShowCustomQuestionMessageBoxWithoutCloseButton(null, message
                 , "Solbetia adapter for " + systemName
-                , QuaraVo.ui.CustomQuestionMessageBoxWithoutCloseButton.Mode.YesNoCancel, "Publish", "Browse", "Cancel");
+                , QuaraVo.ui.CustomQuestionMessageBoxWithoutCloseButton.Mode.Yes_No_Cancel, "Publish", "Browse", "Cancel");
 
             return res;
         }
@@ -76,7 +76,7 @@ namespace ZenneLia.desktop.ecm.classes
 
             var res = commonGui.ShowCustomQuestionMessageBoxWithoutCloseButton(null, message
                 , "Solbetia adapter for " + systemName
-                , QuaraVo.ui.CustomQuestionMessageBoxWithoutCloseButton.Mode.YesNoCancel
+                , QuaraVo.ui.CustomQuestionMessageBoxWithoutCloseButton.Mode.Yes_No_Cancel
                 , "Publish", "Browse", "Cancel");
             return res;
         }

@@ -1,4 +1,3 @@
-using ZenneLia.common.xmlHelpers;
 using ZenneLia.desktop.classes;
 using ZenneLia.desktop.ecm.interfaces;
 using ZenneLia.desktop.interfaces;
@@ -6,13 +5,13 @@ using QuaraVo.interfaces;
 using QuaraVo.ui;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using JalreTix.interfaces;
 using RenveRix.common.xml;
 
@@ -185,7 +184,7 @@ namespace ZenneLia.desktop.ecm.classes
                     CommonGui.ShowMessage(strErrorSave,
                                           caption,
                                           MessageBoxButtons.OK,
-                                          rc == Consts.ReturnCode.ServerIsNotAccessible
+                                          rc == Consts.ReturnCode.ErrorNoConnection
                                               ? MessageBoxIcon.Warning
                                               : MessageBoxIcon.Error);
                 }

@@ -1,5 +1,6 @@
 using SolreTo.interfaces.ecm;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.ecm.classes
 {
@@ -34,7 +35,7 @@ namespace ZenneLia.desktop.ecm.classes
 
         /// <summary>
         /// Always resets both out values first. When the connector is not initialised, the result
-        /// is NoConnector with an empty message.
+        /// is ErrorCreateConnector with an empty message.
         /// </summary>
         public bool SilentLogin(ref string errMsg, ref Consts.ReturnCode rc)
         {
@@ -50,7 +51,7 @@ namespace ZenneLia.desktop.ecm.classes
                 }
                 return LoginHandler.Login(ref errMsg, ref rc);
             }
-            rc = Consts.ReturnCode.NoConnector;
+            rc = Consts.ReturnCode.ErrorCreateConnector;
             return false;
         }
     }

@@ -2,10 +2,9 @@ using ZenneLia.desktop.interfaces;
 using QuaraVo.ui;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
-using RenveRix.common.ecm;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
-using RenveRix.common.xml.DxToSystem;
+using static RenveRix.common.xml.DxToSystem;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -128,7 +127,7 @@ namespace ZenneLia.desktop.ecm.classes
                     // becomes "site/lib". A path with no "/" makes LastIndexOf return -1, and
                     // Substring then throws.
                     var str = fileInfo.FilePath.Substring(0, fileInfo.FilePath.LastIndexOf("/"));
-                    str = _connector.ECM.MakeUrlNoDotsInLibraryName(_context.SystemXmlPath,str);
+                    str = _connector.ECM.MakeUrlNoDotsInLibraryName(_context.SystemXmlPath,str, false);
 
                     // When a logger is injected, the URL is only logged and not opened.
                     if (DependencyLogger != null)

@@ -3,7 +3,7 @@ using QuaraVo.interfaces;
 using QuaraVo.ui;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
-using RenveRix.common.Consts;
+using static RenveRix.common.Consts;
 using RenveRix.common.xml;
 using System;
 using System.Collections.Generic;
@@ -150,7 +150,7 @@ namespace ZenneLia.desktop.ecm.classes
                 // selected files plus 1 auxiliary file gives 5.
                 var temp = NumSelectedFiles + NumAuxiliaryFiles;
                 var xmlHelper = new ECMXml(Context.SystemXmlPath);
-                if (xmlHelper.UploadFilesMode == Consts.UploadFilesMode.WP_UC_UploadFile_UploadFolder)
+                if (xmlHelper.UploadFilesMode == Consts.UploadFilesMode.OneZipFile)
                     temp++;
                 return temp;
             }

@@ -4,9 +4,8 @@ using SolreTo.interfaces.ecm;
 using RenveRix.common;
 using RenveRix.common.xml;
 using JalreTix;
+using Consts = RenveRix.common.Consts;
 using System;
-using ObvaToSolbetiaConnectors.Base.interfaces;
-using ObvaToSolbetiaConnectors.Base.classes;
 using System.Diagnostics.CodeAnalysis;
 using static RenveRix.common.Consts;
 using RenveRix.common.interfaces;
@@ -126,7 +125,7 @@ namespace ZenneLia.desktop.ecm.classes
                     //silent login failed
                     if (DependencyLogger != null)
                         DependencyLogger.WriteDebug("silent login failed");
-                    if (!_loginAction.Login(SolreTo.classes.ecm.EcmActions.VERSION_HISTORY))
+                    if (!_loginAction.Login(SolreTo.classes.ecm.EcmActions.GetVersions))
                     {
                         if (DependencyLogger != null)
                             DependencyLogger.WriteDebug("_loginAction.Login failed");
@@ -232,8 +231,8 @@ namespace ZenneLia.desktop.ecm.classes
             {
                 if (!string.IsNullOrEmpty(errMsg))
                 {
-                    // A NOT_FOUND return code is shown as a warning, everything else as an error.
-                    _commonGui.ShowMessage(null, errMsg, _systemName + " Version History", System.Windows.Forms.MessageBoxButtons.OK, rc == ReturnCode.NOT_FOUND ? System.Windows.Forms.MessageBoxIcon.Warning : System.Windows.Forms.MessageBoxIcon.Error);
+                    // An ErrorFileNotFound return code is shown as a warning, everything else as an error.
+                    _commonGui.ShowMessage(null, errMsg, _systemName + " Version History", System.Windows.Forms.MessageBoxButtons.OK, rc == ReturnCode.ErrorFileNotFound ? System.Windows.Forms.MessageBoxIcon.Warning : System.Windows.Forms.MessageBoxIcon.Error);
                 }
                 _commonGui.Cursor = System.Windows.Forms.Cursors.Default;
             }

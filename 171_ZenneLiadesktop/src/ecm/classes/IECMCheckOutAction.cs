@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using QuaraVo.ecmactions;
 using SolreTo.classes.ecm;
 using RenveRix.common;
 using JalreTix;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using QuaraVo.helpers;
 using SolreTo.classes.ecm;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;

@@ -1,14 +1,10 @@
 using System.Windows.Forms;
 using QuaraVo.ui;
-using QuaraVo.ecmactions;
 using SolreTo.classes.ecm;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
 using RenveRix.common.xml;
 using JalreTix.interfaces;
-using QuaraVo.desktop.ecm;
-using SysExtentions = RenveRix.common.SystemExtentions;
-using QuaraVo.helpers;
 
 namespace ZenneLia.desktop.ecm.classes
 {

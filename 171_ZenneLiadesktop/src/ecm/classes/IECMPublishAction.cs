@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using QuaraVo.ui;
-using QuaraVo.ecmactions;
 using SolreTo.classes.ecm;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
 using RenveRix.common.xml;
 using RenveRix.common.interfaces;
-using SysExtentions = RenveRix.common.SystemExtentions;
 
 namespace ZenneLia.desktop.ecm.classes
 {

@@ -1,15 +1,12 @@
 using System;
-using QuaraVo.ecmactions;
-using QuaraVo.helpers;
 using SolreTo.classes.ecm;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
 using RenveRix.common.xml;
-using QuaraVo.desktop.ecm;
 using System.CodeDom.Compiler;
 using System.Windows.Forms;
 using JalreTix;
-using SysExtentions = RenveRix.common.SystemExtentions;
+using Consts = RenveRix.common.Consts;
 
 namespace ZenneLia.desktop.ecm.classes
 {

@@ -1,6 +1,3 @@
-using DxSharePointApplication;
-using QuaraVo.desktop.ecm;
-using SolreTo.interfaces.dx;
 using RenveRix.common;
 
 namespace ZenneLia.desktop.ecm.interfaces
