@@ -46,9 +46,16 @@ namespace ExportNIF
 		/// <summary>Writes the drawings of the chosen scope, their shapes and then their links into a new NIF file.</summary>
 		private static void ExportProject()
 		{
-			gVersion = My.MyProject.Application.Info.Version.ToString();
+			if (!bSaveNIF) {
+				// A .vsd name only sends the pictures to a NIFPictures folder (bSaveNIF): no routine here draws into Visio
+				// or hands the NIF file to VImportNIF (001), which makes the drawing from a NIF file it is given.
+				oGui.PrintMessage("Error - no Visio drawing is made here: export to a .nif file and draw it with VImportNIF.", 0);
+				return;
+			}
+			gVersion = mUtils.VERSION_2;
 			DevMap = new Collection();
-			DvID = 1; DrID = 0; LnkID = 0; ConstraintID = 1; LinkCount = 0;
+			DvID = 1; DrID = 0; LnkID = 0; ConstraintID = 1; LinkCount = 0; ShapeCount = 0;
+			ShapesNames = new object[SHP_NAMES_ID_INDEX + 1, 1]; // no picture names yet (VB: ReDim ShapesNames(2, 0))
 			oGui.Enable(0);
 			List<NXDBIntfLib.NDrawing> drawings = Proj[0].Cast<NXDBIntfLib.NDrawing>().ToList();
 			if (scopeRange == ScopeOptions.CURRENT_DRAWING || scopeRange == ScopeOptions.USER_SELECTIONS)
@@ -58,18 +65,10 @@ namespace ExportNIF
 			NumberOfDrawings = drawings.Count;
 			oGui.PrintMessage(DateAndTime.TimeString + " - Exporting " + Proj.Name + " (" + NumberOfDrawings + " drawings: "
 				+ string.Join(", ", drawings.Select(d => d.Name + " " + d.Shapes[NXDBIntfLib.layerType.FOREGROUND_LAYER].Count + " shapes")) + ") to " + NIFPath, 0);
-			bool created;
-			try {
-				created = CreateNIFDatabase();
-			} catch (TypeInitializationException e) {
-				// UpgradeSupport makes the DAO engine (Jet/Access) when CreateNIFDatabase first runs.
-				object message = "Could not create NIF database.\r\n" + (e.InnerException ?? e).Message;
-				string module = "mExport.bas", proc = "CreateNIFDatabase", title = TITLE_DESC, prefix = "Error Description  : ", logFile = "Errors.Txt";
-				MsgBoxStyle style = MsgBoxStyle.Critical; bool onlyDesc = true; short silent = -1;
-				mUtils.ErrorMsgLog(ref message, ref module, ref proc, ref style, ref title, ref onlyDesc, ref silent, ref prefix, ref logFile);
-				created = false;
-			}
-			if (!created) {
+			// The user has agreed in fFileDialog to replace an existing file; DAO creates only a new one.
+			if (System.IO.File.Exists(NIFPath))
+				System.IO.File.Delete(NIFPath);
+			if (!CreateNIFDatabase()) {
 				oGui.PrintMessage("Error - could not create the NIF file " + NIFPath, 0);
 				ClearExit();
 				return;
@@ -86,7 +85,7 @@ namespace ExportNIF
 			}
 			CorrelateDrawingPositions();
 			ClearExit();
-			oGui.PrintMessage(DateAndTime.TimeString + " - Export finished: " + (DvID - 1) + " devices, " + LnkID + " links.", 0);
+			oGui.PrintMessage(DateAndTime.TimeString + " - Export finished: " + (DvID - 1) + " shapes, " + LnkID + " links.", 0);
 		}
 
 		// Drawing IDs are given in preorder, the order ProcessChildrenForLinks walks them again.
@@ -101,7 +100,11 @@ namespace ExportNIF
 					ExportDrawing(child, id);
 		}
 
-		/// <summary>One device, text or shape record per shape; a device is remembered in DevMap for its links.</summary>
+		/// <summary>
+		/// One record per shape, under its drawing: a device (its library name and view), a text, a sub-drawing's
+		/// shortcut or a free shape; a device is remembered in DevMap for its links, and its label text is kept as
+		/// attributes of its record, as the NIF importers read it.
+		/// </summary>
 		private static void AnalyzeShape(ref NXDBIntfLib.NShape shp, ref int pDrwID, ref short pParentID, ref bool bBundle, ref bool bPreConf)
 		{
 			string libName = "", deviceName = "", noName = "", ext = "emf";
@@ -113,26 +116,30 @@ namespace ExportNIF
 			NXDBIntfLib.NObject obj = shp.NObject;
 			if (obj is NXDBIntfLib.NDevice) {
 				NXDBIntfLib.NDevice dev = (NXDBIntfLib.NDevice)obj;
-				type = GetAutoAddedComponent(ref dev, ref bBundle, ref bPreConf) ? mUtils.eDeviceTypes.DeviceTypeComponent : mUtils.eDeviceTypes.DeviceTypeMappedDevice;
+				type = mUtils.eDeviceTypes.DeviceTypeMappedDevice;
 				deviceName = dev.Name;
-				libName = dev.DeviceDefinition[1] != null ? dev.DeviceDefinition[1].Name : "";
+				object view = dev.ActiveView;
+				libName = dev.DeviceDefinition[1] != null ? dev.DeviceDefinition[1].Name + " - " + GetViewModeDesc(ref view) : "";
 				if (!DevMap.Contains(dev.UniqueID))
 					DevMap.Add(DvID, dev.UniqueID);
+			} else if (obj is NXDBIntfLib.NDrawing) {
+				type = mUtils.eDeviceTypes.DeviceTypeDrwShortcut;
+				deviceName = obj.Name;
+				linkedDrawing = Conversions.ToDouble(((NXDBIntfLib.NDrawing)obj).UniqueID);
 			} else {
 				type = shp is NXDBIntfLib.NTextShape ? mUtils.eDeviceTypes.DeviceTypeText : mUtils.eDeviceTypes.DeviceTypeFreeShape;
 			}
 			int pictureID = type == mUtils.eDeviceTypes.DeviceTypeText ? 0 : AddShape(ref shp, ref noName, ref ext, ref withChilds);
-			int parent = pParentID > 0 ? pParentID : -pDrwID;
+			int parent = pParentID > 0 ? pParentID : pDrwID;
 			SaveShapeRecord(parent, ref type, ref shp, ref libName, ref deviceName, pictureID, ref useCenter, ref chassis, ref linkedDrawing);
-			int deviceID = DvID;
-			DvID++;
 			if (type == mUtils.eDeviceTypes.DeviceTypeText) {
 				bool bLabel = false;
 				string none = "";
-				AnalyzeText(ref shp, ref deviceID, ref bLabel, ref none, ref none, ref none, ref none, ref none, ref none);
+				AnalyzeText(ref shp, ref DvID, ref bLabel, ref none, ref none, ref none, ref none, ref none, ref none);
 			} else {
-				AnalyzeShapeLabels(ref shp, ref DvID, ref deviceID);
+				AnalyzeShapeLabels(ref shp, ref DvID, ref parent);
 			}
+			DvID++;
 		}
 
 		/// <summary>The text of a text shape and its label fill and line, as attributes of the record pDeviceID.</summary>

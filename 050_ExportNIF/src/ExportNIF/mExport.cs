@@ -224,15 +224,17 @@ namespace ExportNIF
 					NXDBIntfLib.NConstraint nConstraint = constraintItem;
 					AnalyzeConstraint(ref nConstraint,ref ConstraintID,ref DrwID);
 					// Each constraint's COM object is released right after it is written so
-					// references do not pile up across drawings.
-					Marshal.ReleaseComObject(nConstraint);
+					// references do not pile up across drawings (a host without COM gives plain objects).
+					if (Marshal.IsComObject(nConstraint))
+						Marshal.ReleaseComObject(nConstraint);
 					nConstraint = null;
 					// ConstraintID is global and keeps counting across drawings, so constraint IDs
 					// are unique in the whole file.
 					ConstraintID++;
 				}
 				if (constraints != null) {
-					Marshal.ReleaseComObject(constraints);
+					if (Marshal.IsComObject(constraints))
+						Marshal.ReleaseComObject(constraints);
 					// Waiting for finalizers and then collecting frees the remaining COM wrappers
 					// before shapes are walked.
 					GC.WaitForPendingFinalizers();
@@ -578,10 +580,10 @@ namespace ExportNIF
 						int mFileLen;
 
 						mFileLen = (int)(FileSystem.FileLen(fileName));
-						// The buffer is sized from the file length, so one FileGet normally reads
-						// the whole picture. A 1000-byte file gets a 1011-byte buffer. Each chunk
-						// read is appended to the same Shape field of the new record.
-						mBuffer = new byte[10 + mFileLen + 1];
+						// The buffer is the file's length, so one FileGet reads the whole picture
+						// (a longer one reads past the end). Each chunk read is appended to the
+						// same Shape field of the new record.
+						mBuffer = new byte[mFileLen];
 
 						//Write the picture to the database
 						RecSetTemp.AddNew();
