@@ -10,7 +10,7 @@ namespace Solbetia.Hub.Sprint.SalesXpert.Models
         /// read it as success or failure. New members belong at the end. Reordering or inserting
         /// shifts the numbers of the members after it, which would break any code that stores,
         /// compares or casts these values as integers while leaving code that uses names
-        /// unaffected. Code that branches on ActionStatus should handle all four values.
+        /// unaffected. Code that branches on ActionStatus should handle all five values.
         /// </summary>
         Unknown,
         /// <summary>
@@ -24,7 +24,11 @@ namespace Solbetia.Hub.Sprint.SalesXpert.Models
          /// <summary>
         /// User defined
         /// </summary>
-        Warning
+        Warning,
+        /// <summary>
+        /// The request could not be made: the client caught an exception
+        /// </summary>
+        Exception
     }
 
     /// <summary>
@@ -99,6 +103,14 @@ namespace Solbetia.Hub.Sprint.SalesXpert.Models
         /// <summary>
         /// The check version num failed
         /// </summary>
-        CheckVersionNumFailed
+        CheckVersionNumFailed,
+        /// <summary>
+        /// A parameter of the request was invalid; the client should perform the action again
+        /// </summary>
+        SxActionStatusInvalidParameterRetryAction,
+        /// <summary>
+        /// The SX id sent with the request was not found
+        /// </summary>
+        SxActionStatusSxIdNotFound
     }
 }

@@ -149,7 +149,7 @@ namespace NnetRevisionControl
                 try
                 {
                     _userControl.Enabled = false;
-                    ZenviNo.LongOperationHandler.BeginLongOperation(_userControl);
+                    ElterixAPI.LongOperationHandler.BeginLongOperation(_userControl);
                 }
                 catch (Exception e)
                 {
@@ -163,7 +163,7 @@ namespace NnetRevisionControl
 
                 try
                 {
-                    ZenviNo.LongOperationHandler.EndLongOperation();
+                    ElterixAPI.LongOperationHandler.EndLongOperation();
                     _userControl.Enabled = _originalState;
                     // Focus returns only if the control is still alive and enabled again.
                     if (!_userControl.IsDisposed && _userControl.Enabled == true)
@@ -217,7 +217,7 @@ namespace NnetRevisionControl
             }
             private void UpdateDisplay()
             {
-                ZenviNo.LongOperationHandler.DisplayProgress();
+                ElterixAPI.LongOperationHandler.DisplayProgress();
             }
 
             private int _timeout;

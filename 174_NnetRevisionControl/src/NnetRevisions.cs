@@ -413,7 +413,7 @@ namespace NnetRevisionControl
 
 		/// <summary>
 		/// Passes one parameter set per grid. A grid with no selection (-1) contributes null. In As
-		/// Built mode the parameter carries stepAsBuilt. Otherwise the step is left at its default.
+		/// Built mode the parameter carries AS_BUILT. Otherwise the step is left at its default.
 		/// </summary>
 		private bool OpenAdvisor(bool bReadOnly)
 		{
@@ -427,7 +427,7 @@ namespace NnetRevisionControl
 					param1 = new DxAPI.SxAdvisorInvokeParam();
 					if (this.m_asBuilt1.Checked)
 					{
-						param1.m_Step = DxAPI.DCStep.stepAsBuilt;
+						param1.m_Step = DxAPI.DCStep.AS_BUILT;
 					}
 					param1.m_RevisionID = revisionID.ToString();
 				}
@@ -439,7 +439,7 @@ namespace NnetRevisionControl
 					param2 = new DxAPI.SxAdvisorInvokeParam();
 					if (this.m_asBuilt2.Checked)
 					{
-						param2.m_Step = DxAPI.DCStep.stepAsBuilt;
+						param2.m_Step = DxAPI.DCStep.AS_BUILT;
 					}
 					param2.m_RevisionID = revisionID2.ToString();
 				}

@@ -46,7 +46,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//RoleName.
+        ///   Looks up a localized string similar to *//RoleName/@value.
         /// </summary>
         internal static string DCRole {
             get {
@@ -55,7 +55,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//Group.
+        ///   Looks up a localized string similar to *//Group/@value.
         /// </summary>
         internal static string SPGroups {
             get {
@@ -64,7 +64,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//Email.
+        ///   Looks up a localized string similar to *//Email/@value.
         /// </summary>
         internal static string UserEmail {
             get {
@@ -73,7 +73,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//Name.
+        ///   Looks up a localized string similar to *//Name/@value.
         /// </summary>
         internal static string UserName {
             get {

@@ -46,7 +46,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;Full&apos;]|*//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;AgentSpecified&apos;].
+        ///   Looks up a localized string similar to *//View[@name=&apos;{0}&apos;]/Assignment/@dcRoles.
         /// </summary>
         internal static string AssignmentDCRoles {
             get {
@@ -55,7 +55,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;All&apos;]|*//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;Full&apos;]|*//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;AgentSpecified&apos;].
+        ///   Looks up a localized string similar to dcRoles.
         /// </summary>
         internal static string AttributeDCRoles {
             get {
@@ -64,7 +64,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//shPortalGroupCommon:Group[@assignment=&apos;Asgnd&apos;].
+        ///   Looks up a localized string similar to spGroups.
         /// </summary>
         internal static string AttributeSPGroups {
             get {
@@ -73,7 +73,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//SignorOffFragment[@isForAllPanelists=&apos;T&apos;].
+        ///   Looks up a localized string similar to toAll.
         /// </summary>
         internal static string AttributeToAll {
             get {
@@ -82,7 +82,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data Collection Security View.
+        ///   Looks up a localized string similar to displayName.
         /// </summary>
         internal static string AttributeViewDisplayName {
             get {
@@ -91,7 +91,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DCSecurityView.
+        ///   Looks up a localized string similar to name.
         /// </summary>
         internal static string AttributeViewName {
             get {
@@ -100,7 +100,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to -8.
+        ///   Looks up a localized string similar to priority.
         /// </summary>
         internal static string AttributeViewPriority {
             get {
@@ -109,7 +109,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Enabled To:.
+        ///   Looks up a localized string similar to EnabledTo.
         /// </summary>
         internal static string EnabledTo {
             get {
@@ -118,7 +118,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole[@assignment=&apos;All&apos;]|*//shPortalGroupCommon:Group[@assignment=&apos;Asgnd&apos;]|*//fuSignorOff:SignOnFragment[@isForAllPanelists=&apos;T&apos;]|*//fuSignorOff:SignOnOffFragment[@isForAllPanelists=&apos;T&apos;]|*//fuSignorOff:SignOffFragment[@isForAllPanelists=&apos;T&apos;].
+        ///   Looks up a localized string similar to *//View[@name=&apos;{0}&apos;]/Filter.
         /// </summary>
         internal static string FiltersNodes {
             get {
@@ -127,7 +127,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Value not supported for assignments.
+        ///   Looks up a localized string similar to *//View[@name=&apos;{0}&apos;]/NotSupportedForAssignment.
         /// </summary>
         internal static string NotSupportedForAssignment {
             get {
@@ -136,7 +136,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *//foADataCollectionSecurityRoleCommon:DataCollectionSecurityRole|*//SignorOffFragment.
+        ///   Looks up a localized string similar to *//View.
         /// </summary>
         internal static string ViewsNodes {
             get {
@@ -145,7 +145,7 @@ namespace NnetRevisionControl {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Visible To:.
+        ///   Looks up a localized string similar to VisibleTo.
         /// </summary>
         internal static string VisibleTo {
             get {

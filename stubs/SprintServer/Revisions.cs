@@ -36,11 +36,12 @@ namespace SprintServer
         public string Latest => Revisions.Count == 0 ? "" : Revisions.Last().Id;
     }
 
-    public class Revisions
+    public partial class Revisions
     {
         private readonly List<Project> _projects = new List<Project>();
         private long _nextId = 1000;
         private int _nextCheckout = 1;
+        private int _nextRevision;
 
         public Project Find(long id) { lock (_projects) return _projects.FirstOrDefault(p => p.Id == id); }
 
@@ -58,7 +59,7 @@ namespace SprintServer
                 checkoutRev = "CO" + _nextCheckout++;
                 foreach (var p in made)
                 {
-                    p.Revisions.Add(new Revision { Id = p.Id + ".0", User = user, Version = 0, Date = DateTime.Now, Comment = "Created", Label = "" });
+                    p.Revisions.Add(new Revision { Id = (++_nextRevision).ToString(), User = user, Version = 0, Date = DateTime.Now, Comment = "Created", Label = "" });
                     p.CheckoutRev = checkoutRev; p.CheckoutUser = user;
                     _projects.Add(p);
                 }
@@ -98,7 +99,7 @@ namespace SprintServer
                 if (!string.IsNullOrEmpty(baselineRev) && baselineRev != p.Latest)
                     return Status.Failed(Status.CheckinFail_NotLatest, $"Revision {baselineRev} is not the latest ({p.Latest}).");
                 int version = p.Revisions.Last().Version + 1;
-                p.Revisions.Add(new Revision { Id = p.Id + "." + version, User = user, Version = version, Date = DateTime.Now, Comment = comment ?? "", Label = label ?? "" });
+                p.Revisions.Add(new Revision { Id = (++_nextRevision).ToString(), User = user, Version = version, Date = DateTime.Now, Comment = comment ?? "", Label = label ?? "" });
                 p.CheckoutRev = p.CheckoutUser = null;
                 newRev = p.Latest;
                 return new Status();
@@ -113,8 +114,17 @@ namespace SprintServer
             if (p == null) return Status.Failed(Status.ProjectNotExist, $"Project {projectId} does not exist.");
             table = new DataTable("Revisions");
             foreach (var c in new[] { "REVISION_ID", "USER_NAME", "COMMENT", "LABEL" }) table.Columns.Add(c, typeof(string));
-            table.Columns.Add("VERSION", typeof(int));
+            table.Columns.Add("VERSION", typeof(string));
             table.Columns.Add("DATE_CHECKIN", typeof(DateTime));
+            // How the client lays the columns out: the logical name of each, its width in characters, the id hidden.
+            var widths = new Dictionary<string, int> { ["USER_NAME"] = 12, ["COMMENT"] = 30, ["LABEL"] = 10, ["VERSION"] = 7, ["DATE_CHECKIN"] = 18 };
+            foreach (DataColumn c in table.Columns)
+            {
+                int width;
+                c.ExtendedProperties["ColumnDBName"] = c.ColumnName;
+                c.ExtendedProperties["Width"] = (widths.TryGetValue(c.ColumnName, out width) ? width : 0).ToString();
+            }
+            table.Columns["REVISION_ID"].ExtendedProperties["State"] = "Hidden";
             IEnumerable<Revision> revs;
             lock (_projects) revs = p.Revisions.AsEnumerable().Reverse().ToList();
             if (mode == 0 && top > 0) revs = revs.Take(top);

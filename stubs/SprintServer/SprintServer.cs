@@ -160,7 +160,7 @@ namespace SprintServer
                     res["ReturnValue"] = DateTime.Now.ToString("o");
                     break;
                 default:
-                    res = Result(Status.Failed(0, "Operation not offered by the stand-in: " + operation));
+                    res = RestTasks(operation.ToLowerInvariant(), user, q) ?? Result(Status.Failed(0, "Operation not offered by the stand-in: " + operation));
                     break;
             }
             return res.ToString();

@@ -307,7 +307,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             editStartText = cell.Text;
             UltraCombo combo = cell.Column.EditorControl as UltraCombo;
-            if (combo != null && (style == ColumnStyle.DropDown || style == ColumnStyle.DropDownList))
+            if (combo != null && (style == ColumnStyle.DropDown || style == ColumnStyle.DropDownList || style == ColumnStyle.DropDownValidate))
             {
                 if (!combo.OpenFromGrid()) return false;
                 if (activeCell != cell || combo.Items.Count == 0) return false;
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinGrid
                 TextBox box = (TextBox)editor;
                 if (startText != null) box.SelectionStart = box.Text.Length; else box.SelectAll();
             }
-            if (combo != null)
+            if (combo != null && editor == combo)
             {
                 combo.DropDownClosed += ComboClosed;
                 combo.DroppedDown = true;
