@@ -55,7 +55,7 @@ namespace Host
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine("Error: " + e.Message);
+                Console.Error.WriteLine("Error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException.ToString() : e.Message));
                 return 2;
             }
         }
