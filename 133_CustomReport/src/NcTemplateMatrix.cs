@@ -1,5 +1,4 @@
 using System;
-using Excel;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
 

@@ -1,7 +1,6 @@
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 
-using Excel;
 
 namespace CustomReport
 {

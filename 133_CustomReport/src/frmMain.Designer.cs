@@ -5,7 +5,7 @@ using Microsoft.VisualBasic.Compatibility;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ElterixSoftware.ZenraFen;
+using ZenraFen;
 
 namespace CustomReport
 {

@@ -1,6 +1,4 @@
 using CustomReport;
-using ElterixEvent;
-using ElterixOnlineHelpNET;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -55,82 +53,82 @@ namespace CustomReport
 		public System.Windows.Forms.ToolTip ToolTip1;
 		public System.Windows.Forms.OpenFileDialog dlgBrowseTemplateOpen;
 		public System.Windows.Forms.SaveFileDialog dlgBrowseTemplateSave;
-		private System.Windows.Forms.Button withEventsField__cmdNav_0;
+		private System.Windows.Forms.Button __cmdNav_0;
 		/// <summary>
 		/// Each button stored here becomes a slot of the cmdNav array. The BTN_ constants index
 		/// these slots.
 		/// </summary>
 		public virtual System.Windows.Forms.Button _cmdNav_0
 		{
-			get { return withEventsField__cmdNav_0; }
+			get { return __cmdNav_0; }
 		   // The Synchronized setter locks the whole form instance while the field is swapped, so
 		   // concurrent assignments of controls are serialized.
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__cmdNav_0 = value; }
+			set { __cmdNav_0 = value; }
 		}
-		private System.Windows.Forms.Button withEventsField__cmdNav_1;
+		private System.Windows.Forms.Button __cmdNav_1;
 		public virtual System.Windows.Forms.Button _cmdNav_1
 		{
-			get { return withEventsField__cmdNav_1; }
+			get { return __cmdNav_1; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__cmdNav_1 = value; }
+			set { __cmdNav_1 = value; }
 		}
-		private System.Windows.Forms.Button withEventsField__cmdNav_2;
+		private System.Windows.Forms.Button __cmdNav_2;
 		public virtual System.Windows.Forms.Button _cmdNav_2
 		{
-			get { return withEventsField__cmdNav_2; }
+			get { return __cmdNav_2; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__cmdNav_2 = value; }
+			set { __cmdNav_2 = value; }
 		}
-		private System.Windows.Forms.Button withEventsField__cmdNav_3;
+		private System.Windows.Forms.Button __cmdNav_3;
 		public virtual System.Windows.Forms.Button _cmdNav_3
 		{
-			get { return withEventsField__cmdNav_3; }
+			get { return __cmdNav_3; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__cmdNav_3 = value; }
+			set { __cmdNav_3 = value; }
 		}
-		private System.Windows.Forms.Button withEventsField__cmdNav_4;
+		private System.Windows.Forms.Button __cmdNav_4;
 		public virtual System.Windows.Forms.Button _cmdNav_4
 		{
-			get { return withEventsField__cmdNav_4; }
+			get { return __cmdNav_4; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__cmdNav_4 = value; }
+			set { __cmdNav_4 = value; }
 		}
 		/// <summary>
 		/// These labels are slots of the lnNav label array.
 		/// </summary>
-		private System.Windows.Forms.Label withEventsField__lnNav_0;
+		private System.Windows.Forms.Label __lnNav_0;
 		public virtual System.Windows.Forms.Label _lnNav_0
 		{
-			get { return withEventsField__lnNav_0; }
+			get { return __lnNav_0; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__lnNav_0 = value; }
+			set { __lnNav_0 = value; }
 		}
-		private System.Windows.Forms.Label withEventsField__lnNav_1;
+		private System.Windows.Forms.Label __lnNav_1;
 		public virtual System.Windows.Forms.Label _lnNav_1
 		{
-			get { return withEventsField__lnNav_1; }
+			get { return __lnNav_1; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField__lnNav_1 = value; }
+			set { __lnNav_1 = value; }
 		}
-		private System.Windows.Forms.Panel withEventsField_picNav;
+		private System.Windows.Forms.Panel _picNav;
 		public virtual System.Windows.Forms.Panel picNav
 		{
-			get { return withEventsField_picNav; }
+			get { return _picNav; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField_picNav = value; }
+			set { _picNav = value; }
 		}
-		private System.Windows.Forms.PictureBox withEventsField_Picture1;
+		private System.Windows.Forms.PictureBox _Picture1;
 		public virtual System.Windows.Forms.PictureBox Picture1
 		{
-			get { return withEventsField_Picture1; }
+			get { return _Picture1; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField_Picture1 = value; }
+			set { _Picture1 = value; }
 		}
-		private System.Windows.Forms.CheckBox withEventsField_chkCreateMenu;
+		private System.Windows.Forms.CheckBox _chkCreateMenu;
 		public virtual System.Windows.Forms.CheckBox chkCreateMenu
 		{
-			get { return withEventsField_chkCreateMenu; }
+			get { return _chkCreateMenu; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
@@ -140,100 +138,100 @@ namespace CustomReport
 				System.EventHandler handler = chkCreateMenu_CheckStateChanged;
 				// The handler is detached from the old checkbox first, so a replaced control no
 				// longer calls into this form. A null assignment simply clears the field.
-				if (withEventsField_chkCreateMenu != null)
+				if (_chkCreateMenu != null)
 				{
-					withEventsField_chkCreateMenu.CheckStateChanged -= handler;
+					_chkCreateMenu.CheckStateChanged -= handler;
 				}
-				withEventsField_chkCreateMenu = value;
+				_chkCreateMenu = value;
 				// The handler is attached only when a non-null checkbox is assigned.
-				if (withEventsField_chkCreateMenu != null)
+				if (_chkCreateMenu != null)
 				{
-					withEventsField_chkCreateMenu.CheckStateChanged += handler;
+					_chkCreateMenu.CheckStateChanged += handler;
 				}
 			}
 		}
-		private System.Windows.Forms.TextBox withEventsField_txtMenuOptionName;
+		private System.Windows.Forms.TextBox _txtMenuOptionName;
 		public virtual System.Windows.Forms.TextBox txtMenuOptionName
 		{
-			get { return withEventsField_txtMenuOptionName; }
+			get { return _txtMenuOptionName; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField_txtMenuOptionName = value; }
+			set { _txtMenuOptionName = value; }
 		}
-		private System.Windows.Forms.GroupBox withEventsField_framMenu;
+		private System.Windows.Forms.GroupBox _framMenu;
 		public virtual System.Windows.Forms.GroupBox framMenu
 		{
-			get { return withEventsField_framMenu; }
+			get { return _framMenu; }
 		   [MethodImpl(MethodImplOptions.Synchronized)]
-			set { withEventsField_framMenu = value; }
+			set { _framMenu = value; }
 		}
-		private System.Windows.Forms.TextBox withEventsField_txtOverrideValue;
-		private System.Windows.Forms.CheckBox withEventsField_chkOverridePrice;
-		private System.Windows.Forms.CheckBox withEventsField_chkBundle;
-		private System.Windows.Forms.CheckBox withEventsField_chkConsolidate;
-		private System.Windows.Forms.Label withEventsField_lblFilterWorkOrder;
-		private System.Windows.Forms.ComboBox withEventsField_cmbFilterWO;
-		private System.Windows.Forms.Label withEventsField_lblFilterBom;
-		private System.Windows.Forms.ComboBox withEventsField_cmbFilterBOM;
-		private System.Windows.Forms.GroupBox withEventsField_FramReportGeneralSetting;
-		private System.Windows.Forms.Button withEventsField_cmdEditTemplate;
-		private System.Windows.Forms.Label withEventsField_lblTemplateReady;
-		private System.Windows.Forms.Panel withEventsField__PicWiz_3;
-		private System.Windows.Forms.CheckBox withEventsField_chkSonsBreak;
-		private System.Windows.Forms.TextBox withEventsField_txtIndent;
-		private System.Windows.Forms.CheckBox withEventsField_chkHeader;
-		private System.Windows.Forms.CheckBox withEventsField_chkSheetBreak;
-		private System.Windows.Forms.CheckBox withEventsField_chkPageBreak;
-		private System.Windows.Forms.CheckBox withEventsField_chkSubTotal;
-		private UDIndent withEventsField_UDIndent;
-		private System.Windows.Forms.Label withEventsField_lblIndentation;
-		private System.Windows.Forms.Label withEventsField_lblType;
-		private System.Windows.Forms.ComboBox withEventsField_cmbType;
-		private System.Windows.Forms.GroupBox withEventsField_framOptions;
-		private System.Windows.Forms.Button withEventsField_cmdAddToSelGroup;
-		private System.Windows.Forms.Button withEventsField_cmdAddToOptGroup;
-		private System.Windows.Forms.Button withEventsField_cmdRemoveAllGroups;
-		private System.Windows.Forms.ListBox withEventsField_lstOptionalGrouping;
-		private System.Windows.Forms.ListBox withEventsField_lstSelectedGrouping;
-		private UDGrouping withEventsField_UDGrouping;
-		private System.Windows.Forms.Label withEventsField_lblGrouping;
-		private System.Windows.Forms.Label withEventsField_lblOptionalGrouping;
-		private System.Windows.Forms.Label withEventsField_lblSelectedGrouping;
-		private System.Windows.Forms.Panel withEventsField__PicWiz_2;
-		private System.Windows.Forms.ComboBox withEventsField_cmbFieldGroups;
-		private System.Windows.Forms.Button withEventsField_cmdAddToSelected;
-		private System.Windows.Forms.Button withEventsField_cmdAddToOptional;
-		private System.Windows.Forms.Button withEventsField_cmdRemoveAllSelected;
-		private System.Windows.Forms.ListBox withEventsField_lstOptionalFields;
-		private System.Windows.Forms.ListBox withEventsField_lstSelectedFields;
-		private UDUpFields withEventsField_UpFields;
-		private System.Windows.Forms.Label withEventsField_lblFieldGroups;
-		private System.Windows.Forms.Label withEventsField_Label4;
-		private System.Windows.Forms.Label withEventsField_Label3;
-		private System.Windows.Forms.Label withEventsField_Label2;
-		private System.Windows.Forms.Label withEventsField_lblSelectReport;
-		private System.Windows.Forms.Panel withEventsField__PicWiz_1;
-		private System.Windows.Forms.TextBox withEventsField_txtExistingTemplate;
-		private System.Windows.Forms.Button withEventsField_cmdBrowseExistingTemplate;
-		private System.Windows.Forms.Label withEventsField_lblExistingTemplate;
-		private System.Windows.Forms.GroupBox withEventsField_Frame2;
-		private System.Windows.Forms.Button withEventsField_cmdBrowseNewTemplateName;
-		private System.Windows.Forms.Button withEventsField_cmdBrowseCopyTemplate;
-		private System.Windows.Forms.TextBox withEventsField_txtCopyTemplate;
-		private System.Windows.Forms.TextBox withEventsField_txtNewTemplateName;
-		private System.Windows.Forms.Label withEventsField_lblCopyTemplate;
-		private System.Windows.Forms.Label withEventsField_lblNewTemplateName;
-		private System.Windows.Forms.GroupBox withEventsField_Frame1;
-		private System.Windows.Forms.RadioButton withEventsField_optEditReport;
-		private System.Windows.Forms.RadioButton withEventsField_optNewReport;
-		private System.Windows.Forms.Label withEventsField_lblNewOrEdit;
-		private System.Windows.Forms.Panel withEventsField__PicWiz_0;
+		private System.Windows.Forms.TextBox _txtOverrideValue;
+		private System.Windows.Forms.CheckBox _chkOverridePrice;
+		private System.Windows.Forms.CheckBox _chkBundle;
+		private System.Windows.Forms.CheckBox _chkConsolidate;
+		private System.Windows.Forms.Label _lblFilterWorkOrder;
+		private System.Windows.Forms.ComboBox _cmbFilterWO;
+		private System.Windows.Forms.Label _lblFilterBom;
+		private System.Windows.Forms.ComboBox _cmbFilterBOM;
+		private System.Windows.Forms.GroupBox _FramReportGeneralSetting;
+		private System.Windows.Forms.Button _cmdEditTemplate;
+		private System.Windows.Forms.Label _lblTemplateReady;
+		private System.Windows.Forms.Panel __PicWiz_3;
+		private System.Windows.Forms.CheckBox _chkSonsBreak;
+		private System.Windows.Forms.TextBox _txtIndent;
+		private System.Windows.Forms.CheckBox _chkHeader;
+		private System.Windows.Forms.CheckBox _chkSheetBreak;
+		private System.Windows.Forms.CheckBox _chkPageBreak;
+		private System.Windows.Forms.CheckBox _chkSubTotal;
+		private UDIndent _UDIndent;
+		private System.Windows.Forms.Label _lblIndentation;
+		private System.Windows.Forms.Label _lblType;
+		private System.Windows.Forms.ComboBox _cmbType;
+		private System.Windows.Forms.GroupBox _framOptions;
+		private System.Windows.Forms.Button _cmdAddToSelGroup;
+		private System.Windows.Forms.Button _cmdAddToOptGroup;
+		private System.Windows.Forms.Button _cmdRemoveAllGroups;
+		private System.Windows.Forms.ListBox _lstOptionalGrouping;
+		private System.Windows.Forms.ListBox _lstSelectedGrouping;
+		private UDGrouping _UDGrouping;
+		private System.Windows.Forms.Label _lblGrouping;
+		private System.Windows.Forms.Label _lblOptionalGrouping;
+		private System.Windows.Forms.Label _lblSelectedGrouping;
+		private System.Windows.Forms.Panel __PicWiz_2;
+		private System.Windows.Forms.ComboBox _cmbFieldGroups;
+		private System.Windows.Forms.Button _cmdAddToSelected;
+		private System.Windows.Forms.Button _cmdAddToOptional;
+		private System.Windows.Forms.Button _cmdRemoveAllSelected;
+		private System.Windows.Forms.ListBox _lstOptionalFields;
+		private System.Windows.Forms.ListBox _lstSelectedFields;
+		private UDUpFields _UpFields;
+		private System.Windows.Forms.Label _lblFieldGroups;
+		private System.Windows.Forms.Label _Label4;
+		private System.Windows.Forms.Label _Label3;
+		private System.Windows.Forms.Label _Label2;
+		private System.Windows.Forms.Label _lblSelectReport;
+		private System.Windows.Forms.Panel __PicWiz_1;
+		private System.Windows.Forms.TextBox _txtExistingTemplate;
+		private System.Windows.Forms.Button _cmdBrowseExistingTemplate;
+		private System.Windows.Forms.Label _lblExistingTemplate;
+		private System.Windows.Forms.GroupBox _Frame2;
+		private System.Windows.Forms.Button _cmdBrowseNewTemplateName;
+		private System.Windows.Forms.Button _cmdBrowseCopyTemplate;
+		private System.Windows.Forms.TextBox _txtCopyTemplate;
+		private System.Windows.Forms.TextBox _txtNewTemplateName;
+		private System.Windows.Forms.Label _lblCopyTemplate;
+		private System.Windows.Forms.Label _lblNewTemplateName;
+		private System.Windows.Forms.GroupBox _Frame1;
+		private System.Windows.Forms.RadioButton _optEditReport;
+		private System.Windows.Forms.RadioButton _optNewReport;
+		private System.Windows.Forms.Label _lblNewOrEdit;
+		private System.Windows.Forms.Panel __PicWiz_0;
 		/// <summary>
 		/// The VB6 compatibility arrays group the wizard panels, nav buttons and nav labels so they
 		/// can be addressed by index. PicWiz holds the panels _PicWiz_0 to _PicWiz_3, one per step.
 		/// </summary>
-		private Microsoft.VisualBasic.Compatibility.VB6.PanelArray withEventsField_PicWiz;
-		private Microsoft.VisualBasic.Compatibility.VB6.ButtonArray withEventsField_cmdNav;
-		private Microsoft.VisualBasic.Compatibility.VB6.LabelArray withEventsField_lnNav;
+		private Microsoft.VisualBasic.Compatibility.VB6.PanelArray _PicWiz;
+		private Microsoft.VisualBasic.Compatibility.VB6.ButtonArray _cmdNav;
+		private Microsoft.VisualBasic.Compatibility.VB6.LabelArray _lnNav;
 		#endregion 
 		/// <summary>
 		/// Stays false until initialization finishes, so handlers can tell setup activity apart

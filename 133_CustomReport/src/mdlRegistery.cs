@@ -250,7 +250,7 @@ namespace CustomReport
                 ret = WaitForSingleObject(proc.hProcess, 0);
                 // Pumping messages keeps the calling form responsive; it also means other UI
                 // events can run during the wait.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             while ( ret != 0 );
             // The exit code is read but not returned; the caller only learns whether the process

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Excel = Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ObteTor
 {

@@ -5,8 +5,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Excel = Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using NreAPI;
+using ZenraFen;
 
 namespace ObteTor
 {
@@ -66,7 +67,7 @@ namespace ObteTor
 			InitToolTips();
 
 			// configure for selected import type
-			if (Invoker.Mode == ImportMode.Equipment)
+			if (Invoker.Mode == ExecutionMode.Equipment)
 			{
 				// Equipment mode adds four mandatory headers, so Columns[4] onward map to
 				// QUANTITY, INDEX, PARENT INDEX, GROUP ITEM, PATH and the name title.
@@ -135,7 +136,7 @@ namespace ObteTor
 			{
 				// The template is copied over the chosen file, with overwrite allowed, so the user
 				// starts from the expected header layout.
-				string filepath = Path.Combine(DxAPI.Application.ActiveApplication.AppPath, $"db\\files\\system\\Import{(Invoker.Mode == ImportMode.Equipment ? "Equipment" : "UserDefinedDevices")}Template.xls");
+				string filepath = Path.Combine(DxAPI.Application.ActiveApplication.AppPath, $"db\\files\\system\\Import{(Invoker.Mode == ExecutionMode.Equipment ? "Equipment" : "UserDefinedDevices")}Template.xls");
 				string newfilepath = fname;
 				try
                 {
@@ -272,7 +273,7 @@ namespace ObteTor
 			{
 				//we take the csv and export a new xls file from which we can populate the cells with data
 				string wbFilePath = Infile;
-				string newFileNamePrefix = Invoker.Mode == ImportMode.Equipment ? "ImportEquipment" : "ImportUserDefinedDevices";
+				string newFileNamePrefix = Invoker.Mode == ExecutionMode.Equipment ? "ImportEquipment" : "ImportUserDefinedDevices";
 				// The CSV is converted to an xls workbook first because the header search below
 				// reads cells through Excel.
 				string newCreatedxlsFile = Invoker.CreateExcelFromCsv(wbFilePath, newFileNamePrefix);
@@ -338,7 +339,7 @@ namespace ObteTor
 				int i, j;
 				string[] AllCols;
 
-				if (Invoker.Mode == ImportMode.Equipment)
+				if (Invoker.Mode == ExecutionMode.Equipment)
 				{
 					AllCols = new string[] { "QUANTITY", "INDEX", "PARENT INDEX", "GROUP ITEM", "PATH", Resource.IDS_NAME_TITLE };
 				}
@@ -444,13 +445,13 @@ namespace ObteTor
 					{
 						strHeaders += ", " + headers[i];
 					}
-					MessageBox.Show(string.Format(Resource.IDS_IMPORT_FAILED_MSG, Infile, strHeaders.Substring(2), headers[j]), Invoker.Mode == ImportMode.Equipment ? string.Format(Resource.IDS_DIALOG_TITLE) : "Import User Defined Devices", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(string.Format(Resource.IDS_IMPORT_FAILED_MSG, Infile, strHeaders.Substring(2), headers[j]), Invoker.Mode == ExecutionMode.Equipment ? string.Format(Resource.IDS_DIALOG_TITLE) : "Import User Defined Devices", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 				// The loop broke on the header row, so i is that row.
 				Title = i;
 
-				if (Invoker.Mode == ImportMode.Equipment)
+				if (Invoker.Mode == ExecutionMode.Equipment)
 				{
 					// Slots 4..9 assume exactly four mandatory headers before the six AllCols
 					// entries. PATH is slot 8 and the name title is slot 9.
@@ -483,7 +484,7 @@ namespace ObteTor
 		}
 		private void RunHelp()
 		{
-			if (Invoker.Mode == ImportMode.Equipment)
+			if (Invoker.Mode == ExecutionMode.Equipment)
 			{
 				DaldeTix.HelpManager.RunHelp("Import Equipment");
 			}

@@ -32,6 +32,7 @@ namespace NreAPI
 		public string DeviceName
 		{
 			get { return Convert.ToString(this.GetPropertyValue("Name"), CultureInfo.InvariantCulture); }
+			set { this.SetAttributeValue(string.Empty, "Name", value); }
 		}
 
 		/// <summary>The library id of the device's vendor (its VendorID property); 0 when the library gives none.</summary>

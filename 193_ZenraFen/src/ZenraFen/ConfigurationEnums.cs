@@ -63,7 +63,9 @@ namespace ZenraFen
         PARAM_SHOW_SERVICE_VALIDATION_ERROR, //35
         OPEN_TEMPLATE_AS_DEFAULT, //36
         DEFAULT_TEMPLATE_PATH, //37
-        DX_OPEN_TEMPLATE_FOR_EDIT //38
+        DX_OPEN_TEMPLATE_FOR_EDIT, //38
+        PriceTemplatePath, //39
+        CR_REPORTS_SETTINGS_LIST //40
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ using System.Xml.Serialization;
 
 namespace ZenraFen
 {
-    public class DXUtils
+    public partial class DXUtils
     {
         const string DxPreferenceFolder = @"Solbetia\DesignXpert\PREFERENCES\";
         const string JsonFileValidationData = @"DevicesValidationData.json";

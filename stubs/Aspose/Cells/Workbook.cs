@@ -9,7 +9,7 @@ using ClosedXML.Excel;
 
 namespace Aspose.Cells
 {
-    public class Workbook
+    public partial class Workbook
     {
         internal readonly XLWorkbook Book;
 
@@ -66,6 +66,7 @@ namespace Aspose.Cells
         public void Save(string fileName, SaveFormat format)
         {
             if (format == SaveFormat.Pdf) { SavePdf(fileName); return; }
+            if (format == SaveFormat.Excel97To2003) { SaveAsOpenXml(fileName); return; }
             string ext = (Path.GetExtension(fileName) ?? "").ToLowerInvariant();
             if (ext != ".xlsx" && ext != ".xlsm" && ext != ".xltx" && ext != ".xltm")
                 throw new NotSupportedException("The stand-in writes Office Open XML workbooks (.xlsx, .xlsm, .xltx, .xltm) only: " + fileName);
