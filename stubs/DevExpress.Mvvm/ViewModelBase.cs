@@ -1,6 +1,7 @@
 // Stands in for DevExpress.Mvvm's view-model base (BindableBase, ViewModelBase), the generic DelegateCommand<T>
 // and the POCO command attribute (DevExpress.Mvvm.DataAnnotations), as 075 (NDUIApp.WPF) uses them: property
-// change notification by name, the design-mode flag (false outside a designer), commands over delegates.
+// change notification by name (all properties at once when no name is given), the design-mode flag (false outside
+// a designer), commands over delegates.
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
@@ -14,6 +15,12 @@ namespace DevExpress.Mvvm
         protected void RaisePropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>Tells listeners that every property may have changed (an empty property name).</summary>
+        protected void RaisePropertiesChanged()
+        {
+            RaisePropertyChanged(string.Empty);
         }
 
         protected void RaisePropertiesChanged(params string[] propertyNames)

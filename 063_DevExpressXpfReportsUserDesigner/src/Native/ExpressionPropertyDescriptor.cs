@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using System.Collections.Generic;
-using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
+using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.XtraReports.Expressions.Native;
 using DevExpress.XtraReports.UI;
 using DevExpress.Xpf.Reports.UserDesigner.Themes;

@@ -1,5 +1,4 @@
 namespace DevExpress.Xpf.Reports.UserDesigner.SmartTags {
-	using DevExpress.Xpf.Reports.UserDesigner.Extensions;
 	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 	/// <summary>
 	/// Smart-tag view model for a pivot grid: each property forwards to the report element's

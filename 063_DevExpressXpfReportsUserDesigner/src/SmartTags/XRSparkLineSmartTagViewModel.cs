@@ -1,6 +1,5 @@
 namespace DevExpress.Xpf.Reports.UserDesigner.SmartTags {
 	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
-	using DevExpress.Xpf.Reports.UserDesigner.Extensions;
 
 	/// <summary>
 	/// Sparkline smart tag; properties forward by name to the element.

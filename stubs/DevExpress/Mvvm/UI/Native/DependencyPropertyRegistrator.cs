@@ -1,12 +1,13 @@
 // Stands in for DevExpress.Mvvm.UI.Native.DependencyPropertyRegistrator<T>: registers dependency properties of T
-// from property expressions (name and type taken from the expression), with default, change callback and options.
+// from property expressions (name and type taken from the expression), with default, change callback and options;
+// T is any class, so a plain class can own attached properties.
 using System;
 using System.Linq.Expressions;
 using System.Windows;
 
 namespace DevExpress.Mvvm.UI.Native
 {
-    public class DependencyPropertyRegistrator<T> where T : DependencyObject
+    public class DependencyPropertyRegistrator<T> where T : class
     {
         public static DependencyPropertyRegistrator<T> New()
         {
@@ -44,7 +45,7 @@ namespace DevExpress.Mvvm.UI.Native
         public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback, FrameworkPropertyMetadataOptions options = FrameworkPropertyMetadataOptions.None)
         {
             propertyField = DependencyProperty.Register(GetName(property), typeof(TProperty), typeof(T),
-                new FrameworkPropertyMetadata(defaultValue, options, (d, e) => changedCallback((T)d, e)));
+                new FrameworkPropertyMetadata(defaultValue, options, (d, e) => changedCallback((T)(object)d, e)));
             return this;
         }
 
