@@ -9,8 +9,10 @@ namespace SalesforceConnector
 
         public class SfEnvironmentUrl
         {
-            public static string Production = "https://www.salesforce.com/services/Soap/u/18.0";
-            public static string Sandbox = "https://test.salesforce.com/services/Soap/u/18.0";
+            public static string Production = System.Configuration.ConfigurationManager.AppSettings["SalesforceProductionUrl"] ?? "https://www.salesforce.com/services/Soap/u/18.0";
+            public static string Sandbox = System.Configuration.ConfigurationManager.AppSettings["SalesforceSandboxUrl"] ?? "https://test.salesforce.com/services/Soap/u/18.0";
+            // The web address of the instance's record pages; unset, https://<instance prefix>.salesforce.com/
+            public static string Instance = System.Configuration.ConfigurationManager.AppSettings["SalesforceInstanceUrl"];
         }
 
         #endregion

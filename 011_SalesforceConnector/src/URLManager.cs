@@ -63,13 +63,13 @@ namespace SalesforceConnector
         
         public string BasicUrl {
             get {
-                return "https://" + Prefix + ".salesforce.com/";
+                return SalesforceConsts.SfEnvironmentUrl.Instance ?? "https://" + Prefix + ".salesforce.com/";
             }
         }
 
         public string GetPrefixUrl(string baseObjectName)
         {
-            string basicUrl = "https://" + Prefix + ".salesforce.com/";
+            string basicUrl = BasicUrl;
             if (!string.IsNullOrEmpty(baseObjectName))
                 return basicUrl + GetBaseObjectPrefixUrl(baseObjectName);
             return "";
@@ -102,7 +102,6 @@ namespace SalesforceConnector
         public string GetBrowseUrl(string sfObjectId, string baseObjName, string landingPageUrl)
         {
             string objectSuffixUrl = "";
-            string prefix = this.Prefix;
             string sessionId = this._core.ServiceManager.SFService.SessionHeaderValue.sessionId;
             CRMXml SFxml = new CRMXml(_core.SFXmlPath);
 
@@ -140,8 +139,8 @@ namespace SalesforceConnector
             else
                 objectSuffixUrl = sfObjectId;
 
-            string loginId = "https://" + prefix + ".salesforce.com/secur/frontdoor.jsp?sid=" + sessionId;
-            string login = "https://" + prefix + ".salesforce.com/" + objectSuffixUrl;
+            string loginId = BasicUrl + "secur/frontdoor.jsp?sid=" + sessionId;
+            string login = BasicUrl + objectSuffixUrl;
 
             // A landing page replaces the whole return URL, not just the path.
             if (!string.IsNullOrEmpty(landingPageUrl))
@@ -159,8 +158,8 @@ namespace SalesforceConnector
             else
                 objectSuffixUrl = objectId;
 
-            string loginId = "https://" + Prefix + ".salesforce.com/secur/frontdoor.jsp?sid=";
-            string login = "https://" + Prefix + ".salesforce.com/" + objectSuffixUrl;
+            string loginId = BasicUrl + "secur/frontdoor.jsp?sid=";
+            string login = BasicUrl + objectSuffixUrl;
 
             return loginId + this._core.ServiceManager.SFService.SessionHeaderValue.sessionId + "&retURL=" + login;
         }

@@ -28,7 +28,7 @@ using GUIAdapter;
 using System.Threading.Tasks;
 
 using Solbetia.DXHubDAL;
-using Solbetia.WpfControls.ReplaceMatrixBridge;
+using static Solbetia.WpfControls.ReplaceMatrixBridge;
 
 using Application = DxAPI.Application;
 
@@ -302,7 +302,7 @@ namespace Solbetia.DX.Net.Integ.Helpers
             var organization = string.Empty;
             defaultCountryName = string.Empty;
             username = string.Empty;
-            LogonDataType logonDataType = LogonDataType.CCO;
+            LogonDataType logonDataType = LogonDataType.DXAPI_CCO_VALIDATION;
             int registerFlags = 0;
             bool isRegistered = false;
 
@@ -502,14 +502,14 @@ namespace Solbetia.DX.Net.Integ.Helpers
         private static ModuleType GetBomAnalyzerData(AnalyzerDevice device, BOMAnalyzerResult result)
         {
             Dictionary<string, Dictionary<string, List<BOMAnalyzerResult.DetailedItem>>> detailedRes = result.DetailedResult;
-            if (detailedRes == null) return ModuleType.NA;
+            if (detailedRes == null) return ModuleType.None;
 
             Dictionary<string, List<BOMAnalyzerResult.DetailedItem>> deviceDetailedInfo;
             // The detailed result is looked up by catalog number, so devices that share a catalog
             // number get the same module data.
-            if (!detailedRes.TryGetValue(device.CatalogNumber, out deviceDetailedInfo)) return ModuleType.NA;
+            if (!detailedRes.TryGetValue(device.CatalogNumber, out deviceDetailedInfo)) return ModuleType.None;
 
-            ModuleType modulesAvailable = ModuleType.NA;
+            ModuleType modulesAvailable = ModuleType.None;
 
             foreach (var keyModulePair in deviceDetailedInfo)
             {
@@ -649,23 +649,23 @@ namespace Solbetia.DX.Net.Integ.Helpers
         private static ModuleType TranslateBaTypes(string baType)
         {
             if (baType == EoxName)
-                return ModuleType.EOX;
+                return ModuleType.Eox;
             if (baType == VipName)
-                return ModuleType.VIP;
+                return ModuleType.Vip;
 			if(baType == CiscoOneName)
                 return ModuleType.CiscoOne;
             if (baType == AlternatesName)
                 return ModuleType.Alternates;
             if (baType == DnaName)
-                return ModuleType.DNA;
+                return ModuleType.Dna;
             if (baType == ServiceModuleName)
                 return ModuleType.ServiceModule;
             if (baType == ServicesName)
                 return ModuleType.Services;
             if (baType == PromotionsName)
-                return ModuleType.Promotions;
+                return ModuleType.Promotion;
 
-            return ModuleType.NA;
+            return ModuleType.None;
         }
     }
 }

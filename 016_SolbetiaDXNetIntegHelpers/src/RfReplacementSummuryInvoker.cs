@@ -1,10 +1,8 @@
 using BeldeTia;
 using BeldeTia.Contract;
-using BeldeTia.Replacement;
 using CCWMediator;
 using CommonDTO;
 using GUIAdapter;
-using NDU.Finder;
 using Solbetia.WpfControls.ViewModels.RFReplacement;
 using Solbetia.WpfControls.Views.RFReplacement;
 using VelleTro;

@@ -110,10 +110,9 @@ namespace BeldeTia
         SingleVersion,
         MultiVersion,
         GTCSS,
-        // The mediator's (020) kinds: services as the apply-services tree names them (the same
-        // kind as SERVICE), software features and upgrades, system-selected lines and single
-        // products of an imported configuration file, and the kinds of a prepared upload line.
-        Service = SERVICE,
+        // The mediator's (020) kinds: software features and upgrades, system-selected lines and
+        // single products of an imported configuration file, the kinds of a prepared upload line,
+        // and services as the apply-services tree names them (the same kind as SERVICE).
         SW_FEATURE,
         SW_UPGRADE,
         SYSTEM,
@@ -123,6 +122,8 @@ namespace BeldeTia
         SpareLine,
         SoftwareLine,
         ServiceLine,
-        ChildLine
+        ChildLine,
+        PidxxxLL,
+        Service = SERVICE
     }
 }

@@ -4,6 +4,7 @@ using Solbetia.Foundation.Configurator;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Interfaces;
 using NREConfigurationServiceBase;
+using DeviceTreeItem = Solbetia.DeviceConfiguration.Models.DeviceTreeItem;
 using System.Collections.ObjectModel;
 
 namespace Solbetia.ConfigurationEngine

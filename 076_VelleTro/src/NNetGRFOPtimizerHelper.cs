@@ -31,7 +31,7 @@ namespace VelleTro
             // The progress adapter must be initialised before the lookup so the service call has a
             // window to report progress in; it is torn down right after.
             GUIAdapter.Adapter.Init(title, "", parentWindow);
-            var ret = service.RFCoverage(cur => helper.GetParentCandidates(cur), envelop, ref param);
+            var ret = Solbetia.Foundation.Configurator.EnvelopProviders.Extensions.RFCoverage(service, cur => helper.GetParentCandidates(cur), envelop, ref param);
             GUIAdapter.Adapter.Destroy();
             var parentWnd = System.Windows.Forms.NativeWindow.FromHandle(parentWindow);
             // A missing source or target list means no comparison can be shown; the warning is
@@ -130,13 +130,13 @@ namespace VelleTro
                 // icon.
                 if (parentID == 0)
                 {
-                    ret.AddIcon(cur.IsValid ? ConfigItemVM.IconState.ValidConfiguration : ConfigItemVM.IconState.NotValidConfiguration);
-                    if (!isSource && cur.PartNumber != null && cur.PartNumber.EndsWith("-RF")) { ret.AddIcon(ConfigItemVM.IconState.MaintenanceReplacementRenewal); }
-                    else if (cur.PartNumber != null && cur.PartNumber.EndsWith("=")) { ret.AddIcon(ConfigItemVM.IconState.ForeignHardware); }
+                    ret.AddIcon(cur.IsValid ? ConfigItemVM.IconState.Valid : ConfigItemVM.IconState.NotValid);
+                    if (!isSource && cur.PartNumber != null && cur.PartNumber.EndsWith("-RF")) { ret.AddIcon(ConfigItemVM.IconState.Refresh); }
+                    else if (cur.PartNumber != null && cur.PartNumber.EndsWith("=")) { ret.AddIcon(ConfigItemVM.IconState.Spare); }
                 }
                 if (cur.IsSystemSelected || cur.ProductType == ProductType.PidxxxLL)
                 {
-                    ret.AddIcon(ConfigItemVM.IconState.SystemSelected);
+                    ret.AddIcon(ConfigItemVM.IconState.Included);
                 }
                 // Uncovered-item icons are only meaningful on the initial configuration side.
                 if (isSource)
@@ -147,7 +147,7 @@ namespace VelleTro
                         // will match.
                         if (resp.UncoverdItems.Contains(cur))
                         {
-                            ret.AddIcon(ConfigItemVM.IconState.UncoveredItem);
+                            ret.AddIcon(ConfigItemVM.IconState.Uncovered);
                         }
                     }
                 }
@@ -156,7 +156,7 @@ namespace VelleTro
                     string message = null;
                     if (resp.AttentionMessages.TryGetValue(cur, out message))
                     {
-                        ret.AddIcon(ConfigItemVM.IconState.AttentionMessage, message);
+                        ret.AddIcon(ConfigItemVM.IconState.Attention, message);
                     }
                 }
                 return ret;
@@ -164,7 +164,7 @@ namespace VelleTro
         }
         public static bool IsSupportRFCoverage(ConfigurationEnvelop envelop)
         {
-            return envelop.IsSupportRFCoverage();
+            return Solbetia.Foundation.Configurator.EnvelopProviders.Extensions.IsSupportRFCoverage(envelop);
         }
 
         /// <summary>

@@ -756,7 +756,7 @@ namespace CcwServices
         private void ClearState()
         {
             if (DeviceEntityCollection != null)
-                DeviceEntityCollection.ToList().ForEach(x => x.ApplyState = ApplyServicesItemActionStatus.None);
+                DeviceEntityCollection.ToList().ForEach(x => x.ApplyState = ApplyServicesItemActionStatus.INIT);
         }
 
         private void OpenConfigurator(object sender, EventArgs e)

@@ -59,7 +59,7 @@ namespace NreNgConfigConverter
         /// Yields null when there is no engine variable or the mapped object is not an
         /// IExternalServiceDataProvider.
         /// </summary>
-        public IExternalServiceDataProvider ExternalServiceDataProvider => Device.EngineVariable?.get_Map(".CiscoExternalServiceDataProvider") as IExternalServiceDataProvider;
+        public IExternalServiceDataProvider ExternalServiceDataProvider => Device.EngineVariable?[".CiscoExternalServiceDataProvider"] as IExternalServiceDataProvider;
 
         public bool DisableSpares => ApplicationUtils.DisableSparesInCCWConfigWindow();
     }

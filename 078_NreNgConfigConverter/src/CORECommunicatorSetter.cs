@@ -6,6 +6,7 @@ using Solbetia.CiscoCORE.Translator.Implementation;
 using BribeTia;
 using System;
 using System.Collections.Concurrent;
+using Services = BeldeTia.Services;
 
 namespace NreNgConfigConverter
 {

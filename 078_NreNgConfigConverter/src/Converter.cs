@@ -19,6 +19,8 @@ using CCWMediator;
 using JalreTix;
 using ElterixAPI;
 using Solbetia.Foundation.Configurator.EnvelopProviders;
+using DateRangeInfo = Solbetia.Foundation.Configurator.ConfigurationServiceContract.DateRangeInfo;
+using ProductType = BeldeTia.ProductType;
 
 namespace NreNgConfigConverter
 {
@@ -33,7 +35,7 @@ namespace NreNgConfigConverter
             NGCBasedExternalServiceProvider ngcServiceProvider = param == null || param.ccw_ws_endpointAddress == null || !param.ccw_ws_endpointAddress.UseOnlineCORE
                 ? null
                 : new NGCBasedExternalServiceProvider(new ConfigSetParamProviderImpl(), cm);
-            return ServiceFactory.GetConfigurationService(new ConfigSetParamProviderImpl(), cm, new LoggerImpl(), NreAPI.DBLibManager.GetDefaultConnectionString(), NreAPI.ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(), new ApplicationProviderImpl(),null, ngcServiceProvider);
+            return ServiceFactory.GetConfigurationService(new ConfigSetParamProviderImpl(), cm, new LoggerImpl(), NreAPI.DBLibManager.GetDefaultConnectionString(), NreAPI.ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(), new ApplicationProviderImpl(),null, ngcServiceProvider, null);
         }
         public static ConfigurationEnvelop GetIntialEnvelopByIndex(int index, IConfigurationService service)
         {
@@ -42,7 +44,7 @@ namespace NreNgConfigConverter
             // XAAS is disabled unless the service's own parameters explicitly enable it. This
             // means a null service also leaves it disabled.
             var enableXAASConfig = param1 != null && param1.ccw_ws_endpointAddress != null && param1.ccw_ws_endpointAddress.EnableXAASConfig;
-            return GetIntialEnvelop(Device.GetDevice(index), service, new TranslateParam{ForConfiguration = true, ParamBasedCommunicator = param == null ? null:param.GetOnlineUserCommunicator(), DisableXAASConfig = !enableXAASConfig });
+            return GetIntialEnvelop(Device.GetDevice(index), service, new TranslateParam{ForConfiguration = true, ParamBasedCommunicator = param == null ? null:COREInvoker.GetOnlineUserCommunicator(param), DisableXAASConfig = !enableXAASConfig });
         }
         public static ConfigurationEnvelop GetIntialEnvelopByIndex(int index, IConfigurationService service,TranslateParam param)
         {
@@ -151,7 +153,7 @@ namespace NreNgConfigConverter
                         {
                             // A new provider is created for every service. Each one reads the
                             // default connection string and the excluded vendor id again.
-                            ExternalItemsProviderImplementation impl = new ExternalItemsProviderImplementation(DBLibManager.GetDefaultConnectionString(), ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(),new ApplicationProviderImpl());
+                            ExternalItemsProviderImplementation impl = new ExternalItemsProviderImplementation(DBLibManager.GetDefaultConnectionString(), ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(),new ApplicationProviderImpl(), new ConfigSetParamProviderImpl(), null, null);
                             #region add service(s)
                             var newItem = AddService(ccwParam,item,treeNode, si, impl,serviceDictionary,location);
                             if (si.SecondaryServices != null && newItem != null)
@@ -167,7 +169,7 @@ namespace NreNgConfigConverter
                 }
                 // This map is stored on the device even when no tree node matched, replacing any
                 // earlier dictionary.
-                dev.Variable.Map["serviceDictionary"] = serviceDictionary;
+                dev.Variable["serviceDictionary"] = serviceDictionary;
             }            
             // The location's country takes precedence. The request parameter's country is the
             // fallback, and null is used when neither is available.
@@ -219,7 +221,7 @@ namespace NreNgConfigConverter
             string searchCountryCode = location != null && !string.IsNullOrEmpty(location.CountryCode) ? location.CountryCode : ccwParam != null ? ccwParam.CountryCode : null;
             ItemIdentifier id1 = new ItemIdentifier();
             SetServiceParams(item, si, id1);
-            ConsolidatedTreeItem newItem = new ConsolidatedTreeItem { OriginalItem = id1, TreeItemType = ConsolidatedTreeItemType.Service, IsPhysical = true, IsRemoveEnabled = true, DateRange = si.DateRange != null ? new DateRangeInfo { StartDate = si.DateRange.StartDate, EndDate = si.DateRange.EndDate, EndDateSupported = si.DateRange.EndDateSupported } : null, VendorID = CCWConfigurationService.CiscoVendorID };
+            ConsolidatedTreeItem newItem = new ConsolidatedTreeItem { OriginalItem = id1, TreeItemType = ConsolidatedTreeItemType.ServiceItem, IsPhysical = true, IsRemoveEnabled = true, DateRange = si.DateRange != null ? new DateRangeInfo { StartDate = si.DateRange.StartDate, EndDate = si.DateRange.EndDate, EndDateSupported = si.DateRange.EndDateSupported } : null, VendorID = CCWConfigurationService.CiscoVendorID };
             impl.AddExternalItem(treeNode, newItem);
             // When DurationInMonth is set, the duration is converted to months. For example, 2
             // years and 6 months gives 30. Otherwise only the years are passed and the extra
@@ -284,9 +286,9 @@ namespace NreNgConfigConverter
                 {
                     if (newItem != null)
                     {
-                        ExternalItemsProviderImplementation impl = new ExternalItemsProviderImplementation(DBLibManager.GetDefaultConnectionString(), ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(),new ApplicationProviderImpl());
+                        ExternalItemsProviderImplementation impl = new ExternalItemsProviderImplementation(DBLibManager.GetDefaultConnectionString(), ApplicationUtils.GetExcludeVendorId(), new PriceProviderImpl(),new ApplicationProviderImpl(), new ConfigSetParamProviderImpl(), null, null);
                         impl.AddExternalItem(root, newItem);
-                        if (newItem.TreeItemType == ConsolidatedTreeItemType.UnrecognizedItem)
+                        if (newItem.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem)
                         {
                             envelop.SetHasUnrseolvedFlag(true);
                         }
@@ -320,7 +322,7 @@ namespace NreNgConfigConverter
                     root.Children.Add(newItem);
                     if (envelop != null)
                     {
-                        if (newItem.TreeItemType == ConsolidatedTreeItemType.UnrecognizedItem)
+                        if (newItem.TreeItemType == ConsolidatedTreeItemType.UnresolvedItem)
                         {
                             envelop.SetHasUnrseolvedFlag(true);
                         }
@@ -342,10 +344,10 @@ namespace NreNgConfigConverter
             // UserQty is the device's own quantity scaled by the parent's user and system
             // quantity. For example, 2 per unit under a parent totalling 5 gives 10.
             // NonConsolidatedQty keeps the unscaled 2.
-            ConsolidatedTreeItem newItem = new ConsolidatedTreeItem { OriginalItem = id1, Name = dev.Name, TreeItemType = dev.IsCiscoDevice() &&  !dev.IsSpare ? ConsolidatedTreeItemType.UnrecognizedItem : ConsolidatedTreeItemType.ThirdPartyItem, UserQty = dev.Int32Quantity * parentQuantity, IsPhysical = true, IsUserQuantityEditable = true, NonConsolidatedQty = new QuantityInfo { Value = dev.Int32Quantity }, VendorID=vid };
+            ConsolidatedTreeItem newItem = new ConsolidatedTreeItem { OriginalItem = id1, Name = dev.Name, TreeItemType = dev.IsCiscoDevice() &&  !dev.IsSpare ? ConsolidatedTreeItemType.UnresolvedItem : ConsolidatedTreeItemType.PrivateContentItem, UserQty = dev.Int32Quantity * parentQuantity, IsPhysical = true, IsUserQuantityEditable = true, NonConsolidatedQty = new QuantityInfo { Value = dev.Int32Quantity }, VendorID=vid };
             // This branch applies only to Cisco spares, which are typed as third-party above. The
             // isCisco flag keeps their vendor identity visible in metadata.
-            if (newItem.TreeItemType == ConsolidatedTreeItemType.ThirdPartyItem && dev.IsCiscoDevice())
+            if (newItem.TreeItemType == ConsolidatedTreeItemType.PrivateContentItem && dev.IsCiscoDevice())
             {
                 if (newItem.Metadata == null)
                 {
@@ -354,7 +356,7 @@ namespace NreNgConfigConverter
                 newItem.Metadata.SetValue("isCisco","1");
             }
             newItem.IsRemoveEnabled = !dev.IsFixed();
-            if (newItem.TreeItemType == ConsolidatedTreeItemType.ThirdPartyItem)
+            if (newItem.TreeItemType == ConsolidatedTreeItemType.PrivateContentItem)
             {
                 // Only third-party items get a local price, computed from the scaled quantity. For
                 // example, 10 units at 25 gives 250. Unrecognized Cisco items get no price here.
@@ -418,7 +420,7 @@ namespace NreNgConfigConverter
             if (envelop.ConsolidatedTree != null)
             {
                 envelop.ConsolidatedTree.FillServiceNodeList(list,dateAlignedSubscriptionList);
-                var coreResponse = device.Variable.Map["initialCoreResponse"] as CORETranslatorResponse;
+                var coreResponse = device.Variable["initialCoreResponse"] as CORETranslatorResponse;
                 var location = envelop.Token.GetLocation();
                 string searchCountryCode = location != null && !string.IsNullOrEmpty(location.CountryCode) ? location.CountryCode : null;
                 if (coreResponse != null )
@@ -613,7 +615,7 @@ namespace NreNgConfigConverter
             {
                 return null;
             }            
-            if(item.ProductType == ProductType.Service || item.ProductType == ProductType.PPU)
+            if(item.ProductType == ProductType.Service || item.ProductType == ProductType.UsageServiceChild)
             {
                 // Services and PPU items are found under their parent. If the parent is unknown,
                 // null is returned instead of falling back to a whole-tree search.
@@ -634,7 +636,7 @@ namespace NreNgConfigConverter
                     {
                         return child;
                     }
-                    if(item.ProductType == ProductType.PPU && child.Children != null)
+                    if(item.ProductType == ProductType.UsageServiceChild && child.Children != null)
                     {
                         #region handle last configitem
                         try
@@ -684,7 +686,7 @@ namespace NreNgConfigConverter
                     // top-level ancestor is not a Config, no compound is returned.
                     if (!idToItemMap.ContainsKey(res.ParentID))
                     {
-                        if (res.ProductType != ProductType.Config)
+                        if (res.ProductType != ProductType.Root)
                         {
                             return null;
                         }

@@ -7,7 +7,7 @@ using Solbetia.CiscoCORE.Translator.Contracts;
 using Solbetia.Foundation.CCWConfigurator;
 
 using BribeTia;
-using Converter;
+using static NreNgConfigConverter.Converter;
 
 namespace NreNgConfigConverter
 {

@@ -1,4 +1,3 @@
-using Converter;
 using Solbetia.Foundation.Configurator.ConfigurationServiceContract;
 using System;
 using System.Diagnostics;
@@ -23,7 +22,7 @@ namespace NreNgConfigConverter
                     if (serviceHost == null)
                     {
                         // Reachable only by local named pipes.
-                        serviceHost = new ServiceHost(Converter.Converter.GetConfigurationService(),
+                        serviceHost = new ServiceHost(Converter.GetConfigurationService(),
                          new Uri("net.pipe://127.0.0.1/"));
 
                         // Limits are raised to Int32.MaxValue so large configurations are not

@@ -8,6 +8,7 @@ using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions;
 using Solbetia.Foundation.Configurator.EnvelopProviders;
 using NreAPI;
 using NreInternalConfigurationService;
+using Option = Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -339,11 +340,11 @@ namespace NREConfigurationServiceBase
                         // consolidated tree's product name.
                         if (crestProductTreeItem == null)
                         {
-                            if (env.State.ConsolidatedTree == null)
+                            if (env.ConsolidatedTree == null)
                                 return null;
-                            if (string.IsNullOrEmpty(env.State.ConsolidatedTree.Name))
+                            if (string.IsNullOrEmpty(env.ConsolidatedTree.Name))
                                 return null;
-                            crestProductTreeItem = DeviceGenerator.GenerateProductTreeItemFromProductName(env.State.ConsolidatedTree.Name);
+                            crestProductTreeItem = DeviceGenerator.GenerateProductTreeItemFromProductName(env.ConsolidatedTree.Name);
                             if (crestProductTreeItem == null)
                                 return null;
                         }
@@ -566,7 +567,7 @@ namespace NREConfigurationServiceBase
             // Only envelopes flagged for revalidation are sent back to the service for validation.
             // Credentials and the token from the request are copied onto the envelope first, so
             // the service call can authenticate.
-            if (envelop != null && envelop.ConsolidatedTree != null && EnvelopExtensions.RevalidateRequired(envelop.ConsolidatedTree) && service != null)
+            if (envelop != null && envelop.ConsolidatedTree != null && EnvelopExtensions.RevalidateRequired(envelop.ConsolidatedTree, null) && service != null)
 			{
 				   string sUserName = null;
 				   string sPassword = null;

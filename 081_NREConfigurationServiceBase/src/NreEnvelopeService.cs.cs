@@ -7,7 +7,7 @@ using NreInternalConfigurationService;
 
 namespace NREConfigurationServiceBase
 {
-    public class NreEnvelopeService
+    public partial class NreEnvelopeService
     {
 
 

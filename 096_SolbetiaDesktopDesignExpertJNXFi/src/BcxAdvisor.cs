@@ -11,6 +11,8 @@ using System.Net.Http.Headers;
 
 namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 {
+    using Project = DxAPI.Project;
+
     /// <summary>
     /// Opens the advisor window for the active project, after flattening the project's product tree
     /// into one entry per product with summed quantities.

@@ -4,6 +4,8 @@ using Newtonsoft.Json;
 
 namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 {
+    using Project = DxAPI.Project;
+
     public static class Extensions
     {
         #region public methods (extensions to DxAPI Objects)

@@ -18,7 +18,7 @@ using System.Windows.Forms;
 using DxAPI;
 using System.Windows;
 using Exception = System.Exception;
-using Utils = Solbetia.Foundation.Configurator.Utils;
+using Utils = Solbetia.Desktop.DesignExpert.JNXFileFormat.Utils;
 using Solbetia.Desktop.DesignExpert.JNXFileFormat.Properties;
 
 namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
@@ -72,7 +72,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 
             Cursor.Current = Cursors.WaitCursor;
             // If GetProjects throws, neither the cursor nor the IsAvailable flag is put back.
-            hubProjectList = hubDal.GetProjects(ref numOfProjects, pageIndex, pageSize, take);
+            hubProjectList = hubDal.GetProjects(out numOfProjects, pageIndex, pageSize, take);
             
             Cursor.Current = Cursors.Default;
 
@@ -151,7 +151,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                 // Any failure is swallowed; the status dialog opens only when a status list came
                 // back.
                 upnload = UpdaterService.GetUploadProjectStatuses();
-                upnload?.ToList().ForEach(stat => res.Add(new HubProjectDx { Name = stat.Name, Id = stat.Id, LastModifyDate = stat.TimeStamp, Status = stat.Status }));
+                upnload?.ToList().ForEach(stat => res.Add(new HubProjectDx { Name = stat.Name, Id = stat.Id, LastModifyDate = stat.TimeStamp, Status = (ProjectStatusOptions)stat.Status }));
 
             }
             catch (Exception)
@@ -162,24 +162,24 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 
         private static void UploadAttachmentCompleted(object sender, UploadFileCompletedEventArgs e)
         {
-            // Cancelled and failed uploads are treated the same way and both end as ERROR.
-            UploadeStaus = e.Cancelled || e.Error != null ? FileStatus.ERROR : FileStatus.DONE;
+            // Cancelled and failed uploads are treated the same way and both end as Cancelled.
+            UploadeStaus = e.Cancelled || e.Error != null ? FileStatus.Cancelled : FileStatus.Completed;
         }
 
         public static FileStatus UploadAttachment(string projId, string fileName)
         {
             HubDAL hubDal = HubDAL.GetInstance();
             if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName) || hubDal == null || !ParamHelper.IsAvailable || !HasConnection()) 
-                return FileStatus.NONE;
+                return FileStatus.None;
 
-            // Reset to NONE before starting, since the wait loop below exits as soon as the value
+            // Reset to None before starting, since the wait loop below exits as soon as the value
             // changes.
-            UploadeStaus = FileStatus.NONE;
+            UploadeStaus = FileStatus.None;
             hubDal.UploadAttachmentAsync(fileName, projId, UploadAttachmentCompleted);
             
             // Blocks the calling thread in 500 ms steps until the callback fires, and it has no
             // timeout.
-            while (UploadeStaus.Equals(FileStatus.NONE))
+            while (UploadeStaus.Equals(FileStatus.None))
             {
                 Thread.Sleep(500); // wait for completion
             }

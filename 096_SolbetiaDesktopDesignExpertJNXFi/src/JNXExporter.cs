@@ -29,7 +29,6 @@ using Newtonsoft.Json.Linq;
 using Application = DxAPI.Application;
 using HubProjectRepository = Solbetia.WpfControls.ViewModels.HubProjectRepository;
 using MessageBox = System.Windows.Forms.MessageBox;
-using Project = DxAPI.Project;
 using UploadFileCompletedEventArgs = System.Net.UploadFileCompletedEventArgs;
 using UploadFileCompletedEventHandler = System.Net.UploadFileCompletedEventHandler;
 using UploadProjectStatus = Solbetia.Foundation.Configurator.ConfigurationServiceContract.UploadProjectStatus;
@@ -37,6 +36,8 @@ using UploadProjectStatus = Solbetia.Foundation.Configurator.ConfigurationServic
 
 namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 {
+    using Project = DxAPI.Project;
+
     public class JNXExporter
     {
         public const string HubProjGuid = ".Hub Proj Guid";
@@ -65,7 +66,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             Project proj = Application.ActiveApplication.ActiveProject;
             string strProjid = String.Empty;
 
-            var isSyncChoice = state.Equals(HubProjectRepository.SynchState.IsSync);
+            var isSyncChoice = state.Equals(HubProjectRepository.SynchState.DxOverrideRepository);
             if (projid != 0 && _downLoadInfoWin != null)
             {
                 _downLoadInfoWin.Text = @"Preparing project " + Path.GetFileNameWithoutExtension(proj.SourceFilePath);
@@ -223,7 +224,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             // whole export and set again afterwards. Many exit paths below also set it back to
             // true themselves.
             ParamHelper.IsAvailable = false;
-            var result = ExportActiveProjectInternal(HubProjectRepository.SynchState.IsUpload, projGuid: projGuid, projName: projName);
+            var result = ExportActiveProjectInternal(HubProjectRepository.SynchState.NoSynch, projGuid: projGuid, projName: projName);
             ParamHelper.IsAvailable = true;
             return result;
         }
@@ -390,9 +391,9 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 
             // Credentials are written to file only after a token was obtained, so rejected
             // credentials are never stored.
-            hubDal.SaveHubCredentialToFile(userInfo.UserName, userInfo.Password, userInfo.Tenant);
+            hubDal.SaveHubCredentialToFile(userInfo.UserName, userInfo.Password, userInfo.Tenant, bHub: false);
 
-            return ExportActiveProjectInternal(HubProjectRepository.SynchState.IsUpload, token: task.Result);
+            return ExportActiveProjectInternal(HubProjectRepository.SynchState.NoSynch, token: task.Result);
         }
 
         private static async Task<string> GetSfToken(string user, string password, string usertoken)
@@ -613,7 +614,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             string plList = string.Empty;
             foreach (int vendor in vendors.Keys.ToList())
             {
-                int plid = NreAPI.Device.GetPriceListID(vendor);
+                int plid = NreAPI.Device.GetVendorPriceListID(vendor);
                 // Records each vendor's active price list as vendor_plid|. For example, vendors 3
                 // and 8 with lists 12 and 40 give "3_12|8_40|". This is stored in .UploadedPls
                 // after a successful upload.
@@ -968,12 +969,12 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             }
 
             bool ret = false;
-            var result = HubProjectRepository.SynchState.IsSync;
+            var result = HubProjectRepository.SynchState.DxOverrideRepository;
             if (HubProjectRepositoryBridge.InvokeHubProjectSynchConfiguration(ref result))
             {
-                // The dialog's choice picks the direction. IsSync pushes the local project through
+                // The dialog's choice picks the direction. DxOverrideRepository pushes the local project through
                 // the export path, and any other choice downloads the repository copy over it.
-                ret = SyncronizeHub(result.Equals(HubProjectRepository.SynchState.IsSync));
+                ret = SyncronizeHub(result.Equals(HubProjectRepository.SynchState.DxOverrideRepository));
             }
 
             ParamHelper.IsAvailable = true;
@@ -993,7 +994,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 
             if (dxOverrides)
             {
-                ExportActiveProjectInternal(HubProjectRepository.SynchState.IsSync);
+                ExportActiveProjectInternal(HubProjectRepository.SynchState.DxOverrideRepository);
             }
             else
             {
@@ -1081,12 +1082,12 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                     // The response body is read as a JSON-encoded UploadProjectStatus. A body that
                     // does not parse is caught below and reported as an upload failure.
                     var status = JsonConvert.DeserializeObject<UploadProjectStatus>(System.Text.Encoding.UTF8.GetString(e.Result));
-                    if (status == UploadProjectStatus.Processed)
+                    if (status == UploadProjectStatus.Busy)
                     {
                         MessageBox.Show(Properties.Resources.JNXExporter_ExportActiveProjectInternal_Project_processed, Properties.Resources.Project_Repository,
                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    else if (status == UploadProjectStatus.NotExists)
+                    else if (status == UploadProjectStatus.NoPermissions)
                     {
                         MessageBox.Show(Properties.Resources.JNXExporter_ExportActiveProjectInternal_, Properties.Resources.Project_Repository,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -448,7 +448,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
         {
             // Only the Customer and SalesEngineer roles are stored. Contacts with other roles are
             // ignored, and a later contact with the same role overwrites an earlier one.
-            if (projectContact.Role == NContactRole.Customer)
+            if (projectContact.Role == NContactRole.CUSTOMER)
             {
                 proj.SetAttributeValue(Properties.Resources.Project_Repository, "CustomerFirstName", projectContact.FirstName);
                 proj.SetAttributeValue(Properties.Resources.Project_Repository, "CustomerLastName", projectContact.LastName);
@@ -457,7 +457,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                 proj.SetAttributeValue(Properties.Resources.Project_Repository, "CustomerEmail", projectContact.Email);
                 proj.SetAttributeValue(Properties.Resources.Project_Repository, ".Customer Id", projectContact.Id.ToString());
             }
-            else if (projectContact.Role == NContactRole.SalesEngineer)
+            else if (projectContact.Role == NContactRole.SE)
             {
                 // For the sales engineer, only the first name is stored, as the name.
                 proj.SetAttributeValue(Properties.Resources.Project_Repository, "SEName", projectContact.FirstName);

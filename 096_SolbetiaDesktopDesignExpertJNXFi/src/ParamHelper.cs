@@ -9,6 +9,8 @@ using Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensions;
 
 namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
 {
+    using Project = DxAPI.Project;
+
     /// <summary>
     /// Helpers that reset repository links on Save As and build permission, request and contact
     /// data for the repository.
@@ -118,7 +120,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
         /// Flattens generic collections into repeated key pairs, so ("id", List{1,2}) gives
         /// ("id","1") and ("id","2"). A null value throws.
         /// </summary>
-        public static List<KeyValuePair<string, string>> BuildParams(IEnumerable<KeyValuePair<string, object>> paramsArray)
+        public static List<KeyValuePair<string, string>> BuildParams(params KeyValuePair<string, object>[] paramsArray)
         {
             var parts = new List<KeyValuePair<string, string>>();
             paramsArray.ToList().ForEach(item =>
@@ -171,7 +173,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                     Fax = cusTomerFax,
                     Email = cusTomerEmail,
                     Id = salesRepId == null ? System.Guid.NewGuid() : new System.Guid(salesRepId),
-                    Role = NContactRole.Customer,
+                    Role = NContactRole.CUSTOMER,
                 };
                 contacts.Add(customer);
 

@@ -87,6 +87,7 @@ namespace CiscoIPToCPTranslatorProxy
                         case ProductType.Pickable:
                         case ProductType.SingleVersion:
                         case ProductType.MultiVersion:
+                        default:
                             // ParentID 0 marks a top-level major line. Only these get an install
                             // site from their own item and go into majorLineCollection.
                             if (item.ParentID == 0)

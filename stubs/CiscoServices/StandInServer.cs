@@ -95,6 +95,7 @@ namespace CiscoServices
             server.Prices = PriceBook.Load(priceFile ?? Path.Combine(Folder, "prices.csv"));
             server.Tokens = new TokenHandler();
             server.handlers.Add(server.Tokens);
+            server.handlers.Add(new ServicesHandler(server.Tokens, server.Prices));
             server.handlers.Add(new ConfigurationHandler(server.Tokens, server.Prices));
             server.handlers.Add(new EstimateHandler(server.Tokens, server.Prices));
             server.handlers.Add(new QuoteHandler(server.Tokens, server.Prices));
@@ -135,6 +136,7 @@ namespace CiscoServices
                 { "CreateConfigurationset", b + "ccw/config/createConfigurationset" },
                 { "UpdateConfigurationset", b + "ccw/config/updateConfigurationset" },
                 { "GetConfigurationSet", b + "ccw/config/getConfigurationset" },
+                { "GetServiceLevelDetails", b + "ccw/config/getServiceLevelDetails" },
                 { "CreateEstimate", b + "ccw/estimate/createEstimate" },
                 { "UpdateEstimate", b + "ccw/estimate/updateEstimate" },
                 { "AcquireEstimate", b + "ccw/estimate/acquireEstimate" },

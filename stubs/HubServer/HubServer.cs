@@ -5,7 +5,9 @@
 //   HubServerName = http://127.0.0.1:PORT      AuthorizeURL = http://127.0.0.1:PORT/oauth/ro
 // Sign-in (form post) checks the user and password it was started with and hands out a token; every hub call must
 // carry it. Projects are kept in memory as they are sent: uploaded (multipart, like WebClient.UploadFile), listed,
-// downloaded. A project uploaded by one user is refused to another (NoPermissions).
+// downloaded. A project uploaded by one user is refused to another (NoPermissions). A JNX package (a zip of the
+// project file and its data.json, as 096 exports it) is kept as the project file and its configurations, which
+// the download-scope and configurations calls give back.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +26,7 @@ namespace HubServer
         {
             public string Id, Name, Owner;
             public byte[] Content;
+            public string Json;
             public DateTime Uploaded;
         }
 
@@ -113,6 +116,15 @@ namespace HubServer
                             .Select(p => new JObject { ["Id"] = p.Id, ["Name"] = p.Name, ["Owner"] = p.Owner, ["Size"] = p.Content.Length });
                         Reply(ctx, 200, "application/json", new JObject { ["Total"] = all.Count, ["Data"] = new JArray(page) }.ToString());
                         break;
+                    case "/hub/api/projects/getprojectdownloadscope":
+                    case "/hub/api/projects/getprojectwithconfigurations":
+                        Project jnx;
+                        lock (Projects) Projects.TryGetValue(id ?? "", out jnx);
+                        // The scope of a project the Hub does not have is empty; its configurations are not found.
+                        if (path.EndsWith("scope")) Reply(ctx, 200, "application/json", JsonConvert.SerializeObject(jnx == null ? "" : jnx.Json == null ? "npz" : "both"));
+                        else if (jnx == null) Reply(ctx, 404, "text/plain", "no such project");
+                        else Reply(ctx, 200, "application/json", jnx.Json ?? "");
+                        break;
                     case "/hub/api/projects/downloadproject":
                         Project project;
                         lock (Projects) Projects.TryGetValue(id ?? "", out project);
@@ -162,7 +174,21 @@ namespace HubServer
             if (!CanWrite(id, user))
                 return "NoPermissions";
             byte[] content = FilePart(contentType, body);
-            lock (Projects) Projects[id] = new Project { Id = id, Name = name, Owner = user, Content = content, Uploaded = DateTime.Now };
+            string json = null;
+            if (content.Length > 4 && content[0] == 'P' && content[1] == 'K')
+            {
+                using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(content)))
+                {
+                    var data = zip.Entries.FirstOrDefault(e => e.Name.EndsWith(".json", StringComparison.OrdinalIgnoreCase));
+                    var file = zip.Entries.FirstOrDefault(e => e != data);
+                    if (data != null && file != null)
+                    {
+                        using (var r = new StreamReader(data.Open())) json = r.ReadToEnd();
+                        using (var ms = new MemoryStream()) { file.Open().CopyTo(ms); content = ms.ToArray(); }
+                    }
+                }
+            }
+            lock (Projects) Projects[id] = new Project { Id = id, Name = name, Owner = user, Content = content, Json = json, Uploaded = DateTime.Now };
             return "Success";
         }
 

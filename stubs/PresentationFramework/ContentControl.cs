@@ -3,12 +3,12 @@
 // data context (165's MVVM controls) or reflects over a window type (110's dialog service) runs in the tests.
 namespace System.Windows
 {
-    public class FrameworkElement
+    public partial class FrameworkElement
     {
         public object DataContext { get; set; }
     }
 
-    public class Window : Controls.ContentControl
+    public partial class Window : Controls.ContentControl
     {
     }
 }

@@ -7,6 +7,7 @@
 // PricebookEntry, OpportunityLineItem. query runs a SOQL subset (SELECT fields, also Parent.Field, FROM type
 // WHERE a = 'x' [AND ...], a IN (...), a = true); create, update, delete, retrieve and describe work on the
 // stored records. An attachment's body is also written to STORAGE_DIR/<id>-<name>.
+// GET serves the record pages the link dialog's browser opens (SalesforceServer.Pages.cs).
 // SALESFORCE_STANDIN_LOG=1 writes each request and reply to stderr.
 using System;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ using System.Xml;
 
 namespace SalesforceServer
 {
-    public class SalesforceServer
+    public partial class SalesforceServer
     {
         class FieldDef { public string Name, Label, Type, ReferenceTo, Relationship; }
         class TypeDef { public string Name, Label, Prefix; public List<FieldDef> Fields = new List<FieldDef>(); }
@@ -133,6 +134,7 @@ namespace SalesforceServer
 
         private void Handle(HttpListenerContext ctx)
         {
+            if (ctx.Request.HttpMethod == "GET") { Page(ctx); return; }
             string reply, logged = "";
             int status = 200;
             try

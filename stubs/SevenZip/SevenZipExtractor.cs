@@ -6,7 +6,7 @@ using Ionic.Zip;
 
 namespace SevenZip
 {
-    public class SevenZipExtractor : IDisposable
+    public partial class SevenZipExtractor : IDisposable
     {
         private readonly ZipFile _zip;
 

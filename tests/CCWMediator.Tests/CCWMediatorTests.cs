@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using BeldeTia;
 using BeldeTia.Contract;
@@ -30,6 +32,30 @@ namespace CCWMediator.Tests
             Assert.Equal("CCW", edge.GetAttribute(NreAPIConstants.NRE_FORCED_PRICE_SOURCE_ATTR).Value);
             Assert.Equal(ValidateResultStatus.CANNOT_VALIDATE_BY_CCW, results.Single(r => r.Source.Index == sfp.Index).Status);
             Assert.Contains("POST /ccw/config/validateConfiguration", ccw.Cisco.Log);
+        }
+
+        [Fact]
+        public void Validate_WithoutTheExternalVcsFlag_GoesThroughTheIpToCpServiceAndStillPricesAndReports()
+        {
+            HostProject project = ccw.Open("Branch.xml");
+            Device edge = CcwHostFixture.DeviceNamed(project, "Edge");
+            Device sfp = CcwHostFixture.DeviceNamed(project, "Spare SFP");
+            string folder = Path.Combine(Path.GetTempPath(), "CCWMediator.Tests-" + Guid.NewGuid().ToString("N"));
+            var vcs = new ConfigSetRequestParam
+            {
+                UserName = "jdoe", Password = "secret", SystemUserName = "dxsystem", SystemPassword = "system-secret", CountryCode = "US",
+                ccw_ws_endpointAddress = new CCWEngineOAGI.CCW_WS_EndpointAddress(ccw.Cisco.WriteCcwUrls(folder)),
+                PriceListInfo = new PriceListInfo { PLID = 1109 },
+            };
+            Directory.Delete(folder, true);
+
+            var results = ValidateWrapper.Validate(new ValidateGlobalParams { VcsParams = vcs, UpdatePrice = true }, new[] { edge, sfp }).ToList();
+
+            Assert.Equal(ValidateResultStatus.VALIDATE_SUCCESS, results.Single(r => r.Source.Index == edge.Index).Status);
+            Assert.True(results.Single(r => r.Source.Index == edge.Index).ConfigItems.Single().IsValid);
+            Assert.Equal(3395m, Convert.ToDecimal(edge.GetAttribute(NreAPIConstants.NRE_FORCED_PRICE_ATTR).Value, System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(ValidateResultStatus.CANNOT_VALIDATE_BY_CCW, results.Single(r => r.Source.Index == sfp.Index).Status);
+            Assert.Contains("POST /ccw/iptocp", ccw.Cisco.Log);
         }
 
         [Fact]

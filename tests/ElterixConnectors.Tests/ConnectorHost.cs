@@ -58,12 +58,14 @@ namespace ConnectorHostTests
 
             SharePoint = new SharePointServer.SharePointServer(FreePort(), Path.Combine(root, "sharepoint"))
                 .AddUser(SharePointDomain + "\\" + SharePointUser, SharePointPassword, "Jo Miller", "jo@design.test").Start();
-            Salesforce = new SalesforceServer.SalesforceServer(FreePort(), Path.Combine(root, "salesforce"), SalesforceUser, SalesforcePassword, SalesforceToken).Start();
+            // The Salesforce login and record-page addresses are App.config settings, read by the connector here, before
+            // any SOAP client runs: under Mono, in the test runner's AppDomain, System.Web's configuration system takes
+            // over once one has run, and appSettings read empty from then on.
+            Salesforce = new SalesforceServer.SalesforceServer(new Uri(SalesforceConnector.SalesforceConsts.SfEnvironmentUrl.Production).Port,
+                Path.Combine(root, "salesforce"), SalesforceUser, SalesforcePassword, SalesforceToken).Start();
             // The DravoVex client reads the cloud's address from db/files/common/DravoVexCloud.xml beside it.
             Cloud = new DravoVexCloud.DravoVexCloud(47312, Path.Combine(root, "cloud"), CloudUser, CloudPassword);
             Cloud.Start();
-            // The Salesforce login dialog chooses between the production and sandbox addresses.
-            SalesforceConnector.SalesforceConsts.SfEnvironmentUrl.Production = Salesforce.LoginUrl;
 
             SharePointXml = Write("SharePoint.xml", "SharePointConnector.dll", SharePoint.SiteUrl, @"
   <ECMSystem name=""SharePoint"" />
@@ -227,6 +229,36 @@ namespace ConnectorHostTests
         {
             FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             return field == null ? box.Text : (string)field.GetValue(box);
+        }
+
+        /// <summary>The Salesforce login form: logs in as the stand-in's user with that password.</summary>
+        public static void SalesforceLogin(Form form, string password)
+        {
+            Find<TextBox>(form, t => t.Name == "textBoxUsername").Text = ConnectorHost.SalesforceUser;
+            Find<TextBox>(form, t => t.Name == "textBoxPassword").Text = password;
+            Find<TextBox>(form, t => t.Name == "textBoxToken").Text = ConnectorHost.SalesforceToken;
+            Press(form, "buttonOK");
+        }
+
+        /// <summary>
+        /// The link form's browser: opens the page the form starts on, clicks the link with that text
+        /// and presses Select. Mono's WebBrowser has no engine, so the pages are fetched here and the
+        /// browser's Navigated event is raised on each page reached, as the engine raises it.
+        /// </summary>
+        public static void LinkRecord(Form form, string linkText)
+        {
+            WebBrowser browser = Find<WebBrowser>(form);
+            MethodInfo navigated = typeof(WebBrowser).GetMethod("OnNavigated", BindingFlags.Instance | BindingFlags.NonPublic);
+            var request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create((Uri)form.GetType().GetField("_startingUri", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+            request.Proxy = null;
+            using (var response = request.GetResponse())
+            {
+                navigated.Invoke(browser, new object[] { new WebBrowserNavigatedEventArgs(response.ResponseUri) });
+                string page = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                string href = System.Text.RegularExpressions.Regex.Match(page, "<a href=\"([^\"]+)\">" + linkText + "</a>").Groups[1].Value;
+                navigated.Invoke(browser, new object[] { new WebBrowserNavigatedEventArgs(new Uri(response.ResponseUri, href)) });
+            }
+            Press(form, "buttonSelect");
         }
 
         /// <summary>The SharePoint sign-in form (site, user, password, domain): signs in with that password.</summary>

@@ -14,7 +14,7 @@ namespace ConnectorHostTests
     public class HostConnectorsTests
     {
         private readonly ConnectorHost _host = ConnectorHost.Instance;
-        private const string SharePointLogin = "SharePointConnector.FormLogin";
+        private const string SharePointLogin = "SharePointConnector.FormLogin", SalesforceLogin = "SalesforceConnectorDesktopUtils.Login.FormLogin";
 
         [Fact]
         public void ASharePointLoginWithAWrongPasswordIsRefused()
@@ -91,24 +91,17 @@ namespace ConnectorHostTests
         }
 
         [Fact]
-        public void AProjectLinkedToAnOpportunityIsShownSynchronisedAndDetached()
+        public void AProjectLinkedToAnOpportunityIsShownSynchronisedWithItsFileAttachedAndDetached()
         {
             var sf = _host.Salesforce;
             string account = sf.Insert("Account", new Dictionary<string, string> { { "Name", "Acme Retail" } });
             sf.Insert("Opportunity", new Dictionary<string, string> { { "Name", "Campus refresh" }, { "StageName", "Prospecting" }, { "AccountId", account } });
             string opportunity = sf.Insert("Opportunity", new Dictionary<string, string> { { "Name", "Store rollout" }, { "StageName", "Prospecting" }, { "AccountId", account } });
-            // Linked earlier: the link dialog browses the record pages on salesforce.com itself.
-            int project = _host.Open("Retail", "SFDC/BaseObjectType", "Opportunity", "SFDC/Opportunity Id", opportunity,
-                "SFDC/Opportunity Name", "Store rollout", "SFDC/Customer", "Acme Retail");
+            int project = _host.Open("Retail");
             string[] details = null;
             using (var dialogs = new Dialogs()
-                .On("SalesforceConnectorDesktopUtils.Login.FormLogin", form =>
-                {
-                    Dialogs.Find<TextBox>(form, t => t.Name == "textBoxUsername").Text = ConnectorHost.SalesforceUser;
-                    Dialogs.Find<TextBox>(form, t => t.Name == "textBoxPassword").Text = ConnectorHost.SalesforcePassword;
-                    Dialogs.Find<TextBox>(form, t => t.Name == "textBoxToken").Text = ConnectorHost.SalesforceToken;
-                    Dialogs.Press(form, "buttonOK");
-                })
+                .On(SalesforceLogin, form => Dialogs.SalesforceLogin(form, ConnectorHost.SalesforcePassword))
+                .On("SalesforceConnectorDesktopUtils.Link.FormLink", form => Dialogs.LinkRecord(form, "Store rollout"))
                 .On("QuaraVo.ui.FormEntityDetails", form =>
                 {
                     details = Dialogs.Find<ListView>(form).Items.Cast<ListViewItem>().Select(i => i.Text + ": " + i.SubItems[1].Text).ToArray();
@@ -121,15 +114,27 @@ namespace ConnectorHostTests
                     Dialogs.Press(form, "buttonOK");
                 }))
             {
-                Assert.True(ConnectorHost.Call("SalesforceLogin", project, _host.SalesforceXml));
-                Assert.True(ConnectorHost.Call("SalesforceShowDetails", project, _host.SalesforceXml));
-                Assert.True(ConnectorHost.Call("SalesforceSynchronize", project, _host.SalesforceXml));
-                Assert.True(ConnectorHost.Call("SalesforceDetach", project, _host.SalesforceXml));
+                Assert.True(ConnectorHost.Call("Session", project, _host.SalesforceXml,
+                    "SalesforceLogin,SalesforceLink:Opportunity,SalesforceShowDetails,SalesforceSynchronize,SalesforceDetach"));
+                Assert.Equal("Link project 'Retail' to Opportunity 'Store rollout'?", dialogs.Messages.First());
             }
             Assert.Equal(new[] { "Opportunity Id: " + opportunity, "Opportunity Name: Store rollout", "Customer: Acme Retail" }, details);
             Assert.Equal(opportunity, sf.Records("Attachment").Single().Fields["ParentId"]);
             Assert.Equal("Designed in DesignXpert", sf.Records("Opportunity").Single(r => r.Fields["Id"] == opportunity).Fields["Description"]);
             Assert.Equal("", Host.HostProjectAttributes.Find(Host.HostMainFrame.ProjectById(project), "BaseObjectType")?.Value ?? "");
+        }
+
+        [Fact]
+        public void ASalesforceLoginWithAWrongPasswordIsRefused()
+        {
+            int project = _host.Open("Refused by Salesforce");
+            using (var dialogs = new Dialogs()
+                .On(SalesforceLogin, form => Dialogs.SalesforceLogin(form, "wrong"))
+                .On("MessageBoxForm", box => box.Close()))
+            {
+                Assert.False(ConnectorHost.Call("SalesforceLogin", project, _host.SalesforceXml));
+                Assert.Equal(new[] { "Login to salesforce.com failed.\n" + RenveRix.common.Helper.Instance.GetResourceKey("SF_LOGIN_FAILED_MESSAGE") }, dialogs.Messages);
+            }
         }
 
         [Fact]

@@ -26,7 +26,9 @@ namespace ConnectorTests
         public DesktopUtilsTests()
         {
             Directory.CreateDirectory(_dir);
-            _server = new SalesforceServer.SalesforceServer(Ports.Free(), Path.Combine(_dir, "server"), "jo@design.test", "pw-1", "TOKEN").Start();
+            // On the port of the login dialog's production address (App.config).
+            _server = new SalesforceServer.SalesforceServer(new Uri(SalesforceConnector.SalesforceConsts.SfEnvironmentUrl.Production).Port,
+                Path.Combine(_dir, "server"), "jo@design.test", "pw-1", "TOKEN").Start();
             string xml = Path.Combine(_dir, "Salesforce.xml");
             File.WriteAllText(xml, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Salesforce.xml")).Replace("{TargetURL}", _server.LoginUrl));
             _ctx = new TestContext(xml, Path.Combine(_dir, "Campus.npz"), null);
@@ -110,7 +112,6 @@ namespace ConnectorTests
         [Fact]
         public void TheCustomizerWalksThroughItsScreensAndRewritesTheSystemXml()
         {
-            SalesforceConnector.SalesforceConsts.SfEnvironmentUrl.Production = _server.LoginUrl;
             ICRM crm;
             ICRMDesktopUtils utils = Utils(out crm);
             string errMsg = "", finished = null; object[] selected = null, summary = null; Consts.ReturnCode rc = Consts.ReturnCode.Success;

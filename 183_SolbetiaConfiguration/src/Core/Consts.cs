@@ -6,6 +6,7 @@ namespace Solbetia.Configuration.Core
     {
         public const string UI_DLL_PATH = "Ui.dll";
         public const string ICON_FOLDER_PATH = @"db\Icons\Options Window Icons";
+        public const string IMAGES_IN_CUR_FOLDER = ICON_FOLDER_PATH;
         public const string LOCATION_ICON_FOLDER_PATH = @"db\Icons\Locations";
 
         #region DesignXpert

@@ -164,13 +164,13 @@ namespace Solbetia.Configuration.Models
             RegistryKey regCurrentUser = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32);
             try
             {
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.CURRENT_TEMPLATE, DesignTemplatePath);
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.USE_DEFAULT, IsUseDefaultTemplateOnNewProject.ToString());
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.DefaultProjectTemplate, DesignTemplatePath);
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.DefaultProjectTemplateEnable, IsUseDefaultTemplateOnNewProject.ToString());
                 // The branding flag is always written as False, so on the next load only
-                // USE_DEFAULT decides IsUseDefaultTemplateOnNewProject.
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.USE_BRANDING, "False");
+                // DefaultProjectTemplateEnable decides IsUseDefaultTemplateOnNewProject.
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.ForceDefaultProjectTemplate, "False");
 
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.TURN_ON_DRAWING_COUNTRY_FLAG, TurnOnDrawingCountryFlags.ToString());
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.TurnOnDrawingCountryFlags, TurnOnDrawingCountryFlags.ToString());
                 // The refresh runs only when the setting actually changed since Load, so an
                 // unchanged setting costs no redraw.
                 if(_TurnOnDrawingCountryFlagsChanged.GetValueOrDefault())
@@ -189,8 +189,8 @@ namespace Solbetia.Configuration.Models
 
                 // Only the hierarchical flag is stored; collated mode is implied by "0".
                 r.SetValue(regCurrentUser, @"SOFTWARE\Solbetia\Solbetia DesignXpert\Replace Device", "Set Discount Mode", HierarchicalDiscountChecked ? @"1" : @"0");
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.VISUAL_VALIDATION, VisualValidationChecked.ToString());
-                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.DEVICE_VALIDATION, DeviceValidationChecked.ToString());
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.DisplayVisualValidationState, VisualValidationChecked.ToString());
+                XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.ValidationInteractiveMode, DeviceValidationChecked.ToString());
             }
             catch (Exception ex)
             {
@@ -231,7 +231,7 @@ namespace Solbetia.Configuration.Models
 
         /// <summary>
         /// Step order matters: LoadDefaultLocation sets the drawing flag before anything reads it,
-        /// and LoadVisualValidationMode runs last so the DEVICE_VALIDATION value overrides the
+        /// and LoadVisualValidationMode runs last so the ValidationInteractiveMode value overrides the
         /// migrated registry value.
         /// </summary>
         public bool Load()
@@ -262,7 +262,7 @@ namespace Solbetia.Configuration.Models
         {
             string theValue;
             // Despite its name, this method loads the drawing country flag setting.
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.TURN_ON_DRAWING_COUNTRY_FLAG, out theValue);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.TurnOnDrawingCountryFlags, out theValue);
 
             // A missing value turns the flags on. An unparsable value also ends as false, because
             // TryParse overwrites b with false on failure.
@@ -278,7 +278,7 @@ namespace Solbetia.Configuration.Models
         private void LoadVisualValidationMode()
         {
             string theValue;
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.VISUAL_VALIDATION, out theValue);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.DisplayVisualValidationState, out theValue);
             bool b = true;
             // TryParse sets b to false on failure, so a missing or invalid value yields false, not
             // the initial true.
@@ -311,7 +311,7 @@ namespace Solbetia.Configuration.Models
 
             // This overwrites DeviceValidationChecked even when the registry value was just
             // migrated.
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.DEVICE_VALIDATION, out theValue);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.ValidationInteractiveMode, out theValue);
             bool b2 = true;
             bool.TryParse(theValue, out b2);
             DeviceValidationChecked = b2;
@@ -319,7 +319,7 @@ namespace Solbetia.Configuration.Models
         private void LoadDefaultTemplate()
         {
             string theValue;
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.CURRENT_TEMPLATE, out theValue);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.DefaultProjectTemplate, out theValue);
             DesignTemplatePath = theValue;
 
             if (string.IsNullOrEmpty(theValue))
@@ -330,7 +330,7 @@ namespace Solbetia.Configuration.Models
                     DesignTemplatePath = Path.Combine(Application.ActiveApplication.AppPath, DesignTemplatePath);
             }
 
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.USE_DEFAULT, out theValue);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.DefaultProjectTemplateEnable, out theValue);
             // Equals is called on the value that TryGetData returned, so a null value would throw
             // here and be caught by Load.
             IsUseDefaultTemplateOnNewProject = theValue.Equals("true", StringComparison.OrdinalIgnoreCase);
@@ -338,7 +338,7 @@ namespace Solbetia.Configuration.Models
             if (!IsUseDefaultTemplateOnNewProject)
             {
                 // This is only a fallback: Save always writes the branding flag as False.
-                XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DEFAULT_TEMPLATES, CONFIGURATION_PARAMS.USE_BRANDING, out theValue);
+                XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DXProject, CONFIGURATION_PARAMS.ForceDefaultProjectTemplate, out theValue);
                 IsUseDefaultTemplateOnNewProject = theValue.Equals("true", StringComparison.OrdinalIgnoreCase);
             }
         }

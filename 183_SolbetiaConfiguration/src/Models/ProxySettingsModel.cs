@@ -47,7 +47,7 @@ namespace Solbetia.Configuration.Models
             //1.Get proxyMode
             var proxyMode = ProxyMode.None;
             if (IsDefault)
-                proxyMode = ProxyMode.Default;
+                proxyMode = ProxyMode.DefaultIE;
             else if (IsCustom)
                 proxyMode = ProxyMode.Custom;
             ProxySetting.Instance.Mode = proxyMode;
@@ -165,7 +165,7 @@ namespace Solbetia.Configuration.Models
                     case ProxyMode.None:
                         IsNone = true;
                         break;
-                    case ProxyMode.Default:
+                    case ProxyMode.DefaultIE:
                         IsDefault = true;
                         break;
                     case ProxyMode.Custom:

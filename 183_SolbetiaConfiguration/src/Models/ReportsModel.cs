@@ -83,7 +83,7 @@ namespace Solbetia.Configuration.Models
                         "Report Include Items");
                     BundledItems = sValue == "1" || sValue == string.Empty;
 
-                    XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.REPORTS, CONFIGURATION_PARAMS.REPORTS_SUMMARY_DEFAULT,
+                    XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.ExcelReports, CONFIGURATION_PARAMS.IncludeSummaryByDefault,
                         out sValue);
                     SummaryDefault = sValue.Equals("true", StringComparison.OrdinalIgnoreCase);
 
@@ -100,7 +100,7 @@ namespace Solbetia.Configuration.Models
                     }
                     ExperationDays = days;
 
-                    if (XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.CISCO, CONFIGURATION_PARAMS.REPORTS_CISCO_QUOTE_TEMPLATE,
+                    if (XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.CiscoData, CONFIGURATION_PARAMS.CiscoQuoteTemplate,
                             out sValue))
                     {
                         if (!sValue.Contains(":"))
@@ -159,10 +159,10 @@ namespace Solbetia.Configuration.Models
                     registryHelper.SetValue(hkmRegHive, @"SOFTWARE\Solbetia\Solbetia DesignXpert\Reports",
                         "Report Expiration Date", ExperationDays.HasValue ? ExperationDays.ToString() : string.Empty);
 
-                    XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.REPORTS, CONFIGURATION_PARAMS.REPORTS_SUMMARY_DEFAULT,
+                    XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.ExcelReports, CONFIGURATION_PARAMS.IncludeSummaryByDefault,
                         SummaryDefault.ToString());
 
-                    XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.CISCO, CONFIGURATION_PARAMS.REPORTS_CISCO_QUOTE_TEMPLATE
+                    XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.CiscoData, CONFIGURATION_PARAMS.CiscoQuoteTemplate
                         , CiscoQuoteTemplate);
                 }
                 catch (Exception ex)

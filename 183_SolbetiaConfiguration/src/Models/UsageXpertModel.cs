@@ -1,5 +1,5 @@
 using JalreTix.Analytics;
-using JalreTix.Consts;
+using static JalreTix.Consts;
 
 namespace Solbetia.Configuration.Models
 {
@@ -32,9 +32,9 @@ namespace Solbetia.Configuration.Models
             if (ut == null) return false;
             var value = ParticipateImprovementProgram
                 ? SendDataAnonimously
-                    ? Analytics.ParticipationState.SharingData
-                    : Analytics.ParticipationState.JustParticipating
-                : Analytics.ParticipationState.NoParticipation;
+                    ? Analytics.ParticipationState.Anonymous
+                    : Analytics.ParticipationState.Expose
+                : Analytics.ParticipationState.Off;
             ut.SetParticipationState(value);
             return true;
         }
@@ -46,9 +46,9 @@ namespace Solbetia.Configuration.Models
             if (ut != null)
             {
                 bool isForced = false;
-                ut.GetParticipationState(ref state, ref isForced);
-                ParticipateImprovementProgram = state != Analytics.ParticipationState.NoParticipation;
-                SendDataAnonimously = state == Analytics.ParticipationState.SharingData;
+                ut.GetParticipationState(out state, out isForced);
+                ParticipateImprovementProgram = state != Analytics.ParticipationState.Off;
+                SendDataAnonimously = state == Analytics.ParticipationState.Anonymous;
                 IsForce = isForced;
             }
             return true;

@@ -99,7 +99,7 @@ namespace Solbetia.Configuration.Models
         private void InitBundlePreferences()
         {
             string bundleExploded = string.Empty;
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DX_BIZ, CONFIGURATION_PARAMS.BUNDLE_BEHAVIOR, out bundleExploded);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Configuration, CONFIGURATION_PARAMS.ExplodeCiscoBundle, out bundleExploded);
             // A missing or empty setting counts as exploded, so bundles default to exploded.
             this.ExplodeBundle = string.IsNullOrEmpty(bundleExploded) || bundleExploded.ToLower().Equals("true");
         }
@@ -192,7 +192,7 @@ namespace Solbetia.Configuration.Models
                 string showCommerseSection = string.Empty;
                 // A missing value shows the commerce section; only a value other than "true", case
                 // ignored, hides it.
-                XmlConfigurationManager.TryGetData("CCWData", "ShowCommerseSection", ref showCommerseSection);
+                XmlConfigurationManager.TryGetData("CCWData", "ShowCommerseSection", out showCommerseSection);
                 ShowCommerseSection = string.IsNullOrEmpty(showCommerseSection) || showCommerseSection.Equals("true", StringComparison.OrdinalIgnoreCase);
                 switch (sOrderingSystem)
                 {
@@ -226,7 +226,7 @@ namespace Solbetia.Configuration.Models
         private void InitPricesAndServicesUpdates()
         {
             string expirationNotificationString;
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.PRICE_SERVICE_UPDATES, CONFIGURATION_PARAMS.CCW_EXPIRATION_NOTIFICATION, out expirationNotificationString);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.CCWData, CONFIGURATION_PARAMS.PricesAndServicesExpirationNotification, out expirationNotificationString);
             // An unparsable or missing value gives 0.
             int.TryParse(expirationNotificationString, out int sExpirationNotification);
             ExpirationNotification = sExpirationNotification;
@@ -238,7 +238,7 @@ namespace Solbetia.Configuration.Models
             EnableEDelivery= DxAPI.ProjectAdvisorsHolder.GetEDeleviryAdvisor();
             EnableLMS = DxAPI.ProjectAdvisorsHolder.GetLMSAdvisor();
             string defaultViewString = string.Empty;
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.DX_BIZ, CONFIGURATION_PARAMS.DEFAULT_VIEW, out defaultViewString);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Configuration, CONFIGURATION_PARAMS.DefaultAssemblyView, out defaultViewString);
             // Unlike the bundle setting, only an explicit "true" turns the assembly view on.
             DefaultAssemblyView = defaultViewString.ToLower().Equals("true");
          }
@@ -376,17 +376,17 @@ namespace Solbetia.Configuration.Models
             DxAPI.ProjectAdvisorsHolder.SetELearnAdvisor(EnableELEarning);
             DxAPI.ProjectAdvisorsHolder.SetEDeleviryAdvisor(EnableEDelivery);
             DxAPI.ProjectAdvisorsHolder.SetLMSAdvisor(EnableLMS);
-            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DX_BIZ, CONFIGURATION_PARAMS.DEFAULT_VIEW, DefaultAssemblyView.ToString());
+            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.Configuration, CONFIGURATION_PARAMS.DefaultAssemblyView, DefaultAssemblyView.ToString());
         }
 
         private void SaveBundlePreferences()
         {
-            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.DX_BIZ, CONFIGURATION_PARAMS.BUNDLE_BEHAVIOR, ExplodeBundle.ToString());
+            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.Configuration, CONFIGURATION_PARAMS.ExplodeCiscoBundle, ExplodeBundle.ToString());
         }
 
         private void SavePricesAndServicesUpdates()
         {
-            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.PRICE_SERVICE_UPDATES, CONFIGURATION_PARAMS.CCW_EXPIRATION_NOTIFICATION, ExpirationNotification.ToString());
+            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.CCWData, CONFIGURATION_PARAMS.PricesAndServicesExpirationNotification, ExpirationNotification.ToString());
         }
 
         public List<string> GetInstallCountryOptionsList()

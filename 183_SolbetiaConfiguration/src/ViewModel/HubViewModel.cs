@@ -109,9 +109,9 @@ namespace Solbetia.Configuration.ViewModel
             }
 
             var model = HubDAL.GetInstance();
-            bool bGet = model.GetHubCredentials(ref _username, ref _password);
+            bool bGet = model.GetHubCredentials(out _username, out _password);
             string _autoSaveStr = "";
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.HUB_CONFIGURATION, CONFIGURATION_PARAMS.IS_PROJECT_AUTO_SAVE, out _autoSaveStr);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Hub, CONFIGURATION_PARAMS.SaveProjectToHub, out _autoSaveStr);
             // A missing or "false" setting means no autosave. Any other text goes to
             // bool.TryParse, which leaves false on text it cannot parse.
             if (string.IsNullOrEmpty(_autoSaveStr) || _autoSaveStr.Trim().ToLower().Equals(false.ToString().ToLower()))
@@ -123,7 +123,7 @@ namespace Solbetia.Configuration.ViewModel
                 bool.TryParse(_autoSaveStr, out _savetohub);
             }
             string _hubTimeoutStr = "";
-            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.HUB_CONFIGURATION, CONFIGURATION_PARAMS.ENALBE_AUTO_SAVE_TIMER_TO_HUB, out _hubTimeoutStr);
+            XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Hub, CONFIGURATION_PARAMS.SaveProjectToHubEnable, out _hubTimeoutStr);
             // This reads the stored timer-enable flag, so a saved "false" overrides the enable
             // state that branding set above.
             if (_hubTimeoutStr.Trim().ToLower().Equals(false.ToString().ToLower())) EnableRepositorySaveOption = false;
@@ -143,8 +143,8 @@ namespace Solbetia.Configuration.ViewModel
             }
             // The flags are written after the check above, so a save forced off is stored as
             // false.
-            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.HUB_CONFIGURATION, CONFIGURATION_PARAMS.IS_PROJECT_AUTO_SAVE, this._savetohub.ToString());
-            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.HUB_CONFIGURATION, CONFIGURATION_PARAMS.ENALBE_AUTO_SAVE_TIMER_TO_HUB, this._enableRepositorySaveOption.ToString());
+            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.Hub, CONFIGURATION_PARAMS.SaveProjectToHub, this._savetohub.ToString());
+            XmlConfigurationManager.TrySetData(CONFIGURATION_GROUP_PARAMS.Hub, CONFIGURATION_PARAMS.SaveProjectToHubEnable, this._enableRepositorySaveOption.ToString());
             if (_username == null) _username = string.Empty;
             if (_password == null) _password = string.Empty;
             // The last argument is false here but true in ApplyHub.

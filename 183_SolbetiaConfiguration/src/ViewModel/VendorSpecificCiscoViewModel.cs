@@ -6,9 +6,7 @@ using Solbetia.Configuration.Commands;
 using static Solbetia.Configuration.Core.consts;
 using System.Windows.Forms;
 using System.IO;
-using Solbetia.Common.Value;
 using System.Windows.Threading;
-using Solbetia.Common.PDFReports;
 using Solbetia.Configuration.Properties;
 
 

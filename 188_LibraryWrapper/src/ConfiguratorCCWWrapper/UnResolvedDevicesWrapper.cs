@@ -85,14 +85,14 @@ namespace LibraryWrapper.ConfiguratorCCWWrapper
             string uploadStatus;
             switch (uploadEntityState)
             {
-                case UploadEntityState.partial:
+                case UploadEntityState.PARTIAL:
                     uploadStatus = Forms.Properties.Settings.Default.CCW_PartiallyConverted;
                     break;
-                case UploadEntityState.ccO:
+                case UploadEntityState.CCO:
                     uploadStatus = Forms.Properties.Settings.Default.CCW_NotConverted;
                     break;
                 // ccW and any unlisted state both show as converted.
-                case UploadEntityState.ccW:
+                case UploadEntityState.CCW:
                 default:
                     uploadStatus = Forms.Properties.Settings.Default.CCW_Converted;
                     break;

@@ -10,11 +10,11 @@ using BeldeTia.Contract;
 using BeldeTia.Services;
 using Solbetia.CCWDataManager;
 using CCWMediator;
-using Solbetia.Library.Forms.Common.ViewModel;
-using Solbetia.Library.Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager;
-using Solbetia.Library.Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager.Model;
-using Solbetia.Library.Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager.ViewModel;
-using Solbetia.Library.Forms.Properties;
+using Forms.Common.ViewModel;
+using Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager;
+using Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager.Model;
+using Forms.ImportManager.ImportConfiguration.ImportCiscoConfigSetFromXMLManager.ViewModel;
+using Forms.Properties;
 using Solbetia.WpfControls.Model.CCWOrderingSystem;
 
 namespace LibraryWrapper.ImportConfigurationWrapper
@@ -36,7 +36,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
         private bool showList;
         private GetConfigSetService getConfigSetService = new GetConfigSetService();
         private GetConfigSetServiceResponse getconfigsetresponse = null;
-        private CCWUploadSystemType uploadSystemType = CCWUploadSystemType.ConfigSet;
+        private CCWUploadSystemType uploadSystemType = CCWUploadSystemType.CONFIG_SET_TYPE;
         private bool invokeCPToIP = false;
 
         /// <summary>
@@ -115,12 +115,12 @@ namespace LibraryWrapper.ImportConfigurationWrapper
         /// </summary>
         protected override void PreShowDialog()
         {
-            if (UploadSystemType == CCWUploadSystemType.Estimate)
+            if (UploadSystemType == CCWUploadSystemType.ESTIMATE_TYPE)
             {
                 MainControl.Title = "Import CCW Estimate";
                 importCiscoConfigSetFromXMLViewModel.SystemOrderTypeTextBlock = "CCW Estimate";
             }
-            else if (UploadSystemType == CCWUploadSystemType.Quote)
+            else if (UploadSystemType == CCWUploadSystemType.QUOTE_TYPE)
             {
                 MainControl.Title = "Import Quote";
                 importCiscoConfigSetFromXMLViewModel.SystemOrderTypeTextBlock = "Quote";
@@ -199,13 +199,13 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                 GetConfigSetServiceResponse importedConfigSet = null;
                 switch (this.UploadSystemType)
                 {
-                    case CCWUploadSystemType.ConfigSet:
+                    case CCWUploadSystemType.CONFIG_SET_TYPE:
                         wndTitle = "Import ConfigSet";
                         GUIAdapter.Adapter.Init(wndTitle, string.Empty, this.windowInteropHelper.Handle);
                         configSetRequestParam.CallbackMethod = GUIAdapter.Adapter.ProgressCallbackMethod;
                         importedConfigSet = getConfigSetService.GetConfigSet(configSetRequestParam);
                         break;
-                    case CCWUploadSystemType.Estimate:
+                    case CCWUploadSystemType.ESTIMATE_TYPE:
                         wndTitle = "Import Estimate";
                         GUIAdapter.Adapter.Init(wndTitle, string.Empty, this.windowInteropHelper.Handle);
                         configSetRequestParam.CallbackMethod = GUIAdapter.Adapter.ProgressCallbackMethod;
@@ -236,7 +236,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                             }
                         }
                         break;
-                    case CCWUploadSystemType.Quote:
+                    case CCWUploadSystemType.QUOTE_TYPE:
                         wndTitle = "Import Quote";
 
                         GUIAdapter.Adapter.Init(wndTitle, string.Empty, this.windowInteropHelper.Handle);
@@ -414,11 +414,11 @@ namespace LibraryWrapper.ImportConfigurationWrapper
         private void UpdateConfigSetList()
         {
             string captionText = "Get ConfigSet List";
-            if (UploadSystemType == CCWUploadSystemType.Estimate)
+            if (UploadSystemType == CCWUploadSystemType.ESTIMATE_TYPE)
             {
                 captionText = "Get Estimate List";
             }
-            else if (UploadSystemType == CCWUploadSystemType.Quote)
+            else if (UploadSystemType == CCWUploadSystemType.QUOTE_TYPE)
             {
                 captionText = "Get Quote List";
             }
@@ -441,13 +441,13 @@ namespace LibraryWrapper.ImportConfigurationWrapper
             GetConfigsetListResponse configsetListResponse = null;
             switch (UploadSystemType)
             {
-                case CCWUploadSystemType.ConfigSet:
+                case CCWUploadSystemType.CONFIG_SET_TYPE:
                     configsetListResponse = new BeldeTia.Services.GetConfigsetListService().GetConfigsetList(request);
                     break;
-                case CCWUploadSystemType.Estimate:
+                case CCWUploadSystemType.ESTIMATE_TYPE:
                     configsetListResponse = GetEstimateListService.GetConfigsetList(request,null);
                     break;
-                case CCWUploadSystemType.Quote:
+                case CCWUploadSystemType.QUOTE_TYPE:
                     configsetListResponse = GetQuoteListService.GetConfigsetList(request);
                     break;
             }
@@ -464,7 +464,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                     string priceName = null;
                     // Quotes are listed without any price list filter or lookup, and the raw
                     // PriceList value fills both the name and the ID columns.
-                    if (UploadSystemType == CCWUploadSystemType.Quote)
+                    if (UploadSystemType == CCWUploadSystemType.QUOTE_TYPE)
                     {
                         importCiscoConfigSetFromXMLViewModel.AddEntity(new ImportCiscoConfigSetFromXMLEntity()
                         {
@@ -479,7 +479,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                     }
                     else
                     {
-                        if (UploadSystemType == CCWUploadSystemType.ConfigSet)
+                        if (UploadSystemType == CCWUploadSystemType.CONFIG_SET_TYPE)
                         {
                             // For config sets, PriceList holds a numeric PLID as text, which is
                             // turned into a display name through the dialog's price list
@@ -518,7 +518,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                 // changes the caption and message.
                 string strCaption = "Import Estimate";
                 string message = "No Estimate found";
-                if (UploadSystemType == CCWUploadSystemType.Quote)
+                if (UploadSystemType == CCWUploadSystemType.QUOTE_TYPE)
                 {
                     strCaption = "Import Quote";
                     message = "No Quote found";

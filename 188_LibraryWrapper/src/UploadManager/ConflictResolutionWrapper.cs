@@ -94,13 +94,13 @@ namespace LibraryWrapper.UploadManager
             string uploadStatus;
             switch (uploadEntityState)
             {
-                case UploadEntityState.ccW:
+                case UploadEntityState.CCW:
                     uploadStatus = Forms.Properties.Settings.Default.UploadEntityState_CCW;
                     break;
-                case UploadEntityState.ccO:
+                case UploadEntityState.CCO:
                     uploadStatus = Forms.Properties.Settings.Default.UploadEntityState_CCO;
                     break;
-                case UploadEntityState.partial:
+                case UploadEntityState.PARTIAL:
                     uploadStatus = Forms.Properties.Settings.Default.UploadEntityState_PARTIAL;
                     break;
                 // An unlisted state is shown with the same text as ccW.

@@ -97,10 +97,10 @@ namespace LibraryWrapper.UploadManager
                 this.dialogResult = System.Windows.Forms.DialogResult.OK;
                 switch (uploadSystemType)
                 {
-                    case CCWUploadSystemType.service:
+                    case CCWUploadSystemType.CONFIG_SET_TYPE:
                         UploadService();
                         break;
-                    case CCWUploadSystemType.estimate:
+                    case CCWUploadSystemType.ESTIMATE_TYPE:
                         UploadEstimate();
                         break;
                 }

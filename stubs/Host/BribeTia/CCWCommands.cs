@@ -20,7 +20,7 @@ using Host;
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The CCW parameters of the host's registration, handed to the engine; null without one.</summary>
+    /// <summary>The CCW parameters of the host's registration (the user, and the system user of the IP-to-CP service), handed to the engine; null without one.</summary>
     private static ConfigSetRequestParam SignIn()
     {
         Initializer();
@@ -36,6 +36,8 @@ internal static unsafe partial class Module1
             UserName = (string)ccw.Attribute("User"),
             Password = (string)ccw.Attribute("Password"),
             CountryCode = (string)ccw.Attribute("Country") ?? "US",
+            SystemUserName = (string)ccw.Attribute("SystemUser"),
+            SystemPassword = (string)ccw.Attribute("SystemPassword"),
             ccw_ws_endpointAddress = new CCWEngineOAGI.CCW_WS_EndpointAddress(string.Empty),
         };
         p.PriceListInfo = GeneratePLInfo();

@@ -1,9 +1,10 @@
 // Stands in for the catalogue data of the native host's device library: the properties each
 // product carries (platform type, description, rule parameters, quantity limits and the like) and
 // the option classes of a product (the groups of products that can be configured inside it).
-// Read from a plain tab-separated file shipped beside the host, DeviceCatalog.txt, with two kinds
+// Read from a plain tab-separated file shipped beside the host, DeviceCatalog.txt, with three kinds
 // of line (catalog numbers name the products of DeviceLibrary.txt):
 //   property <TAB> CatalogNumber <TAB> Name <TAB> Value [<TAB> Float]
+//   attribute <TAB> CatalogNumber <TAB> Name <TAB> Value   (a library attribute each device of it carries)
 //   option   <TAB> CatalogNumber <TAB> OptionClassCatalogNumber <TAB> ComponentCatalogNumber,...
 using System;
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ namespace Host
         {
             public readonly List<KeyValuePair<string, object>> Properties = new List<KeyValuePair<string, object>>();
             public readonly List<KeyValuePair<string, string[]>> OptionClasses = new List<KeyValuePair<string, string[]>>();
+            public readonly List<KeyValuePair<string, string>> Attributes = new List<KeyValuePair<string, string>>();
         }
 
         private static readonly object gate = new object();
@@ -54,6 +56,8 @@ namespace Host
                         value = double.Parse(f[3], CultureInfo.InvariantCulture);
                     item.Properties.Add(new KeyValuePair<string, object>(f[2], value));
                 }
+                else if (f[0] == "attribute")
+                    item.Attributes.Add(new KeyValuePair<string, string>(f[2], f[3]));
                 else if (f[0] == "option")
                     item.OptionClasses.Add(new KeyValuePair<string, string[]>(f[2], f[3].Split(',').Select(c => c.Trim()).ToArray()));
                 else
@@ -91,11 +95,15 @@ namespace Host
                 .Select(p => p.Value).FirstOrDefault();
         }
 
-        /// <summary>A new device gets its product's catalogue properties as its own.</summary>
+        /// <summary>A new device gets its product's catalogue properties and library attributes as its own.</summary>
         public static void AddProperties(HostDevice device)
         {
             foreach (KeyValuePair<string, object> p in PropertiesOf(device.Entry))
                 device.Properties.Add(new HostProperty(FirstPropertyId + device.Properties.Count, p.Key) { Value = p.Value });
+            Item item = Of(device.Entry);
+            if (item != null)
+                foreach (KeyValuePair<string, string> a in item.Attributes)
+                    device.AddAttribute(a.Key, a.Value);
         }
 
         /// <summary>The option classes of a product, their items found in the library.</summary>

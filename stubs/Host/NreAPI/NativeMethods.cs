@@ -328,7 +328,14 @@ internal static unsafe class NativeMethods
     }
 
     internal static int IsQtyAllow(NreDevice* device) { return Dev(device) != null ? 1 : 0; }
-    internal static int GetServiceDurationInMonth(NreDevice* device) { return 0; }
+    /// <summary>The months of a service device's contract, as NreAPI's SetServiceDurationInMonth keeps them.</summary>
+    internal static int GetServiceDurationInMonth(NreDevice* device)
+    {
+        HostDevice d = Dev(device);
+        HostAttribute a = d == null ? null : d.FindAttribute("Service Duration Months");
+        int months;
+        return a != null && int.TryParse(a.Value, out months) ? months : 0;
+    }
     internal static int GetBundleExpandedFlag(NXIDevice* device) { return 0; }
     internal static int GetUploadToCiscoCom(NreDevice* device) { HostDevice d = Dev(device); return d != null && d.Entry != null && d.Entry.Vendor == "Cisco" ? 1 : 0; }
     internal static bool GetShouldAvoidUpload(NreDevice* device) { return GetUploadToCiscoCom(device) == 0; }

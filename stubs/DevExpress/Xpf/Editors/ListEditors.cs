@@ -18,7 +18,7 @@ namespace DevExpress.Xpf.Editors
     {
     }
 
-    public class ListBoxEdit : BaseEdit
+    public partial class ListBoxEdit : BaseEdit
     {
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ListBoxEdit));

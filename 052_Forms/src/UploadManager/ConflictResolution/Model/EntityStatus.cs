@@ -46,7 +46,7 @@ namespace Forms.UploadManager.ConflictResolution.Model
 				if (string.IsNullOrEmpty(this.action))
 				{
 					this.action = "Skip";
-					this.uploadEntityState = UploadEntityState.Skip;
+					this.uploadEntityState = UploadEntityState.SKIP;
 				}
 
 				return action;
@@ -60,11 +60,11 @@ namespace Forms.UploadManager.ConflictResolution.Model
 				// for UploadEntity.
 				if(action.Equals("Skip", StringComparison.OrdinalIgnoreCase))
 				{
-					this.uploadEntityState = UploadEntityState.Skip;
+					this.uploadEntityState = UploadEntityState.SKIP;
 				}
 				else if (action.Equals("Upload to Legacy", StringComparison.OrdinalIgnoreCase))
 				{
-					this.uploadEntityState = UploadEntityState.Legacy;
+					this.uploadEntityState = UploadEntityState.CCO;
 				}
 				else if (action.Equals("Upload to CCW", StringComparison.OrdinalIgnoreCase))
 				{

@@ -24,7 +24,7 @@ namespace Forms.UploadManager.ShareConfigSet.ViewModel
 		public ShareConfigSetViewModel(CCWUploadSystemType uploadType)
 		{
 			// Any upload type other than Estimate shows the config-set label.
-			this.SystemTypeString = uploadType.Equals(CCWUploadSystemType.Estimate) ? ESTIMATE: CONFIGSET;
+			this.SystemTypeString = uploadType.Equals(CCWUploadSystemType.ESTIMATE_TYPE) ? ESTIMATE: CONFIGSET;
 		}
 
 		public event RoutedEventHandler UpdateButtonCommand;
@@ -182,7 +182,7 @@ namespace Forms.UploadManager.ShareConfigSet.ViewModel
 					ShareEstimateRequestItem szi = new ShareEstimateRequestItem()
 					{
 						IsWritable = i.AccessTypeData == AccessTypeEntity.READ_WRITE,
-						ShareType = (i.ShareTypeData == EntityType.CISCO_ID ? ShareEstimateRequestItem.ShareTypeEnum.CCO : ShareEstimateRequestItem.ShareTypeEnum.Email),
+						ShareType = (i.ShareTypeData == EntityType.CISCO_ID ? ShareEstimateRequestItem.ShareTypeEnum.CCOID : ShareEstimateRequestItem.ShareTypeEnum.EMAIL),
 						Value = (i.Data != null ? i.Data.Trim() : string.Empty)
 					};
 					request.Items.Add(szi);
