@@ -20,7 +20,7 @@ using Newtonsoft.Json.Linq;
 
 namespace HubServer
 {
-    public class HubServer
+    public partial class HubServer
     {
         public class Project
         {
@@ -132,7 +132,8 @@ namespace HubServer
                         else Reply(ctx, 200, "application/octet-stream", project.Content);
                         break;
                     default:
-                        Reply(ctx, 404, "text/plain", "not found");
+                        if (!HandleAnalyzerOrReport(ctx, path, id, body))
+                            Reply(ctx, 404, "text/plain", "not found");
                         break;
                 }
             }

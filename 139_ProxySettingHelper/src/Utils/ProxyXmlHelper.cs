@@ -121,7 +121,8 @@ namespace ProxySettingHelper.Utils
         Http = 0,
         Https,
         Ftp,
-        Unknown
+        Unknown,
+        DX_NMAP
     }
 
     public static class ProxyXmlHelper
