@@ -666,6 +666,12 @@ namespace NreAPI {
                 System.GC.KeepAlive(this);
                 return rValue;
             }
+            // The medium is kept as the link's media type; dropped when no native media exists.
+            set {
+                Host.HostLink link = Host.NativeHeap.Get<Host.HostLink>(m_pLinkPhysicalMedia);
+                if (link != null)
+                    link.MediaType = value ?? "";
+            }
         }
         /// <summary>
         /// Returns 0 when no native media exists, so 0 can also mean "unknown".
@@ -777,6 +783,12 @@ namespace NreAPI {
                 string rValue = new string(NativeMethods.String_GetString((ATL.NativeString*)NativeMethods.LinkConfig_GetDescription(pConfig)));
                 System.GC.KeepAlive(this);
                 return rValue;
+            }
+            // Dropped when no native link configuration exists; it takes effect on Apply.
+            set {
+                Host.HostLink link = Host.NativeHeap.Get<Host.HostLink>(m_pLinkConfig);
+                if (link != null)
+                    link.Description = value ?? "";
             }
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -55,7 +55,7 @@ namespace NreAPI
 		}
 	}
 
-	public class IPvTempAddress : IIPvAddress
+	public partial class IPvTempAddress : IIPvAddress
 	{
 		private string m_Address;
 
@@ -117,7 +117,7 @@ namespace NreAPI
 		}
 	}
 
-	public class AddressValidator : IDisposable
+	public partial class AddressValidator : IDisposable
 	{
 		private unsafe CIPAddressValidator* m_pValidator;
 
@@ -437,7 +437,7 @@ namespace NreAPI
 		}
 	}
 
-	public class VlanContainer
+	public partial class VlanContainer
 	{
 		private unsafe CVlanContaner* m_pPortVlans;
 
@@ -479,7 +479,7 @@ namespace NreAPI
 		}
 	}
 
-	public class GeneralPortConfig : IDisposable
+	public partial class GeneralPortConfig : IDisposable
 	{
 		private unsafe CGeneralPortConfig* m_pPortConfig;
 
@@ -635,7 +635,7 @@ namespace NreAPI
 		}
 	}
 
-	public class PortConfig : IDisposable
+	public partial class PortConfig : IDisposable
 	{
 		private unsafe CPortConfig* m_pPortConfig;
 
@@ -890,7 +890,7 @@ namespace NreAPI
 		}
 	}
 
-	public class AggrGroup
+	public partial class AggrGroup
 	{
 		private unsafe CAggrGroup* m_pGroup;
 
@@ -900,7 +900,7 @@ namespace NreAPI
 		}
 	}
 
-	public class AggrHelper
+	public partial class AggrHelper
 	{
 		private unsafe ILinkDataContainer* m_pContainer;
 

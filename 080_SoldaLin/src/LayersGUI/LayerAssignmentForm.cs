@@ -159,7 +159,7 @@ namespace LayersGUI
         if (null == layerConstraints || layerConstraints.Count == 0)
           return false;
       }
-      List<Shape> shapes = drawing.GetSelectedShapes(Layer.Main);
+      List<Shape> shapes = drawing.GetSelectedShapes(Layer.DXAPI_LAYER_FOREGROUND);
       if (null == shapes)
         return false;
 
@@ -275,7 +275,7 @@ namespace LayersGUI
       Drawing drawing = Project.ActiveDrawing;
       if (null == drawing)
         return false;
-      List<Shape> shapes = drawing.GetSelectedShapes(Layer.Main);
+      List<Shape> shapes = drawing.GetSelectedShapes(Layer.DXAPI_LAYER_FOREGROUND);
       if (null == shapes)
         return false;
       

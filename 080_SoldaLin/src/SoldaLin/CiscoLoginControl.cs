@@ -56,10 +56,10 @@ namespace SoldaLin
             checkBoxEDelivery.Checked = ProjectAdvisorsHolder.GetEDeleviryAdvisor();
             checkBoxLMS.Checked = ProjectAdvisorsHolder.GetLMSAdvisor();
             
-            UploadMethodType defaultOperatingMode = UploadMethodType.Unknown;
+            UploadMethodType defaultOperatingMode = UploadMethodType.None;
 
 
-            // In CCW-only configurations the mode choice is hidden and CCWUpload is assumed.
+            // In CCW-only configurations the mode choice is hidden and CCW is assumed.
             if (ProjectAdvisorsHolder.IsCCWUploadConfigurationMethodOnly())
             {
                 CCWUploadRadioButton.Visible = false;
@@ -67,36 +67,36 @@ namespace SoldaLin
                 FailsafeUploadRadioButton.Visible = false;
                 label5.Visible = false;
 
-                defaultOperatingMode = UploadMethodType.CCWUpload;
+                defaultOperatingMode = UploadMethodType.CCW;
             }
             else
             {
                 defaultOperatingMode = ProjectAdvisorsHolder.GetDefaultUploadConfigurationMethod();
             }
 
-            // An Unknown mode checks no radio button and leaves _uploadType null, which turns off
+            // A None mode checks no radio button and leaves _uploadType null, which turns off
             // the services section.
             switch (defaultOperatingMode)
             {
-                case UploadMethodType.CCWUpload:
+                case UploadMethodType.CCW:
 
                     CCWUploadRadioButton.Checked = true;
                     checkBoxAllowCiscoAutoAttach.Enabled = true;
                     labelMessageLevel.Enabled = true;
                     comboBoxMessagesLevel.Enabled = true;
-                    _uploadType = UploadMethodType.CCWUpload;
+                    _uploadType = UploadMethodType.CCW;
                     break;
 
-                case UploadMethodType.ClassicUpload:
+                case UploadMethodType.Legacy:
 
                     LegacyUploadRadioButton.Checked = true;
-                    _uploadType = UploadMethodType.ClassicUpload;
+                    _uploadType = UploadMethodType.Legacy;
                     break;
 
-                case UploadMethodType.FailsafeUpload:
+                case UploadMethodType.Failsafe:
 
                     FailsafeUploadRadioButton.Checked = true;
-                    _uploadType = UploadMethodType.FailsafeUpload;
+                    _uploadType = UploadMethodType.Failsafe;
                     break;
             }
         }
@@ -413,23 +413,23 @@ namespace SoldaLin
 
         public bool IsOperatingModeSelectionChange()
         {
-            var previousDefaultOperatingMode = UploadMethodType.Unknown;
+            var previousDefaultOperatingMode = UploadMethodType.None;
             var usageTrackerModeType = "CCW";
 
             switch (ProjectAdvisorsHolder.GetDefaultUploadConfigurationMethod())
             {
-                case UploadMethodType.CCWUpload:
-                    previousDefaultOperatingMode = UploadMethodType.CCWUpload;
+                case UploadMethodType.CCW:
+                    previousDefaultOperatingMode = UploadMethodType.CCW;
                     usageTrackerModeType = "CCW";
                     break;
 
-                case UploadMethodType.ClassicUpload:
-                    previousDefaultOperatingMode = UploadMethodType.ClassicUpload;
+                case UploadMethodType.Legacy:
+                    previousDefaultOperatingMode = UploadMethodType.Legacy;
                     usageTrackerModeType = "Legacy";
                     break;
 
-                case UploadMethodType.FailsafeUpload:
-                    previousDefaultOperatingMode = UploadMethodType.FailsafeUpload;
+                case UploadMethodType.Failsafe:
+                    previousDefaultOperatingMode = UploadMethodType.Failsafe;
                     usageTrackerModeType = "Fail safe";
                     break;
             }
@@ -437,12 +437,12 @@ namespace SoldaLin
             // This records the previous default mode, not the newly selected one.
             JalreTix.Analytics.UsageTracker.Instance.TrackEventValue("Operting mode", "Close Vendor Specific window", usageTrackerModeType);
 
-            // If the previous mode is Unknown, no check matches and the method reports a change.
-            if (CCWUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.CCWUpload) return false;
+            // If the previous mode is None, no check matches and the method reports a change.
+            if (CCWUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.CCW) return false;
 
-            if (LegacyUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.ClassicUpload) return false;
+            if (LegacyUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.Legacy) return false;
 
-            if (FailsafeUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.FailsafeUpload) return false;
+            if (FailsafeUploadRadioButton.Checked && previousDefaultOperatingMode == UploadMethodType.Failsafe) return false;
 
             return true;
         }
@@ -512,13 +512,13 @@ namespace SoldaLin
 
 
             ResetComboCCWServicesItems();
-            // The override check box is enabled for every mode except ClassicUpload.
-            checkBoxOvrCCWServicesDflt.Enabled = _uploadType != UploadMethodType.ClassicUpload;
+            // The override check box is enabled for every mode except Legacy.
+            checkBoxOvrCCWServicesDflt.Enabled = _uploadType != UploadMethodType.Legacy;
 
             if(checkBoxOvrCCWServicesDflt.Enabled )
             {
                 // The saved services helper is loaded only when the override box is enabled.
-                // SaveCCWServicesToXML uses it only for CCWUpload, a mode for which it was loaded
+                // SaveCCWServicesToXML uses it only for CCW, a mode for which it was loaded
                 // here.
                 _ccwServicesXmlHelper = CCWDefaultServicesXML.GetCCWDefaultServicesInstance();
                 // Restoring a saved checked state raises CheckedChanged with the prompt
@@ -917,13 +917,13 @@ namespace SoldaLin
         }
          
         /// <summary>
-        /// Only CCWUpload persists the service choices. A blank selection is saved as an empty
+        /// Only CCW persists the service choices. A blank selection is saved as an empty
         /// string, and the override flag and duration are always written.
         /// </summary>
         private void SaveCCWServicesToXML()
         {
             //  Set the values of the XML keys used by the configurator.
-            if (_uploadType == UploadMethodType.CCWUpload)
+            if (_uploadType == UploadMethodType.CCW)
             {
                 _ccwServicesXmlHelper.OverrideCCWServicesDefaults = checkBoxOvrCCWServicesDflt.Checked;
                 // The duration is stored even when the override is off, so it is always within

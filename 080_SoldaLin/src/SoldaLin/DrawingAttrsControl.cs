@@ -195,9 +195,9 @@ namespace SoldaLin
 
             switch ( attr.Type )
             {
-               case DxAPIAttrType.eDxAPIAttrType_Int: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_INT; break;
-               case DxAPIAttrType.eDxAPIAttrType_String: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_TEXT; break;
-               case DxAPIAttrType.eDxAPIAttrType_YesNo: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_YES_NO; break;
+               case DxAPIAttrType.Int: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_INT; break;
+               case DxAPIAttrType.Text: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_TEXT; break;
+               case DxAPIAttrType.YesNo: aRow[ Resource.IDS_ATTR_TYPE ] = Resource.IDS_ATTR_TYPE_YES_NO; break;
             }
 
             // A drawing override is shown only when it is non-empty; an empty stored value falls
@@ -247,8 +247,8 @@ namespace SoldaLin
          DxAPIAttrAccessRights accessRgts = attr.AccessRights;
          // NoDelete attributes are locked as well as ReadOnly ones, so only attributes with Delete
          // rights can be edited.
-         if ( accessRgts == DxAPIAttrAccessRights.eDxAPIAttrAccessRights_NoDelete ||
-            accessRgts == DxAPIAttrAccessRights.eDxAPIAttrAccessRights_ReadOnly )
+         if ( accessRgts == DxAPIAttrAccessRights.ReadWrite ||
+            accessRgts == DxAPIAttrAccessRights.ReadOnly )
             aRow.Cells[2].Activation = Activation.NoEdit;
       }
 
@@ -271,11 +271,11 @@ namespace SoldaLin
 
          switch ( attr.Type )
          {
-            case DxAPIAttrType.eDxAPIAttrType_Int:
-            case DxAPIAttrType.eDxAPIAttrType_String:
+            case DxAPIAttrType.Int:
+            case DxAPIAttrType.Text:
                break;
 
-            case DxAPIAttrType.eDxAPIAttrType_YesNo:
+            case DxAPIAttrType.YesNo:
                // Yes/No values show through the value list registered in SetGridValueLists; the
                // cell value must be one of its data values for the display text to match.
                aRow.Cells[ 2 ].ValueList = ultraGridDrawingAttrs.DisplayLayout.ValueLists[ Resource.IDS_ATTR_TYPE_YES_NO ];
@@ -316,7 +316,7 @@ namespace SoldaLin
         if ( !this.isDrawingScope )
           defaultValue = newAttrVal;
 
-        newAttr.Init( attrName, attrGroupName, addDrawingAttrDlg.AttrType, defaultValue, DxAPIAttrAccessRights.eDxAPIAttrAccessRights_Delete );
+        newAttr.Init( attrName, attrGroupName, addDrawingAttrDlg.AttrType, defaultValue, DxAPIAttrAccessRights.ReadWriteDelete );
 
         this.drawingAttrsMap.Add( newAttr.Name, newAttr );
 
@@ -542,7 +542,7 @@ namespace SoldaLin
             string attrName = aRow.Cells[0].Value.ToString();
             // Removal is allowed only when every selected attribute has Delete rights; one row
             // without them disables the button.
-            if (this.drawingAttrsMap[attrName].AccessRights != DxAPIAttrAccessRights.eDxAPIAttrAccessRights_Delete)
+            if (this.drawingAttrsMap[attrName].AccessRights != DxAPIAttrAccessRights.ReadWriteDelete)
             {
               this.buttonRemoveAttr.Enabled = false;
               return;

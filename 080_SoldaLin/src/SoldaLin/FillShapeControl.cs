@@ -38,23 +38,23 @@ namespace SoldaLin
             {
                 // The combo has no "none" entry. A None fill shows as Solid Fill with a
                 // transparent color.
-                case DxAPI.DxAPIFillType.dxAPIFillTypeNone:
+                case DxAPI.DxAPIFillType.FillNone:
                     // If the index changes, SelectedIndexChanged runs now and copies the
                     // sub-controls' current colors into GActiveStyle.
                     comboBoxFillEffects.SelectedIndex = 0;
                     solidFillControl.FillColor = Color.Transparent;
                     break;
 
-                case DxAPI.DxAPIFillType.dxAPIFillTypeSolid:
+                case DxAPI.DxAPIFillType.FillSolid:
                     comboBoxFillEffects.SelectedIndex = 0;
                     solidFillControl.FillColor = bFillControl? form.GStyle.FillColor: form.GShadowStyle.FillColor;
                     break;
 
-                case DxAPI.DxAPIFillType.dxAPIFillTypeGradient:
+                case DxAPI.DxAPIFillType.FillGradient:
                     comboBoxFillEffects.SelectedIndex = 1;
                     break;
 
-                case DxAPI.DxAPIFillType.dxAPIFillTypePattern:
+                case DxAPI.DxAPIFillType.FillPattern:
                     comboBoxFillEffects.SelectedIndex = 2;
                     break;
             }
@@ -78,27 +78,27 @@ namespace SoldaLin
             ShadingStyles ss = ShadingStyles.Horizontal;
             switch ((uint)(bFillControl? form.GStyle.FillGradientType : form.GShadowStyle.FillGradientType))
             {
-                case (uint) DxAPI.DxAPIGradientType.dxAPIGradientVertical:
+                case (uint) DxAPI.DxAPIGradientType.Vertical:
                     ss = ShadingStyles.Vertical;
                     break;
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientHorizontal:
+                case (uint)DxAPI.DxAPIGradientType.Horizontal:
                     ss = ShadingStyles.Horizontal;
                     break;
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientDiagonalUp:
+                case (uint)DxAPI.DxAPIGradientType.DiagonalUp:
                     ss = ShadingStyles.DiagonalUp;
                     break;
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientDiagonalDown:
+                case (uint)DxAPI.DxAPIGradientType.DiagonalDown:
                     ss = ShadingStyles.DiagonalDown;
                     break;
                 // All four corner gradients map to FromCorner, so which corner is used is not
                 // shown in the control.
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientFromLT:
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientFromRT:
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientFromLB:
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientFromRB:
+                case (uint)DxAPI.DxAPIGradientType.FromCorner1:
+                case (uint)DxAPI.DxAPIGradientType.FromCorner2:
+                case (uint)DxAPI.DxAPIGradientType.FromCorner3:
+                case (uint)DxAPI.DxAPIGradientType.FromCorner4:
                     ss = ShadingStyles.FromCorner;
                     break;
-                case (uint)DxAPI.DxAPIGradientType.dxAPIGradientFromCenter:
+                case (uint)DxAPI.DxAPIGradientType.FromCenter:
                     ss = ShadingStyles.FromCenter;
                     break;
                 // Unknown gradient types fall back to Horizontal.
@@ -127,18 +127,18 @@ namespace SoldaLin
                 // Always writes Solid, so choosing this entry turns a None style into Solid with
                 // the current color.
                 case 0:
-                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.dxAPIFillTypeSolid;
+                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.FillSolid;
                     form.GActiveStyle.FillColor = solidFillControl.FillColor;
                     break;
 
                 case 1:
-                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.dxAPIFillTypeGradient;
+                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.FillGradient;
                     form.GActiveStyle.FillGradientColor1 = gradientControl.GradientColor_1;
                     form.GActiveStyle.FillGradientColor2 = gradientControl.GradientColor_2;
                     break;
 
                 case 2:
-                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.dxAPIFillTypePattern;
+                    form.GActiveStyle.FillType = DxAPI.DxAPIFillType.FillPattern;
                     form.GActiveStyle.FillPatternForeColor = patternControlPanel.FGroundColor;
                     form.GActiveStyle.FillPatternBackColor = patternControlPanel.BGroundColor;
 

@@ -84,9 +84,9 @@ namespace SoldaLin
 
             // A line request is treated as a fill request that opens on the Line tab, so area
             // shapes still get the Fill and Shadow tabs.
-            if ( type == DxAPIFormatType.dxAPIFormatShapeLine )
+            if ( type == DxAPIFormatType.Format_Line )
 			{
-				type = DxAPIFormatType.dxAPIFormatShapeFill;
+				type = DxAPIFormatType.Format_Shape;
 				setLineTab = true;
 			}
 
@@ -94,7 +94,7 @@ namespace SoldaLin
 
 			// Provisional; Initialize clears it again when the gathered style does not support
 			// fill.
-			m_bAreaShape = (type != DxAPIFormatType.dxAPIFormatLink );
+			m_bAreaShape = (type != DxAPIFormatType.Format_Link );
 			m_GraphicStyle = new GraphicStyle();
 			m_ShadowGraphicStyle = null;
 			m_ActiveGraphicStyle = m_GraphicStyle;
@@ -154,11 +154,11 @@ namespace SoldaLin
 			//Create the shape you are going to preview
 			switch (formatType)
 			{
-				case DxAPIFormatType.dxAPIFormatLink:
+				case DxAPIFormatType.Format_Link:
 					CreateLinkShape(m_GraphicStyle.LinkConnType);
 					break;
 
-				case DxAPIFormatType.dxAPIFormatImage:
+				case DxAPIFormatType.Format_Picture:
 					m_Shape = new SymbolShape();
 					((SymbolShape) m_Shape).CopySymbol (m_GraphicStyle.PreviewImage);
 
@@ -169,11 +169,11 @@ namespace SoldaLin
 					m_Shape.Position = prevImageRect;
 					break;
 
-				case DxAPIFormatType.dxAPIFormatShapeFill:	
+				case DxAPIFormatType.Format_Shape:	
 					if (m_bAreaShape) 
 					{
 						m_Shape = new RectShape ();
-						m_Shape.Type = DxAPIShapeType.dxAPIRectShape; // Area Styles are applied to rectangles
+						m_Shape.Type = DxAPIShapeType.Rect; // Area Styles are applied to rectangles
 						m_Shape.Position = fillShapeControl.GetCustPreviewRect ();
 					}
 					else
@@ -197,7 +197,7 @@ namespace SoldaLin
 
 			switch(formatType)
 			{
-				case DxAPIFormatType.dxAPIFormatLink: // Format just the links
+				case DxAPIFormatType.Format_Link: // Format just the links
 					Text		= "Format Link";
 					InitLinkProperties();
 					pages.Remove(tabPageFill);
@@ -208,7 +208,7 @@ namespace SoldaLin
                     tabControl.SelectedIndex = pages.IndexOf(tabPageLink);
                     m_ActivePage = TabPageName.Link;
 					break;
-				case DxAPIFormatType.dxAPIFormatImage: // Format picture
+				case DxAPIFormatType.Format_Picture: // Format picture
 					Text = "Format Picture";
 					pages.Remove(tabPageLink);
 					imageControl.InitControls();
@@ -224,7 +224,7 @@ namespace SoldaLin
                         m_ActivePage = TabPageName.Line;
                     }
 					break;
-				case DxAPIFormatType.dxAPIFormatShapeFill: 
+				case DxAPIFormatType.Format_Shape: 
 					if (!m_bAreaShape)
 					{
                         pages.Remove(tabPageShadow);
@@ -296,7 +296,7 @@ namespace SoldaLin
 		{
 			// Get two points from the lineStyleControl preview rect - return a diagonal (for example BottomLeft and TopRight)
 			m_Shape = new PolyShape ();
-			m_Shape.Type = DxAPIShapeType.dxAPIPolyLine;
+			m_Shape.Type = DxAPIShapeType.Polyline;
 
 			Rectangle prevLineRect;
 			prevLineRect = lineStyleControl.GetCustPreviewRect ();
@@ -317,7 +317,7 @@ namespace SoldaLin
 		public void CreateLinkShape(DxAPILinkConnType connection)
 		{
 			m_Shape = new LinkShape();
-			m_Shape.Type = DxAPIShapeType.dxAPIPolyLine;
+			m_Shape.Type = DxAPIShapeType.Polyline;
 			
 			//Get two points from the linkControl preview rect - return a diagonal (for example BottomLeft and TopRight)
 			Rectangle prevLineRect;

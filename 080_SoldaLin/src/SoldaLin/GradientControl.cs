@@ -51,7 +51,7 @@ namespace SoldaLin
             gradientPreviewControl.ShadingStyle = ShadingStyles.Horizontal;
             gradientPreviewControl.Refresh();
             fsf.ApplyButtonEnabled = true;
-            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_Horizontal;
+            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.Horizontal;
             // The fill preview is refreshed only when the active style is the same object as
             // GStyle. In every other case the shadow preview is refreshed.
             if (fsf.GActiveStyle == fsf.GStyle) fsf.FillShape.Preview.Refresh();
@@ -69,7 +69,7 @@ namespace SoldaLin
             gradientPreviewControl.ShadingStyle = ShadingStyles.Vertical;
             gradientPreviewControl.Refresh();
             fsf.ApplyButtonEnabled = true;
-            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_Vertical;
+            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.Vertical;
             if (fsf.GActiveStyle == fsf.GStyle) fsf.FillShape.Preview.Refresh();
             else fsf.ShadowFill.Preview.Refresh();
 
@@ -85,7 +85,7 @@ namespace SoldaLin
             gradientPreviewControl.ShadingStyle = ShadingStyles.DiagonalUp;
             gradientPreviewControl.Refresh();
             fsf.ApplyButtonEnabled = true;
-            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_DiagUp;
+            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DiagonalUp;
             if (fsf.GActiveStyle == fsf.GStyle) fsf.FillShape.Preview.Refresh();
             else fsf.ShadowFill.Preview.Refresh();
 
@@ -101,7 +101,7 @@ namespace SoldaLin
             gradientPreviewControl.ShadingStyle = ShadingStyles.DiagonalDown;
             gradientPreviewControl.Refresh();
             fsf.ApplyButtonEnabled = true;
-            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_DiagDown;
+            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DiagonalDown;
             if (fsf.GActiveStyle == fsf.GStyle) fsf.FillShape.Preview.Refresh();
             else fsf.ShadowFill.Preview.Refresh();
 
@@ -122,25 +122,25 @@ namespace SoldaLin
             switch (gradientPreviewControl.SelectedPreview)
             {
                 case 0:
-                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCornerLeftTop;
+                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCorner1;
                     break;
 
                 case 1:
-                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCornerRightTop;
+                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCorner2;
                     break;
 
                 case 2:
-                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCornerLeftBottom;
+                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCorner3;
                     break;
 
                 case 3:
-                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCornerRightBottom;
+                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCorner4;
                     break;
 
                 // The designer starts SelectedPreview at -1, and any index outside 0 to 3 lands
                 // here as left top.
                 default:
-                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCornerLeftTop;
+                    fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCorner1;
                     break;
             }
             fsf.ApplyButtonEnabled = true;
@@ -159,7 +159,7 @@ namespace SoldaLin
             gradientPreviewControl.ShadingStyle = ShadingStyles.FromCenter;
             gradientPreviewControl.Refresh();
             fsf.ApplyButtonEnabled = true;
-            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.DXAPI_GRDTYPE_FromCenter;
+            fsf.GActiveStyle.FillGradientType = DxAPI.DxAPIGradientType.FromCenter;
 
             if (fsf.GActiveStyle == fsf.GStyle) fsf.FillShape.Preview.Refresh();
             else fsf.ShadowFill.Preview.Refresh();

@@ -564,24 +564,24 @@ namespace SoldaLin
 				return;
 
 			var gradientType = shape.GActiveStyle.FillGradientType;
-			// The type is rewritten only when the current type already lies between GRADIENT_L2R
-			// and GRADIENT_TL2BR. This relies on those enum values being consecutive. Other types
+			// The type is rewritten only when the current type already lies between Vertical
+			// and DiagonalDown. This relies on those enum values being consecutive. Other types
 			// keep their type but still get the flags set below.
-			if ((gradientType >= DxAPIGradientType.GRADIENT_L2R) && (gradientType <= DxAPIGradientType.GRADIENT_TL2BR))
+			if ((gradientType >= DxAPIGradientType.Vertical) && (gradientType <= DxAPIGradientType.DiagonalDown))
 			{
 				switch (SelectedPreview)
 				{
 					case 0:
-						shape.GActiveStyle.FillGradientType = DxAPIGradientType.GRADIENT_L2R;
+						shape.GActiveStyle.FillGradientType = DxAPIGradientType.Vertical;
 						break;
 					case 1:
-						shape.GActiveStyle.FillGradientType = DxAPIGradientType.GRADIENT_T2B;
+						shape.GActiveStyle.FillGradientType = DxAPIGradientType.Horizontal;
 						break;
 					case 2: 
-						shape.GActiveStyle.FillGradientType = DxAPIGradientType.GRADIENT_TR2BL;
+						shape.GActiveStyle.FillGradientType = DxAPIGradientType.DiagonalUp;
 						break;
 					case 3:
-						shape.GActiveStyle.FillGradientType = DxAPIGradientType.GRADIENT_TL2BR;
+						shape.GActiveStyle.FillGradientType = DxAPIGradientType.DiagonalDown;
 						break;
 				}
 			}

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CCWDX;
 using ZenviNo;
 using DxAPI;
-using ElterixApiExtension;
 using BribeTia;
 
 namespace SoldaLin
@@ -97,7 +95,7 @@ namespace SoldaLin
             // Gamma is not scaled to a percentage; the slider spans the style's raw range and its
             // integer is shown with two decimals, so a raw 100 displays as 1.00.
             scrollBarTextGamma.Init(GraphicStyle.ImageGammaMin, GraphicStyle.ImageGammaMax, 10, 100);
-            scrollBarTextGamma.textMode = scrollBarText.TextMode.Decimal; // showing decimal like .01
+            scrollBarTextGamma.textMode = scrollBarText.TextMode.DecimalValue; // showing decimal like .01
             scrollBarTextGamma.decimalDigitNum = 2; // showing 2 decimal places
             scrollBarTextGamma.Value = nGamma;
 
@@ -367,7 +365,7 @@ namespace SoldaLin
             this.scrollBarSharpness.Name = "scrollBarSharpness";
             this.scrollBarSharpness.Size = new System.Drawing.Size(180, 23);
             this.scrollBarSharpness.TabIndex = 9;
-            this.scrollBarSharpness.textMode = ZenviNo.scrollBarText.TextMode.Integer;
+            this.scrollBarSharpness.textMode = ZenviNo.scrollBarText.TextMode.Percentage;
             this.scrollBarSharpness.Value = 0;
             // 
             // scrollBarIntensity
@@ -378,7 +376,7 @@ namespace SoldaLin
             this.scrollBarIntensity.Name = "scrollBarIntensity";
             this.scrollBarIntensity.Size = new System.Drawing.Size(180, 23);
             this.scrollBarIntensity.TabIndex = 5;
-            this.scrollBarIntensity.textMode = ZenviNo.scrollBarText.TextMode.Integer;
+            this.scrollBarIntensity.textMode = ZenviNo.scrollBarText.TextMode.Percentage;
             this.scrollBarIntensity.Value = 0;
             // 
             // scrollBarContrast
@@ -389,7 +387,7 @@ namespace SoldaLin
             this.scrollBarContrast.Name = "scrollBarContrast";
             this.scrollBarContrast.Size = new System.Drawing.Size(180, 23);
             this.scrollBarContrast.TabIndex = 3;
-            this.scrollBarContrast.textMode = ZenviNo.scrollBarText.TextMode.Integer;
+            this.scrollBarContrast.textMode = ZenviNo.scrollBarText.TextMode.Percentage;
             this.scrollBarContrast.Value = 0;
             // 
             // scrollBarAlphaBlend
@@ -400,7 +398,7 @@ namespace SoldaLin
             this.scrollBarAlphaBlend.Name = "scrollBarAlphaBlend";
             this.scrollBarAlphaBlend.Size = new System.Drawing.Size(180, 23);
             this.scrollBarAlphaBlend.TabIndex = 1;
-            this.scrollBarAlphaBlend.textMode = ZenviNo.scrollBarText.TextMode.Integer;
+            this.scrollBarAlphaBlend.textMode = ZenviNo.scrollBarText.TextMode.Percentage;
             this.scrollBarAlphaBlend.Value = 0;
             // 
             // label5
@@ -420,7 +418,7 @@ namespace SoldaLin
             this.scrollBarTextGamma.Name = "scrollBarTextGamma";
             this.scrollBarTextGamma.Size = new System.Drawing.Size(180, 23);
             this.scrollBarTextGamma.TabIndex = 7;
-            this.scrollBarTextGamma.textMode = ZenviNo.scrollBarText.TextMode.Integer;
+            this.scrollBarTextGamma.textMode = ZenviNo.scrollBarText.TextMode.Percentage;
             this.scrollBarTextGamma.Value = 0;
             // 
             // ImageControl

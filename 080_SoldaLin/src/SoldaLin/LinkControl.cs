@@ -73,7 +73,7 @@ namespace SoldaLin
                 return;
 
             // link connector type
-            if (fso.GStyle.IsFuzzyProp(DxAPI.GraphicStyle.DxAPIStyleProp.DxAPIStylePropLinkConnType) == false)
+            if (fso.GStyle.IsFuzzyProp(DxAPI.GraphicStyle.DxAPIStyleProp.Style_LinkConnType) == false)
                 comboBoxLinkType.SelectedIndex = (int)fso.GStyle.LinkConnType;
 
             checkBoxIsProfessionalLink.Checked = fso.GStyle.LinkIsProfessional;
@@ -88,7 +88,7 @@ namespace SoldaLin
             protocol = fso.GStyle.SelectedProtocol;
 
             // link protocol
-            if (fso.GStyle.IsFuzzyProp(DxAPI.GraphicStyle.DxAPIStyleProp.DxAPIStylePropLinkProtocol) == false)
+            if (fso.GStyle.IsFuzzyProp(DxAPI.GraphicStyle.DxAPIStyleProp.Style_LinkProtocol) == false)
             {
                 // An empty protocol leaves the combo with no selection.
                 if (protocol.Equals(String.Empty))

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DxAPI;
 using Infragistics.Win.UltraWinGrid;
 using JalreTix;
-using NnetUiEventSink;
 using Application = DxAPI.Application;
 
 namespace SoldaLin
@@ -348,7 +347,7 @@ namespace SoldaLin
             catch (ReadOnlyException exp)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(exp);
-                Application.SendOutputData(exp.Message, OutputDestination.Main);
+                Application.SendOutputData(exp.Message, OutputDestination.OutputWindow);
             }
 
 

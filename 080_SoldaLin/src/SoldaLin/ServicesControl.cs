@@ -379,7 +379,7 @@ namespace SoldaLin
             catch (ReadOnlyException exc)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(exc);
-                DxAPI.Application.SendOutputData(exc.Message, DxAPI.OutputDestination.ApplicationLogFile);
+                DxAPI.Application.SendOutputData(exc.Message, DxAPI.OutputDestination.LogFile);
             }
         }
         private void ultraGridDevices_BeforeEnterEditMode(object sender, CancelEventArgs e)

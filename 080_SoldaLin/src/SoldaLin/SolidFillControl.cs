@@ -63,9 +63,9 @@ namespace SoldaLin
 			// also compares names, and a picked transparent colour may not equal the named
 			// Color.Transparent.
 			if (colorPickerComboFill.Color.ToArgb() == System.Drawing.Color.Transparent.ToArgb())
-				form.GActiveStyle.FillType = DxAPI.DxAPIFillType.DXAPI_FILLTYPE_NONE;
+				form.GActiveStyle.FillType = DxAPI.DxAPIFillType.FillNone;
 			else
-				form.GActiveStyle.FillType = DxAPI.DxAPIFillType.DXAPI_FILLTYPE_SOLID;
+				form.GActiveStyle.FillType = DxAPI.DxAPIFillType.FillSolid;
 			// in the case of an autoshape , you need to redraw it 
 			if (activeTab == TabPageName.Fill)
 				form.FillShape.Preview.Refresh();

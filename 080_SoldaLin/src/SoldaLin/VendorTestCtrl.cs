@@ -5,21 +5,12 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using ElterixAPI;
-using SoldaLin.PriceListSelection.Service;
-using Solbetia.WpfControls.Dialogs.DialogService;
-using Solbetia.WpfControls.Dialogs;
-using Solbetia.WpfControls.Dialogs.DataGridDialog.DataAccess;
 using System.Windows;
 using Solbetia.WpfControls;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using SoldaLin.PriceListSelection.UI;
-using SoldaLin.PriceListSelection.DataAccess.Interface;
-using ElterixApiExtension.DataHolders;
 using SoldaLin.Controls;
-using SoldaLin.PriceListSelection.Entities;
 using System.Windows.Media;
-using SoldaLin.PriceListSelection;
 
 namespace SoldaLin
 {

@@ -75,6 +75,17 @@ namespace DxAPI
 		public unsafe Color LineColor
 		{
 			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return Color.Black;
+				}
+				var value = GraphicStyle.ConvertToColor(Module1.GS_GetLineColor(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
+			
 			set
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
@@ -90,6 +101,17 @@ namespace DxAPI
 		
 		public unsafe DxAPILineWidth LineWidth
 		{
+			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return DxAPILineWidth.LineWidthDefault;
+				}
+				var value = (DxAPILineWidth)Module1.GS_GetLineWidth(this.m_pGNXStyle);
+				GC.KeepAlive(this);
+				return value;
+			}
 			
 			set
 			{
@@ -206,6 +228,17 @@ namespace DxAPI
 		
 		public unsafe DashStyle LineStyle
 		{
+			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return DashStyle.Solid;
+				}
+				var value = GraphicStyle.ConvertToDashStyle(Module1.GS_GetPenStyle(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
 			
 			set
 			{
@@ -326,6 +359,17 @@ namespace DxAPI
 		public unsafe Color FillColor
 		{
 			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return Color.White;
+				}
+				var value = GraphicStyle.ConvertToColor(Module1.GS_GetFillColor(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
+			
 			set
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
@@ -371,6 +415,17 @@ namespace DxAPI
 		public unsafe Color FillPatternForeColor
 		{
 			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return Color.Black;
+				}
+				var value = GraphicStyle.ConvertToColor(Module1.GS_GetPatternFore(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
+			
 			set
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
@@ -386,6 +441,17 @@ namespace DxAPI
 		public unsafe Color FillPatternBackColor
 		{
 			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return Color.White;
+				}
+				var value = GraphicStyle.ConvertToColor(Module1.GS_GetPatternBack(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
+			
 			set
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
@@ -400,6 +466,17 @@ namespace DxAPI
 		
 		public unsafe uint FillPatternResourceID
 		{
+			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return 0U;
+				}
+				var value = Module1.GS_GetPattern(this.m_pGNXStyle);
+				GC.KeepAlive(this);
+				return value;
+			}
 			
 			set
 			{
@@ -419,6 +496,17 @@ namespace DxAPI
 		public unsafe Color FillGradientColor1
 		{
 			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return Color.White;
+				}
+				var value = GraphicStyle.ConvertToColor(Module1.GS_GetGradient1(this.m_pGNXStyle));
+				GC.KeepAlive(this);
+				return value;
+			}
+			
 			set
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
@@ -433,6 +521,17 @@ namespace DxAPI
 		
 		public unsafe DxAPIGradientType FillGradientType
 		{
+			
+			get
+			{
+				if ((GNXGraphicStyle*)null == this.m_pGNXStyle)
+				{
+					return DxAPIGradientType.Horizontal;
+				}
+				var value = (DxAPIGradientType)Module1.GS_GetGradientType(this.m_pGNXStyle);
+				GC.KeepAlive(this);
+				return value;
+			}
 			
 			set
 			{

@@ -192,6 +192,7 @@ namespace Host
 
         public void CopyFrom(HostPortConfig other)
         {
+            if (other == this) return;
             Switched = other.Switched;
             AggregateGroup = other.AggregateGroup;
             Vlans.Trunk = other.Vlans.Trunk;
@@ -233,6 +234,7 @@ namespace Host
 
         public void CopyFrom(HostIpContainer other)
         {
+            if (other == this) return;
             Dhcp = other.Dhcp;
             ShowLinkLocal = other.ShowLinkLocal;
             Addresses.Clear();

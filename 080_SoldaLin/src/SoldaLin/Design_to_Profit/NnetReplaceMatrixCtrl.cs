@@ -174,12 +174,12 @@ namespace SoldaLin.Design_to_Profit
                 // The message goes to the status label only on success, and the button is turned
                 // off so the same replacement is not sent twice.
                 EnableControl(false, message);
-                MessageBox.Show(message, Solbetia.NnetUI.Design_to_Profit.Resource.NnetReplaceMatrixCtrl_UpdateStatus_PromotionXpert, MessageBoxButtons.OK);
+                MessageBox.Show(message, Resource.NnetReplaceMatrixCtrl_UpdateStatus_PromotionXpert, MessageBoxButtons.OK);
             }
             else
             {
                 // Since replace has failed, use status bar to send message.
-                DxAPI.Application.SendOutputData(message, OutputDestination.StatusBar);
+                DxAPI.Application.SendOutputData(message, OutputDestination.Screen);
             }
         }
 

@@ -5,13 +5,13 @@ using Infragistics.Win.UltraWinGrid;
 using System.Data;
 
 using ZenviNo;
-using ElmeTecApplyServices;
+using NNetApplyServices;
 using DxAPI;
 using System.ComponentModel;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace SoldaLin.Find
 {
-	public delegate void SelectedChangedEventHandler(Object obj, Boolean IsActive);
 	public partial class AutoReplaceGridCtrl : UserControl
 	{
 
@@ -127,7 +127,7 @@ namespace SoldaLin.Find
 			else e.Layout.Bands[0].Columns[Resource.IDS_COLL_NAME].Hidden = false;
 
 			_AutoreplaceCombo = new UltraCombo();
-			_AutoreplaceCombo.BeforeDropDown += new CancelEventHandler(_AutoreplaceCombo_BeforeDropDown);
+			_AutoreplaceCombo.BeforeDropDown += new System.ComponentModel.CancelEventHandler(_AutoreplaceCombo_BeforeDropDown);
 			_AutoreplaceCombo.ValueChanged += new EventHandler(_AutoreplaceCombo_ValueChanged);
 			_AutoreplaceCombo.DropDownStyle = UltraComboStyle.DropDownList;
 			_AutoreplaceCombo.DisplayLayout.ScrollBounds = ScrollBounds.ScrollToLastItem;

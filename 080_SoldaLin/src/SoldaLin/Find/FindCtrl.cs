@@ -77,21 +77,21 @@ namespace SoldaLin.Find
                 return;
             
             DXEdition edition = application.ProductEdition;
-            if (edition == DXEdition.DXEdition_Essential)
+            if (edition == DXEdition.EssentialEdition)
             {
                 // Essential and Surveyor both drop Favourites and Library. Project and Predefined
                 // then sit at indexes 0 and 1.
                 RemoveFavoritesAndLibraryTabPages();
                 historyCtrl1.EssentialEdition = true;
             }
-            else if (edition == DXEdition.DXEdition_Surveyor)
+            else if (edition == DXEdition.UAEdition)
             {
                 RemoveFavoritesAndLibraryTabPages();
                 historyCtrl1.UAEdition = true;
             }
             // SetActiveFindCtrl relies on these flags to map find types to tab indexes.
-            this._essentialEdition = (edition == DXEdition.DXEdition_Essential);
-            this._uaEdition = (edition == DXEdition.DXEdition_Surveyor);
+            this._essentialEdition = (edition == DXEdition.EssentialEdition);
+            this._uaEdition = (edition == DXEdition.UAEdition);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace SoldaLin.Find
         FindInProject,
         FindInFavorites,
         SavedFind,
+        OptionParts,
     };
 
     /// <summary>

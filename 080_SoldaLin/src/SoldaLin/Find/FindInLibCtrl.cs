@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZenviNo;
 using MitaVel;
 using NNetDX.QueryBuilder;
+using NNetQueryBuilder = MitaVel.ElmeTecQueryBuilder;
 
 namespace SoldaLin.Find
 {

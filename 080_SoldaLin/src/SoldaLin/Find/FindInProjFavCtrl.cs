@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 namespace SoldaLin.Find
 {
-    public delegate void FindInProjFavCheckStateChangedEventHandler(object sender, EventArgs e);
-
     public partial class FindInProjFavCtrl : UserControl
     {
         public FindInProjFavCtrl()

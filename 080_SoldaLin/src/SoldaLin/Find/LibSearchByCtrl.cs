@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 namespace SoldaLin.Find
 {
-    public delegate void LibSearchByCheckStateChangedEventHandler(object sender, EventArgs e);
-
     public partial class LibSearchByCtrl : UserControl
     {
         public LibSearchByCtrl()

@@ -7,20 +7,10 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace SoldaLin.Find
 {
-    /// <summary>
-    /// Delegate for controlling the find button
-    /// </summary>
-    /// <param name="s"></param>
-    public delegate void AttributeChangedEventHandler(QueryGridCtrl s);
-    /// <summary>
-    /// Delegate for controlling the display result attributes checkbox
-    /// </summary>
-    /// <param name="s"></param>
-    public delegate void DisplayResultAttributes(QueryGridCtrl s, bool On);
-
     /// <summary>
     /// WinForms user control that edits an attribute search as grid rows bound to MainTbl; each row
     /// holds bracket, AND/OR, group, attribute, operator, value and unit cells, and the control

@@ -13,8 +13,8 @@ using Infragistics.Win;
 using NreAPI;
 using MitaVel;
 using ElterixAPI;
-using SoldaLin.Properties;
 using JalreTix;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace SoldaLin.Find
 {

@@ -9,10 +9,6 @@ using ZenviNo;
 using DxAPI;
 using ObreLia;
 using JalreTix;
-using ObreLia.Adapters;
-using ObreLia.AVADB;
-using ObreLia.Forms;
-using ObreLia.Util;
 
 namespace SoldaLin.Find
 {

@@ -1,12 +1,13 @@
 using System;
 using System.Windows.Forms;
 using NreAPI;
+using ValidationResult = NreAPI.AddressValidator.ValidationResult;
 
 namespace SoldaLin.LinkExpert
 {
     public partial class EditIPAddressForm : Form
     {
-        private IPvType _type = IPvType.IPv6;
+        private IPvType _type = IPvType.IPV6;
         AddressValidator _addressValidator;
 
         public EditIPAddressForm(IPvType type, AddressValidator validator, NreAPI.IPvTempAddress address = null)
@@ -17,7 +18,7 @@ namespace SoldaLin.LinkExpert
             _addressValidator = validator;
             _IPv = address;
 
-            textBoxAddress.Notation = (_type == IPvType.IPv4) ? IPAddressTextBox.IPNotation.IPv4 : IPAddressTextBox.IPNotation.IPv6;
+            textBoxAddress.Notation = (_type == IPvType.IPV4) ? IPAddressTextBox.IPNotation.IPv4 : IPAddressTextBox.IPNotation.IPv6;
         }
 
         internal IPvTempAddress _IPv
@@ -121,7 +122,7 @@ namespace SoldaLin.LinkExpert
         {
             bool textSelection = (textBoxPrefix.SelectedText.Length > 0);
             // The limits fit the largest prefixes: 32 needs 2 digits, 128 needs 3.
-            int PresiceLen = (_type == IPvType.IPv4) ? 2 : 
+            int PresiceLen = (_type == IPvType.IPV4) ? 2 : 
                 3;
 
             // Allows digits and control keys such as Backspace; a digit beyond the limit is

@@ -7,13 +7,11 @@ using System.Drawing;
 
 namespace SoldaLin.LinkExpert
 {
-    /// <summary>
-    /// Raised with true whenever any field changes, so a host can enable its apply or OK button.
-    /// </summary>
-    public delegate void EnableApplyEventHandler(Object sender, bool enable);
-
 	public partial class EditVLANCtrl : UserControl
 	{
+        /// <summary>
+        /// Raised with true whenever any field changes, so a host can enable its apply or OK button.
+        /// </summary>
         public event EnableApplyEventHandler EnableApply;
 
         private List<NreAPI.IVlan> _vlans = null;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using System.Windows.Forms;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace SoldaLin.LinkExpert
 {

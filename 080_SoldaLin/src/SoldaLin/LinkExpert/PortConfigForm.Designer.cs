@@ -83,7 +83,7 @@ namespace SoldaLin.LinkExpert
       this.tabPageGeneral.Name = "tabPageGeneral";
       this.tabPageGeneral.Size = new System.Drawing.Size(299, 293);
       this.tabPageGeneral.TabIndex = 0;
-      this.tabPageGeneral.Text = SoldaLin.LinkExpert.Resource.IDS_GENERAL_TAB;
+      this.tabPageGeneral.Text = SoldaLin.Resource.IDS_GENERAL_TAB;
       // 
       // generalCtrl
       // 
@@ -106,7 +106,7 @@ namespace SoldaLin.LinkExpert
       this.tabPageVLAN.Name = "tabPageVLAN";
       this.tabPageVLAN.Size = new System.Drawing.Size(299, 293);
       this.tabPageVLAN.TabIndex = 1;
-      this.tabPageVLAN.Text = SoldaLin.LinkExpert.Resource.IDS_VLAN_TAB;
+      this.tabPageVLAN.Text = SoldaLin.Resource.IDS_VLAN_TAB;
       // 
       // VLANCtrl
       // 
@@ -147,7 +147,7 @@ namespace SoldaLin.LinkExpert
       this.tabPageIPv6.Name = "tabPageIPv6";
       this.tabPageIPv6.Size = new System.Drawing.Size(299, 293);
       this.tabPageIPv6.TabIndex = 2;
-      this.tabPageIPv6.Text = SoldaLin.LinkExpert.Resource.IDS_IPV6_TAB;
+      this.tabPageIPv6.Text = SoldaLin.Resource.IDS_IPV6_TAB;
       // 
       // ipv6Ctrl
       // 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public partial class RowsCollection : IEnumerable
+    public partial class RowsCollection : IEnumerable<UltraGridRow>
     {
         private List<UltraGridRow> rows = new List<UltraGridRow>();
         private readonly UltraGridLayout layout;
@@ -73,9 +73,14 @@ namespace Infragistics.Win.UltraWinGrid
             foreach (UltraGridRow row in rows) row.DeallocateCells();
         }
 
-        public IEnumerator GetEnumerator()
+        public IEnumerator<UltraGridRow> GetEnumerator()
         {
             return rows.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

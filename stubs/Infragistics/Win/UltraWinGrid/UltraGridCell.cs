@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public ColumnStyle StyleResolved
         {
-            get { return Column.StyleResolved; }
+            get { return Style != ColumnStyle.Default ? Style : Column.StyleResolved; }
         }
 
         public bool IsInEditMode

@@ -81,7 +81,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
                 if (dRow != null && RowToItem.ContainsKey(dRow))
                 {
                     var ditem = (DiscountItem)RowToItem[dRow];
-                    if (ScopeMode == ScopeMode.ProjectGroup)
+                    if (ScopeMode == ScopeMode.Instance)
                     {
                         if (ditem.IsChassis)
                         {
@@ -166,7 +166,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
                 ultraGridDevices.Rows[ind].Cells[Const.GRID_COLUMN_DRAWING].ToolTipText =
                     ultraGridDevices.Rows[ind].Cells[Const.GRID_COLUMN_DRAWING].Value.ToString();
 
-                if (ScopeMode != ScopeMode.ProjectGroup)
+                if (ScopeMode != ScopeMode.Instance)
                     continue;
 
                 var qty = 0;
@@ -541,7 +541,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
 
             // set item font to Bold if null or if it's chassis card and current scope is project group
             appearance.FontData.Bold = item.IsNull ||
-                                       item.IsChassis && ScopeMode == ScopeMode.ProjectGroup
+                                       item.IsChassis && ScopeMode == ScopeMode.Instance
                 ? DefaultableBoolean.True
                 : DefaultableBoolean.False;
 

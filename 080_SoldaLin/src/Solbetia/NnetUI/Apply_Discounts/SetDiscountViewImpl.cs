@@ -22,7 +22,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
             using (var form = new SetDiscountViewImpl())
             {
                 form.Silent = bSilent;
-                form.scopeMode = (scope == 0 ? ScopeMode.ConsiderAllDrawings : ScopeMode.ConsiderCurrentDrawing);
+                form.scopeMode = (scope == 0 ? ScopeMode.Instance : ScopeMode.Sequence);
                 // In silent mode the presenter gets no view, so it is expected not to show the
                 // form.
                 form.Presenter = (bSilent ? new SetDiscountPresenter() : new SetDiscountPresenter(form, false));
