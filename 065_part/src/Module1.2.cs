@@ -526,7 +526,7 @@ internal unsafe partial class Module1
 			{
 				bool result = false;
 				string settingValue = null;
-				XmlConfigurationManager.TryGetData((CONFIGURATION_GROUP_PARAMS)4, (CONFIGURATION_PARAMS)34, ref settingValue);
+				XmlConfigurationManager.TryGetData((CONFIGURATION_GROUP_PARAMS)4, (CONFIGURATION_PARAMS)34, out settingValue);
 				// When opening a project, a stored "true" setting suppresses the warning entirely.
 				if (bool.TryParse(settingValue, out result) && result)
 				{

@@ -12,12 +12,12 @@ internal partial class Module1
 
     internal static unsafe void des(hb* e, NreDevice* key, NreDevice* newValue)
     {
-        *(int*)der(e, key) = newValue;
+        *(int*)der(e, key) = (int)newValue;
     }
 
     internal static unsafe __POSITION* dev(yg* e)
     {
-        return *(int*)((nint)e + 4);
+        return (__POSITION*)*(int*)((nint)e + 4);
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ATL.eh* dew(yg* e, __POSITION** rPosition)
     {
-        yg.CNode* h = *(int*)rPosition;
+        yg.CNode* h = (yg.CNode*)*(int*)rPosition;
         *(int*)rPosition = *(int*)h;
         return (ATL.eh*)((nint)h + 8);
     }
@@ -50,12 +50,12 @@ internal partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        return h + 8;
+        return (NreLinkData**)(h + 8);
     }
 
     internal static unsafe void dff(abz* e, int key, ElterixDevice* newValue)
     {
-        *(int*)dhd(e, key) = newValue;
+        *(int*)dhd(e, key) = (int)newValue;
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ internal partial class Module1
         {
             h = ~0;
         }
-        return h;
+        return (__POSITION*)h;
     }
 
     /// <summary>
@@ -82,22 +82,22 @@ internal partial class Module1
         {
             h = ~0;
         }
-        return h;
+        return (__POSITION*)h;
     }
 
     internal static unsafe void dgc(abb* e, int key, CMapStringToString* newValue)
     {
-        *(int*)dic(e, key) = newValue;
+        *(int*)dic(e, key) = (int)newValue;
     }
 
     internal static unsafe void dge(abc* e)
     {
-        abc.CNode* h = *(int*)((nint)e + 4);
+        abc.CNode* h = (abc.CNode*)*(int*)((nint)e + 4);
         if (h != null)
         {
             do
             {
-                h = *(int*)h;
+                h = (abc.CNode*)*(int*)h;
             }
             while (h != null);
         }
@@ -117,7 +117,7 @@ internal partial class Module1
     internal static unsafe void dgg(abc* e, abc.CNode* @this)
     {
         *(int*)@this = *(int*)((nint)e + 16);
-        *(int*)((nint)e + 16) = @this;
+        *(int*)((nint)e + 16) = (int)@this;
         *(int*)((nint)e + 12) = *(int*)((nint)e + 12) - 1;
         if (*(int*)((nint)e + 12) == 0)
         {
@@ -131,13 +131,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void dgl(abd* e)
     {
-        abd.CNode* h = *(int*)((nint)e + 4);
+        abd.CNode* h = (abd.CNode*)*(int*)((nint)e + 4);
         if (h != null)
         {
             do
             {
                 VariantClear((tagVARIANT*)((nint)h + 8));
-                h = *(int*)h;
+                h = (abd.CNode*)*(int*)h;
             }
             while (h != null);
         }
@@ -153,17 +153,17 @@ internal partial class Module1
 
     internal static unsafe void dgn(abf* e, char* key, NreDevice* newValue)
     {
-        *(int*)dif(e, key) = newValue;
+        *(int*)dif(e, key) = (int)newValue;
     }
 
     internal static unsafe void dhc(dq* e)
     {
-        dq.CNode* h = *(int*)((nint)e + 4);
+        dq.CNode* h = (dq.CNode*)*(int*)((nint)e + 4);
         if (h != null)
         {
             do
             {
-                h = *(int*)h;
+                h = (dq.CNode*)*(int*)h;
             }
             while (h != null);
         }
@@ -605,7 +605,7 @@ internal partial class Module1
 
     internal static unsafe hb.CAssoc* dhz(hb.CAssoc* e, NreDevice* key)
     {
-        *(int*)e = key;
+        *(int*)e = (int)key;
         return e;
     }
 
@@ -617,7 +617,7 @@ internal partial class Module1
 
     internal static unsafe hb.CPair* dib(hb.CPair* e, NreDevice* keyval)
     {
-        *(int*)e = keyval;
+        *(int*)e = (int)keyval;
         return e;
     }
 
@@ -996,7 +996,7 @@ internal partial class Module1
         {
             h = ~0;
         }
-        return h;
+        return (__POSITION*)h;
     }
 
     internal static unsafe int dku(CPtrList* e)
@@ -1006,7 +1006,7 @@ internal partial class Module1
 
     internal static unsafe void** dkv(CPtrList* e)
     {
-        return *(int*)((nint)e + 4) + 8;
+        return (void**)(*(int*)((nint)e + 4) + 8);
     }
 
     internal static unsafe int dkw(CPtrList* e)
@@ -1016,7 +1016,7 @@ internal partial class Module1
 
     internal static unsafe CWinApp* AfxGetApp()
     {
-        return *(int*)((nint)AfxGetModuleState() + 4);
+        return (CWinApp*)*(int*)((nint)AfxGetModuleState() + 4);
     }
 
     internal static unsafe int dkx(ATL.CComVariant* e)

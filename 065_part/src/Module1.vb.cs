@@ -170,7 +170,7 @@ internal partial class Module1
             AfxThrowInvalidArgException();
         }
         *rPosition = (__POSITION*)node->pNext;
-        return &node->data;
+        return (ATL.eh*)&node->data;
     }
 
     internal unsafe static ATL.eh* GetNextConst(CStringList* e, __POSITION** rPosition)
@@ -182,7 +182,7 @@ internal partial class Module1
             AfxThrowInvalidArgException();
         }
         *rPosition = (__POSITION*)node->pNext;
-        return &node->data;
+        return (ATL.eh*)&node->data;
     }
 
     internal unsafe static __POSITION* GetHeadPosition(CStringList* e)
@@ -793,7 +793,7 @@ internal partial class Module1
             foreach (Solbetia.WpfControls.Model.ValidateConfiguration.ValidateDevice dev in devices)
             {
                 int gObId = dev.GraphicsID;
-                validateResult = ValidateAllHelper.ValidateDevice((int)gObId, bSilent);
+                validateResult = new ValidateAllHelper().ValidateDevice(NreAPI.Device.GetDevice(gObId), bSilent);
                 if (validateResult == ValidateAllHelper.ValidationResults.UNABLE_TO_OPEN_PROJECT)
                 {
                     // When the project cannot be opened, validation stops for every remaining
@@ -812,7 +812,7 @@ internal partial class Module1
                 {
                     foreach (var consolDevGObjId in dev.ConsolidateObjIds)
                     {
-                        validateResult = ValidateAllHelper.ValidateDevice((int)consolDevGObjId, bSilent);
+                        validateResult = new ValidateAllHelper().ValidateDevice(NreAPI.Device.GetDevice(consolDevGObjId), bSilent);
                         if (validateResult == ValidateAllHelper.ValidationResults.UNABLE_TO_OPEN_PROJECT)
                         {
                             break;
@@ -833,7 +833,7 @@ internal partial class Module1
                 }
             }
             // Only the ids that passed, with or without warnings, are marked as valid.
-            ValidateAllHelper.MarkAllDevicesAsValid(validDevs);
+            new ValidateAllHelper().MarkAllDevicesAsValid(validDevs.ConvertAll(NreAPI.Device.GetDevice));
             functionReturnValue = retVal;
             return functionReturnValue;
         }
@@ -851,7 +851,7 @@ internal partial class Module1
         {
             return 0;
         }
-        SoldaLin.LinkExpert.PortConfigForm.Show(NreAPI.PortConfig.ConvertToPorts((int)config->objId, (int)config->connGObjId), vlanMan, (SoldaLin.LinkExpert.ELinkXpertMode)config->mode);
+        SoldaLin.LinkExpert.PortConfigForm.Show(NreAPI.PortConfig.ConvertToPorts((void*)config->objId, (void*)config->connGObjId), vlanMan, (SoldaLin.LinkExpert.ELinkXpertMode)config->mode);
         return 1;
     }
 
@@ -864,7 +864,7 @@ internal partial class Module1
         {
             return 0;
         }
-        SoldaLin.LinkExpert.LinkConfigForm.Show(NreAPI.LinkHelper.ConvertToLinks((int)config->objId, (int)config->connGObjId, (int)config->cloudFlowGObjId), vlanMan, (SoldaLin.LinkExpert.ELinkXpertMode)config->mode);
+        SoldaLin.LinkExpert.LinkConfigForm.Show(NreAPI.LinkHelper.ConvertToLinks((void*)config->objId, (void*)config->connGObjId, (void*)config->cloudFlowGObjId), vlanMan, (SoldaLin.LinkExpert.ELinkXpertMode)config->mode);
         return 1;
     }
 
@@ -878,7 +878,7 @@ internal partial class Module1
         uint offset = (uint)state->projectPath;
         if (offset != 0)
         {
-            CCWMediator.IntemidiateState tmpVaribale = GetIntermediateState(offset + 4u);
+            CCWMediator.IntemidiateState tmpVaribale = GetIntermediateState((zs*)(offset + 4u));
             if (tmpVaribale is not null)
             {
                 crWrapper = new();
@@ -927,7 +927,7 @@ internal partial class Module1
             return 0;
         }
         // The same offset + 4 rule as in ResolveConflicts locates the response.
-        BeldeTia.Services.GetConfigSetServiceResponse tmpVaribale = GetConfigSetResponse(offset + 4u);
+        BeldeTia.Services.GetConfigSetServiceResponse tmpVaribale = GetConfigSetResponse((yh*)(offset + 4u));
         if (tmpVaribale is null)
         {
             return 0;

@@ -287,7 +287,7 @@ public partial class ValidateAllItem
 
 public partial class ValidateAllHelper
 {
-	public enum ValidationResults { validFailed = 0, validSucceded = 1, validSuccededExpand = 2, validCancelled = 3 }
+	public enum ValidationResults { validFailed = 0, validSucceded = 1, validSuccededExpand = 2, validCancelled = 3, VALID = validSucceded, VALID_WITH_WARNING = validSuccededExpand, UNABLE_TO_OPEN_PROJECT = validCancelled }
 	protected bool m_bUseSMD;
 	private int m_scope;
 	private List<ValidateAllItem> m_validationItems; // Must call for CreateValidationItems() before access it

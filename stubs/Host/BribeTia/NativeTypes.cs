@@ -12,8 +12,12 @@ public struct ElterixOrderRequest { public IntPtr Handle; }
 /// <summary>Holds a GCHandle (as IntPtr) whose target is the managed response.</summary>
 public struct ElterixOrderResponse { public IntPtr Handle; }
 
-/// <summary>Points at the native intermediate object, whose second pointer-size field is the GCHandle of the managed upload state.</summary>
-public struct ElterixCCWIntermidateState { public IntPtr IntermediateObject; }
+/// <summary>
+/// Points at the native intermediate object, whose second pointer-size field is the GCHandle of the managed upload state.
+/// projectPath (at +8) is the 32-bit address the DesignXpert glue (065) reads there: 4 bytes past it sits the handle
+/// of the upload state or of the config-set response.
+/// </summary>
+public struct ElterixCCWIntermidateState { public IntPtr IntermediateObject; public int projectPath; }
 
 /// <summary>Holds a GCHandle (as IntPtr) whose target is a List of NreAPI devices.</summary>
 public struct ElterixDeviceList { public IntPtr Handle; }

@@ -35,7 +35,7 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static int CompareString(ATL.eh* str, char* other) { return string.CompareOrdinal(new string(*(char**)str), new string(other)); }
+    internal static int CompareString(ATL.eh* str, char* other) { return string.CompareOrdinal(new string(Host.NativeHeap.Chars(*(int*)str)), new string(other)); }
 
     internal static void __ExceptionPtrDestroy(std.exception_ptr* e) { *(long*)e = 0; }
     internal static void __ExceptionPtrCopy(std.exception_ptr* e, std.exception_ptr* rhs) { *(long*)e = *(long*)rhs; }

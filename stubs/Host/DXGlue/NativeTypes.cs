@@ -15,7 +15,9 @@ internal struct CBCGPXmlBase { }
 internal struct CDataExchange { }
 internal struct CMapStringToOb { }
 internal unsafe struct CPoint { internal int x; internal int y; }
-internal struct CPtrList { internal struct CNode { } }
+// CPtrList as the 32-bit host lays it out: head at +4, tail at +8, count at +12; a node: next at +0, previous at +4, its pointer at +8.
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit)]
+internal unsafe struct CPtrList { [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit)] internal unsafe struct CNode { [System.Runtime.InteropServices.FieldOffset(0)] internal int pNext; [System.Runtime.InteropServices.FieldOffset(4)] internal int pPrev; [System.Runtime.InteropServices.FieldOffset(8)] internal void* data; } [System.Runtime.InteropServices.FieldOffset(4)] internal int m_pNodeHead; [System.Runtime.InteropServices.FieldOffset(8)] internal int m_pNodeTail; [System.Runtime.InteropServices.FieldOffset(12)] internal int m_nCount; }
 internal struct CWinApp { }
 internal struct ChildPtr { }
 internal struct CloudManagedDevicePtr { }

@@ -18,7 +18,12 @@ namespace Solbetia.WpfControls.Model.LocationsConfiguration
         Install,
         Shipping,
         Sold,
-        Billing
+        Billing,
+        Secure,
+        General,
+        GenInternet,
+        ToBeDetermined,
+        Default
     }
     /// <summary>
     /// One address of a given type, serialized by data contract; Visible and Description carry no

@@ -1,7 +1,7 @@
 namespace Solbetia.WpfControls.Model.LocationsConfiguration
 {
     /// <summary>
-    /// No explicit values: ALL is 0 and the default, and reordering changes every number.
+    /// Numbered by order: ALL is 0 and the default (All is another name for it), and reordering changes every number.
     /// </summary>
     public enum LocationTypeFilter
     {
@@ -9,6 +9,11 @@ namespace Solbetia.WpfControls.Model.LocationsConfiguration
         INSTALL_SHIPPING,
         BILLING,
         SOLD,
-        BILLING_SOLD
+        BILLING_SOLD,
+        NoneTBD,
+        Secure,
+        General,
+        GenInternet,
+        All = ALL
     }
 }

@@ -1,0 +1,91 @@
+// Stands in for the host's DxAPI members the DesignXpert glue (065) calls: the active project's
+// connection string, the default install country (branding, then the user's CCWData.xml), the
+// missing bill-to address check the host makes with its CCW helper (061, through its public API
+// by name, as the native host reaches it), and opening a device's configuration. Compiled into DxAPI.
+using System;
+using Host;
+using Solbetia.CCWDataManager;
+
+namespace DxAPI
+{
+    public partial class Application
+    {
+        /// <summary>
+        /// The stand-in host keeps its project in an XML file, with no project database beside it: false,
+        /// and the string is left as given.
+        /// </summary>
+        public static bool GetActiveProjectConnectionString(ref string connectionString)
+        {
+            return false;
+        }
+
+        /// <summary>The install country the branding names (its code, "InstallCountry"); false when it names none.</summary>
+        public static bool GetBrandingInfoInstallCountry(ref string countryName, ref string countryCode)
+        {
+            return CountryOf(GetBrandingInfo("InstallCountry"), ref countryName, ref countryCode);
+        }
+
+        /// <summary>The country of the user's CCW data (CountryCode of CCWData.xml); false when none can be read.</summary>
+        public static bool GetCCWDefaultCountry(ref string countryName, ref string countryCode)
+        {
+            string code;
+            return CCWXmlManager.GetCCWDataValue("CountryCode", out code) && CountryOf(code, ref countryName, ref countryCode);
+        }
+
+        private static bool CountryOf(string code, ref string countryName, ref string countryCode)
+        {
+            string name = null;
+            if (string.IsNullOrEmpty(code) || !GetCCWCountryName(code, ref name))
+                return false;
+            countryCode = code;
+            countryName = name;
+            return true;
+        }
+
+        /// <summary>The host's default CCW parameters (BribeTia's ParamsExplorer); null when CCW is not set up.</summary>
+        private static dynamic DefaultCCWParams()
+        {
+            Type explorer = Type.GetType("BribeTia.ParamsExplorer, BribeTia");
+            return explorer?.GetMethod("GetDefaultConfigSetRequestParam", Type.EmptyTypes)?.Invoke(null, null);
+        }
+
+        /// <summary>The page that explains a missing bill-to address (MissingBillToAddressWarningURL of the CCW URLs); null when none.</summary>
+        public static string GetMissingBillToAddressWarningURL()
+        {
+            dynamic p = DefaultCCWParams();
+            return p == null || p.ccw_ws_endpointAddress == null ? null : (string)p.ccw_ws_endpointAddress.MissingBillToAddressWarningURL;
+        }
+
+        /// <summary>
+        /// Whether the user's CCW profile lacks a bill-to site: the profile is asked for again when checking
+        /// for changes, else the cached one is used. False without CCW parameters or a profile.
+        /// </summary>
+        public static bool MissingBillAddressInProfile(bool bCheckForChanges)
+        {
+            dynamic p = DefaultCCWParams();
+            Type service = Type.GetType("CCWMediator.ProfileService, CCWMediator");
+            Type extensions = Type.GetType("BeldeTia.Contract.Extensions, BeldeTia");
+            if (p == null || service == null || extensions == null)
+                return false;
+            object profile = service.GetMethod(bCheckForChanges ? "GetUserProfile" : "GetUserProfileAsyncOrCached").Invoke(null, new object[] { p });
+            return profile != null && (bool)extensions.GetMethod("MissingBillToSite").Invoke(null, new[] { profile });
+        }
+
+        /// <summary>
+        /// Opens the configuration of the device placed with that graphics id. The stand-in has no
+        /// configurator: the device is selected and the request written to the output window; bIsValid
+        /// tells whether the device passes its error prevention. False when there is no such device.
+        /// </summary>
+        public static bool OpenConfiguration(int devGObjId, ref bool bIsValid)
+        {
+            HostDevice device = NativeHost.Project?.GetDevice(devGObjId);
+            if (device == null)
+                return false;
+            HostSelection.Objects.Clear();
+            HostSelection.Objects.Add(device);
+            SendOutputData("Configure " + device.Name, OutputDestination.OutputWindow);
+            bIsValid = device.Entry != null && device.ErrorPrevention.IsValid;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Host;
+using Solbetia.WpfControls.Model.LocationsConfiguration;
+using Solbetia.WpfControls.Model.ValidateConfiguration;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NreDXClrHelperEx.Tests
+{
+    /// <summary>
+    /// The host's glue calls (065): the entries of the glue's Module1 that the host calls, on a project
+    /// the host has open (Host ... call NreDXClrHelperEx.dll Module1 ...).
+    /// </summary>
+    public class GlueTests
+    {
+        private static readonly string Dir = Path.GetDirectoryName(typeof(GlueTests).Assembly.Location);
+        private static readonly Type Glue = Assembly.Load("NreDXClrHelperEx").GetType("Module1", true);
+
+        static GlueTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "glue-" + Guid.NewGuid().ToString("N")));
+        }
+
+        private static object Call(string name, params object[] args)
+        {
+            return Glue.GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
+                .Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(null, args);
+        }
+
+        /// <summary>What the host program prints when it calls the entry on the project.</summary>
+        private static string Host(string project, params string[] call)
+        {
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, project), "call", Glue.Assembly.Location, "Module1" }.Concat(call).ToArray()));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void TheHostOpensADevicesConfigurationByItsGraphicsId()
+        {
+            Assert.Contains("returned True", Host("Campus.xml", "OpenDeviceConfiguration", "3", "false"));
+            Assert.Contains("returned False", Host("Empty.xml", "OpenDeviceConfiguration", "3", "false"));
+        }
+
+        /// <summary>In aggregate mode a device's modules are validated only when the device itself passed.</summary>
+        [Fact]
+        public void DevicesAreValidatedAndModulesOnlyUnderAValidDevice()
+        {
+            Host("Campus.xml", "GetDefaultLocations");
+            var core = new ValidateDevice("C9300-24T", 1, 0, 1, "Core 1", "Cisco", 1, "Building A");
+            core.ConsolidateObjIds.Add(2);
+            var server = new ValidateDevice("P19766-B21", 4, 0, 4, "Server 1", "HPE", 1, "Data Center");
+            var devices = new List<ValidateDevice> { core, server };
+            Assert.Equal(new Dictionary<int, bool> { { 1, true }, { 2, true }, { 4, true } }, Call("ValidateDevices", devices, true, true));
+
+            Host("Campus.xml", "GetDefaultLocations");
+            NativeHost.Project.GetDevice(1).ErrorPrevention.IsValid = false;
+            Assert.Equal(new Dictionary<int, bool> { { 1, false }, { 4, true } }, Call("ValidateDevices", devices, true, true));
+            Assert.Null(NativeHost.Project.GetDevice(2).FindAttribute("LastValidationTime"));
+            Assert.NotNull(NativeHost.Project.GetDevice(4).FindAttribute("LastValidationTime"));
+            Assert.Null(Call("ValidateDevices", new List<ValidateDevice>(), true, true));
+        }
+
+        /// <summary>Without saved locations, branding or CCW data the one default location is in the United States.</summary>
+        [Fact]
+        public void ADefaultLocationIsAlwaysGiven()
+        {
+            var locations = (List<LocationData>)Call("GetDefaultLocations");
+            Assert.Equal(LocationTypeOptions.Default, locations.Single().LocationType);
+            Assert.Equal("US", locations.Single().Country.CountryCode);
+        }
+    }
+}
