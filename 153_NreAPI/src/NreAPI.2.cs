@@ -582,7 +582,7 @@ namespace NreAPI {
         public  GUIAttributeCreator() {
         }
     }
-    public class GUIAttribute : ManagedMemoryObject {
+    public partial class GUIAttribute : ManagedMemoryObject {
         internal unsafe  GUIAttribute(ElterixAPI.NXIBaseObject* pSorceObj) : base(pSorceObj) {
         }
         /// <summary>

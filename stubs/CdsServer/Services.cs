@@ -1,6 +1,7 @@
 // Stand-in for the operations of Cisco's CDS web services (SOAP 1.1, document/literal, wrapped, namespace urn:suta):
 // the transport service that takes an inventory upload; the transaction, EoX, field-notice and PSIRT services
-// (answers worked out from the uploaded devices and the catalogue); party registration and customer search;
+// (answers worked out from the uploaded devices and the catalogue), and the EoX REST query by product ID (HTTP GET
+// .../EOXByProductID/<page>/<ids>, JSON); party registration and customer search;
 // the service-status, IPv6 and Medianet assessment services; and the NetAuth brand-protection check (HTTP GET).
 // An operation is found by the name of the request's body element, whatever the service path. The parts the
 // service agent's contracts declare with the empty namespace ("return" of the status and IPv6 services) are
@@ -36,6 +37,9 @@ namespace CdsServer
         {
             if (req.Method == "GET" && req.Path.Contains("/isUserAuthorizedByNetAuth"))
                 return new Response(200, "text/plain", Inventory.RegisteredBy(req.Query("registrationId"), req.Query("userId")) && req.Query("userId") == req.User ? "TRUE" : "FALSE");
+            int eox = req.Path.IndexOf("/EOXByProductID/", StringComparison.Ordinal);
+            if (req.Method == "GET" && eox >= 0)
+                return new Response(200, "application/json", EoxRecords(Uri.UnescapeDataString(req.Path.Substring(eox)).Split('/').Last().Split(',')));
             if (req.Method != "POST") return new Response(404, "text/plain", "No service at " + req.Path);
             XElement op;
             try { op = XDocument.Parse(req.BodyText).Root.Element(Env + "Body").Elements().First(); }
@@ -48,6 +52,16 @@ namespace CdsServer
                     new XElement(Env + "Body", answer)).ToString(SaveOptions.DisableFormatting));
             }
             catch (SoapFault f) { return Fault(f.Message); }
+        }
+
+        /// <summary>The EoX REST answer (EOXByProductID/page/ids): the bulletins of the listed products that have one.</summary>
+        string EoxRecords(string[] ids)
+        {
+            Func<DateTime?, object> date = d => new Dictionary<string, object> { { "value", d == null ? "" : d.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) } };
+            var records = ids.Select(id => catalog.Product(id.Trim())).Where(p => p != null && p.EoxId != null).Select(p => new Dictionary<string, object> {
+                { "EOLProductID", p.Id }, { "ProductIDDescription", p.Family }, { "EndOfSaleDate", date(p.EndOfSale) },
+                { "LastDateOfSupport", date(p.EndOfSupport) }, { "EOXMigrationDetails", new Dictionary<string, object> { { "MigrationProductId", p.MigrationPid ?? "" } } } });
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(new Dictionary<string, object> { { "EOXRecord", records.ToArray() } });
         }
 
         static Response Fault(string message)

@@ -65,6 +65,8 @@ namespace CiscoServices
         public TokenHandler Tokens { get; private set; }
         /// <summary>Every request served, in order, for inspection: "METHOD path".</summary>
         public ConcurrentQueue<string> Log { get; } = new ConcurrentQueue<string>();
+        /// <summary>Who each configuration set or estimate was shared with, by its ID, as the share calls named them.</summary>
+        public ConcurrentDictionary<string, List<string>> SharedWith { get; } = new ConcurrentDictionary<string, List<string>>();
 
         public static string Folder
         {
@@ -96,8 +98,8 @@ namespace CiscoServices
             server.Tokens = new TokenHandler();
             server.handlers.Add(server.Tokens);
             server.handlers.Add(new ServicesHandler(server.Tokens, server.Prices));
-            server.handlers.Add(new ConfigurationHandler(server.Tokens, server.Prices));
-            server.handlers.Add(new EstimateHandler(server.Tokens, server.Prices));
+            server.handlers.Add(new ConfigurationHandler(server.Tokens, server.Prices, server.SharedWith));
+            server.handlers.Add(new EstimateHandler(server.Tokens, server.Prices, server.SharedWith));
             server.handlers.Add(new QuoteHandler(server.Tokens, server.Prices));
             server.handlers.Add(new IctwsHandler(server.Prices));
             server.handlers.Add(new VcsHandler(server.Prices));
@@ -137,10 +139,12 @@ namespace CiscoServices
                 { "UpdateConfigurationset", b + "ccw/config/updateConfigurationset" },
                 { "GetConfigurationSet", b + "ccw/config/getConfigurationset" },
                 { "GetServiceLevelDetails", b + "ccw/config/getServiceLevelDetails" },
+                { "ShareConfigurationSet", b + "ccw/config/shareConfigurationset" },
                 { "CreateEstimate", b + "ccw/estimate/createEstimate" },
                 { "UpdateEstimate", b + "ccw/estimate/updateEstimate" },
                 { "AcquireEstimate", b + "ccw/estimate/acquireEstimate" },
                 { "ListEstimate", b + "ccw/estimate/listEstimate" },
+                { "ShareEstimate", b + "ccw/estimate/shareEstimate" },
                 { "ListQuote", b + "ccw/quote/listQuote" },
                 { "AcquireQuote", b + "ccw/quote/acquireQuote" },
                 { "EstimateURL", b + "ccw/estimate/open/" },

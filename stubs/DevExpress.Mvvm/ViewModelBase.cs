@@ -67,12 +67,20 @@ namespace DevExpress.Mvvm
 
         bool ICommand.CanExecute(object parameter)
         {
-            return CanExecute(parameter == null ? default(T) : (T)parameter);
+            return CanExecute(Cast(parameter));
         }
 
         void ICommand.Execute(object parameter)
         {
-            Execute(parameter == null ? default(T) : (T)parameter);
+            Execute(Cast(parameter));
+        }
+
+        // A parameter given as text in XAML (CommandParameter="1") is converted to T, as DevExpress does.
+        static T Cast(object parameter)
+        {
+            if (parameter is string s && typeof(T) != typeof(string) && typeof(T) != typeof(object))
+                return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(s);
+            return parameter == null ? default(T) : (T)parameter;
         }
 
         public void RaiseCanExecuteChanged()

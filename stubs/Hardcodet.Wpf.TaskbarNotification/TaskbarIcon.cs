@@ -1,11 +1,13 @@
 // Stands in for Hardcodet.Wpf.TaskbarNotification.TaskbarIcon (the WPF NotifyIcon library): the tray icon element.
 // The tray itself is drawn by the shell, so nothing is drawn here; a custom balloon is shown in a popup that the
 // icon keeps (and closes after the timeout), the balloon-closing event can be handled to keep it open, and the
-// balloon finds its icon through the attached ParentTaskbarIcon property.
+// balloon finds its icon through the attached ParentTaskbarIcon property. The icon image, tool tip text and context
+// menu (FrameworkElement's) are kept as set.
 using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
+using System.Windows.Media;
 using System.Windows.Threading;
 
 [assembly: XmlnsDefinition("http://www.hardcodet.net/taskbar", "Hardcodet.Wpf.TaskbarNotification")]
@@ -20,6 +22,10 @@ namespace Hardcodet.Wpf.TaskbarNotification
             EventManager.RegisterRoutedEvent("PreviewTrayToolTipOpen", RoutingStrategy.Tunnel, typeof(RoutedEventHandler), typeof(TaskbarIcon));
         public static readonly RoutedEvent BalloonClosingEvent =
             EventManager.RegisterRoutedEvent("BalloonClosing", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaskbarIcon));
+        public static readonly DependencyProperty IconSourceProperty =
+            DependencyProperty.Register("IconSource", typeof(ImageSource), typeof(TaskbarIcon));
+        public static readonly DependencyProperty ToolTipTextProperty =
+            DependencyProperty.Register("ToolTipText", typeof(string), typeof(TaskbarIcon));
         public static readonly DependencyProperty ParentTaskbarIconProperty =
             DependencyProperty.RegisterAttached("ParentTaskbarIcon", typeof(TaskbarIcon), typeof(TaskbarIcon), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 
@@ -36,6 +42,18 @@ namespace Hardcodet.Wpf.TaskbarNotification
         {
             add { AddHandler(PreviewTrayToolTipOpenEvent, value); }
             remove { RemoveHandler(PreviewTrayToolTipOpenEvent, value); }
+        }
+
+        public ImageSource IconSource
+        {
+            get { return (ImageSource)GetValue(IconSourceProperty); }
+            set { SetValue(IconSourceProperty, value); }
+        }
+
+        public string ToolTipText
+        {
+            get { return (string)GetValue(ToolTipTextProperty); }
+            set { SetValue(ToolTipTextProperty, value); }
         }
 
         public UIElement CustomBalloon

@@ -1,12 +1,16 @@
 // The host program of the stand-in: it does the native host's part and no more. It opens a project
 // file, then calls the entry of a plug-in assembly of the suite that the host would call, by the
-// names given on its command line, and prints what comes back.
+// names given on its command line, and prints what comes back (see HostNativeArguments for the native
+// arguments it makes from the project; a window the entry leaves up keeps its message loop running).
 //
-//   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [arguments: strings, numbers, enum names...]
+//   Host <project.xml> call <assembly.dll> <Namespace.Type> <Method> [arguments: strings, numbers, enum names, native strings...]
 //   Host <project.xml> rule <assembly.dll> <Namespace.RuleClass> <device name>
 //   Host <project.xml> devices
 //   Host <project.xml> options <assembly.dll> <Namespace.RuleClass> <device name>   (see RuleCommands)
-//   Host <project.xml> object <assembly.dll> <Namespace.Type> [<Method> ...]   (see ObjectCommand)
+//   Host <project.xml> object <assembly.dll> <Namespace.Type> [<Method> | <Property>=<value> ...] [+ <Type> ...]   (see ObjectCommand)
+//   Host <project.xml> counts <NreDXClrHelperEx.dll> <vendor id> [...]; Host <project.xml> fix   (see DatabaseCommands)
+//   Host <project.xml> engine <assembly.dll> <Namespace.MediatorClass> <device name>   (see EngineCommand)
+//   Host <project.xml> services <SoldaLin.dll> [<scope>]   (see ServicesCommand)
 using System;
 using System.IO;
 using System.Linq;
@@ -24,7 +28,11 @@ namespace Host
                 Console.Error.WriteLine("       Host <project.xml> rule <assembly.dll> <RuleClass> <device name>");
                 Console.Error.WriteLine("       Host <project.xml> devices");
                 Console.Error.WriteLine("       Host <project.xml> options <assembly.dll> <RuleClass> <device name>");
-                Console.Error.WriteLine("       Host <project.xml> object <assembly.dll> <Type> [<Method> ...]");
+                Console.Error.WriteLine("       Host <project.xml> object <assembly.dll> <Type> [<Method> | <Property>=<value> ...] [+ <Type> ...]");
+                Console.Error.WriteLine("       Host <project.xml> counts <NreDXClrHelperEx.dll> <vendor id> [...]");
+                Console.Error.WriteLine("       Host <project.xml> fix");
+                Console.Error.WriteLine("       Host <project.xml> engine <assembly.dll> <MediatorClass> <device name>");
+                Console.Error.WriteLine("       Host <project.xml> services <SoldaLin.dll> [<scope>]");
                 return 1;
             }
             try
@@ -48,6 +56,14 @@ namespace Host
                         return RuleCommands.Options(project, args);
                     case "object":
                         return ObjectCommand.Run(args);
+                    case "counts":
+                        return DatabaseCommands.Counts(project, args);
+                    case "fix":
+                        return DatabaseCommands.Fix(project);
+                    case "engine":
+                        return EngineCommand.Run(project, args);
+                    case "services":
+                        return ServicesCommand.Run(project, args);
                     default:
                         Console.Error.WriteLine("Unknown command: " + args[1]);
                         return 1;
@@ -60,26 +76,38 @@ namespace Host
             }
         }
 
-        private static int Call(HostProject project, string[] args)
+        private static unsafe int Call(HostProject project, string[] args)
         {
             if (args.Length < 5) throw new ArgumentException("call needs <assembly.dll> <Type> <Method>");
             Assembly plugin = ManagedRules.LoadRuleAssembly(args[2]);
             Type type = plugin.GetType(args[3], true);
             string[] callArgs = args.Skip(5).ToArray();
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
-                .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Length == callArgs.Length
-                    && m.GetParameters().All(p => ValueType(p) == typeof(string) || ValueType(p).IsEnum || ValueType(p).IsPrimitive));
+                .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Count(p => !IsGlueObject(p)) == callArgs.Length
+                    && m.GetParameters().All(p => ValueType(p) == typeof(string) || ValueType(p).IsEnum || ValueType(p).IsPrimitive
+                        || IsGlueObject(p) || IsNativeString(p) || HostNativeArguments.Makes(p.ParameterType)));
             if (method == null) throw new MissingMethodException(args[3], args[4]);
             // Numbers, true/false and enum names given on the command line are passed as such.
             int lastIndex = project.Devices.Select(d => d.Index).DefaultIfEmpty(0).Max();
-            object[] values = method.GetParameters().Select((p, i) => ValueType(p).IsEnum ? Enum.Parse(ValueType(p), callArgs[i], true)
-                : Convert.ChangeType(callArgs[i], ValueType(p), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            // A native string (a CString slot) holds the text given; the glue's own native object is the host's.
+            int next = 0;
+            object[] values = method.GetParameters().Select(p => IsGlueObject(p) ? new IntPtr(NativeHeap.Alloc(64))
+                : IsNativeString(p) ? new IntPtr(NativeString(callArgs[next++]))
+                : HostNativeArguments.Makes(p.ParameterType) ? new IntPtr(HostNativeArguments.Make(p.ParameterType, callArgs[next++], project))
+                : ValueType(p).IsEnum ? Enum.Parse(ValueType(p), callArgs[next++], true)
+                : Convert.ChangeType(callArgs[next++], ValueType(p), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            System.Windows.Forms.Form[] before = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
             object result = method.Invoke(null, values);
             Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             foreach (ParameterInfo p in method.GetParameters().Where(p => p.ParameterType.IsByRef))
                 Console.WriteLine("  " + p.Name + " = " + values[p.Position]);
             RuleCommands.PrintAttached(project, lastIndex);
             NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
+            // A control handed to the host is docked in its frame; a window left up keeps the host's loop running.
+            if (result is System.Windows.Forms.Control && !(result is System.Windows.Forms.Form) && ((System.Windows.Forms.Control)result).Parent == null)
+                HostPaneFrame.Dock((System.Windows.Forms.Control)result);
+            ObjectCommand.RunWhileOpen(before, true);
+            HostNativeArguments.PrintMade();
             return 0;
         }
 
@@ -87,6 +115,26 @@ namespace Host
         private static Type ValueType(ParameterInfo p)
         {
             return p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType;
+        }
+
+        /// <summary>A pointer to the glue's native implementation object (its *Impl* class), which the host holds.</summary>
+        private static bool IsGlueObject(ParameterInfo p)
+        {
+            return p.ParameterType.IsPointer && p.ParameterType.GetElementType().Name.Contains("Impl");
+        }
+
+        /// <summary>A pointer to an ATL CString (the glue's eh/gh), which the host fills with a string.</summary>
+        private static bool IsNativeString(ParameterInfo p)
+        {
+            return p.ParameterType.IsPointer && (p.ParameterType.GetElementType().Name == "eh" || p.ParameterType.GetElementType().Name == "gh");
+        }
+
+        /// <summary>A CString slot in host memory holding the text.</summary>
+        private static unsafe void* NativeString(string text)
+        {
+            int* slot = (int*)NativeHeap.Alloc(4);
+            *slot = NativeHeap.NewString(text);
+            return slot;
         }
 
         private static int Rule(HostProject project, string[] args)

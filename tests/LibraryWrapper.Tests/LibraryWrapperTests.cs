@@ -1,12 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BeldeTia;
 using BeldeTia.Services;
 using CCWMediator;
 using CiscoServices;
+using Forms.Common.Model;
 using Forms.ConfiguratorCCWManager.UnResolvedDevices.Model;
 using Forms.UploadManager.ConflictResolution.Model;
+using Forms.UploadManager.ShareConfigSet.Model;
+using Forms.UploadManager.ShareConfigSet.ViewModel;
 using Host;
 using LibraryWrapper.ConfiguratorCCWWrapper;
 using LibraryWrapper.ImportConfigurationWrapper;
@@ -29,6 +35,13 @@ namespace LibraryWrapper.Tests
     class UnResolvedDialog : UnResolvedDevicesWrapper
     {
         public UnResolvedViewModel Open() { PreShowDialog(); return (UnResolvedViewModel)MainControl.DataContext; }
+    }
+
+    /// <summary>The share dialog as Show runs it, without showing the window.</summary>
+    class ShareDialog : ShareConfigSetWrapper
+    {
+        public ShareDialog(CCWUploadSystemType type) : base(type) { }
+        public ShareConfigSetViewModel Open() { PreShowDialog(); return (ShareConfigSetViewModel)MainControl.DataContext; }
     }
 
     /// <summary>The user's application-data folder (where the CCW settings file is kept), once for all tests.</summary>
@@ -79,6 +92,35 @@ namespace LibraryWrapper.Tests
             cisco.Stop();
         }
 
+        /// <summary>Runs the action and answers the message box it shows (Mono's, read from its form); returns its text.</summary>
+        static string MessageShownBy(Action action)
+        {
+            string text = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return text;
+        }
+
+        /// <summary>Opens the share dialog for the ID as the host does, lists the recipients and presses Update.</summary>
+        string Share(CCWUploadSystemType type, string id, params ShareConfigSetEntityStatus[] recipients)
+        {
+            var dialog = new ShareDialog(type) { ConfigSetID = id, ConfigSetRequest = param };
+            dialog.Init(recipients.ToList());
+            ShareConfigSetViewModel vm = dialog.Open();
+            return MessageShownBy(() => vm.UpdateCommand.Execute(null));
+        }
+
+        static readonly ConfigItem[] Switch = { new ConfigItem { curID = 1, ParentID = 0, PartNumber = "C9300-24T", Qty = 1, ProductType = ProductType.ATO } };
+
         Device DeviceNamed(string name) => Device.GetDevice(project.FindDevice(name).Index);
 
         IntemidiateState State(params string[] ccoDevices)
@@ -118,6 +160,32 @@ namespace LibraryWrapper.Tests
             Assert.False(wrapper.ImportStatus);
             Assert.Null(wrapper.GetConfigSetResponse);
             Assert.DoesNotContain(cisco.Log, l => l.Contains("estimate"));
+        }
+
+        [Fact]
+        public void Share_SendsTheRecipientsOfAConfigurationSetAndOfAnEstimate()
+        {
+            string configSet = UploadServiceOAGI.Upload(param, Switch).ConfigSetID;
+            string estimate = UploadServiceEstimateOAGI.Upload(param, Switch).ConfigSetID;
+
+            Assert.Equal("Share ConfigSet Success", Share(CCWUploadSystemType.CONFIG_SET_TYPE, configSet,
+                new ShareConfigSetEntityStatus(EntityType.EMAIL, "ann@example.com"), new ShareConfigSetEntityStatus(EntityType.CISCO_ID, "bob"),
+                new ShareConfigSetEntityStatus(EntityType.CISCO_ID, "")));
+            Assert.Equal(new[] { "ShareEmail:ann@example.com", "ShareCCOId:bob" }, cisco.SharedWith[configSet]);
+
+            var writer = new ShareConfigSetEntityStatus(EntityType.CISCO_ID, " bob ") { AccessTypeData = AccessTypeEntity.READ_WRITE };
+            Assert.Equal("Share CCW Estimate Success", Share(CCWUploadSystemType.ESTIMATE_TYPE, estimate,
+                writer, new ShareConfigSetEntityStatus(EntityType.EMAIL, "ann@example.com")));
+            Assert.Equal(new[] { "ccoid:bob RW", "emailid:ann@example.com RO" }, cisco.SharedWith[estimate]);
+        }
+
+        [Fact]
+        public void Share_OfAnUnknownId_IsReportedAsAnError()
+        {
+            var ann = new ShareConfigSetEntityStatus(EntityType.EMAIL, "ann@example.com");
+            Assert.Equal("Configuration set CS404 does not exist", Share(CCWUploadSystemType.CONFIG_SET_TYPE, "CS404", ann));
+            Assert.Equal("Estimate EST404 was not found.", Share(CCWUploadSystemType.ESTIMATE_TYPE, "EST404", ann));
+            Assert.Empty(cisco.SharedWith);
         }
 
         [Fact]

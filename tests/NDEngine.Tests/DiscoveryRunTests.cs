@@ -45,7 +45,7 @@ namespace NDEngine.Tests
         private string Run(string scope)
         {
             var config = Path.Combine(_dir, "discovery.json");
-            File.WriteAllText(config, "{" + scope + "," + CommonConfig + "}");
+            File.WriteAllText(config, "{" + CommonConfig + "," + scope + "}");
             var db = Path.Combine(_dir, "discovery.sqlite");
             Discovery.ClearDeviceLists();
             BatchRunner.RunDiscoveryLogic(db, true, config, DiscoveryManager.DiscoveryMode.IP);
@@ -94,6 +94,23 @@ namespace NDEngine.Tests
             var cli = Query(db, "SELECT CommandText, CommandResult FROM CLI_COMMANDS_EX WHERE NodeId = " + id);
             Assert.NotEmpty(cli.Rows);
             Assert.Contains(cli.Rows.Cast<DataRow>(), r => ((string)r["CommandResult"]).Contains("not found"));
+        }
+
+        /// <summary>
+        /// Per SNMP answer (no ForceCLI) the shipped catalogue's commands for the device's kind are sent over SSH
+        /// (the peer is a Linux host, sysObjectID 1.3.6.1.4.1.8072.3.2.10) and their output is stored; the other
+        /// kinds' commands are not sent.
+        /// </summary>
+        [Fact]
+        public void CatalogueCommandsOfTheDevicesKindAreCollected()
+        {
+            var db = Run(@"""SeedInfos"": [ { ""SeedToSerialize"": ""127.0.0.1"", ""HopCount"": -1 } ], ""ForceCLI"": false, ""CollectConfiguration"": true");
+
+            var cli = Query(db, "SELECT CommandText, CommandResult FROM CLI_COMMANDS_EX").Rows.Cast<DataRow>()
+                .ToDictionary(r => (string)r["CommandText"], r => r["CommandResult"] as string);
+            Assert.Contains("Linux", cli["uname -a"]);
+            Assert.Contains("load average", cli["uptime"]);
+            Assert.DoesNotContain("show version", cli.Keys);
         }
 
         [Fact]

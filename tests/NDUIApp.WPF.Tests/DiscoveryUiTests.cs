@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
@@ -22,7 +23,7 @@ namespace NDUIApp.WPF.Tests
     /// The discovery UI's view models without their windows: ranges pasted into the import dialog, added
     /// to imported settings as the plan page adds them, and run by the engine over the snmpd
     /// peer on 127.0.0.1 (tests/NDEngine.Tests/peers.sh); and the sign-in dialog against the cloud
-    /// stand-in on 127.0.0.1:47361 (App.config), whose licence server grants no licence.
+    /// stand-in on 127.0.0.1 named by 075's shipped App.config, whose licence server grants no licence.
     /// </summary>
     public class DiscoveryUiTests : IDisposable
     {
@@ -94,7 +95,7 @@ namespace NDUIApp.WPF.Tests
         [Fact]
         public void SigningInKeepsTheCredentialsAndTheLicenceCheckRefuses()
         {
-            var cloud = new SyriVoCloudServer(47361, new Dictionary<string, string> { { "analyst@lab.test", "Lab-pass-1" } });
+            var cloud = new SyriVoCloudServer(new Uri(ConfigurationManager.AppSettings["AuthUrl"]).Port, new Dictionary<string, string> { { "analyst@lab.test", "Lab-pass-1" } });
             cloud.Start();
             try
             {

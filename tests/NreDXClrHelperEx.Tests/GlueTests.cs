@@ -35,12 +35,17 @@ namespace NreDXClrHelperEx.Tests
         /// <summary>What the host program prints when it calls the entry on the project.</summary>
         private static string Host(string project, params string[] call)
         {
+            return HostCommand(project, new[] { "call", Glue.Assembly.Location, "Module1" }.Concat(call).ToArray());
+        }
+
+        private static string HostCommand(string project, params string[] command)
+        {
             TextWriter console = Console.Out;
             var output = new StringWriter();
             Console.SetOut(output);
             try
             {
-                Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, project), "call", Glue.Assembly.Location, "Module1" }.Concat(call).ToArray()));
+                Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, project) }.Concat(command).ToArray()));
             }
             finally
             {
@@ -73,6 +78,20 @@ namespace NreDXClrHelperEx.Tests
             Assert.Null(NativeHost.Project.GetDevice(2).FindAttribute("LastValidationTime"));
             Assert.NotNull(NativeHost.Project.GetDevice(4).FindAttribute("LastValidationTime"));
             Assert.Null(Call("ValidateDevices", new List<ValidateDevice>(), true, true));
+        }
+
+        /// <summary>
+        /// The host's counts of the project's devices (Host Campus.xml counts NreDXClrHelperEx.dll 88), read by
+        /// the glue from the project's database: Cisco's devices (two placed, one module in the switch) and
+        /// the three placed devices; an empty list of vendors counts nothing.
+        /// </summary>
+        [Fact]
+        public void TheGlueCountsTheProjectsDevicesInItsDatabase()
+        {
+            string counts = HostCommand("Campus.xml", "counts", Glue.Assembly.Location, "88");
+            Assert.Contains("Devices of vendors 88: 3", counts);
+            Assert.Contains("All placed devices: 3", counts);
+            Assert.Contains("Devices of vendors : 0", HostCommand("Campus.xml", "counts", Glue.Assembly.Location));
         }
 
         /// <summary>Without saved locations, branding or CCW data the one default location is in the United States.</summary>

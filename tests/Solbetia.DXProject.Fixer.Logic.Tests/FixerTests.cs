@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
+using System.Linq;
+using Host;
 using Solbetia.DXProject.Fixer.Interface;
 using Solbetia.DXProject.Fixer.Logic;
 using Xunit;
 
-// Runs the fixer on a library and a project SQLite database made here: products matched by name
+// Runs the fixer on a library and a project SQLite database made here, over the host's connections: products matched by name
 // take the library's product, layout, view and symbol ids; a project-only product and its drawing move above the library ids.
 public class FixerTests : IDisposable
 {
@@ -31,11 +32,44 @@ public class FixerTests : IDisposable
     public FixerTests() { Directory.CreateDirectory(dir); }
     public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
 
-    SqliteDb MakeDb(string name, string data)
+    HostConnection MakeDb(string name, string data)
     {
-        var db = new SqliteDb(Path.Combine(dir, name));
+        var db = new HostConnection(HostDatabases.ConnectionString(Path.Combine(dir, name)));
         db.ExecuteSQL(Schema + data);
         return db;
+    }
+
+    static string Join(IConnection db, string sql)
+    {
+        var items = new List<string>();
+        db.ProceedVoidMethod(sql, r => items.Add(r.GetString(0)));
+        return string.Join(",", items);
+    }
+
+    /// <summary>
+    /// The host's fix command (Host Campus.xml fix) on the project it has open: the project's database
+    /// numbers its products in the order its devices use them; the fixer gives them the library's ids.
+    /// </summary>
+    [Fact]
+    public void TheHostRenumbersTheOpenProjectsProductsAfterItsLibrary()
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Assert.Equal(0, Program.Main(new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Campus.xml"), "fix" }));
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        string[] lines = output.ToString().Split('\n').Select(l => l.Trim()).ToArray();
+        Assert.Contains("Fixer done", lines);
+        Assert.Contains("Core 1 (C9300-24T): product 1 -> 1001", lines);
+        Assert.Contains("Uplink module (C9300-NM-8X): product 2 -> 1003", lines);
+        Assert.Contains("Edge (ISR4331/K9): product 3 -> 1002", lines);
+        Assert.Contains("Server 1 (P19766-B21): product 4 -> 1005", lines);
     }
 
     [Fact]
@@ -56,11 +90,11 @@ public class FixerTests : IDisposable
         {
             Assert.True(Invoker.Proceed(lib, prj, new ListLogger(log)));
 
-            Assert.Equal("10:RTR-1,20:SW-2,21:LOCAL", prj.Join("SELECT PRODUCT_ID || ':' || PRODUCT_NAME FROM TBL_PRODUCTS ORDER BY PRODUCT_ID"));
-            Assert.Equal("10:100,20:200,21:201", prj.Join("SELECT PRODUCT_ID || ':' || LAYOUT_ID FROM TBL_PRODUCT_LAYOUT ORDER BY PRODUCT_ID"));
-            Assert.Equal("1000:100:500,2000:200:600,2001:201:601", prj.Join("SELECT LAYOUT_VIEW_ID || ':' || LAYOUT_ID || ':' || SYMBOL_ID FROM TBL_LAYOUT_VIEW ORDER BY LAYOUT_ID"));
-            Assert.Equal("1:10,2:20,3:21", prj.Join("SELECT DEVICE_ID || ':' || PRODUCT_ID FROM TBLP_DEVICE_INSTANCE ORDER BY DEVICE_ID"));
-            Assert.Equal("1:100,2:200", prj.Join("SELECT OBJ_ID || ':' || LAYOUT_ID FROM TBLP_GRAPHICAL_OBJECTS ORDER BY OBJ_ID"));
+            Assert.Equal("10:RTR-1,20:SW-2,21:LOCAL", Join(prj, "SELECT PRODUCT_ID || ':' || PRODUCT_NAME FROM TBL_PRODUCTS ORDER BY PRODUCT_ID"));
+            Assert.Equal("10:100,20:200,21:201", Join(prj, "SELECT PRODUCT_ID || ':' || LAYOUT_ID FROM TBL_PRODUCT_LAYOUT ORDER BY PRODUCT_ID"));
+            Assert.Equal("1000:100:500,2000:200:600,2001:201:601", Join(prj, "SELECT LAYOUT_VIEW_ID || ':' || LAYOUT_ID || ':' || SYMBOL_ID FROM TBL_LAYOUT_VIEW ORDER BY LAYOUT_ID"));
+            Assert.Equal("1:10,2:20,3:21", Join(prj, "SELECT DEVICE_ID || ':' || PRODUCT_ID FROM TBLP_DEVICE_INSTANCE ORDER BY DEVICE_ID"));
+            Assert.Equal("1:100,2:200", Join(prj, "SELECT OBJ_ID || ':' || LAYOUT_ID FROM TBLP_GRAPHICAL_OBJECTS ORDER BY OBJ_ID"));
             Assert.Contains(log, l => l.Contains("Add Unmatched ProductName='LOCAL'"));
         }
     }
@@ -82,8 +116,8 @@ public class FixerTests : IDisposable
             Invoker.Proceed(lib, prj, null);
 
             // The product takes the library id; its own drawing (layout, view, symbol) is kept, moved above the library ids.
-            Assert.Equal("10:101", prj.Join("SELECT PRODUCT_ID || ':' || LAYOUT_ID FROM TBL_PRODUCT_LAYOUT"));
-            Assert.Equal("1001:101:501", prj.Join("SELECT LAYOUT_VIEW_ID || ':' || LAYOUT_ID || ':' || SYMBOL_ID FROM TBL_LAYOUT_VIEW"));
+            Assert.Equal("10:101", Join(prj, "SELECT PRODUCT_ID || ':' || LAYOUT_ID FROM TBL_PRODUCT_LAYOUT"));
+            Assert.Equal("1001:101:501", Join(prj, "SELECT LAYOUT_VIEW_ID || ':' || LAYOUT_ID || ':' || SYMBOL_ID FROM TBL_LAYOUT_VIEW"));
         }
     }
 

@@ -16,12 +16,12 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
 {
     /// <summary>
     /// The user's side, once for all tests: the Hub stand-in, the user signed in to it and the folders the user chose
-    /// (File Locations) under a temporary folder.
+    /// (File Locations) under a temporary folder; the Hub settings are the shipped db/Common/HubDAL.config only.
     /// </summary>
     public class HubUser : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "JNXFileFormat.Tests-" + Guid.NewGuid().ToString("N"));
-        public readonly HubServer.HubServer Hub = new HubServer.HubServer(47365, new Dictionary<string, string> { ["ann"] = "pw-ann" });
+        public readonly HubServer.HubServer Hub = new HubServer.HubServer(47302, new Dictionary<string, string> { ["ann"] = "pw-ann" });
 
         public HubUser()
         {
@@ -38,12 +38,6 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
             Assert.True(new RoamingModel().Initalize());
             Assert.True(RoamingModel.CreateConfigurator.SaveData(ref locations, ref error), error);
             Hub.Start();
-            File.WriteAllText(Path.Combine(Folder, "HubDAL.config"), "<configuration><appSettings>" +
-                "<add key=\"HubServerName\" value=\"" + Hub.BaseUrl.TrimEnd('/') + "\" />" +
-                "<add key=\"AuthorizeURL\" value=\"" + Hub.BaseUrl + "oauth/ro\" />" +
-                "<add key=\"HubGetProjectDownloadScope\" value=\"/hub/api/projects/getprojectdownloadscope\" />" +
-                "<add key=\"HubGetProjectWithConfigurations\" value=\"/hub/api/projects/getprojectwithconfigurations\" />" +
-                "</appSettings></configuration>");
             Assert.True(HubDAL.GetInstance(Path.Combine(Folder, "favorites.xml")).SetHubCredentials("ann", "pw-ann"));
             NativeHost.Start();
         }

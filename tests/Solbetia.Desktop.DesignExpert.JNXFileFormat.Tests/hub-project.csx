@@ -18,11 +18,6 @@ foreach (var p in typeof(ConfigurationData).GetProperties().Where(p => p.Propert
 string error = "";
 new RoamingModel().Initalize();
 Console.WriteLine("File locations saved: " + RoamingModel.CreateConfigurator.SaveData(ref locations, ref error) + " " + error);
-// The Hub calls of the import that the shipped HubDAL.config does not name, beside the user's favourites.
-File.WriteAllText(Path.Combine(home, "HubDAL.config"), "<configuration><appSettings>" +
-    "<add key=\"HubGetProjectDownloadScope\" value=\"/hub/api/projects/getprojectdownloadscope\" />" +
-    "<add key=\"HubGetProjectWithConfigurations\" value=\"/hub/api/projects/getprojectwithconfigurations\" />" +
-    "</appSettings></configuration>");
 HubDAL hub = HubDAL.GetInstance(Path.Combine(home, "favorites.xml"));
 Console.WriteLine("Signed in: " + hub.SetHubCredentials("ann", "secret"));
 string json = "{\"Name\":\"Office\",\"ProjectConfigurations\":[" +

@@ -62,21 +62,28 @@ namespace Solbetia.NGConfigurator.NreMediator.Tests
             return rules;
         }
 
+        /// <summary>
+        /// The host's rules engine runs the mediator on a device (Host Rack.xml engine
+        /// Solbetia.NGConfigurator.NreMediator.dll Solbetia.NGConfigurator.NreMediator.NreMediator "Core 1"):
+        /// the device tree is mirrored and the power supply's wrong quantity becomes the engine's rule.
+        /// </summary>
         [Fact]
-        public void ADeviceTree_IsMirroredAndAWrongQuantityBecomesARule()
+        public void TheHostsEngine_ReportsAWrongQuantityAsAFailedRule()
         {
-            Device core = Open("Core 1");
-            IExternalEngineMediator mediator = CreateByTypeName();
-            Assert.True(mediator.LoadConfiguration(core));
-
-            byte* native;
-            var engine = NewEngine(out native);
-            int result = mediator.Validate(new ExternalValidationParams(false, false, false, -1, engine, null), core);
-
-            Assert.Equal(-1, result);
-            ExternalRule rule = Assert.Single(Rules(native));
-            Assert.Equal("PSU: quantity 0 is not valid, it must be at least 1. - [NG]", rule.Description);
-            Assert.Equal(1, rule.GroupOrder);
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, "Rack.xml"), "engine", Path.Combine(Dir, "Solbetia.NGConfigurator.NreMediator.dll"),
+                    "Solbetia.NGConfigurator.NreMediator.NreMediator", "Core 1" }));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("External engine Solbetia.NGConfigurator.NreMediator.NreMediator on Core 1: failed (-1)", output.ToString());
+            Assert.Contains("  rule: PSU: quantity 0 is not valid, it must be at least 1. - [NG]", output.ToString());
         }
 
         [Fact]

@@ -9,9 +9,10 @@ using Xunit;
 namespace SoldaLin.Tests
 {
     /// <summary>
-    /// The desktop windows of 080, each opened by the host program from the entry the host calls, on a
-    /// fresh copy of the Office project, and worked as the user works them (HostJobs); each test reads
-    /// what the job returned (what the host keeps afterwards).
+    /// The desktop windows of 080, each opened by the host program (its own verbs: panes in its frame,
+    /// the glue's port and link entries with the native arguments it makes, `call` keeping a modeless
+    /// window up) on a fresh copy of the Office project, and worked as the user works them (HostJobs);
+    /// each test reads what the job returned (what the host keeps afterwards).
     /// </summary>
     public class DesktopJobsTests : IDisposable
     {
@@ -84,7 +85,7 @@ namespace SoldaLin.Tests
         [Fact]
         public void FindInLibraryListsTheMatchingProducts()
         {
-            Assert.Equal("2 found", jobs.FindInLibrary());
+            Assert.Equal("2 found: C9300-24T 5200, C9300-48T 8400", jobs.FindInLibrary());
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -23,11 +22,12 @@ using NNetApplyServices;
 namespace SoldaLin.Tests
 {
     /// <summary>
-    /// The host's part in the jobs of the desktop windows (080): each method opens a window from the
-    /// entry the host calls, on the project the host has open, does what the user does in it (types,
-    /// ticks, clicks), and prints what came of it. Made by the host program's `object` command
-    /// (Host Office.xml object SoldaLin.Tests.dll SoldaLin.Tests.HostJobs FindInLibrary ...); the tests
-    /// run the same methods. With KEEP_OPEN=1 in the environment the last window stays up for a look.
+    /// The user's part in the jobs of the desktop windows (080): each method has the host program open
+    /// a window from the entry the host calls (Host.exe's own verbs, Program.Main, on the file of the
+    /// project the host has open), does what the user does in it (types, ticks, clicks), and prints what
+    /// came of it. Made by the host program's `object` command (Host Office.xml object
+    /// SoldaLin.Tests.dll SoldaLin.Tests.HostJobs FindInLibrary ...); the tests run the same methods.
+    /// With KEEP_OPEN=1 in the environment the last window stays up for a look.
     /// </summary>
     public class HostJobs
     {
@@ -38,25 +38,38 @@ namespace SoldaLin.Tests
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(AppData, true); } catch (IOException) { } };
-            string library = Path.Combine(Dir, "Library.sqlite");
-            if (!File.Exists(library))
+        }
+
+        /// <summary>
+        /// Runs Host.exe's own verb (Host &lt;project&gt; verb ...) on the file of the open project while the
+        /// user's steps act on the windows it opens; gives the message boxes answered on the way.
+        /// </summary>
+        public static List<string> RunHost(Func<Form, bool>[] steps, string answer, params string[] verb)
+        {
+            using (UserScript user = new UserScript(steps) { Answer = answer })
             {
-                using (var c = new SQLiteConnection("Data Source=" + library))
-                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(Dir, "Library.sql")), c))
-                {
-                    c.Open();
-                    cmd.ExecuteNonQuery();
-                }
+                int rc = Program.Main(new[] { NativeHost.Project.FilePath }.Concat(verb).ToArray());
+                if (rc != 0) Console.WriteLine("Host returned " + rc);
+                foreach (string message in user.Messages) Console.WriteLine("message: " + message);
+                return user.Messages;
             }
-            string user = Path.Combine(AppData, "Solbetia", "DesignXpert");
-            XNamespace ns = "Vendor-Pricelist";
-            Directory.CreateDirectory(Path.Combine(user, "PriceList"));
-            new XElement(ns + "PricelistSettings",
-                new XElement(ns + "VendorPricelist", new XAttribute("VendorName", "Cisco"), new XAttribute("VendorId", 88), new XElement(ns + "PricelistId", 19)),
-                new XElement(ns + "VendorPricelist", new XAttribute("VendorName", "HPE"), new XAttribute("VendorId", 12), new XElement(ns + "PricelistId", 2001)))
-                .Save(Path.Combine(user, "PriceList", "pl.xml"));
-            Directory.CreateDirectory(Path.Combine(user, "Favorites"));
-            new XElement("Infolog", new XElement("OnlinePricing")).Save(Path.Combine(user, "Favorites", "Infolog.xml"));
+        }
+
+        /// <summary>A step on the host's frame for panes.</summary>
+        public static Func<Form, bool> OnFrame(Action<Form> act)
+        {
+            return top =>
+            {
+                if (top != HostPaneFrame.Window) return false;
+                act(top);
+                return true;
+            };
+        }
+
+        /// <summary>Closes the host's frame (its loop ends), unless KEEP_OPEN=1.</summary>
+        private static void CloseFrame(Form frame)
+        {
+            if (!KeepOpen) frame.Close();
         }
 
         private static bool KeepOpen
@@ -76,19 +89,8 @@ namespace SoldaLin.Tests
             return null;
         }
 
-        /// <summary>The host's find pane beside its find-results pane, as the host docks them.</summary>
-        public static Form OpenFindPanes(out FindCtrl find, out ResultsGridCtrl results)
-        {
-            Form frame = new Form { Text = "Find", Width = 1100, Height = 700 };
-            find = new FindCtrl { Dock = DockStyle.Left, Width = 300 };
-            frame.Controls.Add(find);
-            results = new ResultsGridCtrl { Dock = DockStyle.Fill, TabID = 1 };
-            frame.Controls.Add(results);
-            results.BringToFront();
-            frame.Show();
-            Application.DoEvents();
-            return frame;
-        }
+        /// <summary>The host's find pane beside its first find-results pane (Host.exe's `object` verb docks them in its frame).</summary>
+        public static readonly string[] FindPanes = { "object", "SoldaLin.dll", "SoldaLin.Find.FindCtrl", "+", "SoldaLin.Find.ResultsGridCtrl", "TabID=1" };
 
         /// <summary>The part numbers and names the results grid shows.</summary>
         public static List<string> Shown(ResultsGridCtrl results)
@@ -116,22 +118,23 @@ namespace SoldaLin.Tests
             return Shown(results);
         }
 
-        /// <summary>Find in the library: "C9300" lists the library's Catalyst 9300 items.</summary>
+        /// <summary>Find in the library: "C9300" for Cisco and HPE lists the library's Catalyst 9300 items with their prices.</summary>
         public string FindInLibrary()
         {
-            FindCtrl find;
-            ResultsGridCtrl results;
-            Form frame = OpenFindPanes(out find, out results);
-            List<string> rows = FindOn(Find<FindInLibrary>(find), results, "C9300");
+            List<string> rows = null;
+            string prices = null;
+            RunHost(new[] { OnFrame(frame =>
+            {
+                FindInLibrary page = Find<FindInLibrary>(frame);
+                // Cisco and HPE ticked in the vendor list (Juniper cleared): the host's price list of each applies.
+                Find<FindInLibCtrl>(page).SetCheckedVendors(new List<string> { "88", "12" });
+                ResultsGridCtrl results = Find<ResultsGridCtrl>(frame);
+                rows = FindOn(page, results, "C9300");
+                prices = string.Join(", ", Find<UltraGrid>(results).Rows.Cast<UltraGridRow>().Select(r => r.Cells["Part Number"].Text + " " + r.Cells["Price(Catalog)"].Text));
+                CloseFrame(frame);
+            }) }, null, FindPanes);
             Console.WriteLine("library results: " + string.Join("; ", rows));
-            if (!KeepOpen) frame.Close();
-            return rows.Count + " found";
-        }
-
-        /// <summary>The project's VLAN manager, as the host hands it to the port and link dialogs.</summary>
-        public static unsafe VlanManager Vlans()
-        {
-            return VlanManager.Create(NativeHeap.Ptr(NativeHost.Project.Vlans));
+            return rows.Count + " found: " + prices;
         }
 
         /// <summary>Clicks a combo box (the multi-select combo opens its list of check boxes).</summary>
@@ -139,18 +142,6 @@ namespace SoldaLin.Tests
         {
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(combo, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>The settings of ports of a device ("Core 1/Gi1/0/3"), as the host hands them to the port dialog.</summary>
-        public static unsafe List<PortConfig> Ports(params string[] devicePorts)
-        {
-            List<PortConfig> ports = new List<PortConfig>();
-            foreach (string name in devicePorts)
-            {
-                HostPort port = NativeHost.Project.FindPort(name);
-                ports.Add(new PortConfig((CPortConfig*)NativeHeap.Ptr(port.Config), (NreLinkDataPort*)NativeHeap.Ptr(port), HostLinkData.ContainerOf(port.Device)));
-            }
-            return ports;
         }
 
         /// <summary>
@@ -170,10 +161,7 @@ namespace SoldaLin.Tests
 
         public static string ConfigurePort(string devicePort, string address)
         {
-            VlanManager vlans = Vlans();
-            if (vlans.GetAssocAt("20") == null)
-                vlans.AddNew(new VlanTemp { Id = 20, Lable = "Voice", ServiceName = "Voice" });
-            using (UserScript user = new UserScript(
+            RunHost(new[] {
                 UserScript.On<PortConfigForm>(f =>
                 {
                     Find<CheckBox>(f, "checkBoxSwitchedInterface").Checked = false;
@@ -218,11 +206,8 @@ namespace SoldaLin.Tests
                     Find<TextBox>(f, "textBoxPrefix").Text = "64";
                     UserScript.Post(Find<Button>(f, "buttonOk"));
                 }),
-                UserScript.On<PortConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK")))))
-            {
-                PortConfigForm.Show(Ports(devicePort), vlans, ELinkXpertMode.PortConfig);
-                foreach (string message in user.Messages) Console.WriteLine("message: " + message);
-            }
+                UserScript.On<PortConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK"))) },
+                null, "call", "NreDXClrHelperEx.dll", "Module1", "ShowPortsConfig", devicePort);
             HostPortConfig config = NativeHost.Project.FindPort(devicePort).Config;
             string result = devicePort + ": switched " + config.Switched + ", VLANs " + string.Join(",", config.Vlans.Ids)
                 + ", IPv4 " + string.Join(",", config.IPv4.Addresses.Select(a => a.Address + "/" + a.Prefix))
@@ -239,7 +224,7 @@ namespace SoldaLin.Tests
         {
             string[] devicePorts = { "Access 1/Gi1/0/1", "Access 1/Gi1/0/3" };
             string switchedBox = null;
-            using (UserScript user = new UserScript(
+            RunHost(new[] {
                 UserScript.On<PortConfigForm>(f =>
                 {
                     CheckBox switched = Find<CheckBox>(f, "checkBoxSwitchedInterface");
@@ -251,11 +236,8 @@ namespace SoldaLin.Tests
                     CheckBox aggregate = Find<CheckBox>(Find<PortGeneralCtrl>(f), "checkBoxAggregation");
                     aggregate.BeginInvoke((MethodInvoker)(() => aggregate.Checked = true));
                 }),
-                UserScript.On<PortConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK")))) { Answer = "Yes" })
-            {
-                PortConfigForm.Show(Ports(devicePorts), Vlans(), ELinkXpertMode.PortConfig);
-                foreach (string message in user.Messages) Console.WriteLine("message: " + message);
-            }
+                UserScript.On<PortConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK"))) },
+                "Yes", "call", "NreDXClrHelperEx.dll", "Module1", "ShowPortsConfig", string.Join(",", devicePorts));
             string result = "switched box " + switchedBox + "; " + string.Join("; ", devicePorts.Select(p =>
             {
                 HostPortConfig config = NativeHost.Project.FindPort(p).Config;
@@ -265,22 +247,13 @@ namespace SoldaLin.Tests
             return result;
         }
 
-        /// <summary>The links of a device, as the host hands them to the link dialog.</summary>
-        public static unsafe List<LinkHelper> Links(string device)
-        {
-            return LinkHelper.internal_ConvertToLinks(HostLinkData.LinksOf(NativeHost.Project.FindDevice(device)), null, null);
-        }
-
         /// <summary>
         /// Link configuration (the dialog 065 opens): the link from Core 1 to Edge is named "WAN uplink"
         /// and both its ends put in VLAN 20; OK. Prints the link and its ends.
         /// </summary>
         public string ConfigureLink()
         {
-            VlanManager vlans = Vlans();
-            if (vlans.GetAssocAt("20") == null)
-                vlans.AddNew(new VlanTemp { Id = 20, Lable = "Voice", ServiceName = "Voice" });
-            using (new UserScript(
+            RunHost(new[] {
                 UserScript.On<LinkConfigForm>(f =>
                 {
                     Find<TextBox>(f, "textBoxLinkName").Text = "WAN uplink";
@@ -294,10 +267,8 @@ namespace SoldaLin.Tests
                     f.Close();
                 }),
                 UserScript.On<LinkConfigForm>(f => UserScript.Post(Find<Button>(Find<PortVlanCtrl>(f), "buttonAdd"))),
-                UserScript.On<LinkConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK")))))
-            {
-                LinkConfigForm.Show(Links("Edge"), vlans, ELinkXpertMode.LinkConfig);
-            }
+                UserScript.On<LinkConfigForm>(f => UserScript.Post(Find<Button>(f, "buttonOK"))) },
+                null, "call", "NreDXClrHelperEx.dll", "Module1", "ShowLinksConfig", "Edge");
             HostLink link = NativeHost.Project.FindPort("Edge/Gi0/0/0").Link;
             string result = "link \"" + link.Description + "\" " + link.MediaType + ": " + link.From.Device.Name + " " + link.From.Name
                 + " VLANs " + string.Join(",", link.From.Config.Vlans.Ids) + ", " + link.To.Device.Name + " " + link.To.Name + " VLANs " + string.Join(",", link.To.Config.Vlans.Ids);
@@ -328,16 +299,19 @@ namespace SoldaLin.Tests
         /// <summary>Finds in the project and selects every row found, then clicks Select: the devices are selected on their drawing.</summary>
         public static List<string> FindInProjectAndSelect(string text)
         {
-            FindCtrl find;
-            ResultsGridCtrl results;
-            Form frame = OpenFindPanes(out find, out results);
-            TabControl tabs = Find<TabControl>(find, "tabControlFind");
-            tabs.SelectedTab = Find<TabPage>(find, "tabPageProject");
-            List<string> rows = FindOn(Find<FindInProject>(find), results, text);
-            UltraGrid grid = Find<UltraGrid>(results);
-            foreach (UltraGridRow row in grid.Rows) row.Selected = true;
-            Tool(results, "toolStripButtonSelectProjAndFav").PerformClick();
-            frame.Close();
+            List<string> rows = null;
+            RunHost(new[] { OnFrame(frame =>
+            {
+                FindCtrl find = Find<FindCtrl>(frame);
+                ResultsGridCtrl results = Find<ResultsGridCtrl>(frame);
+                TabControl tabs = Find<TabControl>(find, "tabControlFind");
+                tabs.SelectedTab = Find<TabPage>(find, "tabPageProject");
+                rows = FindOn(Find<FindInProject>(find), results, text);
+                UltraGrid grid = Find<UltraGrid>(results);
+                foreach (UltraGridRow row in grid.Rows) row.Selected = true;
+                Tool(results, "toolStripButtonSelectProjAndFav").PerformClick();
+                frame.Close();
+            }) }, null, FindPanes);
             return rows;
         }
 
@@ -359,15 +333,17 @@ namespace SoldaLin.Tests
         /// <summary>The mistake: nothing typed; Find stays disabled and no results come.</summary>
         public string FindNothing()
         {
-            FindCtrl find;
-            ResultsGridCtrl results;
-            Form frame = OpenFindPanes(out find, out results);
-            FindInLibrary page = Find<FindInLibrary>(find);
-            Find<FindWhatCtrl>(page).comboBoxFindWhat.Text = "";
-            Application.DoEvents();
-            bool enabled = Find<FindAdvancedButtonsCtrl>(page).buttonFind.Enabled;
-            List<string> rows = FindOn(page, results, "");
-            frame.Close();
+            bool enabled = true;
+            List<string> rows = null;
+            RunHost(new[] { OnFrame(frame =>
+            {
+                FindInLibrary page = Find<FindInLibrary>(frame);
+                Find<FindWhatCtrl>(page).comboBoxFindWhat.Text = "";
+                Application.DoEvents();
+                enabled = Find<FindAdvancedButtonsCtrl>(page).buttonFind.Enabled;
+                rows = FindOn(page, Find<ResultsGridCtrl>(frame), "");
+                frame.Close();
+            }) }, null, FindPanes);
             string result = "Find enabled: " + enabled + ", results: " + rows.Count;
             Console.WriteLine(result);
             return result;
@@ -482,13 +458,14 @@ namespace SoldaLin.Tests
         /// <summary>Protocol filter: the filter window lists the links' protocols; a click on Copper's View hides Copper links.</summary>
         public string ProtocolFilterHidesCopper()
         {
-            ProtocolFilter.InitProtocolFilter();
-            Form window = Application.OpenForms.Cast<Form>().First(f => f is ProtocolFilter);
-            Application.DoEvents();
-            UltraGrid grid = Find<UltraGrid>(window, "ultraGridProtocols");
-            string listed = string.Join(", ", grid.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Protocol"].Text));
-            Click(grid, grid.Rows.Cast<UltraGridRow>().First(r => r.Cells["Protocol"].Text == "Copper").Cells["View"]);
-            if (!KeepOpen) ProtocolFilter.CloseProtocolFilter();
+            string listed = null;
+            RunHost(new[] { UserScript.On<ProtocolFilter>(window =>
+            {
+                UltraGrid grid = Find<UltraGrid>(window, "ultraGridProtocols");
+                listed = string.Join(", ", grid.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Protocol"].Text));
+                Click(grid, grid.Rows.Cast<UltraGridRow>().First(r => r.Cells["Protocol"].Text == "Copper").Cells["View"]);
+                if (!KeepOpen) ProtocolFilter.CloseProtocolFilter();
+            }) }, null, "call", "SoldaLin.dll", "SoldaLin.ProtocolFilter", "InitProtocolFilter");
             string result = "listed: " + listed + "; now: " + Protocols();
             Console.WriteLine(result);
             return result;
@@ -575,36 +552,28 @@ namespace SoldaLin.Tests
         private static string CiscoLogin(string userName, string password)
         {
             List<string> messages;
-            bool applyEnabled;
-            string programs;
-            string folder = Path.Combine(AppData, "ccw");
+            bool applyEnabled = false;
+            string programs = null;
             using (CiscoServices.StandInServer cisco = CiscoServices.StandInServer.Start())
-            using (Form page = new Form { Text = "Preferences", Width = 700, Height = 700 })
-            using (UserScript user = new UserScript() { Answer = "Yes" })
             {
                 CiscoServices.StandInServer.TrustCertificate();
-                string urls = cisco.WriteCcwUrls(folder);
-                CiscoLoginControl login = new CiscoLoginControl { Dock = DockStyle.Fill };
-                page.Controls.Add(login);
-                page.Show();
-                Application.DoEvents();
-                Find<TextBox>(login, "textBoxUsername").Text = userName;
-                Find<TextBox>(login, "textBoxPassword").Text = password;
-                // What the host does at a Cisco sign-in: the CCW parameters go to the engine (as in stubs/Host/BribeTia/CCWCommands.cs).
-                BribeTia.ParamsExplorer.SetCCWParamsToEngine(new BeldeTia.ConfigSetRequestParam
-                {
-                    UserName = userName,
-                    Password = password,
-                    CountryCode = "US",
-                    ccw_ws_endpointAddress = new BeldeTia.CCWEngineOAGI.CCW_WS_EndpointAddress(urls) { ForceUSEExternalVCS = true },
-                }, null);
-                Button apply = Find<Button>(login, "buttonApply");
-                applyEnabled = apply.Enabled;
-                if (apply.Enabled) apply.PerformClick();
-                Application.DoEvents();
-                messages = user.Messages;
-                programs = string.Join(", ", Find<ComboBox>(login, "comboBoxServiceProg").Items.Cast<object>());
-                if (!KeepOpen) page.Close();
+                // The CCW endpoints beside BeldeTia.dll, where the host's sign-in reads them.
+                cisco.WriteCcwUrls(Dir);
+                messages = RunHost(new[] {
+                    OnFrame(page =>
+                    {
+                        CiscoLoginControl login = Find<CiscoLoginControl>(page);
+                        Find<TextBox>(login, "textBoxUsername").Text = userName;
+                        Find<TextBox>(login, "textBoxPassword").Text = password;
+                        Button apply = Find<Button>(login, "buttonApply");
+                        applyEnabled = apply.Enabled;
+                        if (apply.Enabled) UserScript.Post(apply);
+                    }),
+                    OnFrame(page =>
+                    {
+                        programs = string.Join(", ", Find<ComboBox>(page, "comboBoxServiceProg").Items.Cast<object>());
+                        CloseFrame(page);
+                    }) }, "Yes", "call", "SoldaLin.dll", "HostPreferences", "Cisco");
             }
             string result = "apply " + (applyEnabled ? "enabled" : "disabled") + "; signed in: " + DxAPI.UploadServices.IsLoggedIn() + "; programs: " + programs
                 + (messages.Count > 0 ? "; messages: " + string.Join(" | ", messages) : "");
@@ -618,13 +587,7 @@ namespace SoldaLin.Tests
         /// </summary>
         public string ApplyServices()
         {
-            ApplyServices services = NNetApplyServices.ApplyServices.ServiceManager;
-            if (services.HWSerLevelList.Count == 0)
-            {
-                services.HWSerLevelList.Add(new ServiceLevel { Description = "8x5xNBD", Level = "SNT", ServiceID = "CISCO_HW_SNT" });
-                services.HWSerLevelList.Add(new ServiceLevel { Description = "24x7x4", Level = "S2P", ServiceID = "CISCO_HW_S2P" });
-                services.SWSerLevelList.Add(new ServiceLevel { Description = "Software support", Level = "SWSS", ServiceID = "CISCO_SW_SWSS" });
-            }
+            ServicesCommand.HandLevels(typeof(SoldaLin.ApplyServicesForm).Assembly);
             using (new UserScript(
                 UserScript.On<SoldaLin.ApplyServicesForm>(f =>
                 {

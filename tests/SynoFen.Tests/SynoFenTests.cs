@@ -63,19 +63,33 @@ public class SynoFenTests : IDisposable
         Assert.False(new LayoutManager().ProcessDrawing("Nowhere", LayoutManagerConfig.Instance));
     }
 
+    /// <summary>
+    /// Host Network.xml call SynoFen.dll SynoFen.SynoFenInvoker InvokeSynoFenAdvancedSettings: the host
+    /// keeps its loop running while the window is up; the user edits a spacing and saves, which closes it.
+    /// </summary>
     [Fact]
     public void TheSettingsWindowEditsTheSettingsThatAreKeptInTheSettingsFile()
     {
         LayoutManagerConfig.Instance.orthogonalSettings.nodeSizeProportionalX = 0.5;
-        Assert.True(SynoFenInvoker.InvokeSynoFenAdvancedSettings());
-        Assert.True(SynoFenInvoker.InvokeSynoFenAdvancedSettings());
-        Form form = Application.OpenForms.OfType<SynoFenSettingsForm>().Single();
-
-        // A node spacing below zero stands for shrinking the devices: a factor of 0.5 shows as -50.
-        Assert.Equal(-50, Find<HScrollBar>(form, "hScrollBarNodesHorzSpacing").Value);
-        Find<HScrollBar>(form, "hScrollBarEdgesVertSpacing").Value = 40;
-        Find<Button>(form, "buttonSave").PerformClick();
-        Application.DoEvents();
+        int shown = 0;
+        Timer user = new Timer { Interval = 100 };
+        user.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.OfType<SynoFenSettingsForm>().SingleOrDefault(f => f.Visible);
+            if (form == null || ++shown < 3) return;
+            user.Stop();
+            // Asked again while it is up, the invoker brings the same window forward.
+            Assert.True(SynoFenInvoker.InvokeSynoFenAdvancedSettings());
+            // A node spacing below zero stands for shrinking the devices: a factor of 0.5 shows as -50.
+            shown = Find<HScrollBar>(form, "hScrollBarNodesHorzSpacing").Value;
+            Find<HScrollBar>(form, "hScrollBarEdgesVertSpacing").Value = 40;
+            Find<Button>(form, "buttonSave").PerformClick();
+        };
+        user.Start();
+        Assert.Equal(0, Program.Main(new[] { Path.Combine(folder, "Network.xml"), "call", typeof(SynoFenInvoker).Assembly.Location,
+            "SynoFen.SynoFenInvoker", "InvokeSynoFenAdvancedSettings" }));
+        user.Dispose();
+        Assert.Equal(-50, shown);
         Assert.Empty(Application.OpenForms.OfType<SynoFenSettingsForm>());
 
         LayoutManagerConfig.OrthogonalSettings saved = LayoutManagerConfig.Instance.orthogonalSettings;
@@ -123,5 +137,36 @@ public class SynoFenTests : IDisposable
         PointF core = pinned[0].getShape().CenterF;
         Assert.Equal(core.X, pinned[0].X, 2);
         Assert.Equal(core.Y, pinned[0].Y, 2);
+    }
+
+    /// <summary>
+    /// The host's command on the selected shapes (Host Selection.xml call SynoFen.dll
+    /// SynoFen.LayoutConstraintFactory AddLayoutConstraint 3 "Campus LAN"): the devices the project
+    /// marks selected are the drawing's selection; with none selected no constraint is made.
+    /// </summary>
+    [Fact]
+    public void TheHostAddsAConstraintOnTheSelectedShapes()
+    {
+        Assert.Contains("Drawing Campus LAN: Alignment constraint on Access 1, Access 2", HostCall("Selection.xml", "3"));
+        Drawing selected = Drawing.GetDrawing("Campus LAN");
+        Assert.Equal(new[] { "Access 1", "Access 2" }, selected.GetSelectedShapes(selected.ActiveLayer).Select(s => s.Name));
+        Assert.Contains("returned False", HostCall("Network.xml", "3"));
+    }
+
+    private static string HostCall(string project, string type)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, project), "call", typeof(LayoutConstraintFactory).Assembly.Location,
+                "SynoFen.LayoutConstraintFactory", "AddLayoutConstraint", type, "Campus LAN" }));
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
     }
 }

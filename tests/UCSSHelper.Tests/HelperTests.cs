@@ -1,4 +1,7 @@
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using ClosedXML.Excel;
 using UCSSHelper;
 using Xunit;
@@ -7,11 +10,16 @@ namespace UCSSHelper.Tests
 {
     public class HelperTests
     {
-        // The helper reads its workbook once, from db/files/cisco/UCSS beside its assembly: write it there first.
+        // The helper reads its workbook once, from db/files/cisco/UCSS beside its assembly. Its rules are tried on a
+        // copy of the helper in a folder of its own, beside a workbook written here; the shipped one stays beside the build.
+        private static readonly MethodInfo CopyLookup;
+
         static HelperTests()
         {
-            string dir = Path.Combine(Path.GetDirectoryName(typeof(Helper).Assembly.Location), "db", "files", "cisco", "UCSS");
+            string copy = Path.Combine(Path.GetDirectoryName(typeof(HelperTests).Assembly.Location), "rules");
+            string dir = Path.Combine(copy, "db", "files", "cisco", "UCSS");
             Directory.CreateDirectory(dir);
+            File.Copy(typeof(Helper).Assembly.Location, Path.Combine(copy, "UCSSHelper.dll"), true);
             using (var book = new XLWorkbook())
             {
                 IXLWorksheet sheet = book.AddWorksheet("UCSS");
@@ -31,26 +39,41 @@ namespace UCSSHelper.Tests
                             sheet.Cell(r + 1, c + 1).Value = XLCellValue.FromObject(rows[r][c]);
                 book.SaveAs(Path.Combine(dir, "UCSS_Lookup_Data.xlsx"));
             }
+            CopyLookup = Assembly.LoadFile(Path.Combine(copy, "UCSSHelper.dll")).GetType("UCSSHelper.Helper").GetMethod("GetParentToUCCS3DFrom1D");
+        }
+
+        private static IDictionary Lookup(string parent) => (IDictionary)CopyLookup.Invoke(null, new object[] { parent });
+
+        private static object Info(IDictionary map, string source, string name) => map[source].GetType().GetProperty(name).GetValue(map[source]);
+
+        [Fact]
+        public void TheShippedWorkbookMapsAProductsOneYearSubscriptions()
+        {
+            var map = Helper.GetParentToUCCS3DFrom1D("CM-12-K9");
+
+            Assert.Equal(new[] { "UCSS-CM-1Y", "UCSS-VM-1Y" }, map.Keys.OrderBy(k => k));
+            Assert.Equal("UCSS-CM-3Y", map["UCSS-CM-1Y"].ProductName);
+            Assert.Equal(12, map["UCSS-CM-1Y"].Duration);
         }
 
         [Fact]
         public void Lookup_GivesThreeYearProductsOfAParent()
         {
-            var map = Helper.GetParentToUCCS3DFrom1D("CUCM-PARENT");
+            var map = Lookup("CUCM-PARENT");
 
             Assert.Equal(2, map.Count);
-            Assert.Equal("UCSS-UCM-3Y", map["UCSS-UCM-1Y"].ProductName);
-            Assert.Equal(12, map["UCSS-UCM-1Y"].Duration);
+            Assert.Equal("UCSS-UCM-3Y", Info(map, "UCSS-UCM-1Y", "ProductName"));
+            Assert.Equal(12, Info(map, "UCSS-UCM-1Y", "Duration"));
             // a source repeated under one parent keeps its last row
-            Assert.Equal("UCSS-UCC-3Y-B", map["UCSS-UCC-1Y"].ProductName);
-            Assert.Equal(36, map["UCSS-UCC-1Y"].Duration);
+            Assert.Equal("UCSS-UCC-3Y-B", Info(map, "UCSS-UCC-1Y", "ProductName"));
+            Assert.Equal(36, Info(map, "UCSS-UCC-1Y", "Duration"));
         }
 
         [Fact]
         public void RowWithoutNumericDuration_AndRowsAfterAGap_AreNotLoaded()
         {
-            Assert.Null(Helper.GetParentToUCCS3DFrom1D("UNITY-PARENT"));
-            Assert.Null(Helper.GetParentToUCCS3DFrom1D("LATE-PARENT"));
+            Assert.Null(Lookup("UNITY-PARENT"));
+            Assert.Null(Lookup("LATE-PARENT"));
         }
     }
 }

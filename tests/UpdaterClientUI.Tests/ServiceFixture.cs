@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using System.Xml.Linq;
 using Contract;
 using UpdaterClientUI.Infra;
 using UpdaterServiceSetting;
@@ -13,21 +15,25 @@ using Xunit;
 namespace UpdaterClientUI.Tests
 {
     /// <summary>
-    /// The updater service (018) hosted here on 127.0.0.1 with a fresh state, its DDS addresses
-    /// pointed at the DDS stand-in serving version 2.0.0.0, and the tray UI's channel to it.
+    /// The updater service hosted as 137 hosts it: WinService's UpdaterServiceProxy in an AppDomain of its own whose
+    /// config is 137's WinService.exe.config (its endpoints on 127.0.0.1) with the updater root folder in a temp
+    /// folder; its DDS addresses pointed at the DDS stand-in serving version 2.0.0.0. This assembly's config is the
+    /// tray UI's own app.config, so the view models reach the service at the address the tray UI names.
     /// </summary>
     public class ServiceFixture : IDisposable
     {
         public const int DdsPort = 47315;
         public readonly Guid AppId = Guid.NewGuid();
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "UpdaterClientUITests-" + Guid.NewGuid().ToString("N"));
         readonly DdsServer.DdsServer _dds;
-        readonly ServiceHost _host;
+        readonly AppDomain _domain;
+        readonly WinService.UpdaterServiceProxy _proxy;
+        readonly string _updaterAddress;
 
         public ServiceFixture()
         {
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             File.Delete(Path.Combine(baseDir, "PersistServiceData.xml"));
-            Utils.DeleteDirectory(Utils.GetUpdaterRootFolder()); // the service's root folder (App.config)
             _dds = new DdsServer.DdsServer(DdsPort, Path.Combine(baseDir, "release"), "2.0.0.0");
             _dds.Start();
             string dds = "http://127.0.0.1:" + DdsPort;
@@ -35,8 +41,17 @@ namespace UpdaterClientUI.Tests
             Config.SetVal("Updater", "DDS_GetAvailbaleCrsUrl", dds + "/distributor/api/v1/get-plugin-packages");
             Config.SetVal("Updater", "ValidateRegistrationURL", dds + "/services/updateV4/updateserver.aspx");
             Config.Save(Path.Combine(baseDir, "UpdaterConfig.xml"));
-            _host = new ServiceHost(new UpdaterService.UpdaterService()); // one instance behind both endpoints, as 137 hosts it
-            _host.Open();
+
+            var config = XDocument.Load(Path.Combine(baseDir, "WinService.exe.config"));
+            config.Descendants("add").Single(a => (string)a.Attribute("key") == "UpdaterRootFolder").SetAttributeValue("value", Path.Combine(Root, "updater"));
+            _updaterAddress = (string)config.Descendants("endpoint").Single(e => (string)e.Attribute("contract") == "Contract.IUpdaterService").Attribute("address");
+            Directory.CreateDirectory(Root);
+            string configFile = Path.Combine(Root, "WinService.exe.config");
+            config.Save(configFile);
+            _domain = AppDomain.CreateDomain("SolbetiaUpdaterHost", null, new AppDomainSetup { ApplicationBase = baseDir, ConfigurationFile = configFile });
+            _proxy = (WinService.UpdaterServiceProxy)_domain.CreateInstanceAndUnwrap(
+                typeof(WinService.UpdaterServiceProxy).Assembly.FullName, typeof(WinService.UpdaterServiceProxy).FullName);
+            _proxy.Run();
         }
 
         public IUpdaterUIService Ui => ServiceContractWrapper.Instance.UIServiceProxy;
@@ -46,7 +61,7 @@ namespace UpdaterClientUI.Tests
         /// </summary>
         public bool RegisterApplication()
         {
-            using (var factory = new ChannelFactory<IUpdaterService>("updaterEndpoint"))
+            using (var factory = new ChannelFactory<IUpdaterService>(new NetTcpBinding(SecurityMode.None), _updaterAddress))
             {
                 var clientParams = new ClientParams
                 {
@@ -73,8 +88,9 @@ namespace UpdaterClientUI.Tests
         public void Dispose()
         {
             ServiceContractWrapper.Instance.Unsubscribe();
-            _host.Abort();
+            _proxy.Stop(true);
             _dds.Stop();
+            Directory.Delete(Root, true);
         }
     }
 }

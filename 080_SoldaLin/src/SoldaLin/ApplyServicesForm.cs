@@ -278,6 +278,8 @@ namespace SoldaLin
             // 
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1010, 555);
             this.Controls.Add(this.splitContainer);
             this.Controls.Add(this.panelButtons);

@@ -426,6 +426,26 @@ namespace DxAPI
         }
 
         /// <summary>
+        /// Whether a value suits an attribute of the type: a whole number for Int, Yes or No for
+        /// YesNo, any text for Text; otherwise errMsg says why.
+        /// </summary>
+        public static bool IsLegalValue(string attrName, DxAPIAttrType attrType, string attrVal, ref string errMsg)
+        {
+            int nTemp;
+            if (attrType == DxAPIAttrType.Int && !int.TryParse(attrVal, out nTemp))
+            {
+                errMsg = "The value of attribute '" + attrName + "' must be a whole number.";
+                return false;
+            }
+            if (attrType == DxAPIAttrType.YesNo && attrVal != "Yes" && attrVal != "No")
+            {
+                errMsg = "The value of attribute '" + attrName + "' must be Yes or No.";
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// A read only property that returns the Attribute Name
         /// </summary>
         public string Name

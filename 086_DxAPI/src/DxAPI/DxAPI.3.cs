@@ -321,7 +321,8 @@ namespace DxAPI
     {
         OutputWindow = 0,
         Screen,
-        LogFile
+        LogFile,
+        odLogBook
     }
 
     public enum REPORT_RANGE_CLR

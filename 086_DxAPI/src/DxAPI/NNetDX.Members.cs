@@ -71,14 +71,21 @@ namespace DxAPI
 
         /// <summary>
         /// The price lists chosen for the vendors (the user's price-list settings, pl.xml), as the
-        /// comma-separated list a library query prices from; Cisco's (vendor 88) also in ciscoPl.
+        /// comma-separated list a library query prices from; Cisco's (vendor 88) also in ciscoPl. Before
+        /// the user has chosen any, the host's own price list of each vendor.
         /// </summary>
         public string GetPricelists(Dictionary<int, string> vendors, ref string ciscoPl)
         {
             string file = Application.GetPricelistXmlFilePath();
             if (!File.Exists(file))
             {
-                return string.Empty;
+                // No price-list settings of the user yet: the host's own price list of each vendor.
+                List<string> hostPricelists = vendors.Keys.Select(id => NreAPI.Device.GetVendorPriceListID(id)).Where(id => id != 0).Select(id => id.ToString()).ToList();
+                if (vendors.ContainsKey(88) && NreAPI.Device.GetVendorPriceListID(88) != 0)
+                {
+                    ciscoPl = NreAPI.Device.GetVendorPriceListID(88).ToString();
+                }
+                return string.Join(",", hostPricelists);
             }
             XNamespace ns = "Vendor-Pricelist";
             List<string> pricelists = new List<string>();

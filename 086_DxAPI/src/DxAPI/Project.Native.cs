@@ -49,7 +49,7 @@ namespace DxAPI
 		}
 
 		/// <summary>The drawing attributes the project defines, by name.</summary>
-		protected unsafe Dictionary<string, DrawingAttr> GetDrawingAttrs(IntPtr project)
+		public static unsafe Dictionary<string, DrawingAttr> GetDrawingAttrs(IntPtr project)
 		{
 			Dictionary<string, DrawingAttr> result = new Dictionary<string, DrawingAttr>();
 			foreach (string[] a in Module1.GProject_GetDrawingAttrs((GProject*)project))
@@ -63,7 +63,7 @@ namespace DxAPI
 
 		/// <summary>Replaces the project's drawing attributes by those of the dictionary.</summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		protected unsafe bool SynchDrawingAttrs(IntPtr project, Dictionary<string, DrawingAttr> pDict)
+		public static unsafe bool SynchDrawingAttrs(IntPtr project, Dictionary<string, DrawingAttr> pDict)
 		{
 			if (pDict == null)
 			{

@@ -99,7 +99,7 @@ namespace DxAPI
                 return null;
             }
             IntPtr projectPtr = new IntPtr((void*)sourceObject);
-            return this.GetDrawingAttrs(projectPtr);
+            return GetDrawingAttrs(projectPtr);
         }
         /// <summary>
         /// A method used to update the drawing attributes for the current project. Any existing 
@@ -123,7 +123,7 @@ namespace DxAPI
             // Existing attributes missing from pDict are removed, so passing an empty dictionary
             // clears every drawing attribute.
             projectPtr = new IntPtr(sourceObject);
-            return this.SynchDrawingAttrs(projectPtr, pDict);
+            return SynchDrawingAttrs(projectPtr, pDict);
         }
         //---------------------------------------------------------------------------
         /*!

@@ -1,5 +1,7 @@
 // Stand-in for the CCW configuration-set services (B2B NGC, OAGIS 9): validateConfiguration,
-// createConfigurationset, updateConfigurationset, getConfigurationset and getUserProfile.
+// createConfigurationset, updateConfigurationset, getConfigurationset, shareConfigurationset and getUserProfile.
+// A share names a stored configuration set and its recipients (e-mail addresses, CCO IDs); they are kept
+// (StandInServer.SharedWith) and acknowledged with Success, an unknown set with Error and a message.
 // Each configuration line is looked up in the price book: a known part is VALID and priced
 // (unit and extended price), an unknown one is INVALID with an ERROR message on the line.
 using System;
@@ -17,12 +19,14 @@ namespace CiscoServices
         readonly TokenHandler tokens;
         readonly PriceBook prices;
         readonly ConcurrentDictionary<string, XElement> configSets = new ConcurrentDictionary<string, XElement>();
+        readonly ConcurrentDictionary<string, List<string>> shares;
         int counter = 1000;
 
-        public ConfigurationHandler(TokenHandler tokens, PriceBook prices)
+        public ConfigurationHandler(TokenHandler tokens, PriceBook prices, ConcurrentDictionary<string, List<string>> shares)
         {
             this.tokens = tokens;
             this.prices = prices;
+            this.shares = shares;
         }
 
         public IEnumerable<string> Prefixes { get { return new[] { "/ccw/config/" }; } }
@@ -66,6 +70,20 @@ namespace CiscoServices
                         Reply(ex, header, new XElement(stored));
                         break;
                     }
+                case "shareConfigurationset":
+                    {
+                        var confs = Child(body, "DataArea")?.Elements().Where(e => e.Name.LocalName == "Configuration").ToList() ?? new List<XElement>();
+                        string id = confs.Select(c => Find(c, "ConfigurationHeader", "UserArea", "CiscoExtensions", "CiscoHeader", "ConfigurationSet", "ID")).FirstOrDefault(v => v != null);
+                        if (id == null || !configSets.ContainsKey(id))
+                        {
+                            Reply(ex, header, ShareAck(rootNs, body, "Error", "Configuration set " + id + " does not exist"));
+                            return;
+                        }
+                        shares[id] = confs.SelectMany(c => Child(c, "ConfigurationHeader").Elements().Where(e => e.Name.LocalName == "Description"))
+                            .Select(d => (string)d.Attribute("type") + ":" + d.Value).ToList();
+                        Reply(ex, header, ShareAck(rootNs, body, "Success", null));
+                        break;
+                    }
                 case "getUserProfile":
                     Reply(ex, header, UserProfile(rootNs, body, user));
                     break;
@@ -101,6 +119,17 @@ namespace CiscoServices
                     PriceLine(line);
                 area.Add(c);
             }
+            return new XElement(rootNs + "AcknowledgeConfiguration", Copy(Child(request, "ApplicationArea")), area);
+        }
+
+        static XElement ShareAck(XNamespace rootNs, XElement request, string reason, string message)
+        {
+            var area = new XElement(B2B + "DataArea", new XElement(O9 + "Acknowledge", new XElement(O9 + "ResponseCriteria",
+                new XElement(O9 + "ChangeStatus", new XElement(O9 + "Reason", reason)))));
+            if (message != null)
+                area.Add(new XElement(B2B + "Configuration", new XElement(B2B + "ConfigurationHeader", new XElement(O9 + "UserArea",
+                    new XElement(B2B + "CiscoExtensions", new XElement(B2B + "CiscoHeader", new XElement(B2B + "ConfigurationMessages",
+                        new XElement(O9 + "Description", message))))))));
             return new XElement(rootNs + "AcknowledgeConfiguration", Copy(Child(request, "ApplicationArea")), area);
         }
 

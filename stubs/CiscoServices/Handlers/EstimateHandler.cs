@@ -1,7 +1,9 @@
 // Stand-in for the CCW estimate services (EWS, OAGIS 10 Quote BOD): createEstimate,
-// updateEstimate, acquireEstimate and listEstimate. An estimate keeps the lines it was sent,
+// updateEstimate, acquireEstimate, listEstimate and shareEstimate. An estimate keeps the lines it was sent,
 // priced from the price book in the currency of the price list named in the request (GLUS in USD,
 // GLEMEA in EUR); each unknown part number gets an ERROR message and makes the estimate Invalid.
+// A share names a stored estimate and its recipients (CCO ID or e-mail, RW or RO); they are kept
+// (StandInServer.SharedWith) and acknowledged with Success, an unknown estimate with its not-found message.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,15 +19,17 @@ namespace CiscoServices
         readonly TokenHandler tokens;
         readonly PriceBook prices;
         readonly ConcurrentDictionary<string, XElement> estimates = new ConcurrentDictionary<string, XElement>();
+        readonly ConcurrentDictionary<string, List<string>> shares;
         int counter = 5000;
 
         /// <summary>Stored estimates (OAGIS 10 Quote elements) by ID; the quote services read them too.</summary>
         public static ConcurrentDictionary<string, XElement> Shared { get; private set; }
 
-        public EstimateHandler(TokenHandler tokens, PriceBook prices)
+        public EstimateHandler(TokenHandler tokens, PriceBook prices, ConcurrentDictionary<string, List<string>> shares)
         {
             this.tokens = tokens;
             this.prices = prices;
+            this.shares = shares;
             Shared = estimates;
         }
 
@@ -62,6 +66,19 @@ namespace CiscoServices
                     {
                         XElement stored;
                         Reply(ex, header, Ack(ns, body, id != null && estimates.TryGetValue(id, out stored) ? new XElement(stored) : NotFound(ns, id)));
+                        break;
+                    }
+                case "shareEstimate":
+                    {
+                        if (id == null || !estimates.ContainsKey(id))
+                        {
+                            Reply(ex, header, Ack(ns, body, NotFound(ns, id)));
+                            return;
+                        }
+                        shares[id] = Child(quote, "QuoteHeader").Elements().Where(e => e.Name.LocalName == "Extension")
+                            .Select(e => (string)Child(e, "ID")?.Attribute("typeCode") + ":" + Find(e, "ID") + " " + Find(e, "ValueText")).ToList();
+                        Reply(ex, header, new XElement(ns + "AcknowledgeQuote", Copy(Child(body, "ApplicationArea")), new XElement(ns + "DataArea",
+                            new XElement(ns + "Acknowledge", new XElement(ns + "ResponseCriteria", new XElement(ns + "ChangeStatus", new XElement(ns + "Reason", "Success")))))));
                         break;
                     }
                 case "listEstimate":

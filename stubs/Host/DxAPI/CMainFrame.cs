@@ -9,10 +9,13 @@ public struct CMainFrame
 
 internal static unsafe partial class Module1
 {
-    /// <summary>AfxGetMainWnd: the main frame, or null before the host has started.</summary>
+    /// <summary>AfxGetMainWnd: the main frame, or null before the host has started; its window handle (at +32) is the host's frame window while that is up.</summary>
     internal static CWnd* AfxGetMainWnd()
     {
-        return (CWnd*)DxClasses.Of(HostMainFrame.Current);
+        CWnd* wnd = (CWnd*)DxClasses.Of(HostMainFrame.Current);
+        System.Windows.Forms.Form frame = HostPaneFrame.Window;
+        if (wnd != null) *(int*)((byte*)wnd + 32) = frame != null && frame.IsHandleCreated ? (int)frame.Handle : 0;
+        return wnd;
     }
 
     private static HostMainFrame Frame(void* p)

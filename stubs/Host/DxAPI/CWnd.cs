@@ -1,5 +1,6 @@
 // Stands in for MFC's CWnd as the host hands out its main window (AfxGetMainWnd). A pointer to it
-// names the Host.HostMainFrame; its window handle at +32 is zero, as the stand-in has no windows.
+// names the Host.HostMainFrame; its window handle at +32 is that of the host's frame window while it
+// is up (HostPaneFrame), else zero.
 public struct CWnd
 {
 }

@@ -1,7 +1,8 @@
 // Stands in for the host's DxAPI members the DesignXpert glue (065) calls: the active project's
-// connection string, the default install country (branding, then the user's CCWData.xml), the
-// missing bill-to address check the host makes with its CCW helper (061, through its public API
-// by name, as the native host reaches it), and opening a device's configuration. Compiled into DxAPI.
+// connection string (its database, see Model/HostDatabases.cs), the default install country
+// (branding, then the user's CCWData.xml), the missing bill-to address check the host makes with its
+// CCW helper (061, through its public API by name, as the native host reaches it), and opening a
+// device's configuration. Compiled into DxAPI.
 using System;
 using Host;
 using Solbetia.CCWDataManager;
@@ -11,12 +12,15 @@ namespace DxAPI
     public partial class Application
     {
         /// <summary>
-        /// The stand-in host keeps its project in an XML file, with no project database beside it: false,
-        /// and the string is left as given.
+        /// The connection string of the open project's database (see HostDatabases); false, and the
+        /// string left as given, when no project is open.
         /// </summary>
         public static bool GetActiveProjectConnectionString(ref string connectionString)
         {
-            return false;
+            if (NativeHost.Project == null)
+                return false;
+            connectionString = HostDatabases.ProjectConnectionString(NativeHost.Project);
+            return true;
         }
 
         /// <summary>The install country the branding names (its code, "InstallCountry"); false when it names none.</summary>

@@ -1,5 +1,6 @@
 // Stands in for the host's GProject, the document of an open project. A pointer to it names a
-// Host.HostProject (the same pointer as its NXIProject).
+// Host.HostProject (the same pointer as its NXIProject). Its drawing attributes are read from the
+// project file when first asked for (see HostDrawingAttrs) and kept for the session.
 public struct GProject
 {
 }
@@ -14,7 +15,9 @@ internal static unsafe partial class Module1
     {
         System.Collections.Generic.List<string[]> attrs;
         Host.HostProject p = Host.NativeHeap.Get<Host.HostProject>(project);
-        return p != null && drawingAttrs.TryGetValue(p, out attrs) ? attrs : new System.Collections.Generic.List<string[]>();
+        if (p == null) return new System.Collections.Generic.List<string[]>();
+        if (!drawingAttrs.TryGetValue(p, out attrs)) drawingAttrs[p] = attrs = HostDrawingAttrs.Read(p);
+        return attrs;
     }
 
     internal static bool GProject_SetDrawingAttrs(GProject* project, System.Collections.Generic.List<string[]> attrs)

@@ -30,6 +30,9 @@ internal static unsafe partial class Module1
         if (objects.Any(o => !(o is HostDevice && ((HostDevice)o).Parent == d.Root) && !(o is HostLink))) return null;
         HostConstraint c = new HostConstraint { Drawing = d, SubType = subType, Targets = objects };
         HostConstraint.All.Add(c);
+        // The host shows the new constraint on its console: its kind and the objects it holds.
+        Console.WriteLine("Drawing " + d.Name + ": " + (DxAPI.DxAPILayoutConstraintType)subType + " constraint on "
+            + string.Join(", ", objects.Select(o => o is HostDevice ? ((HostDevice)o).Name : "a link")));
         return (NXIConstraint*)NativeHeap.Ptr(c);
     }
 }

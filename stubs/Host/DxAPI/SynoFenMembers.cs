@@ -1,10 +1,11 @@
 // Stands in for the host's DxAPI members the layout plug-in (114 SynoFen) calls on a drawing and its
 // shapes: shape names, centres, kinds and links, the lines of links (end points, bends, routing), the
 // drawing's page size, selection and layout constraints (name, priority, XML, shapes), and the
-// product version. The stand-in's shapes carry no text labels, protections or rotation, and nothing
-// is selected until the user selects it (the stand-in has no view to select in); highlighting and
-// link bridges only draw, so they do nothing here. Constraint and TextShape are not partial classes
-// in DxAPI, so their members are extension members. Compiled into DxAPI.
+// product version. The stand-in's shapes carry no text labels, protections or rotation; the
+// selection is the open project's (devices marked Selected="true" in its file, see
+// HostProject.Load); highlighting and link bridges only draw, so they do nothing here. Constraint
+// and TextShape are not partial classes in DxAPI, so their members are extension members. Compiled
+// into DxAPI.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -438,10 +439,15 @@ internal class HostConstraintData
     }
 }
 
-/// <summary>The objects selected on the drawings (the stand-in has no view to select them in).</summary>
+/// <summary>The objects selected on the drawings of the open project (the stand-in has no view to select them in).</summary>
 internal static class HostSelection
 {
-    public static readonly HashSet<object> Objects = new HashSet<object>();
+    private static readonly HashSet<object> none = new HashSet<object>();
+
+    public static HashSet<object> Objects
+    {
+        get { return NativeHost.Project == null ? none : NativeHost.Project.Selection; }
+    }
 }
 
 /// <summary>The page sizes of the drawings: the view's window extent until a layout sets one.</summary>

@@ -20,6 +20,18 @@ namespace Host
             return (NreLinkDataPorts*)List(device.Ports.Cast<object>());
         }
 
+        /// <summary>Some ports (of one device) as a native list of NreLinkDataPort*.</summary>
+        public static NreLinkDataPorts* PortsOf(IEnumerable<HostPort> ports)
+        {
+            return (NreLinkDataPorts*)List(ports.Cast<object>());
+        }
+
+        /// <summary>The links of some ports as a native list of CLinkConfig*.</summary>
+        public static NreLinkList* LinksOf(IEnumerable<HostPort> ports)
+        {
+            return (NreLinkList*)List(ports.Where(p => p.Link != null).Select(p => (object)p.Link));
+        }
+
         /// <summary>The links on the device's ports as a native list of CLinkConfig*.</summary>
         public static NreLinkList* LinksOf(HostDevice device)
         {

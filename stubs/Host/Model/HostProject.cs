@@ -21,6 +21,7 @@ namespace Host
             Drawings = new List<HostDrawing>();
             Links = new List<HostLink>();
             Vlans = new HostVlanManager();
+            Selection = new HashSet<object>();
         }
 
         public string Name { get; set; }
@@ -31,6 +32,8 @@ namespace Host
         public DeviceLibrary Library { get; private set; }
         public List<HostDrawing> Drawings { get; private set; }
         public List<HostLink> Links { get; private set; }
+        /// <summary>The objects selected on the project's drawings (devices marked Selected="true" when it opens).</summary>
+        public HashSet<object> Selection { get; private set; }
 
         public IEnumerable<HostDevice> Devices
         {
@@ -78,7 +81,8 @@ namespace Host
         /// <summary>
         /// Reads a project file: &lt;Project Name=".."&gt; holding &lt;Drawing Name=".."&gt;s of
         /// &lt;Device Product=".." Name=".." Quantity=".."&gt;s (with &lt;Attribute Name Value Type ReadOnly&gt;s and inner
-        /// &lt;Device&gt;s), and &lt;Link From="device/port" To="device/port" Media Speed Length&gt;s.
+        /// &lt;Device&gt;s), &lt;Link From="device/port" To="device/port" Media Speed Length&gt;s and the project's
+        /// &lt;Vlan Id Name Service&gt;s.
         /// </summary>
         public static HostProject Load(string path, DeviceLibrary library)
         {
@@ -102,6 +106,11 @@ namespace Host
                 link.Speed = (uint?)x.Attribute("Speed") ?? 0;
                 link.CableLength = (uint?)x.Attribute("Length") ?? 0;
             }
+            foreach (XElement x in root.Elements("Vlan"))
+            {
+                HostVlan vlan = project.Vlans.Add((int)x.Attribute("Id"), (string)x.Attribute("Name"));
+                if (vlan != null) vlan.ServiceName = (string)x.Attribute("Service") ?? vlan.Label;
+            }
             HostProjectAttributes.Read(project, root);
             foreach (HostDevice d in project.Devices) d.Modified = false;
             return project;
@@ -116,6 +125,7 @@ namespace Host
             HostDevice device = parent.Attach(entry);
             if (x.Attribute("Name") != null) device.Name = (string)x.Attribute("Name");
             device.SystemSelected = (bool?)x.Attribute("SystemSelected") ?? false;
+            if ((bool?)x.Attribute("Selected") == true) project.Selection.Add(device);
             if (x.Attribute("Quantity") != null) device.SetProperty(HostProperty.QuantityId, (double)x.Attribute("Quantity"));
             foreach (XElement a in x.Elements("Attribute"))
             {

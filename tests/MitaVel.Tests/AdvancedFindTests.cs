@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace MitaVel.Tests
+{
+    /// <summary>
+    /// Advanced find in the library (the query builder with 161's strings): a query on two
+    /// attributes of the library's items, saved to a query file and read back, finds the same items.
+    /// </summary>
+    public class AdvancedFindTests : IDisposable
+    {
+        class SqliteLibraryBuilder : ElmeTecQueryBuilder
+        {
+            readonly string connection;
+            public SqliteLibraryBuilder(string file) { connection = "Data Source=" + file; _DataBaseType = DataBaseType.SQLite; }
+
+            public override DataTable InvokeSQL(string sql)
+            {
+                try
+                {
+                    var dt = new DataTable();
+                    using (var adapter = new SQLiteDataAdapter(sql, connection)) adapter.Fill(dt);
+                    return dt;
+                }
+                catch (Exception e)
+                {
+                    AddErrorToHashSet(e);
+                    return null;
+                }
+            }
+        }
+
+        readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        readonly SqliteLibraryBuilder builder;
+
+        public AdvancedFindTests()
+        {
+            string file = Path.Combine(dir, "library.sqlite");
+            using (var con = new SQLiteConnection("Data Source=" + file))
+            {
+                con.Open();
+                new SQLiteCommand(LibrarySql, con).ExecuteNonQuery();
+            }
+            builder = new SqliteLibraryBuilder(file);
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(dir, true);
+        }
+
+        const string LibrarySql = @"
+CREATE TABLE TBL_VENDORS (VENDOR_ID INTEGER, VENDOR_NAME TEXT);
+CREATE TABLE TBL_LO_PLATFORM (PLATFORM_ID INTEGER);
+CREATE TABLE TBL_LO_CATEGORIES (CATEGORY_ID INTEGER, CATEGORY_VALUE TEXT);
+CREATE TABLE TBL_FOLDERS (FOLDER_ID INTEGER, FOLDER_NAME TEXT);
+CREATE TABLE TBL_FOLDER_CONTENTS (FOLDER_ID INTEGER, PRODUCT_ID INTEGER);
+CREATE TABLE TBL_PRICES (PRODUCT_ID INTEGER, PL_ID INTEGER, PRICE REAL, ENCRYPTED_PRICE TEXT);
+CREATE TABLE tbl_db_prop (PROPERTY TEXT, PROPERTY_VALUE TEXT);
+CREATE TABLE TBL_PRODUCTS (PRODUCT_ID INTEGER, CATALOG_NUM TEXT, PRODUCT_NAME TEXT, DESCRIPTION TEXT, VENDOR_ID INTEGER,
+  PLATFORM_ID INTEGER, CATEGORY_ID INTEGER, ITEM_TYPE_ID INTEGER, IS_DEVICE INTEGER, IS_SPARE INTEGER, STATUS_ID INTEGER);
+CREATE TABLE TBL_UNITS (UNIT_ID INTEGER, UNIT_NAME TEXT, MEASUREMENT_ID INTEGER, IS_LOGARITHMIC INTEGER, MULTIPLE REAL, ADDITION REAL);
+CREATE TABLE TBL_ATTRIBUTES (ATTRIBUTE_ID INTEGER, ATTRIBUTE_NAME TEXT, GROUP_NAME TEXT, UNIT_ID INTEGER);
+CREATE TABLE TBL_ITEM_ATTRIBUTES (PRODUCT_ID INTEGER, ATTRIBUTE_ID INTEGER, ATTRIBUTE_VALUE TEXT, ABSOLUTE_VALUE REAL, UNIT_ID INTEGER);
+CREATE TABLE TBL_PROTOCOLS (PROTOCOL_ID INTEGER, PROTOCOL_NAME TEXT);
+INSERT INTO TBL_VENDORS VALUES (88, 'Cisco'), (45, 'Juniper');
+INSERT INTO TBL_LO_PLATFORM VALUES (1);
+INSERT INTO TBL_LO_CATEGORIES VALUES (1, 'Switches');
+INSERT INTO TBL_FOLDERS VALUES (1, 'Switching');
+INSERT INTO TBL_PRODUCTS VALUES
+  (1001, 'C9300-24T', 'Catalyst 9300 24-port switch', '24 ports', 88, 1, 1, NULL, 1, 0, 1),
+  (1002, 'C9300-24P', 'Catalyst 9300 24-port PoE switch', '24 ports PoE', 88, 1, 1, NULL, 1, 0, 1),
+  (1003, 'C9500-24Y4C', 'Catalyst 9500 24-port switch', '24 ports', 88, 1, 1, NULL, 1, 0, 1),
+  (4501, 'EX4300-24P', 'EX4300 24-port PoE switch', '24 ports PoE', 45, 1, 1, NULL, 1, 0, 1);
+INSERT INTO TBL_FOLDER_CONTENTS SELECT 1, PRODUCT_ID FROM TBL_PRODUCTS;
+INSERT INTO TBL_ATTRIBUTES VALUES (1, 'Form Factor', 'Physical', NULL), (2, 'PoE', 'Power', NULL);
+INSERT INTO TBL_ITEM_ATTRIBUTES VALUES
+  (1001, 1, '1U', NULL, NULL), (1001, 2, 'No', NULL, NULL),
+  (1002, 1, '1U', NULL, NULL), (1002, 2, 'Yes', NULL, NULL),
+  (1003, 1, '2U', NULL, NULL), (1003, 2, 'No', NULL, NULL),
+  (4501, 1, '1U', NULL, NULL), (4501, 2, 'Yes', NULL, NULL);
+INSERT INTO TBL_PROTOCOLS VALUES (1, 'Ethernet');";
+
+        static string[] PartNumbers(DataTable dt) => dt.AsEnumerable().Select(r => r.Field<string>("Part Number")).OrderBy(p => p).ToArray();
+
+        [Fact]
+        public void AQueryOnTwoAttributesFindsTheItemsHavingBothAndIsSavedAndRunAgain()
+        {
+            var query = new LibQueryObject("");
+            query.AdvancedOptions = new List<QueryTreeItem>
+            {
+                new QueryTreeItem(QueryLogicalOperator.AND, "Physical", "Form Factor", "", QueryFindOperator.EQUAL, "1U"),
+                new QueryTreeItem(QueryLogicalOperator.AND, "Power", "PoE", "", QueryFindOperator.EQUAL, "Yes"),
+            };
+
+            DataTable found = builder.FindInLibrary(query);
+            Assert.Empty(builder.Errors);
+            Assert.Equal(new[] { "C9300-24P", "EX4300-24P" }, PartNumbers(found));
+
+            string file = Path.Combine(dir, "PoE 1U.pxf");
+            query.SerializeToXML(file);
+            var again = new LibQueryObject();
+            again.DeSerializeFromXML(file);
+
+            Assert.Equal("PoE 1U", again.QueryName);
+            Assert.Equal(new[] { "Form Factor = 1U", "PoE = Yes" }, again.AdvancedOptions.Select(a => a.AttrName + " " + a.Operator + " " + a.AttrVal));
+            Assert.Equal(new[] { "C9300-24P", "EX4300-24P" }, PartNumbers(builder.FindInLibrary(again)));
+        }
+
+        [Fact]
+        public void TheLibraryListsItsAttributesAndProtocolsForTheQueryGrid()
+        {
+            DataTable attrs = builder.GetDeviceAttributesDt(false);
+
+            Assert.Empty(builder.Errors);
+            Assert.Contains(attrs.AsEnumerable(), r => r.Field<string>("ATTRIBUTE_NAME") == "PoE" && r.Field<string>("GROUP_NAME") == "Power");
+            Assert.Contains(attrs.AsEnumerable(), r => r.Field<string>("ATTRIBUTE_NAME") == "Ethernet" && r.Field<string>("UNIT_NAME") == "Ports");
+        }
+    }
+}
