@@ -17,7 +17,7 @@ namespace ObteTor.Tests
     /// <summary>
     /// The equipment import as the host starts it (Invoker.Proceed on a device whose SCOPE takes the equipment):
     /// the dialog filled in and Import pressed, the rows read through the Excel stand-in, the devices attached in
-    /// the host stand-in's project, the rows marked in the workbook. The library database sits beside the host.
+    /// the host stand-in's project, the rows marked in the workbook. The library database sits beside the host, made from the shipped SQL.
     /// </summary>
     public class ImportTests : IDisposable
     {
@@ -30,14 +30,8 @@ namespace ObteTor.Tests
         {
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-            string library = Path.Combine(Dir, "Library.sqlite");
-            File.Delete(library);
-            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + library))
-            using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(Dir, "Library.sql")), c))
-            {
-                c.Open();
-                cmd.ExecuteNonQuery();
-            }
+            // The host makes its library database from the shipped Library.sql.
+            File.Delete(Path.Combine(Dir, "Library.sqlite"));
             project = HostProject.Load(Path.Combine(Dir, "Branch.xml"), DeviceLibrary.LoadDefault());
             NativeHost.Open(project);
         }
