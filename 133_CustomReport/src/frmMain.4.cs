@@ -515,7 +515,7 @@ namespace CustomReport
             // default CustomizeTemplates folder on *.xlt. The | evaluates Dir even on empty text.
             if (Operators.CompareString(FileSystem.Dir(txtExistingTemplate.Text, FileAttribute.Normal), "",false) == 0 | (Operators.CompareString(Strings.Trim(txtExistingTemplate.Text), "",false) == 0))
             {
-                filter = CustomReport.My.MyProject.Application.Info.DirectoryPath + "\\db\\files\\System\\CustomizeTemplates\\";
+                filter = CustomReport.My.MyProject.Application.Info.DirectoryPath + "\\Db\\Files\\SYSTEM\\CustomizeTemplates\\";
                 InitName = "*.xlt";
             }
             else
@@ -896,7 +896,7 @@ namespace CustomReport
                     // If no Copy template path has been set in the custConfig or Excel\New_Template.xlt has been set 
                     // update with the default path (the new bill of materials template)
                     if ((Operators.CompareString(filename, "",false) == 0 || filename.Contains("Excel\\New_Template.xlt")))
-                        txtCopyTemplate.Text = CustomReport.My.MyProject.Application.Info.DirectoryPath + @"\db\files\System\CustomizeTemplates\Bill_of_Materials_Customize.xltx";
+                        txtCopyTemplate.Text = CustomReport.My.MyProject.Application.Info.DirectoryPath + @"\Db\Files\SYSTEM\CustomizeTemplates\Bill_of_Materials_Customize.xltx";
                     else
                     {
                         txtCopyTemplate.Text = filename;

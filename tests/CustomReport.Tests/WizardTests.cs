@@ -27,7 +27,10 @@ namespace CustomReport.Tests
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
             basePath = Path.Combine(folder, "Base.xltx");
-            File.Copy(Templates.Make(Dir), basePath);
+            File.Copy(Path.Combine(Dir, "Db", "Files", "SYSTEM", "CustomizeTemplates", "Bill_of_Materials_Customize.xltx"), basePath);
+            // Opened here first: Mono crashes opening a workbook in a wizard's domain after an earlier one unloaded
+            // unless this domain has opened one before.
+            Sheet(basePath);
             File.WriteAllText(Path.Combine(folder, "Reports.xml"), "<Project Name=\"Reports\" />");
             // The user's settings: new reports copy the base template; a bare template name is looked for beside it.
             string preferences = Path.Combine(folder, "Solbetia", "DesignXpert", "PREFERENCES");
@@ -96,6 +99,26 @@ namespace CustomReport.Tests
             Assert.Equal(new[] { "Unit Price", "Catalog #", "Quantity", "" }, Enumerable.Range(2, 4).Select(c => sheet.Cell(3, c).GetString()));
             Assert.Equal(new[] { "#,##0.00", "", "0", "" }, Enumerable.Range(2, 4).Select(c => sheet.Cell(5, c).Style.NumberFormat.Format));
             Assert.False(File.Exists(Path.Combine(folder, "~Base.xltx")));
+        }
+
+        [Fact]
+        public void WithTheShippedDefaultsANewReportCopiesTheBaseTemplateBesideTheProgram()
+        {
+            // The shipped defaults name no base template: the wizard takes the one in its CustomizeTemplates folder.
+            File.Copy(Path.Combine(Dir, "Db", "Files", "PREFERENCES", "DXConfiguration.xml"),
+                Path.Combine(folder, "Solbetia", "DesignXpert", "PREFERENCES", "DXConfiguration.xml"), true);
+            string report = Path.Combine(Dir, "Db", "Files", "SYSTEM", "CustomizeTemplates", "Shipped_Report.xltx");
+            try
+            {
+                List<string> messages = Run(nameof(Driver.ShippedBase));
+
+                Assert.Equal(new[] { "Step 2 of 4" }, messages);
+                Assert.True(File.Exists(report));
+            }
+            finally
+            {
+                File.Delete(report);
+            }
         }
 
         [Fact]
@@ -179,6 +202,13 @@ namespace CustomReport.Tests
             yield return f => f._cmdNav_3.PerformClick();
             yield return f => f._cmdNav_3.PerformClick();
             yield return f => f._cmdNav_4.PerformClick();
+        }
+
+        public static IEnumerable<Action<frmMain>> ShippedBase(string folder)
+        {
+            yield return f => f.txtNewTemplateName.Text = "Shipped_Report";
+            yield return f => f._cmdNav_3.PerformClick();
+            yield return f => messages.Add(f.Text.Substring(f.Text.IndexOf("Step")));
         }
 
         public static IEnumerable<Action<frmMain>> PlainTemplate(string folder)
