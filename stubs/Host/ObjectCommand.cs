@@ -21,6 +21,7 @@ namespace Host
         {
             if (args.Length < 4) throw new ArgumentException("object needs <assembly.dll> <Type> [<Method> | <Property>=<value> ...] [+ <Type> ...]");
             Assembly plugin = ManagedRules.LoadRuleAssembly(args[2]);
+            CdsEngineStart.For(plugin);
             HostMainWindow main = HostMainWindow.Instance;
             HostForm form = main.Form;
             string[] rest = args.Skip(3).ToArray();

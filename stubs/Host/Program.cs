@@ -11,6 +11,7 @@
 //   Host <project.xml> counts <NreDXClrHelperEx.dll> <vendor id> [...]; Host <project.xml> fix   (see DatabaseCommands)
 //   Host <project.xml> engine <assembly.dll> <Namespace.MediatorClass> <device name>   (see EngineCommand)
 //   Host <project.xml> services <SoldaLin.dll> [<scope>]   (see ServicesCommand)
+//   Host <project.xml> assignment <NnetRevisionControl.dll> <user> <password> [<file server url> <site path> <help file>]   (see AssignmentCommand)
 using System;
 using System.IO;
 using System.Linq;
@@ -33,6 +34,7 @@ namespace Host
                 Console.Error.WriteLine("       Host <project.xml> fix");
                 Console.Error.WriteLine("       Host <project.xml> engine <assembly.dll> <MediatorClass> <device name>");
                 Console.Error.WriteLine("       Host <project.xml> services <SoldaLin.dll> [<scope>]");
+                Console.Error.WriteLine("       Host <project.xml> assignment <NnetRevisionControl.dll> <user> <password> [<file server url> <site path> <help file>]");
                 return 1;
             }
             try
@@ -41,6 +43,7 @@ namespace Host
                 NativeHost.Open(project);
                 HostMainWindow.Open(project);
                 Console.WriteLine("Project " + project.Name + ": " + project.Devices.Count() + " devices");
+                HubSignIn.Run(project);
                 switch (args[1])
                 {
                     case "devices":
@@ -64,6 +67,8 @@ namespace Host
                         return EngineCommand.Run(project, args);
                     case "services":
                         return ServicesCommand.Run(project, args);
+                    case "assignment":
+                        return AssignmentCommand.Run(project, args);
                     default:
                         Console.Error.WriteLine("Unknown command: " + args[1]);
                         return 1;
@@ -85,7 +90,9 @@ namespace Host
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == args[4] && m.GetParameters().Count(p => !IsGlueObject(p)) == callArgs.Length
                     && m.GetParameters().All(p => ValueType(p) == typeof(string) || ValueType(p).IsEnum || ValueType(p).IsPrimitive
-                        || IsGlueObject(p) || IsNativeString(p) || HostNativeArguments.Makes(p.ParameterType)));
+                        || IsGlueObject(p) || IsNativeString(p) || HostNativeArguments.Makes(p.ParameterType))
+                    // Of overloads alike in count (an int id or a string id), the one whose numbers are numbers given.
+                    && m.GetParameters().Where(p => !IsGlueObject(p)).Select((p, i) => !ValueType(p).IsPrimitive || IsNumber(callArgs[i])).All(ok => ok));
             if (method == null) throw new MissingMethodException(args[3], args[4]);
             // Numbers, true/false and enum names given on the command line are passed as such.
             int lastIndex = project.Devices.Select(d => d.Index).DefaultIfEmpty(0).Max();
@@ -99,6 +106,9 @@ namespace Host
             System.Windows.Forms.Form[] before = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
             object result = method.Invoke(null, values);
             Console.WriteLine(args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
+            // A project the entry opened in the host's place, as its window would show it.
+            if (NativeHost.Project != null && NativeHost.Project != project)
+                Console.WriteLine("Opened " + NativeHost.Project.FilePath + ": " + string.Join(", ", NativeHost.Project.Devices.Select(d => d.Name + " (" + d.Entry.CatalogNumber + ")")));
             foreach (ParameterInfo p in method.GetParameters().Where(p => p.ParameterType.IsByRef))
                 Console.WriteLine("  " + p.Name + " = " + values[p.Position]);
             RuleCommands.PrintAttached(project, lastIndex);
@@ -109,6 +119,15 @@ namespace Host
             ObjectCommand.RunWhileOpen(before, true);
             HostNativeArguments.PrintMade();
             return 0;
+        }
+
+        /// <summary>Whether the argument given can be a primitive parameter's value (a number, true or false, a character).</summary>
+        private static bool IsNumber(string arg)
+        {
+            double number;
+            bool flag;
+            return double.TryParse(arg, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number)
+                || bool.TryParse(arg, out flag) || arg.Length == 1;
         }
 
         /// <summary>The type of a parameter's value: a ref parameter's element type, else its own.</summary>

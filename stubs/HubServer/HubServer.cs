@@ -7,7 +7,9 @@
 // carry it. Projects are kept in memory as they are sent: uploaded (multipart, like WebClient.UploadFile), listed,
 // downloaded. A project uploaded by one user is refused to another (NoPermissions). A JNX package (a zip of the
 // project file and its data.json, as 096 exports it) is kept as the project file and its configurations, which
-// the download-scope and configurations calls give back.
+// the download-scope and configurations calls give back. Started from its command line, it first holds the projects
+// under Projects/ beside it (Projects/<id>/: the project file, named for the project, and its data.json), owned by the
+// first user named: the projects users have put on the Hub before.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,6 +56,7 @@ namespace HubServer
             }
             var users = args.Skip(1).Select(a => a.Split(new[] { ':' }, 2)).ToDictionary(p => p[0], p => p[1]);
             var server = new HubServer(port, users);
+            server.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Projects"), users.Keys.First());
             server.Start();
             Console.WriteLine("Hub stand-in on {0} for {1}", server.BaseUrl, string.Join(", ", users.Keys));
             Thread.Sleep(Timeout.Infinite);
@@ -73,6 +76,19 @@ namespace HubServer
         }
 
         public void Stop() => _listener.Close();
+
+        /// <summary>Holds the projects kept in the folder (one folder per project id: the project file and its data.json).</summary>
+        public void Load(string folder, string owner)
+        {
+            if (!Directory.Exists(folder)) return;
+            foreach (string dir in Directory.GetDirectories(folder))
+            {
+                string data = Path.Combine(dir, "data.json");
+                string file = Directory.GetFiles(dir).First(f => f != data);
+                lock (Projects) Projects[Path.GetFileName(dir)] = new Project { Id = Path.GetFileName(dir), Name = Path.GetFileNameWithoutExtension(file), Owner = owner,
+                    Content = File.ReadAllBytes(file), Json = File.Exists(data) ? File.ReadAllText(data) : null, Uploaded = File.GetLastWriteTime(file) };
+            }
+        }
 
         private void Handle(HttpListenerContext ctx)
         {

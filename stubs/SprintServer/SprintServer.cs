@@ -1,6 +1,6 @@
 // Stand-in for the Sprint (SalesXpert) revision-control server that 009 SprintDAL talks to, by REST through
 // 046 ApiClient (/hub-sprint/api/sx/...) and by SOAP through its legacy proxies (see Soap.cs).
-// Start:  mono SprintServer.exe PORT user:password [user:password ...]
+// Start:  mono SprintServer.exe PORT user:password [user:password ...] [data file of users and projects, see SprintData.cs]
 //         or in-process: new SprintServer.SprintServer(port, users).Start() ... Stop()
 // Point 009 at it: REST: db/common/SprintHubDAL.config beside Solbetia.Hub.Sprint.Connector.dll, appSettings
 //   HubServerName = http://127.0.0.1:PORT (Enable = true);  SOAP: the Sprint SERVERS.XML,
@@ -37,13 +37,14 @@ namespace SprintServer
         public static void Main(string[] args)
         {
             int port;
-            if (args.Length < 2 || !int.TryParse(args[0], out port) || args.Skip(1).Any(a => !a.Contains(":")))
+            if (args.Length < 2 || !int.TryParse(args[0], out port) || args.Skip(1).Any(a => !a.Contains(":") && !File.Exists(a)))
             {
-                Console.Error.WriteLine("usage: SprintServer.exe PORT user:password [user:password ...]");
+                Console.Error.WriteLine("usage: SprintServer.exe PORT user:password [user:password ...] [data file]");
                 Environment.Exit(2);
                 return;
             }
-            var server = new SprintServer(port, args.Skip(1).Select(a => a.Split(new[] { ':' }, 2)).ToDictionary(p => p[0], p => p[1]));
+            var server = new SprintServer(port, args.Skip(1).Where(a => !File.Exists(a)).Select(a => a.Split(new[] { ':' }, 2)).ToDictionary(p => p[0], p => p[1]));
+            foreach (string data in args.Skip(1).Where(File.Exists)) server.Load(data);
             server.Start();
             Console.WriteLine("Sprint stand-in on {0}", server.BaseUrl);
             Thread.Sleep(Timeout.Infinite);

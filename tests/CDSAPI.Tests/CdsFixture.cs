@@ -4,39 +4,17 @@ using System.IO;
 using System.Net;
 using CDSAPI;
 using CdsServer;
+using Host;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace CDSAPI.Tests
 {
-    /// <summary>The user's credentials as the host gives them to the engine; a test may change them.</summary>
-    public class HostCredentials : CDSCredentialsReader
-    {
-        public static string User = CdsFixture.User, Password = CdsFixture.Password;
-        public override NetworkCredential GetAppCridentials() { return new NetworkCredential(User, Password); }
-    }
-
-    /// <summary>A drawing's device as the host hands it to the engine: its attributes, category, ports and part number.</summary>
-    public class HostDevice : CDSDevice
-    {
-        readonly Dictionary<string, string> attributes;
-        readonly string partNumber;
-        public HostDevice(string id, string ip, string partNumber, string sysName, string sysDescr) : base(id, ip)
-        {
-            this.partNumber = partNumber;
-            attributes = new Dictionary<string, string> { ["SysName"] = sysName, ["sysDescr"] = sysDescr, ["Serial Number"] = "FOC" + id.GetHashCode().ToString("X8") };
-        }
-        public override string GetAttrVal(string attrName) { string v; return attributes.TryGetValue(attrName, out v) ? v : ""; }
-        public override string GetCategory() { return "Switch"; }
-        public override int GetPorts(bool recursive) { return 24; }
-        public override string GetPartNumber() { return partNumber; }
-    }
-
     /// <summary>
     /// The CDS stand-in on 127.0.0.1:47340 (the port of the shipped settings), a temporary application-data folder,
-    /// the test folder as working folder (where the CDS config and the agent modules are), and the engine started
-    /// with the host's credentials.
+    /// the test folder as working folder (where the CDS config and the agent modules are), the host's project
+    /// open (Campus.xml: its &lt;CDS&gt; sign-in), and the engine started as the host starts it.
     /// </summary>
     [CollectionDefinition("CDS")]
     public class CdsCollection : ICollectionFixture<CdsFixture> { }
@@ -44,6 +22,7 @@ namespace CDSAPI.Tests
     public class CdsFixture : IDisposable
     {
         public const string User = "partner", Password = "s3cret";
+        public static readonly string Project = Path.Combine(Path.GetDirectoryName(typeof(CdsFixture).Assembly.Location), "Campus.xml");
         public readonly CdsStandIn Cds;
         public readonly CDSEngine Engine;
         readonly string appData = Path.Combine(Path.GetTempPath(), "cds-" + Guid.NewGuid().ToString("N"));
@@ -56,20 +35,39 @@ namespace CDSAPI.Tests
             Cds = CdsStandIn.Start(CdsStandIn.DefaultPort, User, Password);
             Cds.Services.Inventory.ProcessingTime = TimeSpan.FromMilliseconds(300);
             HttpsHost.TrustCertificate();
-            Assert.True(CDSEngine.InitCDSEngine(new HostCredentials()));
+            Open(Project);
+            Assert.True(HostCds.Start());
             Engine = CDSEngine.CurrentEngine;
-            Engine.InitResultMaps();
-            Engine.InitTelnetAttributes(new List<string> { "CLI show version" });
+        }
+
+        /// <summary>Opens a project in the host, as the user does.</summary>
+        public static void Open(string project)
+        {
+            NativeHost.Open(HostProject.Load(project, DeviceLibrary.LoadDefault()));
         }
 
         public static List<CDSDevice> ThreeDevices(string prefix)
         {
             return new List<CDSDevice>
             {
-                new HostDevice(prefix + "-sw1", "10.0.0.1", "WS-C3750G-24TS-S", "access-1", "Cisco IOS Software, C3750 Software (C3750-IPSERVICESK9-M), Version 12.2(55)SE5, RELEASE SOFTWARE (fc1)"),
-                new HostDevice(prefix + "-rt1", "10.0.0.2", "CISCO2811", "edge-1", "Cisco IOS Software, 2800 Software (C2800NM-ADVIPSERVICESK9-M), Version 15.1(4)M4, RELEASE SOFTWARE (fc1)"),
-                new HostDevice(prefix + "-sw2", "10.0.0.3", "WS-C3850-24T-S", "core-1", "Cisco IOS-XE Software, Catalyst L3 Switch Software (CAT3K_CAA-UNIVERSALK9-M), Version 16.3.7, RELEASE SOFTWARE (fc1)"),
+                Device(prefix + "-sw1", "10.0.0.1", "WS-C3750G-24TS-S", "access-1", "Cisco IOS Software, C3750 Software (C3750-IPSERVICESK9-M), Version 12.2(55)SE5, RELEASE SOFTWARE (fc1)"),
+                Device(prefix + "-rt1", "10.0.0.2", "CISCO2811", "edge-1", "Cisco IOS Software, 2800 Software (C2800NM-ADVIPSERVICESK9-M), Version 15.1(4)M4, RELEASE SOFTWARE (fc1)"),
+                Device(prefix + "-sw2", "10.0.0.3", "WS-C3850-24T-S", "core-1", "Cisco IOS-XE Software, Catalyst L3 Switch Software (CAT3K_CAA-UNIVERSALK9-M), Version 16.3.7, RELEASE SOFTWARE (fc1)"),
             };
+        }
+
+        /// <summary>A discovered device of the host (its attributes, category, 24 ports and part number) as the host hands it to the engine.</summary>
+        static CDSDevice Device(string name, string ip, string partNumber, string sysName, string sysDescr)
+        {
+            var ports = new List<string>();
+            for (int i = 1; i <= 24; i++) ports.Add("Gi1/0/" + i);
+            var device = new HostDevice(null, new LibraryEntry { CatalogNumber = partNumber, Ports = ports }) { Name = name };
+            device.AddAttribute("IP Address", ip);
+            device.AddAttribute("SysName", sysName);
+            device.AddAttribute("sysDescr", sysDescr);
+            device.AddAttribute("Serial Number", "FOC" + name.GetHashCode().ToString("X8"));
+            device.AddAttribute("Category", "Switch");
+            return new HostCdsDevice(device);
         }
 
         /// <summary>Creates a transaction, uploads the devices and completes the upload, as the host's collection does.</summary>

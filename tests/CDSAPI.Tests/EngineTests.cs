@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace CDSAPI.Tests
@@ -24,7 +26,12 @@ namespace CDSAPI.Tests
         [Fact]
         public void WrongPasswordIsRefusedAndNoTransactionIsKept()
         {
-            HostCredentials.Password = "wrong";
+            // The host's project holds the user's sign-in with a wrong password.
+            string wrong = Path.Combine(Path.GetTempPath(), "cds-wrong-" + System.Guid.NewGuid().ToString("N") + ".xml");
+            XDocument project = XDocument.Load(CdsFixture.Project);
+            project.Root.Element("CDS").SetAttributeValue("Password", "wrong");
+            project.Save(wrong);
+            CdsFixture.Open(wrong);
             try
             {
                 int rows = f.Engine.DBManager.TransactionData.Rows.Count;
@@ -34,7 +41,7 @@ namespace CDSAPI.Tests
                 Assert.Contains("HTTP status", f.Engine.ErrorMessage);
                 Assert.Equal(rows, f.Engine.DBManager.TransactionData.Rows.Count);
             }
-            finally { HostCredentials.Password = CdsFixture.Password; }
+            finally { CdsFixture.Open(CdsFixture.Project); File.Delete(wrong); }
         }
 
         [Fact]

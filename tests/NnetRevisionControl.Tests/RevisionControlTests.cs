@@ -16,12 +16,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // The revisions and assignment dialogs as the host invokes them, over the Sprint stand-in on 127.0.0.1 (REST back
-// end, db/common/SprintHubDAL.config beside the connector). A timer plays the user: it clicks the dialog's buttons
+// end, db/common/SprintHubDAL.config beside the connector, here pointed at the port the tests' stand-in took; the
+// assignment views and the signed-in user are the project's, Campus.xml). A timer plays the user: it clicks the dialog's buttons
 // and closes message boxes, keeping their text.
 public class RevisionControlTests
 {
     static readonly SprintServer.SprintServer Server = StartServer();
-    static readonly string Views = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(RevisionControlTests).Assembly.Location), "Views.xml"));
+    static readonly string ProjectFile = Path.Combine(Path.GetDirectoryName(typeof(RevisionControlTests).Assembly.Location), "Campus.xml");
+    static readonly string Views = System.Xml.Linq.XDocument.Load(ProjectFile).Root.Element("Views").ToString();
 
     static SprintServer.SprintServer StartServer()
     {
@@ -114,15 +116,13 @@ public class RevisionControlTests
     }
 
     [Fact]
-    public void AssignmentDialog_AssignsAProjectAndTheServerKeepsIt()
+    public void AssignmentThroughTheHost_AssignsAProjectAndTheServerKeepsIt()
     {
         string newest;
         long id = Project("Data Center", out newest);
         var messages = new List<string>();
-        bool shown = AsUser(() => AssignmentInvoker.InvokeAssignment("alice", "secret", Views, User("alice", "alice@example.com", "Manager"), "http://127.0.0.1/files", "sites/dc", ""), f => { }, messages);
-        Form dialog = Application.OpenForms.OfType<Assignment>().Single();
 
-        AsUser(() => { Application.Run(dialog); return 0; }, f =>
+        int rc = AsUser(() => Host.Program.Main(new[] { ProjectFile, "assignment", typeof(AssignmentInvoker).Assembly.Location, "alice", "secret", "http://127.0.0.1/files", "sites/dc", "" }), f =>
         {
             var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)f.Controls.Find("ultraGrid1", true).Single();
             var cell = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Single(r => (int)r.Cells["ENTITY_ID"].Value == id).Cells["ASSIGNMENT"];
@@ -131,7 +131,7 @@ public class RevisionControlTests
             Click(f, "okButton");
         }, messages);
 
-        Assert.True(shown);
+        Assert.Equal(0, rc);
         Assert.Empty(messages);
         var alice = new AssignmentLogic("alice", "secret", Xml(Views), Xml(User("alice", "alice@example.com", "Manager")), "http://127.0.0.1/files", "sites/dc");
         string err;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DxAPI;
@@ -21,7 +22,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
     public class HubUser : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "JNXFileFormat.Tests-" + Guid.NewGuid().ToString("N"));
-        public readonly HubServer.HubServer Hub = new HubServer.HubServer(47302, new Dictionary<string, string> { ["ann"] = "pw-ann" });
+        public readonly HubServer.HubServer Hub = new HubServer.HubServer(47302, new Dictionary<string, string> { ["ann"] = "secret" });
 
         public HubUser()
         {
@@ -38,7 +39,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
             Assert.True(new RoamingModel().Initalize());
             Assert.True(RoamingModel.CreateConfigurator.SaveData(ref locations, ref error), error);
             Hub.Start();
-            Assert.True(HubDAL.GetInstance(Path.Combine(Folder, "favorites.xml")).SetHubCredentials("ann", "pw-ann"));
+            Assert.True(HubDAL.GetInstance(Path.Combine(Folder, "favorites.xml")).SetHubCredentials("ann", "secret"));
             NativeHost.Start();
         }
 
@@ -56,10 +57,12 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
     public class JNXImporterTests : IDisposable, IClassFixture<HubUser>
     {
         readonly string folder;
+        readonly HubServer.HubServer hub;
 
         public JNXImporterTests(HubUser user)
         {
             folder = user.Folder;
+            hub = user.Hub;
         }
 
         public void Dispose()
@@ -105,6 +108,34 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
             DxAPI.Project project = DxAPI.Application.ActiveApplication.ActiveProject;
             Assert.Equal("P-7", project.GetAttributeValue(".Hub Proj Guid"));
             Assert.Contains("Dana", File.ReadAllText(opened.FilePath));
+        }
+
+        [Fact]
+        public void HostImportsTheHubsProject_SignedInWithTheProjectsHubAccount()
+        {
+            string dir = Path.GetDirectoryName(typeof(JNXImporterTests).Assembly.Location);
+            string home = Path.Combine(folder, "home");
+            Directory.CreateDirectory(home);
+            hub.Load(Path.Combine(dir, "Projects"), "ann"); // the Hub stand-in's projects, as it holds them from its start
+            var info = new ProcessStartInfo("mono", string.Join(" ", new[] { "Host.exe", "Desk.xml", "call", "Solbetia.Desktop.DesignExpert.JNXFileFormat.dll",
+                "Solbetia.Desktop.DesignExpert.JNXFileFormat.JNXImporter", "DownloadProjectFromHub", "P-7", "Office" }.Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir
+            };
+            info.EnvironmentVariables["HOME"] = home; // the user's documents; file locations left at their defaults
+            info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            using (Process p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, output);
+                Assert.Contains("Signed in to the Hub as ann", output);
+                Assert.Contains("DownloadProjectFromHub returned True", output);
+                Assert.Contains("Core 1 (C9300-24T), 8-port 10G network module (C9300-NM-8X), Edge (ISR4331/K9)", output);
+            }
+            Assert.Contains("\"P-7\"", File.ReadAllText(Path.Combine(home, "Solbetia Hub Downloads", "P-7", "Office.npz")));
         }
 
         [Fact]
