@@ -19,7 +19,6 @@ INSERT INTO TBL_PRODUCTS VALUES
   (1008, 'C9200-24T', 'Catalyst 9200 24-port switch', '24 ports, end of life', 88, 1, 1, NULL, 1, 0, 2),
   (1005, 'P19766-B21', 'ProLiant DL360 server', 'server', 12, 1, 2, NULL, 1, 0, 1),
   (4501, 'EX4300-24T', 'EX4300 24-port switch', '24 ports', 45, 1, 1, NULL, 1, 0, 1);
-INSERT INTO TBL_FOLDER_CONTENTS SELECT 1, PRODUCT_ID FROM TBL_PRODUCTS;
 -- Items that are no devices of their own (modules, transceivers, power supplies), and a router, as the equipment
 -- import (134) finds them by catalog number and vendor.
 INSERT INTO TBL_PRODUCTS VALUES
@@ -27,6 +26,7 @@ INSERT INTO TBL_PRODUCTS VALUES
   (1003, 'C9300-NM-8X', '8-port 10G network module', 'module', 88, 1, 1, NULL, 0, 1, 1),
   (1004, 'GLC-TE', '1000BASE-T SFP', 'transceiver', 88, 1, 1, NULL, 0, 1, 1),
   (1006, 'PWR-C1-715WAC', 'Power supply 715W', 'power supply', 88, 1, 1, NULL, 0, 1, 1);
+INSERT INTO TBL_FOLDER_CONTENTS SELECT 1, PRODUCT_ID FROM TBL_PRODUCTS;
 INSERT INTO TBL_PRICES VALUES (1001, 19, 5200.0, NULL), (1007, 19, 8400.0, NULL), (1005, 2001, 4100.0, NULL), (4501, 4501, 3900.0, NULL);
 -- The library's item attributes and protocols, as advanced find (161) lists and queries them.
 CREATE TABLE TBL_UNITS (UNIT_ID INTEGER, UNIT_NAME TEXT, MEASUREMENT_ID INTEGER, IS_LOGARITHMIC INTEGER, MULTIPLE REAL, ADDITION REAL);

@@ -292,7 +292,7 @@ namespace Solbetia.DX.DAL.Utils
         {
             var query = new Query_GetNumOfDevices(_projectDb, _connectionString)
             {
-                VendorID = "'" + string.Join(",", vendorIDs.Select(EscapeQuotes)) + "'"
+                VendorID = "'" + string.Join("','", vendorIDs.Select(EscapeQuotes)) + "'"
             };
 
             var result = query.Load_p2();

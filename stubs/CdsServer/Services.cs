@@ -39,7 +39,7 @@ namespace CdsServer
                 return new Response(200, "text/plain", Inventory.RegisteredBy(req.Query("registrationId"), req.Query("userId")) && req.Query("userId") == req.User ? "TRUE" : "FALSE");
             int eox = req.Path.IndexOf("/EOXByProductID/", StringComparison.Ordinal);
             if (req.Method == "GET" && eox >= 0)
-                return new Response(200, "application/json", EoxRecords(Uri.UnescapeDataString(req.Path.Substring(eox)).Split('/').Last().Split(',')));
+                return new Response(200, "application/json", EoxRecords(Uri.UnescapeDataString(req.Path.Substring(eox).Split('/').Last()).Split(',')));
             if (req.Method != "POST") return new Response(404, "text/plain", "No service at " + req.Path);
             XElement op;
             try { op = XDocument.Parse(req.BodyText).Root.Element(Env + "Body").Elements().First(); }

@@ -8,7 +8,7 @@
 //         PORT 0 (the default) takes a free port. It serves HTTPS on https://127.0.0.1:PORT/ with the
 //         self-signed certificate standin.pfx, prints its address and runs until Enter or Ctrl+C.
 //         With SETTINGS_DIR it writes SETTINGS_DIR/db/files/common/CCWURLs.xml, the endpoint settings
-//         the suite reads (CCWEngineOAGI.CCW_WS_EndpointAddress), pointing at itself.
+//         the suite reads (CCWEngineOAGI.CCW_WS_EndpointAddress), pointing at itself, CORE online with its cache.
 //         In-process: var host = CiscoServices.StandInServer.Start(); host.WriteCcwUrls(dir); ... host.Stop();
 //         A client process trusts the stand-in's certificate with StandInServer.TrustCertificate().
 //         As the local CORE engine: CiscoServices.exe ... --httpPort=PORT ... (the arguments JARInvoker

@@ -124,7 +124,7 @@ namespace CiscoServices
 
         /// <summary>
         /// Writes DIR/db/files/common/CCWURLs.xml with every CCW endpoint pointing at this server
-        /// and returns its path.
+        /// (and the host's online CORE settings) and returns its path.
         /// </summary>
         public string WriteCcwUrls(string dir)
         {
@@ -153,6 +153,9 @@ namespace CiscoServices
                 { "PartyID", "designxpert.example" },
                 { "IPToCP", b + "ccw/iptocp" },
                 { "COREOnline", b + "core" },
+                // As the host is set up: CORE online, its answers kept in the memcached cache (014).
+                { "UseOnlineCOREEx", "1" },
+                { "UseExtraCacheForOnlineCORE", "true" },
             };
             var doc = new XDocument(new XElement("CCWURLs", settings.Select(kv => new XElement(kv.Key, new XAttribute("value", kv.Value)))));
             string path = Path.Combine(folder, "CCWURLs.xml");

@@ -44,6 +44,7 @@ namespace Host
                 HostMainWindow.Open(project);
                 Console.WriteLine("Project " + project.Name + ": " + project.Devices.Count() + " devices");
                 HubSignIn.Run(project);
+                CcwSignIn.Run(project);
                 switch (args[1])
                 {
                     case "devices":
@@ -79,12 +80,17 @@ namespace Host
                 Console.Error.WriteLine("Error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException.ToString() : e.Message));
                 return 2;
             }
+            finally
+            {
+                PluginUnload.Run();
+            }
         }
 
         private static unsafe int Call(HostProject project, string[] args)
         {
             if (args.Length < 5) throw new ArgumentException("call needs <assembly.dll> <Type> <Method>");
             Assembly plugin = ManagedRules.LoadRuleAssembly(args[2]);
+            DiscoveryStart.For(plugin);
             Type type = plugin.GetType(args[3], true);
             string[] callArgs = args.Skip(5).ToArray();
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
@@ -96,9 +102,9 @@ namespace Host
             if (method == null) throw new MissingMethodException(args[3], args[4]);
             // Numbers, true/false and enum names given on the command line are passed as such.
             int lastIndex = project.Devices.Select(d => d.Index).DefaultIfEmpty(0).Max();
-            // A native string (a CString slot) holds the text given; the glue's own native object is the host's.
+            // A native string (a CString slot) holds the text given; the glue's own native object is the one it builds (GlueHelper).
             int next = 0;
-            object[] values = method.GetParameters().Select(p => IsGlueObject(p) ? new IntPtr(NativeHeap.Alloc(64))
+            object[] values = method.GetParameters().Select(p => IsGlueObject(p) ? GlueHelper.Of(type)
                 : IsNativeString(p) ? new IntPtr(NativeString(callArgs[next++]))
                 : HostNativeArguments.Makes(p.ParameterType) ? new IntPtr(HostNativeArguments.Make(p.ParameterType, callArgs[next++], project))
                 : ValueType(p).IsEnum ? Enum.Parse(ValueType(p), callArgs[next++], true)
@@ -111,6 +117,7 @@ namespace Host
                 Console.WriteLine("Opened " + NativeHost.Project.FilePath + ": " + string.Join(", ", NativeHost.Project.Devices.Select(d => d.Name + " (" + d.Entry.CatalogNumber + ")")));
             foreach (ParameterInfo p in method.GetParameters().Where(p => p.ParameterType.IsByRef))
                 Console.WriteLine("  " + p.Name + " = " + values[p.Position]);
+            EntryTransaction.UndoIfRefused(project, lastIndex, result);
             RuleCommands.PrintAttached(project, lastIndex);
             NativeHost.Log("Host: " + args[3] + "." + args[4] + " returned " + (result ?? "nothing"));
             // A control handed to the host is docked in its frame; a window left up keeps the host's loop running.

@@ -54,11 +54,37 @@ namespace NreDXClrHelperEx.Tests
             return output.ToString();
         }
 
+        /// <summary>
+        /// Configure on a project with <CCW> (the Cisco services stand-in, memcached on 127.0.0.1:11211): the host
+        /// signs in as it opens the project, and 062's engine builds the device's envelope from CORE through the
+        /// cache up to its window (WPF: not under Mono); a graphics id with no device opens nothing.
+        /// </summary>
         [Fact]
-        public void TheHostOpensADevicesConfigurationByItsGraphicsId()
+        public void TheHostOpensADevicesConfiguratorOverCoreAfterItsCcwSignIn()
         {
-            Assert.Contains("returned True", Host("Campus.xml", "OpenDeviceConfiguration", "3", "false"));
-            Assert.Contains("returned False", Host("Empty.xml", "OpenDeviceConfiguration", "3", "false"));
+            using (var cisco = CiscoServices.StandInServer.Start())
+            {
+                CiscoServices.StandInServer.TrustCertificate();
+                cisco.WriteCcwUrls(Dir);
+                TextWriter console = Console.Out, error = Console.Error;
+                var output = new StringWriter();
+                Console.SetOut(output);
+                Console.SetError(output);
+                try
+                {
+                    Assert.Equal(2, Program.Main(new[] { Path.Combine(Dir, "Branch.xml"), "call", Glue.Assembly.Location, "Module1", "OpenDeviceConfiguration", "1", "false" }));
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                    Console.SetError(error);
+                    CCWMediator.COREInvoker.RegisterCommunicatorCreator(null);
+                }
+                Assert.Contains("Signed in to CCW as jdoe; CORE cache: Solbetia.Cache.Cache", output.ToString());
+                Assert.Contains("Could not load file or assembly 'PresentationFramework", output.ToString());
+                Assert.Contains("POST /core/selections", cisco.Log);
+            }
+            Assert.Contains("returned False", Host("Campus.xml", "OpenDeviceConfiguration", "99", "false"));
         }
 
         /// <summary>In aggregate mode a device's modules are validated only when the device itself passed.</summary>
@@ -81,15 +107,15 @@ namespace NreDXClrHelperEx.Tests
         }
 
         /// <summary>
-        /// The host's counts of the project's devices (Host Campus.xml counts NreDXClrHelperEx.dll 88), read by
-        /// the glue from the project's database: Cisco's devices (two placed, one module in the switch) and
-        /// the three placed devices; an empty list of vendors counts nothing.
+        /// The host's counts of the project's devices (Host Campus.xml counts NreDXClrHelperEx.dll 88 11), read by
+        /// the glue from the project's database: the devices of both vendors, Cisco's (two placed, one module in
+        /// the switch) and vendor 11's (none), and the three placed devices; an empty list of vendors counts nothing.
         /// </summary>
         [Fact]
         public void TheGlueCountsTheProjectsDevicesInItsDatabase()
         {
-            string counts = HostCommand("Campus.xml", "counts", Glue.Assembly.Location, "88");
-            Assert.Contains("Devices of vendors 88: 3", counts);
+            string counts = HostCommand("Campus.xml", "counts", Glue.Assembly.Location, "88", "11");
+            Assert.Contains("Devices of vendors 88,11: 3", counts);
             Assert.Contains("All placed devices: 3", counts);
             Assert.Contains("Devices of vendors : 0", HostCommand("Campus.xml", "counts", Glue.Assembly.Location));
         }

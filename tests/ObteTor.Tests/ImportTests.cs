@@ -142,6 +142,23 @@ namespace ObteTor.Tests
             Assert.Equal(new[] { "Server x1" }, Scope());
         }
 
+        /// <summary>
+        /// Host Branch.xml call ObteTor.dll ObteTor.Invoker Proceed 1 "": an import with an error, not kept (the question
+        /// closed without a Yes), answers False, and the host undoes the devices it attached.
+        /// </summary>
+        [Fact]
+        public void AnImportNotKeptLeavesTheHostsProjectAsBefore()
+        {
+            string file = Path.Combine(folder, "Equipment.csv");
+            File.WriteAllLines(file, File.ReadAllLines(Path.Combine(Dir, "Equipment.csv")).Select(l => l.Replace("ISR4331/K9,Cisco,1,", "ISR4331/K9,Cisco,one,")));
+            Job = () => Assert.Equal(0, Program.Main(new[] { Path.Combine(Dir, "Branch.xml"), "call", typeof(Invoker).Assembly.Location, "ObteTor.Invoker", "Proceed", "1", "" }));
+
+            Drive(file);
+
+            Assert.Single(messages, m => m.StartsWith("There was 1 error in the import"));
+            Assert.Equal(new[] { "Branch core", "SCOPE" }, NativeHost.Project.Devices.Select(d => d.Name));
+        }
+
         [Fact]
         public void AWorkbookOfUserDefinedDevicesIsCheckedAndHandedToTheHost()
         {

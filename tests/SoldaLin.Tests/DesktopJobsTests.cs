@@ -91,7 +91,7 @@ namespace SoldaLin.Tests
         [Fact]
         public void FindInProjectFindsAndSelectsTheDevice()
         {
-            Assert.Equal("project results: C9300-24T Core 1; selected: Core 1", jobs.FindInProject());
+            Assert.Equal("project results: C9300-24T Core 1; selected: Core 1; opened again, Vendor False", jobs.FindInProject());
         }
 
         [Fact]

@@ -321,11 +321,17 @@ namespace SoldaLin.Tests
             return DxAPI.Project.ActiveDrawing.GetSelectedShapes(Layer.DXAPI_LAYER_FOREGROUND).Select(s => s.Name).ToList();
         }
 
-        /// <summary>Find in the project: "Core" finds the switch; Select selects it on the drawing.</summary>
+        /// <summary>
+        /// Find in the project: "Core" finds the switch; Select selects it on the drawing. The pane opens
+        /// again with the options the search saved (the Vendor box as it was left).
+        /// </summary>
         public string FindInProject()
         {
             List<string> rows = FindInProjectAndSelect("Core");
             string result = "project results: " + string.Join("; ", rows) + "; selected: " + string.Join(", ", Selected());
+            bool? vendor = null;
+            RunHost(new[] { OnFrame(frame => { vendor = Find<FindInProjFavCtrl>(Find<FindInProject>(frame)).checkBoxVendor.Checked; frame.Close(); }) }, null, FindPanes);
+            result += "; opened again, Vendor " + vendor;
             Console.WriteLine(result);
             return result;
         }

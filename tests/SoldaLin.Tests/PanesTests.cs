@@ -151,12 +151,50 @@ namespace SoldaLin.Tests
                 Assert.True(user.Done);
                 Assert.Equal(new[] { "Cabled Yes/No No, Floor Integer 0", "Cabinet Integer 4, Cabled Yes/No No, Floor Integer 2" }, shown);
                 Assert.Single(user.Messages);
-                Assert.Contains("Failed to create", user.Messages[0]);
+                Assert.StartsWith("Solbetia DesignXpert: Failed to create 'Floor'. Attribute 'Floor' already exists.", user.Messages[0]);
             }
             Dictionary<string, DxAPI.DrawingAttr> attrs = DxAPI.Project.GetDrawingAttrs(new IntPtr(NativeHeap.Ptr(NativeHost.Project)));
             Assert.Equal("Architect General Text , Cabinet Site Int 0, Cabled Site YesNo No, Floor Site Int 1",
                 string.Join(", ", attrs.Values.OrderBy(a => a.Name).Select(a => a.Name + " " + a.GroupName + " " + a.Type + " " + a.DefaultValue)));
             Assert.Equal("Floor=2, Cabinet=4", string.Join(", ", NativeHost.Project.Drawings[0].Root.Attributes.Select(a => a.Name + "=" + a.Value)));
+        }
+
+        /// <summary>
+        /// "six" typed for the floor (a whole number) on the drawing-attributes pane, then a click on
+        /// another row: the pane checks the cell being left and refuses it; OK leaves the floor at 0.
+        /// </summary>
+        [Fact]
+        public void AWordForAWholeNumberIsRefusedWhenAnotherRowIsClicked()
+        {
+            UltraGrid grid = null;
+            using (UserScript user = new UserScript(
+                top =>
+                {
+                    DrawingAttrsControl pane;
+                    if (top == null || top != HostPaneFrame.Window || (pane = HostJobs.Find<DrawingAttrsControl>(top)) == null) return false;
+                    HostJobs.Find<ZenviNo.RoComboBox>(pane).SelectedItem = "Site";
+                    grid = HostJobs.Find<UltraGrid>(pane);
+                    grid.ActiveCell = grid.Rows.First(r => r.Cells[0].Text == "Floor").Cells[2];
+                    grid.PerformAction(UltraGridAction.EnterEditMode);
+                    HostJobs.Find<TextBox>(grid).Text = "six";
+                    System.Drawing.Rectangle cabled = grid.Rows.First(r => r.Cells[0].Text == "Cabled").Cells[0].GetUIElement().Rect;
+                    grid.BeginInvoke((MethodInvoker)(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cabled.X + 2, cabled.Y + 2, 0) })));
+                    return true;
+                },
+                top =>
+                {
+                    if (top != HostPaneFrame.Window || grid.ActiveCell == null || grid.ActiveCell.Row.Cells[0].Text != "Cabled") return false;
+                    UserScript.Post(HostJobs.Find<Button>(top, "buttonHostOK"));
+                    return true;
+                }))
+            {
+                Assert.Equal(0, Program.Main(new[] { project, "object", Path.Combine(Dir, "SoldaLin.dll"), "SoldaLin.DrawingAttrsControl" }));
+                Assert.True(user.Done);
+                Assert.Single(user.Messages);
+                Assert.Contains("'Floor' must be a whole number", user.Messages[0]);
+            }
+            Assert.Equal("Floor=0", string.Join(", ", NativeHost.Project.Drawings[0].Root.Attributes.Select(a => a.Name + "=" + a.Value)));
         }
 
         private static string Rows(UltraGrid grid)

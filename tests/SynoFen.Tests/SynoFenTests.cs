@@ -109,6 +109,42 @@ public class SynoFenTests : IDisposable
         Assert.Equal(LayoutManagerConfig.Instance.hierarchicalSettings.nodesConstVerticalSpacing, read.hierarchicalSettings.nodesConstVerticalSpacing);
     }
 
+    /// <summary>
+    /// Host Network.xml call SynoFen.dll SynoFen.SynoFenInvoker InvokeSynoFenAdvancedSettings, run three times: the
+    /// host keeps the layout settings as it ends (each run a new host, its settings read anew), so a spacing saved
+    /// is shown by the next run, and one changed then cancelled is not kept.
+    /// </summary>
+    [Fact]
+    public void ASavedSpacingIsShownByTheNextRunAndACancelledOneIsNot()
+    {
+        Settings(45, "buttonSave");
+        Assert.Equal(45, Settings(60, "buttonCancel"));
+        Assert.Equal(45, Settings(60, "buttonCancel"));
+    }
+
+    /// <summary>Runs the settings window through the host: sets the edges' vertical spacing, presses the button; the spacing it showed.</summary>
+    private int Settings(int spacing, string button)
+    {
+        int shown = 0;
+        Timer user = new Timer { Interval = 100 };
+        user.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.OfType<SynoFenSettingsForm>().SingleOrDefault(f => f.Visible);
+            if (form == null) return;
+            user.Stop();
+            shown = Find<HScrollBar>(form, "hScrollBarEdgesVertSpacing").Value;
+            Find<HScrollBar>(form, "hScrollBarEdgesVertSpacing").Value = spacing;
+            Find<Button>(form, button).PerformClick();
+        };
+        user.Start();
+        Assert.Equal(0, Program.Main(new[] { Path.Combine(folder, "Network.xml"), "call", typeof(SynoFenInvoker).Assembly.Location,
+            "SynoFen.SynoFenInvoker", "InvokeSynoFenAdvancedSettings" }));
+        user.Dispose();
+        // The next host reads the settings anew.
+        typeof(LayoutManagerConfig).GetField("s_layoutConfig", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        return shown;
+    }
+
     private static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true).Single();

@@ -1037,7 +1037,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to create . Attribute .. already exists. Duplicate attributes are not allowed, hence the attribute will not be created..
+        ///   Looks up a localized string similar to Failed to create &apos;{0}&apos;. Attribute &apos;{0}&apos; already exists. Duplicate attributes are not allowed, hence the attribute will not be created..
         /// </summary>
         internal static string IDS_FAILED_TO_CREATE_ATTR_ALREADY_EXISTS {
             get {
@@ -1046,7 +1046,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to create. Group &apos;&apos;. already exists..
+        ///   Looks up a localized string similar to Failed to create. Group &apos;{0}&apos; already exists..
         /// </summary>
         internal static string IDS_FAILED_TO_CREATE_ATTR_GROUP_ALREADY_EXISTS {
             get {
@@ -1055,7 +1055,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to create . Attribute .. already exists. Duplicate attributes are not allowed, hence the attribute will not be created..
+        ///   Looks up a localized string similar to Failed to create the attribute. An attribute may not have the same name as its group..
         /// </summary>
         internal static string IDS_FAILED_TO_CREATE_ATTR_SAME_GROUP_AND_ATTR_NAME {
             get {
@@ -1670,7 +1670,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Search.
+        ///   Looks up a localized string similar to Vendor.
         /// </summary>
         internal static string IDS_SEARCH_VENDOR {
             get {
@@ -2101,7 +2101,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string asking the user to send feedback by e-mail.
+        ///   Looks up a localized string holding the caption of the device replacement message.
         /// </summary>
         internal static string NnetReplaceMatrixCtrl_UpdateStatus_PromotionXpert {
             get {

@@ -2,8 +2,9 @@
 // connection string (its database, see Model/HostDatabases.cs), the default install country
 // (branding, then the user's CCWData.xml), the missing bill-to address check the host makes with its
 // CCW helper (061, through its public API by name, as the native host reaches it), and opening a
-// device's configuration. Compiled into DxAPI.
+// device's configuration (through the glue's configurator, 065, by name). Compiled into DxAPI.
 using System;
+using System.Reflection;
 using Host;
 using Solbetia.CCWDataManager;
 
@@ -76,9 +77,10 @@ namespace DxAPI
         }
 
         /// <summary>
-        /// Opens the configuration of the device placed with that graphics id. The stand-in has no
-        /// configurator: the device is selected and the request written to the output window; bIsValid
-        /// tells whether the device passes its error prevention. False when there is no such device.
+        /// Opens the configuration of the device placed with that graphics id: the device is selected,
+        /// the request written to the output window, and its configurator opened through the glue's
+        /// OpenDeviceConfigurator (065, 062's engine); bIsValid tells whether the device passes its error
+        /// prevention. False when there is no such device or the configurator builds no tree for it.
         /// </summary>
         public static bool OpenConfiguration(int devGObjId, ref bool bIsValid)
         {
@@ -88,8 +90,10 @@ namespace DxAPI
             HostSelection.Objects.Clear();
             HostSelection.Objects.Add(device);
             SendOutputData("Configure " + device.Name, OutputDestination.OutputWindow);
+            Type glue = Type.GetType("Module1, NreDXClrHelperEx", true);
+            bool opened = (int)glue.GetMethod("OpenDeviceConfigurator", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { GlueHelper.Of(glue), device.Index }) != 0;
             bIsValid = device.Entry != null && device.ErrorPrevention.IsValid;
-            return true;
+            return opened;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Infragistics.Win.UltraWinGrid.UltraGrid (Infragistics Windows Forms): DoubleClickRow, raised when a
 // row (a cell or its row selector) is double-clicked; BeforeCellActivate and BeforeCellDeactivate, through which a
-// handler refuses a change of the active cell (the grid then goes back to the cell that was active before);
+// handler refuses a change of the active cell (BeforeCellDeactivate is raised while the cell being left is still
+// active and a refusal keeps it; a refused BeforeCellActivate goes back to the cell that was active before);
 // ClickCellButton, raised when a cell of a Button column is clicked; AfterRowInsert, raised when a band adds a row;
 // SelectionDrag, raised when the mouse drags selected rows; and CurrentState, what the grid is doing.
 using System;
@@ -135,17 +136,20 @@ namespace Infragistics.Win.UltraWinGrid
             AfterCellActivate += CheckCellActivate;
         }
 
+        /// <summary>Raises BeforeCellDeactivate while the cell being left is still active; false when a handler keeps it.</summary>
+        private bool OnCellDeactivating()
+        {
+            if (restoringCell || activeCell == null || beforeCellDeactivate == null) return true;
+            CancelEventArgs leaving = new CancelEventArgs();
+            beforeCellDeactivate(this, leaving);
+            return !leaving.Cancel;
+        }
+
         private void CheckCellActivate(object sender, EventArgs e)
         {
             if (restoringCell || ActiveCell == null) return;
             bool refused = false;
-            if (lastAcceptedCell != null && lastAcceptedCell != ActiveCell && beforeCellDeactivate != null)
-            {
-                CancelEventArgs leaving = new CancelEventArgs();
-                beforeCellDeactivate(this, leaving);
-                refused = leaving.Cancel;
-            }
-            if (!refused && beforeCellActivate != null)
+            if (beforeCellActivate != null)
             {
                 CancelableCellEventArgs entering = new CancelableCellEventArgs(ActiveCell);
                 beforeCellActivate(this, entering);

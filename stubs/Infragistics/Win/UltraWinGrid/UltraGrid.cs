@@ -133,6 +133,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (value == activeCell) return;
                 if (!ExitEditMode(false)) return;
+                if (value != null && !OnCellDeactivating()) return;
                 bool rowChanged = value != null && value.Row != activeRow;
                 if (rowChanged && !OnRowActivating(value.Row)) return;
                 activeCell = value;

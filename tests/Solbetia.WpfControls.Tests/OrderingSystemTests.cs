@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Solbetia.WpfControls.Model.CCWOrderingSystem;
+using Solbetia.WpfControls.ViewModels.CCWOrderingSystem;
+using Xunit;
+
+namespace Solbetia.WpfControls.Tests
+{
+    public class OrderingSystemTests
+    {
+        // The confirmation window's grid selects a configuration set into SelectConfigSet (its bound
+        // SelectedItem); Share and Open selected then hand the host that set's id and order type.
+        [Fact]
+        public void ShareAndOpenActOnTheSelectedConfigurationSet()
+        {
+            var shared = new List<string>();
+            var opened = new List<string>();
+            var vm = new OrderingSystemVm(null, "Campus", "CCW_BP_ID", "CCW_BP_KEY", "CCW_ID", "CCW_KEY",
+                new Dictionary<string, string>(), new Dictionary<string, string>(), null, "Global Price List", false,
+                (id, type) => { shared.Add(id + "/" + type); return false; },
+                (string id, int type, ref string url) => { opened.Add(id + "/" + type); return false; },
+                null, null, false, false, false);
+            Assert.False(vm.ShareConfigurationEnable);
+
+            vm.SelectConfigSet = new ConfigSetData { UploadID = "CS-1002", UploadType = OrderType.ORDER_INFO_TYPE_CCW };
+            Assert.True(vm.ShareConfigurationEnable);
+            vm.ShareCommand.Execute(null);
+            vm.OpenSelectedCommand.Execute(null);
+
+            var expected = "CS-1002/" + (int)OrderType.ORDER_INFO_TYPE_CCW;
+            Assert.Equal(new[] { expected }, shared);
+            Assert.Equal(new[] { expected }, opened);
+        }
+    }
+}
