@@ -130,7 +130,8 @@ namespace SoldaLin.Tests
                 Find<FindInLibCtrl>(page).SetCheckedVendors(new List<string> { "88", "12" });
                 ResultsGridCtrl results = Find<ResultsGridCtrl>(frame);
                 rows = FindOn(page, results, "C9300");
-                prices = string.Join(", ", Find<UltraGrid>(results).Rows.Cast<UltraGridRow>().Select(r => r.Cells["Part Number"].Text + " " + r.Cells["Price(Catalog)"].Text));
+                prices = string.Join(", ", Find<UltraGrid>(results).Rows.Cast<UltraGridRow>().Select(r => r.Cells["Part Number"].Text + " " + r.Cells["Price(Catalog)"].Text))
+                    + (results.Width > frame.ClientSize.Width ? "; results pane " + results.Size + " wider than the frame" : "");
                 CloseFrame(frame);
             }) }, null, FindPanes);
             Console.WriteLine("library results: " + string.Join("; ", rows));

@@ -161,12 +161,14 @@ namespace SoldaLin.Tests
 
         /// <summary>
         /// "six" typed for the floor (a whole number) on the drawing-attributes pane, then a click on
-        /// another row: the pane checks the cell being left and refuses it; OK leaves the floor at 0.
+        /// another row: the pane checks the cell being left and refuses it, the cell shows 0 again; OK
+        /// leaves the floor at 0.
         /// </summary>
         [Fact]
         public void AWordForAWholeNumberIsRefusedWhenAnotherRowIsClicked()
         {
             UltraGrid grid = null;
+            string floorShown = null;
             using (UserScript user = new UserScript(
                 top =>
                 {
@@ -185,6 +187,7 @@ namespace SoldaLin.Tests
                 top =>
                 {
                     if (top != HostPaneFrame.Window || grid.ActiveCell == null || grid.ActiveCell.Row.Cells[0].Text != "Cabled") return false;
+                    floorShown = grid.Rows.First(r => r.Cells[0].Text == "Floor").Cells[2].Text;
                     UserScript.Post(HostJobs.Find<Button>(top, "buttonHostOK"));
                     return true;
                 }))
@@ -193,6 +196,7 @@ namespace SoldaLin.Tests
                 Assert.True(user.Done);
                 Assert.Single(user.Messages);
                 Assert.Contains("'Floor' must be a whole number", user.Messages[0]);
+                Assert.Equal("0", floorShown);
             }
             Assert.Equal("Floor=0", string.Join(", ", NativeHost.Project.Drawings[0].Root.Attributes.Select(a => a.Name + "=" + a.Value)));
         }

@@ -43,12 +43,13 @@ namespace Infragistics.Win.UltraWinGrid
             return PerformAction(action);
         }
 
-        /// <summary>Commits the cell being edited, then ends the edit of each bound row whose values changed.</summary>
+        /// <summary>Commits the cell being edited, then ends the edit of each bound row whose values changed (its cells' OriginalValue is their value again).</summary>
         public void UpdateData()
         {
             ExitEditMode(false);
             foreach (UltraGridRow row in Rows)
             {
+                foreach (UltraGridCell cell in row.Cells) cell.Edited = false;
                 DataRow dr = row.ListObject as DataRow;
                 if (dr != null && dr.HasVersion(DataRowVersion.Proposed) && dr.HasVersion(DataRowVersion.Current)
                     && dr.Table.Columns.Cast<DataColumn>().Any(c => !Equals(dr[c, DataRowVersion.Proposed], dr[c, DataRowVersion.Current])))

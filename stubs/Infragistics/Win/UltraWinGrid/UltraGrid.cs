@@ -242,6 +242,7 @@ namespace Infragistics.Win.UltraWinGrid
             BeforeCellUpdateEventArgs before = new BeforeCellUpdateEventArgs(cell, value ?? DBNull.Value);
             if (BeforeCellUpdate != null) BeforeCellUpdate(this, before);
             if (before.Cancel) return false;
+            if (UpdateMode == UpdateMode.OnUpdate && !cell.Edited) { cell.ValueBeforeEdit = cell.Value; cell.Edited = true; }
             try
             {
                 cell.Store(value == DBNull.Value ? null : value);
