@@ -1,5 +1,6 @@
 // Stands in for more of DevExpress.Xpf.Grid, as 101 (Solbetia.WpfControls) uses it: column cell and header
-// templates, and the control's SelectedItemChanged event, raised when its selected row changes.
+// templates, the control's SelectedItemChanged event, raised when its selected row changes, and the tree list's
+// child-nodes path.
 using System.Windows;
 
 namespace DevExpress.Xpf.Grid
@@ -116,5 +117,29 @@ namespace DevExpress.Xpf.Grid
 
         /// <summary>The row indicator's width; 0, as the stand-in draws no indicator column.</summary>
         public double IndicatorWidth { get { return (double)GetValue(IndicatorWidthProperty); } set { SetValue(IndicatorWidthProperty, value); } }
+    }
+}
+
+namespace DevExpress.Xpf.Grid
+{
+    using System.Windows;
+
+    /// <summary>How a tree list finds a node's children.</summary>
+    public enum TreeDerivationMode
+    {
+        Selfreference,
+        ChildNodesSelector,
+        HierarchicalDataTemplate
+    }
+
+    public partial class TreeListView
+    {
+        public static readonly DependencyProperty ChildNodesPathProperty = DependencyProperty.Register("ChildNodesPath", typeof(string), typeof(TreeListView));
+        public static readonly DependencyProperty TreeDerivationModeProperty = DependencyProperty.Register("TreeDerivationMode", typeof(TreeDerivationMode), typeof(TreeListView), new PropertyMetadata(TreeDerivationMode.Selfreference));
+
+        /// <summary>The name of the items' property that holds their children (with TreeDerivationMode ChildNodesSelector).</summary>
+        public string ChildNodesPath { get { return (string)GetValue(ChildNodesPathProperty); } set { SetValue(ChildNodesPathProperty, value); } }
+
+        public TreeDerivationMode TreeDerivationMode { get { return (TreeDerivationMode)GetValue(TreeDerivationModeProperty); } set { SetValue(TreeDerivationModeProperty, value); } }
     }
 }
