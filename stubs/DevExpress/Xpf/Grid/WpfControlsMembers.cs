@@ -1,6 +1,6 @@
 // Stands in for more of DevExpress.Xpf.Grid, as 101 (Solbetia.WpfControls) uses it: column cell and header
 // templates, the control's SelectedItemChanged event, raised when its selected row changes, and the tree list's
-// child-nodes path.
+// child-nodes selector.
 using System.Windows;
 
 namespace DevExpress.Xpf.Grid
@@ -134,11 +134,11 @@ namespace DevExpress.Xpf.Grid
 
     public partial class TreeListView
     {
-        public static readonly DependencyProperty ChildNodesPathProperty = DependencyProperty.Register("ChildNodesPath", typeof(string), typeof(TreeListView));
+        public static readonly DependencyProperty ChildNodesSelectorProperty = DependencyProperty.Register("ChildNodesSelector", typeof(IChildNodesSelector), typeof(TreeListView));
         public static readonly DependencyProperty TreeDerivationModeProperty = DependencyProperty.Register("TreeDerivationMode", typeof(TreeDerivationMode), typeof(TreeListView), new PropertyMetadata(TreeDerivationMode.Selfreference));
 
-        /// <summary>The name of the items' property that holds their children (with TreeDerivationMode ChildNodesSelector).</summary>
-        public string ChildNodesPath { get { return (string)GetValue(ChildNodesPathProperty); } set { SetValue(ChildNodesPathProperty, value); } }
+        /// <summary>Gives a node's children (with TreeDerivationMode ChildNodesSelector).</summary>
+        public IChildNodesSelector ChildNodesSelector { get { return (IChildNodesSelector)GetValue(ChildNodesSelectorProperty); } set { SetValue(ChildNodesSelectorProperty, value); } }
 
         public TreeDerivationMode TreeDerivationMode { get { return (TreeDerivationMode)GetValue(TreeDerivationModeProperty); } set { SetValue(TreeDerivationModeProperty, value); } }
     }
