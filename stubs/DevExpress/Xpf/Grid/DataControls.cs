@@ -1,6 +1,7 @@
 // Stands in for DevExpress.Xpf.Grid data controls (DataControlBase, GridDataControlBase, GridControl,
 // TreeListControl): a control keeps its rows (ItemsSource; a row handle is the row's index), its columns, its
-// view and the selected row, reads cell values by field name, and saves and restores its column layout as XML.
+// view, the selected row and the list of selected rows, reads cell values by field name, and saves and restores
+// its column layout as XML.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,12 +18,15 @@ namespace DevExpress.Xpf.Grid
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(object), typeof(DataControlBase));
         public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataControlBase));
+        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register("SelectedItems", typeof(IList), typeof(DataControlBase));
 
         private DataViewBase _view;
 
         public object ItemsSource { get { return GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
 
         public object SelectedItem { get { return GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
+
+        public IList SelectedItems { get { return (IList)GetValue(SelectedItemsProperty); } set { SetValue(SelectedItemsProperty, value); } }
 
         public DataViewBase View
         {
