@@ -619,7 +619,7 @@ namespace MitaVel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Favorites.
+        ///   Looks up a localized string similar to Fav.
         /// </summary>
         public static string IDS_SEARCH_TYPE_FAVORITES {
             get {
@@ -628,7 +628,7 @@ namespace MitaVel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Library.
+        ///   Looks up a localized string similar to Lib.
         /// </summary>
         public static string IDS_SEARCH_TYPE_LIB {
             get {
@@ -637,7 +637,7 @@ namespace MitaVel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Project.
+        ///   Looks up a localized string similar to Proj.
         /// </summary>
         public static string IDS_SEARCH_TYPE_PROJECT {
             get {

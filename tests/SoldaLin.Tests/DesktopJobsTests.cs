@@ -85,7 +85,7 @@ namespace SoldaLin.Tests
         [Fact]
         public void FindInLibraryListsTheMatchingProducts()
         {
-            Assert.Equal("2 found: C9300-24T 5200, C9300-48T 8400", jobs.FindInLibrary());
+            Assert.Equal("ISR4331/K9 ISR 4331 router: toolStripLibResults \"Devices Found in Library: 1\", selected: ISR4331/K9; 2 found: C9300-24T 5200, C9300-48T 8400; toolStripLibResults \"Devices Found in Library: 2\", selected: C9300-24T", jobs.FindInLibrary());
         }
 
         [Fact]

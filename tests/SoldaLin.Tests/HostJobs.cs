@@ -118,24 +118,40 @@ namespace SoldaLin.Tests
             return Shown(results);
         }
 
-        /// <summary>Find in the library: "C9300" for Cisco and HPE lists the library's Catalyst 9300 items with their prices.</summary>
+        /// <summary>
+        /// Find in the library: "ISR4" for all vendors (as the pane opens: no price list, so no prices) and then
+        /// "C9300" for Cisco and HPE, which lists the library's Catalyst 9300 items with their prices; after each,
+        /// the results pane's strip (library or project/favourites) with its count line, and the selected rows.
+        /// </summary>
         public string FindInLibrary()
         {
             List<string> rows = null;
             string prices = null;
+            string allVendors = null;
+            string shown = null;
             RunHost(new[] { OnFrame(frame =>
             {
                 FindInLibrary page = Find<FindInLibrary>(frame);
+                ResultsGridCtrl results = Find<ResultsGridCtrl>(frame);
+                allVendors = string.Join("; ", FindOn(page, results, "ISR4")) + ": " + ResultsStrip(results);
                 // Cisco and HPE ticked in the vendor list (Juniper cleared): the host's price list of each applies.
                 Find<FindInLibCtrl>(page).SetCheckedVendors(new List<string> { "88", "12" });
-                ResultsGridCtrl results = Find<ResultsGridCtrl>(frame);
                 rows = FindOn(page, results, "C9300");
                 prices = string.Join(", ", Find<UltraGrid>(results).Rows.Cast<UltraGridRow>().Select(r => r.Cells["Part Number"].Text + " " + r.Cells["Price(Catalog)"].Text))
                     + (results.Width > frame.ClientSize.Width ? "; results pane " + results.Size + " wider than the frame" : "");
+                shown = ResultsStrip(results);
                 CloseFrame(frame);
             }) }, null, FindPanes);
-            Console.WriteLine("library results: " + string.Join("; ", rows));
-            return rows.Count + " found: " + prices;
+            Console.WriteLine("library results: " + string.Join("; ", rows) + "; " + shown);
+            return allVendors + "; " + rows.Count + " found: " + prices + "; " + shown;
+        }
+
+        /// <summary>The results pane's visible strip with its count line, and the part numbers of the selected rows.</summary>
+        public static string ResultsStrip(ResultsGridCtrl results)
+        {
+            ToolStrip strip = new[] { "toolStripLibResults", "toolStripProjAndFavResults" }.Select(n => Find<ToolStrip>(results, n)).FirstOrDefault(t => t.Visible);
+            string shown = strip == null ? "no results strip" : strip.Name + " \"" + strip.Items.Cast<ToolStripItem>().First(i => i.Name.StartsWith("toolStripLabelTotalFound")).Text + "\"";
+            return shown + ", selected: " + string.Join(", ", Find<UltraGrid>(results).Selected.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Part Number"].Text));
         }
 
         /// <summary>Clicks a combo box (the multi-select combo opens its list of check boxes).</summary>

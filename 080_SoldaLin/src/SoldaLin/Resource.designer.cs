@@ -1643,7 +1643,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Favorites.
+        ///   Looks up a localized string similar to Fav.
         /// </summary>
         internal static string IDS_SEARCH_TYPE_FAVORITES {
             get {
@@ -1652,7 +1652,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Library.
+        ///   Looks up a localized string similar to Lib.
         /// </summary>
         internal static string IDS_SEARCH_TYPE_LIB {
             get {
@@ -1661,7 +1661,7 @@ namespace SoldaLin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Project.
+        ///   Looks up a localized string similar to Proj.
         /// </summary>
         internal static string IDS_SEARCH_TYPE_PROJECT {
             get {

@@ -250,8 +250,7 @@ namespace Infragistics.Win.UltraWinGrid
             DataRow dr = row.ListObject as DataRow;
             if (dr != null && dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Detached && dr.Table.Columns.Contains(column.BoundKey))
             {
-                object v = dr[column.BoundKey];
-                return v == DBNull.Value ? null : v;
+                return dr[column.BoundKey];
             }
             return null;
         }
