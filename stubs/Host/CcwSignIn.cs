@@ -3,7 +3,9 @@
 // in as its CCW commands do (BribeTia/CCWCommands.cs, compiled into 061), then registers the memcached
 // cache for CORE (014 CacheManager.CreateCache) and the online CORE communicator (078
 // CORECommunicatorSetter.Init), as the host does before its configurator opens. The endpoints and the
-// online CORE and cache settings are CCWURLs.xml under db\files\common beside BeldeTia.dll.
+// online CORE and cache settings are CCWURLs.xml under db\files\common beside BeldeTia.dll. The host
+// takes the CCW token through the communicator it registered (135 TokenBasedCommunicator.Token), so it
+// is signed in only when a token came back; an answer 400 of the token service is a refusal.
 using System;
 using System.IO;
 using System.Reflection;
@@ -24,7 +26,14 @@ namespace Host
             // The cache of the communicator CORE is now reached through: none without online CORE, or when memcached does not answer.
             object core = Assembly.Load("CCWMediator").GetType("CCWMediator.COREInvoker", true).GetMethod("GetCommunicator").Invoke(null, new object[] { null, null });
             object used = core?.GetType().GetProperty("Cache")?.GetValue(core);
-            Console.WriteLine("Signed in to CCW as " + (string)ccw.Attribute("User") + "; CORE cache: " + (used == null ? "none" : used.GetType().FullName));
+            string user = (string)ccw.Attribute("User");
+            string token = core == null ? null : (string)core.GetType().GetProperty("Token").GetValue(core);
+            if (!string.IsNullOrEmpty(token))
+                Console.WriteLine("Signed in to CCW as " + user + "; CORE cache: " + (used == null ? "none" : used.GetType().FullName));
+            else if (core != null && (bool)core.GetType().GetMethod("IsNonValidCridentials").Invoke(core, null))
+                Console.WriteLine("CCW refused the sign-in of " + user);
+            else
+                Console.WriteLine("Not signed in to CCW as " + user);
         }
     }
 }

@@ -145,6 +145,7 @@ namespace Launcher.Tests
             // What `Launcher.exe /updatetime` does: load the launcher's configuration beside it,
             // then write the time.
             string configFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LauncherHelper.LAUNCHER_CONFIG_FILE);
+            byte[] shipped = File.ReadAllBytes(configFile);
             var saved = new LauncherConfigData(configFile) { AppFullPath = _app, HklmSoftwareApplicationRegKey = _regKey, BackupFullPath = _data.BackupFullPath };
             Assert.True(saved.SaveConfiguration());
             LauncherConfigData loaded = LauncherHelper.LoadLauncherData();
@@ -152,7 +153,35 @@ namespace Launcher.Tests
             Assert.True(LauncherHelper.UpdateTimeInRegsitry(loaded));
             string time = (string)Registry.LocalMachine.OpenSubKey(_regKey).GetValue("UpdateTime");
             Assert.True((DateTime.Now - DateTime.Parse(time)).TotalMinutes < 1);
-            File.Delete(configFile);
+            File.WriteAllBytes(configFile, shipped);
+        }
+
+        [Fact]
+        public void TheSettingsShippedBesideTheLauncherNameTheProgramItStartsThere()
+        {
+            // The launcher as it starts in its own folder: a process of its own (a domain here) loads
+            // UpdaterConfig.xml beside Launcher.exe; the install path holds the program it starts.
+            string folder = Path.GetDirectoryName(typeof(LauncherConfigData).Assembly.Location);
+            AppDomain launcher = AppDomain.CreateDomain("Launcher", null, new AppDomainSetup { ApplicationBase = folder });
+            string current = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = folder;
+                launcher.DoCallBack(() =>
+                {
+                    LauncherConfigData data = LauncherHelper.LoadLauncherData();
+                    AppDomain.CurrentDomain.SetData("settings", new[] { data.AppFullPath, data.ProcessName, data.LogoFile });
+                });
+                string[] settings = (string[])launcher.GetData("settings");
+                Assert.True(Directory.Exists(settings[0]));
+                Assert.True(File.Exists(Path.Combine(settings[0], settings[1])));
+                Assert.Equal(new[] { "Host.exe", "Logo.png" }, settings.Skip(1));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+                AppDomain.Unload(launcher);
+            }
         }
     }
 }

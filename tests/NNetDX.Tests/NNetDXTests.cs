@@ -76,7 +76,7 @@ namespace NNetDX.Tests
         {
             QueryManager manager = QueryManager.Instance;
             Dictionary<int, string> vendors = manager.GetVendors();
-            Assert.Equal(new[] { "Cisco", "HPE" }, vendors.Values.OrderBy(v => v));
+            Assert.Equal(new[] { "Cisco", "HPE", "Juniper" }, vendors.Values.OrderBy(v => v));
             return manager.FindInLibrary(new LibQueryObject(text) { Vendors = vendors.Keys.Select(k => k.ToString()).ToList() });
         }
 

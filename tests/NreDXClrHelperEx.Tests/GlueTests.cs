@@ -87,6 +87,30 @@ namespace NreDXClrHelperEx.Tests
             Assert.Contains("returned False", Host("Campus.xml", "OpenDeviceConfiguration", "99", "false"));
         }
 
+        /// <summary>With an empty CCW password the token service refuses, and the host says so: it is not signed in.</summary>
+        [Fact]
+        public void TheHostReportsARefusedCcwSignIn()
+        {
+            string project = Path.Combine(Path.GetTempPath(), "NoPassword-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(project, File.ReadAllText(Path.Combine(Dir, "Branch.xml")).Replace("Password=\"secret\"", "Password=\"\""));
+            using (var cisco = CiscoServices.StandInServer.Start())
+            {
+                CiscoServices.StandInServer.TrustCertificate();
+                cisco.WriteCcwUrls(Dir);
+                try
+                {
+                    string output = Host(project, "GetDefaultLocations");
+                    Assert.Contains("CCW refused the sign-in of jdoe", output);
+                    Assert.DoesNotContain("Signed in", output);
+                }
+                finally
+                {
+                    CCWMediator.COREInvoker.RegisterCommunicatorCreator(null);
+                    File.Delete(project);
+                }
+            }
+        }
+
         /// <summary>In aggregate mode a device's modules are validated only when the device itself passed.</summary>
         [Fact]
         public void DevicesAreValidatedAndModulesOnlyUnderAValidDevice()

@@ -99,6 +99,7 @@ namespace ObteTor.Tests
                     new object[] { "", "", "C9300-24T", "Cisco", 1, 1, "", "Branch office", "Access" },
                     new object[] { "", "", "PWR-C1-715WAC", "", 2, "", 1, "", "" },
                     new object[] { "", "", "P19766-B21", "HPE", 3, 2, "", "Branch office", "Server" },
+                    new object[] { "", "", "C9300-48T", "Cisco", 1, 3, "", "Branch office", "Distribution" },
                 });
                 book.SaveAs(file);
             }
@@ -110,8 +111,8 @@ namespace ObteTor.Tests
 
             Assert.True(result);
             Assert.Equal(new[] { "Import completed successfully." }, messages);
-            Assert.Equal(new[] { "Access x1", "Power supply 715W x2", "Server x3" }, Scope().OrderBy(n => n));
-            Assert.Equal(new[] { "Done", "Done", "Done" }, Column(file, 1));
+            Assert.Equal(new[] { "Access x1", "Distribution x1", "Power supply 715W x2", "Server x3" }, Scope().OrderBy(n => n));
+            Assert.Equal(new[] { "Done", "Done", "Done", "Done" }, Column(file, 1));
         }
 
         [Fact]
