@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Solbetia.WpfControls.Resources;
 using Solbetia.WpfControls.ViewModels.DxOpenWindow;
 
 namespace Solbetia.WpfControls.Views.DxOpenWindow
@@ -12,6 +13,9 @@ namespace Solbetia.WpfControls.Views.DxOpenWindow
         public DxOpenSelectControl()
         {
             InitializeComponent();
+            // The part's Resource class is internal, which {x:Static} cannot read, so the caption
+            // that has a string is set here, as the suite's own buttons set theirs.
+            NewProjectButton.Content = Resource.IDS_DX_OPEN_BLANK_PROJECT;
         }
 
         /// <summary>
