@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Solbetia.WpfControls.ViewModels.ValidateConfiguration;
 using Solbetia.WpfControls.Base.Utils;
+using Solbetia.WpfControls.Resources;
 
 namespace Solbetia.WpfControls.Views.ValidateConfiguration
 {
@@ -24,6 +25,9 @@ namespace Solbetia.WpfControls.Views.ValidateConfiguration
         public ValidateControl()
         {
             InitializeComponent();
+            // The caption comes from the part's resources, whose class is internal and so is not
+            // reachable from XAML's x:Static.
+            ValidateAllButton.Content = Resource.IDS_VALIDATE_CAPTION;
             // Restores the saved column layout of the device grid when the control is built.
             GridSerializerUtils.LoadGridSerializationFromXml(ValidateDevicesGrid);
         }
