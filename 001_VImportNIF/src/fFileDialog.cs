@@ -411,8 +411,8 @@ namespace VImportNIF
 
         private void fFileDialog_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
         {
-            // checked makes the cast throw instead of wrapping if a character code is above 32767.
-            short Asc = checked((short)Strings.Asc(eventArgs.KeyChar));
+            // The code is kept as an int so character codes above 32767 are held without a cast.
+            int Asc = Strings.Asc(eventArgs.KeyChar);
             // Enter (code 13) moves focus to the OK button instead of confirming straight away.
             if (Asc == 13)
                 Import.Focus();
