@@ -801,6 +801,7 @@ namespace VImportNIF
                         sBlob = new byte[checked(10 + datasize + 1)];
                         // File number 1 is fixed; the catch closes it so a failed write does not
                         // leave it open for the next call.
+                        System.IO.File.Delete(ShapeFile);
                         FileSystem.FileOpen(1, ShapeFile, OpenMode.Binary, OpenAccess.Default, OpenShare.Default);
                         sBlob = (byte[])shape_recordset.Fields["Shape"].GetChunk(offset, datasize);
                         FileSystem.FilePut(1, sBlob, -1L, false, false);
