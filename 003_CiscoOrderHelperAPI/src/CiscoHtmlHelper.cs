@@ -24,9 +24,9 @@ namespace CiscoOrderHelperAPI
         private const string CHAR_POUND_HEX = "%23";
         
         /// <summary>
-        /// Only '%' and '+' are escaped; '%' must go first, otherwise the "%2B" written for a '+'
+        /// '%' and '+' are escaped first; '%' must go first, otherwise the "%2B" written for a '+'
         /// would later become "%252B". Both pass through placeholders so no replacement can touch
-        /// text produced by another.
+        /// text produced by another. '&', '=', '#' and space are escaped afterwards.
         /// </summary>
         private static void PreEncodeParam(ref string param)
         {
@@ -35,6 +35,7 @@ namespace CiscoOrderHelperAPI
             ReplaceSpecialCharWithPlaceHolder(ref param, "+");
 
             ReplacePlaceHoldersWithCodeValue(ref param);
+            param = param.Replace("&", "%26").Replace("=", "%3D").Replace("#", "%23").Replace(" ", "%20");
         }
 
         /// <summary>
@@ -194,9 +195,9 @@ namespace CiscoOrderHelperAPI
                 using (Stream stream = httpResponse.GetResponseStream())
                 using (StreamReader reader = new StreamReader(stream))
                 {
-                    while (reader.Peek() >= 0)
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
                     {
-                        string line = reader.ReadLine();
                         // Requires the input tag to start after column 0 and to sit on one line
                         // with double-quoted attributes.
                         if (line.IndexOf("<input type=\"hidden\" name=") > 0)
@@ -273,9 +274,9 @@ namespace CiscoOrderHelperAPI
                     // Writes a header line to the console only; the page itself is not printed.
                     Console.WriteLine("\nThe contents of Html Page are :  \n");
 
-                    while (reader.Peek() >= 0)
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
                     {
-                        string line = reader.ReadLine();
                         // ReadLine drops line breaks, so the returned HTML is one line.
                         sb.Append(line);
                     }
@@ -311,14 +312,18 @@ namespace CiscoOrderHelperAPI
         }
 
         /// <summary>
-        /// urlXMLs is an XML string, not a URL. The root must be the first node, so a leading XML
-        /// declaration or comment makes every lookup below fail. mainURL, setSession1, setSession2,
+        /// urlXMLs is an XML string, not a URL. Any XML declaration or comment before the root is
+        /// removed first so the lookups below read the root. mainURL, setSession1, setSession2,
         /// username and password are required; a missing one returns null.
         /// </summary>
         public static string GetSessionIDInternal(string urlXMLs)
         {
             XmlDocument urlXMLsDoc = new XmlDocument();
             urlXMLsDoc.LoadXml(urlXMLs);
+            while (urlXMLsDoc.FirstChild != null && urlXMLsDoc.FirstChild.NodeType != XmlNodeType.Element)
+            {
+                urlXMLsDoc.RemoveChild(urlXMLsDoc.FirstChild);
+            }
 
             if (urlXMLsDoc.FirstChild == null)
             {
