@@ -358,7 +358,8 @@ namespace garnoLin
 				while (true)
 				{
 					// Dir is restarted on every pass because the recursive call resets its
-					// enumeration state. The loop ends once only "." and ".." remain.
+					// enumeration state. The loop ends once only "." and ".." remain, or when a
+					// subdirectory cannot be removed.
 					sDir = FileSystem.Dir(DirName + "\\\\*.*", FileAttribute.Directory);
 					while ((sDir == ".") || (sDir == ".."))
 					{
@@ -366,7 +367,7 @@ namespace garnoLin
 					}
 					if (string.IsNullOrEmpty(sDir)) break;
 					sFullDir = DirName + "\\" + sDir;
-					DeleteDir(ref sFullDir);
+					if (!DeleteDir(ref sFullDir)) return false;
 				}
 
 				FileSystem.RmDir(DirName);
