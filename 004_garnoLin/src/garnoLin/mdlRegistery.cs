@@ -166,9 +166,9 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            // samDesired of -1 sets every access bit, so opening can fail for keys the user cannot
-            // fully access.
-            int num = mdlRegistery.RegOpenKeyEx(-2147483647, ref sKeyName, 0, -1, ref phkResult);
+            // samDesired requests read access only, so keys the user can read open without full
+            // access rights.
+            int num = mdlRegistery.RegOpenKeyEx(-2147483647, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -182,7 +182,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx(-2147483646, ref sKeyName, 0, -1, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx(-2147483646, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -196,7 +196,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx(int.MinValue, ref sKeyName, 0, -1, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx(int.MinValue, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -243,7 +243,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, -1, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
