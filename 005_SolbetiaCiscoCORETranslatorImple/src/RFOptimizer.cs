@@ -258,7 +258,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                                 Root = new ConfigTreeItem
                                 {
                                     ProductName = first,
-                                    Quantity = updatedTree.Quantity
+                                    Quantity = cti2.Value
                                 },
                                 PriceListId = pl.Value
                             };
@@ -386,7 +386,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                     sub_remain.Clear();
                     sub_qtyDiff.Clear();
 
-                    Compare(cti, dest2, sub_extra, sub_remain, sub_qtyDiff, missedSubscriptions, upQty);
+                    Compare(cti, dest2, sub_remain, sub_extra, sub_qtyDiff, missedSubscriptions, upQty);
 
                     // A dest candidate counts as matched only when the recursive comparison
                     // reports nothing extra and nothing remaining.
@@ -521,7 +521,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
             CollectCoverdge(retVal, cti, 1);
             // Delivered quantities are summed per part number across all returned items.
             var map = cis.GroupBy(cur => cur.PartNumber).ToDictionary(cur => cur.Key, cur => cur.Any()? cur.Sum(cur1 => cur1.Qty):0);
-            foreach (var itm in retVal)
+            foreach (var itm in retVal.ToList())
             {
                 var check = 0m;
                 if (map.TryGetValue(itm.Key, out check))
@@ -537,11 +537,9 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
             // a parent of 3 counts as 6.
             var qtyItem = qty * cti.Quantity;
             var curVal = 0m;
-            // Only part numbers already present in the map are accumulated.
-            if (map.TryGetValue(cti.ProductName, out curVal))
-            {
-                map[cti.ProductName] = curVal + qtyItem;
-            }
+            // Quantities are accumulated per part number.
+            map.TryGetValue(cti.ProductName, out curVal);
+            map[cti.ProductName] = curVal + qtyItem;
             if (cti.Children != null)
             {
                 foreach (var child in cti.Children)
