@@ -200,7 +200,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                  new XElement(stUrn + "billingModel", new XAttribute("selected", "Prepaid Term"))
                     )
                     ),
-                new XElement("startdate", new XAttribute("requested", (System.DateTime.Now + new System.TimeSpan(3, 0, 0, 0)).ToString("MM/dd/yyyy"))),
+                new XElement("startdate", new XAttribute("requested", (System.DateTime.Now + new System.TimeSpan(3, 0, 0, 0)).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture))),
                 new XElement("enddate")
                     ),
                 new XElement("select",
@@ -1684,6 +1684,10 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
             if (_communicator != null && _communicator.IsGenerateInitialBundle())
             {
                 LinkedList<BundleCategoryInfo> info = GetBundledInfo();
+                if (info == null)
+                {
+                    return;
+                }
 
                 foreach (BundleCategoryInfo cur in info)
                 {
