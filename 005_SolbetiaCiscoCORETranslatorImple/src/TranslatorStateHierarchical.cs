@@ -476,9 +476,8 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                     }
                 }
 
-                // _intialResponse is dereferenced here without a null check. Earlier steps
-                // tolerate a null _intialResponse, but this one does not.
-                if (_intialResponse.ServiceNodesList != null && currenHerarchicalItem!= null)
+                // Like the earlier steps, this one tolerates a null _intialResponse.
+                if (_intialResponse?.ServiceNodesList != null && currenHerarchicalItem!= null)
                 {
                     // Service and date-aligned nodes are stored with an empty container path for
                     // the root and for every item outside a bundle. Only non-root bundle items are
@@ -495,7 +494,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                     }
                 }
 
-                if (_intialResponse.DateAlignedSubscriptionNodesList != null && currenHerarchicalItem != null && currenHerarchicalItem.SubscriptionItem != null)
+                if (_intialResponse?.DateAlignedSubscriptionNodesList != null && currenHerarchicalItem != null && currenHerarchicalItem.SubscriptionItem != null)
                 {
                     string containerPathToTest = currenHerarchicalItem == root || !IsBundle ? string.Empty : containerPath;
                     foreach (var node in _intialResponse.DateAlignedSubscriptionNodesList.Where(tmp => tmp.ContainerPath == containerPathToTest && tmp.ConfigPath == currenHerarchicalItem.ConfigPath))
