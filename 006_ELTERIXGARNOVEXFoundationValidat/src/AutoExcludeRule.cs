@@ -30,7 +30,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
         /// </summary>
         public AutoExcludeRule()
         {
-            MinParameters = 1;
+            MinParameters = 2;
             MaxParameters = 2;
         }
 
@@ -50,8 +50,6 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
                 PathCategories.Insert(i, heirarchy[i]);
             }
 
-            // The parameter count may be 1, but this line reads index 1, so a second parameter is
-            // needed here.
             Category = input.Parameters[CategoryIndex];
 
             return true;
