@@ -100,9 +100,6 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
 
             RequestedAmount = minimum * RequestedAmountPerDevice;
 
-            if (RequestedAmount == 0)
-                return true;
-
             return base.IsRuleSatisfied();
         }
 
