@@ -30,7 +30,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
             var childrenAmount = dummyOption.GetFullWeight(Category);
 
             // The required minimum only ever rises across rules.
-            option.MinimumQuantityAllowed = Math.Max(option.MinimumQuantityAllowed, (int)((RequestedAmount - CountedChildren) / childrenAmount));
+            option.MinimumQuantityAllowed = Math.Max(option.MinimumQuantityAllowed, (int)Math.Ceiling((RequestedAmount - CountedChildren) / childrenAmount));
 
             return true;
         }
