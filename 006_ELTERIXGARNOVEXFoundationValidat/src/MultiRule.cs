@@ -26,6 +26,8 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
         {
             // Offers both ways to fix it. Example: 7 counted in steps of 3 means add 2 or remove
             // 1.
+            if (RequestedAmount <= 0)
+                return;
             ErrorData.SetOptionalComponents(Category, RequestedAmount - (CountedChildren % RequestedAmount));
             ErrorData.SetRemoveComponentsQuantity(CountedChildren % RequestedAmount, Category);
         }
