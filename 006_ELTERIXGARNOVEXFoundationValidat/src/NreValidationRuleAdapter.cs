@@ -78,7 +78,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
         {
             // Skips a message already contained in the text collected so far, so repeated wordings
             // appear once.
-            if (RulesMessages.ToString().Contains(message))
+            if (message == null || RulesMessages.ToString().Contains(message))
                 return;
             this.RulesMessages.Append(message);
         }
