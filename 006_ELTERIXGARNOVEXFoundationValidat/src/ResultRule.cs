@@ -40,6 +40,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
                 return false;
 
             HasTrigger = false;
+            HasResult = false;
 
             return true;
         }
