@@ -57,7 +57,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
 
             // Only applies when MustHaveWording is set. Wording that is only whitespace fails
             // validation.
-            if (MustHaveWording && string.IsNullOrWhiteSpace(input.Wording.Trim())) return false;
+            if (MustHaveWording && string.IsNullOrWhiteSpace(input.Wording?.Trim())) return false;
 
             return true;
         }
