@@ -88,6 +88,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
             // The quantity starts at 1 and is recomputed by SetRemoveComponentsQuantity. Adding
             // the same component twice throws.
             RemoveComponents.Add(component, 1);
+            AddComponentsToWording |= addToWording;
         }
         /// <summary>
         /// This methos sets what should be the total Quantity of the components in the remove list
