@@ -354,15 +354,15 @@ namespace AlveRel
             if (row.Index - 1 < 0)
                 return row.Cells[cell.Column.Index];
 
-            // When the row directly above is hidden, the selection stays on the current cell.
-            if (this.ultraGridCtrl.Rows[row.Index - 1].Hidden)
-                return row.Cells[cell.Column.Index];
-
             int prevRowIndex = row.Index - 1;
 
             for (; prevRowIndex > 0 && this.ultraGridCtrl.Rows[prevRowIndex].Hidden; prevRowIndex--)
             {
             }
+
+            // When every row above is hidden, the selection stays on the current cell.
+            if (this.ultraGridCtrl.Rows[prevRowIndex].Hidden)
+                return row.Cells[cell.Column.Index];
 
             return this.ultraGridCtrl.Rows[prevRowIndex].Cells[cell.Column.Index];
         }
@@ -514,10 +514,9 @@ namespace AlveRel
             // A delimiter at position 0 ends the loop, and the rest is handled as a single row.
             while (b.Length > 0 && index > 0)
             {
-                // Each pass keeps the first index - 1 characters and removes index + 2 from the
-                // front. That drops the one character before the delimiter and two characters
-                // starting at it.
-                temp = b.Substring(0, index - 1);
+                // Each pass keeps the first index characters and removes index + 2 from the
+                // front. That drops the row text and two characters starting at the delimiter.
+                temp = b.Substring(0, index);
                 b = b.Remove(0, index + 2);
 
                 // Every space becomes a column separator, so a cell value that contains spaces is
@@ -659,10 +658,13 @@ namespace AlveRel
                     // from left to right. Here rowIndex counts clipboard columns.
                     for (; i < row.Cells.Count && rowIndex < numberOfColumnsInClipboard; i++)
                     {
-                        while (row.Cells[i].Column.Hidden)
+                        while (i < row.Cells.Count && row.Cells[i].Column.Hidden)
                         {
                             i++;
                         }
+
+                        if (i >= row.Cells.Count)
+                            break;
 
                         int index = i;
 
