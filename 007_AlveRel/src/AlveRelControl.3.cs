@@ -55,7 +55,7 @@ namespace AlveRel
 
 		private void ultraGridCtrl_BeforeCellUpdate(object sender, Infragistics.Win.UltraWinGrid.BeforeCellUpdateEventArgs e)
 		{
-			string strVal = e.NewValue.ToString();
+			string strVal = e.NewValue != null ? e.NewValue.ToString() : "";
 			if (e.NewValue != null)
 			{
 				// Float and double values are rewritten through double.ToString so the host gets
@@ -442,6 +442,8 @@ namespace AlveRel
 			uint xpos	= System.Convert.ToUInt32(cursorLocation.X);
 			uint ypos	= System.Convert.ToUInt32(cursorLocation.Y);
 
+			System.Windows.Forms.Cursor.Position = cursorLocation;
+
 			// A down followed by an up gives one left click at the given point.
 			mouse_event((uint)MouseEventFlag.LeftDown, xpos, ypos, 0, IntPtr.Zero);
 			mouse_event((uint)MouseEventFlag.LeftUp, xpos, ypos, 0, IntPtr.Zero);
@@ -461,7 +463,7 @@ namespace AlveRel
 			// PseudoClicked limits this to the first move inside the form's client area.
 			if(this.gridForm.PseudoClicked == false && rect.Contains(point))
 			{
-				PerformSingleLeftMouseClick(point);
+				PerformSingleLeftMouseClick(((System.Windows.Forms.Control)sender).PointToScreen(point));
 				this.gridForm.PseudoClicked	= true;
 			}
 		}
