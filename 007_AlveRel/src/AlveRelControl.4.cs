@@ -318,7 +318,7 @@ namespace AlveRel
                 return;
             }
 
-            foreach (ElterixAPI.IDevice device in dataParent.GetPhysicalAndLogicalSons())
+            foreach (ElterixAPI.IDevice device in dataDevice.GetPhysicalAndLogicalSons())
             {
                 UltraGridRow childRow;
                 this.m_DeviceToRowMap.TryGetValue(device.Row, out childRow);
@@ -453,7 +453,7 @@ namespace AlveRel
 
                     ElterixAPI.IDevice rowDevice = dataRow.GetSource();
 
-                    return rowDevice.cliParent;
+                    return rowDevice != null ? rowDevice.cliParent : null;
                 }
 
                 // select the first row in the grid even with if the focus is on a different window ( such as line graph )
@@ -475,7 +475,8 @@ namespace AlveRel
                     return null;
                 }
 
-                return dataRow2.GetSource().cliParent;
+                ElterixAPI.IDevice rowDevice2 = dataRow2.GetSource();
+                return rowDevice2 != null ? rowDevice2.cliParent : null;
             }
         }
 
