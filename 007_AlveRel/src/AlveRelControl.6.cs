@@ -234,6 +234,7 @@ namespace AlveRel
 				if (false == this.SetCellValue(cell.Row.Index, cell.Row.ListIndex, cell.Column.Index, "", ref pOutMsg))
 				{
 					m_EventSink.EndWaitCursor();
+					StopChangeLogging();
 					EndUpdate();
 					return;
 				}
@@ -607,7 +608,7 @@ namespace AlveRel
 			if (activeCell == null)
 				return false;
 			int rowIndex = 0;
-			while(ultraGridCtrl.Rows[rowIndex].Hidden)
+			while(rowIndex < ultraGridCtrl.Rows.Count && ultraGridCtrl.Rows[rowIndex].Hidden)
 				++rowIndex;
 
 			if (activeCell.Row.Index == rowIndex && activeCell.Column.Index == 0)
@@ -623,6 +624,8 @@ namespace AlveRel
 			int rowIndex = 0;
 			while(rowIndex < ultraGridCtrl.Rows.Count && ultraGridCtrl.Rows[rowIndex].Hidden)
 				++rowIndex;
+			if (rowIndex == ultraGridCtrl.Rows.Count)
+				return null;
 
 			// A static grid starts at the second column, skipping column 0.
 			return Static ? this.ultraGridCtrl.Rows[rowIndex].Cells[1] : this.ultraGridCtrl.Rows[rowIndex].Cells[0];
