@@ -438,12 +438,14 @@ namespace AlveRel
 
             if (nBindingContext == -1)
             {
+                m_EventSink.EndWaitCursor();
                 return true; // Wait for reload to do the trick
             }
 
             m_Source = ElterixAPI.IDevice.GetIDevice(nBindingContext);
             if (!m_DataSource.Bind(nBindingContext, recursive))
             {
+                m_EventSink.EndWaitCursor();
                 return false; // #fail
             }
 
@@ -553,7 +555,8 @@ namespace AlveRel
                 UltraGridColumn uGridColumn = ultraGridCtrl.DisplayLayout.Bands[0].Columns[i];
                 uGridColumn.Header.FixedHeaderIndicator = FixedHeaderIndicator.Button;
                 ElmetecDataColumn nNetColumn = m_DataSource.GetDataColumn(uGridColumn.Index);
-                uGridColumn.Header.Caption = nNetColumn.Caption;
+                if (nNetColumn != null)
+                    uGridColumn.Header.Caption = nNetColumn.Caption;
                 // set appearance for a date type column
                 if ((nNetColumn != null) && nNetColumn.IsDateColumn())
                 {
@@ -580,7 +583,7 @@ namespace AlveRel
                     uGridColumn.Format = GetFloatColumnPresicionFormat(nNetColumn);
                 }
 
-                if (nNetColumn.HasColumnHeaderColor)
+                if ((nNetColumn != null) && nNetColumn.HasColumnHeaderColor)
                 {
                     uGridColumn.Header.Appearance.BackColor = nNetColumn.ColumnHeaderColor1;
                     uGridColumn.Header.Appearance.BackColor2 = nNetColumn.ColumnHeaderColor2;
