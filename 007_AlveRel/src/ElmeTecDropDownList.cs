@@ -376,7 +376,7 @@ namespace AlveRel
 				if (cell.CanEnterEditMode && cell.StyleResolved == Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox)
 				{
 					// Continue in edit mode
-					if ((bool)cell.Value == true)
+					if (cell.Value is bool && (bool)cell.Value == true)
 						cell.Value = false;
 					else
 						cell.Value = true;
