@@ -275,8 +275,12 @@ namespace AlveRel
 				g_RedrawTimer.Stop();
 
 			System.Windows.Forms.Timer stateTimer = (System.Windows.Forms.Timer)state;
+			stateTimer.Stop();
 			NnetActionGridControl grid = (NnetActionGridControl)stateTimer.Tag;
-			grid.Redraw();
+			if( stateTimer != g_RedrawTimer )
+				stateTimer.Dispose();
+			if( grid.ultraGridCtrl != null )
+				grid.Redraw();
 		}
 		
 		public void Redraw()
