@@ -139,7 +139,7 @@ namespace SharePointConnectorDesktopUtils {
                 thread.Start();
 
                 /* Select publish path */
-                if (ShowBrowseDialog(rootUrl, ref selectedPath, ui.FormBrowseFolder.Mode.BrowseLibrary) == DialogResult.Cancel) {
+                if (ShowBrowseDialog(rootUrl, ref selectedPath, ui.FormBrowseFolder.Mode.BrowseLibrary) != DialogResult.OK) {
                     ElterixLogger.Instance.DefaultLogger.WriteInfo("User press on cancel");
                     return false;
                 }
@@ -191,7 +191,9 @@ namespace SharePointConnectorDesktopUtils {
                 // GetInstance is called.
                 FormCustomizer.Init(ECM as SharePointECMImpl, this.Context);
                 frmCustomizer = FormCustomizer.GetInstance(ctx.SystemXmlPath);
-                while (frmCustomizer.ShowDialog(nativeWindow) != DialogResult.OK) ;
+                if (frmCustomizer.ShowDialog(nativeWindow) != DialogResult.OK) {
+                    return false;
+                }
 
                 // The settings-change event is only recorded when usage tracking is enabled.
                 if (JalreTix.Analytics.UsageTracker.Instance.IsUsageTrackerEnabled()) {
@@ -271,9 +273,10 @@ namespace SharePointConnectorDesktopUtils {
                 }
 
                 return browseFrm.DialogResult;
-            } catch (Exception) {
+            } catch (Exception e) {
                 // Any failure while building or showing the browser is reported as Abort instead
                 // of throwing.
+                ElterixLogger.Instance.DefaultLogger.WriteError(e);
                 return DialogResult.Abort;
             }
         }
