@@ -312,7 +312,7 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
                 var metadata = new List<string>();
                 foreach (var item in _librariesDataSource)
                 {
-                    metadata.Add(item.ListName);
+                    metadata.Add(item.LibraryTitle);
                 }
                 this.comboBoxLibraries.DataSource = metadata;
                 this.comboBoxLibraries.SelectedIndex = -1;
