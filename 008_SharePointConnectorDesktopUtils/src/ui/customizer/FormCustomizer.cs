@@ -179,8 +179,9 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             }
             catch (Exception ex)
             {
-                // Failures are only logged, so the wizard may open with some screens unset.
+                // Failures are logged and passed on to the caller, so the wizard never opens with screens unset.
                 ElterixLogger.Instance.DefaultLogger.WriteError(ex);
+                throw;
             }
         }
 
