@@ -2227,17 +2227,16 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL
 
 
         /// <summary>
-        /// These four clients are static, so all instances of this class share them. Each
-        /// constructor call replaces them through InitializeToDefault, and the last caller's
-        /// credentials and timeout then apply to every instance.
+        /// These four clients belong to each instance. Each constructor call builds them through
+        /// InitializeToDefault with that instance's credentials and timeout.
         /// </summary>
-        private static SxRevisionsWS SxRevisionsWS { get; set; }
-        private static SxAccountTeamManagment SxAccountTeamManagment { get; set; }
-        private static SxTaskListWS SxTaskListWS { get; set; }
-        private static SxVersionWS SxVersionWS { get; set; }
+        private SxRevisionsWS SxRevisionsWS { get; set; }
+        private SxAccountTeamManagment SxAccountTeamManagment { get; set; }
+        private SxTaskListWS SxTaskListWS { get; set; }
+        private SxVersionWS SxVersionWS { get; set; }
 
         /// <summary>
-        /// Holds the timeout the clients were built with. Changing it does not update the shared
+        /// Holds the timeout the clients were built with. Changing it does not update the
         /// clients until InitializeToDefault runs again, and that run resets it to the default.
         /// </summary>
         public int Timeout
@@ -2277,8 +2276,8 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL
 
         
         /// <summary>
-        /// Credentials are stored and the shared clients are rebuilt immediately. Constructing a
-        /// second instance with other credentials changes the credentials the first instance sends.
+        /// Credentials are stored and this instance's clients are built immediately. Other
+        /// instances keep the credentials they were constructed with.
         /// </summary>
         public SprintLegacyDAL(string username, string password)
         {
@@ -2352,13 +2351,13 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.LegacyDAL
     
         /// <summary>
         /// Picks the configured HTTPS proxy when the address starts with "https", compared without
-        /// regard to case, and the HTTP proxy otherwise. A null address throws
-        /// NullReferenceException.
+        /// regard to case, and the HTTP proxy otherwise. A null address gets the HTTP
+        /// proxy.
         /// </summary>
         internal static IWebProxy GetProxy(string address)
         {
             IWebProxy webproxy;
-            if (address.StartsWith("https", StringComparison.InvariantCultureIgnoreCase))
+            if (address != null && address.StartsWith("https", StringComparison.InvariantCultureIgnoreCase))
             {
                 webproxy = ProxySetting.Instance.GetProxy(ProxyType.Https);
             }
