@@ -1,3 +1,4 @@
+using System;
 using Solbetia.Hub.Sprint.BPM.Models.BPMRequests;
 using Solbetia.Hub.Sprint.Connector.Common;
 
@@ -15,6 +16,7 @@ namespace Solbetia.Hub.Sprint.Connector.DAL.Parser.BPM
             if (string.IsNullOrEmpty(xmlDoc) )
             {
                 ParserHelper.ArgumentErrorHandle("ParseToBPMOutboundXmlDocRequest throw argument exception");
+                throw new ArgumentException("ParseToBPMOutboundXmlDocRequest throw argument exception", nameof(xmlDoc));
             }
             // The integer design id becomes the request's Guid ProjectId through the shared
             // conversion helper.
