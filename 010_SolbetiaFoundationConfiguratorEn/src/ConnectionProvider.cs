@@ -72,8 +72,9 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
 
                     if (sConnectionProvider.connection == null)
                     {
-                        sConnectionProvider.connection = new OdbcConnection(sConnectionProvider.connectionString);
-                        sConnectionProvider.connection.Open();
+                        OdbcConnection newConnection = new OdbcConnection(sConnectionProvider.connectionString);
+                        newConnection.Open();
+                        sConnectionProvider.connection = newConnection;
                     }
 
                     // Any failure above leaves this unset, so callers get null rather than an
