@@ -889,6 +889,10 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             var paraProvider = validationProviderEx.GetParamProvider();
             var coreCommunicator = validationProviderEx.GetCORECommunicator();
             param = GetParam(paraProvider, envelop);
+            if (param == null)
+            {
+                return null;
+            }
             bool bCanceled = false;
             int availableCountLimit = 0;
             var optmizier = new RFOptimizer();
@@ -1047,7 +1051,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             }
 
             var r5 = BeldeTia.Services.ValidateConfigServiceOAGI.CallVCS(param, targetItems);
-            if (r1 == null || r1.ResponseList == null || !r1.ResponseList.Any())
+            if (r5 == null || r5.ResponseList == null || !r5.ResponseList.Any())
             {
                 return null;
             }
