@@ -1069,6 +1069,10 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                         return envelop;
                     }
                 }
+                else if (qty == addedItem.Qty && qty != 0)
+                {
+                    return envelop;
+                }
                 else
                 {
                     qty -= addedItem.Qty;
