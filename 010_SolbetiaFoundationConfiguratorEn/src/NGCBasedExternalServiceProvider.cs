@@ -447,10 +447,14 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
                      });
                 }
 
-                // Restores the root's parent, which the filtering step may have altered before the
-                // request.
+                // Restores the root's parent and location, which the filtering step may have
+                // altered before the request.
                 if (rootItem != null)
+                {
                     rootItem.ParentID = rootParentID;
+                    if (rootParentID != decimal.Zero)
+                        rootItem.InstallLocation = rootLocation;
+                }
 
                 if (ret != null)
                 {
