@@ -187,10 +187,8 @@ namespace SalesforceConnector
                 var tempCounter = 0;
                 foreach (var field in reference)
                 {
-                    // field.referenceTo[0] is read here without the length check made further
-                    // down, so a reference field with an empty referenceTo throws before any
-                    // describe is done.
-                    if (!GlobalObjectsDescribe.ContainsKey(field.referenceTo[0]))
+                    // Reference fields with an empty referenceTo have no target to describe.
+                    if (field.referenceTo != null && field.referenceTo.Length > 0 && !GlobalObjectsDescribe.ContainsKey(field.referenceTo[0]))
                     {
                         mDiscribeObjName[tempCounter] = field.referenceTo[0];
                         tempCounter++;
@@ -221,6 +219,10 @@ namespace SalesforceConnector
                     {
                         // Any failure while reading this reference field skips the whole field, so
                         // none of its related fields are added.
+                        continue;
+                    }
+                    if (field.referenceTo == null || field.referenceTo.Length == 0)
+                    {
                         continue;
                     }
                     var relatedFields = new Dictionary<string, Field>();
@@ -341,13 +343,13 @@ namespace SalesforceConnector
             try
             {
                 _core.ServiceManager.CheckSessionIsValid();
-                // The cache is keyed by result.name but read by sfObject. If the caller's spelling
-                // differs from the canonical name (for example in letter case), the add succeeds
-                // and the read that follows throws KeyNotFoundException.
+                // The cache is keyed by result.name; a freshly described result is returned
+                // directly, so a caller's spelling that differs from the canonical name still works.
                 if (!GlobalObjectsDescribe.ContainsKey(sfObject))
                 {
                     var result = _core.ServiceManager.SFService.describeSObject(sfObject);
-                    GlobalObjectsDescribe.Add(result.name, result);
+                    GlobalObjectsDescribe[result.name] = result;
+                    return result;
                 }
                 return GlobalObjectsDescribe[sfObject];
             }
@@ -603,9 +605,8 @@ namespace SalesforceConnector
         public bool HasLineItem(string objectType, out string lineItemType)
         {
             lineItemType = "";
-            // GetObjectFields converts a label to an API name, but the cache is then read with
-            // objectType as given. Passing a label that differs from the API name therefore throws
-            // KeyNotFoundException.
+            // The label is converted to the API name the cache uses before it is read.
+            objectType = GetObjectName(objectType);
             if (GetObjectFields(objectType).Count > 0 && !string.IsNullOrEmpty(_allObjectsInfo[objectType].LineItemObject))
             {
                 lineItemType = _allObjectsInfo[objectType].LineItemObject;
