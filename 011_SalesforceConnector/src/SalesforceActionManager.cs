@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using RenveRix.common;
@@ -161,10 +162,9 @@ namespace SalesforceConnector
                         fieldIndex++;
 
                         xmlField[fieldIndex] = xmlDoc.CreateElement("UnitPrice");
-                        // UnitPrice uses the current culture's ToString. Under a comma-decimal
-                        // culture it is not converted to a dot the way the mapped numeric fields
-                        // are.
-                        xmlField[fieldIndex].InnerText = pbe.UnitPrice.ToString();
+                        // UnitPrice is formatted with the invariant culture, so it always uses a
+                        // dot decimal like the mapped numeric fields.
+                        xmlField[fieldIndex].InnerText = Convert.ToString(pbe.UnitPrice, CultureInfo.InvariantCulture);
                         fieldIndex++;
                     }
 
