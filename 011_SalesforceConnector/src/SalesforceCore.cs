@@ -672,8 +672,11 @@ namespace SalesforceConnector
       if (sfType == fieldType.date.ToString() || sfType == fieldType.datetime.ToString())
       {
         // Parsing uses the current culture, while the output is formatted with the invariant
-        // culture. The time is not converted to UTC even though it is written with a Z suffix.
+        // culture. A datetime is converted to UTC before it is written with a Z suffix; a date
+        // keeps its day.
         DateTime tempDate = DateTime.Parse(value);
+        if (sfType == fieldType.datetime.ToString())
+          tempDate = tempDate.ToUniversalTime();
         string getrValueDT2 = tempDate.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'", System.Globalization.DateTimeFormatInfo.InvariantInfo);
         value = getrValueDT2;
       }
