@@ -119,14 +119,13 @@ namespace SalesforceConnector.attach
             }
             catch (Exception e)
             {
-                // A dropped connection with this exact message counts as success, and the file is
-                // logged as attached. The match is on the literal message text, so any change in
-                // wording goes to the failure path.
+                // A dropped connection with this exact message is logged with a warning and then
+                // goes to the failure path, since the file may not have been stored. The match is
+                // on the literal message text.
                 if (e.Message == "The Underlyingconnection was closed: The connection was closed unexpectedly.")
                 {
-                    ElterixLogger.Instance.DefaultLogger.WriteWarning("Ignore exception \"The Underlyingconnection was closed: The connection was closed unexpectedly.\"");
-                    ElterixLogger.Instance.DefaultLogger.WriteInfo(string.Concat("File ", data.FilePath, " attached to Landevo successfully!\nTime: ", DateTime.Now));
-                    return true;
+                    ElterixLogger.Instance.DefaultLogger.WriteWarning("Exception \"The Underlyingconnection was closed: The connection was closed unexpectedly.\"");
+                    ElterixLogger.Instance.DefaultLogger.WriteWarning(string.Concat("File ", data.FilePath, " may not be attached to Landevo.\nTime: ", DateTime.Now));
                 }
                 ElterixLogger.Instance.DefaultLogger.WriteError(string.Concat("Failed upload file ", data.FilePath, "\nTime: ", DateTime.Now));
                 ElterixLogger.Instance.DefaultLogger.WriteError(string.Concat("Failed to attach file ", data.FilePath, " to Enzigna.\nError: ", e.Message, "\nStack: ", e.StackTrace, "\nInner Exception: ", e.InnerException));
