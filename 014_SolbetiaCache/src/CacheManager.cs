@@ -130,6 +130,10 @@ namespace Solbetia.Cache
                         return true;
                     }
                 }
+                else
+                {
+                    return true;
+                }
             }
 
             //all instances of memcached are killed.
