@@ -116,7 +116,7 @@ namespace Solbetia.RoamingProfilesConfigurator
             // members are kept.
             if (data == null)
                 data = new ConfigurationData();
-            data.ProjectTemplatePath = bServerMode? appStreamPath :RoamingManager.ProjectDefaultPath;
+            data.ProjectTemplatePath = bServerMode? appStreamPath :RoamingManager.ProjectTemplateDefaultPath;
             data.ProjectPath = bServerMode ? appStreamPath : RoamingManager.ProjectDefaultPath;
             data.ReportTemplatePath = bServerMode ? appStreamPath : RoamingManager.ReportTemplateDefaultPath;
             data.CustomizeReportPath = bServerMode ? appStreamPath : RoamingManager.CustomizeReportDefaultPath;
