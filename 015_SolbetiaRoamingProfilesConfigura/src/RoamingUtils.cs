@@ -309,7 +309,7 @@ namespace Solbetia.RoamingProfilesConfigurator
                     zip.Save(zipFileName);
                 }
             }
-            catch (ZipException e)
+            catch (Exception e)
             {
                 ElterixLogger.Instance.DefaultLogger.WriteError(e.Message);
                 return RoamingErrorHandler.HandleErrorMsg(RoamingErrorCode.ERR_CREATE_ZIP, ref errMsg);
