@@ -94,6 +94,8 @@ namespace Solbetia.NreRules.Locators
         /// </summary>
         public UOMStatistics GetOMStatistics(Device thisDevice, List<Device> deviceList)
         {
+            if (deviceList == null)
+                deviceList = new List<Device>();
             HashSet<int> existIndex = new HashSet<int>();
             foreach (var locator in locatorList)
             {
@@ -110,7 +112,7 @@ namespace Solbetia.NreRules.Locators
                     }
                 }
             }
-            // When deviceList is null nothing is collected, and the null list is passed on to the
+            // When deviceList is null a local list collects the devices, and it is passed on to the
             // statistics helper.
             return Utils.GetOMStatistics(deviceList);
         }
