@@ -349,7 +349,7 @@ namespace Solbetia.NreRules.Rules
             foreach (var option in options)
             {
                 // checking for max-qty
-                if (AfftectedComponentLocator.IsMatch(option) && affectedQty + 1 > Maximum)
+                if (AfftectedComponentLocator.IsMatch(option) && Maximum > 0 && affectedQty + 1 > Maximum)
                 {
                     option.AddFailedRuleDescriptor(this.GetType().Name);
                     option.IsValid = false;
