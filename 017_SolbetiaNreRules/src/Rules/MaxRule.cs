@@ -60,7 +60,7 @@ namespace Solbetia.NreRules.Rules
                 // The exact excess is only suggested for a single item. With several items, each
                 // is offered for removal 1 at a time.
                 int qty2 = existingItems.Count() == 1 ? (removeQty - (Qty * 12)) : 1;
-                baseRule.SetFailedQtyForRemoveList(qty2);
+                baseRule.SetFailedQtyForRemoveList(removeQty - (Qty * 12));
                 foreach (var node in total.LibYearInstMonth)
                 {
                     baseRule.AppendToRemoveList(node.Node, qty2);
