@@ -323,6 +323,7 @@ namespace Solbetia.NreRules
             if (values[0] == "0" && values[1] == "0")
             {
                 ret.AddRuleDefenition(() => new NVCRule(ruleContext) { ConditionLocator = conditionLocator.Clone() as IComponentLocator, AffectedLocator = affectedLocator.Clone() as IComponentLocator }, NreApiFailureActionCode.UnconfigureAttribute, 5, 1);
+                return;
             }
             else if (max < 0)
             {
