@@ -318,10 +318,10 @@ namespace Solbetia.NreRules
                 if (deviceList != null)
                 {
                     // The nodes are appended to the caller's list as a side effect. If deviceList
-                    // is null while nodes is non-null, the Select throws.
+                    // is null while nodes is non-null, the nodes alone are used.
                     deviceList.AddRange(nodes);
                 }
-                return deviceList.Select(cur => GenertateQtyInfo(cur));
+                return (deviceList ?? nodes).Select(cur => GenertateQtyInfo(cur));
             }
             return null;
         }
