@@ -190,6 +190,8 @@ namespace UpdaterService
 
         public void WriteXml(XmlWriter writer)
         {
+            lock (_lockObj)
+            {
             foreach (var key in Keys)
             {
                 var value = this[key];
@@ -214,6 +216,7 @@ namespace UpdaterService
 
                 writer.WriteEndElement();
             }
+            }
         }
         #endregion
 
@@ -231,6 +234,7 @@ namespace UpdaterService
                     {
                         var settings = new XmlWriterSettings();
                         settings.Indent = toIndent;
+                        settings.ConformanceLevel = ConformanceLevel.Fragment;
 
                         using (var writer = XmlWriter.Create(_fileName, settings))
                         {
@@ -256,7 +260,7 @@ namespace UpdaterService
                         // The clear happens only when the file exists, so a missing file keeps the
                         // current contents.
                         Clear();
-                        using (var reader = XmlReader.Create(_fileName))
+                        using (var reader = XmlReader.Create(_fileName, new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment }))
                         {
 							ReadXml(reader, keyType, valType);
                         }
