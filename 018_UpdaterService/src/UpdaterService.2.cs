@@ -405,7 +405,7 @@ namespace UpdaterService
 
             // Updater packages take priority. If any are present, only the self update is built
             // and the client packages in the same response are not built here.
-            if (!Utils.IsNullOrEmpty(ddsResponse.UpdaterPackages))
+            if (ddsResponse != null && !Utils.IsNullOrEmpty(ddsResponse.UpdaterPackages))
             {
                 StartBuildSelfUpdate(clientData, ddsResponse);
             }
@@ -485,7 +485,7 @@ namespace UpdaterService
             List<string> privateContentFiles = null;
             // Private content is re-collected only when DB or file packages change, or when new
             // private content arrived. Otherwise null is passed to the builder.
-            if ((!Utils.IsNullOrEmpty(ddsResponse.DbPackages) || !Utils.IsNullOrEmpty(ddsResponse.FilesPackages)) || newPrivateContent)
+            if ((ddsResponse != null && (!Utils.IsNullOrEmpty(ddsResponse.DbPackages) || !Utils.IsNullOrEmpty(ddsResponse.FilesPackages))) || newPrivateContent)
             {
                 privateContentFiles = PrivateContentHelper.GetPrivateContentFiles();
             }
