@@ -231,7 +231,10 @@ namespace UpdaterService
                     if (overrideExisting)
                     {                        
                         bool dbTypeChanged = DatabaseTypeChanged(clientData.CurClientParams, clientParams);
-                        MergeClientParams(clientData.CurClientParams, clientParams);
+                        if (!MergeClientParams(clientData.CurClientParams, clientParams))
+                        {
+                            return false;
+                        }
                         _log.InfoFormat("Client params after merge: \r\n{0}", clientData.CurClientParams);
 
                         if (dbTypeChanged)
@@ -406,7 +409,7 @@ namespace UpdaterService
         /// </summary>        
         private bool DatabaseTypeChanged(ClientParams curClientParams, ClientParams newClientParams)
         {
-            if (string.IsNullOrEmpty(newClientParams.DatabaseType))
+            if (string.IsNullOrEmpty(newClientParams.DatabaseType) || newClientParams.DatabaseType.Equals("NotSet"))
             {
                 return false;
             }
