@@ -63,7 +63,7 @@ namespace ElterixAPI
 
         /// <summary>
         /// Calls Remove on every element and returns true only if all of them succeed. Elements are
-        /// still visited after a failure, because result is checked before Remove is called.
+        /// still visited after a failure, because Remove is called before result is checked.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Clear()
@@ -82,7 +82,7 @@ namespace ElterixAPI
                     // Elements must derive from ElterixObject; any other type throws
                     // InvalidCastException.
                     elteRixObj = (ElterixObject)enumerator.Current;
-                    num = result && elteRixObj.Remove() ? true : false;
+                    num = elteRixObj.Remove() && result ? true : false;
                     result = num;
                 }
             }
