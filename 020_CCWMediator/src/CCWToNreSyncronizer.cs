@@ -368,9 +368,9 @@ namespace CCWMediator
                     foundSericeDevices.TryGetValue(existing, out bAlreadyFound);
                     if (bAlreadyFound)
                         listToDetach.Add(existingService);
-                    existingService.SetServiceDurationInMonth( (si.SericeDurationYears * 12 + si.ServiceDurationMonth) );
+                    existingService.SetServiceDurationInMonth( (existing.SericeDurationYears * 12 + existing.ServiceDurationMonth) );
                     SetDiscount(existingService, si.DiscountPercent);
-                    ServiceHelper.UpdateServicePriceStorage(existingService, si);
+                    ServiceHelper.UpdateServicePriceStorage(existingService, existing);
 
                     foundSericeDevices[existing] = true;
                 }
