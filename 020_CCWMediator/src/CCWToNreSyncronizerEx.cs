@@ -72,6 +72,11 @@ namespace CCWMediator
                     }
                     else
                     {
+                        if (child.Qty > currentQuantity)
+                        {
+                            return false;
+                        }
+
                         qtyForRecerateChildren = child.Qty;
                     }
 
@@ -194,8 +199,7 @@ namespace CCWMediator
             Dictionary<ConfigCoreItemHierarchical, Dictionary<string, string>> dic,
             LinkedList<int> devIndexes, List<Device> retList)
         {
-            // The looked-up attributes are not passed on; updateOrAttach always receives null
-            // here.
+            // The looked-up attributes are passed on so updateOrAttach can restore them.
             Dictionary<string, string> attributesToRestore = null;
 
             if (!dic.TryGetValue(current, out attributesToRestore))
@@ -204,7 +208,7 @@ namespace CCWMediator
             }
 
             updateOrAttach(parent, current, root, nonconsolidatedQty, nonconsolidatedQty, devIndexes, curParent, true,
-                nameToPathMap, null,
+                nameToPathMap, attributesToRestore,
                 retList);
         }
 
@@ -564,12 +568,12 @@ namespace CCWMediator
             {
                 if (currentQuantity > decimal.Zero)
                 {
-                    // The per-parent share is rounded and, when the intermediate root divides the
+                    // The per-parent share is rounded up and, when the intermediate root divides the
                     // item, kept a multiple of it; e.g. 12 over root 2 and 3 parents gives 4.
                     decimal newSingleQty =
                         intemidRoot != null && current.Qty % intemidRoot.Qty == decimal.Zero
-                            ? Math.Round(current.Qty / intemidRoot.Qty / parentAcQty.Count) * intemidRoot.Qty
-                            : Math.Round(current.Qty / parentAcQty.Count);
+                            ? Math.Ceiling(current.Qty / intemidRoot.Qty / parentAcQty.Count) * intemidRoot.Qty
+                            : Math.Ceiling(current.Qty / parentAcQty.Count);
                     if (newSingleQty > decimal.Zero && current.Qty / root.Qty >= parentAcQty.Count)
                     {
                         decimal alreadyCounted = decimal.Zero;
@@ -580,8 +584,8 @@ namespace CCWMediator
                             decimal avq1;
                             if (!childPerParentAcQty.TryGetValue(syncKey, out avq1)) avq1 = decimal.Zero;
                             // The last parents get only what is left, and their existing quantity
-                            // is subtracted to give the delta; e.g. 10 over 3 parents with share 3
-                            // gives the last one 1.
+                            // is subtracted to give the delta; e.g. 10 over 3 parents with share 4
+                            // gives the last one 2.
                             if (current.Qty - alreadyCounted < newSingleQty)
                             {
                                 qtyMap[syncKey] = current.Qty - alreadyCounted > decimal.Zero ? current.Qty - alreadyCounted - avq1 : decimal.Zero - avq1;
