@@ -712,10 +712,12 @@ namespace CCWMediator
 
         private void HandleAvoidedItems()
         {
-            // The list is never cleared here, so with several roots earlier avoided devices are
-            // processed again on each call.
-            foreach (Device dev in avoidToUploadList)
+            // Each avoided device is taken off the list before it is handled, so devices added
+            // while handling are processed once and earlier roots are not processed again.
+            while (avoidToUploadList.Count > 0)
             {
+                Device dev = avoidToUploadList.First.Value;
+                avoidToUploadList.RemoveFirst();
                 // The multiplier is the accumulated quantity of the physical parent, or 1 for a
                 // top-level device.
                 HandleAvoidedItem(dev, dev.PhysicalParent != null ? GetAccumulatedQty(dev.PhysicalParent) : 1);
@@ -1138,6 +1140,11 @@ namespace CCWMediator
             }
 
             mediator.UpdateByNonCOREItems(ret);
+
+            if (!string.IsNullOrEmpty(mediator.ErrorMessage))
+            {
+                this.errorMessage = mediator.errorMessage;
+            }
 
             return ret;
         }
