@@ -298,6 +298,10 @@ namespace CCWMediator
             bool bContainsXaasNode = request?.Root != null && request.Root.HasXAASReq();
 
             CORETranslator translator = COREConfigTreeMediator.GetCORETranslator(tParams?.Communicator);
+            if (translator == null)
+            {
+                return null;
+            }
             // With XAAS configuration disabled, a plain translation runs with no rerun logic.
             if (tParams != null && tParams.DisableXAASConfig)
             {
