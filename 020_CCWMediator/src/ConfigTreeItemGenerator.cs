@@ -89,6 +89,12 @@ namespace CCWMediator
                         listOfChildren.Add(childCTI);
                     }
                 }
+
+                this.AddChilren(parent, listOfChildren);
+                foreach (var childItem in listOfChildren)
+                {
+                    this.GeneratateRecursive(childItem, child);
+                }
             }
         }
 
