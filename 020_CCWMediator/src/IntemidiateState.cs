@@ -145,7 +145,7 @@ namespace CCWMediator
                 if (device.IsIncluded())
                 {
                     // NRE device included in the CCW upload - this was translated by CCW and should be marked as CCW
-                    if (IsCCW(rootDevice.Index))
+                    if (IsCCW(rootDevice.Index) || IsPartial(rootDevice.Index))
                         this[device.Index] = UploadEntityState.CCW;
                     else
                         this[device.Index] = UploadEntityState.CCO;
