@@ -338,6 +338,12 @@ namespace CCWMediator {
 			foreach (Device dev in param.DeviceList) {
 
 				IEnumerable<CORETranslatorResponse> childResps = cOREConfigTreeMediator.Translate(logger, token, dev, PriceListID, spareMap, CallbackMethod, param.XAASCommunicator);
+				// As in the bulk path, a mediator error message stops here and is later reported by
+				// CheckGlobalErrors.
+				if (!string.IsNullOrEmpty(cOREConfigTreeMediator.ErrorMessage)) {
+					errorMessage = cOREConfigTreeMediator.ErrorMessage;
+					return;
+				}
 				int qty = 1;
 				Device bomParent = dev.PhysicalParent;
 				if (bomParent != null && bomParent.VendorID != 88) {
@@ -508,6 +514,7 @@ namespace CCWMediator {
 				}
 				if (curItem != null) {
 					curItem.Qty += inheritQty;
+					thisLineItem = curItem;
 				} else {
 					this.list.AddLast(thisLineItem);
 					thisLineItem.Qty = inheritQty;
@@ -519,7 +526,7 @@ namespace CCWMediator {
 			}
 			IEnumerable<Device> deviceSons = dev.GetPhysicalSons(true).Cast<Device>();
 			foreach (Device deviceItem in deviceSons) {
-				GeneratePayLoadLogicReq(curConfigurationTreeItems, parentDevice, thisLineItem, deviceItem, bBOM, inheritQty, level);
+				GeneratePayLoadLogicReq(curConfigurationTreeItems, parentDevice, thisLineItem ?? parentLineItem, deviceItem, bBOM, inheritQty, level);
 			}
 		}
 
@@ -581,8 +588,11 @@ namespace CCWMediator {
 			this.lineNumCount = 0;
 			this.token = null;
 			this.bCanceled = false;
+			this.errorMessage = null;
 			this.spareMap.Clear();
 			list.Clear();
+			resposeList?.Clear();
+			nonValid.Clear();
 
 		}
 
