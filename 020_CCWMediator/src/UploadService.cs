@@ -241,7 +241,7 @@ namespace CCWMediator
             ProductLineGenrator generator = new ProductLineGenrator();
             generator.UseTransientDiscount = dxParams.UseTransientDiscount;
             String token = null;
-            if (!serverConfig.UseCOREInvocationLocal && serverConfig.UseLocalServer)
+            if (!serverConfig.UseCOREInvocationLocal && !serverConfig.UseLocalServer)
             {
                 token = CCWEngineOAGI.TakeToken(dxParams.ConfigSetRequestParam, dxParams.ConfigSetRequestParam.CallbackMethod, dxParams.ConfigSetRequestParam.UserName, dxParams.ConfigSetRequestParam.Password);
 
