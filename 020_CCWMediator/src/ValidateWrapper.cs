@@ -509,7 +509,7 @@ namespace CCWMediator
             List<Device> devList = new List<Device>();
             devList.Add(dev);
             BeldeTia.Contract.ValidateGlobalParams validateParams = new BeldeTia.Contract.ValidateGlobalParams();
-            validateParams.VcsParams = param;
+            validateParams.VcsParams = invokeVCS ? param : null;
             // The single-device path always syncs, so selections are written onto the device in
             // memory.
             validateParams.ToSync = true;
