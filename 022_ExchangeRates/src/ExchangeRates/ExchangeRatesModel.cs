@@ -745,15 +745,15 @@ public class ExchangeRatesModel
                 return;
             }
             
-            // The refresh only runs while the manual source is selected; otherwise the grid is
-            // just rebuilt from the current rates.
-            if (SelectedRateSource.Equals(_rateManager.ManualCurrencyRate))
+            // The refresh only runs while the automatic or manual source is selected, and refreshes
+            // the rates of that source; otherwise the grid is just rebuilt from the current rates.
+            if (SelectedRateSource.Equals(_rateManager.AutomaticCurrencyRate) || SelectedRateSource.Equals(_rateManager.ManualCurrencyRate))
             {
                 // Refresh rates from content bridge
                 _rateManager.RefreshAutomaticExchangeRates(false);
 
                 // Saves xml and update last currency change date
-                _updatedDefaultRateUpdate = _rateManager.UpdateDefaultRates(CalculatedManualRates, _logicManager.PricelistSettings.MainCurrency);
+                _updatedDefaultRateUpdate = _rateManager.UpdateDefaultRates(_rateManager.CalculatedRates[SelectedRateSource], _logicManager.PricelistSettings.MainCurrency);
 
                 String lastCurrUpdateDate = DateTime.Now.ToString();
 
