@@ -90,11 +90,12 @@ namespace ExchangeRates
             get
             {
                 // A missing source is loaded from its file; if no file exists the source is
-                // initialised from the automatic rates and this getter returns null.
+                // initialised from the automatic rates and those are returned.
                 if (_rates == null || !_rates.ContainsKey(AutomaticCurrencyRate))
                 {
                     // Get the currency rates from file
-                    if (!RefreshRates(AutomaticCurrencyRate, false))
+                    if (!RefreshRates(AutomaticCurrencyRate, false)
+                        && (_rates == null || !_rates.ContainsKey(AutomaticCurrencyRate)))
                     {
                         return null;
                     }
@@ -256,12 +257,12 @@ namespace ExchangeRates
 
         private void UpdateRateDictionary(string sourceRate, CurrencyRatesXml ratesXml)
         {
-            // When the feed could not be reached, every source except manual is replaced by the
+            // When the feed could not be reached, the automatic source is replaced by the
             // saved automatic file, if it exists, ignoring the value passed in.
             if (!_exchangeRateConverter.ConnectToExchangeUrl)
             {
                 if (File.Exists(DefaultRateXmlFilePath)
-                    && sourceRate != ManualCurrencyRate)
+                    && sourceRate == AutomaticCurrencyRate)
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(CurrencyRatesXml));
                     using (FileStream reader = File.OpenRead(DefaultRateXmlFilePath))
@@ -535,7 +536,11 @@ namespace ExchangeRates
                 {
                     ElterixLogger.Instance.DefaultLogger.WriteDebug("Init " + ratesSource + " rates");
                     // Init manual or content rates same as automatic
-                    InitDefaultAndCustomRates(fileExists);
+                    InitDefaultAndCustomRates(fileExists || ratesSource == ContentCurrencyRate || ratesSource == ForcedCurrencyRate);
+                    if (ratesSource == ContentCurrencyRate || ratesSource == ForcedCurrencyRate)
+                    {
+                        UpdateRateDictionary(ratesSource, AutomaticRates);
+                    }
                     return false;
                 }
 
@@ -595,7 +600,14 @@ namespace ExchangeRates
                 currencyRates.Currencies = finalRates.ToArray();
 
                 //Make sure rates is refreshed on form as well
-                CustomRatesUpdate(currencyRates, true);
+                if (ratesSource == ManualCurrencyRate)
+                {
+                    CustomRatesUpdate(currencyRates, true);
+                }
+                else
+                {
+                    UpdateRateDictionary(ratesSource, currencyRates);
+                }
             }
         }
 
