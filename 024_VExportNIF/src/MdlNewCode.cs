@@ -271,11 +271,11 @@ namespace VExportNIF
 			else if (LableType == 2)
 			{
 				string str2 = "\"" + "Reposition Text" + "\"";
-				if (Operators.CompareString(pShape["Controls.Prompt"].Formula, str2, TextCompare: false) == 0)
+				if (pShape.get_CellExists("Controls.Prompt", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt"].Formula, str2, TextCompare: false) == 0)
 				{
 					result = 1;
 				}
-				else if (Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, str2, TextCompare: false) == 0)
+				else if (pShape.get_CellExists("Controls.Prompt[2]", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, str2, TextCompare: false) == 0)
 				{
 					result = 2;
 				}
@@ -386,9 +386,8 @@ namespace VExportNIF
 			}
 			else
 			{
-				// This branch fills the shared mVExport.TxtHeight rather than TxtHieght, so
-				// TxtHieght keeps the value it came in with.
-				GetTextBBWidthHeight(ref SonShape, ref TxtWidth, ref mVExport.TxtHeight);
+				// This branch fills TxtWidth and TxtHieght from the text bounding box.
+				GetTextBBWidthHeight(ref SonShape, ref TxtWidth, ref TxtHieght);
 			}
 			TxtWidth = mVExport.appVisio.ConvertResult(TxtWidth, "in", "mm");
 			TxtHieght = mVExport.appVisio.ConvertResult(TxtHieght, "in", "mm");
