@@ -364,8 +364,9 @@ namespace VExportNIF
 						MyLinkType = mUtils.eLinksTypes.LinksTypeNotSupport;
 					}
 					// If the try above failed, pLinkShape keeps the previous link (or null). Any
-					// exception here ends the whole loop through the outer catch, and the method
-					// returns false.
+					// exception here skips only this link.
+					try
+					{
 					LinkDevice1 = pLinkShape.Connects[1].ToSheet;
 					LinkDevice2 = pLinkShape.Connects[2].ToSheet;
 					iLinkDevice1 = (short)GetShapeIDByName(ref LinkDevice1);
@@ -541,16 +542,20 @@ namespace VExportNIF
 							NIFLnkPositions.AddNew();
 							NIFLnkPositions.Fields["Link ID"].Value = linkID;
 							NIFLnkPositions.Fields["Point Number"].Value = 1;
-							// Unlike the branches above, these two points are not converted to
-							// millimetres and Y is not measured from the top.
-							NIFLnkPositions.Fields["PosX"].Value = pLinkShape.Cells["BeginX"].ResultIU * PageScale;
-							NIFLnkPositions.Fields["PosY"].Value = pLinkShape.Cells["BeginY"].ResultIU * PageScale;
+							// As in the branches above, these two points are converted to
+							// millimetres and Y is measured from the top.
+							double argEndPos = pLinkShape.Cells["BeginX"].ResultIU;
+							NIFLnkPositions.Fields["PosX"].Value = MeasureInchMil(ref argEndPos) * PageScale;
+							argEndPos = pLinkShape.Cells["BeginY"].ResultIU;
+							NIFLnkPositions.Fields["PosY"].Value = PageHeight - MeasureInchMil(ref argEndPos) * PageScale;
 							NIFLnkPositions.Update();
 							NIFLnkPositions.AddNew();
 							NIFLnkPositions.Fields["Link ID"].Value = linkID;
 							NIFLnkPositions.Fields["Point Number"].Value = 2;
-							NIFLnkPositions.Fields["PosX"].Value = pLinkShape.Cells["EndX"].ResultIU * PageScale;
-							NIFLnkPositions.Fields["PosY"].Value = pLinkShape.Cells["EndY"].ResultIU * PageScale;
+							argEndPos = pLinkShape.Cells["EndX"].ResultIU;
+							NIFLnkPositions.Fields["PosX"].Value = MeasureInchMil(ref argEndPos) * PageScale;
+							argEndPos = pLinkShape.Cells["EndY"].ResultIU;
+							NIFLnkPositions.Fields["PosY"].Value = PageHeight - MeasureInchMil(ref argEndPos) * PageScale;
 							NIFLnkPositions.Update();
 						}
 						NIFLnkPositions = null;
@@ -589,6 +594,10 @@ namespace VExportNIF
 						}
 						NIFLnks.Update();
 						NIFLnks = null;
+					}
+					}
+					catch (Exception ex)
+					{
 					}
 				}
 				bProcessLinks = true;
@@ -678,19 +687,19 @@ namespace VExportNIF
 				short XIndex = pLinkShape.Cells["Geometry1.X1"].Section;
 				short PointCount = pLinkShape.get_RowCount(XIndex);
 				linkType = mUtils.eLinksTypes.LinksTypeNotSupport;
-				if (Operators.CompareString(Strings.UCase(pLinkShape.Master.Name), "JUMPER", false) == 0)
+				if (Operators.CompareString(Strings.UCase(pLinkShape.Master?.Name), "JUMPER", false) == 0)
 				{
 					result = mUtils.eLinksTypes.LinksTypeBridge;
 					return result;
 				}
 				//MultiLine in NIF.
-				if ((pLinkShape.get_CellExists("Geometry3.X1", 0) | pLinkShape.get_CellExists("Scratch.X1", 0) | (short)-((Operators.CompareString(Strings.UCase(pLinkShape.Master.Name), "ONE TO MANY", false) == 0) ? 1 : 0)) != 0)
+				if ((pLinkShape.get_CellExists("Geometry3.X1", 0) | pLinkShape.get_CellExists("Scratch.X1", 0) | (short)-((Operators.CompareString(Strings.UCase(pLinkShape.Master?.Name), "ONE TO MANY", false) == 0) ? 1 : 0)) != 0)
 				{
 					result = mUtils.eLinksTypes.LinksTypeMultiLine;
 					return result;
 				}
-				if (Operators.CompareString(pLinkShape.Master.Name, "Side - top/bottom", false) == 0 |
-					Operators.CompareString(pLinkShape.Master.Name, "Top/bottom - side", false) == 0)
+				if (Operators.CompareString(pLinkShape.Master?.Name, "Side - top/bottom", false) == 0 |
+					Operators.CompareString(pLinkShape.Master?.Name, "Top/bottom - side", false) == 0)
 				{
 					result = mUtils.eLinksTypes.LinksTypeNotSupport;
 					return result;
@@ -1296,7 +1305,7 @@ namespace VExportNIF
 						nifAttributes.Update();
 						//
 						//Don't export text allignment if not sure its needed
-						if ((vshape.get_CellExists("Para.HorzAlign", 0) & (short)-((txtBlockWidth * 1.5d < TxtWidth) ? 1 : 0)) != 0)
+						if ((pShape.get_CellExists("Para.HorzAlign", 0) & (short)-((txtBlockWidth * 1.5d < TxtWidth) ? 1 : 0)) != 0)
 						{ nifAttributes.AddNew();
 							nifAttributes.Fields["Device ID"].Value = DevId;
 							nifAttributes.Fields["Attribute Name"].Value = cat + "Alignment";
@@ -2078,6 +2087,8 @@ namespace VExportNIF
 				{
 					Shape childShape = Shape1;
 					result = SonShapeLocation(ref childShape, ref SonShp1, ref TxtWidth1, ref TxtHeight1, ref TxtPinX1, ref TxtPinY1);
+					if (result)
+						break;
 				}
 			}
 			return result;
@@ -2507,10 +2518,13 @@ namespace VExportNIF
 					LinkShape = LinkShape_loopVariable;
 					// Each end formula is replaced by its current value in inches, which removes
 					// the glue but leaves the endpoints where they are.
+					if (LinkShape.get_CellExists("EndX", 0) != 0)
+					{
 					LinkShape.Cells["EndX"].Formula = Conversions.ToString(LinkShape.Cells["EndX"]["inches"]);
 					LinkShape.Cells["BeginX"].Formula = Conversions.ToString(LinkShape.Cells["BeginX"]["inches"]);
 					LinkShape.Cells["EndY"].Formula = Conversions.ToString(LinkShape.Cells["EndY"]["inches"]);
 					LinkShape.Cells["BeginY"].Formula = Conversions.ToString(LinkShape.Cells["BeginY"]["inches"]);
+					}
 
 					if (LinkShape.Shapes.Count > 0)
 					{
@@ -2524,10 +2538,13 @@ namespace VExportNIF
 				foreach (Shape LinkShape_loopVariable in vshape.Shapes)
 				{
 					LinkShape = LinkShape_loopVariable;
+					if (LinkShape.get_CellExists("EndX", 0) != 0)
+					{
 					LinkShape.Cells["EndX"].Formula = Conversions.ToString(LinkShape.Cells["EndX"]["inches"]);
 					LinkShape.Cells["BeginX"].Formula = Conversions.ToString(LinkShape.Cells["BeginX"]["inches"]);
 					LinkShape.Cells["EndY"].Formula = Conversions.ToString(LinkShape.Cells["EndY"]["inches"]);
 					LinkShape.Cells["BeginY"].Formula = Conversions.ToString(LinkShape.Cells["BeginY"]["inches"]);
+					}
 
 					if (LinkShape.Shapes.Count > 0)
 					{
