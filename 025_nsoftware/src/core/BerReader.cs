@@ -218,8 +218,10 @@ namespace nsoftware.core {
                 length = 0;
                 for (int i = 0; i < b; i++)
                     length = (length << 8) | ReadByte();
-            } else
+            } else {
+                indefinite = false;
                 length = b;
+            }
         }
         internal int ReadByte() {
             if (position < limit)
