@@ -903,17 +903,17 @@ namespace nsoftware.core {
 
         /// <summary>
         /// The input must match "dd-MMM-yyyy HH:mm:ss" exactly, with month abbreviations taken from
-        /// the current culture, otherwise ParseExact throws FormatException. For example,
+        /// the invariant culture, otherwise ParseExact throws FormatException. For example,
         /// "05-Mar-2030 14:00:00" becomes the culture's short date, such as "3/5/2030".
         /// </summary>
         static String FormatDate(String date) {
                 return DateTime.ParseExact(date, "dd-MMM-yyyy HH:mm:ss", formatProvider).ToShortDateString();
         }
         /// <summary>
-        /// This is read by FormatDate, so it is resolved once per process from the culture active
-        /// when the class is first used.
+        /// This is read by FormatDate, so it is the invariant culture, matching the English dates
+        /// the library reports.
         /// </summary>
-        private static IFormatProvider formatProvider = CultureInfo.CurrentCulture;
+        private static IFormatProvider formatProvider = CultureInfo.InvariantCulture;
         private void bChangeUser_Click(object sender, System.EventArgs e) {
             try {
                 iph80bg changeUserDialog = new iph80bg();
