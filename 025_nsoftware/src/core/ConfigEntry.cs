@@ -31,7 +31,7 @@ namespace nsoftware.core
                 // opening quote keeps everything after it.
                 int start = value.IndexOf("\"") + 1;
                 int end = value.LastIndexOf("\"");
-                if (start > 0 && end < 0) end = value.Length;
+                if (start > 0 && end < start) end = value.Length;
                 if (start < 0) start = 0;
                 if (end < 0) end = value.Length;
                 value = Utils.Substring(value, start, end);
