@@ -61,6 +61,7 @@ namespace nsoftware.core
 				throw new iph80bd(211, "Cannot change Firewall Password while connected.");
 				
 			password = value != null ? value : EmptyString();
+			ComputeAuthentication();
 		}
 		
 		public void SetPort(int value)
@@ -112,8 +113,8 @@ namespace nsoftware.core
 				iph80aw sckt = new iph80aw(null, new object());
 					
 				sckt.lh = 1;
-				// The credential is built from "user:password" as they stand at this moment, so a
-				// password set after the user is not included until SetUser runs again.
+				// The credential is built from "user:password" as they stand at this moment, and is
+				// built again whenever the user or the password is set.
 				sckt.a(iph80dj.d(user + ":" + password));
 	
 				// An iph80bd thrown by this step is swallowed, and whatever l() then returns still
