@@ -102,7 +102,7 @@ namespace nsoftware.core
         {
             // Blocking can always be turned on. A request to turn it off is ignored under
             // emulation, because the worker threads need blocking calls.
-            this.socket.Blocking = blocking ? blocking : !this.emulateAsync;
+            this.socket.Blocking = blocking ? blocking : this.emulateAsync;
         }
 
         public virtual void Close()
