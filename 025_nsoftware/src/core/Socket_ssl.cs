@@ -131,6 +131,7 @@ namespace nsoftware.core
         internal bool checkSentBytes = true;
         internal string[] parameters;
         internal TraceWriter traceWriter;
+        internal ArrayList openWriters = new ArrayList();
         internal Stream traceStream;
         internal TraceReader traceReader;
         internal Stream replayStream;
@@ -229,7 +230,7 @@ namespace nsoftware.core
                 if (this.traceWriter == null || this.connectionCounter != 0)
                 {
                     this.traceStream = new FileStream(fileName, this.mode);
-                    if (this.traceWriter != null) this.traceWriter.Close();
+                    if (this.traceWriter != null) this.openWriters.Add(this.traceWriter);
                     this.traceWriter = new TraceWriter(this.traceStream);
                 }
                 return new TracingSocket(socket, this.traceWriter);
@@ -244,6 +245,16 @@ namespace nsoftware.core
         /// </summary>
         public void Dispose()
         {
+            foreach (TraceWriter writer in this.openWriters)
+            {
+                try
+                {
+                    writer.Close();
+                }
+                catch
+                {
+                }
+            }
             try
             {
                 this.traceWriter.Close();
@@ -652,6 +663,7 @@ namespace nsoftware.core
                 while (result == null)
                 {
                     int received = socket.Receive(response);
+                    if (received == 0) throw new Exception("Replay server closed the connection before sending a result.");
                     foreach (String responseLine in Encoding.ASCII.GetString(response, 0, received).Split("\r\n".ToCharArray()))
                     {
                         String lowerLine = responseLine.ToLower();
@@ -799,7 +811,8 @@ namespace nsoftware.core
                 String method = GetValue("Method", fields);
                 // The first failed connect in a trace is skipped over. A second one ends reading,
                 // so the chunks after it are not returned.
-                if ((method.Equals("Connect") || method.Equals("BeginConnect")) && GetValue("Exception", fields) != null)
+                String connectError = GetValue("Exception", fields);
+                if ((method.Equals("Connect") || method.Equals("BeginConnect")) && connectError != null && !connectError.Equals("null"))
                 {
                     if (!firstFailedConnect)
                         break;
