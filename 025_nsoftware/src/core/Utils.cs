@@ -317,13 +317,13 @@ namespace nsoftware.core
         public static string Join(string separator, string[] parts, int start, int limit)
         {
             if (parts == null) return EmptyString;
-            // Here limit is a count taken from start, but the loop compares start with it
-            // directly, so the two agree only when start is 0.
-            limit = Math.Min(limit, parts.Length - start);
+            // Here limit is a count taken from start, turned into an end index for the loop.
+            limit = start + Math.Min(limit, parts.Length - start);
+            int first = start;
             iph80g result = new iph80g();
             for (; start < limit; start++)
             {
-                if (start != 0) result.a(separator);
+                if (start != first) result.a(separator);
                 result.a(parts[start]);
             }
             return result.a();
