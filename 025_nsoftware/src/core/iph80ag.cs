@@ -63,16 +63,22 @@ using System.Security.Cryptography;
 
 		public override void Initialize() {
 			innerHash.Initialize();
-			innerHash.TransformBlock(innerPadding, 0, 64, innerPadding, 0);
 			hashingStarted = false;
 		}
 
 		protected override void HashCore(byte[] array, int ibStart, int cbSize) {
+			if (!hashingStarted) StartInnerHash();
 			hashingStarted = true;
 			innerHash.TransformBlock(array, ibStart, cbSize, array, ibStart);
 		}
 
+		private void StartInnerHash() {
+			innerHash.Initialize();
+			innerHash.TransformBlock(innerPadding, 0, 64, innerPadding, 0);
+		}
+
 		protected override byte[] HashFinal() {
+			if (!hashingStarted) StartInnerHash();
 			innerHash.TransformFinalBlock(new byte[0], 0, 0);
 			byte[] innerResult = iph80b9.a(innerHash);
 			outerHash.Initialize();
