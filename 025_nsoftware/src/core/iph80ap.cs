@@ -626,7 +626,8 @@ namespace nsoftware.core {
 						if (c(response) == 103) {
 							data = response.g();
 							received += data.Length;
-							stream.@as(data);
+							if (stream != null)
+								stream.@as(data);
 							percent = fileSize != 0 ? (int)((double)received / fileSize * 100) : -1;
 							a(1, received, percent, data);
 						}
