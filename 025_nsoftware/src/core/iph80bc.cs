@@ -101,8 +101,11 @@ namespace nsoftware.core
 
         // The count and the pool are reset together under the lock, so a new listen starts from
         // zero.
-        connectionCount = 0;
-        ConnectionPool.Clear();
+        lock (ConnectionPool.SyncRoot)
+        {
+          connectionCount = 0;
+          ConnectionPool.Clear();
+        }
       }
     }
 
@@ -258,13 +261,15 @@ namespace nsoftware.core
             {
               e.GetBaseException();
               listenSocket = null;
+              if (hostname != null && hostname.Length > 0)
+                throw new iph80bd(e);
             }
             //if we didn't manage to open a socket with the IPv4 address, let the next call
             //try to get one for us.
             try
             {
               // The fallback bind is tried only when no local host is set. A named host that fails
-              // to bind leaves listenSocket null while a listener thread still starts.
+              // to bind has already thrown above.
               if (listenSocket == null && (hostname == null || hostname.Length == 0))
               {
                 //IPv6 in this case for IPDaemon
@@ -410,7 +415,10 @@ namespace nsoftware.core
       iph80ch c = OAccepted(newConnection, newkey);
       // The connection goes into the pool before it is started, because the callbacks ignore keys
       // that are not in the pool.
-      iph80u.a(ConnectionPool, newkey, c);
+      lock (ConnectionPool.SyncRoot)
+      {
+        iph80u.a(ConnectionPool, newkey, c);
+      }
       c.b(true);
     }
 
@@ -518,11 +526,17 @@ namespace nsoftware.core
         // Only successful connects are counted, and a failed connect is removed after the owner
         // has been told.
         if (status == 0)
-          connectionCount++;
+          lock (ConnectionPool.SyncRoot)
+          {
+            connectionCount++;
+          }
         OConnected((string)key, status, description);
 
-        if (status != 0 && ConnectionPool.ContainsKey(key))
-          ConnectionPool.Remove(key);
+        lock (ConnectionPool.SyncRoot)
+        {
+          if (status != 0 && ConnectionPool.ContainsKey(key))
+            ConnectionPool.Remove(key);
+        }
       }
 
     }
@@ -547,8 +561,14 @@ namespace nsoftware.core
         ODisconnected((string)key, status, description);
         // Every pooled connection that disconnects lowers the count, including one whose connect
         // failed. A failed connect, though, has already been removed and so never gets here.
-        connectionCount--;
-        ConnectionPool.Remove(key);
+        lock (ConnectionPool.SyncRoot)
+        {
+          if (ConnectionPool.ContainsKey(key))
+          {
+            connectionCount--;
+            ConnectionPool.Remove(key);
+          }
+        }
       }
     }
 
