@@ -49,6 +49,9 @@ internal class iph80bf : iph80au {
 
             finally {
                 al();
+                if (disconnect) {
+                    b(false);
+                }
             }
         }
     }
