@@ -41,7 +41,7 @@ namespace nsoftware.core {
 			if (version >= 4) {
 				sv = packet.a();
 				// Type 2 marks a directory. sv defaults to 1 when the version has no type byte.
-				sw = (sv & 0x02) == 0x02;
+				sw = sv == 0x02;
 			}
 
 			if ((su & 0x00000001) == 0x00000001) {
@@ -79,21 +79,21 @@ namespace nsoftware.core {
 			}
 			else {
 				if ((su & 0x00000008) == 0x00000008) {
-					tc = ss + packet.i();
+					tc = ss + packet.i() * st;
 					if ((su & 0x00000100) == 0x00000100) {
 						td = packet.f(); // atime nanoseconds
 					}
 				}
 
 				if ((su & 0x00000010) == 0x00000010) {
-					te = ss + packet.i();
+					te = ss + packet.i() * st;
 					if ((su & 0x00000100) == 0x00000100) {
 						tf = packet.f(); // crtime nanoseconds
 					}
 				}
 
 				if ((su & 0x00000020) == 0x00000020) {
-					tg = ss + packet.i();
+					tg = ss + packet.i() * st;
 					if ((su & 0x00000100) == 0x00000100) {
 						packet.f(); // mtime nanoseconds
 					}
@@ -138,9 +138,9 @@ namespace nsoftware.core {
 
 
 		public void a(iph80d packet, int version) {
-			// The size bit (1) and the extension bit are cleared because neither field is written
-			// below, and the flags must match the fields sent.
-			packet.d(su & 0x00007FFE);
+			// The size bit (1), the allocation-size bit and the extension bit are cleared because none
+			// of these fields is written below, and the flags must match the fields sent.
+			packet.d(su & 0x00007BFE);
 
 			if (version >= 4) {
 				packet.b(sv);
@@ -172,21 +172,21 @@ namespace nsoftware.core {
 			}
 			else {
 				if ((su & 0x00000008) == 0x00000008) {
-					packet.a(tc - ss);
+					packet.a((tc - ss) / st);
 					if ((su & 0x00000100) == 0x00000100) {
 						packet.d(td);
 					}
 				}
 
 				if ((su & 0x00000010) == 0x00000010) {
-					packet.a(te - ss);
+					packet.a((te - ss) / st);
 					if ((su & 0x00000100) == 0x00000100) {
 						packet.d(tf);
 					}
 				}
 
 				if ((su & 0x00000020) == 0x00000020) {
-					packet.a(tg - ss);
+					packet.a((tg - ss) / st);
 					if ((su & 0x00000100) == 0x00000100) {
 						packet.d(th);
 					}
