@@ -856,13 +856,12 @@ internal class iph80ch : iph80di
     else if (A_1 && (A_0.Length == 0 || A_0[0] == 13)) {
       try {
         // Byte 9 is the first digit of the status code after the version text "HTTP/1.x ": a '2'
-        // (50) means success and a '4' (52) is an error. Other codes fall through without
-        // completing. A status line shorter than 10 bytes throws, and the catch reports it as a
-        // firewall error.
+        // (50) means success and any other code is an error. A status line shorter than 10 bytes
+        // throws, and the catch reports it as a firewall error.
         if (statusLine[9] == 50) {
           OnRemoteConnected();
         }
-        else if (statusLine[9] == 52) {
+        else {
           throw new iph80bd(118, "Firewall error. " + iph80dj.e(statusLine) + ".");
         }
       }
