@@ -105,7 +105,7 @@ namespace nsoftware.core {
         /* gets the shared secret */
         public iph80c8 a() {
             if (tz == null && f != null && g != null) {
-                tz = h.b(ty, tw);
+                tz = g.b(ty, tw);
             }
             return tz;
         }
