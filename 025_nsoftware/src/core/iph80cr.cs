@@ -53,7 +53,10 @@ namespace nsoftware.core
     private void KillSocket()
     {
       a8();
-      daemon.ConnectionPool.Remove(t);
+      lock (daemon.ConnectionPool.SyncRoot)
+      {
+        daemon.ConnectionPool.Remove(t);
+      }
     }
 
     // returns the remote host name
@@ -85,13 +88,19 @@ namespace nsoftware.core
       }
 
       // Only the first read after the constructor can be treated as a header, and only when it
-      // starts with bytes 0x14 0x00 0x00 0x0C. Buffers shorter than 4 bytes would throw here while
-      // pendingHeader is still set.
-      bool isHeader = (pendingHeader > 0 && readBuffer[0] == (byte)0x14 && readBuffer[1] == (byte)0x0 && readBuffer[2] == (byte)0x0 && (readBuffer[3] == (byte)0xc));
+      // starts with bytes 0x14 0x00 0x00 0x0C. Buffers shorter than 4 bytes are never treated as
+      // a header.
+      bool isHeader = (pendingHeader > 0 && readBuffer.Length >= 4 && readBuffer[0] == (byte)0x14 && readBuffer[1] == (byte)0x0 && readBuffer[2] == (byte)0x0 && (readBuffer[3] == (byte)0xc));
       if (isHeader)
       {
-        // The header is discarded.
+        // The header is discarded; any bytes after it are passed on as data.
+        int headerLength = pendingHeader;
         pendingHeader = 0;
+        if (readBuffer.Length <= headerLength)
+          return;
+        byte[] rest = new byte[readBuffer.Length - headerLength];
+        Array.Copy(readBuffer, headerLength, rest, 0, rest.Length);
+        daemon.InternalDataIn(t, rest, final);
         return;
       }
 
