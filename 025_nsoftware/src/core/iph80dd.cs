@@ -59,9 +59,8 @@ namespace nsoftware.core
         /// </summary>
         private bool WritePending()
         {
-            // A write cursor behind the read cursor, or a partly written current write record,
-            // both mean output is still owed.
-            if (writeIndex < readIndex || writeOffset < ((iph80b3)records[writeIndex]).b.Length) return true;
+            // A partly written write record behind the read cursor means output is still owed.
+            if (writeIndex < readIndex && writeOffset < ((iph80b3)records[writeIndex]).b.Length) return true;
             for (int index = writeIndex + 1; index < readIndex; ++index)
                 if (((iph80b3)records[index]).a == 2) return true;
             return false;
@@ -75,7 +74,7 @@ namespace nsoftware.core
         /// </summary>
         private bool ReadPending()
         {
-            if (readIndex < writeIndex || readOffset < ((iph80b3)records[readIndex]).b.Length) return true;
+            if (readIndex < writeIndex && readOffset < ((iph80b3)records[readIndex]).b.Length) return true;
             for (int index = readIndex + 1; index < writeIndex; ++index)
                 if (((iph80b3)records[index]).a == 1) return true;
             return false;
