@@ -574,11 +574,21 @@ namespace nsoftware.core
 				while (!i)
 				{
 					br();
+					if (!i && !ba())
+					{
+						string message = "Remote end disconnected during key exchange.";
+						throw new iph80bd(1001, message);
+					}
 				}
 				s();
 				while (!j)
 				{
 					br();
+					if (!j && !ba())
+					{
+						string message = "Remote end disconnected during key exchange.";
+						throw new iph80bd(1001, message);
+					}
 				}
 
 				y("Key exchange complete.");
