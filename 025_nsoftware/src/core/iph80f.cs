@@ -400,8 +400,8 @@ namespace nsoftware.core {
 
     /// <summary>
     /// Throws CertException carrying the last Win32 error when acquiring, opening or exporting the
-    /// key fails. Blob type 7 requests a private key blob, and the 2000-byte buffer limits how
-    /// large a key can be exported.
+    /// key fails. Blob type 7 requests a private key blob, and the 2000-byte buffer is enlarged
+    /// when the export reports that the key needs more room.
     /// </summary>
     internal byte[] ExportPrivateKey() {
       if (certContext == null) {
@@ -428,7 +428,14 @@ namespace nsoftware.core {
         }
 
         if (!CryptoApi.ExportKey(keyHandle, System.IntPtr.Zero, 7, 0, blob, ref length)) {
-          throw new CertException(nsoftware.Sys.Internal.Private.iph80e.b(), nsoftware.Sys.Internal.Private.iph80e.a());
+          if (length <= blob.Length) {
+            throw new CertException(nsoftware.Sys.Internal.Private.iph80e.b(), nsoftware.Sys.Internal.Private.iph80e.a());
+          }
+
+          blob = new byte[length];
+          if (!CryptoApi.ExportKey(keyHandle, System.IntPtr.Zero, 7, 0, blob, ref length)) {
+            throw new CertException(nsoftware.Sys.Internal.Private.iph80e.b(), nsoftware.Sys.Internal.Private.iph80e.a());
+          }
         }
 
         privateKey = iph80dj.g(blob, 0, length);
@@ -605,9 +612,14 @@ namespace nsoftware.core {
     }
 
     public object Clone() {
-      // This is a shallow copy, so the clone shares the same certContext pointer and store.
-      // Whichever copy frees the context first leaves the other pointing at freed memory.
-      return this.MemberwiseClone();
+      // This is a shallow copy that shares the store, but the clone takes its own reference to
+      // the certificate context so each copy frees only its own.
+      Cert clone = (Cert)this.MemberwiseClone();
+      if (certContext != null) {
+        clone.certContext = CryptoApi.CertDuplicateCertificateContext(certContext);
+      }
+
+      return clone;
     }
   }
 
