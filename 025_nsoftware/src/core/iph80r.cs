@@ -479,8 +479,10 @@ namespace nsoftware.core
 			}
 			else
 			{
-				if (settings.Length == 0)
-					firewall.Dispose();
+				firewall.Dispose();
+				firewall = null;
+				if (settings.Length != 0)
+					firewall = new iph80a2(settings);
 			}
 		}
 		internal bool IsConnected()
@@ -824,6 +826,10 @@ namespace nsoftware.core
 				// receives is still joined once the second byte arrives.
 				if (lastLineTerminator != -1)
 				{
+					if (scanPos == writePos)
+					{
+						break;
+					}
 					// A line ending in CR (13) followed by LF (10), or LF then CR, sums to 23, so
 					// the second byte of the pair is skipped rather than delivered as an empty
 					// line. A single CR or LF only clears the marker.
@@ -1104,7 +1110,10 @@ namespace nsoftware.core
 					owner.ae(1);
 				}
 				catch(Exception)
-				{}
+				{
+					if (target != (object)socket)
+						return ;
+				}
 			}
 			lock(t)
 			{
