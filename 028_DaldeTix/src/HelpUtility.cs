@@ -62,13 +62,16 @@ namespace DaldeTix
                 {
                     // Any response counts as reachable; a failed request throws and is reported
                     // through errMsg instead.
-                    if (webC.OpenRead(webServer) != null)
+                    using (Stream response = webC.OpenRead(webServer))
                     {
-                        isAvailable = true;
-                    }
-                    else
-                    {
-                        isAvailable = false;
+                        if (response != null)
+                        {
+                            isAvailable = true;
+                        }
+                        else
+                        {
+                            isAvailable = false;
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -148,9 +151,15 @@ namespace DaldeTix
                         Events.DisableHelp(true);
                     }
 
-                    // The page path is combined onto the compiled help file name, opening that
-                    // topic inside the file.
-                    Help.ShowHelp(null, Path.Combine(RelativePathForHelpFile, Consts.OLD_HELP_FILE_NAME, htmPath));
+                    // The page path is opened as a topic inside the compiled help file.
+                    if (String.IsNullOrEmpty(htmPath))
+                    {
+                        Help.ShowHelp(null, localhtm);
+                    }
+                    else
+                    {
+                        Help.ShowHelp(null, localhtm, HelpNavigator.Topic, htmPath);
+                    }
                 }
                 else
                 {
