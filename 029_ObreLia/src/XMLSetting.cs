@@ -56,7 +56,11 @@ namespace ObreLia
             File.SetAttributes(xmlFileName, FileAttributes.Normal);
             foreach (XmlNode node in xmlDoc.DocumentElement.SelectSingleNode("appSettings").ChildNodes)
             {
-                // Every child of appSettings must carry both "key" and "value" attributes.
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                // Every element child of appSettings must carry both "key" and "value" attributes.
                 string key = node.Attributes["key"].Value.ToString();
                 string value = node.Attributes["value"].Value.ToString();
                 // The first occurrence of a key wins. Since the table is static, a later load
