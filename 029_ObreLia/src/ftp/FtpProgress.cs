@@ -122,7 +122,13 @@ namespace ObreLia.ftp
                             {
                                 // Cancel by user, exit now
                                 if (worker.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    Cancelled = true;
+                                    request.Abort();
+                                    DeletePartialFile(fileUri);
                                     return;
+                                }
 
                                 // Send that chunk
                                 rs.Write(chuncksBuffer, 0, bytesSent);
@@ -186,6 +192,28 @@ namespace ObreLia.ftp
             {
                 // Cleanup streams
                 rs?.Close();
+            }
+        }
+
+        /// <summary>
+        /// Remove the incomplete target file after a cancelled upload
+        /// </summary>
+        private void DeletePartialFile(string fileUri)
+        {
+            try
+            {
+                FtpWebRequest delRequest = (FtpWebRequest)WebRequest.Create(fileUri);
+                delRequest.UsePassive = true;
+                delRequest.Method = WebRequestMethods.Ftp.DeleteFile;
+                delRequest.Credentials = new NetworkCredential(m_FtpSetting.UserName, m_FtpSetting.Password);
+                delRequest.Proxy = null;
+                using (delRequest.GetResponse())
+                {
+                }
+            }
+            catch (WebException)
+            {
+                // The upload is already cancelled; a failed removal is not reported.
             }
         }
 
