@@ -6,7 +6,7 @@ namespace Solbetia.DX.DAL.Utils
 {
     public class Query_ClearTable : BaseQuery
     {
-        private const string _sql = "DELETE FROM @tableName ";
+        private const string _sql = "DELETE FROM {0} ";
         public Query_ClearTable(DbConnection db)
             : base(db, null)
         {
