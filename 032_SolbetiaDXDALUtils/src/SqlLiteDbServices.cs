@@ -76,9 +76,10 @@ namespace Solbetia.DX.DAL.Utils
                 LoggerWrapper.WriteError(
                     "Solbetia.DX.DAL.Utils.ServicesSqlLite.OpenConnection() - ", e);
 
-                // The failed connection is disposed but left assigned to Connection. Create's null
-                // check therefore will not retry it, and IsDbOpen stays false.
+                // The failed connection is disposed and cleared, so Create's null check retries
+                // it, and IsDbOpen stays false.
                 Connection.Dispose();
+                Connection = null;
                 return false;
             }
             return true;
@@ -145,8 +146,9 @@ namespace Solbetia.DX.DAL.Utils
         private static SqlLiteDbServices Create(string filePath)
         {
 
-            // The first look-up is outside the lock, so the map can be created or read
-            // concurrently with a write.
+            lock (SyncObject)
+            {
+            // The map is created and read under the lock.
             if(_instanceMap == null)
                 _instanceMap = new Dictionary<string, SqlLiteDbServices>();
 
@@ -182,6 +184,7 @@ namespace Solbetia.DX.DAL.Utils
                 _instanceMap[filePath] = instance;
 
                 return _instanceMap[filePath];
+            }
             }
         }
 
