@@ -206,6 +206,8 @@ namespace QaAutomation
 				return;
 			
 			string ctlName = textBoxName.Text;
+			if(advisorNodes.Selected == null || advisorNodes.Selected.Grids == null)
+				return;
 			// Iterate the fields to locate specific field
 			foreach(var pGrid in advisorNodes.Selected.Grids)
 			{
@@ -277,6 +279,8 @@ namespace QaAutomation
 			String setVal = "Test";
 
             var traceSetVal = true;
+			if(advisorNodes.Selected == null || advisorNodes.Selected.Grids == null)
+				return;
 			// Iterate the fields to locate specific field
 			foreach(var pGrid in advisorNodes.Selected.Grids)
 			{
@@ -309,6 +313,8 @@ namespace QaAutomation
 
             var ctlName = "CisUniCom_Sites_Config";
 
+            if(pNodes.Selected == null || pNodes.Selected.Grids == null)
+                return;
             // Iterate the fields to locate specific field
             foreach (var pGrid in pNodes.Selected.Grids)
 			{
