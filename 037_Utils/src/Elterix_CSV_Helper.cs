@@ -33,6 +33,7 @@ namespace Utils
                 {
                     words = text.Split(delimiterChars, StringSplitOptions.None); 
 
+                    if (words.Length < 4) continue;
                     // For "A,S,10;20,B" the same {S,B} array is filed under both "10" and "20",
                     // with "A" as the inner key.
                     string[] reportIdsList = words[2].Split(';');
@@ -119,8 +120,8 @@ namespace Utils
 
         /// <summary>
         /// Splits on commas, dropping quote marks and keeping commas inside quotes. Holds at most
-        /// 100 fields, and unused slots stay null. An unclosed quote or a quote as the last
-        /// character throws IndexOutOfRangeException.
+        /// 100 fields, and unused slots stay null. An unclosed quote throws
+        /// IndexOutOfRangeException.
         /// </summary>
         public static string[] splitByComma(string line)
         {
@@ -135,9 +136,9 @@ namespace Utils
                  i++;
                  while (line[i] != '\"') { word += line[i].ToString(); i++; }
                  i++;
+                 if (i >= line.Length) break;
               }
-              // After a closing quote this reads the next character directly, so a line ending in
-              // a quoted field throws.
+              // After a closing quote this reads the next character directly.
               if (line[i] == ',') {words[index] = word; word = ""; index++;}
               else { word += line[i].ToString(); }                     
               i++;
@@ -193,20 +194,20 @@ namespace Utils
         public static int GetNumberRowsCSV (StreamReader sr)
         {
           if (sr == null) return 0;
-          DataSet rwDataSet = new DataSet ();
-          // ReadXml consumes the reader, so it cannot be passed to the other count method
+          int rows = 0;
+          // Reading consumes the reader, so it cannot be passed to the other count method
           // afterwards.
-          rwDataSet.ReadXml (sr);
-          return rwDataSet.Tables[0].Rows.Count;
+          while (sr.ReadLine() != null) rows++;
+          return rows;
         }
 
         //get the number of columns in the csv file
         public static int GetNumberColsCSV (StreamReader sr)
         {
          if (sr == null) return 0;
-          DataSet rwDataSet = new DataSet ();
-          rwDataSet.ReadXml (sr);
-          return rwDataSet.Tables[0].Columns.Count;
+          string firstLine = sr.ReadLine();
+          if (firstLine == null) return 0;
+          return firstLine.Split(',').Length;
         }
         // Reads a CSV file into a DataTable; the first line holds the column names.
         public DataTable createDataTablefromCSV(string fileName, int[] columnsTypes, string tableName)
