@@ -14,6 +14,7 @@ namespace BeldeTia
     {
         private string buffer;
         private KeyToCompare storedKeyToCompare;
+        private KeyToCompare requestedKey;
         private bool isDownloading;
         public delegate Response Method(Request req);
         StoredObjectFileContainer<KeyToCompare, Response> storeContainer;
@@ -36,13 +37,15 @@ namespace BeldeTia
         {
             if (keyToCompare == null)
                 return;
+            KeyToCompare requested = keyToCompare.Clone() as KeyToCompare;
             lock (this)
             {
                 this.storedKeyToCompare = null;
                 this.buffer = null;
+                this.requestedKey = requested;
             }
-            // Several calls can run fetches at once; whichever ends last sets the buffer and key.
-            Task tsk = new Task(() => { Invoke(request, method, keyToCompare); });
+            // Several calls can run fetches at once; only the fetch of the latest call sets the buffer and key.
+            Task tsk = new Task(() => { Invoke(request, method, requested); });
             tsk.Start();
         }
         public Response GetObject(KeyToCompare keyToCompare)
@@ -129,13 +132,17 @@ namespace BeldeTia
                     string bufferToStore = SerializeObject(response);
                     lock (this)
                     {
-                        this.buffer = bufferToStore;
-                        // The key is cloned so later changes to the caller's object cannot alter
-                        // the cached match.
-                        this.storedKeyToCompare = key.Clone() as KeyToCompare;
+                        if (object.ReferenceEquals(this.requestedKey, key))
+                        {
+                            this.buffer = bufferToStore;
+                            // The key is cloned so later changes to the caller's object cannot alter
+                            // the cached match.
+                            this.storedKeyToCompare = key.Clone() as KeyToCompare;
+                        }
                         if (storeContainer != null)
                         {
-                            storeContainer.StoreObject(key, response);
+                            if (object.ReferenceEquals(this.requestedKey, key))
+                                storeContainer.StoreObject(key, response);
                             // Status is true only when a container exists, so without one the
                             // result is cached but success is never reported.
                             status = true;
