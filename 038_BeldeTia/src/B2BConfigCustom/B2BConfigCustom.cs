@@ -7,7 +7,8 @@ namespace BeldeTia.B2BConfigCustom
     {
         public static string ToString(DateTime dt)
         {
-            return dt.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'");
+            // Local times are converted; unspecified dates already hold the UTC wall value.
+            return (dt.Kind == DateTimeKind.Local ? dt.ToUniversalTime() : dt).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'");
         }
 
         public static DateTime Parse(string str)
