@@ -353,7 +353,7 @@ namespace BeldeTia
                         // A range that is a little under a year rounds to 0 months and leaves 0
                         // years. It is raised to 1 month so that a dated service never ends up
                         // with a zero duration.
-                        if (ci.SericeDurationYears == 0)
+                        if (ci.SericeDurationYears == 0 && ci.ServiceDurationMonth == 0)
                         {
                             // due to rounding of months: e.g. 2018-03-01 -> 2019-02-28
                             if (dr.EndDateSupported && dr.EndDate > dr.StartDate)
