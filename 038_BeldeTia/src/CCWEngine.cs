@@ -160,8 +160,8 @@ namespace BeldeTia
 			invokeProgress.Channel = channel;
 			invokeProgress.Logger = logger;
 
-			// msg is passed by ref, but the updated header kept by the worker in _msg is never
-			// copied back into msg here.
+			// msg is passed by ref; InvokeInstance copies the updated header kept by the worker in
+			// _msg back into msg.
 			TResult res = invokeProgress.InvokeInstance( ref msg, request, function );
 
 			err = invokeProgress._communicationError;
@@ -244,6 +244,9 @@ namespace BeldeTia
 					Channel.Abort();
 				}
 			}
+
+			if (_communicationError == null)
+				msg = _msg;
 
 			return _res;
 		}
