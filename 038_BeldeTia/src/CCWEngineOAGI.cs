@@ -976,7 +976,7 @@ namespace BeldeTia
             public string GetUserProfile
             { get
                 {
-                    int ind = CreateConfigurationset.LastIndexOf("/");
+                    int ind = CreateConfigurationset?.LastIndexOf("/") ?? -1;
                     if (ind <= 0) return null;
                     else return CreateConfigurationset.Substring(0, ind + 1) + "getUserProfile";
                 }
@@ -989,7 +989,7 @@ namespace BeldeTia
             {
                 get
                 {
-                    int ind = CreateConfigurationset.LastIndexOf("/");
+                    int ind = CreateConfigurationset?.LastIndexOf("/") ?? -1;
                     if (ind <= 0) return null;
                     else return CreateConfigurationset.Substring(0, ind + 1) + "findServiceSkuDetails";
                 }
