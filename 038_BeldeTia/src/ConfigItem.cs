@@ -366,6 +366,8 @@ namespace BeldeTia
             if (item == null)
                 return;
             // Only the first specification and its first property are read.
+            if (item.Specification == null || item.Specification.Length < 1)
+                return;
             var specification = item.Specification[0];
             if (specification == null)
                 return;
