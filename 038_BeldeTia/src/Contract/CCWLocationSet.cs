@@ -137,7 +137,7 @@ namespace BeldeTia.Contract
                     {
                         return false;
                     }
-                    otherList.Remove(cur);
+                    otherList.RemoveAt(otherList.FindIndex(c => ReferenceEquals(c, cur)));
                 }
                 if (otherList.Count == 0)
                 {
@@ -243,15 +243,23 @@ namespace BeldeTia.Contract
         }
 
         /// <summary>
-        /// Hashes only the country code of the first location, or the hash of "" when there is
-        /// none. Sets that are equal but list their countries in a different order can get
-        /// different hashes, and different sets in the same country share a bucket.
+        /// Sums the hashes of the country codes of all locations, so the result does not depend
+        /// on order, or returns the hash of "" when there are no Locations. Different sets in the
+        /// same countries share a bucket.
         /// </summary>
         public int GetHashCode(CCWLocationSet obj)
         {
-            var first = (obj != null && obj.Locations != null) ? (obj.Locations.FirstOrDefault()) : null;
-            var cc = first != null ? first.CountryCode : null;
-            return cc != null ? cc.GetHashCode() : "".GetHashCode();
+            if (obj == null || obj.Locations == null)
+            {
+                return "".GetHashCode();
+            }
+            int hash = 0;
+            foreach (var each in obj.Locations)
+            {
+                var cc = (each != null && each.CountryCode != null) ? each.CountryCode : "";
+                hash = unchecked(hash + cc.GetHashCode());
+            }
+            return hash;
         }
 
         /// <summary>
