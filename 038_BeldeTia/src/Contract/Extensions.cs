@@ -253,9 +253,11 @@ namespace BeldeTia.Contract
                 return new List<string>();
             }
 
-            // Unlike the other option lists, this does not filter by program or check BaseParams,
-            // so an item with null BaseParams throws during enumeration.
-            return ret.ItemList.Where(item => Filter(item, serviceLevelAvailable)).
+            // Like the other option lists, this filters by the chosen selections and skips items
+            // with null BaseParams.
+            return ret.ItemList.Where(item => Filter(item, serviceLevelAvailable) && item.BaseParams != null && item.BaseParams.ServiceProgramDescription == programName &&
+                                              item.BaseParams.AdvHardwareReplacement == AdvHardwareReplacement && item.BaseParams.OnsiteFieldEngineer == OnsiteFieldEngineer &&
+                                              item.BaseParams.SoftwareUpdate != null).
                                 Select(item => item.BaseParams.SoftwareUpdate).
                                 Distinct().
                                 OrderBy(cur => cur, new MyComparer());
@@ -762,14 +764,12 @@ namespace BeldeTia.Contract
 
             if (ci.DateRange != null)
             {
-                // In this format string, "YYYY" and "DD" are not standard .NET date specifiers, so
-                // the date part here differs from GetSubKeyFixed's "yyyy-MM-dd". Keys from the two
-                // methods are not interchangeable.
-                res += ci.DateRange.StartDate.ToString("YYYY-MM-DD");
+                // The date part uses the same "yyyy-MM-dd" format as GetSubKeyFixed.
+                res += ci.DateRange.StartDate.ToString("yyyy-MM-dd");
 
                 if (ci.DateRange.EndDateSupported)
                 {
-                    res += ci.DateRange.EndDate.ToString("YYYY-MM-DD");
+                    res += ci.DateRange.EndDate.ToString("yyyy-MM-dd");
                 }
             }
 
