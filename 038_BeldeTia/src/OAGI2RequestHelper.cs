@@ -149,7 +149,7 @@ namespace BeldeTia
 
         /// <summary>
         /// Shared application-area header for the process and share requests. It is built fresh on
-        /// each call, so CreationDateTime is the local time of each call.
+        /// each call, so CreationDateTime is the UTC time of each call.
         /// </summary>
         public static OAGI2.ApplicationAreaType CreateApplicationArea()
         {
@@ -162,7 +162,7 @@ namespace BeldeTia
                     ReferenceID = new OAGI2.IDType() { schemeAgencyID = "Cisco", Value = "Cisco Systems Inc." }
                 },
                 Receiver = new OAGI2.ReceiverType[] { new OAGI2.ReceiverType() { ID = new OAGI2.OpenIDType[] { new OAGI2.OpenIDType() { schemeAgencyID = "Cisco", Value = "12" } }, LogicalID = new OAGI2.IDType() { schemeAgencyID = "Cisco", Value = "Cisco Systems" } } },
-                CreationDateTime = DateTime.Now.ToString("yyyy-MM-ddThh:mm:ssZ"),
+                CreationDateTime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"),
                 BODID = new OAGI2.IDType() { schemeAgencyID = "Cisco", Value = "RequestUtilityMethod" },
             };
         }
@@ -365,10 +365,10 @@ namespace BeldeTia
                 return null;
             }
             List<OAGI2.OpenDateTimeType> ret = new List<OAGI2.OpenDateTimeType>();
-            ret.Add(new OAGI2.OpenDateTimeType() { typeCode = "RequestedStartDate", Value = configItem.XAASInfo.Terms.RequestedStartDate.Value.ToString("yyyy-MM-ddThh:mm:ssZ") });
+            ret.Add(new OAGI2.OpenDateTimeType() { typeCode = "RequestedStartDate", Value = configItem.XAASInfo.Terms.RequestedStartDate.Value.ToString("yyyy-MM-ddTHH:mm:ssZ") });
             if (configItem.XAASInfo.Terms != null && configItem.XAASInfo.Terms.RequestedEndDate != null)
             {
-                ret.Add(new OAGI2.OpenDateTimeType() { typeCode = "XaasEndDate", Value = configItem.XAASInfo.Terms.RequestedEndDate.Value.ToString("yyyy-MM-ddThh:mm:ssZ") });
+                ret.Add(new OAGI2.OpenDateTimeType() { typeCode = "XaasEndDate", Value = configItem.XAASInfo.Terms.RequestedEndDate.Value.ToString("yyyy-MM-ddTHH:mm:ssZ") });
             }
             return ret.ToArray();
         }
@@ -451,7 +451,7 @@ namespace BeldeTia
             if (configItem.IsValid)
             {
                 ret.Add(new OAGI2.OpenFieldValueType() { typeCode = "VerifiedConfigurationIndicator", Value = "VALID"});
-                ret.Add(new OAGI2.OpenFieldValueType() { typeCode = "ValidationDateTime", Value = DateTime.Now.ToString("yyyy-MM-ddThh:mm:ssZ") });
+                ret.Add(new OAGI2.OpenFieldValueType() { typeCode = "ValidationDateTime", Value = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ") });
             } else {
                 ret.Add(new OAGI2.OpenFieldValueType() { typeCode = "VerifiedConfigurationIndicator" });
                 ret.Add(new OAGI2.OpenFieldValueType() { typeCode = "ValidationDateTime"});
@@ -498,9 +498,9 @@ namespace BeldeTia
                     typeCode = "ServiceEffectivity",
                     EffectiveTimePeriod = new OAGI2.TimePeriodType[] {
                         new OAGI2.TimePeriodType(){
-                            StartDateTime = item.DateRange != null?item.DateRange.StartDate.ToString("yyyy-MM-ddThh:mm:ssZ"): null,
+                            StartDateTime = item.DateRange != null?item.DateRange.StartDate.ToString("yyyy-MM-ddTHH:mm:ssZ"): null,
                             Duration = $"P{item.SericeDurationYears}Y{item.ServiceDurationMonth}M0DT0H0M",
-                            EndDateTime = item.DateRange != null && item.DateRange.EndDateSupported? item.DateRange.EndDate.ToString("yyyy-MM-ddThh:mm:ssZ"): null
+                            EndDateTime = item.DateRange != null && item.DateRange.EndDateSupported? item.DateRange.EndDate.ToString("yyyy-MM-ddTHH:mm:ssZ"): null
                         }
                     }
                 }
@@ -524,7 +524,7 @@ namespace BeldeTia
                         MessageInfo = new OAGI2.MessageInfo()
                         {
                             MessageId = string.Format("urn:uuid:{0}@{1}", Guid.NewGuid().ToString(), partyUri),
-                            Timestamp = DateTime.Now.ToString("yyyy-MM-ddT:HH:mm:ssZ")
+                            Timestamp = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ")
                         },
                         PartyInfo = new OAGI2.PartyInfo()
                         {
@@ -838,12 +838,12 @@ namespace BeldeTia
             }
             // Only the first specification and its first property are read. Any others are
             // ignored.
-            var spec = item.Specification[0];
+            var spec = item.Specification?.FirstOrDefault();
             if (spec == null)
             {
                 return null;
             }
-            var prop = spec.Property[0];
+            var prop = spec.Property?.FirstOrDefault();
             if (prop == null)
             {
                 return null;
