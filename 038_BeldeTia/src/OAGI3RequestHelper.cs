@@ -20,7 +20,7 @@ namespace BeldeTia
                         MessageInfo = new MessageInfo()
                         {
                             MessageId = string.Format("urn:uuid:{0}@{1}", Guid.NewGuid().ToString(), partyId),
-                            Timestamp = DateTime.Now.ToString("yyyy-MM-ddT:HH:mm:ssZ")
+                            Timestamp = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ")
                         },
                         PartyInfo = new PartyInfo()
                         {
@@ -84,7 +84,7 @@ namespace BeldeTia
                         ComponentID = new IdentifierType1() { Value = "test" },
                         AuthorizationID = new IdentifierType1() { Value = configSetRequestParam.UserName }
                     },
-                    CreationDateTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ssZ")
+                    CreationDateTime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ")
                 },
                 DataArea = new GetQuoteDataAreaType()
                 {
@@ -152,7 +152,7 @@ namespace BeldeTia
                         }
 
                     },
-                    CreationDateTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ssZ"),
+                    CreationDateTime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"),
                     BODID = new IdentifierType1()
                     {
                         schemeID = "http://tempuri.org",
@@ -327,10 +327,9 @@ namespace BeldeTia
 
                         if (quote.QuoteHeader.Party != null)
                         {
-                            // The first party is treated as the end customer. The location lookup,
-                            // however, searches by the "End Customer" role, so the two can refer
-                            // to different parties.
-                            var endCustomerParty = quote.QuoteHeader.Party.FirstOrDefault();
+                            // The end customer is the party with the "End Customer" role, the same
+                            // role the location lookup searches by.
+                            var endCustomerParty = quote.QuoteHeader.Party.Where(cur => cur.role == "End Customer").FirstOrDefault();
                             if (endCustomerParty != null)
                             {
                                 if (endCustomerParty.Name != null)
@@ -572,9 +571,9 @@ namespace BeldeTia
 
         /// <summary>
         /// Builds one ConfigItem from a quote line. Returns null when the line, its line number,
-        /// its Item, or its first item ID is missing, or when its line number is not in map.
-        /// ParentID is 0 when there is no parent or the parent is not in map. The first
-        /// Specification and its first Property must exist, or indexing them throws.
+        /// its Item, its first Specification and Property, or its first item ID is missing, or
+        /// when its line number is not in map. ParentID is 0 when there is no parent or the
+        /// parent is not in map.
         /// </summary>
         public static ConfigItem Create(BeldeTia.OAGI3.QuoteLineType line, Dictionary<string, decimal> map, PriceListInfo pl)
         {
@@ -589,12 +588,10 @@ namespace BeldeTia
             var item = line.Item;
             if (item == null)
                 return null;
-            // Indexing [0] throws on a null or empty Specification or Property array. Create has
-            // no catch of its own, so the exception reaches the caller's try block.
-            var specType = item.Specification[0];
+            var specType = item.Specification?.FirstOrDefault();
             if (specType == null)
                 return null;
-            var pt = specType.Property[0]; //Cisco Extensions
+            var pt = specType.Property?.FirstOrDefault(); //Cisco Extensions
             if (pt == null)
                 return null;
             var ParentLine = pt.ParentID;
@@ -755,13 +752,17 @@ namespace BeldeTia
 
             //Quoting related
             FillQuotingInfo(line, ret, specType, pl);
+
+            //XAAS Info
+            ret.XAASInfo = ParseXAASInfoType(line, ret.InstallLocation?.CountryCode);
+
             //unitprice and extendedprice in lineitem top-level applies only in servie line items; else they indicate total prices for non-service lines.
             if (ret.ProductType == ProductType.SERVICE || ret.ProductType == ProductType.SUBSCRIPTION || (ret.XAASInfo != null && !String.IsNullOrEmpty(ret.XAASInfo.ChargeType)))
             {
                 // The line's extended amount covers the whole quantity, so dividing by Qty gives
                 // the per-unit duration price, e.g. 1200 / 4 = 300. The Qty > 0 check avoids
-                // dividing by zero. This runs before XAASInfo is assigned further down, so the
-                // XAAS charge-type test only sees a value already on the item.
+                // dividing by zero. XAASInfo is assigned just above, so the XAAS charge-type
+                // test sees the line's charge type.
                 if (ret.Qty > 0)
                     ret.DurationPrice = ret.ExtendedPrice / ret.Qty; //Per 2022.02, extendedprice applies ALL INCLUDED qty.
             }
@@ -773,9 +774,6 @@ namespace BeldeTia
                 // so ConfigPath is set for every product type except service and subscription.
                 ret.ConfigPath = ret.PartNumber;
             }
-
-            //XAAS Info
-            ret.XAASInfo = ParseXAASInfoType(line, ret.InstallLocation?.CountryCode);
 
             //Extra information set by CCW specially for CF parsing
             ret.ServerID = new CCWLineNumberType() { Source = CCWLineNumberType.SourceType.QUOTE_TYPE, Value = line.LineNumber.Value };
