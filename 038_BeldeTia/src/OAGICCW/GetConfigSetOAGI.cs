@@ -29,8 +29,8 @@ namespace OAGICCW
 
                 var configClient = CCWEngineOAGI.GenerategetConfigClient(param, param.Logger, accessToken, param.UserName, param.Password, param.ApplicationWebProxy);
 
-                // ProgressInvokerEx fills this through ref, but only thrown exceptions reach
-                // ErrMag, so a communication error reported here alone ends as an empty string.
+                // ProgressInvokerEx fills this through ref instead of throwing, so a communication
+                // error reported here is copied to ErrMag after the call.
                 var commError = default(CommunicationError);
                 Messaging msg = OAGIRequestHelper.CreateMessaging("NGCgetConfigurationsetService.calranex.com");
                 // The msg header is passed by ref, so the invoker may replace it before it is
@@ -39,6 +39,11 @@ namespace OAGICCW
                                                 param.Logger, param.CallbackMethod, configClient, ref msg, OAGIRequestHelper.GenerateRequest(param, null, RequestType.CONGIG_SET, null, null),
                                                 new ProgressInvokerEx<BeldeTia.OAGI1.B2BNGCService_b2b_config_getConfigurationsetPortType, BeldeTia.OAGI1.Messaging, ProcessConfigurationType, AcknowledgeConfigurationType>.InvokeMethod(configClient.b2bngcGetConfigset),
                                                 ref commError);
+                if (commError != null)
+                {
+                    ErrMag = commError.ErrMsg;
+                    return null;
+                }
                 if (configInfoResponse != null)
                 {
                     XmlSerializer Serializer = new XmlSerializer(configInfoResponse.GetType());
