@@ -28,7 +28,7 @@ namespace BeldeTia
                     MessageInfo = new MessageInfo()
                     {
                         MessageId = string.Format("urn:uuid:{0}@NGCClient.partner.com",Guid.NewGuid().ToString()),
-                        Timestamp = DateTime.Now.ToString("yyyy-MM-ddT:HH:mm:ssZ")
+                        Timestamp = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)
                     },
                     PartyInfo = new PartyInfo()
                     {
@@ -1561,7 +1561,7 @@ namespace BeldeTia
             price = 0;
             // Only the first pricing entry is read; the amount comes from Price, while the
             // extended amount is read separately from the same entry.
-            PricingInformation pi = cItem.PricingInformation[0];
+            PricingInformation pi = cItem.PricingInformation?.FirstOrDefault();
             if (pi == null)
                 return false;
             PricingInformationTypePrice pitp = pi.Price;
@@ -1577,7 +1577,7 @@ namespace BeldeTia
         private static bool GetExtendedPriceFromConfiguredItemType(ConfiguredItemType cItem, out decimal price)
         {
             price = 0;
-            PricingInformation pi = cItem.PricingInformation[0];
+            PricingInformation pi = cItem.PricingInformation?.FirstOrDefault();
             if (pi == null)
                 return false;
             AmountType1 a = pi.ExtendedAmount;
