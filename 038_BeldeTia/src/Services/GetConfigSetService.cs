@@ -6,7 +6,7 @@ namespace BeldeTia.Services
     public class GetConfigSetService
     {
         /// <summary>
-        /// Returns null on any exception, and an empty response with no error when the service
+        /// Returns null on any exception other than one in reading the price list, and an empty response with no error when the service
         /// gives nothing back.
         /// </summary>
         public GetConfigSetServiceResponse GetConfigSet(ConfigSetRequestParam configSetRequestParam)
@@ -29,7 +29,13 @@ namespace BeldeTia.Services
                         {
                             // Fills in the caller's price list from the response when none was
                             // given; this changes the passed parameter object.
-                            configSetRequestParam.PriceListInfo = new PriceListInfo() { PLID = int.Parse(resp.DataArea.Configuration[0].ConfigurationHeader.PricingInformation[0].PriceList.ID[0].Value), Description = resp.DataArea.Configuration[0].ConfigurationHeader.PricingInformation[0].PriceList.Description[0].Value };
+                            try
+                            {
+                                configSetRequestParam.PriceListInfo = new PriceListInfo() { PLID = int.Parse(resp.DataArea.Configuration[0].ConfigurationHeader.PricingInformation[0].PriceList.ID[0].Value), Description = resp.DataArea.Configuration[0].ConfigurationHeader.PricingInformation[0].PriceList.Description[0].Value };
+                            }
+                            catch
+                            {
+                            }
                         }
                     }
                     else
