@@ -165,11 +165,11 @@ namespace BeldeTia.Services
                             {
                                 // Reading by lines drops the line breaks, so a multi-line
                                 // compressed body comes back joined into one line, unlike the
-                                // uncompressed branch which keeps them. Peek returning 0 or less
-                                // also ends the loop.
-                                while (reader1.Peek() > 0)
+                                // uncompressed branch which keeps them. The loop ends when
+                                // ReadLine reports the end of the stream.
+                                string sLine;
+                                while ((sLine = reader1.ReadLine()) != null)
                                 {
-                                    string sLine = reader1.ReadLine();
                                     strReturn += sLine;
                                 }
                             }
