@@ -30,8 +30,7 @@ namespace BeldeTia.Services
     public class ShareEstimateService
     {
         /// <summary>
-        /// Never throws; exceptions are swallowed and the response carries only the estimate ID,
-        /// with no error set.
+        /// Never throws; exceptions are caught and their message is set as the response error.
         /// </summary>
         public ShareConfigSetObjectResponse ShareConfiguration(ConfigSetRequestParam param, ShareEstimateRequest shareConfigSetObjectRequest)
         {
@@ -69,8 +68,9 @@ namespace BeldeTia.Services
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                shareResponse.ErrorMsg = ex.Message;
             }
             return shareResponse;
         }
