@@ -9,7 +9,7 @@ namespace BeldeTia
         public ShareConfigSetObjectResponse ShareConfiguration(ConfigSetRequestParam param, ShareConfigSetObjectRequest shareConfigSetObjectRequest)
         {
             // The response is created before the call, so it carries the CCO_ID even if the call
-            // throws and the exception is swallowed.
+            // throws and its message is recorded in ErrorMsg.
             var ret = new ShareConfigSetObjectResponse(shareConfigSetObjectRequest.CCO_ID);
             try
             {
@@ -29,8 +29,9 @@ namespace BeldeTia
                     ret.Parse(response, error);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                ret.ErrorMsg = ex.Message;
             }
 
             return ret;
