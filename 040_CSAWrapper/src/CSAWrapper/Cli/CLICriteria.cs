@@ -44,12 +44,14 @@ namespace CSAWrapper.Cli
         #endregion
         /// <summary>
         /// An entry matches on exact equality, or as a prefix once trailing '*' characters are
-        /// removed; for example "1.3.6.1.4.1.9.*" matches "1.3.6.1.4.1.9.1.516". A null device OID
-        /// only equals a null entry.
+        /// removed; without a '*' the prefix must end at a dot, so "1.3.6.1.4.1.9.*" and
+        /// "1.3.6.1.4.1.9" match "1.3.6.1.4.1.9.1.516", but "1.3.6.1.4.1.9.1.51" does not. A null
+        /// device OID only equals a null entry.
         /// </summary>
         public bool IsMatchSysOidsCriteria(string deviceSysOID)
         {
-            return SysObjIdsList.Any(oid => oid == deviceSysOID || (deviceSysOID != null && deviceSysOID.StartsWith(oid.TrimEnd(new char[] { '*' }))));
+            return SysObjIdsList.Any(oid => oid == deviceSysOID || (deviceSysOID != null && deviceSysOID.StartsWith(oid.TrimEnd(new char[] { '*' }))
+                && (oid.Length == 0 || oid.EndsWith("*") || oid.EndsWith(".") || deviceSysOID[oid.Length] == '.')));
         }
     }
 
