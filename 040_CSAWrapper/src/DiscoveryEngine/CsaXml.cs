@@ -100,9 +100,10 @@ namespace DiscoveryEngine
                                     {
                                         var t = new CsaCliDataToGet();
                                         t.CriteriaType = criteriaType;
-                                        // Commands, Criteria and Mode are left unset here; only
-                                        // the criteria type is carried into the result.
-                                        t.Commands = null;
+                                        // Criteria is left unset here; the command, its mode and
+                                        // the criteria type are carried into the result.
+                                        t.Commands = new List<string> { cli.command };
+                                        t.Mode = cli.mode;
                                         t.Criteria = null;
                                         telnetDataToGet.Add(t);
                                     }
