@@ -151,7 +151,7 @@ namespace PriceListSelection
             //Now append the customized XML containing the currencies - if any, for this run.. to the main customized pricelist
             //but make sure the parameters are not null
 
-            if (!string.IsNullOrEmpty(sPlPaths) && !string.IsNullOrEmpty(OnLinePLXML))
+            if (!string.IsNullOrEmpty(sPlPaths))
             {
                 var xmlManager = new XmlWrapper(dbFilePath);
 
