@@ -150,7 +150,7 @@ namespace NreInternalConfigurationService
 
             // The item is located before removal; after Remove the tree no longer holds it, so
             // this is the only chance to capture its original form.
-            ConsolidatedTreeItem currentTreeItem = LocateItemFromConsolidatedTree(request.State.ConsolidatedTree, request.ItemToModify);
+            ConsolidatedTreeItem currentTreeItem = request.State == null ? null : LocateItemFromConsolidatedTree(request.State.ConsolidatedTree, request.ItemToModify);
 
             // Replace is a Remove followed by an Add. If the removal fails or yields an empty
             // configuration, its response is returned as is and nothing is added.
