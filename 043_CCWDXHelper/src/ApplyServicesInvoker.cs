@@ -301,7 +301,8 @@ namespace CCWDXHelper
                 return item;
             if (!DxAPI.Application.InvokeConfigurationDlgWithStatus(dev, true))
                 return item;
-            return Invoke(ccwApplyServices.LoadApplyServicesItems, new NreAPI.Device[] { dev }).FirstOrDefault();
+            var reloaded = Invoke(ccwApplyServices.LoadApplyServicesItems, new NreAPI.Device[] { dev });
+            return reloaded == null ? null : reloaded.FirstOrDefault();
         }
         /// <summary>
         /// Uses the first matching element anywhere in the document. Returns null if there is none.
@@ -379,11 +380,11 @@ namespace CCWDXHelper
                         if (!System.IO.Directory.Exists(folder))
                             System.IO.Directory.CreateDirectory(folder);
                         XDocument doc = new XDocument(new XElement("ServicePreferences",
-                               new XElement("AdvHardwareReplacement") { Value = value.AdvHardwareReplacement },
+                               new XElement("AdvHardwareReplacement") { Value = value.AdvHardwareReplacement ?? string.Empty },
                                new XElement("DurationInMonth") { Value = value.DurationInMonth.ToString() },
-                               new XElement("OnsiteFieldEngineer") { Value = value.OnsiteFieldEngineer },
-                               new XElement("ServiceProgramDescription") { Value = value.ServiceProgramDescription },
-                               new XElement("SoftwareUpdate") { Value = value.SoftwareUpdate }
+                               new XElement("OnsiteFieldEngineer") { Value = value.OnsiteFieldEngineer ?? string.Empty },
+                               new XElement("ServiceProgramDescription") { Value = value.ServiceProgramDescription ?? string.Empty },
+                               new XElement("SoftwareUpdate") { Value = value.SoftwareUpdate ?? string.Empty }
                                 ));
                         doc.Save(AppXMLPath());
                     }
