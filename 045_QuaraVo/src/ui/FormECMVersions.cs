@@ -241,6 +241,8 @@ namespace QuaraVo.ui
             }
 
             UserDeleteRow(e.Row.Index);
+            //the grid has already been rebuilt by the refresh, so the stale row must not be removed
+            e.Cancel = true;
         }
 
         /// <summary>
