@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace QuaraVo.ui
@@ -134,6 +135,7 @@ namespace QuaraVo.ui
 
         private void dataGridViewMetadata_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
+            e.Cancel = true;
             UserDeleteRow(e.Row.Index);
         }
 
@@ -461,7 +463,7 @@ namespace QuaraVo.ui
                 {
                     List<Consts.UserDetails> resList = _listMetadata[name].AdditionalInfo as List<Consts.UserDetails>;
 
-                    if (type == ListColumnMetadata.MetadataSourceType.Static)
+                    if (type == ListColumnMetadata.MetadataSourceType.Static && resList != null)
                     {
                         Consts.UserDetails userDetails = resList.Find(s => s.Loginname == value);
                         if (userDetails != null)
@@ -864,8 +866,9 @@ namespace QuaraVo.ui
 
         /// <summary>
         /// The value cell sits just left of the help column, so ColumnIndex - 1 addresses it. An
-        /// existing value is parsed with DateTime.Parse under the current culture to preselect the
-        /// date; otherwise today is used.
+        /// existing value is parsed as month/day/year, separated by '/' or by the current
+        /// culture's date separator as it is stored, falling back to DateTime.Parse under the
+        /// current culture, to preselect the date; otherwise today is used.
         /// </summary>
         private void OpenDatePicker(object sender, DataGridViewCellEventArgs e)
         {
@@ -873,7 +876,12 @@ namespace QuaraVo.ui
 
 
             if (!Helper.Instance.IsCellEmpty((sender as DataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex - 1]))
-                currentSelectedDate = DateTime.Parse((sender as DataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex - 1].Value.ToString());
+            {
+                string dateText = (sender as DataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex - 1].Value.ToString();
+                if (!DateTime.TryParseExact(dateText, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out currentSelectedDate) &&
+                    !DateTime.TryParseExact(dateText, "MM/dd/yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out currentSelectedDate))
+                    currentSelectedDate = DateTime.Parse(dateText);
+            }
 
             FormDatePicker frm = new FormDatePicker(currentSelectedDate);
             while (frm.ShowDialog(this) == DialogResult.None)
