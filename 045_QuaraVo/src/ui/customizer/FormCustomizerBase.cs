@@ -28,6 +28,9 @@ namespace QuaraVo.ui.customizer
 
 		protected static InitWaitMsgForm _waitWindowMsg;
 
+		private InitWaitMsgForm _waitForm;
+		private readonly ManualResetEvent _waitShown = new ManualResetEvent(false);
+
 		/// <summary>
 		/// Customizer context
 		/// </summary>
@@ -148,32 +151,44 @@ namespace QuaraVo.ui.customizer
 				// painting while setup blocks this thread.
 				Thread th = new Thread(ShowInitWaitMessage);
 				th.Start();
-				// Gives the wait thread time to create _waitWindowMsg before the close below reads
-				// it; if the thread is slower, that field can still be unset.
+				// Gives the wait thread time to start before setup begins; the close below waits
+				// until the dialog has been shown.
 				Thread.Sleep(1000);
 			}
 
-			//Setup
-			InitCustomizer();
-
-			//Create a new wizard manager
-			_wizardManager = new WizardManagerBase(this, PanelMain, _screens, ButtonNext, ButtonBack, ButtonRefresh, checkBoxProtectedPassword);
-
-
-			//Load the sys xml data into the table
-			if(DataManager != null)
-				DataManager.Xml2Customizer(_sysXmlPath);
-
-			//Close the wait window
-			if (_showInitWaitMessage)
+			try
 			{
-				// The wait form was created on the wait thread, so closing from here must be
-				// marshalled there through Invoke.
-				if (!_waitWindowMsg.InvokeRequired)
-					_waitWindowMsg.Close();
-				else
+				//Setup
+				InitCustomizer();
+
+				//Create a new wizard manager
+				_wizardManager = new WizardManagerBase(this, PanelMain, _screens, ButtonNext, ButtonBack, ButtonRefresh, checkBoxProtectedPassword);
+
+
+				//Load the sys xml data into the table
+				if(DataManager != null)
+					DataManager.Xml2Customizer(_sysXmlPath);
+			}
+			finally
+			{
+				//Close the wait window
+				if (_showInitWaitMessage)
 				{
-					_waitWindowMsg.Invoke(new WaitWindowCloseDelegate(_waitWindowMsg.Close));
+					_waitShown.WaitOne();
+					// The wait form was created on the wait thread, so closing from here must be
+					// marshalled there through Invoke.
+					if (_waitForm != null && _waitForm.IsHandleCreated)
+					{
+						if (!_waitForm.InvokeRequired)
+							_waitForm.Close();
+						else
+						{
+							_waitForm.Invoke(new WaitWindowCloseDelegate(_waitForm.Close));
+						}
+					}
+					// Closed here, so a caller's clean-up after a failed construction finds
+					// nothing left to close.
+					_waitWindowMsg = null;
 				}
 			}
 			Cursor.Current = Cursors.Default;
@@ -185,7 +200,9 @@ namespace QuaraVo.ui.customizer
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
-				_waitWindowMsg = new InitWaitMsgForm(DefaultWaitMessage);
+				_waitForm = new InitWaitMsgForm(DefaultWaitMessage);
+				_waitWindowMsg = _waitForm;
+				_waitForm.Shown += delegate { _waitShown.Set(); };
 				wndOwner = new NativeWindow();
 				// Owns the wait dialog by the host application's main window handle so it stays on
 				// top of it; the handle is only borrowed and is released in the finally block.
@@ -194,6 +211,7 @@ namespace QuaraVo.ui.customizer
 			}
 			finally
 			{
+				_waitShown.Set();
 				if(wndOwner != null)
 					wndOwner.ReleaseHandle();
 			}
