@@ -181,7 +181,7 @@ namespace QuaraVo.ui.customizer
 				ElterixDiag.ElterixLogger.Instance.DefaultLogger.WriteError(err);
 				// A load or parse failure closes the dialog before it is shown, and SelectedReport
 				// stays empty.
-				Close();
+				Load += (sender, e) => Close();
 			}
 		}
 
