@@ -265,6 +265,7 @@ namespace QuaraVo.ui.customizer
             string text = combo.EditingControlFormattedValue.ToString();
             dataGridViewPathParts.Rows[rowIndex].Cells[2].Value = text;
             UpdateResultTextBox();
+            _attributeWasSelected = false;
         }
         #endregion
 
