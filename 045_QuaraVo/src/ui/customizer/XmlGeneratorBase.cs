@@ -27,13 +27,16 @@ namespace QuaraVo.ui.customizer
             sb.AppendLine("<DxFile mode='" + mode.ToString() + "'>");
 
             string template = "<Option template=\"Project File\" description=\"{0}\" type=\"Project File\"/>";
-            // Description and comment are escaped before insertion; storage is inserted as given.
+            // Description, comment and storage are escaped before insertion.
             Helper.Instance.ReplaceHtmlSpecialCharcters(ref description);
             sb.AppendLine(string.Format(template, description));
 
             //Add DxObject
             if (!string.IsNullOrEmpty(storage))
+            {
+                Helper.Instance.ReplaceHtmlSpecialCharcters(ref storage);
                 sb.AppendLine("<ObjectMapping SourceObjName=\"Project file\" SourceObjType=\"Project\" calc=\"ProjectFile\" action=\"Upload\" TargetObj=\"\" TargetField=\"\" Storage=\"" + storage + "\"/>");
+            }
             else
                 sb.AppendLine("<ObjectMapping SourceObjName=\"Project file\" SourceObjType=\"Project\" calc=\"ProjectFile\" action=\"Upload\" TargetObj=\"\" TargetField=\"\"/>");
 
@@ -51,8 +54,7 @@ namespace QuaraVo.ui.customizer
         }
 
         /// <summary>
-        /// Unlike the project file element, Storage is always written, even if empty, and
-        /// templatePath is not escaped.
+        /// Unlike the project file element, Storage is always written, even if empty.
         /// </summary>
         public static string GenerateConfigSetsElement(ShowMode mode, string description, Dictionary<string, ProjectAttrToListColumnPair> metadata, string templatePath, string storage, string comment)
         {
@@ -63,6 +65,8 @@ namespace QuaraVo.ui.customizer
 
             Helper.Instance.ReplaceHtmlSpecialCharcters(ref description);
             Helper.Instance.ReplaceHtmlSpecialCharcters(ref comment);
+            Helper.Instance.ReplaceHtmlSpecialCharcters(ref templatePath);
+            Helper.Instance.ReplaceHtmlSpecialCharcters(ref storage);
             sb.AppendLine("<Option template=\"" + templatePath + "\" description=\"" + description + "\" type=\"ConfigSets\"/>");
 
             //Add DxObject
@@ -127,7 +131,11 @@ namespace QuaraVo.ui.customizer
                 string template = "<Option template=\"{0}\" description=\"{1}\" type=\"{2}\" OutputReportName=\"{3}\"/>";
                 string ob = "";
                 if (!string.IsNullOrEmpty(attachment.Storage))
-                    ob = "<ObjectMapping SourceObjName=\"DesignDocument\" SourceObjType=\"Report\" calc=\"RunReport\" action=\"Upload\" ShowDrawingHierarchy=\"0\" ShowDrawingDiagram=\"1\" ShowConfigurationHierarchy=\"0\" ShowConfigurationDiagram=\"0\" TargetObj=\"\" TargetField=\"\" Storage=\"" + attachment.Storage + "\"/>";
+                {
+                    string storage = attachment.Storage;
+                    Helper.Instance.ReplaceHtmlSpecialCharcters(ref storage);
+                    ob = "<ObjectMapping SourceObjName=\"DesignDocument\" SourceObjType=\"Report\" calc=\"RunReport\" action=\"Upload\" ShowDrawingHierarchy=\"0\" ShowDrawingDiagram=\"1\" ShowConfigurationHierarchy=\"0\" ShowConfigurationDiagram=\"0\" TargetObj=\"\" TargetField=\"\" Storage=\"" + storage + "\"/>";
+                }
                 else
                     ob = "<ObjectMapping SourceObjName=\"DesignDocument\" SourceObjType=\"Report\" calc=\"RunReport\" action=\"Upload\" ShowDrawingHierarchy=\"0\" ShowDrawingDiagram=\"1\" ShowConfigurationHierarchy=\"0\" ShowConfigurationDiagram=\"0\" TargetObj=\"\" TargetField=\"\"/>";
 
@@ -155,6 +163,7 @@ namespace QuaraVo.ui.customizer
                 string reportOutputName = attachment.ReportOutputName;
                 Helper.Instance.ReplaceHtmlSpecialCharcters(ref description);
                 Helper.Instance.ReplaceHtmlSpecialCharcters(ref reportOutputName);
+                Helper.Instance.ReplaceHtmlSpecialCharcters(ref template_file_name);
                 sbEachItem.AppendLine(string.Format(template, template_file_name, description, type, reportOutputName));
 
                 //add storage
@@ -166,12 +175,16 @@ namespace QuaraVo.ui.customizer
                         sbEachItem.AppendLine(GenerateMetadataElement(metadata[attachment.ReportPath]));
                 }
 
-                // Attachment comments are inserted without escaping, unlike the project file
+                // Attachment comments are escaped before insertion, like the project file
                 // comment.
                 if (comments != null)
                 {
                     if (comments.ContainsKey(attachment.ReportPath))
-                        sbEachItem.AppendLine("<comment>" + comments[attachment.ReportPath] + "</comment>");
+                    {
+                        string attachmentComment = comments[attachment.ReportPath];
+                        Helper.Instance.ReplaceHtmlSpecialCharcters(ref attachmentComment);
+                        sbEachItem.AppendLine("<comment>" + attachmentComment + "</comment>");
+                    }
                 }
 
                 sbEachItem.AppendLine("</DxFile>");
