@@ -283,7 +283,7 @@ namespace Solbetia.Hub.Sprint.ApiClient
             try
             {
                 //Default for Hub is GZip
-                Headers.Add(HttpRequestHeader.ContentEncoding, "gzip");
+                Headers.Set(HttpRequestHeader.ContentEncoding, "gzip");
 
                 var fileNameExtension = (Headers[HttpRequestHeader.ContentType] != null
                                             && Headers[HttpRequestHeader.ContentType] == "application/json") ? "json" : "xml";
