@@ -2100,7 +2100,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         {
             if(generateEnvelopProvider != null)
             {
-                generateEnvelopProvider.XMLToEnvelop(this, xml, priceListID);
+                return generateEnvelopProvider.XMLToEnvelop(this, xml, priceListID);
             }
             return null;
         }
