@@ -738,9 +738,9 @@ namespace Solbetia.Foundation.CCWConfigurator
                     {
                         // A select of 6 with factor 2 counts as 3 units.
                         elemQty = GetItemQtySingleForConfig(elem) / factor;
-                        if (elemQty > qty)
+                        if (elemQty > qty - dropQty)
                         {
-                            if (!UpdateQtyForExitingNode(elemQty - qty, ref err, candidate))
+                            if (!UpdateQtyForExitingNode(elemQty - (qty - dropQty), ref err, candidate))
                             {
                                 break;
                             }
@@ -853,13 +853,13 @@ namespace Solbetia.Foundation.CCWConfigurator
 
                             selectRoot.Add(selectSystem);
 
-                            if (modify.Element(CCWXML.CoreTags.QUANTITY) == null)
+                            if (selectSystem.Element(CCWXML.CoreTags.QUANTITY) == null)
                             {
-                                modify.Add(new XElement(CCWXML.CoreTags.QUANTITY) { Value = curSystemQty.ToString() });
+                                selectSystem.Add(new XElement(CCWXML.CoreTags.QUANTITY) { Value = curSystemQty.ToString() });
                             }
                             else
                             {
-                                modify.Element(CCWXML.CoreTags.QUANTITY).Value = curSystemQty.ToString();
+                                selectSystem.Element(CCWXML.CoreTags.QUANTITY).Value = curSystemQty.ToString();
                             }
                         }
                     }
@@ -994,7 +994,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         /// <summary>
         /// Sets each date in toSet as the requested value on every matching terms block, then
         /// checks each date on the response element. Dates are written as MM/dd/yyyy with the
-        /// current culture; the same format is used for the check, so both sides agree.
+        /// invariant culture; the same format is used for the check, so both sides agree.
         /// </summary>
         public bool UpdateXAASDateParam(
             XElement elem,
@@ -1054,7 +1054,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                         xAASParams.Add(newEle);
                     }
 
-                    var dateString = value.ToString("MM/dd/yyyy");
+                    var dateString = value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                     newEle.SetAttributeValue("requested", dateString);
                 }
             }
@@ -1088,7 +1088,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                 var key = tup.Item1;
                 var value = tup.Item2;
 
-                var dateString = value.ToString("MM/dd/yyyy");
+                var dateString = value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 var verified = responseElement.Element(XAAS_TERMS_NS + "xaasterms")?.Element(key);
                 if (verified == null)
                 {
