@@ -311,7 +311,7 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                             Options = OptionGenerator.Generate(envelop, cu, parser),
                             IsReadOnly = (
                         beh == BehaviorType.NumericTextBox &&
-                        elem.Elements(CCWXML.CoreTags.ITEM).Any((XElement cur) => cur.GetSystemQty() > 0 && cur.GetUserQty() == 0)
+                        cu.Elements(CCWXML.CoreTags.ITEM).Any((XElement cur) => cur.GetSystemQty() > 0 && cur.GetUserQty() == 0)
                     ),
                             IsUsage = (cu.GetNamedValue("chargeType") == "Usage"),
                             UnitOfMeasure = cu.GetNamedValue("unitOfMeasure")
@@ -366,9 +366,11 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
             string autoRenewQtyVal = null;
             string billingModelQtyVal = null;
             result.InitialTerm = CreateRangedExtendedGroup(terms?.Element("initial"), "Initial Term");
-            // This assumes an "initial" term element is present; CreateRangedExtendedGroup returns
-            // null without one.
-            result.InitialTerm.IsEnabled = true;
+            // CreateRangedExtendedGroup returns null when there is no "initial" term element.
+            if (result.InitialTerm != null)
+            {
+                result.InitialTerm.IsEnabled = true;
+            }
             result.AutoRenewalTerm = CreateComboExtendedGroup(terms?.Element("renewal"), "Auto Renewal Term", " Months", ref autoRenewQtyVal, "Do Not Auto Renew");
             result.BillingModel = CreateComboExtendedGroup(terms?.Element(q4fy15NS + "billingModel"), "Billing Model", null, ref billingModelQtyVal);
             XElement startdate = xaasTerms.Element("startdate");
@@ -424,12 +426,18 @@ namespace Solbetia.Foundation.CCWConfigurator.Generators
                         if (reqendTime.HasValue)
                         {
                             result.DateRange.EndtDate.Value = reqendTime.Value;
-                            result.InitialTerm.IsEnabled = false;
+                            if (result.InitialTerm != null)
+                            {
+                                result.InitialTerm.IsEnabled = false;
+                            }
                             if (!string.IsNullOrEmpty(disclaimer))
                             {
                                 result.WarnDisclaimer = disclaimer;
                             }
-                            result.InitialTerm.QtyStr = FixTermStr(result.InitialTerm.QtyStr);
+                            if (result.InitialTerm != null)
+                            {
+                                result.InitialTerm.QtyStr = FixTermStr(result.InitialTerm.QtyStr);
+                            }
                         }
                     }
                 }
