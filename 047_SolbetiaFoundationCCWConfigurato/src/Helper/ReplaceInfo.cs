@@ -69,9 +69,9 @@ namespace Solbetia.Foundation.CCWConfigurator.Helper
                 return null;
             }
             
-            // Replace swaps every occurrence of the prefix in newPath, not just the trailing
-            // segment.
-            string newConfigPath = newPath.Replace(newPrefix, oldPrefix);
+            // Replace swaps every occurrence of the prefix in the item's config path, not just
+            // the leading segment.
+            string newConfigPath = newTree.OriginalItem.GetValue("configPath").Replace(newPrefix, oldPrefix);
 
             ItemIdentifier newItem = new ItemIdentifier();
             newItem.SetValue("configPath", newConfigPath, true);
