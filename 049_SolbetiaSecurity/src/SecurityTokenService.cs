@@ -32,6 +32,7 @@ namespace Solbetia.Security
             };
 
             IWSTrustChannelFactory wsTrustChannelFactory;
+            bool ownsFactory = false;
             // An injected factory is used as given: the binding built above and the username and
             // password are never applied to it, so it must already be initialized with its own
             // credentials.
@@ -40,6 +41,7 @@ namespace Solbetia.Security
             else
             {
                 wsTrustChannelFactory = new WSTrustChannelFactoryImpl();
+                ownsFactory = true;
                 wsTrustChannelFactory.Init(binding, federationServiceProxyAddress);
                 wsTrustChannelFactory.SetCredentials(false, username, password);
             }
@@ -72,7 +74,8 @@ namespace Solbetia.Security
             finally
             {
                 // Runs on success and on failure; errors here are only logged so they never hide
-                // the token or the first exception.
+                // the token or the first exception. An injected factory is left open for later calls.
+                if (ownsFactory)
                 try
                 {
                     // A faulted factory cannot be closed gracefully, so it is aborted instead.
