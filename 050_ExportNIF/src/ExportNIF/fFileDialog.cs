@@ -316,9 +316,9 @@ namespace ExportNIF
 						withBlock.FileName = Strings.Mid(txtFileName.Text, 1, Strings.InStr(txtFileName.Text, ".", CompareMethod.Binary) - 1);
 				}
 
-				// The result of ShowDialog is ignored. On cancel FileName keeps its last value, so
-				// the text box may be overwritten with the seeded name without its extension.
-				withBlock.ShowDialog();
+				// On cancel the text box is left as it was.
+				if (withBlock.ShowDialog() != DialogResult.OK)
+					return;
 				withBlock = null;
 				sLastName = txtFileName.Text;
 				txtFileName.Text = CommonDialog1Save.FileName;
@@ -407,10 +407,10 @@ namespace ExportNIF
 					return;
 				}
 				BlnSilent = mUtils.gSilent;
-				// The overwrite prompt is skipped only when Browse changed the name, since the
-				// save dialog has already handled that choice. Typing a name by hand, or keeping
-				// the default, always reaches the prompt when the file exists.
-				if (!browseClicked)
+				// The overwrite prompt is skipped only when Browse changed the name and the box
+				// still holds it, since the save dialog has already handled that choice. Typing
+				// a name by hand, or keeping the default, always reaches the prompt when the file exists.
+				if (!browseClicked || (CommonDialog1Save.FileName ?? "") != (mExport.NIFPath ?? ""))
 				{
 					if ((Microsoft.VisualBasic.FileSystem.Dir(mExport.NIFPath, FileAttribute.Normal) ?? "") != (""))
 					{
