@@ -169,10 +169,10 @@ namespace ExportNIF
 			RecSetTemp.Fields["Drawing Name"].Value = pDrawing.FullName;
 			RecSetTemp.Fields["Parent ID"].Value = pParentID;
 			if (bIsAutoCad) {
-				// AutoCAD output divides the page size by the active drawing's scale. Other output
+				// AutoCAD output divides the page size by the drawing's own scale. Other output
 				// divides by 10, so a page width of 2970 becomes 297.
-				RecSetTemp.Fields["Drawing Size X"].Value = (pDrawing.PageSize.cx / Proj.ActiveDrawing.DrawingScale);
-				RecSetTemp.Fields["Drawing Size Y"].Value = (pDrawing.PageSize.cy / Proj.ActiveDrawing.DrawingScale);
+				RecSetTemp.Fields["Drawing Size X"].Value = (pDrawing.PageSize.cx / pDrawing.DrawingScale);
+				RecSetTemp.Fields["Drawing Size Y"].Value = (pDrawing.PageSize.cy / pDrawing.DrawingScale);
 			} else {
 				RecSetTemp.Fields["Drawing Size X"].Value = pDrawing.PageSize.cx / 10.0;
 				RecSetTemp.Fields["Drawing Size Y"].Value = pDrawing.PageSize.cy / 10.0;
@@ -182,8 +182,8 @@ namespace ExportNIF
 			RecSetTemp.Fields["Shape Position X"].Value = 0;
 			RecSetTemp.Fields["Shape Position Y"].Value = 0;
 			RecSetTemp.Fields["uid"].Value = pDrawing.UniqueID;
-			// The scale is taken from the active drawing, not from pDrawing.
-			RecSetTemp.Fields["Drawing_Scale"].Value = Proj.ActiveDrawing.DrawingScale;
+			// The scale is taken from pDrawing.
+			RecSetTemp.Fields["Drawing_Scale"].Value = pDrawing.DrawingScale;
 			RecSetTemp.Update(1, false);
 			RecSetTemp = null;
 		}
