@@ -139,7 +139,7 @@ namespace Forms.UploadManager.ShareConfigSet.ViewModel
 		/// </summary>
 		public void DeleteAction()
 		{
-			if(this.entities.Count > 0)
+			if(this.entities.Count > 0 && this.SelectedIndex >= 0)
 			{
 				this.entities.RemoveAt(this.SelectedIndex);
 				SelectedIndex = 0;
