@@ -253,7 +253,8 @@ namespace JalreTix.Analytics
                     _me = new UsageTracker();
                     // The proxy is set before Init, so the sender has it before its task can
                     // start.
-                    _me.DependencyUsageTrackingDataSender.DxProxy = dxProxy;
+                    if (_me.DependencyUsageTrackingDataSender != null)
+                        _me.DependencyUsageTrackingDataSender.DxProxy = dxProxy;
                     _me.Init();
                 }
                 return _me;
@@ -301,8 +302,10 @@ namespace JalreTix.Analytics
         {
             // Sessions are persisted before the sender stops, so data recorded up to shutdown is
             // saved even if sending ends.
-            SessionsManager.PersistAllSessions();
-            DependencyUsageTrackingDataSender.Stop();
+            if (SessionsManager != null)
+                SessionsManager.PersistAllSessions();
+            if (DependencyUsageTrackingDataSender != null)
+                DependencyUsageTrackingDataSender.Stop();
         }
 
         /// <summary>
