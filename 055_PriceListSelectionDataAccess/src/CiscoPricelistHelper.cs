@@ -49,12 +49,15 @@ namespace PriceListSelectionDataAccess
                 isRelevant = false;
                 return 0;
             }
-            // A relevant vendor gets DEFAULT_PRICELIST only when credentials were found in Init
-            // and the header file is loaded; otherwise 0. Either way this overwrites any ID that
-            // Init read from the registry.
+            // A relevant vendor gets the ID that Init read from the registry, or DEFAULT_PRICELIST
+            // when none was saved, only when credentials were found in Init and the header file
+            // is loaded; otherwise 0.
             if (OnlineServiceValidation(vendorId))
             {
-                DefaultPricelist = DEFAULT_PRICELIST;
+                if (DefaultPricelist == 0)
+                {
+                    DefaultPricelist = DEFAULT_PRICELIST;
+                }
             }
             else
             {
