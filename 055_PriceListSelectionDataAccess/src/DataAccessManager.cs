@@ -23,6 +23,7 @@ namespace PriceListSelectionDataAccess
         private LibraryData _libnlrData;
         private string _reportMdbFilePath;
         private DataTable _fullVendorDataTable;
+        private DataTable _fullVendorDataTableIgnoreSingle;
         private DataTable _fullCurrencyDataTable;
         private List<string> _fullCurrencyNames;
         private DataTable _fullPricelistDataTable;
@@ -101,7 +102,7 @@ namespace PriceListSelectionDataAccess
         private DataTable GetVendorsFromLib(bool ignoreSingleVendors) 
         {
             if (ignoreSingleVendors || _singleVendors == null || _singleVendors.Count == 0)
-                return VendorsOnlyFromLib;
+                return VendorsOnlyFromLib?.Copy();
 
             DataTable singleVendors = new DataTable();
             singleVendors.Columns.Add("VENDOR_NAME", typeof (string));
@@ -132,12 +133,12 @@ namespace PriceListSelectionDataAccess
         }
         
         /// <summary>
-        /// The result is cached by the first call whatever its argument, so a later call with the
-        /// other flag value gets the same table until RefreshLibData clears it.
+        /// The result is cached separately for each flag value until RefreshLibData clears it.
         /// </summary>
         public DataTable VendorFullDataTable(bool ignoreSingleVendors)
         {
-            if (_fullVendorDataTable == null)
+            DataTable cached = ignoreSingleVendors ? _fullVendorDataTableIgnoreSingle : _fullVendorDataTable;
+            if (cached == null)
             {
                 try
                 {
@@ -171,7 +172,11 @@ namespace PriceListSelectionDataAccess
                             }
                         }
                     }
-                    _fullVendorDataTable = dt;
+                    if (ignoreSingleVendors)
+                        _fullVendorDataTableIgnoreSingle = dt;
+                    else
+                        _fullVendorDataTable = dt;
+                    cached = dt;
                 }
                 catch (Exception e)
                 {
@@ -182,7 +187,7 @@ namespace PriceListSelectionDataAccess
                 }
             }
 
-            return _fullVendorDataTable;
+            return cached;
         }
 
         private DataTable PricelistFullDataTable
@@ -219,8 +224,8 @@ namespace PriceListSelectionDataAccess
         {
             get
             {
-                // This copies a reference to the dictionary once; after RefreshLibData replaces
-                // _libnlrData, this property keeps returning the old dictionary.
+                // This copies a reference to the dictionary once; RefreshLibData clears it so the
+                // rebuilt dictionary is returned afterwards.
                 if (_vendorsList == null && _libnlrData != null && _libnlrData.VendorAndCurrency != null)
                     _vendorsList = _libnlrData.VendorAndCurrency;
 
@@ -332,7 +337,7 @@ namespace PriceListSelectionDataAccess
                 DbCommand excelCommand = dbConnection.Connection.CreateCommand();
                 // The query itself supplies the vendor name, the Discountable flag and PL_ID -5001
                 // for every imported row; HDR=YES takes column names from the first sheet row.
-                excelCommand.CommandText = String.Format("SELECT DISTINCT CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, 'Avaya (formerly Nortel products)' AS Vendor, Yes AS Discountable, -5001 AS PL_ID FROM [Excel 8.0;DATABASE={0};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber <> NULL", excelPath);
+                excelCommand.CommandText = String.Format("SELECT DISTINCT CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, 'Avaya (formerly Nortel products)' AS Vendor, Yes AS Discountable, -5001 AS PL_ID FROM [Excel 8.0;DATABASE={0};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber IS NOT NULL", excelPath);
                 excelCommand.Transaction = dbConnection.Transaction;
 
                 using (DbDataReader rdr = excelCommand.ExecuteReader())
@@ -776,8 +781,8 @@ namespace PriceListSelectionDataAccess
         {
             if (_mapPIDToCurrency != null)
                 return;
-            // Library price lists are indexed by PL_ID_VENDOR and cached for the life of the
-            // instance; RefreshLibData does not rebuild this cache.
+            // Library price lists are indexed by PL_ID_VENDOR and cached until RefreshLibData
+            // clears this cache.
             _mapPIDToCurrency = new DataCache<int>( this, 
                                                     true,
                                                     "SELECT PL_CURRENCY_ID, PL_ID_VENDOR FROM TBL_PRICE_LISTS",
@@ -1134,8 +1139,18 @@ namespace PriceListSelectionDataAccess
         public void RefreshLibData()
         {
             _fullVendorDataTable = null;
-            // Only the vendor table is cleared before rebuilding; the currency, price list and
-            // DataCache caches keep their earlier contents.
+            _fullVendorDataTableIgnoreSingle = null;
+            _vendorsOnlyFromLib = null;
+            _fullCurrencyDataTable = null;
+            _fullCurrencyNames = null;
+            _fullPricelistDataTable = null;
+            _vendorsList = null;
+            _mapPIDToCurrency = null;
+            _mapLibVendorToCurrency = null;
+            _mapLibPLData = null;
+            _mapUserPLData = null;
+            // The vendor, currency, price list and DataCache caches are all cleared before
+            // rebuilding.
             _libnlrData = CreateDictionary();
         }
 
