@@ -36,7 +36,7 @@ namespace PriceListSelectionDataAccess
             
             //Excel Pirce List
             // Parameters: VeendorName, Discoutable, PL ID, File Path
-            public const string IMPORT_INSERT_PL_EXCEL = "Insert into UserPl (CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, Vendor, Discountable, PL_ID) SELECT DISTINCT Trim([CatalogNumber]), Trim([UserCataLogNumber]), UserDescription, Trim([UserPrice]), '{0}', {1}, {2} FROM [Excel 8.0;DATABASE={3};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber <> NULL";
+            public const string IMPORT_INSERT_PL_EXCEL = "Insert into UserPl (CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, Vendor, Discountable, PL_ID) SELECT DISTINCT Trim([CatalogNumber]), Trim([UserCataLogNumber]), UserDescription, Trim([UserPrice]), '{0}', {1}, {2} FROM [Excel 8.0;DATABASE={3};HDR=YES;IMEX=1].[Sheet1$] WHERE CatalogNumber IS NOT NULL";
             //Excel Pirce List
             // Parameters: File Path
             public const string IMPORT_DELETE_PL_EXCEL = "delete from UserPl WHERE CatalogNumber IN(SELECT CatalogNumber FROM [Excel 8.0;DATABASE={0};HDR=YES;IMEX=1].[Sheet1$])";
