@@ -53,8 +53,7 @@ namespace Solbetia.Documents
             }
             catch
             {
-                // On failure the defaults below still apply, but bitmapImage may be null when a
-                // size is given.
+                // On failure the defaults below still apply.
                 DocumentService.Error(string.Format(Resource.IDS_FAILED_TO_CREATE_IMAGE));
             }
 
@@ -62,8 +61,8 @@ namespace Solbetia.Documents
             WidthEmus = WidthEmusConst;
             HeightEmus = HeightEmusConst;
             // An empty size keeps the fixed default EMUs; any other size is converted using the
-            // image DPI.
-            if (!size.Equals(new Size()))
+            // image DPI when the image was read.
+            if (!size.Equals(new Size()) && bitmapImage != null)
                 CalcImageEmu(bitmapImage);
         }
 
