@@ -792,8 +792,8 @@ namespace Solbetia.Documents
                         else
                         {
                             var value = paragraphElementList[p.FirstParagraphCaption];
-                            // Markers are always removed here, regardless of bRemoveFlags.
-                            RemoveParagraphElement(document, value, true);
+                            // Markers are removed here only when bRemoveFlags is set.
+                            RemoveParagraphElement(document, value, bRemoveFlags);
                         }
                     }
                 });
@@ -1055,12 +1055,13 @@ namespace Solbetia.Documents
                 // end of the siblings without finding the end marker.
                 previousNode = nextNode.PreviousSibling();
                 paragraphList.Add(nextNode.CloneNode(true));
+                var collectedNode = nextNode;
                 nextNode = nextNode.NextSibling();
 
                 // Removes the original right after cloning it. The copy in paragraphList stays
                 // usable.
                 if (bRemoveParagraph)
-                    nextNode.PreviousSibling().Remove();
+                    collectedNode.Remove();
             }
             // The end marker if found, otherwise the last collected original. That original is
             // already removed when bRemoveParagraph is set.
