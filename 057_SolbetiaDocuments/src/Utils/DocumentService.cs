@@ -336,9 +336,9 @@ namespace Solbetia.Documents.Utils
             foreach (var cell in dataTable.Columns.Cast<DataColumn>().Select((colHeader) =>
             new TableCell(new Paragraph(new Run(new Text(colHeader.ColumnName))))))
             {
-                // The properties are added after the paragraph, so they are not the first child of
+                // The properties are added before the paragraph, so they are the first child of
                 // the cell.
-                cell.Append(cellProps.CloneNode(true));
+                cell.PrependChild(cellProps.CloneNode(true));
                 headerRow.Append(cell);
             }
 
@@ -529,6 +529,7 @@ namespace Solbetia.Documents.Utils
 
                 using (Process reportProcess = Process.Start(startInfo))
                 {
+                    pipeServer.DisposeLocalCopyOfClientHandle();
                     // The pipe is read before waiting for the helper, so the helper can fill the
                     // pipe without blocking on a reader that has not started yet.
                     status = GetFuncReturnValue(pipeServer);
@@ -562,10 +563,10 @@ namespace Solbetia.Documents.Utils
             {
                 string temp;
                 // Skips lines until one starts with PipeStart; a null from ReadLine (pipe closed
-                // before the marker) keeps the loop going instead of ending it.
+                // before the marker) ends the loop.
                 do
                     temp = sr.ReadLine();
-                while (temp == null || !temp.StartsWith(PipeStart));
+                while (temp != null && !temp.StartsWith(PipeStart));
 
                 while ((temp = sr.ReadLine()) != null && !temp.StartsWith(PipeEnd))
                 {
