@@ -68,9 +68,8 @@ namespace Solbetia.Documents.Utils
             if (style.Font != null)
             {
                 runProperties.Append(new RunFonts() { Ascii = style.Font.FontFamily.ToString() });
-                // This writes the font size in points without converting it, although Word reads
-                // FontSize in half-points.
-                runProperties.Append(new FontSize() { Val = style.Font.Size.ToString(CultureInfo.InvariantCulture) });
+                // This writes the font size in half-points, the unit Word reads FontSize in.
+                runProperties.Append(new FontSize() { Val = ((int)Math.Round(style.Font.Size * 2)).ToString(CultureInfo.InvariantCulture) });
                 if (style.Font.Bold)
                     runProperties.Append(new Bold());
             }
@@ -431,7 +430,7 @@ namespace Solbetia.Documents.Utils
 
             ParagraphProperties paragraphProperties = paragraph.ParagraphProperties;
 
-            var runners = paragraph.Descendants<Run>();
+            var runners = paragraph.Descendants<Run>().ToList();
             foreach (Run run in runners)
             {
                 var drawing = run.Descendants<Drawing>().FirstOrDefault();
@@ -439,7 +438,9 @@ namespace Solbetia.Documents.Utils
                 //Loops through each Drawing object found in a Run
                 if (drawing != null)
                 {
-                    var picture = drawing.Inline.Graphic.GraphicData.Descendants<PIC.Picture>().FirstOrDefault();
+                    var picture = drawing.Inline?.Graphic?.GraphicData?.Descendants<PIC.Picture>().FirstOrDefault();
+                    if (picture == null)
+                        continue;
                     string relId = picture.BlipFill.Blip.Embed.Value;
 
                     ImagePart part = (ImagePart)wordDoc.MainDocumentPart.GetPartById(relId);
@@ -689,22 +690,22 @@ namespace Solbetia.Documents.Utils
                 if (newTxtObj == null)
                     return;
 
-                // The new properties are appended after the run's existing children instead of
-                // replacing its RunProperties.
-                var runProperties = text.Parent.AppendChild(new RunProperties());
+                // The new properties are set on the run's existing RunProperties, replacing the same
+                // ones there, or on a new one placed first in the run.
+                var runProperties = text.Parent.GetFirstChild<RunProperties>() ?? text.Parent.PrependChild(new RunProperties());
                 if (newTxtObj.Font != null)
                 {
-                    runProperties.Append(new RunFonts() { Ascii = newTxtObj.Font.FontFamily.ToString() });
-                    runProperties.Append(new FontSize() { Val = newTxtObj.Font.Size.ToString(CultureInfo.InvariantCulture) });
+                    runProperties.RunFonts = new RunFonts() { Ascii = newTxtObj.Font.FontFamily.ToString() };
+                    runProperties.FontSize = new FontSize() { Val = ((int)Math.Round(newTxtObj.Font.Size * 2)).ToString(CultureInfo.InvariantCulture) };
                     if (newTextObj.Font.Bold)
-                        runProperties.Append(new Bold());
+                        runProperties.Bold = new Bold();
                 }
 
                 if (!newTxtObj.Color.Equals(Color.Empty))
-                    runProperties.Append(new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = DocumentService.HexConverter(newTextObj.Color) });
+                    runProperties.Color = new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = DocumentService.HexConverter(newTextObj.Color) };
 
                 if (!newTxtObj.BackgroundColor.Equals(Color.Empty))
-                    runProperties.Append(new Highlight() { Val = DocumentService.HighlightConverter(newTxtObj.BackgroundColor) });
+                    runProperties.Highlight = new Highlight() { Val = DocumentService.HighlightConverter(newTxtObj.BackgroundColor) };
 
                 var replaceTxt = text.Text.Replace(textObj.ToString(), newTxtObj.ToString());
                 replaceTxt = replaceTxt.Replace("\r\n", Environment.NewLine);
