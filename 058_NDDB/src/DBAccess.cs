@@ -473,7 +473,7 @@ namespace NDDB
                     string ver = val.Rows[0]["AttrVal"] as string;
 
                     if (!string.IsNullOrEmpty(ver))
-                        version = Convert.ToDouble(ver);
+                        version = Convert.ToDouble(ver, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             catch (Exception ex)
