@@ -112,7 +112,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors.Native {
 			FieldListNodeBase parent = node.Parent;
 			// Parameters live under their own data source, so their member is prefixed with
 			// "Parameters".
-			if(parent.IsDataSourceNode && parent.DataSource is ParametersDataSource) {
+			if(parent != null && parent.IsDataSourceNode && parent.DataSource is ParametersDataSource) {
 				dataMember = EmbeddedFieldsHelper.GetDataMember("Parameters", dataMember);
 			}
 			dataMember = NormalizeDataMember(dataMember, false);
