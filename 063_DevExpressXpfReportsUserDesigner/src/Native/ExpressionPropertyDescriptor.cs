@@ -116,7 +116,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         /// </summary>
         public const string BeforePrintText = "BeforePrintText";
         public ExpressionEditPropertyDescriptor(Type realComponentType, Type resultType, string propertyPath, string displayName, string eventName, IEnumerable<string> browsableProperties, IList<ExpressionBinding> expressionBindings)
-            : base(realComponentType, resultType, propertyPath, GetName(propertyPath), eventName, browsableProperties, expressionBindings) {
+            : base(realComponentType, resultType, propertyPath, displayName, eventName, browsableProperties, expressionBindings) {
         }
     }
     class ExpressionScopePropertyDescriptor : ExpressionEditPropertyDescriptorBase {
