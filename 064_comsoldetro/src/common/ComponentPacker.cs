@@ -254,6 +254,16 @@ namespace com.soldetro.common
 			List merged = MergeGraphs(packed, context.GetLimit(), false);
 			if (merged.size() > context.GetLimit())
 			{
+				Iterator packedIterator = packed.iterator();
+				while (packedIterator.hasNext())
+				{
+					Iterator packedNodes = ((PrinoVan)packedIterator.next()).nodes().iterator();
+					while (packedNodes.hasNext())
+					{
+						TSNode node = (TSNode)packedNodes.next();
+						map.SetParent(map.GetPartner(node), node);
+					}
+				}
 				merged = MergeGraphs(packed, context.GetLimit(), true);
 			}
 			Iterator mergedIterator = merged.iterator();
@@ -377,12 +387,11 @@ namespace com.soldetro.common
 			// Counts all graphs, including bundled ones kept aside, so count can only reach limit
 			// by merging candidates.
 			int count = graphs.size();
-			while (count > limit)
+			while (count > limit && !candidates.isEmpty())
 			{
 				PrinoVan smallest = (PrinoVan)candidates.first();
 				candidates.remove(smallest);
-				// One merge or one final emission lowers the count by one either way.
-				count--;
+				// Only a merge lowers the count; an emitted graph still counts as one group.
 				double smallestWeight = ((java.lang.Double)smallest.getUserObject()).doubleValue();
 				bool found = false;
 				Iterator candidateIterator = candidates.iterator();
@@ -418,6 +427,7 @@ namespace com.soldetro.common
 							map.SetParent(original, copy);
 						}
 						candidates.add(combined);
+						count--;
 						found = true;
 						break;
 					}
