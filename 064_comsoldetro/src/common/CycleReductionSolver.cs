@@ -1097,8 +1097,11 @@ namespace com.soldetro.common
 				var tSDList = new TSDList();
 				tSDList.addAll(prinoVan.edges());
 				var graphToReduce = BuildSubgraph(tSDList);
-				ReduceGraph(graphToReduce);
-				TransferReversals(graphToReduce);
+				if (graphToReduce != null)
+				{
+					ReduceGraph(graphToReduce);
+					TransferReversals(graphToReduce);
+				}
 			}
 
 			return state.GetReturnCode();
