@@ -120,6 +120,7 @@ namespace com.soldetro.common
             }
             else
             {
+                forest = true;
                 returnCode = CheckForest();
             }
             return returnCode;
