@@ -66,7 +66,14 @@ namespace com.soldetro.common
                {
                   PrinoVan candidate = (PrinoVan)partIterator.next();
                   double candidateCost = this.GetCost(candidate);
-                  if (candidateCost > this.targetWeight && !((java.util.Set)rejected).contains((object)candidate))
+                  double candidateWeight = 0.0;
+                  Iterator rankIterator = candidate.nodes().iterator();
+                  while (rankIterator.hasNext())
+                  {
+                     TSNode rankNode = (TSNode)rankIterator.next();
+                     candidateWeight = candidateWeight + context.GetNodeRank(dataMap.GetPartner(rankNode));
+                  }
+                  if (candidateWeight > this.targetWeight && !((java.util.Set)rejected).contains((object)candidate))
                   {
                      double newCost = cost - candidateCost;
                      // Bisect also sets firstHalf and secondHalf; GetCost returns 1e30 for a null
