@@ -41,7 +41,7 @@ namespace nsoftware.IPWorksSSH {
 
     public bool Remove(DirEntry value) {
       if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-      bool b = m_List.Contains(value);
+      bool b = m_List.Contains(UnwrapHelper(value));
       m_List.Remove(UnwrapHelper(value));
       return b;
     }
