@@ -171,7 +171,7 @@ namespace nsoftware.IPWorksSSH {
 
     public bool Remove(Connection value) {
       if (this.readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-      bool b = m_List.Contains(value);
+      bool b = m_List.Contains(UnwrapHelper(value));
       m_List.Remove(UnwrapHelper(value));
       return b;
     }
