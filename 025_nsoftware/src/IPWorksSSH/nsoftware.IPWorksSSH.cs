@@ -122,8 +122,7 @@ namespace nsoftware.IPWorksSSH {
 		}
 		public bool Remove(SSHChannel value) {
 			if (readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-			// Tested against the wrapped value while the list holds unwrapped ones.
-			bool b = m_List.Contains(value);
+			bool b = m_List.Contains(UnwrapHelper(value));
 			m_List.Remove(UnwrapHelper(value));
 			return b;
 		}
