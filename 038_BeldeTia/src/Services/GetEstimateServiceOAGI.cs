@@ -15,7 +15,7 @@ namespace BeldeTia.Services
     {
         /// <summary>
         /// Returns the acquired estimate serialized as UTF-8 XML, an empty string when the service
-        /// gave no result, or null with ErrMag set when anything threw.
+        /// gave no result, or null with ErrMag set when the call failed or anything threw.
         /// </summary>
         public static string GetConfigSet(ConfigSetRequestParam param, ref string ErrMag)
         {
@@ -34,6 +34,11 @@ namespace BeldeTia.Services
                     ref messaging,
                     OAGI2RequestHelper.GetAccqureQuoteType(param),
                     client.ewsAcquireEstimate, ref error);
+                if (error != null)
+                {
+                    ErrMag = error.ErrMsg;
+                    return null;
+                }
                 if (acquireQuote != null)
                 {
                     // The serializer is built from the runtime type of the result, so a derived
