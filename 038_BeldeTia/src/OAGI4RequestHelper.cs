@@ -40,9 +40,7 @@ namespace BeldeTia
             var retVal = new ApplicationAreaType();
             retVal.Sender = new SenderType() { LogicalID = new CCW.IDType() { Value = "12" }, ComponentID = new IDType() { Value = "B2B-3.0" }, ReferenceID = new IDType() { Value = "Cisco Systems" } };
             retVal.Receiver = new ReceiverType[] { new CCW.ReceiverType() { LogicalID = new CCW.IDType() { Value = "1111" }, ID = new OpenIDType[] { new OpenIDType() { Value = "B2B Partner" } } } };
-            // This is local time formatted with a literal 'Z', so the string is not converted to
-            // UTC.
-            retVal.CreationDateTime = System.DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ssZ");
+            retVal.CreationDateTime = System.DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ");
             retVal.BODID = new CCW.IDType() { schemeAgencyID = "Cisco", schemeVersionID = "1.0", schemeID = "normalizedString", Value = "normalizedString" };
             return retVal;
         }
