@@ -40,7 +40,7 @@ namespace BeldeTia.Services
             var req = new OfferDetailsRequest()
             {
                 createdBy = "Solbetia",
-                createdDateTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ssZ"),
+                createdDateTime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"),
                 uuid = Guid.NewGuid().ToString(),
                 priceList = new[]
                 {
