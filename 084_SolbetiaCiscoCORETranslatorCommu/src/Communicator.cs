@@ -269,12 +269,11 @@ namespace Solbetia.CiscoCORE.Translator.Communicator
               using (StreamReader str = new StreamReader(gzip))
               {
                 bStaretdUnzip = true;
-                // Peek returns -1 at end of stream, so the loop stops there, but it also stops
-                // early if the next character is '\0'. ReadLine strips line breaks, so "a\r\nb"
-                // becomes "ab".
-                while (str.Peek() > 0)
+                // The loop ends when ReadLine reports the end of the stream. ReadLine strips line
+                // breaks, so "a\r\nb" becomes "ab".
+                string line;
+                while ((line = str.ReadLine()) != null)
                 {
-                  string line = str.ReadLine();
                   outStr += line;
                 }
               }
