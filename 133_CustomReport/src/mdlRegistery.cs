@@ -176,7 +176,7 @@ namespace CustomReport
         }
 
         /// <summary>
-        /// Reads from the current-user root with all access rights (-1); the open result is not
+        /// Reads from the current-user root with read access rights; the open result is not
         /// checked, so on failure hKey stays 0 and the returned value is whatever QueryValueEx
         /// leaves in vValue.
         /// </summary>
@@ -185,7 +185,7 @@ namespace CustomReport
             object result;
             int lResult, hKey = 0;
             object vValue = null;
-            lResult = RegOpenKeyEx((int)RegRootKeys.HKEY_CURRENT_USER, ref sKeyName, 0, -1, ref hKey);
+            lResult = RegOpenKeyEx((int)RegRootKeys.HKEY_CURRENT_USER, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref hKey);
             lResult = QueryValueEx(hKey, sValueName, ref vValue);
             result = RuntimeHelpers.GetObjectValue(vValue);
             RegCloseKey(hKey);
@@ -220,7 +220,7 @@ namespace CustomReport
             object result;
             int lResult, hKey = 0;
             object vValue = null;
-            lResult = RegOpenKeyEx((int)RegRootKeys.HKEY_CLASSES_ROOT, ref sKeyName, 0, -1, ref hKey);
+            lResult = RegOpenKeyEx((int)RegRootKeys.HKEY_CLASSES_ROOT, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref hKey);
             lResult = QueryValueEx(hKey, sValueName, ref vValue);
             result = RuntimeHelpers.GetObjectValue(vValue);
             RegCloseKey(hKey);
@@ -303,7 +303,7 @@ namespace CustomReport
             object result;
             int lResult, hKey = 0;
             object vValue = null;
-            lResult = RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, -1, ref hKey);
+            lResult = RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref hKey);
             lResult = QueryValueEx(hKey, sValueName, ref vValue);
             result = RuntimeHelpers.GetObjectValue(vValue);
             RegCloseKey(hKey);
