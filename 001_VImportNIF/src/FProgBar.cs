@@ -57,9 +57,8 @@ namespace VImportNIF
         }
         private void fProgBar_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
         {
-            // The checked cast throws OverflowException if the character code falls outside the
-            // short range.
-            short KeyAscii = checked((short)Strings.Asc(eventArgs.KeyChar));
+            // The code is kept as an int so character codes above 32767 are held without a cast.
+            int KeyAscii = Strings.Asc(eventArgs.KeyChar);
             // With KeyPreview on, Escape reaches the form first and acts as Abort, prompt
             // included.
             if ((int)KeyAscii == (int)Keys.Escape)
