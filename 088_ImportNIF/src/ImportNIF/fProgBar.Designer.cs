@@ -676,7 +676,7 @@ namespace ImportNIF
 
 		private void fProgBar_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
 		{
-			short keyAscii = checked((short)Strings.Asc(eventArgs.KeyChar));
+			int keyAscii = Strings.Asc(eventArgs.KeyChar);
 			if (keyAscii == 27)
 			{
 				this.Command1_Click(this.Command1, new EventArgs());
