@@ -327,21 +327,17 @@ namespace BeldeTia
                 return null;
             }
             var configuredItem = line.ConfiguredItem?.FirstOrDefault();
-            // If ConfiguredItem is null or empty, configuredItem is null and this line throws. It
-            // is not guarded.
-            var item = configuredItem.Item;
+            var item = configuredItem?.Item;
             if (item == null)
             {
                 return null;
             }
-            // Specification and Property are indexed directly, so a missing or empty array throws
-            // instead of returning null.
-            var specification = item.Specification[0];
+            var specification = item.Specification?.FirstOrDefault();
             if (specification == null)
             {
                 return null;
             }
-            var property = specification.Property[0];
+            var property = specification.Property?.FirstOrDefault();
             if (property == null)
             {
                 return null;
