@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ImportNIF;
 using ImportNIF.Tests;
@@ -76,6 +77,39 @@ namespace VImportNIF.Tests
             Assert.Equal(2, links.Length);
             Assert.All(links, l => Assert.Equal(new[] { "Access", "Branch" }, l.Connects.Cast<Connect>().Select(c => c.ToSheet.Name)));
             Assert.Equal("Floor 1 backbone", drawing.Pages["Floor 1"].Shapes.Cast<Shape>().Single(s => s.LineStyle == "None").Text);
+        }
+
+        [Fact]
+        public void GetShape_ASmallerPictureAfterALargerOne_WritesOnlyItsOwnBytes()
+        {
+            string nif = Path.Combine(dir, "Office.nif");
+            OfficeNif.Write(nif);
+            byte[] large = Enumerable.Repeat((byte)7, 200).ToArray(), small = { 1, 2, 3 };
+            Microsoft.Office.Interop.Access.Dao.Database db = new Microsoft.Office.Interop.Access.Dao.DBEngine().OpenDatabase(nif);
+            Microsoft.Office.Interop.Access.Dao.Recordset rs = db.OpenRecordset("Shapes", Microsoft.Office.Interop.Access.Dao.RecordsetTypeEnum.dbOpenDynaset);
+            foreach (var shape in new[] { new object[] { 5, large }, new object[] { 6, small } })
+            {
+                rs.AddNew();
+                rs.Fields["Shape ID"].Value = shape[0];
+                rs.Fields["Shape"].Value = shape[1];
+                rs.Fields["Shape Type"].Value = "emf";
+                rs.Update();
+            }
+            rs.Close();
+            const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
+            typeof(mVImport).GetField("NIFShapes", Static).SetValue(null, db.OpenRecordset("Shapes", Microsoft.Office.Interop.Access.Dao.RecordsetTypeEnum.dbOpenSnapshot));
+            MethodInfo getShape = typeof(mVImport).GetMethod("GetShape", Static);
+            try
+            {
+                Assert.True((bool)getShape.Invoke(null, new object[] { 5 }));
+                Assert.True((bool)getShape.Invoke(null, new object[] { 6 }));
+                Assert.Equal(small, File.ReadAllBytes(mVImport.ShapeFile));
+            }
+            finally
+            {
+                typeof(mVImport).GetField("NIFShapes", Static).SetValue(null, null);
+                db.Close();
+            }
         }
 
         [Fact]
