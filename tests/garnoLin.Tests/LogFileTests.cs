@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using MSXML2;
 using Xunit;
 
@@ -39,6 +40,32 @@ namespace garnoLin.Tests
             IXMLDOMNode first = definitions.selectSingleNode("elterixDocDefinitions/body/elterixErrorsList/elterixError");
             Assert.Equal("Critical", first.attributes.getNamedItem("severity").nodeValue);
             Assert.Equal("Bom.xlsx is missing", first.attributes.getNamedItem("description").nodeValue);
+        }
+
+        [Fact]
+        public void DeleteDir_GivesFalseForASubfolderItCannotEmpty()
+        {
+            // Dir lists no hidden files, so the subfolder keeps its dot-file and cannot be removed.
+            string dir = Path.Combine(Path.GetTempPath(), "docs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "pictures"));
+            File.WriteAllText(Path.Combine(dir, "Bom.log"), "done");
+            File.WriteAllText(Path.Combine(dir, "pictures", ".lock"), "");
+            Type logFile = Part.GetType("garnoLin.ELTERIXLogFile");
+            object logger = Activator.CreateInstance(logFile, true);
+            object result = null;
+            var delete = new Thread(() => result = logFile.GetMethod("DeleteDir").Invoke(logger, new object[] { dir })) { IsBackground = true };
+            delete.Start();
+            bool ended = delete.Join(10000);
+            try
+            {
+                Assert.True(ended, "DeleteDir did not return");
+                Assert.Equal(false, result);
+                Assert.False(File.Exists(Path.Combine(dir, "Bom.log")));
+            }
+            finally
+            {
+                if (ended) Directory.Delete(dir, true);
+            }
         }
     }
 }
