@@ -91,6 +91,16 @@ namespace BeldeTia.Tests
         }
 
         [Fact]
+        public void ConfigurationSet_ThatDoesNotExist_GivesNullAndTheServiceError()
+        {
+            var p = ccw.Param();
+            p.ConfigSetID = "CS-MISSING";
+            string err = null;
+            Assert.Null(OAGICCW.GetConfigSetOAGI.GetConfigSet(p, ref err));
+            Assert.Contains("CS-MISSING does not exist", err);
+        }
+
+        [Fact]
         public void Quote_IsAcquiredWithItsLines()
         {
             var p = ccw.Param();
