@@ -23,6 +23,15 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules.Tests
             return project.FindDevice(device);
         }
 
+        /// <summary>The device with a third rule of the given kind in its catalogue properties.</summary>
+        private static HostDevice WithRule3(string device, string rule, string parameters)
+        {
+            HostDevice d = Open(device);
+            foreach (string[] p in new[] { new[] { "VrRule3", rule }, new[] { "VrParameters3", parameters }, new[] { "VrWording3", "Rule 3 failed" } })
+                d.Properties.Add(new HostProperty(DeviceCatalog.FirstPropertyId + d.Properties.Count, p[0]) { Value = p[1] });
+            return d;
+        }
+
         [Fact]
         public void ValidateDevice_MaximumRule_ProposesRemovingCardsOverTheLimit()
         {
@@ -81,6 +90,26 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules.Tests
             Assert.Equal(new[] { "MaximumRule" }, card.FailedRules);
             Assert.Equal(new[] { "No more than 2 network modules fit in the chassis" }, card.Errors);
             Assert.Equal(1, options.Single(o => o.Item.CatalogNumber == "PWR-C1-715WAC").ErrorPrevention.MinimumQuantity);
+        }
+
+        [Fact]
+        public void ValidateDevice_AnAutoExcludeRuleWithOnlyItsPathIsLeftOut()
+        {
+            int result;
+            ManagedRules.Evaluate(Plugin, Rules + "SuggestNRERule3", WithRule3("Core 2", "AutoExclude", "CARD"), out result);
+            Assert.Equal(1, result);
+        }
+
+        [Fact]
+        public void ValidateDevice_MaxDependencyRule_AllowsNoCardsWithoutAPowerSupply()
+        {
+            int result;
+            HostRuleRuntime run = ManagedRules.Evaluate(Plugin, Rules + "SuggestNRERule3", WithRule3("Core 1", "MaxDependency", "PSU;2;CARD"), out result);
+            Assert.Equal(-1, result);
+            Assert.Equal("Rule 3 failed", run.Title);
+
+            ManagedRules.Evaluate(Plugin, Rules + "SuggestNRERule3", WithRule3("Core 2", "MaxDependency", "PSU;2;CARD"), out result);
+            Assert.Equal(1, result);
         }
     }
 }
