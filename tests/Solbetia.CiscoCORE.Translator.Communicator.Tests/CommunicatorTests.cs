@@ -75,6 +75,28 @@ namespace Solbetia.CiscoCORE.Translator.Communicator.Tests
         }
 
         [Fact]
+        public void TheInitialXaasRequestGivesItsStartDateWithSlashesInAnyCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (var core = new CoreStandIn())
+                {
+                    var translator = new CORETranslator(new Communicator { MainCOREURL = core.Url });
+                    Contracts.CORETranslatorResponse error = null;
+                    translator.CreateIntialXAASRequestByCORE(new Contracts.CORETranslatorRequest { Root = new Contracts.ConfigTreeItem { ProductName = "C9300-24T" }, PriceListId = 1 }, "C9300", ref error);
+
+                    Assert.Matches("<startdate requested=\"\\d\\d/\\d\\d/\\d{4}\" />", core.LastRequest);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void PostsTheRequestAndUnzipsAGzipAnswer()
         {
             using (var core = new CoreStandIn())
