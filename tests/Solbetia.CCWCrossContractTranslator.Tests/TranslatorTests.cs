@@ -30,6 +30,24 @@ namespace Solbetia.CCWCrossContractTranslator.Tests
         }
 
         [Fact]
+        public void XaasTermsGiveTheirDatesWithSlashesInAnyCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var terms = XAASHelper.CreateXAASNode(new XAASInfoType { Terms = new XAASTerms { RequestedStartDate = new DateTime(2026, 3, 1), RequestedEndDate = new DateTime(2027, 2, 28) } });
+
+                Assert.Equal("03/01/2026", terms.Element("startdate").Attribute("requested").Value);
+                Assert.Equal("02/28/2027", terms.Element("enddate").Attribute("requested").Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TheTokenBasedCommunicatorSignsInOnceAndAsksTheOnlineCore()
         {
             using (var cisco = StandInServer.Start())
