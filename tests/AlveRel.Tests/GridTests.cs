@@ -135,5 +135,43 @@ namespace AlveRel.Tests
             Assert.Equal("Finished search, item not found.", description);
             grid.FindForm().Close();
         }
+
+        /// <summary>With every row filtered out while a cell is active, there is no first cell to go to.</summary>
+        [Fact]
+        public void WithEveryRowHiddenThereIsNoFirstCell()
+        {
+            HostForm form = OpenForm();
+            AlveRelControl grid = ShowGrid(form);
+            grid.UltraGridCtrl.Rows[1].Cells[2].Activate();
+            foreach (UltraGridRow row in grid.UltraGridCtrl.Rows)
+                row.Hidden = true;
+
+            Assert.False(grid.IsFirstCell());
+            Assert.Null(grid.GetFirstCell());
+            grid.FindForm().Close();
+        }
+
+        /// <summary>Two rows of an HTML table, copied as text with spaces between cells, pasted at Host name with Ctrl+V.</summary>
+        [Fact]
+        public void RowsOfAnHtmlTablePasteWithTheirWholeValues()
+        {
+            HostForm form = OpenForm();
+            AlveRelControl grid = ShowGrid(form);
+            DataObject copied = new DataObject();
+            copied.SetData(DataFormats.UnicodeText, "acc-sw-09 Core\r\nuplink-09 Access");
+            copied.SetData("Html Format", new MemoryStream(System.Text.Encoding.ASCII.GetBytes("<TABLE><TR><TD>acc-sw-09</TD><TD>Core</TD></TR></TABLE>")));
+            Clipboard.SetDataObject(copied, true);
+            UltraGridCell cell = grid.UltraGridCtrl.Rows[0].Cells[2];
+            cell.Activate();
+            cell.Selected = true;
+
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid.UltraGridCtrl, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+
+            Assert.Equal("Core", Attribute("Access 1", "Role"));
+            Assert.Equal("uplink-09", Attribute("Uplink module", "Hostname"));
+            Assert.Equal("Access", Attribute("Uplink module", "Role"));
+            grid.FindForm().Close();
+        }
     }
 }
