@@ -546,12 +546,10 @@ namespace SalesforceConnectorDesktopUtils.Customizer
 
         private void dataGridViewReports_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
-            // Cancels the built-in Delete-key removal when the user declines or an error occurs.
-            // UserDeleteRow has already removed the row itself on success.
-            if (!this.UserDeleteRow(e.Row.Index))
-            {
-                e.Cancel = true;
-            }
+            // Cancels the built-in Delete-key removal, since UserDeleteRow removes the row itself
+            // on success.
+            this.UserDeleteRow(e.Row.Index);
+            e.Cancel = true;
         }
 
         /// <summary>
