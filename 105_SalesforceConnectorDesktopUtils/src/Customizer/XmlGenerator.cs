@@ -342,6 +342,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                     {
                         reportTemplate = lineItemInfo.ReportFilePath;
                     }
+                    Helper.Instance.ReplaceHtmlSpecialCharcters(ref reportTemplate);
                     sb.AppendLine("   <Option template=\"" + reportTemplate + "\"/>");
                     sb.AppendLine("   <ObjectMapping SourceObjName=\"DesignDocument\" SourceObjType=\"Report\" calc=\"RunReport\" action=\"UpdateObject\" ShowDrawingHierarchy=\"0\" ShowDrawingDiagram=\"1\" ShowConfigurationHierarchy=\"0\"  ShowConfigurationDiagram=\"0\" TargetObj=\"" + lineItemName + "\" TargetField=\"\"/>");
                     sb.AppendLine("</DxFile>");
