@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using QuaraVo.ui;
+using QuaraVo.ui.customizer;
 using RenveRix.common;
 using RenveRix.common.interfaces;
 using Xunit;
@@ -148,6 +149,63 @@ namespace ConnectorTests
                 Assert.Equal("14", saved["Owner"].Value);
                 Assert.Equal("for review", form.Comment);
             }
+        }
+
+        [Fact]
+        public void TheMetadataFormSavesATypedUserOfAColumnWithoutAUserList()
+        {
+            var columns = new Dictionary<string, ListColumnMetadata> { { "Owner", new ListColumnMetadata("Owner", "Owner", ListColumnMetadata.DataType.PersonOrGroup, false, null, false) } };
+            var rows = new Dictionary<string, ProjectAttrToListColumnPair> { { "Owner", new ProjectAttrToListColumnPair("Owner", ListColumnMetadata.MetadataSourceType.Static, "DESIGN\\jo") } };
+            using (FormFileMetadata form = new FormFileMetadata())
+            {
+                string errMsg; Consts.ReturnCode rc = Consts.ReturnCode.Success;
+                Assert.True(form.Initialize(rows, columns, 7, new List<string>(), new List<string>(), "", false, out errMsg, ref rc), errMsg);
+                Dictionary<string, ProjectAttrToListColumnPair> saved = null;
+                form.SaveDataFromGrid(ref saved);
+                Assert.Equal("DESIGN\\jo", saved["Owner"].Value);
+            }
+        }
+
+        [Fact]
+        public void TheReportsTreeOfAMissingInfoLogClosesWithNoReport()
+        {
+            using (InfoLogReportsTreeView tree = new InfoLogReportsTreeView(Path.Combine(_dir, "InfoLog.xml")))
+            {
+                Assert.Equal(DialogResult.Cancel, tree.ShowDialog());
+                Assert.Equal("", tree.SelectedReport);
+            }
+        }
+
+        private class FailingCustomizer : FormCustomizerBase
+        {
+            public FailingCustomizer(string sysXmlPath) : base(sysXmlPath, "Settings", null, Consts.ConnectorType.ECM) { }
+            public override void InitCustomizer() { throw new IOException("settings unreadable"); }
+        }
+
+        [Fact]
+        public void TheWaitWindowClosesWhenTheCustomizerSetupFails()
+        {
+            FormCustomizerBase.Context = _ctx;
+            Assert.Throws<IOException>(() => new FailingCustomizer(_ctx.SystemXmlPath));
+            Thread.Sleep(500);
+            InitWaitMsgForm wait = System.Windows.Forms.Application.OpenForms.OfType<InitWaitMsgForm>().FirstOrDefault();
+            if (wait != null) wait.Invoke(new Action(wait.Close));
+            Assert.Null(wait);
+        }
+
+        [Fact]
+        public void TheCustomizerWritesAnAmpersandInPathsStoragesAndCommentsAsValidXml()
+        {
+            string report = Path.Combine(_dir, "R&D", "Racks.xlsx");
+            var reports = new List<Consts.CustomizerBase.AttachmentItem> { new Consts.CustomizerBase.AttachmentItem { ReportPath = report, Description = "Racks", Storage = "R&D share" } };
+            System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Parse("<DxToECM>" +
+                XmlGeneratorBase.GenerateProjectFileElement(Consts.ShowMode.Mandatory, "Project", null, "R&D share", "") +
+                XmlGeneratorBase.GenerateConfigSetsElement(Consts.ShowMode.Optional, "Config sets", null, @"R&D\ConfigSets.dot", "R&D share", "") +
+                XmlGeneratorBase.GenerateAttachmentsElement(_ctx, reports, null, new Dictionary<string, string> { { report, "racks & cables" } }) + "</DxToECM>");
+
+            Assert.Equal(new[] { "R&D share", "R&D share", "R&D share" }, doc.Descendants("ObjectMapping").Select(m => (string)m.Attribute("Storage")));
+            Assert.Equal(new[] { "Project File", @"R&D\ConfigSets.dot", report }, doc.Descendants("Option").Select(o => (string)o.Attribute("template")));
+            Assert.Equal("racks & cables", (string)doc.Descendants("comment").Single());
         }
     }
 }
