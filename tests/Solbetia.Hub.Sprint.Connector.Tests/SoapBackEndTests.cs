@@ -31,6 +31,14 @@ public class SoapBackEndTests
             var revs = sx.GetRevisions(new SxGenericRequest { ProjectID = long.Parse(created.ArrProjectID.Single()) });
             return revs.TableResultXML.AsDataTable().Rows.Cast<DataRow>().Select(r => (string)r["COMMENT"]).ToArray();
         }
+
+        /// <summary>Signs in, lets another session sign in with other credentials, then creates a project in the first.</summary>
+        public bool CreatesAfterAnotherSignIn(string user, string password, string other, string otherPassword)
+        {
+            var sx = new SprintDAL(user, password).SxServer;
+            new SprintDAL(other, otherPassword);
+            return sx.CreateAndCheckout(new CreateAndCheckoutSxRequest { UserName = user, ProjectNames = new[] { "Soap-" + Guid.NewGuid().ToString("N") } }) != null;
+        }
     }
 
     [Fact]
@@ -61,6 +69,8 @@ public class SoapBackEndTests
 
             Assert.Equal(new[] { "firewalls", "wan links", "Created" }, run.Revisions("carol", "pw3"));
             Assert.Null(run.Revisions("carol", "wrong"));
+            // A second session whose password is mistyped leaves the first one's credentials as they were.
+            Assert.True(run.CreatesAfterAnotherSignIn("carol", "pw3", "carol", "mistyped"));
         }
         finally
         {
