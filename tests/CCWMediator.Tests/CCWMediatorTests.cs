@@ -82,6 +82,28 @@ namespace CCWMediator.Tests
         }
 
         [Fact]
+        public void UploadDeviceByDevice_StopsWithTheMessageWhenADeviceHoldsTwoServices()
+        {
+            HostProject project = ccw.Open("Services.xml");
+            var input = new UploadServiceInputParam
+            {
+                ConfigSetRequestParam = new ConfigSetRequestParam
+                {
+                    UserName = "jdoe", Password = "secret", CountryCode = "US", UploadMode = ConfigSetRequestParam.PrepareConfigSetMethod.OneByOne,
+                    ccw_ws_endpointAddress = ccw.Param.ccw_ws_endpointAddress, PriceListInfo = ccw.Param.PriceListInfo,
+                },
+                DeviceList = new[] { CcwHostFixture.DeviceNamed(project, "Access 1") },
+                UploadSystemType = CCWUploadSystemType.ESTIMATE_TYPE,
+            };
+            bool cancel = false;
+
+            IntemidiateState state = UploadService.PrepareOrder(input, ref cancel);
+
+            Assert.Equal("More than one service was defined - please remove one of the services to continue", state.ErrorMessage);
+            Assert.False(state.UploadedCouldBeContinuied);
+        }
+
+        [Fact]
         public void PartNumberCheck_AsksCoreInThePriceList()
         {
             var core = COREInvoker.GetOnlineUserCommunicator(ccw.Param);
