@@ -304,9 +304,9 @@ namespace Solbetia.CCWCrossContractTranslator
                     new XElement("renewal", new XAttribute("selected", xaasInfoType.Terms.AutoRenewalTerm.ToString())),
                     new XElement(ns + "billingModel", new XAttribute("selected", string.IsNullOrEmpty(xaasInfoType.Terms.BillingModel) ? "" : xaasInfoType.Terms.BillingModel))));
             if (xaasInfoType.Terms.RequestedStartDate.HasValue)
-                xaasterms.Add(new XElement("startdate", new XAttribute("requested", xaasInfoType.Terms.RequestedStartDate.Value.ToString("MM/dd/yyyy"))));
+                xaasterms.Add(new XElement("startdate", new XAttribute("requested", xaasInfoType.Terms.RequestedStartDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture))));
             if (xaasInfoType.Terms.RequestedEndDate.HasValue)
-                xaasterms.Add(new XElement("enddate", new XAttribute("requested", xaasInfoType.Terms.RequestedEndDate.Value.ToString("MM/dd/yyyy"))));
+                xaasterms.Add(new XElement("enddate", new XAttribute("requested", xaasInfoType.Terms.RequestedEndDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture))));
             return xaasterms;
         }
         private static XAASTerms CreateXAASTerms(XElement xaasTerms)
