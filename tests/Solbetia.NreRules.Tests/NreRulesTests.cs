@@ -55,5 +55,15 @@ namespace Solbetia.NreRules.Tests
             Assert.Equal("Quantity of SFP 1 could be one of 1,2,4 values only.", rule.Run.Title);
             Assert.Equal(new[] { "add 1 x GLC-TE to Module 1", "remove 1 x SFP 1" }, rule.Run.Corrections.Select(c => c.ToString()));
         }
+
+        [Fact]
+        public void QtyInfo_WithoutADeviceList_AsMinRuleChecksOptions_CountsTheFoundDevices()
+        {
+            HostProject project = HostProject.Load(Path.Combine(Dir, "Branch.xml"), DeviceLibrary.LoadDefault());
+            NativeHost.Open(project);
+            var modules = new[] { "Module 1", "Module 2", "Module 3" }.Select(n => new NreAPI.Device((uint)project.FindDevice(n).Index)).ToList();
+
+            Assert.Equal(3, Utils.GetQtyInfo(null, modules).Count());
+        }
     }
 }
