@@ -178,6 +178,8 @@ namespace Updater
         public void BuildUpdateFolder(UpdaterServiceSetting.DdsResponse ddsResponseToBuild, IList<string> privateContentFiles, UpdaterServiceSetting.VersionInfo prepVersions)
         {
             _log.Info("Starting to build Update");
+            // A null response means only private content was downloaded, so there are no packages.
+            ddsResponseToBuild = ddsResponseToBuild ?? new UpdaterServiceSetting.DdsResponse();
 
             // The version info is copied so that partial changes made during a failed build do not
             // alter the caller's prepVersions object.
