@@ -65,6 +65,27 @@ namespace Solbetia.DX.DAL.Utils.Tests
         }
 
         [Fact]
+        public void TheConsolidatedListCountsEachDeviceOnceAndTheVendorQueryKeepsTheGivenVendors()
+        {
+            string project = MakeDb("Project.sql", "Office.dxp");
+            // A second switch of the same product on "Building A".
+            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + project + ";Version=3"))
+            using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO TBLP_NET_OBJECTS VALUES (5, 'Core 2', 1); INSERT INTO TBLP_GRAPHICAL_OBJECTS VALUES (15, 100);" +
+                " INSERT INTO TBLP_GOBJ_NOBJ VALUES (15, 5); INSERT INTO TBLP_DEVICE_INSTANCE VALUES (5, 1001, 0, 1, 0);", c))
+            {
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+            using (ProjectDbAccess db = new ProjectDbAccess(OdbcString(project)))
+            {
+                DataTable devices = db.QueryGetDevicesConsolidate(new long[] { 100 });
+                Assert.Equal(new[] { "C9300-24T 2", "ISR4331/K9 1" }, devices.AsEnumerable().Select(r => r["CATALOG_NUM"] + " " + Convert.ToInt64(r[3])).OrderBy(s => s));
+                DataTable hpe = db.QueryGetDevInstanceByVendorId(new long[] { 1, 2, 3, 5 }, new long[] { 12 });
+                Assert.Equal(new[] { 3L }, hpe.AsEnumerable().Select(r => Convert.ToInt64(r["DEVICE_INSTANCE_ID"])));
+            }
+        }
+
+        [Fact]
         public void AMissingProjectFileFailsItsQueriesAndIsNotCreated()
         {
             string missing = Path.Combine(folder, "NoSuchProject.dxp");
