@@ -84,6 +84,20 @@ namespace ConnectorTests
         }
 
         [Fact]
+        public void AnObjectGivenByItsLabelOrInAnotherCaseIsFoundUnderItsApiName()
+        {
+            CRMConnector crm = new CRMConnector(Context("pw-1", null));
+            string errMsg = ""; Consts.ReturnCode rc = Consts.ReturnCode.Success;
+            Assert.True(crm.LoginHandler.Login(ref errMsg, ref rc), errMsg);
+            var objects = ((SalesforceConnector.SalesforceCore)crm.CRM.CRMUnderlineObject).ObjectsManager;
+
+            Assert.True(objects.IsObjectRelatedTo("opportunity", "Attachment"));
+            Assert.False(objects.HasLineItem("Price Book", out string lineItem));
+            Assert.True(objects.HasLineItem("Opportunity", out lineItem));
+            Assert.Equal("OpportunityLineItem", lineItem);
+        }
+
+        [Fact]
         public void AWrongPasswordIsRefused()
         {
             CRMConnector crm = new CRMConnector(Context("wrong", null));
