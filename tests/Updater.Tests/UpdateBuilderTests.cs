@@ -74,14 +74,14 @@ namespace Updater.Tests
             new UpdatePackage(UpdateType.Delta, "2.0.0.0", new List<UrlData> { new UrlData("http://127.0.0.1/" + Path.GetFileName(zip), null) { FilePathOnDisk = zip } });
 
         /// <summary>Runs one build and waits for its end event.</summary>
-        private (bool ok, BuildFailStatus status, VersionInfo versions) Build(DdsResponse response, DbInfoManager dbs)
+        private (bool ok, BuildFailStatus status, VersionInfo versions) Build(DdsResponse response, DbInfoManager dbs, IList<string> privateContentFiles = null)
         {
             DbInfoManager.DbsRootFolder = Path.Combine(_dir, "dbs");
             var builder = new UpdateBuilder(Path.Combine(_dir, "update"), "RT1", dbs, CancellationToken.None, null);
             var result = (ok: false, status: BuildFailStatus.Uninitialized, versions: (VersionInfo)null);
             builder.BuildSuccededEvent += (target, versions) => result = (true, BuildFailStatus.Uninitialized, versions);
             builder.BuildFailedEvent += (status, target, versions) => result = (false, status, versions);
-            builder.BuildUpdateFolder(response, null, new VersionInfo { SoftwareVersion = "1.0.0.0", DBVersion = "1.0.0.0", FileVersion = "1.0.0.0" });
+            builder.BuildUpdateFolder(response, privateContentFiles, new VersionInfo { SoftwareVersion = "1.0.0.0", DBVersion = "1.0.0.0", FileVersion = "1.0.0.0" });
             return result;
         }
 
@@ -136,6 +136,19 @@ namespace Updater.Tests
 
             Assert.True(result.ok);
             Assert.Equal(new[] { "1 RTR-100 100", "7 AP-700 70" }, Products(dbs.NextDb.FullPath));
+        }
+
+        [Fact]
+        public void ADownloadOfPrivateContentOnlyBuildsItsFiles()
+        {
+            var dbs = new DbInfoManager("Sqlite", MakeWorkingDb());
+            string zip = MakeZip("Private-Templates.zip", new Dictionary<string, string> { ["Templates/plan.txt"] = "our plan" });
+
+            // The service passes no response when only private content was downloaded.
+            var result = Build(null, dbs, new List<string> { zip });
+
+            Assert.True(result.ok, result.status.ToString());
+            Assert.Equal("our plan", File.ReadAllText(Path.Combine(_dir, "update", "DataContent", "bin", "Templates", "plan.txt")));
         }
 
         [Fact]
