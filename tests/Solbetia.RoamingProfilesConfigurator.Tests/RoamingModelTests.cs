@@ -87,6 +87,19 @@ public class RoamingModelTests : IDisposable
     }
 
     [Fact]
+    public void ExportIntoAMissingFolderFailsWithAMessage()
+    {
+        var model = new RoamingModel();
+        model.Initalize();
+        ConfigurationData data = Folders("profile");
+        string errMsg = string.Empty, package = Path.Combine(_root, "gone", "profile.zip");
+
+        Assert.False(model.Export(ref data, ref errMsg, package));
+
+        Assert.Equal("Export settings to zip file.", errMsg);
+    }
+
+    [Fact]
     public void ImportRefusesAFileThatIsNoZip()
     {
         string notZip = Path.Combine(_root, "settings.xml");
