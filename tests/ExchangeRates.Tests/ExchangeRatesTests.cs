@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using EcbRates;
 using Infragistics.Win.UltraWinGrid;
 using PriceListSelection;
@@ -110,6 +111,36 @@ namespace ExchangeRates.Tests
 
             Assert.Equal(new[] { "EUR=0.9341", "GBP=0.7906", "JPY=160.6165" }, shown);
             Assert.Equal(1.25f, VendorRate("HPE"), 4);
+        }
+
+        [Fact]
+        public void TheDialogOpensOnSavedManualRatesWithoutAnAutomaticRatesFile()
+        {
+            string infolog = Path.Combine(AppData, "Solbetia", "DesignXpert", "Favorites", "Infolog.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(infolog));
+            File.WriteAllText(infolog, "<Infolog><ExchangeRates Manual=\"default\" /></Infolog>");
+            File.WriteAllText(Xml, File.ReadAllText(Xml).Replace("<MainCurrency>", "<RateSource>Manual</RateSource><MainCurrency>"));
+            File.Delete(Path.Combine(folder, "AutomaticRates.xml"));
+            var manual = new CurrencyRatesXml { LastUpdate = DateTime.Today.ToString(), Currencies = new[] { 1.25f, 1f, 0.8f, 150f }
+                .Select((r, i) => new CurrencyRate { CurrencyId = i + 1, CurrencyName = new[] { "USD", "EUR", "GBP", "JPY" }[i], Rate = r }).ToArray() };
+            using (FileStream file = File.Create(Path.Combine(folder, "ManualRates.xml")))
+                new XmlSerializer(typeof(CurrencyRatesXml)).Serialize(file, manual);
+            string[] shown = null;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FrmRates");
+                if (form == null) return;
+                timer.Stop();
+                shown = ((UltraGrid)form.Controls["ultraGridRates"]).Rows.Cast<UltraGridRow>().Select(r => r.Cells["Currency"].Text + "=" + r.Cells["Rate"].Text).ToArray();
+                ((Button)form.Controls["btnCancel"]).PerformClick();
+            };
+            timer.Start();
+
+            Mediator.InvokeExchangeRates(Db, Xml, false);
+            timer.Stop();
+
+            Assert.Equal(new[] { "EUR=0.8", "GBP=0.64", "JPY=120" }, shown);
         }
 
         [Fact]
