@@ -28,16 +28,16 @@ namespace VExportNIF.Tests
         }
 
         /// <summary>A drawing of the Visio stand-in: two pages, a router and a switch (masters of the library's names) linked, and a text.</summary>
-        private string Drawing()
+        private string Drawing(string linkMaster = "Line connector")
         {
             var visio = new InvisibleApp();
             Document doc = visio.Documents.Add("");
             Page floor1 = doc.Pages[1];
             floor1.Name = "Floor 1";
             var masters = new Dictionary<string, Master>();
-            foreach (string name in new[] { "Catalyst 9300 24-port switch - Front", "ISR 4331 router - Front", "Line connector" })
+            foreach (string name in new[] { "Catalyst 9300 24-port switch - Front", "ISR 4331 router - Front", linkMaster })
             {
-                Shape model = name == "Line connector" ? floor1.DrawLine(0, 0, 1, 0) : floor1.DrawRectangle(0, 0, 3, 2);
+                Shape model = name == linkMaster ? floor1.DrawLine(0, 0, 1, 0) : floor1.DrawRectangle(0, 0, 3, 2);
                 masters[name] = doc.Masters.Drop(model, 0, 0);
                 masters[name].Name = name;
                 masters[name].Prompt = name;
@@ -47,7 +47,7 @@ namespace VExportNIF.Tests
             core.Name = "Core";
             Shape edge = floor1.Drop(masters["ISR 4331 router - Front"], 8, 4);
             edge.Name = "Edge";
-            Shape link = floor1.Drop(masters["Line connector"], 0, 0);
+            Shape link = floor1.Drop(masters[linkMaster], 0, 0);
             link.Cells["BeginX"].GlueTo(core.Cells["PinX"]);
             link.Cells["EndX"].GlueTo(edge.Cells["PinX"]);
             Shape text = floor1.DrawRectangle(4, 7, 6, 7.5);
@@ -85,6 +85,16 @@ namespace VExportNIF.Tests
                 "4|1|Sheet.7||6|127|31.75",
             }, Rows(nif, "Devices", "Device ID", "Parent ID", "Device Name", "Library Device Name", "Device Type", "Shape Position X", "Shape Position Y"));
             Assert.Equal(new[] { "1|1|2" }, Rows(nif, "Links", "Link ID", "Device1", "Device2"));
+            nif.Close();
+        }
+
+        [Fact]
+        public void Export_WritesACurvedLinksEndsInMillimetresFromTheTop()
+        {
+            Run(Drawing("Curve connector"));
+
+            Database nif = new DBEngine().OpenDatabase(Path.Combine(dir, "office.nif"));
+            Assert.Equal(new[] { "1|1|50.8|114.3", "1|2|203.2|114.3" }, Rows(nif, "Link Positions", "Link ID", "Point Number", "PosX", "PosY"));
             nif.Close();
         }
 
