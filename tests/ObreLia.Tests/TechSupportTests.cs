@@ -47,6 +47,20 @@ namespace ObreLia.Tests
         }
 
         [Fact]
+        public void ACommentAmongTheSettingsIsSkipped()
+        {
+            File.Copy(Path.Combine(Bin, "Support.xml"), Path.Combine(folder, "Support.xml"));
+            string settings = Path.Combine(Bin, "TechSupport.xml"), shipped = File.ReadAllText(settings);
+            try
+            {
+                File.WriteAllText(settings, shipped.Replace("<appSettings>", "<appSettings>\n    <!-- the FTP server -->"));
+
+                Assert.Contains("error: No file was copied: the selected files do not exist.", Host("SendNothingByFtp"));
+            }
+            finally { File.WriteAllText(settings, shipped); }
+        }
+
+        [Fact]
         public void TheUploadWorkerSendsTheFileInChunksWithProgress()
         {
             Assert.Equal(0, Process.Start("bash", Path.Combine(Bin, "peers.sh")).WaitForExitAndCode());
@@ -68,6 +82,29 @@ namespace ObreLia.Tests
             Assert.Equal(3, reports);
             using (var client = new WebClient { Credentials = new NetworkCredential("tsupport", "tsupport-pw") })
                 Assert.Equal(bytes, client.DownloadData("ftp://127.0.0.1:2121/incoming/" + Uri.EscapeDataString(Path.GetFileName(zip))));
+        }
+
+        [Fact]
+        public void ACancelledUploadEndsCancelledAndLeavesNoFileOnTheServer()
+        {
+            Assert.Equal(0, Process.Start("bash", Path.Combine(Bin, "peers.sh")).WaitForExitAndCode());
+            string zip = Path.Combine(folder, "ann-Support(" + Guid.NewGuid().ToString("N") + ").zip");
+            File.WriteAllBytes(zip, new byte[100000]);
+            var worker = new FtpProgress();
+            string error = null;
+            bool cancelled = false;
+            var done = new ManualResetEventSlim();
+            worker.FtpErrorEvent += (s, msg, o) => { error = msg; return true; };
+            worker.RunWorkerCompleted += (s, e) => { cancelled = e.Cancelled; done.Set(); };
+
+            worker.RunWorkerAsync(new FtpSettings { HostName = "127.0.0.1:2121", UserName = "tsupport", Password = "tsupport-pw", TragetFolder = "incoming", SourceFile = zip });
+            worker.CancelAsync();
+
+            Assert.True(done.Wait(30000));
+            Assert.Null(error);
+            Assert.True(cancelled);
+            using (var client = new WebClient { Credentials = new NetworkCredential("tsupport", "tsupport-pw") })
+                Assert.Throws<WebException>(() => client.DownloadData("ftp://127.0.0.1:2121/incoming/" + Uri.EscapeDataString(Path.GetFileName(zip))));
         }
 
         private string Host(params string[] methods)
