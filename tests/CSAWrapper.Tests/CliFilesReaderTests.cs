@@ -35,6 +35,14 @@ namespace CSAWrapper.Tests
         }
 
         [Fact]
+        public void AnOidWithoutWildcardMatchesOnlyUpToADot()
+        {
+            var criteria = new CliFeatureCriteria("CDS", null, null, new List<string> { "1.3.6.1.4.1.9.1.1", "1.3.6.1.4.1.11" });
+            Assert.False(criteria.IsMatchSysOidsCriteria("1.3.6.1.4.1.9.1.12"));
+            Assert.True(criteria.IsMatchSysOidsCriteria("1.3.6.1.4.1.11.2.3.7.11.51"));
+        }
+
+        [Fact]
         public void ABrokenFileIsReportedAsUnread()
         {
             var file = Path.GetTempFileName();
