@@ -134,15 +134,13 @@ namespace SyriVo.Clients
 
         public string DownloadStringCompressed(string address)
         {
-            // Headers.Add adds the value again on every call, so a second call makes "gzip, gzip",
-            // which no longer matches the exact check in GetWebRequest.
-            this.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip");
+            this.Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip");
             return DownloadString(address);
         }
 
         public byte[] DownloadDataCompressed(string address)
         {
-            this.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip");
+            this.Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip");
             return DownloadData(address);
         }
         /// <summary>
