@@ -278,15 +278,13 @@ namespace Solbetia.DXHubDAL
 
         public string DownloadStringCompressed(string address)
         {
-            // Headers.Add appends, so a second call on the same client gives "gzip,gzip". The
-            // exact-match check in GetWebRequest then fails and decompression is not enabled.
-            Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip");
+            Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip");
             return DownloadString(address);
         }
 
         public byte[] DownloadDataCompressed(string address)
         {
-            Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip");
+            Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip");
             return DownloadData(address);
         }
 
