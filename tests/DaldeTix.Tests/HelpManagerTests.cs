@@ -62,5 +62,25 @@ namespace DaldeTix.Tests
             Assert.Equal(mainHelp + "#DX_Welcome.htm", RunHelpAndReadWindow("No Such Screen"));
             Assert.Single(errors);
         }
+
+        [Fact]
+        public void WithOnlyTheCompiledHelpANullPageOpensIt()
+        {
+            string chm = Path.Combine(HelpUtility.RelativePathForHelpFile, "Solbetia Updater user help.chm");
+            File.Delete(mainHelp);
+            File.WriteAllText(chm, "ITSF");
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", "true");   // Mono's viewer for compiled help: none here
+            bool opened = false;
+            Events.DisableHelp = flag => opened = true;
+            try
+            {
+                HelpUtility.OpenAlternativeHelp(null);
+            }
+            finally
+            {
+                File.Delete(chm);
+            }
+            Assert.True(opened);
+        }
     }
 }
