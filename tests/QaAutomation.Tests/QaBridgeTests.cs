@@ -78,5 +78,23 @@ namespace QaAutomation.Tests
             Assert.Equal(System.IntPtr.Zero, helper.FindControl("ContainerView", "No_Such_Field"));
             Assert.Equal(new System.IntPtr(main.Form.Find("Port_Map").Find("BottomTable").Handle), helper.GetEnhancedFieldBottomTable("Port_Map"));
         }
+
+        [Fact]
+        public void GetSetAndDropDownDoNothingWhenNoTabIsSelected()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "NoTabSelected-" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(Dir, "Advisor.xml")).Replace(" Selected=\"true\"", ""));
+            HostProject project = HostProject.Load(file, DeviceLibrary.LoadDefault());
+            NativeHost.Open(project);
+            HostMainWindow.Open(project);
+            using (var bridge = new QaBridge())
+            {
+                bridge.Create();
+                foreach (string button in new[] { "buttGetVal", "buttSetVal", "buttonGetDpopDownCont" })
+                    ((System.Windows.Forms.Button)bridge.Controls.Find(button, true)[0]).PerformClick();
+                Assert.Null(new QaAutomationHelper().AdvisorTabs.Selected);
+            }
+            File.Delete(file);
+        }
     }
 }
