@@ -26,5 +26,21 @@ namespace Utils.Tests
             Assert.Null(Elterix_CSV_Helper.CreateReplaceLogicDictionaryfromCSV("missing.csv", dir, 4));
             Assert.Equal(new[] { "a", "b,c", "d" }, System.Linq.Enumerable.Take(Elterix_CSV_Helper.splitByComma("a,\"b,c\",d"), 3));
         }
+
+        [Fact]
+        public void ReadsBlankLinesShortRowsAndAClosingQuotedField()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(dir, "replace.csv"), new[] { "Router,RTR,10,RouterBind", "", "Switch,SW", "Hub,HB,20,HubBind" });
+
+            var logic = Elterix_CSV_Helper.CreateReplaceLogicDictionaryfromCSV("replace.csv", dir, 4);
+
+            Assert.Equal(new[] { "10", "20" }, logic.Keys);
+            Assert.Equal(new[] { "a", "b,c" }, System.Linq.Enumerable.Take(Elterix_CSV_Helper.splitByComma("a,\"b,c\""), 2));
+            using (var sr = new StreamReader(Path.Combine(dir, "replace.csv")))
+                Assert.Equal(4, Elterix_CSV_Helper.GetNumberRowsCSV(sr));
+            using (var sr = new StreamReader(Path.Combine(dir, "replace.csv")))
+                Assert.Equal(4, Elterix_CSV_Helper.GetNumberColsCSV(sr));
+        }
     }
 }
