@@ -119,6 +119,14 @@ namespace NreInternalConfigurationService.Tests
         }
 
         [Fact]
+        public void ReplaceWithoutAStateAnswersThatNoConfigurationWasGiven()
+        {
+            ConfigurationResponse replaced = service.Replace(new ModifyConfigurationRequest { ItemToModify = Id("itemID", "0.1"), ItemToAdd = Id("productID", "6003") });
+            Assert.Null(replaced.State);
+            Assert.Equal("No configuration was given", replaced.ConfigurationMessages.Single().Message);
+        }
+
+        [Fact]
         public void AnUnknownProductOrProjectGivesNothing()
         {
             ConfigurationResponse unknown = service.GetInitialConfigurationByProductID(new ProductIDBasedRequest { ProductID = 9999 });
