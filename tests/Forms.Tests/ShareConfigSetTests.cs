@@ -55,5 +55,15 @@ namespace Forms.Tests
                 request.Items.Select(i => i.ShareType + " " + i.Value + " " + i.IsWritable));
             Assert.Equal(EntityType.EMAIL, vm.Entities[1].ShareTypeData);
         }
+
+        [Fact]
+        public void DeleteWithNoRowSelected_KeepsTheRows()
+        {
+            ShareConfigSetViewModel vm = Rows(CCWUploadSystemType.CONFIG_SET_TYPE);
+            vm.SelectedIndex = -1;
+            vm.DeleteCommand.Execute(null);
+
+            Assert.Equal(3, vm.Entities.Count);
+        }
     }
 }
