@@ -54,6 +54,7 @@ namespace com.soldetro.common
 		    if (returnCode == 0)
 		    {
 		        this.Prepare();
+		        this.Validate();
 		        this.Begin();
 		        this.Setup();
 		        this.Apply();
