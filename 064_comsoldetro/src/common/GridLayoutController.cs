@@ -641,7 +641,7 @@ namespace com.soldetro.common
             int num;
             if (v == null)
             {
-                num = 1;
+                return 1;
             }
             else if (v2 == null)
             {
@@ -1072,14 +1072,12 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void remove()
         {
-            if (currentCell != null)
+            TSDListCell tSDListCell = currentCell != null ? currentCell.getPrevious() : this.list.lastCell();
+            if (tSDListCell != null)
             {
-                // The cursor moves back to the previous cell before removal. The next call to
-                // next() then returns that previous element again, not the one after the removed
-                // cell.
-                TSDListCell tSDListCell = currentCell.getPrevious();
-                this.list.removeCell(currentCell);
-                this.currentCell = tSDListCell;
+                // The cell removed is the one last returned by next(). The cursor stays on the
+                // following cell, so the next call to next() returns the element after it.
+                this.list.removeCell(tSDListCell);
             }
         }
     }
