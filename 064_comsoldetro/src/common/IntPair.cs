@@ -42,7 +42,7 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>
-		/// No hashCode override is shown alongside this equality.
+		/// hashCode is overridden alongside this equality.
 		/// </summary>
 		public override bool equals(object obj)
 		{
@@ -56,6 +56,11 @@ namespace com.soldetro.common
 				return other.GetX() == this.GetX() && other.GetY() == this.GetY();
 			}
 			return false;
+		}
+		
+		public override int hashCode()
+		{
+			return unchecked(31 * this.GetX() + this.GetY());
 		}
 	}
 }
