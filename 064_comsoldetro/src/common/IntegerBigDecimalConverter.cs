@@ -29,10 +29,16 @@ namespace com.soldetro.common
                 }
                 if (inputClass == ikvm.@internal.ClassLiteral<global::java.math.BigDecimal>.Value)
                 {
-                    // intValue drops the fraction and keeps only the low 32 bits, so out-of-range
-                    // values wrap around without any error, unlike the range check in
+                    // The fraction is dropped, and a value whose whole part does not fit in an int
+                    // fails instead of wrapping around, in line with the range check in
                     // IntegerLongConverter.
-                    return new global::java.lang.Integer(((global::java.math.BigDecimal)obj).intValue());
+                    global::java.math.BigDecimal value = (global::java.math.BigDecimal)obj;
+                    if (value.compareTo(new global::java.math.BigDecimal(int.MaxValue + 1L)) >= 0 || value.compareTo(new global::java.math.BigDecimal(int.MinValue - 1L)) <= 0)
+                    {
+                        string rangeMessage = new java.lang.StringBuilder().append("Input string ").append(obj).append(" is out of valid value ").append("range for Integer value type.").toString();
+                        throw new ConversionException(rangeMessage);
+                    }
+                    return new global::java.lang.Integer(value.intValue());
                 }
                 string message = "Conversion is not defined for input class: ";
                 throw new InvalidInputTypeException(message, inputClass);
