@@ -51,9 +51,8 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override Number RoundValue(Number n)
         {
-            // Rounding goes through float, so values above 2^24 may lose precision, and
-            // out-of-range values saturate at the Integer bounds.
-            return new Integer(Math.round(n.floatValue()));
+            // Rounding goes through double, and out-of-range values saturate at the Integer bounds.
+            return new Integer((int) Math.max((long) int.MinValue, Math.min((long) int.MaxValue, Math.round(n.doubleValue()))));
         }
 
         protected internal override string TypeName()
