@@ -168,7 +168,7 @@ namespace com.soldetro.common{
 
 		/// <summary>
 		/// Returns a writer for the given file, UTF-16 encoded and gzip compressed
-		/// as requested, or null if it cannot be created.
+		/// as requested; throws if the file cannot be opened, else null if it cannot be created.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.Throws(new string[] { "java.io.FileNotFoundException" })]
@@ -199,6 +199,10 @@ namespace com.soldetro.common{
 			}
 			catch (UnsupportedEncodingException)
 			{
+			}
+			catch (FileNotFoundException)
+			{
+				throw;
 			}
 			catch (IOException ioexception)
 			{
