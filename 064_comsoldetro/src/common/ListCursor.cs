@@ -48,7 +48,7 @@ namespace com.soldetro.common
 		/// </summary>
 		public virtual void remove()
 		{
-			this.mergedCollection.remove(this.getNext(this.collectionSize));
+			this.mergedCollection.remove(this.collectionSize);
 		}
 	}
 }
