@@ -200,7 +200,7 @@ namespace com.soldetro.common
 			{
 				TSEdge tSEdge = (TSEdge)enumerator.next();
 				// Zero-value edges are appended to the list but add nothing to the cost.
-				if (range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge)) == 0)
+				if (range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge)) == 0 && !tSDList2.contains(tSEdge))
 				{
 					tSDList.add(attributes.GetEdgeAlternate(tSEdge));
 				}
