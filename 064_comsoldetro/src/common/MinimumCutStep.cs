@@ -30,10 +30,13 @@ namespace com.soldetro.common
             var abstractNode = GetOwner();
             var abstractGraph = GetParentOwner();
             // Status 1 means no owner and 3 means no parent owner; the validation codes below take
-            // precedence over both.
+            // precedence over the latter.
             var num = abstractNode == null ? 1 : (abstractGraph == null ? 3 : 0);
-            // This cast runs even when the owner is null, so the null-owner case fails on the
-            // following call instead of reaching the num return.
+            // Without an owner there is nothing to validate, so the num status is returned at once.
+            if (abstractNode == null)
+            {
+                return num;
+            }
             var prinoVan1 = (GraphAlgorithm) abstractNode;
             var prinoVan2 = prinoVan1.GetGraph();
             // Only default values 0, 1 or 2 are accepted; anything else gives 22.
@@ -223,7 +226,7 @@ namespace com.soldetro.common
                 // pushes it to its parent.
                 var integer1 = new Integer(num4 + ((Integer) tsHashMap3.get(tsNode1)).intValue());
                 tsHashMap5.put(tsNode2, integer1);
-                // This adds only the parent's own weight, not the child's subtree sum.
+                // The parent receives the child's subtree sum.
                 if (byVar.GetParentEdge(tsNode1) != null)
                 {
                     var otherNode = byVar.GetParentEdge(tsNode1).getOtherNode(tsNode1);
@@ -234,7 +237,7 @@ namespace com.soldetro.common
                     }
                     var tsHashMap7 = tsHashMap6;
                     var key = otherNode;
-                    var integer2 = new Integer(num5 + ((Integer) tsHashMap3.get(otherNode)).intValue());
+                    var integer2 = new Integer(num5 + integer1.intValue());
                     tsHashMap7.put(key, integer2);
                 }
             }
