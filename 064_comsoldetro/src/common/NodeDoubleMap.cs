@@ -33,7 +33,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double GetValue(TSNode tsn)
 		{
-			return GetOrCreate(tsn).Weight;
+			WeightedLevel level = (WeightedLevel)values.get((object)tsn);
+			return (level == null) ? defaultValue : level.Weight;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
