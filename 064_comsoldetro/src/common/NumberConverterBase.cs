@@ -55,10 +55,10 @@ namespace com.soldetro.common
                         var str = new StringBuilder().append("Input string ").append(obj1).append(" is not a valid integer number.").toString();
                         throw new ConversionException(str);
                     }
-                    // Range check: if rounding to the target type changes the truncated value, the
-                    // input did not fit. With float rounding 3000000000 comes back as
+                    // Range check: if rounding to the target type differs from plain rounding, the
+                    // input did not fit. For Integer, 3000000000 comes back as
                     // Integer.MAX_VALUE, so it is rejected.
-                    if (truncated != number3.doubleValue())
+                    if ((double) java.lang.Math.round(number2.doubleValue()) != number3.doubleValue())
                     {
                         var str2 = new StringBuilder().append("Input string ").append(obj1).append(" is out of valid value ").append("range for ").append(TypeName()).append(" value type.").toString();
                         throw new ConversionException(str2);
