@@ -47,10 +47,13 @@ namespace com.soldetro.common {
 				if (i >= objarr.Length) {
 					break;
 				}
-				// This writes with set, which needs the slot to exist; for example 2 existing
-				// items and 4 new ones leave indexes 2 and 3 unfilled, so it only fits when the
-				// list already has at least the array's length.
-				this.Items.set(i, objarr[i]);
+				// Existing slots are overwritten with set; slots past the current end are
+				// appended with add.
+				if (i < this.Items.size()) {
+					this.Items.set(i, objarr[i]);
+				} else {
+					this.Items.add(objarr[i]);
+				}
 				i++;
 			}
 		}
