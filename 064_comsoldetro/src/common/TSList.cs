@@ -54,11 +54,15 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object clone()
 		{
-			// Only ArrayList storage is copied directly; a Vector-backed list falls through to the
+			// ArrayList and Vector storage is copied directly; any other storage falls through to the
 			// reflective clone below.
 			if (this.Items is ArrayList)
 			{
 				return new TSList((java.util.Collection)((ArrayList)this.Items).clone());
+			}
+			if (this.Items is Vector)
+			{
+				return new TSList((java.util.Collection)((Vector)this.Items).clone());
 			}
 			try
 			{
