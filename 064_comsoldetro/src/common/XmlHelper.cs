@@ -166,14 +166,19 @@ namespace com.soldetro.common
 			Element result = null;
 			if (java.lang.String.instancehelper_startsWith(path, "/"))
 			{
-				// The index comes from the path without its leading slash, but it is then used on
-				// the full path, so the two are offset by one.
+				// The index comes from the path without its leading slash, so it is shifted by one
+				// when used on the full path.
 				int index = java.lang.String.instancehelper_indexOf(java.lang.String.instancehelper_substring(path, 1), "/");
 				if (index != -1)
 				{
-					string directed = java.lang.String.instancehelper_substring(path, 0, index);
+					string directed = java.lang.String.instancehelper_substring(path, 1, index + 1);
 					Element newParent = FindChildElement(parent, directed);
-					ResolvePath(newParent, directed);
+					if (newParent != null)
+					{
+						// The rest keeps a leading slash only while it has more than one segment.
+						string rest = java.lang.String.instancehelper_substring(path, index + 2);
+						result = ResolvePath(newParent, java.lang.String.instancehelper_indexOf(rest, "/") != -1 ? "/" + rest : rest);
+					}
 				}
 				else
 				{
