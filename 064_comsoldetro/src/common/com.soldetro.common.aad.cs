@@ -579,7 +579,8 @@ namespace com.soldetro.common
 			context.SetScale(options.GetScale());
 			// Scales the weight by the node count before removal over the count after it. Example:
 			// 10 nodes with 2 removed gives weight * 10 / 8.
-			context.SetWeight(options.GetWeight() * num / graph.numberOfNodes());
+			int remaining = graph.numberOfNodes();
+			context.SetWeight(remaining > 0 ? options.GetWeight() * num / remaining : options.GetWeight());
 			// The group count bounds shrink by one per removed sole group, since those groups are
 			// added back afterwards; the floor of 1 keeps them positive. Example: limit 5 with 2
 			// removed groups gives 3; limit 2 with 3 removed gives 1.
