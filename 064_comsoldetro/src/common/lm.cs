@@ -618,7 +618,7 @@ namespace com.soldetro.common
 								Class class2 = Class.forName(text3, GetCallerId());
 								Class[] parameterTypes = new Class[]
 								{
-									class2
+									ClassLiteral<String>.Value
 								};
 								object[] args = new object[]
 								{
