@@ -88,7 +88,7 @@ namespace com.soldetro.graph
 		{
 			// True when graph is container or nested below it through parent members; recursion
 			// ends at a graph with no parent.
-			return graph == container || (graph.getParent() != null && IsWithinGraph(graph.getParent().getOwnerGraph(), container));
+			return graph == container || (graph != null && graph.getParent() != null && IsWithinGraph(graph.getParent().getOwnerGraph(), container));
 		}
 
 		protected internal virtual TSChildGraphForestEdge addChildGraphForestEdge(PrinoVanMember tsgm, TSChildGraphForestNode tscgfn1, TSChildGraphForestNode tscgfn2)
