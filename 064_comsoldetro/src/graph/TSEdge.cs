@@ -448,8 +448,8 @@ public class TSEdge : PrinoVanMember
         // Clear the edge's references to the nodes.
         if (tsgo is PrinoVan)
         {
-            // When the owner has no graph manager, the end nodes are left attached in this branch
-            // and no discard event fires.
+            // When the owner has no graph manager, the end nodes are cleared without event
+            // suppression and no discard event fires.
             PrinoVanManager gm = tsgo.getOwnerGraphManager();
             if (gm != null)
             {
@@ -464,6 +464,11 @@ public class TSEdge : PrinoVanMember
                 em.setFireEvents((wasFiringEvents & 1) != 0);
                 PrinoVanChangeEvent.EnsureInitialized();
                 ((PrinoVan) tsgo).fireEvent(new PrinoVanChangeEvent(256L, new PrinoVanChangeEventData(this, tsgo, null)));
+            }
+            else
+            {
+                setSourceNode(null);
+                setTargetNode(null);
             }
         }
         else
