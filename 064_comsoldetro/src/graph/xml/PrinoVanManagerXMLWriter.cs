@@ -230,7 +230,7 @@ namespace com.soldetro.graph.xml
 			TSXMLHelper.writeID(getID(getGraphManager()), e);
 			TSXMLHelper.writeAttributes(getGraphManager(), getAttributeWriter(), e, this);
 			// Graphs go first so node IDs exist before intergraph edges refer to them by ID.
-			Element nodesElement = TSXMLUtilities.createElement("instances", e);
+			Element nodesElement = (Element)TSXMLUtilities.createElement("instances", e);
 			writeGraphs(nodesElement);
 			writeIntergraphEdges(nodesElement);
 			writeChildGraphRelations(nodesElement);
