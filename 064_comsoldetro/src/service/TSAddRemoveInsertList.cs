@@ -191,8 +191,12 @@ namespace com.soldetro.service
 					return false;
 				}
 				removedIndexes.put(obj, (java.lang.Integer) new java.lang.Integer(i));
-				itemSet.remove(obj);
-				return items.remove(obj);
+				bool removed = items.remove(obj);
+				if (!items.contains(obj))
+				{
+					itemSet.remove(obj);
+				}
+				return removed;
 			}
 		}
 		
@@ -229,8 +233,12 @@ namespace com.soldetro.service
 		{
 			{
 				removedIndexes.remove(obj);
-				itemSet.remove(obj);
-				return items.remove(obj);
+				bool removed = items.remove(obj);
+				if (!items.contains(obj))
+				{
+					itemSet.remove(obj);
+				}
+				return removed;
 			}
 		}
 		
@@ -306,15 +314,18 @@ namespace com.soldetro.service
 		}
 		
 		/// <summary>
-		/// Removing by index takes the item out of the set but saves no index, so insert() will not
-		/// restore this position.
+		/// Removing by index takes the item out of the set once no copy is left, but saves no
+		/// index, so insert() will not restore this position.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual new object remove(int i)
 		{
 			{
 				object o = items.remove(i);
-				itemSet.remove(o);
+				if (!items.contains(o))
+				{
+					itemSet.remove(o);
+				}
 				return o;
 			}
 		}
@@ -387,7 +398,14 @@ namespace com.soldetro.service
 		public override object clone()
 		{
 			{
-				return base.clone();
+				TSAddRemoveInsertList copy = (TSAddRemoveInsertList) base.clone();
+				copy.items = new ObjectLinkedList();
+				copy.items.addAll(items);
+				copy.removedIndexes = new com.soldetro.util.TSHashMap();
+				copy.removedIndexes.putAll(removedIndexes);
+				copy.itemSet = new ObjectHashSet();
+				copy.itemSet.addAll(itemSet);
+				return copy;
 			}
 		}
 		
