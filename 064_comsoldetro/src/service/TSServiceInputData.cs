@@ -232,7 +232,22 @@ namespace com.soldetro.service
 
 		public new virtual object clone()
 		{
-			return base.clone();
+			TSServiceInputData copy = (TSServiceInputData) base.clone();
+			copy.map = new TSHashMap(32);
+			java.util.Iterator iter = this.map.entrySet().iterator();
+			while (iter.hasNext())
+			{
+				java.util.Map.Entry entry = (java.util.Map.Entry) iter.next();
+				java.util.Map source = (java.util.Map) entry.getValue();
+				java.util.Map inner = null;
+				if (source != null)
+				{
+					inner = new TSHashMap(8);
+					inner.putAll(source);
+				}
+				copy.map.put(entry.getKey(), inner);
+			}
+			return copy;
 		}
 
 		[System.Security.SecurityCritical]
