@@ -171,7 +171,8 @@ namespace com.soldetro.service.xml
         private void writeOption(Element parent, TSItemWrapper item)
         {
             string name = item.getName();
-            TSConstrainedOptionItemDescription tsconstrainedOptionItemDescription = (TSConstrainedOptionItemDescription)this.getServiceInputData().getServiceName().getServiceDescription().getInputDescription().getItem(name);
+            TSServiceName serviceName = this.getServiceInputData().getServiceName();
+            TSConstrainedOptionItemDescription tsconstrainedOptionItemDescription = (serviceName != null) ? (TSConstrainedOptionItemDescription)serviceName.getServiceDescription().getInputDescription().getItem(name) : null;
             string text = this.valueToString(item.getValue(), tsconstrainedOptionItemDescription);
             if (tsconstrainedOptionItemDescription != null && text != null && !TSSystem.equals(tsconstrainedOptionItemDescription.getDefault(), item.getValue()))
             {
