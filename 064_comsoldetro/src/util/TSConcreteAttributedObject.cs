@@ -194,7 +194,7 @@ namespace com.soldetro.util
             base.copy(obj, shallow);
             // Attributes are copied only for a non-shallow copy from a source of a class this
             // object is an instance of.
-            if (shallow || obj == null || !java.lang.Object.instancehelper_getClass(obj).isInstance(this))
+            if (shallow || !(obj is TSConcreteAttributedObject) || !java.lang.Object.instancehelper_getClass(obj).isInstance(this))
                 return;
             TSConcreteAttributedObject concreteAttributedObject = (TSConcreteAttributedObject) obj;
             // Old attributes are dropped first, so a source without attributes leaves this object
