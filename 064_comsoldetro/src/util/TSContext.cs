@@ -114,8 +114,8 @@ namespace com.soldetro.util
         {
             object obj = contextMap.remove(str);
             reverseMap.remove(obj);
-            // The status map is keyed by object here but by key string in put and refresh.
-            contextEntryStatusMap.remove(obj);
+            // The status map is keyed by key string, as in put and refresh.
+            contextEntryStatusMap.remove(str);
             attributedObjectMap.remove(str);
             contextRecycleMap.remove(str);
             return obj;
@@ -200,7 +200,7 @@ namespace com.soldetro.util
         public virtual string removeObject(object obj)
         {
             string text = (string)reverseMap.remove(obj);
-            contextEntryStatusMap.remove(obj);
+            contextEntryStatusMap.remove(text);
             contextMap.remove(text);
             attributedObjectMap.remove(text);
             return text;
