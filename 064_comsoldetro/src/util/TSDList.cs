@@ -104,7 +104,7 @@ namespace com.soldetro.util
 				}
 				else
 				{
-					Iterator iterator = c.iterator();
+					Iterator iterator = (c == this) ? Arrays.asList(toArray()).iterator() : c.iterator();
 					while (iterator.hasNext())
 					{
 						insertObject(lastCell(), iterator.next());
@@ -687,9 +687,12 @@ namespace com.soldetro.util
 					while (iterator.hasNext())
 					{
 						object obj = iterator.next();
-						// Each call removes only the first matching cell, so duplicates in this
-						// list are removed only as many times as they occur in c.
-						num |= (!remove(obj)) ? 0 : 1;
+						// Each call removes only the first matching cell, so it repeats until no
+						// matching cell is left.
+						while (remove(obj))
+						{
+							num = 1;
+						}
 					}
 					result = (num != 0);
 				}
@@ -922,9 +925,15 @@ namespace com.soldetro.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object clone()
 		{
-			// Returns the shallow copy made by the base clone, so the copy shares the head and
-			// tail cells with this list.
-			return base.clone();
+			// Starts from the base clone and relinks the elements into new cells owned by the
+			// copy, so the two lists do not share cells.
+			TSDList tSDList = (TSDList)base.clone();
+			tSDList.clear();
+			for (TSDListCell tSDListCell = firstCell(); tSDListCell != null; tSDListCell = tSDListCell.getNext())
+			{
+				tSDList.insertObject(tSDList.lastCell(), tSDListCell.getObject());
+			}
+			return tSDList;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
