@@ -167,15 +167,12 @@ namespace com.soldetro.util
 		public virtual void add(object obj)
 		{
 			this.CheckConcurrentModification();
-			if (this.lastReturnedCell == null)
-			{
-				throw new java.lang.IllegalStateException(com.soldetro.util.TSDListIterator.MissingCallMessage);
-			} 
 			// The new cell is inserted after previousCell and becomes nextCell, so the cursor sits
 			// before the new element and cursorIndex is not moved. Adding the same amount to
 			// expectedChangeCount keeps this iterator in step with its own change.
 			this.nextCell = this.list.insertObject(this.previousCell, obj);
 			this.expectedChangeCount += 1L;
+			this.lastReturnedCell = null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
