@@ -163,8 +163,8 @@ namespace com.soldetro.util
 		}
 
 		/// <summary>
-		/// Prefixes that getValidatedURL treats as already carrying a scheme; the match is a plain
-		/// ordinal StartsWith.
+		/// Prefixes that getValidatedURL treats as already carrying a scheme; the match is an
+		/// ordinal StartsWith of the prefix followed by a colon.
 		/// </summary>
 		public static readonly string[] VALID_PROTOCOLS;
 
@@ -518,7 +518,7 @@ namespace com.soldetro.util
 			{
 				for (int num2 = 0; num2 < TSSystem.VALID_PROTOCOLS.Length; num2++)
 				{
-					if (check.StartsWith(TSSystem.VALID_PROTOCOLS[num2], StringComparison.Ordinal))
+					if (check.StartsWith(TSSystem.VALID_PROTOCOLS[num2] + ":", StringComparison.Ordinal))
 					{
 						hasProtocol = true;
 						break;
