@@ -161,7 +161,7 @@ namespace com.soldetro.util
 			{
 				clear();
 			}
-			ensureCapacity(objarr.Length);
+			setSize(objarr.Length);
 			
 			for (int i = 0; i < objarr.Length; i++)
 			{
