@@ -88,7 +88,14 @@ namespace com.soldetro.util.events
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public virtual void AddToList()
 			{
-				entries.add(entry);
+				if (entry.GetListener() is TSVetoableChangeListener)
+				{
+					entries.add(0, entry);
+				}
+				else
+				{
+					entries.add(entry);
+				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,6 +253,8 @@ namespace com.soldetro.util.events
 			// changed while an outer loop is still iterating over them.
 			bool wasIdle = IsIdle();
 			idle = false;
+			try
+			{
 			// This check also consults modules, so a class handled only by a sub-manager still
 			// passes. If no manager knows the class, an exception is thrown before any listener
 			// runs.
@@ -273,6 +282,9 @@ namespace com.soldetro.util.events
 			{
 				result = FireToListeners(tse.getSource(), tse, sourceMap, b);
 			}
+			}
+			finally
+			{
 			// Deferred changes are applied once the outermost dispatch has finished. Additions go
 			// before removals, so an entry added and then removed during the same dispatch ends up
 			// removed.
@@ -300,6 +312,7 @@ namespace com.soldetro.util.events
 						pendingRemovals.clear();
 					}
 				}
+			}
 			}
 			return result;
 		}
