@@ -24,7 +24,17 @@ namespace com.soldetro.util.swing
 			catch (global::java.io.IOException)
 			{
 			}
+			catch (global::java.lang.IllegalArgumentException)
+			{
+			}
 			return image;
+		}
+		
+		private static bool isJava6OrLater()
+		{
+			// Before version 9 the string has the form "1.x..."; later ones start with the major number.
+			string version = global::java.lang.System.getProperty("java.version");
+			return !global::java.lang.String.instancehelper_startsWith(version, "1.") || (global::java.lang.String.instancehelper_length(version) > 2 && global::java.lang.String.instancehelper_charAt(version, 2) >= '6');
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -96,9 +106,8 @@ namespace com.soldetro.util.swing
 		{
 			global::java.util.LinkedList icons = new global::java.util.LinkedList();
 			icons.add(loadImage("images/appicon.32x32.gif"));
-			// Reads the third character of "java.version", e.g. "1.6.0" gives '6'; a version
-			// string shorter than three characters throws here.
-			if (global::java.lang.String.instancehelper_charAt(global::java.lang.System.getProperty("java.version"), 2) >= '6')
+			// Checks "java.version" for version 6 or later, e.g. "1.6.0" or "11.0.2".
+			if (isJava6OrLater())
 			{
 				icons.add(loadImage("images/appicon.16x16.gif"));
 				icons.add(loadImage("images/appicon.128x128.gif"));
@@ -124,7 +133,7 @@ namespace com.soldetro.util.swing
 		public static void  setIcon(global::javax.swing.JDialog jd)
 		{
 			// Unlike the frame overload, dialogs get no icon at all on older runtimes.
-			if (global::java.lang.String.instancehelper_charAt(global::java.lang.System.getProperty("java.version"), 2) >= '6')
+			if (isJava6OrLater())
 			{
 				global::java.util.LinkedList icons = new global::java.util.LinkedList();
 				icons.add(loadImage("images/appicon.32x32.gif"));
