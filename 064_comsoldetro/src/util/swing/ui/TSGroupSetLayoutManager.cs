@@ -16,9 +16,12 @@ namespace com.soldetro.util.swing.ui
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual bool IsColumnBreak(global::java.awt.Component component)
 		{
-			// A break is matched by class, not by identity. With the default marker, every
+			// A break is matched by class and sizes, not by identity. With the default marker, every
 			// horizontal glue component in the container starts a new column.
-			return global::java.lang.Object.instancehelper_getClass(this.columnBreak).isInstance(component);
+			return global::java.lang.Object.instancehelper_getClass(this.columnBreak).isInstance(component)
+				&& this.columnBreak.getMinimumSize().Equals(component.getMinimumSize())
+				&& this.columnBreak.getPreferredSize().Equals(component.getPreferredSize())
+				&& this.columnBreak.getMaximumSize().Equals(component.getMaximumSize());
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -67,11 +70,11 @@ namespace com.soldetro.util.swing.ui
 				global::java.awt.Component component = parent.getComponent(i);
 				if (component.isVisible())
 				{
-					// A break closes the current column. Its width is added to the total, and its
+					// A break closes the current column. Its width and one gap are added to the total, and its
 					// height competes for the tallest column.
 					if (this.IsColumnBreak(component))
 					{
-						totalWidth += columnWidth;
+						totalWidth += columnWidth + this.gap;
 						totalHeight = (double) global::java.lang.Math.max(totalHeight, columnHeight);
 						columnWidth = (double) 0f;
 						columnHeight = (double) 0f;
