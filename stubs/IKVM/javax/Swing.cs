@@ -329,6 +329,13 @@ namespace javax.swing
             for (Container p = c.getParent(); p != null; p = p.getParent()) if (p is Window w) return w;
             return null;
         }
+        /// <summary>True when a is b or one of b's descendants.</summary>
+        public static bool isDescendingFrom(Component a, Component b)
+        {
+            if (a == b) return true;
+            for (Container p = a.getParent(); p != null; p = p.getParent()) if (p == b) return true;
+            return false;
+        }
     }
 
     [Serializable]

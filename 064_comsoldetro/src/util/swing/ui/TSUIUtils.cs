@@ -26,7 +26,10 @@ namespace com.soldetro.util.swing.ui
 				if (container is global::javax.swing.JFrame)
 				{
 					global::javax.swing.JFrame frame = (global::javax.swing.JFrame) container;
-					result.addAll(global::com.soldetro.util.swing.ui.TSUIUtils.getAll((global::java.awt.Container) frame.getJMenuBar(), type));
+					if (frame.getJMenuBar() != null && !global::javax.swing.SwingUtilities.isDescendingFrom(frame.getJMenuBar(), frame))
+					{
+						result.addAll(global::com.soldetro.util.swing.ui.TSUIUtils.getAll((global::java.awt.Container) frame.getJMenuBar(), type));
+					}
 				}
 				if (container is global::java.awt.Window)
 				{
