@@ -13,10 +13,9 @@ namespace com.soldetro.util.xml
 	{
 
 		/// <summary>
-		/// This constructor leaves EnumValues null, so setEnum ignores values and every lookup
-		/// reports no values.
+		/// This constructor sets the enumeration type and creates an empty value map.
 		/// </summary>
-		public TSMappingTableEntry(java.lang.Class c)
+		public TSMappingTableEntry(java.lang.Class c) : this()
 		{
 			EnumType = c;
 		}
