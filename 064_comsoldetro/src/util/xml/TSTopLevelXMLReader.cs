@@ -18,8 +18,8 @@ namespace com.soldetro.util.xml
 		[global::IKVM.Attributes.Throws(new string[]{"java.io.IOException"})]
 		private global::java.io.InputStream getInputStream()
 		{
-			// The file takes precedence over the URL. With neither set this returns null, and the
-			// callers' catch blocks then hide the failure.
+			// The file takes precedence over the URL. With neither set this returns null; read
+			// returns false before calling it then.
 			global::java.io.InputStream inputStream = null;
 			
 			if (getFile() != null)
@@ -188,6 +188,8 @@ namespace com.soldetro.util.xml
 						}
 					}
 					
+					if (document == null && getFile() == null && getURL() == null)
+						return false;
 					if (document == null)
 					{
 						if (getFile() != null)
