@@ -240,7 +240,7 @@ namespace com.soldetro.util.xml
 		{
 			objectTable = tsot;
 			Iterator iterator = tsot.getIDs().iterator();
-			long num = 0L;
+			long num = -1L;
 			while (true)
 			{
 				if (!iterator.hasNext())
@@ -257,8 +257,8 @@ namespace com.soldetro.util.xml
 					}
 				}
 			}
-			// When the largest ID equals idCounter the counter is left unchanged.
-			if (num > idCounter)
+			// When the largest ID equals idCounter the counter is still moved past it.
+			if (num >= idCounter)
 			{
 				idCounter = num + 1L;
 			}
