@@ -178,11 +178,16 @@ namespace com.soldetro.util.xml
 				
 				if (i != - 1)
 				{
-					System.String s1 = str.Substring(0, i);
+					System.String s1 = str.Substring(1, i);
 					
 					org.w3c.dom.Element element = findElement(e, s1);
 
-					findElementByPath(element, s1);
+					// The rest of the path is looked up below that child: "/a/b" finds b under a,
+					// and a missing child gives null.
+					if (element == null)
+						return null;
+					System.String rest = str.Substring(i + 1);
+					return (rest.IndexOf('/', 1) == - 1) ? findElement(element, rest.Substring(1)) : findElementByPath(element, rest);
 				}
 				else
 				{
