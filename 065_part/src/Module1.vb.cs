@@ -803,9 +803,9 @@ internal partial class Module1
                 bool bFlag = validateResult == 
                     ValidateAllHelper.ValidationResults.VALID || 
                     validateResult == ValidateAllHelper.ValidationResults.VALID_WITH_WARNING;
-                // Dictionary.Add throws if the same id appears twice, including an id listed both
-                // as a device and as a consolidated device.
-                retVal.Add((int)gObId, bFlag);
+                // An id that appears twice, including an id listed both as a device and as a
+                // consolidated device, keeps its latest result.
+                retVal[(int)gObId] = bFlag;
                 // In aggregate mode, consolidated devices are validated only when their parent
                 // device passed.
                 if (bModeAggregate && bFlag)
@@ -820,7 +820,7 @@ internal partial class Module1
                         bFlag = validateResult == 
                             ValidateAllHelper.ValidationResults.VALID || 
                             validateResult == ValidateAllHelper.ValidationResults.VALID_WITH_WARNING;
-                        retVal.Add((int)consolDevGObjId, bFlag);
+                        retVal[(int)consolDevGObjId] = bFlag;
                     }
                 }
             }
