@@ -167,12 +167,19 @@ namespace Launcher.DesignXpert
             _log.ErrorFormat("Launcher did not finish the consume process in previous session. Restoring from latest backup...");
             Task.Factory.StartNew(() =>
             {
-                // Uses the field directly; RegisterUiEvents has already created it through
-                // UpdaterMgr before this point.
-                _updaterMgr.RestoreFromLatestBackup();
-                UpdaterUtils.Utils.DeleteFile(GetLauncherPersistFile(), true, false);
-                // Makes the "Launching..." message appear even when no update follows the restore.
-                _recoveryOccured = true;
+                try
+                {
+                    // Uses the field directly; RegisterUiEvents has already created it through
+                    // UpdaterMgr before this point.
+                    _updaterMgr.RestoreFromLatestBackup();
+                    UpdaterUtils.Utils.DeleteFile(GetLauncherPersistFile(), true, false);
+                    // Makes the "Launching..." message appear even when no update follows the restore.
+                    _recoveryOccured = true;
+                }
+                catch (Exception ex)
+                {
+                    _log.ErrorFormat("Restore from latest backup failed. <Exception = {0}>", ex);
+                }
                 GetUpdates();
             });
         }
