@@ -176,10 +176,14 @@ namespace Launcher.DesignXpert
                 RestoreFromLatestBackup();
             }
 
-            // Verification and cleanup run on both the success and the failure path. Their errors
-            // are only logged and never change the result.
+            // Verification and general cleanup run on both the success and the failure path; the
+            // plugin cleanup runs only after a successful update. Their errors are only logged and
+            // never change the result.
             VerifyUpdatedFilesCount();
-            PostUpdateCleanPluginsAndCrs(lstPluginsAndCrCombined);
+            if (isSuccess)
+            {
+                PostUpdateCleanPluginsAndCrs(lstPluginsAndCrCombined);
+            }
             PostUpdateCleanup();
 
             return isSuccess;
@@ -723,7 +727,7 @@ namespace Launcher.DesignXpert
                     #region rename plugin content file - current to previous
 
                     // The current list is renamed to "previous" so the next update can compare
-                    // against it. This also runs for plugins after a failed or restored update.
+                    // against it. This runs only after a successful update.
                     string previousPluginContentFileName = currentPluginContentFileName.Replace(CURRENT_PLUGIN_CONTENT_PREFIX, PREVIOUS_PLUGIN_CONTENT_PREFIX);
                     // The third argument allows an existing "previous" list to be replaced.
                     if (!Utils.MoveFile(currentPluginContentFileName, previousPluginContentFileName, true))
@@ -850,7 +854,7 @@ namespace Launcher.DesignXpert
                 }
                 // The abort button is always hidden again, even when an executable fails, so it is
                 // not left showing during the restore.
-                DisplayAbortBtn(false);
+                DisplayAbortBtn?.Invoke(false);
             }
 
             return true;
@@ -929,8 +933,11 @@ namespace Launcher.DesignXpert
                 result = false;
             }
 
-            //Delete the backup folder once restore complete
-            Utils.DeleteDirectory(_backupFolderPath);
+            //Delete the backup folder once restore completed successfully
+            if (result)
+            {
+                Utils.DeleteDirectory(_backupFolderPath);
+            }
 
             if (!result)
             {
