@@ -430,7 +430,7 @@ namespace UpdaterClientUI.ViewModels
 
             set
             {
-                if (this._model.IsDownloading = value)
+                if (this._model.IsDownloading != value)
                 {
                     this._model.IsDownloading = value;
                     this.RaisePropertyChanged(() => this.IsDownloading);
@@ -450,7 +450,7 @@ namespace UpdaterClientUI.ViewModels
 
             set
             {
-                if (this._model.IsBuilding = value)
+                if (this._model.IsBuilding != value)
                 {
                     this._model.IsBuilding = value;
                     this.RaisePropertyChanged(() => this.IsBuilding);
@@ -471,7 +471,7 @@ namespace UpdaterClientUI.ViewModels
 
             set
             {
-                if (this._model.IsConsuming = value)
+                if (this._model.IsConsuming != value)
                 {
                     this._model.IsConsuming = value;
                     this.RaisePropertyChanged(() => this.IsConsuming);
