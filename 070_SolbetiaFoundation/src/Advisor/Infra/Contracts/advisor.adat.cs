@@ -42,6 +42,9 @@ namespace Solbetia.Foundation.Advisor.Infra.Contracts
     /// Common base so leaf values and nested collections can share one dictionary.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(ExFieldData))]
+    [KnownType(typeof(ExCollectionFieldData))]
+    [KnownType(typeof(ExMasterDetailsData))]
     public class ExFieldDataBase { [DataMember]public CalculatedFieldValue CalculatedValue { get; set; } }
 
     [DataContract]
@@ -119,6 +122,8 @@ namespace Solbetia.Foundation.Advisor.Infra.Contracts
     }
 
     [DataContract]
+    [KnownType(typeof(ListData))]
+    [KnownType(typeof(NumberEditData))]
     public class CellData
     { }
 
@@ -567,6 +572,7 @@ namespace Solbetia.Foundation.Advisor.Infra.Contracts
     [DataContract]
     [KnownType(typeof(AttributeDataSource))]
     [KnownType(typeof(OptionClassDataSource))]
+    [KnownType(typeof(AdvancedSearchDataSource))]
     public class DataSource { [DataMember]public List<Solbetia.Foundation.Configurator.ConfigurationServiceContract.StringKeyValuePair> KeyValueList; }
 
     [DataContract]
@@ -613,6 +619,9 @@ namespace Solbetia.Foundation.Advisor.Infra.Contracts
     [KnownType(typeof(TextField))]
     [KnownType(typeof(RadioListField))]
     [KnownType(typeof(MasterDetailsField))]
+    [KnownType(typeof(SwitchField))]
+    [KnownType(typeof(LabelField))]
+    [KnownType(typeof(Group))]
     public class FieldBase : AdvisorItem
     {
         [DataMember]
