@@ -66,9 +66,9 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract
     public class ErrorInfo
     {
         /// <summary>
-        /// Not marked [DataMember], so DataContractSerializer never sends ErrorCode; a client
-        /// always reads it as 0 whatever the service set.
+        /// Marked [DataMember], so DataContractSerializer sends ErrorCode as the service set it.
         /// </summary>
+        [DataMember]
         public int ErrorCode
         {
             get;
@@ -76,9 +76,9 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract
         }
 
         /// <summary>
-        /// Not a data member either: ShortErrorText always arrives as null on the far side of a WCF
-        /// call.
+        /// A data member too: ShortErrorText is sent to the far side of a WCF call.
         /// </summary>
+        [DataMember]
         public string ShortErrorText
         {
             get;
@@ -86,8 +86,9 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract
         }
 
         /// <summary>
-        /// Not a data member: LongErrorText is dropped in serialization and always arrives as null.
+        /// A data member: LongErrorText is kept in serialization.
         /// </summary>
+        [DataMember]
         public string LongErrorText
         {
             get;
@@ -99,8 +100,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract
     public class BasicResponse
     {
         /// <summary>
-        /// The ErrorInfo object itself crosses the wire, but with no data members it arrives with a
-        /// zero code and null texts, so a client can tell only null against non-null here.
+        /// The ErrorInfo object crosses the wire together with its code and texts.
         /// </summary>
         [DataMember]
         public ErrorInfo OperationError
