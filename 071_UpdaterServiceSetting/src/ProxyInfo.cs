@@ -144,8 +144,9 @@ namespace UpdaterServiceSetting
                         {
                             bool bCredentialUserAndPass = string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(Password);
                             // Explicit credentials are applied only when authentication is on and
-                            // both the name and password are present. The proxy is the registry
-                            // auto-config value if there is one, else the default web proxy.
+                            // both the name and password are present. The proxy is the system proxy,
+                            // which evaluates the registry auto-config script, if there is one, else
+                            // the default web proxy.
                             if (IsAuthentication && !bCredentialUserAndPass)
                             {
                                 string proxyAddressFromReg = GetProxyAddressFromRegistry();
@@ -156,7 +157,7 @@ namespace UpdaterServiceSetting
                                 }
                                 else
                                 {
-                                    proxyToUse = new WebProxy(proxyAddressFromReg);
+                                    proxyToUse = WebRequest.GetSystemWebProxy();
                                 }
                                 proxyToUse.Credentials = new NetworkCredential(UserName, Password);
                                 appliedProxy = proxyToUse;
