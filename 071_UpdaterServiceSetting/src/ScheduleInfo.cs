@@ -27,7 +27,7 @@ namespace UpdaterServiceSetting
 
         /// <summary>
         /// Daily gives one day plus Time's hour, minute and second; 14:30:00 gives 124,200,000 ms.
-        /// Otherwise the day-of-month of the next matching weekday is used as the day count.
+        /// Otherwise the number of days until the next matching weekday is used as the day count.
         /// </summary>
         public double Interval
         {
@@ -38,7 +38,7 @@ namespace UpdaterServiceSetting
                     return new TimeSpan(1, Time.Hour, Time.Minute, Time.Second).TotalMilliseconds;
                 }
                 DateTime tmpTime = GetNextWeekday(this[this.WeekDaily]);
-                return new TimeSpan(tmpTime.Day, Time.Hour, Time.Minute, Time.Second).TotalMilliseconds;
+                return new TimeSpan((tmpTime.Date - DateTime.Now.Date).Days, Time.Hour, Time.Minute, Time.Second).TotalMilliseconds;
             }
         }
 
