@@ -90,16 +90,27 @@ namespace Solbetia.WpfControls.Base.CustomControls
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ElterixMultiSelectComboBox control = (ElterixMultiSelectComboBox)d;
-            // Rebuilding clears every node, so earlier checks are lost until SelectedItems is
-            // applied again.
+            // Rebuilding clears every node, so the current SelectedItems is applied again.
             control.DisplayInControl();
+            control.SelectNodes();
+            control.SetText();
         }
 
         private static void OnSelectedItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ElterixMultiSelectComboBox control = (ElterixMultiSelectComboBox)d;
-            // Only checks nodes; keys missing from SelectedItems are not unchecked, so a smaller
-            // selection leaves the old ticks in place.
+            // When a previous dictionary is replaced, nodes whose keys are missing from the new
+            // SelectedItems are unchecked before the matching nodes are checked.
+            if (e.OldValue != null && control.SelectedItems != null)
+            {
+                foreach (Node node in control._nodeList)
+                {
+                    if (!control.SelectedItems.ContainsKey(node.Title))
+                    {
+                        node.IsSelected = false;
+                    }
+                }
+            }
             control.SelectNodes();
             control.SetText();
         }
