@@ -47,8 +47,8 @@ namespace Solbetia.WpfControls.Base
             // Runs once, so the drag handler is never attached twice.
             this.Loaded -= ElterixWindow_Loaded;
             // The initial size becomes the minimum, so the window can only grow.
-            this.MinWidth = this.Width;
-            this.MinHeight = this.Height;
+            this.MinWidth = double.IsNaN(this.Width) ? this.ActualWidth : this.Width;
+            this.MinHeight = double.IsNaN(this.Height) ? this.ActualHeight : this.Height;
 
             // ElterixHideToolBar is read only here, so it must be set before loading.
             if (!ElterixHideToolBar) return;
