@@ -93,9 +93,10 @@ namespace Solbetia.WpfControls.Base.Grids
             if (!disposing) return;
             View.ShowGridMenu -= View_ShowGridMenu;
             PreviewMouseRightButtonDown -= ElterixGridControl_PreviewMouseRightButtonDown;
-            // The menu instance is shared, so disposing it here affects every control that fetched
-            // it.
-            GridContextMenu?.Dispose();
+            // The shared menu instance is used by every control that fetched it, so only a menu
+            // other than the shared one is disposed here.
+            if (!ReferenceEquals(GridContextMenu, GridContextMenu.Instance))
+                GridContextMenu?.Dispose();
             GC.SuppressFinalize(this);
         }
 
