@@ -81,9 +81,9 @@ namespace Solbetia.WpfControls.Base.Grids
             if (!disposing) return;
             View.ShowGridMenu -= View_ShowGridMenu;
             PreviewMouseRightButtonDown -= ElterixGridControl_PreviewMouseRightButtonDown;
-            // The menu instance is shared, so disposing it here affects every control that fetched
-            // it.
-            GridContextMenu?.Dispose();
+            // The menu instance is shared, so only this control's reference to it is released
+            // here.
+            GridContextMenu = null;
             GC.SuppressFinalize(this);
         }
 
