@@ -148,7 +148,9 @@ namespace Solbetia.WpfControls.Base.Utils {
             });
 
             // Hide and show-all handlers are not detached in the loop above, since they live in
-            // the column menu; clearing that collection drops them from the view.
+            // the column menu; they are detached here and clearing that collection drops them from the view.
+            HideMenuItem.ItemClick -= HideMenuItem_ItemClick;
+            ShowAllMenuItem.ItemClick -= ShowAllMenuItem_ItemClick;
             GridView.ColumnMenuCustomizations.Clear();
         }
 
@@ -368,9 +370,11 @@ namespace Solbetia.WpfControls.Base.Utils {
                 case Key.V:
                     EventPaste(this, e);
                     break;
+                default:
+                    return;
             }
 
-            // With plain Ctrl down the event is marked handled for every key, not just C, X and V,
+            // With plain Ctrl down the event is marked handled only for C, X and V,
             // which stops further routing.
             if (e.RoutedEvent != null) {
                 e.Handled = true;
