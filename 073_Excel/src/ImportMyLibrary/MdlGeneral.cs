@@ -137,8 +137,8 @@ namespace ImportMyLibrary
 			// in row 3 gives the range "a3:z3".
 			oFirstSheetRange = (Excel.Range)NewLateBinding.LateGet(m_objExcel.Sheets[1], null, "Range", new object[] { "a" + Conversions.ToString(m_firstTableRow) + ":z" + Conversions.ToString(m_firstTableRow) }, null, null, null);
 
-			// Columns not found keep their previous value, which is 0 unless an earlier run set
-			// it.
+			// Columns not found stay 0.
+			m_DescriptionCol = m_CatNumCol = m_FolderCol = m_SymbolCol = m_VendorCol = m_CategoryCol = m_PlatformCol = m_PriceCol = m_WidthCol = 0;
 			FirstTableRange = oFirstSheetRange.Find(DESCRIPTION, LookAt: Excel.XlLookAt.xlWhole);
 			if (FirstTableRange != null) m_DescriptionCol = FirstTableRange.Column;
 			FirstTableRange = oFirstSheetRange.Find(CAT_NUM, LookAt: Excel.XlLookAt.xlWhole);
