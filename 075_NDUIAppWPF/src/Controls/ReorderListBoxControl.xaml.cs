@@ -26,7 +26,7 @@ namespace NDUIApp.WPF.Controls
     public partial class ReorderListBoxControl : UserControl, INotifyPropertyChanged
     {
         protected static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        public static readonly DependencyProperty CalculatedMaxHeightForGridControlProperty = DependencyProperty.Register("CalculatedMaxHeightForGridControl", typeof(double), typeof(ReorderListBoxControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty CalculatedMaxHeightForGridControlProperty = DependencyProperty.Register("CalculatedMaxHeightForGridControl", typeof(double), typeof(ReorderListBoxControl), new PropertyMetadata());
 
         public double CalculatedMaxHeightForGridControl
         {
