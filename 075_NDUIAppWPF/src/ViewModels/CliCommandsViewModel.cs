@@ -115,7 +115,7 @@ namespace NDUIApp.WPF.ViewModels
                 Vendor = ExtractVendor(c1), 
                 OID = String.Join(",", c1.SysObjIdsList), 
                 Area = (c1.FeaturePrefix == "DD") ? "CALTEVEX" 
-                       : (c1.FeaturePrefix == "CDS")? "CSA": "Generic" }))?.SelectMany(c => c);
+                       : (c1.FeaturePrefix == "CDS")? "CSA": "Generic" }))?.SelectMany(c => c ?? Enumerable.Empty<UICLICommandInfo>());
 
             // Dereferences discoveryConfiguration without a null check, so the constructor throws
             // on a null configuration.
@@ -202,7 +202,7 @@ namespace NDUIApp.WPF.ViewModels
             /// </summary>
             public int GetHashCode(UICLICommandInfo obj)
             {
-                return obj.Command.GetHashCode();
+                return obj.Command?.GetHashCode() ?? 0;
             }
         }
 
