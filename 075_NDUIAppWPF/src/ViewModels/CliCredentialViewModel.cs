@@ -173,7 +173,7 @@ namespace NDUIApp.WPF.ViewModels
             _retries = CliCredentialModel.Retries;
             _timeout = CliCredentialModel.Timeout;
 
-            RaisePropertiesChanged("User", "Password", "EnablePassword", "Retries", "Timeout");
+            RaisePropertiesChanged("User", "Password", "EnablePassword", "CliConnectionType", "Retries", "Timeout");
 
             ValidateProperty("User");
             ValidateProperty("Password");
@@ -218,7 +218,11 @@ namespace NDUIApp.WPF.ViewModels
         public void OnSaveCommand()
         {
             // The configuration is flagged as changed even when the save fails, and IsNewItem is
-            // cleared in either case.
+            // cleared in either case. Nothing is saved while validation errors remain.
+            if (_errors.Count > 0)
+            {
+                return;
+            }
             PocViewModel.ConfigChanged = true;
             if (SaveToModel())
             {
