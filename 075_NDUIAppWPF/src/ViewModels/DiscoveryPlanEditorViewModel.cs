@@ -95,7 +95,7 @@ namespace NDUIApp.WPF.ViewModels
             try
             {
                 loaded = JsonConvert.DeserializeObject<DiscoveryConfiguration>(configurationString);
-                bRetSuccess = FillFromConfig(loaded);
+                bRetSuccess = (loaded != null) && FillFromConfig(loaded);
             }
             catch (Exception ex)
             {
@@ -325,6 +325,10 @@ namespace NDUIApp.WPF.ViewModels
                         {
                             if (newItemAsScopeRange.IsExcludeRange)
                             {
+                                if (DiscoveryConfig.ExcludedRangeIps == null)
+                                {
+                                    DiscoveryConfig.ExcludedRangeIps = new List<ScopeRangeModel>();
+                                }
                                 DiscoveryConfig.ExcludedRangeIps.Insert(positionInDiscoveryConfig, newItemAsScopeRange._scopeRangeModel);
                             }
                             else
@@ -400,6 +404,10 @@ namespace NDUIApp.WPF.ViewModels
                 var newItemsModel =  newItems._snmpCredentialModel as HostBasedSnmpCredentialModel;
                 if (newItemsModel != null)
                 {
+                    if (DiscoveryConfig.SNMPMerakiControllers == null)
+                    {
+                        DiscoveryConfig.SNMPMerakiControllers = new List<HostBasedSnmpCredentialModel>();
+                    }
                     DiscoveryConfig.SNMPMerakiControllers.Insert(e.NewStartingIndex, newItemsModel);
                 }
             }
@@ -424,6 +432,10 @@ namespace NDUIApp.WPF.ViewModels
                 var newItemsModel = newItems._restAPIKeyModel;
                 if (newItemsModel != null)
                 {
+                    if (DiscoveryConfig.MerakiRestAPIKeys == null)
+                    {
+                        DiscoveryConfig.MerakiRestAPIKeys = new List<RestAPIKeyModel>();
+                    }
                     DiscoveryConfig.MerakiRestAPIKeys.Insert(e.NewStartingIndex, newItemsModel);
                 }
             }
