@@ -256,14 +256,17 @@ namespace NDUIApp.WPF.ViewModels
 
                 var newRangeList = new List<ImportRangeRowData>(RangesList);
 
-                // A null firstRow appends after the last row; a row not in the list gives -1,
-                // which is treated as new.
+                // A null firstRow appends after the last row; a row not in the list also appends
+                // after the last row.
                 int curItem = firstRow != null ? newRangeList.IndexOf(firstRow) : newRangeList.Count;
+                if (curItem == -1)
+                {
+                    curItem = newRangeList.Count;
+                }
 
                 foreach (var rowItems in allRowsItems)
                 {
-                    // Once curItem is -1 it becomes 0 next time round, so later pasted rows
-                    // overwrite from the top.
+                    // Past the end of the list, each pasted row is appended as new.
                     var isNew = curItem == -1 || !(curItem < newRangeList.Count);
                     var row = isNew ? new ImportRangeRowData() : newRangeList[curItem];
                     if (columnStartIndex == 0)
