@@ -660,6 +660,10 @@ namespace NDUIApp.WPF.ViewModels {
 
             // A new timer is made on each start. The 1 ms interval asks for updates as fast as the
             // dispatcher allows; the display format only changes once per second.
+            if (_uiTimer != null) {
+                _uiTimer.Stop();
+                _uiTimer.Tick -= OnUiTimerTick;
+            }
             _uiTimer = new DispatcherTimer();
             _uiTimer.Tick += OnUiTimerTick;
             _uiTimer.Interval = new TimeSpan(0, 0, 0, 0, 1);
