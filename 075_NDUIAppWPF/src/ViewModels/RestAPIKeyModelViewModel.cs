@@ -52,9 +52,12 @@ namespace NDUIApp.WPF.ViewModels
         {
             // Set before the await so the view can show progress while the request is outstanding.
             this.APIKeyStatus = APIKeyStatusType.Verifing;
+            var apiKey = this.APIKey;
             try
             {
-                var organizations = await MerakiAPIDiscoveryNode.GetOrganizationsAsync(this.APIKey);
+                var organizations = await MerakiAPIDiscoveryNode.GetOrganizationsAsync(apiKey);
+                if (apiKey != this.APIKey)
+                    return;
 
                 if (organizations.Status)
                 {
@@ -85,7 +88,8 @@ namespace NDUIApp.WPF.ViewModels
                 }
             }
             catch (Exception ex) { _log.Error(ex.ToString()); }
-            this.APIKeyStatus = APIKeyStatusType.VerifyFailedConnectivity;
+            if (apiKey == this.APIKey)
+                this.APIKeyStatus = APIKeyStatusType.VerifyFailedConnectivity;
         }
 
         public string TextToDisplay
