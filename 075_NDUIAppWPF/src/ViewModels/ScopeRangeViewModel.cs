@@ -212,10 +212,14 @@ namespace NDUIApp.WPF.ViewModels
                 IPAddress RangeStart = null;
                 IPAddress RangeEnd = null;
                 IPAddress RangeSubnetMask = null;
+                if (this._errors.Count > 0)
+                {
+                    return false;
+                }
                 if (!string.IsNullOrEmpty(this._rangeStart))
                 {
-                    // Text that does not parse leaves the address null, so invalid input is stored
-                    // as a missing address rather than rejected.
+                    // Text that does not parse leaves the address null; saving is refused above
+                    // while validation errors are shown.
                     IPAddress.TryParse(this._rangeStart, out RangeStart);
                 }
                 if (!string.IsNullOrEmpty(this._rangeEnd))
