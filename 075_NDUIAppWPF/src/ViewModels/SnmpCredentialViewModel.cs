@@ -356,6 +356,11 @@ namespace NDUIApp.WPF.ViewModels
 
         public void OnSaveCommand()
         {
+            // Nothing is saved while validation errors remain.
+            if (_errors.Count > 0)
+            {
+                return;
+            }
             PocViewModel.ConfigChanged = true;
             // ItemDone is raised only after a successful save. IsNewItem is cleared even when the
             // save fails.
@@ -525,6 +530,7 @@ namespace NDUIApp.WPF.ViewModels
                 if (value != _HostName)
                 {
                     _HostName = value;
+                    ValidateProperty(nameof(HostName));
                     RaisePropertiesChanged(nameof(HostName));
 
                 }
