@@ -557,15 +557,16 @@ namespace CcwServices
 
         private void UpdateDevices(object sender, EventArgs e)
         {
-            if (HasDeviceSelected)
+            if (ShowSelectedDeviceRadioButton.IsChecked == true)
             {
                 DeviceEntityCollection.Clear();
                 List<DeviceEntityViewModel> list;
                 // Selected-devices mode ignores the sender drawing and reloads the cached
-                // selection list under the sentinel key written by ShowSelectedDeviceChecked; the
-                // lookup assumes that key was stored first.
+                // selection list under the sentinel key written by ShowSelectedDeviceChecked; if
+                // that key was never stored, the list is left empty.
                 _drawingToDevices.TryGetValue("___SELECTED__DEVICES___", out list);
-                list.ForEach(x => DeviceEntityCollection.Add(x));
+                if (list != null)
+                    list.ForEach(x => DeviceEntityCollection.Add(x));
                 return;
             }
 
