@@ -13,12 +13,12 @@ namespace CcwServices.Views
         private ScrollViewer _headerScrollViewer;
 
         /// <summary>
-        /// The default metadata is null. Reading AllowsColumnReorder before it is set therefore
-        /// casts null to bool in the getter.
+        /// The default metadata is false. Reading AllowsColumnReorder before it is set therefore
+        /// returns false from the getter.
         /// </summary>
         public static readonly DependencyProperty AllowsColumnReorderProperty =
             DependencyProperty.Register("AllowsColumnReorder", typeof(bool), typeof(TreeListView),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(false));
 
         public static readonly DependencyProperty ColumnsProperty =
             DependencyProperty.Register(
