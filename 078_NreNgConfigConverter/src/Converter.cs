@@ -476,7 +476,7 @@ namespace NreNgConfigConverter
                     device.LastValidationTime = envelop.ValidationDate;
                 }
             }
-            return syncResults.Status;
+            return syncResults != null && syncResults.Status;
             #endregion
         }
         #endregion
