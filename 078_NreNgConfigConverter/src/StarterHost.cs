@@ -44,9 +44,13 @@ namespace NreNgConfigConverter
                 }
                 catch (Exception ex)
                 {
-                    // Failures are only traced; serviceHost may stay set even if opening failed,
-                    // so later calls will not try again.
+                    // Failures are traced; the host is aborted and cleared so a later call can try again.
                     Trace.WriteLine(ex.ToString());
+                    if (serviceHost != null)
+                    {
+                        serviceHost.Abort();
+                        serviceHost = null;
+                    }
                 }
             }
             
