@@ -47,9 +47,9 @@ namespace NDClientWrapper
             }
             catch (Exception ea)
             {
-                // On failure the writer stays null; since the methods only check _isDisposed, the
-                // first later write will throw.
+                // On failure the instance is disposed, so later writes are ignored.
                 MessageBox.Show(ea.Message);
+                Dispose();
             }
         }
 
