@@ -181,6 +181,9 @@ namespace NDClientWrapper
             _enPasswordNeeded = enPasswordNeeded;
             _command = command;
             _reqId = reqId;
+            _complete = false;
+            _connectionState = default(ConnectionState);
+            _tmpBuf = "";
 
             if (_output == null && _isDebugMode)
                 _output = new FileWriterClientTester(hostAddr + "_" + command);
