@@ -399,6 +399,11 @@ namespace NDClientWrapper
                         SendCommand();
                         break;
                     case ConnectionState.eConnected:
+                        if (_exiting)
+                        {
+                            HandleInvalidCommand(data, logingDebug);
+                            break;
+                        }
                         HandleInvalidCommand(data, logingDebug);
                         FinilizeProcessResponse(logingDebug, data);
                         break;
@@ -655,6 +660,11 @@ namespace NDClientWrapper
             {
                 if (_complete)
                 {
+                    if (_exiting && _rawData.ToString().LastIndexOf(_invalidInputStr) != -1)
+                    {
+                        HandleInvalidCommand(_rawData.ToString(), loging);
+                        return;
+                    }
                     if (loging != null) loging("ProccessResponse exit on _complete = true ", "");
                     return;
                 }
@@ -739,15 +749,18 @@ namespace NDClientWrapper
             bool allCommandSent = AllCommandSent();
             if (allCommandSent && GetAdditinalCommands != null && _commands != null && _results != null)
             {
-                var additional = GetAdditinalCommands(_commands, _results?.GetResults()?.Select(cur => cur.Result)?.ToArray());
+                var additional = GetAdditinalCommands(_commands, _results?.GetResults()?.Select(cur => cur?.Result)?.ToArray());
                 if (additional != null && additional.Any())
                 {
-                    _commands = _commands.Union(additional).ToArray();
-                    // The table grows by the count of additional commands before Union; if some
-                    // were duplicates the table ends up longer than _commands.
-                    _results.Extend(additional.Count());
+                    var merged = _commands.Union(additional).ToArray();
+                    // The table grows by the number of commands that Union actually added.
+                    if (merged.Length > _commands.Length)
+                    {
+                        _results.Extend(merged.Length - _commands.Length);
+                        _commands = merged;
+                        allCommandSent = false;
+                    }
                     GetAdditinalCommands = null;
-                    allCommandSent = false;
                 }
             }
 
@@ -770,6 +783,7 @@ namespace NDClientWrapper
                 // _exiting is set before "exit" so that an "invalid input" reply to it leads to
                 // "logout" instead of being stored as a command error.
                 _exiting = true;
+                _rawData.Clear();
                 SendData("exit", true);
             }
         }
