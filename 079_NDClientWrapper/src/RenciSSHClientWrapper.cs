@@ -77,7 +77,7 @@ namespace NDClientWrapper
                     {
                         Cleanup();
 
-                        if (_onDisconnected != null)
+                        if (_onDisconnected != null && !_ignoreCallbacks)
                             _onDisconnected.Invoke(_reqId, 0, string.Empty);
                         
                     });
@@ -85,7 +85,7 @@ namespace NDClientWrapper
                     return;
                 }
                 
-                if (_onDisconnected != null)
+                if (_onDisconnected != null && !_ignoreCallbacks)
                     _onDisconnected.Invoke(_reqId, 0, string.Empty);
             }
 		}
