@@ -259,8 +259,14 @@ namespace LayersGUI
         // BeginAction and EndAction bracket all layer changes so they undo as one step. Any
         // exception makes Apply return false.
         app.BeginAction("GLayerAssignment");
-        internal_Apply();
-        app.EndAction("GLayerAssignment");
+        try
+        {
+          internal_Apply();
+        }
+        finally
+        {
+          app.EndAction("GLayerAssignment");
+        }
       }
       catch (Exception)
       {
