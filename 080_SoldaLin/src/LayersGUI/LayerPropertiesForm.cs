@@ -319,20 +319,31 @@ namespace LayersGUI
         /// </summary>
         private bool Apply()
         {
+            DxAPI.Application dxApp = null;
+            bool bActionOpen = false;
             try
             {
-                DxAPI.Application dxApp = DxAPI.Application.ActiveApplication;
+                dxApp = DxAPI.Application.ActiveApplication;
                 // Begin and End with the same name wrap every change as one undoable action. If
-                // internal_Apply throws, EndAction is skipped and false is returned.
+                // internal_Apply throws, the action is still ended, the error is shown and false
+                // is returned.
                 dxApp.BeginAction("GLayerProperties");
+                bActionOpen = true;
 
                 //let the function do the action
                 internal_Apply();
 
+                bActionOpen = false;
                 dxApp.EndAction("GLayerProperties");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (bActionOpen)
+                {
+                    dxApp.EndAction("GLayerProperties");
+                }
+                MessageBox.Show("The layer changes could not be applied.\n" + ex.Message, "Layer Properties",
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -501,7 +512,10 @@ namespace LayersGUI
             // enabled state tracks.
             if (buttonApply.Enabled)
             {
-                Apply();
+                if (!Apply())
+                {
+                    return;
+                }
             }
 
             DialogResult = DialogResult.OK;
@@ -672,7 +686,7 @@ namespace LayersGUI
             // "Active". Hiding a layer also clears its Active flag.
             if (e.ColumnIndex == 2)
             {
-                DataRow dataRow = dataSet.Tables[0].Rows[e.RowIndex];
+                DataRow dataRow = ((DataRowView)dataGridViewLayerProperties.Rows[e.RowIndex].DataBoundItem).Row;
 
                 bool? visible = dataRow["Visible"] as bool?;
 
@@ -687,7 +701,7 @@ namespace LayersGUI
             // state because nothing effective changed.
             if (e.ColumnIndex == 5)
             {
-                DataRow dataRow = dataSet.Tables[0].Rows[e.RowIndex];
+                DataRow dataRow = ((DataRowView)dataGridViewLayerProperties.Rows[e.RowIndex].DataBoundItem).Row;
 
                 bool? visible = dataRow["Visible"] as bool?;
                 bool? active = dataRow["Active"] as bool?;
@@ -720,7 +734,7 @@ namespace LayersGUI
                 return;
             }
 
-            DataRow dataRow = dataSet.Tables[0].Rows[e.RowIndex];
+            DataRow dataRow = ((DataRowView)dataGridViewLayerProperties.Rows[e.RowIndex].DataBoundItem).Row;
             // Saved so CellEndEdit can restore the name if the new one clashes.
             nameBeforeEdit = dataRow["Name"] as string;
 
@@ -742,8 +756,9 @@ namespace LayersGUI
                 return;
             }
 
-            DataRow dataRow = dataSet.Tables[0].Rows[e.RowIndex];
+            DataRow dataRow = ((DataRowView)dataGridViewLayerProperties.Rows[e.RowIndex].DataBoundItem).Row;
             string newName = dataRow["Name"] as string;
+            dataRow["Name"] = nameBeforeEdit;
 
             // On a clash, the name saved in CellBeginEdit is put back and Apply keeps its previous
             // state.
@@ -754,6 +769,10 @@ namespace LayersGUI
 
                 dataRow["Name"] = nameBeforeEdit;
                 bShouldEnableApply = buttonApply.Enabled;
+            }
+            else
+            {
+                dataRow["Name"] = newName;
             }
 
             if (buttonApply.Enabled = bShouldEnableApply)
