@@ -59,6 +59,8 @@ namespace Solbetia.NnetUI.Apply_Discounts
             if (pList == null)
                 return;
 
+            ItemIDToRowIndex.Clear();
+            RowToItem.Clear();
             foreach (var item in pList.Items)
             {
                 FillMainTbl(item, dTbl);
@@ -287,7 +289,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
 
         internal void CheckAll(bool bCheck)
         {
-            if (ultraGridDevices.Rows[0].Cells[0] == null)
+            if (ultraGridDevices.Rows.Count == 0 || ultraGridDevices.Rows[0].Cells[0] == null)
                 return;
 
             ultraGridDevices.BeginUpdate();
@@ -340,7 +342,7 @@ namespace Solbetia.NnetUI.Apply_Discounts
 
         internal bool AllUnchecked(int pColInd, ref bool bAllUnchecked)
         {
-            if (ultraGridDevices.Rows == null || ultraGridDevices.Rows[0].Cells[pColInd] == null)
+            if (ultraGridDevices.Rows == null || ultraGridDevices.Rows.Count > 0 && ultraGridDevices.Rows[0].Cells[pColInd] == null)
                 return false;
 
             bAllUnchecked = true; // assume all are unchecked
