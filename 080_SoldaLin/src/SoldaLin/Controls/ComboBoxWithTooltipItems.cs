@@ -29,6 +29,7 @@ namespace SoldaLin.Controls
             DisplayMember = "Key";
             ValueMember = "Value";
             DropDownStyle = ComboBoxStyle.DropDownList;
+            DrawMode = DrawMode.OwnerDrawFixed;
 
             SetStyle(ControlStyles.UserPaint | ControlStyles.Opaque | ControlStyles.OptimizedDoubleBuffer, true);            
 
@@ -182,7 +183,7 @@ namespace SoldaLin.Controls
             // redraws of the same item do not flash it again.
             if (!DesignMode && e.Index != -1 && ((e.State & DrawItemState.Selected) == DrawItemState.Selected) && this.DroppedDown && _prevDrawIndex != e.Index)
             {
-                _toolTip.Show(Items[e.Index].ToString(), this, 3000);
+                _toolTip.Show(GetItemText(Items[e.Index]), this, 3000);
                 _prevDrawIndex = e.Index;
             }
         }
