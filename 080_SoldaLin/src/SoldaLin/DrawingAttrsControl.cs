@@ -372,9 +372,12 @@ namespace SoldaLin
           if ( MessageBox.Show( Resource.IDS_ATTR_REMOVAL_FROM_ALL_DRAWINGS, Resource.IDS_SOLBETIA_DESIGN_XPERT, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning ) == DialogResult.Cancel )
 		      return;
 		    }
+        List<string> selectedAttrNames = new List<string>();
         foreach ( UltraGridRow aRow in this.ultraGridDrawingAttrs.Selected.Rows )
+          selectedAttrNames.Add( aRow.Cells[ 0 ].Value.ToString() );
+
+        foreach ( string attrName in selectedAttrNames )
         {
-          string attrName = aRow.Cells[ 0 ].Value.ToString();
 
 				  this.drawingAttrsMap.Remove( attrName );
 				  if ( this.isDrawingScope )
