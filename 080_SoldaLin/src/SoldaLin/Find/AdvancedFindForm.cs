@@ -507,9 +507,17 @@ namespace SoldaLin.Find
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string filePath = dialog.FileName;
-                GetSearchType(filePath);
-                // The imported query uses the form's current search type.
-                Query query = new Query(QueryType.User, m_FindType, filePath, Path.GetFileNameWithoutExtension(filePath));
+                string searchType = GetSearchType(filePath);
+                // The imported query uses the file's search type, or the form's current search
+                // type when the file names none or the edition has no Favourites tab.
+                FindType findType = m_FindType;
+                if (searchType.Equals(Resource.IDS_SEARCH_TYPE_LIB))
+                    findType = FindType.FindInLibrary;
+                else if (searchType.Equals(Resource.IDS_SEARCH_TYPE_PROJECT))
+                    findType = FindType.FindInProject;
+                else if (searchType.Equals(Resource.IDS_SEARCH_TYPE_FAVORITES) && FindCtrl.GetFindCtrl()?.FavFindCtrl != null)
+                    findType = FindType.FindInFavorites;
+                Query query = new Query(QueryType.User, findType, filePath, Path.GetFileNameWithoutExtension(filePath));
                 LoadQuery(query);
             }
         }
