@@ -19,11 +19,11 @@ namespace SoldaLin.Find
 		private DataTable _AutoreplaceTbl;
 		private UltraCombo _AutoreplaceCombo;
 		/// <summary>
-		/// Tokens that split an options string into device names. Multi-character tokens such as
-		/// "or" also match inside names. For example "A or B" splits to { "A", "B" }, but "Router"
-		/// also splits, around its "or".
+		/// Tokens that split an options string into device names. The " or " token is matched
+		/// with its spaces, so "A or B" splits to { "A", "B" } while a name such as "Router"
+		/// stays whole.
 		/// </summary>
-		private string[] separator = { ",", " ", "&", " ,", "or", "Select" };
+		private string[] separator = { " or ", ",", " ", "&", " ,", "Select" };
 
 
 
@@ -283,7 +283,7 @@ namespace SoldaLin.Find
 			if (ultraGrid.ActiveRow == null || ultraGrid.ActiveRow.Cells[Resource.IDS_AUTOREPLACE_OPTIONS] == null)
 				return;
 
-			string text = (string)ultraGrid.ActiveRow.Cells[Resource.IDS_AUTOREPLACE_OPTIONS].Value;
+			string text = ultraGrid.ActiveRow.Cells[Resource.IDS_AUTOREPLACE_OPTIONS].Value as string;
 			if (string.IsNullOrEmpty(text))
 				return;
 			string[] parts;
