@@ -154,9 +154,12 @@ namespace SoldaLin.Find
         {
             if(AdvancedFindForm.IsAdvancedFormExists())
             {
-                // SelectedIndex is cast straight to FindType, so the tab order must match the
-                // FindType values. The advanced form is only re-initialised if it already exists.
-                AdvancedFindForm advForm = AdvancedFindForm.InitAdvancedFind((FindType)(tabControlFind.SelectedIndex), true);
+                // In the full edition SelectedIndex is cast straight to FindType; reduced editions map
+                // Project and Predefined explicitly. The advanced form is only re-initialised if it already exists.
+                FindType findType = (FindType)(tabControlFind.SelectedIndex);
+                if (_essentialEdition || _uaEdition)
+                    findType = tabControlFind.SelectedIndex == 0 ? FindType.FindInProject : FindType.SavedFind;
+                AdvancedFindForm advForm = AdvancedFindForm.InitAdvancedFind(findType, true);
                 if (advForm != null)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteDebug("Find Type changed to : " + advForm.Type.ToString());
@@ -181,9 +184,9 @@ namespace SoldaLin.Find
             if (application != null)
             {
                 DxAPI.Project project = application.ActiveProject;
-                // Without an open project, only tabs 0 and 3 can be selected. With no active
+                // Without an open project, only the first and last tabs can be selected. With no active
                 // application, every tab change is cancelled.
-                if (project != null || e.TabPageIndex == 0 || e.TabPageIndex == 3)
+                if (project != null || e.TabPageIndex == 0 || e.TabPageIndex == tabControlFind.TabCount - 1)
                 {
                     e.Cancel = false;
                     return;
@@ -399,7 +402,7 @@ namespace SoldaLin.Find
                 LibFindCtrl.RunFind(queryObj);
             else if (queryObj.SearchType == "Proj")
                 ProjFindCtrl.RunFind(queryObj);
-            else if (queryObj.SearchType == "Fav")
+            else if (queryObj.SearchType == "Fav" && FavFindCtrl != null)
                 FavFindCtrl.RunFind(queryObj);
         }
 
