@@ -100,8 +100,15 @@ namespace SoldaLin.Find
             {
                 XElement root;
                 // XElement.Load throws on a malformed file rather than returning null, so a
-                // corrupt file escapes here instead of reaching the default branch.
-                root = XElement.Load(strPath);
+                // corrupt file is caught here and sent to the default branch.
+                try
+                {
+                    root = XElement.Load(strPath);
+                }
+                catch (System.Xml.XmlException)
+                {
+                    root = null;
+                }
                 if (root == null)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning(strPath + " - Root element is missing. Loading default settings");
