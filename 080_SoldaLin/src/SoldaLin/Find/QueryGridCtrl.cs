@@ -46,6 +46,8 @@ namespace SoldaLin.Find
         private bool _bCellUpdated = true;
         private string _GroupNameVal = string.Empty;
         private string _AttrNameVal = string.Empty;
+        private UltraGridRow _AttrNameRow = null;
+        private string _AttrNameListGroup = null;
         private bool _groupChanged = true;
 
         public QueryGridCtrl()
@@ -543,11 +545,12 @@ namespace SoldaLin.Find
             if (string.IsNullOrEmpty(groupName))
                 return;
 
-            // The name list is rebuilt only after a group change, so repeated drop-downs in the
-            // same group reuse the cached rows.
-            if (_groupChanged)
+            // The name list is rebuilt after a group change or when the row's group differs from
+            // the cached list, so repeated drop-downs in the same group reuse the cached rows.
+            if (_groupChanged || !groupName.Equals(_AttrNameListGroup))
             {
                 _AttrNameTbl.Rows.Clear();
+                _AttrNameListGroup = groupName;
 
                 IEnumerable<Object> query = null;
                 if (groupName.Equals("All"))
@@ -666,6 +669,7 @@ namespace SoldaLin.Find
             {
                 ultraGridQuery.ActiveRow.Tag = string.Empty;
                 _AttrNameVal = attrName;
+                _AttrNameRow = ultraGridQuery.ActiveRow;
             }
 
             if (string.Empty.Equals(attrName))
@@ -678,8 +682,8 @@ namespace SoldaLin.Find
                 return;
             }
 
-            // Selecting the same name again does nothing, so the operator and value are kept.
-            if (attrName.Equals(_AttrNameVal))
+            // Selecting the same name again on the same row does nothing, so the operator and value are kept.
+            if (attrName.Equals(_AttrNameVal) && (ultraGridQuery.ActiveRow == _AttrNameRow || attrNameTag.Equals(Resource.IDS_PREDEFINED_QUERY_TAG)))
                 return;
 
             gridCellCollection[Resource.IDS_UNIT].Value = string.Empty;         //reset unit
@@ -710,6 +714,7 @@ namespace SoldaLin.Find
             }
 
             _AttrNameVal = attrName;
+            _AttrNameRow = ultraGridQuery.ActiveRow;
             SetColumnStyle(gridCellCollection, true);
         }
 
