@@ -508,6 +508,9 @@ namespace SoldaLin.Find
 
         private void ultraGridQuery_DragDrop(object sender, DragEventArgs e)
         {
+            if (e.Data.GetData(typeof(SelectedRowsCollection)) == null)
+                return;
+
             var rowUI = ((Infragistics.Win.UIElement)ultraGridQuery.DisplayLayout.UIElement)
                 .ElementFromPoint(ultraGridQuery.PointToClient(new Point(e.X, e.Y)))
                 .GetContext(typeof(UltraGridRow), true) as UltraGridRow;
