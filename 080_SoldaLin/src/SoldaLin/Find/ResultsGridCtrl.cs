@@ -893,6 +893,8 @@ namespace SoldaLin.Find
         private void SetFavoritesButtons(int numberOfSelectedRows, int numberOfGridRows)
         {
             
+            toolStripButtonAddProjAndFav.Visible = true;
+            toolStripButtonExportToExcelProjAndFav.Enabled = true;
             toolStripButtonMoveProjAndFav.Visible = false;
             toolStripButtonReplaceProjAndFav.Visible = false;
             toolStripButtonSelectProjAndFav.Visible = false;
