@@ -203,6 +203,8 @@ namespace SoldaLin
                 return;
 
             string selectedProtocol = String.Empty;
+            if (comboBoxConnProtocol.SelectedItem == null)
+                return;
             selectedProtocol = comboBoxConnProtocol.SelectedItem.ToString();
             fso.ApplyButtonEnabled = true;
             fso.GStyle.LinkProtocol = selectedProtocol;
