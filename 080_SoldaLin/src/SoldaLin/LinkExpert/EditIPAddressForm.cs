@@ -98,6 +98,8 @@ namespace SoldaLin.LinkExpert
 			// Reached for every result not handled above; the validator returns only a code, so
 			// the prefix is converted again here.
 			int nPrefix = IPvAddress.Convert2IPvPrefix(textBoxPrefix.Text, _type);
+                    if (_IPv == null)
+                        _IPv = new IPvTempAddress();
                     _IPv.Address = textBoxAddress.GetPureIPAddress();
                     _IPv.Prefix = nPrefix;
 
