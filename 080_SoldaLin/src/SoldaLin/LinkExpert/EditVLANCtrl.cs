@@ -135,6 +135,8 @@ namespace SoldaLin.LinkExpert
                     return false;
                 }
 
+                _vlans.Clear();
+
                 bool emptyList = _existVlans == null || _existVlans.Count == 0;
                 
                 bool agreeReplace = false;
@@ -194,7 +196,7 @@ namespace SoldaLin.LinkExpert
                         if (textBoxServiceName.Text == "Service")
                             value.Lable = value.ServiceName;
                         else
-                            value.Lable = textBoxServiceName.Text;
+                            value.Lable = textBoxLable.Text;
 
                         value.VlanColor = comboBoxColor.SelectedColor;
 
