@@ -334,7 +334,7 @@ namespace SoldaLin.LinkExpert
 
       // Turning DHCP on deletes every static address on all ports to update, not only from the
       // grid; turning it off again does not restore them.
-      if (!notDHCP)
+      if (!notDHCP && this.checkBoxDHCP.CheckState == CheckState.Checked)
       {
         // Remove all addresses in table data and in all ports.
         foreach (PortConfig port in Model.Ports2Update)
