@@ -274,7 +274,7 @@ namespace SoldaLin.LinkExpert
             // Checking DHCP removes every fixed address from all ports in Ports2Update. Unchecking
             // it later does not bring them back.
             bool gridEnabled = this.gridCtrl.Enabled = !this.checkBoxDHCP.Checked;
-            if (gridEnabled == false)
+            if (gridEnabled == false && this.checkBoxDHCP.CheckState == CheckState.Checked)
             {
                 foreach (PortConfig p in Model.Ports2Update)
                 {
