@@ -22,8 +22,7 @@ namespace SoldaLin.LinkExpert
             _list = list;
 
             // One item loads every field; several items show only the media type.
-            if (list.Count == 1)
-                _single = list[0];
+            _single = list.Count == 1 ? list[0] : null;
 
             bool ok = false;
             if (_single != null)
@@ -101,12 +100,10 @@ namespace SoldaLin.LinkExpert
         private bool UpdateItem(LinkPhysicalMedia item)
         {
 
-            if (textBoxMediaType.Enabled)
+            if (comboBoxPhysicalMedia.Enabled)
             {
-                // Writes the media type box text into PhysicalMedia, not MediaType. The box is
-                // read-only and the whole control is disabled in the designer, but Enabled stays
-                // true for it, so this runs for every item.
-                item.PhysicalMedia = textBoxMediaType.Text;
+                // Writes the physical media selection into PhysicalMedia for every item.
+                item.PhysicalMedia = comboBoxPhysicalMedia.Text;
             }
 
             return true;
