@@ -162,7 +162,7 @@ namespace SoldaLin.LinkExpert
                     interfaceCounter++;
                 }
             }
-            checkBoxSwitchedInterface.Enabled = dutyPorts > 0;
+            checkBoxSwitchedInterface.Enabled = dutyPorts == 0;
             // When some ports are switched and some are not, CheckState is left unchanged. That
             // can be the designer's Indeterminate.
             if ( switchedCounter == Model.PortsList.Count )
@@ -384,7 +384,7 @@ namespace SoldaLin.LinkExpert
                 if ( aggregated )
                 {
                     int index = -1;
-                    if ( !string.IsNullOrEmpty( Model.PresentedPort.General.AggrGroup ) || 0 > ( index = comboBoxAggregGroup.FindString( Model.PresentedPort.General.AggrGroup ) ) )
+                    if ( string.IsNullOrEmpty( Model.PresentedPort.General.AggrGroup ) || 0 > ( index = comboBoxAggregGroup.FindString( Model.PresentedPort.General.AggrGroup ) ) )
                         comboBoxAggregGroup.SelectedIndex = 0;
                     else
                         comboBoxAggregGroup.SelectedIndex = index;
