@@ -67,6 +67,7 @@ namespace SoldaLin.LinkExpert
         {
             if ((PortsList != null) && (PortsList.Count != 0) && (PortsList[0] != null) && (PortsList[0].AggregationHelper != null))
             {
+                BackToDefault();
                 AggregPort = PortsList[0].AggregationHelper.GetAgrrPort(AggrgationGroup);
                 if (AggregPort == null)
                 {
