@@ -219,7 +219,7 @@ namespace SoldaLin.LinkExpert
                 {
                     // The row's colour comes from its IVlan. Rows without one keep the default
                     // appearance.
-                    IVlan vlan = this.DTbl.Rows[e.Row.Index][Resource.IDS_WRAPPER] as IVlan;
+                    IVlan vlan = e.Row.Cells[Resource.IDS_WRAPPER].Value as IVlan;
                     if (vlan != null)
                     {
                         e.Row.Appearance.ForeColor = vlan.VlanColor;
