@@ -24,9 +24,8 @@ namespace SoldaLin.ObjectBrowserControl
             set
             {
                 _rootDevNode = value;
-                // Throws if nothing has subscribed yet, because the event is raised without a null
-                // check.
-                PropertyChanged(this, new PropertyChangedEventArgs(nameof(RootDevNode)));
+                // Raised only when something has subscribed.
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(RootDevNode)));
             }
         }
 
