@@ -191,11 +191,11 @@ namespace SoldaLin
         private void ProtocolFilter_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             Application app = Application.ActiveApplication;
-            if (app == null) return;
-            app.ProtocolFilterClosed();
+            if (app != null)
+                app.ProtocolFilterClosed();
             
-			// Cleared so the next InitProtocolFilter call creates a new window. If there is no
-			// active application, this is skipped and the reference stays set.
+			// Cleared so the next InitProtocolFilter call creates a new window, also when there is
+			// no active application.
 			s_ProtocolFilterForm = null;
         }
 
