@@ -105,7 +105,10 @@ namespace SoldaLin
             // If we have both None enable the Override button since at least iOne combo has more than one option
             checkBoxOverrideExisting.Enabled = (comboBoxHWSL.Items.Count > 1) || (comboBoxSWSL.Items.Count > 1);
             //Enable the Apply button if we have any option to select instead of none
-            buttonApplyServices.Enabled = (comboBoxHWSL.Items.Count > 1) || (comboBoxSWSL.Items.Count > 1);
+            if ((comboBoxHWSL.Items.Count > 1) || (comboBoxSWSL.Items.Count > 1))
+                SetButtonApplyServicesState();
+            else
+                buttonApplyServices.Enabled = false;
         }
 
 
@@ -123,7 +126,7 @@ namespace SoldaLin
             else
                 combo = comboBoxSWSL;
 
-            if (combo == null)
+            if (combo == null || ListSLStr == null)
                 return;
 
             // The graphics object is taken from the combo itself, so the measurement follows its
