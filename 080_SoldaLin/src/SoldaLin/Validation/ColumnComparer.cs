@@ -20,6 +20,15 @@ namespace SoldaLin.Validation
         {
             UltraGridCell cx = ((UltraGridCell)x);
             UltraGridCell cy = ((UltraGridCell)y);
+            // Empty keys (null or DBNull) sort before any value.
+            object vx = cx.Row.Cells[_columnName].Value;
+            object vy = cy.Row.Cells[_columnName].Value;
+            bool ex = vx == null || vx is DBNull;
+            bool ey = vy == null || vy is DBNull;
+            if (ex || ey)
+            {
+                return ex == ey ? 0 : (ex ? -1 : 1);
+            }
             // The type is taken from x only; y is assumed to hold the same type. Values of other
             // types compare as equal.
             if (cx.Row.Cells[_columnName].Value is string)
