@@ -379,7 +379,7 @@ namespace NREConfigurationServiceBase
             var resp = TranslateEnvelopeToXML(request);
             var ret = new XMLBased64ConfigurationResponse()
             {
-                XMLBased64Data = !string.IsNullOrEmpty(resp.XMLData) ? CCWEngineOAGI.EncodeTo64(resp.XMLData) : null
+                XMLBased64Data = resp != null && !string.IsNullOrEmpty(resp.XMLData) ? CCWEngineOAGI.EncodeTo64(resp.XMLData) : null
                     ,
                 ConfigurationMessages = resp == null ? null : resp.ConfigurationMessages,
                 OperationError = resp == null ? null : resp.OperationError,
@@ -427,7 +427,7 @@ namespace NREConfigurationServiceBase
         {
             if (request.IsNreRequest())
                 return InvokeRequest(NreEnvelopeService.OverridePrice, request);
-            return base.UpdateUnitOfMeasure(request);
+            return base.OverridePrice(request);
         }
 
         public override ConfigurationEnvelopeResponse Replace(ReplaceConfigurationEnvelopeRequest request)
