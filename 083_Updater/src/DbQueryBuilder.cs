@@ -27,8 +27,9 @@ namespace Updater
             foreach (var file in files)
             {
                 var newQueriesList = GenerateQueryList(file);
-                // A null result from a failed file would make AddRange throw here.
-                queriesList.AddRange(newQueriesList);
+                // A failed file yields null and is skipped, so the other files still load.
+                if (newQueriesList != null)
+                    queriesList.AddRange(newQueriesList);
             }
             return queriesList;
         }
@@ -120,10 +121,10 @@ namespace Updater
             line = FixQueryValuesLine(line);
 
             // For "Update T (a,b)" the prefix is "Update T " and the columns slice is "a,b",
-            // because columnsEnd points one before ")" and Substring stops before it.
+            // because columnsEnd points at ")" and Substring stops before it.
             string update = commandLine.Substring(0, commandLine.IndexOf("(", StringComparison.Ordinal)) + " ";
             int columnsStart = commandLine.IndexOf("(", StringComparison.Ordinal) + 1;
-            int columnsEnd = commandLine.IndexOf(")", StringComparison.Ordinal) - 1;
+            int columnsEnd = commandLine.IndexOf(")", StringComparison.Ordinal);
 
             var columnsToInsert =
                 commandLine.Trim().Substring(columnsStart, columnsEnd - columnsStart).Split(',');
@@ -167,14 +168,11 @@ namespace Updater
 
                     if (k < columnsToInsert.Length)
                     {
-                        if (k + 1 < columnsToInsert.Length)
+                        if (k > 0)
                         {
-                            queryStr.Append((columnsToInsert[k] + "=" + arg[i]) + ",");
+                            queryStr.Append(",");
                         }
-                        else
-                        {
-                            queryStr.Append((columnsToInsert[k] + "=" + arg[i]));
-                        }
+                        queryStr.Append((columnsToInsert[k] + "=" + arg[i]));
                         k++;
                     }
                 }
