@@ -44,6 +44,8 @@ namespace Updater
         private bool _shouldRunPreApplyPrivateDbCode = false;
 
         private bool _shouldCompact = true;
+
+        private bool _privateSqlFilesApplied = true;
         #endregion
 
         #region CTORs
@@ -446,7 +448,8 @@ namespace Updater
             bool res = UpdatePathParam();
             if (res)
             {
-                res = RefreshLinkedTables(table);
+                table = GetLinkedTablesDataTable();
+                res = table != null && RefreshLinkedTables(table);
             }
             return res;
         }
@@ -701,6 +704,11 @@ namespace Updater
             // The SQL files run before the null and open checks, so they apply even when there is
             // no private database.
             ApplyPrivateUpdateSqlFiles(sqlFiles);
+            if (!_privateSqlFilesApplied)
+            {
+                _log.Error("Failed to apply private content SQL files.");
+                return false;
+            }
 
             if (privateDb == null)
             {
@@ -716,7 +724,11 @@ namespace Updater
 
             if (ShouldRunPreApplyPrivateDbCode)
             {
-                PreApplyPrivateContent(privateDb);
+                if (!PreApplyPrivateContent(privateDb))
+                {
+                    _log.Error("Private content pre apply failed - Skipping Db update.");
+                    return false;
+                }
             }
 
             Stopwatch timer = new Stopwatch();
@@ -846,11 +858,15 @@ namespace Updater
         {
             Stopwatch timer = new Stopwatch();
             timer.Start();
+            _privateSqlFilesApplied = true;
             if (sqlFiles != null && sqlFiles.Count > 0)
             {
                 foreach (var sqlFile in sqlFiles)
                 {
-                    ApplyP1(sqlFile);
+                    if (!ApplyP1(sqlFile))
+                    {
+                        _privateSqlFilesApplied = false;
+                    }
 
                 }
             }
