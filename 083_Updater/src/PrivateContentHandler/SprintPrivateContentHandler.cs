@@ -92,7 +92,10 @@ namespace Updater.PrivateContentHandler
 
                 // The shared products have to be in TBL_ALL_PRODUCTS before this call, because the
                 // mapping is built by joining TBL_PRODUCTS to that table.
-                UpdateAllTablesIdWithTempTable(privateAccessDb);
+                if (!UpdateAllTablesIdWithTempTable(privateAccessDb))
+                {
+                    return false;
+                }
 
                 // Runs after the id rewrite, which has deleted folder contents for mapped
                 // products. Folders left empty by that delete are then removed here.
@@ -128,7 +131,8 @@ namespace Updater.PrivateContentHandler
                 // FixProductIds relies on TBL_MAPPING having just been filled from the attached
                 // catalogue. It drops TBL_MAPPING when it finishes, so it can only run once per
                 // mapping.
-                FixProductIds(privateSqliteDb);
+                if (!FixProductIds(privateSqliteDb))
+                    return false;
 
                 DeleteEmptyFolders(privateSqliteDb);
             }
@@ -253,6 +257,10 @@ INNER JOIN {2} fc on fc.FOLDER_ID = f.FOLDER_ID);", "TMP_FOLDERS_TO_DELETE", "TB
 
                     foreach (DataRow row in dataTable.Rows)
                     {
+                        if (row["HAS_PRODUCT"] == null || row["HAS_PRODUCT"] == DBNull.Value)
+                        {
+                            continue;
+                        }
                         var folderId = row["FOLDER_ID"].ToString();
                         var parentReferenceFolderId = row["PARENT_FOLDER_ID"].ToString();
                         DataRow[] selectedRows = dataTable.Select("FOLDER_ID = " + parentReferenceFolderId);
@@ -263,15 +271,13 @@ INNER JOIN {2} fc on fc.FOLDER_ID = f.FOLDER_ID);", "TMP_FOLDERS_TO_DELETE", "TB
                         while (parentReferenceFolderId != "1" && firstRow != null && (firstRow["HAS_PRODUCT"] == null || firstRow["HAS_PRODUCT"] == DBNull.Value))
                         {
                             firstRow["HAS_PRODUCT"] = 1;
-                            // This reads the parent of the starting row on every pass, not the
-                            // parent of the folder just marked. Check what that does on trees
-                            // deeper than two levels before relying on it.
-                            folderId = row["PARENT_FOLDER_ID"].ToString();
+                            // Moves up to the parent of the folder just marked.
+                            folderId = firstRow["PARENT_FOLDER_ID"].ToString();
                             selectedRows = dataTable.Select("FOLDER_ID = " + folderId);
                             firstRow = selectedRows.FirstOrDefault();
                             if (firstRow != null)
                             {
-                                parentReferenceFolderId = firstRow["PARENT_FOLDER_ID"].ToString();
+                                parentReferenceFolderId = folderId;
                             }
                         }
                     }
@@ -314,9 +320,9 @@ INNER JOIN {2} fc on fc.FOLDER_ID = f.FOLDER_ID);", "TMP_FOLDERS_TO_DELETE", "TB
         }
 
         /// <summary>
-        /// updates products ids on all tables
+        /// updates products ids on all tables; false when the ids could not be fixed
         /// </summary>
-        private static void UpdateAllTablesIdWithTempTable(IDatabase sqlitePrivate)
+        private static bool UpdateAllTablesIdWithTempTable(IDatabase sqlitePrivate)
         {
             try
             {
@@ -333,22 +339,24 @@ INNER JOIN {2} fc on fc.FOLDER_ID = f.FOLDER_ID);", "TMP_FOLDERS_TO_DELETE", "TB
 
                     InsertTableIntoOutputDb(sqlitePrivate, dtProductIds);
                     CreateIndexOnMappingTable(sqlitePrivate);
-                    FixProductIds(sqlitePrivate);
+                    return FixProductIds(sqlitePrivate);
                 }
             }
             catch (Exception exception)
             {
                 _log.Error(exception);
+                return false;
             }
+            return true;
         }
 
-        private static void FixProductIds(IDatabase sqlitePrivate)
+        private static bool FixProductIds(IDatabase sqlitePrivate)
         {
             try
             {
                 if (!sqlitePrivate.IsDbOpen())
                 {
-                    return;
+                    return false;
                 }
 
                 using (var dbTransaction = sqlitePrivate.GetDbConnection().BeginTransaction())
@@ -405,10 +413,11 @@ WHERE
                     {
                         _log.Error(exception);
                         dbTransaction.Rollback();
+                        return false;
                     }
                 }
 
-                // This cleanup runs even if the transaction above rolled back. It is not in a
+                // This cleanup runs only if the transaction above committed. It is not in a
                 // transaction, so a failure partway leaves the earlier statements applied.
                 try
                 {
@@ -480,7 +489,9 @@ DROP TABLE IF EXISTS {1};
             catch (Exception exception)
             {
                 _log.Error(exception);
+                return false;
             }   
+            return true;
         }
 
         private static void CreateIndexOnMappingTable(IDatabase sqlitePrivate)
