@@ -892,7 +892,7 @@ namespace Updater
 
         /// <summary>
         /// Access merge uses a DataSet plus a command builder rather than ATTACH. The return value
-        /// is always true, even after a rollback, so merge failures show up only in the log.
+        /// is false when a table merge fails or is cancelled, and the transaction is rolled back.
         /// </summary>
         private bool MergeAccessTables(IDatabase privateDb, List<string> tables)
         {
@@ -932,7 +932,7 @@ namespace Updater
                 }
             }
 
-            return true;
+            return result;
         }
 
         private bool MergeAccessTable(IDatabase privateDb, string tableName, DbTransaction transaction)
