@@ -292,12 +292,11 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
         }
 
         /// <summary>
-        /// This hashes the device object, not Index, so devices that are equal by Index may still
-        /// hash differently.
+        /// This hashes the device Index, so devices that are equal by Index hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return TheDevice.GetHashCode();
+            return TheDevice.Index.GetHashCode();
         }
 
         public override string ToString()
