@@ -169,8 +169,10 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
             if (HasProperty(OldNumericValuePropertyName))
             {
                 double num;
-                TryGetPropertyValue(OldStringValuePropertyName, out num);
-                Value = num;
+                if (TryGetPropertyValue(OldNumericValuePropertyName, out num))
+                {
+                    Value = num;
+                }
             }
         }
 
