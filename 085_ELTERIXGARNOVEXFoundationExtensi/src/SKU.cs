@@ -122,7 +122,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
 
         public IEnumerable<SKU> GetAllChildInstances(string catalogNumber)
         {
-            return FirstLevelComponents.Where(sku => sku.CatalogNumber == catalogNumber);
+            return FirstLevelComponents.Where(sku => sku != null && sku.CatalogNumber == catalogNumber);
         }
 
         public IEnumerable<SKU> GetOptionalComponentsWithProperty(string propertyName)
@@ -163,7 +163,8 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
         public bool IsFixed => TheDevice.IsFixed();
 
         /// <summary>
-        /// Children that are not SKUs map to null entries, so filters on these results can throw.
+        /// Children that are not SKUs map to null entries, which GetAllChildInstances and
+        /// GetComponentsWithProperty skip.
         /// </summary>
         public IEnumerable<SKU> FirstLevelComponents
         {
@@ -172,7 +173,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
 
         public IEnumerable<SKU> GetComponentsWithProperty(string propertyName)
         {
-            return FirstLevelComponents.Where(sku => sku.HasProperty(propertyName));
+            return FirstLevelComponents.Where(sku => sku != null && sku.HasProperty(propertyName));
         }
 
         /// <summary>
