@@ -21,7 +21,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
             foreach (var str in endStrings)
             {
                 if (Value.EndsWith(str))
-                    Value = Value.Substring(0, Value.IndexOf(str) - length);
+                    Value = Value.Substring(0, System.Math.Max(0, Value.IndexOf(str) - length));
             }
         }
 
