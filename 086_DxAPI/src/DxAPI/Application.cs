@@ -59,9 +59,9 @@ public partial class Application : IDisposable
 		{
 			string text = "";
 			string name = "SOFTWARE\\SolbeTia\\Solbetia DesignXpert\\Registration";
-			// The key is opened writable even though it is only read, so a user without write
-			// access to HKLM gets null and an empty name.
-			RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(name, writable: true);
+			// The key is opened read-only, so a user without write access to HKLM can still
+			// read the name.
+			RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(name, writable: false);
 			if (registryKey == null)
 			{
 				return text;
