@@ -366,8 +366,8 @@ namespace DxAPI
                     }
                     // Levels already on the node win; only "None" levels are filled from the
                     // children.
-                    _ItemState.HWSL = _ItemState.HWSL.Equals("None") ? tempItemType.HWSL : _ItemState.HWSL;
-                    _ItemState.SWSL = _ItemState.SWSL.Equals("None") ? tempItemType.SWSL : _ItemState.SWSL;
+                    _ItemState.HWSL = HwServiceLevel.Equals("None") ? tempItemType.HWSL : HwServiceLevel;
+                    _ItemState.SWSL = SwServiceLevel.Equals("None") ? tempItemType.SWSL : SwServiceLevel;
                     break;
                 case ItemStateIcon.HalfPure:
                     // Unlike the Pure case, "None" levels of the combined state are filled from
@@ -521,15 +521,14 @@ namespace DxAPI
             get
             {
                 ServiceLevelInfo levelInfo = new ServiceLevelInfo();
-                // The service length, not the level, is checked against the list of possible
-                // levels.
-                string applied = HwServiceLength;
+                // The service level is checked against the list of possible levels.
+                string applied = HwServiceLevel;
                 if (_PossibleHWServices != null && _PossibleHWServices.Contains(applied))
                 {
                     levelInfo.HwServiceLevel = applied;
                     levelInfo.ServiceLength = HwServiceLength;
                 }
-                applied = SwServiceLength;
+                applied = SwServiceLevel;
                 if (_PossibleSWServices != null && _PossibleSWServices.Contains(applied))
                 {
                     levelInfo.SwServiceLevel = applied;
