@@ -180,7 +180,7 @@ internal partial class Module1
 
     internal static unsafe int TryAddInt32(int* ptResult, int tLeft, int tRight)
     {
-        if (int.MaxValue - tLeft < tRight)
+        if ((long)tLeft + tRight > int.MaxValue || (long)tLeft + tRight < int.MinValue)
         {
             return -2147024362;
         }
