@@ -115,7 +115,7 @@ namespace ImportNIF
 
         /// <summary>
         /// These rights are held as bools, so they cannot be OR-ed into a samDesired mask; the
-        /// helpers below pass -1 instead.
+        /// helpers below pass int masks instead.
         /// </summary>
         private const bool KEY_READ = true;
 
@@ -166,7 +166,7 @@ namespace ImportNIF
         private static extern int RegEnumKeyEx(int hkey, int iSubKey, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpszName, int cchName);
 
         [DllImport("advapi32.dll", EntryPoint = "RegOpenKeyExA", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true)]
-        private static extern int RegOpenKeyEx(int hkey, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpszSubKey, ref int dwOptions, int samDesired, ref int lpHKey);
+        private static extern int RegOpenKeyEx(int hkey, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpszSubKey, int dwOptions, int samDesired, ref int lpHKey);
 
         /// <summary>
         /// Data goes as an ANSI BSTR, so cbData must count ANSI bytes, including the terminator for
@@ -191,9 +191,9 @@ namespace ImportNIF
             bool functionReturnValue;
             var argKey_hkey = hkey;
             var argdwOptions = 0;
-            // samDesired of -1 asks for every access bit, so a key that exists but denies full
-            // access reports false here.
-            ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, ref argdwOptions, -1, ref result);
+            // samDesired asks for read access only, so a key that exists is found even when
+            // full access is denied.
+            ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, argdwOptions, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref result);
             if (ret == ERROR_SUCCESS)
             {
                 functionReturnValue = true;
@@ -222,7 +222,7 @@ namespace ImportNIF
                 var argdwOptions = 0;
                 // The open only checks that the key exists; the delete below is done by path from
                 // the root.
-                ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, ref argdwOptions, -1, ref result);
+                ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, argdwOptions, -1, ref result);
                 if (ret != ERROR_SUCCESS)
                 {
                     functionReturnValue = false;
@@ -268,7 +268,7 @@ namespace ImportNIF
             {
                 var argKey_hkey = hkey;
                 var argdwOptions = 0;
-                ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, ref argdwOptions, -1, ref result);
+                ret = RegOpenKeyEx((int)argKey_hkey, ref SubKeyPath, argdwOptions, -1, ref result);
                 if (ret != ERROR_SUCCESS)
                 {
                     functionReturnValue = false;
