@@ -192,6 +192,7 @@ namespace ImportNIF
 				}
 
 				currShape = null;
+				LibDevSearch = null;
 
 				if (Operators.CompareString(gVersion, "2.0", false) >= 0)
 				{
@@ -336,8 +337,8 @@ namespace ImportNIF
 						}		
 						else
 						{
-							// LibDevSearch carries over from earlier records, so a device found
-							// for a previous shape is reused when no new lookup happens.
+							// LibDevSearch is cleared for each record, so a device is looked up
+							// here when no earlier lookup for this shape found one.
 							if (Operators.CompareString(Information.TypeName(LibDevSearch), "Nothing", false) == 0)
 							{
 								oKey = sLibDevName;
@@ -1068,11 +1069,10 @@ namespace ImportNIF
 					sViewMode = sLibDevName;
 					RemoveViewMode(ref sViewMode);
 					
-					// The lookup key is the module field sLibDeviceName, left over from the last
-					// RecognizeDeviceType call, not this row's name.
-					oKey = sLibDeviceName;
+					// The lookup key is this row's library name without its view mode.
+					oKey = sViewMode;
 					libDevice = (NDevice)DB.Components.Item(ref oKey);
-					sLibDeviceName = Conversions.ToString(oKey);
+					sViewMode = Conversions.ToString(oKey);
 					// Positions are updated only for rows with a library name; otherwise the
 					// previous row's position is reused.
 					if (Operators.CompareString(sLibDevName, "", false) != 0)
