@@ -182,7 +182,7 @@ namespace ImportNIF
                 string sqlState = Strings.Space(255);
                 string buffer = Strings.Space(255);
                 int errorResult = (int)mUtils.SQLError(mUtils.glEnv, mUtils.glDbc, mUtils.glStmt, ref sqlState, ref nativeError, ref buffer, 255, ref outlen);
-                string errorMessage = "Error Executing SQL Statement\r\nODBC State = " + Strings.Trim(Strings.Left(sqlState, Strings.InStr(sqlState, Conversions.ToString(1), CompareMethod.Binary) - 1)) + "\r\nODBC Error Message = " + Strings.Left(buffer, (int)outlen);
+                string errorMessage = "Error Executing SQL Statement\r\nODBC State = " + Strings.Trim(Strings.Replace(sqlState, "\0", "")) + "\r\nODBC Error Message = " + Strings.Left(buffer, (int)outlen);
                 result = 1;
             }
             return result;
@@ -203,7 +203,7 @@ namespace ImportNIF
             fetchResult = mUtils.SQLFetch(mUtils.glStmt);
             while (fetchResult == 0)
             {
-                buffer = null;
+                buffer = Strings.Space(255);
                 // Options 1 and 255 ask for the value as SQL_CHAR into at most 255 bytes. dataLen
                 // receives the actual length used to cut the buffer.
                 int getResult = (int)mUtils.SQLGetData(mUtils.glStmt, col, 1, ref buffer, 255, ref dataLen);
@@ -787,10 +787,10 @@ ref string pFileName)
                     // touched.
                     if (fetchResult == 0)
                     {
-                        buffer = null;
+                        buffer = Strings.Space(255);
                         statementResult = mUtils.SQLGetData(mUtils.glStmt, 2, 1, ref buffer, 255, ref dataLen);
                         result = Strings.Left(buffer, dataLen);
-                        buffer = null;
+                        buffer = Strings.Space(255);
                         statementResult = mUtils.SQLGetData(mUtils.glStmt, 3, 1, ref buffer, 255, ref dataLen);
                         pShapeTypeDesc = Strings.Left(buffer, dataLen);
                     }
