@@ -733,7 +733,7 @@ namespace privaZa
             {
                 try
                 {
-                    oTable.Borders[Word.WdBorderType.wdBorderLeft].LineStyle = Word.WdLineStyle.wdLineStyleOutset;
+                    oTable.Borders[border].LineStyle = Word.WdLineStyle.wdLineStyleOutset;
                 }
                 catch
                 { ElterixLogger.Instance.DefaultLogger.WriteError(DESIGN_DOCUMENT_DEBUG_TITLE + "(Set comment content) fail to set line style"); }
@@ -743,7 +743,7 @@ namespace privaZa
             {
                 try
                 {
-                    oTable.Borders[Word.WdBorderType.wdBorderLeft].LineWidth = Word.WdLineWidth.wdLineWidth075pt;
+                    oTable.Borders[border].LineWidth = Word.WdLineWidth.wdLineWidth075pt;
                 }
                 catch
                 { ElterixLogger.Instance.DefaultLogger.WriteError(DESIGN_DOCUMENT_DEBUG_TITLE + "(Set comment content) fail to set line width"); }
@@ -753,7 +753,7 @@ namespace privaZa
             {
                 try
                 {
-                    oTable.Borders[Word.WdBorderType.wdBorderLeft].Color = Word.WdColor.wdColorAutomatic;
+                    oTable.Borders[border].Color = Word.WdColor.wdColorAutomatic;
                 }
                 catch
                 { ElterixLogger.Instance.DefaultLogger.WriteError(DESIGN_DOCUMENT_DEBUG_TITLE + "(Set comment content) fail to set color"); }
@@ -1018,7 +1018,7 @@ namespace privaZa
                             if (!string.IsNullOrEmpty(printArea))
                             {
                                 printArea = printArea.Replace("$", "");
-                                TableRows = printArea.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                                TableRows = printArea.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.TrimEnd("0123456789".ToCharArray())).ToArray();
                                 // The print area is read as "A1:F30" once '$' is removed. The copy
                                 // starts at row 2 of the first column and ends at the last filled
                                 // row found by GetLastReportRow, so "A:F" with data to row 30
@@ -1365,8 +1365,8 @@ namespace privaZa
             //for each comment
             ElterixLogger.Instance.DefaultLogger.WriteDebug(DESIGN_DOCUMENT_DEBUG_TITLE + "Iteration over design document comments");
             // Comments are paired with elterixObject nodes by position. The n-th entry of m_oComtCol
-            // reads its attributes from the n-th node of the list. The counter moves on for
-            // ignored entries too, and the loop stops once the nodes run out.
+            // that is not ignored reads its attributes from the n-th node of the list. The counter
+            // does not move on for ignored entries, and the loop stops once the nodes run out.
             foreach (ELTERIXComment nodeComment in m_oComtCol)
             {
                 // This guard keeps linqNodeList[iCommentIdx] inside bounds when there are more
@@ -1622,7 +1622,8 @@ namespace privaZa
                         ElterixLogger.Instance.DefaultLogger.WriteWarning(DESIGN_DOCUMENT_DEBUG_TITLE + "elterixDocument.GenerateWordDocument() cannot delete comment\n", ex);
                     }
                 }
-                iCommentIdx += 1;
+                if (!nodeComment.Ignore)
+                    iCommentIdx += 1;
             }
 
             // Page numbers in tables of contents are refreshed after all inserts, because inserted
@@ -1656,7 +1657,7 @@ namespace privaZa
             // elterixGlobalParameters comment.
             if (m_ProtectionPassword != string.Empty)
             {
-                if (m_ProtectionSections != string.Empty)
+                if (!string.IsNullOrEmpty(m_ProtectionSections))
                 {
                     var SectionsArr = m_ProtectionSections.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     // All sections are unprotected first. Then only the listed 1-based section
@@ -1701,13 +1702,13 @@ namespace privaZa
                 Word.Document doc = m_oWordDoc;
                 object outputFile = (object)m_HeaderOutput;
                 // wdFormatDocumentDefault writes the default format whatever extension the output
-                // name has. A failed save is logged only, and the method still returns true.
+                // name has. A failed save is logged, and the method returns false.
                 object fileFormat = Word.WdSaveFormat.wdFormatDocumentDefault;
                 object missing = Type.Missing;
                 doc.SaveAs(ref outputFile, ref fileFormat, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
             }
             catch 
-            { ElterixLogger.Instance.DefaultLogger.WriteDebug(DESIGN_DOCUMENT_DEBUG_TITLE + "Fail to save design document file"); }
+            { ElterixLogger.Instance.DefaultLogger.WriteError(DESIGN_DOCUMENT_DEBUG_TITLE + "Fail to save design document file"); return false; }
 
             // This assigns to the local parameter only, so the caller's XML string is not changed.
             XML = m_xmlDoc.ToString();
