@@ -122,7 +122,7 @@ namespace Solbetia.Client.Controls
                     {
                         listBox.SelectionStyle = SelectionStyle.RadioButton;
                     }
-                    else if (newStyle.GetType() == typeof(ListBoxEditStyleSettings))
+                    else if (newStyle != null && newStyle.GetType() == typeof(ListBoxEditStyleSettings))
                     {
                         listBox.SelectionStyle = SelectionStyle.ListBox;
                     }
