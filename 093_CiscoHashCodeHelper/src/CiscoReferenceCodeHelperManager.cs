@@ -162,8 +162,10 @@ namespace CiscoHashCodeHelper
             }
 
             List<Device> ciscoDevices = EngineUtilsProperty.GetCiscoDevices(devices);
-            // Handlers are added on every call and never removed, so repeated calls on one
-            // instance raise each event once more per earlier call.
+            // Handlers are removed before being added, so repeated calls on one
+            // instance raise each event once.
+            NotificationManagerProperty.LoadHashCodeCompletedEvent -= NotificationManagerProperty_LoadHashCodeCompletedEvent;
+            NotificationManagerProperty.LoadHashInProgressEvent -= NotificationManagerProperty_LoadHashInProgressEvent;
             NotificationManagerProperty.LoadHashCodeCompletedEvent += NotificationManagerProperty_LoadHashCodeCompletedEvent;
             NotificationManagerProperty.LoadHashInProgressEvent += NotificationManagerProperty_LoadHashInProgressEvent;
             bool result = CiscoReferenceCodeServiceProperty.UpdateRefCodeForDevices(ciscoDevices, ErrorManagerProperty, NotificationManagerProperty );
@@ -186,6 +188,8 @@ namespace CiscoHashCodeHelper
             // There is no null check on rootDevice here, unlike LoadHashCode; the engine call
             // receives it as is.
             List<Device> filteredDevices = EngineUtilsProperty.GetScopeCiscoDevices(rootDevice);
+            NotificationManagerProperty.LoadHashCodeCompletedEvent -= NotificationManagerProperty_LoadHashCodeCompletedEvent;
+            NotificationManagerProperty.LoadHashInProgressEvent -= NotificationManagerProperty_LoadHashInProgressEvent;
             NotificationManagerProperty.LoadHashCodeCompletedEvent += NotificationManagerProperty_LoadHashCodeCompletedEvent;
             NotificationManagerProperty.LoadHashInProgressEvent += NotificationManagerProperty_LoadHashInProgressEvent;
             bool result = CiscoReferenceCodeServiceProperty.UpdateRefCodeForDevices(filteredDevices, ErrorManagerProperty, NotificationManagerProperty);
