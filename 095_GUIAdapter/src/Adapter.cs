@@ -56,25 +56,31 @@ namespace GUIAdapter
             if (num != null && IsInternal(num))
             {
                 // The window stays in its in-place busy mode until EndOperationInPlace. If method
-                // throws, that end call is never reached.
+                // throws, that end call is still reached.
                 BeginOperationInPlace(num);
                 bool result;
-                if (WithTask)
+                try
                 {
-                    var task = System.Threading.Tasks.Task.Run(method);
-                    // Waits in 500 ms slices until the task finishes. An exception inside method
-                    // surfaces here as an AggregateException.
-                    while (!task.Wait(500))
+                    if (WithTask)
                     {
+                        var task = System.Threading.Tasks.Task.Run(method);
+                        // Waits in 500 ms slices until the task finishes. An exception inside method
+                        // surfaces here as an AggregateException.
+                        while (!task.Wait(500))
+                        {
 
+                        }
+                        result = task.Result;
                     }
-                    result = task.Result;
+                    else
+                    {
+                        result = method();
+                    }
                 }
-                else
+                finally
                 {
-                    result = method();
+                    EndOperationInPlace(num);
                 }
-                EndOperationInPlace(num);
                 return result;
             }
             return method();
