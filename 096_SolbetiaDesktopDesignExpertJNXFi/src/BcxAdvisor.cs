@@ -93,8 +93,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
         /// </summary>
         private static void CreateFlatListFromProductTreeItems(ProductTreeItem pti, Dictionary<int, DeviceTreeItem> productIdToDtiMap, Dictionary<int, int> productIdToQtyMap, List<DeviceTreeItem> result)
         {
-            // A null item is skipped; only the item and its direct children are visited, not
-            // deeper descendants.
+            // A null item is skipped; the item and all of its descendants are visited.
             if (pti == null)
                 return;
 
@@ -103,7 +102,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                 return;
             foreach (ProductTreeItem childPti in pti.Children)
             {
-                AddPtiToList(childPti, productIdToDtiMap, productIdToQtyMap, result);
+                CreateFlatListFromProductTreeItems(childPti, productIdToDtiMap, productIdToQtyMap, result);
             }
         }
 
