@@ -78,13 +78,13 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                 // except through a dispatcher. Its result is the project guid string, or null when
                 // no package was built.
                 Task<string> task = Task.Factory.StartNew<string>(() => ProceedProj(projid, list, links, vendors, ref strProjid, false, token), _cts.Token);
-                // With OnlyOnRanToCompletion this continuation runs only when the task did not
-                // fault or cancel, so the IsFaulted branch below never sees a faulted task. A null
-                // or empty result still reports "Upload failed".
+                // This continuation runs whether the task completed, faulted or was cancelled. A
+                // fault, a cancel, or a null or empty result reports "Upload failed".
                 var _ = task.ContinueWith(ex =>
                 {
-                    if (ex.IsFaulted || string.IsNullOrEmpty(ex.Result))
+                    if (ex.IsFaulted || ex.IsCanceled || string.IsNullOrEmpty(ex.Result))
                     {
+                        ParamHelper.IsAvailable = true;
                         if (_downLoadInfoWin != null)
                         {
                             _downLoadInfoWin.Dispatcher.Invoke(() =>
@@ -119,7 +119,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                             });
                         }
                     }
-                }, TaskContinuationOptions.OnlyOnRanToCompletion);
+                });
 
             }
             catch (WebException ex)
@@ -732,13 +732,15 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                             
                             try
                             {
-                                // Exceptions from the hub upload are swallowed, so the attributes
-                                // below are still written and the guid is returned.
+                                // A failed hub upload is logged and returns null, so the attributes
+                                // below are not written.
                                 UpdaterService.UploadProjectToHub(archive, projGuid.ToString(), projName, userInfo, true);
                             }
                             catch (Exception ex)
                             {
-
+                                ElterixLogger.Instance.DefaultLogger.WriteError("UploadProjectToHub failed " + ex);
+                                ParamHelper.IsAvailable = true;
+                                return null;
                             }
 
                             if (isWebServiceMode)
