@@ -151,6 +151,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             var cusTomerEmail = string.Empty;
 
             cusTomerFirstName = proj.GetAttributeValue("CustomerFirstName");
+            cusTomerLastName = proj.GetAttributeValue("CustomerLastName");
             cusTomerPhoneNumber = proj.GetAttributeValue("CustomerPhone");
             cusTomerFax = proj.GetAttributeValue("CustomerFax");
             cusTomerEmail = proj.GetAttributeValue("CustomerEmail");
@@ -172,7 +173,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                     Phone = cusTomerPhoneNumber,
                     Fax = cusTomerFax,
                     Email = cusTomerEmail,
-                    Id = salesRepId == null ? System.Guid.NewGuid() : new System.Guid(salesRepId),
+                    Id = System.Guid.TryParse(salesRepId, out var customerGuid) ? customerGuid : System.Guid.NewGuid(),
                     Role = NContactRole.CUSTOMER,
                 };
                 contacts.Add(customer);
@@ -194,7 +195,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                         Phone = sePhoneNumber,
                         Email = seEmail,
                         Fax = seFax,
-                        Id = seId == null ? System.Guid.NewGuid() : new System.Guid(seId),
+                        Id = System.Guid.TryParse(seId, out var seGuid) ? seGuid : System.Guid.NewGuid(),
                         Role = NContactRole.SE
                     };
                     contacts.Add(se);
