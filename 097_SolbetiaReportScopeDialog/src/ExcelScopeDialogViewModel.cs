@@ -55,7 +55,10 @@ namespace Solbetia.ReportScopeDialog
             UpdateMultiCurrency();
             ButtonBrowse = new CommandEvent(EventButtonBrowse);
             if (Data.IsXmlDataRequire)
+            {
                 LoadXmlData();
+                UpdateMultiCurrency();
+            }
 
             // The incoming summary choice is kept so it can be restored whenever a newly chosen
             // template supports a summary tab again.
