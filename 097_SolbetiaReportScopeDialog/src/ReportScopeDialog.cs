@@ -270,6 +270,9 @@ namespace Solbetia.ReportScopeDialog
             if (string.IsNullOrEmpty(enumValue))
                 return false;
 
+            if (value is bool && !(bool)value)
+                return Binding.DoNothing;
+
             return Enum.Parse(targetType, enumValue);
         }
     }
