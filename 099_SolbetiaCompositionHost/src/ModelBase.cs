@@ -180,7 +180,7 @@ namespace Solbetia.CompositionHost
             }
             else
             {
-                if (value is string && string.IsNullOrWhiteSpace(value as string))
+                if (value == null || (value is string && string.IsNullOrWhiteSpace(value as string)))
                 {
                     value = default(T);
                 }
