@@ -116,7 +116,7 @@ namespace Solbetia.PartnerServices.CDS.ServiceAgent
             serviceBinding.TextEncoding = System.Text.Encoding.UTF8;
             serviceBinding.TransferMode = TransferMode.Buffered;
             serviceBinding.UseDefaultWebProxy = true;
-            serviceBinding.ReaderQuotas = new XmlDictionaryReaderQuotas() {MaxDepth = 32, MaxStringContentLength = 8192, MaxArrayLength = 16384, MaxBytesPerRead = 4096, MaxNameTableCharCount = 16384 };
+            serviceBinding.ReaderQuotas = new XmlDictionaryReaderQuotas() {MaxDepth = 32, MaxStringContentLength = LARGE_MESSAGE_SIZE_BUFFER, MaxArrayLength = LARGE_MESSAGE_SIZE_BUFFER, MaxBytesPerRead = 4096, MaxNameTableCharCount = 16384 };
             // Credentials travel as HTTP Basic over HTTPS. The message settings are not used in
             // Transport mode. The user name and password come from SetServiceCredentials.
             serviceBinding.Security = new BasicHttpSecurity() {
