@@ -40,7 +40,7 @@ namespace Solbetia.WpfControls.Converters
                 return en.ToString();
             var attributes = memInfo[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes.Length > 0)
-                return string.Empty;
+                return ((DescriptionAttribute)attributes[0]).Description;
             if (en.Equals(ProjectStatusOptions.UploadFailed))
                 return "Upload Faied";
             if (en.Equals(ProjectStatusOptions.ProcessingCompleted))
