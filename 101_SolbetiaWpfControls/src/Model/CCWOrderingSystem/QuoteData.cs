@@ -29,9 +29,9 @@ namespace Solbetia.WpfControls.Model.CCWOrderingSystem
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public string DealId
         {
-            // The string getters here call ToString on the stored value, so reading one before it
-            // is set throws, since a string property registered without metadata defaults to null.
-            get { return GetValue(DealIdProperty).ToString(); }
+            // The string getters here cast the stored value, so reading one before it is set
+            // returns null, since a string property registered without metadata defaults to null.
+            get { return (string)GetValue(DealIdProperty); }
             set { SetValue(DealIdProperty, value); }
         }
 
@@ -49,7 +49,7 @@ namespace Solbetia.WpfControls.Model.CCWOrderingSystem
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public string EndCustomerName
         {
-            get { return GetValue(EndCustomerNameProperty).ToString(); }
+            get { return (string)GetValue(EndCustomerNameProperty); }
             set { SetValue(EndCustomerNameProperty, value); }
         }
 
@@ -58,7 +58,7 @@ namespace Solbetia.WpfControls.Model.CCWOrderingSystem
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public string IntendedUse
         {
-            get { return GetValue(IntendedUseProperty).ToString(); }
+            get { return (string)GetValue(IntendedUseProperty); }
             set { SetValue(IntendedUseProperty, value); }
         }
 
@@ -68,7 +68,7 @@ namespace Solbetia.WpfControls.Model.CCWOrderingSystem
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public string ShareAccessKey
         {
-            get { return GetValue(ShareAccessKeyProperty).ToString(); }
+            get { return (string)GetValue(ShareAccessKeyProperty); }
             set { SetValue(ShareAccessKeyProperty, value); }
         }
 
@@ -86,7 +86,7 @@ namespace Solbetia.WpfControls.Model.CCWOrderingSystem
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public string DealType
         {
-            get { return GetValue(DealTypeProperty).ToString(); }
+            get { return (string)GetValue(DealTypeProperty); }
             set { SetValue(DealTypeProperty, value); }
         }
 
