@@ -72,16 +72,15 @@ namespace Solbetia.WpfControls.Model.HubProjectRepository
             set { SetValue(DescriptionProperty, value); }
         }
         /// <summary>
-        /// Registered as non-nullable DateTime although the property is DateTime?, so setting it to
-        /// null fails the property type check and reading it before it is set returns
-        /// DateTime.MinValue.
+        /// Registered as nullable DateTime to match the property, so it may be set to null and
+        /// reading it before it is set returns null.
         /// </summary>
         public static readonly DependencyProperty LastUpdateProperty =
-            DependencyProperty.Register("LastUpdate", typeof(DateTime), typeof(HubProject));
+            DependencyProperty.Register("LastUpdate", typeof(DateTime?), typeof(HubProject));
         [Accessibility(AccessibilityEnum.ReadOnly)]
         public DateTime? LastUpdate
         {
-            get { return (DateTime)GetValue(LastUpdateProperty); }
+            get { return (DateTime?)GetValue(LastUpdateProperty); }
             set { SetValue(LastUpdateProperty, value); }
         }
         public static readonly DependencyProperty UserFullNameProperty =
