@@ -16,7 +16,7 @@ namespace Solbetia.WpfControls.Model.HubProjectRepository
             DependencyProperty.Register("Name", typeof(string), typeof(HubProjectDx));
 
         public static readonly DependencyProperty DescriptionProperty =
-            DependencyProperty.Register("ProjectDescriptionName", typeof(string), typeof(HubProjectDx));
+            DependencyProperty.Register("Description", typeof(string), typeof(HubProjectDx));
 
         public static readonly DependencyProperty IdProperty =
             DependencyProperty.Register("Id", typeof(string), typeof(HubProjectDx));
