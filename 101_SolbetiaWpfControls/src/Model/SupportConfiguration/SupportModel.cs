@@ -290,11 +290,10 @@ namespace Solbetia.WpfControls.Model.SupportConfiguration
             set { SetValue(SupportWorkstationTypeProperty, value); }
         }
         /// <summary>
-        /// The property is registered as "SupportWorkstationType" while the CLR wrapper is
-        /// WorkstationType. Bindings by property path use the wrapper name, but anything that looks
-        /// the property up by its registered name must use "SupportWorkstationType".
+        /// The property is registered as "WorkstationType", the same name as the CLR wrapper, so
+        /// bindings by property path resolve to the dependency property.
         /// </summary>
-        public static readonly DependencyProperty SupportWorkstationTypeProperty = DependencyProperty.Register("SupportWorkstationType", typeof(string), typeof(SupportModel));
+        public static readonly DependencyProperty SupportWorkstationTypeProperty = DependencyProperty.Register("WorkstationType", typeof(string), typeof(SupportModel));
         [Accessibility(AccessibilityEnum.Accessible)]
         [DataMember]
         public string SupportOsType
