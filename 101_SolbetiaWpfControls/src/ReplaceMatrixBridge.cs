@@ -41,7 +41,7 @@ namespace Solbetia.WpfControls
 
             var vm = new AlternativeDeviceVm(projectName, lstDevices, libConnectionString, priceListId, plId, pricelistDbFilePath)
             {
-                ShowRebate = !bShowRebate
+                ShowRebate = bShowRebate
             };
             var view = new MainWindow(vm, string.Format(Resource.IDS_REPLACE_MATRIX_CONFIGURATION_CAPTION, projectName));
 
