@@ -37,7 +37,7 @@ namespace Solbetia.WpfControls.Utils
             XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.REPORT_NAME_FORMAT, CONFIGURATION_PARAMS.OPEN_TEMPLATE_AS_DEFAULT, out openAsDefault);
             // Case-insensitive match on "true"; any other value, including "1" or "yes", turns the
             // default off.
-            if (!openAsDefault.ToLower().Equals("true"))
+            if (openAsDefault == null || !openAsDefault.ToLower().Equals("true"))
                 return false;
 
             // try to get the default template
