@@ -24,6 +24,7 @@ namespace Solbetia.WpfControls.Utils
     public class ValidationUtils
     {
         private static ProjectDbAccess _dalProjlHelper = null;
+        private static string _projConnString = null;
 
         /// <summary>
         /// Fills expandeDevices with the devices that need validation status shown and returns true
@@ -41,8 +42,9 @@ namespace Solbetia.WpfControls.Utils
             // Check if there are pre selected device when in delta mode
             bool hasPreSelectedDevice = selectedDevices != null && selectedDevices.Any();
 
-            // Stored in the static field because CreateDevComponentsDescription reads it later; it
-            // is disposed at the end of this block.
+            // CreateDevComponentsDescription opens its own access object from this connection string.
+            _projConnString = projConnString;
+            // Stored in the static field; it is disposed at the end of this block.
             using (_dalProjlHelper = new ProjectDbAccess(projConnString))
             {
                 // Step 1. Create flat map[dev.ProductId, true] from the library, that is, the devices' rules 
@@ -145,8 +147,10 @@ namespace Solbetia.WpfControls.Utils
         /// </summary>
         private static string CreateDevComponentsDescription(IBaseDevice dev)
         {
-            // Relies on the project access object left in the static field by CreateData.
-            var devAllComponents = GetDevComponentDataMap(_dalProjlHelper);
+            // Relies on the project connection string left in the static field by CreateData.
+            Dictionary<string, ValidteDevInfo> devAllComponents;
+            using (var dalHelper = new ProjectDbAccess(_projConnString))
+                devAllComponents = GetDevComponentDataMap(dalHelper);
             if (devAllComponents == null)
                 return string.Empty;
 
