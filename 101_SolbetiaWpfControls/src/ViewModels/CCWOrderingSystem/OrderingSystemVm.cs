@@ -160,7 +160,7 @@ namespace Solbetia.WpfControls.ViewModels.CCWOrderingSystem
 
         public string LogFolderPathURI
         {
-            get { return _logFolderPath != null ? _logFolderPath : (new Uri(_logFolderPath).AbsoluteUri); }
+            get { return _logFolderPath == null ? _logFolderPath : (new Uri(_logFolderPath).AbsoluteUri); }
         }
 
         public bool LogFolderVisible
