@@ -179,6 +179,8 @@ namespace Solbetia.WpfControls.ViewModels.ConfigWizard
                     RaisePropertyChanged("Me");
                     RaisePropertyChanged("SelectedInterface");
                     RaisePropertyChanged("Interfaces");
+                    RaisePropertyChanged("InterfacesDictionary");
+                    RaisePropertyChanged("SelectedInterfacesDictionary");
                     RaisePropertyChanged("CurrentPorts");
                     RaisePropertyChanged("IsSatisfied");
                     _container?.RefreshActionsListEvent?.Invoke(this);
@@ -350,6 +352,7 @@ namespace Solbetia.WpfControls.ViewModels.ConfigWizard
         {
             RaisePropertyChanged("Technologies");
             RaisePropertyChanged("Interfaces");
+            RaisePropertyChanged("InterfacesDictionary");
             RaisePropertyChanged("CurrentPorts");
             RaisePropertyChanged("IsSatisfied");
         }
