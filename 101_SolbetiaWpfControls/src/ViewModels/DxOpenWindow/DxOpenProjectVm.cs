@@ -315,6 +315,7 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
         protected virtual void CloseCommandExecute()
         {
             CloseWindow();
+            Cancelled = true;
         }
 
         /// <summary>
@@ -368,13 +369,13 @@ namespace Solbetia.WpfControls.ViewModels.DxOpenWindow
         public void CloseWindow()
         {
             // Control may be null or not yet placed in a window, in which case nothing is closed.
-            Window parent = Window.GetWindow(Control);
+            Window parent = Control != null ? Window.GetWindow(Control) : null;
 
             if (parent != null)
                 parent.Close();
 
-            // Every way of closing through here counts as not cancelled; only a close made
-            // elsewhere can leave Cancelled true.
+            // Every way of closing through here counts as not cancelled; the close command sets
+            // Cancelled true afterwards.
             Cancelled = false;
         }
 
