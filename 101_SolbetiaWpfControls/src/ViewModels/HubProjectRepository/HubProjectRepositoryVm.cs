@@ -247,7 +247,8 @@ namespace Solbetia.WpfControls.ViewModels.HubProjectRepository
                 return;
             }
             UpdateStatus(string.Format(Resource.IDS_HUB_STATUS_PROJECTS_DELETED, item.Name));
-            // The item is removed only from its displayed page, not from ProjectList.
+            // The item is removed from its displayed page and from ProjectList.
+            ProjectList.RemoveAll(p => p.Id.Equals(item.Id, StringComparison.InvariantCultureIgnoreCase));
             list.Remove(item);
         }
 
@@ -345,6 +346,11 @@ namespace Solbetia.WpfControls.ViewModels.HubProjectRepository
                 }, DispatcherPriority.Background);
             }).ContinueWith(t =>
             {
+                if (t.IsFaulted)
+                {
+                    UpdateStatus(t.Exception?.GetBaseException().Message ?? string.Empty, true);
+                    return;
+                }
                 TimeSpan dt = DateTime.Now - _startDownload;
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteInfo(string.Format(Resource.IDS_HUB_DOWNLOAD_END_TIME_MSG, Resource.IDS_HUB_CAPTION, this.SelectedHubProject.Name, dt));
                 // This marks the view model as finished without unsubscribing the delegates.
@@ -396,16 +402,14 @@ namespace Solbetia.WpfControls.ViewModels.HubProjectRepository
             SearchCriteria = string.Empty;
             UpdateStatus(Resource.IDS_HUB_STATUS_PROJECT_REFRESHING, true);
             
-            // When appending, the projects of the first short page are removed from the end of
-            // ProjectList. The next fetch returns them again and they must not be duplicated. Only
-            // the first short page is handled, because of the break.
+            // When appending, the projects of the last loaded page, if it is short, are removed
+            // from the end of ProjectList. The next fetch returns them again and they must not be
+            // duplicated. A page left short by a delete before it is not taken for that page.
             if (!bClear && PagedCollection.Count > 0)
             {
-                foreach (PageData t in this.PagedCollection.Where(t => t.Count < PageSize))
-                {
+                PageData t = this.PagedCollection.LastOrDefault(p => p.Count > 0);
+                if (t != null && t.Count < PageSize)
                     ProjectList.RemoveRange(ProjectList.Count - t.Count, t.Count);
-                    break;
-                }
             }
             ShowStatus = true;
 
@@ -445,7 +449,11 @@ namespace Solbetia.WpfControls.ViewModels.HubProjectRepository
                         UpdateStatus();
 
                     }, DispatcherPriority.Background);
-            });
+            }).ContinueWith(t =>
+            {
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteInfo("Solbetia.WpfControls -RefreshRepository: " + t.Exception?.GetBaseException().Message);
+                this.UpdateStatus(pageIndex == 1 ? Resource.IDS_HUB_FAILED_TO_RETRIEVED_PROJECTS : Resource.IDS_HUB_FAILED_TO_REFRESH_PROJECTS);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         public ICommand CloseHubProjectCommand
