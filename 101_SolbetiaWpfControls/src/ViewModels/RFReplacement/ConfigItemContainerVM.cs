@@ -31,8 +31,7 @@ namespace Solbetia.WpfControls.ViewModels.RFReplacement
         public decimal TotalPrice => GetTotalPrice(_content);
 
         /// <summary>
-        /// TotalPrice has its change raised by Content; this string is not, so bindings to it
-        /// refresh only when rebuilt.
+        /// TotalPrice and this string have their changes raised by Content.
         /// </summary>
         public string TotalPriceStr => ConfigItemVM.FormatDecimal(TotalPrice);
 
@@ -65,6 +64,7 @@ namespace Solbetia.WpfControls.ViewModels.RFReplacement
                 // TotalPrice is computed, so its change is raised by hand; changes inside the
                 // collection or to item prices raise nothing here.
                 RaisePropertyChanged("TotalPrice");
+                RaisePropertyChanged("TotalPriceStr");
             }
         }
     }
