@@ -90,7 +90,7 @@ namespace Solbetia.WpfControls.ViewModels.RackConfiguration
             }
         }
         /// <summary>
-        /// Removed devices are kept in RemoveItemsList. The limits are not rechecked after removal.
+        /// Removed devices are kept in RemoveItemsList. The limits are rechecked after removal.
         /// </summary>
         private void RemoveDeviceCommandExecute()
         {
@@ -102,6 +102,7 @@ namespace Solbetia.WpfControls.ViewModels.RackConfiguration
 
             RemoveItemsList.Add(SelectedDevice);
             DeviceList.Remove(SelectedDevice);
+            CheckRackLimitations();
         }
         public System.Windows.Input.ICommand CancelCommand
         {
