@@ -192,6 +192,9 @@ namespace Solbetia.WpfControls.ViewModels.ReplaceMatrixDevice
 
         private void ReplaceDeviceCommandExecute()
         {
+            if (SelectedDevice == null)
+                return;
+
             // Demo users and users who decline the update prompt cannot replace devices.
             if (VxPUtils.IsDemoUser())
             {
