@@ -299,18 +299,16 @@ namespace Solbetia.WpfControls.ViewModels.SupportConfiguration
             {
                 var xDoc = new XDocument();
 
-                // Name, SurName and EMailAddress are passed without an empty-string fallback; an
-                // XAttribute with a null value throws and is caught below, making the result null.
-                var supportChildClientElement = new XElement("CustomerInfo", new XAttribute("Name", InputSupport.Name),
-                        new XAttribute("SurName", InputSupport.SupportSurName),
-                        new XAttribute("EMailAddress", InputSupport.SupportMail),
+                // Name, SurName and EMailAddress fall back to an empty string when unset.
+                var supportChildClientElement = new XElement("CustomerInfo", new XAttribute("Name", InputSupport.Name ?? String.Empty),
+                        new XAttribute("SurName", InputSupport.SupportSurName ?? String.Empty),
+                        new XAttribute("EMailAddress", InputSupport.SupportMail ?? String.Empty),
                         new XAttribute("Phone", String.IsNullOrEmpty(InputSupport.SupportPhone) ? String.Empty : InputSupport.SupportPhone),
                         new XAttribute("Company", String.IsNullOrEmpty(InputSupport.SupportCompany) ? String.Empty : InputSupport.SupportCompany)
                 );
 
-                // DxInfo is read without a null check; a null DxInfo throws here and the method
-                // returns null.
-                var supportMachineInfoElement = new XElement("MachineInfo", new XAttribute("ProdutVersion", String.IsNullOrEmpty(DxInfo.ProductVersion) ? String.Empty : DxInfo.ProductVersion),
+                // A null DxInfo yields an empty MachineInfo element.
+                var supportMachineInfoElement = DxInfo == null ? new XElement("MachineInfo") : new XElement("MachineInfo", new XAttribute("ProdutVersion", String.IsNullOrEmpty(DxInfo.ProductVersion) ? String.Empty : DxInfo.ProductVersion),
                     new XAttribute("DataBase", String.IsNullOrEmpty(DxInfo.DbType) ? String.Empty : DxInfo.DbType),
                     new XAttribute("Is64BitOS", DxInfo.Is64BitOperatingSystem),
                     new XAttribute("dotNetVersion", String.IsNullOrEmpty(DxInfo.DotNetVersion) ? String.Empty : DxInfo.DotNetVersion),
