@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using Solbetia.WpfControls.Base.Utils;
@@ -15,12 +16,38 @@ namespace Solbetia.WpfControls.Views.CCWOrderingSystem
             InitializeComponent();
 
             GridSerializerUtils.LoadGridSerializationFromXml(GridDevices);
+
+            Loaded += OrderingSystemCtrl_Loaded;
+        }
+
+        private bool _cleanedUp;
+
+        private void OrderingSystemCtrl_Loaded(object sender, RoutedEventArgs e)
+        {
+            Window window = Window.GetWindow(this);
+            if (window != null)
+            {
+                window.Closed -= Window_Closed;
+                window.Closed += Window_Closed;
+            }
+        }
+
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            ((Window)sender).Closed -= Window_Closed;
+            if (_cleanedUp)
+                return;
+            _cleanedUp = true;
+            GridSerializerUtils.SaveGridSerializationToXml(GridDevices);
+            ViewModel?.Dispose();
+            GridDevices.Dispose();
         }
 
         private void ButtonClose_Click(object sender, RoutedEventArgs e)
         {
             // The layout is saved before the grid is disposed below, because a disposed grid has
             // nothing left to save.
+            _cleanedUp = true;
             GridSerializerUtils.SaveGridSerializationToXml(GridDevices);
 
             ViewModel?.Dispose();
