@@ -32,11 +32,13 @@ namespace Solbetia.WpfControls.Views.ComponentRangeConfiguration
         #region UI events
         private void AddButton_Click(object sender, RoutedEventArgs e)
         {
-            // Cancelled is cleared before validation, so the window stays open on an invalid
-            // quantity while Cancelled is already false.
-            ViewModel.Cancelled = false;
+            // Cancelled is cleared only once the quantity is valid, so a window left open on an
+            // invalid quantity is still treated as cancelled.
             if (ViewModel.IsValidQuantity())
+            {
+                ViewModel.Cancelled = false;
                 CloseWindow();
+            }
         }
 
         private void QuantityField_TextChanged(object sender, TextChangedEventArgs e)
