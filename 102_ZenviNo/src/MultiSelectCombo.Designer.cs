@@ -45,17 +45,23 @@ namespace ZenviNo
 
         public bool GetItemChecked(int nItemIdx)
         {
+            if (this.m_Panel == null)
+                return this.CheckableItems[nItemIdx].Checked;
             return this.m_Panel.GetItemChecked(nItemIdx);
         }
 
 
         public void SetItemChecked(int nItemIdx, bool bChecked)
         {
-            this.m_Panel.SetItemChecked(nItemIdx, bChecked);
+            this.CheckableItems[nItemIdx].Checked = bChecked;
+            if (this.m_Panel != null)
+                this.m_Panel.SetItemChecked(nItemIdx, bChecked);
         }
 
         public void CheckAll(bool bCheck)
         {
+            foreach (ElterixCheckedListboxItem item in this.CheckableItems)
+                item.Checked = bCheck;
             if (this.m_Panel != null)
                 this.m_Panel.CheckAll(bCheck);
         }
@@ -457,7 +463,17 @@ namespace ZenviNo
 
         private void _Listbox_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            this.CheckedItems[e.Index].Checked = e.NewValue == CheckState.Checked;
+            int nIdx = -1;
+            foreach (CheckedItem item in this.CheckedItems)
+            {
+                if (item.Name.Equals(string.Empty))
+                    continue;
+                if (++nIdx == e.Index)
+                {
+                    item.Checked = e.NewValue == CheckState.Checked;
+                    break;
+                }
+            }
         }
 
         private void _Columns_LostFocus(object sender, EventArgs e)
