@@ -158,8 +158,8 @@ namespace ZenviNo
                     this.textBox,
                     3000);
             }
-            // The cast truncates any digits beyond decimalDigitNum.
-            this.Value = (int)val;
+            // Rounding to the nearest integer drops any digits beyond decimalDigitNum.
+            this.Value = (int)Math.Round(val);
             InvalidateValue();
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace ZenviNo
 
         private void scrollBarText_Scroll(object sender, ScrollEventArgs e)
         {
-            this.Value = this.scrollBar.Value;
+            this.Value = e.NewValue;
             InvalidateValue();
         }
 
