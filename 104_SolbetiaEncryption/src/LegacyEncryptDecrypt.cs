@@ -253,7 +253,10 @@ namespace Solbetia.Encryption
 					CopyStream(fsSource, memStreamUndecrypted);
 				}
 
-				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+				if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(targetPath)))
+				{
+					Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+				}
 				using (FileStream fsTargetDecrypted = new FileStream(targetPath, FileMode.Create))
 				{
 					if (memStreamUndecrypted.CanSeek)
@@ -300,7 +303,10 @@ namespace Solbetia.Encryption
 				throw new NullReferenceException("EncryptDecrypt.EncryptToFile() Cannot encrypt null string.");
 			}
 
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(targetPath)))
+			{
+				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			}
 			Stream targetStream = null; //Target FileStream for encrypted content to be written
 			try
 			{
@@ -333,7 +339,10 @@ namespace Solbetia.Encryption
 				throw new NullReferenceException("EncryptDecrypt.EncryptToFile() Cannot encrypt null stream.");
 			}
 
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(targetPath)))
+			{
+				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			}
 			using (FileStream targetStream = new FileStream(targetPath, FileMode.Create, FileAccess.Write, FileShare.Write))
 			{
 				return this.Encrypt(srcStream, targetStream);
@@ -359,7 +368,10 @@ namespace Solbetia.Encryption
 					CopyStream(fsSource, memStreamUnencrypted);
 				}
 
-				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+				if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(targetPath)))
+				{
+					Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+				}
 				using (FileStream fsTargetEncrypted = new FileStream(targetPath, FileMode.Create))
 				{
 					if (!memStreamUnencrypted.CanSeek)
@@ -386,7 +398,10 @@ namespace Solbetia.Encryption
 				throw new ArgumentNullException("Serialize and encrypted object cannot be null.");
 			}
 
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(targetPath)))
+			{
+				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(targetPath));
+			}
 			using (FileStream targetStream = new FileStream(targetPath, FileMode.Create))
 			{
 				return this.EncryptXmlSerializerToStream(targetStream, obj);
