@@ -99,12 +99,12 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         {
             get
             {
-                // SelectedItem is an object, so == compares references, not string contents. Any
+                // SelectedItem is an object, so Equals is used to compare string contents. Any
                 // selection that doesn't match Default or Mandatory, including none, falls through
                 // to Optional.
-                return comboBoxProjectFileMode.SelectedItem == Consts.ShowMode.Default.ToString()
+                return Equals(comboBoxProjectFileMode.SelectedItem, Consts.ShowMode.Default.ToString())
                     ? Consts.ShowMode.Default
-                    : comboBoxProjectFileMode.SelectedItem == Consts.ShowMode.Mandatory.ToString()
+                    : Equals(comboBoxProjectFileMode.SelectedItem, Consts.ShowMode.Mandatory.ToString())
                         ? Consts.ShowMode.Mandatory
                         : Consts.ShowMode.Optional;
             }
@@ -115,9 +115,9 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         {
             get
             {
-                return comboBoxConfigSetsMode.SelectedItem == Consts.ShowMode.Default.ToString()
+                return Equals(comboBoxConfigSetsMode.SelectedItem, Consts.ShowMode.Default.ToString())
                     ? Consts.ShowMode.Default
-                    : comboBoxConfigSetsMode.SelectedItem == Consts.ShowMode.Mandatory.ToString()
+                    : Equals(comboBoxConfigSetsMode.SelectedItem, Consts.ShowMode.Mandatory.ToString())
                         ? Consts.ShowMode.Mandatory
                         : Consts.ShowMode.Optional;
             }
