@@ -119,9 +119,11 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                         FormCustomizer.GeneralSettingsScreen.ListBoxAvailableStorages.Items.Remove(key);
                     }
                 }
-                // Setting SelectedIndex to 0 throws if no storage was loaded from the XML. The
-                // catch below logs the error and rethrows it.
-                FormCustomizer.GeneralSettingsScreen.ListBoxSelectedStorages.SelectedIndex = 0;
+                // The first storage is selected only when at least one was loaded from the XML.
+                if (FormCustomizer.GeneralSettingsScreen.ListBoxSelectedStorages.Items.Count > 0)
+                {
+                    FormCustomizer.GeneralSettingsScreen.ListBoxSelectedStorages.SelectedIndex = 0;
+                }
                 for (int i_Storage = 0; i_Storage < FormCustomizer.GeneralSettingsScreen.ListBoxSelectedStorages.Items.Count; i_Storage++)
                 {
                     string storageName = FormCustomizer.GeneralSettingsScreen.ListBoxSelectedStorages.Items[i_Storage].ToString();
@@ -771,12 +773,14 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 if (!_sfObjectPerCustomLineItemsInfo[baseObject].ContainsKey(customObject))
                 {
                     // A missing related object is created empty and then checked against
-                    // Salesforce. That check may remove it again, and in that case the indexer on
-                    // the next line throws KeyNotFoundException.
+                    // Salesforce. That check may remove it again, and in that case null is
+                    // returned.
                     _sfObjectPerCustomLineItemsInfo[baseObject].Add(customObject, new CustomLineItemInfo());
                     RefreshCustomLineItemsInfo();
                 }
-                return _sfObjectPerCustomLineItemsInfo[baseObject][customObject];
+                CustomLineItemInfo info;
+                _sfObjectPerCustomLineItemsInfo[baseObject].TryGetValue(customObject, out info);
+                return info;
             }
             return null;
         }
