@@ -29,6 +29,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         MenuItem _mi;
         string _selectedObjectName = "";
         string _prevSelectedCustomObject = "";
+        string _loadedCustomObject = "";
         List<string> _selectedTargetObjects;
 
         private System.ComponentModel.IContainer components = null;
@@ -155,6 +156,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
 
         private void LoadData(string customObjectName)
         {
+            this._loadedCustomObject = customObjectName;
             this.comboBoxRelatedCustomObjects.SelectedItem = customObjectName;
             CustomizerDataManager.CustomLineItemInfo clii = (FormCustomizer.GetCustomizer(_sysXmlPath).DataManager as CustomizerDataManager).GetCustomLineItemInfo(this._baseObjectName, customObjectName);
             if (clii == null)
@@ -288,7 +290,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 if (_selectedTargetObjects != null && _selectedTargetObjects.Contains(this.comboBoxRelatedCustomObjects.SelectedItem.ToString()))
                 {
                     MessageBox.Show(this, "Target object is already mapped to another report.", "Duplicate Information", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    this.comboBoxRelatedCustomObjects.SelectedItem = "";
+                    this.comboBoxRelatedCustomObjects.SelectedItem = string.IsNullOrEmpty(this._prevSelectedCustomObject) ? null : this._prevSelectedCustomObject;
                     this.comboBoxRelatedCustomObjects.SelectedText = "";
                     return;
                 }
@@ -300,12 +302,8 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 }
                 string relatedChildName = (sender as ComboBox).SelectedItem.ToString();
 
-                // The previous target's saved mapping is removed as soon as the target changes,
-                // before OK is clicked, so closing without saving still loses it.
-                if (relatedChildName != this._prevSelectedCustomObject && !string.IsNullOrEmpty(this._prevSelectedCustomObject))
-                {
-                    (FormCustomizer.GetCustomizer(_sysXmlPath).DataManager as CustomizerDataManager).RemoveCustomLineItemMappingInfo(this._baseObjectName, this._prevSelectedCustomObject);
-                }
+                // The saved mapping of the previously loaded target is removed only when OK is
+                // clicked, so closing without saving keeps it.
                 // These two targets show a fixed list of fields instead of the object's full field
                 // list.
                 if (relatedChildName == "QuoteLineItem")
@@ -359,7 +357,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
             finally
             {
                 // Runs even after an early return, so the value is kept in step with the combo for
-                // the next change and the removal check.
+                // the next change.
                 if (this.comboBoxRelatedCustomObjects.SelectedItem != null)
                 {
                     this._prevSelectedCustomObject = this.comboBoxRelatedCustomObjects.SelectedItem.ToString();
@@ -484,6 +482,10 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 // Throws if two report columns have the same header, because Mapping does not
                 // allow duplicate keys.
                 li.Mapping.Add(dgvr.Cells[0].Value.ToString(), dgvr.Cells[1].Value.ToString());
+            }
+            if (!string.IsNullOrEmpty(this._loadedCustomObject) && this._loadedCustomObject != li.SfRelatedObject)
+            {
+                (FormCustomizer.GetCustomizer(_sysXmlPath).DataManager as CustomizerDataManager).RemoveCustomLineItemMappingInfo(this._baseObjectName, this._loadedCustomObject);
             }
             (FormCustomizer.GetCustomizer(_sysXmlPath).DataManager as CustomizerDataManager).AddCustomLineItemInfo(li);
             this._selectedObjectName = this.comboBoxRelatedCustomObjects.SelectedItem.ToString();
