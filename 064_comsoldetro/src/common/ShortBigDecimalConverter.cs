@@ -25,9 +25,14 @@ namespace com.soldetro.common
 				}
 				if (obj == ClassLiteral<java.math.BigDecimal>.Value)
 				{
-					// shortValue drops any fraction and keeps only the low 16 bits of the integer
-					// part, with no range check, so out-of-range values wrap silently.
-					return new java.lang.Short(((java.math.BigDecimal)value).shortValue());
+					// shortValue drops any fraction; a value whose whole part does not fit in a
+					// short fails instead of wrapping around.
+					java.math.BigDecimal number = (java.math.BigDecimal)value;
+					if (number.compareTo(new java.math.BigDecimal(short.MaxValue + 1)) >= 0 || number.compareTo(new java.math.BigDecimal(short.MinValue - 1)) <= 0)
+					{
+						throw new ConversionException("Input string " + value + " is out of valid value " + "range for Short value type.");
+					}
+					return new java.lang.Short(number.shortValue());
 				}
 				string text = "Conversion is not defined for input class: ";
 				throw new InvalidInputTypeException(text, obj);
