@@ -29,9 +29,15 @@ namespace com.soldetro.common
                 }
                 if (inputClass == ikvm.@internal.ClassLiteral<global::java.math.BigDecimal>.Value)
                 {
-                    // longValue drops the fraction and keeps only the low 64 bits, so large values
-                    // wrap around without any error being raised.
-                    return new global::java.lang.Long(((global::java.math.BigDecimal)obj).longValue());
+                    // longValue drops the fraction; a value whose whole part does not fit in a long
+                    // fails instead of wrapping around.
+                    global::java.math.BigDecimal value = (global::java.math.BigDecimal)obj;
+                    if (value.compareTo(new global::java.math.BigDecimal("9223372036854775808")) >= 0 || value.compareTo(new global::java.math.BigDecimal("-9223372036854775809")) <= 0)
+                    {
+                        string rangeMessage = new java.lang.StringBuilder().append("Input string ").append(obj).append(" is out of valid value ").append("range for Long value type.").toString();
+                        throw new ConversionException(rangeMessage);
+                    }
+                    return new global::java.lang.Long(value.longValue());
                 }
                 string message = "Conversion is not defined for input class: ";
                 throw new InvalidInputTypeException(message, inputClass);
