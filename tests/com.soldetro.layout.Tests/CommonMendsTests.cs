@@ -17,12 +17,16 @@ public class CommonMendsTests
     }
 
     [Fact]
-    public void IntegerBigDecimalConverterDropsTheFractionAndRefusesValuesPastTheIntRange()
+    public void BigDecimalConvertersDropTheFractionAndRefuseValuesPastTheTargetRange()
     {
         IntegerBigDecimalConverter converter = new IntegerBigDecimalConverter();
 
         Assert.Equal(-12, ((java.lang.Integer)converter.Format(new java.math.BigDecimal("-12.7"))).intValue());
         Assert.Throws<ConversionException>(() => converter.Format(new java.math.BigDecimal("4294967297")));
+        Assert.Equal((short)-300, ((java.lang.Short)new ShortBigDecimalConverter().Format(new java.math.BigDecimal("-300.5"))).shortValue());
+        Assert.Throws<ConversionException>(() => new ShortBigDecimalConverter().Format(new java.math.BigDecimal("40000")));
+        Assert.Equal(9000000000L, ((java.lang.Long)new LongBigDecimalConverter().Format(new java.math.BigDecimal("9000000000.9"))).longValue());
+        Assert.Throws<ConversionException>(() => new LongBigDecimalConverter().Format(new java.math.BigDecimal("18446744073709551617")));
     }
 
     [Fact]
