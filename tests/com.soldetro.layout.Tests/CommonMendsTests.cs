@@ -69,6 +69,17 @@ public class CommonMendsTests
     }
 
     [Fact]
+    public void AnAbsolutePathFindsNestedElements()
+    {
+        org.w3c.dom.Document document = javax.xml.parsers.DocumentBuilderFactory.newInstance().newDocumentBuilder()
+            .parse(new org.xml.sax.InputSource(new java.io.StringReader("<layout><node><label><font size=\"9\"/></label></node></layout>")));
+
+        Assert.Equal("label", XmlHelper.FindElement(document, "/node/label").getTagName());
+        Assert.Equal("9", XmlHelper.FindElement(document, "/node/label/font").getAttribute("size"));
+        Assert.Null(XmlHelper.FindElement(document, "/node/edge"));
+    }
+
+    [Fact]
     public void EqualPairsFindEachOtherInAHashMap()
     {
         java.util.HashMap map = new java.util.HashMap();
