@@ -1,4 +1,5 @@
 using com.soldetro.service;
+using com.soldetro.service.xml;
 using com.soldetro.util;
 using com.soldetro.util.events;
 using com.soldetro.util.xml;
@@ -121,6 +122,14 @@ public class GraphUtilMendsTests
         Assert.Same(b, TSXMLUtilities.findElementByAbsolutePath(document, "/a/b"));
         Assert.Same(c, TSXMLUtilities.findElementByAbsolutePath(document, "/a/b/c"));
         Assert.Null(TSXMLUtilities.findElementByAbsolutePath(document, "/a/x/c"));
+    }
+
+    [Fact]
+    public void ReadingTextThatIsNoXmlFromAReaderReturnsFalse()
+    {
+        TSServiceOutputDataXMLReader reader = new TSServiceOutputDataXMLReader(new java.io.StringReader("no xml here"));
+
+        Assert.False(reader.read());
     }
 
     [Fact]
