@@ -70,6 +70,8 @@ namespace SoldaLin.Tests
             public string AggregatePorts() { return Run("AggregatePorts"); }
             public string ConfigureLink() { return Run("ConfigureLink"); }
             public string LayerProperties() { return Run("LayerProperties"); }
+            public string RenameLayer() { return Run("RenameLayer"); }
+            public string HideLayerInSortedGrid() { return Run("HideLayerInSortedGrid"); }
             public string AssignLayer() { return Run("AssignLayer"); }
             public string FormatShape() { return Run("FormatShape"); }
             public string ProtocolFilterHidesCopper() { return Run("ProtocolFilterHidesCopper"); }
@@ -115,7 +117,7 @@ namespace SoldaLin.Tests
         [Fact]
         public void TwoPortsAreAggregatedIntoOneGroup()
         {
-            Assert.EndsWith("Access 1/Gi1/0/1: switched False, group Port-channel1; Access 1/Gi1/0/3: switched False, group Port-channel1", jobs.AggregatePorts());
+            Assert.EndsWith("Access 1/Gi1/0/1: switched True, group Port-channel1; Access 1/Gi1/0/3: switched True, group Port-channel1", jobs.AggregatePorts());
         }
 
         [Fact]
@@ -128,6 +130,18 @@ namespace SoldaLin.Tests
         public void ALayerIsMadeNotPrintable()
         {
             Assert.Equal("dialog OK, layers: Cabling (0 objects, visible)", jobs.LayerProperties());
+        }
+
+        [Fact]
+        public void ALayerIsRenamed()
+        {
+            Assert.Equal("dialog OK, layers: Wiring (0 objects, visible, printed); messages: ", jobs.RenameLayer());
+        }
+
+        [Fact]
+        public void AHiddenLayerOfASortedGridIsNoLongerActive()
+        {
+            Assert.Equal("dialog OK, layers: Wiring (0 objects, printed); Access (0 objects, visible, printed)", jobs.HideLayerInSortedGrid());
         }
 
         [Fact]

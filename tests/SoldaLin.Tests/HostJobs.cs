@@ -234,8 +234,9 @@ namespace SoldaLin.Tests
         }
 
         /// <summary>
-        /// Two ports of Access 1 (the one linked to Core 1 and a free one) configured together: made
-        /// routed and aggregated into the first port channel (Yes to the reset warning); OK. Prints both ports.
+        /// Two ports of Access 1 (the one linked to Core 1 and a free one) configured together: the
+        /// switched box is disabled as one port is linked, so they stay switched; aggregated into the
+        /// first port channel (Yes to the reset warning); OK. Prints both ports.
         /// </summary>
         public string AggregatePorts()
         {
@@ -398,6 +399,66 @@ namespace SoldaLin.Tests
                     DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Name"].Value == "Cabling");
                     grid.CurrentCell = row.Cells["Print"];
                     row.Cells["Print"].Value = false;
+                    grid.EndEdit();
+                    UserScript.Post(Find<Button>(f, "buttonOK"));
+                })))
+            {
+                LayerPropertiesForm.Show(ref result);
+            }
+            string layers = "dialog " + (DialogResult)result + ", layers: " + LayersOfDrawing();
+            Console.WriteLine(layers);
+            return layers;
+        }
+
+        /// <summary>Layer properties: the layer "Cabling" is renamed "Wiring" in its name cell; OK. Prints the layers and any message.</summary>
+        public string RenameLayer()
+        {
+            if (DxAPI.Project.ActiveDrawing.GetLayerConstraintByName("Cabling") == null)
+                DxAPI.Project.ActiveDrawing.AddLayerConstraint("Cabling");
+            int result = 0;
+            List<string> messages;
+            using (UserScript user = new UserScript(
+                UserScript.On<LayerPropertiesForm>(f =>
+                {
+                    DataGridView grid = Find<DataGridView>(f, "dataGridViewLayerProperties");
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Name"].Value == "Cabling");
+                    // Posted, so a message box the edit shows is answered by the script.
+                    grid.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        grid.CurrentCell = row.Cells["Name"];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = "Wiring";
+                        grid.EndEdit();
+                    }));
+                }),
+                UserScript.On<LayerPropertiesForm>(f => UserScript.Post(Find<Button>(f, "buttonOK")))))
+            {
+                LayerPropertiesForm.Show(ref result);
+                messages = user.Messages;
+            }
+            string layers = "dialog " + (DialogResult)result + ", layers: " + LayersOfDrawing() + "; messages: " + string.Join(" ", messages);
+            Console.WriteLine(layers);
+            return layers;
+        }
+
+        /// <summary>
+        /// Layer properties on the layers "Wiring", the active one, and "Access": the grid is sorted by
+        /// name and Visible is cleared on "Wiring"; OK.
+        /// </summary>
+        public string HideLayerInSortedGrid()
+        {
+            DxAPI.Constraint wiring = DxAPI.Project.ActiveDrawing.AddLayerConstraint("Wiring");
+            DxAPI.Project.ActiveDrawing.AddLayerConstraint("Access");
+            wiring.SetActive(true, true);
+            int result = 0;
+            using (new UserScript(
+                UserScript.On<LayerPropertiesForm>(f =>
+                {
+                    DataGridView grid = Find<DataGridView>(f, "dataGridViewLayerProperties");
+                    grid.Sort(grid.Columns["Name"], System.ComponentModel.ListSortDirection.Ascending);
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Name"].Value == "Wiring");
+                    grid.CurrentCell = row.Cells["Visible"];
+                    row.Cells["Visible"].Value = false;
                     grid.EndEdit();
                     UserScript.Post(Find<Button>(f, "buttonOK"));
                 })))
