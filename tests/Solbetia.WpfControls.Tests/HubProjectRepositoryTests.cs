@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Solbetia.WpfControls.ViewModels.HubProjectRepository;
 using Xunit;
 
@@ -66,6 +67,18 @@ namespace Solbetia.WpfControls.Tests
             Assert.Contains("Warehouse", vm.StatusText);
             Assert.Single(vm.PagedCollection);
             Assert.Empty(vm.PagedCollection[0]);
+        }
+
+        // The first load fails (the Hub is unreachable): the status says so instead of staying on 'refreshing'.
+        [Fact]
+        public void FailedLoadIsReportedInTheStatus()
+        {
+            var vm = new HubProjectRepositoryVm(2, (object sender, int page, int size, int take, out int total) =>
+                throw new InvalidOperationException("Hub unreachable"), null, null, null);
+
+            SpinWait.SpinUntil(() => vm.StatusText != null && vm.StatusText.Contains("failed"), 5000);
+
+            Assert.Contains("failed to retrieved projects", vm.StatusText);
         }
     }
 }

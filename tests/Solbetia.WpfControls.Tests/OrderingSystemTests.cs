@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Solbetia.WpfControls.Model.CCWOrderingSystem;
 using Solbetia.WpfControls.ViewModels.CCWOrderingSystem;
 using Xunit;
@@ -29,6 +31,33 @@ namespace Solbetia.WpfControls.Tests
             var expected = "CS-1002/" + (int)OrderType.ORDER_INFO_TYPE_CCW;
             Assert.Equal(new[] { expected }, shared);
             Assert.Equal(new[] { expected }, opened);
+        }
+
+        // The window's log folder link: the folder as a file URI, and no link (null) without a folder.
+        [Fact]
+        public void LogFolderLinkIsTheFolderUri()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "CCW logs");
+            Assert.Equal(new Uri(folder).AbsoluteUri, NewVm(folder).LogFolderPathURI);
+            Assert.Null(NewVm(null).LogFolderPathURI);
+        }
+
+        // A quote row with no end customer, intended use or deal type reads those as empty (null).
+        [Fact]
+        public void QuoteWithoutEndCustomerReadsAsEmpty()
+        {
+            var quote = new QuoteData { DealId = "Q-4711" };
+            Assert.Equal("Q-4711", quote.DealId);
+            Assert.Null(quote.EndCustomerName);
+            Assert.Null(quote.IntendedUse);
+            Assert.Null(quote.DealType);
+        }
+
+        private static OrderingSystemVm NewVm(string logFolderPath)
+        {
+            return new OrderingSystemVm(null, "Campus", "CCW_BP_ID", "CCW_BP_KEY", "CCW_ID", "CCW_KEY",
+                new Dictionary<string, string>(), new Dictionary<string, string>(), null, "Global Price List", false,
+                null, null, null, logFolderPath, false, false, false);
         }
     }
 }
