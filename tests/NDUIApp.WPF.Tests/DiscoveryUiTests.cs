@@ -5,12 +5,14 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using NDEngine;
 using NDEngine.General;
 using NDEngine.General.Managers;
+using NDEngine.Models;
 using NDEngine.Utils;
 using NDUIApp.WPF.ViewModels;
 using SyriVo.Auth;
@@ -90,6 +92,26 @@ namespace NDUIApp.WPF.Tests
             errors.Clear();
             Assert.Null(import.RangesList[1].Generate(errors));
             Assert.StartsWith("Value doesn't match", errors["RangeStart"]);
+        }
+
+        [Fact]
+        public void RowsPastedBelowARowOutsideTheListAreAddedAfterTheExistingRows()
+        {
+            var import = new ImportRangesViewModel();
+            import.PasteMultipleRanges(new[] { "127.0.0.1", "127.0.0.2" }, null, 0);
+            import.PasteMultipleRanges(new[] { "127.0.0.3", "127.0.0.4" }, new ImportRangeRowData(), 0);
+
+            Assert.Equal(new[] { "127.0.0.1", "127.0.0.2", "127.0.0.3", "127.0.0.4" }, import.RangesList.Select(r => r.RangeStart));
+        }
+
+        [Fact]
+        public void ARangeWhoseStartDoesNotParseIsNotSavedOverTheStoredOne()
+        {
+            var model = new ScopeRangeModel(ScopeRangeType.IPToIP) { RangeStart = IPAddress.Parse("127.0.0.1"), RangeEnd = IPAddress.Parse("127.0.0.3") };
+            var range = new ScopeRangeViewModel(model) { RangeStart = "127.0.0.x" };
+
+            Assert.False(range.SaveToModel());
+            Assert.Equal(IPAddress.Parse("127.0.0.1"), model.RangeStart);
         }
 
         [Fact]
