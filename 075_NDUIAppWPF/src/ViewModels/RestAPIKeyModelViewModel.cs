@@ -167,6 +167,11 @@ namespace NDUIApp.WPF.ViewModels
 
         public void OnSaveCommand()
         {
+            // Nothing is saved while validation errors remain.
+            if (this._errors.Count > 0)
+            {
+                return;
+            }
             // The configuration is flagged as changed even if saving returns false.
             PocViewModel.ConfigChanged = true;
             if (this.SaveToModel())
