@@ -188,7 +188,10 @@ namespace Solbetia.CiscoCORE.Translator.Communicator
 
       req.UserAgent = "Mozilla/5.0 (Macintosh; Intel Mac OS X 10.7; rv:8.0.1) Gecko/20100101 Firefox/8.0.1";
       req.Accept = isJsonResponse ? "application/json" : "application/xml";
-      req.Headers["Accept-Encoding"] = "gzip, deflate";
+      if (ToZip)
+      {
+        req.Headers["Accept-Encoding"] = "gzip, deflate";
+      }
       req.Headers["Accept-Charset"] = "ISO-8859-1,utf-8;q=0.7,*;q=0.7";
       req.Headers["DNT"] = "1";
 
