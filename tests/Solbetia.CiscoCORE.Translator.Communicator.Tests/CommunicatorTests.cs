@@ -12,7 +12,8 @@ namespace Solbetia.CiscoCORE.Translator.Communicator.Tests
 {
     /// <summary>
     /// A plain stand-in for the CORE configuration service on 127.0.0.1: the major-line search
-    /// knows one part; a path holding "gzip" answers compressed.
+    /// knows one part; a path holding "gzip" answers compressed when the request accepts gzip, one holding
+    /// "cutgzip" then answers with a compressed body cut short.
     /// </summary>
     public sealed class CoreStandIn : IDisposable
     {
@@ -44,7 +45,14 @@ namespace Solbetia.CiscoCORE.Translator.Communicator.Tests
                     ? "<majorlinessearchresponse><majorline><productmodel>C9300</productmodel><price>4200</price></majorline></majorlinessearchresponse>"
                     : "";
                 byte[] body = Encoding.UTF8.GetBytes(text);
-                if (query.Contains("gzip"))
+                bool acceptsGzip = (c.Request.Headers["Accept-Encoding"] ?? "").Contains("gzip");
+                if (query.Contains("cutgzip") && acceptsGzip)
+                {
+                    // A compressed answer cut off after its header: the gzip read fails.
+                    c.Response.AddHeader("Content-Encoding", "gzip");
+                    body = new byte[] { 0x1f, 0x8b, 8, 0, 0, 0, 0, 0, 0, 0xff, 0xff };
+                }
+                else if (query.Contains("gzip") && acceptsGzip)
                 {
                     c.Response.AddHeader("Content-Encoding", "gzip");
                     var ms = new MemoryStream();
@@ -106,6 +114,18 @@ namespace Solbetia.CiscoCORE.Translator.Communicator.Tests
                 Assert.True(communicator.GetResponse("/gzip/C9300-24T", "<selectionrequest/>", out string output));
                 Assert.Equal("POST /core/gzip/C9300-24T <selectionrequest/>", core.LastRequest);
                 Assert.Contains("<productmodel>C9300</productmodel>", output);
+            }
+        }
+
+        [Fact]
+        public void AfterAFailedGzipReadTheRetryAsksForAndReadsAPlainAnswer()
+        {
+            using (var core = new CoreStandIn())
+            {
+                var communicator = new Communicator { MainCOREURL = core.Url };
+
+                Assert.True(communicator.GetResponse("/cutgzip/C9300-24T", "<selectionrequest/>", out string output));
+                Assert.Equal("<majorlinessearchresponse><majorline><productmodel>C9300</productmodel><price>4200</price></majorline></majorlinessearchresponse>", output);
             }
         }
 
