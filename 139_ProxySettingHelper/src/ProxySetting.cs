@@ -235,7 +235,7 @@ namespace ProxySettingHelper
                             IWebProxy defaultProxy = null;
                             if (objAutoConfigURL != null)
                             {
-                                defaultProxy = new WebProxy(objAutoConfigURL.ToString());
+                                defaultProxy = WebRequest.GetSystemWebProxy();
                             }
                             else
                             {
