@@ -17,8 +17,7 @@ internal class FileWriterClientTester : IClientOutput, IDisposable
 
     public FileWriterClientTester(string outputName)
     {
-        // Any failure leaves the streams null; the write methods then throw on use because only
-        // the disposed flag is checked.
+        // On any failure the instance is disposed, so later writes are ignored.
         try
         {
             var root = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
@@ -55,6 +54,7 @@ internal class FileWriterClientTester : IClientOutput, IDisposable
         }
         catch (Exception)
         {
+            Dispose();
         }
     }
     /// <summary>
