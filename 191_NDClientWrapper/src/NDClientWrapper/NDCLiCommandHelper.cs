@@ -276,6 +276,9 @@ namespace NDClientWrapper
             _command = command;
             _reqId = reqId;
             _port = port;
+            _complete = false;
+            _connectionState = default(ConnectionState);
+            _tmpBuf = "";
 
             // Debug output is written to a file named from host and command, and only when no
             // output sink was given.
