@@ -627,6 +627,11 @@ namespace NDClientWrapper
                         SendCommand();
                         return;
                     case ConnectionState.eConnected:
+                        if (_exiting)
+                        {
+                            HandleInvalidCommand(data, logingDebug);
+                            return;
+                        }
                         HandleInvalidCommand(data, logingDebug);
                         FinilizeProcessResponse(logingDebug, data);
                         return;
@@ -1035,9 +1040,15 @@ namespace NDClientWrapper
             if (EndsWithDeviceName(str))
             {
                 // _complete makes a prompt count as the end of a command only once. Further chunks
-                // that contain the prompt before the next SendCommand are ignored.
+                // that contain the prompt before the next SendCommand are ignored, except the prompt
+                // after a rejected "exit", which is answered with "logout".
                 if (_complete)
                 {
+                    if (_exiting && _rawData.ToString().LastIndexOf(_invalidInputStr) != -1)
+                    {
+                        HandleInvalidCommand(_rawData.ToString(), loging);
+                        return;
+                    }
                     if (loging != null)
                     {
                         loging("ProccessResponse exit on _complete = true ", "");
@@ -1267,7 +1278,7 @@ namespace NDClientWrapper
                 loging("ProccessResponse SendData(\"exit\", true) ", "");
             }
             _exiting = true;
-
+            _rawData.Clear();
             SendData("exit", true);
         }
 
