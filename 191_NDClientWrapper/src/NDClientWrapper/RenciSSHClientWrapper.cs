@@ -201,7 +201,7 @@ namespace NDClientWrapper
 
         /// <summary>
         /// With no client, nothing happens and no disconnect callback is raised. Otherwise the
-        /// callback always carries status 0 and an empty description.
+        /// callback, raised unless callbacks are ignored, carries status 0 and an empty description.
         /// </summary>
         public override void Disconnect(bool ignoreCallbacks)
         {
@@ -225,13 +225,15 @@ namespace NDClientWrapper
                     Task.Factory.StartNew(() =>
                     {
                         Cleanup();
-                        _onDisconnected(_reqId, 0, string.Empty);
+                        if (!_ignoreCallbacks && _onDisconnected != null)
+                            _onDisconnected(_reqId, 0, string.Empty);
 
                     });
                 }
                 else
                 {
-                    _onDisconnected(_reqId, 0, string.Empty);
+                    if (!_ignoreCallbacks && _onDisconnected != null)
+                        _onDisconnected(_reqId, 0, string.Empty);
                 }
             }
         }
