@@ -91,13 +91,15 @@ namespace NDClientWrapper
                     Task.Factory.StartNew(() =>
                     {
                         Cleanup();
-                        _onDisconnected(_reqId, 0, string.Empty);
+                        if (!_ignoreCallbacks && _onDisconnected != null)
+                            _onDisconnected(_reqId, 0, string.Empty);
 
                     });
                 }
                 else
                 {
-                    _onDisconnected(_reqId, 0, string.Empty);
+                    if (!_ignoreCallbacks && _onDisconnected != null)
+                        _onDisconnected(_reqId, 0, string.Empty);
                 }
             }
         }
