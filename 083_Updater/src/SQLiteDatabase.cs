@@ -530,7 +530,11 @@ namespace Updater
         {
             // The SQL files are applied before the null and closed checks. They therefore run even
             // when no private database exists or it is closed.
-            ApplyPrivateUpdateSqlFiles(sqlFiles);
+            if (!ApplyPrivateUpdateSqlFiles(sqlFiles))
+            {
+                _log.Error("Failed to apply private content SQL files.");
+                return false;
+            }
 
             // in cases where there is no private DB
             if (privateDb == null)
@@ -547,7 +551,11 @@ namespace Updater
 
             if(this.ShouldRunPreApplyPrivateDbCode)
             {
-                PreApplyPrivateContent(privateDb);
+                if (!PreApplyPrivateContent(privateDb))
+                {
+                    _log.Error("Private content pre apply failed - Skipping Db update.");
+                    return false;
+                }
             }
 
             Stopwatch watch = new Stopwatch();
@@ -871,8 +879,9 @@ namespace Updater
             return true;
         }
 
-        private void ApplyPrivateUpdateSqlFiles(List<string> sqlFiles)
+        private bool ApplyPrivateUpdateSqlFiles(List<string> sqlFiles)
         {
+            bool result = true;
             var watch = new Stopwatch();
             watch.Start();
 
@@ -882,12 +891,13 @@ namespace Updater
 
                 foreach (var sqlFile in sqlFiles)
                 {
-                    ApplyP1(sqlFile);
+                    result &= ApplyP1(sqlFile);
                 }
             }
 
             watch.Stop();
             _log.InfoFormat("Private content P1's execution time: {0}", watch.Elapsed);
+            return result;
         }
 
         /// <summary>
