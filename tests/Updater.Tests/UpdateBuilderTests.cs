@@ -111,6 +111,23 @@ namespace Updater.Tests
             Assert.Contains("DBType = 3", File.ReadAllText(Path.Combine(_dir, "update", "Database", "bin", "nxvalidation.ini")));
         }
 
+        /// <summary>An "Update" block with a column list: each line gives the values in column order, blanks skipped.</summary>
+        [Fact]
+        public void AnUpdateBlockWithAColumnListSetsTheGivenColumns()
+        {
+            var dbs = new DbInfoManager("Sqlite", MakeWorkingDb());
+            var response = new DdsResponse();
+            response.DbPackages.Add(Package(MakeZip("RT1-2.0.0.0-P1-DB.zip", new Dictionary<string, string>
+            {
+                ["001_products.sql"] = "Update TBL_PRODUCTS SET (PRICE,CATALOG_NUM)\n= 150\u00ff'RTR-150' WHERE PRODUCT_ID = 1\n= 25\u00ff WHERE PRODUCT_ID = 2\n"
+            })));
+
+            var result = Build(response, dbs);
+
+            Assert.True(result.ok);
+            Assert.Equal(new[] { "1 RTR-150 150", "2 SW-200 25" }, Products(dbs.NextDb.FullPath));
+        }
+
         [Fact]
         public void ANewFormatPackageRunsItsScriptsAgainstTheAttachedSchema()
         {
