@@ -130,6 +130,18 @@ namespace NreDXClrHelperEx.Tests
             Assert.Null(Call("ValidateDevices", new List<ValidateDevice>(), true, true));
         }
 
+        /// <summary>A module selected on its own row and also under its device (aggregate mode) gets one result.</summary>
+        [Fact]
+        public void AModuleSelectedBesideItsDeviceIsValidated()
+        {
+            Host("Campus.xml", "GetDefaultLocations");
+            var core = new ValidateDevice("C9300-24T", 1, 0, 1, "Core 1", "Cisco", 1, "Building A");
+            core.ConsolidateObjIds.Add(2);
+            var module = new ValidateDevice("C9300-NM-8X", 2, 0, 2, "Uplink module", "Cisco", 1, "Building A");
+            Assert.Equal(new Dictionary<int, bool> { { 1, true }, { 2, true } }, Call("ValidateDevices", new List<ValidateDevice> { core, module }, true, true));
+            Assert.NotNull(NativeHost.Project.GetDevice(2).FindAttribute("LastValidationTime"));
+        }
+
         /// <summary>
         /// The host's counts of the project's devices (Host Campus.xml counts NreDXClrHelperEx.dll 88 11), read by
         /// the glue from the project's database: the devices of both vendors, Cisco's (two placed, one module in
