@@ -112,5 +112,23 @@ namespace UpdaterClientUI.Tests
             status.OnServiceStatusEvent(Guid.NewGuid(), ServiceStatus.BuildStarted, "Installing");
             Assert.False(app.IsBuilding);
         }
+
+        [Fact]
+        public void TheEndOfEachStageIsAnnouncedToTheBindings()
+        {
+            var id = Guid.NewGuid();
+            var status = new InfoStatusVm(new List<ClientVersionInfo> { new ClientVersionInfo { AppId = id, Name = "DesignXpert", AvailableVersion = "2.0.0.0" } });
+            var app = status.TreeListCollection.Single();
+            var changed = new List<string>();
+            app.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            foreach (var step in new[] { ServiceStatus.DownloadStarted, ServiceStatus.DownloadCompleted, ServiceStatus.BuildStarted,
+                                         ServiceStatus.BuildCompleted, ServiceStatus.ConsumeStarted, ServiceStatus.ConsumeCompleted })
+                status.OnServiceStatusEvent(id, step, null);
+
+            Assert.Equal(2, changed.Count(name => name == "IsDownloading"));
+            Assert.Equal(2, changed.Count(name => name == "IsBuilding"));
+            Assert.Equal(2, changed.Count(name => name == "IsConsuming"));
+        }
     }
 }
