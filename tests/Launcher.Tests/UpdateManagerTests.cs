@@ -105,6 +105,22 @@ namespace Launcher.Tests
         }
 
         [Fact]
+        public void ARolledBackUpdateLeavesTheFilesOfAnInstalledPlugIn()
+        {
+            // Reports is installed, its files listed by the update that brought it; the new
+            // update's Reports folder is missing, so the update fails and is rolled back.
+            string reports = Path.Combine(_app, "plugins", "Reports.dll");
+            Write(reports, "reports 1.0");
+            Write(Path.Combine(_data.BackupFullPath, "FilesInPreviousPluginVersion.Reports.txt"), reports);
+            Write(Path.Combine(_root, "update", "Plugins", "NetPlanner", "DesignXpert", "plugins", "NetPlanner.dll"), "planner");
+
+            Record.Exception(() => new UpdateManager(_data).UpdateProcess(MakeUpdate("NetPlanner", "Reports")));
+
+            Assert.False(File.Exists(Path.Combine(_app, "plugins", "NetPlanner.dll")));
+            Assert.Equal("reports 1.0", Read("DesignXpert", "plugins", "Reports.dll"));
+        }
+
+        [Fact]
         public void RestoresTheLatestBackupOfAnUpdateThatWasCutOff()
         {
             // What an interrupted run left: the new files in place, the replaced one in the
