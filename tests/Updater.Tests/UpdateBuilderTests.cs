@@ -128,6 +128,48 @@ namespace Updater.Tests
             Assert.Equal(new[] { "1 RTR-150 150", "2 SW-200 25" }, Products(dbs.NextDb.FullPath));
         }
 
+        /// <summary>
+        /// A private catalogue prepared for the merge: folders 2 > 3 hold its product, folders 4 > 5 hold
+        /// nothing, so both of those go.
+        /// </summary>
+        [Fact]
+        public void PreparingPrivateContentRemovesTheFoldersThatHoldNoProduct()
+        {
+            string catalog = Path.Combine(_dir, "catalog.sqlite");
+            Exec(catalog, "CREATE TABLE TBL_PRODUCTS (PRODUCT_ID INTEGER, CATALOG_NUM TEXT, VENDOR_ID INTEGER)",
+                "INSERT INTO TBL_PRODUCTS VALUES (1, 'RTR-100', 19)");
+            string privateDb = Path.Combine(_dir, "private.sqlite");
+            Exec(privateDb,
+                "CREATE TABLE TBL_PRODUCTS (PRODUCT_ID INTEGER, CATALOG_NUM TEXT, VENDOR_ID INTEGER)",
+                "CREATE TABLE TBL_FOLDERS (FOLDER_ID INTEGER, PARENT_FOLDER_ID INTEGER)",
+                "CREATE TABLE TBL_FOLDER_CONTENTS (FOLDER_ID INTEGER, PRODUCT_ID INTEGER)",
+                "CREATE TABLE TBL_ITEM_ATTRIBUTES (PRODUCT_ID INTEGER, ATTRIBUTE_ID INTEGER)",
+                "CREATE TABLE TBL_NRE_ITEM_PROPERTY (PRODUCT_ID INTEGER, PROPERTY_ID INTEGER)",
+                "CREATE TABLE TBL_DEVICE_CONFIG (PRODUCT_ID INTEGER, BASE_PRODUCT_ID INTEGER)",
+                "CREATE TABLE TBL_PRODUCT_UPDATE (PRODUCT_ID INTEGER)",
+                "CREATE TABLE TBL_PRICES (PRODUCT_ID INTEGER, PL_ID INTEGER)",
+                "CREATE TABLE TBL_PRODUCT_LAYOUT (PRODUCT_ID INTEGER, LAYOUT_ID INTEGER)",
+                "CREATE TABLE TBL_LAYOUT_DETAILS (LAYOUT_ID INTEGER)",
+                "CREATE TABLE TBL_LAYOUT_VIEW (LAYOUT_ID INTEGER)",
+                "INSERT INTO TBL_PRODUCTS VALUES (120000001, 'OUR-1', 19)",
+                "INSERT INTO TBL_FOLDERS VALUES (2, 1), (3, 2), (4, 1), (5, 4)",
+                "INSERT INTO TBL_FOLDER_CONTENTS VALUES (3, 120000001)");
+
+            using (var db = new SQLiteDatabase(new DbInfo(privateDb, DbType.Sqlite), CancellationToken.None))
+                Assert.True(PrivateContentHandler.SprintPrivateContentHandler.PreApplyPrivateContentFromSqliteToSqlite(db, catalog, CancellationToken.None));
+
+            var folders = new List<long>();
+            using (var connection = new SQLiteConnection("Data Source=" + privateDb + ";Version=3;"))
+            using (var command = new SQLiteCommand("SELECT FOLDER_ID FROM TBL_FOLDERS ORDER BY FOLDER_ID", connection))
+            {
+                connection.Open();
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read())
+                        folders.Add(reader.GetInt64(0));
+            }
+            Assert.Equal(new long[] { 2, 3 }, folders);
+        }
+
         [Fact]
         public void ANewFormatPackageRunsItsScriptsAgainstTheAttachedSchema()
         {
