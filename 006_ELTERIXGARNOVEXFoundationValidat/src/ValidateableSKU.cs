@@ -98,6 +98,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
         /// Only first-level components are included, not deeper descendants.
         /// </summary>
         public IEnumerable<ValidateableSKU> AllComponents { get { return (from component in SKU.FirstLevelComponents 
+                                                                            where component != null
                                                                             select component.AsValidateableSKU()); } }
 
 
@@ -289,7 +290,7 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
         public IEnumerable<ValidateableSKU> GetComponentsWithCategory(string category)
         {
             return from component in SKU.FirstLevelComponents
-                   where component.AsValidateableSKU().HasCategory(category)
+                   where component != null && component.AsValidateableSKU().HasCategory(category)
                    select component.AsValidateableSKU();
         }
 
