@@ -58,5 +58,16 @@ namespace GUIAdapter.Tests
             Adapter.DestroyProgressIndicator();
             Assert.Null(ElterixAPI.ProgressIndicator.Method);
         }
+
+        [Fact]
+        public void AnOperationThatThrowsStillEndsTheInPlaceMode()
+        {
+            Adapter.InitProgressIndicator();
+            HostMainWindow main = HostMainWindow.Open(null);
+            Assert.Throws<InvalidOperationException>(() => ElterixAPI.ProgressIndicator.Method(() => throw new InvalidOperationException("No device selected")));
+            Assert.Equal(0, main.InPlaceOperations);
+            HostMainWindow.Close();
+            Adapter.DestroyProgressIndicator();
+        }
     }
 }
