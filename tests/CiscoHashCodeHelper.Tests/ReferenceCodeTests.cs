@@ -59,6 +59,24 @@ namespace CiscoHashCodeHelper.Tests
         }
 
         [Fact]
+        public void ASecondLoadOnTheSameHelperReportsItsCompletionOnce()
+        {
+            var helper = CiscoHashCodeHelperActivator.CreateInstance();
+            int completions = 0;
+            helper.LoadHashCodeCompletedEvent += (s, e) => System.Threading.Interlocked.Increment(ref completions);
+            var errors = new Dictionary<RefCodeError, string>();
+            var devices = new[] { Named("Core 1") };
+
+            Assert.True(helper.LoadHashCode(devices, ref errors));
+            for (int i = 0; i < 50 && completions < 1; i++) System.Threading.Thread.Sleep(100);
+            Assert.True(helper.LoadHashCode(devices, ref errors));
+            for (int i = 0; i < 50 && completions < 2; i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(1000);
+
+            Assert.Equal(2, completions);
+        }
+
+        [Fact]
         public void WithoutCiscoDevicesNothingIsAskedAndTheEmptyListIsReported()
         {
             var errors = new Dictionary<RefCodeError, string>();
