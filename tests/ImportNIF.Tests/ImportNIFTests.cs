@@ -75,6 +75,18 @@ namespace ImportNIF.Tests
                 project.Links.Select(l => Drawing(project, l.From.Device) + "/" + Drawing(project, l.To.Device)));
         }
 
+        [Fact]
+        public void Import_OfAVersion1NifLooksEachDeviceUp()
+        {
+            string nif = Path.Combine(dir, "Office.nif");
+            OfficeNif.Write(nif, "1.0");
+            Assert.Contains("Import process was completed successfully.", Import(nif));
+
+            HostProject project = HostProject.Load(Path.Combine(dir, "Office.xml"), DeviceLibrary.LoadDefault());
+            Assert.Equal(new[] { "C9300-24T", "ISR4331/K9" }, project.Drawings[0].Root.Sons.Select(d => d.Entry.CatalogNumber));
+            Assert.Equal(new[] { "C9300-24T", "ISR4331/K9" }, project.Drawings[2].Root.Sons.Select(d => d.Entry.CatalogNumber));
+        }
+
         private static string Drawing(HostProject project, HostDevice device)
         {
             return project.Drawings.First(d => d.Root.Sons.Contains(device)).Name;

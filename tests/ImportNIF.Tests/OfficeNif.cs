@@ -28,7 +28,7 @@ namespace ImportNIF.Tests
             new object[] { "Globals", "Version", 10, "Creator", 10 },
         };
 
-        public static void Write(string path)
+        public static void Write(string path, string version = "2.0")
         {
             Database db = new DBEngine().CreateDatabase(path, ";LANGID=0x0409;CP=1252;COUNTRY=0", DatabaseTypeEnum.dbVersion120);
             foreach (object[] t in Tables)
@@ -38,7 +38,7 @@ namespace ImportNIF.Tests
                     def.Fields.Append(def.CreateField(t[i], t[i + 1]));
                 db.TableDefs.Append(def);
             }
-            Add(db, "Globals", "Version", "2.0", "Creator", "SOLBETIA");
+            Add(db, "Globals", "Version", version, "Creator", "SOLBETIA");
             // Drawing IDs in preorder, as ExportDrawing gives them; sizes in millimetres (the page size / 10).
             Add(db, "Drawings", "Drawing ID", 1, "Drawing Name", "Floor 1", "Parent ID", 0, "Drawing Size X", 297, "Drawing Size Y", 210, "Drawing_Scale", 10);
             Add(db, "Drawings", "Drawing ID", 2, "Drawing Name", "Rack A", "Parent ID", 1, "Drawing Size X", 297, "Drawing Size Y", 210, "Drawing_Scale", 10,
