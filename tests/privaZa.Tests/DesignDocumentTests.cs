@@ -29,6 +29,12 @@ namespace privaZa.Tests
             return path;
         }
 
+        private static void SetComment(string template, int index, string text)
+        {
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(template, true))
+                doc.MainDocumentPart.WordprocessingCommentsPart.Comments.Elements<W.Comment>().ElementAt(index).Descendants<W.Text>().First().Text = text;
+        }
+
         private string Header(string source, string output) =>
             $"<elterixDocDefinitions><header source=\"{source}\" output=\"{output}\" zoomFactor=\"90\" /></elterixDocDefinitions>";
 
@@ -61,6 +67,50 @@ namespace privaZa.Tests
                 W.DocumentProtection protection = settings.GetFirstChild<W.DocumentProtection>();
                 Assert.Equal("forms", protection.GetAttributes().First(a => a.LocalName == "edit").Value);
                 Assert.NotNull(doc.MainDocumentPart.Document.Body.Descendants<W.FormProtection>().SingleOrDefault());
+            }
+        }
+
+        [Fact]
+        public void ATagOfAnUnknownTypeIsLeftOutAndTheLaterTagsKeepTheirValues()
+        {
+            string template = MakeTemplate();
+            SetComment(template, 1, "<elterixObject type=\"CHART\" value=\"\" />");
+            string output = Path.Combine(folder, "Campus design.docx");
+            string xml = Header(template, output);
+            Assert.True(elterixDocument.GetSharedRequiredReports(ref xml));
+
+            XDocument reports = XDocument.Parse(xml);
+            XElement[] tags = reports.Descendants("elterixObject").ToArray();
+            Assert.Equal(new[] { "FIELD", "PARAGRAPH" }, tags.Select(t => (string)t.Attribute("type")));
+            tags[0].SetAttributeValue("value", "Campus LAN");
+            tags[1].SetAttributeValue("showObject", "0");
+            xml = reports.ToString();
+            int sxMode = 0;
+            Assert.True(elterixDocument.GenerateSharedDocument(ref xml, ref sxMode));
+
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(output, false))
+            {
+                W.Paragraph[] paragraphs = doc.MainDocumentPart.Document.Body.Elements<W.Paragraph>().ToArray();
+                Assert.Equal("Project: Campus LAN", paragraphs[2].InnerText);
+                Assert.NotNull(paragraphs[3].Descendants<W.Run>().First(r => r.InnerText.Length > 0).RunProperties.Vanish);
+            }
+        }
+
+        [Fact]
+        public void APasswordWithoutSectionsProtectsTheWholeDocument()
+        {
+            string template = MakeTemplate();
+            SetComment(template, 0, "<elterixGlobalParameters password=\"ace\" />");
+            string output = Path.Combine(folder, "Campus design.docx");
+            string xml = Header(template, output);
+            Assert.True(elterixDocument.GetSharedRequiredReports(ref xml));
+            int sxMode = 0;
+            Assert.True(elterixDocument.GenerateSharedDocument(ref xml, ref sxMode));
+
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(output, false))
+            {
+                W.DocumentProtection protection = doc.MainDocumentPart.DocumentSettingsPart.Settings.GetFirstChild<W.DocumentProtection>();
+                Assert.Equal("forms", protection.GetAttributes().First(a => a.LocalName == "edit").Value);
             }
         }
 
