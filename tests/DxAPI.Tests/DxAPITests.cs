@@ -129,6 +129,29 @@ namespace DxAPI.Tests
         }
 
         [Fact]
+        public void ANewLevelOfAllChildrenReachesTheirDrawing()
+        {
+            Open("Campus.xml");
+            List<ServiceLevel> hw = new List<ServiceLevel>
+            {
+                new ServiceLevel { Description = "8x5xNBD", Level = "SNT", ServiceID = "CISCO_SERVICE_LEVEL_SNT" },
+                new ServiceLevel { Description = "24x7x4", Level = "SNTP", ServiceID = "CISCO_SERVICE_LEVEL_SNTP" },
+            };
+            using (DxServicesApplier applier = new DxServicesApplier())
+            {
+                ApplyServiceItem building = applier.CreateTree((int)OperationScope.PROJECT, hw, new List<ServiceLevel>(), null).Children[0];
+                List<Device> devices = building.Children.Select(c => c.Device).ToList();
+                foreach (string level in new[] { "SNT", "SNTP" })
+                {
+                    Assert.True(applier.ApplyServices(devices, new ServiceLevelInfo { HwServiceLevel = level, ServiceLength = "12" }));
+                    building.Children.ForEach(c => c.UpdateItemState());
+                    building.UpdateItemState();
+                    Assert.Equal(level, building.ItemState.HWSL);
+                }
+            }
+        }
+
+        [Fact]
         public void ValidateAllListsTheDevicesAndValidatesOne()
         {
             HostProject host = Open("Campus.xml");
