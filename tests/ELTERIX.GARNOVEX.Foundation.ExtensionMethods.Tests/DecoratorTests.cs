@@ -32,5 +32,35 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods.Tests
                 core.OptionalComponents.Select(c => c.CatalogNumber));
             Assert.Null(core.OptionClasses.First().TheDevice.AsSKU());
         }
+
+        [Fact]
+        public void ComponentsAreFoundBesideAChildThatIsNoSKU()
+        {
+            HostProject project = HostProject.Load(Path.Combine(Dir, "Branch.xml"), DeviceLibrary.LoadDefault());
+            NativeHost.Open(project);
+            HostDevice host = project.FindDevice("Core 1");
+            host.Attach(project.Library.Find("C9300-OC-NM"));
+            SKU core = Device.GetDevice(host.Index).AsSKU();
+
+            Assert.Equal(new[] { "Module 1", "Module 2" }, core.GetAllChildInstances("C9300-NM-8X").Select(c => c.Name));
+        }
+
+        [Fact]
+        public void AFieldHoldingTextIsRolledBackToItsText()
+        {
+            HostProject project = HostProject.Load(Path.Combine(Dir, "Branch.xml"), DeviceLibrary.LoadDefault());
+            NativeHost.Open(project);
+            HostDevice host = project.FindDevice("Core 1");
+            host.SetProperty(HostProperty.ValueId, "10.0.0.1");
+            host.Properties.Add(new HostProperty(100, "OldCharValue") { Value = "" });
+            host.Properties.Add(new HostProperty(101, "OldNumValue") { Value = "" });
+            Field field = Device.GetDevice(host.Index).AsField();
+
+            field.ResetOldValue();
+            field.Value = "10.0.0.99";
+            field.RollBackValue();
+
+            Assert.Equal("10.0.0.1", field.Value);
+        }
     }
 }
