@@ -48,6 +48,18 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules.Tests
         }
 
         [Fact]
+        public void ValidateDevice_MaximumRule_CountsTheCardsBesideAChildThatIsNoSKU()
+        {
+            int result;
+            HostDevice core = Open("Core 1");
+            core.Attach(core.Project.Library.Find("C9300-OC-NM"));
+            HostRuleRuntime run = ManagedRules.Evaluate(Plugin, Rules + "SuggestNRERule1", core, out result);
+
+            Assert.Equal(-1, result);
+            Assert.Equal(new[] { "Module 1", "Module 2", "Module 3" }, run.Corrections.Select(c => c.Device.Name));
+        }
+
+        [Fact]
         public void ValidateDevice_MinimumRule_ProposesTheOptionsOfTheMissingCategory()
         {
             int result;
