@@ -191,7 +191,8 @@ namespace EncryptDecrypt
             }
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+                if (!string.IsNullOrEmpty(Path.GetDirectoryName(filePath)))
+                    Directory.CreateDirectory(Path.GetDirectoryName(filePath));
                 using (var fs = File.Open(Path.Combine(filePath), FileMode.Create))
                 {
                     using (var cs = new CryptoStream(fs, _rijndaelAlg.CreateEncryptor(_rijndaelAlg.Key, _rijndaelAlg.IV), CryptoStreamMode.Write))
