@@ -382,8 +382,9 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                 // example, "C:\App\R.xlt" with BinPath "C:\App" becomes "r.xlt".
                 eper = eper.ToLower().Replace(FormCustomizer.Context.BinPath.ToLower() + @"\", "");
                 //for duplicate remove
-                foreach (DataGridViewRow row in dataGridViewReports.Rows)
+                for (int i = dataGridViewReports.Rows.Count - 1; i >= 0; i--)
                 {
+                    DataGridViewRow row = dataGridViewReports.Rows[i];
                     if (row.Index == e.RowIndex)
                     {
                         continue;
@@ -842,7 +843,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
 
             // The line beside the "Line Item" label is drawn on every paint through the
             // customizer.
-            Graphics g = this.CreateGraphics();
+            Graphics g = e.Graphics;
 
             FormCustomizer customizer = FormCustomizer.GetCustomizer(_sysXmlPath);
             customizer.DrawLabelLine(g, LabelCustomLineItem);
