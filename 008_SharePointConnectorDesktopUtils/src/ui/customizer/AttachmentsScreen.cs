@@ -209,9 +209,9 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), labelProjectFile);
-             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), labelReports);
-             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), labelConfigSets);
+             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, labelProjectFile);
+             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, labelReports);
+             FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, labelConfigSets);
         }
 
         /// <summary>
