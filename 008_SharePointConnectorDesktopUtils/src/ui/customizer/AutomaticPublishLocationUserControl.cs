@@ -43,8 +43,8 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
         {
             // Both section labels get their rule drawn on every paint, so it reappears after the
             // control is invalidated or resized.
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelDesignXpertAttributes);
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelUploadPathBuilder);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelDesignXpertAttributes);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelUploadPathBuilder);
         }
         #endregion
 
