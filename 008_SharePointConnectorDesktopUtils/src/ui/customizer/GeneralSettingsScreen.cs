@@ -66,9 +66,9 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
         {
             base.OnPaint(e);
             FormCustomizer.GetInstance(_sysXmlPath)
-                .DrawLabelLine(CreateGraphics(), labelSharePointSite);
+                .DrawLabelLine(e.Graphics, labelSharePointSite);
             FormCustomizer.GetInstance(_sysXmlPath)
-                .DrawLabelLine(CreateGraphics(), labelDefaultDocumentLibrary);
+                .DrawLabelLine(e.Graphics, labelDefaultDocumentLibrary);
         }
 
         /// <summary>
