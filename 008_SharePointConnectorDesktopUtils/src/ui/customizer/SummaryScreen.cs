@@ -67,15 +67,15 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
 
         /// <summary>
         /// The section lines are drawn after the base paint so they sit on top of the background;
-        /// each call creates a new Graphics from the control.
+        /// they are drawn on the paint's own Graphics.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
 		{
             base.OnPaint(e);
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), this.labelGeneralSettings);
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), this.labelAttachments);
-			FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), this.labelReports);
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(this.CreateGraphics(), this.labelAdvanced);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelGeneralSettings);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelAttachments);
+			FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelReports);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelAdvanced);
         }
 
 		public void LoadGeneralSettingsData(GeneralSettingsData data)
