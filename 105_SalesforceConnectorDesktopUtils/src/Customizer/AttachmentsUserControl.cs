@@ -222,10 +222,9 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Draws the heading lines on a Graphics from CreateGraphics on each paint, not on
-            // e.Graphics.
-            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(CreateGraphics(), labelReports);
-            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(CreateGraphics(), labelProjectFile);
+            // Draws the heading lines on each paint.
+            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(e.Graphics, labelReports);
+            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(e.Graphics, labelProjectFile);
         }
 
         public bool Save()
