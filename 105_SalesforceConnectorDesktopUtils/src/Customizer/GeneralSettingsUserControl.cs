@@ -487,8 +487,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         {
             base.OnPaint(e);
 
-            // The line is drawn on a new Graphics from CreateGraphics, not on e.Graphics.
-            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(this.CreateGraphics(),
+            FormCustomizer.GetCustomizer(_sysXmlPath).DrawLabelLine(e.Graphics,
                 labelStorage);
         }
 
