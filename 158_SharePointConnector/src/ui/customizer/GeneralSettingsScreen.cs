@@ -43,10 +43,10 @@ namespace SharePointConnector.ui.customizer
       base.OnPaint(e);
       // The lines under the section headings are drawn on every paint, so they come back after the
       // control is redrawn.
-      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelSharePointSite);
-      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelDefaultDocumentLibrary);
-      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelDesignXpertAttributes);
-      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), this.labelUploadPathBuilder);
+      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelSharePointSite);
+      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelDefaultDocumentLibrary);
+      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelDesignXpertAttributes);
+      FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, this.labelUploadPathBuilder);
     }
     public void ExchangeData(ref GeneralSettingsData data, bool direction)
     {
