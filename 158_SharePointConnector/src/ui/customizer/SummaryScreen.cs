@@ -47,8 +47,8 @@ namespace SharePointConnector.ui.customizer
 
             // Lines drawn on the control's surface are not retained, so both section header lines
             // are redrawn on every paint.
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), labelGeneralSettings);
-            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(CreateGraphics(), labelAttachments);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, labelGeneralSettings);
+            FormCustomizer.GetInstance(_sysXmlPath).DrawLabelLine(e.Graphics, labelAttachments);
         }
 
         public void LoadGeneralSettingsData(GeneralSettingsData data)
