@@ -59,6 +59,26 @@ namespace ZenviNo.Tests
         }
 
         [Fact]
+        public void ItemsCheckedBeforeTheDropDownOpensAreKeptAndShown()
+        {
+            using var host = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(50, 50), Size = new Size(400, 300) };
+            var combo = new Combo { Location = new Point(10, 10), Width = 200 };
+            host.Controls.Add(combo);
+            host.Show();
+            foreach (var vendor in new[] { "Cisco", "Juniper", "HP" })
+                combo.CheckableItems.Add(new ElterixCheckedListboxItem(vendor));
+
+            combo.SetItemChecked(2, true);
+            Assert.True(combo.GetItemChecked(2));
+            Assert.False(combo.GetItemChecked(0));
+
+            combo.UserClick();
+            var popup = Application.OpenForms.OfType<MultiSelectCombo.MultiSelectForm>().Single();
+            Assert.Equal(new[] { false, false, true }, Enumerable.Range(0, 3).Select(popup.GetItemChecked));
+            popup.Close();
+        }
+
+        [Fact]
         public void PopupMenuOffersUncheckAllWhenAllAreChecked()
         {
             var combo = new MultiSelectCombo { Width = 200 };
@@ -131,6 +151,19 @@ namespace ZenviNo.Tests
         }
 
         [Fact]
+        public void DecimalModeKeepsATypedValueWhoseScaledFormFallsJustBelowTheInteger()
+        {
+            using var form = new Form();
+            var (control, box, events) = ScrollText(form, 0, 5000);
+            control.textMode = scrollBarText.TextMode.DecimalValue;
+            control.decimalDigitNum = 2;
+            TypeAndEnter(box, (0.57).ToString());
+
+            Assert.Equal(57, control.Value);
+            Assert.Equal((0.57).ToString(), box.Text);
+        }
+
+        [Fact]
         public void ColumnPopupCheckingAnItemUpdatesItsEntry()
         {
             var items = new List<CheckedItem> { new CheckedItem { Name = "Quote", Checked = true }, new CheckedItem { Name = "Price", Checked = false } };
@@ -142,6 +175,19 @@ namespace ZenviNo.Tests
             list.SetItemChecked(0, false);
 
             Assert.Equal(new[] { false, true }, popup.CheckedItems.Select(i => i.Checked));
+            popup.Dispose();
+        }
+
+        [Fact]
+        public void ColumnPopupSkipsUnnamedEntriesWhenCheckingAnItem()
+        {
+            var items = new List<CheckedItem> { new CheckedItem { Name = "Quote" }, new CheckedItem { Name = "" }, new CheckedItem { Name = "Price" } };
+            var popup = new MultiSelectPopup(new Point(200, 200), items);
+            var list = popup.Controls.OfType<CheckedListBox>().Single();
+
+            list.SetItemChecked(1, true);
+
+            Assert.Equal(new[] { false, false, true }, popup.CheckedItems.Select(i => i.Checked));
             popup.Dispose();
         }
     }
