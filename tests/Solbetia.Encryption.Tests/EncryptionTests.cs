@@ -33,6 +33,22 @@ namespace Solbetia.Encryption.Tests
         }
 
         [Fact]
+        public void TextEncryptedToABareFileNameIsWrittenInTheCurrentFolder()
+        {
+            string old = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetDirectoryName(TempFile());
+            try
+            {
+                Assert.True(LegacyEncryptDecrypt.EncryptToFile("<Host>10.0.0.1</Host>", "settings.dat", "settings-pw"));
+                Assert.Equal("<Host>10.0.0.1</Host>", LegacyEncryptDecrypt.DecryptFromFile("settings.dat", "settings-pw"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = old;
+            }
+        }
+
+        [Fact]
         public void SerializeAndEncryptedObjectDeserializesBack()
         {
             var file = TempFile();
