@@ -86,6 +86,27 @@ namespace Solbetia.ReportScopeDialog.Tests
         }
 
         [Fact]
+        public void ExcelScopeShowsMultiCurrencyForASavedMultiCurrencyTemplate()
+        {
+            var map = new Dictionary<string, string> { ["BOM.xltx"] = "BOM multi currency.xltx" };
+            var data = Drawings();
+            data.ReportTemplatePath = "BOM.xltx";
+            data.ReportTemplateMap = map;
+            data.IsXmlDataRequire = true;
+            var vm = new ExcelScopeDialogViewModel(data) { MultiCurrencyChecked = true };
+            Assert.True(vm.SaveXmlData());
+
+            var again = Drawings();
+            again.ReportTemplatePath = "BOM.xltx";
+            again.ReportTemplateMap = map;
+            again.IsXmlDataRequire = true;
+            var reloaded = new ExcelScopeDialogViewModel(again);
+            Assert.Equal("BOM multi currency.xltx", again.ReportTemplatePath);
+            Assert.True(reloaded.IsSupportMultiCurrency);
+            Assert.True(reloaded.MultiCurrencyChecked);
+        }
+
+        [Fact]
         public void ExcelScopeReportsAnUnreadableSettingsFile()
         {
             var data = Drawings();
