@@ -134,5 +134,32 @@ namespace ConnectorTests
             Assert.Equal(_server.LoginUrl, xml.TargetUrl);
             Assert.Equal("StageName", xml.GetBaseObject("Opportunity").DxToRepository.DxFiles.Single(f => f.Mapping.SourceObjectName == "Design Stage").Mapping.TargetField);
         }
+
+        [Fact]
+        public void TheCustomizerOpensASystemXmlWithoutAttachmentStorages()
+        {
+            string text = File.ReadAllText(_ctx.SystemXmlPath);
+            int attach = text.IndexOf("  <Attach>");
+            File.WriteAllText(_ctx.SystemXmlPath, text.Remove(attach, text.IndexOf("</Attach>") + "</Attach>".Length - attach));
+            ICRM crm;
+            ICRMDesktopUtils utils = Utils(out crm);
+            string errMsg = "", error = null; object[] storages = null; Consts.ReturnCode rc = Consts.ReturnCode.Success;
+            Assert.True(crm.Login(_ctx, "jo@design.test", "pw-1", "TOKEN", ref errMsg, ref rc), errMsg);
+            WhenShown(open =>
+            {
+                Form form = open.Last();
+                if (form.GetType().Name == "MessageBoxForm") { error = MessageText(form); form.Close(); return false; }
+                if (form.GetType().Name != "FormCustomizer") return false;
+                storages = List(form, "ListBoxSelectedStorages");
+                form.BeginInvoke(new Action(() => ((QuaraVo.ui.customizer.FormCustomizerBase)form).CloseCustomizerBase(false)));
+                return true;
+            });
+
+            utils.CustomizeXml(_ctx, ref errMsg, ref rc);
+
+            Assert.Null(error);
+            Assert.NotNull(storages);
+            Assert.Empty(storages);
+        }
     }
 }
