@@ -22,8 +22,8 @@ namespace SalesforceConnectorDesktopUtils.Customizer
     {
         private static string _sysXmlPath = "";
         /// <summary>
-        /// Static, so it is shared by all instances and is never cleared: attribute-to-group pairs
-        /// from an earlier Generate call stay in it and are only added to, never replaced.
+        /// Static, so it is shared by all instances; it is cleared and refilled from the existing
+        /// file on each Generate call.
         /// </summary>
         private static Dictionary<string, string> _originalGroupsAttributes = new Dictionary<string, string>();
 
@@ -129,6 +129,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         /// </summary>
         private void SaveOriginalGroupsAttributes()
         {
+            _originalGroupsAttributes.Clear();
             XmlDocument doc = new XmlDocument();
             doc.Load(_sysXmlPath);
             XmlNodeList existOM = doc.DocumentElement.SelectNodes("BaseObjectType//RepositoryToDx//ObjectMapping");
@@ -210,9 +211,9 @@ namespace SalesforceConnectorDesktopUtils.Customizer
         private StringBuilder GetBaseObjectNode(string sfObjectName)
         {
             StringBuilder sb = new StringBuilder(5000);
-            // The name and label are inserted without escaping, so a quote or ampersand in either
-            // would make the result fail to parse in Generate.
-            sb.Append("<BaseObjectType name='" + sfObjectName + "' label='" + ((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName) + "'>");
+            // The name and label are escaped, so markup characters in either still parse in
+            // Generate.
+            sb.Append("<BaseObjectType name='" + System.Security.SecurityElement.Escape(sfObjectName) + "' label='" + System.Security.SecurityElement.Escape(((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName)) + "'>");
             if (((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).GetObjectInfo(sfObjectName) == null)
             {
                 ((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).LoadBaseObjectInfoFromXml(sfObjectName);
@@ -472,7 +473,8 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                         {
                             // "first" is never set to false, so a field that has several
                             // attributes is appended again for each one; count is incremented each
-                            // time as well.
+                            // time as well. Readers need this: each mapping's SourceID below is the
+                            // position of its field in this list.
                             if (first)
                             {
                                 count++;
@@ -501,7 +503,7 @@ namespace SalesforceConnectorDesktopUtils.Customizer
             }
             // The {0} and {1} placeholders stay literal in the file and are filled in later by the
             // reader of this document, not by this code.
-            sb.AppendLine("<RequestString sourceSQL=\"" + stringbuilder + "\" count=\"" + selectFieldNames.Count.ToString() + "\" validationQuestion=\"You chose to link project '{0}' to Salesforce " + ((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName) + " '{1}', continue?\" type=\"" + ((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName) + "\" buttons=\"YesNoCancel\" />");
+            sb.AppendLine("<RequestString sourceSQL=\"" + stringbuilder + "\" count=\"" + selectFieldNames.Count.ToString() + "\" validationQuestion=\"You chose to link project '{0}' to Salesforce " + System.Security.SecurityElement.Escape(((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName)) + " '{1}', continue?\" type=\"" + System.Security.SecurityElement.Escape(((SalesforceCore)FormCustomizer.CRM.CRMUnderlineObject).ObjectsManager.GetObjectLabel(sfObjectName)) + "\" buttons=\"YesNoCancel\" />");
             int order = 0;
             // Convert
             dextemp = new Dictionary<string, string>();
