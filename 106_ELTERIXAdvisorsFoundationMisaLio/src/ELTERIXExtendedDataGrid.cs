@@ -163,7 +163,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
 
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {
-            base.OnPreviewKeyUp(e);
+            base.OnPreviewKeyDown(e);
 
             // Exact comparison with Control means Ctrl+Shift+V and similar combinations are not
             // caught here.
@@ -208,9 +208,9 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
                         var visibleIndex = gridCell.Column.VisibleIndex;
                         // Only editable columns are cleared; read-only selected cells keep their
                         // values even though they were copied.
-                        if( Columns[visibleIndex].AllowEditing == DevExpress.Utils.DefaultBoolean.True)
+                        if( gridCell.Column.AllowEditing != DevExpress.Utils.DefaultBoolean.False)
                         {
-                            SetCellValue(rowHandle, Columns[visibleIndex], null);
+                            SetCellValue(rowHandle, gridCell.Column, null);
                         }                        
                     }
                     tableView.EndSelection();
@@ -268,6 +268,8 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
                 GetInitialValues(gridView, out startColumnIndex, out clipboardRows);
                 // Cloned rows always fill from the first column, whatever cell has focus.
                 startColumnIndex = 0;
+                // The copied text follows the visible columns in their shown order.
+                var visibleColumns = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
 
                 BeginDataUpdate();
 
@@ -278,7 +280,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
 
                     for (var valueIndex = 0; valueIndex < values.Length; valueIndex++)
                     {
-                        SetCellValue(rowHandle, Columns[startColumnIndex + valueIndex], values[valueIndex]);
+                        SetCellValue(rowHandle, visibleColumns[startColumnIndex + valueIndex], values[valueIndex]);
                     }
 
                     RoutedEventArgs afterCloneRowEventArgs = new RoutedEventArgs(AfterCloneRowEvent);
@@ -401,7 +403,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
             }
 
             TableView tableView = View as TableView;
-            var cellInfo = tableView.GridMenu.MenuInfo as GridCellMenuInfo;
+            var cellInfo = tableView?.GridMenu.MenuInfo as GridCellMenuInfo;
             if (cellInfo != null && cellInfo.Row != null)
             {
                 // Order matters: copy the source row, add the new row, focus it, release the
