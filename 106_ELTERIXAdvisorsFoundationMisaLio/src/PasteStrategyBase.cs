@@ -77,7 +77,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
             if (cbxType != null)
             {
                 var itemSourceHashtable = new Hashtable();
-                var itemSource = cbxType.ItemsSource as IEnumerable;
+                var itemSource = cbxType.ItemsSource as IEnumerable ?? Enumerable.Empty<object>();
                 // Items are compared by hashtable key equality with the pasted string, so only
                 // items equal to that string will match.
                 foreach (var item in itemSource)
