@@ -27,8 +27,8 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
         {
             for (var clipboardRowIndex = 0; clipboardRowIndex < clipboardRows.Length; clipboardRowIndex++)
             {
-                // Set by the read-only column branch below; ends the whole paste, not just this
-                // row.
+                // Set by the validation or read-only column branches below; ends the whole paste,
+                // not just this row.
                 if (_hasError)
                 {
                     break;
@@ -61,9 +61,8 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
                         if (!ValidateCheckboxData(gridView, startColumnIndex, values, valueIndex) ||
                             !ValidateComboBoxData(gridView, startColumnIndex, values, valueIndex))
                         {
-                            // A failed checkbox or combo value only ends the current row;
-                            // _hasError stays false here, so the next clipboard row still pastes
-                            // and no warning is shown for it.
+                            // A failed checkbox or combo value ends the whole paste: the
+                            // validators set _hasError and record the error.
                             break;
                         }
 
@@ -82,7 +81,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
                         }
                         else
                         {
-                            // Only read-only columns add to the error list and set _hasError,
+                            // Read-only columns add to the error list and set _hasError,
                             // which is what ThrowWarningMessages checks.
                             _errorsList.Add(string.Format($"{ErrorDisabled}", gridView.Grid.Columns[startColumnIndex + valueIndex].HeaderCaption));
                             _hasError = true;
@@ -97,7 +96,7 @@ namespace ELTERIX.Advisors.Foundation.MisaLio
             }
         }
         /// <summary>
-        /// Shows a warning only when a read-only column stopped the paste.
+        /// Shows a warning only when a validation failure or read-only column stopped the paste.
         /// </summary>
         public override void ThrowWarningMessages()
         {
