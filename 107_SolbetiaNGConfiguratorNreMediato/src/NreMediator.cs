@@ -236,9 +236,14 @@ namespace Solbetia.NGConfigurator.NreMediator
                     var addAction = action as AtomicAddAction;
                     if (addAction != null && addAction.ComponentToAdd != null)
                     {
-                        // An added component is always attached under the root device passed in,
-                        // at position 0, not under the component's intended parent.
-                        device.ForcedAttach(addAction.ComponentToAdd.CatalogID.SolbetiaCatalogName, 0);
+                        // An added component is attached at position 0 under the device that mirrors
+                        // its parent component, or under the root device passed in when none is found.
+                        var parentDevice = device;
+                        if (addAction.ParentComponent != null && addAction.ParentComponent.CustomData != null)
+                        {
+                            parentDevice = Device.GetDevice(((DeviceSyncData)addAction.ParentComponent.CustomData).Id) ?? device;
+                        }
+                        parentDevice.ForcedAttach(addAction.ComponentToAdd.CatalogID.SolbetiaCatalogName, 0);
                     }
                     else
                     {
