@@ -952,9 +952,8 @@ namespace SolreTo
                         }
 
                         // The invoked method returns a bool. Its text form is "True" or "False",
-                        // so this comparison with lowercase "false" never matches and the loop
-                        // always continues.
-                        if (ret.ToString() == "false")
+                        // so this comparison with "false" ignores case.
+                        if (String.Equals(ret.ToString(), "false", StringComparison.OrdinalIgnoreCase))
                         {
                             success = false;
                             return success;
@@ -1113,6 +1112,7 @@ namespace SolreTo
                 }
                 else
                 {
+                    this.ToCancelSync = false;
                     this.Context.TaskCancellationManager.MyThread.Resume();
                 }
             }
