@@ -38,12 +38,13 @@ namespace SolreTo.classes.crm
         }
 
         /// <summary>
-        /// The crmConnectorFactory argument is never assigned, so Init uses the CRMConnectorFactory
-        /// property. Init's error details are discarded; check IsConnectorInit afterwards.
+        /// The crmConnectorFactory argument is stored before Init, which reads it through the
+        /// CRMConnectorFactory property. Init's error details are discarded; check IsConnectorInit afterwards.
         /// </summary>
         public CRMConnector(Context ctx, interfaces.crm.ICRMConnectorFactory crmConnectorFactory = null)
         {
             _context = ctx;
+            _crmConnectorFactory = crmConnectorFactory;
             string dummyErrMsg = "";
             Consts.ReturnCode dummyRc = Consts.ReturnCode.Success;
             Init(_context, ref dummyErrMsg, ref dummyRc);
