@@ -71,7 +71,7 @@ namespace SolreTo.classes.ecm
                     // Matches by simple interface name only, so an IECMCreator from another
                     // namespace also qualifies.
                     Type creatorType = type.GetInterface("IECMCreator");
-                    if (creatorType != null)
+                    if (creatorType != null && !type.IsAbstract && !type.IsInterface)
                     {
                         object creator = Activator.CreateInstance(type);
                         t = type;
