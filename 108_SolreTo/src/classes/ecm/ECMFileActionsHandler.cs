@@ -630,14 +630,14 @@ namespace SolreTo.classes.ecm
         }
 
         /// <summary>
-        /// Discards the check-out left behind by a failed upload. The second argument is the tail
-        /// of FilePath from its last slash on, slash included.
+        /// Discards the check-out left behind by a failed upload. The second argument is the parent
+        /// folder of FilePath, up to its last slash.
         /// </summary>
         internal bool OnUploadFileToSystemFailed(DXFile dxFile, string filePath, ref ReturnCode rc, ref string errMsg)
         {
             ECMFileInfo fileStatus = new ECMFileInfo();
             _ecmConnectorObjectInternal.ParseStatusAttributeInfo(ref fileStatus);
-            return _ecmConnectorObjectInternal.ECM.DiscardCheckOutFile(filePath, fileStatus.FilePath.Substring(fileStatus.FilePath.LastIndexOf("/")), ref errMsg, ref rc);
+            return _ecmConnectorObjectInternal.ECM.DiscardCheckOutFile(filePath, fileStatus.FilePath.Substring(0, fileStatus.FilePath.LastIndexOf("/")), ref errMsg, ref rc);
         }
 
         /// <summary>
