@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Security;
 using System.Xml;
 using SolreTo.interfaces.ecm;
 using RenveRix.common;
@@ -227,15 +228,14 @@ namespace SolreTo.classes.ecm
             string filePath = doc.DocumentElement.SelectSingleNode("FilePath").InnerText;
             string directory = doc.DocumentElement.SelectSingleNode("Directory").InnerText;
             string id = fileId.ToString();
-            // Built by concatenation, so the values are not escaped; a user name containing '<' or
-            // '&' would make the next LoadXml fail.
+            // Built by concatenation, so each value is escaped before it is inserted.
             string xml = "<xml>" +
-                       "<ServerUrl>" + serverUrl + "</ServerUrl>" +
-                       "<FilePath>" + filePath + "</FilePath>" +
+                       "<ServerUrl>" + SecurityElement.Escape(serverUrl) + "</ServerUrl>" +
+                       "<FilePath>" + SecurityElement.Escape(filePath) + "</FilePath>" +
                        "<ID>" + id + "</ID>" +
-                       "<Directory>" + directory + "</Directory>" +
-                       "<CheckoutUser>" + checkoutUser + "</CheckoutUser>" +
-                       "<LoggedInUserName>" + loggedOnUser + "</LoggedInUserName>" +
+                       "<Directory>" + SecurityElement.Escape(directory) + "</Directory>" +
+                       "<CheckoutUser>" + SecurityElement.Escape(checkoutUser) + "</CheckoutUser>" +
+                       "<LoggedInUserName>" + SecurityElement.Escape(loggedOnUser) + "</LoggedInUserName>" +
                        "</xml>";
             _context.Project.SetAttributeValue(ecmHelper.ECMGroupAttributesName, ecmHelper.ECMProjectStatusAttr, xml);
             _context.Project.SaveProject();
