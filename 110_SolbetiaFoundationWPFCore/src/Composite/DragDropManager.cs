@@ -262,7 +262,8 @@ namespace Solbetia.Foundation.WPF.Core.Composite
 
                     // Relies on _currentDragSource, which this class sets only during its own
                     // drags.
-                    _currentDragSource.OnDropped(dragTarget);
+                    if (_currentDragSource != null)
+                        _currentDragSource.OnDropped(dragTarget);
 
                     e.Handled = true;
                 }
