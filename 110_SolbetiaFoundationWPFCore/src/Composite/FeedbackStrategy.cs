@@ -104,8 +104,13 @@ namespace Solbetia.Foundation.WPF.Core.Composite
                 if (!NativeMethods.GetCursorPos(out ptCursor))
                     return;
 
-                _dragWindow.Left = ptCursor.X;
-                _dragWindow.Top = ptCursor.Y;
+                var location = new Point(ptCursor.X, ptCursor.Y);
+                var presentationSource = PresentationSource.FromVisual(_source);
+                if (presentationSource != null && presentationSource.CompositionTarget != null)
+                    location = presentationSource.CompositionTarget.TransformFromDevice.Transform(location);
+
+                _dragWindow.Left = location.X;
+                _dragWindow.Top = location.Y;
             }
         }
     }
