@@ -17,15 +17,18 @@ namespace Solbetia.Foundation.WPF.Core.Composite
     {
         private ObservableCollection<TViewModel> _innerList;
         private IServiceResolver _serviceResolver;
+        private IEnumerable<TModel> _collection;
 
         public ModelCollectionWrapper(IServiceResolver serviceResolver, IEnumerable<TModel> collection)
         {
             _serviceResolver = serviceResolver;
             _innerList = new ObservableCollection<TViewModel>();
+            _collection = collection;
 
             // Existing items are copied before the subscription, so the indexes in later
             // notifications line up with the copied list.
             InitializeCollection(collection);
+            _innerList.CollectionChanged += (sender, e) => RaiseCollectionChanged(e);
         }
 
         private void InitializeCollection(IEnumerable<TModel> collection)
@@ -81,10 +84,34 @@ namespace Solbetia.Foundation.WPF.Core.Composite
                 case NotifyCollectionChangedAction.Remove:
                     OnItemsRemoved(args.OldItems, args.OldStartingIndex);
                     break;
+                case NotifyCollectionChangedAction.Replace:
+                    OnItemsRemoved(args.OldItems, args.OldStartingIndex);
+                    OnItemsAdded(args.NewItems, args.NewStartingIndex);
+                    break;
+                case NotifyCollectionChangedAction.Move:
+                    {
+                        var moved = new List<TViewModel>();
+                        for (int i = 0; i < args.OldItems.Count; i++)
+                        {
+                            moved.Add(_innerList[args.OldStartingIndex]);
+                            _innerList.RemoveAt(args.OldStartingIndex);
+                        }
+                        for (int i = 0; i < moved.Count; i++)
+                        {
+                            _innerList.Insert(args.NewStartingIndex + i, moved[i]);
+                        }
+                    }
+                    break;
+                case NotifyCollectionChangedAction.Reset:
+                    _innerList.Clear();
+                    foreach (var model in _collection)
+                    {
+                        _innerList.Add(CreateViewModel(model));
+                    }
+                    break;
             }
 
-            // Listeners receive the same arguments the model collection raised.
-            RaiseCollectionChanged(args);
+            // Listeners receive the inner list's own notifications, which name the view models.
         }
 
         private void OnItemsAdded(IList list, int startingIndex)
