@@ -324,6 +324,7 @@ namespace Solbetia.Foundation.WPF.Core.Composite
             }
         }
 
+        [AffectIsDirty(false)]
         public IEnumerable<string> Errors { get { return _errors.Values; } }
 
         /// <summary>
@@ -345,6 +346,14 @@ namespace Solbetia.Foundation.WPF.Core.Composite
         [OnDeserialized]
         private void OnDeserialized(StreamingContext context) 
         {
+            if (_errors == null) 
+            {
+                _errors = new Dictionary<string, string>();
+            }
+            // No listener survives deserialization, so the flag is cleared and the model is
+            // attached again when tracking is wanted.
+            _isTrackingModelChanges = false;
+            AttachToModel();
             // Skipped while a clone callback has suspended it;
             // ICloneSerializeCallback.OnDeserialized then runs InitializeCore instead.
             if (_isDeserializeSuspended) 
