@@ -98,8 +98,18 @@ namespace Solbetia.Foundation.WPF.Core {
         /// </summary>
         public void CloseDialog(ViewModelBase viewModel, bool result) {
             DialogWindow dialogWindow;
-            if(_openedDialogs.TryGetValue(viewModel, out dialogWindow))
-                dialogWindow.DialogResult = result;
+            if(_openedDialogs.TryGetValue(viewModel, out dialogWindow)) {
+                try {
+                    dialogWindow.DialogResult = result;
+                } catch(InvalidOperationException) {
+                    // A modeless window has no DialogResult, so its callback receives the result directly.
+                    var callback = dialogWindow.GetValue(CloseCallbackProperty) as Action<bool>;
+                    dialogWindow.ClearValue(CloseCallbackProperty);
+                    dialogWindow.Close();
+                    if(callback != null)
+                        callback(result);
+                }
+            }
         }
 
         void OnDialogWindowClosed(object sender, EventArgs e) {
@@ -112,7 +122,7 @@ namespace Solbetia.Foundation.WPF.Core {
             closedDialogWindow.ClearValue(CloseCallbackProperty);
             // The entry is found again through the window's DataContext, which ShowDialog set to
             // the registered view model.
-            _openedDialogs.Remove((closedDialogWindow.DataContext as ViewModelBase));
+            _openedDialogs.Remove(closedDialogWindow.DataContext);
         }
         #endregion
 
