@@ -58,7 +58,7 @@ namespace Solbetia.Guided.Config.View
 
             // Splitting on '&' with empty entries removed means "a &&b&& c" gives "a ", "b", " c";
             // text that starts with a delimiter shifts which parts become links.
-            var parts = result.Split(new[] { '&', '&' }, StringSplitOptions.RemoveEmptyEntries);
+            var parts = (result ?? string.Empty).Split(new[] { '&', '&' }, StringSplitOptions.RemoveEmptyEntries);
 
             for (int i = 0; i < parts.Length; i++)
             {
