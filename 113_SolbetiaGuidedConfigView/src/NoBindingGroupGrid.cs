@@ -58,8 +58,8 @@ namespace Solbetia.Guided.Config.View
             if (dataGrid == null || args.NewValue == args.OldValue)
                 return;
 
-            // A null new value throws on Contains when any column exists.
-            var hiddenColumns = (IEnumerable<string>)args.NewValue;
+            // A null new value shows every column.
+            var hiddenColumns = (IEnumerable<string>)args.NewValue ?? Enumerable.Empty<string>();
             foreach (var col in dataGrid.Columns)
             {
                 // Columns without a name compare as empty string, so an empty entry in the list
