@@ -235,7 +235,7 @@ namespace SynoFen
             labelingSettings.nodeLabelSettings.isFixed = !checkBoxLayoutNodeLabels.Checked;
             // The centre button is the only inside choice. Every other state, including Auto,
             // writes orientation 1.
-            if (radioButton_InsideCenterCenter.Checked)
+            if (radioButton_InsideCenterCenter.Checked && !radioButton_autoNodeLabeling.Checked)
             {
                 labelingSettings.nodeLabelSettings.orientation = 0;
             }
@@ -301,11 +301,13 @@ namespace SynoFen
 
             //Links
             labelingSettings.edgeLabelSettings.isFixed = !checkBoxLayoutLinkLabels.Checked;
-            // Unboxes the Value of the selected item. This requires a selection, so InitFromConfig
-            // must have bound the lists and matched a value first.
-            labelingSettings.edgeLabelSettings.region = (int)comboBoxLinkLabelsRegion.SelectedValue;
+            // Unboxes the Value of the selected item. With no item selected, the stored value is
+            // kept as it is.
+            if (comboBoxLinkLabelsRegion.SelectedValue != null)
+                labelingSettings.edgeLabelSettings.region = (int)comboBoxLinkLabelsRegion.SelectedValue;
 
-            labelingSettings.edgeLabelSettings.association = (int)comboBoxLinkLabelsAssociation.SelectedValue;
+            if (comboBoxLinkLabelsAssociation.SelectedValue != null)
+                labelingSettings.edgeLabelSettings.association = (int)comboBoxLinkLabelsAssociation.SelectedValue;
         }
 
         private void checkBoxFixedNodeLabels_CheckedChanged(object sender, EventArgs e)
