@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 using DxAPI;
@@ -759,8 +760,8 @@ namespace SynoFen
 
         /// <summary>
         /// Reads the style through the base, then reads X and Y from the first fixed-point element.
-        /// The numbers are parsed with the current culture, matching the culture ToString used when
-        /// saving.
+        /// The numbers are read culture-independently, accepting either a decimal point or a decimal
+        /// comma.
         /// </summary>
         public override bool loadFromXml(string strXML)
         {
@@ -780,10 +781,10 @@ namespace SynoFen
 
                 XmlNode pointConstraint = xmlDoc.DocumentElement.GetElementsByTagName(Resources.FIXED_POINT_TAG).Item(0);
                 XmlAttribute val = pointConstraint.Attributes[Resources.X];
-                X =  double.Parse(val.Value);
+                X =  double.Parse(val.Value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 
                 val   =  pointConstraint.Attributes[Resources.Y];
-                Y = double.Parse(val.Value);
+                Y = double.Parse(val.Value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 return true;
             }
             catch (System.Exception ) { return false; }
@@ -802,8 +803,8 @@ namespace SynoFen
                 XmlElement xmlRoot = xmlDoc.DocumentElement;
                 XmlElement constraint = xmlDoc.CreateElement(Resources.FIXED_POINT_TAG);
 
-                constraint.SetAttribute(Resources.X, X.ToString());
-                constraint.SetAttribute(Resources.Y, Y.ToString());
+                constraint.SetAttribute(Resources.X, X.ToString(CultureInfo.InvariantCulture));
+                constraint.SetAttribute(Resources.Y, Y.ToString(CultureInfo.InvariantCulture));
 
                 xmlRoot.AppendChild(constraint);
                 strXML = xmlDoc.InnerXml;
