@@ -235,6 +235,9 @@ namespace SynoFen
             if (drw == null)
                 return false;
 
+            if (config == null)
+                config = LayoutManagerConfig.Instance;
+
             // By default, layout on all shapes
             IEnumerable<Shape> shapeList = GetDrawingShapes(drw, config, bSelectionContext);
 
