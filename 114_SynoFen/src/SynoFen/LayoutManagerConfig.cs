@@ -437,7 +437,8 @@ namespace SynoFen
 			// exist, and File.Create then writes the new file.
 			if( System.IO.File.Exists( fileName ) == false )
 			{
-				System.IO.Directory.CreateDirectory( this.xmlFilePath );
+				if( this.xmlFilePath.Length > 0 )
+					System.IO.Directory.CreateDirectory( this.xmlFilePath );
 				using( FileStream stream = System.IO.File.Create( fileName ) )
 				{
 					doc.Save( stream );
