@@ -65,18 +65,22 @@ namespace SynoFen
                 // afterwards.
                 Service saveServices = settings.activeServices;
                 settings.activeServices = Service.Labeling;
+                try
+                {
+                    Application spApp = Application.ActiveApplication;
+                    // The layout work runs between BeginAction and EndAction with the same action
+                    // name.
+                    spApp.BeginAction("SynoFen");
 
-                Application spApp = Application.ActiveApplication;
-                // The layout work runs between BeginAction and EndAction with the same action
-                // name.
-                spApp.BeginAction("SynoFen");
+                    LayoutManager layoutManager = new LayoutManager();
+                    layoutManager.ProcessDrawing(sptrDrwKey, settings, bSelectionContext);
 
-                LayoutManager layoutManager = new LayoutManager();
-                layoutManager.ProcessDrawing(sptrDrwKey, settings, bSelectionContext);
-
-                spApp.EndAction("SynoFen");
-
-                settings.activeServices = saveServices;
+                    spApp.EndAction("SynoFen");
+                }
+                finally
+                {
+                    settings.activeServices = saveServices;
+                }
             }
 
             catch (System.Exception)
@@ -161,15 +165,20 @@ namespace SynoFen
                 // after the run; rcLayoutBounds keeps its value.
                 settings.constrainLayoutToBounds = true;
                 settings.rcLayoutBounds = rcLayoutBounds;
+                try
+                {
+                    Application spApp = Application.ActiveApplication;
+                    spApp.BeginAction("SynoFen");
 
-                Application spApp = Application.ActiveApplication;
-                spApp.BeginAction("SynoFen");
+                    LayoutManager layoutManager = new LayoutManager();
 
-                LayoutManager layoutManager = new LayoutManager();
-
-                layoutManager.ProcessDrawing(sptrDrwKey, shapes, settings);
-                spApp.EndAction("SynoFen");
-                settings.constrainLayoutToBounds = false;
+                    layoutManager.ProcessDrawing(sptrDrwKey, shapes, settings);
+                    spApp.EndAction("SynoFen");
+                }
+                finally
+                {
+                    settings.constrainLayoutToBounds = false;
+                }
 
             }
             catch (System.Exception)
