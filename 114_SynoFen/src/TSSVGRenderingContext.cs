@@ -20,7 +20,7 @@ public class TSSVGRenderingContext : TSRenderingContext
 
     public TSSVGRenderingContext(java.io.OutputStream outputStream, String encoding):base()
     {
-        this.outputStream = new java.io.PrintStream(outputStream);
+        this.outputStream = new java.io.PrintStream(outputStream, false, encoding);
         this.encoding = encoding;
 
     }
@@ -28,7 +28,7 @@ public class TSSVGRenderingContext : TSRenderingContext
     public void init(TSConstRect bounds)
     {
         this.bounds = bounds;
-        outputStream.println("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
+        outputStream.println("<?xml version=\"1.0\" encoding=\"" + encoding + "\"?>");
         outputStream.println("<!DOCTYPE svg PUBLIC \"-//W3C//DTD SVG 1.0//EN\" \"http://www.w3.org/TR/2001/REC-SVG-20010904/DTD/svg10.dtd\">");
         // The layout's y axis points up and SVG's points down, so every y is negated; the top edge
         // therefore becomes the view box origin.
@@ -124,11 +124,11 @@ public class TSSVGRenderingContext : TSRenderingContext
             // list yields an empty path.
             if (path.Equals(""))
             {
-                path = "M " + point.getX().ToString() + " " + (-point.getY()).ToString();
+                path = "M " + point.getX().ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (-point.getY()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
-                path = path + " L " + point.getX().ToString() + " " + (-point.getY()).ToString();
+                path = path + " L " + point.getX().ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (-point.getY()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         return path;
@@ -147,7 +147,7 @@ public class TSSVGRenderingContext : TSRenderingContext
 
     private String getStyle()
     {
-        return "fill:" + getFillColor() + ";stroke:" + getLineColor() + ";strokeWidth:" + getLineWidth();
+        return "fill:" + getFillColor() + ";stroke:" + getLineColor() + ";stroke-width:" + getLineWidth();
     }
 
     public String getFillColor()
