@@ -843,9 +843,9 @@ namespace InstallerUI.ViewModel
 
             try
             {
-                // Phase 1 never finishes the setup: it always starts a second detect. Only an
-                // Apply in phase 2 reaches the finish flow, so an install applies twice.
-                if (_executePhase == 1)
+                // A successful phase 1 never finishes the setup: it starts a second detect. A failed
+                // phase 1 or an Apply in phase 2 reaches the finish flow, so an install applies twice.
+                if (_executePhase == 1 && ea.Status == 0)
                 {
                     this.StartExecutePhase2();
                     return;
@@ -1001,6 +1001,9 @@ namespace InstallerUI.ViewModel
                 case LaunchAction.Install:
                     StartInstall();
                     break;
+                case LaunchAction.Repair:
+                    StartRepair();
+                    break;
                 default:
                     this.RedirectToFinish(GetFinishTitleMessage(false), GetInnerFinishMessage(ErrorCodes.GeneralError), ErrorCodes.GeneralError);
                     LogMessage(LogLevel.Error, "Unknown action!!!! <Action = {0}", _installAction);
@@ -1090,8 +1093,8 @@ namespace InstallerUI.ViewModel
         public void StartRepairRequestedByUser()
         {
             LogMessage(LogLevel.Standard, "Repair command was called (selected by user)!");
-            // Repair is stored as the action. StartProgressAction has no Repair case and would
-            // send it to the finish page with GeneralError.
+            // Repair is stored as the action. StartProgressAction then plans it through
+            // StartRepair.
             _installAction = LaunchAction.Repair;
             InnerVm.SetRepairMode();
             GoToNextUserControl();
