@@ -871,7 +871,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
             }
             // Model properties are pushed to the device only for a newly created device; a copied
             // device keeps its own quantity, selection and placement.
-            if (childDeviceObject != null && deviceToAdd == null)
+            if (childDeviceObject != null && (deviceToAdd == null || parentDeviceObject == null))
             {
                 SetSKUDeviceObjectProperties(childDeviceObject, skuBaseObject);
             }
