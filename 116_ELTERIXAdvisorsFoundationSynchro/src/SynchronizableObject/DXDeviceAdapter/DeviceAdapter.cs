@@ -63,15 +63,14 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer.SynchronizableObject.DXDevice
                 return false;
             }
 
-            // Equality compares ExternalKey while GetHashCode uses the device's own hash, so two
-            // equal adapters may hash differently.
+            // Equality compares ExternalKey, and GetHashCode uses the same key.
             return TheDevice.ExternalKey.Equals(device.ExternalKey);
 
         }
 
         public override int GetHashCode()
         {
-            return TheDevice.GetHashCode();
+            return TheDevice.ExternalKey.GetHashCode();
         }
 
         public override string ToString()
