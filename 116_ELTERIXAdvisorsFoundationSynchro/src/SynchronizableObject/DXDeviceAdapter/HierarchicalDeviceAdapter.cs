@@ -27,15 +27,16 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer.SynchronizableObject.DXDevice
             {
                 Object temp = this.TheDevice.Quantity;
 
-                // A quantity that is not a Double reads as 0; a fractional Double makes Parse
-                // throw.
+                // A quantity that is not a Double, or is negative, reads as 0; a fractional
+                // Double is truncated.
                 if (!(temp is Double))
                 {
                     return 0;
                 }
                 else
                 {
-                    return UInt32.Parse(temp.ToString());
+                    Double quantity = (Double)temp;
+                    return quantity < 0 ? 0 : (UInt32)Math.Truncate(quantity);
                 }
             }
             set
