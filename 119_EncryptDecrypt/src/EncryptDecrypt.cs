@@ -9,7 +9,7 @@ namespace EncryptDecrypt
     public class EncryptDecrypt
     {
         private string _password;
-        private static SymmetricAlgorithm _rijndaelAlg;
+        private SymmetricAlgorithm _rijndaelAlg;
         public EncryptDecrypt(string password = "")
         {
             Password = password;
