@@ -254,10 +254,10 @@ namespace PreInstallCleanupTool
                         string msiUninstallLogPath = Path.Combine(Path.GetTempPath(), formattedLogFileName);
 
                         // These arguments are msiexec switches for a silent uninstall with verbose
-                        // logging, yet they are passed to the .msi path itself as the executable.
+                        // logging, and they are passed to msiexec from the system folder.
                         string msiCommand = string.Format(@"/x ""{0}"" /qn /norestart /L*V ""{1}""", foundOutputMSIInfo.FullName, msiUninstallLogPath);
 
-                        var success = RunCommand(foundOutputMSIInfo.FullName, msiCommand);
+                        var success = RunCommand(Path.Combine(Environment.SystemDirectory, "msiexec.exe"), msiCommand);
 
                         _log.InfoFormat("Attempted to uninstall MSI file - Success? {0} <File = {1}>", success, foundOutputMSIInfo.FullName);
                     }
@@ -505,7 +505,7 @@ namespace PreInstallCleanupTool
                     // Opening the key with ChangePermissions requires that the current token
                     // already holds that right on the key. Otherwise this throws and false is
                     // returned.
-                    using (var key = hive.OpenSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.ChangePermissions))
+                    using (var key = hive.OpenSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.ChangePermissions | RegistryRights.ReadPermissions))
                     {
                         if (key == null)
                         {
@@ -516,14 +516,13 @@ namespace PreInstallCleanupTool
                         string userName = Environment.UserDomainName + "\\" + Environment.UserName;
                         _log.InfoFormat("User that is granted the read and delete permissions: '{0}'", userName);
 
-                        RegistrySecurity rs = new RegistrySecurity();
-                        // The new security object holds only this one rule, and SetAccessControl
-                        // writes it to the key. InheritOnly means the rule applies to the subkeys,
-                        // not to the key itself.
+                        RegistrySecurity rs = key.GetAccessControl();
+                        // The rule is added to the key's existing security, and SetAccessControl
+                        // writes it back. The rule applies to the key itself and to its subkeys.
                         rs.AddAccessRule(new RegistryAccessRule(userName,
                             RegistryRights.QueryValues | RegistryRights.EnumerateSubKeys | RegistryRights.Notify | RegistryRights.Delete | RegistryRights.ReadPermissions,
                             InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
-                            PropagationFlags.InheritOnly, AccessControlType.Allow));
+                            PropagationFlags.None, AccessControlType.Allow));
 
                         key.SetAccessControl(rs);
                     }
