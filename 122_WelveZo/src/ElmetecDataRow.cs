@@ -150,7 +150,12 @@ namespace WelveZo
             string sValue = device.FieldValue;
             if (itemType == ItemType.ITEM_TYPE_MONEY)
             {
-                return Convert.ToDouble(sValue);
+                double dValue = 0;
+                if (sValue == null || double.TryParse(sValue, out dValue))
+                {
+                    return dValue;
+                }
+                return null;
             }
 
             
@@ -348,10 +353,14 @@ namespace WelveZo
         }
 
         /// <summary>
-        /// Reads cell 0 without checking the count, so a row with no cells throws here.
+        /// Reads cell 0; a row with no cells has no field help.
         /// </summary>
         public bool HasFieldHelp()
         {
+            if (m_Cells.Count == 0)
+            {
+                return false;
+            }
             ElterixAPI.IDevice cell = (ElterixAPI.IDevice)m_Cells[0];
             if (cell == null)
             {
