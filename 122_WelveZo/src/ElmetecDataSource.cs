@@ -129,9 +129,13 @@ namespace WelveZo
                 }
                 bool expanded = recursive;
 
-                // In enhanced mode, AddRow returns null for levels above 1. The null row still
-                // uses up an index slot and becomes the parent for recursion.
-                ElmetecDataRow row = AddRow(iDev.Row, parentRow, index++, level, expanded);
+                // In enhanced mode, AddRow returns null for levels above 1. The null row uses
+                // no index slot but still becomes the parent for recursion.
+                ElmetecDataRow row = AddRow(iDev.Row, parentRow, index, level, expanded);
+                if (row != null)
+                {
+                    index++;
+                }
                 if (firstRow == null)
                 {
                     firstRow = row;
