@@ -79,9 +79,8 @@ namespace Solbetia.Client.CompositionHost
         }
 
         /// <summary>
-        /// The type name is derived from the interface's short name, so a type generated earlier is
-        /// reused. Two interfaces with the same Name in different namespaces share one generated
-        /// type.
+        /// The type name is derived from the interface's namespace and name, so a type generated
+        /// earlier is reused.
         /// </summary>
         public object Create()
         {
@@ -109,11 +108,12 @@ namespace Solbetia.Client.CompositionHost
         }
 
         /// <summary>
-        /// For example, interface IPort gives "IPort_generated".
+        /// For example, interface Ns.IPort gives "Ns.IPort_generated".
         /// </summary>
         private string GetTypeName()
         {
-            return string.Format( "{0}_generated", _modelInterfaceType.Name );
+            string ns = _modelInterfaceType.Namespace;
+            return string.Format( "{0}{1}_generated", string.IsNullOrEmpty( ns ) ? "" : ns + ".", _modelInterfaceType.Name );
         }
 
         private TypeBuilder GenerateNewType( string typeName )
