@@ -232,7 +232,8 @@ namespace PelreVo.ViewModels
                     if (!IsDurationValid(startDate, endDate))
                         return;
                   
-                    UpdateEndDateDuration(value, selectedOption.GetSourceType.Equals(OptionSourceType.Service));
+                    if (value.HasValue)
+                        UpdateEndDateDuration(value, selectedOption.GetSourceType.Equals(OptionSourceType.Service));
 
                     SetDateRange(_configEnvelop, selectedOption.ID, startDate, endDate);
                 }
