@@ -17,8 +17,8 @@ namespace PelreVo.ViewModels
 
                 if(_ResetCommand == null)
                 {
-                    // The can-execute value is read once, when the command is first requested, and
-                    // does not follow later changes to ValueEx.
+                    // The can-execute value is read when the command is created; Invalidate
+                    // recreates it so it follows later changes to ValueEx.
                     _ResetCommand = new CommandHandler(()=>Reset(), CanResetExecute());
                 }
                 return _ResetCommand;
@@ -108,6 +108,8 @@ namespace PelreVo.ViewModels
         {
             RaisePropertyChanged(() => ValueEx);
             RaisePropertyChanged(() => IsEnabled);
+            _ResetCommand = null;
+            RaisePropertyChanged(() => ResetCommand);
         }
         public virtual bool IsCheckEnabled
         {
