@@ -46,9 +46,9 @@ namespace PelreVo.ViewModels
         {
             get
             {
-                // The end date can be ticked only while the start date is enabled; this throws
-                // when the range has no start side.
-                return container.StartDateTime.IsEnabled;
+                // The end date can be ticked only while the start date is enabled; it cannot
+                // be ticked when the range has no start side.
+                return container.StartDateTime != null && container.StartDateTime.IsEnabled;
             }
            
         }
