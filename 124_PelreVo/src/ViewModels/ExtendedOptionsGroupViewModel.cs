@@ -145,12 +145,15 @@ namespace PelreVo.ViewModels
             get {  return OptionsCollection?.FirstOrDefault(cur => cur.IsMultiChecked);}
             set
             {
-                // Assigning null while some option is checked dereferences null on the next line.
+                // Assigning null sets no flag.
                 if (OptionsCollection?.FirstOrDefault(cur => cur.IsMultiChecked) != value)
                 {
                     // Only sets the new option's flag; any previously checked option is left as it
                     // is.
-                    value.IsMultiChecked = true;
+                    if (value != null)
+                    {
+                        value.IsMultiChecked = true;
+                    }
                     RaisePropertyChanged(() => SelectedNode);
                 }
             }
