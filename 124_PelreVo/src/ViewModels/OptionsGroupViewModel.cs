@@ -303,7 +303,7 @@ namespace PelreVo.ViewModels
 
             // The existing collection is reused and cleared rather than replaced, so bindings keep
             // the same instance and see a reset followed by adds.
-            _optionsCollection = _optionsCollection ?? new ObservableCollection<OptionsViewModel>();
+            OptionsCollection = _optionsCollection ?? new ObservableCollection<OptionsViewModel>();
             OptionsCollection.Clear();
 
             if (_optionalGroup != null)
