@@ -304,7 +304,10 @@ namespace PelreVo.ViewModels
                 {
                     _isSelected = value;
                     RaisePropertyChanged(() => IsSelected);
-                    OnSelect();   
+                    if (value)
+                    {
+                        OnSelect();
+                    }
                 }
             }
 
