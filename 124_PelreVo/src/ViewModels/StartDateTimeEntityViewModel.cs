@@ -35,7 +35,7 @@ namespace PelreVo.ViewModels
                             endDate = container.Source.EndtDate.Value;
                         }
 
-                        configuatorClientViewModel.SetDateRange(entity.OriginalItem, value, endDate);
+                        configuatorClientViewModel.SetDateRange(container.Source.OriginalItem, value, endDate);
                     }
                 }
             }
