@@ -77,12 +77,19 @@ namespace PelreVo.Views
         private async void AsyncGetCiscoCandidate(IConfigurationService configurationService,
             ConfigurationEnvelop envelop, IntPtr parentWnd)
         {
-            var ciscoOneCandidate = await configurationService.AsyncGetCiscoOneCandidate(envelop);
-            await this.Dispatcher.BeginInvoke((Action)(() =>
+            try
             {
-                if (DataContext is ConfiguratorClientViewModel vm)
-                    vm.UpdateCiscoOneCandidate(ciscoOneCandidate, parentWnd);
-            }));
+                var ciscoOneCandidate = await configurationService.AsyncGetCiscoOneCandidate(envelop);
+                await this.Dispatcher.BeginInvoke((Action)(() =>
+                {
+                    if (DataContext is ConfiguratorClientViewModel vm)
+                        vm.UpdateCiscoOneCandidate(ciscoOneCandidate, parentWnd);
+                }));
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
         }
         /// <summary>
         /// An existing view model only reloads the envelope; the Cisco One and tech-service
