@@ -25,7 +25,12 @@ namespace PelreVo.Views
             // Any non-digit character rejects the whole composition.
             e.Handled = regex.IsMatch(e.Text);
 
-            // This runs before the typed character is inserted, so it trims the text as it stands.
+            // This runs before the typed character is inserted, so input that would exceed the limit is rejected
+            // and text that is already too long is trimmed as it stands.
+            if (((System.Windows.Controls.TextBox)sender).Text.Length - ((System.Windows.Controls.TextBox)sender).SelectionLength + e.Text.Length > NumericMaxLength)
+            {
+                e.Handled = true;
+            }
             if (((System.Windows.Controls.TextBox)sender).Text.Length > NumericMaxLength)
             {
                 ((System.Windows.Controls.TextBox)sender).Text = ((System.Windows.Controls.TextBox)sender).Text.Substring(0, NumericMaxLength);
