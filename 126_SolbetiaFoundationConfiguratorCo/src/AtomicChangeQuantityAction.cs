@@ -3,9 +3,10 @@ using System.Runtime.Serialization;
 namespace Solbetia.Foundation.Configurator.Contract
 {
     /// <summary>
-    /// This class carries no DataContract attribute, unlike its siblings, so its DataMember marks
-    /// are not applied through this type's own contract.
+    /// This class carries a DataContract attribute, like its siblings, so its DataMember marks
+    /// are applied through this type's own contract.
     /// </summary>
+    [DataContract]
     public class AtomicChangeQuantityAction : AtomicAction
     {
         /// <summary>
