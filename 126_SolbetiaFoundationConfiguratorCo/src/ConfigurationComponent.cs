@@ -219,8 +219,7 @@ namespace Solbetia.Foundation.Configurator.Contract
 			// carries it as its ID.
 			SetInstanceInfo(slotIDs, quantity, origination);
 			Tags = new HashSet<string>();
-			// Without an option path, Path and Children are never set and stay null, so AddChild,
-			// ContainsChild and Path calls would fail on this instance.
+			// Without an option path, Path and Children are set to their defaults.
 			if (option.Path != null)
 			{
 				var configPath = option.Path.Clone();
@@ -230,6 +229,8 @@ namespace Solbetia.Foundation.Configurator.Contract
 				configPath.PhysicalPath.AddChild(new PhysicalNodeDescription(Name, parentSlotIDs: null, quantity: quantity, id: InstanceID));
 				SetTreeInfo(path: configPath);
 			}
+			else
+				SetTreeInfo();
 
 			IsResolved = false;
 		}
@@ -451,6 +452,17 @@ namespace Solbetia.Foundation.Configurator.Contract
 			// must stay unchanged.
 			this.Path = path == null ? new ConfigurationPath() : path;
 			this.Parent = parent;
+		}
+
+		/// <summary>
+		/// Restores the slot list, which is not serialized
+		/// </summary>
+		/// <param name="context"></param>
+		[OnDeserialized]
+		private void OnDeserialized(StreamingContext context)
+		{
+			if (this.Slots == null)
+				this.Slots = new List<ComponentSlot>();
 		}
 
 		#endregion
