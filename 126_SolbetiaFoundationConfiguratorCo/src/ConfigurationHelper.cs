@@ -203,9 +203,9 @@ namespace Solbetia.Foundation.Configurator.Contract
         public static void GenerateSelectionPathFromRelative(
             this ConfigurationComponent rootConfigurationComponent)
         {
-            // The root's own selection path is the starting prefix, and each child builds on its
-            // parent's result.
-            GenerateSelectionPathFromRelative(rootConfigurationComponent, rootConfigurationComponent.Path.SelectionPath);
+            // An empty path is the starting prefix, so the root keeps its own relative path, and
+            // each child builds on its parent's result.
+            GenerateSelectionPathFromRelative(rootConfigurationComponent, new SelectionTreePath(true));
         }
 
         /// <summary>
