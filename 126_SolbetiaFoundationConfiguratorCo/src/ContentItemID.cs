@@ -43,6 +43,7 @@ namespace Solbetia.Foundation.Configurator.Contract
         /// <summary>
         /// Gets the original catalog Identifier.
         /// </summary>
+        [DataMember]
         public Foundation.Catalog.Services.Common.CatalogItemIdentifier OriginalID
         {
             get;
