@@ -39,6 +39,7 @@ namespace Solbetia.Foundation.Configurator.Contract
         /// <summary>
         /// Gets or sets the original catalog slot identifier.
         /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public ExtensionPointIdentifier OriginalSlotID
         {
             get;
