@@ -27,6 +27,7 @@ namespace Solbetia.Foundation.Configurator.Contract
         /// <summary>
         /// Gets the original catalog API Spec ID.
         /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public SpecTypeIdentifier OriginalSpecID
         {
             get;
