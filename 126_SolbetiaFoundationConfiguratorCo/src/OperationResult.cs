@@ -52,9 +52,9 @@ namespace Solbetia.Foundation.Configurator.Contract
 		/// </summary>
 		public OperationResult ()
 		{
-			// Lists are created here because AddOperationMessages and AddAppliedActions cast to
-			// List; the other constructors take collections as given, where a non-List makes those
-			// casts yield null.
+			// Lists are created here for AddOperationMessages and AddAppliedActions to append to;
+			// the other constructors take collections as given, and those methods copy a null or
+			// non-List collection into a new List first.
 			OperationMessages = new List<OperationMessage>();
 			AppliedActions = new List<AtomicAction>();
 		}
@@ -81,6 +81,8 @@ namespace Solbetia.Foundation.Configurator.Contract
 		{
 			if (newMessages == null)
 				return;
+			if (!(OperationMessages is List<OperationMessage>))
+				OperationMessages = OperationMessages == null ? new List<OperationMessage>() : new List<OperationMessage>(OperationMessages);
 			(OperationMessages as List<OperationMessage>).AddRange(newMessages);
 		}
 
@@ -92,6 +94,8 @@ namespace Solbetia.Foundation.Configurator.Contract
 		{
 			if (appliedActions == null)
 				return;
+			if (!(AppliedActions is List<AtomicAction>))
+				AppliedActions = AppliedActions == null ? new List<AtomicAction>() : new List<AtomicAction>(AppliedActions);
 			(AppliedActions as List<AtomicAction>).AddRange(appliedActions);
 		}
 
