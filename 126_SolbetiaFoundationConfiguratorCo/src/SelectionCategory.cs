@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Solbetia.Foundation.Configurator.Contract
 {
     /// <summary>
-    /// A category node whose children are whatever sequence the constructor receives.
+    /// A category node whose children are copied from the sequence the constructor receives.
     /// </summary>
     [DataContract]
     public class SelectionCategory : SelectionItem
@@ -13,8 +13,8 @@ namespace Solbetia.Foundation.Configurator.Contract
         {
             Name = name;
             ContentID = id;
-            // The sequence is stored as passed, so AddChild works only when it is a mutable list.
-            Children = children;
+            // The sequence is copied into a mutable list so that AddChild works for any source.
+            Children = children != null ? new List<SelectionItem>(children) : null;
         }
 
 
