@@ -1,12 +1,16 @@
+using System.Runtime.Serialization;
+
 namespace Solbetia.Foundation.Configurator.Contract
 {
     /// <summary>
     /// Names what raised a validation message by a string ID alone.
     /// </summary>
+    [DataContract]
     public class ValidationMessageSource
     {
         string sourceId;
 
+        [DataMember]
         public string SourceID
         {
             get { return sourceId; }
