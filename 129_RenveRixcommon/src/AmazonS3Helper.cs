@@ -234,7 +234,7 @@ namespace RenveRix.common
                 }
                 fileStream.Close();
 
-                return true;
+                return size == 0;
             }
             catch (Exception ex)
             {
