@@ -939,7 +939,7 @@ namespace RenveRix.common
             text = text.Replace("&", "&amp;");
             text = text.Replace("<", "&lt;");
             text = text.Replace(">", "&gt;");
-            text = text.Replace("\"", "\t&quot;");
+            text = text.Replace("\"", "&quot;");
             text = text.Replace("'", "&apos;");
         }
 
