@@ -96,5 +96,10 @@ namespace RenveRix.common
         /// </summary>
         [DefaultValue(true)]
         public bool SynchronizeLineItems { get; set; }
+
+        public SyncInfo()
+        {
+            SynchronizeLineItems = true;
+        }
     }
 }
