@@ -179,12 +179,13 @@ namespace RenveRix.common.xml
             XmlDocument oXmlDoc = new XmlDocument();
             oXmlDoc.Load(_xmlPath);
             // GetElementsByTagName never returns null, so this guard always passes. When the
-            // element is absent, the [0] indexer returns null and the next line's InnerText access
-            // throws NullReferenceException.
+            // element is absent, the [0] indexer returns null and the inner check keeps the
+            // current value.
             if (oXmlDoc.DocumentElement.GetElementsByTagName("TempfolderPath") != null)
             {
                 XmlElement xTempFolder = oXmlDoc.DocumentElement.GetElementsByTagName("TempfolderPath")[0] as XmlElement;
-                _tempFolderPath = xTempFolder.InnerText;
+                if (xTempFolder != null)
+                    _tempFolderPath = xTempFolder.InnerText;
             }
 
             if (oXmlDoc.DocumentElement.GetElementsByTagName("GroupAttributeName") != null)
@@ -201,7 +202,7 @@ namespace RenveRix.common.xml
                 XmlElement xsize = oXmlDoc.DocumentElement.GetElementsByTagName("MaxUploadFileSize")[0] as XmlElement;
                 // Non-numeric text falls back to 2, while an absent element keeps 0. For example,
                 // "abc" gives 2 and "10" gives 10.
-                if (!Int32.TryParse(xsize.InnerText, out _maxUploadFileSize))
+                if (xsize != null && !Int32.TryParse(xsize.InnerText, out _maxUploadFileSize))
                     _maxUploadFileSize = 2;
             }           
 
@@ -223,15 +224,17 @@ namespace RenveRix.common.xml
             if (oXmlDoc.DocumentElement.GetElementsByTagName("TargetURL") != null)
             {
                 XmlElement xTargetURL = oXmlDoc.DocumentElement.GetElementsByTagName("TargetURL")[0] as XmlElement;
-                // Like TempfolderPath, this throws if the element is missing, because the outer
-                // test is always true.
-                _targetUrl = xTargetURL.InnerText;
+                // Like TempfolderPath, a missing element is handled by the inner check, because
+                // the outer test is always true.
+                if (xTargetURL != null)
+                    _targetUrl = xTargetURL.InnerText;
             }
 
             if (oXmlDoc.DocumentElement.GetElementsByTagName("AssemblyPath") != null)
             {
                 XmlElement xpath = oXmlDoc.DocumentElement.GetElementsByTagName("AssemblyPath")[0] as XmlElement;
-                _assemblyImplemetationPath = xpath.InnerText;
+                if (xpath != null)
+                    _assemblyImplemetationPath = xpath.InnerText;
             }
 
             // "//Validate" searches the whole document, so the first Validate under any element is
