@@ -50,11 +50,13 @@ namespace RenveRix.common.xml
         {
             get
             {
-                if (!(!_landingPageURL.ToLower().Contains("/mysite/") && !_landingPageURL.ToLower().EndsWith("/mysite/")) || _landingPageURL.ToLower().EndsWith("/mysite"))
-                    _landingPageURL = _landingPageURL.Replace("/mysite", "/personal/" + Environment.UserName);
-                else if (_landingPageURL.ToLower().Contains("/my/") || _landingPageURL.ToLower().Contains("/my"))
-                    _landingPageURL = _landingPageURL.Replace("/my", "/my/personal/" + Environment.UserName);
-                return _landingPageURL;
+                string url = _landingPageURL;
+                if (url == null) return null;
+                if (!(!url.ToLower().Contains("/mysite/") && !url.ToLower().EndsWith("/mysite/")) || url.ToLower().EndsWith("/mysite"))
+                    url = url.Replace("/mysite", "/personal/" + Environment.UserName);
+                else if (url.ToLower().Contains("/my/") || url.ToLower().Contains("/my"))
+                    url = url.Replace("/my", "/my/personal/" + Environment.UserName);
+                return url;
             }
         }
         Consts.ECMMode _ecmMode = Consts.ECMMode.Regular;
@@ -202,7 +204,7 @@ namespace RenveRix.common.xml
                     if (!bool.TryParse(xTemp.InnerText, out _addMissingAttributes))
                         _addMissingAttributes = false;
                 }
-                else _addMissingAttributes = false;
+                else _addMissingAttributes = true;
             }
             if (xDoc.DocumentElement.GetElementsByTagName("DocumentLibraryName") != null)
             {
