@@ -68,7 +68,7 @@ namespace RenveRix.common.xml
 
                 // A FileStream is needed to read the XML document.
                 FileStream fs = new FileStream(_xmlFilePath, FileMode.Open, FileAccess.Read);
-                // Any exception, including a malformed file, is swallowed and leaves
+                // Any exception, including a malformed file, is passed on to the caller and leaves
                 // MySerializeObject at its previous value, default(T) on first load. The stream is
                 // then left unclosed.
                 MySerializeObject = (T)deserializer.Deserialize(fs);
@@ -77,7 +77,7 @@ namespace RenveRix.common.xml
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
