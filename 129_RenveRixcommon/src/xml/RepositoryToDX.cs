@@ -93,9 +93,8 @@ namespace RenveRix.common.xml
                     //Assuming the second object is the "LOGICAL_COMPONENT/COMPANY_DATA_COMPONENT_COMP_REPOSITORY"
                     if (_mapping != null && _mapping.Count > 1)
                     {
-                        // This looks up key 1, not the second entry by position. With two or more
-                        // mappings and no SourceId 1, the indexer throws KeyNotFoundException.
-                        _objectNameProjectAttribute = _mapping[1].TargetAttributeName;
+                        // This takes the second entry by position in SourceId order.
+                        _objectNameProjectAttribute = new List<ObjectMapping>(_mapping.Values)[1].TargetAttributeName;
                     }
                     else _objectNameProjectAttribute = "";
                 }
