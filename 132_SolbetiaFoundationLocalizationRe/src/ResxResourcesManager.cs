@@ -356,7 +356,9 @@ namespace Solbetia.Foundation.Localization.ResxImplementation
                     {
                         // The base name is the manifest name with its last extension removed, e.g.
                         // "First.Component.Strings.resources" gives "First.Component.Strings".
-                        // Every manifest resource gets a manager, whatever its type.
+                        // Only manifest resources ending in ".resources" get a manager.
+                        if (!resourceName.EndsWith(".resources", StringComparison.Ordinal))
+                            continue;
                         ResourceManager resourceManager = new ResourceManager(Path.GetFileNameWithoutExtension(resourceName), loadedAssembly);
 
                         List<ResourceManager> resourceManagers = null;
