@@ -145,7 +145,7 @@ namespace CustomReport
 			{
 				string tmpColumn = Column;
 				// An unknown column falls back to the "default" column for the same row.
-				if (!ColumnExist(ref Column))
+				if (!m_ColColumns.Contains(Column))
 					tmpColumn = "default";
 				GetCellStyle = m_Matrix[Conversions.ToInteger(NewLateBinding.LateGet(m_ColColumns[tmpColumn], null, "Index", new object[0], null, null, null)), 
                       Conversions.ToInteger(NewLateBinding.LateGet(m_ColRows[Row], null, "Index", new object[0], null, null, null))];
