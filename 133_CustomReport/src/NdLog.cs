@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic.CompilerServices;
@@ -48,10 +49,10 @@ namespace CustomReport
 					// Wrap width equals the Description column width, 70 characters.
 					CutSize = checked((short)Strings.Len(NdLog.Row2));
 					CutString(ref Desc, ref CuttedString, ref CutSize);
-					tmpAction = Conversions.ToString(Interaction.IIf(FirstRow, Action + new string(' ', checked(Strings.Len(NdLog.Row1) - Strings.Len(Action))), 
+					tmpAction = Conversions.ToString(Interaction.IIf(FirstRow, Action + new string(' ', Math.Max(0, checked(Strings.Len(NdLog.Row1) - Strings.Len(Action)))), 
                                                                     Strings.Space(Strings.Len(NdLog.Row1))));
-					tmpSeverity = Conversions.ToString(Interaction.IIf(FirstRow, Operators.ConcatenateObject(Severity, new string(' ', checked(Strings.Len(NdLog.Row3) - 
-                                                                                                                       Strings.Len(RuntimeHelpers.GetObjectValue(Severity))))), 
+					tmpSeverity = Conversions.ToString(Interaction.IIf(FirstRow, Operators.ConcatenateObject(Severity, new string(' ', Math.Max(0, checked(Strings.Len(NdLog.Row3) - 
+                                                                                                                       Strings.Len(RuntimeHelpers.GetObjectValue(Severity)))))), 
                                                                      Strings.Space(Strings.Len(NdLog.Row3))));
 					FileSystem.PrintLine((int)m_FF, tmpAction + "|" + CuttedString + new string(' ', checked(Strings.Len(NdLog.Row2) - Strings.Len(CuttedString))) + "|" + tmpSeverity + "|");
 					FirstRow = false;
@@ -59,14 +60,13 @@ namespace CustomReport
 				// The remainder row carries two extra spaces before the bar, so it is two
 				// characters wider than the other rows, and it repeats the severity.
 				FileSystem.PrintLine((int)m_FF, Strings.Space(Strings.Len(NdLog.Row1)) + "|" + Desc + new string(' ', Strings.Len(NdLog.Row2) - Strings.Len(Desc)) + "  |" + 
-                                     Severity + new string(' ', Strings.Len(NdLog.Row3) - Strings.Len(RuntimeHelpers.GetObjectValue(Severity))) + "|");
+                                     Severity + new string(' ', Math.Max(0, Strings.Len(NdLog.Row3) - Strings.Len(RuntimeHelpers.GetObjectValue(Severity)))) + "|");
 			}
 			else
 			{
-				// Padding assumes Action fits in 20 characters and Severity in 16; longer values
-				// make the pad length negative and throw.
-				FileSystem.PrintLine((int)m_FF, Action + new string(' ', Strings.Len(NdLog.Row1) - Strings.Len(Action)) + "|" + Description + new string(' ', Strings.Len(NdLog.Row2) - Strings.Len(Description)) + "|" + Severity + new string(' ', Strings.Len(NdLog.Row3) - 
-                                                                     Strings.Len(RuntimeHelpers.GetObjectValue(Severity))) + "|");
+				// Padding is dropped when Action exceeds 20 characters or Severity exceeds 16.
+				FileSystem.PrintLine((int)m_FF, Action + new string(' ', Math.Max(0, Strings.Len(NdLog.Row1) - Strings.Len(Action))) + "|" + Description + new string(' ', Strings.Len(NdLog.Row2) - Strings.Len(Description)) + "|" + Severity + new string(' ', Math.Max(0, Strings.Len(NdLog.Row3) - 
+                                                                     Strings.Len(RuntimeHelpers.GetObjectValue(Severity)))) + "|");
 			}
 			// Adding Line separator
 			FileSystem.PrintLine((int)m_FF, new string('-', checked(Strings.Len(NdLog.Row1) + Strings.Len(NdLog.Row2) + Strings.Len(NdLog.Row3) + 3)));
@@ -83,12 +83,14 @@ namespace CustomReport
 				// is always true and the backward space search always runs.
 				if (Operators.CompareString(Strings.Mid(tmpString, checked(Size + 1), 1), " ", false) != 0)
 				{
-					// Scans backwards for a space; a word with no space before it walks the index
-					// to 0 and Mid throws.
-					while (Operators.CompareString(Strings.Mid(tmpString, (int)FindSpaceIndex, 1), " ", false) != 0)
+					// Scans backwards for a space; a word with no space before it is cut at the
+					// full width.
+					while (FindSpaceIndex > 0 && Operators.CompareString(Strings.Mid(tmpString, (int)FindSpaceIndex, 1), " ", false) != 0)
 					{
 						FindSpaceIndex = checked((short)(FindSpaceIndex - 1));
 					}
+					if (FindSpaceIndex == 0)
+						FindSpaceIndex = Size;
 					// The cut piece keeps its trailing space, and the remainder starts right after
 					// that space.
 					CuttedString = Strings.Left(MainString, (int)FindSpaceIndex);
@@ -106,6 +108,7 @@ namespace CustomReport
 		public void OpenLog(ref string FilePath)
 		{
 			// Appends to an existing log without writing a new header.
+			m_FF = checked((short)FileSystem.FreeFile());
 			FileSystem.FileOpen((int)m_FF, FilePath, OpenMode.Append, OpenAccess.Default, OpenShare.Default);
 			// will create the log file and open it
 		}
@@ -118,6 +121,7 @@ namespace CustomReport
 			if (Operators.CompareString(FileSystem.Dir(FilePath, FileAttribute.Normal), "", false) != 0)
 				FileSystem.Kill(FilePath);
 			// Other processes are locked out of writing while the log is open.
+			m_FF = checked((short)FileSystem.FreeFile());
 			FileSystem.FileOpen((int)m_FF, FilePath, OpenMode.Output, OpenAccess.Write, OpenShare.LockWrite);
 			CreateHeader(ref Header);
 		}
@@ -150,8 +154,8 @@ namespace CustomReport
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
 		private void Class_Initialize_Renamed()
 		{
-			// The file number is reserved once per instance, so each open and close goes through
-			// the same handle.
+			// An initial file number is chosen here; a free one is taken again when the log
+			// is opened, and the close goes through that handle.
 			m_FF = checked((short)FileSystem.FreeFile());
 			m_IsEmpty = true;
 		}
