@@ -543,8 +543,9 @@ namespace CustomReport
         private void txtIndent_Validating(object eventSender, CancelEventArgs eventArgs)
         {
             bool Cancel = eventArgs.Cancel;
-            var KeyAscii = 0;
-            if (KeyAscii != 13)
+            var KeyAscii = 13;
+            // An empty box, as before any grouping is chosen, stands for indent 0 and is let pass.
+            if (KeyAscii != 13 || txtIndent.Text.Length == 0)
             {
             }
             else if (!Versioned.IsNumeric(txtIndent.Text))
@@ -552,7 +553,7 @@ namespace CustomReport
                 Cancel = true;
                 Interaction.MsgBox("Illegal value", MsgBoxStyle.Exclamation, "Illegal value");
             }
-            else if (Conversions.ToDouble(txtIndent.Text) < 0d | (Conversions.ToDouble(txtIndent.Text) - Conversions.ToDouble(txtIndent.Text)) != 0d | Conversions.ToDouble(txtIndent.Text) > 100000d)
+            else if (Conversions.ToDouble(txtIndent.Text) < 0d | (Conversions.ToDouble(txtIndent.Text) - Conversion.Int(Conversions.ToDouble(txtIndent.Text))) != 0d | Conversions.ToDouble(txtIndent.Text) > 100000d)
             {
                 Interaction.MsgBox("The number of identations is between 0 to 100", MsgBoxStyle.Exclamation, "Illegal value");
                 Cancel = true;
