@@ -358,6 +358,7 @@ namespace ObteTor
 					// Column matches from an earlier candidate row must be cleared so they don't
 					// carry over.
 					Quantity = Index = 0;
+					Attempt = AttemptResult.OK;
 					for (j = 0; j < Columns.Length; j++)
 					{
                         Columns[j] = 0;
@@ -420,6 +421,7 @@ namespace ObteTor
 				{
 					// failed -- close and release unused column objects
 					m_Book.Close(false, Infile, false);
+					OBJxlApp.Quit();
 					if (Sheet != null)
 					{
 						System.Runtime.InteropServices.Marshal.ReleaseComObject(Sheet);
