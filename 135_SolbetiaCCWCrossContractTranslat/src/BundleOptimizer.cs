@@ -144,7 +144,7 @@ namespace Solbetia.CCWCrossContractTranslator
 
             private bool Retrive(BundleCategoryInfo cci, BundleInfoConfigCoreItem bi, ref decimal total, LinkedList<IEnumerable<ConfigItem>> ret)
             {
-                bool ok = true;
+                bool ok = false;
                 SortedDictionary<decimal, LinkedList<IEnumerable<ConfigItem>>> innerMap = null;
                 if (!rootNameToListMap.TryGetValue(bi.PartNumber, out innerMap)) return false;
                 // A non-positive maximum on either the category or the item means "no limit":
@@ -155,6 +155,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     foreach (IEnumerable<ConfigItem> i in innerMap.Values.SelectMany(cur => cur))
                         ret.AddLast(i);
                     rootNameToListMap.Remove(bi.PartNumber);
+                    ok = true;
                 }
                 else
                 {
@@ -191,8 +192,11 @@ namespace Solbetia.CCWCrossContractTranslator
                         // block and only the plain take loop below runs.
                         if (minList != null)
                         {
-                            if (total + minValue + current > cci.MaxInBundle) break;
-                            if (minValue + current > bi.MaxInBundle) break;
+                            // Groups gathered at this level already count in minValue; when none
+                            // were, one group of this level must still fit to reach the minimum.
+                            decimal next = minValue < bi.MinInBundle ? current : decimal.Zero;
+                            if (total + minValue + next > cci.MaxInBundle) break;
+                            if (minValue + next > bi.MaxInBundle) break;
                             foreach (var item in minList)
                             {
                                 var innerList = itemToMapListMap[item].Value;
@@ -236,8 +240,8 @@ namespace Solbetia.CCWCrossContractTranslator
                     }
                 }
                 // The method returns false when the part number has no input left, and true after
-                // a successful take or a pass that took nothing; a category needs at least one
-                // true result or the whole attempt is undone.
+                // a successful take or, when nothing was taken, only if the item has no minimum; a
+                // category needs at least one true result or the whole attempt is undone.
                 if (!ok) return bi.MinInBundle == 0; 
                 return true;
             }
