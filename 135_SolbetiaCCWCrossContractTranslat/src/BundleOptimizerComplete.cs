@@ -287,6 +287,10 @@ namespace Solbetia.CCWCrossContractTranslator
         /// </summary>
         static bool CheckBundle(IEnumerable<IGrouping<string, IEnumerable<ConfigItem>>> groupBy, BundleInfoConfig bi)
         {
+            // A group without a root part cannot belong to any bundle category.
+            if (groupBy.Any(cur => cur.Key == null))
+                return false;
+
             // Key is the root part number, and value is the summed root Qty of the groups under
             // that key, with a missing root counted as 0.
             var dic = groupBy.ToDictionary(cur => cur.Key, cur => cur.Sum(cur1 => BundleOptimizerBase.GetRoot(cur1)?.Qty ?? 0));            
