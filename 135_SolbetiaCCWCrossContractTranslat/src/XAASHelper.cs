@@ -29,7 +29,7 @@ namespace Solbetia.CCWCrossContractTranslator
                     )
                 );
 
-            return root.ToString();
+            return selectionRoot.ToString();
         }
 
         public static void GetXAASSelection(ConfigSetRequestParam param, 
