@@ -33,9 +33,9 @@ namespace CiscoIPToCPTranslatorProxy
         public ConfigItemAnalyzer(LinkedList<BeldeTia.ConfigItem> configItemAnalyzerDictionary, bool useSelectionSequense)
         {
             int count = 0;
-            // count grows only when an item is attached to a parent or added as a top-level major,
-            // so the loop ends only once every item has been placed.
-            while (count != configItemAnalyzerDictionary.Count)
+            // count grows only when an item is attached to a parent or added as a top-level major.
+            // The items are placed in a single pass, since parents come before children.
+            if (count != configItemAnalyzerDictionary.Count)
             {
                 foreach (BeldeTia.ConfigItem item in configItemAnalyzerDictionary)
                 {
