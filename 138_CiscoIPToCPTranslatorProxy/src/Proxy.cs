@@ -423,12 +423,16 @@ namespace CiscoIPToCPTranslatorProxy
             CCWE.CommunicationError communicationError = null;
             vcresponse = this.InvokeRequest(req, response, ref communicationError);
             err = communicationError;
+            if (err == null && vcresponse == null && response.Header != null && response.Header.Error != null)
+                err = new CCWE.CommunicationError() { ErrMsg = response.Header.Error.ErrorMessage };
         }
         private CCWE.ConfigItem[] GetFlatConfigItemArray(ConfigItemAnalyzer configItemAnalyzer, ValidateConfigsResponse vcresponse)
         {
             var cfgItemList = new List<CCWE.ConfigItem>();
             // Top-level lines get parent id 0. A call that returns no lines yields null instead of
             // an empty array.
+            if (vcresponse.ConfigResponse == null)
+                return null;
             this.GetMajorLineToConfigItemArray(configItemAnalyzer, 0, vcresponse.ConfigResponse.majorLine, ref cfgItemList);
             if (cfgItemList.Count > 0)
                 return cfgItemList.ToArray();
