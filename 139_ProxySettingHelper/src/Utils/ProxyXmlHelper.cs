@@ -193,6 +193,7 @@ namespace ProxySettingHelper.Utils
             }
             catch (Exception ex)
             {
+                IsFileProcessing = false;
                 _log.WriteError("Save proxy config to xml failed", ex);
                 return false;
             }
@@ -276,7 +277,7 @@ namespace ProxySettingHelper.Utils
 
         private static ProxyInfoStruct GetProxyInfoStruct(ProxyType type, IEnumerable<ProxyInfo> infoList)
         {
-            var proxyInfo = infoList.Where(pi => pi != null && pi.Type == type).FirstOrDefault();
+            var proxyInfo = infoList.Where(pi => pi != null && pi.Type == type).FirstOrDefault() ?? new ProxyInfo(type);
 
             ProxyInfoStruct httpInfo;
 
@@ -325,6 +326,7 @@ namespace ProxySettingHelper.Utils
             catch (Exception ex)
             {
                 _log.WriteError("EncryptXml failed", ex);
+                throw;
             }
         }
 
