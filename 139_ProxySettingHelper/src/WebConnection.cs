@@ -31,7 +31,7 @@ namespace ProxySettingHelper
 
 		private void SetHeaders(HttpWebRequest request)
 		{
-			Dictionary<string, string> hlist = new Dictionary<string, string>();
+			Dictionary<string, string> hlist = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
 			if (!string.IsNullOrEmpty(_input.Header))
 			{
@@ -84,7 +84,12 @@ namespace ProxySettingHelper
 			}
 
 			foreach (var h in hlist) {
-                request.Headers.Add(h.Key, h.Value);
+				if (string.Equals(h.Key, "Accept", StringComparison.OrdinalIgnoreCase))
+					request.Accept = h.Value;
+				else if (string.Equals(h.Key, "Referer", StringComparison.OrdinalIgnoreCase))
+					request.Referer = h.Value;
+				else if (!WebHeaderCollection.IsRestricted(h.Key))
+					request.Headers.Add(h.Key, h.Value);
 			}
 		}
 		private void InvokeHttpRequest()
