@@ -314,8 +314,6 @@ internal partial class bomExcelInterface
     {
         get
         {
-            // Reading DiscountCol also overwrites the header row with the discount column.
-            HeaderRow = System.Convert.ToString(m_DiscountCol);
             return System.Convert.ToString(m_DiscountCol);
         }
         set
@@ -968,12 +966,12 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
                 m_ActiveSheet.Cells[destLine, col].SetStyle(copyRowStyle);
 
                 // A merge is only created when the destination cell is not merged yet. The range
-                // always starts at destRowStart, so later rows of the block find it already merged
-                // and skip it.
+                // starts at the current destination row, so each row of the block gets its own
+                // merge.
                 if (m_DesignSheet.Cells[sourceRowStart, col].IsMerged & !m_ActiveSheet.Cells[destLine, col].IsMerged)
                 {
                     Range range1 = m_DesignSheet.Cells[sourceRowStart, col].GetMergedRange();
-                    Range range2 = m_ActiveSheet.Cells.CreateRange(destRowStart, range1.FirstColumn, range1.RowCount, range1.ColumnCount);
+                    Range range2 = m_ActiveSheet.Cells.CreateRange(destLine, range1.FirstColumn, range1.RowCount, range1.ColumnCount);
                     range2.Merge();
                 }
             }
@@ -1080,10 +1078,10 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
                         Cell formulaCell = m_ActiveSheet.Cells[formulaRow, formulaCol];
                         formulaCell.R1C1Formula = m_DesignSheet.Cells[sourceRowStart, formulaCol].R1C1Formula;
                         formulaCell.Formula = m_DesignSheet.Cells[sourceRowStart, formulaCol].Formula;
+                        // This Copy then copies the design cell into the same empty destination
+                        // cell.
+                        m_ActiveSheet.Cells[formulaRow, formulaCol].Copy(m_DesignSheet.Cells[sourceRowStart, formulaCol]);
                     }
-                    // This Copy then copies the design cell into every destination row, empty or
-                    // not.
-                    m_ActiveSheet.Cells[formulaRow, formulaCol].Copy(m_DesignSheet.Cells[sourceRowStart, formulaCol]);
                     //Replace the formula parameter alias
                     if (!string.IsNullOrEmpty(m_FormulaAliasParam))
                         if (m_ActiveSheet.Cells[formulaRow, formulaCol].R1C1Formula.ToUpper().Contains("dxformulaParam".ToUpper()))
@@ -1101,10 +1099,9 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
 
     if (lineType == mdlConstants.RowType.Total)
     {
-        // The array has three slots but only two are filled. The third is empty, and Val of an
-        // empty string gives 0, so row 0 is merged as well. Each merge spans one row from column 2
+        // The array holds the first and last rows of the block. Each merge spans one row from column 2
         // up to just before FirstTotalCol, which is why FirstTotalCol must be at least 3.
-        sArr = new string[3];
+        sArr = new string[2];
         sArr[0] = destRowStart.ToString();
         sArr[1] = destRowStop.ToString();
         short upper = checked((short)Information.UBound(sArr, 1));
@@ -1122,9 +1119,9 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
         for (iCol = 0; iCol <= loopTo2; iCol = checked(iCol + 1))
         {
                     // The design comment is read at the source row that matches this destination
-                    // row, with no bound to the size of the source block. Beyond the source block,
-                    // rows below it are read.
-                    Comment comment = this.m_DesignSheet.Comments[checked(iDestRow - destRowStart + sourceRowStart), iCol];
+                    // row, wrapping within the source block, so a one-row design applies to every
+                    // row.
+                    Comment comment = this.m_DesignSheet.Comments[checked(sourceRowStart + (iDestRow - destRowStart) % rowsCount), iCol];
             if ((object)comment != null)
             {
                         // Removes any comment on the active sheet at the source position before
@@ -1481,7 +1478,7 @@ private string GetLocaleListSeparator ()
     string sRet;
 	sRet = Strings.Space(255);
 	
-   mdlRegistry.GetLocaleInfo(0, 12, ref sRet, 1); // LOCALE_SLIST
+   mdlRegistry.GetLocaleInfo(0, 12, ref sRet, Strings.Len(sRet)); // LOCALE_SLIST
    if (Strings.Len(sRet) > 0)
 		 sRet = Strings.Left(sRet, 1);
     else
@@ -2065,13 +2062,14 @@ private void SetReadOnlyCell (Worksheet ws, ref Cell rCell, ref string formula, 
     ws.Validations.RemoveACell(rCell.Row, rCell.Column);
     // Adds a new validation area.
     int index1 = ws.Validations.Add();
-   // Unlike SetLookupCell, the cell area built below is never added to AreaList.
+   // As in SetLookupCell, the cell area built below is added to AreaList.
    Validation valid = ws.Validations[index1];
     CellArea ca;
     ca.StartRow = rCell.Row;
       ca.EndRow = rCell.Row;
       ca.StartColumn = rCell.Column;
       ca.EndColumn = rCell.Column;
+      valid.AreaList.Add(ca);
 
    //Set validation read. empty and  error massage
    valid.Type = Aspose.Cells.ValidationType.Custom;
@@ -2158,7 +2156,7 @@ private bool SetReturnVal ()
             nodeListElem = xmlDoc.createElement("discounts");
 
             newNodeAttr = xmlDoc.createNode(tagDOMNodeType.NODE_ATTRIBUTE, "projectDiscount", "");
-            newNodeAttr.nodeValue = xWS.Cells[prodDisRow, prodDisCol];
+            newNodeAttr.nodeValue = xWS.Cells[prodDisRow, prodDisCol].Value;
 
             nodeListElem.attributes.setNamedItem(newNodeAttr);
             xmlDoc.appendChild(nodeListElem);
@@ -2179,11 +2177,11 @@ private bool SetReturnVal ()
                 IXMLDOMNode docNode;
                 docNode = newNode.cloneNode(true);
 
-                docNode.attributes[0].nodeValue = xWS.Cells[rowCount, prodCol];
+                docNode.attributes[0].nodeValue = xWS.Cells[rowCount, prodCol].Value;
 
-                docNode.attributes[1].nodeValue = xWS.Cells[rowCount, dicsCol];
+                docNode.attributes[1].nodeValue = xWS.Cells[rowCount, dicsCol].Value;
 
-                docNode.attributes[2].nodeValue = xWS.Cells[rowCount, useCol];
+                docNode.attributes[2].nodeValue = xWS.Cells[rowCount, useCol].Value;
 
                 xmlDoc.childNodes[0].appendChild(docNode);
 
