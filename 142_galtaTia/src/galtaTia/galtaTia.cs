@@ -431,7 +431,7 @@ namespace galtaTia
         private string mvarMaterialsHeaderName;
         private string mvarTotalVat;
         private string mvarVatHeader;
-        private string mvarHideTotalCurrency;
+        private string mvarHideTotalCurrency = "False";
         private string mvarSumlLevels;
         private string mvarSumDivisor;
         private string mvarSumDivider;
