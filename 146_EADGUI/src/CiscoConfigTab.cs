@@ -389,11 +389,14 @@ namespace EADGUI
             else
             {
                 NDConfiguration configuration = this.MainForm.Configuration;
-                // When stored, this writes the all-devices scope flag. The method flags are
-                // changed only when enabling, which forces Telnet on and TFTP off.
-                configuration.SetLocalParam(CiscoConfigTab.PULL_CISCO_CONFIG_FILES, check ? "1" : "0");
+                // Disabling clears only the Telnet method flag. Enabling writes the all-devices
+                // scope flag and forces Telnet on and TFTP off.
                 if (!check)
+                {
+                    configuration.SetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TELNET, "0");
                     return;
+                }
+                configuration.SetLocalParam(CiscoConfigTab.PULL_CISCO_CONFIG_FILES, "1");
                 configuration.SetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TELNET, "1");
                 configuration.SetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TFTP, "0");
             }
