@@ -324,7 +324,7 @@ namespace EADGUI
 		/// <summary>
 		/// Saving replaces the stored setup: it deletes all link, feature and criteria rows, then
 		/// inserts the given tables. Nothing is rolled back if a step fails, and errors are
-		/// swallowed.
+		/// passed on to the caller.
 		/// </summary>
 		public static void SaveConfiguration( DataSet data )
 		{
@@ -412,6 +412,7 @@ namespace EADGUI
 			}
 			catch ( Exception )
 			{
+				throw;
 			}
 			finally
 			{
@@ -572,8 +573,8 @@ namespace EADGUI
 
 		/// <summary>
 		/// Rows are deleted locally, then sent with a delete that matches every column value, so
-		/// only rows equal on all columns are removed. A column holding null does not match with
-		/// "=" and its row stays.
+		/// only rows equal on all those columns are removed. A column holding null in any row does
+		/// not match with "=", so it is left out of the match.
 		/// </summary>
 		private static void ClearTable( OleDbDataAdapter dbAdapter, DataSet data, DataTable table, OleDbConnection connection )
 		{
@@ -594,6 +595,8 @@ namespace EADGUI
 			{
 				columnNames[index] = table.Columns[index].ColumnName;
 			}
+
+			columnNames = columnNames.Where( name => table.AsEnumerable().All( row => !row.IsNull( table.Columns[name], DataRowVersion.Original ) ) ).ToArray();
 
 			dbAdapter.DeleteCommand = CreateDeleteCommand( table.TableName, columnNames, connection );
 			dbAdapter.Update( table );
