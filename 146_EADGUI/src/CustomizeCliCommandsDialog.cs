@@ -7,6 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace EADGUI
 {
@@ -345,8 +346,8 @@ namespace EADGUI
 
       /// <summary>
       /// Deletion is turned off only while a built-in command of a read-only feature is the active
-      /// row. BeforeRowDeactivate turns it back on for the next row, which also affects the dialog
-      /// in read-only mode.
+      /// row. BeforeRowDeactivate turns it back on for the next row, unless the dialog is in
+      /// read-only mode.
       /// </summary>
       private void commandsGrid_BeforeRowActivate( object sender, RowEventArgs e )
       {
@@ -363,7 +364,7 @@ namespace EADGUI
 
       private void commandsGrid_BeforeRowDeactivate( object sender, CancelEventArgs e )
       {
-         commandsGrid.DisplayLayout.Override.AllowDelete = Infragistics.Win.DefaultableBoolean.True;
+         commandsGrid.DisplayLayout.Override.AllowDelete = _readOnly ? Infragistics.Win.DefaultableBoolean.False : Infragistics.Win.DefaultableBoolean.True;
       }
 
       /// <summary>
@@ -615,12 +616,20 @@ namespace EADGUI
             return;
          }
 
-         // The bound list is cleared before the file is read, so if ReadCommands throws, the grid
-         // is left with whatever items were added before the failure.
-         _cliCommandList.Clear();
-         foreach( var item in CliXml.ReadCommands( ofd.FileName ) )
+         // The file is read in full before the bound list is cleared, so if it cannot be loaded
+         // or read, the existing commands are kept.
+         try
          {
-            _cliCommandList.Add( item );
+            var commands = CliXml.ReadCommands( XDocument.Load( ofd.FileName ).Root );
+            _cliCommandList.Clear();
+            foreach( var item in commands )
+            {
+               _cliCommandList.Add( item );
+            }
+         }
+         catch( Exception ex )
+         {
+            MessageBox.Show( ex.Message, "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
          }
       }
 
