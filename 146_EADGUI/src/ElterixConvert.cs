@@ -1002,9 +1002,9 @@ namespace EADGUI
             {
                 try
                 {
-                    // ElterixConvert.ToInt32 never throws, so this catch is not reached. A non-numeric
-                    // prefix such as "a" becomes 0 and is accepted.
-                    x = ElterixConvert.ToInt32(arrData[1]);
+                    // Convert.ToInt32 throws on a non-numeric or overflowing prefix such as "a",
+                    // which is reported as an invalid mask.
+                    x = Convert.ToInt32(arrData[1]);
                 }
                 catch (Exception)
                 {
