@@ -169,7 +169,7 @@ namespace EADGUI
 						if ((startRow + 1) >= dgView.Rows.Count)
 							dgView.Rows.Insert(startRow, 1);
 
-						string[] columnsFromClipboard = rowFromClipboard.Split('\t');
+						string[] columnsFromClipboard = rowFromClipboard.TrimEnd('\r').Split('\t');
 
 						for (int col = 0; col < columnsFromClipboard.GetLength(0); col++)
 						{
