@@ -254,8 +254,11 @@ namespace EADGUI
         {
 
             // Rebuilds the XML from CliData so the serialized output reflects the live data set.
-            // This needs CliData to be non-null.
-            CliDataXElement = XElement.Parse(CliXml.CliCommandsToString(CliDB.GetCommandsFromDataSet(CliData)));
+            // Without a data set, as for a settings file just read, the XML is written as read.
+            if (CliData != null)
+            {
+                CliDataXElement = XElement.Parse(CliXml.CliCommandsToString(CliDB.GetCommandsFromDataSet(CliData)));
+            }
             XmlSerializer serializer = new XmlSerializer(typeof(NDConfiguration));
             using (StringWriter textWriter = new StringWriter())
             {
