@@ -18,10 +18,10 @@ namespace EADGUI
         private static string _ciscoPassword;
 
         /// <summary>
-        /// Static, so the cached result table is shared by every instance of this tab. It is reused
+        /// Per instance, so each tab keeps its own cached result table. It is reused
         /// by both Preview and Export until a selection change or Init clears it.
         /// </summary>
-        private static DataTable _activeDataTable;
+        private DataTable _activeDataTable;
 
         private System.ComponentModel.IContainer components;
         private Label reportsLabel;
@@ -250,7 +250,7 @@ namespace EADGUI
         {
             // Each hover sets the tooltip again so it follows the current selection.
             var selectedReport = (ReportData)comboBoxReports.SelectedItem;
-            toolTipReports.SetToolTip(comboBoxReports, selectedReport.Description);
+            toolTipReports.SetToolTip(comboBoxReports, selectedReport?.Description);
         }
         /// <summary>
         /// Gets the selected report when clicking on a report name, show the report description. 
