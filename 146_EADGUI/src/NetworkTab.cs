@@ -311,8 +311,8 @@ namespace EADGUI
 
          /// <summary>
          /// Creates a fresh node carrying the from and to addresses and appends it to the
-         /// document's nodeList element, so that element must exist; LoadDevicesFromXML supplies it
-         /// for an empty configuration.
+         /// document's nodeList element; when the document lacks that element, the empty skeleton
+         /// is loaded into it first.
          /// </summary>
          public IncludeDevicesRangeItem(ref XmlDocument xmlDevicesDoc, string strFromIP, string strToIP) : base(strFromIP,strToIP)
          {
@@ -322,6 +322,11 @@ namespace EADGUI
             m_XMLRangeNode.Attributes.Append( xmlDevicesDoc.CreateAttribute(TO_IP_ADDRESS)).Value = strToIP;
      
             XmlNode xNodeNodeList = XmlService.GetElementByTagName( xmlDevicesDoc, "nodeList");
+            if ( xNodeNodeList == null )
+            {
+               xmlDevicesDoc.LoadXml("<ElterixML version=\"1.0\"><header><schemaType>EADIncludeDevices</schemaType></header><body><nodeList type=\"edit\"/></body></ElterixML>");
+               xNodeNodeList = XmlService.GetElementByTagName( xmlDevicesDoc, "nodeList");
+            }
             xNodeNodeList.AppendChild(m_XMLRangeNode);
 
             m_strHostName     = "";
@@ -1653,6 +1658,7 @@ namespace EADGUI
                mSeedDataBindList.Add(seedItem);
             }
          }
+         seedRouterlist.DataSource = mSeedDataBindList;
          ((CurrencyManager)BindingContext[mSeedDataBindList]).Refresh();
 
          if ( mSeedDataBindList.Count > 0 )
