@@ -39,9 +39,9 @@ namespace EADGUI
             {
                 System.Windows.Forms.Application.EnableVisualStyles();
                 System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
-                // The standalone path passes null, so favoritesPath is used only when there is a
+                // The standalone path passes favoritesPath as well, so it is used with or without a
                 // host window.
-                using (Main frm = new Main(null))
+                using (Main frm = new Main(favoritesPath))
                 {
                     System.Windows.Forms.Application.Run(frm);
                 }
