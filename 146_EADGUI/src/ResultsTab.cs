@@ -244,8 +244,8 @@ namespace EADGUI
 
             int errClmIdx = GetErrorDescColumn().Index;
 
-            // Each row is coloured on a worker thread through resultsGrid.
-            Parallel.ForEach(errorRows, row =>
+            // Each row is coloured on the UI thread through resultsGrid.
+            foreach (var row in errorRows)
             {
                 var err = (row[errClmIdx] == null) ? "" : row[errClmIdx].ToString();
                 if (err != string.Empty)
@@ -253,17 +253,17 @@ namespace EADGUI
                     if (err.StartsWith("Error:"))
                     {
                         resultsGrid.Rows.GetRowWithListIndex(dt.Rows.IndexOf(row)).Appearance.BackColor = RowErrorBackColor;
-                        return;
+                        continue;
                     }
 
                     if (err.StartsWith("Warning:"))
                     {
                         resultsGrid.Rows.GetRowWithListIndex(dt.Rows.IndexOf(row)).Appearance.BackColor = RowWarningBackColor;
-                        return;
+                        continue;
                     }
 
                 }
-            });
+            }
         }
 
         #endregion
