@@ -290,9 +290,9 @@ namespace EADGUI
                     string newStrParam = UnEscape(strParam);
                     if (newStrParam.Contains("="))
                     {
-                        // The value is the text between the first and second '='. Anything after a
-                        // second '=' is not part of the value.
-                        string[] strParamParams = newStrParam.Split('='.ToString().ToCharArray());
+                        // Only the first '=' separates key from value, so a value may itself
+                        // contain '='.
+                        string[] strParamParams = newStrParam.Split('='.ToString().ToCharArray(), 2);
                         switch (strParamParams[0])
                         {
                             case SNMPV3_USER:
