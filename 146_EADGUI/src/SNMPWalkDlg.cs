@@ -127,7 +127,7 @@ namespace EADGUI
 
         public string OutputFileName
         {
-            get { return string.Format(this.fileNameTextBox.Text); }
+            get { return this.fileNameTextBox.Text; }
             set { this.fileNameTextBox.Text = value; }
         }
 
@@ -689,6 +689,8 @@ namespace EADGUI
                     {
                         m_currProcess.Abort();
                     }
+                    m_currProcess.ExitEvent -= new ExitEventHandler(this.OnProcessExit);
+                    m_currProcess.DataRetriveEvent -= new EventHandler(this.OnProcessDataRetrieved);
                     m_currProcess = null;
                 }
             }
@@ -1127,6 +1129,14 @@ namespace EADGUI
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    this.Invoke((MethodInvoker)delegate()
+                    {
+                        OnProcessExit(sender, processStatus);
+                    });
+                    return;
+                }
                 // If the user stopped the task
                 if (Status == STATUS.STOP)
                 {
