@@ -65,6 +65,11 @@ namespace EADGUI
 
         private void ConvertDataGridToDataTable()
         {
+            if (m_data == null)
+            {
+                return;
+            }
+            m_data.Rows.Clear();
             Hashtable htRecords = new Hashtable();
             
             foreach (DataGridViewRow dr in seedDataGridView.Rows)
@@ -644,13 +649,13 @@ namespace EADGUI
                 {
                     if (newCellIndex > newRowIndex)
                     {
-                        clipboardListValues[rowIndex, columnIndex] = restOfClipboardString.Substring(0, newRowIndex);
+                        clipboardListValues[columnIndex, rowIndex] = restOfClipboardString.Substring(0, newRowIndex);
                         restOfClipboardString = restOfClipboardString.Remove(0, newRowIndex + 2);
                         isNewRowDelimiter = true;
                     }
                     else
                     {
-                        clipboardListValues[rowIndex, columnIndex] = restOfClipboardString.Substring(0, newCellIndex);
+                        clipboardListValues[columnIndex, rowIndex] = restOfClipboardString.Substring(0, newCellIndex);
                         restOfClipboardString = restOfClipboardString.Remove(0, newCellIndex + 1);
                         isNewRowDelimiter = false;
                     }
@@ -658,20 +663,20 @@ namespace EADGUI
                 }
                 else if (newRowIndex == -1 && newCellIndex != -1)
                 {
-                    clipboardListValues[rowIndex, columnIndex] = restOfClipboardString.Substring(0, newCellIndex);
+                    clipboardListValues[columnIndex, rowIndex] = restOfClipboardString.Substring(0, newCellIndex);
                     restOfClipboardString = restOfClipboardString.Remove(0, newCellIndex + 1);
                     isNewRowDelimiter = false;
                 }
                 else if (newRowIndex != -1 && newCellIndex == -1)
                 {
-                    clipboardListValues[rowIndex, columnIndex] = restOfClipboardString.Substring(0, newRowIndex);
+                    clipboardListValues[columnIndex, rowIndex] = restOfClipboardString.Substring(0, newRowIndex);
                     restOfClipboardString = restOfClipboardString.Remove(0, newRowIndex + 2);
                     isNewRowDelimiter = true;
                 }
                 else
                 {
                     // No Row ending delimiter found., as this is the last line..
-                    clipboardListValues[rowIndex, columnIndex] = restOfClipboardString;
+                    clipboardListValues[columnIndex, rowIndex] = restOfClipboardString;
                     break;
                 }
 
