@@ -25,6 +25,7 @@ namespace CDSAPI
     {
         public object[] content = null;
         public Exception ex = null;
+        public bool done = false;
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "TBD")]
@@ -91,8 +92,8 @@ namespace CDSAPI
         {
             MyObj myObj = new MyObj();
 
-            // inloop is shared with the completion callback on another thread, so every read and
-            // write of it goes through mySem.
+            // inloop and the done flag of each call, set by the completion callback on another
+            // thread, are read and written only under mySem.
             mySem.WaitOne();
             inloop = true;
             mySem.Release();
@@ -113,7 +114,7 @@ namespace CDSAPI
             Timeout = CDSEngine.CurrentEngine.UploadTimeout * (1000 * 2);
             
             // myObj travels as the user state and comes back in MyWebService_getCompleted, which
-            // fills content or ex and clears inloop to end the wait below.
+            // fills content or ex and sets its done flag to end the wait below.
             InvokeAsync(name, param, this.OnGetOperationCompleted, myObj);
 
             bool iloop = true;
@@ -139,7 +140,7 @@ namespace CDSAPI
                 // interface stays responsive and the stop button can raise StopPressed.
                 Application.DoEvents();
                 mySem.WaitOne();
-                iloop = inloop;
+                iloop = !myObj.done;
                 mySem.Release();
                 // The cancel flag is read and reset in one locked step, so one stop press cancels
                 // only one wait and does not carry over into the next call.
@@ -211,10 +212,10 @@ namespace CDSAPI
                 myObj.ex = ex;
             }
 
-            // inloop is cleared only after content or ex is stored, so the polling loop never sees
+            // done is set only after content or ex is stored, so the polling loop never sees
             // the end before the result is in place.
             mySem.WaitOne();
-            inloop = false;
+            myObj.done = true;
             mySem.Release();
         }
         private void engine_StopPressed(object sender)
