@@ -79,7 +79,7 @@ namespace CDSAPI
                 return _refIdsToXmlFile;
             }
         }
-        private bool disposed = true;
+        private bool disposed = false;
         private object _syncObj = new object();
         private string _ErrorMsg = string.Empty;
         public void WriteToLog(string msg)
@@ -368,11 +368,15 @@ namespace CDSAPI
                 return false;
 
             long ticks = DateTime.Now.Ticks;
+            int startCounter = uploadsCounter;
             foreach (CDSDevice dev in deviceList)
             {
                 if (dev.CreateXML(_TelnetFixedAttributesList, outputXml, ticks, ref deviceCounter))
                     uploadsCounter = uploadsCounter + 1;
             }
+            // A chunk that adds no device would reuse the previous file name, so nothing is saved.
+            if (uploadsCounter == startCounter && uploadsCounter > 0)
+                return true;
             try
             {
                 _log.WriteDebug("Start save upload Xml");
@@ -2808,7 +2812,8 @@ namespace CDSAPI
         {
             // Every file saved for the transaction is read back. A file that fails to deserialize
             // leaves a null entry, which FillDeviceInfo skips.
-            string[] filesForTran = Directory.GetFiles(Path.Combine(_downloadXmlPath, transaction.TransactionId));
+            string tranDownloadDir = Path.Combine(_downloadXmlPath, transaction.TransactionId);
+            string[] filesForTran = Directory.Exists(tranDownloadDir) ? Directory.GetFiles(tranDownloadDir) : new string[0];
             DeviceData[] dataArr = new DeviceData[filesForTran.Length];
 
             for (int i = 0; i < dataArr.Length; i++)
@@ -2984,7 +2989,8 @@ namespace CDSAPI
         public void FireDownloadComplete(bool bStatus)
         {
             _log.WriteDebug("Enter FireDownloadComplete");
-            CDSEngine.DownloadComplete(bStatus);
+            if (CDSEngine.DownloadComplete != null)
+                CDSEngine.DownloadComplete(bStatus);
         }
 
         public string GetTransactionStatus(string TransactionId)
