@@ -91,15 +91,13 @@ namespace CDSAPI
 
                     if (!sLine.Equals(string.Empty))
                     {
-                        string[] tokens = sLine.Split(new char[] { ',' });
-                        // A line with more than three fields stops the whole read, so no later
-                        // lines are loaded.
-                        if (tokens.Length > 3)
-                            break;
+                        string[] tokens = sLine.Split(new char[] { ',' }, 3);
+                        // Commas after the second one stay in the description; a line with fewer
+                        // than three fields is skipped.
+                        if (tokens.Length < 3)
+                            continue;
                         CDSError cdsError = new CDSError();
 
-                        // A line with fewer than three fields throws IndexOutOfRangeException here
-                        // and ends the load.
                         cdsError.ErrorCode = tokens[0].Trim();
                         cdsError.ErrorText = tokens[1].Trim();
                         cdsError.ErrorDescription = tokens[2].Trim();
