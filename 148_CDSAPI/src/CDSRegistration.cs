@@ -69,9 +69,9 @@ namespace CDSAPI
             PartyList = new PartyContact[contactCount + 1];
             PartyContact user = CreateCustomerPartyContact(reg);
             PartyList[0] = user;
-            // Only the first contactCount rows are read. A row without a CCO id before one that
-            // has it is still sent, and the last counted contact is then left out.
-            for (int i = 0; i < contactCount; i++)
+            // Rows without a CCO id are skipped; each counted contact fills the next slot.
+            int slot = 0;
+            for (int i = 0; i < contactList.Count && slot < contactCount; i++)
             {
                 UserTypeRow row = contactList[i];
                 if (row == null)
@@ -79,14 +79,17 @@ namespace CDSAPI
                     retStr = string.Empty;
                     return false;
                 }
-                PartyContact pcontact = CreatePartyContact(row, cdsType, i);
+                if (string.IsNullOrEmpty(row.CCOId))
+                    continue;
+                PartyContact pcontact = CreatePartyContact(row, cdsType, slot);
                 if (pcontact == null)
                 {
                     retStr = string.Empty;
                     return false;
                 }
 
-                PartyList[i + 1] = pcontact;
+                PartyList[slot + 1] = pcontact;
+                slot++;
             }
 
             Contacts contacts = new Contacts();
