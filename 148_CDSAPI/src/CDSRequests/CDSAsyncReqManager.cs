@@ -46,7 +46,8 @@ namespace CDSAPI.CDSRequests
         {
             try
             {
-                Dispose();
+                // The engine and database manager are shared and the timer belongs to the UI
+                // thread, so nothing is released from the finalizer thread.
             }
             catch
             {
@@ -119,12 +120,16 @@ namespace CDSAPI.CDSRequests
                 return;
             }
 
-            // Length is read on every pass, so a request re-added during the loop is sent again in
-            // the same pass.
+            // The queue is copied first, so a request re-added during the loop waits for the next
+            // tick and no request is skipped.
+            List<CDSAsyncAbstractRequest> pending = new List<CDSAsyncAbstractRequest>();
             for (int i = 0; i < _queue.Length; i++)
             {
-                CDSAsyncAbstractRequest request = _queue.GetRequestAt(i);
+                pending.Add(_queue.GetRequestAt(i));
+            }
 
+            foreach (CDSAsyncAbstractRequest request in pending)
+            {
                 request.SendRequest();
             }
 
@@ -412,8 +417,14 @@ namespace CDSAPI.CDSRequests
             _timer.Tick -= _timer_Tick;
             _timer.Dispose();
 
-            _dbManager.Dispose();
-            _engine.Dispose();
+            if (_dbManager != null)
+            {
+                _dbManager.Dispose();
+            }
+            if (_engine != null)
+            {
+                _engine.Dispose();
+            }
         }
     }
 }
