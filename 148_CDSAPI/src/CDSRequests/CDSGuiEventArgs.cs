@@ -14,8 +14,8 @@ namespace CDSAPI.CDSRequests
 
         public CDSGUIEventArgs(DataTable tbl)
         {
-            // Clone copies only the schema, not the rows, so GuiTable is always empty of data.
-            _mTbl = tbl.Clone();
+            // Copy duplicates both the schema and the rows, so GuiTable carries the data.
+            _mTbl = tbl.Copy();
         }
 
         public CDSGUIEventArgs()
