@@ -640,7 +640,7 @@ namespace CDSAPI
             chart.PlotVisibleOnly = false;
             bool showPercent = (ver >= 15) ? true : false;
             // Percentages are added to the data labels only from Excel 15.
-            chart.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowLabel, false, showPercent, false, false, bCategory, true, false, true, string.Empty);
+            chart.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowLabel, false, false, false, false, bCategory, true, showPercent, false, string.Empty);
 
             if (chartType == defaultChartType)
             {
