@@ -103,7 +103,10 @@ namespace CDSAPI
                         {
                             break;
                         }
-                        strLine = strLine + "\n" + sr.ReadLine();
+                        string nextLine = sr.ReadLine();
+                        if (nextLine == null)
+                            throw new EndOfStreamException("End of file inside a rules entry.");
+                        strLine = strLine + "\n" + nextLine;
                     }
 
                     // Only the text before the first and second commas is used, so the pattern and
