@@ -488,8 +488,8 @@ namespace CDSGUI
 			// afterwards.
 			engine.StopRequestMngr();
 			// Request IDs and statuses are copied before any purge so that the loop does not read
-			// grid rows while they change. Hashtable.Add throws if two selected rows share an ID,
-			// and that includes two rows with an empty ID.
+			// grid rows while they change. Selected rows that share an ID keep one entry, with the
+			// status of the last such row.
 			Hashtable hashTrans = new Hashtable();
 
 			// Copy the necessary information to the hash table to avoid dependency on the grid
@@ -503,7 +503,7 @@ namespace CDSGUI
 					row.Cells[Resource.IDS_STATUS].Value != null ? 
 					row.Cells[Resource.IDS_STATUS].Value.ToString() : string.Empty;
 
-				hashTrans.Add(sRequestID, sStatus);
+				hashTrans[sRequestID] = sStatus;
 			}
 
 			// Use the wait cursor and disable the UI.
@@ -1257,6 +1257,11 @@ namespace CDSGUI
 			statusStripTransactionStatus.Items.Remove(toolStripStatusLabelCurAction);
 
 			buttonProgressCancel.Click -= new System.EventHandler(this.buttonProgressCancel_Click);
+			CDSEngine engine = CDSEngine.CurrentEngine;
+			if (engine != null)
+			{
+				engine.StepStatusProgressbar -= new StepProgressbarEventHandler(engine_StepStatusProgressbar);
+			}
 			toolStripStatusLabelCurAction.Text = string.Empty;
 			labelElapsedTime.Visible = false;
 			labelElapsedTime.Text = "Elapsed time:   00:00:00";
