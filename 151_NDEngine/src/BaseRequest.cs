@@ -36,7 +36,8 @@ namespace NDEngine
                 return;
             }
 
-            DiscoveryNode.CurStateName = DiscoveryNode.CurState.DisplayText;
+            if (DiscoveryNode?.CurState != null)
+                DiscoveryNode.CurStateName = DiscoveryNode.CurState.DisplayText;
 
             bool result = false;
             try
