@@ -81,7 +81,7 @@ namespace BraroZo.NDEngine.Utils
             })?.Where(cur => cur != null);
             //If we got here we may have devices that were not connected using LLDP/CDP.
             //We may have devices that we could not check
-            var allMatches = linkedMatches?.Union(outConnectivityMatches);
+            var allMatches = (outConnectivityMatches == null) ? linkedMatches : linkedMatches?.Union(outConnectivityMatches);
 
             // When a node has several matches, the first one wins (own addresses before links), so
             // each node lands in exactly one key.
