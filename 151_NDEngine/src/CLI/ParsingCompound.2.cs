@@ -582,7 +582,7 @@ namespace NDEngine.CLI
                 }
             }
 
-            IEnumerable<string> temp2 = list.SelectMany(c => (c.InvokerObject as CLIBruteForceMatchingBase)?.MatchFeatureCriteria?.RuleMatchingCriteria?.CommandMatchingCriterias)?.Where(c => c?.Command != null)?.Select(c => c.Command);
+            IEnumerable<string> temp2 = list.Select(c => (c.InvokerObject as CLIBruteForceMatchingBase)?.MatchFeatureCriteria?.RuleMatchingCriteria?.CommandMatchingCriterias)?.Where(c => c != null).SelectMany(c => c)?.Where(c => c?.Command != null)?.Select(c => c.Command);
             if (temp2 != null)
             {
                 ret.AddRange(temp2);
@@ -700,8 +700,8 @@ namespace NDEngine.CLI
                 if (method != null)
                 {
                     // When no parsing attribute is present, FirstOrDefault returns null and the
-                    // following .ConstructorArguments access throws.
-                    var temp = method.CustomAttributes?.FirstOrDefault(cur => IsOfParsingAttribute(cur)).ConstructorArguments?.FirstOrDefault();
+                    // method is not registered.
+                    var temp = method.CustomAttributes?.FirstOrDefault(cur => IsOfParsingAttribute(cur))?.ConstructorArguments?.FirstOrDefault();
                     if (temp != null)
                     {
                         string[] ids = (temp.Value.Value as System.Collections.ObjectModel.ReadOnlyCollection<System.Reflection.CustomAttributeTypedArgument>)?.Select(cur => cur.Value as string)?.ToArray();
