@@ -62,7 +62,7 @@ namespace NDEngine.CLI.ParsingRules
                 var inventory = manuInfo?.FirstOrDefault();
                 if (inventory == null)
                 {
-                    // Null covers both empty output and output that has no "slot" line.
+                    // Null covers empty output and output that gives no block.
                     return null;
                 }
 
@@ -83,8 +83,8 @@ namespace NDEngine.CLI.ParsingRules
         }
 
         /// <summary>
-        /// Returns null for null or empty text; otherwise gives one entry per "slot" line, which
-        /// may be an empty list.
+        /// Returns null for null or empty text; otherwise gives one entry for a device-level block
+        /// before any "slot" line and one per "slot" line, which may be an empty list.
         /// </summary>
         public static List<InventoryInfoEx> FromDispayManuInfo(string manuInfo)
         {
@@ -115,8 +115,7 @@ namespace NDEngine.CLI.ParsingRules
             foreach (var curLine in allLines)
             {
                 // Each "slot" line opens a new entry tagged with that line. Key lines above the
-                // first slot are ignored, so the device-level block at the top of the sample is
-                // dropped.
+                // first slot open an untagged device-level entry, as at the top of the sample.
                 if (curLine.StartsWith("slot", StringComparison.InvariantCultureIgnoreCase))
                 {
                     curInventory = new InventoryInfoEx() { Tag = curLine };
@@ -125,6 +124,12 @@ namespace NDEngine.CLI.ParsingRules
                 }
                 else
                 {
+                    if (curInventory == null && curLine.Contains(":"))
+                    {
+                        curInventory = new InventoryInfoEx();
+                        result.Add(curInventory);
+                    }
+
                     if (curInventory != null)
                     {
                         var splitLine = curLine.Split(new[] { ':' });
