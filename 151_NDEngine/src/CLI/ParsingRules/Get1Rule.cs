@@ -126,13 +126,19 @@ namespace NDEngine.CLI.ParsingRules
             {
                 string retString = null;
                 // Only "System Model" fills PID; the "Chassis Model" line in the sample does not
-                // set it. SN is never assigned here.
+                // set it. SN is taken from the "Chassis Service Tag" line.
                 retString = currentLine.ExtractFromLine("System Model");
                 if (!string.IsNullOrEmpty(retString))
                 {
                     inventory.PID = retString;
                     // continue stops a line from being checked against any later keyword once it
                     // has matched one.
+                    continue;
+                }
+                retString = currentLine.ExtractFromLine("Chassis Service Tag");
+                if (!string.IsNullOrEmpty(retString))
+                {
+                    inventory.SN = retString;
                     continue;
                 }
                 // Each matching line overwrites the previous value, so the last line containing
