@@ -454,7 +454,7 @@ namespace NDEngine.CLI.ParsingRules
 
         /// <summary>
         /// Returns the words before the first "is" joined without spaces, but only when "up" or
-        /// "downn" appears from that "is" onward; for "GigabitEthernet0/1 is up, line protocol is
+        /// "down" appears from that "is" onward; for "GigabitEthernet0/1 is up, line protocol is
         /// up" this gives "GigabitEthernet0/1".
         /// </summary>
         public static string ExtractInterfaceName(string[] words)
@@ -464,7 +464,7 @@ namespace NDEngine.CLI.ParsingRules
             {
                 var cand = words.Skip(ind);
                 var indt = cand.IndexOf((h) => h.Equals("up", StringComparison.InvariantCultureIgnoreCase)
-                || h.Equals("downn", StringComparison.InvariantCultureIgnoreCase));
+                || h.Equals("down", StringComparison.InvariantCultureIgnoreCase));
                 if (indt >= 0)
                 {
                     return string.Join("", words.Take(ind)).Trim();
