@@ -289,7 +289,8 @@ namespace NDEngine.CLI.ParsingRules
         /// <summary>
         /// Depth-first conversion of the hardware tree. Only nodes with a new, non-BUILTIN serial
         /// number get an entry. Nodes without one are skipped, but their children are still
-        /// attached to the nearest converted ancestor. The return value is null for a skipped node.
+        /// attached to the nearest converted ancestor. The return value is null for a skipped node,
+        /// unless it has no converted ancestor, in which case its converted descendants are returned.
         /// </summary>
         private static HierachicalInfo ConvertNode(INode node, HashSet<string> sns, HierachicalInfo parent)
         {
@@ -327,12 +328,23 @@ namespace NDEngine.CLI.ParsingRules
                 returnedNode = curLevelInfo;
             }
             var children = (node as BaseModule)?.Children;
+            List<HierachicalInfo> orphans = new List<HierachicalInfo>();
             if (children != null)
             {
                 foreach (var cur in children)
                 {
-                    ConvertNode(cur, sns, curLevelInfo);
+                    var converted = ConvertNode(cur, sns, curLevelInfo);
+                    if (curLevelInfo == null && converted != null)
+                        orphans.Add(converted);
                 }
+            }
+            if (returnedNode == null && orphans.Count == 1)
+                return orphans[0];
+            if (returnedNode == null && orphans.Count > 1)
+            {
+                returnedNode = new HierachicalInfo();
+                foreach (var cur in orphans)
+                    returnedNode.AddToChildren(cur);
             }
             return returnedNode;
         }
