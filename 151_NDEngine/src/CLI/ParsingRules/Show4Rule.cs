@@ -320,10 +320,10 @@ namespace NDEngine.CLI.ParsingRules
                             {
                                 if(arr == null || !arr.Any())
                                     return null;
-                                string res = arr[0]?.RemoveUnexpectedCLI();
+                                string res = arr[0]?.RemoveUnexpectedCLI() ?? string.Empty;
                                 List<string> commands = new List<string>();
-                                // arr[0] may be null, in which case res is null and this Split
-                                // throws; only a null or empty arr returns null earlier.
+                                // arr[0] may be null, in which case res is empty and no vsys
+                                // names are found; only a null or empty arr returns null earlier.
                                 var lines = res.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                                 List<string> vsysNames = new List<string>();
                                 foreach(var cur in lines)
