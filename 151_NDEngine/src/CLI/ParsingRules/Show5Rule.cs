@@ -154,9 +154,9 @@ namespace NDEngine.CLI.ParsingRules
             string[] lines = displayArp.Split('\r', '\n');
             foreach (var cur in lines)
             {
-                // The pattern needs a space followed by at least one more whitespace character
-                // after the IP, then one non-space field for the age, before the dotted MAC.
-                var match = Regex.Match(cur, @"(?<ip>[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3})( \s)+([^\s])+(\s)+(?<mac>[0-9a-fA-F]{4}\.[0-9a-fA-F]{4}\.[0-9a-fA-F]{4})");
+                // The pattern needs whitespace after the IP, then any number of non-space fields
+                // such as the age and time, before the dotted MAC.
+                var match = Regex.Match(cur, @"(?<ip>[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3})(\s)+([^\s]+(\s)+)*(?<mac>[0-9a-fA-F]{4}\.[0-9a-fA-F]{4}\.[0-9a-fA-F]{4})");
                 if (match.Success)
                 {
                     var ip = match.Groups["ip"].Value;
