@@ -61,7 +61,7 @@ namespace NDEngine.General
             var node = InheritedMethodNodeList?.FirstOrDefault();
             // SetDelayCommands on the next line rebuilds CommandsSet from the same node and also
             // records the node as loaded.
-            var nodeRef = new NodeRef() { Node = node, CommandsSet = new LinkedList<ExtendedRequedParam>(node.GetDelayedCommands()) };
+            var nodeRef = new NodeRef() { Node = node, CommandsSet = new LinkedList<ExtendedRequedParam>(node.GetDelayedCommands() ?? Enumerable.Empty<ExtendedRequedParam>()) };
             nodeRef.SetDelayCommands(nodeRef.Node);
             // Because of how && and || group, the node removal also runs when node is null, not
             // only when it holds no basic delayed commands.
@@ -83,9 +83,9 @@ namespace NDEngine.General
             var request = new CliRequest(device, (c1, c2, c3) => this.CliMultiCmdCallback(c1, c2, c3, nodes, nodeRef), null, null)
             {
                 Command = new CliParams() { CliCommands = commands?.Commands?.Distinct().ToDictionary(c => c, c => CliSmartState.GenerateNodeList(c, null, commands.AttrToSet)) },
-                EnPassworsNeeded = commands.InvokeEnable,
-                ResultCleanupMethod = commands.CleanupMethod,
-                CLIParams = commands.CLIParams
+                EnPassworsNeeded = commands?.InvokeEnable == true,
+                ResultCleanupMethod = commands?.CleanupMethod,
+                CLIParams = commands?.CLIParams
             };
             // An empty group still needs OnRequestCompleted so the discovery engine sees the step
             // as finished.
@@ -147,6 +147,8 @@ namespace NDEngine.General
                             // any generated follow-up commands stay in CommandsSet and run first.
                             nodes.Remove(nodeRef.Node);
                             nodeRef.Node = nodes?.FirstOrDefault();
+                            if (nodeRef.CommandsSet == null || !nodeRef.CommandsSet.Any())
+                                nodeRef.SetDelayCommands(nodeRef.Node);
                         }
                     }
                     else
