@@ -280,7 +280,7 @@ namespace NDEngine.General
             var reqSess = (request as CliRequest)?.RequestSession;
             if (reqSess != null)
             {
-                // Delayed matching runs at most once per session: DelayHandled is set before the
+                // Delayed matching runs once per scheduled delay: DelayHandled is set before the
                 // result is acted on, so a second response never re-enters this branch.
                 if (reqSess.DelayedInfo?.InvokerObject?.DelayedMatchingInfo?.CheckResponseForMatching != null && !reqSess.DelayHandled)
                 {
@@ -432,8 +432,9 @@ namespace NDEngine.General
             var req = request as CliRequest;
             var isDelayed = req?.RequestSession?.DelayHandled;
             // A delay command is used when there is no session flag or the earlier delay is
-            // already handled; while a delay is pending no new one is started.
-            var delayCommand = !isDelayed.HasValue || isDelayed.Value ? delayedMatchingCommandMatch?.InvokerObject?.DelayedMatchingInfo?.DelayedMatchingCommand : null;
+            // already handled; while a delay is pending no new one is started, and the delay
+            // already handled (found again in the restored queue) is not started again.
+            var delayCommand = (!isDelayed.HasValue || isDelayed.Value) && delayedMatchingCommandMatch != req?.RequestSession?.DelayedInfo ? delayedMatchingCommandMatch?.InvokerObject?.DelayedMatchingInfo?.DelayedMatchingCommand : null;
             if (!string.IsNullOrEmpty(delayCommand) && req != null)
             {
                 if (req.RequestSession == null)
@@ -441,6 +442,7 @@ namespace NDEngine.General
                     req.RequestSession = new CliRequestSession();
                 }
                 req.RequestSession.DelayedInfo = delayedMatchingCommandMatch;
+                req.RequestSession.DelayHandled = false;
                 // The current queue is copied before it is cleared, so the delay check can later
                 // put it back unchanged.
                 req.RequestSession.BackupListOfCommands = new LinkedList<Dictionary<string, List<CliAttrNode>>>(listOfCommands);
