@@ -261,7 +261,7 @@ namespace NDEngine.General
                 loadCommandsMethod = c1 => additinalCommandsMethod(device, c1);
             // Assumes the previous request is a CliRequest; the per-version loader is not passed
             // on, so it is only offered with the first session.
-            var dr = new CliRequest(device, callBack, null, loadCommandsMethod) { _startTime = (request as CliRequest)._startTime, _cliParam = (request as CliRequest)._cliParam, EnPassworsNeeded = (request as CliRequest).EnPassworsNeeded, IsSmart = (request as CliRequest).IsSmart };
+            var dr = new CliRequest(device, callBack, null, loadCommandsMethod) { _startTime = (request as CliRequest)._startTime, _cliParam = (request as CliRequest)._cliParam, EnPassworsNeeded = (request as CliRequest).EnPassworsNeeded || listOfCommands.FirstOrDefault()?.Values?.Any(cur => cur?.Any(cur1 => cur1.IsPrivileged) == true) == true, IsSmart = (request as CliRequest).IsSmart };
             dr.Command = new CliParams
             {
                 CliCommands = listOfCommands.FirstOrDefault()
