@@ -162,12 +162,11 @@ namespace NDEngine.General
                     var dev = _devices.GetByStrIndex(CloudManagedDeviceIndexedList.StringIndexType.MACAddress, deviceHeader.mac?.ToSyncMACAddress())?.FirstOrDefault();
                     if (dev != null)
                     {
-                        // A MAC already owned by another organization ends the whole call, not
-                        // just this header: the rest of the list is skipped and the stale-device
-                        // removal below never runs for this organization.
+                        // A MAC already owned by another organization skips only this header; the
+                        // rest of the list and the stale-device removal below still run.
                         if (dev.OrganizationId != organizationId)
                         {
-                            return;
+                            continue;
                         }
                         dev.UpdateFromDeviceHeaderRestAPIModel(organizationId, deviceHeader);
 
@@ -220,11 +219,16 @@ namespace NDEngine.General
 
                 }
 
-                // The removal goes straight to the indexed list, so ListUpdateEvent is not raised
-                // for these devices, unlike Remove.
-                var toRemove = existingDevices?.Where(cur => !toKeep.Contains(cur));
+                // The removal goes straight to the indexed list, and ListUpdateEvent is raised
+                // for each removed device, as in Remove.
+                var toRemove = existingDevices?.Where(cur => !toKeep.Contains(cur)).ToList();
                 if (toRemove != null)
+                {
                     _devices.Remove(toRemove);
+                    if (ListUpdateEvent != null)
+                        foreach (var removed in toRemove)
+                            ListUpdateEvent(removed, ActionType.Remove);
+                }
             }
         }
 
