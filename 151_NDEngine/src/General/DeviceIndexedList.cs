@@ -34,7 +34,7 @@ namespace NDEngine.General
             switch (type)
             {
                 case StringIndexType.IP:
-                    return device.IP.ToString();
+                    return device.IP == null ? null : device.IP.ToString();
                 case StringIndexType.Serial:
                     return device.SerialNumber;
             }
