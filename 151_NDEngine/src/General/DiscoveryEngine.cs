@@ -145,8 +145,8 @@ namespace NDEngine.General
 
         /// <summary>
         /// All credentials are deleted first and then rewritten. If a later step throws, the
-        /// exception is only logged, so the database can be left with no credentials or only some
-        /// of them.
+        /// exception is logged and rethrown, so the caller learns the database can be left with
+        /// no credentials or only some of them.
         /// </summary>
         public void SaveConfigToDb()
         {
@@ -247,6 +247,7 @@ namespace NDEngine.General
             catch (Exception ex)
             {
                 _log.ErrorFormat("<Exception = {0}>", ex);
+                throw;
             }
         }
 
