@@ -321,9 +321,9 @@ namespace NDEngine.General
                 {
                     string parentId = node.ParentInstanceId;
                     EntityNode parent = null;
-                    // TryGetValue throws on a null key, so a row with no parent column value
-                    // aborts the build via the catch.
-                    if (!map.TryGetValue(parentId, out parent))
+                    // TryGetValue throws on a null key, so a null parentId is checked first and
+                    // the node becomes a root.
+                    if ((null == parentId) || !map.TryGetValue(parentId, out parent))
                     {
                         lst.Add(node);
                     }
