@@ -749,9 +749,9 @@ namespace NDEngine.General
                 hasInventoryInRoot = context.hasInventoryInRoot,
             };
             InfoNode cliInfo = null;
-            // TryGetValue throws on a null key, so a row with no PhysicalSerialNum cell throws
-            // here. An empty serial is only a normal lookup miss.
-            if(context.serialToInventory.TryGetValue(ret.EntityInfoPart.PhysicalSerialNum, out cliInfo))
+            // A row with no PhysicalSerialNum cell is not looked up. An empty serial is only a
+            // normal lookup miss.
+            if(ret.EntityInfoPart.PhysicalSerialNum != null && context.serialToInventory.TryGetValue(ret.EntityInfoPart.PhysicalSerialNum, out cliInfo))
             {
                 // A CLI record is linked on its first match and again on repeats. Repeats are
                 // logged, since several entities then share one record.
@@ -931,8 +931,7 @@ namespace NDEngine.General
         /// <summary>
         /// Builds trees from an entity table whose columns are named by index: "0" id, "4" parent
         /// id, "11" serial and so on. A row whose parent id is not in the table becomes a root.
-        /// Returns null if anything throws, including a duplicate InstanceID, a null parent id or a
-        /// null serial.
+        /// Returns null if anything throws, including a duplicate InstanceID or a null parent id.
         /// </summary>
         public static List<HierachicalInfo> BuildEntityTree(
             DataTable dataTable, 
@@ -992,9 +991,9 @@ namespace NDEngine.General
                             hasInventoryInRoot = serialToInventory.Any(),
                         };
                         InfoNode cliInfo = null;
-                        // This throws on a null serial and the outer catch then returns null for
-                        // the whole table. Matching otherwise follows the XML path.
-                        if (serialToInventory.TryGetValue(hierachicalInfo.EntityInfoPart.PhysicalSerialNum, out cliInfo))
+                        // A null serial is not looked up. Matching otherwise follows the XML path.
+                        if (hierachicalInfo.EntityInfoPart.PhysicalSerialNum != null &&
+                            serialToInventory.TryGetValue(hierachicalInfo.EntityInfoPart.PhysicalSerialNum, out cliInfo))
                         {
                             if (!cliInfo.IsSet)
                             {
