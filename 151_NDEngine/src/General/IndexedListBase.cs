@@ -139,7 +139,7 @@ namespace NDEngine.General
         {
             if (col != null)
             {
-                foreach (var device in col)
+                foreach (var device in col.ToList())
                 {
                     Remove(device);
                 }
