@@ -193,7 +193,11 @@ namespace NDEngine.General.Managers
                 // Start discovery with the seed device
                 UpdateDiscoveryPhase(DiscoveryPhase.Expansion);
                 ScopeSeedModel seedInfo = DiscoveryConfig.SeedInfos[_curSeedIndex];
-                StartSeedDeviceDiscovery(seedInfo.Seed.ToString(), seedInfo.HopCount, null);
+                if (!StartSeedDeviceDiscovery(seedInfo.Seed.ToString(), seedInfo.HopCount, null))
+                {
+                    Task t = new Task(OnRequestsFinish);
+                    t.Start();
+                }
             }
             else if (bIP && DiscoveryConfig.RangeIps != null && DiscoveryConfig.RangeIps.Any())
             {
@@ -1048,12 +1052,15 @@ namespace NDEngine.General.Managers
         public void PullIpAddressesAndWait()
         {
             bool bFoundAddressInRange = false;
+            // Held while addresses are being pulled, so the node counter cannot reach zero mid-range.
+            Interlocked.Increment(ref _activeDiscoveryNodes);
             try
             {
                 var _rangeMngr = new ScopeRangeMngr(DiscoveryConfig.RangeIps);
                 if (!_rangeMngr.Any())
                 {
                     _log.Warn("Could not find any addresses in range");
+                    Interlocked.Decrement(ref _activeDiscoveryNodes);
                     OnRequestsFinish();
                     return;
                 }
@@ -1104,6 +1111,7 @@ namespace NDEngine.General.Managers
 
             // If no address started discovery, no node will ever report completion, so the finish
             // step has to be called here or the run would never advance.
+            bool lastNode = Interlocked.Decrement(ref _activeDiscoveryNodes) == 0;
             if (bFoundAddressInRange == false)
             {
                 _log.InfoFormat("All the devices in the range were already discovered - no new requests were sent.");
@@ -1116,6 +1124,10 @@ namespace NDEngine.General.Managers
             if (_stopping)
             {
                 _log.InfoFormat("Stopping discovery - no new requests were sent.");
+                OnRequestsFinish();
+            }
+            else if (lastNode)
+            {
                 OnRequestsFinish();
             }
         }
@@ -1610,9 +1622,10 @@ namespace NDEngine.General.Managers
 
             }
             // Every started node increments _activeDiscoveryNodes and reports back here; the
-            // decrement that reaches zero is the only trigger that advances the run to the next
-            // seed, range, cloud step or completion. A node that returns early through the rerun
-            // branch above keeps its count, because it will come back here again after the rerun.
+            // decrement that reaches zero, here or where a range pull releases its own count,
+            // advances the run to the next seed, range, cloud step or completion. A node that
+            // returns early through the rerun branch above keeps its count, because it will come
+            // back here again after the rerun.
             if (Interlocked.Decrement(ref _activeDiscoveryNodes) == 0)
             {
                 OnRequestsFinish();
