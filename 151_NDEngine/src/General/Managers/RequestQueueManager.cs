@@ -351,7 +351,7 @@ namespace NDEngine.General.Managers
 
             // _cts is set to null right after, so Start must be called again before another loop
             // can use it.
-            _cts.Cancel();
+            _cts?.Cancel();
             _cts = null;
       }
 
