@@ -105,9 +105,9 @@ namespace NDEngine.General
                 name = this.DisplayName,
             };
 
-            // Only children that are UCSNode are converted. Any other INode in the list is dropped
+            // Only children that are PrivateMIBINode are converted. Any other INode in the list is dropped
             // from the output tree.
-            IEnumerable<Child> children = this.Children?.Select(cur => cur as UCSNode).Where(cur => cur != null).Select(cur => cur.CreateChildNode(toSourceMap, root));
+            IEnumerable<Child> children = this.Children?.Select(cur => cur as PrivateMIBINode).Where(cur => cur != null).Select(cur => cur.CreateChildNode(toSourceMap, root));
 
             if (children?.Any() == true)
                 child.children = children?.ToArray();
