@@ -269,7 +269,10 @@ namespace NDEngine.General.PrivateMIBMapping
 
         private static void SetAttrVal(Device device, SnmpAttrValueRequest item, string val)
         {
-            Discovery.DbDal.SaveDeviceAttributeToDb(device.Id, device.IP?.ToString(), AttrPrefixVAL + item.AttrName, val, device.RunId);
+            if (device.Id != 0)
+            {
+                Discovery.DbDal?.SaveDeviceAttributeToDb(device.Id, device.IP?.ToString(), AttrPrefixVAL + item.AttrName, val, device.RunId);
+            }
         }
 
         public static ProductInfoLookupValue GetStoredProductInfoLookupValue(Device device)
