@@ -40,6 +40,7 @@ namespace NDEngine.General.Ranges
 
         public virtual void MoveFirst()
         {
+            _endOfRange = false;
             foreach (var sectionRange in _sectionRanges)
             {
                 sectionRange._current = sectionRange._from;
@@ -75,8 +76,8 @@ namespace NDEngine.General.Ranges
                         }
                         else
                         {
-                            // Set only when every section has reached its end; MoveFirst does not
-                            // clear it.
+                            // Set only when every section has reached its end; MoveFirst
+                            // clears it.
                             _endOfRange = true;
                             return false;
                         }
