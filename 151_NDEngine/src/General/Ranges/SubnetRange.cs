@@ -45,9 +45,8 @@ namespace NDEngine.General.Ranges
 
         public bool MoveNext()
         {
-            // Stops on reaching the end; an end below the start, as with /31 or /32, never matches
-            // and keeps advancing.
-            if (_curIndex + _fromIP == _toIP)
+            // Stops on reaching the end; an end below the start, as with /31 or /32, also stops.
+            if ((uint)(_curIndex + _fromIP) >= (uint)_toIP)
             {
                 return false;
             }
