@@ -312,9 +312,8 @@ namespace NDEngine.General
         /// <returns></returns>
         public State GetRurunState(Device device)
         {
-            // CliState is never registered above, so unless it is registered elsewhere this
-            // returns null.
-            var cliState = GetState(typeof(CliState));
+            // Starts from the first CLI state in the flow, or null when none is registered.
+            var cliState = _states.FirstOrDefault(c => c is CliStateBase || c is CLISmartSpecialState);
 
             // Moves forward until a state that should not be skipped; the states after a CLI state
             // can include non-CLI ones.
