@@ -34,7 +34,7 @@ namespace NDEngine.Http
 
             Task.Factory.StartNew(() =>
             {
-                bool isSucceded = true;
+                bool isSucceded = false;
                 // The loop stops at the first non-null response. An exception is logged and the
                 // next attempt starts.
                 for (int i = 0; i < 1 + this.NumOfRetries; i++)
@@ -58,6 +58,7 @@ namespace NDEngine.Http
                                     };
                                 // The node may change isSucceded through the ref, and that value
                                 // goes to the completion event.
+                                isSucceded = true;
                                 httpNode.HandleResponse(info, ref isSucceded);
                                 break;
                             }
