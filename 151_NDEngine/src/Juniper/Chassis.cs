@@ -51,10 +51,10 @@ namespace NDEngine.Juniper
     public class SubSubModule : BaseModule
     {
         /// <summary>
-        /// This is the deepest mapped level. Its items deserialize as the abstract BaseModule, and
-        /// XmlSerializer cannot create an abstract type.
+        /// This is the deepest mapped level. Its items deserialize as SubSubModule, since
+        /// XmlSerializer cannot create the abstract BaseModule.
         /// </summary>
-        [XmlElement("chassis-sub-sub-sub-module")]
+        [XmlElement("chassis-sub-sub-sub-module", typeof(SubSubModule))]
         public BaseModule[] SubModules { get; set; }
 
         public override string GetNodeType()
