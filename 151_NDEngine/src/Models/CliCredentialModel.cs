@@ -96,14 +96,15 @@ namespace NDEngine.Models
         #region Clone/GetPassword
 
         /// <summary>
-        /// Goes through the constructor, so the values are decrypted and encrypted again. Id and
-        /// Port are not copied, so the clone has Id -1 and a null Port.
+        /// Goes through the constructor, so the values are decrypted and encrypted again. Id is
+        /// not copied, so the clone has Id -1.
         /// </summary>
         public object Clone()
         {
             return new CliCredentialModel(User, GetPassword(), GetEnablePassword())
             {
                 CliConnectionType = this.CliConnectionType,
+                Port = this.Port,
                 Retries = this.Retries,
                 Timeout = this.Timeout
             };
