@@ -11,6 +11,7 @@ namespace NDEngine.SNMP
         SnmpTblCommandsParams _command;
         SnmpAsyncTblResponse _responseCallback;
         Models.SnmpCredentialModel _param = null;
+        SnmpWrapper wrapper = null;
 
         public SnmpTblCommandsParams Command
         {
@@ -33,7 +34,7 @@ namespace NDEngine.SNMP
             try
             {
                 _param = (DiscoveryNode as SNMPSupportingDiscoveryNode)?.GetCurrentSnmpCredentialModel();
-                SnmpWrapper wrapper = new SnmpWrapper((DiscoveryNode as SNMPSupportingDiscoveryNode)?.IPForSnmp?.ToString(), _param,
+                wrapper = new SnmpWrapper((DiscoveryNode as SNMPSupportingDiscoveryNode)?.IPForSnmp?.ToString(), _param,
                     () => { NotifyProgress(); });
 
                 _log.InfoFormat("{0}: Querying SNMP table... <state = {1}>", DiscoveryNode.KeyForLog, DiscoveryNode.CurState.Name);
@@ -46,6 +47,11 @@ namespace NDEngine.SNMP
                 _log.ErrorFormat("{0}: <Exception = {1}>", DiscoveryNode.KeyForLog, ex);
                 return false;
             }
+        }
+
+        public override void Abort()
+        {
+            wrapper?.Abort();
         }
 
         public override string TextForLog()
