@@ -923,10 +923,11 @@ namespace NDEngine
                         Oid lastOid = null;
                         foreach (Vb vb in reply.Pdu.VbList)
                         {
-                            // Running into EndOfMibView stops the walk, but _asyncResult.Result
-                            // stays Unknown. Only the description is set.
+                            // Running into EndOfMibView stops the walk, and the table is then
+                            // complete, so the result is Success.
                             if (vb.Value is EndOfMibView)
                             {
+                                _asyncResult.Result = AsyncResult.ResultValue.Success;
                                 _asyncResult.Description = "End of MIB reached";
                                 stop = true;
                                 break;
