@@ -263,7 +263,7 @@ namespace NDEngine.Utils
                     {
                         var preMask = IpUtils.IP2Int(perfectMatch.Item2);
                         var curMask = IpUtils.IP2Int(currSubnet.Item2);
-                        if (curMask > preMask)
+                        if ((uint)curMask > (uint)preMask)
                             perfectMatch = currSubnet;
                     }
                     else
