@@ -30,6 +30,11 @@ namespace NDEngine.Utils
                     // This is a special Implementation to get the Column Names.
                     foreach (Cell cell in rows.ElementAt(0))
                     {
+                        // A header gap gets an unnamed column, so every cell keeps its sheet column.
+                        while (dataTable.Columns.Count < GetColumnIndex(cell, dataTable.Columns.Count))
+                        {
+                            dataTable.Columns.Add();
+                        }
                         dataTable.Columns.Add(GetCellValue(document, cell));
                     }
 
@@ -39,7 +44,8 @@ namespace NDEngine.Utils
 
                         for (int i = 0; i < row.Descendants<Cell>().Count(); i++)
                         {
-                            tempRow[i] = GetCellValue(document, row.Descendants<Cell>()?.ElementAt(i));
+                            Cell cell = row.Descendants<Cell>().ElementAt(i);
+                            tempRow[GetColumnIndex(cell, i)] = GetCellValue(document, cell);
                         }
 
                         dataTable.Rows.Add(tempRow);
@@ -61,6 +67,10 @@ namespace NDEngine.Utils
         public static string GetCellValue(SpreadsheetDocument document, Cell cell)
         {
             SharedStringTablePart stringTablePart = document.WorkbookPart.SharedStringTablePart;
+            if (cell.CellValue == null)
+            {
+                return string.Empty;
+            }
             var value = cell.CellValue.InnerXml;
 
             if (cell.DataType != null && cell.DataType.Value == CellValues.SharedString)
@@ -71,6 +81,25 @@ namespace NDEngine.Utils
             {
                 return value;
             }
+        }
+
+        private static int GetColumnIndex(Cell cell, int fallback)
+        {
+            string reference = cell.CellReference?.Value;
+            if (string.IsNullOrEmpty(reference))
+            {
+                return fallback;
+            }
+            int index = 0;
+            foreach (char c in reference)
+            {
+                if (!char.IsLetter(c))
+                {
+                    break;
+                }
+                index = index * 26 + (char.ToUpperInvariant(c) - 'A' + 1);
+            }
+            return index > 0 ? index - 1 : fallback;
         }
 
         private static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
