@@ -210,9 +210,8 @@ namespace NNetDX.QueryBuilder
       if (dt == null)
         return null;
 
-      // A result with exactly one row still leaves the dictionary empty, because the check needs
-      // more than one row.
-      if ((dt.Rows != null) && (dt.Rows.Count > 1))
+      // Every returned row is added, including when the result has exactly one row.
+      if ((dt.Rows != null) && (dt.Rows.Count > 0))
       {
         foreach (DataRow row in dt.Rows)
         {
@@ -254,8 +253,10 @@ namespace NNetDX.QueryBuilder
       string ciscoPl = string.Empty;
       String priceLists = GetPricelistsForSelectedVendors(libQuery.Vendors, ref ciscoPl);
 
-      // A null or empty options string leaves xElement null, and the next line then throws.
+      // A null or empty options string leaves xElement null, and the options are then left as they are.
       var xElement = (String.IsNullOrEmpty(systemOptionsStr)) ? null : XElement.Parse(systemOptionsStr);//expected that's not empty string or null in most cases
+      if (xElement == null)
+        return;
       if (xElement.Attribute("priceLists") != null)
         xElement.Attribute("priceLists").Value = priceLists;
       else
