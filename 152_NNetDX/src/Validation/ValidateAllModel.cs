@@ -317,6 +317,7 @@ namespace NNetDX.Validation
                                     nValidatedCount += devicesToExclude.Count;
 
                                     validationItem.ValidationStatus = Resource.IDS_STATUS_VALID;
+                                    i = validationItems.Length;
                                     break;
                                 }
                             case ValidateAllHelper.ValidationResults.validFailed:
