@@ -59,7 +59,7 @@ namespace NNetDX.XMLParsers
                 {
                     int rowIndex = gridRow.ListIndex;
                     // Grid rows whose ListIndex falls outside the source table are skipped.
-                    if (Source.Rows.Count >= rowIndex + 1)
+                    if (rowIndex >= 0 && Source.Rows.Count >= rowIndex + 1)
                     {
                         DataRow tblRow = Source.Rows[rowIndex];
                         if (tblRow != null)
@@ -99,7 +99,7 @@ namespace NNetDX.XMLParsers
                             // i now points at the row that closed the nested level, or at the last
                             // row. Checking it again lets one row close several levels, one ")"
                             // per level.
-                            if (ShouldCloseIndent(ultraGrid.Rows[i], Source) == true)
+                            if (i >= nRowsCnt || ShouldCloseIndent(ultraGrid.Rows[i], Source) == true)
                             {
                                 return;
                             }
