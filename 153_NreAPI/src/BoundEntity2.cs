@@ -145,9 +145,9 @@ namespace NreAPI
 
                 foreach(IList tmp_base2 in bc)
                 {
-                    // A linked collection of another element type makes this cast throw rather
-                    // than be skipped; the null check only passes over null entries.
-                    BoundCollection2<T> tmp_base = (BoundCollection2<T>)tmp_base2;
+                    // A linked collection of another element type yields null here and is
+                    // skipped, as are null entries.
+                    BoundCollection2<T> tmp_base = tmp_base2 as BoundCollection2<T>;
                     if (tmp_base == null) continue;
 
                     if (tmp_base.m_BoundEntity == this)
