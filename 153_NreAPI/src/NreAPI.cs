@@ -672,7 +672,7 @@ namespace NreAPI
 		{
 			// Returns false when either side has no native config and leaves this config
 			// unchanged; otherwise it returns the native result.
-			if (this.m_pPortConfig != null && port != null)
+			if (this.m_pPortConfig != null && port != null && port.m_pPortConfig != null)
 			{
 				CPortConfig* ptr = port.m_pPortConfig;
 				bool result = this.m_pPortConfig->CopyFrom(ptr);
