@@ -178,6 +178,7 @@ namespace Solbetia.DXProject.Fixer.Logic
                     if (!layoutViews.TryGetValue(srcType, out layouts))
                     {
                         fail = true;
+                        needUpdateSymbol = true;
                         break;
                     }
                     Symbol srcSym = null;
@@ -263,7 +264,7 @@ namespace Solbetia.DXProject.Fixer.Logic
                 {
                     LayotView srcLayoutView = kvp.Value;
                     // Safe to index: a candidate is only kept after its view count equalled the
-                    // project's, though its types are not rechecked here.
+                    // project's and each project view type was found in it.
                     LayotView layLayoutView = layouts[kvp.Key];
                     if (srcLayoutView.LayoutViewID != layLayoutView.LayoutViewID)
                     {
