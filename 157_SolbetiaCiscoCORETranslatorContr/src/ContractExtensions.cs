@@ -929,6 +929,7 @@ namespace Solbetia.CiscoCORE.Translator.Contracts.Extensions
             {
                 CCWFlags = src.CCWFlags,
                 IsIncluded = src.IsIncluded,
+                ServiceItem = src.ServiceItem,
                 SubscriptionItem = src.SubscriptionItem,
                 ProductName = src.PartNumber,
                 IPToCPInfo = new IPToCPInfo() { ItemPath = src.ConfigPath, StoredConfigPath = src.ConfigPath },
