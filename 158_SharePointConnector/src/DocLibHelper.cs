@@ -311,10 +311,17 @@ namespace SharePointConnector
 
                         // The id is looked up by the server-reported name rather than relpath, so
                         // the lookup targets the name that was actually stored.
-                        GetFileId(cred, webUrl, libTitleName, newName, ref id, ref errMsg, ref rc);
-                        // id stays -1 only if GetFileId found no row and set -1 itself. If the
-                        // caller passed id already -1 and GetFileId failed before querying, this
-                        // branch also reports the draft-security problem.
+                        if (!GetFileId(cred, webUrl, libTitleName, newName, ref id, ref errMsg, ref rc))
+                        {
+                            if (string.IsNullOrEmpty(errMsg))
+                            {
+                                errMsg = "Failed to read the id of file '" + newName + "'.";
+                                rc = RenveRix.common.Consts.ReturnCode.ErrorFileUnknown;
+                            }
+                            return false;
+                        }
+                        // id stays -1 only if GetFileId found no row and set -1 itself. A failed
+                        // lookup has already returned above.
                         if (id == -1)
                         {
                             JalreTix.ElterixLogger.Instance.DefaultLogger.WriteWarning("Found that the id of the file is -1. means that there is a problem with the library definition. The user should check the Versioning Settings > Draft Item Security, and to make sure that 'Any user who can read item' was NOT selected");
@@ -420,9 +427,9 @@ namespace SharePointConnector
                 {
                     if (key == "Name")
                         continue;
-                    // Values go in with ToString() and no XML escaping, so a value containing '<'
-                    // or '&' makes the InnerXml assignment below throw.
-                    string aux = string.Format(field, metadata[key].Name, metaInfo[key]);
+                    // Values go in with ToString() and are XML-escaped before they are placed in
+                    // the batch.
+                    string aux = string.Format(field, metadata[key].Name, System.Security.SecurityElement.Escape(Convert.ToString(metaInfo[key])));
                     sbData.Append(aux);
                 }
                 sbData.Append("</Method>");  
@@ -656,9 +663,9 @@ namespace SharePointConnector
                         "<Folder>" + docLibPhysicalName +( !string.IsNullOrEmpty(subFolderPath) ? "/" + subFolderPath : "") + "</Folder>";
                 nodeView.InnerXml = "<FieldRef Name='ID' /><FieldRef Name='FileLeafRef'/><FieldRef Name='CheckOutUser'/>";
 
-                // Both queries embed their value in CAML without escaping.
+                // The file name is XML-escaped before it is embedded in the CAML query.
                 if (id <= 0)
-                    nodeQuery.InnerXml = "<Where><Eq><FieldRef Name=\"FileLeafRef\"/><Value Type=\"Text\">" + fileName + "</Value></Eq></Where>";
+                    nodeQuery.InnerXml = "<Where><Eq><FieldRef Name=\"FileLeafRef\"/><Value Type=\"Text\">" + System.Security.SecurityElement.Escape(fileName) + "</Value></Eq></Where>";
                 else
                     nodeQuery.InnerXml = "<Where><Eq><FieldRef Name=\"ID\"/><Value Type=\"Text\">" + id + "</Value></Eq></Where>";
 
@@ -715,6 +722,12 @@ namespace SharePointConnector
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
                 SharePointInfra.HandleSharePointException(ex,ref errMsg, ref rc);
+                retVal = false;
+            }
+            catch (Exception ex)
+            {
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex);
+                SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 retVal = false;
             }
             finally
@@ -1071,14 +1084,14 @@ namespace SharePointConnector
                                 if (field.Attributes["Min"] != null)
                                 {
                                     if (minmax == null) minmax = new Dictionary<string, double>();
-                                    // Min and Max are parsed as int, so a decimal bound makes this
-                                    // throw and the whole call fails.
-                                    minmax.Add("Min", int.Parse(field.Attributes["Min"].Value));
+                                    // Min and Max are parsed as invariant-culture numbers, so
+                                    // decimal bounds are accepted.
+                                    minmax.Add("Min", double.Parse(field.Attributes["Min"].Value, System.Globalization.CultureInfo.InvariantCulture));
                                 }
                                 if (field.Attributes["Max"] != null)
                                 {
                                     if (minmax == null) minmax = new Dictionary<string, double>();
-                                    minmax.Add("Max", int.Parse(field.Attributes["Max"].Value));
+                                    minmax.Add("Max", double.Parse(field.Attributes["Max"].Value, System.Globalization.CultureInfo.InvariantCulture));
                                 }
                                 if (minmax != null)
                                     choices = minmax;
