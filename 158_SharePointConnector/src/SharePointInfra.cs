@@ -371,7 +371,7 @@ namespace SharePointConnector
                 rc = ReturnCode.ErrorCannotAccessFile;
                 return;
             }
-            else if (ex is SoapException)
+            else if (ex is SoapException && (ex as SoapException).Detail != null)
             {
                 string detail = (ex as SoapException).Detail.OuterXml;
                 XmlDocument xmlDoc = new XmlDocument();
@@ -501,7 +501,7 @@ namespace SharePointConnector
             catch (SoapException ne)
             {
 
-                if (ne.Detail.InnerText.StartsWith("The system cannot find the file specified"))
+                if (ne.Detail != null && ne.Detail.InnerText.StartsWith("The system cannot find the file specified"))
                 {
                     return true;
                 }
@@ -621,7 +621,7 @@ namespace SharePointConnector
                 return true;
 
             }
-            catch (SoapException ne)
+            catch (SoapException ne) when (ne.Detail != null)
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ne);
                 XmlDocument xmlDoc = new XmlDocument();
