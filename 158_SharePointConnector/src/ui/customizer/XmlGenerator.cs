@@ -122,8 +122,8 @@ namespace SharePointConnector.ui.customizer
                 StringBuilder sb = new StringBuilder(10000);
                 sb.AppendLine("<ECMSystem name=\"SharePoint\">");
                 sb.AppendLine("<AssemblyPath>SharePointConnector.dll</AssemblyPath>");
-                sb.AppendLine("<TargetURL>" + generalSettingsData.SharePointSiteUrl + "</TargetURL>");
-                sb.AppendLine("<DocumentLibraryName>" + generalSettingsData.DefaultLibrary + "</DocumentLibraryName>");
+                sb.AppendLine("<TargetURL>" + System.Security.SecurityElement.Escape(generalSettingsData.SharePointSiteUrl) + "</TargetURL>");
+                sb.AppendLine("<DocumentLibraryName>" + System.Security.SecurityElement.Escape(generalSettingsData.DefaultLibrary) + "</DocumentLibraryName>");
 
                 // FileUploadItemsXml is inserted as markup, not as escaped text.
                 sb.AppendLine(generalSettingsData.FileUploadItemsXml);
