@@ -113,9 +113,8 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
             // [2] [3] Extended Price=150"; other nodes show the description, or the name if the
             // description is empty.
             string name = coreElem.IsPhysical ? String.Format("{0} [{1}] [{2}] Extended Price={3}", coreElem.Name, coreElem.UserQty, coreElem.SystemQty, coreElem.ExtendedPrice) : (!String.IsNullOrEmpty(desc)) ? desc : coreElem.Name;
-            // Editability and quantity are copied only when the display text changed; for physical
-            // items both quantities are part of that text, so a quantity change always passes this
-            // check.
+            // The display text is copied only when it changed; editability and quantity are always
+            // copied.
             if (item.NameValue != name)
             { 
                 item.NameValue = name;
@@ -125,6 +124,7 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
                 {
                     item.NotifyPropertyChanged("Name");
                 }
+            }
                 item._isQtyEditable = coreElem.IsUserQuantityEditable;
                 if (fromUpdate)
                 {
@@ -136,12 +136,11 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
                     item.NotifyPropertyChanged("Qty");
                 }
 
-                }
             // Selection follows the model's active consolidated item, not the control's own
             // selection state.
             var isSelected = (item.OriginalItem != null && item.OriginalItem.EqualsTo(model.ActiveConsolidatedTreeItem));
             item.SetSelected(isSelected, fromUpdate);
-            if (item.OriginalItem != null && item.OriginalItem.EqualsTo(coreElem.OriginalItem))
+            if (isSelected)
             {
                 if (item != OptinalGroupPanel.SelectedItem)
                 {
@@ -335,9 +334,6 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
             UpdateOptionGroups();
              UpdateOptinalItems();
             UpdateMessages();
-            // Runs while isUpdateModeFlag is true, so this call returns at once and GlobalError is
-            // not changed by Update.
-            UpdateGlobalErrors();
             OptinalGroupPanel.NotifyPropertyChanged("IsMultySelection");
             OptinalGroupPanel.NotifyPropertyChanged("IsSingleSelection");
             OptinalGroupPanel.NotifyPropertyChanged("HiddenColumns");
@@ -353,6 +349,8 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
             // Reset only at the end; an exception inside the refresh would leave the flag set and
             // block later selection changes.
             isUpdateModeFlag = false;
+            // Runs after the flag is cleared so the violation messages reach GlobalError.
+            UpdateGlobalErrors();
         }
 
         private void UpdateGlobalErrors()
