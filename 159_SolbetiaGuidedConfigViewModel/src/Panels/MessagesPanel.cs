@@ -78,6 +78,7 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
         public MessagesPanel()
         {
             NavigateCommand = new NavigateCommandClass(this);
+            messages.CollectionChanged += (s, e) => NotifyPropertyChanged("HasMessages");
         }
         public ObservableCollection<MessageItem> Messages
         {
@@ -95,6 +96,7 @@ namespace Solbetia.Guided.Config.ViewModel.Panels
                     NotifyPropertyChanged("SelectedMessage");
                     // SelectedMessageText is derived, so it needs its own notification.
                     NotifyPropertyChanged("SelectedMessageText");
+                    NavigateCommand.NotifyCanExecuteChanged(this, EventArgs.Empty);
                 }
             }
         }
