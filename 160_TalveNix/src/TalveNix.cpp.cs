@@ -117,7 +117,8 @@ namespace TalveNix
 
 				if (e.Error != null)
 				{
-					Trace.WriteLine("Ping error: " + e.Error.InnerException.Message);
+					Trace.WriteLine("Ping error: " + (e.Error.InnerException != null ? e.Error.InnerException.Message : e.Error.Message));
+					m_onPingReply(string.Empty, reqId, false);
 				}
 				else
 				{
