@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -356,7 +357,7 @@ namespace MitaVel
             {
                 prodType += " AND CATEGORY_VALUE <> 'Refurbished' ";
             }
-            var searchItem = libQuery.FindWhat;
+            var searchItem = libQuery.FindWhat ?? string.Empty;
             if (!string.IsNullOrEmpty(searchItem))
             {
                 searchItem = searchItem.Replace('*', '%');
@@ -428,6 +429,7 @@ namespace MitaVel
                 var productJoin = prodType.Contains("IS_DEVICE") ? " inner join TBL_LO_PLATFORM L ON R.PLATFORM_ID=L.PLATFORM_ID " : "";
                 var itemTypeJoin = prodType.Contains("ITEM_TYPE_VALUE") ? " LEFT JOIN TBL_LO_ITEM_TYPE T ON R.ITEM_TYPE_ID=T.ITEM_TYPE_ID " : "";
                 var myAttributes = attrCase.Replace("[", "'").Replace("]", "'");
+                var folderExists = string.IsNullOrEmpty(folderQuery) ? folderQuery : " AND EXISTS (SELECT 1 FROM TBL_FOLDER_CONTENTS FC WHERE FC.PRODUCT_ID = R.PRODUCT_ID" + folderQuery + ")";
 
                 string templ = encprice ? "pprice.ENCRYPTED_PRICE" : "MIN(pprice.PRICE)";
           
@@ -468,7 +470,7 @@ namespace MitaVel
 
 					WHERE {5} {6} {7} {8} {9} 
 					GROUP BY R.product_id , catalog_num , product_name , C.CATEGORY_VALUE , description , v.vendor_name, {0})
-                    tbl where ( FOLDER_NAME LIKE '%' )", attrCase, myAttributes, productJoin, itemTypeJoin, priceApplied, clausesFound, prodType, singleVendor, folderQuery, statusQuery, caseQuery, absVal, strUnitLength, templ );
+                    tbl where ( FOLDER_NAME LIKE '%' )", attrCase, myAttributes, productJoin, itemTypeJoin, priceApplied, clausesFound, prodType, singleVendor, folderExists, statusQuery, caseQuery, absVal, strUnitLength, templ );
 
             }
             else
@@ -662,7 +664,7 @@ namespace MitaVel
                 prodType += " AND CATEGORY_VALUE <> 'Refurbished' ";
             }
 
-            var searchItem = libQuery.FindWhat;
+            var searchItem = libQuery.FindWhat ?? string.Empty;
             if (!string.IsNullOrEmpty(searchItem))
             {
                 searchItem = searchItem.Replace('*', '%');
@@ -881,7 +883,7 @@ namespace MitaVel
                     }
                     else if (attr.Operator == Resource.IDS_FIND_OPERATOR_IN)
                     {
-                        query = query + (attr.StringOperator ? attr.Operator + "('" + EscapeQuotes(attr.AttrVal).Replace(",", "','") + "')" : attr.Operator + "(" + attr.AttrVal + ")");
+                        query = query + (attr.StringOperator ? attr.Operator + "('" + EscapeQuotes(attr.AttrVal).Replace(",", "','") + "')" : attr.Operator + "(" + NumericValue(attr.AttrVal) + ")");
                     }
                     else
                     {
@@ -900,7 +902,7 @@ namespace MitaVel
                         }
                         else
                         {
-                            query = query + (attr.DateOperator ? LibraryQuery.ConvertToJulian(DateTime.Parse(attr.AttrVal)).ToString() + " AND [" + attr.AttrName + "]" + Resource.IDS_FIND_OPERATOR_NOT_EQUAL + "0 " : attr.AttrVal);
+                            query = query + (attr.DateOperator ? LibraryQuery.ConvertToJulian(DateTime.Parse(attr.AttrVal)).ToString() + " AND [" + attr.AttrName + "]" + Resource.IDS_FIND_OPERATOR_NOT_EQUAL + "0 " : NumericValue(attr.AttrVal));
                         }
                     }
                     query = query + ") ";
@@ -909,7 +911,7 @@ namespace MitaVel
                 {
                     string nextPart = string.Empty;
                     this.CreatePostQueryInternal(attr.Items, ref nextPart);
-                    int indOf = nextPart.IndexOf(" ", 2);
+                    int indOf = nextPart.Length < 2 ? -1 : nextPart.IndexOf(" ", 2);
                     if (indOf != -1)
                     {
                         nextPart = nextPart.Insert(indOf + 1, "(");
@@ -937,24 +939,24 @@ namespace MitaVel
                     query = query + "[" + attr.AttrName + "] ";
                     if (attr.Operator == Resource.IDS_FIND_OPERATOR_IN)
                     {
-                        query = query + attr.Operator + "(" + attr.AttrVal + ")";
+                        query = query + attr.Operator + "(" + NumericValue(attr.AttrVal) + ")";
                     }
                     else
                     {
                         query = query + attr.Operator + " ";
-                        query = query + attr.AttrVal;
+                        query = query + NumericValue(attr.AttrVal);
                     }
                     query = query + " ";
                 }
                 if (attr.Items != null && attr.Items.Count > 0)
                 {
                     string nextPart = string.Empty;
-                    this.CreatePostQueryInternal(attr.Items, ref nextPart);
+                    this.CreateProtocolsPostQueryInternal(attr.Items, ref nextPart);
 
-                    int indOf = nextPart.IndexOf(" ", 2);
+                    int indOf = nextPart.Length < 2 ? -1 : nextPart.IndexOf(" ", 2);
                     if (indOf != -1)
                     {
-                        nextPart = nextPart.Insert(indOf, "(");
+                        nextPart = nextPart.Insert(indOf + 1, "(");
                         query = query + nextPart + ")";
                     }
                 }
@@ -965,6 +967,20 @@ namespace MitaVel
         private static string EscapeQuotes(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string NumericValue(string value)
+        {
+            var parts = (value ?? string.Empty).Split(',').Select(p => p.Trim()).ToArray();
+            foreach (var part in parts)
+            {
+                decimal number;
+                if (!decimal.TryParse(part, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                {
+                    throw new FormatException("Numeric value expected.");
+                }
+            }
+            return string.Join(",", parts);
         }
 
         public static long ConvertToJulian(DateTime dt)
