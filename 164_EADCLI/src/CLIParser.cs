@@ -94,7 +94,10 @@ namespace EADCLI
         private void ParseCiscoTelePresenceInformation(Device rootDevice, ref string errMsg)
         {
             //check if ciscoTelePresence
-            string object_ID = rootDevice.GetAttribute("SysObjId").SafeValue.ToString().TrimStart('.');
+            NreAPI.Attribute sysObjIdAttr = rootDevice.GetAttribute("SysObjId");
+            if (sysObjIdAttr == null)
+                return;
+            string object_ID = sysObjIdAttr.SafeValue.ToString().TrimStart('.');
             
             // Only devices whose SysObjId falls under this enterprise prefix are treated as
             // video-conferencing units. A leading dot is trimmed first so both forms of the id
