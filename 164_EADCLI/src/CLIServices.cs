@@ -342,9 +342,10 @@ namespace EADCLI
 
 			//now parse the it
 			tmp = tmp.Trim();
-			// When there is no space, LastIndexOf gives -1. Remove(0, -1) then throws.
+			// When there is no space, LastIndexOf gives -1 and the whole text is kept.
 			int val = tmp.LastIndexOf(" ");
-			tmp = tmp.Remove(0,val);
+			if (val != -1)
+				tmp = tmp.Remove(0,val);
 
 			return tmp.Trim();
 		}
