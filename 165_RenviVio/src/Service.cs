@@ -59,8 +59,8 @@ namespace RenviVio
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(defxml);
-            // Attributes are read from the document's first child node only.
-            XmlNode root = doc.FirstChild;
+            // Attributes are read from the document's root element only.
+            XmlNode root = doc.DocumentElement;
             if (root == null)
             {
                 return;
