@@ -13,6 +13,7 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary.CustomFormatters
     {
         private NameValueCollection Attributes;
         private bool _isHeaderCreated;
+        private string[] _extendedKeys = new string[0];
         public CsvLogFormatter(NameValueCollection attributes)
         {
             Attributes = attributes;
@@ -28,6 +29,7 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary.CustomFormatters
                 result.Append("ActivityId, AppDomainName, Categories, EventId, Severity, MachineName, ManagedThreadName, Message, Priority, ProcessId, RelatedActivityId, TimeStamp, Title, Win32ThreadId");
                 if (log.ExtendedProperties != null)
                 {
+                    _extendedKeys = log.ExtendedProperties.Keys.ToArray();
                     foreach (var key in log.ExtendedProperties.Keys)
                     {
                         result.Append(",");
@@ -85,6 +87,16 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary.CustomFormatters
             AppendNormalizedString(result, log.Title);
             result.Append(",");
             AppendNormalizedString(result, log.Win32ThreadId);
+            foreach (var key in _extendedKeys)
+            {
+                object extendedValue = null;
+                if (log.ExtendedProperties != null)
+                {
+                    log.ExtendedProperties.TryGetValue(key, out extendedValue);
+                }
+                result.Append(",");
+                AppendNormalizedString(result, extendedValue);
+            }
 
 
             return result.ToString();
@@ -94,7 +106,7 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary.CustomFormatters
         {
             // A null value still yields a quoted empty field, so every row keeps its column count.
             var tempValue = value != null ? value.ToString() : string.Empty;
-            builder.Append(string.Format("\"{0}\"", tempValue));
+            builder.Append(string.Format("\"{0}\"", tempValue.Replace("\"", "\"\"")));
         }
     }
 }
