@@ -931,7 +931,7 @@ namespace NDEngine.General
         /// <summary>
         /// Builds trees from an entity table whose columns are named by index: "0" id, "4" parent
         /// id, "11" serial and so on. A row whose parent id is not in the table becomes a root.
-        /// Returns null if anything throws, including a duplicate InstanceID or a null parent id.
+        /// Returns null if anything throws, including a duplicate InstanceID; a null parent id makes a root.
         /// </summary>
         public static List<HierachicalInfo> BuildEntityTree(
             DataTable dataTable, 
@@ -1048,7 +1048,7 @@ namespace NDEngine.General
                     {
                         var parentId = cur.EntityInfoPart.ParentInstanceId;
                         HierachicalInfo parent = null;
-                        if(!allHierachicalInfos.TryGetValue(parentId, out parent))
+                        if((null == parentId) || !allHierachicalInfos.TryGetValue(parentId, out parent))
                         {
                             ret.Add(cur);
                         }
