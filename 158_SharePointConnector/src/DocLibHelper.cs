@@ -618,7 +618,7 @@ namespace SharePointConnector
                 catch (System.Web.Services.Protocols.SoapException ex)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteDebug("GetFileId - Error 1"); 
-                    JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                    JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                     SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                     return false;
                 }
@@ -720,7 +720,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex,ref errMsg, ref rc);
                 retVal = false;
             }
@@ -1156,7 +1156,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 return false;
             }
@@ -1206,7 +1206,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 return false;
             }
@@ -1286,7 +1286,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 if (errMsg == "Object reference not set to an instance of an object.")
                 {
@@ -1347,7 +1347,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 if (errMsg == "Object reference not set to an instance of an object." || rc == RenveRix.common.Consts.ReturnCode.ErrorVersioNotExist)
                 {
@@ -1408,7 +1408,7 @@ namespace SharePointConnector
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
-                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail.InnerText);
+                JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex.Detail != null ? ex.Detail.InnerText : ex.Message);
                 SharePointInfra.HandleSharePointException(ex, ref errMsg, ref rc);
                 return false;
             }
