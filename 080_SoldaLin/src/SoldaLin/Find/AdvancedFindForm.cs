@@ -833,7 +833,7 @@ namespace SoldaLin.Find
                 int itemInd = row.ListIndex;
                 // Rows whose list index falls outside the source table are skipped rather than
                 // read.
-                if (Source.Rows.Count < (itemInd + 1))
+                if (itemInd < 0 || Source.Rows.Count < (itemInd + 1))
                 {
                     i++;
                     continue;
