@@ -576,10 +576,8 @@ namespace SharePointConnector
                 
                 try
                 {
-                    // The file name is inserted into CAML without escaping. A bare '&' makes the
-                    // XML parser fail, and that failure is reported as an invalid file name; other
-                    // parse errors return false with errMsg unset.
-                    nodeQuery.InnerXml = "<Where><Eq><FieldRef Name=\"FileLeafRef\"/><Value Type=\"Text\">" + docName + "</Value></Eq></Where>";
+                    // The file name is XML-escaped before it is embedded in the CAML query.
+                    nodeQuery.InnerXml = "<Where><Eq><FieldRef Name=\"FileLeafRef\"/><Value Type=\"Text\">" + System.Security.SecurityElement.Escape(docName) + "</Value></Eq></Where>";
                 }
                 catch (Exception ex)
                 {
