@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Solbetia.Foundation.Configurator.Contract
 {
     /// <summary>
     /// Sort key for a validation message: group first, then the position within the group.
     /// </summary>
+    [DataContract]
     public class MessageDisplayOrder
     {
         int groupOrder;
@@ -14,12 +17,14 @@ namespace Solbetia.Foundation.Configurator.Contract
             MessageOrder = messageOrder;
         }
 
+        [DataMember]
         public int GroupOrder
         {
             get { return groupOrder; }
             set { groupOrder = value; }
         }
         
+        [DataMember]
         public int MessageOrder
         {
             get { return messageOrder; }
