@@ -1,13 +1,18 @@
+using System.Runtime.Serialization;
+
 namespace Solbetia.Foundation.Catalog.Services.Common
 {
     /// <summary>
     /// Identifies a spec type by numeric id or full name; setters are internal so only this
     /// assembly can resolve it.
     /// </summary>
+    [DataContract]
     public class SpecTypeIdentifier
     {
+        [DataMember]
         public string SpecTypeFullName { get; internal set; }
 
+        [DataMember]
         public short? SpecTypeId { get; internal set; }
 
         /// <summary>
