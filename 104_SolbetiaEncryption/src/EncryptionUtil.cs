@@ -21,6 +21,7 @@ namespace Solbetia.Encryption
 
 		private static readonly byte[] _initVectorBytes = Encoding.UTF8.GetBytes("2015$One$ElterixTeam");
 		private static readonly int _keysize = 32;
+		[ThreadStatic]
 		private static SymmetricAlgorithm _rijndaelAlg = null;
 
 		#endregion Members
