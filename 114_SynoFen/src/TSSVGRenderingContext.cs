@@ -32,7 +32,7 @@ public class TSSVGRenderingContext : TSRenderingContext
         outputStream.println("<!DOCTYPE svg PUBLIC \"-//W3C//DTD SVG 1.0//EN\" \"http://www.w3.org/TR/2001/REC-SVG-20010904/DTD/svg10.dtd\">");
         // The layout's y axis points up and SVG's points down, so every y is negated; the top edge
         // therefore becomes the view box origin.
-        outputStream.println("<svg xmlns:xlink=\"http://www.w3.org/1999/xlink\" xmlns=\"http://www.w3.org/2000/svg\" viewBox= \"" + bounds.getLeft().ToString() + " " + (-bounds.getTop()).ToString() + " " + bounds.getWidth().ToString() + " " + bounds.getHeight().ToString() + "\">");
+        outputStream.println("<svg xmlns:xlink=\"http://www.w3.org/1999/xlink\" xmlns=\"http://www.w3.org/2000/svg\" viewBox= \"" + bounds.getLeft().ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (-bounds.getTop()).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + bounds.getWidth().ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + bounds.getHeight().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\">");
         initDefinitions();
     }
 
@@ -83,13 +83,13 @@ public class TSSVGRenderingContext : TSRenderingContext
         String style = getStyle();
         // Negating the top gives the SVG y of the upper-left corner, since width and height extend
         // downward from there.
-        outputStream.println("<rect style =\"" + style + "\" x =\"" + rect.getLeft().ToString() + "\" y =\"" + (-rect.getTop()).ToString() + "\" width =\"" + rect.getWidth().ToString() + "\" height =\"" + rect.getHeight().ToString() + "\"/>");
+        outputStream.println("<rect style =\"" + style + "\" x =\"" + rect.getLeft().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" y =\"" + (-rect.getTop()).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" width =\"" + rect.getWidth().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" height =\"" + rect.getHeight().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"/>");
     }
 
     public void drawEllipse(TSConstRect rect)
     {
         String style = getStyle();
-        outputStream.println("<ellipse style =\"" + style + "\" cx =\"" + rect.getCenterX().ToString() + "\" cy =\"" + (-rect.getCenterY()).ToString() + "\" rx =\"" + ((double)(rect.getWidth() / 2)).ToString() + "\" ry =\"" + ((double)(rect.getHeight() / 2)).ToString() + "\"/>");
+        outputStream.println("<ellipse style =\"" + style + "\" cx =\"" + rect.getCenterX().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" cy =\"" + (-rect.getCenterY()).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" rx =\"" + ((double)(rect.getWidth() / 2)).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" ry =\"" + ((double)(rect.getHeight() / 2)).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"/>");
     }
 
     public void drawOpenPath(java.util.List points)
@@ -141,7 +141,7 @@ public class TSSVGRenderingContext : TSRenderingContext
         if (text != null && !text.Equals(""))
         {
             text = System.Security.SecurityElement.Escape(text.Replace("\n", " "));
-            outputStream.println("<text text-anchor =\"middle\" fill =\"" + getTextColor() + "\" font-family =\"" + getFont() + "\" font-size =\"" + getFontSize().ToString() + "\" x =\"" + center.getX().ToString() + "\" y =\"" + (-center.getY()).ToString() + "\">" + text + "</text>");
+            outputStream.println("<text text-anchor =\"middle\" fill =\"" + getTextColor() + "\" font-family =\"" + getFont() + "\" font-size =\"" + getFontSize().ToString() + "\" x =\"" + center.getX().ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" y =\"" + (-center.getY()).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\">" + text + "</text>");
         }
     }
 
