@@ -77,8 +77,7 @@ namespace Solbetia.CompositionHost
         {
             // check for the existence of type for caching purpose.
             string typeName = GetTypeName();
-            // Types are cached only by the interface's short name, so two interfaces with the same
-            // Name in different namespaces resolve to whichever was generated first.
+            // Types are cached by the interface's namespace and name.
             Type typeRuntime = _asmBuilder.GetType(typeName);
 
             if (typeRuntime == null)
@@ -98,8 +97,9 @@ namespace Solbetia.CompositionHost
 
         private string GetTypeName()
         {
-            // format <interface name>_generated
-            return string.Format("{0}_generated", _modelInterfaceType.Name);
+            // format <interface namespace>.<interface name>_generated
+            string ns = _modelInterfaceType.Namespace;
+            return string.Format("{0}{1}_generated", string.IsNullOrEmpty(ns) ? "" : ns + ".", _modelInterfaceType.Name);
         }
 
         private TypeBuilder GenerateNewType(string typeName)
