@@ -41,7 +41,14 @@ namespace ProxySettingHelper
             InitProxyCollection();
             _watcher = new FileSystemWatcher();
 
-            UpdateProxyInfo();
+            try
+            {
+                UpdateProxyInfo();
+            }
+            catch (Exception)
+            {
+                // already logged in UpdateProxyInfo; keep the default proxies
+            }
         }
         private ProxyMode ProxyMode = ProxyMode.DefaultIE;
 
@@ -275,7 +282,14 @@ namespace ProxySettingHelper
             }
 
             _log.WriteDebug($"start update proxy  - {e.FullPath}", "ProxySettingHelper", "ProxySetting", "OnWatcherChanged");
-            UpdateProxyInfo();
+            try
+            {
+                UpdateProxyInfo();
+            }
+            catch (Exception)
+            {
+                // already logged in UpdateProxyInfo; keep the current proxies
+            }
 
             ProxyXmlHelper.IsFileProcessing = false;
 
