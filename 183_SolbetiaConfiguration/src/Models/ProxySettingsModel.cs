@@ -142,9 +142,9 @@ namespace Solbetia.Configuration.Models
                     return false;
                 }
 
-                var HttpProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Http).FirstOrDefault();
-                var HttpsProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Https).FirstOrDefault();
-                var FtpProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Ftp).FirstOrDefault();
+                var HttpProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Http).FirstOrDefault() ?? new ProxyInfo(ProxyType.Http);
+                var HttpsProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Https).FirstOrDefault() ?? new ProxyInfo(ProxyType.Https);
+                var FtpProxyInfo = proxyInfos.Where((x) => x.Type == ProxyType.Ftp).FirstOrDefault() ?? new ProxyInfo(ProxyType.Ftp);
 
                 HttpAddress = HttpProxyInfo.ProxyAddress;
                 HttpPort = HttpProxyInfo.Port;
