@@ -73,6 +73,7 @@ namespace Solbetia.Configuration.Models
             }
             catch (Exception ex)
             {
+                ProxyXmlHelper.IsFileProcessing = false;
                 ElterixLogger.Instance.DefaultLogger.WriteDebug("Save proxy config to xml failed", ex);
                 return false;
             }
