@@ -28,6 +28,7 @@ namespace SharePointConnector
             get
             {
                 string landingPageUrl = base.LandingPageUrl;
+                if (landingPageUrl == null) return null;
                 //some urls will be different from what is actually testing ans checking, since mysite.aspx url it not valid for such , needs to replace it to the proper sitename
                 if (landingPageUrl.ToLower().EndsWith("/my/_layouts/mysite.aspx"))
                 {
