@@ -485,18 +485,20 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary {
 
         private ConcurrentQueue<LogEntry> _queue = new ConcurrentQueue<LogEntry>();
         private volatile bool taskIsRunning;
+        private readonly object _taskLock = new object();
         private void AsyncLogMessage(LogEntry logEntry) {
             _queue.Enqueue(logEntry);
 
-            // The flag is read and set without a lock, so two callers can both see false and start
-            // two workers; both then drain the same queue. An entry enqueued after the worker's
-            // last IsEmpty check but before the flag is cleared waits until the next
-            // AsyncLogMessage call starts a new worker.
-            if (!taskIsRunning) {
-                taskIsRunning = true;
-                Task.Factory.StartNew(() => {
-                    AsyncLogMessageInternal();
-                });
+            // The flag is read and set under _taskLock, so only one worker is started at a time.
+            // The worker rechecks the queue under the same lock when it clears the flag, so an
+            // entry enqueued during that step is still written.
+            lock (_taskLock) {
+                if (!taskIsRunning) {
+                    taskIsRunning = true;
+                    Task.Factory.StartNew(() => {
+                        AsyncLogMessageInternal();
+                    });
+                }
             }
         }
 
@@ -517,7 +519,15 @@ namespace Solbetia.Foundation.Logging.EnterpriseLibrary {
 
             // Cleared only after the queue was seen empty, so entries queued while draining are
             // written by this same worker.
-            taskIsRunning = false;
+            lock (_taskLock) {
+                taskIsRunning = false;
+                if (!_queue.IsEmpty) {
+                    taskIsRunning = true;
+                    Task.Factory.StartNew(() => {
+                        AsyncLogMessageInternal();
+                    });
+                }
+            }
         }
         #endregion
     }
