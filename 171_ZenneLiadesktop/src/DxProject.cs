@@ -551,7 +551,6 @@ namespace ZenneLia.desktop
                 msWordApp = new Microsoft.Office.Interop.Word.Application();
                 object templatePath = wordTemplatePath;
                 object missing = Type.Missing;
-                msWordDoc = new Microsoft.Office.Interop.Word.Document();
                 msWordDoc = msWordApp.Documents.Add(templatePath, missing, missing, missing);
                 string projectName = _project.Name;
 
