@@ -284,8 +284,8 @@ namespace ZenneLia.desktop
         }
 
         /// <summary>
-        /// Keeps only the first entry found for each project name, in document order. Since adds
-        /// are appended, that is the oldest duplicate, not the newest.
+        /// Keeps only the last entry found for each project name, in document order. Since adds
+        /// are appended, that is the newest duplicate.
         /// </summary>
         internal List<ECMProjectInfo> GetAllItemsFromPersistanceFile(string xmlFileName)
         {
@@ -305,6 +305,8 @@ namespace ZenneLia.desktop
                 string fileUrl = itemNode.SelectSingleNode("fileUrl").InnerText;
                 string time = itemNode.SelectSingleNode("time").InnerText;
                 string sourceFilePath = itemNode.SelectSingleNode("sourceFilePath").InnerText;
+
+                persistLsit.RemoveAll(s => s.ProjectName == projectName);
 
                 if (!persistLsit.Exists(s => s.ProjectName == projectName))
                 {
