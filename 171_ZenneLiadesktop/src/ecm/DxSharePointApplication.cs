@@ -380,7 +380,7 @@ namespace ZenneLia.desktop.ecm
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -1064,9 +1064,9 @@ namespace ZenneLia.desktop.ecm
         {
             UpdateContext(-1, sharePointXmlPath, Consts.ConnectorType.ECM);
 
-            // This uses the field rather than the ECMServices property, so the lazy creation and
-            // Init are not triggered here.
-            return _ecmServices.BrowseProjectFile(parent, sharePointXmlPath, ref fileUrl);
+            // This uses the ECMServices property, so the services object is created and
+            // initialised on first use.
+            return ECMServices.BrowseProjectFile(parent, sharePointXmlPath, ref fileUrl);
         }
 
         public GetProjectCheckOutStatusResult GetDXProjectCheckOutStatus(string fileUrl)
