@@ -174,7 +174,7 @@ namespace ZenneLia.desktop.ecm.classes
 
         public bool VerifyLogin(EcmActions action, ref string errMsg, ref Consts.ReturnCode rc)
         {
-            if (LoginHandler.VerifyLogin(ref errMsg, ref rc))
+            if (LoginHandler != null && LoginHandler.VerifyLogin(ref errMsg, ref rc))
                 return true;
             
             return Login(action);
