@@ -53,13 +53,13 @@ namespace ZenneLia.desktop.ecm.classes
 
                 if (!string.IsNullOrEmpty(loginXml.Username) && !string.IsNullOrEmpty(loginXml.Password) && !string.IsNullOrEmpty(loginXml.Domain))
                 {
-                    loginXml.UseDefaultCredentials = false;
+                    isDefaultCredentials = false;
                     username = loginXml.Username;
                     password = loginXml.Password;
                     domain = loginXml.Domain;
                 }
                 else
-                    loginXml.UseDefaultCredentials = true;
+                    isDefaultCredentials = true;
             }            
         }
     }
