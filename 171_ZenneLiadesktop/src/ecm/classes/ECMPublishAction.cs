@@ -221,6 +221,12 @@ namespace ZenneLia.desktop.ecm.classes
                 {
                     if (!_ecmPublishGui.GetPublishPathFromDialog(_connector, LandingPageUrl, ref publishLocationUrlPath, ref errMsg, ref rc))
                         return false;
+
+                    if (String.IsNullOrEmpty(publishLocationUrlPath))
+                    {
+                        Logger.WriteDebug("Selected Publish Path is empty");
+                        return true;
+                    }
                 }
 
                 _commonGui.Cursor = Cursors.WaitCursor;
