@@ -155,8 +155,10 @@ namespace ZenneLia.desktop.ecm.classes
                 }
 
                 // The status attribute is reset only when the server URL changed. If the URL
-                // stayed the same, AfterCustomizeCalled returns false, so this method logs an
-                // error and returns false.
+                // stayed the same, nothing is reset and this method returns true.
+                if (urlBefore.ToLower() == ECMXmlHelper.GetTargetURL(Context).ToLower())
+                    return true;
+
                 if (AfterCustomizeCalled(urlBefore))
                     ECMServices.InitStatusAttribute();
                 else
@@ -287,9 +289,9 @@ namespace ZenneLia.desktop.ecm.classes
 
         internal virtual bool UpdateXmlIfSystemUrlChanged()
         {
-            // Writes the new URL only if it differs, with case taken into account, from the one
-            // already stored. The protected content of the system XML is then updated.
-            if (!string.IsNullOrEmpty(Context.NewSystemURL) && ECMXmlHelper.GetTargetURL(Context) != Context.NewSystemURL)
+            // Writes the new URL when one is set; the caller has already compared it with the
+            // previous one. The protected content of the system XML is then updated.
+            if (!string.IsNullOrEmpty(Context.NewSystemURL))
             {
                 Logger.WriteInfo("User changed the server to " + Context.NewSystemURL + ". Change it in xml.");
 
