@@ -124,9 +124,9 @@ namespace ZenneLia.desktop.ecm.classes
                 if (!string.IsNullOrEmpty(fileInfo.FilePath))
                 {
                     // Keeps the parent folder of the uploaded file. For example, "site/lib/a.dwg"
-                    // becomes "site/lib". A path with no "/" makes LastIndexOf return -1, and
-                    // Substring then throws.
-                    var str = fileInfo.FilePath.Substring(0, fileInfo.FilePath.LastIndexOf("/"));
+                    // becomes "site/lib". A path with no "/" is used as it is.
+                    var slashIndex = fileInfo.FilePath.LastIndexOf("/");
+                    var str = slashIndex >= 0 ? fileInfo.FilePath.Substring(0, slashIndex) : fileInfo.FilePath;
                     str = _connector.ECM.MakeUrlNoDotsInLibraryName(_context.SystemXmlPath,str, false);
 
                     // When a logger is injected, the URL is only logged and not opened.
