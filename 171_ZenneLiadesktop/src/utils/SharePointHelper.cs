@@ -355,7 +355,7 @@ namespace ZenneLia.desktop.utils
         }
 
         /// <summary>
-        /// Reports no result. "No" aborts; "Yes" and "Cancel" both go on to open the file.
+        /// Reports no result. "No" and "Cancel" abort; "Yes" goes on to open the file.
         /// </summary>
         static void OnBrowse(Form parent)
         {
@@ -388,10 +388,10 @@ namespace ZenneLia.desktop.utils
 
                 if (dr == DialogResult.Cancel)
                 {
-                    // Cancel only resets the already closed form's DialogResult and does not
-                    // return.
+                    // Cancel resets the already closed form's DialogResult and returns.
                     parent.DialogResult = DialogResult.None;
                     ElterixLogger.Instance.DefaultLogger.WriteInfo(string.Format("Show message: {0}." + "\nUser click on CANCEL", msg));
+                    return;
                 }
 
                 if (dr == DialogResult.No)
@@ -411,7 +411,7 @@ namespace ZenneLia.desktop.utils
             // scheme-style URL.
             string[] tokens = fileUrl.Split(new char[] { ':', '/' });
 
-            bool ok = OpenFileFromSharePoint(parent, fileUrl, tokens[tokens.Length - 1], ref eStr, ref rc);
+            bool ok = OpenFileFromSharePoint(parent, fileUrl, tokens[tokens.Length - 1], ref eStr, ref rc, fileUrl.ToLower().StartsWith(xml.TargetUrl.ToLower()));
         }
 
         static void OnBrowse2(Form parent)
