@@ -24,6 +24,9 @@ namespace GenericDC
 			// Only the first "fields" element is searched.
 			foreach (XmlNode element in fields.Item(0).ChildNodes)
 			{
+				if (element.Attributes == null)
+					continue;
+
 				foreach (XmlAttribute attributeName in element.Attributes)
 				{
 					if (attributeName.Name == "type" && attributeName.Value == "GridField")
@@ -35,6 +38,9 @@ namespace GenericDC
 
 							foreach (XmlNode col in fieldNode.ChildNodes)
 							{
+								if (col.Attributes == null)
+									continue;
+
 								foreach (XmlAttribute xma in col.Attributes)
 								{
 									if (xma.Name != refName)
@@ -79,6 +85,9 @@ namespace GenericDC
 
 			foreach (XmlNode transitionNode in transitionList)
 			{
+				if (transitionNode.Attributes == null)
+					continue;
+
 				var currentState = "";
 				var nextState = "";
 				var reason = "default";
@@ -150,6 +159,9 @@ namespace GenericDC
 
 			foreach (XmlNode actionNode in transitionNode.ChildNodes)
 			{
+				if (actionNode.Attributes == null)
+					continue;
+
 				var field = "";
 				var action = "";
 
