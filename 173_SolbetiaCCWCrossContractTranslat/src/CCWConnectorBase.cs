@@ -215,7 +215,7 @@ namespace Solbetia.CCWCrossContractTranslatorBase
 			var estResp = method(param);
 			if (logInfo != null)
 			{
-				logInfo($"DownloadFromCCW: After  method.Invoke count = {estResp.Count}");
+				logInfo($"DownloadFromCCW: After  method.Invoke count = {estResp?.Count}");
 			}
 			ret.Buffer = estResp?.ResponseBuffer;
 			if (estResp != null)
@@ -575,13 +575,13 @@ namespace Solbetia.CCWCrossContractTranslatorBase
 					{
 						Dictionary<string, List<PriceAlert>> dic = null;
 						var parts = group.SelectMany(cur => cur).Select(cur => cur.PartNumber).Distinct();
-						if (resp.PriceListInfo.PLID!=0)
+						if (resp.PriceListInfo != null && resp.PriceListInfo.PLID!=0)
 						{
 							dic = priceChangeAdapter.GetPriceAlerts(resp.PriceListInfo.PLID, group.Key, parts);
 						}
 						// When both a price-list ID and a short description are set, this lookup
 						// is made second and its result replaces the ID-based one.
-						if (!string.IsNullOrEmpty(resp.PriceListInfo.ShortDescription))
+						if (!string.IsNullOrEmpty(resp.PriceListInfo?.ShortDescription))
 						{
 							dic = priceChangeAdapter.GetPriceAlerts(resp.PriceListInfo.ShortDescription, group.Key, parts);
 						}
