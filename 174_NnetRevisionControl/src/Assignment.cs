@@ -551,7 +551,7 @@ namespace NnetRevisionControl
                 //check if the new values is outside the assignment scope
                 UltraGrid grid = (UltraGrid)sender;
                 UltraGridColumn ownerCol = grid.DisplayLayout.Bands[0].Columns[COLUMN_OWNER];
-                string currentOwner = grid.ActiveRow.Cells[ownerCol].Value.ToString();
+                string currentOwner = e.Cell.Row.Cells[ownerCol].Value.ToString();
                 // Edits to a row whose OWNER is outside the assignment scope are always cancelled,
                 // whichever column is edited.
                 if (m_Logic.CellSupportedForAssignment(currentOwner) == false)
@@ -971,6 +971,8 @@ namespace NnetRevisionControl
 							// by a filter.
 							grid.Selected.Rows.AddRange((UltraGridRow[])grid.Rows.All);
 						}
+						e.Handled = true;
+						return;
 					}
                     break;
                 }
@@ -1677,7 +1679,7 @@ namespace NnetRevisionControl
                 m_arrSortOrder[PreviousView["ViewName"] as string] = si;
             }
 
-            bool bEnabled = (bool)ActiveView["Enabled"];
+            bool bEnabled = (bool)PreviousView["Enabled"];
 			bool bIsChanged = (m_Logic != null) ? m_Logic.GetIsChanged() : false;
 
 			// Changes in a disabled view are never asked about, because they cannot be applied.
