@@ -69,8 +69,13 @@ namespace NnetRevisionControl.CustomControls
        
         private void RenderData()
         {
-            dtpFrom.Value = _value.From.Date;
-            dtpTo.Value = _value.To.Date;
+            DateTime from = _value.From;
+            DateTime to = _value.To;
+            dtpTo.Value = to.Date;
+            dtpFrom.MaxDate = to.Date;
+            dtpFrom.Value = from.Date;
+            _value.From = from;
+            _value.To = to;
         }
 
         #endregion
