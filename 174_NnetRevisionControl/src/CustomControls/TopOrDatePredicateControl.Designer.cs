@@ -133,7 +133,7 @@ namespace NnetRevisionControl.CustomControls
         #region ApplyFilters event
         private void cmdApplyFilters_Click(object sender, EventArgs e)
         {
-            this.ApplyFiltersClick(this, e);
+            if (this.ApplyFiltersClick != null) this.ApplyFiltersClick(this, e);
         }
         public event EventHandler ApplyFiltersClick;
         #endregion
@@ -165,7 +165,7 @@ namespace NnetRevisionControl.CustomControls
 
         private void topPredicateControl_SelectAllApplyFiltersClick(object sender, EventArgs e)
         {
-            ApplyFiltersClick(this, e);
+            if (ApplyFiltersClick != null) ApplyFiltersClick(this, e);
         }
 
         protected override void Dispose(bool disposing)
