@@ -751,7 +751,7 @@ namespace NnetRevisionControl
                 grid.ActiveRow = grid.Rows[rowIndex];
                 grid.Selected.Rows.Clear();
                 grid.Selected.Rows.Add(grid.Rows[rowIndex]);
-                grid.PerformAction(UltraGridAction.LastRowInBand);
+                grid.ActiveRowScrollRegion.ScrollRowIntoView(grid.Rows[rowIndex]);
             }
         }
 
@@ -908,7 +908,7 @@ namespace NnetRevisionControl
         grid.ActiveRow = grid.Rows[rowIndex];
         grid.Selected.Rows.Clear();
         grid.Selected.Rows.Add(grid.Rows[rowIndex]);
-        grid.PerformAction(UltraGridAction.LastRowInBand);
+        grid.ActiveRowScrollRegion.ScrollRowIntoView(grid.Rows[rowIndex]);
       }
     }
 
@@ -1154,8 +1154,14 @@ namespace NnetRevisionControl
                     {
                         this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                         // Both grids are reloaded with retainSelection so the edited row stays
-                        // highlighted. Grid 1 always receives the current-version row here.
-                        RefreshGrid(this.m_ProjectTree1, this.m_ultraGrid1, this.m_todPredicate1, true, true);
+                        // highlighted. Grid 1 receives the current-version row under the same rule as
+                        // m_ProjectTree1_AfterSelect.
+                        TreeNode node1 = this.m_ProjectTree1.SelectedNode;
+                        bool addLocal = this.m_SelectedTreeNode != null && node1 != null && this.m_SelectedTreeNode.Tag != null
+                            && node1.Tag != null
+                            && this.m_SelectedTreeNode.Tag.ToString() == node1.Tag.ToString()
+                            && m_SessionID != null && m_SessionID != "";
+                        RefreshGrid(this.m_ProjectTree1, this.m_ultraGrid1, this.m_todPredicate1, addLocal, true);
                         RefreshGrid(this.m_ProjectTree2, this.m_ultraGrid2, this.m_todPredicate2, false, true);
                         grid.ActiveRow        = gridRow;
                         this.Cursor = System.Windows.Forms.Cursors.Default;
