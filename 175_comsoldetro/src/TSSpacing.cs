@@ -64,7 +64,7 @@ namespace com.soldetro
 				}
 
 				/// <summary>
-				/// Finds the outer size m for which m - m*p1/1000 + m*p2/1000 equals d plus both
+				/// Finds the outer size m for which m - m*p1/1000 - m*p2/1000 equals d plus both
 				/// constant parts, where p1 and p2 are the proportional parts. Returns 0 when that
 				/// inner size is not positive.
 				/// </summary>
@@ -87,7 +87,7 @@ namespace com.soldetro
 						do
 						{
 							middle = (lower + upper) / 2.0;
-							computed = middle - middle * proportional1 / 1000.0 + middle * proportional2 / 1000.0;
+							computed = middle - middle * proportional1 / 1000.0 - middle * proportional2 / 1000.0;
 							if (computed > innerSize)
 							{
 								upper = middle;
@@ -97,7 +97,7 @@ namespace com.soldetro
 								lower = middle;
 							}
 						}
-						while (computed != innerSize);
+						while (computed != innerSize && lower < (lower + upper) / 2.0 && (lower + upper) / 2.0 < upper);
 						outerSize = middle;
 					}
 					return outerSize;
