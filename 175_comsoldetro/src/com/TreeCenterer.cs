@@ -159,7 +159,7 @@ namespace com
 					// its longest path; any other count, including a forest or a graph with a
 					// cycle, goes to the level traversal. An empty graph has 0 edges and -1
 					// expected, so it also takes the traversal path.
-					if ((double)this.graph.numberOfEdges() == (double)this.graph.numberOfNodes() - 1.0)
+					if ((double)this.graph.numberOfEdges() == (double)this.graph.numberOfNodes() - 1.0 && this.IsGraphConnected())
 					{
 						java.util.List list = this.FindLongestPath();
 						java.util.List pathNodes = new NodeList();
@@ -207,6 +207,39 @@ namespace com
 					{
 						this.CenterByLevelTraversal(this.graph);
 					}
+				}
+
+				[MethodImpl(MethodImplOptions.NoInlining)]
+				private bool IsGraphConnected()
+				{
+					java.util.List list = this.graph.nodes();
+					if (list.size() == 0)
+					{
+						return true;
+					}
+					com.soldetro.util.TSHashMap seen = new com.soldetro.util.TSHashMap(list.size());
+					com.soldetro.drawing.TSDNode[] queue = new com.soldetro.drawing.TSDNode[list.size()];
+					queue[0] = (com.soldetro.drawing.TSDNode)list.get(0);
+					seen.put(queue[0], queue[0]);
+					int head = 0;
+					int tail = 1;
+					while (head < tail)
+					{
+						com.soldetro.drawing.TSDNode current = queue[head];
+						head++;
+						java.util.Iterator iterator = current.adjacentNodeIterator();
+						while (iterator.hasNext())
+						{
+							com.soldetro.drawing.TSDNode next = (com.soldetro.drawing.TSDNode)iterator.next();
+							if (seen.get(next) == null)
+							{
+								seen.put(next, next);
+								queue[tail] = next;
+								tail++;
+							}
+						}
+					}
+					return tail == list.size();
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
