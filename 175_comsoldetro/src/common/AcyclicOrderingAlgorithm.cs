@@ -197,6 +197,28 @@ namespace com.soldetro.common
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private com.soldetro.graph.TSNode BestRemainingNode()
+		{
+			com.soldetro.graph.TSNode best = null;
+			int bestValue = 0;
+			java.util.Iterator iterator = this.GetGraph().nodes().iterator();
+			while (iterator.hasNext())
+			{
+				com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)iterator.next();
+				if (!this.removedNodes.contains((object)node))
+				{
+					int value = this.GetOutDegree(node) - this.GetInDegree(node);
+					if (best == null || value > bestValue)
+					{
+						best = node;
+						bestValue = value;
+					}
+				}
+			}
+			return best;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void Execute()
 		{
 			this.Initialize();
@@ -223,11 +245,20 @@ namespace com.soldetro.common
 					{
 						// maxBucket only drops here and only rises in EnqueueNode, keeping the
 						// scan amortised.
-						while (((java.util.List)this.buckets[this.maxBucket]).isEmpty())
+						while (this.maxBucket >= 0 && ((java.util.List)this.buckets[this.maxBucket]).isEmpty())
 						{
 							this.maxBucket--;
 						}
-						node = (com.soldetro.graph.TSNode)this.buckets[this.maxBucket].removeFirst();
+						if (this.maxBucket < 0)
+						{
+							// Every remaining node waits on a context edge, so the context edges form
+							// a cycle; take the remaining node with the largest out-minus-in degree.
+							node = this.BestRemainingNode();
+						}
+						else
+						{
+							node = (com.soldetro.graph.TSNode)this.buckets[this.maxBucket].removeFirst();
+						}
 						takeOutEdges = true;
 					}
 				} while (this.removedNodes.contains((object)node));
