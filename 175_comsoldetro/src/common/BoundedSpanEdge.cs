@@ -66,15 +66,15 @@ namespace com.soldetro.common
             if (GetSource().GetOrientationNode() == orientation)
             {
                 // An unlimited edge sends negative infinity first and the tolerance second,
-                // swapping the order used for a finite limit.
+                // matching the order used for a finite limit.
                 if (java.lang.Double.isInfinite(limit))
                 {
                     model.AddWeightedLength(GetSource(), GetTarget(), double.NegativeInfinity, tolerance);
                 }
                 else
                 {
-                    // Finite limit: tolerance goes first, then the limit.
-                    model.AddWeightedLength(GetSource(), GetTarget(), tolerance, limit);
+                    // Finite limit: the limit goes first, then the tolerance.
+                    model.AddWeightedLength(GetSource(), GetTarget(), limit, tolerance);
                 }
                 return true;
             }
