@@ -93,9 +93,17 @@ namespace com.soldetro.common
 						}
 
 						segment = (OrientedSegment)itemIterator.next();
-						// The other segment is the same object as the current one, so the
-						// orientation test below compares a segment with itself.
-						OrientedSegment other = segment;
+						// Each segment before the current one in the group is compared with it,
+						// so each pair is reconciled once.
+						java.util.Iterator otherIterator = current.GetItems().iterator();
+
+						while (otherIterator.hasNext())
+						{
+						OrientedSegment other = (OrientedSegment)otherIterator.next();
+						if (other == segment)
+						{
+							break;
+						}
 
 						if (other.GetEndpointPair() == segment.GetEndpointPair() && other.GetOrientation() != segment.GetOrientation() && other.GetCrossCoord() == segment.GetCrossCoord())
 						{
@@ -105,8 +113,9 @@ namespace com.soldetro.common
 							}
 							else if (other.GetPreviousSegment() == segment.GetNextSegment() && other.GetPreviousSegment().GetOrientation().d())
 							{
-								((EditableSegment)other.GetNextSegment()).FlipOrientation();
+								((EditableSegment)other.GetPreviousSegment()).FlipOrientation();
 							}
+						}
 						}
 					}
 				}
