@@ -16,9 +16,8 @@ namespace com.soldetro.common
 		{
 			com.soldetro.drawing.TSGNode firstNode = (com.soldetro.drawing.TSGNode)first;
 			com.soldetro.drawing.TSGNode secondNode = (com.soldetro.drawing.TSGNode)second;
-			// The difference is rounded to an int, so centres less than 0.5 apart compare as
-			// equal. For example, a difference of 0.4 rounds to 0.
-			return (int)java.lang.Math.round(firstNode.getCenterX() - secondNode.getCenterX());
+			// The centres are compared directly as double values.
+			return java.lang.Double.compare(firstNode.getCenterX(), secondNode.getCenterX());
 		}
 		[HideFromJava]
 		bool Comparator.equals(object o)
