@@ -16,9 +16,11 @@ namespace com.soldetro.common
 		{
 			com.soldetro.drawing.TSGNode firstNode = (com.soldetro.drawing.TSGNode)first;
 			com.soldetro.drawing.TSGNode secondNode = (com.soldetro.drawing.TSGNode)second;
-			// The difference is rounded the same way as the x comparer, so y centres less than 0.5
-			// apart compare as equal.
-			return (int)java.lang.Math.round(firstNode.getCenterY() - secondNode.getCenterY());
+			// Each y centre is rounded to the nearest whole unit, so y centres that round to the
+			// same value compare as equal.
+			long firstY = java.lang.Math.round(firstNode.getCenterY());
+			long secondY = java.lang.Math.round(secondNode.getCenterY());
+			return (firstY < secondY) ? -1 : ((firstY > secondY) ? 1 : 0);
 		}
 		[HideFromJava]
 		bool Comparator.equals(object o)
