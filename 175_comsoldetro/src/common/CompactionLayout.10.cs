@@ -860,7 +860,7 @@ namespace com.soldetro.common
 							this.nodePositions[num8] = this.nodePositions[num9] + (this.nodeWidths[num9] + this.nodeWidths[num8]) / 2.0 + this.minSpacing;
 						}
 						double num16 = 0.0;
-						for (int k = 1; k < num7; k++)
+						for (int k = 0; k < num7; k++)
 						{
 							num16 += this.nodePositions[this.Rings[num6][k]];
 						}
