@@ -381,15 +381,15 @@ namespace com.soldetro.common {
 			double vn = recentered[num - 1];
 			if (v0 < min || max < vn)
 			{
-				// If the solved spread is wider than the band, it is rescaled linearly onto width
-				// d, starting at min. Otherwise the whole run is shifted back inside the band.
+				// If the solved spread is wider than the band, it is rescaled linearly onto the
+				// band, starting at min. Otherwise the whole run is shifted back inside the band.
 				// This step reads recentered as sorted, using its first and last entries as the
 				// extremes.
 				if (max - min < vn - v0)
 				{
 					for (int i = 0; i < num; i++)
 					{
-						recentered[i] = (double) (min + (recentered[i] - v0) / (vn - v0) * d);
+						recentered[i] = (double) (min + (recentered[i] - v0) / (vn - v0) * (max - min));
 					}
 				}
 				else if (v0 < min)
