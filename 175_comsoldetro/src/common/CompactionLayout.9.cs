@@ -597,7 +597,7 @@ namespace com.soldetro.common
 						swap = edgeIds[accepted];
 						edgeIds[accepted] = edgeIds[e];
 						edgeIds[e] = swap;
-						IsPinned2[edgeIds[e]] = true;
+						IsPinned2[edgeIds[accepted]] = true;
 						accepted++;
 					}
 				}
@@ -640,7 +640,7 @@ namespace com.soldetro.common
 						swap = edgeIds[accepted];
 						edgeIds[accepted] = edgeIds[e];
 						edgeIds[e] = swap;
-						IsPinned2[edgeIds[e]] = true;
+						IsPinned2[edgeIds[accepted]] = true;
 						accepted++;
 					}
 				}
