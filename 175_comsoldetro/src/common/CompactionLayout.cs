@@ -501,7 +501,7 @@ namespace com.soldetro.common
 			// Boundary table per expanded slot. Example: for 2 ranks the slots are [bottom0,
 			// centre0, top0, bottom1, centre1, top1].
 			double[] array = new double[3 * groupCount];
-			array[0] = (double)(-(rankHeights[0] / 2.0) - bottomMargins[0]);
+			array[0] = (double)(LevelHeights[0] - rankHeights[0] / 2.0 - bottomMargins[0]);
 			array[1] = LevelHeights[0];
 			num = 1;
 			while (num < groupCount)
