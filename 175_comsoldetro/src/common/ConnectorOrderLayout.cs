@@ -1231,9 +1231,9 @@ namespace com.soldetro.common
 						break;
 					}
 					TSConnector connector = (TSConnector)iterator.next();
-					// The map stores the same point objects that the connectors return, so
-					// SwapPositions may change those points directly.
-					this.positions.put(connector, connector.getCenter());
+					// The map stores copies of the connector centers, so SwapPositions changes
+					// only the recorded points.
+					this.positions.put(connector, new TSPoint(connector.getCenter()));
 				}
 			}
 
@@ -1359,7 +1359,7 @@ namespace com.soldetro.common
 								TSSegment firstSegment = new TSSegment(firstClipPoint, (TSPoint)this.positions.get(firstConnector));
 								TSSegment secondSegment = new TSSegment(secondClipPoint, (TSPoint)this.positions.get(secondConnector));
 								TSConstPoint crossing = firstSegment.intersection(secondSegment);
-								if (crossing != null && crossing.distance(firstClipPoint) > 0.1 && crossing.distance(firstConnector.getCenter()) > 0.1)
+								if (crossing != null && crossing.distance(firstClipPoint) > 0.1 && crossing.distance((TSPoint)this.positions.get(firstConnector)) > 0.1)
 								{
 									// Because the stored positions are changed inside compare,
 									// repeated comparisons of the same pair can give different
@@ -1369,7 +1369,7 @@ namespace com.soldetro.common
 								}
 								else
 								{
-									result = -1;
+									result = 0;
 								}
 							}
 						}
