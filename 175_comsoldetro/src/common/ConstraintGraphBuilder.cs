@@ -407,21 +407,24 @@ namespace com.soldetro.common
 			// Needs at least one blocking neighbour; callers check this with HasBlockingEdge
 			// before calling.
 			EditableSegment current = (EditableSegment)iterator2.next();
+			EditableSegment previous = current;
 			result.add(new IntervalEndpoint(java.lang.Math.max(current.GetLowCoord(), segment.GetLowCoord()), true, true));
 			while (iterator2.hasNext())
 			{
-				EditableSegment previous = current;
 				current = (EditableSegment)iterator2.next();
-				// A neighbour that starts at or before the previous neighbour's high end is merged
-				// into the same interval. This compares against the previous neighbour only, not
-				// the highest end seen so far.
+				// A neighbour that starts at or before the highest end seen so far is merged
+				// into the same interval.
 				if (current.GetLowCoord() > previous.GetHighCoord())
 				{
 					result.add(new IntervalEndpoint(previous.GetHighCoord(), false, true));
 					result.add(new IntervalEndpoint(current.GetLowCoord(), true, true));
 				}
+				if (current.GetHighCoord() > previous.GetHighCoord())
+				{
+					previous = current;
+				}
 			}
-			result.add(new IntervalEndpoint(java.lang.Math.min(current.GetHighCoord(), segment.GetHighCoord()), false, true));
+			result.add(new IntervalEndpoint(java.lang.Math.min(previous.GetHighCoord(), segment.GetHighCoord()), false, true));
 			return result;
 		}
 
@@ -575,8 +578,8 @@ namespace com.soldetro.common
 				}
 				else if (!IsEquivalentTo(other))
 				{
-					// At equal values a closed start sorts first, then an open end, then an open
-					// start, then a closed end. Closed intervals that touch at a value therefore
+					// At equal values an open end sorts first, then a closed start, then a closed
+					// end, then an open start. Closed intervals that touch at a value therefore
 					// overlap, and open ones do not.
 					if (IsStart() == other.IsStart())
 					{
