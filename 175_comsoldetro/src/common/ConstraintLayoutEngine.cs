@@ -202,7 +202,7 @@ namespace com.soldetro.common
 					}
 					else
 					{
-						this.constraintGraph.AddWeightedEdge(this.GetEndNode(previous), this.GetStartNode(current), spacing);
+						addedEdges.add(this.constraintGraph.AddWeightedEdge(this.GetEndNode(previous), this.GetStartNode(current), spacing));
 					}
 					// Only neighbouring pairs get a bound; order between non-neighbours follows
 					// from these.
@@ -404,8 +404,8 @@ namespace com.soldetro.common
 		{
 			object anchor = new global::java.lang.Object();
 			global::com.soldetro.common.ConstraintNode anchorNode = null;
-			// An empty list is fine for centring; for other modes nodes.get(0) throws on an empty
-			// level.
+			// An empty list is fine for centring; for other modes an empty level gets no anchor
+			// node.
 			if (alignment == 0)
 			{
 				global::com.soldetro.common.ListContainer2 group = new global::com.soldetro.common.ListContainer2();
@@ -413,7 +413,7 @@ namespace com.soldetro.common
 				group.SetCount(orientation);
 				this.alignedGroups.add(group);
 			}
-			else
+			else if (!nodes.isEmpty())
 			{
 				anchorNode = this.constraintGraph.CreateNode();
 				global::com.soldetro.drawing.TSDNode first = (global::com.soldetro.drawing.TSDNode)nodes.get(0);
