@@ -196,7 +196,10 @@ namespace com.soldetro.common
                     constraintByItem.put(slot, l);
                 }
                 else
+                {
                     l.setFulfilled(false);
+                    allFulfilled = false;
+                }
             }
         }
 
@@ -219,7 +222,10 @@ namespace com.soldetro.common
                     constraintByItem.put(sequence, l);
                 }
                 else
+                {
                     l.setFulfilled(false);
+                    allFulfilled = false;
+                }
             }
         }
 
