@@ -170,6 +170,7 @@ namespace com.soldetro.common
 			double backward = ComputeSlack(second, first);
 			if (forward < 0.0 && backward >= 0.0)
 			{
+				graph.EndCheckpoint();
 				result = backward;
 			}
 			else
@@ -188,6 +189,7 @@ namespace com.soldetro.common
 				}
 				else if (backward < forward)
 				{
+					graph.EndCheckpoint();
 					result = backward;
 				}
 			}
@@ -427,7 +429,7 @@ namespace com.soldetro.common
 				graph.Rollback();
 			}
 			graph.EndCheckpoint();
-			return ((forwardConflict && backwardConflict) ? false : true);
+			return forwardConflict && backwardConflict;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
