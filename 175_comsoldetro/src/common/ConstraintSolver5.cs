@@ -72,7 +72,7 @@ namespace com.soldetro.common
 					following = next[block];
 					// Two neighbouring blocks overlap, so the second is merged into the first. The
 					// merged block sits where its summed weighted error is least.
-					if (result[block] + blockWidths[block] > result[following])
+					if (following != block && result[block] + blockWidths[block] > result[following])
 					{
 						weights[block] += weights[following];
 						// The follower's targets are shifted back by the current block width so
