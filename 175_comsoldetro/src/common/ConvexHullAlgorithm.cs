@@ -54,9 +54,9 @@ namespace com.soldetro.common
 				{
 					com.soldetro.drawing.geometry.TSConstPoint first = points[stack[top - 2]];
 					com.soldetro.drawing.geometry.TSConstPoint second = points[stack[top - 1]];
-					// The top is popped while the three points make a counterclockwise turn, which
-					// keeps only clockwise, strictly convex turns.
-					if (!this.IsCounterClockwise(first, second, points[i % count]))
+					// The top is popped while the three points make a counterclockwise or straight
+					// turn, which keeps only clockwise, strictly convex turns.
+					if (this.IsCounterClockwise(first, points[i % count], second))
 					{
 						break;
 					}
