@@ -778,6 +778,8 @@ namespace com.soldetro.common
 				com.soldetro.drawing.TSConnector tsconnector = (com.soldetro.drawing.TSConnector)iterator2.next();
 				tsconnector.setCenter(((com.soldetro.drawing.TSDNode)tsconnector.getOwner()).getCenter());
 			}
+			created.clear();
+			moved.clear();
 		}
 
 		/// <summary>
