@@ -102,11 +102,11 @@ namespace com.soldetro.common
 
 
 		/// <summary>
-		/// Unlike SetMarkedConnectors, a null set is stored as given.
+		/// As with SetMarkedConnectors, a null set is stored as an empty set.
 		/// </summary>
 		public virtual void  SetSelectedConnectors(Set s)
 		{
-			this.selectedConnectors = s;
+			this.selectedConnectors = s ?? java.util.Collections.EMPTY_SET;
 		}
 
 		public virtual Set GetSelectedCopies()
