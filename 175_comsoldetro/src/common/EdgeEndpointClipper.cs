@@ -302,7 +302,7 @@ namespace com.soldetro.common
 					}
 					if (offsetY > halfHeight)
 					{
-						mask |= 14;
+						mask |= 11;
 					}
 					if (-offsetY > halfHeight)
 					{
