@@ -175,10 +175,9 @@ namespace com.soldetro.common
 		public void CopyTo(EdgeRoutingParams target)
 		{
 			base.CopyTo(target);
-			// The limit vectors are shared rather than copied, so changing a clone's limits also
-			// changes the source's.
-			target.horizontalLimits = horizontalLimits;
-			target.verticalLimits = verticalLimits;
+			// The limit vectors are copied, so changing a clone's limits leaves the source's intact.
+			target.horizontalLimits = new DistanceVector(horizontalLimits);
+			target.verticalLimits = new DistanceVector(verticalLimits);
 			target.horizontalWeight = horizontalWeight;
 			target.verticalWeight = verticalWeight;
 			target.edge = edge;
@@ -198,8 +197,7 @@ namespace com.soldetro.common
 		public EdgeRoutingParams Clone()
 		{
 			EdgeRoutingParams copy = new EdgeRoutingParams();
-			// Inherits the vector sharing of CopyTo, so the clone's limit vectors are the same
-			// objects as the source's.
+			// Uses CopyTo, so the clone's limit vectors are copies independent of the source's.
 			CopyTo(copy);
 			return copy;
 		}
