@@ -88,7 +88,7 @@ namespace com.soldetro.common {
 						gap = other.GetExtent() - targetCoord;
 					}
 					// Any one overlapping item closer than the combined spacing blocks the move.
-					if (gap < this.GetRequiredSpacing(other, segment, !vertical)) {
+					if (gap < this.GetRequiredSpacing(other, segment, vertical)) {
 						blocked = true;
 					}
 				}
