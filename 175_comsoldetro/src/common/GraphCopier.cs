@@ -52,8 +52,8 @@ namespace com.soldetro.common
 				map.SetNodeLabelCopy(labelCopy, label);
 				if (options != null)
 				{
-					// Mode, kind and side are passed across crossed here: each setter receives a
-					// different getter's value.
+					// The node label setters store crosswise (see LabelStore), so each setter is
+					// given the getter that reads back the map it writes.
 					options.SetNodeLabelMode(labelCopy, options.GetNodeLabelKind(label));
 					options.SetNodeLabelKind(labelCopy, options.GetNodeLabelSide(label));
 					options.SetNodeLabelSide(labelCopy, options.GetNodeLabelMode(label));
@@ -184,10 +184,12 @@ namespace com.soldetro.common
 							map.SetDrawingEdgeCopy(edge, sharedEdge);
 							map.SetEdgeCopy(sharedEdge, edge);
 						}
-						// A self-loop skipped above has no edge copy, so the label copying below
-						// receives whatever the map holds for that edge.
+						// A self-loop skipped above has no edge copy, so its labels are not copied.
 						com.soldetro.drawing.TSDEdge drawingCopy = map.GetDrawingEdgeCopy(edge);
-						this.CopyEdgeLabels(edge, drawingCopy, options, map);
+						if (drawingCopy != null)
+						{
+							this.CopyEdgeLabels(edge, drawingCopy, options, map);
+						}
 					}
 					else if (source != target)
 					{
