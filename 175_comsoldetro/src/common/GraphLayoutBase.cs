@@ -209,7 +209,7 @@ namespace com.soldetro.common
 				layoutSettings.NodeGroupB(this.FilterNodesInGraph(groupB, graph));
 				layoutSettings.NodeGroupD(this.FilterNodesInGraph(groupD, graph));
 				layoutSettings.NodeGroupC(this.FilterNodesInGraph(groupC, graph));
-				layoutSettings.SourceNodes(sourceNodes);
+				layoutSettings.SourceNodes(this.FilterNodesInGraph(sourceNodes, graph));
 				GraphObjectBase result;
 				if (settings.IsIncremental())
 				{
@@ -263,6 +263,10 @@ namespace com.soldetro.common
 					}
 					result = layout.GetOutput();
 					layoutSettings.Graph(previousGraph);
+					if (nodeConstraints != null)
+					{
+						((HierarchicalLayoutSettings)layoutSettings).SetConstraints(nodeConstraints);
+					}
 				}
 				this.OnAfterGraphLayout(graph, copyMap, result);
 				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(graph);
@@ -479,6 +483,7 @@ namespace com.soldetro.common
 				TSConstraintManager constraintManager = settings.ConstraintManager();
 				SynoFenConstraintManager topManager = new SynoFenConstraintManager();
 				TSHashMap managersByGraph = new TSHashMap();
+				this.derivedConstraints.clear();
 				if (constraintManager != null)
 				{
 					this.DistributeConstraints(copyMap, constraintManager, topManager, (java.util.Map)managersByGraph);
@@ -515,7 +520,7 @@ namespace com.soldetro.common
 				this.PostProcessGraph(componentGraph, copyMap);
 				// When every node forms its own group and a reflow is pending, the inner layout
 				// also arranges the component graph.
-				if (componentGraph.numberOfNodes() == this.GetGraph().numberOfNodes() && settings.IsReflowPending())
+				if (innerLayout != null && componentGraph.numberOfNodes() == this.GetGraph().numberOfNodes() && settings.IsReflowPending())
 				{
 					this.LayoutComponentNodes(copyMap, innerLayout, topManager, (java.util.Map)managersByGraph);
 				}
