@@ -493,8 +493,8 @@ namespace com.soldetro.common
                     var center2 = node.getBounds(2).getCenter();
                     var tsConstPoint = new TSConstPoint(center1.getX() - center2.getX(), center1.getY() - center2.getY());
                     // The removal moved the bounds that include attachments. The node is recentred
-                    // using its offset from those bounds. The y offset is subtracted, not added.
-                    node.setCenter(tsConstRect.getCenter().getX() + tsConstPoint.getX(), tsConstRect.getCenter().getY() - tsConstPoint.getY());
+                    // using its offset from those bounds.
+                    node.setCenter(tsConstRect.getCenter().getX() + tsConstPoint.getX(), tsConstRect.getCenter().getY() + tsConstPoint.getY());
                 }
             } else {
                 this.CompactNodes(true, tDG1, this.minimumSize, this.maximumSize, false);
