@@ -62,6 +62,7 @@ namespace com.soldetro.common
                 fixedBounds.add(bounds);
                 labelsByBounds.put(bounds, label);
             }
+            this.excludedLabels.clear();
             LabelBoundsCollector collector = new LabelBoundsCollector(this, labelsByBounds);
             // The sweep has to finish before the constraints are applied, because it fills
             // excludedLabels, which the loop below reads.
