@@ -232,6 +232,11 @@ namespace com.soldetro.common
 						isExternal = 1;
 						isInternal = 0;
 					}
+					else if ((object)system.FindNode((object)label.getOwner()) == null && (object)system.FindNode((object)label) == null)
+					{
+						isInternal = 1;
+						isExternal = 0;
+					}
 					else
 					{
 						LabelNode labelNode2;
