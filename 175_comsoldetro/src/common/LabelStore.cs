@@ -86,8 +86,9 @@ namespace com.soldetro.common
 		/// <summary>Accessor for the label placement method for connector labels. </summary>
 		public virtual int GetConnectorLabelKind(TSConnectorLabel tscl)
 		{
-			// No default here: unboxing fails for a connector label that has no stored kind.
-			return ((java.lang.Integer)connectorLabelKinds.get(tscl)).intValue();
+			// Falls back to 1 for a connector label that has no stored kind.
+			object o = connectorLabelKinds.get(tscl);
+			return o == null ? 1 : ((java.lang.Integer)o).intValue();
 		}
 
 		/// <summary>Sets the label placement method for connector labels. </summary>
@@ -143,8 +144,9 @@ namespace com.soldetro.common
 
 		public virtual int GetConnectorLabelSide(TSConnectorLabel tscl)
 		{
-			// No default: unboxing fails for a connector label that has no stored side.
-			return ((java.lang.Integer)connectorLabelSides.get(tscl)).intValue();
+			// Falls back to 4 for a connector label that has no stored side.
+			object o = connectorLabelSides.get(tscl);
+			return o == null ? 4 : ((java.lang.Integer)o).intValue();
 		}
 
 		public virtual void SetConnectorLabelSide(TSConnectorLabel tscl, int i)
@@ -342,7 +344,7 @@ namespace com.soldetro.common
 				else if (tsl is TSConnectorLabel)
 				{
 					TSConnectorLabel tscl = (TSConnectorLabel)tsl;
-					// Fails if other has no stored connector kind or side for this label.
+					// Uses the defaults if other has no stored connector kind or side for this label.
 					SetConnectorLabelKind(tscl, other.GetConnectorLabelKind(tscl));
 					SetConnectorLabelSide(tscl, other.GetConnectorLabelSide(tscl));
 				}
