@@ -154,7 +154,7 @@ namespace com.soldetro.common
 						List placedNodes = (List) placedByRank.get(rank);
 						if (placedNodes != null)
 						{
-							placedNodes.add(firstMember);
+							placedNodes.add(node);
 						}
 					}
 				}
