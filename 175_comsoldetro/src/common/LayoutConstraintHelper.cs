@@ -107,8 +107,8 @@ namespace com.soldetro.common
             while (iterator.hasNext())
             {
                 TSGNode node = (TSGNode)iterator.next();
-                // This half spacing differs from the second loop's full spacing. Width 20 with
-                // spacing 10 gives 15 here, while the second loop gives 20.
+                // Each side takes half the spacing, so both sides together keep the full spacing.
+                // Width 20 with spacing 10 gives 15 here and in the second loop.
                 double gap = 0.5 * (node.getLocalWidth() + spacing);
                 // With reversed set, the first list goes after the divider and the second list
                 // before it.
@@ -123,7 +123,7 @@ namespace com.soldetro.common
             while (iterator.hasNext())
             {
                 TSGNode node = (TSGNode)iterator.next();
-                double gap = 0.5 * node.getLocalWidth() + spacing;
+                double gap = 0.5 * (node.getLocalWidth() + spacing);
                 if (!reversed)
                     conflict = conflict || solver.TryAddSeparation(divider, solver.GetOrCreateVariable(node), gap);
                 else
