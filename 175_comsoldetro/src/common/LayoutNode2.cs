@@ -236,8 +236,8 @@ namespace com.soldetro.common {
 					);
 				}
 
-				// This loop walks the same inEdges again, so it changes neither bound.
-				iterator = owner.inEdges().iterator();
+				// This loop walks the outEdges and widens the bounds by the nodes owning them.
+				iterator = owner.outEdges().iterator();
 				while (iterator.hasNext()) {
 					object obj2 = iterator.next();
 					LayoutEdge edge2 = (LayoutEdge)obj2;
