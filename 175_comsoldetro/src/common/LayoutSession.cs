@@ -216,8 +216,8 @@ namespace com.soldetro.common
 
 		/// <summary>
 		/// Climbs from connector to owner, graph to its nesting node, node to owning graph until
-		/// something is in the constraint model; returns null if the chain runs out, and loops
-		/// forever on any other object type not in the model.
+		/// something is in the constraint model; returns null if the chain runs out or meets any
+		/// other object type not in the model.
 		/// </summary>
 		public virtual PrinoVanObject FindConstrainedAncestor(PrinoVanObject tsgo)
 		{
@@ -232,6 +232,8 @@ namespace com.soldetro.common
 					tsgo = com.soldetro.drawing.complexity.TSNestingManager.nestedWithinNode((TSDGraph)tsgo);
 				else if (tsgo is TSDNode)
 					tsgo = ((TSDNode)tsgo).getOwnerGraph();
+				else
+					tsgo = null;
 			}
 			return found;
 		}
