@@ -592,7 +592,11 @@ namespace com.soldetro.common
 		private void MarkProxyEdgeSides(TSDGraph graph, LayoutSettings2 settings)
 		{
 			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
-			((List)tSArrayList).addAll((Collection)(List)intergraphEdgesByGraph.get(graph));
+			List intergraphEdges = (List)intergraphEdgesByGraph.get(graph);
+			if (intergraphEdges != null)
+			{
+				((List)tSArrayList).addAll((Collection)intergraphEdges);
+			}
 			Iterator iterator = ((List)tSArrayList).iterator();
 			while (iterator.hasNext())
 			{
