@@ -577,13 +577,16 @@ namespace com.soldetro.common
             {
                 this.graphRadii.clear();
             }
-            // The array always holds 4 slots, but its entries are null until Execute runs, so this
-            // clear fails if Execute has not run.
+            // The array always holds 4 slots, but its entries are null until Execute runs, so null
+            // entries are skipped.
             if (this.borderNodeMaps != null)
             {
                 for (int i = 0; i < this.borderNodeMaps.Length; i++)
                 {
-                    this.borderNodeMaps[i].clear();
+                    if (this.borderNodeMaps[i] != null)
+                    {
+                        this.borderNodeMaps[i].clear();
+                    }
                 }
             }
             base.Reset();
