@@ -144,7 +144,10 @@ namespace com.soldetro.common
             {
                 TSEdge tSEdge = (TSEdge)iterator.next();
                 DataNode neighbor = (DataNode)tSEdge.getTargetNode();
-                this.graph.addEdge((TSNode)node, (TSNode)neighbor);
+                if (neighbor != node)
+                {
+                    this.graph.addEdge((TSNode)node, (TSNode)neighbor);
+                }
                 edges.add(tSEdge);
             }
             for (int i = 0; i < edges.size(); i++)
@@ -242,11 +245,11 @@ namespace com.soldetro.common
             {
                 TSEdge tSEdge = (TSEdge)iterator.next();
                 DataNode neighbor = (DataNode)tSEdge.getTargetNode();
-                // Unlike MergeForward, out-edges here are reattached pointing into node, and any
+                // As in MergeForward, out-edges here are reattached leading out of node, and any
                 // that lead back to node itself are skipped.
                 if (neighbor != node)
                 {
-                    this.graph.addEdge((TSNode)neighbor, (TSNode)node);
+                    this.graph.addEdge((TSNode)node, (TSNode)neighbor);
                 }
                 edges.add(tSEdge);
             }
