@@ -5,12 +5,12 @@ namespace com.soldetro.common
 	public class NodeConvexityChecker : global::java.lang.Object
 	{
 		/// <summary>
-		/// True when second lies strictly left of the turn origin to first, that is, the cross
-		/// product is above zero. Points on the line count as not counterclockwise.
+		/// True when second lies left of or on the turn origin to first, that is, the cross
+		/// product is zero or above. Points on the line count as counterclockwise.
 		/// </summary>
 		private static bool IsCounterClockwise(com.soldetro.drawing.geometry.TSConstPoint origin, com.soldetro.drawing.geometry.TSConstPoint first, com.soldetro.drawing.geometry.TSConstPoint second)
 		{
-			return (first.getX() - origin.getX()) * (second.getY() - origin.getY()) - (first.getY() - origin.getY()) * (second.getX() - origin.getX()) > 0;
+			return (first.getX() - origin.getX()) * (second.getY() - origin.getY()) - (first.getY() - origin.getY()) * (second.getX() - origin.getX()) >= 0;
 		}
 
 		public NodeConvexityChecker() : base()
