@@ -31,7 +31,11 @@ namespace com.soldetro.common {
 				}
 				// When the larger coordinate's flag is 0, the tie order is reversed; if First
 				// equals Second, either flag at 0 reverses it.
-				if (firstMax == first.Second && first.SecondFlag == 0 || firstMax == first.First && first.FirstFlag == 0) {
+				bool firstReversed = firstMax == first.Second && first.SecondFlag == 0 || firstMax == first.First && first.FirstFlag == 0;
+				bool secondReversed = secondMax == second.Second && second.SecondFlag == 0 || secondMax == second.First && second.FirstFlag == 0;
+				if (firstReversed != secondReversed) {
+					result = firstReversed ? -1 : 1;
+				} else if (firstReversed) {
 					result = -result;
 				}
 			}
