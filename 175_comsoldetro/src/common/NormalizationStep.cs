@@ -459,18 +459,18 @@ namespace com.soldetro.common
 					}
 
 					bool addLast = true;
-					// After the loop, previous is the last attached segment, so this mirrors the
+					// After the loop, current is the last attached segment, so this mirrors the
 					// first-edge check for the end neighbour.
-					if (previous.GetPrevious() == null && previous.GetNext() == null)
+					if (current.GetPrevious() == null && current.GetNext() == null)
 					{
 						OrientedSegment other;
-						if ((object)previous.GetSCoon() == (object)segment)
+						if ((object)current.GetSCoon() == (object)segment)
 						{
-							other = previous.GetTCoon();
+							other = current.GetTCoon();
 						}
 						else
 						{
-							other = previous.GetSCoon();
+							other = current.GetSCoon();
 						}
 
 						double otherExtent = this.GetAvailableExtent(other);
