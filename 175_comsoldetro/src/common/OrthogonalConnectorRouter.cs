@@ -218,7 +218,7 @@ namespace com.soldetro.common
 					SetSegmentCoordinate(segment, start + increasingCount * step, vertical);
 				}
 			}
-			double outermost = start + increasingCount * step;
+			double outermost = start + Math.max(increasingCount, segments.size() - increasingCount) * step;
 			int otherCount = 0;
 			int remainingIncreasing = increasingCount;
 			double position = start + step;
