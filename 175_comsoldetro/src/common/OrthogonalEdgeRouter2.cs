@@ -676,7 +676,7 @@ namespace com.soldetro.common
 					}
 					else
 					{
-						system.AddInequalityChecked(previous, side2, 0.0, 0.0, true);
+						system.AddInequalityChecked(side2, previous, 0.0, 0.0, true);
 					}
 				}
 			}
