@@ -380,9 +380,9 @@ namespace com.soldetro.common
                     source = this.GetRepresentative(source);
                     num = edge.GetSource().GetCrossCoord() - source.GetCrossCoord();
                 }
-                // Unlike the source, the target is only redirected when it belongs to a group; an
-                // ungrouped target stays as it is even if it has a representative.
-                if (target.GetGroup() != null)
+                // Like the source, the target is redirected when it belongs to a group or has its
+                // own representative.
+                if (this.IsUnanchored(target))
                 {
                     target = this.GetRepresentative(target);
                     num -= edge.GetTarget().GetCrossCoord() - target.GetCrossCoord();
