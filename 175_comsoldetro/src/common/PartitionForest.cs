@@ -116,7 +116,7 @@ namespace com.soldetro.common
 			while (iterator.hasNext())
 			{
 				ClusterEdge edge = (ClusterEdge)iterator.next();
-				Chain other = edge.OtherEnd(target);
+				Chain other = edge.OtherEnd(source);
 				// Removed through the iterator before ReattachEdge or MergeEdges change the
 				// source's Pending list.
 				iterator.remove();
