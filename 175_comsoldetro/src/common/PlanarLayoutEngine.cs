@@ -83,7 +83,7 @@ public sealed class PlanarLayoutEngine : java.lang.Object
             {
                 highest = vertex;
             }
-            else if (lowest == null || vertex.order < lowest.order)
+            if (lowest == null || vertex.order < lowest.order)
             {
                 lowest = vertex;
             }
@@ -567,7 +567,7 @@ public sealed class PlanarLayoutEngine : java.lang.Object
             {
                 highest = vertex;
             }
-            else if (lowest == null || vertex.order < lowest.order)
+            if (lowest == null || vertex.order < lowest.order)
             {
                 lowest = vertex;
             }
