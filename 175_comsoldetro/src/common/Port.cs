@@ -387,7 +387,7 @@ namespace com.soldetro.common
 			{
 				this.Previous.Next = this.Next;
 			}
-			else
+			else if (this.PrimaryNetwork != null && this.PrimaryNetwork.Sides[this.orientation].tail == this)
 			{
 				// With no predecessor this segment was the tail of its side, so the tail moves on
 				// to Next.
@@ -397,7 +397,7 @@ namespace com.soldetro.common
 			{
 				this.Next.Previous = this.Previous;
 			}
-			else
+			else if (this.PrimaryNetwork != null && this.PrimaryNetwork.Sides[this.orientation].head == this)
 			{
 				this.PrimaryNetwork.Sides[this.orientation].head = this.Previous;
 			}
