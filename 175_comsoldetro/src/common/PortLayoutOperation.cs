@@ -97,7 +97,7 @@ namespace com.soldetro.common
 			{
 				return;
 			}
-			TSPoint endpoint = new TSPoint();
+			TSPoint endpoint = new TSPoint(gCtIn.getCenter());
 			TSRect.Initialize();
 			connectorBounds = new ConnectorBounds2(gCtIn, ownerBox, new TSRect(gCtIn.getCenter(), gCtIn.getCenter()));
 			((PathShape)connectorBounds).Status = 1;
