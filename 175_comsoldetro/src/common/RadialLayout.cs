@@ -452,7 +452,7 @@ namespace com.soldetro.common
 				com.soldetro.drawing.geometry.TSConstPoint boundsCenter = node.getBounds(2).getCenter();
 				com.soldetro.drawing.geometry.TSConstPoint.NoOp();
 				com.soldetro.drawing.geometry.TSConstPoint offset = new com.soldetro.drawing.geometry.TSConstPoint(center.getX() - boundsCenter.getX(), center.getY() - boundsCenter.getY());
-				node.setCenter(bounds.getCenter().getX() + offset.getX(), bounds.getCenter().getY() - offset.getY());
+				node.setCenter(bounds.getCenter().getX() + offset.getX(), bounds.getCenter().getY() + offset.getY());
 			}
 
 			double left = double.MaxValue;
