@@ -262,7 +262,7 @@ public sealed class RangeNode : java.lang.Object
 
 	/// <summary>
 	/// Walks along ranges of the same group until it finds a container or reaches the group's edge;
-	/// the two Compute methods call each other across neighbours.
+	/// ComputeRightIndex walks the same way over previous neighbours.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int ComputeLeftIndex()
@@ -278,7 +278,7 @@ public sealed class RangeNode : java.lang.Object
 		}
 		else
 		{
-			i = this.next.ComputeRightIndex();
+			i = this.next.ComputeLeftIndex();
 		}
 		return i;
 	}
@@ -297,7 +297,7 @@ public sealed class RangeNode : java.lang.Object
 		}
 		else
 		{
-			i = this.previous.ComputeLeftIndex();
+			i = this.previous.ComputeRightIndex();
 		}
 		return i;
 	}
