@@ -77,7 +77,7 @@ namespace com.soldetro.common
 			EditableSegment segment = this.GetFirstChild();
 			this.startPort = null;
 			this.ExtendSegmentTo(segment, tscp, false);
-			if (segment.GetPreviousSegment() != null)
+			if (segment.GetNextSegment() != null)
 			{
 				this.MoveSegmentTo(segment, tscp);
 			}
@@ -354,7 +354,7 @@ namespace com.soldetro.common
 		public int SetPointList(java.util.List l)
 		{
 			this.pointList = l;
-			return pointList.size();
+			return pointList == null ? 0 : pointList.size();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
