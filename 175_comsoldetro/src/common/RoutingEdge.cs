@@ -439,7 +439,7 @@ namespace com.soldetro.common {
 				;
 				int order = first.compareTo(last);
 				if (order > 0) {
-					inverted = false;
+					inverted = true;
 					return inverted;
 				}
 
