@@ -211,7 +211,7 @@ namespace com.soldetro.common
 			}
 			if (slotCount > 1)
 			{
-				lowerBounds[slotCount - 1] = this.GetEnd(this.sortedVerticalConstraints.@get(slotCount - 2));
+				lowerBounds[slotCount - 1] = this.GetEnd(this.verticalConstraints.@get(slotCount - 2));
 				upperBounds[slotCount - 1] = this.verticalSpacing;
 			}
 			NodeList[] candidateSlots = new NodeList[this.horizontalConstraints.size()];
