@@ -65,9 +65,8 @@ namespace com.soldetro.common
 					centerY = (double) ((firstPoint.getY() + secondPoint.getY()) / 2.0d);
 					radiusSquared = (double) ((dx12 * dx12 + dy12 * dy12) / 4.0d);
 				}
-				// If all three coincide the radius is 0 and control falls to the determinant test
-				// below.
-				if (radiusSquared > 0.0d)
+				// If all three coincide the radius is 0 and the circle encloses no point.
+				if (radiusSquared > 0.0d || dx12 * dx12 + dy12 * dy12 + dx13 * dx13 + dy13 * dy13 < 1e-07)
 				{
 					double dx = (double) (point.getX() - centerX);
 					double dy = (double) (point.getY() - centerY);
