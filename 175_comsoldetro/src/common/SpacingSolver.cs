@@ -142,6 +142,10 @@ namespace com.soldetro.common
 					if (e.hasNext())
 					{
 						l = (RouteSegment) e.next();
+						if ((l.HasBackwardDirection()?1:0) != h)
+						{
+							l = null;
+						}
 					}
 					else
 					{
