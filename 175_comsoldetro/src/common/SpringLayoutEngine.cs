@@ -911,8 +911,8 @@ namespace com.soldetro.common
 						double d21 = (1.5 * d20 - d19) / d20 * 0.5;
 						if (n.degree() == 0)
 						{
-							d3 += SignOf(d17);
-							d4 += SignOf(d18);
+							d3 -= SignOf(d17);
+							d4 -= SignOf(d18);
 						}
 						else
 						{
@@ -2200,6 +2200,22 @@ namespace com.soldetro.common
 			// Positions are applied only after the temporary nodes are gone, so bounds and contact
 			// alignment see only real nodes.
 			this.ApplyPositions(tsDGraph);
+			if (tsglConstraints != null)
+			{
+				java.util.Iterator i8 = tsglConstraints.iterator();
+				while (i8.hasNext())
+				{
+					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)i8.next();
+					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
+					{
+						java.util.Iterator i9 = i.iterator();
+						while (i9.hasNext())
+						{
+							((com.soldetro.service.layout.TSNodeListConstraint) constraint).removeNode((com.soldetro.graph.TSNode) i9.next());
+						}
+					}
+				}
+			}
 		}
 		
 		/// <summary>
