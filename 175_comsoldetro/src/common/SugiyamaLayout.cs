@@ -3032,6 +3032,8 @@ namespace com.soldetro.common
 			java.util.List savedConstraints = constraints;
 			LayerOrderer savedOrderer = globalOrderer;
 			java.util.List savedLayerIndices = constrainedLayerIndices;
+			globalOrderer = BuildWorkingOrderer();
+			constraints = new NodeList((java.util.Collection) savedConstraints);
 			NodeSet layerIndices = new NodeSet((java.util.Collection) constrainedLayerIndices);
 			java.util.Iterator iterator = groupConstraints.iterator();
 			while (iterator.hasNext())
@@ -3169,6 +3171,48 @@ namespace com.soldetro.common
 			constraints = savedConstraints;
 			globalOrderer = savedOrderer;
 			constrainedLayerIndices = savedLayerIndices;
+		}
+
+		/// <summary>
+		/// A separate global orderer with the same content that BuildOrderers gives it, so
+		/// temporary constraints can be added without touching the kept one.
+		/// </summary>
+		private LayerOrderer BuildWorkingOrderer()
+		{
+			LayerOrderer orderer = new LevelIndexKey();
+			java.util.Iterator iterator = constraints.iterator();
+			while (iterator.hasNext())
+			{
+				object constraint = iterator.next();
+				if (!(constraint is FlaggedList))
+				{
+					orderer.ProcessItem(constraint);
+				}
+			}
+			iterator = groupConstraints.iterator();
+			while (iterator.hasNext())
+			{
+				object constraint = iterator.next();
+				for (int rank = 0; rank < layeredGraph.GetLayerCount(); rank++)
+				{
+					com.soldetro.util.TSArrayList members = new com.soldetro.util.TSArrayList(10);
+					com.soldetro.util.TSArrayList layerNodes = layeredGraph.GetLayer(rank);
+					for (int k = 0; k < layerNodes.size(); k++)
+					{
+						if (nodeGroups.@get(layerNodes.@get(k)) == constraint)
+						{
+							members.@add(layerNodes.@get(k));
+						}
+					}
+					if (members.size() > 1)
+					{
+						FlaggedList layerGroup = new FlaggedList();
+						layerGroup.SetEntries(members);
+						orderer.ProcessItem(layerGroup);
+					}
+				}
+			}
+			return orderer;
 		}
 
 		private void ReadComponentPositions()
