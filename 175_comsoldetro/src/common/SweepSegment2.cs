@@ -299,7 +299,7 @@ namespace com.soldetro.common
 			branch.SetParent(this);
 			// Only a segment that has never branched (branchSign 0) still carries its anchor
 			// spacing, so that cost is charged once, when the first branch leaves it.
-			if (this.branchSign == 0)
+			if (this.branchSign == 0 && this.AnchorRegion != null)
 			{
 				branch.labelState.AddAccumulated(this.AnchorRegion.ComputeSpacing(this.ComputeOverlap(this.Anchor), this.Layer));
 			}
@@ -340,7 +340,7 @@ namespace com.soldetro.common
 			branch.sweepPosition = -this.crossPosition;
 			branch.SetParent(this);
 			branch.labelState.CopyFrom(this.labelState);
-			if (this.branchSign == 0)
+			if (this.branchSign == 0 && this.AnchorRegion != null)
 			{
 				branch.labelState.AddAccumulated(this.AnchorRegion.ComputeSpacing(this.ComputeOverlap(this.Anchor), this.Layer));
 			}
