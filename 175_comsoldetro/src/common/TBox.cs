@@ -217,8 +217,8 @@ namespace com.soldetro.common
 			double unit = java.lang.Math.min(GetThirdSideValue() - GetFirstSideValue(), GetSecondSideValue() - GetFourthSideValue()) / 5d;
 			scores.AddAt(0, (GetSecondSideValue() - tsp.getY()) / unit);
 			scores.AddAt(1, (GetThirdSideValue() - tsp.getX()) / unit);
-			scores.AddAt(2, (tsp.getX() - GetFirstSideValue()) / unit);
-			scores.AddAt(3, (tsp.getY() - GetFourthSideValue()) / unit);
+			scores.AddAt(2, (tsp.getY() - GetFourthSideValue()) / unit);
+			scores.AddAt(3, (tsp.getX() - GetFirstSideValue()) / unit);
 			// Side indices are 0 for the second side (top), 1 for the third (right), 2 for the
 			// fourth (bottom) and 3 for the first (left). The returned index follows the same
 			// order.
