@@ -3,7 +3,21 @@ namespace com.soldetro.common
 	internal abstract class NodeGroupReducer : global::java.lang.Object
 	{
 		private com.soldetro.graph.PrinoVan graph; private global::java.util.Map nodeMap; private global::java.util.List addedNodes; private global::java.util.List removedNodes; private global::java.util.List addedEdges; private global::java.util.List removedEdges; private global::java.util.Map entryNodes; private global::java.util.Map exitNodes; private global::java.util.Map groupByNode; private global::java.util.Set slotNodes; private global::java.util.Set chainedNodes; private global::java.util.Set slotHubs; private global::java.util.List processedGroups; private bool failed;
+		private global::java.util.List adoptedNodes; private global::java.util.List addedSlotNodes; private global::java.util.List addedChainedNodes;
 		internal abstract int ComputeNodeKey(com.soldetro.graph.TSNode node);
+
+		private void MarkNodes(global::java.util.Set target, global::java.util.List nodes, global::java.util.List log)
+		{
+			global::java.util.Iterator it = nodes.iterator();
+			while (it.hasNext())
+			{
+				object node = it.next();
+				if (target.add(node))
+				{
+					log.add(node);
+				}
+			}
+		}
 
 		/// <summary>
 		/// A group is accepted only if none of its nodes is already grouped, merged into a
@@ -125,8 +139,8 @@ namespace com.soldetro.common
 						node = (com.soldetro.graph.TSNode)it.next();
 						addedEdges.add(graph.addEdge(hub, GetTargetEndpoint(node)));
 					}
-					slotNodes.addAll(slot.GetLeftNodes());
-					slotNodes.addAll(slot.GetRightNodes());
+					MarkNodes(slotNodes, slot.GetLeftNodes(), addedSlotNodes);
+					MarkNodes(slotNodes, slot.GetRightNodes(), addedSlotNodes);
 				}
 				else
 				{
@@ -206,6 +220,7 @@ namespace com.soldetro.common
 								entryNodes.put(pendingNode, GetEntryNode(node));
 								exitNodes.put(pendingNode, GetExitNode(node));
 								groupByNode.put(pendingNode, currentGroup);
+								adoptedNodes.add(pendingNode);
 							}
 							pending.clear();
 						}
@@ -235,7 +250,7 @@ namespace com.soldetro.common
 						}
 						node = next;
 					}
-					chainedNodes.addAll(list.GetNodes());
+					MarkNodes(chainedNodes, list.GetNodes(), addedChainedNodes);
 				}
 			}
 			else
@@ -513,11 +528,10 @@ namespace com.soldetro.common
 				{
 					edge = (com.soldetro.graph.TSEdge)edgeIt.next();
 					other = edge.getSourceNode();
-					if (nodeSet.contains(other))
+					if (!nodeSet.contains(other))
 					{
-						other = merged;
+						graph.addEdge(other, merged);
 					}
-					graph.addEdge(other, merged);
 				}
 				edgeIt = node.outEdges().iterator();
 				while (edgeIt.hasNext())
@@ -574,6 +588,9 @@ namespace com.soldetro.common
 			chainedNodes = new com.soldetro.common.NodeSet();
 			slotHubs = new com.soldetro.common.NodeSet();
 			processedGroups = new com.soldetro.common.NodeList();
+			adoptedNodes = new com.soldetro.common.NodeList();
+			addedSlotNodes = new com.soldetro.common.NodeList();
+			addedChainedNodes = new com.soldetro.common.NodeList();
 			failed = false;
 		}
 
@@ -688,7 +705,17 @@ namespace com.soldetro.common
 					node = (com.soldetro.graph.TSNode)it.next();
 					slotHubs.remove(node);
 				}
-				// Only groups recorded in this batch are forgotten. Group terminals from earlier
+				slotNodes.removeAll(addedSlotNodes);
+				chainedNodes.removeAll(addedChainedNodes);
+				it = adoptedNodes.iterator();
+				while (it.hasNext())
+				{
+					node = (com.soldetro.graph.TSNode)it.next();
+					entryNodes.remove(node);
+					exitNodes.remove(node);
+					groupByNode.remove(node);
+				}
+				// Only groups recorded and nodes adopted in this batch are forgotten. Group terminals from earlier
 				// successful calls stay in entryNodes, exitNodes and groupByNode.
 				it = processedGroups.iterator();
 				while (it.hasNext())
@@ -710,6 +737,9 @@ namespace com.soldetro.common
 			addedEdges.clear();
 			removedEdges.clear();
 			processedGroups.clear();
+			adoptedNodes.clear();
+			addedSlotNodes.clear();
+			addedChainedNodes.clear();
 			failed = false;
 			return applied;
 		}
