@@ -183,6 +183,10 @@ namespace com.soldetro.common
 							secondDeepest = deepest;
 							deepest = depth.intValue();
 						}
+						else if (depth.intValue() > secondDeepest)
+						{
+							secondDeepest = depth.intValue();
+						}
 					}
 					int pathLength = deepest + secondDeepest + 1;
 					// When the path would reach depthLimit, the node closes the current component.
