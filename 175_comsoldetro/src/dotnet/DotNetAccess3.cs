@@ -200,9 +200,9 @@ namespace com.soldetro.dotnet
                     java.util.List path = (java.util.List)pathIterator.next();
 					java.lang.Integer cost = (java.lang.Integer)costIterator.next();
 					java.lang.Integer length = (java.lang.Integer)lengthIterator.next();
-					// Filters on the number of elements in the path list, not on the stored length
-					// value.
-					if (path.size() == i)
+					// Filters on the stored length value, not on the number of elements in the path
+					// list.
+					if (length.intValue() == i)
 					{
 						PathResult pathResult = new PathResult();
 						pathResult.SetItems(path);
