@@ -1668,12 +1668,12 @@ namespace com.soldetro.drawing
 				global::com.soldetro.drawing.geometry.TSExpTransform transform = nestedWithinGraph.getTransform();
 				double num = 0.0;
 				double offsetX = transform.getOffsetX();
-				// Scale factors are stored as reciprocals, so the accumulated pair maps in the
-				// direction the caller composes. Example: scale 2 at one level gives 0.5.
-				double num2 = 1f / transform.getScaleX();
+				// Scale factors are accumulated as stored, so the accumulated pair maps in the
+				// direction the caller composes. Example: scale 2 at one level gives 2.
+				double num2 = transform.getScaleX();
 				double num3 = 0.0;
 				double offsetY = transform.getOffsetY();
-				double num4 = 1f / transform.getScaleY();
+				double num4 = transform.getScaleY();
 				while (tSDGraph != null && tSDGraph != graph)
 				{
 					nestedWithinGraph = tSDGraph;
@@ -3605,8 +3605,12 @@ namespace com.soldetro.drawing
 			if (tSDNode != null && tSDNode.isExpanded())
 			{
 				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
-				tSDGraph.inverseExpandedTransformPoint(this, tsp);
-				return tSDGraph.isLocallyOverConnectorLabel(tsp);
+				TSPoint childPoint = new TSPoint(tsp);
+				tSDGraph.inverseExpandedTransformPoint(this, childPoint);
+				if (tSDGraph.isLocallyOverConnectorLabel(childPoint))
+				{
+					return true;
+				}
 			}
 			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
