@@ -333,16 +333,16 @@ namespace com.soldetro.drawing
             return getLocalPointOnEdge(d).getY();
         }
 
-        // Width and height always use local values and are never transformed, unlike the left,
-        // right, top and bottom getters.
+        // Width and height are taken from the left, right, top and bottom getters, so they use
+        // the same transformed coordinates.
         public virtual double getWidth()
         {
-            return getLocalWidth();
+            return getRight() - getLeft();
         }
 
         public virtual double getHeight()
         {
-            return getLocalHeight();
+            return getTop() - getBottom();
         }
 
         protected internal override string getAttributeString()
