@@ -329,9 +329,9 @@ namespace com.soldetro.drawing
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override double localDistanceTo(double d1, double d2, double d3, double d4)
         {
-            // Measures against transformed bounds from getBounds, while the caller distanceTo
+            // Measures against local bounds from getLocalBounds, since the caller distanceTo
             // already inverse-transforms its input.
-            return getBounds().distanceToRect((double)d1, (double)d2, (double)d3, (double)d4);
+            return getLocalBounds().distanceToRect((double)d1, (double)d2, (double)d3, (double)d4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -457,9 +457,9 @@ namespace com.soldetro.drawing
         public override double distanceTo(double d1, double d2, double d3, double d4)
         {
             TSDGraph tSDGraph = (TSDGraph)getTransformGraph();
-            // Unlike the other transformed queries, this one tests isOwned() on the transform
-            // graph instead of comparing it with null.
-            if (((PrinoVanObject)tSDGraph).isOwned() && tSDGraph.isExpandedTransformRequired())
+            // Like the other transformed queries, this one compares the transform graph with
+            // null first.
+            if (tSDGraph != null && tSDGraph.isExpandedTransformRequired())
             {
                 TSRect tSRect = new TSRect((double)d1, (double)d2, (double)d3, (double)d4);
                 tSDGraph.inverseExpandedTransformRect(tSRect);
