@@ -19,9 +19,8 @@ namespace com.soldetro.drawing
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual bool hasNext()
 		{
-			// An edge that is no longer valid ends iteration even though next would still return
-			// it.
-			return ((object)NextEdge == null || !NextEdge.isValid()) ? false : true;
+			// Reports an edge whenever next would still return one, whether or not it is valid.
+			return ((object)NextEdge == null) ? false : true;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
