@@ -625,7 +625,7 @@ namespace com.soldetro.drawing
 			// vertical line.
 			if (v0y - v2y != 0 || y1 != y2)
 			{
-			  if (v0x - v2x != 0 && x1 != x2)
+			  if (v0x - v2x != 0 || x1 != x2)
 			  {
 				// If any rectangle edge crosses any outline edge, part of the rectangle lies
 				// outside the outline.
