@@ -205,7 +205,7 @@ namespace com.soldetro.drawing.complexity
 			if (flag)
 			{
 				hidingManager.hide(tsdlist1, tsdlist2);
-				hidingManager.hide(null, EdgeResults);
+				hidingManager.hide(null, tsvector);
 			}
 		}
 
@@ -263,11 +263,12 @@ namespace com.soldetro.drawing.complexity
 				}
 				if (!flag1)
 				{
+					graphManager.setBoundsUpdatingEnabled(true);
 					return false;
 				}
 			}
 			// Bounds updating stays disabled from the start and is enabled again on every path
-			// that reaches the end. The early return above skips that step.
+			// that reaches the end. The early return above enables it again before returning.
 			var flag2 = 0;
 			if (tsdn != null && tsdn.getOwner() == tsdg1)
 			{
