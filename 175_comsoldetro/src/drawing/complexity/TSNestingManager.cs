@@ -70,8 +70,8 @@ namespace com.soldetro.drawing.complexity
 					// separate instance.
 					tsexp1 = (TSExpTransform)tsexp1.clone();
 					tsr3.setCenter(tsdn.getLocalCenterX(), tsdn.getLocalCenterY());
-					tsexp1.setOffsetX(tsr3.getCenterX());
-					tsexp1.setOffsetY(tsr3.getCenterY());
+					tsexp1.setOffsetX(tsr3.getCenterX() - nestedGraph.getLocalBounds().getCenterX());
+					tsexp1.setOffsetY(tsr3.getCenterY() - nestedGraph.getLocalBounds().getCenterY());
 					nestedGraph.updateTransform(tsexp1);
 				}
 				tsdn.setLocalBoundsInternal((TSConstRect)tsr3);
