@@ -468,7 +468,11 @@ g = tscp2.getX();
 h = tscp2.getY();
 // Doubles the step from the start point until the far point leaves the rectangle, so the segment
 // crosses an edge. Example: start (0,0) and (1,1) give (2,2), then (4,4). If tscp2 equals the
-// start point and lies inside, the loop never ends.
+// start point and lies inside, there is no direction and null is returned.
+if (contains(g, h) && g == tscp1.getX() && h == tscp1.getY())
+{
+return null;
+}
 while (contains(g, h))
 {
 g = g + (g - tscp1.getX());
