@@ -95,13 +95,14 @@ namespace com.soldetro.drawing.geometry
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void compose(TSExpTransform other)
 		{
-			// Scales multiply but offsets only add, without scaling the other offset. For example,
-			// (scale 2, offset 10) composed with (scale 3, offset 5) gives scale 6 and offset 15,
-			// not the offset of applying one map after the other.
+			// Scales multiply and this offset is scaled by the other scale before adding. For example,
+			// (scale 2, offset 10) composed with (scale 3, offset 5) gives scale 6 and offset 35,
+			// the result of applying this map and then the other one, as getLocalToAnchorGraphTransform
+			// composes from the innermost graph outwards.
+			this.setOffsetX(this.OffsetX * other.ScaleX + other.OffsetX);
+			this.setOffsetY(this.OffsetY * other.ScaleY + other.OffsetY);
 			this.setScaleX(this.ScaleX * other.ScaleX);
 			this.setScaleY(this.ScaleY * other.ScaleY);
-			this.setOffsetX(this.OffsetX + other.OffsetX);
-			this.setOffsetY(this.OffsetY + other.OffsetY);
 		}
 
 		public virtual void copy(object obj)
