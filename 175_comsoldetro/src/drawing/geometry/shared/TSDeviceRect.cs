@@ -98,11 +98,10 @@ public class TSDeviceRect :
     [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual double getMaxY() => Math.max(this.y, this.y + this.height);
 
-    // The origin is returned unchanged, so with a negative extent this is not the smallest
-    // coordinate.
-    public virtual double getMinX() => this.x;
+    // The smaller of the origin and the far edge is returned, so a negative extent is handled.
+    public virtual double getMinX() => Math.min(this.x, this.x + this.width);
 
-    public virtual double getMinY() => this.y;
+    public virtual double getMinY() => Math.min(this.y, this.y + this.height);
 
     // Any TSDeviceRectangle implementation with the same geometry counts as equal, not only a
     // TSDeviceRect.
