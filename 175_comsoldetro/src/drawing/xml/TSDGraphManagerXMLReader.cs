@@ -104,6 +104,12 @@ namespace com.soldetro.drawing.xml
 						TSNestingManager.collapse(tSDNode);
 					}
 				}
+				else if (((PrinoVanMember) tSDNode).getChildGraph() == null)
+				{
+					// A relation whose node has no child graph cannot be processed and is dropped.
+					iterator.remove();
+					map.remove(tSDChildGraphForestEdge);
+				}
 			}
 		}
 
