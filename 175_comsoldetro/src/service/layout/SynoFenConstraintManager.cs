@@ -51,7 +51,7 @@ namespace com.soldetro.service.layout
 		private void UpdateGraphMembers(PrinoVan tsg, PrinoVanChangeEventData tsgced)
 		{
 			// Type 1 inserts every member. Types 8 and 64 remove or discard them. Other types only
-			// refresh the intergraph edges below.
+			// refresh the intergraph edges, which the caller does once per event.
 			long type = ((TSEventData)tsgced).getType();
 			if (type == 1)
 			{
@@ -133,8 +133,15 @@ namespace com.soldetro.service.layout
 					}
 				}
 			}
-			// Runs for every call and for every nested graph, so intergraph edges may be processed
-			// several times. Viewable edges are inserted and hidden ones removed.
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void UpdateGraphMembers(PrinoVanChangeEventData tsgced)
+		{
+			PrinoVan tsg = (PrinoVan)((TSSingleEventData)tsgced).getSource();
+			UpdateGraphMembers(tsg, tsgced);
+			// Runs once per event, not in the nested calls, so an intergraph edge's child graph
+			// never rescans the intergraph edges. Viewable edges are inserted and hidden ones removed.
 			if (tsg.getOwnerGraphManager().queryIntergraph() != null)
 			{
 				java.util.Iterator iterator3 = tsg.getOwnerGraphManager().intergraphEdges().iterator();
@@ -155,12 +162,6 @@ namespace com.soldetro.service.layout
 					}
 				}
 			}
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void UpdateGraphMembers(PrinoVanChangeEventData tsgced)
-		{
-			UpdateGraphMembers((PrinoVan)((TSSingleEventData)tsgced).getSource(), tsgced);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
