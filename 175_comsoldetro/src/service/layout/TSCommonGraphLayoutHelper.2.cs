@@ -78,13 +78,13 @@ namespace com.soldetro.service.layout
 			TSConstPoint tSConstPoint = (TSConstPoint)a;
 			TSConstPoint tSConstPoint2 = (TSConstPoint)b;
 			int result;
-			// The product is negative only when the two Y values have strictly opposite signs. A
-			// point on the x-axis has a product of 0 and falls to the cross product test.
-			if (tSConstPoint.getY() * tSConstPoint2.getY() < 0f)
+			// Points in different half-planes are ordered by half-plane. The positive x-axis
+			// belongs to the lower half-plane, where it sorts first; the negative x-axis to the upper.
+			if (isLowerHalf(tSConstPoint) != isLowerHalf(tSConstPoint2))
 			{
-				if (tSConstPoint.getY() < 0f)
+				if (isLowerHalf(tSConstPoint))
 				{
-					// The first point lies below the x-axis, so it sorts after the second point.
+					// The first point lies in the lower half-plane, so it sorts after the second point.
 					result = 1;
 				}
 				else
@@ -112,6 +112,11 @@ namespace com.soldetro.service.layout
 				}
 			}
 			return result;
+		}
+
+		private static bool isLowerHalf(TSConstPoint p)
+		{
+			return p.getY() < 0f || (p.getY() == 0f && p.getX() > 0f);
 		}
 
 		[HideFromJava]
