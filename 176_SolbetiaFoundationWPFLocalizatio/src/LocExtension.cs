@@ -144,13 +144,13 @@ namespace Solbetia.Foundation.WPF.Localization
                 Array.Copy(values, 2, _additionalParameters, 0, values.Length - 2);
 
                 message = ResourceManagerExtension.ResourceManager.GetLocalizedString(
-                    (string)values[0], _executingAssemblyName, ResourceManagerExtension.ResourceManager.CurrentCulture, Prefix,
+                    values[0] as string ?? String.Empty, _executingAssemblyName, ResourceManagerExtension.ResourceManager.CurrentCulture, Prefix,
                     Postfix,
                     _additionalParameters);
             }
             else
                 message = ResourceManagerExtension.ResourceManager.GetLocalizedString(
-                    (string)values[0], _executingAssemblyName, ResourceManagerExtension.ResourceManager.CurrentCulture, Prefix,
+                    values[0] as string ?? String.Empty, _executingAssemblyName, ResourceManagerExtension.ResourceManager.CurrentCulture, Prefix,
                     Postfix,
                     new object[0]);
 
