@@ -344,9 +344,9 @@ namespace Solbetia.MDBToSQLiteProjConverter
                                 // selects by product ids of the same vendors. The reference tables
                                 // above are copied in full, without a vendor filter.
                                 UpdateTable(cnAccessLib, cnnAccessDest, string.Format("SELECT product_id, product_name, catalog_num, description, icon_id, vendor_id, platform_id, category_id, status_id, is_bundle, is_spare, item_type_id FROM TBL_PRODUCTS WHERE VENDOR_ID IN ({0})", filter), "TBL_PRODUCTS", transaction);
-                                // The join to TBL_PRODUCTS keeps only attach rules whose logical
+                                // The subquery on TBL_PRODUCTS keeps only attach rules whose logical
                                 // parent belongs to the selected vendors.
-                                UpdateTable(cnAccessLib, cnnAccessDest, string.Format("SELECT PARENT_ID, CHILD_ID, LOGIC_PARENT_ID, CHILD_ORDER, ATTACH_RULE_ID FROM TBL_ATTACH_RULES, TBL_PRODUCTS WHERE LOGIC_PARENT_ID = PRODUCT_ID AND VENDOR_ID IN({0})", filter), "TBL_ATTACH_RULES", transaction);
+                                UpdateTable(cnAccessLib, cnnAccessDest, string.Format("SELECT PARENT_ID, CHILD_ID, LOGIC_PARENT_ID, CHILD_ORDER, ATTACH_RULE_ID FROM TBL_ATTACH_RULES WHERE LOGIC_PARENT_ID IN (SELECT PRODUCT_ID FROM TBL_PRODUCTS WHERE VENDOR_ID IN({0}))", filter), "TBL_ATTACH_RULES", transaction);
 
                                 UpdateTable(cnAccessLib, cnnAccessDest, string.Format("SELECT ITEM_ID,   BASE_PRODUCT_ID, PRODUCT_ID, PARENT_ITEM_ID, SLOT_INDEX, FIXED, LOGIC_PARENT_ID, QUANTITY, PRICE_INCLUDED FROM TBL_DEVICE_CONFIG WHERE BASE_PRODUCT_ID IN (SELECT PRODUCT_ID FROM TBL_PRODUCTS WHERE VENDOR_ID IN ({0}));", filter), "TBL_DEVICE_CONFIG", transaction);
                                 UpdateTable(cnAccessLib, cnnAccessDest, string.Format("SELECT ATTRIBUTE_ID, PRODUCT_ID, ATTRIBUTE_VALUE, ABSOLUTE_VALUE, UNIT_ID FROM TBL_ITEM_ATTRIBUTES WHERE PRODUCT_ID IN(SELECT PRODUCT_ID FROM TBL_PRODUCTS WHERE VENDOR_ID IN({0}))", filter), "TBL_ITEM_ATTRIBUTES", transaction);
@@ -468,8 +468,8 @@ namespace Solbetia.MDBToSQLiteProjConverter
                         // first "WHERE" leaves "SELECT cols FROM TBL_X" so the filter does not
                         // apply to the destination. The search is case-sensitive and finds only
                         // the first match, so every query passed in uses an upper-case WHERE. For
-                        // the two-table query on TBL_ATTACH_RULES, the cut leaves a select over
-                        // two tables.
+                        // the query on TBL_ATTACH_RULES, the cut leaves a select over that one
+                        // table.
                         int cutIndex = srcSQL.IndexOf("WHERE");
                         cmd.CommandText = cutIndex > 0? srcSQL.Substring(0, cutIndex) : srcSQL;
                         using (OleDbDataAdapter sqlderApter = new OleDbDataAdapter(cmd))
