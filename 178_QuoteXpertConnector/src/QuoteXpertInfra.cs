@@ -261,9 +261,8 @@ namespace QuoteXpertConnector
 
                     using (System.IO.StreamReader reader = new System.IO.StreamReader(filePath))
                     {
-                        // The file is re-encoded as ASCII, so characters outside ASCII are
-                        // replaced before upload.
-                        channel.UploadBom(new BomUpload() { BomXml = new System.IO.MemoryStream(System.Text.Encoding.ASCII.GetBytes(reader.ReadToEnd())), DesignBucketID = new Guid(bomUploadId), Properties = properties });
+                        // The file is re-encoded as UTF-8 before upload.
+                        channel.UploadBom(new BomUpload() { BomXml = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(reader.ReadToEnd())), DesignBucketID = new Guid(bomUploadId), Properties = properties });
                     }
                 }
 
