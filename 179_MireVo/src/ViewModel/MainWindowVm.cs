@@ -83,13 +83,29 @@ namespace MireVo.ViewModel
             }
 
             IsWorking = true;
-            DXLogHelper helper = new DXLogHelper();
-            byte[] custInfo = GetCustInfo();
-            byte[] productInfo = GetProductInfo();
-            // IsCollectFile decides whether log files are gathered. FileAttach is an optional user
-            // file, and both are passed through unchanged.
-            string zippedFile = helper.CreateZipWithLogData(_productVm.IsCollectFile, custInfo, productInfo, _productVm.FileAttach);
-            IsWorking = false;
+            string zippedFile;
+            try
+            {
+                DXLogHelper helper = new DXLogHelper();
+                byte[] custInfo = GetCustInfo();
+                byte[] productInfo = GetProductInfo();
+                // IsCollectFile decides whether log files are gathered. FileAttach is an optional user
+                // file, and both are passed through unchanged.
+                zippedFile = helper.CreateZipWithLogData(_productVm.IsCollectFile, custInfo, productInfo, _productVm.FileAttach);
+            }
+            catch (Exception ex)
+            {
+                if (_log != null)
+                {
+                    _log.WriteError("Submit failed", ex);
+                }
+                MessageBox.Show("The submission could not be prepared.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            finally
+            {
+                IsWorking = false;
+            }
             // The zip already exists on disk at this point, so the fallback message in OpenMail
             // can point the user to it.
             OpenMail(zippedFile);
