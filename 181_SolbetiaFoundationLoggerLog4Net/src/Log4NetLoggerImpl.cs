@@ -127,8 +127,7 @@ namespace Solbetia.Foundation.Logger.Log4Net
 
         #region helper methods
         /// <summary>
-        /// Only the Error branch passes ex into the message text. At the other levels the exception
-        /// is not included.
+        /// Every level branch passes ex into the message text.
         /// </summary>
         private void WriteLog4NetMessage(object obj, log4net.Core.Level level, string calledMethod, Exception ex = null)
         {
@@ -137,15 +136,15 @@ namespace Solbetia.Foundation.Logger.Log4Net
             {
                 if (level == log4net.Core.Level.Debug)
                 {
-                    _log4netLogger.Debug(GenerateLog4NetMessage(obj, calledMethod));
+                    _log4netLogger.Debug(GenerateLog4NetMessage(obj, calledMethod, ex));
                 }
                 else if (level == log4net.Core.Level.Info)
                 {
-                    _log4netLogger.Info(GenerateLog4NetMessage(obj, calledMethod));
+                    _log4netLogger.Info(GenerateLog4NetMessage(obj, calledMethod, ex));
                 }
                 else if (level == log4net.Core.Level.Warn)
                 {
-                    _log4netLogger.Warn(GenerateLog4NetMessage(obj, calledMethod));
+                    _log4netLogger.Warn(GenerateLog4NetMessage(obj, calledMethod, ex));
                 }
                 else if (level == log4net.Core.Level.Error)
                 {
@@ -153,7 +152,7 @@ namespace Solbetia.Foundation.Logger.Log4Net
                 }
                 else if (level == log4net.Core.Level.Fatal)
                 {
-                    _log4netLogger.Fatal(GenerateLog4NetMessage(obj, calledMethod));
+                    _log4netLogger.Fatal(GenerateLog4NetMessage(obj, calledMethod, ex));
                 }
                 else
                 {
