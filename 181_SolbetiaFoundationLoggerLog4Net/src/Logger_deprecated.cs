@@ -93,7 +93,8 @@ namespace Solbetia.Foundation.Logger.Log4Net
         /// </summary>
         public void CreateOneMessageLogger(string logName, object message, LogMessageLevel level)
         {
-            if (!_toLog[LoggerTypes.OneMessageLogger.ToString()]) return;
+            bool enabled;
+            if (!_toLog.TryGetValue(LoggerTypes.OneMessageLogger.ToString(), out enabled) || !enabled) return;
             Initialize(logName);
             var log = LogManager.GetLogger("OneMessageLogger");
 
