@@ -19,6 +19,7 @@ namespace Solbetia.DXHubDAL
     {
         private long _lastRequest;
         private long _lease_time;
+        private readonly object _authLock = new object();
         private volatile string _userName;
         private volatile string _password;
         private const string ConstantPrefix = "grant_type=password&client_id={0}&connection=Username-Password-Authentication&scope=openid";
@@ -304,25 +305,31 @@ namespace Solbetia.DXHubDAL
             // failed sign-in always re-authorize. Otherwise a token is reused until _lease_time
             // minutes have passed, e.g. with the default of 15 a token obtained at minute 0 is
             // renewed on the first call at or after minute 15.
-            if (_lastRequest == 0 || ElapsedMinutes(_lastRequest, requestTime) >= _lease_time)
+            lock (_authLock)
             {
-                Authorize(requestTime);
+                if (_lastRequest == 0 || ElapsedMinutes(_lastRequest, requestTime) >= _lease_time)
+                {
+                    Authorize(requestTime);
+                }
+                // An UnauthorizedAccessException from Authorize propagates to the caller here, unlike
+                // SetHubCredentials, which catches it and returns false.
+                return String.Join(" ", "Bearer", IdToken);
             }
-            // An UnauthorizedAccessException from Authorize propagates to the caller here, unlike
-            // SetHubCredentials, which catches it and returns false.
-            return String.Join(" ", "Bearer", IdToken);
         }
 
         public String GetAuthorizationToken()
         {
             long requestTime = System.Diagnostics.Stopwatch.GetTimestamp();
-            if (_lastRequest == 0 || ElapsedMinutes(_lastRequest, requestTime) >= _lease_time)
+            lock (_authLock)
             {
-                Authorize(requestTime);
+                if (_lastRequest == 0 || ElapsedMinutes(_lastRequest, requestTime) >= _lease_time)
+                {
+                    Authorize(requestTime);
+                }
+                // This returns the raw IdToken without a scheme. It refreshes under the same lease
+                // rule as GetAuthorizationHeader.
+                return IdToken;
             }
-            // This returns the raw IdToken without a scheme. It refreshes under the same lease
-            // rule as GetAuthorizationHeader.
-            return IdToken;
         }
     }
 
