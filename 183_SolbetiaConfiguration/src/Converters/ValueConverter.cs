@@ -48,7 +48,7 @@ namespace Solbetia.Configuration.Converters
                 target.BeginInit();
                 target.CacheOption = BitmapCacheOption.OnLoad;
                 target.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
-                target.UriSource = new Uri(fullUri, UriKind.Relative);
+                target.UriSource = new Uri(fullUri, UriKind.Absolute);
                 target.EndInit();
             }
             catch
