@@ -122,7 +122,7 @@ namespace Solbetia.Configuration.CustomControls
 
         private void AddButton_Click(object sender, RoutedEventArgs e)
         {
-            if (SourceSelectedItems != null)
+            if (SourceSelectedItems != null && SourceSelectedItems.Count > 0)
             {
                int diff = SourceSelectedItems.Except(TargetList).Count();
                 if (TargetList.Count + diff > 30)
