@@ -240,7 +240,7 @@ namespace Solbetia.Configuration.Models
             string defaultViewString = string.Empty;
             XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Configuration, CONFIGURATION_PARAMS.DefaultAssemblyView, out defaultViewString);
             // Unlike the bundle setting, only an explicit "true" turns the assembly view on.
-            DefaultAssemblyView = defaultViewString.ToLower().Equals("true");
+            DefaultAssemblyView = !string.IsNullOrEmpty(defaultViewString) && defaultViewString.ToLower().Equals("true");
          }
 
         private void InitInstallCountry()
