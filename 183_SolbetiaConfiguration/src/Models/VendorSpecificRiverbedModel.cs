@@ -71,7 +71,7 @@ namespace Solbetia.Configuration.Models
                         return;
                     }
                     byte[] array = Convert.FromBase64String(loadedPassword);
-                    String psswd = Encoding.ASCII.GetString(array);
+                    String psswd = Encoding.UTF8.GetString(array);
                     if (String.IsNullOrEmpty(loadedUserName) || String.IsNullOrEmpty(psswd))
                         return;
                     _UserName = loadedUserName;
@@ -112,7 +112,7 @@ namespace Solbetia.Configuration.Models
             {
                 RegistryHelper registryHelper = new RegistryHelper();
                 RegistryKey currUser = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32);
-                encPassword = Convert.ToBase64String(Encoding.ASCII.GetBytes(Password));
+                encPassword = Convert.ToBase64String(Encoding.UTF8.GetBytes(Password));
                 registryHelper.SetValue(currUser, REG_KEY, REG_PASSWORD, encPassword);
                 registryHelper.SetValue(currUser, REG_KEY, REG_USERNAME, UserName);
                 registryHelper.SetValue(currUser, REG_KEY, REG_TIME_OUT, LoginTimeOut.ToString());
