@@ -126,7 +126,7 @@ namespace Solbetia.Configuration.ViewModel
             XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.Hub, CONFIGURATION_PARAMS.SaveProjectToHubEnable, out _hubTimeoutStr);
             // This reads the stored timer-enable flag, so a saved "false" overrides the enable
             // state that branding set above.
-            if (_hubTimeoutStr.Trim().ToLower().Equals(false.ToString().ToLower())) EnableRepositorySaveOption = false;
+            if (!string.IsNullOrEmpty(_hubTimeoutStr) && _hubTimeoutStr.Trim().ToLower().Equals(false.ToString().ToLower())) EnableRepositorySaveOption = false;
             LoginTimeOut = DxAPI.Application.LoginTimeout;
         }
 
