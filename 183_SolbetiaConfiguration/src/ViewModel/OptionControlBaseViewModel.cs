@@ -21,6 +21,7 @@ namespace Solbetia.Configuration.ViewModel
         {
             ChildrenNames = childrenNames;
             LoadCore();
+            RaiseLoaded();
         }
 
         public abstract bool ApprovalExecute();
