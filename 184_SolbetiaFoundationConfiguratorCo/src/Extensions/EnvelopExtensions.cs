@@ -1510,8 +1510,8 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             return service.SetDateRange(envelop, id, rangeInfo);
         }
         /// <summary>
-        /// The duration is in months and is divided by 12 in integer arithmetic before being scaled
-        /// to days. Duration 24 gives 2*365+1 = 731 days, 12 gives 366, and 6 gives 1. A
+        /// The duration is in months and is scaled to days as duration*365/12 in integer arithmetic,
+        /// plus one day. Duration 24 gives 731 days, 12 gives 366, and 6 gives 183. A
         /// non-numeric duration throws FormatException.
         /// </summary>
         public static DateTime GetDefaultEndDate(this DateTime startDate, ItemIdentifier id)
@@ -1525,7 +1525,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     duration = Convert.ToInt32(durationS);
                 }
             }
-            TimeSpan deltaTime = new TimeSpan((duration / 12 * 365) + 1, 0, 0, 0);
+            TimeSpan deltaTime = new TimeSpan((duration * 365 / 12) + 1, 0, 0, 0);
             DateTime endDate = startDate + deltaTime;
             return endDate;
         }
