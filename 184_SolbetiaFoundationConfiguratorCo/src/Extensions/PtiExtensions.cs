@@ -346,7 +346,8 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     {
                         throw new Exception("Not Supported" );
                     }
-                    var action = new PtiActionDelete() { PtiToDelete = key, ParentPtiId = ptiPair.Value.Id, ActionType = PtiActionType.ActionDelete };
+                    var parentPti = ptiToIdMap.Values.FirstOrDefault(p => p != null && p.Children != null && p.Children.Contains(ptiPair.Value));
+                    var action = new PtiActionDelete() { PtiToDelete = ptiPair.Value.Id, ParentPtiId = parentPti != null ? parentPti.Id : Guid.Empty, ActionType = PtiActionType.ActionDelete };
                     result.Add(action);
                 }
             }
@@ -405,8 +406,8 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             }
         }
         /// <summary>
-        /// Both directions read the other side's Locations.Locations without a null check. Both
-        /// items need non-null Locations when either one has locations.
+        /// The deletion pass reads the edited side's Locations.Locations without a null check, so
+        /// the edited item needs non-null Locations when the original has locations.
         /// </summary>
         public static void HandleLocations(ProductTreeItem pti, ProductTreeItem modifiedPti, List<PtiAction> actions)
         {
@@ -430,7 +431,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             {
                 foreach (var modifiedLocation in modifiedPti.Locations.Locations)
                 {
-                    var otherLocation = modifiedLocation.Find(pti.Locations.Locations);
+                    var otherLocation = (pti.Locations == null || pti.Locations.Locations == null) ? null : modifiedLocation.Find(pti.Locations.Locations);
                     // Handling Adding Location
                     if (otherLocation == null)
                     {
