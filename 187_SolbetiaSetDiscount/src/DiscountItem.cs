@@ -103,7 +103,7 @@ namespace Solbetia.SetDiscount
             float exRate = 1.0f;
             // Parses with the current culture, so a rate written with a different decimal
             // separator is treated as invalid.
-            bool isvalidXrate = float.TryParse(pExRate, out exRate);
+            bool isvalidXrate = string.IsNullOrEmpty(pExRate) || float.TryParse(pExRate, out exRate);
             pExRate = isvalidXrate  ? exRate.ToString() : Const.EXCHANGE_RATE_DEFAULT;
             float unitPriceNum = 0.0f;
             bool isValidPrice = IsValidPrice(pUnitPrice, out unitPriceNum);
@@ -324,9 +324,8 @@ namespace Solbetia.SetDiscount
         {
             if (string.IsNullOrEmpty(CustomGroup)) { return false; }
 
-            // Splits on comma without trimming, so a group that follows ", " carries a leading
-            // space and only matches if given with that space.
-            return CustomGroup.Split(',').Contains(pCusomGroup);
+            // Splits on comma and trims each part, so a group that follows ", " still matches.
+            return CustomGroup.Split(',').Select(s => s.Trim()).Contains(pCusomGroup);
         }
 
         public bool UpdateDrawingList(string pDrawingName)
@@ -355,11 +354,11 @@ namespace Solbetia.SetDiscount
             {
                 if (pCategoryFilter.Equals(strSelectLabel) || Category.Equals(pCategoryFilter))
                 {
-                    // Once any per-drawing groups exist and a drawing is selected, the item's own
-                    // groups match only if that drawing has an entry.
+                    // Once any per-drawing groups exist and a drawing is selected, that drawing's
+                    // groups are checked, and only if that drawing has an entry.
                     if ((MapDrawingToCustomGroup.Count == 0 && (pCustomGroupFilter.Equals(strSelectLabel) || ContainsCustomGroup(CustomGroup, pCustomGroupFilter))) ||
                             (MapDrawingToCustomGroup.Count > 0 && ((pDrawingSelected.Equals("") && (pCustomGroupFilter.Equals(strSelectLabel) || ContainsCustomGroup(CustomGroup, pCustomGroupFilter))) ||
-                            (!pDrawingSelected.Equals("") && ((pCustomGroupFilter.Equals(strSelectLabel) || MapDrawingToCustomGroup.ContainsKey(pDrawingSelected) && ContainsCustomGroup(CustomGroup, pCustomGroupFilter)))))))
+                            (!pDrawingSelected.Equals("") && ((pCustomGroupFilter.Equals(strSelectLabel) || MapDrawingToCustomGroup.ContainsKey(pDrawingSelected) && ContainsCustomGroup(MapDrawingToCustomGroup[pDrawingSelected]?.ToString(), pCustomGroupFilter)))))))
                     {
                         if (string.IsNullOrEmpty(pDrawingSelected) || DrawingList.Contains(pDrawingSelected))
                         {
@@ -440,9 +439,9 @@ namespace Solbetia.SetDiscount
             string strCustomGroup = MapDrawingToCustomGroup[pDrawingName]?.ToString() ?? string.Empty;
             if (MapDrawingToCustomGroup[pDrawingName] != null && !string.IsNullOrEmpty(MapDrawingToCustomGroup[pDrawingName].ToString()))
             {
-                // Duplicate check splits on comma without trimming, so a repeated group after ", "
-                // may be added again.
-                if (!MapDrawingToCustomGroup[pDrawingName].ToString().Split(',').Contains(pCustomGroup))
+                // Duplicate check splits on comma and trims each part, so a repeated group after
+                // ", " is not added again.
+                if (!MapDrawingToCustomGroup[pDrawingName].ToString().Split(',').Select(s => s.Trim()).Contains(pCustomGroup))
                 {
                     strCustomGroup = MapDrawingToCustomGroup[pDrawingName]?.ToString() + ", " + pCustomGroup;
                 }
