@@ -265,9 +265,9 @@ namespace Solbetia.SetDiscount
         public virtual bool ApplyFilter(bool bIsProjectSelectd, string drawingSelected, string vendorFilter, string categoryFilter, string customGroupFilter, ref string pErrMsg)
         {
             // Null filters are rejected, but an empty vendor, category or group string is passed
-            // through to IsMatch. A drawing name must be non-empty even when the project is
+            // through to IsMatch. A drawing name must be non-empty unless the project is
             // selected.
-            if (vendorFilter == null || categoryFilter == null || customGroupFilter == null || string.IsNullOrEmpty(drawingSelected))
+            if (vendorFilter == null || categoryFilter == null || customGroupFilter == null || (!bIsProjectSelectd && string.IsNullOrEmpty(drawingSelected)))
             {
                 return false;
             }
