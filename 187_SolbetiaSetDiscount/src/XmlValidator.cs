@@ -35,9 +35,9 @@ namespace Solbetia.SetDiscount
 
             reader.ValidationEventHandler += (sender, e) =>
                                              {
-                                                 // Only the last event counts: a warning after an
-                                                 // error resets the flag to false.
-                                                 errored = e.Severity == XmlSeverityType.Error;
+                                                 // Any error sets the flag; a later warning does
+                                                 // not reset it.
+                                                 errored = errored || e.Severity == XmlSeverityType.Error;
                                              };
 
             // Validation events are raised only while the reader advances, so the whole input must
