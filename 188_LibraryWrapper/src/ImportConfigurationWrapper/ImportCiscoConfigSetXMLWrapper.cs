@@ -271,7 +271,7 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                 // the user profile, looked up by ShortDescription, so later code sees the
                 // profile's full price list record. If no match is found, the service's own record
                 // is kept.
-                if (importedConfigSet.PriceListInfo?.ShortDescription != null)
+                if (importedConfigSet?.PriceListInfo?.ShortDescription != null)
                 {
                     PriceListInfo plInfo = ProfileService.GetUserProfile(this.ConfigSetRequest)?.GetPLInfoByShortDescr(importedConfigSet.PriceListInfo.ShortDescription);
                     if (plInfo != null)
@@ -282,11 +282,11 @@ namespace LibraryWrapper.ImportConfigurationWrapper
 
                 // The error check comes before the count check, so a response that has an error
                 // and no items shows the service message, not the invalid ID text.
-                if (importedConfigSet.ContainError)
+                if (importedConfigSet != null && importedConfigSet.ContainError)
                 {
                     System.Windows.Forms.MessageBox.Show((System.Windows.Forms.IWin32Window)this.MainControl.Owner, importedConfigSet.ErrorMessage, wndTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 }
-                else if (importedConfigSet.Count == 0)
+                else if (importedConfigSet == null || importedConfigSet.Count == 0)
                 {
                     System.Windows.Forms.MessageBox.Show((System.Windows.Forms.IWin32Window)this.MainControl.Owner, "ID is invalid. Please check the ID and try again.", wndTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 }
@@ -380,8 +380,8 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                     }
                 }
 
-                // The price list swap is skipped on a null response, but the checks below still
-                // read the response.
+                // The price list swap is skipped on a null response, and the checks below report
+                // it as an invalid ID.
                 if (importedConfigSet != null)
                 {
                     if (importedConfigSet.PriceListInfo?.ShortDescription != null)
@@ -394,11 +394,11 @@ namespace LibraryWrapper.ImportConfigurationWrapper
                     }
                 }
 
-                if (importedConfigSet.ContainError)
+                if (importedConfigSet != null && importedConfigSet.ContainError)
                 {
                     System.Windows.Forms.MessageBox.Show(importedConfigSet.ErrorMessage, captionText, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 }
-                else if (importedConfigSet.Count == 0)
+                else if (importedConfigSet == null || importedConfigSet.Count == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("ID is invalid. Please check the ID and try again.", captionText, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 }
