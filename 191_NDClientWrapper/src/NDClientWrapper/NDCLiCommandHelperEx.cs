@@ -1194,15 +1194,13 @@ namespace NDClientWrapper
                         {
                             _enPasswordNeeded = true;
                         }
-                        // Only commands not already in the list are appended. Union also removes
-                        // duplicates within the appended ones. _results is extended by
-                        // appendCommands.Count, which matches the list growth only when the
-                        // appended commands are distinct from one another.
-                        List<string> appendCommands = additinalCommans?.Commands?.Where(c => (_commands == null || !_commands.Contains(c))).ToList();
+                        // Only commands not already in the list are appended, each once. _results
+                        // is extended by appendCommands.Count, which matches the list growth.
+                        List<string> appendCommands = additinalCommans?.Commands?.Where(c => (_commands == null || !_commands.Contains(c))).Distinct().ToList();
                         _isCommandsOveriden = additinalCommans?.Commands != null && additinalCommans.Commands.Any();
                         if (appendCommands != null && appendCommands.Any())
                         {
-                            _commands = _commands.Union(appendCommands).ToArray();
+                            _commands = _commands.Concat(appendCommands).ToArray();
                             _results.Extend(appendCommands.Count());
                             _isCommandsOveriden = true;
                             AllCommandsExecuted = false;
@@ -1218,6 +1216,7 @@ namespace NDClientWrapper
                                     _command = _commands[_curCmdIndex];
                                 }
                                 Manager.LogInfo(_hostAddr + ": enforcing enable");
+                                _complete = false;
                                 SendEnable();
                                 return;
                             }
