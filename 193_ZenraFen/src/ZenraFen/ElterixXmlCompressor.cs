@@ -187,7 +187,7 @@ namespace ZenraFen
             bool bIsCompress = false;
             // Determine if it is compress.
             XmlNode xHeader = xNode.SelectSingleNode("header");
-            XmlNode xCompress = xHeader.SelectSingleNode("compress");
+            XmlNode xCompress = xHeader == null ? null : xHeader.SelectSingleNode("compress");
 
             if (xCompress != null)
             {
