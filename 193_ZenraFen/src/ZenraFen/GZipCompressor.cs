@@ -31,7 +31,7 @@ namespace ZenraFen
             output = "";
 
             // Converts to byte array.
-            byte[] buffer = Encoding.ASCII.GetBytes(input);
+            byte[] buffer = Encoding.UTF8.GetBytes(input);
 
             // A memory stream to hold the comrpessed buffer.
             using (MemoryStream msCompressed = new MemoryStream())
@@ -40,7 +40,7 @@ namespace ZenraFen
                 using (GZipStream zipStream = new GZipStream(msCompressed,
                     CompressionMode.Compress, true))
                 {
-                    zipStream.Write(buffer, 0, input.Length);
+                    zipStream.Write(buffer, 0, buffer.Length);
                 }
 
                 // Represent using base64 coding.
@@ -95,7 +95,7 @@ namespace ZenraFen
             zipDecode.Dispose();
 
             // Decode.
-            output = Encoding.ASCII.GetString(msDecompressed.GetBuffer(), 0, (int)msDecompressed.Length);
+            output = Encoding.UTF8.GetString(msDecompressed.GetBuffer(), 0, (int)msDecompressed.Length);
 
             msDecompressed.Close();
             msDecompressed.Dispose();
