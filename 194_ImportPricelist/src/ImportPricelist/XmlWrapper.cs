@@ -121,6 +121,11 @@ namespace ImportPricelist
                 })
                 .ContinueWith((res) =>
                 {
+                    if (res.IsFaulted)
+                    {
+                        ElterixLogger.Instance.DefaultLogger.WriteError(res.Exception);
+                        uParameters.Result = false;
+                    }
                     evt.Set();
                 });
 
@@ -130,7 +135,7 @@ namespace ImportPricelist
             System.Windows.Forms.Cursor.Current = cursor;
 
             // The task reports back only through uParameters.Result. An exception inside the task
-            // leaves Result at its earlier value, which is true here.
+            // sets Result to false.
             isSucceed = uParameters.Result;
             completed = true;
             if (!isSucceed)
@@ -193,7 +198,7 @@ namespace ImportPricelist
                         userDescription,                                                                    // user description, currently default as empty
                         ValidateNumericInput(price.Element(ImportResource.XML_NODE_PRICE).Value),           // price
                         vendorName,                                                                         // vendor name
-                        (prod.Element(ImportResource.XML_NODE_DISCOUNTABLE).Value != null && prod.Element(ImportResource.XML_NODE_DISCOUNTABLE).Value == "TRUE")         
+                        ((string)prod.Element(ImportResource.XML_NODE_DISCOUNTABLE) == "TRUE")
                         ? "Yes" : "No",                                                                     // Discountable                        
                         GetPlID(plId, ref currentID, numberOfPricelists)                                    // PL_ID  
                         })
@@ -329,7 +334,7 @@ namespace ImportPricelist
                         userDescription,                                                                    // user description, currently default as empty
                         price.Element(ImportResource.XML_NODE_PRICE).Value,                                 // price
                         vendorName,                                                                         // vendor name
-                        (prod.Element(ImportResource.XML_NODE_DISCOUNTABLE).Value != null && prod.Element(ImportResource.XML_NODE_DISCOUNTABLE).Value == "TRUE")         
+                        ((string)prod.Element(ImportResource.XML_NODE_DISCOUNTABLE) == "TRUE")
                         ? "Yes" : "No",                                                                     // Discountable                        
                         plId.ToString()                                                                     // PL_ID  
                         })
@@ -508,12 +513,12 @@ namespace ImportPricelist
 
                 // Delete duplicate CMs
 
-                var deleteDuplicateCMs = string.Format("delete from UserPl WHERE CatalogNumber IN(SELECT CatalogNumber FROM [Text;Database={0};HDR=Yes].[{1}])",
+                var deleteDuplicateCMs = string.Format("delete from UserPl WHERE CatalogNumber IN(SELECT F1 FROM [Text;Database={0};HDR=No].[{1}])",
                     _csvFileFolder, _csvFileName);
 
                 // Copy user price list data into UserPl
 
-                var insertSqlUserPl = string.Format("Insert into UserPl (CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, Vendor, Discountable, PL_ID) SELECT DISTINCT * FROM [Text;Database={0};HDR=Yes].[{1}]",
+                var insertSqlUserPl = string.Format("Insert into UserPl (CatalogNumber, UserCataLogNumber, UserDescription, UserPrice, Vendor, Discountable, PL_ID) SELECT DISTINCT * FROM [Text;Database={0};HDR=No].[{1}]",
                     _csvFileFolder, _csvFileName);
 
                 // Copy user price list details data
@@ -557,7 +562,7 @@ namespace ImportPricelist
 
                 // Removes existing detail rows whose names are being re-imported, so the insert
                 // that follows replaces them.
-                var insertSqlUserPlDetails = string.Format("delete from UserPlDetails WHERE PL_Name IN(SELECT PL_Name FROM [Text;Database={0};HDR=Yes].[{1}])",
+                var insertSqlUserPlDetails = string.Format("delete from UserPlDetails WHERE PL_Name IN(SELECT F2 FROM [Text;Database={0};HDR=No].[{1}])",
                     _csvFileFolder, _csvFileName);
 
                 var insertSqlUpGeneral = string.Format("Insert into UserPlDetails (FileName, PL_Name, PL_Code, Ven_Name, Ven_Code, Partner_Name, [Currency], CurrencySign) SELECT DISTINCT * FROM [Text;Database={0};HDR=No].[{1}]",
