@@ -14,8 +14,8 @@ namespace DX.Log4Net.log4netLogger
             _log4netLogger = log4netlogger;
         }
         /// <summary>
-        /// Each severity maps to the matching log4net call; only Error carries the exception, and
-        /// any unknown level is written as Error.
+        /// Each severity maps to the matching log4net call and carries the exception; any unknown
+        /// level is written as Error.
         /// </summary>
         protected override void WriteLogMessage(object obj, LogMessageLevel level, string calledMethod, Exception ex = null)
         {
@@ -24,15 +24,15 @@ namespace DX.Log4Net.log4netLogger
             try
             {
                 if (level == LogMessageLevel.Debug)
-                    _log4netLogger.Debug(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
+                    _log4netLogger.Debug(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));
                 else if (level == LogMessageLevel.Info)
-                    _log4netLogger.Info(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
+                    _log4netLogger.Info(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));
                 else if (level == LogMessageLevel.Warning)
-                    _log4netLogger.Warn(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
+                    _log4netLogger.Warn(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));
                 else if (level == LogMessageLevel.Error)
                     _log4netLogger.Error(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));
                 else if (level == LogMessageLevel.Fatal)
-                    _log4netLogger.Fatal(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
+                    _log4netLogger.Fatal(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod, ex));
                 else
                     _log4netLogger.Error(GenerateLog4NetMessage(GarnovexWrapperLoggerName, obj, calledMethod));
             }
