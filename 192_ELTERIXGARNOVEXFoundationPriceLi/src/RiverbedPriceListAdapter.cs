@@ -153,7 +153,7 @@ namespace ELTERIX.GARNOVEX.Foundation.PriceListAuthentication
                     try
                     {
                         byte[] toDecode = Convert.FromBase64String(storedPassword.ToString());
-                        decodedPassword = System.Text.Encoding.ASCII.GetString(toDecode);
+                        decodedPassword = System.Text.Encoding.UTF8.GetString(toDecode);
                     }
                     catch (Exception ex)
                     {
