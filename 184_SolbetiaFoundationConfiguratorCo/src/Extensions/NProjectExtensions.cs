@@ -46,9 +46,8 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
                     if (id == Guid.Empty || pair.Value == null)
                         throw new Exception("Not Supported");//Should not happen
 
-                    // ParentPtiId is filled from the deleted item's own Id, while PtiToDelete
-                    // holds the parsed ClientID.
-                    var delAttr = new PtiActionDelete { PtiToDelete = id, ParentPtiId = pair.Value.Id, ActionType = PtiActionType.ActionDelete };
+                    // A top-level configuration has no parent.
+                    var delAttr = new PtiActionDelete { PtiToDelete = pair.Value.Id, ParentPtiId = Guid.Empty, ActionType = PtiActionType.ActionDelete };
                     changes.Add(delAttr);
                 }
             }
