@@ -56,7 +56,7 @@ $@"<log4net>
         }
 
         [Fact]
-        public void OnlyErrorCarriesTheExceptionAndAnUnknownLoggerNameFallsBackToDefault()
+        public void EveryLevelCarriesTheExceptionAndAnUnknownLoggerNameFallsBackToDefault()
         {
             Configure(out var folder);
             var logger = Log4NetLogger.Instance.GetLogger("NoSuchLogger");
@@ -67,7 +67,7 @@ $@"<log4net>
 
             var text = Read(Path.Combine(folder, "app.log"));
             Assert.Contains("save failed\n\t\tStack Trace:System.InvalidOperationException: disk full", text);
-            Assert.DoesNotContain("disk still full", text);
+            Assert.Contains("retrying\n\t\tStack Trace:System.InvalidOperationException: disk still full", text);
             Assert.Contains("INFO Asm.Cls.Run done", text);
         }
 
