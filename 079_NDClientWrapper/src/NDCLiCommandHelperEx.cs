@@ -741,8 +741,8 @@ namespace NDClientWrapper
 
         /// <summary>
         /// Moves to the next command or ends the session. GetAdditinalCommands is asked once, after
-        /// the last planned command, with all results so far; Union drops duplicates, so only new
-        /// commands extend the list, and the delegate is cleared so it is never asked twice.
+        /// the last planned command, with all results so far; only commands not yet in the list
+        /// are appended, each once, and the delegate is cleared so it is never asked twice.
         /// </summary>
         private void FinilizeProcessResponseEx(System.Action<string, string> loging, string result, ref bool calledAgain)
         {
@@ -752,8 +752,8 @@ namespace NDClientWrapper
                 var additional = GetAdditinalCommands(_commands, _results?.GetResults()?.Select(cur => cur?.Result)?.ToArray());
                 if (additional != null && additional.Any())
                 {
-                    var merged = _commands.Union(additional).ToArray();
-                    // The table grows by the number of commands that Union actually added.
+                    var merged = _commands.Concat(additional.Where(c => !_commands.Contains(c)).Distinct()).ToArray();
+                    // The table grows by the number of commands actually appended.
                     if (merged.Length > _commands.Length)
                     {
                         _results.Extend(merged.Length - _commands.Length);
