@@ -227,7 +227,7 @@ namespace NDClientWrapper
                     {
                         Cleanup();
 
-                        if (_onDisconnected != null)
+                        if (_onDisconnected != null && !_ignoreCallbacks)
                             _onDisconnected.Invoke(_reqId, 0, string.Empty);
                         
                     });
@@ -235,7 +235,7 @@ namespace NDClientWrapper
                     return;
                 }
                 
-                if (_onDisconnected != null)
+                if (_onDisconnected != null && !_ignoreCallbacks)
                     _onDisconnected.Invoke(_reqId, 0, string.Empty);
             }
         }
