@@ -273,8 +273,8 @@ namespace com.soldetro.common
 		{
 			TSGNode left = (TSGNode) first;
 			TSGNode right = (TSGNode) second;
-			// Rounded to int, so right edges closer than half a unit compare equal.
-			return (int) java.lang.Math.round(left.getLocalRight() - right.getLocalRight());
+			// The right edges are compared directly as double values.
+			return java.lang.Double.compare(left.getLocalRight(), right.getLocalRight());
 		}
 		
 		bool java.util.Comparator.equals(object other)
