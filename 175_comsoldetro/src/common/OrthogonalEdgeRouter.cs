@@ -592,10 +592,10 @@ namespace com.soldetro.common
 						tsgo = TSNestingManager.nestedWithinNode((TSDGraph)tsgo);
 						continue;
 					}
-					// Any other object type loops again unchanged, so it is expected to be mapped
-					// already.
+					// Any other object type not in the model ends the climb with null.
 					if (!(tsgo is TSDNode))
 					{
+						tsgo = null;
 						continue;
 					}
 					tsgo = ((TSDNode)tsgo).getOwnerGraph();
