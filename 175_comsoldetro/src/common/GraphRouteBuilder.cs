@@ -345,6 +345,10 @@ namespace com.soldetro.common
 				{
 					graphObject = ((TSDNode)graphObject).getOwnerGraph();
 				}
+				else
+				{
+					graphObject = null;
+				}
 			}
 			return box;
 		}
