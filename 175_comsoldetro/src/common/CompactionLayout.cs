@@ -230,101 +230,101 @@ namespace com.soldetro.common
 		private const int DirectionBoth = 3;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetScaledSpan(CompactionLayout bh, double bq)
+		internal static int GetScaledSpan(CompactionLayout layout, double value)
 		{
-			return bh.SignOf(bq);
+			return layout.SignOf(value);
 		}
 
-		internal static TSPoint[] GetCenterPoints(CompactionLayout bh)
+		internal static TSPoint[] GetCenterPoints(CompactionLayout layout)
 		{
-			return bh.centerPoints;
+			return layout.centerPoints;
 		}
 
-		internal static TSPoint[] GetRightAnchors(CompactionLayout bh)
+		internal static TSPoint[] GetRightAnchors(CompactionLayout layout)
 		{
-			return bh.leftCorners;
+			return layout.leftCorners;
 		}
 
-		internal static TSPoint[] GetLowerAnchors(CompactionLayout bh)
+		internal static TSPoint[] GetLowerAnchors(CompactionLayout layout)
 		{
-			return bh.rightOffsets;
+			return layout.rightOffsets;
 		}
 
-		internal static TSPoint[] GetUpperAnchors(CompactionLayout bh)
+		internal static TSPoint[] GetUpperAnchors(CompactionLayout layout)
 		{
-			return bh.leftOffsets;
+			return layout.leftOffsets;
 		}
 
-		internal static int[] GetSlotIndexes(CompactionLayout bh)
+		internal static int[] GetSlotIndexes(CompactionLayout layout)
 		{
-			return bh.NodeRanks;
+			return layout.NodeRanks;
 		}
 
-		internal static double[] GetOffsets(CompactionLayout bh)
+		internal static double[] GetOffsets(CompactionLayout layout)
 		{
-			return bh.positions;
+			return layout.positions;
 		}
 
-		internal static int GetNodeCount(CompactionLayout bh)
+		internal static int GetNodeCount(CompactionLayout layout)
 		{
-			return bh.nodeCount;
+			return layout.nodeCount;
 		}
 
-		internal static bool[] GetRightEdgeFlags(CompactionLayout bh)
+		internal static bool[] GetRightEdgeFlags(CompactionLayout layout)
 		{
-			return bh.IsPinned;
+			return layout.IsPinned;
 		}
 
-		internal static bool[] GetBottomBlockedFlags(CompactionLayout bh)
+		internal static bool[] GetBottomBlockedFlags(CompactionLayout layout)
 		{
-			return bh.IsLowerTarget;
+			return layout.IsLowerTarget;
 		}
 
-		internal static double[] GetNodeWidths(CompactionLayout bh)
+		internal static double[] GetNodeWidths(CompactionLayout layout)
 		{
-			return bh.nodeWidths;
+			return layout.nodeWidths;
 		}
 
-		internal static int[] GetEdgeTargets(CompactionLayout bh)
+		internal static int[] GetEdgeTargets(CompactionLayout layout)
 		{
-			return bh.edgeTargetIndex;
+			return layout.edgeTargetIndex;
 		}
 
-		internal static bool[] GetRightBlockedFlags(CompactionLayout bh)
+		internal static bool[] GetRightBlockedFlags(CompactionLayout layout)
 		{
-			return bh.hasTargetPoint;
+			return layout.hasTargetPoint;
 		}
 
-		internal static bool[] GetLeftEdgeFlags(CompactionLayout bh)
+		internal static bool[] GetLeftEdgeFlags(CompactionLayout layout)
 		{
-			return bh.IsFixed;
+			return layout.IsFixed;
 		}
 
-		internal static bool[] GetTopBlockedFlags(CompactionLayout bh)
+		internal static bool[] GetTopBlockedFlags(CompactionLayout layout)
 		{
-			return bh.IsLowerSource;
+			return layout.IsLowerSource;
 		}
 
-		internal static int[] GetEdgeSources(CompactionLayout bh)
+		internal static int[] GetEdgeSources(CompactionLayout layout)
 		{
-			return bh.edgeSourceIndex;
+			return layout.edgeSourceIndex;
 		}
 
-		internal static bool[] GetLeftBlockedFlags(CompactionLayout bh)
+		internal static bool[] GetLeftBlockedFlags(CompactionLayout layout)
 		{
-			return bh.hasSourcePoint;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ApplyOffsets(CompactionLayout bh, object bq, double[] bu)
-		{
-			bh.FillVariableRow(bq, bu);
+			return layout.hasSourcePoint;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ApplyIndexedOffsets(CompactionLayout bh, int bq, object bu, double[] bx)
+		internal static void ApplyOffsets(CompactionLayout layout, object entry, double[] row)
 		{
-			bh.FillEdgeEndpoint(bq, bu, bx);
+			layout.FillVariableRow(entry, row);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ApplyIndexedOffsets(CompactionLayout layout, int sign, object pair, double[] output)
+		{
+			layout.FillEdgeEndpoint(sign, pair, output);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -339,92 +339,92 @@ namespace com.soldetro.common
 			// Per rank: the vertical span its real nodes occupy, from each node's centre
 			// (coordinate 1) plus or minus half its extent (coordinate 3).
 			rankHeights = new double[groupCount];
-			double[] array = new double[groupCount];
-			double[] array2 = new double[groupCount];
-			int num = 0;
-			while (num < groupCount)
+			double[] rankLow = new double[groupCount];
+			double[] rankHigh = new double[groupCount];
+			int i = 0;
+			while (i < groupCount)
 			{
-				array[num] = double.MaxValue;
-				array2[num] = double.MinValue;
-				num++;
+				rankLow[i] = double.MaxValue;
+				rankHigh[i] = double.MinValue;
+				i++;
 			}
-			num = 0;
-			while (num < RealNodeCount)
+			i = 0;
+			while (i < RealNodeCount)
 			{
-				int num2 = nodeRank[num];
-				array[num2] = Math.min(array[num2], nodeCoordinates[num][1] - nodeCoordinates[num][3] / 2.0);
-				array2[num2] = Math.max(array2[num2], nodeCoordinates[num][1] + nodeCoordinates[num][3] / 2.0);
-				num++;
+				int rank = nodeRank[i];
+				rankLow[rank] = Math.min(rankLow[rank], nodeCoordinates[i][1] - nodeCoordinates[i][3] / 2.0);
+				rankHigh[rank] = Math.max(rankHigh[rank], nodeCoordinates[i][1] + nodeCoordinates[i][3] / 2.0);
+				i++;
 			}
-			num = 0;
-			while (num < groupCount)
+			i = 0;
+			while (i < groupCount)
 			{
 				// A rank whose nodes are all fixed gets zero height and keeps its existing
 				// LevelHeights centre.
-				if (AllNodesFixed(num))
+				if (AllNodesFixed(i))
 				{
-					rankHeights[num] = 0.0f;
+					rankHeights[i] = 0.0f;
 				}
 				else
 				{
 					// Recentres the rank on the midpoint of its span. Example: node bands 10..30
 					// and 20..50 give a centre of 30 and a height of 40.
-					LevelHeights[num] = (double)((array[num] + array2[num]) / 2.0);
-					rankHeights[num] = (double)(array2[num] - array[num]);
+					LevelHeights[i] = (double)((rankLow[i] + rankHigh[i]) / 2.0);
+					rankHeights[i] = (double)(rankHigh[i] - rankLow[i]);
 				}
-				num++;
+				i++;
 			}
 			leftSpacing = new double[groupCount];
 			bottomMargins = new double[groupCount];
-			int num3 = 0;
-			while (num3 < groupCount)
+			int j = 0;
+			while (j < groupCount)
 			{
-				leftSpacing[num3] = 0.0f;
-				bottomMargins[num3] = 0.0f;
-				num3++;
+				leftSpacing[j] = 0.0f;
+				bottomMargins[j] = 0.0f;
+				j++;
 			}
-			num3 = 0;
-			while (num3 < RealNodeCount)
+			j = 0;
+			while (j < RealNodeCount)
 			{
-				int num4 = nodeRank[num3];
+				int rank = nodeRank[j];
 				// Overshoot of each node's top and bottom offsets past the rank band, kept as the
 				// largest per rank. leftSpacing is the room needed above the band and
 				// bottomMargins the room needed below it.
-				double num5 = LevelHeights[num4] + rankHeights[num4] / 2.0;
-				double num6 = LevelHeights[num4] - rankHeights[num4] / 2.0;
-				double num7 = nodeCoordinates[num3][1] + nodeCoordinates[num3][3] / 2.0 + ComputeNodeOffset(layoutNodes[num3]);
-				double num8 = nodeCoordinates[num3][1] - nodeCoordinates[num3][3] / 2.0 - ComputeNodeOffset2(layoutNodes[num3]);
-				leftSpacing[num4] = Math.max(leftSpacing[num4], num7 - num5);
-				bottomMargins[num4] = Math.max(bottomMargins[num4], num6 - num8);
-				num3++;
+				double bandTop = LevelHeights[rank] + rankHeights[rank] / 2.0;
+				double bandBottom = LevelHeights[rank] - rankHeights[rank] / 2.0;
+				double nodeTop = nodeCoordinates[j][1] + nodeCoordinates[j][3] / 2.0 + ComputeNodeOffset(layoutNodes[j]);
+				double nodeBottom = nodeCoordinates[j][1] - nodeCoordinates[j][3] / 2.0 - ComputeNodeOffset2(layoutNodes[j]);
+				leftSpacing[rank] = Math.max(leftSpacing[rank], nodeTop - bandTop);
+				bottomMargins[rank] = Math.max(bottomMargins[rank], bandBottom - nodeBottom);
+				j++;
 			}
-			num3 = 0;
+			j = 0;
 			// Stops at groupCount-1, so the top margin of rank 0 and the bottom margin of the last
 			// rank are never scaled or floored here.
-			while (num3 < groupCount - 1)
+			while (j < groupCount - 1)
 			{
-				double num9 = leftSpacing[num3];
-				double num10 = bottomMargins[num3 + 1];
+				double upperMargin = leftSpacing[j];
+				double lowerMargin = bottomMargins[j + 1];
 				// Gap needed between ranks i and i+1: the overshoots plus maxSpacing for each edge
 				// listed at this rank's centre edge, plus one more.
-				double num11 = maxSpacing * (adjacentLeft[centerEdgeIndex[num3]].Length + 1);
-				double num12 = LevelHeights[num3 + 1] - rankHeights[num3 + 1] / 2.0 - LevelHeights[num3] - rankHeights[num3] / 2.0;
+				double edgeRoom = maxSpacing * (adjacentLeft[centerEdgeIndex[j]].Length + 1);
+				double gap = LevelHeights[j + 1] - rankHeights[j + 1] / 2.0 - LevelHeights[j] - rankHeights[j] / 2.0;
 				// Ratio of the free gap to the needed gap. Below 1, both overshoots shrink by the
 				// same factor so that they fit. Example: a gap of 30 against a need of 60 halves
 				// both.
-				double num13 = num12 / (num9 + num10 + num11);
+				double scale = gap / (upperMargin + lowerMargin + edgeRoom);
 				// Floor on each margin: a quarter of the smaller of minSpacing and the gap, so a
 				// margin is never left at zero. A negative gap (overlapping ranks) gives a
 				// negative floor.
-				double num14 = Math.min(minSpacing, num12) / 4.0;
-				if (num13 < 1.0)
+				double floor = Math.min(minSpacing, gap) / 4.0;
+				if (scale < 1.0)
 				{
-					num9 = num9 * num13;
-					num10 = num10 * num13;
+					upperMargin = upperMargin * scale;
+					lowerMargin = lowerMargin * scale;
 				}
-				leftSpacing[num3] = Math.max(num9, num14);
-				bottomMargins[num3 + 1] = Math.max(num10, num14);
-				num3++;
+				leftSpacing[j] = Math.max(upperMargin, floor);
+				bottomMargins[j + 1] = Math.max(lowerMargin, floor);
+				j++;
 			}
 		}
 
@@ -433,95 +433,95 @@ namespace com.soldetro.common
 		{
 			SecondaryXComparer secondaryComparer = new SecondaryXComparer(this);
 			PrimaryXComparer primaryComparer = new PrimaryXComparer(this);
-			int num = 0;
-			while (num < RealNodeCount)
+			int node = 0;
+			while (node < RealNodeCount)
 			{
-				double num2 = heights[num] / 2.0;
-				int num3 = nodeRank[num];
-				double num4 = LevelHeights[num3] - rankHeights[num3] / 2.0;
-				double num5 = LevelHeights[num3] + rankHeights[num3] / 2.0;
-				double num6 = nodeCoordinates[num][1] - num2;
-				double num7 = nodeCoordinates[num][1] + num2;
+				double halfHeight = heights[node] / 2.0;
+				int rank = nodeRank[node];
+				double bandBottom = LevelHeights[rank] - rankHeights[rank] / 2.0;
+				double bandTop = LevelHeights[rank] + rankHeights[rank] / 2.0;
+				double nodeBottom = nodeCoordinates[node][1] - halfHeight;
+				double nodeTop = nodeCoordinates[node][1] + halfHeight;
 				// The room below a node is capped by both its own offset and the distance to the
 				// rank edge plus that rank's margin. It is split into CountAdjacent+1 equal steps,
 				// so n attachments never reach the cap.
-				double num8 = Math.min(ComputeNodeOffset2(layoutNodes[num]), num6 - num4 + bottomMargins[num3]);
-				double num9 = num8 / (CountAdjacent(num) + 1);
-				TSSort.sort(incomingLists[num], secondaryComparer);
-				int num10 = 0;
-				while (num10 < incomingLists[num].size())
+				double lowerRoom = Math.min(ComputeNodeOffset2(layoutNodes[node]), nodeBottom - bandBottom + bottomMargins[rank]);
+				double step = lowerRoom / (CountAdjacent(node) + 1);
+				TSSort.sort(incomingLists[node], secondaryComparer);
+				int lowerSlot = 0;
+				while (lowerSlot < incomingLists[node].size())
 				{
 					// incomingLists fill outward from the node side in sort order (step 1
 					// nearest), while predecessorLists fill in reverse (last item nearest). Both
 					// share the same steps, so their levels can coincide.
-					leftOffsets[((Integer)incomingLists[num].get(num10)).intValue()].setY(-num2 - num9 * (num10 + 1));
-					num10++;
+					leftOffsets[((Integer)incomingLists[node].get(lowerSlot)).intValue()].setY(-halfHeight - step * (lowerSlot + 1));
+					lowerSlot++;
 				}
-				TSSort.sort(this.predecessorLists[num], secondaryComparer);
-				num10 = 0;
-				while (num10 < this.predecessorLists[num].size())
+				TSSort.sort(this.predecessorLists[node], secondaryComparer);
+				lowerSlot = 0;
+				while (lowerSlot < this.predecessorLists[node].size())
 				{
-					leftOffsets[((Integer)this.predecessorLists[num].get(num10)).intValue()].setY(-num2 - num9 * (this.predecessorLists[num].size() - num10));
-					num10++;
+					leftOffsets[((Integer)this.predecessorLists[node].get(lowerSlot)).intValue()].setY(-halfHeight - step * (this.predecessorLists[node].size() - lowerSlot));
+					lowerSlot++;
 				}
 				// Mirror of the lower-side computation, for the opposite side with positive Y and
 				// the neighbour count.
-				double num11 = Math.min(ComputeNodeOffset(layoutNodes[num]), num5 - num7 + leftSpacing[num3]);
-				num9 = num11 / (CountNeighbours(num) + 1);
-				TSSort.sort(lowerLists[num], primaryComparer);
-				int num12 = 0;
-				while (num12 < lowerLists[num].size())
+				double upperRoom = Math.min(ComputeNodeOffset(layoutNodes[node]), bandTop - nodeTop + leftSpacing[rank]);
+				step = upperRoom / (CountNeighbours(node) + 1);
+				TSSort.sort(lowerLists[node], primaryComparer);
+				int upperSlot = 0;
+				while (upperSlot < lowerLists[node].size())
 				{
-					rightOffsets[((Integer)lowerLists[num].get(num12)).intValue()].setY(num2 + num9 * (num12 + 1));
-					num12++;
+					rightOffsets[((Integer)lowerLists[node].get(upperSlot)).intValue()].setY(halfHeight + step * (upperSlot + 1));
+					upperSlot++;
 				}
-				TSSort.sort(this.lowerNeighbors[num], primaryComparer);
-				num12 = 0;
-				while (num12 < this.lowerNeighbors[num].size())
+				TSSort.sort(this.lowerNeighbors[node], primaryComparer);
+				upperSlot = 0;
+				while (upperSlot < this.lowerNeighbors[node].size())
 				{
-					rightOffsets[((Integer)this.lowerNeighbors[num].get(num12)).intValue()].setY(num2 + num9 * (this.lowerNeighbors[num].size() - num12));
-					num12++;
+					rightOffsets[((Integer)this.lowerNeighbors[node].get(upperSlot)).intValue()].setY(halfHeight + step * (this.lowerNeighbors[node].size() - upperSlot));
+					upperSlot++;
 				}
-				num++;
+				node++;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BuildSlotGeometry()
 		{
-			int num = 0;
-			while (num < nodeCount)
+			int i = 0;
+			while (i < nodeCount)
 			{
 				// Rank r becomes 3r+1, the centre slot of a triple. Slots 3r and 3r+2 hold the
 				// lower and upper boundaries, where edge bends go. This step must run only once,
 				// because it is not idempotent.
-				nodeRank[num] = 3 * nodeRank[num] + 1;
-				num++;
+				nodeRank[i] = 3 * nodeRank[i] + 1;
+				i++;
 			}
 			// Boundary table per expanded slot. Example: for 2 ranks the slots are [bottom0,
 			// centre0, top0, bottom1, centre1, top1].
-			double[] array = new double[3 * groupCount];
-			array[0] = (double)(LevelHeights[0] - rankHeights[0] / 2.0 - bottomMargins[0]);
-			array[1] = LevelHeights[0];
-			num = 1;
-			while (num < groupCount)
+			double[] slotBounds = new double[3 * groupCount];
+			slotBounds[0] = (double)(LevelHeights[0] - rankHeights[0] / 2.0 - bottomMargins[0]);
+			slotBounds[1] = LevelHeights[0];
+			i = 1;
+			while (i < groupCount)
 			{
-				array[3 * num - 1] = LevelHeights[num - 1] + rankHeights[num - 1] / 2.0 + leftSpacing[num - 1];
-				array[3 * num] = LevelHeights[num] - rankHeights[num] / 2.0 - bottomMargins[num];
-				array[3 * num + 1] = LevelHeights[num];
-				num++;
+				slotBounds[3 * i - 1] = LevelHeights[i - 1] + rankHeights[i - 1] / 2.0 + leftSpacing[i - 1];
+				slotBounds[3 * i] = LevelHeights[i] - rankHeights[i] / 2.0 - bottomMargins[i];
+				slotBounds[3 * i + 1] = LevelHeights[i];
+				i++;
 			}
-			array[3 * groupCount - 1] = LevelHeights[groupCount - 1] + rankHeights[groupCount - 1] / 2.0 + leftSpacing[groupCount - 1];
+			slotBounds[3 * groupCount - 1] = LevelHeights[groupCount - 1] + rankHeights[groupCount - 1] / 2.0 + leftSpacing[groupCount - 1];
 			// When the outermost rank is fixed, its outer boundary collapses onto its centre.
 			if (IsGroupFixed(0))
 			{
-				array[2] = array[1];
+				slotBounds[2] = slotBounds[1];
 			}
 			if (IsGroupFixed(groupCount - 1))
 			{
-				array[3 * groupCount - 3] = array[3 * groupCount - 2];
+				slotBounds[3 * groupCount - 3] = slotBounds[3 * groupCount - 2];
 			}
-			LevelHeights = array;
+			LevelHeights = slotBounds;
 			groupCount *= 3;
 			// Capacity upper bound: nodes, two bend points per edge, clusters, and per chain 2
 			// plus 4 per original rank (groupCount is already tripled, hence /3). Reset below to
@@ -529,161 +529,161 @@ namespace com.soldetro.common
 			TotalNodeCount = nodeCount + 2 * edgeCount + ClusterCount + 2 * chainCount + chainCount * 4 * groupCount / 3;
 			NodeRanks = new int[TotalNodeCount];
 			positions = new double[TotalNodeCount];
-			num = 0;
-			while (num < nodeCount)
+			i = 0;
+			while (i < nodeCount)
 			{
-				NodeRanks[num] = nodeRank[num];
-				positions[num] = nodePositions[num];
-				num++;
+				NodeRanks[i] = nodeRank[i];
+				positions[i] = nodePositions[i];
+				i++;
 			}
 			TotalNodeCount = nodeCount;
-			double[] array2 = new double[RealNodeCount];
-			double[] array3 = new double[RealNodeCount];
-			num = 0;
-			while (num < RealNodeCount)
+			double[] sourceReach = new double[RealNodeCount];
+			double[] targetReach = new double[RealNodeCount];
+			i = 0;
+			while (i < RealNodeCount)
 			{
-				array2[num] = 0.0f;
-				array3[num] = 0.0f;
-				num++;
+				sourceReach[i] = 0.0f;
+				targetReach[i] = 0.0f;
+				i++;
 			}
-			int num2 = 0;
-			while (num2 < edgeCount)
+			int edge = 0;
+			while (edge < edgeCount)
 			{
-				int num3 = edgeSourceIndex[num2];
-				int num4 = edgeTargetIndex[num2];
-				if (num3 != num4)
+				int source = edgeSourceIndex[edge];
+				int target = edgeTargetIndex[edge];
+				if (source != target)
 				{
-					if (num3 < RealNodeCount)
+					if (source < RealNodeCount)
 					{
-						array2[num3] = Math.min(array2[num3], leftOffsets[num2].getY());
+						sourceReach[source] = Math.min(sourceReach[source], leftOffsets[edge].getY());
 					}
-					if (num4 < RealNodeCount)
+					if (target < RealNodeCount)
 					{
-						array3[num4] = Math.max(array3[num4], rightOffsets[num2].getY());
+						targetReach[target] = Math.max(targetReach[target], rightOffsets[edge].getY());
 					}
 				}
-				num2++;
+				edge++;
 			}
-			num = 0;
-			while (num < RealNodeCount)
+			i = 0;
+			while (i < RealNodeCount)
 			{
 				// Converts the extreme attachment Y into how far beyond half the node height the
 				// attachments reach, per side. It is used to scale the side offsets.
-				array2[num] = heights[num] / 2.0 - array2[num];
-				array3[num] = heights[num] / 2.0 + array3[num];
-				num++;
+				sourceReach[i] = heights[i] / 2.0 - sourceReach[i];
+				targetReach[i] = heights[i] / 2.0 + targetReach[i];
+				i++;
 			}
-			num2 = 0;
-			while (num2 < edgeCount)
+			edge = 0;
+			while (edge < edgeCount)
 			{
-				int num5 = edgeSourceIndex[num2];
-				int num6 = edgeTargetIndex[num2];
-				int num7 = nodeRank[num5];
-				double num8;
+				int source = edgeSourceIndex[edge];
+				int target = edgeTargetIndex[edge];
+				int rank = nodeRank[source];
+				double sourceOffset;
 				// Self-loop: both bend points sit at the mean X of its two ends, on the boundary
 				// slot below (bendSide 0) or above the node's centre slot.
-				if (num5 == num6)
+				if (source == target)
 				{
-					num8 = nodePositions[num5] + (leftOffsets[num2].getX() + rightOffsets[num2].getX()) / 2.0;
-					if (bendSides[num2] == 0)
+					sourceOffset = nodePositions[source] + (leftOffsets[edge].getX() + rightOffsets[edge].getX()) / 2.0;
+					if (bendSides[edge] == 0)
 					{
-						NodeRanks[TotalNodeCount] = num7 - 1;
-						positions[TotalNodeCount] = num8;
+						NodeRanks[TotalNodeCount] = rank - 1;
+						positions[TotalNodeCount] = sourceOffset;
 						TotalNodeCount++;
-						NodeRanks[TotalNodeCount] = num7 - 1;
-						positions[TotalNodeCount] = num8;
+						NodeRanks[TotalNodeCount] = rank - 1;
+						positions[TotalNodeCount] = sourceOffset;
 						TotalNodeCount++;
 					}
 					else
 					{
-						NodeRanks[TotalNodeCount] = num7 + 1;
-						positions[TotalNodeCount] = num8;
+						NodeRanks[TotalNodeCount] = rank + 1;
+						positions[TotalNodeCount] = sourceOffset;
 						TotalNodeCount++;
-						NodeRanks[TotalNodeCount] = num7 + 1;
-						positions[TotalNodeCount] = num8;
+						NodeRanks[TotalNodeCount] = rank + 1;
+						positions[TotalNodeCount] = sourceOffset;
 						TotalNodeCount++;
 					}
 				}
 				else
 				{
-					num8 = 0.0;
-					if (num5 < RealNodeCount)
+					sourceOffset = 0.0;
+					if (source < RealNodeCount)
 					{
 						// An attachment within minSpacing/1000 of a side edge is unrolled around
 						// the corner: X becomes half-width plus half-height, adjusted by the Y
 						// offset, so ports on the side keep their order along the perimeter.
-						if (leftOffsets[num2].getX() < -nodeWidths[num5] / 2.0 + minSpacing / 1000.0)
+						if (leftOffsets[edge].getX() < -nodeWidths[source] / 2.0 + minSpacing / 1000.0)
 						{
-							num8 = -((nodeWidths[num5] + heights[num5]) / 2.0) + leftOffsets[num2].getY();
+							sourceOffset = -((nodeWidths[source] + heights[source]) / 2.0) + leftOffsets[edge].getY();
 						}
-						else if (leftOffsets[num2].getX() > nodeWidths[num5] / 2.0 - minSpacing / 1000.0)
+						else if (leftOffsets[edge].getX() > nodeWidths[source] / 2.0 - minSpacing / 1000.0)
 						{
-							num8 = (nodeWidths[num5] + heights[num5]) / 2.0 - leftOffsets[num2].getY();
+							sourceOffset = (nodeWidths[source] + heights[source]) / 2.0 - leftOffsets[edge].getY();
 						}
 						else
 						{
-							num8 = leftOffsets[num2].getX();
+							sourceOffset = leftOffsets[edge].getX();
 						}
 						// Compresses the unrolled offset into the half-width, in proportion to the
 						// reach beyond the node. It is skipped for near-zero-width nodes to avoid
 						// dividing by nearly nothing.
-						if (nodeWidths[num5] / 2.0 > minSpacing / 1000.0)
+						if (nodeWidths[source] / 2.0 > minSpacing / 1000.0)
 						{
-							num8 = num8 * (nodeWidths[num5] / 2.0 / (nodeWidths[num5] / 2.0 + array2[num5]));
+							sourceOffset = sourceOffset * (nodeWidths[source] / 2.0 / (nodeWidths[source] / 2.0 + sourceReach[source]));
 						}
 					}
-					double num9 = 0.0;
-					if (num6 < RealNodeCount)
+					double targetOffset = 0.0;
+					if (target < RealNodeCount)
 					{
-						if (rightOffsets[num2].getX() < -nodeWidths[num6] / 2.0 + minSpacing / 1000.0)
+						if (rightOffsets[edge].getX() < -nodeWidths[target] / 2.0 + minSpacing / 1000.0)
 						{
-							num9 = -((nodeWidths[num6] + heights[num6]) / 2.0) - rightOffsets[num2].getY();
+							targetOffset = -((nodeWidths[target] + heights[target]) / 2.0) - rightOffsets[edge].getY();
 						}
-						else if (rightOffsets[num2].getX() > nodeWidths[num6] / 2.0 - minSpacing / 1000.0)
+						else if (rightOffsets[edge].getX() > nodeWidths[target] / 2.0 - minSpacing / 1000.0)
 						{
-							num9 = (nodeWidths[num6] + heights[num6]) / 2.0 + rightOffsets[num2].getY();
+							targetOffset = (nodeWidths[target] + heights[target]) / 2.0 + rightOffsets[edge].getY();
 						}
 						else
 						{
-							num9 = rightOffsets[num2].getX();
+							targetOffset = rightOffsets[edge].getX();
 						}
-						if (nodeWidths[num6] / 2.0 > minSpacing / 1000.0)
+						if (nodeWidths[target] / 2.0 > minSpacing / 1000.0)
 						{
-							num9 *= nodeWidths[num6] / 2.0 / (nodeWidths[num6] / 2.0 + array3[num6]);
+							targetOffset *= nodeWidths[target] / 2.0 / (nodeWidths[target] / 2.0 + targetReach[target]);
 						}
 					}
 					// Each edge appends exactly two entries: source-side bend at rank+1 and
 					// target-side bend at rank+2. BuildBoundIndexes relies on this pairing,
 					// recovering the edge as (i-nodeCount)/2.
-					NodeRanks[TotalNodeCount] = num7 + 1;
-					positions[TotalNodeCount] = nodePositions[num5] + num8;
+					NodeRanks[TotalNodeCount] = rank + 1;
+					positions[TotalNodeCount] = nodePositions[source] + sourceOffset;
 					TotalNodeCount++;
-					NodeRanks[TotalNodeCount] = num7 + 2;
-					positions[TotalNodeCount] = nodePositions[num6] + num9;
+					NodeRanks[TotalNodeCount] = rank + 2;
+					positions[TotalNodeCount] = nodePositions[target] + targetOffset;
 					TotalNodeCount++;
 				}
-				num2++;
+				edge++;
 			}
 			// Must run before clusters and chains are appended, since it sizes its tables by the
 			// current TotalNodeCount and decodes every entry past nodeCount as an edge bend.
 			BuildBoundIndexes();
-			num = 0;
-			while (num < ClusterCount)
+			i = 0;
+			while (i < ClusterCount)
 			{
 				// Clusters and chain entries are parked at rank groupCount, one past the last
 				// expanded slot.
 				NodeRanks[TotalNodeCount] = groupCount;
 				positions[TotalNodeCount] = 0.0;
 				TotalNodeCount++;
-				num++;
+				i++;
 			}
-			num = 0;
-			while (num < (2 + 4 * groupCount / 3) * chainCount)
+			i = 0;
+			while (i < (2 + 4 * groupCount / 3) * chainCount)
 			{
 				NodeRanks[TotalNodeCount] = groupCount;
-				positions[TotalNodeCount] = (double)this.auxiliaryCoords[num];
+				positions[TotalNodeCount] = (double)this.auxiliaryCoords[i];
 				TotalNodeCount++;
-				num++;
+				i++;
 			}
 			BuildLayerIndex();
 			SpreadEdgeSegments();
@@ -698,56 +698,56 @@ namespace com.soldetro.common
 				// Dummy nodes (indices from RealNodeCount) lie in runs. Each takes its left bound
 				// from the first incoming edge of the run's head, and the run ends when its
 				// outgoing edge reaches a real node.
-				int num = incomingEdges[RealNodeCount][0];
-				int num2 = RealNodeCount;
-				while (num2 < nodeCount)
+				int leftBound = incomingEdges[RealNodeCount][0];
+				int forwardNode = RealNodeCount;
+				while (forwardNode < nodeCount)
 				{
-					columnIndex[num2] = num;
-					if (outgoingEdges[num2][0] < RealNodeCount && num2 + 1 < nodeCount)
+					columnIndex[forwardNode] = leftBound;
+					if (outgoingEdges[forwardNode][0] < RealNodeCount && forwardNode + 1 < nodeCount)
 					{
-						num = incomingEdges[num2 + 1][0];
+						leftBound = incomingEdges[forwardNode + 1][0];
 					}
-					num2++;
+					forwardNode++;
 				}
 				// Same walk backwards for right bounds, restarting when a dummy's incoming edge
 				// comes from a real node.
-				int num3 = outgoingEdges[nodeCount - 1][0];
-				int num4 = nodeCount - 1;
-				while (RealNodeCount <= num4)
+				int rightBound = outgoingEdges[nodeCount - 1][0];
+				int backwardNode = nodeCount - 1;
+				while (RealNodeCount <= backwardNode)
 				{
-					maxBounds[num4] = num3;
-					if (incomingEdges[num4][0] < RealNodeCount && RealNodeCount <= num4 - 1)
+					maxBounds[backwardNode] = rightBound;
+					if (incomingEdges[backwardNode][0] < RealNodeCount && RealNodeCount <= backwardNode - 1)
 					{
-						num3 = outgoingEdges[num4 - 1][0];
+						rightBound = outgoingEdges[backwardNode - 1][0];
 					}
-					num4--;
+					backwardNode--;
 				}
 			}
-			int num5 = nodeCount;
-			while (num5 < TotalNodeCount)
+			int entry = nodeCount;
+			while (entry < TotalNodeCount)
 			{
-				int num6 = (num5 - nodeCount) / 2;
-				int num7 = edgeSourceIndex[num6];
-				int num8 = edgeTargetIndex[num6];
-				if (num7 < RealNodeCount)
+				int edge = (entry - nodeCount) / 2;
+				int source = edgeSourceIndex[edge];
+				int target = edgeTargetIndex[edge];
+				if (source < RealNodeCount)
 				{
-					columnIndex[num5] = num7;
+					columnIndex[entry] = source;
 				}
 				else
 				{
 					// A bend point inherits its bound from the real endpoint, or from that dummy's
 					// bound computed above.
-					columnIndex[num5] = columnIndex[num7];
+					columnIndex[entry] = columnIndex[source];
 				}
-				if (num8 < RealNodeCount)
+				if (target < RealNodeCount)
 				{
-					maxBounds[num5] = num8;
+					maxBounds[entry] = target;
 				}
 				else
 				{
-					maxBounds[num5] = maxBounds[num8];
+					maxBounds[entry] = maxBounds[target];
 				}
-				num5++;
+				entry++;
 			}
 		}
 	}
