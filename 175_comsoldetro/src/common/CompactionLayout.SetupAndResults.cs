@@ -32,9 +32,9 @@ namespace com.soldetro.common
 			}
 			this.graph = spec.Graph();
 			this.graph2 = spec.GetLayoutRoot();
-			global::com.soldetro.common.NodeList list = new global::com.soldetro.common.NodeList();
-			global::com.soldetro.common.NodeList list2 = new global::com.soldetro.common.NodeList();
-			global::com.soldetro.common.NodeList list3 = new global::com.soldetro.common.NodeList();
+			global::com.soldetro.common.NodeList sequences = new global::com.soldetro.common.NodeList();
+			global::com.soldetro.common.NodeList slots = new global::com.soldetro.common.NodeList();
+			global::com.soldetro.common.NodeList flaggedLists = new global::com.soldetro.common.NodeList();
 			global::java.util.Iterator iterator = spec.GetNodeList().iterator();
 			while (iterator.hasNext())
 			{
@@ -44,7 +44,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.NodeSequence sequence = (global::com.soldetro.common.NodeSequence)item;
 					if (sequence.GetNodes().size() > 1)
 					{
-						((global::java.util.List)list).add((object)sequence);
+						((global::java.util.List)sequences).add((object)sequence);
 					}
 				}
 				else if (item is global::com.soldetro.common.NodeSlot)
@@ -52,29 +52,29 @@ namespace com.soldetro.common
 					global::com.soldetro.common.NodeSlot slot = (global::com.soldetro.common.NodeSlot)item;
 					if (slot.GetLeftNodes().size() > 0 && slot.GetRightNodes().size() > 0)
 					{
-						((global::java.util.List)list2).add((object)slot);
+						((global::java.util.List)slots).add((object)slot);
 					}
 				}
 				else if (item is global::com.soldetro.common.WeightedNodeList)
 				{
 					global::com.soldetro.common.WeightedNodeList weighted = (global::com.soldetro.common.WeightedNodeList)item;
 					global::java.util.List vertices = weighted.GetNodes();
-					// A weighted list becomes one slot per consecutive pair, all sharing its
+					// A weighted sequences becomes one slot per consecutive pair, all sharing its
 					// weight. Lists with fewer than two nodes, or whose nodes are all pinned, add
 					// nothing.
 					if (vertices.size() > 1 && !this.AllPinned(vertices))
 					{
-						double num = (double)weighted.GetWeight();
+						double weight = (double)weighted.GetWeight();
 						global::com.soldetro.common.LayoutNode previous = (global::com.soldetro.common.LayoutNode)(object)vertices.get(0);
 						global::java.util.ListIterator listIterator = vertices.listIterator(1);
 						while (((global::java.util.Iterator)listIterator).hasNext())
 						{
 							global::com.soldetro.common.LayoutNode target = (global::com.soldetro.common.LayoutNode)(object)((global::java.util.Iterator)listIterator).next();
 							global::com.soldetro.common.NodeSlot newSlot = new global::com.soldetro.common.NodeSlot();
-							newSlot.SetPosition(num);
+							newSlot.SetPosition(weight);
 							newSlot.AddLeftNode((global::com.soldetro.graph.TSNode)previous);
 							newSlot.AddRightNode((global::com.soldetro.graph.TSNode)target);
-							((global::java.util.List)list2).add((object)newSlot);
+							((global::java.util.List)slots).add((object)newSlot);
 							previous = target;
 						}
 					}
@@ -84,7 +84,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.FlaggedList flagged = (global::com.soldetro.common.FlaggedList)item;
 					if (flagged.GetEntries().size() > 1)
 					{
-						((global::java.util.List)list3).add((object)flagged);
+						((global::java.util.List)flaggedLists).add((object)flagged);
 					}
 				}
 			}
@@ -100,17 +100,17 @@ namespace com.soldetro.common
 						global::com.soldetro.common.NodeSequence sequence = new global::com.soldetro.common.NodeSequence();
 						sequence.SetIndex(0);
 						sequence.SetNodes(chainNodes);
-						((global::java.util.List)list).add((object)sequence);
+						((global::java.util.List)sequences).add((object)sequence);
 					}
 				}
 			}
-			this.GroupCount = ((global::java.util.List)list).size();
+			this.GroupCount = ((global::java.util.List)sequences).size();
 			this.Groups = new global::com.soldetro.common.NodeSequence[this.GroupCount];
-			((global::java.util.List)list).toArray((object[])this.Groups);
-			this.ClusterCount = ((global::java.util.List)list2).size();
+			((global::java.util.List)sequences).toArray((object[])this.Groups);
+			this.ClusterCount = ((global::java.util.List)slots).size();
 			this.Clusters = new global::com.soldetro.common.NodeSlot[this.ClusterCount];
-			((global::java.util.List)list2).toArray((object[])this.Clusters);
-			this.chainCount = ((global::java.util.List)list3).size();
+			((global::java.util.List)slots).toArray((object[])this.Clusters);
+			this.chainCount = ((global::java.util.List)flaggedLists).size();
 			// One extra chain slot is counted when the graph carries the horizontalCompaction
 			// attribute.
 			if ((object)((global::com.soldetro.util.TSConcreteAttributedObject)this.graph).getAttributeValue("horizontalCompaction") != null)
@@ -118,8 +118,8 @@ namespace com.soldetro.common
 				this.chainCount++;
 			}
 			this.chains = new global::com.soldetro.common.FlaggedList[this.chainCount];
-			((global::java.util.List)list3).toArray((object[])this.chains);
-			global::com.soldetro.common.NodeList list4 = new global::com.soldetro.common.NodeList();
+			((global::java.util.List)flaggedLists).toArray((object[])this.chains);
+			global::com.soldetro.common.NodeList orderedNodes = new global::com.soldetro.common.NodeList();
 			// Non-placed nodes are taken first, so indexes below RealNodeCount are meant to match
 			// the drawing nodes. ApplyNodeBounds relies on this, walking graph.nodes() with the
 			// same counter.
@@ -129,7 +129,7 @@ namespace com.soldetro.common
 				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator2.next();
 				if (!node.IsPlaced())
 				{
-					((global::java.util.List)list4).add((object)node);
+					((global::java.util.List)orderedNodes).add((object)node);
 				}
 			}
 			// Chain nodes are appended after all non-placed nodes, following each chain from its
@@ -144,7 +144,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.LayoutNode chainNode = node;
 					while (chainNode.IsPlaced())
 					{
-						((global::java.util.List)list4).add((object)chainNode);
+						((global::java.util.List)orderedNodes).add((object)chainNode);
 						chainNode = (global::com.soldetro.common.LayoutNode)(object)chainNode.outEdge().getTargetNode();
 					}
 				}
@@ -156,32 +156,32 @@ namespace com.soldetro.common
 			this.nodeRank = new int[this.nodeCount];
 			this.alternateOrder = new bool[this.nodeCount];
 			this.layoutNodes = new global::com.soldetro.common.LayoutNode[this.nodeCount];
-			((global::java.util.List)list4).toArray((object[])this.layoutNodes);
+			((global::java.util.List)orderedNodes).toArray((object[])this.layoutNodes);
 			this.nodeIndexMap = new global::com.soldetro.util.TSHashMap(this.layoutNodes.Length);
-			int num2 = 0;
-			global::java.util.Iterator iterator3 = ((global::java.util.List)list4).iterator();
+			int nodeIndex = 0;
+			global::java.util.Iterator iterator3 = ((global::java.util.List)orderedNodes).iterator();
 			while (iterator3.hasNext())
 			{
 				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator3.next();
-				this.nodeIndexMap.put((object)node, (object)new global::java.lang.Integer(num2));
+				this.nodeIndexMap.put((object)node, (object)new global::java.lang.Integer(nodeIndex));
 				// Placed chain nodes take zero size so they add no width to a layer.
 				if (node.IsPlaced())
 				{
-					this.nodeWidths[num2] = 0.0;
-					this.heights[num2] = 0.0;
+					this.nodeWidths[nodeIndex] = 0.0;
+					this.heights[nodeIndex] = 0.0;
 				}
 				else if (this.iterationLimit == 3 || this.iterationLimit == 1)
 				{
-					this.nodeWidths[num2] = (double)node.GetDrawingNode().getLocalWidth();
-					this.heights[num2] = (double)node.GetDrawingNode().getLocalHeight();
+					this.nodeWidths[nodeIndex] = (double)node.GetDrawingNode().getLocalWidth();
+					this.heights[nodeIndex] = (double)node.GetDrawingNode().getLocalHeight();
 				}
 				else
 				{
-					this.nodeWidths[num2] = (double)node.GetDrawingNode().getLocalHeight();
-					this.heights[num2] = (double)node.GetDrawingNode().getLocalWidth();
+					this.nodeWidths[nodeIndex] = (double)node.GetDrawingNode().getLocalHeight();
+					this.heights[nodeIndex] = (double)node.GetDrawingNode().getLocalWidth();
 				}
-				this.nodeRank[num2] = node.GetRank();
-				num2++;
+				this.nodeRank[nodeIndex] = node.GetRank();
+				nodeIndex++;
 			}
 			// In balanced mode, positions start from the current drawing centers, and every chain
 			// node takes the midpoint of its edge's end centers. Otherwise nodes are numbered 0,
@@ -251,24 +251,24 @@ namespace com.soldetro.common
 			this.hasSourcePoint = new bool[this.edgeCount];
 			this.hasTargetPoint = new bool[this.edgeCount];
 			this.edgeHasClip = new bool[this.edgeCount];
-			int num6 = 0;
+			int kept = 0;
 			global::java.util.Iterator iterator4 = this.graph2.edges().iterator();
 			while (iterator4.hasNext())
 			{
 				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)iterator4.next();
-				int num7 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
-				int num8 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
+				int source = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
+				int target = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
 				// Only edges spanning exactly one rank and self-loops are kept. edgeCount is then
 				// reduced to the kept number, so the arrays past edgeCount stay unused.
-				if (this.nodeRank[num8] - this.nodeRank[num7] == 1 || num7 == num8)
+				if (this.nodeRank[target] - this.nodeRank[source] == 1 || source == target)
 				{
-					this.layoutEdges[num6] = edge;
-					this.edgeSourceIndex[num6] = num7;
-					this.edgeTargetIndex[num6] = num8;
-					num6++;
+					this.layoutEdges[kept] = edge;
+					this.edgeSourceIndex[kept] = source;
+					this.edgeTargetIndex[kept] = target;
+					kept++;
 				}
 			}
-			this.edgeCount = num6;
+			this.edgeCount = kept;
 			this.RealNodeCount = this.graph.numberOfNodes();
 			this.boxStride = this.graph.numberOfEdges();
 			this.nodeCoordinates = new double[this.RealNodeCount][];
@@ -287,37 +287,37 @@ namespace com.soldetro.common
 				this.edgeEndpoints[k] = new int[2];
 			}
 			global::com.soldetro.common.NodeSet set = new global::com.soldetro.common.NodeSet(this.graph2.numberOfEdges());
-			int num9 = 0;
+			int drawingEdgeIndex = 0;
 			global::java.util.Iterator iterator5 = this.graph2.edges().iterator();
 			while (iterator5.hasNext())
 			{
 				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)iterator5.next();
-				global::com.soldetro.drawing.TSDEdge value = edge.DrawingEdge();
+				global::com.soldetro.drawing.TSDEdge drawingEdge = edge.DrawingEdge();
 				// One drawing edge can map to several layout edges through chain nodes. The set
 				// keeps the first one only, so each drawing edge gets exactly one slot.
-				if (((global::java.util.Set)set).add((object)value))
+				if (((global::java.util.Set)set).add((object)drawingEdge))
 				{
-					global::com.soldetro.drawing.TSDNode sourceNode = (global::com.soldetro.drawing.TSDNode)(object)value.getSourceNode();
-					global::com.soldetro.drawing.TSDNode targetNode = (global::com.soldetro.drawing.TSDNode)(object)value.getTargetNode();
-					int num10 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue();
-					int num11 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue();
+					global::com.soldetro.drawing.TSDNode sourceNode = (global::com.soldetro.drawing.TSDNode)(object)drawingEdge.getSourceNode();
+					global::com.soldetro.drawing.TSDNode targetNode = (global::com.soldetro.drawing.TSDNode)(object)drawingEdge.getTargetNode();
+					int source = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue();
+					int target = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue();
 					// Endpoints are stored with the lower rank first. edgeForward records whether
 					// that matches the drawing edge's direction, so the route can be read back the
 					// right way.
-					if (this.nodeRank[num10] <= this.nodeRank[num11])
+					if (this.nodeRank[source] <= this.nodeRank[target])
 					{
-						this.edgeEndpoints[num9][0] = num10;
-						this.edgeEndpoints[num9][1] = num11;
-						this.edgeForward[num9] = true;
+						this.edgeEndpoints[drawingEdgeIndex][0] = source;
+						this.edgeEndpoints[drawingEdgeIndex][1] = target;
+						this.edgeForward[drawingEdgeIndex] = true;
 					}
 					else
 					{
-						this.edgeEndpoints[num9][0] = num11;
-						this.edgeEndpoints[num9][1] = num10;
-						this.edgeForward[num9] = false;
+						this.edgeEndpoints[drawingEdgeIndex][0] = target;
+						this.edgeEndpoints[drawingEdgeIndex][1] = source;
+						this.edgeForward[drawingEdgeIndex] = false;
 					}
-					this.edges2[num9] = value;
-					num9++;
+					this.edges2[drawingEdgeIndex] = drawingEdge;
+					drawingEdgeIndex++;
 				}
 			}
 			((global::java.util.Set)set).clear();
@@ -332,8 +332,8 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AssignBendSides()
 		{
-			global::java.util.List[] array = new global::java.util.List[this.nodeCount];
-			global::java.util.List[] array2 = new global::java.util.List[this.nodeCount];
+			global::java.util.List[] leftSidePorts = new global::java.util.List[this.nodeCount];
+			global::java.util.List[] rightSidePorts = new global::java.util.List[this.nodeCount];
 			this.leftNeighbors = new global::java.util.List[this.nodeCount];
 			this.rightNeighbors = new global::java.util.List[this.nodeCount];
 			this.incomingLists = new global::java.util.List[this.nodeCount];
@@ -342,8 +342,8 @@ namespace com.soldetro.common
 			this.lowerNeighbors = new global::java.util.List[this.nodeCount];
 			for (int i = 0; i < this.nodeCount; i++)
 			{
-				array[i] = new global::com.soldetro.common.NodeList();
-				array2[i] = new global::com.soldetro.common.NodeList();
+				leftSidePorts[i] = new global::com.soldetro.common.NodeList();
+				rightSidePorts[i] = new global::com.soldetro.common.NodeList();
 				this.leftNeighbors[i] = new global::com.soldetro.common.NodeList();
 				this.rightNeighbors[i] = new global::com.soldetro.common.NodeList();
 				this.incomingLists[i] = new global::com.soldetro.common.NodeList();
@@ -365,21 +365,21 @@ namespace com.soldetro.common
 			}
 			for (int k = 0; k < this.edgeCount; k++)
 			{
-				global::com.soldetro.common.PortedEdge dn = this.layoutEdges[k];
-				global::com.soldetro.drawing.TSDEdge value = dn.DrawingEdge();
+				global::com.soldetro.common.PortedEdge edge = this.layoutEdges[k];
+				global::com.soldetro.drawing.TSDEdge drawingEdge = edge.DrawingEdge();
 				global::com.soldetro.drawing.TSConnector sourceConnector;
 				global::com.soldetro.drawing.TSConnector targetConnector;
 				// For marked edges the drawing connectors are swapped, so that "source" always
 				// means the lower-rank end in layout order.
-				if (dn.IsMarked())
+				if (edge.IsMarked())
 				{
-					sourceConnector = value.getTargetConnector();
-					targetConnector = value.getSourceConnector();
+					sourceConnector = drawingEdge.getTargetConnector();
+					targetConnector = drawingEdge.getSourceConnector();
 				}
 				else
 				{
-					sourceConnector = value.getSourceConnector();
-					targetConnector = value.getTargetConnector();
+					sourceConnector = drawingEdge.getSourceConnector();
+					targetConnector = drawingEdge.getTargetConnector();
 				}
 				this.hasSourcePoint[k] = false;
 				this.hasTargetPoint[k] = false;
@@ -387,176 +387,176 @@ namespace com.soldetro.common
 				this.leftOffsets[k] = new global::com.soldetro.drawing.geometry.TSPoint(0.0, 0.0);
 				// Only ports on non-placed nodes whose connector is not fixed are moved. Other
 				// ends keep a zero offset and hasSourcePoint stays false.
-				if (!((global::com.soldetro.common.LayoutNode)(object)dn.getSourceNode()).IsPlaced() && (object)sourceConnector != null && !this.fixedConnectors.contains((object)sourceConnector))
+				if (!((global::com.soldetro.common.LayoutNode)(object)edge.getSourceNode()).IsPlaced() && (object)sourceConnector != null && !this.fixedConnectors.contains((object)sourceConnector))
 				{
 					this.alternateOrder[this.edgeSourceIndex[k]] = true;
-					global::com.soldetro.drawing.geometry.TSPoint tSPoint = this.GetPortOffset(sourceConnector);
-					double num = (double)tSPoint.getX();
-					double num2 = (double)tSPoint.getY();
-					double num3 = this.nodeWidths[this.edgeSourceIndex[k]] / 2.0;
-					double num4 = this.heights[this.edgeSourceIndex[k]] / 2.0;
+					global::com.soldetro.drawing.geometry.TSPoint offset = this.GetPortOffset(sourceConnector);
+					double x = (double)offset.getX();
+					double y = (double)offset.getY();
+					double halfWidth = this.nodeWidths[this.edgeSourceIndex[k]] / 2.0;
+					double halfHeight = this.heights[this.edgeSourceIndex[k]] / 2.0;
 					// Clamp the port offset into the node's half-extents before classifying it, so
 					// a connector lying outside the box is treated as lying on its border.
-					if (num < -num3)
+					if (x < -halfWidth)
 					{
-						num = -num3;
+						x = -halfWidth;
 					}
-					else if (num3 < num)
+					else if (halfWidth < x)
 					{
-						num = num3;
+						x = halfWidth;
 					}
-					if (num2 < -num4)
+					if (y < -halfHeight)
 					{
-						num2 = -num4;
+						y = -halfHeight;
 					}
-					else if (num4 < num2)
+					else if (halfHeight < y)
 					{
-						num2 = num4;
+						y = halfHeight;
 					}
-					if ((object)dn.getSourceNode() != (object)dn.getTargetNode())
+					if ((object)edge.getSourceNode() != (object)edge.getTargetNode())
 					{
-						int value2 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)dn.getSourceNode())).intValue();
+						int node = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
 						// Ports within minSpacing / 100 of the node center are left unclassified
 						// and keep their clamped offset.
-						if (global::java.lang.Math.abs(num) > this.minSpacing / 100.0 || global::java.lang.Math.abs(num2) > this.minSpacing / 100.0)
+						if (global::java.lang.Math.abs(x) > this.minSpacing / 100.0 || global::java.lang.Math.abs(y) > this.minSpacing / 100.0)
 						{
-							if (num < 0.0)
+							if (x < 0.0)
 							{
-								// The two diagonals, shifted by num4 - num3, split the box into
+								// The two diagonals, shifted by halfHeight - halfWidth, split the box into
 								// side regions. Example: half-width 20 and half-height 10 with
 								// offset (-15, 2) give -13 < -10 and -17 <= -10, so the port goes
 								// on the left side and snaps to x = -20.
-								if (num + num2 < num4 - num3 && num - num2 <= num4 - num3)
+								if (x + y < halfHeight - halfWidth && x - y <= halfHeight - halfWidth)
 								{
-									array[value2].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+									leftSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
 									this.IsFixed[k] = true;
-									num = -num3;
+									x = -halfWidth;
 								}
-								else if (num - num2 > num4 - num3 && num2 < 0.0)
+								else if (x - y > halfHeight - halfWidth && y < 0.0)
 								{
-									this.leftNeighbors[value2].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
-									this.incomingLists[value2].add((object)new global::java.lang.Integer(k));
+									this.leftNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									this.incomingLists[node].add((object)new global::java.lang.Integer(k));
 									this.IsFixed[k] = true;
-									this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(num, -num4);
-									num2 = -num;
-									num = -num3;
+									this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, -halfHeight);
+									y = -x;
+									x = -halfWidth;
 								}
 							}
-							else if (num3 - num4 < num - num2 && num3 - num4 <= num + num2)
+							else if (halfWidth - halfHeight < x - y && halfWidth - halfHeight <= x + y)
 							{
-								array2[value2].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								rightSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
 								this.IsLowerSource[k] = true;
-								num = num3;
+								x = halfWidth;
 							}
-							else if (num3 - num4 > num + num2 && num2 < 0.0)
+							else if (halfWidth - halfHeight > x + y && y < 0.0)
 							{
-								this.leftNeighbors[value2].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
-								this.predecessorLists[value2].add((object)new global::java.lang.Integer(k));
+								this.leftNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								this.predecessorLists[node].add((object)new global::java.lang.Integer(k));
 								this.IsLowerSource[k] = true;
-								this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(num, -num4);
-								num2 = num;
-								num = num3;
+								this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, -halfHeight);
+								y = x;
+								x = halfWidth;
 							}
 						}
 					}
-					this.leftOffsets[k].setLocation(num, num2);
+					this.leftOffsets[k].setLocation(x, y);
 					this.hasSourcePoint[k] = true;
 					this.edgeHasClip[k] = true;
 				}
 				this.rightOffsets[k] = new global::com.soldetro.drawing.geometry.TSPoint(0.0, 0.0);
-				if (!((global::com.soldetro.common.LayoutNode)(object)dn.getTargetNode()).IsPlaced() && (object)targetConnector != null && !this.fixedConnectors.contains((object)targetConnector))
+				if (!((global::com.soldetro.common.LayoutNode)(object)edge.getTargetNode()).IsPlaced() && (object)targetConnector != null && !this.fixedConnectors.contains((object)targetConnector))
 				{
 					this.alternateOrder[this.edgeTargetIndex[k]] = true;
-					global::com.soldetro.drawing.geometry.TSPoint tSPoint3 = this.GetPortOffset(targetConnector);
-					double num5 = (double)tSPoint3.getX();
-					double num6 = (double)tSPoint3.getY();
-					double num8 = this.nodeWidths[this.edgeTargetIndex[k]] / 2.0;
-					double num9 = this.heights[this.edgeTargetIndex[k]] / 2.0;
-					if (num5 < -num8)
+					global::com.soldetro.drawing.geometry.TSPoint offset = this.GetPortOffset(targetConnector);
+					double x = (double)offset.getX();
+					double y = (double)offset.getY();
+					double halfWidth = this.nodeWidths[this.edgeTargetIndex[k]] / 2.0;
+					double halfHeight = this.heights[this.edgeTargetIndex[k]] / 2.0;
+					if (x < -halfWidth)
 					{
-						num5 = -num8;
+						x = -halfWidth;
 					}
-					else if (num8 < num5)
+					else if (halfWidth < x)
 					{
-						num5 = num8;
+						x = halfWidth;
 					}
-					if (num6 < -num9)
+					if (y < -halfHeight)
 					{
-						num6 = -num9;
+						y = -halfHeight;
 					}
-					else if (num9 < num6)
+					else if (halfHeight < y)
 					{
-						num6 = num9;
+						y = halfHeight;
 					}
-					if ((object)dn.getSourceNode() != (object)dn.getTargetNode())
+					if ((object)edge.getSourceNode() != (object)edge.getTargetNode())
 					{
-						int value3 = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)dn.getTargetNode())).intValue();
-						if (global::java.lang.Math.abs(num5) > this.minSpacing / 100.0 || global::java.lang.Math.abs(num6) > this.minSpacing / 100.0)
+						int node = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
+						if (global::java.lang.Math.abs(x) > this.minSpacing / 100.0 || global::java.lang.Math.abs(y) > this.minSpacing / 100.0)
 						{
-							if (num5 < 0.0)
+							if (x < 0.0)
 							{
 								// Target ports use the same diagonal split. The strict and
 								// non-strict comparisons are swapped relative to the source
 								// branch, so a port lying exactly on a diagonal may fall into a
 								// different region here.
-								if (num5 + num6 <= num9 - num8 && num5 - num6 < num9 - num8)
+								if (x + y <= halfHeight - halfWidth && x - y < halfHeight - halfWidth)
 								{
-									array[value3].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									leftSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
 									this.IsPinned[k] = true;
-									num5 = -num8;
+									x = -halfWidth;
 								}
-								else if (num5 + num6 > num9 - num8 && num6 > 0.0)
+								else if (x + y > halfHeight - halfWidth && y > 0.0)
 								{
-									this.rightNeighbors[value3].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
-									this.lowerLists[value3].add((object)new global::java.lang.Integer(k));
+									this.rightNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									this.lowerLists[node].add((object)new global::java.lang.Integer(k));
 									this.IsPinned[k] = true;
-									this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(num5, num9);
-									num6 = num5;
-									num5 = -num8;
+									this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, halfHeight);
+									y = x;
+									x = -halfWidth;
 								}
 							}
-							else if (num8 - num9 <= num5 - num6 && num5 + num6 > num8 - num9)
+							else if (halfWidth - halfHeight <= x - y && x + y > halfWidth - halfHeight)
 							{
-								array2[value3].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+								rightSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
 								this.IsLowerTarget[k] = true;
-								num5 = num8;
+								x = halfWidth;
 							}
-							else if (num8 - num9 > num5 - num6 && num6 > 0.0)
+							else if (halfWidth - halfHeight > x - y && y > 0.0)
 							{
-								this.rightNeighbors[value3].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
-								this.lowerNeighbors[value3].add((object)new global::java.lang.Integer(k));
+								this.rightNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								this.lowerNeighbors[node].add((object)new global::java.lang.Integer(k));
 								this.IsLowerTarget[k] = true;
-								this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(num5, num9);
-								num6 = -num5;
-								num5 = num8;
+								this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, halfHeight);
+								y = -x;
+								x = halfWidth;
 							}
 						}
 					}
-					this.rightOffsets[k].setLocation(num5, num6);
+					this.rightOffsets[k].setLocation(x, y);
 					this.hasTargetPoint[k] = true;
 					this.edgeHasClip[k] = true;
 				}
 				// For self-loops the left offset must be the one with the smaller x. This swap
 				// keeps that order regardless of connector roles.
-				if ((object)dn.getSourceNode() == (object)dn.getTargetNode() && this.rightOffsets[k].getX() < this.leftOffsets[k].getX())
+				if ((object)edge.getSourceNode() == (object)edge.getTargetNode() && this.rightOffsets[k].getX() < this.leftOffsets[k].getX())
 				{
-					global::com.soldetro.drawing.geometry.TSPoint tSPoint2 = this.rightOffsets[k];
+					global::com.soldetro.drawing.geometry.TSPoint swapped = this.rightOffsets[k];
 					this.rightOffsets[k] = this.leftOffsets[k];
-					this.leftOffsets[k] = tSPoint2;
+					this.leftOffsets[k] = swapped;
 				}
 			}
-			global::com.soldetro.common.ReversePointOrderComparator ln = new global::com.soldetro.common.ReversePointOrderComparator(this);
-			global::com.soldetro.common.PointOrderComparator lm = new global::com.soldetro.common.PointOrderComparator(this);
-			global::com.soldetro.common.MirroredOffsetComparator ls = new global::com.soldetro.common.MirroredOffsetComparator(this);
-			global::com.soldetro.common.OffsetPointOrderComparator lo = new global::com.soldetro.common.OffsetPointOrderComparator(this);
+			global::com.soldetro.common.ReversePointOrderComparator reverseOrder = new global::com.soldetro.common.ReversePointOrderComparator(this);
+			global::com.soldetro.common.PointOrderComparator pointOrder = new global::com.soldetro.common.PointOrderComparator(this);
+			global::com.soldetro.common.MirroredOffsetComparator mirroredOffsetOrder = new global::com.soldetro.common.MirroredOffsetComparator(this);
+			global::com.soldetro.common.OffsetPointOrderComparator offsetPointOrder = new global::com.soldetro.common.OffsetPointOrderComparator(this);
 			// Each node's ports are spread per side: left and right sides by height, and top and
 			// bottom lists by width. Each side uses its own comparator for ordering.
 			for (int l = 0; l < this.nodeCount; l++)
 			{
-				this.SpreadPortsVertically(this.heights[l], array[l], (global::java.util.Comparator)ln);
-				this.SpreadPortsVertically(this.heights[l], array2[l], (global::java.util.Comparator)lm);
-				this.SpreadPortsHorizontally(-1, this.nodeWidths[l], this.leftNeighbors[l], (global::java.util.Comparator)ls);
-				this.SpreadPortsHorizontally(1, this.nodeWidths[l], this.rightNeighbors[l], (global::java.util.Comparator)lo);
+				this.SpreadPortsVertically(this.heights[l], leftSidePorts[l], (global::java.util.Comparator)reverseOrder);
+				this.SpreadPortsVertically(this.heights[l], rightSidePorts[l], (global::java.util.Comparator)pointOrder);
+				this.SpreadPortsHorizontally(-1, this.nodeWidths[l], this.leftNeighbors[l], (global::java.util.Comparator)mirroredOffsetOrder);
+				this.SpreadPortsHorizontally(1, this.nodeWidths[l], this.rightNeighbors[l], (global::java.util.Comparator)offsetPointOrder);
 			}
 		}
 
@@ -573,21 +573,21 @@ namespace com.soldetro.common
 			}
 			for (int j = 0; j < this.edgeCount; j++)
 			{
-				int value = this.edgeSourceIndex[j];
-				int value2 = this.edgeTargetIndex[j];
-				if (value == value2)
+				int source = this.edgeSourceIndex[j];
+				int target = this.edgeTargetIndex[j];
+				if (source == target)
 				{
 					// A self-loop bends above the node when its two port y offsets sum clearly
 					// below zero. Otherwise, including the near-zero case, it bends below.
 					if (this.leftOffsets[j].getY() + this.rightOffsets[j].getY() < -this.minSpacing / 100.0)
 					{
 						this.bendSides[j] = 0;
-						this.isAboveBendNode[value] = true;
+						this.isAboveBendNode[source] = true;
 					}
 					else
 					{
 						this.bendSides[j] = 1;
-						this.isBelowBendNode[value] = true;
+						this.isBelowBendNode[source] = true;
 					}
 				}
 			}
@@ -603,78 +603,78 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ComputeUnitSize()
 		{
-			int num = 0;
-			double num2 = double.MaxValue;
-			double num3 = 0.0;
-			double num4 = double.MaxValue;
-			double num5 = 0.0;
-			double num6 = 0.0;
-			double num7 = 0.0;
+			int freeCount = 0;
+			double minWidth = double.MaxValue;
+			double maxWidth = 0.0;
+			double minHeight = double.MaxValue;
+			double maxHeight = 0.0;
+			double meanWidth = 0.0;
+			double meanHeight = 0.0;
 			for (int i = 0; i < this.RealNodeCount; i++)
 			{
 				if (!this.layoutNodes[i].IsFixed())
 				{
-					num2 = global::java.lang.Math.min(num2, this.nodeCoordinates[i][2]);
-					num3 = global::java.lang.Math.max(num3, this.nodeCoordinates[i][2]);
-					num4 = global::java.lang.Math.min(num4, this.nodeCoordinates[i][3]);
-					num5 = global::java.lang.Math.max(num5, this.nodeCoordinates[i][3]);
-					num6 += this.nodeCoordinates[i][2];
-					num7 += this.nodeCoordinates[i][3];
-					num++;
+					minWidth = global::java.lang.Math.min(minWidth, this.nodeCoordinates[i][2]);
+					maxWidth = global::java.lang.Math.max(maxWidth, this.nodeCoordinates[i][2]);
+					minHeight = global::java.lang.Math.min(minHeight, this.nodeCoordinates[i][3]);
+					maxHeight = global::java.lang.Math.max(maxHeight, this.nodeCoordinates[i][3]);
+					meanWidth += this.nodeCoordinates[i][2];
+					meanHeight += this.nodeCoordinates[i][3];
+					freeCount++;
 				}
 			}
-			// If every node is fixed, num stays 0 and the averages stay 0 instead of dividing by
+			// If every node is fixed, freeCount stays 0 and the averages stay 0 instead of dividing by
 			// zero.
-			if (num > 0)
+			if (freeCount > 0)
 			{
-				num6 /= (double)num;
-				num7 /= (double)num;
+				meanWidth /= (double)freeCount;
+				meanHeight /= (double)freeCount;
 			}
 			// minSpacing mixes the smallest node side with the smaller average side. Example:
 			// sizes 40x20 and 60x30 give min(40,20)=20 and averages 50 and 25, so (20 + 25) / 2 =
 			// 22.5. Many checks use minSpacing / 100 as their tolerance.
-			this.minSpacing = (global::java.lang.Math.min(num2, num4) + global::java.lang.Math.min(num6, num7)) / 2.0;
-			double num8 = 1.0;
-			// Halves num8 until subtracting half of it from 1.0 no longer changes the result. This
-			// leaves a power of two near the double precision limit, so 100 * num8 is a tiny
+			this.minSpacing = (global::java.lang.Math.min(minWidth, minHeight) + global::java.lang.Math.min(meanWidth, meanHeight)) / 2.0;
+			double epsilon = 1.0;
+			// Halves epsilon until subtracting half of it from 1.0 no longer changes the result. This
+			// leaves a power of two near the double precision limit, so 100 * epsilon is a tiny
 			// cutoff below which minSpacing is treated as zero-sized and replaced by 1.0.
-			while (1.0 - num8 / 2.0 < 1.0)
+			while (1.0 - epsilon / 2.0 < 1.0)
 			{
-				num8 /= 2.0;
+				epsilon /= 2.0;
 			}
-			if (this.minSpacing < 100.0 * num8)
+			if (this.minSpacing < 100.0 * epsilon)
 			{
 				this.minSpacing = 1.0;
 			}
 			// The level gap is at least the configured spacing and at least the tolerance
 			// minSpacing / 100, so it never shrinks below the margin read in InitializeLayout.
 			this.fixedGap = global::java.lang.Math.max(this.fixedGap, global::java.lang.Math.max(this.GetSpacing(), this.minSpacing / 100.0));
-			this.averageWidth = num6;
+			this.averageWidth = meanWidth;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RestoreOrientation()
 		{
-			int num = 0;
-			// num2 = 1 means y is negated, and num = 1 means x and y are swapped. Direction 1
+			int swapAxes = 0;
+			// negateY = 1 means y is negated, and swapAxes = 1 means x and y are swapped. Direction 1
 			// keeps both, 0 only swaps, 2 negates then swaps, and any other value only negates.
-			int num2 = 1;
+			int negateY = 1;
 			if (this.iterationLimit == 1)
 			{
-				num2 = 0;
+				negateY = 0;
 			}
 			else if (this.iterationLimit == 0)
 			{
-				num = 1;
-				num2 = 0;
+				swapAxes = 1;
+				negateY = 0;
 			}
 			else if (this.iterationLimit == 2)
 			{
-				num = 1;
+				swapAxes = 1;
 			}
 			// The negation runs before the swap. This order undoes the orientation used while
 			// laying out, and reversing it would mirror along the wrong axis.
-			if (num2 == 1)
+			if (negateY == 1)
 			{
 				for (int i = 0; i < this.RealNodeCount; i++)
 				{
@@ -688,16 +688,16 @@ namespace com.soldetro.common
 					}
 				}
 			}
-			if (num == 1)
+			if (swapAxes == 1)
 			{
 				for (int l = 0; l < this.RealNodeCount; l++)
 				{
-					double num3 = this.nodeCoordinates[l][0];
+					double centerX = this.nodeCoordinates[l][0];
 					this.nodeCoordinates[l][0] = this.nodeCoordinates[l][1];
-					this.nodeCoordinates[l][1] = num3;
-					double num4 = this.nodeCoordinates[l][2];
+					this.nodeCoordinates[l][1] = centerX;
+					double width = this.nodeCoordinates[l][2];
 					this.nodeCoordinates[l][2] = this.nodeCoordinates[l][3];
-					this.nodeCoordinates[l][3] = num4;
+					this.nodeCoordinates[l][3] = width;
 				}
 				for (int m = 0; m < this.boxStride; m++)
 				{
@@ -717,7 +717,7 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ApplyNodeBounds()
 		{
-			int num = 0;
+			int nodeIndex = 0;
 			global::java.util.Iterator iterator = this.graph.nodes().iterator();
 			while (iterator.hasNext())
 			{
@@ -725,8 +725,8 @@ namespace com.soldetro.common
 				global::com.soldetro.drawing.geometry.TSConstSize localSize = node.getLocalSize();
 				// The node's own size is used rather than the stored layout size, so the bounds
 				// stay centered on the computed center.
-				node.setLocalBoundsInternal(this.nodeCoordinates[num][0] - localSize.getWidth() / 2.0, this.nodeCoordinates[num][1] - localSize.getHeight() / 2.0, this.nodeCoordinates[num][0] + localSize.getWidth() / 2.0, this.nodeCoordinates[num][1] + localSize.getHeight() / 2.0);
-				num++;
+				node.setLocalBoundsInternal(this.nodeCoordinates[nodeIndex][0] - localSize.getWidth() / 2.0, this.nodeCoordinates[nodeIndex][1] - localSize.getHeight() / 2.0, this.nodeCoordinates[nodeIndex][0] + localSize.getWidth() / 2.0, this.nodeCoordinates[nodeIndex][1] + localSize.getHeight() / 2.0);
+				nodeIndex++;
 			}
 		}
 
@@ -735,89 +735,89 @@ namespace com.soldetro.common
 		{
 			for (int i = 0; i < this.boxStride; i++)
 			{
-				global::com.soldetro.drawing.TSDEdge tSDEdge = this.edges2[i];
-				tSDEdge.discardAllPathNodes();
-				int num = this.edgeRoutes[i].Length;
-				int num2 = 1;
-				int num3 = num - 2;
-				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)(object)tSDEdge.getSourceNode();
-				global::com.soldetro.drawing.TSDNode node2 = (global::com.soldetro.drawing.TSDNode)(object)tSDEdge.getTargetNode();
-				int num4 = 1;
-				int num5 = 1;
+				global::com.soldetro.drawing.TSDEdge edge = this.edges2[i];
+				edge.discardAllPathNodes();
+				int pointCount = this.edgeRoutes[i].Length;
+				int firstBend = 1;
+				int lastBend = pointCount - 2;
+				global::com.soldetro.drawing.TSDNode sourceNode = (global::com.soldetro.drawing.TSDNode)(object)edge.getSourceNode();
+				global::com.soldetro.drawing.TSDNode targetNode = (global::com.soldetro.drawing.TSDNode)(object)edge.getTargetNode();
+				int adjustSource = 1;
+				int adjustTarget = 1;
 				global::com.soldetro.drawing.TSConnector connector;
-				global::com.soldetro.drawing.geometry.TSConstPoint tSConstPoint;
-				if (this.graph2.GetNode(node).GetRank() != this.graph2.GetNode(node2).GetRank())
+				global::com.soldetro.drawing.geometry.TSConstPoint clipPoint;
+				if (this.graph2.GetNode(sourceNode).GetRank() != this.graph2.GetNode(targetNode).GetRank())
 				{
-					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(node))).intValue()])
+					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue()])
 					{
-						connector = tSDEdge.getSourceConnector();
+						connector = edge.getSourceConnector();
 						// Only free or single-edge fixed connectors are clipped against the shape
 						// here. Other ends are adjusted afterwards through adjustClipping.
 						if ((object)connector == null || this.fixedConnectors.contains((object)connector) && connector.degree() == 1)
 						{
-							tSConstPoint = node.getShape().intersection(this.edgeRoutes[i][0].getX(), this.edgeRoutes[i][0].getY(), this.edgeRoutes[i][1].getX(), this.edgeRoutes[i][1].getY(), node.getLocalCenterX(), node.getLocalCenterY(), node.getLocalWidth(), node.getLocalHeight());
-							if ((object)tSConstPoint != null)
+							clipPoint = sourceNode.getShape().intersection(this.edgeRoutes[i][0].getX(), this.edgeRoutes[i][0].getY(), this.edgeRoutes[i][1].getX(), this.edgeRoutes[i][1].getY(), sourceNode.getLocalCenterX(), sourceNode.getLocalCenterY(), sourceNode.getLocalWidth(), sourceNode.getLocalHeight());
+							if ((object)clipPoint != null)
 							{
 								if ((object)connector == null)
 								{
-									tSDEdge.setLocalSourceClipping(tSConstPoint, true);
+									edge.setLocalSourceClipping(clipPoint, true);
 								}
 								else
 								{
-									connector.setLocalCenter(tSConstPoint);
+									connector.setLocalCenter(clipPoint);
 								}
 								// If the clip point almost coincides with the first bend, that
 								// bend is skipped so the path does not double back.
-								if (tSConstPoint.distance((global::com.soldetro.drawing.geometry.TSConstPoint)this.edgeRoutes[i][1]) < this.minSpacing / 100.0)
+								if (clipPoint.distance((global::com.soldetro.drawing.geometry.TSConstPoint)this.edgeRoutes[i][1]) < this.minSpacing / 100.0)
 								{
-									num2 = 2;
+									firstBend = 2;
 								}
 							}
-							num4 = 0;
+							adjustSource = 0;
 						}
 					}
-					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(node2))).intValue()])
+					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue()])
 					{
-						connector = tSDEdge.getTargetConnector();
+						connector = edge.getTargetConnector();
 						if ((object)connector == null || this.fixedConnectors.contains((object)connector) && connector.degree() == 1)
 						{
-							tSConstPoint = node2.getShape().intersection(this.edgeRoutes[i][num - 1].getX(), this.edgeRoutes[i][num - 1].getY(), this.edgeRoutes[i][num - 2].getX(), this.edgeRoutes[i][num - 2].getY(), node2.getLocalCenterX(), node2.getLocalCenterY(), node2.getLocalWidth(), node2.getLocalHeight());
-							if ((object)tSConstPoint != null)
+							clipPoint = targetNode.getShape().intersection(this.edgeRoutes[i][pointCount - 1].getX(), this.edgeRoutes[i][pointCount - 1].getY(), this.edgeRoutes[i][pointCount - 2].getX(), this.edgeRoutes[i][pointCount - 2].getY(), targetNode.getLocalCenterX(), targetNode.getLocalCenterY(), targetNode.getLocalWidth(), targetNode.getLocalHeight());
+							if ((object)clipPoint != null)
 							{
 								if ((object)connector == null)
 								{
-									tSDEdge.setLocalTargetClipping(tSConstPoint, true);
+									edge.setLocalTargetClipping(clipPoint, true);
 								}
 								else
 								{
-									connector.setLocalCenter(tSConstPoint);
+									connector.setLocalCenter(clipPoint);
 								}
-								if (tSConstPoint.distance((global::com.soldetro.drawing.geometry.TSConstPoint)this.edgeRoutes[i][num - 2]) < this.minSpacing / 100.0)
+								if (clipPoint.distance((global::com.soldetro.drawing.geometry.TSConstPoint)this.edgeRoutes[i][pointCount - 2]) < this.minSpacing / 100.0)
 								{
-									num3 = num - 3;
+									lastBend = pointCount - 3;
 								}
-								num5 = 0;
+								adjustTarget = 0;
 							}
 						}
 					}
 				}
-				global::com.soldetro.drawing.TSPEdge outEdge = tSDEdge.getSourceEdge();
-				// The route's first and last points are the end points. Only indexes num2..num3
+				global::com.soldetro.drawing.TSPEdge outEdge = edge.getSourceEdge();
+				// The route's first and last points are the end points. Only indexes firstBend..lastBend
 				// become bends, each inserted after the previous path edge so the order is kept.
-				for (int j = num2; j <= num3; j++)
+				for (int j = firstBend; j <= lastBend; j++)
 				{
-					global::com.soldetro.drawing.TSDEdge obj = tSDEdge;
+					global::com.soldetro.drawing.TSDEdge obj = edge;
 					global::com.soldetro.drawing.TSPEdge obj2 = outEdge;
-					global::com.soldetro.drawing.TSPNode node3 = obj.addPathNode(obj2, new global::com.soldetro.drawing.geometry.TSPoint(this.edgeRoutes[i][j].getX(), this.edgeRoutes[i][j].getY()));
-					outEdge = node3.getOutEdge();
+					global::com.soldetro.drawing.TSPNode pathNode = obj.addPathNode(obj2, new global::com.soldetro.drawing.geometry.TSPoint(this.edgeRoutes[i][j].getX(), this.edgeRoutes[i][j].getY()));
+					outEdge = pathNode.getOutEdge();
 				}
-				if (num4 != 0)
+				if (adjustSource != 0)
 				{
-					global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.adjustClipping(tSDEdge, true, this.fixedConnectors, true);
+					global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.adjustClipping(edge, true, this.fixedConnectors, true);
 				}
-				if (num5 != 0)
+				if (adjustTarget != 0)
 				{
-					global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.adjustClipping(tSDEdge, false, this.fixedConnectors, true);
+					global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.adjustClipping(edge, false, this.fixedConnectors, true);
 				}
 			}
 		}
@@ -827,47 +827,47 @@ namespace com.soldetro.common
 		{
 			this.nodeOrder = new int[this.nodeCount];
 			this.centerEdgeIndex = new int[this.groupCount];
-			for (int num = 0; num < this.groupCount; num++)
+			for (int ring = 0; ring < this.groupCount; ring++)
 			{
 				// Each ring is sorted by the current positions. nodeOrder then gives each node its
 				// rank within its ring.
-				this.quickSorter.indexSort(this.Rings[num].Length, this.Rings[num], this.nodePositions);
-				int num2 = 0;
-				for (int i = 0; i < this.Rings[num].Length; i++)
+				this.quickSorter.indexSort(this.Rings[ring].Length, this.Rings[ring], this.nodePositions);
+				int order = 0;
+				for (int i = 0; i < this.Rings[ring].Length; i++)
 				{
-					int num3 = this.Rings[num][i];
-					this.nodeOrder[num3] = num2;
-					num2++;
-					if (num3 < this.RealNodeCount)
+					int node = this.Rings[ring][i];
+					this.nodeOrder[node] = order;
+					order++;
+					if (node < this.RealNodeCount)
 					{
-						this.centerEdgeIndex[num] = num3;
+						this.centerEdgeIndex[ring] = node;
 					}
 				}
 			}
 			if (!this.isConverged)
 			{
-				for (int num6 = 0; num6 < this.groupCount; num6++)
+				for (int ring = 0; ring < this.groupCount; ring++)
 				{
-					int num7 = this.Rings[num6].Length;
-					if (num7 != 0)
+					int ringSize = this.Rings[ring].Length;
+					if (ringSize != 0)
 					{
-						for (int j = 1; j < num7; j++)
+						for (int j = 1; j < ringSize; j++)
 						{
-							int num8 = this.Rings[num6][j];
-							int num9 = this.Rings[num6][j - 1];
+							int node = this.Rings[ring][j];
+							int previous = this.Rings[ring][j - 1];
 							// Neighbors are packed edge to edge with minSpacing between them.
 							// Example: widths 10 and 20 at position 0 give 0 + 15 + minSpacing.
-							this.nodePositions[num8] = this.nodePositions[num9] + (this.nodeWidths[num9] + this.nodeWidths[num8]) / 2.0 + this.minSpacing;
+							this.nodePositions[node] = this.nodePositions[previous] + (this.nodeWidths[previous] + this.nodeWidths[node]) / 2.0 + this.minSpacing;
 						}
-						double num16 = 0.0;
-						for (int k = 0; k < num7; k++)
+						double mean = 0.0;
+						for (int k = 0; k < ringSize; k++)
 						{
-							num16 += this.nodePositions[this.Rings[num6][k]];
+							mean += this.nodePositions[this.Rings[ring][k]];
 						}
-						num16 /= (double)num7;
-						for (int l = 0; l < num7; l++)
+						mean /= (double)ringSize;
+						for (int l = 0; l < ringSize; l++)
 						{
-							this.nodePositions[this.Rings[num6][l]] -= num16;
+							this.nodePositions[this.Rings[ring][l]] -= mean;
 						}
 					}
 				}
