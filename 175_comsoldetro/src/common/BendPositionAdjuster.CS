@@ -22,36 +22,36 @@ namespace com.soldetro.common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private TSPoint[] GetEdgePoints(TSDEdge edge)
         {
-            int num = edge.numberOfPathNodes() + 2;
-            TSPoint[] array = new TSPoint[num];
-            array[0] = new TSPoint(edge.getLocalSourceCenter().getX(), -edge.getLocalSourceCenter().getY());
-            array[num - 1] = new TSPoint(edge.getLocalTargetCenter().getX(), -edge.getLocalTargetCenter().getY());
+            int pointCount = edge.numberOfPathNodes() + 2;
+            TSPoint[] points = new TSPoint[pointCount];
+            points[0] = new TSPoint(edge.getLocalSourceCenter().getX(), -edge.getLocalSourceCenter().getY());
+            points[pointCount - 1] = new TSPoint(edge.getLocalTargetCenter().getX(), -edge.getLocalTargetCenter().getY());
             int index = 1;
             java.util.Iterator bendIterator = edge.bendIterator();
             while (bendIterator.hasNext())
             {
-                TSPNode tSPNode = (TSPNode)bendIterator.next();
-                array[index++] = new TSPoint(tSPNode.getLocalCenterX(), -tSPNode.getLocalCenterY());
+                TSPNode bend = (TSPNode)bendIterator.next();
+                points[index++] = new TSPoint(bend.getLocalCenterX(), -bend.getLocalCenterY());
             }
             bool swapAxes = !this.IsVertical();
             if (swapAxes)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < pointCount; i++)
                 {
-                    double x = array[i].getX();
-                    array[i].setX(-array[i].getY());
-                    array[i].setY(-x);
+                    double x = points[i].getX();
+                    points[i].setX(-points[i].getY());
+                    points[i].setY(-x);
                 }
             }
             bool flip = this.IsFlipped();
             if (flip)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < pointCount; i++)
                 {
-                    array[i].setY(-array[i].getY());
+                    points[i].setY(-points[i].getY());
                 }
             }
-            return array;
+            return points;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -73,78 +73,78 @@ namespace com.soldetro.common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private java.util.Map ComputeBendPositions(java.util.Map edgePaths)
         {
-            TSHashMap tSHashMap = new TSHashMap((int)(this.graph.numberOfEdges() * 1.5));
+            TSHashMap positions = new TSHashMap((int)(this.graph.numberOfEdges() * 1.5));
             java.util.Iterator edgeIterator = this.graph.edges().iterator();
             while (edgeIterator.hasNext())
             {
-                TSDEdge tSDEdge = (TSDEdge)edgeIterator.next();
-                TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
-                TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
-                LayoutNode sourceNode = this.layeredGraph.GetNode(tSDNode);
-                LayoutNode targetNode = this.layeredGraph.GetNode(tSDNode2);
-                int num = sourceNode.GetRank();
-                int num2 = targetNode.GetRank();
-                bool flag = !sourceNode.IsActive() && !targetNode.IsActive() && !this.layeredGraph.GetChainNodes(tSDEdge).isEmpty() && num != num2;
+                TSDEdge edge = (TSDEdge)edgeIterator.next();
+                TSDNode source = (TSDNode)edge.getSourceNode();
+                TSDNode target = (TSDNode)edge.getTargetNode();
+                LayoutNode sourceNode = this.layeredGraph.GetNode(source);
+                LayoutNode targetNode = this.layeredGraph.GetNode(target);
+                int sourceRank = sourceNode.GetRank();
+                int targetRank = targetNode.GetRank();
+                bool flag = !sourceNode.IsActive() && !targetNode.IsActive() && !this.layeredGraph.GetChainNodes(edge).isEmpty() && sourceRank != targetRank;
                 if (flag)
                 {
-                    TSPoint[] array = (TSPoint[])edgePaths.get(tSDEdge);
-                    int num3 = array.Length;
-                    bool flag2 = num > num2;
+                    TSPoint[] points = (TSPoint[])edgePaths.get(edge);
+                    int pointCount = points.Length;
+                    bool flag2 = sourceRank > targetRank;
                     if (flag2)
                     {
-                        for (int i = 0; i < num3 / 2; i++)
+                        for (int i = 0; i < pointCount / 2; i++)
                         {
-                            TSPoint tSPoint = array[i];
-                            array[i] = array[num3 - 1 - i];
-                            array[num3 - 1 - i] = tSPoint;
+                            TSPoint swap = points[i];
+                            points[i] = points[pointCount - 1 - i];
+                            points[pointCount - 1 - i] = swap;
                         }
-                        int num4 = num;
-                        num = num2;
-                        num2 = num4;
+                        int swapRank = sourceRank;
+                        sourceRank = targetRank;
+                        targetRank = swapRank;
                     }
-                    java.util.Iterator iterator = this.layeredGraph.GetChainNodes(tSDEdge).iterator();
-                    double num5 = array[0].getX();
-                    double num6 = num;
-                    int num7 = num + 1;
+                    java.util.Iterator iterator = this.layeredGraph.GetChainNodes(edge).iterator();
+                    double previousX = points[0].getX();
+                    double previousY = sourceRank;
+                    int level = sourceRank + 1;
                     int j = 1;
                     while (iterator.hasNext())
                     {
-                        double num8 = array[j].getX();
-                        double num9 = array[j].getY();
-                        double num10 = num7;
-                        bool flag3 = num10 < num9 + 0.1;
+                        double x = points[j].getX();
+                        double y = points[j].getY();
+                        double levelY = level;
+                        bool flag3 = levelY < y + 0.1;
                         if (flag3)
                         {
-                            tSHashMap.put(iterator.next(), new java.lang.Double(num5 + (num8 - num5) / (num9 - num6) * (num10 - num6)));
-                            num7++;
+                            positions.put(iterator.next(), new java.lang.Double(previousX + (x - previousX) / (y - previousY) * (levelY - previousY)));
+                            level++;
                         }
                         else
                         {
-                            num5 = num8;
-                            num6 = num9;
+                            previousX = x;
+                            previousY = y;
                             j++;
                         }
                     }
                 }
             }
-            return tSHashMap;
+            return positions;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private double GetOrthogonalCoordinate(TSDNode node)
         {
-            double num = -node.getLocalCenterY();
+            double coordinate = -node.getLocalCenterY();
             bool useX = !this.IsVertical();
             if (useX)
             {
-                num = -node.getLocalCenterX();
+                coordinate = -node.getLocalCenterX();
             }
             bool flip = this.IsFlipped();
             if (flip)
             {
-                num = -num;
+                coordinate = -coordinate;
             }
-            return num;
+            return coordinate;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -194,29 +194,29 @@ namespace com.soldetro.common
         private java.util.Map ComputeEdgePaths()
         {
             TSHashMap paths = new TSHashMap(this.layeredGraph.numberOfEdges());
-            int num = this.layeredGraph.GetLayerCount();
-            int num2 = 0;
-            bool[] array = new bool[num];
-            for (int i = 0; i < num; i++)
+            int layerCount = this.layeredGraph.GetLayerCount();
+            int freeLayerCount = 0;
+            bool[] hasFreeNodes = new bool[layerCount];
+            for (int i = 0; i < layerCount; i++)
             {
-                array[i] = false;
+                hasFreeNodes[i] = false;
                 java.util.Iterator layerIterator = this.layeredGraph.GetLayer(i).iterator();
-                while (layerIterator.hasNext() && !array[i])
+                while (layerIterator.hasNext() && !hasFreeNodes[i])
                 {
                     LayoutNode layoutNode = (LayoutNode)layerIterator.next();
                     bool flag = !layoutNode.IsActive() && !layoutNode.IsPlaced();
                     if (flag)
                     {
-                        array[i] = true;
+                        hasFreeNodes[i] = true;
                     }
                 }
-                bool flag2 = array[i];
+                bool flag2 = hasFreeNodes[i];
                 if (flag2)
                 {
-                    num2++;
+                    freeLayerCount++;
                 }
             }
-            bool flag3 = num2 == 0;
+            bool flag3 = freeLayerCount == 0;
             java.util.Map result;
             if (flag3)
             {
@@ -224,120 +224,120 @@ namespace com.soldetro.common
             }
             else
             {
-                double[] array2 = new double[num2];
-                double[] array3 = new double[num2];
-                int num3 = 0;
-                for (int i = 0; i < num; i++)
+                double[] layerExtents = new double[freeLayerCount];
+                double[] layerCenters = new double[freeLayerCount];
+                int slot = 0;
+                for (int i = 0; i < layerCount; i++)
                 {
-                    bool hasNodes = array[i];
+                    bool hasNodes = hasFreeNodes[i];
                     if (hasNodes)
                     {
-                        TSArrayList tSArrayList = this.layeredGraph.GetLayer(i);
-                        int num4 = 0;
-                        double num5 = 0.0;
-                        double num6 = 0.0;
-                        double num7 = 0.0;
-                        double num8 = -1.7976931348623157E+308;
-                        double num9 = 1.7976931348623157E+308;
-                        java.util.Iterator nodeIterator = tSArrayList.iterator();
+                        TSArrayList layer = this.layeredGraph.GetLayer(i);
+                        int freeCount = 0;
+                        double maxExtent = 0.0;
+                        double meanCoordinate = 0.0;
+                        double largestCoordinate = 0.0;
+                        double overlapLow = -1.7976931348623157E+308;
+                        double overlapHigh = 1.7976931348623157E+308;
+                        java.util.Iterator nodeIterator = layer.iterator();
                         while (nodeIterator.hasNext())
                         {
-                            LayoutNode layoutNode2 = (LayoutNode)nodeIterator.next();
-                            bool flag4 = !layoutNode2.IsActive() && !layoutNode2.IsPlaced();
+                            LayoutNode layoutNode = (LayoutNode)nodeIterator.next();
+                            bool flag4 = !layoutNode.IsActive() && !layoutNode.IsPlaced();
                             if (flag4)
                             {
-                                num4++;
-                                TSDNode tSDNode = layoutNode2.GetDrawingNode();
-                                double num10 = this.GetOrthogonalCoordinate(tSDNode);
-                                double num11 = this.GetNodeExtent(tSDNode);
-                                bool flag5 = num5 < num11;
+                                freeCount++;
+                                TSDNode node = layoutNode.GetDrawingNode();
+                                double coordinate = this.GetOrthogonalCoordinate(node);
+                                double extent = this.GetNodeExtent(node);
+                                bool flag5 = maxExtent < extent;
                                 if (flag5)
                                 {
-                                    num5 = num11;
-                                    num7 = num10;
+                                    maxExtent = extent;
+                                    largestCoordinate = coordinate;
                                 }
-                                num6 += num10;
-                                num8 = java.lang.Math.max(num8, num10 - num11 / 2.0);
-                                num9 = java.lang.Math.min(num9, num10 + num11 / 2.0);
+                                meanCoordinate += coordinate;
+                                overlapLow = java.lang.Math.max(overlapLow, coordinate - extent / 2.0);
+                                overlapHigh = java.lang.Math.min(overlapHigh, coordinate + extent / 2.0);
                             }
                         }
-                        num6 /= num4;
-                        array2[num3] = num5;
-                        bool flag6 = num8 <= num9;
+                        meanCoordinate /= freeCount;
+                        layerExtents[slot] = maxExtent;
+                        bool flag6 = overlapLow <= overlapHigh;
                         if (flag6)
                         {
-                            array3[num3] = num7;
+                            layerCenters[slot] = largestCoordinate;
                         }
                         else
                         {
-                            array3[num3] = num6;
+                            layerCenters[slot] = meanCoordinate;
                         }
-                        num3++;
+                        slot++;
                     }
                 }
-                for (int i = 0; i < num2 - 1; i++)
+                for (int i = 0; i < freeLayerCount - 1; i++)
                 {
-                    array2[i] = (array2[i] + array2[i + 1]) / 2.0;
+                    layerExtents[i] = (layerExtents[i] + layerExtents[i + 1]) / 2.0;
                 }
-                double[] solved = new double[num2];
-                ConstraintSolver5.SolveWithUnitWeights(num2, array2, array3, solved);
-                double[] levelPositions = new double[num];
-                double num12 = solved[0] - array2[0] / 2.0;
-                num3 = 0;
-                for (int j = 0; j < num; j++)
+                double[] solved = new double[freeLayerCount];
+                ConstraintSolver5.SolveWithUnitWeights(freeLayerCount, layerExtents, layerCenters, solved);
+                double[] levelPositions = new double[layerCount];
+                double levelEnd = solved[0] - layerExtents[0] / 2.0;
+                slot = 0;
+                for (int j = 0; j < layerCount; j++)
                 {
-                    bool flag7 = array[j];
+                    bool flag7 = hasFreeNodes[j];
                     if (flag7)
                     {
-                        levelPositions[j] = solved[num3];
-                        num12 = levelPositions[j] + array2[num3] / 2.0;
-                        num3++;
+                        levelPositions[j] = solved[slot];
+                        levelEnd = levelPositions[j] + layerExtents[slot] / 2.0;
+                        slot++;
                     }
                     else
                     {
-                        levelPositions[j] = num12;
+                        levelPositions[j] = levelEnd;
                     }
                 }
                 java.util.Iterator edgeIterator = this.graph.edges().iterator();
                 while (edgeIterator.hasNext())
                 {
                     TSDEdge tSDEdge = (TSDEdge)edgeIterator.next();
-                    TSDNode tSDNode2 = (TSDNode)tSDEdge.getSourceNode();
-                    TSDNode tSDNode3 = (TSDNode)tSDEdge.getTargetNode();
-                    LayoutNode sourceNode = this.layeredGraph.GetNode(tSDNode2);
-                    LayoutNode targetNode = this.layeredGraph.GetNode(tSDNode3);
-                    int num13 = sourceNode.GetRank();
-                    int num14 = targetNode.GetRank();
-                    bool flag8 = !sourceNode.IsActive() && !targetNode.IsActive() && num13 != num14;
+                    TSDNode source = (TSDNode)tSDEdge.getSourceNode();
+                    TSDNode target = (TSDNode)tSDEdge.getTargetNode();
+                    LayoutNode sourceNode = this.layeredGraph.GetNode(source);
+                    LayoutNode targetNode = this.layeredGraph.GetNode(target);
+                    int low = sourceNode.GetRank();
+                    int high = targetNode.GetRank();
+                    bool flag8 = !sourceNode.IsActive() && !targetNode.IsActive() && low != high;
                     if (flag8)
                     {
-                        double num15 = num13;
-                        double num16 = num14;
-                        TSPoint[] array4 = this.GetEdgePoints(tSDEdge);
-                        int num17 = array4.Length;
-                        array4[0].setY(num15);
-                        array4[num17 - 1].setY(num16);
-                        for (int j = 1; j < num17 - 1; j++)
+                        double sourceLevel = low;
+                        double targetLevel = high;
+                        TSPoint[] points = this.GetEdgePoints(tSDEdge);
+                        int pointCount = points.Length;
+                        points[0].setY(sourceLevel);
+                        points[pointCount - 1].setY(targetLevel);
+                        for (int j = 1; j < pointCount - 1; j++)
                         {
-                            double num18 = array4[j].getY();
-                            num13 = 0;
-                            num14 = num - 1;
-                            while (num13 + 1 < num14)
+                            double y = points[j].getY();
+                            low = 0;
+                            high = layerCount - 1;
+                            while (low + 1 < high)
                             {
-                                int num19 = (num13 + num14) / 2;
-                                bool flag9 = levelPositions[num19] <= num18;
+                                int middle = (low + high) / 2;
+                                bool flag9 = levelPositions[middle] <= y;
                                 if (flag9)
                                 {
-                                    num13 = num19;
+                                    low = middle;
                                 }
                                 else
                                 {
-                                    num14 = num19;
+                                    high = middle;
                                 }
                             }
-                            array4[j].setY(num13 + (num18 - levelPositions[num13]) / (levelPositions[num14] - levelPositions[num13]));
+                            points[j].setY(low + (y - levelPositions[low]) / (levelPositions[high] - levelPositions[low]));
                         }
-                        paths.put(tSDEdge, array4);
+                        paths.put(tSDEdge, points);
                     }
                 }
                 result = paths;
