@@ -84,13 +84,11 @@ namespace com.soldetro.common
                 LayoutNode targetNode = this.layeredGraph.GetNode(target);
                 int sourceRank = sourceNode.GetRank();
                 int targetRank = targetNode.GetRank();
-                bool flag = !sourceNode.IsActive() && !targetNode.IsActive() && !this.layeredGraph.GetChainNodes(edge).isEmpty() && sourceRank != targetRank;
-                if (flag)
+                if (!sourceNode.IsActive() && !targetNode.IsActive() && !this.layeredGraph.GetChainNodes(edge).isEmpty() && sourceRank != targetRank)
                 {
                     TSPoint[] points = (TSPoint[])edgePaths.get(edge);
                     int pointCount = points.Length;
-                    bool flag2 = sourceRank > targetRank;
-                    if (flag2)
+                    if (sourceRank > targetRank)
                     {
                         for (int i = 0; i < pointCount / 2; i++)
                         {
@@ -112,8 +110,7 @@ namespace com.soldetro.common
                         double x = points[j].getX();
                         double y = points[j].getY();
                         double levelY = level;
-                        bool flag3 = levelY < y + 0.1;
-                        if (flag3)
+                        if (levelY < y + 0.1)
                         {
                             positions.put(iterator.next(), new java.lang.Double(previousX + (x - previousX) / (y - previousY) * (levelY - previousY)));
                             level++;
@@ -204,21 +201,18 @@ namespace com.soldetro.common
                 while (layerIterator.hasNext() && !hasFreeNodes[i])
                 {
                     LayoutNode layoutNode = (LayoutNode)layerIterator.next();
-                    bool flag = !layoutNode.IsActive() && !layoutNode.IsPlaced();
-                    if (flag)
+                    if (!layoutNode.IsActive() && !layoutNode.IsPlaced())
                     {
                         hasFreeNodes[i] = true;
                     }
                 }
-                bool flag2 = hasFreeNodes[i];
-                if (flag2)
+                if (hasFreeNodes[i])
                 {
                     freeLayerCount++;
                 }
             }
-            bool flag3 = freeLayerCount == 0;
             java.util.Map result;
-            if (flag3)
+            if (freeLayerCount == 0)
             {
                 result = paths;
             }
@@ -243,15 +237,13 @@ namespace com.soldetro.common
                         while (nodeIterator.hasNext())
                         {
                             LayoutNode layoutNode = (LayoutNode)nodeIterator.next();
-                            bool flag4 = !layoutNode.IsActive() && !layoutNode.IsPlaced();
-                            if (flag4)
+                            if (!layoutNode.IsActive() && !layoutNode.IsPlaced())
                             {
                                 freeCount++;
                                 TSDNode node = layoutNode.GetDrawingNode();
                                 double coordinate = this.GetOrthogonalCoordinate(node);
                                 double extent = this.GetNodeExtent(node);
-                                bool flag5 = maxExtent < extent;
-                                if (flag5)
+                                if (maxExtent < extent)
                                 {
                                     maxExtent = extent;
                                     largestCoordinate = coordinate;
@@ -263,8 +255,7 @@ namespace com.soldetro.common
                         }
                         meanCoordinate /= freeCount;
                         layerExtents[slot] = maxExtent;
-                        bool flag6 = overlapLow <= overlapHigh;
-                        if (flag6)
+                        if (overlapLow <= overlapHigh)
                         {
                             layerCenters[slot] = largestCoordinate;
                         }
@@ -286,8 +277,7 @@ namespace com.soldetro.common
                 slot = 0;
                 for (int j = 0; j < layerCount; j++)
                 {
-                    bool flag7 = hasFreeNodes[j];
-                    if (flag7)
+                    if (hasFreeNodes[j])
                     {
                         levelPositions[j] = solved[slot];
                         levelEnd = levelPositions[j] + layerExtents[slot] / 2.0;
@@ -308,8 +298,7 @@ namespace com.soldetro.common
                     LayoutNode targetNode = this.layeredGraph.GetNode(target);
                     int low = sourceNode.GetRank();
                     int high = targetNode.GetRank();
-                    bool flag8 = !sourceNode.IsActive() && !targetNode.IsActive() && low != high;
-                    if (flag8)
+                    if (!sourceNode.IsActive() && !targetNode.IsActive() && low != high)
                     {
                         double sourceLevel = low;
                         double targetLevel = high;
@@ -325,8 +314,7 @@ namespace com.soldetro.common
                             while (low + 1 < high)
                             {
                                 int middle = (low + high) / 2;
-                                bool flag9 = levelPositions[middle] <= y;
-                                if (flag9)
+                                if (levelPositions[middle] <= y)
                                 {
                                     low = middle;
                                 }

@@ -806,9 +806,7 @@ namespace com.soldetro.common
 				// become bends, each inserted after the previous path edge so the order is kept.
 				for (int j = firstBend; j <= lastBend; j++)
 				{
-					global::com.soldetro.drawing.TSDEdge obj = edge;
-					global::com.soldetro.drawing.TSPEdge obj2 = outEdge;
-					global::com.soldetro.drawing.TSPNode pathNode = obj.addPathNode(obj2, new global::com.soldetro.drawing.geometry.TSPoint(this.edgeRoutes[i][j].getX(), this.edgeRoutes[i][j].getY()));
+					global::com.soldetro.drawing.TSPNode pathNode = edge.addPathNode(outEdge, new global::com.soldetro.drawing.geometry.TSPoint(this.edgeRoutes[i][j].getX(), this.edgeRoutes[i][j].getY()));
 					outEdge = pathNode.getOutEdge();
 				}
 				if (adjustSource != 0)

@@ -19,14 +19,12 @@ namespace com.soldetro.common
         public EndpointPair(EditableSegment source, EditableSegment target, bool flag)
             : base(source, target)
         {
-            bool flag2 = flag;
-            if (flag2)
+            if (flag)
             {
                 // Cross-coordinate gap from target to source; e.g. 5 minus 8 gives -3.
                 double num = (double)(this.GetSource().GetCrossCoord() - this.GetTarget().GetCrossCoord());
-                bool flag3 = num < 0.0;
                 // Only a negative gap is printed, when the check flag is set.
-                if (flag3)
+                if (num < 0.0)
                 {
                     com.soldetro.util.TSSystem.print(num, 1);
                 }
