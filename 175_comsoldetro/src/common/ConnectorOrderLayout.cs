@@ -33,8 +33,7 @@ namespace com.soldetro.common
 			TSConstRect bounds = node.getBounds();
 			// Returns -1 when the connector center is not within 1E-08 of any side of the owner's
 			// bounds, so callers must treat -1 as "not on a side".
-			int result = GetPointSide(center, bounds);
-			return result;
+			return GetPointSide(center, bounds);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -199,8 +199,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CheckReady()
 		{
-			int result = ((this.e() == null || this.GetGraph() == null) ? -1 : 0);
-			return result;
+			return (this.e() == null || this.GetGraph() == null) ? -1 : 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
