@@ -49,13 +49,13 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RouteBoundaryEdges()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             // Covered groups are removed before the boundary constraints are added, so the new
             // boundary lists are never dropped themselves.
             this.RemoveCoveredGroups(this.constraintItems);
             this.AddBoundaryConstraints(this.constraintItems);
-            com.soldetro.service.layout.TSCommonGraphLayoutHelper.updateGraphLabelsPosition(tSDGraph);
-            tSDGraph.updateBounds();
+            com.soldetro.service.layout.TSCommonGraphLayoutHelper.updateGraphLabelsPosition(graph);
+            graph.updateBounds();
             ConnectorOrderLayout orderLayout = new ConnectorOrderLayout();
             EdgeRouteCache graphResizer = new EdgeRouteCache();
             this.ConfigureSpacing((LayoutSettings4)graphResizer);
@@ -87,28 +87,28 @@ namespace com.soldetro.common {
             graphResizer.AddAuxData(((HierarchicalLayoutSettings)(object)this.e()).GetEdgeProperties());
             // The next-in-layer map must be built before the side lookup below uses IsNextInLayer.
             this.BuildNextNodeMap();
-            java.util.Iterator enumerator = tSDGraph.edges().iterator();
+            java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
-                int connection = ((LayoutSettings2)this.settings).GetEdgeWeight(tSDEdge);
+                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
+                int connection = ((LayoutSettings2)this.settings).GetEdgeWeight(edge);
                 // A weight of 15, the union of side bits 1, 2, 4 and 8, is replaced by a computed
                 // side. That happens only when the edge has no source connector or its connector
                 // is a fixed node.
                 if (connection == 15) {
-                    if ((object)tSDEdge.getSourceConnector() == null || graphResizer.FixedNodes().contains((object)tSDEdge.getSourceConnector())) {
-                        connection = this.GetSourceSide(tSDEdge);
+                    if ((object)edge.getSourceConnector() == null || graphResizer.FixedNodes().contains((object)edge.getSourceConnector())) {
+                        connection = this.GetSourceSide(edge);
                     }
                 }
-                ((LayoutSettings2)graphResizer).SetEdgeWeight(tSDEdge, connection);
+                ((LayoutSettings2)graphResizer).SetEdgeWeight(edge, connection);
                 // The cost is the target end's value and follows the same rule for the target
                 // connector.
-                connection = ((LayoutSettings2)this.settings).GetEdgeCost(tSDEdge);
+                connection = ((LayoutSettings2)this.settings).GetEdgeCost(edge);
                 if (connection == 15) {
-                    if ((object)tSDEdge.getTargetConnector() == null || graphResizer.FixedNodes().contains((object)tSDEdge.getTargetConnector())) {
-                        connection = this.GetTargetSide(tSDEdge);
+                    if ((object)edge.getTargetConnector() == null || graphResizer.FixedNodes().contains((object)edge.getTargetConnector())) {
+                        connection = this.GetTargetSide(edge);
                     }
                 }
-                ((LayoutSettings2)graphResizer).SetEdgeCost(tSDEdge, connection);
+                ((LayoutSettings2)graphResizer).SetEdgeCost(edge, connection);
             }
             // Group membership overrides any side chosen above for edges that touch a group node.
             this.AssignEdgeSides(graphResizer);
@@ -140,7 +140,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CollectAlignedNodes()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             int alignment = this.settings.GetLevelAlignment();
             int direction = this.settings.GetLevelDirection();
             int horizontal = 0;
@@ -154,7 +154,7 @@ namespace com.soldetro.common {
             if (alignment == 1 || (alignment == 0 && horizontal == 0))
             {
                 this.alignedNodesA = new NodeList();
-                enumerator = tSDGraph.nodes().iterator();
+                enumerator = graph.nodes().iterator();
                 while (enumerator.hasNext()) {
                     this.alignedNodesA.add(enumerator.next());
                 }
@@ -162,7 +162,7 @@ namespace com.soldetro.common {
             if (alignment == 2 || (alignment == 0 && horizontal == 0))
             {
                 this.alignedNodesB = new NodeList();
-                enumerator = tSDGraph.nodes().iterator();
+                enumerator = graph.nodes().iterator();
                 while (enumerator.hasNext()) {
                     this.alignedNodesB.add(enumerator.next());
                 }
@@ -170,7 +170,7 @@ namespace com.soldetro.common {
             if (alignment == 2 || (alignment == 0 && horizontal == 1))
             {
                 this.alignedNodesC = new NodeList();
-                enumerator = tSDGraph.nodes().iterator();
+                enumerator = graph.nodes().iterator();
                 while (enumerator.hasNext()) {
                     this.alignedNodesC.add(enumerator.next());
                 }
@@ -178,7 +178,7 @@ namespace com.soldetro.common {
             if (alignment == 1 || (alignment == 0 && horizontal == 1))
             {
                 this.alignedNodesD = new NodeList();
-                enumerator = tSDGraph.nodes().iterator();
+                enumerator = graph.nodes().iterator();
                 while (enumerator.hasNext()) {
                     this.alignedNodesD.add(enumerator.next());
                 }
@@ -277,7 +277,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BuildConstraints()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             this.constraints = new NodeList();
             com.soldetro.service.layout.TSSequenceConstraint sequenceConstraint;
             // Groups with fewer than two nodes get no sequence, and the sequences use zero
@@ -339,7 +339,7 @@ namespace com.soldetro.common {
             sinkConstraint.setSpacing(sinkSeparation);
             sourceConstraint.setDirection(this.settings.GetLevelDirection());
             sourceConstraint.setSpacing(sourceSeparation);
-            java.util.Iterator enumerator = tSDGraph.nodes().iterator();
+            java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
                 com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
                 // A node that is in both groups counts as a sink, because that branch is tested
@@ -424,7 +424,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ExtendOpenGroups()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             NodeSet awareNodes = new NodeSet();
             com.soldetro.util.TSHashMap nodeToOpenGroup = new com.soldetro.util.TSHashMap();
             com.soldetro.util.TSHashMap openGroupToRelatedNodes = new com.soldetro.util.TSHashMap();
@@ -457,7 +457,7 @@ namespace com.soldetro.common {
             ((java.util.Set)floatingRegionNodes).addAll((java.util.Collection)this.nodeGroupC);
             ((java.util.Set)floatingRegionNodes).addAll((java.util.Collection)this.nodeGroupA);
             ((java.util.Set)floatingRegionNodes).addAll((java.util.Collection)this.nodeGroupB);
-            java.util.Iterator vertexIter = tSDGraph.nodes().iterator();
+            java.util.Iterator vertexIter = graph.nodes().iterator();
             while (vertexIter.hasNext()) {
                 com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)vertexIter.next();
                 if (!((java.util.Set)awareNodes).contains((object)vertex) && !((java.util.Set)floatingRegionNodes).contains((object)vertex))
@@ -586,12 +586,12 @@ namespace com.soldetro.common {
             {
                 return;
             }
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             NodeSet groupA = new NodeSet((java.util.Collection)this.nodeGroupA);
             NodeSet groupB = new NodeSet((java.util.Collection)this.nodeGroupB);
             NodeSet groupD = new NodeSet((java.util.Collection)this.nodeGroupD);
             NodeSet groupC = new NodeSet((java.util.Collection)this.nodeGroupC);
-            java.util.Iterator enumerator = tSDGraph.edges().iterator();
+            java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
                 com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
                 com.soldetro.drawing.TSDNode srcNode = (com.soldetro.drawing.TSDNode)(object)edge.getSourceNode();
@@ -630,8 +630,8 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ConfigureSpacing(LayoutSettings4 resizer)
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
-            ((LayoutSettings2)resizer).Graph(tSDGraph);
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+            ((LayoutSettings2)resizer).Graph(graph);
             // Obstacles plus the settings' extra nodes form the fixed set. RouteBoundaryEdges
             // relies on it for the connector check.
             NodeSet fixedNodes = new NodeSet((java.util.Collection)this.GetObstacles());
@@ -673,10 +673,10 @@ namespace com.soldetro.common {
                     fRType = 3;
                     resizer.SetSourceLayers((ConstraintGraph)null);
                 }
-                java.util.Iterator nodeIter = tSDGraph.nodes().iterator();
+                java.util.Iterator nodeIter = graph.nodes().iterator();
                 while (nodeIter.hasNext()) {
-                    com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)(object)nodeIter.next();
-                    resizer.SetNodeFlag(tSDNode, fRType, true);
+                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)nodeIter.next();
+                    resizer.SetNodeFlag(node, fRType, true);
                 }
             }
             NodeSet groupA = new NodeSet((java.util.Collection)this.nodeGroupA);
@@ -692,7 +692,7 @@ namespace com.soldetro.common {
             double horizontalFactor = (double)layout.GetHorizontalFactor();
             double verticalBase = (double)layout.GetVerticalBase();
             double verticalFactor = (double)layout.GetVerticalFactor();
-            java.util.Iterator enumerator = tSDGraph.nodes().iterator();
+            java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
                 com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
                 if (((java.util.Set)groupA).contains((object)u) || ((java.util.Set)groupB).contains((object)u))
@@ -945,7 +945,7 @@ namespace com.soldetro.common {
             {
                 vertexArrangement.add((object)leftBottomSequence);
             }
-            ConstraintLayout4 tSVertexBlockNodeLayout = new ConstraintLayout4();
+            ConstraintLayout4 blockLayout = new ConstraintLayout4();
             IntegerHolder constrainedNodeLayoutAlgorithm = new IntegerHolder();
             ((LayoutSettings2)constrainedNodeLayoutAlgorithm).Graph(g);
             ((LayoutSpecification)constrainedNodeLayoutAlgorithm).SetNodeList(vertexArrangement);
@@ -955,15 +955,15 @@ namespace com.soldetro.common {
             ((LayoutSpecification)constrainedNodeLayoutAlgorithm).SetSpacing(this.settings.GetSpacing());
             constrainedNodeLayoutAlgorithm.SetBackwardEdgeMode(this.settings.GetBackwardEdgeMode());
             ((LayoutSettings2)constrainedNodeLayoutAlgorithm).Padding((double)0.0);
-            ((AlgorithmBase)tSVertexBlockNodeLayout).a((GraphObjectBase)constrainedNodeLayoutAlgorithm);
-            tSVertexBlockNodeLayout.c();
+            ((AlgorithmBase)blockLayout).a((GraphObjectBase)constrainedNodeLayoutAlgorithm);
+            blockLayout.c();
             // Component nodes are removed again so that the next component is laid out alone.
             // ComputeRanks inserts them all again later.
             enumerator = component.iterator();
             while (enumerator.hasNext()) {
                 g.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
             }
-            return (NodeIndexMap2)(object)tSVertexBlockNodeLayout.d();
+            return (NodeIndexMap2)(object)blockLayout.d();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1086,7 +1086,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunTreePlacement(bool balanced)
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             // The layer sequence and slot constraints are appended to pathItems. That changes the
             // list, which stays in use until the next ResolvePaths.
             this.AddLayerConstraints(this.pathItems);
@@ -1095,7 +1095,7 @@ namespace com.soldetro.common {
             this.layoutContext.GetGraphVars().BeginChanges();
             CompactionLayout compaction = new CompactionLayout();
             TreeLayoutSpecification planarLayout = new TreeLayoutSpecification();
-            ((LayoutSettings2)planarLayout).Graph(tSDGraph);
+            ((LayoutSettings2)planarLayout).Graph(graph);
             ((LayoutSettings2)planarLayout).FixedNodes(this.GetObstacles());
             ((LayoutSettings2)planarLayout).ExtraNodes(this.settings.ExtraNodes());
             planarLayout.SetTree(this.layoutContext.GetGraphVars());
@@ -1120,7 +1120,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BuildLayeredGraph(bool keepRanks, bool allNodes, bool withoutEdges)
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             java.util.List nodes;
             NodeSet excluded;
             java.util.Iterator iter;
@@ -1129,7 +1129,7 @@ namespace com.soldetro.common {
             // collection is excluded from the edges.
             if (allNodes)
             {
-                nodes = tSDGraph.nodes();
+                nodes = graph.nodes();
             } else
             {
                 excluded = new NodeSet((java.util.Collection)this.settings.SourceNodes());
@@ -1163,10 +1163,10 @@ namespace com.soldetro.common {
             // Static state in LayeredGraph is reset before each build, so nothing carries over
             // between the repeated builds in PlaceNodes.
             LayeredGraph.ResetStatics();
-            this.layeredGraph = new LayeredGraph(tSDGraph, this.nodeRanks.GetMap(), keepRanks, nodes, edges, this.settings.GetLevelDirection(), this.nodeGroupA, this.nodeGroupB, this.nodeGroupC, this.nodeGroupD);
+            this.layeredGraph = new LayeredGraph(graph, this.nodeRanks.GetMap(), keepRanks, nodes, edges, this.settings.GetLevelDirection(), this.nodeGroupA, this.nodeGroupB, this.nodeGroupC, this.nodeGroupD);
             BendPositionAdjuster adjuster = new BendPositionAdjuster();
             LayoutContext2 context = new LayoutContext2();
-            ((GraphReference)context).SetGraph(tSDGraph);
+            ((GraphReference)context).SetGraph(graph);
             context.SetSettings(this.layeredGraph);
             context.SetMode(this.settings.GetLevelDirection());
             ((AlgorithmBase)adjuster).a((GraphObjectBase)context);
@@ -1517,7 +1517,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ComputeRanks()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             java.util.List originalCompSets = this.BuildComponents();
             java.lang.Integer index = new java.lang.Integer(0);
             // Each node maps to the index of its component. ComputeRanks uses that index to attach
@@ -1558,10 +1558,10 @@ namespace com.soldetro.common {
             }
             // All nodes are removed so that LayoutComponent can insert one component at a time and
             // lay it out on its own.
-            com.soldetro.util.TSArrayList originalVertices = new com.soldetro.util.TSArrayList((java.util.Collection)tSDGraph.nodes());
+            com.soldetro.util.TSArrayList originalVertices = new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes());
             enumerator = ((java.util.List)originalVertices).iterator();
             while (enumerator.hasNext()) {
-                tSDGraph.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
+                graph.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
             }
             this.nodeRanks = new NodeIndexMap2(((java.util.List)originalVertices).size());
             NodeSet awareVertices = new NodeSet((java.util.Collection)originalVertices);
@@ -1599,7 +1599,7 @@ namespace com.soldetro.common {
             // Every node is inserted again, so the graph holds its full node set after ranking.
             enumerator = ((java.util.List)originalVertices).iterator();
             while (enumerator.hasNext()) {
-                tSDGraph.insert((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
+                graph.insert((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
             }
             // Arranging is needed only when there are several components, because a single
             // component already has consistent ranks.
@@ -1632,7 +1632,7 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private java.util.List BuildComponents()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             com.soldetro.util.TSArrayList components;
             // Components are split only when Rotated() holds and IsEnabled() is false. Otherwise
             // the whole graph is one component.
@@ -1644,20 +1644,20 @@ namespace com.soldetro.common {
                 LayoutStep folder = new LayoutStep();
                 DrawingGraphContainer inserter = new DrawingGraphContainer();
                 ResultItemList collector = new ResultItemList();
-                inserter.SetGraph(tSDGraph);
+                inserter.SetGraph(graph);
                 ((AlgorithmBase)folder).a((GraphObjectBase)inserter);
                 folder.b((GraphObjectBase)collector);
                 folder.c();
                 java.util.Iterator enumerator = addedEdges.iterator();
                 while (enumerator.hasNext()) {
-                    tSDGraph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)(object)enumerator.next());
+                    graph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)(object)enumerator.next());
                 }
                 components = new com.soldetro.util.TSArrayList((java.util.Collection)collector.GetItems());
             } else
             {
                 // A single component holding every node.
                 components = new com.soldetro.util.TSArrayList(1);
-                ((java.util.List)components).add((object)new com.soldetro.util.TSArrayList((java.util.Collection)tSDGraph.nodes()));
+                ((java.util.List)components).add((object)new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes()));
             }
             return components;
         }
@@ -1959,10 +1959,10 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void NormalizeRanks()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             // The lowest rank over all nodes becomes 0.
-            int layerOffset = this.GetMinRank(tSDGraph.nodes());
-            java.util.Iterator enumerator = tSDGraph.nodes().iterator();
+            int layerOffset = this.GetMinRank(graph.nodes());
+            java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
                 com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
                 this.nodeRanks.SetValue((com.soldetro.graph.TSNode)vertex, this.nodeRanks.GetValue((com.soldetro.graph.TSNode)vertex) - layerOffset);
@@ -1972,10 +1972,10 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PlaceSinksAndSources()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             java.util.List sinks = this.GetSinkGroup();
             java.util.List sources = this.GetSourceGroup();
-            NodeList outVertices = new NodeList((java.util.Collection)tSDGraph.nodes());
+            NodeList outVertices = new NodeList((java.util.Collection)graph.nodes());
             ((java.util.List)outVertices).removeAll((java.util.Collection)new NodeSet((java.util.Collection)sinks));
             ((java.util.List)outVertices).removeAll((java.util.Collection)new NodeSet((java.util.Collection)sources));
             int minRank = this.GetMinRank((java.util.List)outVertices);
@@ -2000,8 +2000,8 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CompactRanks()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
-            com.soldetro.util.TSArrayList sortedByRank = new com.soldetro.util.TSArrayList((java.util.Collection)tSDGraph.nodes());
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+            com.soldetro.util.TSArrayList sortedByRank = new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes());
             com.soldetro.util.TSSort.sort((java.util.List)sortedByRank, (java.util.Comparator)new NodeRankComparer(this));
             int rankOrder = 0;
             int i = 0;
@@ -2062,11 +2062,11 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private java.util.List RemoveParallelEdges()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
-            NodeSet seenPairs = new NodeSet(tSDGraph.numberOfNodes());
-            com.soldetro.util.TSHashMap edgeByPair = new com.soldetro.util.TSHashMap(tSDGraph.numberOfEdges());
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+            NodeSet seenPairs = new NodeSet(graph.numberOfNodes());
+            com.soldetro.util.TSHashMap edgeByPair = new com.soldetro.util.TSHashMap(graph.numberOfEdges());
             NodeList reversedEdges = new NodeList();
-            java.util.Iterator enumerator = tSDGraph.edges().iterator();
+            java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
                 com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
                 com.soldetro.drawing.TSDNode source = (com.soldetro.drawing.TSDNode)(object)edge.getSourceNode();
@@ -2222,13 +2222,13 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PlaceNodes()
         {
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             int placementStrategy = this.settings.PassCount();
             int mode = this.settings.GetMode();
             if (mode == 2)
             {
-                double numberOfNodes = tSDGraph.numberOfNodes();
-                double numberOfEdges = tSDGraph.numberOfEdges();
+                double numberOfNodes = graph.numberOfNodes();
+                double numberOfEdges = graph.numberOfEdges();
                 // In mode 2, strategy 1 is swapped for strategy 2 when nodes times (edges minus
                 // nodes) is below 100000. Example: 200 nodes and 600 edges give 80000, so strategy
                 // 2 is used. More edges than nodes is what makes the product positive.
@@ -2385,17 +2385,17 @@ namespace com.soldetro.common {
         protected internal override void Execute()
         {
             this.settings = (HierarchicalLayoutSettings)(object)this.e();
-            com.soldetro.drawing.TSDGraph tSDGraph = this.GetGraph();
+            com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             // With an empty graph the result is an empty index map and no layering happens. The
             // labeling step and updateBounds below still run.
-            if (tSDGraph.numberOfNodes() == 0)
+            if (graph.numberOfNodes() == 0)
             {
                 ((AlgorithmBase)this).b((GraphObjectBase)new NodeIndexMap(0));
-            } else if (tSDGraph.numberOfNodes() == 1 && tSDGraph.numberOfEdges() == 0 && this.settings.GetMode() != 1)
+            } else if (graph.numberOfNodes() == 1 && graph.numberOfEdges() == 0 && this.settings.GetMode() != 1)
             {
                 // The only node gets index 0.
                 NodeIndexMap result = new NodeIndexMap(this.GetGraph().numberOfNodes());
-                com.soldetro.drawing.TSDNode theNode = (com.soldetro.drawing.TSDNode)(object)tSDGraph.nodes().get(0);
+                com.soldetro.drawing.TSDNode theNode = (com.soldetro.drawing.TSDNode)(object)graph.nodes().get(0);
                 result.SetNodeIndex((com.soldetro.graph.TSNode)theNode, 0);
                 ((AlgorithmBase)this).b((GraphObjectBase)result);
             } else
@@ -2491,7 +2491,7 @@ namespace com.soldetro.common {
                 ((GraphReference)labelOptions).SetGraph(origprocessed);
             }
             // Bounds are refreshed whichever branch ran.
-            tSDGraph.updateBounds();
+            graph.updateBounds();
         }
     }
 }
