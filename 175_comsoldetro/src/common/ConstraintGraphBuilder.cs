@@ -92,18 +92,18 @@ namespace com.soldetro.common
 				DataNode segmentNode = (DataNode)nodeByValue.get(segment);
 				// Set to 1 once any outgoing edge leads to a segment that cannot be paired with
 				// this one.
-				int num = 0;
+				int blocked = 0;
 				java.util.Iterator outIterator = segmentNode.outEdges().iterator();
-				while (outIterator.hasNext() && num == 0)
+				while (outIterator.hasNext() && blocked == 0)
 				{
 					com.soldetro.graph.TSEdge outEdge = (com.soldetro.graph.TSEdge)outIterator.next();
 					DataNode targetNode = (DataNode)outEdge.getTargetNode();
 					EditableSegment targetSegment = (EditableSegment)targetNode.GetValue();
-					num = (CanPair(segment, targetSegment) ? 0 : 1);
+					blocked = (CanPair(segment, targetSegment) ? 0 : 1);
 				}
 				// Segments with no unpairable neighbour are still examined when the filter accepts
 				// them.
-				if (num != 0 || IsAccepted(segment))
+				if (blocked != 0 || IsAccepted(segment))
 				{
 					if (HasBlockingEdge(nodeByValue, segment, true))
 					{
@@ -116,17 +116,17 @@ namespace com.soldetro.common
 						}
 					}
 				}
-				num = 0;
+				blocked = 0;
 				java.util.Iterator inIterator = segmentNode.inEdges().iterator();
-				while (inIterator.hasNext() && num == 0)
+				while (inIterator.hasNext() && blocked == 0)
 				{
 					com.soldetro.graph.TSEdge inEdge = (com.soldetro.graph.TSEdge)inIterator.next();
 					DataNode sourceNode = (DataNode)inEdge.getSourceNode();
 					EditableSegment sourceSegment = (EditableSegment)sourceNode.GetValue();
-					num = (CanPair(sourceSegment, segment) ? 0 : 1);
+					blocked = (CanPair(sourceSegment, segment) ? 0 : 1);
 				}
 				// The incoming pass mirrors the outgoing one, with the segment as target.
-				if (num == 0 && !IsAccepted(segment))
+				if (blocked == 0 && !IsAccepted(segment))
 				{
 					continue;
 				}
@@ -209,19 +209,19 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private java.util.List CollectCovered(EditableSegment segment, java.util.Map nodeMap, bool forward)
 		{
-			int num = (forward ? 1 : 0);
+			int forwardFlag = (forward ? 1 : 0);
 			com.soldetro.util.TSArrayList result = new com.soldetro.util.TSArrayList();
 			// Forward walks take segments in start order, backward walks in end order, so nearer
 			// segments are visited first.
-			com.soldetro.util.TSTreeSet queue = ((num == 0) ? new com.soldetro.util.TSTreeSet(OrientedSegment.EndComparer) : new com.soldetro.util.TSTreeSet(OrientedSegment.StartComparer));
-			com.soldetro.util.TSTreeSet intervals = BuildIntervals(segment, nodeMap, num != 0);
+			com.soldetro.util.TSTreeSet queue = ((forwardFlag == 0) ? new com.soldetro.util.TSTreeSet(OrientedSegment.EndComparer) : new com.soldetro.util.TSTreeSet(OrientedSegment.StartComparer));
+			com.soldetro.util.TSTreeSet intervals = BuildIntervals(segment, nodeMap, forwardFlag != 0);
 			IntervalEndpoint lowest = (IntervalEndpoint)intervals.first();
 			IntervalEndpoint highest = (IntervalEndpoint)intervals.last();
 			// When the endpoints do not alternate start, end, start and so on, the intervals are
 			// built again, but the result is discarded.
 			if (!intervals.isEmpty() && !IsAlternating(intervals))
 			{
-				BuildIntervals(segment, nodeMap, num != 0);
+				BuildIntervals(segment, nodeMap, forwardFlag != 0);
 			}
 			queue.add(segment);
 			while (!queue.isEmpty() && !intervals.isEmpty())
@@ -236,7 +236,7 @@ namespace com.soldetro.common
 					IntervalEndpoint end = new IntervalEndpoint(current.GetHighCoord(), true, false);
 					// Only accepted segments close gaps; rejected ones can be added to the result
 					// but leave the intervals as they are.
-					int num2 = (IsAccepted(current) ? 1 : 0);
+					int accepted = (IsAccepted(current) ? 1 : 0);
 					if (!lowest.IsAfter(end) && !start.IsAfter(highest))
 					{
 						com.soldetro.util.TSTreeSet sortedSet = intervals.subSet(start, end);
@@ -247,7 +247,7 @@ namespace com.soldetro.common
 								sortedSet = intervals.tailSet(end);
 								if (!sortedSet.isEmpty() && !((IntervalEndpoint)sortedSet.first()).IsStart())
 								{
-									if (num2 != 0)
+									if (accepted != 0)
 									{
 										intervals.add(start);
 										intervals.add(end);
@@ -258,17 +258,17 @@ namespace com.soldetro.common
 						}
 						else
 						{
-							int num3 = 1;
+							int allClosed = 1;
 							java.util.Iterator iterator = sortedSet.iterator();
-							while (num3 != 0 && iterator.hasNext())
+							while (allClosed != 0 && iterator.hasNext())
 							{
-								num3 = (((IntervalEndpoint)iterator.next()).IsClosed() ? 1 : 0);
+								allClosed = (((IntervalEndpoint)iterator.next()).IsClosed() ? 1 : 0);
 							}
-							if (num3 != 0)
+							if (allClosed != 0)
 							{
 								result.add(nodeMap.get(current));
 							}
-							if (num2 != 0)
+							if (accepted != 0)
 							{
 								IntervalEndpoint first = (IntervalEndpoint)sortedSet.first();
 								IntervalEndpoint last = (IntervalEndpoint)sortedSet.last();
@@ -290,18 +290,18 @@ namespace com.soldetro.common
 					}
 					// The bounds are read again because adding or removing endpoints can move the
 					// first or last one.
-					if (num2 != 0 && !intervals.isEmpty())
+					if (accepted != 0 && !intervals.isEmpty())
 					{
 						lowest = (IntervalEndpoint)intervals.first();
 						highest = (IntervalEndpoint)intervals.last();
 					}
 				}
 				DataNode currentNode = (DataNode)nodeMap.get(current);
-				java.util.Iterator iterator2 = ((num != 0) ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
+				java.util.Iterator iterator2 = ((forwardFlag != 0) ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
 				while (iterator2.hasNext())
 				{
-					com.soldetro.graph.TSEdge tSEdge = (com.soldetro.graph.TSEdge)iterator2.next();
-					object o = ((num != 0) ? tSEdge.getTargetNode() : tSEdge.getSourceNode());
+					com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator2.next();
+					object o = ((forwardFlag != 0) ? edge.getTargetNode() : edge.getSourceNode());
 					// Segments already in the tree set are not added twice, but a segment can be
 					// reached again after it has left the set.
 					queue.add(((DataNode)o).GetValue());
@@ -337,15 +337,15 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsAlternating(com.soldetro.util.TSTreeSet intervals)
 		{
-			int num = 1;
-			int num2 = 1;
+			int alternating = 1;
+			int expectStart = 1;
 			java.util.Iterator iterator = intervals.tailSet(intervals.first()).iterator();
-			while (num != 0 && iterator.hasNext())
+			while (alternating != 0 && iterator.hasNext())
 			{
-				num = ((num2 == ((((IntervalEndpoint)iterator.next()).IsStart() ? 1 : 0)) ? 1 : 0));
-				num2 = ((num2 == 0) ? 1 : 0);
+				alternating = ((expectStart == ((((IntervalEndpoint)iterator.next()).IsStart() ? 1 : 0)) ? 1 : 0));
+				expectStart = ((expectStart == 0) ? 1 : 0);
 			}
-			return num != 0;
+			return alternating != 0;
 		}
 
 		/// <summary>
@@ -355,28 +355,28 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasBlockingEdge(java.util.Map nodeMap, EditableSegment segment, bool forward)
 		{
-			int num = (forward ? 1 : 0);
-			int num2 = 0;
-			java.util.Iterator iterator = ((num != 0) ? ((com.soldetro.graph.TSNode)nodeMap.get(segment)).outEdges().iterator() : ((com.soldetro.graph.TSNode)nodeMap.get(segment)).inEdges().iterator());
-			while (num2 == 0 && iterator.hasNext())
+			int forwardFlag = (forward ? 1 : 0);
+			int blocking = 0;
+			java.util.Iterator iterator = ((forwardFlag != 0) ? ((com.soldetro.graph.TSNode)nodeMap.get(segment)).outEdges().iterator() : ((com.soldetro.graph.TSNode)nodeMap.get(segment)).inEdges().iterator());
+			while (blocking == 0 && iterator.hasNext())
 			{
 				com.soldetro.graph.TSEdge e = (com.soldetro.graph.TSEdge)iterator.next();
-				num2 = (IsBlocking(e) ? 1 : 0);
+				blocking = (IsBlocking(e) ? 1 : 0);
 			}
-			return num2 != 0;
+			return blocking != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasUnpairedEdge(CollectionGraph graph)
 		{
-			int num = 0;
+			int unpaired = 0;
 			java.util.Iterator iterator = graph.edges().iterator();
-			while (num == 0 && iterator.hasNext())
+			while (unpaired == 0 && iterator.hasNext())
 			{
-				com.soldetro.graph.TSEdge tSEdge = (com.soldetro.graph.TSEdge)iterator.next();
-				num = (CanPair((EditableSegment)((DataNode)tSEdge.getSourceNode()).GetValue(), (EditableSegment)((DataNode)tSEdge.getTargetNode()).GetValue()) ? 0 : 1);
+				com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator.next();
+				unpaired = (CanPair((EditableSegment)((DataNode)edge.getSourceNode()).GetValue(), (EditableSegment)((DataNode)edge.getTargetNode()).GetValue()) ? 0 : 1);
 			}
-			return num != 0;
+			return unpaired != 0;
 		}
 
 		/// <summary>
@@ -386,19 +386,19 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private com.soldetro.util.TSTreeSet BuildIntervals(EditableSegment segment, java.util.Map nodeMap, bool forward)
 		{
-			int num = (forward ? 1 : 0);
+			int forwardFlag = (forward ? 1 : 0);
 			com.soldetro.util.TSTreeSet result = new com.soldetro.util.TSTreeSet();
 			com.soldetro.util.TSArrayList neighbors = new com.soldetro.util.TSArrayList();
 			DataNode node = (DataNode)nodeMap.get(segment);
-			java.util.Iterator iterator = ((num != 0) ? node.outEdges().iterator() : node.inEdges().iterator());
+			java.util.Iterator iterator = ((forwardFlag != 0) ? node.outEdges().iterator() : node.inEdges().iterator());
 			while (iterator.hasNext())
 			{
-				com.soldetro.graph.TSEdge tSEdge = (com.soldetro.graph.TSEdge)iterator.next();
-				if (!IsBlocking(tSEdge))
+				com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator.next();
+				if (!IsBlocking(edge))
 				{
 					continue;
 				}
-				object o = ((num != 0) ? ((DataNode)tSEdge.getTargetNode()).GetValue() : ((DataNode)tSEdge.getSourceNode()).GetValue());
+				object o = ((forwardFlag != 0) ? ((DataNode)edge.getTargetNode()).GetValue() : ((DataNode)edge.getSourceNode()).GetValue());
 				EditableSegment neighbor = (EditableSegment)o;
 				neighbors.add(neighbor);
 			}
@@ -464,14 +464,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasRejectedSegment(java.util.List segments)
 		{
-			int num = 0;
+			int rejected = 0;
 			java.util.Iterator iterator = segments.iterator();
-			while (num == 0 && iterator.hasNext())
+			while (rejected == 0 && iterator.hasNext())
 			{
 				EditableSegment segment = (EditableSegment)iterator.next();
-				num = (IsAccepted(segment) ? 0 : 1);
+				rejected = (IsAccepted(segment) ? 0 : 1);
 			}
-			return num != 0;
+			return rejected != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -563,17 +563,17 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public int compareTo(object f)
 			{
-				int num = 0;
+				int order = 0;
 				IntervalEndpoint other = (IntervalEndpoint)f;
 				if (!HasSameValue(other))
 				{
 					if (Value() > other.Value())
 					{
-						num = 1;
+						order = 1;
 					}
 					else
 					{
-						num = -1;
+						order = -1;
 					}
 				}
 				else if (!IsEquivalentTo(other))
@@ -585,34 +585,34 @@ namespace com.soldetro.common
 					{
 						if (IsStart() == IsClosed())
 						{
-							num = -1;
+							order = -1;
 						}
 						else
 						{
-							num = 1;
+							order = 1;
 						}
 					}
 					else if (IsClosed() == other.IsClosed())
 					{
 						if (IsStart() == IsClosed())
 						{
-							num = -1;
+							order = -1;
 						}
 						else
 						{
-							num = 1;
+							order = 1;
 						}
 					}
 					else if (IsStart())
 					{
-						num = 1;
+						order = 1;
 					}
 					else
 					{
-						num = -1;
+						order = -1;
 					}
 				}
-				return num;
+				return order;
 			}
 
 			int System.IComparable.CompareTo(object f)
