@@ -19,18 +19,18 @@ namespace com.soldetro.common
 		private double ComputeSeparation(TSCircle first, TSCircle second, bool fullSeparation)
 		{
 			int num = (fullSeparation ? 1 : 0);
-			double num2 = unchecked((double)(first.getRadius() + second.getRadius()));
-			double num3 = unchecked((double)(second.getY() - first.getY()));
-			double num4 = unchecked((double)(second.getX() - first.getX()));
-			double num5 = (double)Math.sqrt(num2 * num2 - num3 * num3);
-			double result = num5;
-			if (num4 < num5 && num == 0)
+			double radiusSum = unchecked((double)(first.getRadius() + second.getRadius()));
+			double dy = unchecked((double)(second.getY() - first.getY()));
+			double dx = unchecked((double)(second.getX() - first.getX()));
+			double touchingGap = (double)Math.sqrt(radiusSum * radiusSum - dy * dy);
+			double result = touchingGap;
+			if (dx < touchingGap && num == 0)
 			{
-				double num6 = (double)Math.sqrt(num4 * num4 + num3 * num3);
+				double distance = (double)Math.sqrt(dx * dx + dy * dy);
 				// Coincident centres have no direction, so the touching distance is used.
-				if (num6 != 0.0)
+				if (distance != 0.0)
 				{
-					result = (double)(num4 * num2 / num6);
+					result = (double)(dx * radiusSum / distance);
 				}
 			}
 			return result;
@@ -51,15 +51,15 @@ namespace com.soldetro.common
 			Iterator iterator = this.circles.iterator();
 			while (iterator.hasNext())
 			{
-				TSCircle tSCircle = (TSCircle)iterator.next();
-				constraints.AddSquaredTerm(tSCircle, tSCircle.getX(), 1.0);
+				TSCircle circle = (TSCircle)iterator.next();
+				constraints.AddSquaredTerm(circle, circle.getX(), 1.0);
 			}
 			iterator = overlapGraph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)iterator.next();
-				DataNode sourceNode = (DataNode)tSEdge.getSourceNode();
-				DataNode targetNode = (DataNode)tSEdge.getTargetNode();
+				TSEdge edge = (TSEdge)iterator.next();
+				DataNode sourceNode = (DataNode)edge.getSourceNode();
+				DataNode targetNode = (DataNode)edge.getTargetNode();
 				TSCircle sourceCircle = (TSCircle)sourceNode.GetValue();
 				TSCircle targetCircle = (TSCircle)targetNode.GetValue();
 				constraints.AddSeparation(sourceCircle, targetCircle, this.ComputeSeparation(sourceCircle, targetCircle, num != 0));
@@ -72,8 +72,8 @@ namespace com.soldetro.common
 			iterator = this.circles.iterator();
 			while (iterator.hasNext())
 			{
-				TSCircle tSCircle2 = (TSCircle)iterator.next();
-				tSCircle2.setX(positions.GetValue(tSCircle2));
+				TSCircle circle = (TSCircle)iterator.next();
+				circle.setX(positions.GetValue(circle));
 			}
 		}
 
@@ -100,10 +100,10 @@ namespace com.soldetro.common
 			Iterator iterator = this.circles.iterator();
 			while (iterator.hasNext())
 			{
-				TSCircle tSCircle = (TSCircle)iterator.next();
-				double x = unchecked((double)tSCircle.getX());
-				tSCircle.setX(tSCircle.getY());
-				tSCircle.setY(x);
+				TSCircle circle = (TSCircle)iterator.next();
+				double x = unchecked((double)circle.getX());
+				circle.setX(circle.getY());
+				circle.setY(x);
 			}
 		}
 

@@ -51,13 +51,13 @@ namespace com.soldetro.common
         /// pairing that ExpandBounds used to capture it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RestoreBounds(TSConstRect tSConstRect)
+        private void RestoreBounds(TSConstRect bounds)
         {
             MarginFrameNode frame = (MarginFrameNode)graph.Root();
-            frame.SetLeftEdge(tSConstRect.getLeft());
-            frame.SetTopEdge(tSConstRect.getRight());
-            frame.SetRightEdge(tSConstRect.getBottom());
-            frame.SetBottomEdge(tSConstRect.getTop());
+            frame.SetLeftEdge(bounds.getLeft());
+            frame.SetTopEdge(bounds.getRight());
+            frame.SetRightEdge(bounds.getBottom());
+            frame.SetBottomEdge(bounds.getTop());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -72,10 +72,10 @@ namespace com.soldetro.common
                     break;
                 }
                 RouteBundle bundle = (RouteBundle)iterator.next();
-                int num = 3;
+                int level = 3;
                 if (bundle.IsFlipped())
                 {
-                    num = 1;
+                    level = 1;
                 }
                 Iterator iterator2 = bundle.Wires().iterator();
                 while (true)
@@ -85,14 +85,14 @@ namespace com.soldetro.common
                         break;
                     }
                     SpacedRange range = (SpacedRange)iterator2.next();
-                    results.add((object)new SortedGroup(range.GetLimits(), 1, num));
+                    results.add((object)new SortedGroup(range.GetLimits(), 1, level));
                 }
-                results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, num));
+                results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, level));
                 // The end wire is added only when the start and end ports have different
                 // clusters, which stops the same wire group being added twice.
                 if (bundle.StartPort().GetCluster() != bundle.EndPort().GetCluster())
                 {
-                    results.add((object)new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, num));
+                    results.add((object)new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, level));
                 }
             }
         }
@@ -171,25 +171,25 @@ namespace com.soldetro.common
         private void RouteAll(List list)
         {
             TSServiceInterruptHelper.isInterrupted();
-            TSRect tSRect = ExpandBounds();
+            TSRect bounds = ExpandBounds();
             PlanarLayoutEngine engine = new PlanarLayoutEngine();
             PlanarSubdivision subdivision = engine.ComputeLayout(graph, 2.0);
             RouteChains(list, subdivision);
             subdivision.Clear();
-            RestoreBounds(tSRect);
+            RestoreBounds(bounds);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private TSBundleConstraint CreateBundleConstraint(List list)
         {
-            TSBundleConstraint tSBundleConstraint = null;
+            TSBundleConstraint constraint = null;
             // A single edge gives no constraint and returns null. Otherwise the bundle constraint
             // has maximum priority and starts out unfulfilled.
             if (list.size() > 1)
             {
-                tSBundleConstraint = new TSBundleConstraint();
-                tSBundleConstraint.setFulfilled(false);
-                tSBundleConstraint.setPriority(int.MaxValue);
+                constraint = new TSBundleConstraint();
+                constraint.setFulfilled(false);
+                constraint.setPriority(int.MaxValue);
                 Iterator iterator = list.iterator();
                 while (true)
                 {
@@ -198,10 +198,10 @@ namespace com.soldetro.common
                         break;
                     }
                     RoutingEdge edge = (RoutingEdge)iterator.next();
-                    tSBundleConstraint.addEdge(edge.GetEdge());
+                    constraint.addEdge(edge.GetEdge());
                 }
             }
-            return tSBundleConstraint;
+            return constraint;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -255,7 +255,7 @@ namespace com.soldetro.common
         private List BuildRoutes()
         {
             com.soldetro.util.TSArrayList.__n3f1040d18b54b1c2cd1e4b5e();
-            com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList(entries.size());
+            com.soldetro.util.TSArrayList result = new com.soldetro.util.TSArrayList(entries.size());
             Iterator iterator = entries.iterator();
             while (true)
             {
@@ -264,9 +264,9 @@ namespace com.soldetro.common
                     break;
                 }
                 RoutingEdge edge = (RoutingEdge)iterator.next();
-                tSArrayList.add((object)BuildRoute(edge));
+                result.add((object)BuildRoute(edge));
             }
-            return tSArrayList;
+            return result;
         }
 
         /// <summary>
@@ -277,8 +277,8 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private List CreateBundleConstraints()
         {
-            TSArrayList tSArrayList = new TSArrayList();
-            TSArrayList tSArrayList2 = new TSArrayList();
+            TSArrayList result = new TSArrayList();
+            TSArrayList run = new TSArrayList();
             RoutingEdge previous = null;
             Iterator iterator = entries.iterator();
             while (true)
@@ -290,27 +290,27 @@ namespace com.soldetro.common
                 RoutingEdge current = (RoutingEdge)iterator.next();
                 if (previous == null || previous.CompareSegments(current) == 0)
                 {
-                    tSArrayList2.add((object)current);
+                    run.add((object)current);
                     previous = current;
                 }
                 else
                 {
-                    TSBundleConstraint tSBundleConstraint = CreateBundleConstraint(tSArrayList2);
-                    if (tSBundleConstraint != null)
+                    TSBundleConstraint constraint = CreateBundleConstraint(run);
+                    if (constraint != null)
                     {
-                        tSArrayList.add((object)tSBundleConstraint);
+                        result.add((object)constraint);
                     }
-                    tSArrayList2.clear();
-                    tSArrayList2.add((object)current);
+                    run.clear();
+                    run.add((object)current);
                     previous = current;
                 }
             }
-            TSBundleConstraint tSBundleConstraint2 = CreateBundleConstraint(tSArrayList2);
-            if (tSBundleConstraint2 != null)
+            TSBundleConstraint lastConstraint = CreateBundleConstraint(run);
+            if (lastConstraint != null)
             {
-                tSArrayList.add((object)tSBundleConstraint2);
+                result.add((object)lastConstraint);
             }
-            return tSArrayList;
+            return result;
         }
 
         /// <summary>
