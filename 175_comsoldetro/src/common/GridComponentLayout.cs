@@ -259,38 +259,38 @@ namespace com.soldetro.common
                 var edge1 = (TSEdge) iterator.next();
                 var node1 = (TSDNode) ((DataNode) edge1.getSourceNode()).GetValue();
                 var node2 = (TSDNode) ((DataNode) edge1.getTargetNode()).GetValue();
-                double num;
+                double separation;
                 if (horizontal)
-                    num = (node1.getBounds(2).getWidth() + node2.getBounds(2).getWidth()) * (0.5 + ratio) + 2.0 * margin;
+                    separation = (node1.getBounds(2).getWidth() + node2.getBounds(2).getWidth()) * (0.5 + ratio) + 2.0 * margin;
                 else
-                    num = (node1.getBounds(2).getHeight() + node2.getBounds(2).getHeight()) * (0.5 + ratio) + 2.0 * margin;
-                spacingModel.AddSeparation(node1, node2, num);
+                    separation = (node1.getBounds(2).getHeight() + node2.getBounds(2).getHeight()) * (0.5 + ratio) + 2.0 * margin;
+                spacingModel.AddSeparation(node1, node2, separation);
                 spacingModel.AddPairWeight(node1, node2, 1.0);
             }
             solver.a(spacingModel);
             solver.c();
             var lookup = (EdgeValueLookup) solver.d();
-            double num1 = 0.0;
-            double num2 = 0.0;
+            double coordinateSum = 0.0;
+            double valueSum = 0.0;
             var iterator1 = nodeList.iterator();
             while (iterator1.hasNext()) {
                 var node1 = (TSDNode) iterator1.next();
                 if (horizontal)
-                    num1 += node1.getBounds(2).getCenterX();
+                    coordinateSum += node1.getBounds(2).getCenterX();
                 else
-                    num1 += node1.getBounds(2).getCenterY();
-                num2 += lookup.GetValue(node1);
+                    coordinateSum += node1.getBounds(2).getCenterY();
+                valueSum += lookup.GetValue(node1);
             }
-            double num3 = num1 / nodeList.size();
-            double num4 = num2 / nodeList.size();
+            double meanCoordinate = coordinateSum / nodeList.size();
+            double meanValue = valueSum / nodeList.size();
             var iterator2 = nodeList.iterator();
             while (iterator2.hasNext())
             {
                 var node1 = (TSDNode) iterator2.next();
                 if (horizontal)
-                    node1.setCenterX(lookup.GetValue(node1) - num4 + num3 - node1.getBounds(2).getCenterX() + node1.getCenterX());
+                    node1.setCenterX(lookup.GetValue(node1) - meanValue + meanCoordinate - node1.getBounds(2).getCenterX() + node1.getCenterX());
                 else
-                    node1.setCenterY(lookup.GetValue(node1) - num4 + num3 - node1.getBounds(2).getCenterY() + node1.getCenterY());
+                    node1.setCenterY(lookup.GetValue(node1) - meanValue + meanCoordinate - node1.getBounds(2).getCenterY() + node1.getCenterY());
             }
             TSCommonGraphLayoutHelper.updateGraphLabelsPosition(prinoVan);
         }
@@ -508,24 +508,24 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PackComponents() {
             this.componentCount = this.graphs.size();
-            double num1 = 0.0;
-            double num2 = 0.0;
+            double totalArea = 0.0;
+            double sideSum = 0.0;
             var iterator = this.graphs.iterator();
 
             while (iterator.hasNext()) {
                 var graph = (TSDGraph) iterator.next();
                 double width = this.GetPaddedWidth(graph);
                 double height = this.GetPaddedHeight(graph);
-                num1 += height * width;
-                num2 += height + width;
+                totalArea += height * width;
+                sideSum += height + width;
             }
 
-            double num3 = num2 / 2.0;
-            double num4 = 100.0;
-            this.cellWidth = (num3 + Math.Sqrt(num3 * num3 + 4 * this.componentCount * num4 * num1)) / (2 * this.componentCount * num4);
-            double num5 = 2.0 / (1.0 + this.scale);
-            this.cellHeight = this.cellWidth * this.scale * num5;
-            this.cellWidth *= num5;
+            double halfSideSum = sideSum / 2.0;
+            double weight = 100.0;
+            this.cellWidth = (halfSideSum + Math.Sqrt(halfSideSum * halfSideSum + 4 * this.componentCount * weight * totalArea)) / (2 * this.componentCount * weight);
+            double aspectScale = 2.0 / (1.0 + this.scale);
+            this.cellHeight = this.cellWidth * this.scale * aspectScale;
+            this.cellWidth *= aspectScale;
             this.states = new ScanState[this.componentCount];
 
             int index = 0;
