@@ -21,11 +21,11 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object b, object d)
 		{
-			TSPoint tSPoint = (TSPoint)b;
+			TSPoint point = (TSPoint)b;
 			TSPoint tSPoint2 = (TSPoint)d;
 			// atan2 gives values from -pi to pi, so the order starts just below the negative X
 			// axis.
-			double num = StrictMath.atan2(tSPoint.getY() - OrientationOptimizer.GetCenter(Owner).getY(), tSPoint.getX() - OrientationOptimizer.GetCenter(Owner).getX());
+			double num = StrictMath.atan2(point.getY() - OrientationOptimizer.GetCenter(Owner).getY(), point.getX() - OrientationOptimizer.GetCenter(Owner).getX());
 			double num2 = StrictMath.atan2(tSPoint2.getY() - OrientationOptimizer.GetCenter(Owner).getY(), tSPoint2.getX() - OrientationOptimizer.GetCenter(Owner).getX());
 			if (num > num2)
 			{

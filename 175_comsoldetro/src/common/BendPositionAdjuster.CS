@@ -291,9 +291,9 @@ namespace com.soldetro.common
                 java.util.Iterator edgeIterator = this.graph.edges().iterator();
                 while (edgeIterator.hasNext())
                 {
-                    TSDEdge tSDEdge = (TSDEdge)edgeIterator.next();
-                    TSDNode source = (TSDNode)tSDEdge.getSourceNode();
-                    TSDNode target = (TSDNode)tSDEdge.getTargetNode();
+                    TSDEdge edge = (TSDEdge)edgeIterator.next();
+                    TSDNode source = (TSDNode)edge.getSourceNode();
+                    TSDNode target = (TSDNode)edge.getTargetNode();
                     LayoutNode sourceNode = this.layeredGraph.GetNode(source);
                     LayoutNode targetNode = this.layeredGraph.GetNode(target);
                     int low = sourceNode.GetRank();
@@ -302,7 +302,7 @@ namespace com.soldetro.common
                     {
                         double sourceLevel = low;
                         double targetLevel = high;
-                        TSPoint[] points = this.GetEdgePoints(tSDEdge);
+                        TSPoint[] points = this.GetEdgePoints(edge);
                         int pointCount = points.Length;
                         points[0].setY(sourceLevel);
                         points[pointCount - 1].setY(targetLevel);
@@ -325,7 +325,7 @@ namespace com.soldetro.common
                             }
                             points[j].setY(low + (y - levelPositions[low]) / (levelPositions[high] - levelPositions[low]));
                         }
-                        paths.put(tSDEdge, points);
+                        paths.put(edge, points);
                     }
                 }
                 result = paths;

@@ -31,9 +31,9 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object obj, object obj2)
 		{
-			TSDNode tSDNode = (TSDNode)obj;
+			TSDNode node = (TSDNode)obj;
 			TSDNode tSDNode2 = (TSDNode)obj2;
-			double localCenterY = tSDNode.getLocalCenterY();
+			double localCenterY = node.getLocalCenterY();
 			double localCenterY2 = tSDNode2.getLocalCenterY();
 			// When either centre is NaN, both comparisons are false and the method returns 0, so
 			// the nodes count as equal.

@@ -32,18 +32,18 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual int compare(object a, object b)
 		{
-			TSConnector tSConnector = (TSConnector) a;
+			TSConnector connector = (TSConnector) a;
 			TSConnector tSConnector2 = (TSConnector) b;
 			double num;
 			double num2;
 			if (horizontal)
 			{
-				num = (double) tSConnector.getLocalCenterY();
+				num = (double) connector.getLocalCenterY();
 				num2 = (double) tSConnector2.getLocalCenterY();
 			}
 			else
 			{
-				num = (double) tSConnector.getLocalCenterX();
+				num = (double) connector.getLocalCenterX();
 				num2 = (double) tSConnector2.getLocalCenterX();
 			}
 			// Explicit comparisons return 0 for equal centers, so the sort keeps their original

@@ -242,17 +242,17 @@ namespace com.soldetro.common
 			// status is 0 or 1.
 			if (this.IsDirty || this.Status == 1 || this.Status == 0)
 			{
-				TSConnector tSConnector = (TSConnector)this.Payload;
-				tSConnector.setCenter((TSConstPoint)this.GetCenter());
+				TSConnector connector = (TSConnector)this.Payload;
+				connector.setCenter((TSConstPoint)this.GetCenter());
 				if (this.GetAttachedEdge() != null)
 				{
 					// A very long ray from the center, pointing counter-clockwise of the edge
 					// orientation, is used to clip the connector into the content rectangle of the
 					// owner's owner.
 					Direction direction = this.GetAttachedEdge().GetOrientation().CounterClockwise();
-					TSPoint tSPoint = new TSPoint((TSConstPoint)this.GetCenter());
-					LayoutMath.OffsetPointAlongSide(tSPoint, direction, 10000000000.0);
-					EditableSegment ray = new EditableSegment((TSConstPoint)this.GetCenter(), tSPoint, direction);
+					TSPoint point = new TSPoint((TSConstPoint)this.GetCenter());
+					LayoutMath.OffsetPointAlongSide(point, direction, 10000000000.0);
+					EditableSegment ray = new EditableSegment((TSConstPoint)this.GetCenter(), point, direction);
 					TSRect rect = ((MarginFrameNode)this.GetOwner2().GetOwner2()).GetContentRect();
 					EdgeEndpointClipper.CenterConnectorInRect((TSConstRect)rect, this.GetConnector(), (OrientedSegment)ray, true);
 				}

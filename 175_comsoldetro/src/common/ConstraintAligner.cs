@@ -74,9 +74,9 @@ namespace com.soldetro.common
             // many entries.
             while (num5 < edgeCount)
             {
-                TSEdge tSEdge = (TSEdge)iterator.next();
-                DataNode sourceNode = (DataNode)tSEdge.getSourceNode();
-                DataNode targetNode = (DataNode)tSEdge.getTargetNode();
+                TSEdge edge = (TSEdge)iterator.next();
+                DataNode sourceNode = (DataNode)edge.getSourceNode();
+                DataNode targetNode = (DataNode)edge.getTargetNode();
                 Profile sourceProfile = (Profile)sourceNode.GetValue();
                 Profile targetProfile = (Profile)targetNode.GetValue();
                 sources[num5] = ((Integer)tSHashMap.get(sourceProfile)).intValue();

@@ -117,14 +117,14 @@ namespace com.soldetro.common
 				Iterator iterator = constraintManager.getConstraints().iterator();
 				while (iterator.hasNext())
 				{
-					TSConstraint tSConstraint = (TSConstraint)iterator.next();
-					TSConstraint tSConstraint2 = CloneConstraint(tSConstraint);
+					TSConstraint constraint = (TSConstraint)iterator.next();
+					TSConstraint copy = CloneConstraint(constraint);
 					// The owner is looked up on the copy, so it is the graph holding the mapped
 					// nodes.
-					TSDGraph ownerGraph = GetOwnerGraph(tSConstraint2);
+					TSDGraph ownerGraph = GetOwnerGraph(copy);
 					// Constraints with no owner graph are left out, get no map entry, and keep
 					// their fulfilled flag after layout.
-					if (tSConstraint2 != null && ownerGraph != null)
+					if (copy != null && ownerGraph != null)
 					{
 						TSConstraintManager graphManager = (TSConstraintManager)graphConstraintManagers.@get((object)ownerGraph);
 						if (graphManager == null)
@@ -132,10 +132,10 @@ namespace com.soldetro.common
 							graphManager = new SynoFenConstraintManager();
 							graphConstraintManagers.put((object)ownerGraph, (object)graphManager);
 						}
-						graphManager.addConstraint(tSConstraint2);
+						graphManager.addConstraint(copy);
 						// The original constraint is keyed to its copy in the node map so
 						// ApplyLayout can read the result back.
-						GetNodeMap().put((object)tSConstraint, (object)tSConstraint2);
+						GetNodeMap().put((object)constraint, (object)copy);
 					}
 				}
 			}
@@ -245,11 +245,11 @@ namespace com.soldetro.common
 				Iterator iterator = constraintManager.getConstraints().iterator();
 				while (iterator.hasNext())
 				{
-					TSConstraint tSConstraint = (TSConstraint)iterator.next();
-					TSConstraint tSConstraint2 = (TSConstraint)GetNodeMap().@get((object)tSConstraint);
-					if (tSConstraint2 != null)
+					TSConstraint constraint = (TSConstraint)iterator.next();
+					TSConstraint copy = (TSConstraint)GetNodeMap().@get((object)constraint);
+					if (copy != null)
 					{
-						tSConstraint.setFulfilled(tSConstraint2.isFulfilled());
+						constraint.setFulfilled(copy.isFulfilled());
 					}
 				}
 			}

@@ -33,13 +33,13 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object obj, object obj2)
 		{
-			TSConstraint tSConstraint = (TSConstraint)obj;
-			TSConstraint tSConstraint2 = (TSConstraint)obj2;
-			if (tSConstraint.getPriority() < tSConstraint2.getPriority())
+			TSConstraint first = (TSConstraint)obj;
+			TSConstraint second = (TSConstraint)obj2;
+			if (first.getPriority() < second.getPriority())
 			{
 				return -1;
 			}
-			if (tSConstraint.getPriority() > tSConstraint2.getPriority())
+			if (first.getPriority() > second.getPriority())
 			{
 				return 1;
 			}

@@ -26,9 +26,9 @@ namespace com.soldetro.common
 			global::java.util.Iterator iterator = this.removedConnectors.iterator();
 			while (iterator.hasNext())
 			{
-				global::com.soldetro.drawing.TSConnector tSConnector = (global::com.soldetro.drawing.TSConnector)iterator.next();
-				global::com.soldetro.drawing.TSDNode tSDNode = (global::com.soldetro.drawing.TSDNode)this.originalOwners.get(tSConnector);
-				tSDNode.insert(tSConnector);
+				global::com.soldetro.drawing.TSConnector connector = (global::com.soldetro.drawing.TSConnector)iterator.next();
+				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)this.originalOwners.get(connector);
+				node.insert(connector);
 			}
 		}
 		
@@ -44,14 +44,14 @@ namespace com.soldetro.common
 			global::java.util.Iterator iterator = list.iterator();
 			while (iterator.hasNext())
 			{
-				global::com.soldetro.drawing.TSDGraph tSDGraph = (global::com.soldetro.drawing.TSDGraph)iterator.next();
-				global::java.util.List nodes = tSDGraph.nodes();
+				global::com.soldetro.drawing.TSDGraph graph = (global::com.soldetro.drawing.TSDGraph)iterator.next();
+				global::java.util.List nodes = graph.nodes();
 				global::java.util.Iterator nodeIterator = nodes.iterator();
 				while (nodeIterator.hasNext())
 				{
-					global::com.soldetro.drawing.TSDNode tSDNode = (global::com.soldetro.drawing.TSDNode)nodeIterator.next();
-					global::com.soldetro.drawing.geometry.TSConstRect localBounds = tSDNode.getLocalBounds();
-					global::java.util.List connectors = tSDNode.connectors();
+					global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)nodeIterator.next();
+					global::com.soldetro.drawing.geometry.TSConstRect localBounds = node.getLocalBounds();
+					global::java.util.List connectors = node.connectors();
 					global::java.util.Iterator connectorIterator = connectors.iterator();
 					while (connectorIterator.hasNext())
 					{
@@ -64,7 +64,7 @@ namespace com.soldetro.common
 						}
 						// A connector outside its node's bounds is kept unless its graph is the
 						// cache's graph and that graph is routed.
-						if (!localBounds.contains(tSConnector.getLocalBounds()) && (!object.ReferenceEquals(tSDGraph, tsblo.Graph()) || !((global::com.soldetro.common.LayoutSettings4)tsblo).IsGraphRouted(tSDGraph)))
+						if (!localBounds.contains(tSConnector.getLocalBounds()) && (!object.ReferenceEquals(graph, tsblo.Graph()) || !((global::com.soldetro.common.LayoutSettings4)tsblo).IsGraphRouted(graph)))
 						{
 							continue;
 						}
@@ -77,16 +77,16 @@ namespace com.soldetro.common
 			iterator = tsblo.Graph().getOwnerGraphManager().intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				global::com.soldetro.drawing.TSDEdge tSDEdge = (global::com.soldetro.drawing.TSDEdge)iterator.next();
-				if (tSDEdge.getSourceConnector() != null)
+				global::com.soldetro.drawing.TSDEdge edge = (global::com.soldetro.drawing.TSDEdge)iterator.next();
+				if (edge.getSourceConnector() != null)
 				{
-					linkedHashSet.remove(tSDEdge.getSourceConnector());
+					linkedHashSet.remove(edge.getSourceConnector());
 				}
-				if (tSDEdge.getTargetConnector() == null)
+				if (edge.getTargetConnector() == null)
 				{
 					continue;
 				}
-				linkedHashSet.remove(tSDEdge.getTargetConnector());
+				linkedHashSet.remove(edge.getTargetConnector());
 			}
 			global::java.util.Iterator removeIterator = linkedHashSet.iterator();
 			while (removeIterator.hasNext())

@@ -240,14 +240,14 @@ namespace com.soldetro.common
 				global::java.util.Iterator labelIterator = router.m().labels().iterator();
 				while (labelIterator.hasNext())
 				{
-					global::com.soldetro.drawing.TSEdgeLabel tSEdgeLabel = (global::com.soldetro.drawing.TSEdgeLabel)labelIterator.next();
+					global::com.soldetro.drawing.TSEdgeLabel label = (global::com.soldetro.drawing.TSEdgeLabel)labelIterator.next();
 					// Only labels the cache has marked are handed back to the router, and then the
 					// router is applied again.
-					if (!((global::com.soldetro.common.LayoutSettings4)this.cache).IsLabelMarked((global::com.soldetro.drawing.TSLabel)tSEdgeLabel))
+					if (!((global::com.soldetro.common.LayoutSettings4)this.cache).IsLabelMarked((global::com.soldetro.drawing.TSLabel)label))
 					{
 						continue;
 					}
-					router.a(tSEdgeLabel);
+					router.a(label);
 				}
 				router.Apply(this.constraintSystem);
 			}

@@ -43,10 +43,10 @@ namespace com.soldetro.common
 				global::com.soldetro.common.WeightedPair2 pair = (global::com.soldetro.common.WeightedPair2)iterator.next();
 				// The pair is stored on the edge so the balanced edge value can be written back to
 				// it below. Equality edges carry no pair and are skipped there.
-				global::com.soldetro.graph.TSEdge tSEdge = prinoVan.addEdge(nodes[pair.Low], nodes[pair.High]);
-				((global::com.soldetro.graph.PrinoVanObject)tSEdge).setUserObject(pair);
-				store.SetLeftEdgeValue(tSEdge, pair.Weight);
-				store.SetRightEdgeValue(tSEdge, model.GetLength(pair));
+				global::com.soldetro.graph.TSEdge edge = prinoVan.addEdge(nodes[pair.Low], nodes[pair.High]);
+				((global::com.soldetro.graph.PrinoVanObject)edge).setUserObject(pair);
+				store.SetLeftEdgeValue(edge, pair.Weight);
+				store.SetRightEdgeValue(edge, model.GetLength(pair));
 			}
 			global::com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			global::java.util.Iterator iterator2 = equalities.iterator();

@@ -11,14 +11,14 @@ namespace com.soldetro.common
 		private TSGeometricObject geometry;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public GeometricWrapper(TSGeometricObject tSGeometricObject)
+		public GeometricWrapper(TSGeometricObject geometricObject)
 		{
-			geometry = tSGeometricObject;
+			geometry = geometricObject;
 		}
 
-		public virtual void SetGeometry(TSGeometricObject tSGeometricObject)
+		public virtual void SetGeometry(TSGeometricObject geometricObject)
 		{
-			geometry = tSGeometricObject;
+			geometry = geometricObject;
 		}
 
 		public virtual TSGeometricObject GetGeometry()

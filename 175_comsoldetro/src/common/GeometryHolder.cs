@@ -9,8 +9,8 @@ namespace com.soldetro.common
 	public class GeometryHolder : GeometricWrapper
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal GeometryHolder(TSGeometricObject tSGeometricObject)
-			: base(tSGeometricObject)
+		internal GeometryHolder(TSGeometricObject geometricObject)
+			: base(geometricObject)
 		{
 		}
 	}

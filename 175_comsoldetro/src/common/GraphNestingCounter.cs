@@ -29,13 +29,13 @@ namespace com.soldetro.common
             java.util.Iterator iterator = this.collector.GetEdgeRoute(tsde).iterator();
             while (iterator.hasNext())
             {
-                TSDNode tSDNode = (TSDNode)iterator.next();
-                if (tSDNode.isExpanded())
+                TSDNode node = (TSDNode)iterator.next();
+                if (node.isExpanded())
                 {
-                    num += this.CountNesting(TSNestingManager.getNestedGraph(tSDNode));
+                    num += this.CountNesting(TSNestingManager.getNestedGraph(node));
                     continue;
                 }
-                num += this.CountNesting((TSDGraph)tSDNode.getOwnerGraph());
+                num += this.CountNesting((TSDGraph)node.getOwnerGraph());
             }
             return num;
         }

@@ -33,16 +33,16 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void SetSpacing(TSDGraph tSDGraph, SpacingSettings settings)
+		public virtual void SetSpacing(TSDGraph graph, SpacingSettings settings)
 		{
-			spacingByGraph.put(tSDGraph, settings);
+			spacingByGraph.put(graph, settings);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual SpacingSettings GetSpacing(TSDGraph tSDGraph)
+		public virtual SpacingSettings GetSpacing(TSDGraph graph)
 		{
 			// Gives null for a graph that never had settings stored, so callers must check for it.
-			return (SpacingSettings)spacingByGraph.get(tSDGraph);
+			return (SpacingSettings)spacingByGraph.get(graph);
 		}
 	}
 }

@@ -230,11 +230,11 @@ namespace com.soldetro.common
       TSArrayList nodeList = new TSArrayList(graph.numberOfNodes());
       for (global::java.util.Iterator iterator = graph.nodes().iterator(); iterator.hasNext(); )
       {
-        TSDNode tSDNode = (TSDNode)iterator.next();
+        TSDNode node = (TSDNode)iterator.next();
         
-        if (!tso.getEmbedded(tSDNode))
+        if (!tso.getEmbedded(node))
         {
-          ((global::java.util.List)nodeList).add(tSDNode);
+          ((global::java.util.List)nodeList).add(node);
         }
       }
       settings.SourceNodes((global::java.util.List)nodeList);
@@ -303,14 +303,14 @@ namespace com.soldetro.common
       NodeSet movableConnectors = new NodeSet(16);
       for (global::java.util.Iterator iterator = tsdg.nodes().iterator(); iterator.hasNext(); )
       {
-        TSDNode tSDNode = (TSDNode)iterator.next();
+        TSDNode node = (TSDNode)iterator.next();
         
-        for (global::java.util.Iterator connectorIterator = tSDNode.connectors().iterator(); connectorIterator.hasNext(); )
+        for (global::java.util.Iterator connectorIterator = node.connectors().iterator(); connectorIterator.hasNext(); )
         {
-          TSConnector tSConnector = (TSConnector)connectorIterator.next();
-          if (tsg.getMovable(tSConnector))
+          TSConnector connector = (TSConnector)connectorIterator.next();
+          if (tsg.getMovable(connector))
           {
-            ((global::java.util.Set)movableConnectors).add(tSConnector);
+            ((global::java.util.Set)movableConnectors).add(connector);
           }
         }
       }
@@ -322,9 +322,9 @@ namespace com.soldetro.common
       ((global::java.util.List)list).addAll((global::java.util.Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tsdg));
       for (global::java.util.Iterator edgeIterator = ((global::java.util.List)list).iterator(); edgeIterator.hasNext(); )
       {
-        TSDEdge tSDEdge = (TSDEdge)edgeIterator.next();
-        settings.SetEdgeWeight(tSDEdge, TSCommonGraphLayoutHelper.getSourceAttachmentSides(tssid, tSDEdge));
-        settings.SetEdgeCost(tSDEdge, TSCommonGraphLayoutHelper.getTargetAttachmentSides(tssid, tSDEdge));
+        TSDEdge edge = (TSDEdge)edgeIterator.next();
+        settings.SetEdgeWeight(edge, TSCommonGraphLayoutHelper.getSourceAttachmentSides(tssid, edge));
+        settings.SetEdgeCost(edge, TSCommonGraphLayoutHelper.getTargetAttachmentSides(tssid, edge));
       }
     }
 
