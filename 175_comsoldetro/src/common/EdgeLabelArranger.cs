@@ -85,42 +85,42 @@ namespace com.soldetro.common {
         /// <param name="set"> The group that holds the chain. </param>
         private void PlaceLabelsOnChain(ChainWalker l, ChannelGroup set) {
             this.ResetOffsets(l, set);
-            bool flag = true;
-            // The flag is true only for the first label, so only that label is forced onto the
+            bool isFirst = true;
+            // isFirst is true only for the first label, so only that label is forced onto the
             // primary slot.
-            for (java.util.Iterator it = l.GetLabels().iterator(); it.hasNext(); flag = false) {
+            for (java.util.Iterator it = l.GetLabels().iterator(); it.hasNext(); isFirst = false) {
                 TSEdgeLabel el = (TSEdgeLabel) it.next();
-                int num = -1;
-                if (flag && set.GetPrimaryIndex() != -1) {
-                    num = set.GetPrimaryIndex();
+                int slot = -1;
+                if (isFirst && set.GetPrimaryIndex() != -1) {
+                    slot = set.GetPrimaryIndex();
                 } else {
                     // Later labels go to the interior marked slot with the most free offset left;
                     // the first and last slots are tried only when no interior slot is marked.
-                    double num2 = double.NegativeInfinity;
+                    double maxOffset = double.NegativeInfinity;
                     for (int j = 1; j < l.GetLength() - 1; j++) {
-                        if (l.IsEndpointMarked(j) && l.GetOffset(j) > num2) {
-                            num2 = (double) l.GetOffset(j);
-                            num = j;
+                        if (l.IsEndpointMarked(j) && l.GetOffset(j) > maxOffset) {
+                            maxOffset = (double) l.GetOffset(j);
+                            slot = j;
                         }
                     }
 
-                    if (num == -1) {
+                    if (slot == -1) {
                         if (l.IsEndpointMarked(0)) {
-                            num2 = (double) l.GetOffset(0);
-                            num = 0;
+                            maxOffset = (double) l.GetOffset(0);
+                            slot = 0;
                         }
                         // The last slot replaces the first only when its offset is strictly
                         // larger, so on a tie the first slot wins.
-                        if (l.GetLength() > 1 && l.IsEndpointMarked(l.GetLength() - 1) && l.GetOffset(l.GetLength() - 1) > num2) {
-                            num = l.GetLength() - 1;
+                        if (l.GetLength() > 1 && l.IsEndpointMarked(l.GetLength() - 1) && l.GetOffset(l.GetLength() - 1) > maxOffset) {
+                            slot = l.GetLength() - 1;
                         }
                     }
                 }
-                // If no slot is marked, num stays -1 and is passed on as it is.
-                l.AddLabel(num, el);
+                // If no slot is marked, slot stays -1 and is passed on as it is.
+                l.AddLabel(slot, el);
                 // Reserves the label's width plus the gap. For example, an offset of 100 and a
                 // 30-wide label leave 100 - 30 - 10 = 60.
-                l.SetOffset(num, l.GetOffset(num) - el.getWidth() - LabelGap);
+                l.SetOffset(slot, l.GetOffset(slot) - el.getWidth() - LabelGap);
             }
         }
 
@@ -177,19 +177,19 @@ namespace com.soldetro.common {
                 for (java.util.Iterator it = tsarraylist.iterator(); it.hasNext(); ) {
                     ChainWalker edge2 = (ChainWalker) it.next();
 
-                    bool flag = true;
-                    for (int i = 0; i < edge2.GetLength() && flag; i++) {
+                    bool allAfter = true;
+                    for (int i = 0; i < edge2.GetLength() && allAfter; i++) {
                         // A candidate joins only if every endpoint lies strictly after the
                         // matching endpoint of the last chain added; any tie or reversal rejects
                         // it. The loop is bounded by the candidate's length, so both chains are
                         // assumed to have at least that many endpoints.
                         if (this.CompareAnchors(edge.GetEndpoint(i), edge2.GetEndpoint(i), edge2.GetDirection(i)) >= 0) {
-                            flag = false;
+                            allAfter = false;
                         }
 
                     }
 
-                    if (flag) {
+                    if (allAfter) {
                         set.Add(edge2);
                         // Later candidates are compared with the newest member, not the first one,
                         // so each group forms a strictly ordered run.
@@ -493,7 +493,7 @@ namespace com.soldetro.common {
 
             }
 
-            double num2 = set.GetMaxValue();
+            double maxValue = set.GetMaxValue();
             for (java.util.Iterator it = set.GetItems().iterator(); it.hasNext(); ) {
                 ChainWalker edge = (ChainWalker) it.next();
                 for (int i = 0; i < edge.GetLength(); i++) {
@@ -501,15 +501,15 @@ namespace com.soldetro.common {
                         OrientedSegment pos = edge.GetEndpoint(i);
                         java.util.List list = edge.GetLabelsAt(i);
                         if (!list.isEmpty()) {
-                            double num3 = this.TotalWidth(list);
+                            double totalWidth = this.TotalWidth(list);
 
                             double luft = pos.GetLowCoord();
                             if (i == set.GetPrimaryIndex()) {
-                                luft = num2;
+                                luft = maxValue;
                                 // The primary slot starts at the group's max value, unless the
                                 // labels' total width no longer fits, in which case it falls back
                                 // to the segment's low end.
-                                if (pos.GetHighCoord() - luft < num3) {
+                                if (pos.GetHighCoord() - luft < totalWidth) {
                                     luft = pos.GetLowCoord();
                                 }
                             }
@@ -526,10 +526,10 @@ namespace com.soldetro.common {
                                     along = LayoutMath.NextUp(previous.GetThirdSideValue());
                                 }
 
-                                int num4 = 2;
+                                int placementMode = 2;
                                 // Negative orientations pass 3 instead of 2 to the label node.
                                 if (pos.GetOrientation().IsNegative()) {
-                                    num4 = 3;
+                                    placementMode = 3;
                                 }
                                 // Note that the coordinates are (along, cross) here, the reverse
                                 // of the single-slot case.
@@ -539,7 +539,7 @@ namespace com.soldetro.common {
                                 if (cbox2 == null) {
                                     cbox2 = new LabelNode(el, along, cross, eS,
                                                    l, pos,
-                                                   Weight, 1, num4,
+                                                   Weight, 1, placementMode,
                                                    Tolerance, true, true);
                                     pos.AddListener(cbox2);
                                     this.constraints.TryAddNode(cbox2, false, false);

@@ -21,13 +21,13 @@ namespace com.soldetro.common
 		/// <summary>Initializes a new instance of the <see cref="EdgeRouter2"/> class.</summary>
 		/// <param name="tsbu">The endpoint clipper.</param>
 		/// <param name="tsblo">The route cache.</param>
-		/// <param name="flag">The flag passed on to the default operation.</param>
+		/// <param name="flexiblePlacement">The flexible-placement flag passed on to the default operation.</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public EdgeRouter2(EdgeEndpointClipper tsbu, EdgeRouteCache tsblo, bool flag)
+		public EdgeRouter2(EdgeEndpointClipper tsbu, EdgeRouteCache tsblo, bool flexiblePlacement)
 		{
 			this.cache = tsblo;
 			this.routingEdges = new global::com.soldetro.common.NodeList();
-			this.flag = flag;
+			this.flexiblePlacement = flexiblePlacement;
 			this.constraintSystem = null;
 			this.clipper = tsbu;
 			this.requests = new global::com.soldetro.util.TSArrayList();
@@ -36,12 +36,12 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>Saves the weight for the specified key.</summary>
-		/// <param name="obj">The key.</param>
-		/// <param name="num">The weight.</param>
+		/// <param name="key">The key.</param>
+		/// <param name="weight">The weight.</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetEdgeWeight(object obj, double num)
+		public void SetEdgeWeight(object key, double weight)
 		{
-			this.edgeWeights.put(obj, new global::java.lang.Double(num));
+			this.edgeWeights.put(key, new global::java.lang.Double(weight));
 		}
 		
 		/// <summary>Adds the routing requests.</summary>
@@ -151,12 +151,12 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>Returns the weight saved for the key, or -1 if there is none.</summary>
-		/// <param name="obj">The key.</param>
+		/// <param name="key">The key.</param>
 		/// <returns>The weight.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public double GetEdgeWeight(object obj)
+		public double GetEdgeWeight(object key)
 		{
-			object weight = this.edgeWeights.get(obj);
+			object weight = this.edgeWeights.get(key);
 			if (weight != null)
 			{
 				return ((global::java.lang.Double)weight).doubleValue();
@@ -202,19 +202,19 @@ namespace com.soldetro.common
 			global::java.util.List list = bundler.Execute();
 			// Checks for interruption once every 500 routers, to keep the check cheap in large
 			// graphs.
-			int num = 500;
+			int untilCheck = 500;
 			global::java.util.Iterator iterator = list.iterator();
 			while (iterator.hasNext())
 			{
 				global::com.soldetro.common.OrthogonalEdgeRouter2 router = (global::com.soldetro.common.OrthogonalEdgeRouter2)iterator.next();
 				this.constraintSystem.TryAddEdge((global::com.soldetro.common.RoutedPath)router);
 				router.Apply(this.constraintSystem);
-				if (num == 0)
+				if (untilCheck == 0)
 				{
 					global::com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-					num = 500;
+					untilCheck = 500;
 				}
-				num--;
+				untilCheck--;
 			}
 			// The second pass over the routers runs only after every router has been added and
 			// applied.
@@ -281,16 +281,16 @@ namespace com.soldetro.common
 					}
 					this.CreateRoutingEdge(request);
 				}
-				global::com.soldetro.util.TSHashMap tSHashMap = new global::com.soldetro.util.TSHashMap(this.routingEdges.size());
+				global::com.soldetro.util.TSHashMap routingByEdge = new global::com.soldetro.util.TSHashMap(this.routingEdges.size());
 				global::java.util.Iterator iterator1 = this.routingEdges.iterator();
 				while (iterator1.hasNext())
 				{
 					global::com.soldetro.common.RoutingEdge routingEdge = (global::com.soldetro.common.RoutingEdge)iterator1.next();
-					tSHashMap.put(routingEdge.GetEdge(), routingEdge);
+					routingByEdge.put(routingEdge.GetEdge(), routingEdge);
 				}
 				// The default operation receives the map from each edge to its routing edge, so it
 				// can look up the routing edge for any edge.
-				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, tSHashMap, this.clipper, this.flag)));
+				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, routingByEdge, this.clipper, this.flexiblePlacement)));
 				iterator1 = system.Vertices().iterator();
 				while (iterator1.hasNext())
 				{
@@ -315,7 +315,7 @@ namespace com.soldetro.common
 			else
 			{
 				// With no requests, only the default operation runs, with an empty map.
-				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, new global::com.soldetro.util.TSHashMap(), this.clipper, this.flag)));
+				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, new global::com.soldetro.util.TSHashMap(), this.clipper, this.flexiblePlacement)));
 			}
 			return true;
 		}
@@ -363,8 +363,8 @@ namespace com.soldetro.common
 		private static bool debugEnabled;
 
 		/// <summary>
-		/// The flag passed on to the default operation.
+		/// The flexible-placement flag passed on to the default operation.
 		/// </summary>
-		private bool flag;
+		private bool flexiblePlacement;
 	}
 }
