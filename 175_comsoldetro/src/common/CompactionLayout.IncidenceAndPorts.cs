@@ -369,16 +369,16 @@ namespace com.soldetro.common {
 			return returnValue;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        private void  ApplyBoundedOffsets(double d, int num, double[] values, double[] locations, double[] weights, double[] recentered)
+        private void  ApplyBoundedOffsets(double d, int count, double[] values, double[] locations, double[] weights, double[] recentered)
 		{
-			ConstraintSolver5.SolveWithUnitWeights(num, values, locations, recentered);
+			ConstraintSolver5.SolveWithUnitWeights(count, values, locations, recentered);
 			// The allowed band is [-d/2 + minSpacing/100, d/2 - minSpacing/100], widened if needed
 			// so it always contains 0. For example, d = 10 and minSpacing = 100 give [-4, 4].
 			double min = System.Math.Min((double) 0.0f, - (double) d / 2 + minSpacing / 100);
 			double max = System.Math.Max((double) 0.0f, (double) d / 2 - minSpacing / 100);
 			double v0 = recentered[0];
-			// Needs num of at least 1. Both callers return early on an empty list.
-			double vn = recentered[num - 1];
+			// Needs count of at least 1. Both callers return early on an empty list.
+			double vn = recentered[count - 1];
 			if (v0 < min || max < vn)
 			{
 				// If the solved spread is wider than the band, it is rescaled linearly onto the
@@ -387,21 +387,21 @@ namespace com.soldetro.common {
 				// extremes.
 				if (max - min < vn - v0)
 				{
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < count; i++)
 					{
 						recentered[i] = (double) (min + (recentered[i] - v0) / (vn - v0) * (max - min));
 					}
 				}
 				else if (v0 < min)
 				{
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < count; i++)
 					{
 						recentered[i] += (min - v0);
 					}
 				}
 				else if (max < vn)
 				{
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < count; i++)
 					{
 						recentered[i] -= (vn - max);
 					}
@@ -412,7 +412,7 @@ namespace com.soldetro.common {
 			// and resets to 1 when the run breaks, so earlier restrictions carry over to later
 			// neighbours.
 			double scale = 1;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				if (recentered[i] < locations[i])
 				{
@@ -426,7 +426,7 @@ namespace com.soldetro.common {
 			}
 			scale = 1;
 			// Mirror sweep from the right for entries that moved above their location.
-			for (int i = num - 1; i > -1; i--)
+			for (int i = count - 1; i > -1; i--)
 			{
 				if (recentered[i] > locations[i])
 				{
@@ -439,7 +439,7 @@ namespace com.soldetro.common {
 				}
 			}
 			// A final clamp, because the weight sweeps can push entries back outside the band.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				recentered[i] = (double) System.Math.Max(recentered[i], min);
 				recentered[i] = (double) System.Math.Min(recentered[i], max);
@@ -529,8 +529,8 @@ namespace com.soldetro.common {
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private com.soldetro.drawing.TSConnector GetEndConnector(int num) {
-            com.soldetro.drawing.TSDEdge cotEdge = layoutEdges[num].DrawingEdge();
+        private com.soldetro.drawing.TSConnector GetEndConnector(int edgeIndex) {
+            com.soldetro.drawing.TSDEdge cotEdge = layoutEdges[edgeIndex].DrawingEdge();
             LayoutNode src = graph2.GetNode((com.soldetro.drawing.TSDNode) cotEdge.getSourceNode());
             LayoutNode tgt = graph2.GetNode((com.soldetro.drawing.TSDNode) cotEdge.getTargetNode());
             com.soldetro.drawing.TSConnector lowestConnector;
@@ -647,21 +647,21 @@ namespace com.soldetro.common {
                     // right to left otherwise. It builds a chain of corner points in eacc and
                     // projects each node onto that chain to get its port offset.
                     for (int e = xStart; e >= 0 &&e < Rings[metaId].Length; e+= dir) {
-                        int num = Rings[metaId][e];
+                        int node = Rings[metaId][e];
                          double skewedBaseValue;
-                         if (num < RealNodeCount) {
-                            skewedBaseValue = nodeCoordinates[num][1];
+                         if (node < RealNodeCount) {
+                            skewedBaseValue = nodeCoordinates[node][1];
                         } else {
                             skewedBaseValue = g;
                         }
                         // A node is measured only when lowEnd disagrees with whether it is a real
                         // node. With lowEnd set, only dummy nodes (index at or above
                         // RealNodeCount) get offsets; with it clear, only real nodes do.
-                        if (((cF ^ (num < RealNodeCount ? 1 : 0)) != 0)) {
+                        if (((cF ^ (node < RealNodeCount ? 1 : 0)) != 0)) {
                              if (((java.util.List)eacc).isEmpty()) {
                                  // Negative infinity marks a node with nothing earlier in the
                                  // layer to clear, so it has no usable offset.
-                                 portOffsets[num][xIndex] = double.NegativeInfinity;
+                                 portOffsets[node][xIndex] = double.NegativeInfinity;
                             } else {
                                  com.soldetro.drawing.geometry.TSConstPoint ptIn =
                                        new com.soldetro.drawing.geometry.TSConstPoint(xValue,
@@ -686,7 +686,7 @@ namespace com.soldetro.common {
                                  // the node again gets negative infinity.
                                  if (uA != 0 && skewedBaseValue <= threePoint.getY() ||
                                          uA == 0 && skewedBaseValue >= threePoint.getY()) {
-                                     portOffsets[num][xIndex] = double.NegativeInfinity;
+                                     portOffsets[node][xIndex] = double.NegativeInfinity;
                                 } else {
                                     // Linear interpolation between (xValue, skewedBaseValue) and
                                     // the chain point, taken at height nodeYVal. For example,
@@ -696,7 +696,7 @@ namespace com.soldetro.common {
                                     double Sep = xValue + (threePoint.getX() - xValue) *
                                        (nodeYVal - skewedBaseValue) /
                                           (threePoint.getY() - skewedBaseValue);
-                                    portOffsets[num][xIndex] = Sep - lastOrgSep;
+                                    portOffsets[node][xIndex] = Sep - lastOrgSep;
                                 }
                             }
                         }
@@ -706,21 +706,21 @@ namespace com.soldetro.common {
                         if (nextNum>=0 &&
                            nextNum < Rings[metaId].Length) {
                        int nextTmp = Rings[metaId][nextNum];
-                       orgSep = GetPairCost(num,nextTmp);
+                       orgSep = GetPairCost(node,nextTmp);
                        sacVal = nodeWidths[nextTmp]/2;
                         }
-                        if (num < RealNodeCount) {
-                            double nodeSep = GetNodeSpacing(layoutNodes[num].GetDrawingNode())/2;
-                            double nextXValue = xValue + firstSign*java.lang.Math.min(nodeWidths[num]/2 +
+                        if (node < RealNodeCount) {
+                            double nodeSep = GetNodeSpacing(layoutNodes[node].GetDrawingNode())/2;
+                            double nextXValue = xValue + firstSign*java.lang.Math.min(nodeWidths[node]/2 +
                                      nodeSep,orgSep-sacVal);
                             double yvall;
                             if (nodeSign == 1) {
-                                yvall =  ComputeNodeOffset(layoutNodes[num]) - minSpacing/4;
+                                yvall =  ComputeNodeOffset(layoutNodes[node]) - minSpacing/4;
                             } else {
-                                yvall =  ComputeNodeOffset2(layoutNodes[num]) - minSpacing/4;
+                                yvall =  ComputeNodeOffset2(layoutNodes[node]) - minSpacing/4;
                             }
                             double nextBaseValue = skewedBaseValue +
-                                  nodeSign*(heights[num]/2 + yvall);
+                                  nodeSign*(heights[node]/2 + yvall);
                             com.soldetro.drawing.geometry.TSConstPoint nextPoint =
                                      new com.soldetro.drawing.geometry.TSConstPoint(nextXValue,
                                         nextBaseValue);
