@@ -511,17 +511,17 @@ namespace com.soldetro.common
         /// </summary>
         protected internal virtual int CountFreeNodes()
         {
-            int num = 0;
+            int count = 0;
             Iterator iterator = this.nodes().iterator();
             while (iterator.hasNext())
             {
                 ConstraintNode constraintNode = (ConstraintNode)iterator.next();
                 if (constraintNode.IsFree())
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -597,17 +597,17 @@ namespace com.soldetro.common
         /// </summary>
         public virtual int CountUntypedNodes()
         {
-            int num = 0;
+            int count = 0;
             Iterator iterator = this.nodes().iterator();
             while (iterator.hasNext())
             {
                 ConstraintNode constraintNode = (ConstraintNode)iterator.next();
                 if (constraintNode.getType() == ConstraintNode.UnassignedType)
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -639,59 +639,59 @@ namespace com.soldetro.common
             Iterator iterator = list.iterator();
             while (iterator.hasNext())
             {
-                ConstraintNode constraintNode = (ConstraintNode)iterator.next();
+                ConstraintNode node = (ConstraintNode)iterator.next();
                 // A free node with no incoming edges keeps negative infinity as its value.
-                double num = double.NegativeInfinity;
-                Iterator iterator2 = constraintNode.inEdges().iterator();
+                double longest = double.NegativeInfinity;
+                Iterator iterator2 = node.inEdges().iterator();
                 while (iterator2.hasNext())
                 {
-                    ConstraintEdge constraintEdge = (ConstraintEdge)iterator2.next();
-                    ConstraintNode constraintNode2 = (ConstraintNode)constraintEdge.getSourceNode();
-                    double num2;
-                    if (constraintNode2.IsFree())
+                    ConstraintEdge inEdge = (ConstraintEdge)iterator2.next();
+                    ConstraintNode source = (ConstraintNode)inEdge.getSourceNode();
+                    double sourceValue;
+                    if (source.IsFree())
                     {
                         // The value is read back from the map filled earlier in this same loop.
-                        num2 = ((double)tsHashMap.get(constraintNode2));
+                        sourceValue = ((double)tsHashMap.get(source));
                     }
                     else
                     {
-                        num2 = this.GetPosition(constraintNode2);
+                        sourceValue = this.GetPosition(source);
                     }
                     // Longest path: the node's value is its largest source value plus edge weight.
                     // For example, sources at 10 with weight 5 and at 12 with weight 0 give 15.
-                    num = Math.Max(num2 + constraintEdge.GetWeight(), num);
+                    longest = Math.Max(sourceValue + inEdge.GetWeight(), longest);
                 }
-                tsHashMap.put(constraintNode, num);
+                tsHashMap.put(node, longest);
             }
             iterator = this.edges().iterator();
             while (iterator.hasNext())
             {
-                ConstraintEdge constraintEdge2 = (ConstraintEdge)iterator.next();
-                ConstraintNode constraintNode3 = (ConstraintNode)constraintEdge2.getSourceNode();
-                ConstraintNode constraintNode4 = (ConstraintNode)constraintEdge2.getTargetNode();
-                double num3;
-                if (constraintNode3.IsFree())
+                ConstraintEdge edge = (ConstraintEdge)iterator.next();
+                ConstraintNode source = (ConstraintNode)edge.getSourceNode();
+                ConstraintNode target = (ConstraintNode)edge.getTargetNode();
+                double sourceValue;
+                if (source.IsFree())
                 {
-                    num3 = ((double)tsHashMap.get(constraintNode3));
+                    sourceValue = ((double)tsHashMap.get(source));
                 }
                 else
                 {
-                    num3 = this.GetPosition(constraintNode3);
+                    sourceValue = this.GetPosition(source);
                 }
-                double num4;
-                if (constraintNode4.IsFree())
+                double targetValue;
+                if (target.IsFree())
                 {
-                    num4 = ((double)tsHashMap.get(constraintNode4));
+                    targetValue = ((double)tsHashMap.get(target));
                 }
                 else
                 {
-                    num4 = this.GetPosition(constraintNode4);
+                    targetValue = this.GetPosition(target);
                 }
                 // An edge is satisfied when target minus source is at least its weight. For
                 // example, a weight of 20 with source 0 and target 15 gives an error of 5.
                 // Weightless edges carry NaN, so their error is never positive and they are never
                 // reported.
-                double error = constraintEdge2.GetWeight() - num4 + num3;
+                double error = edge.GetWeight() - targetValue + sourceValue;
                 if (error > 0.0)
                 {
                     TSSystem.println("error = " + error, 2);

@@ -128,7 +128,7 @@ namespace com.soldetro.common
 			// Returns, in sorted order, single edges and new sub-groups of edges with equal
 			// endpoints; depths run on from this group's depth, one per edge, so a sub-group takes
 			// the depth of its first edge.
-			TSArrayList tSArrayList = new TSArrayList();
+			TSArrayList result = new TSArrayList();
 			TSSort.sort(items, endpointComparer);
 			java.util.Iterator iterator = items.iterator();
 			LinkedEdge next = (LinkedEdge)iterator.next();
@@ -136,11 +136,11 @@ namespace com.soldetro.common
 			// is null rather than a list; an empty group throws at the first next() call above.
 			if (endpointComparer.compare((object)next, items.get(items.size() - 1)) == 0)
 			{
-				tSArrayList = null;
+				result = null;
 			}
 			else
 			{
-				int num = GetDepth();
+				int depth = GetDepth();
 				while (true)
 				{
 					if (next == null)
@@ -159,13 +159,13 @@ namespace com.soldetro.common
 					if (next != null && endpointComparer.compare((object)current, (object)next) == 0)
 					{
 						EdgeGroup group = new EdgeGroup((java.util.List)(object)java.util.Collections.EMPTY_LIST);
-						tSArrayList.add(group);
+						result.add(group);
 						// The sub-group is placed at the top level; its members get parent and
 						// depth int.MinValue from AddItem.
 						group.SetParent(null);
-						((HierarchyNode)group).SetDepth(num);
+						((HierarchyNode)group).SetDepth(depth);
 						group.AddItem(current);
-						num++;
+						depth++;
 						while (true)
 						{
 							if (next == null || endpointComparer.compare((object)current, (object)next) != 0)
@@ -173,7 +173,7 @@ namespace com.soldetro.common
 								break;
 							}
 							group.AddItem(next);
-							num++;
+							depth++;
 							if (iterator.hasNext())
 							{
 								next = (LinkedEdge)iterator.next();
@@ -186,13 +186,13 @@ namespace com.soldetro.common
 					}
 					else
 					{
-						tSArrayList.add((object)current);
-						((HierarchyNode)current).SetDepth(num);
-						num++;
+						result.add((object)current);
+						((HierarchyNode)current).SetDepth(depth);
+						depth++;
 					}
 				}
 			}
-			return (java.util.List)(object)tSArrayList;
+			return (java.util.List)(object)result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -201,15 +201,15 @@ namespace com.soldetro.common
 			NodeList result = new NodeList();
 			TSSort.sort(items, rankComparer);
 			LinkedEdge first = (LinkedEdge)items.get(0);
-			// num is 1 when the vertical test and the node-base flag disagree, and then depths
+			// ascending is 1 when the vertical test and the node-base flag disagree, and then depths
 			// ascend; otherwise they descend.
-			int num = (!((object)first.GetGroup() == (object)Orientation.Vertical == first.GetNodeBase().IsForward()) ? 1 : 0);
-			int num2 = GetDepth();
-			if (num == 0)
+			int ascending = (!((object)first.GetGroup() == (object)Orientation.Vertical == first.GetNodeBase().IsForward()) ? 1 : 0);
+			int depth = GetDepth();
+			if (ascending == 0)
 			{
 				// Descending starts at the last slot so the same range is used: depth 10 with 3
 				// items gives 12, 11, 10.
-				num2 += items.size() - 1;
+				depth += items.size() - 1;
 			}
 			java.util.Iterator iterator = items.iterator();
 			while (true)
@@ -220,15 +220,15 @@ namespace com.soldetro.common
 				}
 				LinkedEdge edge = (LinkedEdge)iterator.next();
 				edge.SetParent(this);
-				((HierarchyNode)edge).SetDepth(num2);
+				((HierarchyNode)edge).SetDepth(depth);
 				result.add((object)edge);
-				if (num != 0)
+				if (ascending != 0)
 				{
-					num2++;
+					depth++;
 				}
 				else
 				{
-					num2--;
+					depth--;
 				}
 			}
 			return (java.util.List)(object)result;
