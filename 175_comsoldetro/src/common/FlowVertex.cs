@@ -45,31 +45,31 @@ namespace com.soldetro.common
 			node = segment;
 			OrientedSegment start = segment.GetStartSideNeighbor();
 			OrientedSegment end = segment.GetReverseNeighbor();
-			int num = 0;
-			int num2 = 0;
+			int startDirection = 0;
+			int endDirection = 0;
 			// The arc direction is -1 or 1 depending on whether the neighbour's orientation
 			// matches this segment's. It stays 0 when there is no neighbour.
-			int num3 = (segment.GetOrientation().GetOrdinal() == 1) ? 1 : 0;
+			int pointsRight = (segment.GetOrientation().GetOrdinal() == 1) ? 1 : 0;
 			if (start != null)
 			{
-				if (num3 == ((start.GetOrientation().GetOrdinal() != 0) ? 0 : 1))
+				if (pointsRight == ((start.GetOrientation().GetOrdinal() != 0) ? 0 : 1))
 				{
-					num = -1;
+					startDirection = -1;
 				}
 				else
 				{
-					num = 1;
+					startDirection = 1;
 				}
 			}
 			if (end != null)
 			{
-				if (num3 == ((end.GetOrientation().GetOrdinal() != 0) ? 0 : 1))
+				if (pointsRight == ((end.GetOrientation().GetOrdinal() != 0) ? 0 : 1))
 				{
-					num2 = 1;
+					endDirection = 1;
 				}
 				else
 				{
-					num2 = -1;
+					endDirection = -1;
 				}
 			}
 			// For a polygon the offset is the box environment, negated for Right and kept as is
@@ -128,7 +128,7 @@ namespace com.soldetro.common
 			forwardArc.tag = null;
 			forwardArc.sourceNode = segment;
 			forwardArc.targetNode = (EditableSegment)start;
-			forwardArc.direction = num;
+			forwardArc.direction = startDirection;
 			forwardArc.kind = 1;
 			forwardArc.rank = start.GetOrder();
 			forwardArc.priority = order;
@@ -139,7 +139,7 @@ namespace com.soldetro.common
 			backwardArc.tag = null;
 			backwardArc.sourceNode = segment;
 			backwardArc.targetNode = (EditableSegment)end;
-			backwardArc.direction = num2;
+			backwardArc.direction = endDirection;
 			backwardArc.kind = -1;
 			backwardArc.rank = end.GetOrder();
 			backwardArc.priority = order;
@@ -203,7 +203,6 @@ namespace com.soldetro.common
 		{
 			FlowVertex other = (FlowVertex)obj;
 			// Orders by level, then by order. Distinct vertices with both equal compare as 0.
-			int num = 0;
 			if (other != this)
 			{
 				if (level > other.level)
@@ -223,7 +222,7 @@ namespace com.soldetro.common
 					return -1;
 				}
 			}
-			return num;
+			return 0;
 		}
 
 		[HideFromJava]
