@@ -22,16 +22,16 @@ namespace com.soldetro.common
 		public virtual int compare(object b, object d)
 		{
 			TSPoint point = (TSPoint)b;
-			TSPoint tSPoint2 = (TSPoint)d;
+			TSPoint secondPoint = (TSPoint)d;
 			// atan2 gives values from -pi to pi, so the order starts just below the negative X
 			// axis.
-			double num = StrictMath.atan2(point.getY() - OrientationOptimizer.GetCenter(Owner).getY(), point.getX() - OrientationOptimizer.GetCenter(Owner).getX());
-			double num2 = StrictMath.atan2(tSPoint2.getY() - OrientationOptimizer.GetCenter(Owner).getY(), tSPoint2.getX() - OrientationOptimizer.GetCenter(Owner).getX());
-			if (num > num2)
+			double firstAngle = StrictMath.atan2(point.getY() - OrientationOptimizer.GetCenter(Owner).getY(), point.getX() - OrientationOptimizer.GetCenter(Owner).getX());
+			double secondAngle = StrictMath.atan2(secondPoint.getY() - OrientationOptimizer.GetCenter(Owner).getY(), secondPoint.getX() - OrientationOptimizer.GetCenter(Owner).getX());
+			if (firstAngle > secondAngle)
 			{
 				return -1;
 			}
-			if (num < num2)
+			if (firstAngle < secondAngle)
 			{
 				return 1;
 			}

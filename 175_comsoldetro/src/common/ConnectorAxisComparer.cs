@@ -24,35 +24,34 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal ConnectorAxisComparer(SideNodeLayout layout, bool isHorizontal)
 		{
-			bool flag = isHorizontal;
 			owner = layout;
-			horizontal = flag;
+			horizontal = isHorizontal;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual int compare(object a, object b)
 		{
 			TSConnector connector = (TSConnector) a;
-			TSConnector tSConnector2 = (TSConnector) b;
-			double num;
-			double num2;
+			TSConnector other = (TSConnector) b;
+			double coordinate;
+			double otherCoordinate;
 			if (horizontal)
 			{
-				num = (double) connector.getLocalCenterY();
-				num2 = (double) tSConnector2.getLocalCenterY();
+				coordinate = (double) connector.getLocalCenterY();
+				otherCoordinate = (double) other.getLocalCenterY();
 			}
 			else
 			{
-				num = (double) connector.getLocalCenterX();
-				num2 = (double) tSConnector2.getLocalCenterX();
+				coordinate = (double) connector.getLocalCenterX();
+				otherCoordinate = (double) other.getLocalCenterX();
 			}
 			// Explicit comparisons return 0 for equal centers, so the sort keeps their original
 			// order; a NaN center compares equal to anything.
-			if (num < num2)
+			if (coordinate < otherCoordinate)
 			{
 				return -1;
 			}
-			if (num > num2)
+			if (coordinate > otherCoordinate)
 			{
 				return 1;
 			}

@@ -29,10 +29,10 @@ namespace com.soldetro.common
 			global::com.soldetro.drawing.TSConnector secondConnector = (global::com.soldetro.drawing.TSConnector)obj2;
 			global::com.soldetro.drawing.geometry.TSConstPoint firstTarget = (global::com.soldetro.drawing.geometry.TSConstPoint)firstConnector.getUserObject();
 			global::com.soldetro.drawing.geometry.TSConstPoint secondTarget = (global::com.soldetro.drawing.geometry.TSConstPoint)secondConnector.getUserObject();
-			int num;
+			int result;
 			if (firstConnector.getOwner().getID() < secondConnector.getOwner().getID())
 			{
-				num = -1;
+				result = -1;
 			}
 			else if (firstConnector.getOwner().getID() <= secondConnector.getOwner().getID())
 			{
@@ -40,7 +40,7 @@ namespace com.soldetro.common
 				int secondSide = global::com.soldetro.common.ConnectorOrderLayout.GetConnectorSide(secondConnector);
 				if (firstSide < secondSide)
 				{
-					num = -1;
+					result = -1;
 				}
 				else if (firstSide <= secondSide)
 				{
@@ -69,23 +69,23 @@ namespace com.soldetro.common
 					// puts the second connector first. This method never returns 0.
 					if (centerOffset.getX() + centerOffset.getY() > 0)
 					{
-						num = 1;
+						result = 1;
 					}
 					else
 					{
-						num = -1;
+						result = -1;
 					}
 				}
 				else
 				{
-					num = 1;
+					result = 1;
 				}
 			}
 			else
 			{
-				num = 1;
+				result = 1;
 			}
-			return num;
+			return result;
 		}
 		[HideFromJava]
 		bool global::java.util.Comparator.equals(object obj) => global::java.lang.Object.instancehelper_equals(this, obj);

@@ -13,16 +13,16 @@ namespace com.soldetro.common {
         /// <param name="obj2"> The second object to compare
         /// </param>
         public virtual int compare(object obj1, object obj2) {
-            double num = (double) ((java.lang.Double)
+            double first = (double) ((java.lang.Double)
                                   ((TSConstPair)(TSPair)obj1).getFirstObject()).doubleValue();
-            double num2 = (double) ((java.lang.Double)
+            double second = (double) ((java.lang.Double)
                                   ((TSConstPair)(TSPair)obj2).getFirstObject()).doubleValue();
 
             // Pairs must hold a java.lang.Double first; anything else throws. NaN compares equal
             // to everything.
-            if (num < num2) {
+            if (first < second) {
                 return -1;
-            } else if (num > num2) {
+            } else if (first > second) {
                 return 1;
             }
             return 0;

@@ -254,14 +254,14 @@ namespace com.soldetro.common
                     return 1;
                 if (first.Width() > second.Width())
                     return -1;
-                int num = second.Weight - first.Weight;
-                if (num == 0)
+                int result = second.Weight - first.Weight;
+                if (result == 0)
                 {
-                    num = second.Sequence - first.Sequence;
-                    if (num == 0)
-                        num = second.BaseLevel - first.BaseLevel;
+                    result = second.Sequence - first.Sequence;
+                    if (result == 0)
+                        result = second.BaseLevel - first.BaseLevel;
                 }
-                return num;
+                return result;
             }
 
             bool java.util.Comparator.equals(object obj)

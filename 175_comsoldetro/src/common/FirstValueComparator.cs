@@ -22,13 +22,13 @@ namespace com.soldetro.common
 		{
 			ChainWalker walker = (ChainWalker)b;
 			ChainWalker walker2 = (ChainWalker)d;
-			double num = walker.GetEndpoint(0).GetCrossCoord();
-			double num2 = walker2.GetEndpoint(0).GetCrossCoord();
-			if (num < num2)
+			double firstCoord = walker.GetEndpoint(0).GetCrossCoord();
+			double secondCoord = walker2.GetEndpoint(0).GetCrossCoord();
+			if (firstCoord < secondCoord)
 			{
 				return -1;
 			}
-			if (num > num2)
+			if (firstCoord > secondCoord)
 			{
 				return 1;
 			}

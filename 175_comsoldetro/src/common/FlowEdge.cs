@@ -106,32 +106,32 @@ namespace com.soldetro.common
 		public int compareTo(object obj)
 		{
 			FlowEdge other = (FlowEdge)obj;
-			int num;
+			int result;
 			if (other == this)
 			{
-				num = 0;
+				result = 0;
 			}
 			else if (cost > other.cost)
 			{
-				num = 1;
+				result = 1;
 			}
 			else if (cost < other.cost)
 			{
-				num = -1;
+				result = -1;
 			}
 			else if (rank < other.rank)
 			{
-				num = -1;
+				result = -1;
 			}
 			else if (rank > other.rank)
 			{
-				num = 1;
+				result = 1;
 			}
 			else
 			{
-				num = 0;
+				result = 0;
 			}
-			return num;
+			return result;
 		}
 
 		[HideFromJava]

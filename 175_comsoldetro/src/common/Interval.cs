@@ -60,16 +60,16 @@ namespace com.soldetro.common
         public virtual int compareTo(object obj)
         {
             Interval other = (Interval)obj;
-            int num = 0;
+            int result = 0;
             if (this.end < other.end)
-                num = -1;
+                result = -1;
             else if (this.end > other.end)
-                num = 1;
+                result = 1;
             else if (this.start < other.start)
-                num = -1;
+                result = -1;
             else if (this.start > other.start)
-                num = 1;
-            return num;
+                result = 1;
+            return result;
         }
 
         public sealed override bool equals(object obj)
