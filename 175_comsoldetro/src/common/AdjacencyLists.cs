@@ -75,22 +75,22 @@ namespace com.soldetro.common {
         /// <param name="i1"> The first node. </param>
         /// <param name="i2"> The second node. </param>
         public virtual void RemoveEdge(int i1, int i2) {
-            int num = this.Heads[i1];
-            int num2 = -1;
+            int edge = this.Heads[i1];
+            int previous = -1;
             // Only the first matching link is unlinked; its slot is not reused, and EdgeCount does
             // not change.
-            while (num >= 0) {
-                int num3 = this.Targets[num];
-                if (num3 == i2) {
-                    if (num2 >= 0) {
-                        this.NextEdges[num2] = this.NextEdges[num];
+            while (edge >= 0) {
+                int target = this.Targets[edge];
+                if (target == i2) {
+                    if (previous >= 0) {
+                        this.NextEdges[previous] = this.NextEdges[edge];
                     } else {
-                        this.Heads[i1] = this.NextEdges[num];
+                        this.Heads[i1] = this.NextEdges[edge];
                     }
                     break;
                 }
-                num2 = num;
-                num = this.NextEdges[num];
+                previous = edge;
+                edge = this.NextEdges[edge];
             }
         }
 

@@ -227,38 +227,38 @@ namespace com.soldetro.common
 		private string BuildEdgeKey(int index)
 		{
 			com.soldetro.drawing.TSDEdge edge = edges2[index];
-			string text;
+			string sourceKey;
 			if (edge.getSourceConnector() == null)
 			{
 				// An end without a connector is written as its bare endpoint index. The "c" prefix
 				// keeps connector IDs apart from those indices.
-				text = new java.lang.StringBuilder().append("").append(edgeEndpoints[index][0]).toString();
+				sourceKey = new java.lang.StringBuilder().append("").append(edgeEndpoints[index][0]).toString();
 			}
 			else
 			{
-				text = new java.lang.StringBuilder().append("c").append(edge.getSourceConnector().getID()).toString();
+				sourceKey = new java.lang.StringBuilder().append("c").append(edge.getSourceConnector().getID()).toString();
 			}
-			string text2;
+			string targetKey;
 			if (edge.getTargetConnector() == null)
 			{
-				text2 = new java.lang.StringBuilder().append("").append(edgeEndpoints[index][1]).toString();
+				targetKey = new java.lang.StringBuilder().append("").append(edgeEndpoints[index][1]).toString();
 			}
 			else
 			{
-				text2 = new java.lang.StringBuilder().append("c").append(edge.getTargetConnector().getID()).toString();
+				targetKey = new java.lang.StringBuilder().append("c").append(edge.getTargetConnector().getID()).toString();
 			}
-			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(java.lang.String.instancehelper_length(text) + java.lang.String.instancehelper_length(text2) + 1);
-			if (java.lang.String.instancehelper_compareTo(text, text2) <= 0)
+			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(java.lang.String.instancehelper_length(sourceKey) + java.lang.String.instancehelper_length(targetKey) + 1);
+			if (java.lang.String.instancehelper_compareTo(sourceKey, targetKey) <= 0)
 			{
-				stringBuffer.append(text);
+				stringBuffer.append(sourceKey);
 				stringBuffer.append(' ');
-				stringBuffer.append(text2);
+				stringBuffer.append(targetKey);
 			}
 			else
 			{
-				stringBuffer.append(text2);
+				stringBuffer.append(targetKey);
 				stringBuffer.append(' ');
-				stringBuffer.append(text);
+				stringBuffer.append(sourceKey);
 			}
 			return stringBuffer.toString();
 		}

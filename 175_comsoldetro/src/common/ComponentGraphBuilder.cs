@@ -332,17 +332,17 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void BuildComponents()
 		{
-			LayoutOptions6 obj = (LayoutOptions6)e();
-			TSDGraph tsdg = obj.Graph();
-			orthogonal = obj.IsOrthogonal();
-			clipped = obj.IsClipped();
-			fixedConnectors = obj.GetFixedNodes();
+			LayoutOptions6 options = (LayoutOptions6)e();
+			TSDGraph tsdg = options.Graph();
+			orthogonal = options.IsOrthogonal();
+			clipped = options.IsClipped();
+			fixedConnectors = options.GetFixedNodes();
 			SplitComponents(tsdg);
-			LayoutCollections obj2 = new LayoutCollections();
-			obj2.SetNodeMap(copyMap);
-			obj2.SetNodeList(componentGraphs);
-			obj2.SetNodeSet(copiedFixedConnectors);
-			b(obj2);
+			LayoutCollections results = new LayoutCollections();
+			results.SetNodeMap(copyMap);
+			results.SetNodeList(componentGraphs);
+			results.SetNodeSet(copiedFixedConnectors);
+			b(results);
 		}
 
 		public virtual PrinoVan GetGraph3()

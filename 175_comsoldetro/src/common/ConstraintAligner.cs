@@ -45,7 +45,7 @@ namespace com.soldetro.common
             int num = useSecondAxis ? 1 : 0;
             int num2 = halve ? 1 : 0;
             List list = new NodeList();
-            TSHashMap tSHashMap = new TSHashMap();
+            TSHashMap indexByProfile = new TSHashMap();
             var index = 0;
             while (index < count)
             {
@@ -55,7 +55,7 @@ namespace com.soldetro.common
                     profile.Halve();
                 }
                 list.add(profile);
-                tSHashMap.put(profile, Integer.valueOf(index));
+                indexByProfile.put(profile, Integer.valueOf(index));
                 index++;
             }
             NodeOrdering2 ordering = new NodeOrdering2();
@@ -69,20 +69,20 @@ namespace com.soldetro.common
             CollectionGraph graph = ((GraphHolder)ordering.d()).GetGraph();
             int edgeCount = graph.numberOfEdges();
             Iterator iterator = graph.edges().iterator();
-            var num5 = 0;
+            var edgeIndex = 0;
             // Reads exactly edgeCount edges; sources, targets and offsets must hold at least that
             // many entries.
-            while (num5 < edgeCount)
+            while (edgeIndex < edgeCount)
             {
                 TSEdge edge = (TSEdge)iterator.next();
                 DataNode sourceNode = (DataNode)edge.getSourceNode();
                 DataNode targetNode = (DataNode)edge.getTargetNode();
                 Profile sourceProfile = (Profile)sourceNode.GetValue();
                 Profile targetProfile = (Profile)targetNode.GetValue();
-                sources[num5] = ((Integer)tSHashMap.get(sourceProfile)).intValue();
-                targets[num5] = ((Integer)tSHashMap.get(targetProfile)).intValue();
-                offsets[num5] = this.ComputeOverlap(sourceProfile, targetProfile);
-                num5++;
+                sources[edgeIndex] = ((Integer)indexByProfile.get(sourceProfile)).intValue();
+                targets[edgeIndex] = ((Integer)indexByProfile.get(targetProfile)).intValue();
+                offsets[edgeIndex] = this.ComputeOverlap(sourceProfile, targetProfile);
+                edgeIndex++;
             }
             return edgeCount;
         }

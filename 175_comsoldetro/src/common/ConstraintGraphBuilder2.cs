@@ -231,7 +231,7 @@ namespace com.soldetro.common
 			TSSort.sort(constraintEdgeList, BinaryNode.orderComparer);
 			TSSort.sort((java.util.List)arrayList, ConstraintGraphBuilder2.pairComparator);
 			NodeList components = new NodeList();
-			int num = 0;
+			int depth = 0;
 			iterator = constraintEdgeList.iterator();
 			java.util.Iterator pairIterator = ((java.util.List)arrayList).iterator();
 			BinaryNode edgeNode = null;
@@ -252,8 +252,8 @@ namespace com.soldetro.common
 				// Each component takes its group and weight from its first node and gets a depth
 				// equal to its creation index, starting at 0.
 				ConstraintLayout2 layout = new ConstraintLayout2(edgeNode.GetGroup(), edgeNode.GetWeight());
-				((HierarchyNode)layout).SetDepth(num);
-				num++;
+				((HierarchyNode)layout).SetDepth(depth);
+				depth++;
 				layout.AddNode(edgeNode);
 				if (iterator.hasNext())
 				{
@@ -362,7 +362,7 @@ namespace com.soldetro.common
 			// uses 0 to 4, the second starts from the value it hands back.
 			if (ccList.size() > 0)
 			{
-				int num = 0;
+				int position = 0;
 				java.util.Iterator iterator = ccList.iterator();
 				for (;;)
 				{
@@ -371,7 +371,7 @@ namespace com.soldetro.common
 						break;
 					}
 					ConstraintLayout2 layout = (ConstraintLayout2)iterator.next();
-					num = layout.AssignPositions(num);
+					position = layout.AssignPositions(position);
 				}
 			}
 			java.util.Iterator iterator2 = originalConstraintEdgeList.iterator();
@@ -465,14 +465,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CountNodes()
 		{
-			int num = 0;
+			int count = 0;
 			java.util.List list = ((ConstraintGraphData)this.e()).Chains();
 			for (java.util.Iterator iterator = list.iterator(); iterator.hasNext();)
 			{
 				ShapeElement shape = (ShapeElement)iterator.next();
-				num += ((java.util.List)shape.GetChildren()).size();
+				count += ((java.util.List)shape.GetChildren()).size();
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

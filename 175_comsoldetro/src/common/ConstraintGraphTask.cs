@@ -39,22 +39,22 @@ namespace com.soldetro.common
 				}
 				else
 				{
-					double num = layoutService.Scale();
-					double num2 = constraintEdge.GetWeight();
+					double tolerance = layoutService.Scale();
+					double weight = constraintEdge.GetWeight();
 					// The scale acts as a tolerance. For example, with weight 10, scale 1 and a
 					// gap of 9.5, the slack is 10.5, so the edge passes.
-					double num3 = targetSegment.GetCrossCoord() - sourceSegment.GetCrossCoord() + num;
-					if (num3 < num2)
+					double slack = targetSegment.GetCrossCoord() - sourceSegment.GetCrossCoord() + tolerance;
+					if (slack < weight)
 					{
 						// The input is rejected only when both segments have endpoint pairs.
 						// Otherwise the inequality is added even though it is already violated.
 						if (sourceSegment.GetEndpointPair() != null && targetSegment.GetEndpointPair() != null)
 						{
-							string message = new java.lang.StringBuilder().append("Bad edge router input: Initial geometry does not satisfy consrtaint graph. Edge length = ").append(num2).append(" actual distance = ").append(targetSegment.GetCrossCoord() - sourceSegment.GetCrossCoord()).toString();
+							string message = new java.lang.StringBuilder().append("Bad edge router input: Initial geometry does not satisfy consrtaint graph. Edge length = ").append(weight).append(" actual distance = ").append(targetSegment.GetCrossCoord() - sourceSegment.GetCrossCoord()).toString();
 							throw new TSServiceException(message);
 						}
 					}
-					layoutService.AddInequality(sourceSegment, targetSegment, num2, num2);
+					layoutService.AddInequality(sourceSegment, targetSegment, weight, weight);
 				}
 			}
 		}
@@ -73,25 +73,25 @@ namespace com.soldetro.common
 					if (((PrinoVanObject)node).getUserObject() != null)
 					{
 						RectangularShape shape = (RectangularShape)layoutService.FindNode((TSDNode)((TSPair)((PrinoVanObject)node).getUserObject()).getFirstObject());
-						double num = 0f;
+						double crossCoord = 0f;
 						// The side code in the user object picks which shape side gives the cross
 						// coordinate. An unknown code gives 0.
 						switch (((java.lang.Number)((TSPair)((PrinoVanObject)node).getUserObject()).getSecondObject()).intValue())
 						{
 						case 1:
-							num = (double)shape.GetFirstSideCoordinate();
+							crossCoord = (double)shape.GetFirstSideCoordinate();
 							break;
 						case 2:
-							num = (double)shape.GetThirdSideCoordinate();
+							crossCoord = (double)shape.GetThirdSideCoordinate();
 							break;
 						case 3:
-							num = (double)shape.GetSecondSideCoordinate();
+							crossCoord = (double)shape.GetSecondSideCoordinate();
 							break;
 						case 4:
-							num = (double)shape.GetFourthSideCoordinate();
+							crossCoord = (double)shape.GetFourthSideCoordinate();
 							break;
 						}
-						result.SetCrossCoord(num);
+						result.SetCrossCoord(crossCoord);
 					}
 					// A segment with no orientation gets a default: Up for horizontal graphs and
 					// Right for vertical ones.

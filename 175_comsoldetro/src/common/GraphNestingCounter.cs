@@ -23,21 +23,21 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int CountEdgeNesting(TSDEdge tsde)
         {
-            int num = 0;
-            num += this.CountNesting((TSDGraph)tsde.getSourceNode().getOwnerGraph());
-            num += this.CountNesting((TSDGraph)tsde.getTargetNode().getOwnerGraph());
+            int count = 0;
+            count += this.CountNesting((TSDGraph)tsde.getSourceNode().getOwnerGraph());
+            count += this.CountNesting((TSDGraph)tsde.getTargetNode().getOwnerGraph());
             java.util.Iterator iterator = this.collector.GetEdgeRoute(tsde).iterator();
             while (iterator.hasNext())
             {
                 TSDNode node = (TSDNode)iterator.next();
                 if (node.isExpanded())
                 {
-                    num += this.CountNesting(TSNestingManager.getNestedGraph(node));
+                    count += this.CountNesting(TSNestingManager.getNestedGraph(node));
                     continue;
                 }
-                num += this.CountNesting((TSDGraph)node.getOwnerGraph());
+                count += this.CountNesting((TSDGraph)node.getOwnerGraph());
             }
-            return num;
+            return count;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,15 +55,15 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int CountNesting(TSDGraph tsdg)
         {
-            int num = 0;
+            int count = 0;
             if (!this.visitedGraphs.contains(tsdg))
             {
                 // The recursion stops at the owner graph, which the constructor marks as visited;
                 // a chain that never reaches a visited graph would keep recursing.
-                num = this.CountNesting(TSNestingManager.nestedWithinGraph(tsdg)) + 1;
+                count = this.CountNesting(TSNestingManager.nestedWithinGraph(tsdg)) + 1;
                 this.visitedGraphs.add(tsdg);
             }
-            return num;
+            return count;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,14 +89,14 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int CountEdgesNesting(java.util.Collection c)
         {
-            int num = 0;
+            int count = 0;
             java.util.Iterator iterator = c.iterator();
             while (iterator.hasNext())
             {
                 TSDEdge tsde = (TSDEdge)iterator.next();
-                num += this.CountEdgeNesting(tsde);
+                count += this.CountEdgeNesting(tsde);
             }
-            return num;
+            return count;
         }
 
         public virtual java.util.Set GetVisitedGraphs()
