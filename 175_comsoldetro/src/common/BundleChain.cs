@@ -74,7 +74,6 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RouteChain(FlowRouter router, bool includeNodeBounds)
 		{
-			int includeBounds = (includeNodeBounds ? 1 : 0);
 			java.util.Iterator iterator = Bundles.iterator();
 			RouteBundle bundle = (RouteBundle)iterator.next();
 			PrimaryByKey.clear();
@@ -86,7 +85,7 @@ namespace com.soldetro.common
 			EdgeList slots;
 			do
 			{
-				slots = bundle.RouteSlots(slot, router, includeBounds != 0);
+				slots = bundle.RouteSlots(slot, router, includeNodeBounds);
 				LayoutSlot endSlot = (LayoutSlot)slots.getLast();
 				SecondaryByKey.put(bundle, endSlot);
 				PrimaryByKey.put(bundle, slot);

@@ -462,13 +462,12 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static TSConstPoint ComputeBorderPoint(TSDNode node, TSConstPoint from, TSConstPoint to, bool exiting)
 		{
-			int isExit = exiting ? 1 : 0;
 			TSConstPoint result;
 			if (!node.getBounds().intersectsLine(from.getX(), from.getY(), to.getX(), to.getY()))
 			{
 				result = null;
 			}
-			else if (node.contains(to) && isExit == 0 && to.getX() != node.getLeft() && to.getX() != node.getRight() && to.getY() != node.getTop() && to.getY() != node.getBottom())
+			else if (node.contains(to) && !exiting && to.getX() != node.getLeft() && to.getX() != node.getRight() && to.getY() != node.getTop() && to.getY() != node.getBottom())
 			{
 				result = to;
 			}
@@ -481,7 +480,7 @@ namespace com.soldetro.common
 					x = (double)to.getX();
 					if (to.getY() < from.getY())
 					{
-						if (isExit == 0)
+						if (!exiting)
 						{
 							// For an entry, a border that lies beyond the start point is
 							// unreachable from that side, so null is returned.
@@ -496,7 +495,7 @@ namespace com.soldetro.common
 							y = (double)node.getBottom();
 						}
 					}
-					else if (isExit == 0)
+					else if (!exiting)
 					{
 						if (node.getBottom() < from.getY())
 						{
@@ -514,7 +513,7 @@ namespace com.soldetro.common
 					y = (double)to.getY();
 					if (to.getX() < from.getX())
 					{
-						if (isExit == 0)
+						if (!exiting)
 						{
 							if (node.getRight() > from.getX())
 							{
@@ -527,7 +526,7 @@ namespace com.soldetro.common
 							x = (double)node.getLeft();
 						}
 					}
-					else if (isExit == 0)
+					else if (!exiting)
 					{
 						if (node.getLeft() < from.getX())
 						{

@@ -24,14 +24,12 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddConstraints(java.util.Collection newConstraints, bool reversible, bool flipped)
 		{
-			int flag = flipped ? 1 : 0;
-			int flag2 = reversible ? 1 : 0;
 			constraints.addAll(newConstraints);
-			if (flag != 0)
+			if (flipped)
 			{
 				flippedConstraints.addAll(newConstraints);
 			}
-			if (flag2 != 0)
+			if (reversible)
 			{
 				reversibleConstraints.addAll(newConstraints);
 			}

@@ -18,13 +18,12 @@ namespace com.soldetro.common
 		/// </summary>
 		private double ComputeSeparation(TSCircle first, TSCircle second, bool fullSeparation)
 		{
-			int num = (fullSeparation ? 1 : 0);
 			double radiusSum = unchecked((double)(first.getRadius() + second.getRadius()));
 			double dy = unchecked((double)(second.getY() - first.getY()));
 			double dx = unchecked((double)(second.getX() - first.getX()));
 			double touchingGap = (double)Math.sqrt(radiusSum * radiusSum - dy * dy);
 			double result = touchingGap;
-			if (dx < touchingGap && num == 0)
+			if (dx < touchingGap && !fullSeparation)
 			{
 				double distance = (double)Math.sqrt(dx * dx + dy * dy);
 				// Coincident centres have no direction, so the touching distance is used.
@@ -42,7 +41,6 @@ namespace com.soldetro.common
 		/// </summary>
 		private void PackHorizontally(bool fullSeparation)
 		{
-			int num = (fullSeparation ? 1 : 0);
 			CollectionGraph overlapGraph = this.BuildOverlapGraph();
 			DifferenceConstraintSolver solver = new DifferenceConstraintSolver();
 			// Runs before the solver instance is built.
@@ -62,7 +60,7 @@ namespace com.soldetro.common
 				DataNode targetNode = (DataNode)edge.getTargetNode();
 				TSCircle sourceCircle = (TSCircle)sourceNode.GetValue();
 				TSCircle targetCircle = (TSCircle)targetNode.GetValue();
-				constraints.AddSeparation(sourceCircle, targetCircle, this.ComputeSeparation(sourceCircle, targetCircle, num != 0));
+				constraints.AddSeparation(sourceCircle, targetCircle, this.ComputeSeparation(sourceCircle, targetCircle, fullSeparation));
 			}
 			constraints.SetConverged(false);
 			constraints.SetStepSize(0.01);

@@ -42,15 +42,13 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int ComputeAlignments(int count, ScanState[] states, int[] sources, int[] targets, double[] offsets, bool useSecondAxis, bool halve)
         {
-            int num = useSecondAxis ? 1 : 0;
-            int num2 = halve ? 1 : 0;
             List list = new NodeList();
             TSHashMap indexByProfile = new TSHashMap();
             var index = 0;
             while (index < count)
             {
-                Profile profile = new Profile(states[index], num != 0);
-                if (num2 != 0)
+                Profile profile = new Profile(states[index], useSecondAxis);
+                if (halve)
                 {
                     profile.Halve();
                 }

@@ -209,19 +209,18 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private java.util.List CollectCovered(EditableSegment segment, java.util.Map nodeMap, bool forward)
 		{
-			int forwardFlag = (forward ? 1 : 0);
 			com.soldetro.util.TSArrayList result = new com.soldetro.util.TSArrayList();
 			// Forward walks take segments in start order, backward walks in end order, so nearer
 			// segments are visited first.
-			com.soldetro.util.TSTreeSet queue = ((forwardFlag == 0) ? new com.soldetro.util.TSTreeSet(OrientedSegment.EndComparer) : new com.soldetro.util.TSTreeSet(OrientedSegment.StartComparer));
-			com.soldetro.util.TSTreeSet intervals = BuildIntervals(segment, nodeMap, forwardFlag != 0);
+			com.soldetro.util.TSTreeSet queue = (!forward ? new com.soldetro.util.TSTreeSet(OrientedSegment.EndComparer) : new com.soldetro.util.TSTreeSet(OrientedSegment.StartComparer));
+			com.soldetro.util.TSTreeSet intervals = BuildIntervals(segment, nodeMap, forward);
 			IntervalEndpoint lowest = (IntervalEndpoint)intervals.first();
 			IntervalEndpoint highest = (IntervalEndpoint)intervals.last();
 			// When the endpoints do not alternate start, end, start and so on, the intervals are
 			// built again, but the result is discarded.
 			if (!intervals.isEmpty() && !IsAlternating(intervals))
 			{
-				BuildIntervals(segment, nodeMap, forwardFlag != 0);
+				BuildIntervals(segment, nodeMap, forward);
 			}
 			queue.add(segment);
 			while (!queue.isEmpty() && !intervals.isEmpty())
@@ -297,11 +296,11 @@ namespace com.soldetro.common
 					}
 				}
 				DataNode currentNode = (DataNode)nodeMap.get(current);
-				java.util.Iterator iterator2 = ((forwardFlag != 0) ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
+				java.util.Iterator iterator2 = (forward ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
 				while (iterator2.hasNext())
 				{
 					com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator2.next();
-					object o = ((forwardFlag != 0) ? edge.getTargetNode() : edge.getSourceNode());
+					object o = (forward ? edge.getTargetNode() : edge.getSourceNode());
 					// Segments already in the tree set are not added twice, but a segment can be
 					// reached again after it has left the set.
 					queue.add(((DataNode)o).GetValue());
@@ -355,9 +354,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasBlockingEdge(java.util.Map nodeMap, EditableSegment segment, bool forward)
 		{
-			int forwardFlag = (forward ? 1 : 0);
 			int blocking = 0;
-			java.util.Iterator iterator = ((forwardFlag != 0) ? ((com.soldetro.graph.TSNode)nodeMap.get(segment)).outEdges().iterator() : ((com.soldetro.graph.TSNode)nodeMap.get(segment)).inEdges().iterator());
+			java.util.Iterator iterator = (forward ? ((com.soldetro.graph.TSNode)nodeMap.get(segment)).outEdges().iterator() : ((com.soldetro.graph.TSNode)nodeMap.get(segment)).inEdges().iterator());
 			while (blocking == 0 && iterator.hasNext())
 			{
 				com.soldetro.graph.TSEdge e = (com.soldetro.graph.TSEdge)iterator.next();
@@ -386,11 +384,10 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private com.soldetro.util.TSTreeSet BuildIntervals(EditableSegment segment, java.util.Map nodeMap, bool forward)
 		{
-			int forwardFlag = (forward ? 1 : 0);
 			com.soldetro.util.TSTreeSet result = new com.soldetro.util.TSTreeSet();
 			com.soldetro.util.TSArrayList neighbors = new com.soldetro.util.TSArrayList();
 			DataNode node = (DataNode)nodeMap.get(segment);
-			java.util.Iterator iterator = ((forwardFlag != 0) ? node.outEdges().iterator() : node.inEdges().iterator());
+			java.util.Iterator iterator = (forward ? node.outEdges().iterator() : node.inEdges().iterator());
 			while (iterator.hasNext())
 			{
 				com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator.next();
@@ -398,7 +395,7 @@ namespace com.soldetro.common
 				{
 					continue;
 				}
-				object o = ((forwardFlag != 0) ? ((DataNode)edge.getTargetNode()).GetValue() : ((DataNode)edge.getSourceNode()).GetValue());
+				object o = (forward ? ((DataNode)edge.getTargetNode()).GetValue() : ((DataNode)edge.getSourceNode()).GetValue());
 				EditableSegment neighbor = (EditableSegment)o;
 				neighbors.add(neighbor);
 			}

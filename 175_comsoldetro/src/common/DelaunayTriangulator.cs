@@ -639,14 +639,13 @@ namespace com.soldetro.common
 		/// </summary>
 		private com.soldetro.drawing.geometry.TSConstPoint ComputeConnectorCenter(com.soldetro.drawing.TSDEdge tsde, bool source)
 		{
-			int side = (source ? 1 : 0);
 			com.soldetro.drawing.geometry.TSConstPoint result = null;
-			if (side == 0 || tsde.getSourceConnector() == null)
+			if (!source || tsde.getSourceConnector() == null)
 			{
-				if (side != 0 || tsde.getTargetConnector() == null)
+				if (source || tsde.getTargetConnector() == null)
 				{
 					com.soldetro.drawing.TSDNode tsnode;
-					if (side != 0)
+					if (source)
 					{
 						tsnode = (com.soldetro.drawing.TSDNode)tsde.getSourceNode();
 					}
@@ -655,7 +654,7 @@ namespace com.soldetro.common
 						tsnode = (com.soldetro.drawing.TSDNode)tsde.getTargetNode();
 					}
 					int codes;
-					if (side != 0)
+					if (source)
 					{
 						codes = this.GetSourceSide(tsde);
 					}

@@ -78,10 +78,9 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool MergeSet(DequePair set, bool useBackward)
 		{
-			int backward = useBackward ? 1 : 0;
 			EdgeList chains = set.Forward;
 
-			if (backward != 0)
+			if (useBackward)
 			{
 				chains = set.Backward;
 			}

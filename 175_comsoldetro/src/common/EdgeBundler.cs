@@ -362,8 +362,7 @@ namespace com.soldetro.common
 
         public void SetForceSplit(bool b)
         {
-            int flag = b ? 1 : 0;
-            forceSplit = flag != 0;
+            forceSplit = b;
         }
 
         public int GetMargin()

@@ -45,10 +45,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual global::com.soldetro.common.LayoutSession CreateState(global::com.soldetro.common.EdgeEndpointClipper clipper, global::com.soldetro.common.EdgeSpacingCalculator spacingCalculator, global::java.util.Collection items, global::java.util.List pending, global::java.util.Collection sources, bool flag, bool active, global::com.soldetro.common.LayoutSession parent)
 		{
-			int flagValue = flag ? 1 : 0;
-			int activeValue = active ? 1 : 0;
 			global::com.soldetro.common.LayoutSettings4 settings = this.GetGraph2();
-			global::com.soldetro.common.LayoutSession session = new global::com.soldetro.common.LayoutSession(settings, flagValue != 0);
+			global::com.soldetro.common.LayoutSession session = new global::com.soldetro.common.LayoutSession(settings, flag);
 			global::java.util.List extraItems = settings.GetExtraItems();
 			int count = (extraItems == null) ? 0 : extraItems.size();
 			count += ((items == null) ? 0 : items.size());
@@ -64,7 +62,7 @@ namespace com.soldetro.common
 			session.AddCollectedItems(nodeSet);
 			session.pendingList = pending;
 			session.connectorRegistry = clipper;
-			session.isActive = (activeValue != 0);
+			session.isActive = active;
 			session.sourceCollection = sources;
 			session.isEnabled = this.GetGraph2().IsFixedWidth();
 			session.isDirty = this.GetGraph2().IsPacked();
@@ -102,12 +100,10 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual void AddOperations(global::com.soldetro.common.LayoutSession session, bool smooth, bool portsLast)
 		{
-			int portsLastValue = portsLast ? 1 : 0;
-			int smoothValue = smooth ? 1 : 0;
 			global::com.soldetro.common.LayoutSettings4 settings = this.GetGraph2();
-			if (portsLastValue == 0)
+			if (!portsLast)
 			{
-				session.Accept(new global::com.soldetro.common.PortLayoutOperation(session.connectorRegistry, portsLastValue != 0));
+				session.Accept(new global::com.soldetro.common.PortLayoutOperation(session.connectorRegistry, portsLast));
 			}
 			session.Accept(new global::com.soldetro.common.ConstraintGraphTask(settings.GetSourceLayers(), settings.GetTargetLayers()));
 			session.Accept(new global::com.soldetro.common.CenterAlignment(settings.GetLayerList()));
@@ -115,19 +111,19 @@ namespace com.soldetro.common
 			session.Accept(new global::com.soldetro.common.KeepNodeSizeAction(100.0, true, true));
 			this.AddCompressionOperations(settings, session);
 			// Only when smoothing is off does this step get a true flag.
-			session.Accept(new global::com.soldetro.common.SimplifyUTurnsAction(EdgeLabelLayout.Ratio, smoothValue == 0));
-			if (smoothValue != 0)
+			session.Accept(new global::com.soldetro.common.SimplifyUTurnsAction(EdgeLabelLayout.Ratio, !smooth));
+			if (smooth)
 			{
 				session.Accept(new global::com.soldetro.common.Smoothing(DefaultSpacing, 0.001, 50.0, settings.GetLayoutMode()));
 			}
 			session.Accept(new global::com.soldetro.common.BundleSmoothing(false, new global::com.soldetro.common.EdgeSpacingCalculator(this.GetGraph2()), EdgeLabelLayout.MaxDistance));
-			if (portsLastValue != 0)
+			if (portsLast)
 			{
-				session.Accept(new global::com.soldetro.common.PortLayoutOperation(session.connectorRegistry, portsLastValue != 0));
+				session.Accept(new global::com.soldetro.common.PortLayoutOperation(session.connectorRegistry, portsLast));
 			}
 			// The final normalization compresses only if smoothing is on, compression is enabled
 			// and the layout mode is 1.
-			global::com.soldetro.common.NormalizationStep normalization = new global::com.soldetro.common.NormalizationStep(smoothValue != 0 && this.UseCompression && settings.GetLayoutMode() == 1);
+			global::com.soldetro.common.NormalizationStep normalization = new global::com.soldetro.common.NormalizationStep(smooth && this.UseCompression && settings.GetLayoutMode() == 1);
 			normalization.SetMode(this.GetGraph2().PassCount());
 			session.Accept(normalization);
 		}

@@ -46,8 +46,7 @@ namespace com.soldetro.common
 
         public virtual void SetFlagged(bool value)
         {
-            int num = value ? 1 : 0;
-            this.flagged = (num != 0);
+            this.flagged = value;
         }
     }
 }

@@ -14,13 +14,12 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void ApplyForcePass(double primarySpacing, double secondarySpacing, int direction, bool layoutPassFirst)
 		{
-			int layoutPassFirstFlag = layoutPassFirst ? 1 : 0;
 			NodeSizeSettings settings = (NodeSizeSettings) this.e();
 			com.soldetro.drawing.TSDGraph graph = settings.Graph();
 			ConstraintSolver3 constraints = new ConstraintSolver3(graph.numberOfNodes());
 			// The second-to-last argument picks the axis for this pass.
 			constraints.SetTolerance(0.00005);
-			if (layoutPassFirstFlag != 0)
+			if (layoutPassFirst)
 			{
 				// The layout pass runs either before or after the user constraints and the gap
 				// constraints, as set by layoutPassFirst; the secondary spacing is scaled to 0.66
@@ -32,7 +31,7 @@ namespace com.soldetro.common
 			{
 				this.AddNodeGapConstraints(constraints);
 			}
-			if (layoutPassFirstFlag == 0)
+			if (!layoutPassFirst)
 			{
 				LayoutConstraintHelper.ApplyLayoutPass(constraints, graph.nodes(), (double) primarySpacing, (double) secondarySpacing * 0.66);
 			}

@@ -9,8 +9,7 @@ namespace com.soldetro.common
 	public class GraphRegistry : global::com.soldetro.common.LayoutSettings4
 	{
 		public virtual void SetFinished(bool flag) {
-			int i = (flag ? 1 : 0);
-			finished = i != 0;
+			finished = flag;
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -66,8 +65,7 @@ namespace com.soldetro.common
 		}
 		
 		public virtual void SetDeferred(bool flag) {
-			int i = (flag ? 1 : 0);
-			deferred = i != 0;
+			deferred = flag;
 		}
 		
 		/// <summary>
@@ -86,8 +84,7 @@ namespace com.soldetro.common
 		}
 		
 		public virtual void SetEnabled(bool flag) {
-			int i = (flag ? 1 : 0);
-			enabled = i != 0;
+			enabled = flag;
 		}
 		
 		public virtual bool IsDeferred() {
