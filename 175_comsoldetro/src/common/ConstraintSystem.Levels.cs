@@ -2,7 +2,7 @@ namespace com.soldetro.common
 {
     using global::java.util;
 
-    // The members ConstraintSystem.cs calls and does not hold.
+    // Keeps the system up to date and gives out the segments of a level.
     public partial class ConstraintSystem
     {
         /// <summary>
