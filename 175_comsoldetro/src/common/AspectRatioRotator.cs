@@ -35,7 +35,7 @@ namespace com.soldetro.common
 				// Tries 0 up to just under pi in steps of pi/8, so 8 angles in all. Every other
 				// direction differs from one of these by a half turn, which gives the same
 				// bounding box. Ties keep the earliest angle.
-				while (angle < 3.141592653589793)
+				while (angle < global::java.lang.Math.PI)
 				{
 					rotation.SetAngle(angle);
 					rotator.c();

@@ -231,8 +231,8 @@ namespace com.soldetro.common
                         double maxExtent = 0.0;
                         double meanCoordinate = 0.0;
                         double largestCoordinate = 0.0;
-                        double overlapLow = -1.7976931348623157E+308;
-                        double overlapHigh = 1.7976931348623157E+308;
+                        double overlapLow = double.MinValue;
+                        double overlapHigh = double.MaxValue;
                         java.util.Iterator nodeIterator = layer.iterator();
                         while (nodeIterator.hasNext())
                         {

@@ -100,7 +100,7 @@ namespace com.soldetro.common
 		private NodeGroup FindSmallestGroup(global::java.util.List candidates)
 		{
 			// Returns null when the list is empty. When sizes tie, the first smallest group wins.
-			int smallest = 2147483647;
+			int smallest = int.MaxValue;
 			NodeGroup result = null;
 			Iterator iterator = candidates.iterator();
 			while (iterator.hasNext())
@@ -186,7 +186,7 @@ namespace com.soldetro.common
 			{
 				Chain chain = (Chain)iterator.next();
 				int index = 0;
-				int minimumOrder = 2147483647;
+				int minimumOrder = int.MaxValue;
 				Iterator segmentIterator = chain.GetNodeSequence().iterator();
 				while (segmentIterator.hasNext())
 				{

@@ -68,10 +68,10 @@ namespace com.soldetro.common
 
         private void CompactHorizontally(double aspectRatio, double maxAspectRatio, EdgeValueLookup levels)
         {
-            double firstMin = 1.7976931348623157E+308;
-            double firstMax = -1.7976931348623157E+308;
-            double secondMin = 1.7976931348623157E+308;
-            double secondMax = -1.7976931348623157E+308;
+            double firstMin = double.MaxValue;
+            double firstMax = double.MinValue;
+            double secondMin = double.MaxValue;
+            double secondMax = double.MinValue;
             int levelCount = 0;
             Iterator iterator = GetGraph().nodes().iterator();
             while (iterator.hasNext())
@@ -127,8 +127,8 @@ namespace com.soldetro.common
                     widestLevel = k;
                 }
             }
-            double widestMin = 1.7976931348623157E+308;
-            double widestMax = -1.7976931348623157E+308;
+            double widestMin = double.MaxValue;
+            double widestMax = double.MinValue;
             Iterator iterator3 = GetGraph().nodes().iterator();
             while (iterator3.hasNext())
             {
@@ -379,8 +379,8 @@ namespace com.soldetro.common
                 com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
                 node.setLocalCenterY((double)(int)java.lang.Math.round(levels.GetValue(node)));
             }
-            double minX = 1.7976931348623157E+308;
-            double maxX = -1.7976931348623157E+308;
+            double minX = double.MaxValue;
+            double maxX = double.MinValue;
             double rowHeight = 0.0;
             Iterator iterator2 = GetGraph().nodes().iterator();
             while (iterator2.hasNext())
@@ -1736,10 +1736,10 @@ namespace com.soldetro.common
 
         private double GetAspectRatio()
         {
-            double left = 1.7976931348623157E+308;
-            double right = -1.7976931348623157E+308;
-            double bottom = 1.7976931348623157E+308;
-            double top = -1.7976931348623157E+308;
+            double left = double.MaxValue;
+            double right = double.MinValue;
+            double bottom = double.MaxValue;
+            double top = double.MinValue;
             Iterator iterator = GetGraph().nodes().iterator();
             while (iterator.hasNext())
             {

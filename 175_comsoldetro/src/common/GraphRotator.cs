@@ -54,7 +54,7 @@ namespace com.soldetro.common
 			double angle;
 			if (dx == 0)
 			{
-				angle = 1.5707963267948966;
+				angle = global::java.lang.Math.PI / 2.0;
 			}
 			else
 			{
@@ -64,18 +64,18 @@ namespace com.soldetro.common
 			{
 				if (dy < 0)
 				{
-					angle = 6.283185307179586 - angle;
+					angle = 2.0 * global::java.lang.Math.PI - angle;
 				}
 			}
 			else
 			{
 				if (dy < 0)
 				{
-					angle = angle + 3.141592653589793;
+					angle = angle + global::java.lang.Math.PI;
 				}
 				else
 				{
-					angle = 3.141592653589793 - angle;
+					angle = global::java.lang.Math.PI - angle;
 				}
 			}
 			return angle;
