@@ -129,21 +129,21 @@ namespace com.soldetro.common
 		private double GetCoordinate(ConstraintNode node)
 		{
 			TSDNode drawingNode = node.GetDrawingNode();
-			// Types other than 1 to 4 give 0.
+			// Any other type gives 0.
 			double coordinate = 0.0f;
-			if (node.getType() == 1)
+			if (node.getType() == ConstraintNode.LeftType)
 			{
 				coordinate = (double) drawingNode.getLocalLeft();
 			}
-			else if (node.getType() == 2)
+			else if (node.getType() == ConstraintNode.RightType)
 			{
 				coordinate = (double) drawingNode.getLocalRight();
 			}
-			else if (node.getType() == 4)
+			else if (node.getType() == ConstraintNode.BottomType)
 			{
 				coordinate = (double) drawingNode.getLocalBottom();
 			}
-			else if (node.getType() == 3)
+			else if (node.getType() == ConstraintNode.TopType)
 			{
 				coordinate = (double) drawingNode.getLocalTop();
 			}

@@ -45,14 +45,13 @@ namespace com.soldetro.common
 
 		public virtual int GetDirectFlag()
 		{
-			int num = 0;
-			// Mode 0 is ModeDirect, so the flag is 1 only for direct routing; ModeBent and any
-			// other value give 0.
-			if (mode == 0)
+			int directFlag = 0;
+			// The flag is 1 only for direct routing; ModeBent and any other value give 0.
+			if (mode == ModeDirect)
 			{
-				num = 1;
+				directFlag = 1;
 			}
-			return num;
+			return directFlag;
 		}
 
 		public virtual void SetMode(int i)
