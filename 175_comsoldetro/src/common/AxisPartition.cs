@@ -78,10 +78,10 @@ namespace com.soldetro.common
                     break;
                 }
                 PathShape path = (PathShape)iterator.next();
-                Iterator iterator2 = path.GetChildren().iterator();
-                while (iterator2.hasNext())
+                Iterator childIterator = path.GetChildren().iterator();
+                while (childIterator.hasNext())
                 {
-                    EditableSegment segment = (EditableSegment)iterator2.next();
+                    EditableSegment segment = (EditableSegment)childIterator.next();
                     if (segment.GetOrientationNode() == Orientation.Horizontal)
                     {
                         tSArrayList.add(segment);
@@ -94,14 +94,14 @@ namespace com.soldetro.common
             }
             TSArrayList tSArrayList3 = new TSArrayList(this.extraSegments.size() / 2);
             TSArrayList tSArrayList4 = new TSArrayList(this.extraSegments.size() / 2);
-            Iterator iterator3 = this.extraSegments.iterator();
+            Iterator extraSegmentIterator = this.extraSegments.iterator();
             while (true)
             {
-                if (!iterator3.hasNext())
+                if (!extraSegmentIterator.hasNext())
                 {
                     break;
                 }
-                EditableSegment segment2 = (EditableSegment)iterator3.next();
+                EditableSegment segment2 = (EditableSegment)extraSegmentIterator.next();
                 if (segment2.GetOrientationNode() == Orientation.Horizontal)
                 {
                     tSArrayList3.add(segment2);

@@ -51,15 +51,15 @@ namespace com.soldetro.common
                     SortedGroup group = (SortedGroup)iterator.next();
                     TSArrayList tSArrayList = new TSArrayList();
                     int num = 1;
-                    Iterator iterator2 = group.GetItems().iterator();
+                    Iterator itemIterator = group.GetItems().iterator();
                     EditableSegment segment;
                     while (true)
                     {
-                        if (!iterator2.hasNext())
+                        if (!itemIterator.hasNext())
                         {
                             break;
                         }
-                        segment = (EditableSegment)iterator2.next();
+                        segment = (EditableSegment)itemIterator.next();
                         EditableSegment match = FindMatchingSegment(system, segment);
                         if (match != null)
                         {

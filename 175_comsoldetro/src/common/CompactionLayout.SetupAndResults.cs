@@ -123,10 +123,10 @@ namespace com.soldetro.common
 			// Non-placed nodes are taken first, so indexes below RealNodeCount are meant to match
 			// the drawing nodes. ApplyNodeBounds relies on this, walking graph.nodes() with the
 			// same counter.
-			global::java.util.Iterator iterator2 = this.graph2.nodes().iterator();
-			while (iterator2.hasNext())
+			global::java.util.Iterator nodeIterator = this.graph2.nodes().iterator();
+			while (nodeIterator.hasNext())
 			{
-				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator2.next();
+				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)nodeIterator.next();
 				if (!node.IsPlaced())
 				{
 					((global::java.util.List)orderedNodes).add((object)node);
@@ -135,10 +135,10 @@ namespace com.soldetro.common
 			// Chain nodes are appended after all non-placed nodes, following each chain from its
 			// first placed node along the out edges. This keeps every chain contiguous in the
 			// index order.
-			iterator2 = this.graph2.nodes().iterator();
-			while (iterator2.hasNext())
+			nodeIterator = this.graph2.nodes().iterator();
+			while (nodeIterator.hasNext())
 			{
-				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator2.next();
+				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)nodeIterator.next();
 				if (node.IsPlaced() && !((global::com.soldetro.common.LayoutNode)(object)node.inEdge().getSourceNode()).IsPlaced())
 				{
 					global::com.soldetro.common.LayoutNode chainNode = node;
@@ -252,10 +252,10 @@ namespace com.soldetro.common
 			this.hasTargetPoint = new bool[this.edgeCount];
 			this.edgeHasClip = new bool[this.edgeCount];
 			int kept = 0;
-			global::java.util.Iterator iterator4 = this.graph2.edges().iterator();
-			while (iterator4.hasNext())
+			global::java.util.Iterator edgeIterator = this.graph2.edges().iterator();
+			while (edgeIterator.hasNext())
 			{
-				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)iterator4.next();
+				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)edgeIterator.next();
 				int source = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
 				int target = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
 				// Only edges spanning exactly one rank and self-loops are kept. edgeCount is then

@@ -162,10 +162,10 @@ namespace com.soldetro.common
 				tsconnector2.setLocalConstantYOffset(tsconnector.getLocalConstantYOffset());
 				tsconnector2.setProportionalXOffset(tsconnector.getProportionalXOffset());
 				tsconnector2.setProportionalYOffset(tsconnector.getProportionalYOffset());
-				Iterator iterator2 = tsconnector.labels().iterator();
-				while (iterator2.hasNext())
+				Iterator labelIterator = tsconnector.labels().iterator();
+				while (labelIterator.hasNext())
 				{
-					TSConnectorLabel tsconnectorLabel = (TSConnectorLabel)iterator2.next();
+					TSConnectorLabel tsconnectorLabel = (TSConnectorLabel)labelIterator.next();
 					TSConnectorLabel tsconnectorLabel2 = tsconnector2.addLabel();
 					copyMap.put(tsconnectorLabel, tsconnectorLabel2);
 					copyMap.put(tsconnectorLabel2, tsconnectorLabel);

@@ -88,10 +88,10 @@ namespace com.soldetro.common
 			global::com.soldetro.util.TSVector componentGraphs = new global::com.soldetro.util.TSVector(graph.numberOfNodes());
 			global::com.soldetro.drawing.geometry.TSRect[] bounds = new global::com.soldetro.drawing.geometry.TSRect[graph.numberOfNodes()];
 			int index = 0;
-			global::java.util.Iterator iterator2 = graph.nodes().iterator();
-			while (iterator2.hasNext())
+			global::java.util.Iterator nodeIterator = graph.nodes().iterator();
+			while (nodeIterator.hasNext())
 			{
-				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)iterator2.next();
+				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)nodeIterator.next();
 				global::com.soldetro.util.TSPair nodePair = (global::com.soldetro.util.TSPair)node.getUtilityObject();
 				componentGraphs.add(nodePair.getFirstObject());
 				// Bounds are copied into new rectangles, so the grid layout reads a snapshot of

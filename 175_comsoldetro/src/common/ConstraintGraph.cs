@@ -480,10 +480,10 @@ namespace com.soldetro.common
                     // Every node of the first list is joined to every node of the second list,
                     // giving size times size edges.
                     ConstraintNode borderNode = this.GetHighNode((TSDNode)iterator.next(), isX);
-                    Iterator iterator2 = secondSubgraphNodes.iterator();
-                    while (iterator2.hasNext())
+                    Iterator secondSubgraphNodeIterator = secondSubgraphNodes.iterator();
+                    while (secondSubgraphNodeIterator.hasNext())
                     {
-                        this.AddWeightedEdge(borderNode, this.GetLowNode((TSDNode)iterator2.next(), isX), spacing);
+                        this.AddWeightedEdge(borderNode, this.GetLowNode((TSDNode)secondSubgraphNodeIterator.next(), isX), spacing);
                     }
                 }
             }
@@ -571,10 +571,10 @@ namespace com.soldetro.common
             // The free nodes are returned in the order the post-node algorithm recorded them
             // during the traversal.
             TSArrayList tsArrayList = new TSArrayList(target.getNodeList().size());
-            Iterator iterator2 = target.getNodeList().iterator();
-            while (iterator2.hasNext())
+            Iterator nodeListIterator = target.getNodeList().iterator();
+            while (nodeListIterator.hasNext())
             {
-                TSNode key = (TSNode)iterator2.next();
+                TSNode key = (TSNode)nodeListIterator.next();
                 tsArrayList.add(tsHashMap.get(key));
             }
             return tsArrayList;
@@ -642,10 +642,10 @@ namespace com.soldetro.common
                 ConstraintNode node = (ConstraintNode)iterator.next();
                 // A free node with no incoming edges keeps negative infinity as its value.
                 double longest = double.NegativeInfinity;
-                Iterator iterator2 = node.inEdges().iterator();
-                while (iterator2.hasNext())
+                Iterator inEdgeIterator = node.inEdges().iterator();
+                while (inEdgeIterator.hasNext())
                 {
-                    ConstraintEdge inEdge = (ConstraintEdge)iterator2.next();
+                    ConstraintEdge inEdge = (ConstraintEdge)inEdgeIterator.next();
                     ConstraintNode source = (ConstraintNode)inEdge.getSourceNode();
                     double sourceValue;
                     if (source.IsFree())

@@ -296,10 +296,10 @@ namespace com.soldetro.common
 					}
 				}
 				DataNode currentNode = (DataNode)nodeMap.get(current);
-				java.util.Iterator iterator2 = (forward ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
-				while (iterator2.hasNext())
+				java.util.Iterator neighborEdgeIterator = (forward ? currentNode.outEdges().iterator() : currentNode.inEdges().iterator());
+				while (neighborEdgeIterator.hasNext())
 				{
-					com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator2.next();
+					com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)neighborEdgeIterator.next();
 					object o = (forward ? edge.getTargetNode() : edge.getSourceNode());
 					// Segments already in the tree set are not added twice, but a segment can be
 					// reached again after it has left the set.
@@ -400,15 +400,15 @@ namespace com.soldetro.common
 				neighbors.add(neighbor);
 			}
 			com.soldetro.util.TSSort.sort(neighbors, new YOrderComparer(this));
-			java.util.Iterator iterator2 = neighbors.iterator();
+			java.util.Iterator neighborIterator = neighbors.iterator();
 			// Needs at least one blocking neighbour; callers check this with HasBlockingEdge
 			// before calling.
-			EditableSegment current = (EditableSegment)iterator2.next();
+			EditableSegment current = (EditableSegment)neighborIterator.next();
 			EditableSegment previous = current;
 			result.add(new IntervalEndpoint(java.lang.Math.max(current.GetLowCoord(), segment.GetLowCoord()), true, true));
-			while (iterator2.hasNext())
+			while (neighborIterator.hasNext())
 			{
-				current = (EditableSegment)iterator2.next();
+				current = (EditableSegment)neighborIterator.next();
 				// A neighbour that starts at or before the highest end seen so far is merged
 				// into the same interval.
 				if (current.GetLowCoord() > previous.GetHighCoord())

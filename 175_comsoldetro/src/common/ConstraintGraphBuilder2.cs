@@ -374,14 +374,14 @@ namespace com.soldetro.common
 					position = layout.AssignPositions(position);
 				}
 			}
-			java.util.Iterator iterator2 = originalConstraintEdgeList.iterator();
+			java.util.Iterator originalConstraintEdgeListIterator = originalConstraintEdgeList.iterator();
 			for (;;)
 			{
-				if (!iterator2.hasNext())
+				if (!originalConstraintEdgeListIterator.hasNext())
 				{
 					break;
 				}
-				BinaryNode node = (BinaryNode)iterator2.next();
+				BinaryNode node = (BinaryNode)originalConstraintEdgeListIterator.next();
 				EditableSegment segment = node.GetSource();
 				// A connector segment whose start neighbour ranks after its end neighbour is
 				// flipped, so it runs in increasing order.
@@ -410,21 +410,21 @@ namespace com.soldetro.common
 			// back on the list and expanded in turn.
 			while (tSNoDuplicateList.size() > 0)
 			{
-				java.util.Iterator iterator2;
+				java.util.Iterator listIterator;
 				EdgeGroup originalNode = (EdgeGroup)tSNoDuplicateList.getFirst();
 				ConstraintLayout2 layout = (ConstraintLayout2)originalNode.GetParent();
 				java.util.List list = layout.ExpandGroup(originalNode, false);
 				tSNoDuplicateList.removeFirst();
 				if (list != null)
 				{
-					iterator2 = list.iterator();
+					listIterator = list.iterator();
 					for (;;)
 					{
-						if (!iterator2.hasNext())
+						if (!listIterator.hasNext())
 						{
 							break;
 						}
-						LayoutNode3 node = (LayoutNode3)iterator2.next();
+						LayoutNode3 node = (LayoutNode3)listIterator.next();
 						this.CollectGroups(node, (java.util.List)tSNoDuplicateList);
 					}
 				}
@@ -449,14 +449,14 @@ namespace com.soldetro.common
 				ConstraintLayout2 layout = (ConstraintLayout2)iterator.next();
 				layout.CollectGroups((java.util.List)groups);
 			}
-			java.util.Iterator iterator2 = ((EdgeList)groups).iterator();
+			java.util.Iterator groupIterator = ((EdgeList)groups).iterator();
 			for (;;)
 			{
-				if (!iterator2.hasNext())
+				if (!groupIterator.hasNext())
 				{
 					break;
 				}
-				EdgeGroup group = (EdgeGroup)iterator2.next();
+				EdgeGroup group = (EdgeGroup)groupIterator.next();
 				ConstraintLayout2 layout2 = (ConstraintLayout2)group.GetParent();
 				layout2.ExpandGroup(group, true);
 			}

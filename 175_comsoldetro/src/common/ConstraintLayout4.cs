@@ -108,10 +108,10 @@ namespace com.soldetro.common
             {
                 levelSizes[i] = 0;
             }
-            Iterator iterator2 = GetGraph().nodes().iterator();
-            while (iterator2.hasNext())
+            Iterator nodeIterator = GetGraph().nodes().iterator();
+            while (nodeIterator.hasNext())
             {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator2.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIterator.next();
                 // Levels come from rounding the solver's doubles, so every node's rounded level
                 // must be below levelCount. That holds because levelCount is the highest rounded
                 // level plus one.
@@ -382,10 +382,10 @@ namespace com.soldetro.common
             double minX = double.MaxValue;
             double maxX = double.MinValue;
             double rowHeight = 0.0;
-            Iterator iterator2 = GetGraph().nodes().iterator();
-            while (iterator2.hasNext())
+            Iterator nodeIterator = GetGraph().nodes().iterator();
+            while (nodeIterator.hasNext())
             {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator2.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIterator.next();
                 double centerX = node.getLocalCenterX();
                 double centerY = node.getLocalCenterY();
                 minX = java.lang.Math.min(minX, centerX);
@@ -449,10 +449,10 @@ namespace com.soldetro.common
             }
             levelCount++;
             int[] usedLevels = new int[levelCount];
-            Iterator iterator2 = GetEdgeList().iterator();
-            while (iterator2.hasNext())
+            Iterator edgeListIterator = GetEdgeList().iterator();
+            while (edgeListIterator.hasNext())
             {
-                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)iterator2.next();
+                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)edgeListIterator.next();
                 if (constraint.isFulfilled())
                 {
                     if (constraint is com.soldetro.service.layout.TSClosedGroupConstraint || constraint is com.soldetro.service.layout.TSOpenGroupConstraint)
@@ -460,10 +460,10 @@ namespace com.soldetro.common
                         List nodeList = ((com.soldetro.service.layout.TSNodeListConstraint)constraint).getNodeList();
                         int usedCount = 0;
                         NodeList[] byLevel = new NodeList[levelCount];
-                        Iterator iterator3 = nodeList.iterator();
-                        while (iterator3.hasNext())
+                        Iterator nodeListIterator = nodeList.iterator();
+                        while (nodeListIterator.hasNext())
                         {
-                            object member = iterator3.next();
+                            object member = nodeListIterator.next();
                             int level = (int)java.lang.Math.round(levels.GetValue(member));
                             // usedLevels records each level only the first time a member hits it,
                             // so usedCount counts distinct levels.
@@ -539,10 +539,10 @@ namespace com.soldetro.common
                 model.AddSeparation(pair.GetFirst(), pair.GetSecond(), pair.GetWeight());
             }
             model.AddAnchorTerm(zeroNode, 0.0);
-            Iterator iterator2 = pathFinder.GetNodeObjects().iterator();
-            while (iterator2.hasNext())
+            Iterator nodeObjectIterator = pathFinder.GetNodeObjects().iterator();
+            while (nodeObjectIterator.hasNext())
             {
-                object member = iterator2.next();
+                object member = nodeObjectIterator.next();
                 model.SetPosition(member, pathFinder.GetCost(member));
             }
             model.SetConverged(true);
@@ -631,15 +631,15 @@ namespace com.soldetro.common
                 }
             }
             com.soldetro.graph.TSNode previous = null;
-            Iterator iterator2 = levelGroups.values().iterator();
-            while (iterator2.hasNext())
+            Iterator levelGroupIterator = levelGroups.values().iterator();
+            while (levelGroupIterator.hasNext())
             {
-                List list = (List)iterator2.next();
-                Iterator iterator3 = list.iterator();
-                com.soldetro.graph.TSNode first = (com.soldetro.graph.TSNode)iterator3.next();
-                while (iterator3.hasNext())
+                List list = (List)levelGroupIterator.next();
+                Iterator listIterator = list.iterator();
+                com.soldetro.graph.TSNode first = (com.soldetro.graph.TSNode)listIterator.next();
+                while (listIterator.hasNext())
                 {
-                    com.soldetro.graph.TSNode other = (com.soldetro.graph.TSNode)iterator3.next();
+                    com.soldetro.graph.TSNode other = (com.soldetro.graph.TSNode)listIterator.next();
                     // Members sharing a level are tied together, and the first member of each
                     // successive level is placed at least one level after the previous one.
                     pathFinder.IsFeasible(first, other, 0.0);
@@ -749,14 +749,14 @@ namespace com.soldetro.common
                 pathFinder.IsFeasible(anchor, iterator.next(), 0.0);
             }
             bool feasible = true;
-            Iterator iterator2 = nodeList.iterator();
-            while (feasible && iterator2.hasNext())
+            Iterator nodeListIterator = nodeList.iterator();
+            while (feasible && nodeListIterator.hasNext())
             {
                 // The calls used here add "b is at least d after a" and report whether the system
                 // stays consistent. Every node is at least 0 after the anchor and at least
                 // -(levelCount-1) before it. For levelCount 3, all the nodes lie within 3
                 // consecutive levels.
-                if (!pathFinder.IsFeasible(iterator2.next(), anchor, (double)(-(levelCount - 1))))
+                if (!pathFinder.IsFeasible(nodeListIterator.next(), anchor, (double)(-(levelCount - 1))))
                 {
                     feasible = false;
                     pathFinder.RollbackChanges();
@@ -779,10 +779,10 @@ namespace com.soldetro.common
                 pathFinder.IsFeasible(iterator.next(), divider, 0.0);
             }
             bool feasible = true;
-            Iterator iterator2 = secondList.iterator();
-            while (feasible && iterator2.hasNext())
+            Iterator secondListIterator = secondList.iterator();
+            while (feasible && secondListIterator.hasNext())
             {
-                if (!pathFinder.IsFeasible(divider, iterator2.next(), (double)levelGap))
+                if (!pathFinder.IsFeasible(divider, secondListIterator.next(), (double)levelGap))
                 {
                     feasible = false;
                     pathFinder.RollbackChanges();
@@ -1137,10 +1137,10 @@ namespace com.soldetro.common
                 // as they are while the drawing is no wider than the limit.
                 if (maxAspectRatio == 0.0 || aspectRatio <= maxAspectRatio)
                 {
-                    Iterator iterator4 = GetGraph().nodes().iterator();
-                    while (iterator4.hasNext())
+                    Iterator nodeIterator = GetGraph().nodes().iterator();
+                    while (nodeIterator.hasNext())
                     {
-                        com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)iterator4.next();
+                        com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)nodeIterator.next();
                         levelMap.SetValue(node, (int)java.lang.Math.round(levels.GetValue(node)));
                     }
                 }
@@ -1169,10 +1169,10 @@ namespace com.soldetro.common
                     pathFinder.RollbackChanges();
                     NodeList allEdges = new NodeList(edges);
                     allEdges.addAll((java.util.Collection)reversedEdges);
-                    Iterator iterator6 = allEdges.iterator();
-                    while (iterator6.hasNext())
+                    Iterator allEdgeIterator = allEdges.iterator();
+                    while (allEdgeIterator.hasNext())
                     {
-                        com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator6.next();
+                        com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)allEdgeIterator.next();
                         // Re-adds each edge in its stored direction when that is feasible, and
                         // otherwise tries the reverse, so the row model respects as many edges as
                         // possible.
@@ -1226,18 +1226,18 @@ namespace com.soldetro.common
                 if (column != null)
                 {
                     componentToNode.put(column, columnNode);
-                    Iterator iterator2 = column.iterator();
-                    while (iterator2.hasNext())
+                    Iterator columnIterator = column.iterator();
+                    while (columnIterator.hasNext())
                     {
-                        com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator2.next();
+                        com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)columnIterator.next();
                         nodeToColumn.put(node, columnNode);
                     }
                 }
             }
-            Iterator iterator3 = GetGraph().edges().iterator();
-            while (iterator3.hasNext())
+            Iterator edgeIterator = GetGraph().edges().iterator();
+            while (edgeIterator.hasNext())
             {
-                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)iterator3.next();
+                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)edgeIterator.next();
                 com.soldetro.drawing.TSDNode source = (com.soldetro.drawing.TSDNode)edge.getSourceNode();
                 com.soldetro.drawing.TSDNode target = (com.soldetro.drawing.TSDNode)edge.getTargetNode();
                 com.soldetro.drawing.TSDNode sourceColumn = (com.soldetro.drawing.TSDNode)nodeToColumn.get(source);
@@ -1540,10 +1540,10 @@ namespace com.soldetro.common
             {
                 levelMap.SetMap(new com.soldetro.util.TSHashMap(nodes.size()));
             }
-            Iterator iterator2 = nodes.iterator();
-            while (iterator2.hasNext())
+            Iterator nodeIterator = nodes.iterator();
+            while (nodeIterator.hasNext())
             {
-                com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)iterator2.next();
+                com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)nodeIterator.next();
                 levelMap.SetValue(node, (int)java.lang.Math.round(0.01 + levels.GetValue(node)));
             }
             pathFinder.BeginChanges();
@@ -1639,10 +1639,10 @@ namespace com.soldetro.common
             while (iterator2.hasNext())
             {
                 com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)iterator2.next();
-                Iterator iterator3 = node.outEdges().iterator();
-                while (iterator3.hasNext())
+                Iterator outEdgeIterator = node.outEdges().iterator();
+                while (outEdgeIterator.hasNext())
                 {
-                    com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator3.next();
+                    com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)outEdgeIterator.next();
                     int kind = edgeKinds.b(edge);
                     // Edge kinds 1 and 2 are the ones collected as backward edges.
                     if (kind == 1 || kind == 2)
@@ -1722,10 +1722,10 @@ namespace com.soldetro.common
             ListLayoutResult result = (ListLayoutResult)ordering.d();
             NodeSet chainEdgeSet = new NodeSet(chainEdges);
             NodeList backwardEdges = new NodeList();
-            Iterator iterator2 = result.GetItemList().iterator();
-            while (iterator2.hasNext())
+            Iterator itemListIterator = result.GetItemList().iterator();
+            while (itemListIterator.hasNext())
             {
-                com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator2.next();
+                com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)itemListIterator.next();
                 if (!chainEdgeSet.contains(edge))
                 {
                     backwardEdges.add(edge.getUserObject());
@@ -1776,10 +1776,10 @@ namespace com.soldetro.common
             {
                 rowIndex[i] = 0;
             }
-            Iterator iterator2 = GetGraph().nodes().iterator();
-            while (iterator2.hasNext())
+            Iterator nodeIterator = GetGraph().nodes().iterator();
+            while (nodeIterator.hasNext())
             {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator2.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIterator.next();
                 rowIndex[(int)java.lang.Math.round(node.getLocalCenterY())]++;
             }
             int rowCount = 0;

@@ -450,11 +450,11 @@ namespace com.soldetro.common
 
                 var list = GetLevelSegments(level);
 
-                var iterator2 = list.iterator();
+                var listIterator = list.iterator();
 
-                while (iterator2.hasNext())
+                while (listIterator.hasNext())
                 {
-                    var segment = (OrientedSegment)iterator2.next();
+                    var segment = (OrientedSegment)listIterator.next();
 
                     var order = segment.GetOrder();
                 }
@@ -597,9 +597,9 @@ namespace com.soldetro.common
             // route.
             visited.add(pathRoot);
 
-            var iterator2 = chain.iterator();
+            var chainIterator = chain.iterator();
 
-            var current = (RectangularShape)iterator2.next();
+            var current = (RectangularShape)chainIterator.next();
 
             route.addLast(current);
 
@@ -613,9 +613,9 @@ namespace com.soldetro.common
                 ancestor = GetRepresentative(ancestor);
             }
 
-            while (iterator2.hasNext())
+            while (chainIterator.hasNext())
             {
-                var next = (RectangularShape)iterator2.next();
+                var next = (RectangularShape)chainIterator.next();
 
                 var descent = new NodeList();
 
@@ -885,11 +885,11 @@ namespace com.soldetro.common
             {
                 var node = (PathShape)iterator.next();
 
-                var iterator2 = node.GetChildren().iterator();
+                var childIterator = node.GetChildren().iterator();
 
-                while (iterator2.hasNext())
+                while (childIterator.hasNext())
                 {
-                    var segment = (EditableSegment)iterator2.next();
+                    var segment = (EditableSegment)childIterator.next();
 
                     if ((segment.IsXDominant() && includeXDominant) || (segment.IsFlipped() && includeFlipped))
                     {
@@ -1765,19 +1765,19 @@ namespace com.soldetro.common
 
                     var map = GetNeighborMap(path);
 
-                    var iterator2 = path.GetChildren().iterator();
+                    var childIterator = path.GetChildren().iterator();
 
-                    while (iterator2.hasNext())
+                    while (childIterator.hasNext())
                     {
-                        var segment = (EditableSegment)iterator2.next();
+                        var segment = (EditableSegment)childIterator.next();
 
                         var owners = (List)map.get(segment);
 
-                        var iterator3 = owners.iterator();
+                        var ownerIterator = owners.iterator();
 
-                        while (iterator3.hasNext())
+                        while (ownerIterator.hasNext())
                         {
-                            var shape = (RectangularShape)iterator3.next();
+                            var shape = (RectangularShape)ownerIterator.next();
 
                             // The lookups here assume every shape returned by GetNeighborMap is a
                             // registered root. A shape outside the roots list has no list or set
@@ -1852,21 +1852,21 @@ namespace com.soldetro.common
                     }
                 }
 
-                var iterator2 = Edges().iterator();
+                var edgeIterator = Edges().iterator();
 
-                while (iterator2.hasNext())
+                while (edgeIterator.hasNext())
                 {
-                    var path = (RoutedPath)iterator2.next();
+                    var path = (RoutedPath)edgeIterator.next();
 
                     if (path is OrthogonalEdgeRouter2)
                     {
                         var list = path.GetChildren();
 
-                        var iterator3 = list.iterator();
+                        var listIterator = list.iterator();
 
-                        while (iterator3.hasNext())
+                        while (listIterator.hasNext())
                         {
-                            var segment = (OrientedSegment)iterator3.next();
+                            var segment = (OrientedSegment)listIterator.next();
 
                             var x1 = segment.GetBoundMaxX();
                             var x2 = segment.GetBoundMinX();
@@ -1902,11 +1902,11 @@ namespace com.soldetro.common
                 {
                     var router = (OrthogonalEdgeRouter2)iterator.next();
 
-                    var iterator4 = router.GetChildren().iterator();
+                    var childIterator = router.GetChildren().iterator();
 
-                    while (iterator4.hasNext())
+                    while (childIterator.hasNext())
                     {
-                        var segment = (OrientedSegment)iterator4.next();
+                        var segment = (OrientedSegment)childIterator.next();
 
                         segment.SetStartPoint(point);
 
@@ -1963,11 +1963,11 @@ namespace com.soldetro.common
                 cost += node.GetId() * counter;
                 counter++;
 
-                var iterator2 = node.GetChildren().iterator();
+                var childIterator = node.GetChildren().iterator();
 
-                while (iterator2.hasNext())
+                while (childIterator.hasNext())
                 {
-                    var segment = (OrientedSegment)iterator2.next();
+                    var segment = (OrientedSegment)childIterator.next();
 
                     // The square root of the cross coordinate is taken of its absolute value, so
                     // negative positions still add a real term. A coordinate of 4 with segment id
@@ -1988,11 +1988,11 @@ namespace com.soldetro.common
             {
                 var list = (List)iterator.next();
 
-                var iterator3 = list.iterator();
+                var listIterator = list.iterator();
 
-                while (iterator3.hasNext())
+                while (listIterator.hasNext())
                 {
-                    var rule = (OrientationRule)iterator3.next();
+                    var rule = (OrientationRule)listIterator.next();
 
                     // Ranged spans add both endpoint ids and their limits. Rules tied to a context
                     // add that context's id. Other rules add only the counter, twice over for
@@ -2187,11 +2187,11 @@ namespace com.soldetro.common
 
             var groupMap = (GroupIndexMap)finder.d();
 
-            var iterator2 = groupMap.GetGroups().iterator();
+            var groupIterator = groupMap.GetGroups().iterator();
 
-            while (iterator2.hasNext())
+            while (groupIterator.hasNext())
             {
-                var list = (List)iterator2.next();
+                var list = (List)groupIterator.next();
 
                 if (list.size() > 1)
                 {

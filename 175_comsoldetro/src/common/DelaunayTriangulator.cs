@@ -771,10 +771,10 @@ namespace com.soldetro.common
 			}
 			java.util.List moved = GetMovedConnectors(tsdg);
 			this.ApplyConnectors(false, moved, tsdg);
-			java.util.Iterator iterator2 = moved.iterator();
-			while (iterator2.hasNext())
+			java.util.Iterator movedIterator = moved.iterator();
+			while (movedIterator.hasNext())
 			{
-				com.soldetro.drawing.TSConnector tsconnector = (com.soldetro.drawing.TSConnector)iterator2.next();
+				com.soldetro.drawing.TSConnector tsconnector = (com.soldetro.drawing.TSConnector)movedIterator.next();
 				tsconnector.setCenter(((com.soldetro.drawing.TSDNode)tsconnector.getOwner()).getCenter());
 			}
 			created.clear();
@@ -796,10 +796,10 @@ namespace com.soldetro.common
 				AssignConnectors(tsdedge, created, moved);
 			}
 			java.util.List ownedIntergraphEdges = com.soldetro.service.layout.TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tsdg);
-			java.util.Iterator iterator2 = ownedIntergraphEdges.iterator();
-			while (iterator2.hasNext())
+			java.util.Iterator ownedIntergraphEdgeIterator = ownedIntergraphEdges.iterator();
+			while (ownedIntergraphEdgeIterator.hasNext())
 			{
-				com.soldetro.drawing.TSDEdge tsdedge2 = (com.soldetro.drawing.TSDEdge)iterator2.next();
+				com.soldetro.drawing.TSDEdge tsdedge2 = (com.soldetro.drawing.TSDEdge)ownedIntergraphEdgeIterator.next();
 				AssignConnectors(tsdedge2, created, moved);
 			}
 			ApplyConnectors(true, moved, tsdg);

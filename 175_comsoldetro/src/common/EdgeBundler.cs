@@ -77,14 +77,14 @@ namespace com.soldetro.common
                 {
                     level = 1;
                 }
-                Iterator iterator2 = bundle.Wires().iterator();
+                Iterator wireIterator = bundle.Wires().iterator();
                 while (true)
                 {
-                    if (!iterator2.hasNext())
+                    if (!wireIterator.hasNext())
                     {
                         break;
                     }
-                    SpacedRange range = (SpacedRange)iterator2.next();
+                    SpacedRange range = (SpacedRange)wireIterator.next();
                     results.add((object)new SortedGroup(range.GetLimits(), 1, level));
                 }
                 results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, level));
@@ -238,14 +238,14 @@ namespace com.soldetro.common
             bundleRouter.AddConstraints(constraints, forceSplit, false);
             bundleRouter.AddConstraints(list2, true, true);
             List list3 = bundleRouter.BuildBundles((java.util.List)entries, (java.util.List)allPaths, (java.util.Map)map);
-            Iterator iterator2 = list3.iterator();
+            Iterator listIterator = list3.iterator();
             while (true)
             {
-                if (!iterator2.hasNext())
+                if (!listIterator.hasNext())
                 {
                     break;
                 }
-                RouteBundle bundle = (RouteBundle)iterator2.next();
+                RouteBundle bundle = (RouteBundle)listIterator.next();
                 bundle.CollectShapes(graph);
             }
             return list3;

@@ -170,11 +170,11 @@ namespace com.soldetro.common
 				// connector is kept.
 				bool flag = true;
 
-				java.util.Iterator iterator2 = this.GetEdgePaths(tsde).iterator();
+				java.util.Iterator edgePathIterator = this.GetEdgePaths(tsde).iterator();
 
-				while (iterator2.hasNext())
+				while (edgePathIterator.hasNext())
 				{
-					TSDEdge tsde2 = (TSDEdge)iterator2.next();
+					TSDEdge tsde2 = (TSDEdge)edgePathIterator.next();
 					TSDNode tsdn = (TSDNode)tsde2.getSourceNode();
 					TSDNode tsdn2 = (TSDNode)tsde2.getTargetNode();
 					TSConnector tsc = tsde2.getSourceConnector();
@@ -186,7 +186,7 @@ namespace com.soldetro.common
 					}
 
 					// Every piece except the last one ends on an added boundary connector.
-					if (iterator2.hasNext() && tsc2 != null)
+					if (edgePathIterator.hasNext() && tsc2 != null)
 					{
 						tsdn2.discard(tsc2);
 					}

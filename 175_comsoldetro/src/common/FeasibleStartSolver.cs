@@ -49,10 +49,10 @@ namespace com.soldetro.common
 				store.SetRightEdgeValue(edge, model.GetLength(pair));
 			}
 			global::com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			global::java.util.Iterator iterator2 = equalities.iterator();
-			while (iterator2.hasNext())
+			global::java.util.Iterator equalityIterator = equalities.iterator();
+			while (equalityIterator.hasNext())
 			{
-				global::com.soldetro.common.WeightedPair2 pair2 = (global::com.soldetro.common.WeightedPair2)iterator2.next();
+				global::com.soldetro.common.WeightedPair2 pair2 = (global::com.soldetro.common.WeightedPair2)equalityIterator.next();
 				// An equality becomes two opposite edges with values +w and -w, which pins the
 				// offset between the two nodes in both directions.
 				global::com.soldetro.graph.TSEdge tSEdge2 = prinoVan.addEdge(nodes[pair2.Low], nodes[pair2.High]);
@@ -72,10 +72,10 @@ namespace com.soldetro.common
 			}
 			// This overwrites each separation's weight with its balanced value, so the check below
 			// compares against the new weights.
-			global::java.util.Iterator iterator3 = prinoVan.edges().iterator();
-			while (iterator3.hasNext())
+			global::java.util.Iterator edgeIterator = prinoVan.edges().iterator();
+			while (edgeIterator.hasNext())
 			{
-				global::com.soldetro.graph.TSEdge tSEdge3 = (global::com.soldetro.graph.TSEdge)iterator3.next();
+				global::com.soldetro.graph.TSEdge tSEdge3 = (global::com.soldetro.graph.TSEdge)edgeIterator.next();
 				global::com.soldetro.common.WeightedPair2 pair3 = (global::com.soldetro.common.WeightedPair2)((global::com.soldetro.graph.PrinoVanObject)tSEdge3).getUserObject();
 				if (pair3 != null)
 				{

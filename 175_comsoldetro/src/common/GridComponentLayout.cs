@@ -272,9 +272,9 @@ namespace com.soldetro.common
             var lookup = (EdgeValueLookup) solver.d();
             double coordinateSum = 0.0;
             double valueSum = 0.0;
-            var iterator1 = nodeList.iterator();
-            while (iterator1.hasNext()) {
-                var node1 = (TSDNode) iterator1.next();
+            var nodeListIterator = nodeList.iterator();
+            while (nodeListIterator.hasNext()) {
+                var node1 = (TSDNode) nodeListIterator.next();
                 if (horizontal)
                     coordinateSum += node1.getBounds(2).getCenterX();
                 else
@@ -602,9 +602,9 @@ namespace com.soldetro.common
                     this.originalGraphs = new TSHashMap(arrayList1.size());
                 }
 
-                var iterator1 = arrayList1.iterator();
-                while (iterator1.hasNext()) {
-                    var graph2 = (TSDGraph) iterator1.next();
+                var componentGraphIterator = arrayList1.iterator();
+                while (componentGraphIterator.hasNext()) {
+                    var graph2 = (TSDGraph) componentGraphIterator.next();
                     this.graphs.remove(graph2);
 
                     var node = (TSDNode)graph2.nodes().get(0);
@@ -621,9 +621,9 @@ namespace com.soldetro.common
                 tsHashMap.put(graph1, graph1.getBounds());
 
                 index = 0;
-                var iterator2 = this.graphs.iterator();
-                while (iterator2.hasNext()) {
-                    var graph2 = (TSDGraph) iterator2.next();
+                var graphIterator = this.graphs.iterator();
+                while (graphIterator.hasNext()) {
+                    var graph2 = (TSDGraph) graphIterator.next();
                     // Rebuilds rectangles by graph, because removing the merged graphs has shifted
                     // the indices. The merged graph takes its new bounds.
                     this.rectangles[index] = (TSRect)tsHashMap.get(graph2);

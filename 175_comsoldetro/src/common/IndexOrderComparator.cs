@@ -37,15 +37,15 @@ namespace com.soldetro.common
 				}
 				TSPair tSPair = (TSPair)iterator.next();
 				List list = (List)((TSConstPair)tSPair).getSecondObject();
-				Iterator iterator2 = list.iterator();
+				Iterator listIterator = list.iterator();
 				int num = 0;
 				while (true)
 				{
-					if (!iterator2.hasNext())
+					if (!listIterator.hasNext())
 					{
 						break;
 					}
-					object elem = iterator2.next();
+					object elem = listIterator.next();
 					// If an element appears in more than one list, the last put wins and it keeps
 					// its position in the list seen last.
 					this.indexByElement.put(elem, new Integer(num));

@@ -34,14 +34,14 @@ namespace com.soldetro.common
 				if (entry.GetSide() == 0)
 				{
 					List overlapping = tree.FindOverlapping(entry);
-					Iterator iterator2 = overlapping.iterator();
+					Iterator overlappingIterator = overlapping.iterator();
 					while (true)
 					{
-						if (!iterator2.hasNext())
+						if (!overlappingIterator.hasNext())
 						{
 							break;
 						}
-						SideEntry other = (SideEntry)iterator2.next();
+						SideEntry other = (SideEntry)overlappingIterator.next();
 						ProcessPair(entry.GetRect(), other.GetRect());
 					}
 					tree.Insert(entry);
