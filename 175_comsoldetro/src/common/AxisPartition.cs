@@ -68,8 +68,8 @@ namespace com.soldetro.common
         private void SplitByAxis()
         {
             // Capacity assumes about two segments per path on each axis.
-            TSArrayList tSArrayList = new TSArrayList(this.paths.size() * 2);
-            TSArrayList tSArrayList2 = new TSArrayList(this.paths.size() * 2);
+            TSArrayList horizontalSegments = new TSArrayList(this.paths.size() * 2);
+            TSArrayList verticalSegments = new TSArrayList(this.paths.size() * 2);
             Iterator iterator = this.paths.iterator();
             while (true)
             {
@@ -84,16 +84,16 @@ namespace com.soldetro.common
                     EditableSegment segment = (EditableSegment)childIterator.next();
                     if (segment.GetOrientationNode() == Orientation.Horizontal)
                     {
-                        tSArrayList.add(segment);
+                        horizontalSegments.add(segment);
                     }
                     else
                     {
-                        tSArrayList2.add(segment);
+                        verticalSegments.add(segment);
                     }
                 }
             }
-            TSArrayList tSArrayList3 = new TSArrayList(this.extraSegments.size() / 2);
-            TSArrayList tSArrayList4 = new TSArrayList(this.extraSegments.size() / 2);
+            TSArrayList horizontalExtras = new TSArrayList(this.extraSegments.size() / 2);
+            TSArrayList verticalExtras = new TSArrayList(this.extraSegments.size() / 2);
             Iterator extraSegmentIterator = this.extraSegments.iterator();
             while (true)
             {
@@ -101,18 +101,18 @@ namespace com.soldetro.common
                 {
                     break;
                 }
-                EditableSegment segment2 = (EditableSegment)extraSegmentIterator.next();
-                if (segment2.GetOrientationNode() == Orientation.Horizontal)
+                EditableSegment extraSegment = (EditableSegment)extraSegmentIterator.next();
+                if (extraSegment.GetOrientationNode() == Orientation.Horizontal)
                 {
-                    tSArrayList3.add(segment2);
+                    horizontalExtras.add(extraSegment);
                 }
                 else
                 {
-                    tSArrayList4.add(segment2);
+                    verticalExtras.add(extraSegment);
                 }
             }
-            this.horizontalGroup = new AxisGroup(Orientation.Horizontal, tSArrayList, tSArrayList3);
-            this.verticalGroup = new AxisGroup(Orientation.Vertical, tSArrayList2, tSArrayList4);
+            this.horizontalGroup = new AxisGroup(Orientation.Horizontal, horizontalSegments, horizontalExtras);
+            this.verticalGroup = new AxisGroup(Orientation.Vertical, verticalSegments, verticalExtras);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -361,16 +361,16 @@ namespace com.soldetro.common
 
 				if (this.IsDummyNode((TSDNode)tsde.getSourceNode()))
 				{
-					TSDGraph tsdg2 = (TSDGraph)tsde.getSourceNode().getOwnerGraph();
-					java.util.List list2 = (java.util.List)this.outgoingEdgesByGraph.get(tsdg2);
+					TSDGraph sourceGraph = (TSDGraph)tsde.getSourceNode().getOwnerGraph();
+					java.util.List outgoingEdges = (java.util.List)this.outgoingEdgesByGraph.get(sourceGraph);
 					
-					if (list2 == null)
+					if (outgoingEdges == null)
 					{
-						list2 = new NodeList();
-						this.outgoingEdgesByGraph.put(tsdg2, list2);
+						outgoingEdges = new NodeList();
+						this.outgoingEdgesByGraph.put(sourceGraph, outgoingEdges);
 					}
 
-					list2.add(tsde);
+					outgoingEdges.add(tsde);
 				}
 				
 				if (!this.IsDummyNode((TSDNode)tsde.getTargetNode()))
@@ -378,16 +378,16 @@ namespace com.soldetro.common
 					continue;
 				}
 				
-				TSDGraph tsdg = (TSDGraph)tsde.getTargetNode().getOwnerGraph();
-				java.util.List list3 = (java.util.List)this.incomingEdgesByGraph.get(tsdg);
+				TSDGraph targetGraph = (TSDGraph)tsde.getTargetNode().getOwnerGraph();
+				java.util.List incomingEdges = (java.util.List)this.incomingEdgesByGraph.get(targetGraph);
 					
-				if (list3 == null)
+				if (incomingEdges == null)
 				{
-					list3 = new NodeList();
-					this.incomingEdgesByGraph.put(tsdg, list3);
+					incomingEdges = new NodeList();
+					this.incomingEdgesByGraph.put(targetGraph, incomingEdges);
 				}
 					
-				list3.add(tsde);
+				incomingEdges.add(tsde);
 			}
 		}
 
@@ -589,21 +589,21 @@ namespace com.soldetro.common
 					tsdn2 = tsdn6;
 					tsc2 = tsdn2.addConnector();
 
-					java.util.List list2 = this.ClipPointsToRect(arrayList, tsdn6.getBounds());
+					java.util.List clippedPoints = this.ClipPointsToRect(arrayList, tsdn6.getBounds());
 					
 					if (!this.clippingFailed)
 					{
 						// The clipped points come out target-first. Reversing them puts them in
 						// source-to-target order before the end points are read.
-						java.util.Collections.reverse(list2);
-						this.RemoveDuplicatePoints(list2);
+						java.util.Collections.reverse(clippedPoints);
+						this.RemoveDuplicatePoints(clippedPoints);
 						
-						TSConstPoint tscp2 = (TSConstPoint)list2.get(0);
+						TSConstPoint tscp2 = (TSConstPoint)clippedPoints.get(0);
 						
 						tsdn5.setCenter(tscp2);
 						tsc2.setCenter(tscp2);
 						
-						tsde2.reroute(list2.subList(1, list2.size() - 1));
+						tsde2.reroute(clippedPoints.subList(1, clippedPoints.size() - 1));
 					}
 				}
 				

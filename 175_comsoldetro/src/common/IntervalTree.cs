@@ -141,34 +141,34 @@ namespace com.soldetro.common
 			}
 		}
 
-		private double[] ComputeMidpoints(List list2)
+		private double[] ComputeMidpoints(List intervals)
 		{
-			double[] array = new double[list2.size()];
-			Iterator iterator = list2.iterator();
+			double[] midpoints = new double[intervals.size()];
+			Iterator iterator = intervals.iterator();
 			int i = 0;
 			Interval2 interval;
 			while (true)
 			{
-				if (i >= array.Length)
+				if (i >= midpoints.Length)
 				{
 					break;
 				}
 				interval = (Interval2)iterator.next();
-				array[i] = (interval.GetMinimum() + interval.GetMaximum()) / 2.0;
+				midpoints[i] = (interval.GetMinimum() + interval.GetMaximum()) / 2.0;
 				i++;
 			}
-			Arrays.sort(array);
+			Arrays.sort(midpoints);
 			i = 0;
 			int index = 0;
 			while (true)
 			{
-				if (index >= array.Length)
+				if (index >= midpoints.Length)
 				{
 					break;
 				}
 				// Removes duplicate midpoints after sorting. For example, 1, 2, 2, 5 becomes 1, 2,
 				// 5, keeping the tree balanced and its keys unique.
-				if (index == 0 || array[index - 1] != array[index])
+				if (index == 0 || midpoints[index - 1] != midpoints[index])
 				{
 					i++;
 				}
@@ -179,13 +179,13 @@ namespace com.soldetro.common
 			int j = 0;
 			while (true)
 			{
-				if (j >= array.Length)
+				if (j >= midpoints.Length)
 				{
 					break;
 				}
-				if (j == 0 || array[j - 1] != array[j])
+				if (j == 0 || midpoints[j - 1] != midpoints[j])
 				{
-					distinct[next] = array[j];
+					distinct[next] = midpoints[j];
 					next++;
 				}
 				j++;
