@@ -44,7 +44,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetInDegree(com.soldetro.graph.TSNode node, int degree)
 		{
-			this.inDegrees.put((object)node, (object)new java.lang.Integer(degree));
+			this.inDegrees.put(node, new java.lang.Integer(degree));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -56,7 +56,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetOutDegree(com.soldetro.graph.TSNode node, int degree)
 		{
-			this.outDegrees.put((object)node, (object)new java.lang.Integer(degree));
+			this.outDegrees.put(node, new java.lang.Integer(degree));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -68,7 +68,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetSelectedInDegree(com.soldetro.graph.TSNode node, int degree)
 		{
-			this.selectedInDegrees.put((object)node, (object)new java.lang.Integer(degree));
+			this.selectedInDegrees.put(node, new java.lang.Integer(degree));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -78,18 +78,18 @@ namespace com.soldetro.common
 			int outDegree = this.GetOutDegree(node);
 			if (inDegree == 0)
 			{
-				this.sources.add((object)node);
+				this.sources.add(node);
 			}
 			else if (outDegree == 0)
 			{
-				this.sinks.add((object)node);
+				this.sinks.add(node);
 			}
 			else if (this.GetSelectedInDegree(node) == 0)
 			{
 				// bucketOffset equals the maximum in-degree, so out-minus-in is shifted to a
 				// non-negative index.
 				int bucket = this.bucketOffset + outDegree - inDegree;
-				this.buckets[bucket].add((object)node);
+				this.buckets[bucket].add(node);
 				if (bucket > this.maxBucket)
 				{
 					this.maxBucket = bucket;
@@ -100,7 +100,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RemoveNode(com.soldetro.graph.TSNode node)
 		{
-			this.removedNodes.add((object)node);
+			this.removedNodes.add(node);
 			java.util.Iterator iterator = node.outEdges().iterator();
 			while (iterator.hasNext())
 			{
@@ -274,7 +274,7 @@ namespace com.soldetro.common
 						com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator.next();
 						if (!this.removedNodes.contains((object)edge.getTargetNode()))
 						{
-							((java.util.List)forwardEdges).add((object)edge);
+							((java.util.List)forwardEdges).add(edge);
 						}
 					}
 				}
@@ -286,7 +286,7 @@ namespace com.soldetro.common
 						com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)iterator.next();
 						if (!this.removedNodes.contains((object)edge.getSourceNode()))
 						{
-							((java.util.List)forwardEdges).add((object)edge);
+							((java.util.List)forwardEdges).add(edge);
 						}
 					}
 				}

@@ -55,13 +55,13 @@ namespace com.soldetro.common
 			while ((object)node.getOwnerGraph() != (object)transformGraph)
 			{
 				node = TSNestingManager.nestedWithinNode((TSDGraph)(object)node.getOwnerGraph());
-				((List)ancestors).add((object)node);
+				((List)ancestors).add(node);
 			}
 			node = (TSDNode)(object)edge.getTargetNode();
 			while ((object)node.getOwnerGraph() != (object)transformGraph)
 			{
 				node = TSNestingManager.nestedWithinNode((TSDGraph)(object)node.getOwnerGraph());
-				((List)ancestors).add((object)node);
+				((List)ancestors).add(node);
 			}
 			return ancestors;
 		}
@@ -87,7 +87,7 @@ namespace com.soldetro.common
 			Iterator nodeIterator = ((List)nodes).iterator();
 			while (nodeIterator.hasNext() && withinRoute != 0)
 			{
-				TSDNode node = (TSDNode)(object)nodeIterator.next();
+				TSDNode node = (TSDNode)nodeIterator.next();
 				// The exit from the previous node is reused as the start point when looking for
 				// entry into the next node. This lets two adjacent nodes share a single path edge.
 				if ((object)exitPoint != null)
@@ -97,7 +97,7 @@ namespace com.soldetro.common
 				}
 				while (pathEdges.hasNext() && (object)entryPoint == null)
 				{
-					TSPEdge pathEdge = (TSPEdge)(object)pathEdges.next();
+					TSPEdge pathEdge = (TSPEdge)pathEdges.next();
 					TSConstPoint source = pathEdge.getSourcePoint();
 					lastTarget = pathEdge.getTargetPoint();
 					// The first path edge is skipped for the entry search when it starts at this
@@ -128,7 +128,7 @@ namespace com.soldetro.common
 				}
 				while (pathEdges.hasNext() && (object)entryPoint != null && (object)exitPoint == null && alongBoundary == 0 && inNestedView == 0)
 				{
-					TSPEdge pathEdge = (TSPEdge)(object)pathEdges.next();
+					TSPEdge pathEdge = (TSPEdge)pathEdges.next();
 					TSConstPoint source = pathEdge.getSourcePoint();
 					lastTarget = pathEdge.getTargetPoint();
 					exitPoint = ComputeBorderPoint(node, source, lastTarget, true);
@@ -171,7 +171,7 @@ namespace com.soldetro.common
 				Iterator iterator = crossings.iterator();
 				while (iterator.hasNext() && continuous != 0)
 				{
-					EdgeCrossing crossing = (EdgeCrossing)(object)iterator.next();
+					EdgeCrossing crossing = (EdgeCrossing)iterator.next();
 					// Crossings at the source node at the very start, and at the target node at
 					// the very end, are the edge's own endpoints and are ignored.
 					if (isFirst == 0 || (object)crossing.GetNode() != (object)edge.getSourceNode())
@@ -236,15 +236,15 @@ namespace com.soldetro.common
 			Iterator pathEdges = edge.pathIterator();
 			while (pathEdges.hasNext())
 			{
-				TSPEdge pathEdge = (TSPEdge)(object)pathEdges.next();
-				List crossedNodes = (List)(object)crossedNodesByPathEdge.get((object)pathEdge);
+				TSPEdge pathEdge = (TSPEdge)pathEdges.next();
+				List crossedNodes = (List)crossedNodesByPathEdge.get((object)pathEdge);
 				if ((object)crossedNodes != null)
 				{
 					TSDList crossings = new TSDList();
 					Iterator nodes = crossedNodes.iterator();
 					while (nodes.hasNext())
 					{
-						AddCrossings((TSDNode)(object)nodes.next(), pathEdge, (List)crossings);
+						AddCrossings((TSDNode)nodes.next(), pathEdge, (List)crossings);
 					}
 					TSSort.sort((List)crossings, crossingComparer);
 					((List)result).addAll((Collection)crossings);
@@ -261,12 +261,12 @@ namespace com.soldetro.common
 		{
 			TSDList graphs = new TSDList();
 			TSNestingManager.buildAllNestedGraphList(graph, graphs, false);
-			((List)graphs).add((object)graph);
+			((List)graphs).add(graph);
 			TSDList nodes = new TSDList();
 			Iterator iterator = ((List)graphs).iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph nestedGraph = (TSDGraph)(object)iterator.next();
+				TSDGraph nestedGraph = (TSDGraph)iterator.next();
 				((List)nodes).addAll((Collection)nestedGraph.nodes());
 			}
 			return nodes;
@@ -302,39 +302,39 @@ namespace com.soldetro.common
 			Iterator nodeIterator = allNodes.iterator();
 			while (nodeIterator.hasNext())
 			{
-				TSDNode node = (TSDNode)(object)nodeIterator.next();
+				TSDNode node = (TSDNode)nodeIterator.next();
 				TSConstRect bounds = node.getBounds();
-				((List)nodeBounds).add((object)bounds);
-				((Map)objectsByBounds).put((object)bounds, (object)node);
+				((List)nodeBounds).add(bounds);
+				((Map)objectsByBounds).put(bounds, node);
 			}
 			TSDList pathEdgeBounds = new TSDList();
 			Iterator iterator = edges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge edge = (TSDEdge)(object)iterator.next();
+				TSDEdge edge = (TSDEdge)iterator.next();
 				if (!this.excludedEdges.contains((object)edge))
 				{
 					Iterator pathEdges = edge.pathIterator();
 					while (pathEdges.hasNext())
 					{
-						TSPEdge pathEdge = (TSPEdge)(object)pathEdges.next();
+						TSPEdge pathEdge = (TSPEdge)pathEdges.next();
 						TSConstRect bounds = pathEdge.getBounds();
-						((List)pathEdgeBounds).add((object)bounds);
-						((Map)objectsByBounds).put((object)bounds, (object)pathEdge);
+						((List)pathEdgeBounds).add(bounds);
+						((Map)objectsByBounds).put(bounds, pathEdge);
 					}
 					// Only intergraph edges get the set of their endpoint ancestors. Crossing
 					// those container nodes is expected, so it does not count as a conflict.
 					if (edge.isIntergraphEdge())
 					{
 						List ancestors = this.CollectEndpointAncestors(edge);
-						((Map)ancestorsByEdge).put((object)edge, (object)new NodeSet((Collection)ancestors));
+						((Map)ancestorsByEdge).put(edge, new NodeSet((Collection)ancestors));
 					}
 				}
 			}
 			iterator = constraintManager.getConstraints().iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint constraint = (TSConstraint)(object)iterator.next();
+				TSConstraint constraint = (TSConstraint)iterator.next();
 				// Only route constraints that are fulfilled contribute required route nodes. A
 				// second constraint for the same edge replaces the first one in the map.
 				if (constraint.isFulfilled() && (object)constraint is TSRouteConstraint)
@@ -342,7 +342,7 @@ namespace com.soldetro.common
 					TSRouteConstraint routeConstraint = (TSRouteConstraint)(object)constraint;
 					TSDEdge routedEdge = (TSDEdge)(object)routeConstraint.getEdge();
 					List routeNodes = this.ExpandRouteNodes(routeConstraint.getNodeList(), graph);
-					((Map)routeNodesByEdge).put((object)routedEdge, (object)routeNodes);
+					((Map)routeNodesByEdge).put(routedEdge, routeNodes);
 				}
 			}
 			BundleRouteLayout.CrossingScanner scanner = new BundleRouteLayout.CrossingScanner(this, routeNodesByEdge, ancestorsByEdge, objectsByBounds);
@@ -350,16 +350,16 @@ namespace com.soldetro.common
 			Iterator edgeIterator = edges.iterator();
 			while (edgeIterator.hasNext())
 			{
-				TSDEdge edge = (TSDEdge)(object)edgeIterator.next();
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
 				if (!this.excludedEdges.contains((object)edge))
 				{
 					if (scanner.GetConflictingEdges().contains((object)edge) || scanner.GetBlockedEdges().contains((object)edge))
 					{
-						this.excludedEdges.add((object)edge);
+						this.excludedEdges.add(edge);
 					}
 					else if (this.IsDiscontinuous(edge, (List)(object)((Map)routeNodesByEdge).get((object)edge), (Map)(object)scanner.GetEdgeCrossings().get((object)edge)))
 					{
-						this.excludedEdges.add((object)edge);
+						this.excludedEdges.add(edge);
 					}
 				}
 			}
@@ -614,15 +614,15 @@ namespace com.soldetro.common
 				Iterator constraints = constraintManager.getConstraints().iterator();
 				while (constraints.hasNext())
 				{
-					TSConstraint constraint = (TSConstraint)(object)constraints.next();
+					TSConstraint constraint = (TSConstraint)constraints.next();
 					if ((object)constraint is TSBundleConstraint)
 					{
 						TSBundleConstraint bundleConstraint = (TSBundleConstraint)(object)constraint;
 						Iterator bundleEdges = bundleConstraint.getEdgeList().iterator();
 						while (bundleEdges.hasNext())
 						{
-							TSDEdge edge = (TSDEdge)(object)bundleEdges.next();
-							((Collection)this.excludedEdges).add((object)edge);
+							TSDEdge edge = (TSDEdge)bundleEdges.next();
+							((Collection)this.excludedEdges).add(edge);
 						}
 					}
 				}
@@ -647,17 +647,17 @@ namespace com.soldetro.common
 			Iterator iterator = routeNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode node = (TSDNode)(object)iterator.next();
+				TSDNode node = (TSDNode)iterator.next();
 				if (node.isReachable())
 				{
 					while ((object)node != null && (object)node.getOwnerGraph() != (object)graph)
 					{
-						((List)result).add((object)node);
+						((List)result).add(node);
 						node = TSNestingManager.nestedWithinNode((TSDGraph)(object)node.getOwnerGraph());
 					}
 					if ((object)node != null)
 					{
-						((List)result).add((object)node);
+						((List)result).add(node);
 					}
 				}
 			}
@@ -701,8 +701,8 @@ namespace com.soldetro.common
 			TSConstPoint point = ComputeBorderPoint(node, edge.getSourcePoint(), edge.getTargetPoint(), true);
 			if ((object)point != null)
 			{
-				crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, point, true));
-				crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, point, false));
+				crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, point, true));
+				crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, point, false));
 			}
 		}
 
@@ -752,7 +752,7 @@ namespace com.soldetro.common
 			Iterator iterator = edges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge edge = (TSDEdge)(object)iterator.next();
+				TSDEdge edge = (TSDEdge)iterator.next();
 				if (!this.excludedEdges.contains((object)edge))
 				{
 					int sourceSides = ((LayoutSettings2)settings).GetEdgeWeight(edge);
@@ -777,7 +777,7 @@ namespace com.soldetro.common
 						}
 						if (!this.IsDirectionAllowed(sourcePoint, afterSource, sourceSides) || !this.IsDirectionAllowed(targetPoint, beforeTarget, targetSides))
 						{
-							this.excludedEdges.add((object)edge);
+							this.excludedEdges.add(edge);
 						}
 					}
 				}
@@ -845,12 +845,12 @@ namespace com.soldetro.common
 				TSConstPoint entryPoint = ComputeBorderPoint(node, edge.getSourcePoint(), edge.getTargetPoint(), false);
 				if ((object)entryPoint != null)
 				{
-					crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, entryPoint, true));
+					crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, entryPoint, true));
 				}
 				TSConstPoint exitPoint = ComputeBorderPoint(node, edge.getSourcePoint(), edge.getTargetPoint(), true);
 				if ((object)exitPoint != null)
 				{
-					crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, exitPoint, false));
+					crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, exitPoint, false));
 				}
 			}
 		}
@@ -878,7 +878,7 @@ namespace com.soldetro.common
 					TSConstPoint entryPoint = ComputeBorderPoint(node, edge.getSourcePoint(), edge.getTargetPoint(), false);
 					if ((object)entryPoint != null)
 					{
-						crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, entryPoint, true));
+						crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, entryPoint, true));
 					}
 				}
 			}
@@ -888,7 +888,7 @@ namespace com.soldetro.common
 				{
 					TSConstPoint exitPoint = ComputeBorderPoint(node, edge.getSourcePoint(), edge.getTargetPoint(), true);
 					// The exit point is added even when it is null.
-					crossings.add((object)new BundleRouteLayout.EdgeCrossing(node, edge, exitPoint, false));
+					crossings.add(new BundleRouteLayout.EdgeCrossing(node, edge, exitPoint, false));
 				}
 			}
 		}
@@ -913,11 +913,11 @@ namespace com.soldetro.common
 				Iterator edgeIterator = intergraphEdges.iterator();
 				while (edgeIterator.hasNext())
 				{
-					TSDEdge edge = (TSDEdge)(object)edgeIterator.next();
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
 					// An edge with an endpoint in a graph outside this map is excluded at once.
 					if (!((Set)graphSet).contains((object)edge.getSourceNode().getOwnerGraph()) || !((Set)graphSet).contains((object)edge.getTargetNode().getOwnerGraph()))
 					{
-						((Collection)this.excludedEdges).add((object)edge);
+						((Collection)this.excludedEdges).add(edge);
 					}
 				}
 				TSArrayList graphEdges = new TSArrayList((Collection)graph.edges());
@@ -934,14 +934,14 @@ namespace com.soldetro.common
 			Iterator iterator = ((List)allEdges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge edge = (TSDEdge)(object)iterator.next();
+				TSDEdge edge = (TSDEdge)iterator.next();
 				if (this.excludedEdges.contains((object)edge))
 				{
-					((List)discontinuousEdges).add((object)edge);
+					((List)discontinuousEdges).add(edge);
 				}
 				else
 				{
-					((List)continuousEdges).add((object)edge);
+					((List)continuousEdges).add(edge);
 				}
 			}
 			result.SetSecondList((List)discontinuousEdges);
@@ -1043,7 +1043,7 @@ namespace com.soldetro.common
 				while (keys.hasNext())
 				{
 					object key = keys.next();
-					this.routeNodesByEdge.put(key, (object)new NodeSet((Collection)(List)(object)routeNodes.get(key)));
+					this.routeNodesByEdge.put(key, new NodeSet((Collection)(List)routeNodes.get(key)));
 				}
 			}
 
@@ -1065,7 +1065,7 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool IsAncestorNode(TSDEdge edge, TSDNode node)
 			{
-				Set ancestors = (Set)(object)this.ancestorsByEdge.get((object)edge);
+				Set ancestors = (Set)this.ancestorsByEdge.get((object)edge);
 				int found;
 				if ((object)ancestors == null)
 				{
@@ -1081,25 +1081,25 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private void AddCrossing(TSDEdge edge, TSPEdge pathEdge, TSDNode node)
 			{
-				Map crossings = (Map)(object)this.edgeCrossings.get((object)edge);
+				Map crossings = (Map)this.edgeCrossings.get((object)edge);
 				if ((object)crossings == null)
 				{
 					crossings = new TSHashMap();
-					this.edgeCrossings.put((object)edge, (object)crossings);
+					this.edgeCrossings.put(edge, crossings);
 				}
-				List nodes = (List)(object)crossings.get((object)pathEdge);
+				List nodes = (List)crossings.get((object)pathEdge);
 				if ((object)nodes == null)
 				{
 					nodes = new TSDList();
-					crossings.put((object)pathEdge, (object)nodes);
+					crossings.put(pathEdge, nodes);
 				}
-				nodes.add((object)node);
+				nodes.add(node);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool IsRouteNode(TSDEdge edge, TSDNode node)
 			{
-				Set routeNodes = (Set)(object)this.routeNodesByEdge.get((object)edge);
+				Set routeNodes = (Set)this.routeNodesByEdge.get((object)edge);
 				int found;
 				if ((object)routeNodes == null)
 				{
@@ -1115,16 +1115,16 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			protected internal override void ProcessPair(TSConstRect edgeBounds, TSConstRect nodeBounds)
 			{
-				TSPEdge pathEdge = (TSPEdge)(object)this.objectsByBounds.get((object)edgeBounds);
+				TSPEdge pathEdge = (TSPEdge)this.objectsByBounds.get((object)edgeBounds);
 				TSDEdge edge = (TSDEdge)(object)((PrinoVanObject)pathEdge).getOwner();
 				// Once an edge is marked, its later pairs are skipped. This means crossings may be
 				// only partly recorded for that edge.
 				if (!this.conflictingEdges.contains((object)edge) && !this.blockedEdges.contains((object)edge))
 				{
-					TSDNode node = (TSDNode)(object)this.objectsByBounds.get((object)nodeBounds);
+					TSDNode node = (TSDNode)this.objectsByBounds.get((object)nodeBounds);
 					if (BundleRouteLayout.IsInsideNestedView(node, pathEdge.getSourcePoint()) || BundleRouteLayout.IsInsideNestedView(node, pathEdge.getTargetPoint()))
 					{
-						this.blockedEdges.add((object)edge);
+						this.blockedEdges.add(edge);
 					}
 					else if (this.IsRouteNode(edge, node))
 					{
@@ -1136,7 +1136,7 @@ namespace com.soldetro.common
 						{
 							if ((object)pathEdge != (object)edge.getTargetEdge() || (object)node != (object)edge.getTargetNode())
 							{
-								this.conflictingEdges.add((object)edge);
+								this.conflictingEdges.add(edge);
 							}
 						}
 					}

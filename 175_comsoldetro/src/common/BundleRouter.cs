@@ -50,13 +50,13 @@ namespace com.soldetro.common
 				{
 					break;
 				}
-				service.layout.TSBundleConstraint constraint = (service.layout.TSBundleConstraint)(object)constraintIterator.next();
+				service.layout.TSBundleConstraint constraint = (service.layout.TSBundleConstraint)constraintIterator.next();
 				NodeList constraintChains = new NodeList();
 				int fulfilled = 1;
 				java.util.Iterator edgeIterator = constraint.getEdgeList().iterator();
 				while (edgeIterator.hasNext())
 				{
-					drawing.TSDEdge edge = (drawing.TSDEdge)(object)edgeIterator.next();
+					drawing.TSDEdge edge = (drawing.TSDEdge)edgeIterator.next();
 					java.util.List edgeChains = (java.util.List)chainsByEdge.get(edge);
 					if (null != edgeChains)
 					{
@@ -64,7 +64,7 @@ namespace com.soldetro.common
 						java.util.Iterator chainIterator = edgeChains.iterator();
 						while (chainIterator.hasNext())
 						{
-							PathChain chain = (PathChain)(object)chainIterator.next();
+							PathChain chain = (PathChain)chainIterator.next();
 							// A constraint counts as fulfilled only if none of its chains was
 							// already claimed when it is processed.
 							if (null != chain.GetListener())
@@ -80,7 +80,7 @@ namespace com.soldetro.common
 				java.util.Iterator iterator = ((java.util.List)constraintChains).iterator();
 				while (iterator.hasNext())
 				{
-					PathChain chain = (PathChain)(object)iterator.next();
+					PathChain chain = (PathChain)iterator.next();
 					java.util.List group = (java.util.List)chainsByStart.get(chain.GetStartElement());
 					if (null == group)
 					{
@@ -106,7 +106,7 @@ namespace com.soldetro.common
 				iterator = ((java.util.List)constraintChains).iterator();
 				while (iterator.hasNext())
 				{
-					PathChain chain = (PathChain)(object)iterator.next();
+					PathChain chain = (PathChain)iterator.next();
 					if (null != chain.GetListener())
 					{
 						continue;
@@ -120,7 +120,7 @@ namespace com.soldetro.common
 					java.util.Iterator candidateIterator = candidates.iterator();
 					while (candidateIterator.hasNext())
 					{
-						PathChain candidate = (PathChain)(object)candidateIterator.next();
+						PathChain candidate = (PathChain)candidateIterator.next();
 						if (null != candidate.GetListener())
 						{
 							continue;
@@ -149,7 +149,7 @@ namespace com.soldetro.common
 			constraintIterator = remainingChains.iterator();
 			while (constraintIterator.hasNext())
 			{
-				PathChain chain = (PathChain)(object)constraintIterator.next();
+				PathChain chain = (PathChain)constraintIterator.next();
 				if (null == chain.GetListener())
 				{
 					RouteBundle bundle = this.CreateBundle(chain);

@@ -36,7 +36,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddItem(EdgeRoutingParams item)
         {
-            entries.add((object)item);
+            entries.add(item);
         }
 
         public abstract List Execute();

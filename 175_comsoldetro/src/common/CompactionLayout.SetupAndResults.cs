@@ -44,7 +44,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.NodeSequence sequence = (global::com.soldetro.common.NodeSequence)item;
 					if (sequence.GetNodes().size() > 1)
 					{
-						((global::java.util.List)sequences).add((object)sequence);
+						((global::java.util.List)sequences).add(sequence);
 					}
 				}
 				else if (item is global::com.soldetro.common.NodeSlot)
@@ -52,7 +52,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.NodeSlot slot = (global::com.soldetro.common.NodeSlot)item;
 					if (slot.GetLeftNodes().size() > 0 && slot.GetRightNodes().size() > 0)
 					{
-						((global::java.util.List)slots).add((object)slot);
+						((global::java.util.List)slots).add(slot);
 					}
 				}
 				else if (item is global::com.soldetro.common.WeightedNodeList)
@@ -65,7 +65,7 @@ namespace com.soldetro.common
 					if (vertices.size() > 1 && !this.AllPinned(vertices))
 					{
 						double weight = (double)weighted.GetWeight();
-						global::com.soldetro.common.LayoutNode previous = (global::com.soldetro.common.LayoutNode)(object)vertices.get(0);
+						global::com.soldetro.common.LayoutNode previous = (global::com.soldetro.common.LayoutNode)vertices.get(0);
 						global::java.util.ListIterator listIterator = vertices.listIterator(1);
 						while (((global::java.util.Iterator)listIterator).hasNext())
 						{
@@ -74,7 +74,7 @@ namespace com.soldetro.common
 							newSlot.SetPosition(weight);
 							newSlot.AddLeftNode((global::com.soldetro.graph.TSNode)previous);
 							newSlot.AddRightNode((global::com.soldetro.graph.TSNode)target);
-							((global::java.util.List)slots).add((object)newSlot);
+							((global::java.util.List)slots).add(newSlot);
 							previous = target;
 						}
 					}
@@ -84,7 +84,7 @@ namespace com.soldetro.common
 					global::com.soldetro.common.FlaggedList flagged = (global::com.soldetro.common.FlaggedList)item;
 					if (flagged.GetEntries().size() > 1)
 					{
-						((global::java.util.List)flaggedLists).add((object)flagged);
+						((global::java.util.List)flaggedLists).add(flagged);
 					}
 				}
 			}
@@ -93,14 +93,14 @@ namespace com.soldetro.common
 				iterator = this.graph.edges().iterator();
 				while (iterator.hasNext())
 				{
-					global::com.soldetro.drawing.TSDEdge edge = (global::com.soldetro.drawing.TSDEdge)(object)iterator.next();
+					global::com.soldetro.drawing.TSDEdge edge = (global::com.soldetro.drawing.TSDEdge)iterator.next();
 					global::java.util.List chainNodes = this.graph2.GetChainNodes(edge);
 					if (chainNodes.size() > 1)
 					{
 						global::com.soldetro.common.NodeSequence sequence = new global::com.soldetro.common.NodeSequence();
 						sequence.SetIndex(0);
 						sequence.SetNodes(chainNodes);
-						((global::java.util.List)sequences).add((object)sequence);
+						((global::java.util.List)sequences).add(sequence);
 					}
 				}
 			}
@@ -126,10 +126,10 @@ namespace com.soldetro.common
 			global::java.util.Iterator nodeIterator = this.graph2.nodes().iterator();
 			while (nodeIterator.hasNext())
 			{
-				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)nodeIterator.next();
+				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)nodeIterator.next();
 				if (!node.IsPlaced())
 				{
-					((global::java.util.List)orderedNodes).add((object)node);
+					((global::java.util.List)orderedNodes).add(node);
 				}
 			}
 			// Chain nodes are appended after all non-placed nodes, following each chain from its
@@ -138,13 +138,13 @@ namespace com.soldetro.common
 			nodeIterator = this.graph2.nodes().iterator();
 			while (nodeIterator.hasNext())
 			{
-				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)nodeIterator.next();
+				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)nodeIterator.next();
 				if (node.IsPlaced() && !((global::com.soldetro.common.LayoutNode)(object)node.inEdge().getSourceNode()).IsPlaced())
 				{
 					global::com.soldetro.common.LayoutNode chainNode = node;
 					while (chainNode.IsPlaced())
 					{
-						((global::java.util.List)orderedNodes).add((object)chainNode);
+						((global::java.util.List)orderedNodes).add(chainNode);
 						chainNode = (global::com.soldetro.common.LayoutNode)(object)chainNode.outEdge().getTargetNode();
 					}
 				}
@@ -162,8 +162,8 @@ namespace com.soldetro.common
 			global::java.util.Iterator iterator3 = ((global::java.util.List)orderedNodes).iterator();
 			while (iterator3.hasNext())
 			{
-				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator3.next();
-				this.nodeIndexMap.put((object)node, (object)new global::java.lang.Integer(nodeIndex));
+				global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)iterator3.next();
+				this.nodeIndexMap.put(node, new global::java.lang.Integer(nodeIndex));
 				// Placed chain nodes take zero size so they add no width to a layer.
 				if (node.IsPlaced())
 				{
@@ -191,24 +191,24 @@ namespace com.soldetro.common
 				iterator3 = this.graph2.nodes().iterator();
 				while (iterator3.hasNext())
 				{
-					global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)iterator3.next();
+					global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)iterator3.next();
 					if (!node.IsPlaced())
 					{
 						global::com.soldetro.drawing.TSDNode tSDNode = node.GetDrawingNode();
 						if (this.iterationLimit == 3 || this.iterationLimit == 1)
 						{
-							this.nodePositions[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterX();
+							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterX();
 						}
 						else
 						{
-							this.nodePositions[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterY();
+							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterY();
 						}
 					}
 				}
 				iterator3 = this.graph.edges().iterator();
 				while (iterator3.hasNext())
 				{
-					global::com.soldetro.drawing.TSDEdge edge = (global::com.soldetro.drawing.TSDEdge)(object)iterator3.next();
+					global::com.soldetro.drawing.TSDEdge edge = (global::com.soldetro.drawing.TSDEdge)iterator3.next();
 					double center;
 					if (this.iterationLimit == 3 || this.iterationLimit == 1)
 					{
@@ -221,8 +221,8 @@ namespace com.soldetro.common
 					global::java.util.Iterator chainIterator = this.graph2.GetChainNodes(edge).iterator();
 					while (chainIterator.hasNext())
 					{
-						global::com.soldetro.common.LayoutNode chainNode = (global::com.soldetro.common.LayoutNode)(object)chainIterator.next();
-						this.nodePositions[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)chainNode)).intValue()] = center;
+						global::com.soldetro.common.LayoutNode chainNode = (global::com.soldetro.common.LayoutNode)chainIterator.next();
+						this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)chainNode)).intValue()] = center;
 					}
 				}
 			}
@@ -234,8 +234,8 @@ namespace com.soldetro.common
 					global::java.util.Iterator layerIterator = this.graph2.GetLayer(i).iterator();
 					while (layerIterator.hasNext())
 					{
-						global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)(object)layerIterator.next();
-						this.nodePositions[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)node)).intValue()] = position;
+						global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)layerIterator.next();
+						this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = position;
 						position = position + 1.0;
 					}
 				}
@@ -255,9 +255,9 @@ namespace com.soldetro.common
 			global::java.util.Iterator edgeIterator = this.graph2.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)edgeIterator.next();
-				int source = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
-				int target = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
+				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)edgeIterator.next();
+				int source = ((global::java.lang.Integer)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
+				int target = ((global::java.lang.Integer)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
 				// Only edges spanning exactly one rank and self-loops are kept. edgeCount is then
 				// reduced to the kept number, so the arrays past edgeCount stay unused.
 				if (this.nodeRank[target] - this.nodeRank[source] == 1 || source == target)
@@ -291,16 +291,16 @@ namespace com.soldetro.common
 			global::java.util.Iterator iterator5 = this.graph2.edges().iterator();
 			while (iterator5.hasNext())
 			{
-				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)(object)iterator5.next();
+				global::com.soldetro.common.PortedEdge edge = (global::com.soldetro.common.PortedEdge)iterator5.next();
 				global::com.soldetro.drawing.TSDEdge drawingEdge = edge.DrawingEdge();
 				// One drawing edge can map to several layout edges through chain nodes. The set
 				// keeps the first one only, so each drawing edge gets exactly one slot.
-				if (((global::java.util.Set)set).add((object)drawingEdge))
+				if (((global::java.util.Set)set).add(drawingEdge))
 				{
 					global::com.soldetro.drawing.TSDNode sourceNode = (global::com.soldetro.drawing.TSDNode)(object)drawingEdge.getSourceNode();
 					global::com.soldetro.drawing.TSDNode targetNode = (global::com.soldetro.drawing.TSDNode)(object)drawingEdge.getTargetNode();
-					int source = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue();
-					int target = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue();
+					int source = ((global::java.lang.Integer)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue();
+					int target = ((global::java.lang.Integer)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue();
 					// Endpoints are stored with the lower rank first. edgeForward records whether
 					// that matches the drawing edge's direction, so the route can be read back the
 					// right way.
@@ -415,7 +415,7 @@ namespace com.soldetro.common
 					}
 					if ((object)edge.getSourceNode() != (object)edge.getTargetNode())
 					{
-						int node = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
+						int node = ((global::java.lang.Integer)this.nodeIndexMap.get((object)edge.getSourceNode())).intValue();
 						// Ports within minSpacing / 100 of the node center are left unclassified
 						// and keep their clamped offset.
 						if (global::java.lang.Math.abs(x) > this.minSpacing / 100.0 || global::java.lang.Math.abs(y) > this.minSpacing / 100.0)
@@ -428,14 +428,14 @@ namespace com.soldetro.common
 								// on the left side and snaps to x = -20.
 								if (x + y < halfHeight - halfWidth && x - y <= halfHeight - halfWidth)
 								{
-									leftSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+									leftSidePorts[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
 									this.IsFixed[k] = true;
 									x = -halfWidth;
 								}
 								else if (x - y > halfHeight - halfWidth && y < 0.0)
 								{
-									this.leftNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
-									this.incomingLists[node].add((object)new global::java.lang.Integer(k));
+									this.leftNeighbors[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									this.incomingLists[node].add(new global::java.lang.Integer(k));
 									this.IsFixed[k] = true;
 									this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, -halfHeight);
 									y = -x;
@@ -444,14 +444,14 @@ namespace com.soldetro.common
 							}
 							else if (halfWidth - halfHeight < x - y && halfWidth - halfHeight <= x + y)
 							{
-								rightSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								rightSidePorts[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
 								this.IsLowerSource[k] = true;
 								x = halfWidth;
 							}
 							else if (halfWidth - halfHeight > x + y && y < 0.0)
 							{
-								this.leftNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
-								this.predecessorLists[node].add((object)new global::java.lang.Integer(k));
+								this.leftNeighbors[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								this.predecessorLists[node].add(new global::java.lang.Integer(k));
 								this.IsLowerSource[k] = true;
 								this.leftCorners[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, -halfHeight);
 								y = x;
@@ -490,7 +490,7 @@ namespace com.soldetro.common
 					}
 					if ((object)edge.getSourceNode() != (object)edge.getTargetNode())
 					{
-						int node = ((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
+						int node = ((global::java.lang.Integer)this.nodeIndexMap.get((object)edge.getTargetNode())).intValue();
 						if (global::java.lang.Math.abs(x) > this.minSpacing / 100.0 || global::java.lang.Math.abs(y) > this.minSpacing / 100.0)
 						{
 							if (x < 0.0)
@@ -501,14 +501,14 @@ namespace com.soldetro.common
 								// different region here.
 								if (x + y <= halfHeight - halfWidth && x - y < halfHeight - halfWidth)
 								{
-									leftSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									leftSidePorts[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
 									this.IsPinned[k] = true;
 									x = -halfWidth;
 								}
 								else if (x + y > halfHeight - halfWidth && y > 0.0)
 								{
-									this.rightNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
-									this.lowerLists[node].add((object)new global::java.lang.Integer(k));
+									this.rightNeighbors[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+									this.lowerLists[node].add(new global::java.lang.Integer(k));
 									this.IsPinned[k] = true;
 									this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, halfHeight);
 									y = x;
@@ -517,14 +517,14 @@ namespace com.soldetro.common
 							}
 							else if (halfWidth - halfHeight <= x - y && x + y > halfWidth - halfHeight)
 							{
-								rightSidePorts[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
+								rightSidePorts[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(-1)));
 								this.IsLowerTarget[k] = true;
 								x = halfWidth;
 							}
 							else if (halfWidth - halfHeight > x - y && y > 0.0)
 							{
-								this.rightNeighbors[node].add((object)new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
-								this.lowerNeighbors[node].add((object)new global::java.lang.Integer(k));
+								this.rightNeighbors[node].add(new global::com.soldetro.util.TSPair((object)new global::java.lang.Integer(k), (object)new global::java.lang.Integer(1)));
+								this.lowerNeighbors[node].add(new global::java.lang.Integer(k));
 								this.IsLowerTarget[k] = true;
 								this.centerPoints[k] = new global::com.soldetro.drawing.geometry.TSPoint(x, halfHeight);
 								y = -x;
@@ -721,7 +721,7 @@ namespace com.soldetro.common
 			global::java.util.Iterator iterator = this.graph.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)(object)iterator.next();
+				global::com.soldetro.drawing.TSDNode node = (global::com.soldetro.drawing.TSDNode)iterator.next();
 				global::com.soldetro.drawing.geometry.TSConstSize localSize = node.getLocalSize();
 				// The node's own size is used rather than the stored layout size, so the bounds
 				// stay centered on the computed center.
@@ -748,7 +748,7 @@ namespace com.soldetro.common
 				global::com.soldetro.drawing.geometry.TSConstPoint clipPoint;
 				if (this.graph2.GetNode(sourceNode).GetRank() != this.graph2.GetNode(targetNode).GetRank())
 				{
-					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue()])
+					if (this.alternateOrder[((global::java.lang.Integer)this.nodeIndexMap.get((object)this.graph2.GetNode(sourceNode))).intValue()])
 					{
 						connector = edge.getSourceConnector();
 						// Only free or single-edge fixed connectors are clipped against the shape
@@ -776,7 +776,7 @@ namespace com.soldetro.common
 							adjustSource = 0;
 						}
 					}
-					if (this.alternateOrder[((global::java.lang.Integer)(object)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue()])
+					if (this.alternateOrder[((global::java.lang.Integer)this.nodeIndexMap.get((object)this.graph2.GetNode(targetNode))).intValue()])
 					{
 						connector = edge.getTargetConnector();
 						if ((object)connector == null || this.fixedConnectors.contains((object)connector) && connector.degree() == 1)

@@ -71,7 +71,7 @@ namespace com.soldetro.common {
                     graph3.updateBounds();
                     TSRect rect2 = TSCommonGraphLayoutHelper.getNestedGraphMaximumBounds(graph3);
                     LayoutMath.ReportRectDifference((TSConstRect)rect, (TSConstRect)rect2, 0.1, "Compund labeling: bounds not updated in input", true);
-                    tshashmap.put((object)graph3, (object)rect);
+                    tshashmap.put(graph3, rect);
                 }
             }
             for (java.util.Iterator it = g2.Items().iterator(); it.hasNext(); )

@@ -61,7 +61,7 @@ namespace com.soldetro.common {
             this.ConfigureSpacing((LayoutSettings4)graphResizer);
             GraphRegistry registry = new GraphRegistry();
             com.soldetro.util.TSDList graphs = new com.soldetro.util.TSDList();
-            ((java.util.List)graphs).add((object)this.GetGraph());
+            ((java.util.List)graphs).add(this.GetGraph());
             ((LayoutSettings2)registry).Graph(this.GetGraph());
             this.ConfigureSpacing((LayoutSettings4)registry);
             registry.AddGraphs((java.util.List)graphs);
@@ -89,7 +89,7 @@ namespace com.soldetro.common {
             this.BuildNextNodeMap();
             java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
+                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)enumerator.next();
                 int connection = ((LayoutSettings2)this.settings).GetEdgeWeight(edge);
                 // A weight of 15, the union of side bits 1, 2, 4 and 8, is replaced by a computed
                 // side. That happens only when the edge has no source connector or its connector
@@ -206,14 +206,14 @@ namespace com.soldetro.common {
                 com.soldetro.drawing.TSDNode previousNode = null;
                 java.util.Iterator enumerator = ((java.util.List)layer).iterator();
                 while (enumerator.hasNext()) {
-                    LayoutNode curNli = (LayoutNode)(object)enumerator.next();
+                    LayoutNode curNli = (LayoutNode)enumerator.next();
                     // Placed nodes are skipped without breaking the chain, so the next unplaced
                     // node links to the previous unplaced one.
                     if (!curNli.IsPlaced())
                     {
                         if ((object)previousNode != null)
                         {
-                            this.nextNodeInLayer.put((object)previousNode, (object)curNli.GetDrawingNode());
+                            this.nextNodeInLayer.put(previousNode, curNli.GetDrawingNode());
                         }
                         previousNode = curNli.GetDrawingNode();
                     }
@@ -288,7 +288,7 @@ namespace com.soldetro.common {
                 sequenceConstraint.setDirection(1);
                 sequenceConstraint.setSpacing(0.0);
                 sequenceConstraint.addAll(this.nodeGroupA);
-                this.constraints.add((object)sequenceConstraint);
+                this.constraints.add(sequenceConstraint);
             }
             if (this.nodeGroupB.size() >= 2)
             {
@@ -296,7 +296,7 @@ namespace com.soldetro.common {
                 sequenceConstraint.setDirection(1);
                 sequenceConstraint.setSpacing(0.0);
                 sequenceConstraint.addAll(this.nodeGroupB);
-                this.constraints.add((object)sequenceConstraint);
+                this.constraints.add(sequenceConstraint);
             }
             if (this.nodeGroupC.size() >= 2)
             {
@@ -304,7 +304,7 @@ namespace com.soldetro.common {
                 sequenceConstraint.setDirection(0);
                 sequenceConstraint.setSpacing(0.0);
                 sequenceConstraint.addAll(this.nodeGroupC);
-                this.constraints.add((object)sequenceConstraint);
+                this.constraints.add(sequenceConstraint);
             }
             if (this.nodeGroupD.size() >= 2)
             {
@@ -312,7 +312,7 @@ namespace com.soldetro.common {
                 sequenceConstraint.setDirection(0);
                 sequenceConstraint.setSpacing(0.0);
                 sequenceConstraint.addAll(this.nodeGroupD);
-                this.constraints.add((object)sequenceConstraint);
+                this.constraints.add(sequenceConstraint);
             }
             NodeSet sinks = new NodeSet((java.util.Collection)this.GetSinkGroup());
             NodeSet sources = new NodeSet((java.util.Collection)this.GetSourceGroup());
@@ -341,7 +341,7 @@ namespace com.soldetro.common {
             sourceConstraint.setSpacing(sourceSeparation);
             java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)enumerator.next();
                 // A node that is in both groups counts as a sink, because that branch is tested
                 // first.
                 if (((java.util.Set)sinks).contains((object)u))
@@ -360,13 +360,13 @@ namespace com.soldetro.common {
             // Separations that fail checkValidity are neither recorded nor applied.
             if (((com.soldetro.service.layout.TSTwoNodeListsConstraint)sinkConstraint).checkValidity())
             {
-                this.separationConstraints.add((object)sinkConstraint);
-                this.constraints.add((object)sinkConstraint);
+                this.separationConstraints.add(sinkConstraint);
+                this.constraints.add(sinkConstraint);
             }
             if (((com.soldetro.service.layout.TSTwoNodeListsConstraint)sourceConstraint).checkValidity())
             {
-                this.separationConstraints.add((object)sourceConstraint);
-                this.constraints.add((object)sourceConstraint);
+                this.separationConstraints.add(sourceConstraint);
+                this.constraints.add(sourceConstraint);
             }
             // Constraints from the manager come last, after the generated ones.
             if ((object)this.GetConstraintManager() != null)
@@ -392,7 +392,7 @@ namespace com.soldetro.common {
         {
             java.util.Iterator enumerator = this.constraints.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator.next();
+                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator.next();
                 if (!((object)constraint is com.soldetro.service.layout.TSBandFloatingRegionConstraint))
                 {
                     continue;
@@ -404,7 +404,7 @@ namespace com.soldetro.common {
                 }
                 java.util.Iterator enumerator2 = r.getNodeList().iterator();
                 while (enumerator2.hasNext() && r.isFulfilled()) {
-                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)enumerator2.next();
+                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumerator2.next();
                     // For a floating region on the other axis, each node's height, or width on
                     // axis 1, must fit within the region's distance. Otherwise the region is
                     // marked unfulfilled.
@@ -431,7 +431,7 @@ namespace com.soldetro.common {
             com.soldetro.util.TSHashMap totalGroupArea = new com.soldetro.util.TSHashMap();
             java.util.Iterator enumerator = this.constraints.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator.next();
+                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator.next();
                 // Nodes in any fulfilled list constraint count as aware and are never added to an
                 // open group.
                 if (constraint.isFulfilled() && (object)constraint is com.soldetro.service.layout.TSNodeListConstraint)
@@ -443,12 +443,12 @@ namespace com.soldetro.common {
                         double area = 0.0;
                         java.util.Iterator enumerator2 = nodeList.iterator();
                         while (enumerator2.hasNext()) {
-                            com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)(object)enumerator2.next();
-                            ((java.util.Map)nodeToOpenGroup).put((object)n, (object)constraint);
+                            com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)enumerator2.next();
+                            ((java.util.Map)nodeToOpenGroup).put(n, constraint);
                             area = area + n.getWidth() * n.getHeight();
                         }
-                        ((java.util.Map)openGroupToRelatedNodes).put((object)constraint, (object)new NodeList());
-                        ((java.util.Map)totalGroupArea).put((object)constraint, (object)new java.lang.Double(area));
+                        ((java.util.Map)openGroupToRelatedNodes).put(constraint, new NodeList());
+                        ((java.util.Map)totalGroupArea).put(constraint, new java.lang.Double(area));
                     }
                 }
             }
@@ -459,29 +459,29 @@ namespace com.soldetro.common {
             ((java.util.Set)floatingRegionNodes).addAll((java.util.Collection)this.nodeGroupB);
             java.util.Iterator vertexIter = graph.nodes().iterator();
             while (vertexIter.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)vertexIter.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)vertexIter.next();
                 if (!((java.util.Set)awareNodes).contains((object)vertex) && !((java.util.Set)floatingRegionNodes).contains((object)vertex))
                 {
                     double degree = vertex.degree();
                     com.soldetro.util.TSHashMap constraintToCount = new com.soldetro.util.TSHashMap();
                     java.util.Iterator enumerator3 = vertex.adjacentNodeIterator();
                     while (enumerator3.hasNext()) {
-                        com.soldetro.drawing.TSDNode adjacentNode = (com.soldetro.drawing.TSDNode)(object)enumerator3.next();
+                        com.soldetro.drawing.TSDNode adjacentNode = (com.soldetro.drawing.TSDNode)enumerator3.next();
                         object group = ((java.util.Map)nodeToOpenGroup).get((object)adjacentNode);
                         if (group is com.soldetro.service.layout.TSOpenGroupConstraint)
                         {
                             if (((java.util.Map)constraintToCount).get(group) != null)
                             {
-                                ((java.util.Map)constraintToCount).put(group, (object)new java.lang.Integer(((java.lang.Integer)(object)((java.util.Map)constraintToCount).get(group)).intValue() + 1));
+                                ((java.util.Map)constraintToCount).put(group, new java.lang.Integer(((java.lang.Integer)(object)((java.util.Map)constraintToCount).get(group)).intValue() + 1));
                             } else
                             {
-                                ((java.util.Map)constraintToCount).put(group, (object)new java.lang.Integer(1));
+                                ((java.util.Map)constraintToCount).put(group, new java.lang.Integer(1));
                             }
                         }
                     }
                     enumerator3 = ((java.util.Map)constraintToCount).keySet().iterator();
                     while (enumerator3.hasNext()) {
-                        com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator3.next();
+                        com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator3.next();
                         // 0.001 keeps the division defined for degree 0. A node joins a group's
                         // candidates only when more than 60% of its neighbours are in it. Example:
                         // 2 of 3 neighbours gives about 0.67.
@@ -489,14 +489,14 @@ namespace com.soldetro.common {
                         if (percentage > 0.6)
                         {
                             java.util.List list = (java.util.List)(object)((java.util.Map)openGroupToRelatedNodes).get((object)constraint);
-                            list.add((object)new com.soldetro.util.TSPair((object)new java.lang.Double(percentage), (object)vertex));
+                            list.add(new com.soldetro.util.TSPair((object)new java.lang.Double(percentage), (object)vertex));
                         }
                     }
                 }
             }
             vertexIter = ((java.util.Map)openGroupToRelatedNodes).keySet().iterator();
             while (vertexIter.hasNext()) {
-                com.soldetro.service.layout.TSOpenGroupConstraint constraint = (com.soldetro.service.layout.TSOpenGroupConstraint)(object)vertexIter.next();
+                com.soldetro.service.layout.TSOpenGroupConstraint constraint = (com.soldetro.service.layout.TSOpenGroupConstraint)vertexIter.next();
                 java.util.List k = (java.util.List)(object)((java.util.Map)openGroupToRelatedNodes).get((object)constraint);
                 com.soldetro.util.TSSort.sort(k, (java.util.Comparator)new PairValueComparer(this));
                 // Candidates, highest share first, may add up to a fifth of the group's area.
@@ -505,7 +505,7 @@ namespace com.soldetro.common {
                 double totalArea = ((java.lang.Double)(object)((java.util.Map)totalGroupArea).get((object)constraint)).doubleValue() / 5d;
                 java.util.Iterator iter = k.iterator();
                 while (iter.hasNext()) {
-                    com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)(object)((com.soldetro.util.TSConstPair)(com.soldetro.util.TSPair)(object)iter.next()).getSecondObject();
+                    com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)(object)((com.soldetro.util.TSConstPair)(com.soldetro.util.TSPair)iter.next()).getSecondObject();
                     double area = n.getWidth() * n.getHeight();
                     // A node that does not fit is skipped, and smaller ones after it can still
                     // fit.
@@ -593,7 +593,7 @@ namespace com.soldetro.common {
             NodeSet groupC = new NodeSet((java.util.Collection)this.nodeGroupC);
             java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
+                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)enumerator.next();
                 com.soldetro.drawing.TSDNode srcNode = (com.soldetro.drawing.TSDNode)(object)edge.getSourceNode();
                 com.soldetro.drawing.TSDNode tgtNode = (com.soldetro.drawing.TSDNode)(object)edge.getTargetNode();
                 // For an edge end in more than one group, A wins over B, B over D and D over C,
@@ -675,7 +675,7 @@ namespace com.soldetro.common {
                 }
                 java.util.Iterator nodeIter = graph.nodes().iterator();
                 while (nodeIter.hasNext()) {
-                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)nodeIter.next();
+                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIter.next();
                     resizer.SetNodeFlag(node, fRType, true);
                 }
             }
@@ -694,7 +694,7 @@ namespace com.soldetro.common {
             double verticalFactor = (double)layout.GetVerticalFactor();
             java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode u = (com.soldetro.drawing.TSDNode)enumerator.next();
                 if (((java.util.Set)groupA).contains((object)u) || ((java.util.Set)groupB).contains((object)u))
                 {
                     resizer.SetObjectSpacing((com.soldetro.graph.PrinoVanObject)u, verticalSeparation, true);
@@ -797,16 +797,16 @@ namespace com.soldetro.common {
             java.util.Iterator enumerator = rows.iterator();
             java.util.List previousNodeList;
             while (enumerator.hasNext()) {
-                previousNodeList = (java.util.List)(object)enumerator.next();
+                previousNodeList = (java.util.List)enumerator.next();
                 // Every row is stacked internally first. The rows are then chained one after
                 // another, so rank offsets accumulate from the first row.
                 this.StackArrangements(previousNodeList, (java.util.Set)sinks, (java.util.Set)sources);
             }
             enumerator = rows.iterator();
             // This assumes at least one row, which GroupIntoRows always returns.
-            previousNodeList = (java.util.List)(object)enumerator.next();
+            previousNodeList = (java.util.List)enumerator.next();
             while (enumerator.hasNext()) {
-                java.util.List nodeList = (java.util.List)(object)enumerator.next();
+                java.util.List nodeList = (java.util.List)enumerator.next();
                 this.PlaceAfter(previousNodeList, nodeList, (java.util.Set)sinks, (java.util.Set)sources);
                 previousNodeList = nodeList;
             }
@@ -817,7 +817,7 @@ namespace com.soldetro.common {
         {
             java.util.Iterator enumerator = nodeList.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumerator.next();
                 this.nodeRanks.SetValue((com.soldetro.graph.TSNode)node, this.nodeRanks.GetValue((com.soldetro.graph.TSNode)node) + amount);
             }
         }
@@ -827,7 +827,7 @@ namespace com.soldetro.common {
         {
             java.util.Iterator enumerator = nodes.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumerator.next();
                 // A node with outgoing edges joins connectedTarget. The rest are moved from the
                 // back to otherTarget, so with atFront set their order is kept.
                 if (node.outDegree() > 0)
@@ -837,7 +837,7 @@ namespace com.soldetro.common {
                         connectedTarget.add(0, (object)node);
                     } else
                     {
-                        connectedTarget.add((object)node);
+                        connectedTarget.add(node);
                     }
                     // Removal goes through the iterator, which is safe during iteration for Java
                     // lists.
@@ -863,7 +863,7 @@ namespace com.soldetro.common {
             NodeList previousNodes = new NodeList();
             java.util.Iterator enumerator = previousArrangements.iterator();
             while (enumerator.hasNext()) {
-                java.util.List arrangement = (java.util.List)(object)enumerator.next();
+                java.util.List arrangement = (java.util.List)enumerator.next();
                 ((java.util.List)previousNodes).addAll((java.util.Collection)arrangement);
             }
             ((java.util.List)previousNodes).removeAll((java.util.Collection)sinks);
@@ -871,7 +871,7 @@ namespace com.soldetro.common {
             NodeList nodes = new NodeList();
             enumerator = arrangements.iterator();
             while (enumerator.hasNext()) {
-                java.util.List arrangement = (java.util.List)(object)enumerator.next();
+                java.util.List arrangement = (java.util.List)enumerator.next();
                 ((java.util.List)nodes).addAll((java.util.Collection)arrangement);
             }
             ((java.util.List)nodes).removeAll((java.util.Collection)sinks);
@@ -894,13 +894,13 @@ namespace com.soldetro.common {
             NodeList blocks = new NodeList();
             java.util.Iterator enumerator = component.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)enumerator.next();
                 g.insert((com.soldetro.graph.TSNode)subgraph);
                 // Only nodes that are not free, or that belong to a group, are passed as source
                 // nodes to the component layout.
                 if (!freeNodes.contains((object)subgraph) || groupA.contains((object)subgraph) || groupB.contains((object)subgraph) || groupC.contains((object)subgraph) || groupD.contains((object)subgraph))
                 {
-                    ((java.util.List)blocks).add((object)subgraph);
+                    ((java.util.List)blocks).add(subgraph);
                 }
             }
             java.util.Set firstSet = groupA;
@@ -922,7 +922,7 @@ namespace com.soldetro.common {
             leftBottomSequence.setSpacing(0.0);
             enumerator = component.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)enumerator.next();
                 if (firstSet.contains((object)subgraph))
                 {
                     topRightSequence.addNodeToFirstList((com.soldetro.graph.TSNode)subgraph);
@@ -939,11 +939,11 @@ namespace com.soldetro.common {
             // empty side.
             if (((com.soldetro.service.layout.TSTwoNodeListsConstraint)topRightSequence).checkValidity())
             {
-                vertexArrangement.add((object)topRightSequence);
+                vertexArrangement.add(topRightSequence);
             }
             if (((com.soldetro.service.layout.TSTwoNodeListsConstraint)leftBottomSequence).checkValidity())
             {
-                vertexArrangement.add((object)leftBottomSequence);
+                vertexArrangement.add(leftBottomSequence);
             }
             ConstraintLayout4 blockLayout = new ConstraintLayout4();
             IntegerHolder constrainedNodeLayoutAlgorithm = new IntegerHolder();
@@ -961,7 +961,7 @@ namespace com.soldetro.common {
             // ComputeRanks inserts them all again later.
             enumerator = component.iterator();
             while (enumerator.hasNext()) {
-                g.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
+                g.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)enumerator.next());
             }
             return (NodeIndexMap2)(object)blockLayout.d();
         }
@@ -975,7 +975,7 @@ namespace com.soldetro.common {
             int maxSpan = int.MinValue;
             java.util.Iterator enumerator = rotatedList.iterator();
             while (enumerator.hasNext()) {
-                java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                java.util.List vertexArrangement = (java.util.List)enumerator.next();
                 NodeList arr = new NodeList((java.util.Collection)vertexArrangement);
                 // Sink and source nodes are stripped before classifying and measuring. So the span
                 // and counts refer only to the inner nodes, and the boundary nodes are placed
@@ -984,13 +984,13 @@ namespace com.soldetro.common {
                 bool hasSources = ((java.util.List)arr).removeAll((java.util.Collection)sources);
                 if (hasSinks && !hasSources)
                 {
-                    ((java.util.List)oddLayers).add((object)arr);
+                    ((java.util.List)oddLayers).add(arr);
                 } else if (hasSources && !hasSinks)
                 {
-                    ((java.util.List)evenLayers).add((object)arr);
+                    ((java.util.List)evenLayers).add(arr);
                 } else
                 {
-                    ((java.util.List)eots).add((object)arr);
+                    ((java.util.List)eots).add(arr);
                 }
                 maxSpan = java.lang.Math.max(maxSpan, this.GetRankSpan((java.util.List)arr));
             }
@@ -999,14 +999,14 @@ namespace com.soldetro.common {
             int[] geometricSequence = new int[maxSpan];
             enumerator = ((java.util.List)oddLayers).iterator();
             while (enumerator.hasNext()) {
-                java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                java.util.List vertexArrangement = (java.util.List)enumerator.next();
                 // Components touching only the sink group are aligned to rank 0.
                 this.ShiftRanks(vertexArrangement, -this.GetMinRank(vertexArrangement));
                 this.CountNodesPerRank(vertexArrangement, geometricSequence);
             }
             enumerator = ((java.util.List)evenLayers).iterator();
             while (enumerator.hasNext()) {
-                java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                java.util.List vertexArrangement = (java.util.List)enumerator.next();
                 // Components touching only the source group are aligned so that their highest rank
                 // is maxSpan-1.
                 this.ShiftRanks(vertexArrangement, maxSpan - 1 - this.GetMaxRank(vertexArrangement));
@@ -1016,7 +1016,7 @@ namespace com.soldetro.common {
             // crowded.
             enumerator = ((java.util.List)eots).iterator();
             while (enumerator.hasNext()) {
-                java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                java.util.List vertexArrangement = (java.util.List)enumerator.next();
                 this.PlaceAtBestOffset(vertexArrangement, geometricSequence);
             }
         }
@@ -1049,7 +1049,7 @@ namespace com.soldetro.common {
                 // so far.
                 while (iter.hasNext() && max < min)
                 {
-                    java.util.List compset = (java.util.List)(object)iter.next();
+                    java.util.List compset = (java.util.List)iter.next();
                     max = java.lang.Math.max(max, compset.size() + geometry[index + j]);
                     index++;
                 }
@@ -1136,10 +1136,10 @@ namespace com.soldetro.common {
                 nodes = new java.util.LinkedList();
                 iter = this.settings.Graph().nodes().iterator();
                 while (iter.hasNext()) {
-                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)iter.next();
+                    com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iter.next();
                     if (!((java.util.Set)excluded).contains((object)node))
                     {
-                        nodes.add((object)node);
+                        nodes.add(node);
                     }
                 }
             }
@@ -1153,10 +1153,10 @@ namespace com.soldetro.common {
                 edges = new java.util.LinkedList();
                 iter = this.settings.Graph().edges().iterator();
                 while (iter.hasNext()) {
-                    com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)iter.next();
+                    com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)iter.next();
                     if (!((java.util.Set)excluded).contains((object)edge))
                     {
-                        edges.add((object)edge);
+                        edges.add(edge);
                     }
                 }
             }
@@ -1191,7 +1191,7 @@ namespace com.soldetro.common {
             {
                 java.util.Iterator enumerator = this.constraints.iterator();
                 while (enumerator.hasNext()) {
-                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator.next();
+                    com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator.next();
                     if (constraint.isFulfilled() && (object)constraint is com.soldetro.service.layout.TSAlignmentConstraint)
                     {
                         com.soldetro.service.layout.TSAlignmentConstraint alignConstraint = (com.soldetro.service.layout.TSAlignmentConstraint)(object)constraint;
@@ -1201,7 +1201,7 @@ namespace com.soldetro.common {
                         {
                             java.util.Iterator iter = alignConstraint.getNodeList().iterator();
                             while (iter.hasNext()) {
-                                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)iter.next();
+                                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iter.next();
                                 if (alignConstraint.getOrientation() == 0)
                                 {
                                     resizer.SetNodeSelected(node, true);
@@ -1219,7 +1219,7 @@ namespace com.soldetro.common {
                 ((java.util.List)allGroupNodes).addAll((java.util.Collection)this.nodeGroupD);
                 enumerator = ((java.util.List)allGroupNodes).iterator();
                 while (enumerator.hasNext()) {
-                    com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                    com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)enumerator.next();
                     resizer.SetNodeSelectedAndLocked(n, true);
                 }
             }
@@ -1270,7 +1270,7 @@ namespace com.soldetro.common {
             int[] maxNodesPerLayer = new int[this.GetRankSpan(compSet)];
             java.util.Iterator iter = compSet.iterator();
             while (iter.hasNext()) {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)iter.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iter.next();
                 int x = this.nodeRanks.GetValue((com.soldetro.graph.TSNode)node) - min;
                 maxNodesPerLayer[x] = maxNodesPerLayer[x] + 1;
             }
@@ -1293,7 +1293,7 @@ namespace com.soldetro.common {
             // in one row, because the boundaries cannot be split.
             while (enumerator.hasNext() && found == 0)
             {
-                java.util.List vertexArr = (java.util.List)(object)enumerator.next();
+                java.util.List vertexArr = (java.util.List)enumerator.next();
                 NodeList arr = new NodeList((java.util.Collection)vertexArr);
                 bool hasLeftElements = ((java.util.List)arr).removeAll((java.util.Collection)leftSources);
                 bool hasRightElements = ((java.util.List)arr).removeAll((java.util.Collection)rightSources);
@@ -1305,7 +1305,7 @@ namespace com.soldetro.common {
             NodeList arrangements1 = new NodeList();
             if (found != 0)
             {
-                ((java.util.List)arrangements1).add((object)graphSets);
+                ((java.util.List)arrangements1).add(graphSets);
             } else
             {
                 int max = 0;
@@ -1313,7 +1313,7 @@ namespace com.soldetro.common {
                 double averageLength = 0.0;
                 enumerator = graphSets.iterator();
                 while (enumerator.hasNext()) {
-                    java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                    java.util.List vertexArrangement = (java.util.List)enumerator.next();
                     int size = this.GetMaxNodesPerRank(vertexArrangement);
                     max += size;
                     maxNodesPerLayer = java.lang.Math.max(maxNodesPerLayer, size);
@@ -1359,20 +1359,20 @@ namespace com.soldetro.common {
                 int localmaxNodesPerLayer = java.lang.Math.max(nodesPerLayer, maxNodesPerLayer);
                 NodeList tempVertexArrangement = new NodeList();
                 int currentMax = 0;
-                ((java.util.List)arrangements1).add((object)tempVertexArrangement);
+                ((java.util.List)arrangements1).add(tempVertexArrangement);
                 enumerator = graphSets.iterator();
                 while (enumerator.hasNext()) {
-                    java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                    java.util.List vertexArrangement = (java.util.List)enumerator.next();
                     int size = this.GetMaxNodesPerRank(vertexArrangement);
                     // A new row starts when the current one is already full, or when overshooting
                     // with this component would go further past the target than stopping short.
                     if (currentMax >= localmaxNodesPerLayer || localmaxNodesPerLayer - currentMax < currentMax + size - localmaxNodesPerLayer)
                     {
                         tempVertexArrangement = new NodeList();
-                        ((java.util.List)arrangements1).add((object)tempVertexArrangement);
+                        ((java.util.List)arrangements1).add(tempVertexArrangement);
                         currentMax = 0;
                     }
-                    ((java.util.List)tempVertexArrangement).add((object)vertexArrangement);
+                    ((java.util.List)tempVertexArrangement).add(vertexArrangement);
                     currentMax += size;
                 }
             }
@@ -1384,7 +1384,7 @@ namespace com.soldetro.common {
         {
             java.util.Iterator enumerator = nodeList.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumerator.next();
                 int rank = this.nodeRanks.GetValue((com.soldetro.graph.TSNode)node);
                 // The ranks must already fall inside the array. Callers shift first.
                 geometry[rank] = geometry[rank] + 1;
@@ -1421,38 +1421,38 @@ namespace com.soldetro.common {
             NodeList mixedVAs = new NodeList();
             java.util.Iterator rListIter = rList.iterator();
             while (rListIter.hasNext()) {
-                java.util.List va = (java.util.List)(object)rListIter.next();
+                java.util.List va = (java.util.List)rListIter.next();
                 NodeList temp = new NodeList((java.util.Collection)va);
                 bool hasSinks = ((java.util.List)temp).removeAll((java.util.Collection)sinks);
                 bool hasSources = ((java.util.List)temp).removeAll((java.util.Collection)sources);
                 if (hasSinks && !hasSources)
                 {
-                    ((java.util.List)sinkVAs).add((object)va);
+                    ((java.util.List)sinkVAs).add(va);
                 } else if (hasSources && !hasSinks)
                 {
-                    ((java.util.List)sourceVAs).add((object)va);
+                    ((java.util.List)sourceVAs).add(va);
                 } else
                 {
-                    ((java.util.List)mixedVAs).add((object)va);
+                    ((java.util.List)mixedVAs).add(va);
                 }
             }
             com.soldetro.util.TSArrayList pairs = new com.soldetro.util.TSArrayList(((java.util.List)mixedVAs).size());
             java.util.Iterator enumerator = ((java.util.List)mixedVAs).iterator();
             while (enumerator.hasNext()) {
-                java.util.List va = (java.util.List)(object)enumerator.next();
+                java.util.List va = (java.util.List)enumerator.next();
                 // Mixed components are ordered by rank span, longest first, so the widest ones are
                 // placed before the array fills up.
                 int length = this.GetMaxRank(va) - this.GetMinRank(va) + 1;
                 com.soldetro.util.TSArrayList pair = new com.soldetro.util.TSArrayList(2);
-                ((java.util.List)pair).add((object)va);
-                ((java.util.List)pair).add((object)new java.lang.Integer(length));
-                ((java.util.List)pairs).add((object)pair);
+                ((java.util.List)pair).add(va);
+                ((java.util.List)pair).add(new java.lang.Integer(length));
+                ((java.util.List)pairs).add(pair);
             }
             com.soldetro.util.TSSort.sort((java.util.List)pairs, (java.util.Comparator)new DescendingSecondComparer(this));
             ((java.util.List)mixedVAs).clear();
             enumerator = ((java.util.List)pairs).iterator();
             while (enumerator.hasNext()) {
-                java.util.List pair = (java.util.List)(object)enumerator.next();
+                java.util.List pair = (java.util.List)enumerator.next();
                 ((java.util.List)mixedVAs).add(pair.get(0));
             }
             if (!((java.util.List)sinkVAs).isEmpty())
@@ -1460,7 +1460,7 @@ namespace com.soldetro.common {
                 NodeList top = new NodeList();
                 enumerator = ((java.util.List)sinkVAs).iterator();
                 while (enumerator.hasNext()) {
-                    java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                    java.util.List vertexArrangement = (java.util.List)enumerator.next();
                     // All sink-only components have their minimum moved to 0 and are merged into
                     // one list at the front, so they are stacked as a single unit.
                     this.ShiftRanks(vertexArrangement, -this.GetMinRank(vertexArrangement));
@@ -1473,13 +1473,13 @@ namespace com.soldetro.common {
                 com.soldetro.util.TSArrayList bottom = new com.soldetro.util.TSArrayList();
                 enumerator = ((java.util.List)sourceVAs).iterator();
                 while (enumerator.hasNext()) {
-                    java.util.List vertexArrangement = (java.util.List)(object)enumerator.next();
+                    java.util.List vertexArrangement = (java.util.List)enumerator.next();
                     // Source-only components have their maximum moved to 0 and are merged into one
                     // list at the end.
                     this.ShiftRanks(vertexArrangement, -this.GetMaxRank(vertexArrangement));
                     ((java.util.List)bottom).addAll((java.util.Collection)vertexArrangement);
                 }
-                ((java.util.List)mixedVAs).add((object)bottom);
+                ((java.util.List)mixedVAs).add(bottom);
             }
             return mixedVAs;
         }
@@ -1500,15 +1500,15 @@ namespace com.soldetro.common {
             }
             java.util.Iterator enumerator = compset.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)enumerator.next();
                 int rankOrder = this.nodeRanks.GetValue((com.soldetro.graph.TSNode)subgraph);
-                organized[rankOrder - min].add((object)subgraph);
+                organized[rankOrder - min].add(subgraph);
             }
             NodeList result = new NodeList();
             int i = 0;
             while (i < organized.Length)
             {
-                ((java.util.List)result).add((object)organized[i]);
+                ((java.util.List)result).add(organized[i]);
                 i++;
             }
             return result;
@@ -1525,17 +1525,17 @@ namespace com.soldetro.common {
             com.soldetro.util.TSHashMap minRank = new com.soldetro.util.TSHashMap(CollectionUtil.CountElements(originalCompSets));
             java.util.Iterator enumerator = originalCompSets.iterator();
             while (enumerator.hasNext()) {
-                java.util.List compset = (java.util.List)(object)enumerator.next();
+                java.util.List compset = (java.util.List)enumerator.next();
                 java.util.Iterator enumerator2 = compset.iterator();
                 while (enumerator2.hasNext()) {
-                    ((java.util.Map)minRank).put(enumerator2.next(), (object)index);
+                    ((java.util.Map)minRank).put(enumerator2.next(), index);
                 }
                 index = new java.lang.Integer(index.intValue() + 1);
             }
             com.soldetro.util.TSHashMap compConstraints = new com.soldetro.util.TSHashMap();
             enumerator = this.constraints.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator.next();
+                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator.next();
                 // Separation constraints built here from the groups are skipped. Boundary nodes
                 // are handled by LayoutComponent's own separation pair and by
                 // PlaceSinksAndSources.
@@ -1544,15 +1544,15 @@ namespace com.soldetro.common {
                     java.util.List vListList = com.soldetro.service.layout.SynoFenConstraints.buildFirstNodeList(constraint);
                     if (!vListList.isEmpty())
                     {
-                        com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)(object)vListList.get(0);
+                        com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)vListList.get(0);
                         index = (java.lang.Integer)(object)((java.util.Map)minRank).get((object)v);
                         java.util.List compList = (java.util.List)(object)((java.util.Map)compConstraints).get((object)index);
                         if (compList == null)
                         {
                             compList = new NodeList();
-                            ((java.util.Map)compConstraints).put((object)index, (object)compList);
+                            ((java.util.Map)compConstraints).put(index, compList);
                         }
-                        compList.add((object)constraint);
+                        compList.add(constraint);
                     }
                 }
             }
@@ -1561,13 +1561,13 @@ namespace com.soldetro.common {
             com.soldetro.util.TSArrayList originalVertices = new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes());
             enumerator = ((java.util.List)originalVertices).iterator();
             while (enumerator.hasNext()) {
-                graph.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
+                graph.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)enumerator.next());
             }
             this.nodeRanks = new NodeIndexMap2(((java.util.List)originalVertices).size());
             NodeSet awareVertices = new NodeSet((java.util.Collection)originalVertices);
             enumerator = this.settings.SourceNodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 ((java.util.Set)awareVertices).remove((object)vertex);
             }
             NodeSet groupA = new NodeSet((java.util.Collection)this.nodeGroupA);
@@ -1576,7 +1576,7 @@ namespace com.soldetro.common {
             NodeSet groupD = new NodeSet((java.util.Collection)this.nodeGroupD);
             enumerator = originalCompSets.iterator();
             while (enumerator.hasNext()) {
-                java.util.List compset = (java.util.List)(object)enumerator.next();
+                java.util.List compset = (java.util.List)enumerator.next();
                 index = (java.lang.Integer)(object)((java.util.Map)minRank).get(compset.get(0));
                 // During a component layout, each node's original size is swapped for the size
                 // from the settings map. It is restored right after, before the rank is copied.
@@ -1584,14 +1584,14 @@ namespace com.soldetro.common {
                 com.soldetro.util.TSHashMap oldSizes = new com.soldetro.util.TSHashMap(compset.size());
                 java.util.Iterator sizeIter = compset.iterator();
                 while (sizeIter.hasNext()) {
-                    com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)sizeIter.next();
-                    ((java.util.Map)oldSizes).put((object)subgraph, (object)subgraph.getOriginalSize());
-                    subgraph.setOriginalSize((com.soldetro.drawing.geometry.TSConstSize)(object)sizes.get((object)subgraph));
+                    com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)sizeIter.next();
+                    ((java.util.Map)oldSizes).put(subgraph, subgraph.getOriginalSize());
+                    subgraph.setOriginalSize((com.soldetro.drawing.geometry.TSConstSize)sizes.get((object)subgraph));
                 }
                 NodeIndexMap2 rankOrders = this.LayoutComponent(compset, (java.util.List)(object)((java.util.Map)compConstraints).get((object)index), (java.util.Set)awareVertices, (java.util.Set)groupA, (java.util.Set)groupB, (java.util.Set)groupC, (java.util.Set)groupD);
                 sizeIter = compset.iterator();
                 while (sizeIter.hasNext()) {
-                    com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)sizeIter.next();
+                    com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)sizeIter.next();
                     subgraph.setOriginalSize((com.soldetro.drawing.geometry.TSConstSize)(object)((java.util.Map)oldSizes).get((object)subgraph));
                     this.nodeRanks.SetValue((com.soldetro.graph.TSNode)subgraph, rankOrders.GetValue((com.soldetro.graph.TSNode)subgraph));
                 }
@@ -1599,7 +1599,7 @@ namespace com.soldetro.common {
             // Every node is inserted again, so the graph holds its full node set after ranking.
             enumerator = ((java.util.List)originalVertices).iterator();
             while (enumerator.hasNext()) {
-                graph.insert((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)(object)enumerator.next());
+                graph.insert((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)enumerator.next());
             }
             // Arranging is needed only when there are several components, because a single
             // component already has consistent ranks.
@@ -1620,7 +1620,7 @@ namespace com.soldetro.common {
             int minRankOrder = int.MaxValue;
             java.util.Iterator enumerator = compSet.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)enumerator.next();
                 if (this.nodeRanks.GetValue((com.soldetro.graph.TSNode)subgraph) < minRankOrder)
                 {
                     minRankOrder = this.nodeRanks.GetValue((com.soldetro.graph.TSNode)subgraph);
@@ -1650,14 +1650,14 @@ namespace com.soldetro.common {
                 folder.c();
                 java.util.Iterator enumerator = addedEdges.iterator();
                 while (enumerator.hasNext()) {
-                    graph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)(object)enumerator.next());
+                    graph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)enumerator.next());
                 }
                 components = new com.soldetro.util.TSArrayList((java.util.Collection)collector.GetItems());
             } else
             {
                 // A single component holding every node.
                 components = new com.soldetro.util.TSArrayList(1);
-                ((java.util.List)components).add((object)new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes()));
+                ((java.util.List)components).add(new com.soldetro.util.TSArrayList((java.util.Collection)graph.nodes()));
             }
             return components;
         }
@@ -1668,7 +1668,7 @@ namespace com.soldetro.common {
             int maxRankOrder = int.MinValue;
             java.util.Iterator enumerator = compSet.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode subgraph = (com.soldetro.drawing.TSDNode)enumerator.next();
                 if (this.nodeRanks.GetValue((com.soldetro.graph.TSNode)subgraph) > maxRankOrder)
                 {
                     maxRankOrder = this.nodeRanks.GetValue((com.soldetro.graph.TSNode)subgraph);
@@ -1684,7 +1684,7 @@ namespace com.soldetro.common {
             com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             java.util.Iterator enumerator = this.constraints.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)(object)enumerator.next();
+                com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumerator.next();
                 if (constraint.isFulfilled() && this.IsLayerConstraint(constraint) && !this.separationConstraints.contains((object)constraint))
                 {
                     java.util.List segments = com.soldetro.service.layout.SynoFenConstraints.buildAllNodeLists(constraint);
@@ -1693,11 +1693,11 @@ namespace com.soldetro.common {
                     if (segments.size() > 1)
                     {
                         java.util.Iterator iter = segments.iterator();
-                        com.soldetro.drawing.TSDNode pred = (com.soldetro.drawing.TSDNode)(object)iter.next();
+                        com.soldetro.drawing.TSDNode pred = (com.soldetro.drawing.TSDNode)iter.next();
                         while (iter.hasNext())
                         {
-                            com.soldetro.drawing.TSDNode succ = (com.soldetro.drawing.TSDNode)(object)iter.next();
-                            ((java.util.List)addedEdges).add((object)graph.addEdge((com.soldetro.graph.TSNode)pred, (com.soldetro.graph.TSNode)succ));
+                            com.soldetro.drawing.TSDNode succ = (com.soldetro.drawing.TSDNode)iter.next();
+                            ((java.util.List)addedEdges).add(graph.addEdge((com.soldetro.graph.TSNode)pred, (com.soldetro.graph.TSNode)succ));
                         }
                     }
                 }
@@ -1725,12 +1725,12 @@ namespace com.soldetro.common {
             }
             java.util.Iterator enumerator = reversedNodes.iterator();
             while (enumerator.hasNext()) {
-                LayoutNode cs = (LayoutNode)(object)enumerator.next();
+                LayoutNode cs = (LayoutNode)enumerator.next();
                 com.soldetro.util.TSArrayList rankList = this.layeredGraph.GetLayer(cs.GetRank());
                 // A restored node copies the weight of the twin it was linked to, so the re-sort
                 // below places it right next to that twin.
                 cs.SetWeight(((LayoutNode)(object)((com.soldetro.graph.PrinoVanObject)cs).getUserObject()).GetWeight());
-                ((java.util.List)rankList).add((object)cs);
+                ((java.util.List)rankList).add(cs);
                 this.layeredGraph.insert((com.soldetro.graph.TSNode)cs);
             }
             i = 0;
@@ -1815,7 +1815,7 @@ namespace com.soldetro.common {
                 }
                 precedence.SetNodes((java.util.List)list);
                 precedence.SetIndex(index);
-                optimizedConstraints.add((object)precedence);
+                optimizedConstraints.add(precedence);
             }
             if (bList.size() >= 2)
             {
@@ -1827,7 +1827,7 @@ namespace com.soldetro.common {
                 }
                 precedence.SetNodes((java.util.List)list);
                 precedence.SetIndex(index);
-                optimizedConstraints.add((object)precedence);
+                optimizedConstraints.add(precedence);
             }
             NodeSlot inSubgraph = new NodeSlot();
             NodeSlot outSubgraph = new NodeSlot();
@@ -1837,7 +1837,7 @@ namespace com.soldetro.common {
             NodeSet backwardNodes = new NodeSet((java.util.Collection)bList);
             enumerator = g.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 if (((java.util.Set)forwardNodes).contains((object)vertex))
                 {
                     inSubgraph.AddLeftNode((com.soldetro.graph.TSNode)vertex);
@@ -1852,11 +1852,11 @@ namespace com.soldetro.common {
             }
             if (!aList.isEmpty())
             {
-                optimizedConstraints.add((object)inSubgraph);
+                optimizedConstraints.add(inSubgraph);
             }
             if (!bList.isEmpty())
             {
-                optimizedConstraints.add((object)outSubgraph);
+                optimizedConstraints.add(outSubgraph);
             }
         }
 
@@ -1879,21 +1879,21 @@ namespace com.soldetro.common {
             NodeList layoutTop = new NodeList();
             java.util.Iterator enumerator = aList.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
-                ((java.util.List)layoutTop).add((object)this.layeredGraph.GetNode(v));
+                com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)enumerator.next();
+                ((java.util.List)layoutTop).add(this.layeredGraph.GetNode(v));
             }
             precedence.SetNodes((java.util.List)layoutTop);
             // Unlike AddBoundaryConstraints, both sequences and slots are added even when a group
             // is empty or has a single node.
-            optimizedConstraints.add((object)precedence);
+            optimizedConstraints.add(precedence);
             NodeList layoutBottom = new NodeList();
             java.util.Iterator enumerator2 = bList.iterator();
             while (enumerator2.hasNext()) {
-                com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)(object)enumerator2.next();
-                ((java.util.List)layoutBottom).add((object)this.layeredGraph.GetNode(v));
+                com.soldetro.drawing.TSDNode v = (com.soldetro.drawing.TSDNode)enumerator2.next();
+                ((java.util.List)layoutBottom).add(this.layeredGraph.GetNode(v));
             }
             backwardSequence.SetNodes((java.util.List)layoutBottom);
-            optimizedConstraints.add((object)backwardSequence);
+            optimizedConstraints.add(backwardSequence);
             NodeSlot topSlot = new NodeSlot();
             NodeSlot bottomSlot = new NodeSlot();
             topSlot.SetPosition((double)0.0);
@@ -1904,7 +1904,7 @@ namespace com.soldetro.common {
             // mapped back to its drawing node for the group test.
             java.util.Iterator iter = this.layeredGraph.nodes().iterator();
             while (iter.hasNext()) {
-                LayoutNode vs = (LayoutNode)(object)iter.next();
+                LayoutNode vs = (LayoutNode)iter.next();
                 com.soldetro.drawing.TSDNode org = vs.GetDrawingNode();
                 if (((java.util.Set)topNodes).contains((object)org))
                 {
@@ -1918,8 +1918,8 @@ namespace com.soldetro.common {
                     bottomSlot.AddLeftNode((com.soldetro.graph.TSNode)vs);
                 }
             }
-            optimizedConstraints.add((object)topSlot);
-            optimizedConstraints.add((object)bottomSlot);
+            optimizedConstraints.add(topSlot);
+            optimizedConstraints.add(bottomSlot);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1964,7 +1964,7 @@ namespace com.soldetro.common {
             int layerOffset = this.GetMinRank(graph.nodes());
             java.util.Iterator enumerator = graph.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 this.nodeRanks.SetValue((com.soldetro.graph.TSNode)vertex, this.nodeRanks.GetValue((com.soldetro.graph.TSNode)vertex) - layerOffset);
             }
         }
@@ -1982,14 +1982,14 @@ namespace com.soldetro.common {
             int maxRank = this.GetMaxRank((java.util.List)outVertices);
             java.util.Iterator enumerator = sinks.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 // All sinks share one rank and all sources share another, whatever rank they had
                 // before.
                 this.nodeRanks.SetValue((com.soldetro.graph.TSNode)vertex, minRank - 1);
             }
             enumerator = sources.iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 this.nodeRanks.SetValue((com.soldetro.graph.TSNode)vertex, maxRank + 1);
             }
             // Normalizing makes the lowest rank 0, which the sink rank of minRank-1 may have
@@ -2068,7 +2068,7 @@ namespace com.soldetro.common {
             NodeList reversedEdges = new NodeList();
             java.util.Iterator enumerator = graph.edges().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)(object)enumerator.next();
+                com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)enumerator.next();
                 com.soldetro.drawing.TSDNode source = (com.soldetro.drawing.TSDNode)(object)edge.getSourceNode();
                 com.soldetro.drawing.TSDNode target = (com.soldetro.drawing.TSDNode)(object)edge.getTargetNode();
                 // The key joins the node ID and the connector ID, or ".null" when there is no
@@ -2098,9 +2098,9 @@ namespace com.soldetro.common {
                 {
                     pair = tt_st;
                 }
-                if (((java.util.Set)seenPairs).add((object)pair))
+                if (((java.util.Set)seenPairs).add(pair))
                 {
-                    ((java.util.Map)edgeByPair).put((object)pair, (object)edge);
+                    ((java.util.Map)edgeByPair).put(pair, edge);
                 } else
                 {
                     // For a repeated endpoint and connector pair, each chain node of this edge is
@@ -2128,7 +2128,7 @@ namespace com.soldetro.common {
             // graph, so the placement run never sees them. RestoreReversedNodes puts them back.
             enumerator = ((java.util.List)reversedEdges).iterator();
             while (enumerator.hasNext()) {
-                LayoutNode reversed = (LayoutNode)(object)enumerator.next();
+                LayoutNode reversed = (LayoutNode)enumerator.next();
                 com.soldetro.util.TSArrayList layer = this.layeredGraph.GetLayer(reversed.GetRank());
                 ((java.util.List)layer).remove((object)reversed);
                 this.layeredGraph.remove((com.soldetro.graph.TSNode)reversed);
@@ -2156,11 +2156,11 @@ namespace com.soldetro.common {
                 java.util.TreeMap graphListToLayers = new java.util.TreeMap();
                 java.util.Iterator enumerator = path.GetEntries().iterator();
                 while (enumerator.hasNext()) {
-                    LayoutNode sequenceEd = (LayoutNode)(object)enumerator.next();
+                    LayoutNode sequenceEd = (LayoutNode)enumerator.next();
                     java.lang.Integer r = new java.lang.Integer(sequenceEd.GetRank());
                     if (!graphListToLayers.containsKey((object)r))
                     {
-                        graphListToLayers.put((object)r, (object)new java.lang.Double(sequenceEd.GetWeight()));
+                        graphListToLayers.put(r, new java.lang.Double(sequenceEd.GetWeight()));
                     }
                 }
                 int lowestRank = ((java.lang.Integer)(object)graphListToLayers.firstKey()).intValue();
@@ -2182,8 +2182,8 @@ namespace com.soldetro.common {
                         java.lang.Integer meAtLayer = new java.lang.Integer(j);
                         // Both gets assume each path has an entry on every rank between its lowest
                         // and highest one.
-                        double sourceOffset = ((java.lang.Double)(object)graphListToLayers.get((object)meAtLayer)).doubleValue();
-                        double targetOffset = ((java.lang.Double)(object)otherLayers.get((object)meAtLayer)).doubleValue();
+                        double sourceOffset = ((java.lang.Double)graphListToLayers.get((object)meAtLayer)).doubleValue();
+                        double targetOffset = ((java.lang.Double)otherLayers.get((object)meAtLayer)).doubleValue();
                         // A path that lies before the other on some shared rank and not before it
                         // on another crosses it. Equal weights count as not before.
                         if (sourceOffset < targetOffset)
@@ -2208,10 +2208,10 @@ namespace com.soldetro.common {
                     iter.remove();
                     object me = this.pathConstraints.get((object)path);
                     ((java.util.Set)removedItems).add(me);
-                    ((com.soldetro.service.TSConstraint)(object)this.constraintOptions.get(me)).setFulfilled(false);
+                    ((com.soldetro.service.TSConstraint)this.constraintOptions.get(me)).setFulfilled(false);
                 } else
                 {
-                    ((java.util.Map)keptPaths).put((object)path, (object)graphListToLayers);
+                    ((java.util.Map)keptPaths).put(path, graphListToLayers);
                 }
             }
             // The matching solver items are removed as well, so later stages that read
@@ -2339,7 +2339,7 @@ namespace com.soldetro.common {
             int size = 0;
             java.util.Iterator enumerator = g.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode level = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode level = (com.soldetro.drawing.TSDNode)enumerator.next();
                 // The rank count is the highest rank plus one, assuming ranks were compacted to
                 // start at 0.
                 if (this.nodeRanks.GetValue((com.soldetro.graph.TSNode)level) >= size)
@@ -2351,14 +2351,14 @@ namespace com.soldetro.common {
             int i = 0;
             while (i < size)
             {
-                ((java.util.List)levels).add((object)new NodeList());
+                ((java.util.List)levels).add(new NodeList());
                 i++;
             }
             enumerator = g.nodes().iterator();
             while (enumerator.hasNext()) {
-                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)(object)enumerator.next();
+                com.soldetro.drawing.TSDNode vertex = (com.soldetro.drawing.TSDNode)enumerator.next();
                 java.util.List levelList = (java.util.List)(object)((java.util.List)levels).get(this.nodeRanks.GetValue((com.soldetro.graph.TSNode)vertex));
-                levelList.add((object)vertex);
+                levelList.add(vertex);
             }
             return levels;
         }
@@ -2437,7 +2437,7 @@ namespace com.soldetro.common {
                 // run.
                 java.util.Iterator iter = this.constraints.iterator();
                 while (iter.hasNext()) {
-                    ((com.soldetro.service.TSConstraint)(object)iter.next()).setFulfilled(true);
+                    ((com.soldetro.service.TSConstraint)iter.next()).setFulfilled(true);
                 }
                 // This check comes before ExtendOpenGroups, which skips unfulfilled constraints. A
                 // floating region rejected here contributes no nodes to the aware set there.

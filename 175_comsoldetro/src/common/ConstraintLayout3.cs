@@ -46,7 +46,7 @@ namespace com.soldetro.common
 			else if (constraint is TSHasSingleNodeConstraint)
 			{
 				NodeList singleNode = new NodeList();
-				((List)singleNode).add((object)((TSHasSingleNodeConstraint)(object)constraint).getNode());
+				((List)singleNode).add(((TSHasSingleNodeConstraint)(object)constraint).getNode());
 				nodes = (List)singleNode;
 			}
 			if (nodes != null)
@@ -96,7 +96,7 @@ namespace com.soldetro.common
 			else if (constraint is TSHasSingleNodeConstraint)
 			{
 				NodeList singleNode = new NodeList();
-				((List)singleNode).add((object)((TSHasSingleNodeConstraint)(object)constraint).getNode());
+				((List)singleNode).add(((TSHasSingleNodeConstraint)(object)constraint).getNode());
 				// A single-node constraint expects exactly one mapped node back at index zero.
 				List mappedNodes = MapNodes((List)singleNode);
 				((TSHasSingleNodeConstraint)(object)copy).setNode((TSNode)(object)mappedNodes.@get(0));
@@ -130,12 +130,12 @@ namespace com.soldetro.common
 						if (graphManager == null)
 						{
 							graphManager = new SynoFenConstraintManager();
-							graphConstraintManagers.put((object)ownerGraph, (object)graphManager);
+							graphConstraintManagers.put(ownerGraph, graphManager);
 						}
 						graphManager.addConstraint(copy);
 						// The original constraint is keyed to its copy in the node map so
 						// ApplyLayout can read the result back.
-						GetNodeMap().put((object)constraint, (object)copy);
+						GetNodeMap().put(constraint, copy);
 					}
 				}
 			}

@@ -92,9 +92,9 @@ namespace com.soldetro.common
 				PointKey reverse = new PointKey(pair.High, pair.Low, -pair.Weight);
 				if (((java.util.Set)seen).contains((object)reverse))
 				{
-					((java.util.List)result).add((object)new WeightedPair2(pair.Low, pair.High, pair.Weight));
+					((java.util.List)result).add(new WeightedPair2(pair.Low, pair.High, pair.Weight));
 				}
-				((java.util.Set)seen).add((object)new PointKey(pair));
+				((java.util.Set)seen).add(new PointKey(pair));
 			}
 			return result;
 		}

@@ -85,14 +85,14 @@ namespace com.soldetro.common
                         break;
                     }
                     SpacedRange range = (SpacedRange)wireIterator.next();
-                    results.add((object)new SortedGroup(range.GetLimits(), 1, level));
+                    results.add(new SortedGroup(range.GetLimits(), 1, level));
                 }
-                results.add((object)new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, level));
+                results.add(new SortedGroup(bundle.CloneStartWire().GetLimits(), 1, level));
                 // The end wire is added only when the start and end ports have different
                 // clusters, which stops the same wire group being added twice.
                 if (bundle.StartPort().GetCluster() != bundle.EndPort().GetCluster())
                 {
-                    results.add((object)new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, level));
+                    results.add(new SortedGroup(bundle.CloneEndWire().GetLimits(), 1, level));
                 }
             }
         }
@@ -230,8 +230,8 @@ namespace com.soldetro.common
                 RoutingEdge edge = (RoutingEdge)iterator.next();
                 List list = edgeRouter.RouteEdge(edge);
                 allPaths.addAll(list);
-                paths.put(edge, (object)list);
-                map.put(edge.GetEdge(), (object)list);
+                paths.put(edge, list);
+                map.put(edge.GetEdge(), list);
             }
             List list2 = CreateBundleConstraints();
             BundleRouter bundleRouter = new BundleRouter();
@@ -264,7 +264,7 @@ namespace com.soldetro.common
                     break;
                 }
                 RoutingEdge edge = (RoutingEdge)iterator.next();
-                result.add((object)BuildRoute(edge));
+                result.add(BuildRoute(edge));
             }
             return result;
         }
@@ -290,7 +290,7 @@ namespace com.soldetro.common
                 RoutingEdge current = (RoutingEdge)iterator.next();
                 if (previous == null || previous.CompareSegments(current) == 0)
                 {
-                    run.add((object)current);
+                    run.add(current);
                     previous = current;
                 }
                 else
@@ -298,17 +298,17 @@ namespace com.soldetro.common
                     TSBundleConstraint constraint = CreateBundleConstraint(run);
                     if (constraint != null)
                     {
-                        result.add((object)constraint);
+                        result.add(constraint);
                     }
                     run.clear();
-                    run.add((object)current);
+                    run.add(current);
                     previous = current;
                 }
             }
             TSBundleConstraint lastConstraint = CreateBundleConstraint(run);
             if (lastConstraint != null)
             {
-                result.add((object)lastConstraint);
+                result.add(lastConstraint);
             }
             return result;
         }

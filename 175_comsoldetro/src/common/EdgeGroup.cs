@@ -42,7 +42,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddItem(LinkedEdge edge)
 		{
-			items.add((object)edge);
+			items.add(edge);
 			edge.SetParent(this);
 			((HierarchyNode)edge).SetDepth(int.MinValue);
 		}
@@ -186,7 +186,7 @@ namespace com.soldetro.common
 					}
 					else
 					{
-						result.add((object)current);
+						result.add(current);
 						((HierarchyNode)current).SetDepth(depth);
 						depth++;
 					}
@@ -221,7 +221,7 @@ namespace com.soldetro.common
 				LinkedEdge edge = (LinkedEdge)iterator.next();
 				edge.SetParent(this);
 				((HierarchyNode)edge).SetDepth(depth);
-				result.add((object)edge);
+				result.add(edge);
 				if (ascending != 0)
 				{
 					depth++;

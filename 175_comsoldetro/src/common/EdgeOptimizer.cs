@@ -92,8 +92,8 @@ namespace com.soldetro.common
             // boundary edges are never queued.
             if (port.HasBoundary() || this.CandidateSet.contains((object)port) || this.CandidateSet.contains((object)port.Twin))
                 return;
-            this.Candidates.add((object)port);
-            this.CandidateSet.add((object)port);
+            this.Candidates.add(port);
+            this.CandidateSet.add(port);
         }
 
         internal void EnqueueCellEdges(QuadEdge cell)

@@ -55,10 +55,10 @@ namespace com.soldetro.common
 				last.SetFlag(false);
 			}
 			java.util.Iterator iterator = ((EdgeList)chains).iterator();
-			PathChain current = (PathChain)(object)iterator.next();
+			PathChain current = (PathChain)iterator.next();
 			while (iterator.hasNext())
 			{
-				PathChain next = (PathChain)(object)iterator.next();
+				PathChain next = (PathChain)iterator.next();
 				int merge = 0;
 				// Neighbouring chains merge when the next one goes from a locked to an active box
 				// both on side 1, or the current one goes from an active to a locked box both on
@@ -84,13 +84,13 @@ namespace com.soldetro.common
 		{
 			NodeList endpoints = new NodeList();
 			java.util.Iterator iterator = keys.iterator();
-			SortKey current = (SortKey)(object)iterator.next();
+			SortKey current = (SortKey)iterator.next();
 			SortKey first = (SortKey)(object)keys.getFirst();
 			SortKey last = (SortKey)(object)keys.getLast();
 			while (iterator.hasNext())
 			{
 				SortKey previous = current;
-				current = (SortKey)(object)iterator.next();
+				current = (SortKey)iterator.next();
 				TBox ancestor = current.GetLayout().FindCommonAncestor(previous.GetLayout());
 				// Climbs past active or locked ancestors that coincide with the first or last box
 				// of the route, so the route's end boxes are exited rather than treated as the

@@ -155,12 +155,12 @@ namespace com.soldetro.common
 				node = (global::com.soldetro.drawing.TSDNode)nodeIterator.next();
 				if (node.isExpanded())
 				{
-					((global::java.util.Map)nodeSizes).put((object)node, (object)node.getOriginalSize());
+					((global::java.util.Map)nodeSizes).put(node, node.getOriginalSize());
 					node.setOriginalSize(node.getLocalSize());
 				}
 				else
 				{
-					((global::java.util.Map)nodeSizes).put((object)node, (object)node.getLocalSize());
+					((global::java.util.Map)nodeSizes).put(node, node.getLocalSize());
 					node.setSizeInternal(node.getOriginalSize());
 				}
 			}

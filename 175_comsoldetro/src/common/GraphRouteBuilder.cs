@@ -125,7 +125,7 @@ namespace com.soldetro.common
 			if (nodeBox == null)
 			{
 				nodeBox = new ExpandableNodeBounds(node, parent, node.getBounds());
-				boxes.put((object)node, (object)nodeBox);
+				boxes.put(node, nodeBox);
 			}
 			TBox box = nodeBox;
 			// A connector flagged by the clipper gets its own zero-size box inside the node box;
@@ -137,7 +137,7 @@ namespace com.soldetro.common
 				{
 					TSRect center = new TSRect(connector.getCenter(), connector.getCenter());
 					box = new ConnectorBounds2(connector, nodeBox, center);
-					boxes.put((object)connector, (object)box);
+					boxes.put(connector, box);
 				}
 			}
 			return box;

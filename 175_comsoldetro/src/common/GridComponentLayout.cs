@@ -459,7 +459,7 @@ namespace com.soldetro.common
                 while (nodeIterator.hasNext()) {
                     var node = (TSDNode)nodeIterator.next();
                     var localBounds = (TSConstRect)node.getLocalBounds(2);
-                    tsHashMap.put((object) node, localBounds);
+                    tsHashMap.put( node, localBounds);
                     arrayList.add(localBounds);
                 }
 
