@@ -49,8 +49,8 @@ namespace com.soldetro.common
                         break;
                     }
                     SortedGroup group = (SortedGroup)iterator.next();
-                    TSArrayList tSArrayList = new TSArrayList();
-                    int num = 1;
+                    TSArrayList matches = new TSArrayList();
+                    int allMatched = 1;
                     Iterator itemIterator = group.GetItems().iterator();
                     EditableSegment segment;
                     while (true)
@@ -63,26 +63,26 @@ namespace com.soldetro.common
                         EditableSegment match = FindMatchingSegment(system, segment);
                         if (match != null)
                         {
-                            tSArrayList.add(match);
+                            matches.add(match);
                         }
                         else
                         {
-                            num = 0;
+                            allMatched = 0;
                         }
                     }
-                    int num2 = 1;
-                    if (num == 0 && tSArrayList.size() == 2)
+                    int canMerge = 1;
+                    if (allMatched == 0 && matches.size() == 2)
                     {
-                        OrientedSegment first = (OrientedSegment)tSArrayList.get(0);
-                        OrientedSegment second = (OrientedSegment)tSArrayList.get(1);
+                        OrientedSegment first = (OrientedSegment)matches.get(0);
+                        OrientedSegment second = (OrientedSegment)matches.get(1);
                         if (first.GetEndpointPair() is ConnectorBounds2 && second.GetEndpointPair() is ConnectorBounds2)
                         {
-                            num2 = 0;
+                            canMerge = 0;
                         }
                     }
-                    if (num2 != 0 && tSArrayList.size() > 1)
+                    if (canMerge != 0 && matches.size() > 1)
                     {
-                        SortedGroup merged = new SortedGroup(tSArrayList, group.GetGroup(), group.GetLevel());
+                        SortedGroup merged = new SortedGroup(matches, group.GetGroup(), group.GetLevel());
                         system.AddComponent(merged, false);
                     }
                 }

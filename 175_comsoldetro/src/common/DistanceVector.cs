@@ -93,16 +93,16 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetInfiniteSides()
         {
-            int num = 0;
+            int sides = 0;
             if (Double.isInfinite(values[0]))
-                num |= 8;
+                sides |= 8;
             if (Double.isInfinite(values[1]))
-                num |= 2;
+                sides |= 2;
             if (Double.isInfinite(values[2]))
-                num |= 4;
+                sides |= 4;
             if (Double.isInfinite(values[3]))
-                num |= 1;
-            return num;
+                sides |= 1;
+            return sides;
         }
 
         public double GetAt(int i)

@@ -40,7 +40,7 @@ namespace com.soldetro.common
         {
             TSServiceInterruptHelper.isInterrupted();
             this.Network = subdivision;
-            double num = 0.0f;
+            double totalGain = 0.0f;
             QuadEdge cell = this.Network.cellHead;
             while (cell != null)
             {
@@ -55,12 +55,12 @@ namespace com.soldetro.common
             {
                 // The returned total is the sum of per-edge gains, which is zero for edges that
                 // were left alone.
-                num = (double)num + (double)this.ImproveEdge(port);
+                totalGain = (double)totalGain + (double)this.ImproveEdge(port);
                 port = this.DequeueCandidate();
                 // Also counts edges that produced no change.
                 ++this.ProcessedCount;
             }
-            return num;
+            return totalGain;
         }
 
         internal Port DequeueCandidate()
@@ -98,11 +98,11 @@ namespace com.soldetro.common
 
         internal void EnqueueCellEdges(QuadEdge cell)
         {
-            int num = 0;
-            while (num < 4)
+            int side = 0;
+            while (side < 4)
             {
-                this.EnqueueCellSides(cell.Sides[num]);
-                ++num;
+                this.EnqueueCellSides(cell.Sides[side]);
+                ++side;
             }
         }
 

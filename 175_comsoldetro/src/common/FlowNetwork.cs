@@ -46,17 +46,17 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int CountEdges(List l)
 		{
-			int num = 0;
+			int count = 0;
 			if (l != null)
 			{
 				Iterator iterator = l.iterator();
 				while (iterator.hasNext())
 				{
 					PathShape item = (PathShape)iterator.next();
-					num += item.GetChildren().size();
+					count += item.GetChildren().size();
 				}
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,7 +83,7 @@ namespace com.soldetro.common
 				PathShape item = (PathShape)iterator.next();
 				// Set to 1 when the path has at least one flipped segment. Paths with none are
 				// linked later by their first segment only.
-				int num = 0;
+				int hasFlipped = 0;
 				Iterator segments = item.GetChildren().iterator();
 				while (segments.hasNext())
 				{
@@ -94,10 +94,10 @@ namespace com.soldetro.common
 						PutVertex(item2, vertex);
 						vertices.add(vertex);
 						list.add(vertex);
-						num = 1;
+						hasFlipped = 1;
 					}
 				}
-				if (num == 0)
+				if (hasFlipped == 0)
 				{
 					list2.add(item);
 				}
