@@ -23,18 +23,18 @@ public class Chain : java.lang.Object {
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	virtual public bool IsSubsetOf(Chain other) {
-		int flag = 0;
+		int found = 0;
 		// The smaller group set is always the one iterated; if the sizes are equal, the call does
 		// not swap again and cannot loop.
 		if (Groups.size() > other.Groups.size()) {
-			flag = other.IsSubsetOf(this) ? 1 : 0;
+			found = other.IsSubsetOf(this) ? 1 : 0;
 		} else {
 			java.util.Iterator it = Groups.iterator();
-			while (it.hasNext() && flag == 0) {
-				flag = other.Groups.contains(it.next()) ? 1 : 0;
+			while (it.hasNext() && found == 0) {
+				found = other.Groups.contains(it.next()) ? 1 : 0;
 			}
 		}
-		return flag != 0;
+		return found != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

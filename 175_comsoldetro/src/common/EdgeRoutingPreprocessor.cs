@@ -168,7 +168,7 @@ namespace com.soldetro.common
 				TSDEdge tsde = (TSDEdge)it.next();
 				// This is true only while handling the first piece, so that piece's source
 				// connector is kept.
-				bool flag = true;
+				bool isFirstPiece = true;
 
 				java.util.Iterator edgePathIterator = this.GetEdgePaths(tsde).iterator();
 
@@ -180,7 +180,7 @@ namespace com.soldetro.common
 					TSConnector tsc = tsde2.getSourceConnector();
 					TSConnector tsc2 = tsde2.getTargetConnector();
 
-					if (!flag && tsc != null)
+					if (!isFirstPiece && tsc != null)
 					{
 						tsdn.discard(tsc);
 					}
@@ -204,7 +204,7 @@ namespace com.soldetro.common
 						tsdn2.getOwnerGraph().discard(tsdn2);
 					}
 
-					flag = false;
+					isFirstPiece = false;
 				}
 			}
 		}
@@ -615,7 +615,7 @@ namespace com.soldetro.common
 			// full path run source to target.
 			java.util.Collections.reverse(arrayList3);
 			
-			int flag = 0;
+			int split = 0;
 			
 			// If both ends are unchanged, no boundary was split and the edge is left as it is.
 			if (tsdn != this.currentEdge.getSourceNode() || tsdn2 != this.currentEdge.getTargetNode())
@@ -662,10 +662,10 @@ namespace com.soldetro.common
 					this.graphByEdge.put(tsde6, tsde6.getTransformGraph());
 				}
 
-				flag = 1;
+				split = 1;
 			}
 			
-			return flag != 0;
+			return split != 0;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
