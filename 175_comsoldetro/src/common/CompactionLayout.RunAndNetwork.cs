@@ -629,8 +629,8 @@ namespace com.soldetro.common
 
 		public virtual int compare(object first, object second)
 		{
-			double x1 = CompactionLayout.GetRightAnchors(Owner)[((java.lang.Integer)first).intValue()].getX();
-			double x2 = CompactionLayout.GetRightAnchors(Owner)[((java.lang.Integer)second).intValue()].getX();
+			double x1 = CompactionLayout.GetLeftCorners(Owner)[((java.lang.Integer)first).intValue()].getX();
+			double x2 = CompactionLayout.GetLeftCorners(Owner)[((java.lang.Integer)second).intValue()].getX();
 			return CompactionLayout.GetScaledSpan(Owner, x1 - x2);
 		}
 
@@ -663,13 +663,13 @@ namespace com.soldetro.common
 			double secondX;
 			if (((java.lang.Integer)o1.getFirstObject()).intValue() == 0)
 			{
-				firstX = CompactionLayout.GetLowerAnchors(Owner)[firstIndex].getX();
-				secondX = CompactionLayout.GetLowerAnchors(Owner)[secondIndex].getX();
+				firstX = CompactionLayout.GetRightOffsets(Owner)[firstIndex].getX();
+				secondX = CompactionLayout.GetRightOffsets(Owner)[secondIndex].getX();
 			}
 			else
 			{
-				firstX = CompactionLayout.GetUpperAnchors(Owner)[firstIndex].getX();
-				secondX = CompactionLayout.GetUpperAnchors(Owner)[secondIndex].getX();
+				firstX = CompactionLayout.GetLeftOffsets(Owner)[firstIndex].getX();
+				secondX = CompactionLayout.GetLeftOffsets(Owner)[secondIndex].getX();
 			}
 			return CompactionLayout.GetScaledSpan(Owner, firstX - secondX);
 		}
@@ -695,9 +695,9 @@ namespace com.soldetro.common
 			int secondIndex = ((java.lang.Integer)second).intValue();
 			// The slot is read from the first index only. Slots with a remainder of 1 when divided
 			// by 3 always compare as equal.
-			int slot = CompactionLayout.GetSlotIndexes(Owner)[firstIndex];
-			double firstValue = CompactionLayout.GetOffsets(Owner)[firstIndex];
-			double secondValue = CompactionLayout.GetOffsets(Owner)[secondIndex];
+			int slot = CompactionLayout.GetNodeRanks(Owner)[firstIndex];
+			double firstValue = CompactionLayout.GetPositions(Owner)[firstIndex];
+			double secondValue = CompactionLayout.GetPositions(Owner)[secondIndex];
 			// Two indexes per edge follow the nodes, so, for example, index nodeCount + 5 belongs
 			// to edge 2.
 			int firstEdge = (firstIndex - CompactionLayout.GetNodeCount(Owner)) / 2;
@@ -705,56 +705,56 @@ namespace com.soldetro.common
 			int result = 0;
 			if (slot % 3 == 0)
 			{
-				if (!CompactionLayout.GetRightEdgeFlags(Owner)[firstEdge] && !CompactionLayout.GetBottomBlockedFlags(Owner)[firstEdge] && (!CompactionLayout.GetRightEdgeFlags(Owner)[secondEdge] && !CompactionLayout.GetBottomBlockedFlags(Owner)[secondEdge]))
+				if (!CompactionLayout.GetPinnedFlags(Owner)[firstEdge] && !CompactionLayout.GetLowerTargetFlags(Owner)[firstEdge] && (!CompactionLayout.GetPinnedFlags(Owner)[secondEdge] && !CompactionLayout.GetLowerTargetFlags(Owner)[secondEdge]))
 				{
 					// The tolerance is 1/1000 of the target node's width; for example, a width of
 					// 50 gives 0.05. When it applies, the neighbouring offset at index - 1 is
 					// compared instead.
 					double tolerance = CompactionLayout.GetNodeWidths(Owner)[CompactionLayout.GetEdgeTargets(Owner)[firstEdge]] / 1000.0;
-					if (Math.Abs(firstValue - secondValue) < tolerance || !CompactionLayout.GetRightBlockedFlags(Owner)[firstEdge] || !CompactionLayout.GetRightBlockedFlags(Owner)[secondEdge])
+					if (Math.Abs(firstValue - secondValue) < tolerance || !CompactionLayout.GetTargetPointFlags(Owner)[firstEdge] || !CompactionLayout.GetTargetPointFlags(Owner)[secondEdge])
 					{
-						firstValue = CompactionLayout.GetOffsets(Owner)[firstIndex - 1];
-						secondValue = CompactionLayout.GetOffsets(Owner)[secondIndex - 1];
+						firstValue = CompactionLayout.GetPositions(Owner)[firstIndex - 1];
+						secondValue = CompactionLayout.GetPositions(Owner)[secondIndex - 1];
 					}
 				}
 				result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 				// Ties are broken by lower anchor y, then by upper anchor y.
 				if (result == 0)
 				{
-					firstValue = CompactionLayout.GetLowerAnchors(Owner)[firstEdge].getY();
-					secondValue = CompactionLayout.GetLowerAnchors(Owner)[secondEdge].getY();
+					firstValue = CompactionLayout.GetRightOffsets(Owner)[firstEdge].getY();
+					secondValue = CompactionLayout.GetRightOffsets(Owner)[secondEdge].getY();
 					result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 					if (result == 0)
 					{
-						firstValue = CompactionLayout.GetUpperAnchors(Owner)[firstEdge].getY();
-						secondValue = CompactionLayout.GetUpperAnchors(Owner)[secondEdge].getY();
+						firstValue = CompactionLayout.GetLeftOffsets(Owner)[firstEdge].getY();
+						secondValue = CompactionLayout.GetLeftOffsets(Owner)[secondEdge].getY();
 						result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 					}
 				}
 			}
 			else if (slot % 3 == 2)
 			{
-				if (!CompactionLayout.GetLeftEdgeFlags(Owner)[firstEdge] && !CompactionLayout.GetTopBlockedFlags(Owner)[firstEdge] && (!CompactionLayout.GetLeftEdgeFlags(Owner)[secondEdge] && !CompactionLayout.GetTopBlockedFlags(Owner)[secondEdge]))
+				if (!CompactionLayout.GetFixedFlags(Owner)[firstEdge] && !CompactionLayout.GetLowerSourceFlags(Owner)[firstEdge] && (!CompactionLayout.GetFixedFlags(Owner)[secondEdge] && !CompactionLayout.GetLowerSourceFlags(Owner)[secondEdge]))
 				{
 					// This mirrors the branch above, but with source widths, the offset at index +
 					// 1, and upper anchors tried before lower ones.
 					double tolerance = CompactionLayout.GetNodeWidths(Owner)[CompactionLayout.GetEdgeSources(Owner)[firstEdge]] / 1000.0;
-					if (Math.Abs(firstValue - secondValue) < tolerance || !CompactionLayout.GetLeftBlockedFlags(Owner)[firstEdge] || !CompactionLayout.GetLeftBlockedFlags(Owner)[secondEdge])
+					if (Math.Abs(firstValue - secondValue) < tolerance || !CompactionLayout.GetSourcePointFlags(Owner)[firstEdge] || !CompactionLayout.GetSourcePointFlags(Owner)[secondEdge])
 					{
-						firstValue = CompactionLayout.GetOffsets(Owner)[firstIndex + 1];
-						secondValue = CompactionLayout.GetOffsets(Owner)[secondIndex + 1];
+						firstValue = CompactionLayout.GetPositions(Owner)[firstIndex + 1];
+						secondValue = CompactionLayout.GetPositions(Owner)[secondIndex + 1];
 					}
 				}
 				result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 				if (result == 0)
 				{
-					firstValue = CompactionLayout.GetUpperAnchors(Owner)[firstEdge].getY();
-					secondValue = CompactionLayout.GetUpperAnchors(Owner)[secondEdge].getY();
+					firstValue = CompactionLayout.GetLeftOffsets(Owner)[firstEdge].getY();
+					secondValue = CompactionLayout.GetLeftOffsets(Owner)[secondEdge].getY();
 					result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 					if (result == 0)
 					{
-						firstValue = CompactionLayout.GetLowerAnchors(Owner)[firstEdge].getY();
-						secondValue = CompactionLayout.GetLowerAnchors(Owner)[secondEdge].getY();
+						firstValue = CompactionLayout.GetRightOffsets(Owner)[firstEdge].getY();
+						secondValue = CompactionLayout.GetRightOffsets(Owner)[secondEdge].getY();
 						result = CompactionLayout.GetScaledSpan(Owner, firstValue - secondValue);
 					}
 				}

@@ -240,27 +240,27 @@ namespace com.soldetro.common
 			return layout.centerPoints;
 		}
 
-		internal static TSPoint[] GetRightAnchors(CompactionLayout layout)
+		internal static TSPoint[] GetLeftCorners(CompactionLayout layout)
 		{
 			return layout.leftCorners;
 		}
 
-		internal static TSPoint[] GetLowerAnchors(CompactionLayout layout)
+		internal static TSPoint[] GetRightOffsets(CompactionLayout layout)
 		{
 			return layout.rightOffsets;
 		}
 
-		internal static TSPoint[] GetUpperAnchors(CompactionLayout layout)
+		internal static TSPoint[] GetLeftOffsets(CompactionLayout layout)
 		{
 			return layout.leftOffsets;
 		}
 
-		internal static int[] GetSlotIndexes(CompactionLayout layout)
+		internal static int[] GetNodeRanks(CompactionLayout layout)
 		{
 			return layout.NodeRanks;
 		}
 
-		internal static double[] GetOffsets(CompactionLayout layout)
+		internal static double[] GetPositions(CompactionLayout layout)
 		{
 			return layout.positions;
 		}
@@ -270,12 +270,12 @@ namespace com.soldetro.common
 			return layout.nodeCount;
 		}
 
-		internal static bool[] GetRightEdgeFlags(CompactionLayout layout)
+		internal static bool[] GetPinnedFlags(CompactionLayout layout)
 		{
 			return layout.IsPinned;
 		}
 
-		internal static bool[] GetBottomBlockedFlags(CompactionLayout layout)
+		internal static bool[] GetLowerTargetFlags(CompactionLayout layout)
 		{
 			return layout.IsLowerTarget;
 		}
@@ -290,17 +290,17 @@ namespace com.soldetro.common
 			return layout.edgeTargetIndex;
 		}
 
-		internal static bool[] GetRightBlockedFlags(CompactionLayout layout)
+		internal static bool[] GetTargetPointFlags(CompactionLayout layout)
 		{
 			return layout.hasTargetPoint;
 		}
 
-		internal static bool[] GetLeftEdgeFlags(CompactionLayout layout)
+		internal static bool[] GetFixedFlags(CompactionLayout layout)
 		{
 			return layout.IsFixed;
 		}
 
-		internal static bool[] GetTopBlockedFlags(CompactionLayout layout)
+		internal static bool[] GetLowerSourceFlags(CompactionLayout layout)
 		{
 			return layout.IsLowerSource;
 		}
@@ -310,7 +310,7 @@ namespace com.soldetro.common
 			return layout.edgeSourceIndex;
 		}
 
-		internal static bool[] GetLeftBlockedFlags(CompactionLayout layout)
+		internal static bool[] GetSourcePointFlags(CompactionLayout layout)
 		{
 			return layout.hasSourcePoint;
 		}
