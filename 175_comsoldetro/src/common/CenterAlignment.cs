@@ -29,8 +29,8 @@ namespace com.soldetro.common
             // A negative overlap means the widest lower side lies beyond the narrowest upper side,
             // so no single line can cross every node.
             if (overlap < 0.0) {
-                string text = new StringBuilder().append("Center alignement constraint nodes have no common coordinate. Max distance between nodes = ").append(-overlap).toString();
-                throw new TSServiceException(text);
+                string message = new StringBuilder().append("Center alignement constraint nodes have no common coordinate. Max distance between nodes = ").append(-overlap).toString();
+                throw new TSServiceException(message);
             }
             // The guide sits midway through the shared interval. Example: spans 0..40 and 10..60
             // overlap on 10..40, giving a center of 25.

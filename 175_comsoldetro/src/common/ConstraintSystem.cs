@@ -1457,14 +1457,14 @@ namespace com.soldetro.common
                 anchor = fixedXDominantSegment;
             }
 
-            var num = 0;
+            var anchored = 0;
 
             if (anchor != null)
             {
-                num |= (anchor != segment && (segment.GetGroup() == null || anchor.GetGroup() != segment.GetGroup())) ? 0 : 1;
+                anchored |= (anchor != segment && (segment.GetGroup() == null || anchor.GetGroup() != segment.GetGroup())) ? 0 : 1;
             }
 
-            return (num != 0);
+            return (anchored != 0);
         }
 
         /// <summary>

@@ -61,13 +61,13 @@ namespace com.soldetro.common
 		{
 			// Returns true only when the first segment's orientation matches the requested one,
 			// which is also the only case in which the cluster is added.
-			int num = 0;
+			int accepted = 0;
 			if (this.FirstNode().GetOrientationNode() == orientation)
 			{
-				num = 1;
+				accepted = 1;
 				model.AddFourWayCluster(this.FirstNode(), this.SecondNode(), this.ThirdNode(), this.FourthNode(), this.separation);
 			}
-			return num != 0;
+			return accepted != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

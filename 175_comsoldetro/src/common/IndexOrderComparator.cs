@@ -35,10 +35,10 @@ namespace com.soldetro.common
 				{
 					break;
 				}
-				TSPair tSPair = (TSPair)iterator.next();
-				List list = (List)((TSConstPair)tSPair).getSecondObject();
+				TSPair pair = (TSPair)iterator.next();
+				List list = (List)((TSConstPair)pair).getSecondObject();
 				Iterator listIterator = list.iterator();
-				int num = 0;
+				int position = 0;
 				while (true)
 				{
 					if (!listIterator.hasNext())
@@ -48,8 +48,8 @@ namespace com.soldetro.common
 					object elem = listIterator.next();
 					// If an element appears in more than one list, the last put wins and it keeps
 					// its position in the list seen last.
-					this.indexByElement.put(elem, new Integer(num));
-					num++;
+					this.indexByElement.put(elem, new Integer(position));
+					position++;
 				}
 			}
 		}
