@@ -31,10 +31,10 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object obj, object obj2)
 		{
-			TSDNode node = (TSDNode)obj;
-			TSDNode tSDNode2 = (TSDNode)obj2;
-			double localCenterY = node.getLocalCenterY();
-			double localCenterY2 = tSDNode2.getLocalCenterY();
+			TSDNode first = (TSDNode)obj;
+			TSDNode second = (TSDNode)obj2;
+			double localCenterY = first.getLocalCenterY();
+			double localCenterY2 = second.getLocalCenterY();
 			// When either centre is NaN, both comparisons are false and the method returns 0, so
 			// the nodes count as equal.
 			if (localCenterY < localCenterY2)

@@ -194,14 +194,14 @@ namespace com.soldetro.common
 					global::com.soldetro.common.LayoutNode node = (global::com.soldetro.common.LayoutNode)iterator3.next();
 					if (!node.IsPlaced())
 					{
-						global::com.soldetro.drawing.TSDNode tSDNode = node.GetDrawingNode();
+						global::com.soldetro.drawing.TSDNode drawingNode = node.GetDrawingNode();
 						if (this.iterationLimit == 3 || this.iterationLimit == 1)
 						{
-							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterX();
+							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)drawingNode.getLocalCenterX();
 						}
 						else
 						{
-							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)tSDNode.getLocalCenterY();
+							this.nodePositions[((global::java.lang.Integer)this.nodeIndexMap.get((object)node)).intValue()] = (double)drawingNode.getLocalCenterY();
 						}
 					}
 				}

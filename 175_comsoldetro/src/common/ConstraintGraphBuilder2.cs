@@ -395,7 +395,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ExpandGroups(java.util.List ccList)
 		{
-			TSNoDuplicateList tSNoDuplicateList = new TSNoDuplicateList();
+			TSNoDuplicateList groups = new TSNoDuplicateList();
 			java.util.Iterator iterator = ccList.iterator();
 			for (;;)
 			{
@@ -404,17 +404,17 @@ namespace com.soldetro.common
 					break;
 				}
 				ConstraintLayout2 layout = (ConstraintLayout2)iterator.next();
-				layout.CollectGroups((java.util.List)tSNoDuplicateList);
+				layout.CollectGroups((java.util.List)groups);
 			}
 			// Works through the list as a queue. Groups found inside an expanded result are put
 			// back on the list and expanded in turn.
-			while (tSNoDuplicateList.size() > 0)
+			while (groups.size() > 0)
 			{
 				java.util.Iterator listIterator;
-				EdgeGroup originalNode = (EdgeGroup)tSNoDuplicateList.getFirst();
+				EdgeGroup originalNode = (EdgeGroup)groups.getFirst();
 				ConstraintLayout2 layout = (ConstraintLayout2)originalNode.GetParent();
 				java.util.List list = layout.ExpandGroup(originalNode, false);
-				tSNoDuplicateList.removeFirst();
+				groups.removeFirst();
 				if (list != null)
 				{
 					listIterator = list.iterator();
@@ -425,7 +425,7 @@ namespace com.soldetro.common
 							break;
 						}
 						LayoutNode3 node = (LayoutNode3)listIterator.next();
-						this.CollectGroups(node, (java.util.List)tSNoDuplicateList);
+						this.CollectGroups(node, (java.util.List)groups);
 					}
 				}
 			}

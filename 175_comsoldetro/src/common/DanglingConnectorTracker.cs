@@ -55,20 +55,20 @@ namespace com.soldetro.common
 					global::java.util.Iterator connectorIterator = connectors.iterator();
 					while (connectorIterator.hasNext())
 					{
-						global::com.soldetro.drawing.TSConnector tSConnector = (global::com.soldetro.drawing.TSConnector)connectorIterator.next();
+						global::com.soldetro.drawing.TSConnector connector = (global::com.soldetro.drawing.TSConnector)connectorIterator.next();
 						// Connectors with edges, connectors the clipper can select, and connectors
 						// with labels are kept.
-						if (tSConnector.degree() != 0 || tsbu.IsSelectableConnector(tSConnector) || tSConnector.getLabels().size() != 0)
+						if (connector.degree() != 0 || tsbu.IsSelectableConnector(connector) || connector.getLabels().size() != 0)
 						{
 							continue;
 						}
 						// A connector outside its node's bounds is kept unless its graph is the
 						// cache's graph and that graph is routed.
-						if (!localBounds.contains(tSConnector.getLocalBounds()) && (!object.ReferenceEquals(graph, tsblo.Graph()) || !((global::com.soldetro.common.LayoutSettings4)tsblo).IsGraphRouted(graph)))
+						if (!localBounds.contains(connector.getLocalBounds()) && (!object.ReferenceEquals(graph, tsblo.Graph()) || !((global::com.soldetro.common.LayoutSettings4)tsblo).IsGraphRouted(graph)))
 						{
 							continue;
 						}
-						linkedHashSet.add(tSConnector);
+						linkedHashSet.add(connector);
 					}
 				}
 			}

@@ -92,9 +92,9 @@ namespace com.soldetro.common
 			return edge;
 		}
 
-		public virtual void SetEdge(TSDEdge tSDEdge)
+		public virtual void SetEdge(TSDEdge value)
 		{
-			edge = tSDEdge;
+			edge = value;
 		}
 	}
 }

@@ -52,15 +52,15 @@ namespace com.soldetro.common
 			global::java.util.Iterator equalityIterator = equalities.iterator();
 			while (equalityIterator.hasNext())
 			{
-				global::com.soldetro.common.WeightedPair2 pair2 = (global::com.soldetro.common.WeightedPair2)equalityIterator.next();
+				global::com.soldetro.common.WeightedPair2 equality = (global::com.soldetro.common.WeightedPair2)equalityIterator.next();
 				// An equality becomes two opposite edges with values +w and -w, which pins the
 				// offset between the two nodes in both directions.
-				global::com.soldetro.graph.TSEdge tSEdge2 = prinoVan.addEdge(nodes[pair2.Low], nodes[pair2.High]);
-				store.SetLeftEdgeValue(tSEdge2, pair2.Weight);
-				store.SetRightEdgeValue(tSEdge2, pair2.Weight);
-				global::com.soldetro.graph.TSEdge tSEdge3 = prinoVan.addEdge(nodes[pair2.High], nodes[pair2.Low]);
-				store.SetLeftEdgeValue(tSEdge3, -pair2.Weight);
-				store.SetRightEdgeValue(tSEdge3, -pair2.Weight);
+				global::com.soldetro.graph.TSEdge forwardEdge = prinoVan.addEdge(nodes[equality.Low], nodes[equality.High]);
+				store.SetLeftEdgeValue(forwardEdge, equality.Weight);
+				store.SetRightEdgeValue(forwardEdge, equality.Weight);
+				global::com.soldetro.graph.TSEdge backwardEdge = prinoVan.addEdge(nodes[equality.High], nodes[equality.Low]);
+				store.SetLeftEdgeValue(backwardEdge, -equality.Weight);
+				store.SetRightEdgeValue(backwardEdge, -equality.Weight);
 			}
 			global::com.soldetro.common.SlackBalancer balancer = new global::com.soldetro.common.SlackBalancer();
 			((global::com.soldetro.common.AlgorithmBase)balancer).a((global::com.soldetro.common.GraphObjectBase)store);
@@ -75,11 +75,11 @@ namespace com.soldetro.common
 			global::java.util.Iterator edgeIterator = prinoVan.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				global::com.soldetro.graph.TSEdge tSEdge3 = (global::com.soldetro.graph.TSEdge)edgeIterator.next();
-				global::com.soldetro.common.WeightedPair2 pair3 = (global::com.soldetro.common.WeightedPair2)((global::com.soldetro.graph.PrinoVanObject)tSEdge3).getUserObject();
-				if (pair3 != null)
+				global::com.soldetro.graph.TSEdge edge = (global::com.soldetro.graph.TSEdge)edgeIterator.next();
+				global::com.soldetro.common.WeightedPair2 pair = (global::com.soldetro.common.WeightedPair2)((global::com.soldetro.graph.PrinoVanObject)edge).getUserObject();
+				if (pair != null)
 				{
-					pair3.Weight = values.GetEdgeValue(tSEdge3);
+					pair.Weight = values.GetEdgeValue(edge);
 				}
 			}
 			global::com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
