@@ -19,13 +19,13 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual int compare(object b, object d)
+		public virtual int compare(object first, object second)
 		{
-			TSPoint point = (TSPoint)b;
-			TSPoint secondPoint = (TSPoint)d;
+			TSPoint firstPoint = (TSPoint)first;
+			TSPoint secondPoint = (TSPoint)second;
 			// atan2 gives values from -pi to pi, so the order starts just below the negative X
 			// axis.
-			double firstAngle = StrictMath.atan2(point.getY() - OrientationOptimizer.GetCenter(Owner).getY(), point.getX() - OrientationOptimizer.GetCenter(Owner).getX());
+			double firstAngle = StrictMath.atan2(firstPoint.getY() - OrientationOptimizer.GetCenter(Owner).getY(), firstPoint.getX() - OrientationOptimizer.GetCenter(Owner).getX());
 			double secondAngle = StrictMath.atan2(secondPoint.getY() - OrientationOptimizer.GetCenter(Owner).getY(), secondPoint.getX() - OrientationOptimizer.GetCenter(Owner).getX());
 			if (firstAngle > secondAngle)
 			{

@@ -12,15 +12,15 @@ namespace com.soldetro.common
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public virtual int compare(object b, object d)
+		public virtual int compare(object first, object second)
 		{
-			double e = ((global::com.soldetro.drawing.geometry.TSRect)b).getCenterX();
-			double f = ((global::com.soldetro.drawing.geometry.TSRect)d).getCenterX();
-			if (e < f)
+			double firstX = ((global::com.soldetro.drawing.geometry.TSRect)first).getCenterX();
+			double secondX = ((global::com.soldetro.drawing.geometry.TSRect)second).getCenterX();
+			if (firstX < secondX)
 			{
 				return -1;
 			}
-			if (f < e)
+			if (secondX < firstX)
 			{
 				return 1;
 			}

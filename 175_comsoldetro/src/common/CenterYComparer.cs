@@ -12,15 +12,15 @@ namespace com.soldetro.common
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public virtual int compare(object b, object d)
+		public virtual int compare(object first, object second)
 		{
-			double e = ((global::com.soldetro.drawing.geometry.TSRect)b).getCenterY();
-			double f = ((global::com.soldetro.drawing.geometry.TSRect)d).getCenterY();
-			if (e < f)
+			double firstY = ((global::com.soldetro.drawing.geometry.TSRect)first).getCenterY();
+			double secondY = ((global::com.soldetro.drawing.geometry.TSRect)second).getCenterY();
+			if (firstY < secondY)
 			{
 				return -1;
 			}
-			if (f < e)
+			if (secondY < firstY)
 			{
 				return 1;
 			}

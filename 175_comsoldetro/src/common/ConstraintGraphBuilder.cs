@@ -18,10 +18,10 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual int compare(object b, object d)
+		public virtual int compare(object a, object b)
 		{
-			EditableSegment first = (EditableSegment)b;
-			EditableSegment second = (EditableSegment)d;
+			EditableSegment first = (EditableSegment)a;
+			EditableSegment second = (EditableSegment)b;
 			if (first.GetLowCoord() != second.GetLowCoord())
 			{
 				if (first.GetLowCoord() < second.GetLowCoord())
@@ -558,10 +558,10 @@ namespace com.soldetro.common
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public int compareTo(object f)
+			public int compareTo(object obj)
 			{
 				int order = 0;
-				IntervalEndpoint other = (IntervalEndpoint)f;
+				IntervalEndpoint other = (IntervalEndpoint)obj;
 				if (!HasSameValue(other))
 				{
 					if (Value() > other.Value())

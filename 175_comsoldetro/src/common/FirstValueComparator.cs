@@ -18,10 +18,10 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual int compare(object b, object d)
+		public virtual int compare(object first, object second)
 		{
-			ChainWalker walker = (ChainWalker)b;
-			ChainWalker walker2 = (ChainWalker)d;
+			ChainWalker walker = (ChainWalker)first;
+			ChainWalker walker2 = (ChainWalker)second;
 			double firstCoord = walker.GetEndpoint(0).GetCrossCoord();
 			double secondCoord = walker2.GetEndpoint(0).GetCrossCoord();
 			if (firstCoord < secondCoord)

@@ -16,10 +16,10 @@ namespace com.soldetro.common
 			offsets = values;
 		}
 
-		public virtual int compare(object d, object e)
+		public virtual int compare(object a, object b)
 		{
-			int first = ((java.lang.Integer)d).intValue();
-			int second = ((java.lang.Integer)e).intValue();
+			int first = ((java.lang.Integer)a).intValue();
+			int second = ((java.lang.Integer)b).intValue();
 			// The sign comes from the difference first minus second after CompactionLayout scales
 			// it.
 			return com.soldetro.common.CompactionLayout.GetScaledSpan(sorter, offsets[first] - offsets[second]);
