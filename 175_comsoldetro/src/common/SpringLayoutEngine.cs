@@ -479,7 +479,7 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>
-		/// One damped step. The step length d6 is the ratio of force times displacement to the
+		/// One damped step. The step length (stepLength) is the ratio of force times displacement to the
 		/// quadratic energy of the displacement, capped at 1, like an exact line search on a
 		/// quadratic. If the energy is 1E-100 or smaller, the full step is taken.
 		/// </summary>
@@ -487,65 +487,65 @@ namespace com.soldetro.common
 		{
 			this.ComputeForces();
 			this.SolveDisplacements();
-			double d2 = 0.0D;
+			double work = 0.0D;
 			int i = 0;
 			while (i < this.nodeCount)
 			{
 				DetailedNode n = this.nodes[i];
-				d2 += n.Delta * this.forces[0][i] + n.Energy * this.forces[1][i] + n.Factor * this.forces[2][i];
+				work += n.Delta * this.forces[0][i] + n.Energy * this.forces[1][i] + n.Factor * this.forces[2][i];
 				i++;
 			}
-			double d3 = 0.0D;
-			java.util.Iterator i2 = this.layoutGraph.edges().iterator();
-			while (i2.hasNext())
+			double energy = 0.0D;
+			java.util.Iterator edges = this.layoutGraph.edges().iterator();
+			while (edges.hasNext())
 			{
-				WeightedEdge2 i3 = (WeightedEdge2) i2.next();
-				DetailedNode n2 = (DetailedNode) i3.getSourceNode();
-				DetailedNode n3 = (DetailedNode) i3.getTargetNode();
-				double d4 = n2.Delta - n3.Delta;
-				double d5 = n2.Energy - n3.Energy;
-				d3 += i3.Weight * (d4 * d4 + d5 * d5);
+				WeightedEdge2 edge = (WeightedEdge2) edges.next();
+				DetailedNode source = (DetailedNode) edge.getSourceNode();
+				DetailedNode target = (DetailedNode) edge.getTargetNode();
+				double dx = source.Delta - target.Delta;
+				double dy = source.Energy - target.Energy;
+				energy += edge.Weight * (dx * dx + dy * dy);
 			}
 			// Each pair is counted twice through the two directed edges, so the edge energy is
 			// halved.
-			d3 /= 2.0D;
-			int i4 = 0;
-			while (i4 < this.nodeCount)
+			energy /= 2.0D;
+			int energyIndex = 0;
+			while (energyIndex < this.nodeCount)
 			{
-				DetailedNode n4 = this.nodes[i4];
-				d3 += (n4.Hue + n4.Interval) * (n4.Delta * n4.Delta + n4.Energy * n4.Energy);
-				d3 += n4.Factor * n4.Factor * n4.Gain;
-				i4++;
+				DetailedNode node = this.nodes[energyIndex];
+				energy += (node.Hue + node.Interval) * (node.Delta * node.Delta + node.Energy * node.Energy);
+				energy += node.Factor * node.Factor * node.Gain;
+				energyIndex++;
 			}
-			double d6 = 1.0D;
-			if (d3 > 1E-100)
+			double stepLength = 1.0D;
+			if (energy > 1E-100)
 			{
-				d6 = d2 / d3 * 1.0D;
+				stepLength = work / energy * 1.0D;
 			}
-			if (d6 > 1.0D)
+			if (stepLength > 1.0D)
 			{
-				d6 = 1.0D;
+				stepLength = 1.0D;
 			}
-			int i5 = 0;
-			while (i5 < this.nodeCount)
+			int moveIndex = 0;
+			while (moveIndex < this.nodeCount)
 			{
-				DetailedNode n5 = this.nodes[i5];
+				DetailedNode node = this.nodes[moveIndex];
 				// Fixed nodes never move here. Free nodes keep momentum (damping), then get random
 				// noise of width equal to the temperature on all three axes.
-				if (!n5.Ready)
+				if (!node.Ready)
 				{
-					n5.Alpha = n5.Alpha * this.damping + n5.Delta * d6;
-					n5.Beta = n5.Beta * this.damping + n5.Energy * d6;
-					n5.Height = n5.Height * this.damping + n5.Factor * d6;
-					n5.Score += n5.Alpha;
-					n5.Threshold += n5.Beta;
-					n5.Upper += n5.Height;
-					double d7 = this.temperature;
-					n5.Score += (this.randomSource.a() - 0.5D) * d7;
-					n5.Threshold += (this.randomSource.a() - 0.5D) * d7;
-					n5.Upper += (this.randomSource.a() - 0.5D) * d7;
+					node.Alpha = node.Alpha * this.damping + node.Delta * stepLength;
+					node.Beta = node.Beta * this.damping + node.Energy * stepLength;
+					node.Height = node.Height * this.damping + node.Factor * stepLength;
+					node.Score += node.Alpha;
+					node.Threshold += node.Beta;
+					node.Upper += node.Height;
+					double noise = this.temperature;
+					node.Score += (this.randomSource.a() - 0.5D) * noise;
+					node.Threshold += (this.randomSource.a() - 0.5D) * noise;
+					node.Upper += (this.randomSource.a() - 0.5D) * noise;
 				}
-				i5++;
+				moveIndex++;
 			}
 		}
 		
@@ -564,25 +564,25 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>
-		/// Simulated annealing. Each temperature level runs i iterations: 7, 10 or 25 depending on
+		/// Simulated annealing. Each temperature level runs iterationsPerLevel iterations: 7, 10 or 25 depending on
 		/// the quality setting, and 1.5 times that with constraints. The temperature is then
 		/// divided by 1.9 and reduced by 0.5 until it falls to half the edge length.
 		/// </summary>
 		private void  RunSimulation()
 		{
             com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			int i = 10;
-			LayoutConstraintSettings i2 = (LayoutConstraintSettings) this.e();
-			if (i2.w() == 0)
+			int iterationsPerLevel = 10;
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			if (settings.w() == 0)
 			{
-				i = 7;
+				iterationsPerLevel = 7;
 			}
-			else if (i2.w() == 1)
+			else if (settings.w() == 1)
 			{
 			}
 			else
 			{
-				i = 25;
+				iterationsPerLevel = 25;
 			}
 			if (this.incremental)
 			{
@@ -596,24 +596,24 @@ namespace com.soldetro.common
 			}
 			this.gravity = 0.1D;
 			this.damping = 0.8D;
-			if (i2.v() != null && i2.v().numberOfConstraints() > 0)
+			if (settings.v() != null && settings.v().numberOfConstraints() > 0)
 			{
-				i = (int) (i * 1.5);
+				iterationsPerLevel = (int) (iterationsPerLevel * 1.5);
 				this.damping = 0.6D;
 			}
-			int i3 = i;
-			// d2 keeps the initial force limit so UpdateRepulsion can measure how much the limit
+			int iterationsLeft = iterationsPerLevel;
+			// initialForceLimit keeps the initial force limit so UpdateRepulsion can measure how much the limit
 			// has grown since the start.
 			this.repulsion.ForceLimit = this.gravity * 2.0D;
-			double d2 = this.repulsion.ForceLimit;
+			double initialForceLimit = this.repulsion.ForceLimit;
 			this.CreateSolver();
-			int i4 = 1;
-			int i5 = 1;
+			int overlapRemovalOn = 1;
+			int finalOverlapPassOn = 1;
 			while (this.temperature > this.edgeLength / 2.0D)
 			{
-                if (i3-- <= 0)
+                if (iterationsLeft-- <= 0)
 				{
-					i3 = i;
+					iterationsLeft = iterationsPerLevel;
 					this.temperature = this.temperature / 1.9D - 0.5D;
 					// Below 20 edge lengths, the cooling phase tightens gravity and repulsion and
 					// refactors the solver. Overlap removal runs at every level only when there
@@ -624,8 +624,8 @@ namespace com.soldetro.common
 						this.gravity = this.gravity * 1.9D + 0.1D;
 						BarnesHutSolver repulsionSolver = this.repulsion;
 						repulsionSolver.ForceLimit *= 1.5;
-						this.UpdateRepulsion(d2);
-						if ((i2.v() == null || i2.v().numberOfConstraints() == 0) && i4 != 0)
+						this.UpdateRepulsion(initialForceLimit);
+						if ((settings.v() == null || settings.v().numberOfConstraints() == 0) && overlapRemovalOn != 0)
 						{
 							this.RemoveOverlaps();
 						}
@@ -633,12 +633,12 @@ namespace com.soldetro.common
 					else if (this.temperature < 160.0D * this.edgeLength)
 					{
 						this.damping = 0.6D;
-						if ((i2.v() == null || i2.v().numberOfConstraints() == 0) && i4 != 0)
+						if ((settings.v() == null || settings.v().numberOfConstraints() == 0) && overlapRemovalOn != 0)
 						{
 							this.RemoveOverlaps();
 						}
 					}
-					else if (i4 != 0)
+					else if (overlapRemovalOn != 0)
 					{
 						this.RemoveOverlaps();
 					}
@@ -650,9 +650,9 @@ namespace com.soldetro.common
 			}
 			// The final pass calls AdjustOverlaps(false), which differs from RemoveOverlaps only
 			// in the enabled flag. It runs only for unconstrained graphs.
-			if (i2.v() == null || i2.v().numberOfConstraints() == 0)
+			if (settings.v() == null || settings.v().numberOfConstraints() == 0)
 			{
-				if (i4 == 0 || i5 != 0)
+				if (overlapRemovalOn == 0 || finalOverlapPassOn != 0)
 				{
 					this.AdjustOverlaps(false);
 				}
@@ -666,32 +666,32 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CheckConnectorOffsets()
 		{
-			int i = 0;
-			java.util.Iterator i2 = this.GetGraph().edges().iterator();
-			while (i2.hasNext())
+			int offsetCount = 0;
+			java.util.Iterator edges = this.GetGraph().edges().iterator();
+			while (edges.hasNext())
 			{
-				com.soldetro.drawing.TSDEdge i3 = (com.soldetro.drawing.TSDEdge) i2.next();
-				if (i3.getSourceNode() != i3.getTargetNode())
+				com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge) edges.next();
+				if (edge.getSourceNode() != edge.getTargetNode())
 				{
-					com.soldetro.drawing.TSConnector i4 = i3.getSourceConnector();
-					com.soldetro.drawing.TSConnector i5 = i3.getTargetConnector();
-					if (i4 != null && !this.GetObstacles().contains(i4))
+					com.soldetro.drawing.TSConnector sourceConnector = edge.getSourceConnector();
+					com.soldetro.drawing.TSConnector targetConnector = edge.getTargetConnector();
+					if (sourceConnector != null && !this.GetObstacles().contains(sourceConnector))
 					{
-						if (System.Math.Abs(i4.getProportionalXOffset()) > 0.125 || System.Math.Abs(i4.getProportionalYOffset()) > 0.125)
+						if (System.Math.Abs(sourceConnector.getProportionalXOffset()) > 0.125 || System.Math.Abs(sourceConnector.getProportionalYOffset()) > 0.125)
 						{
-							i++;
+							offsetCount++;
 						}
 					}
-					if (i5 != null && !this.GetObstacles().contains(i5))
+					if (targetConnector != null && !this.GetObstacles().contains(targetConnector))
 					{
-						if (System.Math.Abs(i5.getProportionalXOffset()) > 0.125 || System.Math.Abs(i5.getProportionalYOffset()) > 0.125)
+						if (System.Math.Abs(targetConnector.getProportionalXOffset()) > 0.125 || System.Math.Abs(targetConnector.getProportionalYOffset()) > 0.125)
 						{
-							i++;
+							offsetCount++;
 						}
 					}
 				}
 			}
-			if (i > 0.05 * this.GetGraph().edges().size())
+			if (offsetCount > 0.05 * this.GetGraph().edges().size())
 			{
 				this.overlapTolerance = 0.0D;
 			}
@@ -710,24 +710,24 @@ namespace com.soldetro.common
 		{
 			if (this.components.size() > 1)
 			{
-				double d2 = 0.0D;
-				double d3 = 0.0D;
-				java.util.Iterator i = this.layoutGraph.nodes().iterator();
-				while (i.hasNext())
+				double maxCoord = 0.0D;
+				double totalSize = 0.0D;
+				java.util.Iterator iterator = this.layoutGraph.nodes().iterator();
+				while (iterator.hasNext())
 				{
-					DetailedNode n = (DetailedNode) i.next();
-					if (System.Math.Abs(n.Score) > d2)
+					DetailedNode node = (DetailedNode) iterator.next();
+					if (System.Math.Abs(node.Score) > maxCoord)
 					{
-						d2 = System.Math.Abs(n.Score);
+						maxCoord = System.Math.Abs(node.Score);
 					}
-					if (System.Math.Abs(n.Threshold) > d2)
+					if (System.Math.Abs(node.Threshold) > maxCoord)
 					{
-						d2 = System.Math.Abs(n.Threshold);
+						maxCoord = System.Math.Abs(node.Threshold);
 					}
-					d3 += n.Value;
+					totalSize += node.Value;
 				}
-				d3 += this.nodeSpacing * this.nodeCount;
-				if (d2 > d3 * 10.0D)
+				totalSize += this.nodeSpacing * this.nodeCount;
+				if (maxCoord > totalSize * 10.0D)
 				{
 					this.AlignComponents();
 				}
@@ -737,18 +737,18 @@ namespace com.soldetro.common
 		/// <summary>
 		/// Zero counts as positive, so a node exactly on a group axis is still pushed one way.
 		/// </summary>
-		internal virtual int SignOf(double d2)
+		internal virtual int SignOf(double value)
 		{
-			int i;
-			if (d2 < 0.0D)
+			int sign;
+			if (value < 0.0D)
 			{
-				i = - 1;
+				sign = - 1;
 			}
 			else
 			{
-				i = 1;
+				sign = 1;
 			}
-			return i;
+			return sign;
 		}
 		
 		/// <summary>
@@ -758,192 +758,192 @@ namespace com.soldetro.common
 		/// </summary>
 		private java.util.List PropagateAnchor(EdgeBounds anchor)
 		{
-			NodeList i = new NodeList();
+			NodeList anchors = new NodeList();
 			// The visited set keeps each node to one anchor per seed, even when several paths
 			// reach it.
-			NodeSet i2 = new NodeSet(anchor.GetStart().getOwnerGraph().numberOfNodes());
-			i2.add(anchor.GetStart());
-			i2.add(anchor.GetEnd());
-			NodeList i3 = new NodeList();
-			NodeList i4 = new NodeList();
-			i4.add(anchor.GetEnd());
-			int i5 = 0;
-			while (i5 < this.connectorDepth && !i4.isEmpty())
+			NodeSet visited = new NodeSet(anchor.GetStart().getOwnerGraph().numberOfNodes());
+			visited.add(anchor.GetStart());
+			visited.add(anchor.GetEnd());
+			NodeList ring = new NodeList();
+			NodeList nextRing = new NodeList();
+			nextRing.add(anchor.GetEnd());
+			int depth = 0;
+			while (depth < this.connectorDepth && !nextRing.isEmpty())
 			{
-				i3.clear();
-				i3.addAll(i4);
-				i4.clear();
-				while (!i3.isEmpty())
+				ring.clear();
+				ring.addAll(nextRing);
+				nextRing.clear();
+				while (!ring.isEmpty())
 				{
-					DetailedNode n = (DetailedNode) i3.removeFirst();
-					java.util.Iterator i6 = n.outAndInEdgeIterator();
-					while (i6.hasNext())
+					DetailedNode node = (DetailedNode) ring.removeFirst();
+					java.util.Iterator edges = node.outAndInEdgeIterator();
+					while (edges.hasNext())
 					{
-						WeightedEdge2 i7 = (WeightedEdge2) i6.next();
-						DetailedNode n2 = (DetailedNode) i7.getOtherNode(n);
-						if (!i2.contains(n2))
+						WeightedEdge2 edge = (WeightedEdge2) edges.next();
+						DetailedNode neighbor = (DetailedNode) edge.getOtherNode(node);
+						if (!visited.contains(neighbor))
 						{
-							EdgeBounds i8 = new EdgeBounds(n, n2);
-							i8.SetCoords(anchor.GetX(), anchor.GetY(), anchor.GetZ());
-							i8.SetWeight(anchor.GetWeight() * (this.connectorDepth - i5) / (this.connectorDepth + 1));
-							if (((com.soldetro.drawing.TSDNode) this.nodeMap.get(n2)).numberOfConnectors() == 0)
+							EdgeBounds bounds = new EdgeBounds(node, neighbor);
+							bounds.SetCoords(anchor.GetX(), anchor.GetY(), anchor.GetZ());
+							bounds.SetWeight(anchor.GetWeight() * (this.connectorDepth - depth) / (this.connectorDepth + 1));
+							if (((com.soldetro.drawing.TSDNode) this.nodeMap.get(neighbor)).numberOfConnectors() == 0)
 							{
-								i4.add(n2);
+								nextRing.add(neighbor);
 							}
-							i.add(i8);
-							i.add(i8.Reverse());
-							i2.add(n2);
+							anchors.add(bounds);
+							anchors.add(bounds.Reverse());
+							visited.add(neighbor);
 						}
 					}
 				}
-				i5++;
+				depth++;
 			}
-			return i;
+			return anchors;
 		}
 		
 		private void  ComputeNodeForce(DetailedNode n)
 		{
-			java.util.List i = n.outEdges();
-			double d2 = this.connectorForceLimit;
+			java.util.List outEdges = n.outEdges();
+			double limit = this.connectorForceLimit;
 			// The accumulated connector pull is clamped so that its larger component has a
 			// magnitude of 1/limit, about 6.7 for 0.15, while the x:y direction is kept.
-			if (System.Math.Abs(n.Limit) > 1f / d2 || System.Math.Abs(n.Margin) > 1f / d2)
+			if (System.Math.Abs(n.Limit) > 1f / limit || System.Math.Abs(n.Margin) > 1f / limit)
 			{
 				if (System.Math.Abs(n.Limit) > System.Math.Abs(n.Margin) && n.Limit != 0f)
 				{
-					n.Margin = (n.Margin/(d2 * System.Math.Abs(n.Limit)));
-					n.Limit = (n.Limit/(d2 * System.Math.Abs(n.Limit)));
+					n.Margin = (n.Margin/(limit * System.Math.Abs(n.Limit)));
+					n.Limit = (n.Limit/(limit * System.Math.Abs(n.Limit)));
 				}
 				else if (n.Margin != 0f)
 				{
-					n.Limit = (n.Limit/(d2 * System.Math.Abs(n.Margin)));
-					n.Margin = (n.Margin/(d2 * System.Math.Abs(n.Margin)));
+					n.Limit = (n.Limit/(limit * System.Math.Abs(n.Margin)));
+					n.Margin = (n.Margin/(limit * System.Math.Abs(n.Margin)));
 				}
 			}
-			double d3 = n.Limit;
-			double d4 = n.Margin;
-			double d5 = 0.0D;
+			double forceX = n.Limit;
+			double forceY = n.Margin;
+			double forceZ = 0.0D;
 			// The pull fields are accumulators, so they are cleared after being read. Otherwise
 			// forces would add up across iterations.
 			n.Limit = 0f;
 			n.Margin = 0f;
 			n.Noise = 0f;
-			int i2 = 0;
-			while (i2 < i.size())
+			int edgeIndex = 0;
+			while (edgeIndex < outEdges.size())
 			{
-				WeightedEdge2 i3 = (WeightedEdge2) i.get(i2);
-				DetailedNode n2 = (DetailedNode) i3.getTargetNode();
-				double d6 = n.Score - n2.Score + i3.Flow;
-				double d7 = n.Threshold - n2.Threshold + i3.Capacity;
-				double d8 = n.Upper - n2.Upper;
-				double d9 = System.Math.Sqrt(d6 * d6 + d7 * d7 + d8 * d8);
+				WeightedEdge2 edge = (WeightedEdge2) outEdges.get(edgeIndex);
+				DetailedNode target = (DetailedNode) edge.getTargetNode();
+				double dx = n.Score - target.Score + edge.Flow;
+				double dy = n.Threshold - target.Threshold + edge.Capacity;
+				double dz = n.Upper - target.Upper;
+				double distance = System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
 				// The distance is floored at 0.01 so that coincident nodes do not divide by zero.
-				if (d9 < 0.01)
+				if (distance < 0.01)
 				{
-					d9 = 0.01;
+					distance = 0.01;
 				}
 				// A positive value means the spring is shorter than its rest length and pushes
 				// apart; a negative value pulls together. Flow and Capacity shift the target by
 				// the averaged connector offsets.
-				double d10 = (i3.Slack - d9) * i3.Weight / d9;
-				d3 += d10 * d6;
-				d4 += d10 * d7;
-				d5 += d10 * d8;
-				i2++;
+				double stretch = (edge.Slack - distance) * edge.Weight / distance;
+				forceX += stretch * dx;
+				forceY += stretch * dy;
+				forceZ += stretch * dz;
+				edgeIndex++;
 			}
 			if (this.nodeGroups.get(n) != null)
 			{
-				java.util.List i4 = (java.util.List) this.nodeGroups.get(n);
-				java.util.Iterator i5 = i4.iterator();
-				while (i5.hasNext())
+				java.util.List groups = (java.util.List) this.nodeGroups.get(n);
+				java.util.Iterator groupIterator = groups.iterator();
+				while (groupIterator.hasNext())
 				{
-					com.soldetro.service.TSConstraint i6 = (com.soldetro.service.TSConstraint) i5.next();
-					BoundingBox i7 = (BoundingBox) this.groupBounds.get(i6);
-					double d11 = n.Score - i7.GetLeft();
-					double d12 = n.Threshold - i7.GetRight();
-					double d13 = System.Math.Sqrt(d11 * d11 + d12 * d12);
-					if (d13 < 0.01)
+					com.soldetro.service.TSConstraint group = (com.soldetro.service.TSConstraint) groupIterator.next();
+					BoundingBox box = (BoundingBox) this.groupBounds.get(group);
+					double groupDx = n.Score - box.GetLeft();
+					double groupDy = n.Threshold - box.GetRight();
+					double groupDistance = System.Math.Sqrt(groupDx * groupDx + groupDy * groupDy);
+					if (groupDistance < 0.01)
 					{
-						d13 = 0.01;
+						groupDistance = 0.01;
 					}
-					double d14 = i7.GetTop();
-					double d15 = d13 * d14 / System.Math.Max(i7.GetBottom(), d14);
-					double d16;
+					double targetRadius = box.GetTop();
+					double spreadRadius = groupDistance * targetRadius / System.Math.Max(box.GetBottom(), targetRadius);
+					double groupFactor;
 					// Inside 0.8 of the target radius, the pull toward the centroid is weak. Past
 					// it, the pull grows with the current spread. Isolated nodes get a constant
 					// inward 1/d pull.
-					if (d13 < 0.8 * d14)
+					if (groupDistance < 0.8 * targetRadius)
 					{
-						d16 = 10.0D * (d13 / d14 / d14 - d13 / d15 / d14);
+						groupFactor = 10.0D * (groupDistance / targetRadius / targetRadius - groupDistance / spreadRadius / targetRadius);
 					}
 					else if (n.degree() == 0)
 					{
-						d16 = - 1.0D / d13;
+						groupFactor = - 1.0D / groupDistance;
 					}
 					else
 					{
-						d16 = 20.0D * d13 / i7.GetBottom() * (1.0D / d13 - 1.0D / d15);
+						groupFactor = 20.0D * groupDistance / box.GetBottom() * (1.0D / groupDistance - 1.0D / spreadRadius);
 					}
 					// A single-member group applies no force.
-					if (((com.soldetro.service.layout.TSNodeListConstraint) i6).getNodeList().size() == 1)
+					if (((com.soldetro.service.layout.TSNodeListConstraint) group).getNodeList().size() == 1)
 					{
-						d16 = 0.0D;
+						groupFactor = 0.0D;
 					}
-					d3 += d16 * d11;
-					d4 += d16 * d12;
+					forceX += groupFactor * groupDx;
+					forceY += groupFactor * groupDy;
 				}
 			}
 			if (this.closedGroups.size() > 0)
 			{
-				java.util.Iterator i8 = this.closedGroups.iterator();
-				while (i8.hasNext())
+				java.util.Iterator closedIterator = this.closedGroups.iterator();
+				while (closedIterator.hasNext())
 				{
-					com.soldetro.service.TSConstraint i9 = (com.soldetro.service.TSConstraint) i8.next();
-					BoundingBox i10 = (BoundingBox) this.groupBounds.get(i9);
-					double d17 = i10.GetLeft() - n.Score;
-					double d18 = i10.GetRight() - n.Threshold;
-					double d19 = System.Math.Sqrt(d17 * d17 + d18 * d18);
-					double d20 = System.Math.Min(i10.GetTop(), i10.GetBottom());
+					com.soldetro.service.TSConstraint closedGroup = (com.soldetro.service.TSConstraint) closedIterator.next();
+					BoundingBox closedBox = (BoundingBox) this.groupBounds.get(closedGroup);
+					double closedDx = closedBox.GetLeft() - n.Score;
+					double closedDy = closedBox.GetRight() - n.Threshold;
+					double closedDistance = System.Math.Sqrt(closedDx * closedDx + closedDy * closedDy);
+					double pushRadius = System.Math.Min(closedBox.GetTop(), closedBox.GetBottom());
 					// Non-members within 1.5 times the smaller of target radius and spread are
 					// pushed out, axis by axis. Isolated nodes get a unit push.
-					if (d19 < 1.5 * d20 && !this.groupMembers.contains(new TSPair(n, i9)))
+					if (closedDistance < 1.5 * pushRadius && !this.groupMembers.contains(new TSPair(n, closedGroup)))
 					{
-						double d21 = (1.5 * d20 - d19) / d20 * 0.5;
+						double pushFactor = (1.5 * pushRadius - closedDistance) / pushRadius * 0.5;
 						if (n.degree() == 0)
 						{
-							d3 -= SignOf(d17);
-							d4 -= SignOf(d18);
+							forceX -= SignOf(closedDx);
+							forceY -= SignOf(closedDy);
 						}
 						else
 						{
-							d3 -= d21 * SignOf(d17) * (1.5 * d20 - System.Math.Abs(d17));
-							d4 -= d21 * SignOf(d18) * (1.5 * d20 - System.Math.Abs(d18));
+							forceX -= pushFactor * SignOf(closedDx) * (1.5 * pushRadius - System.Math.Abs(closedDx));
+							forceY -= pushFactor * SignOf(closedDy) * (1.5 * pushRadius - System.Math.Abs(closedDy));
 						}
 					}
 				}
 			}
 			// ExtentX, ExtentY and Depth are assumed to carry the repulsion output, scaled by 15.
-			d3 += n.ExtentX * 15.0D;
-			d4 += n.ExtentY * 15.0D;
-			d5 += n.Depth * 15.0D;
-			double d22 = 0.5;
+			forceX += n.ExtentX * 15.0D;
+			forceY += n.ExtentY * 15.0D;
+			forceZ += n.Depth * 15.0D;
+			double thirdAxisPull = 0.5;
 			if (n.outDegree() > 0)
 			{
 				// A node with no out-edges gets a fixed pull of 0.5 on the third axis toward zero.
 				// Otherwise the pull grows with gravity, Jitter and the mean out-weight, which
 				// flattens the third axis as gravity rises.
-				d22 = this.gravity * n.Jitter * n.Quality / n.outDegree();
+				thirdAxisPull = this.gravity * n.Jitter * n.Quality / n.outDegree();
 			}
-			d5 -= n.Upper * d22;
-			n.Gain = d22 + n.Quality;
+			forceZ -= n.Upper * thirdAxisPull;
+			n.Gain = thirdAxisPull + n.Quality;
 			if (this.incremental && !n.Active)
 			{
-				d3 += n.Scale * (n.Bias - n.Score);
-				d4 += n.Scale * (n.Cost - n.Threshold);
+				forceX += n.Scale * (n.Bias - n.Score);
+				forceY += n.Scale * (n.Cost - n.Threshold);
 			}
-			this.forceResult.Alpha = d3;
-			this.forceResult.Beta = d4;
-			this.forceResult.Height = d5;
+			this.forceResult.Alpha = forceX;
+			this.forceResult.Beta = forceY;
+			this.forceResult.Height = forceZ;
 		}
 		
 		/// <summary>
