@@ -94,66 +94,66 @@ namespace com.soldetro.common
 		}
 		
 		/// <summary>
-		/// Per node, the sum of the degrees of its non-closed neighbours is i2, and its square root
+		/// Per node, the sum of the degrees of its non-closed neighbours is neighborDegrees, and its square root
 		/// becomes Jitter, with a floor of 1. When that root exceeds 4, Value grows. For example,
 		/// 25 neighbour degrees give a root of 5, which adds 0.25 of the smaller of Value and the
 		/// mean neighbour Value.
 		/// </summary>
 		private void  PrepareNodes()
 		{
-			java.util.Iterator i = this.layoutGraph.nodes().iterator();
-			while (i.hasNext())
+			java.util.Iterator iterator = this.layoutGraph.nodes().iterator();
+			while (iterator.hasNext())
 			{
-				DetailedNode n = (DetailedNode) i.next();
-				if (!this.closedNodes.contains(n))
+				DetailedNode node = (DetailedNode) iterator.next();
+				if (!this.closedNodes.contains(node))
 				{
-					int i2 = 0;
-					double d2 = 0;
-					int i3 = 0;
-					java.util.Iterator i4 = n.outEdges().iterator();
-					while (i4.hasNext())
+					int neighborDegrees = 0;
+					double neighborValues = 0;
+					int neighborCount = 0;
+					java.util.Iterator outEdges = node.outEdges().iterator();
+					while (outEdges.hasNext())
 					{
-						WeightedEdge2 i5 = (WeightedEdge2) i4.next();
-						com.soldetro.graph.TSNode i6 = i5.getTargetNode();
-						if (!this.closedNodes.contains(i6))
+						WeightedEdge2 edge = (WeightedEdge2) outEdges.next();
+						com.soldetro.graph.TSNode neighbor = edge.getTargetNode();
+						if (!this.closedNodes.contains(neighbor))
 						{
-							i2 += i6.degree();
-							i3++;
-							d2 += ((DetailedNode) i6).Value;
+							neighborDegrees += neighbor.degree();
+							neighborCount++;
+							neighborValues += ((DetailedNode) neighbor).Value;
 						}
 					}
-					double d1 = System.Math.Sqrt(i2);
-					n.Jitter = System.Math.Max(d1, 1.0D);
-					// A root above 4 means i2 is above 16, so at least one neighbour was counted
-					// and the division by i3 cannot be by zero.
-					if (d1 > 4.0D)
+					double root = System.Math.Sqrt(neighborDegrees);
+					node.Jitter = System.Math.Max(root, 1.0D);
+					// A root above 4 means neighborDegrees is above 16, so at least one neighbour was counted
+					// and the division by neighborCount cannot be by zero.
+					if (root > 4.0D)
 					{
-						double d3 = System.Math.Min(n.Value, d2 / i3);
-						n.Value += (d1 - 4.0D) * d3 / 4.0D;
+						double smallerValue = System.Math.Min(node.Value, neighborValues / neighborCount);
+						node.Value += (root - 4.0D) * smallerValue / 4.0D;
 					}
 				}
 				else
 				{
-					n.Jitter = 1.0D;
+					node.Jitter = 1.0D;
 				}
 			}
 			this.edgeLength = 0.0D;
-			i = this.layoutGraph.edges().iterator();
-			while (i.hasNext())
+			iterator = this.layoutGraph.edges().iterator();
+			while (iterator.hasNext())
 			{
-				WeightedEdge2 i7 = (WeightedEdge2) i.next();
-				DetailedNode n7 = (DetailedNode) i7.getSourceNode();
-				DetailedNode n8 = (DetailedNode) i7.getTargetNode();
-				double d4 = n7.Value + n8.Value;
+				WeightedEdge2 edge = (WeightedEdge2) iterator.next();
+				DetailedNode source = (DetailedNode) edge.getSourceNode();
+				DetailedNode target = (DetailedNode) edge.getTargetNode();
+				double sizeSum = source.Value + target.Value;
 				// Weights are rescaled by 30 divided by the combined node size, times the spring
 				// factor. For example, two nodes of Value 15 keep their weight times the factor.
 				// Quality accumulates the scaled out-weight of each source node.
-				i7.Weight *= 30.0D / d4 * this.springFactor;
-				n7.Quality += i7.Weight;
-				this.edgeLength += d4;
+				edge.Weight *= 30.0D / sizeSum * this.springFactor;
+				source.Quality += edge.Weight;
+				this.edgeLength += sizeSum;
 				// The rest length of a spring is the sum of the two node sizes divided by 1.15, so
 				// neighbours settle slightly closer than touching radius sums.
-				i7.Slack = d4 / 1.15D;
+				edge.Slack = sizeSum / 1.15D;
 			}
 			// Every connection appears as two directed edges, so halving gives the per-pair sum.
 			// Dividing by edges×30 then yields an average length unit. For example, sizes 30 over
@@ -166,38 +166,38 @@ namespace com.soldetro.common
 			{
 				this.edgeLength = (this.nodeSpacing + 1.0D) / 2.0D;
 			}
-			double d5 = 0.0D;
-			double d6 = 0.0D;
+			double centerX = 0.0D;
+			double centerY = 0.0D;
 			// In incremental mode, new random positions are centred on the mean original position
 			// of the inactive nodes. Otherwise they are centred on the origin.
 			if (this.incremental)
 			{
-				int i8 = 0;
-				int i9 = 0;
-				while (i9 < this.nodeCount)
+				int inactiveCount = 0;
+				int shuffledIndex = 0;
+				while (shuffledIndex < this.nodeCount)
 				{
-					DetailedNode n9 = this.shuffledNodes[i9];
-					if (!n9.Active)
+					DetailedNode shuffled = this.shuffledNodes[shuffledIndex];
+					if (!shuffled.Active)
 					{
-						d5 += n9.Bias;
-						d6 += n9.Cost;
-						i8++;
+						centerX += shuffled.Bias;
+						centerY += shuffled.Cost;
+						inactiveCount++;
 					}
-					i9++;
+					shuffledIndex++;
 				}
-				if (i8 > 0)
+				if (inactiveCount > 0)
 				{
-					d5 /= i8;
-					d6 /= i8;
+					centerX /= inactiveCount;
+					centerY /= inactiveCount;
 				}
 			}
-			GraphDiameter i10 = new GraphDiameter(this.layoutGraph);
-			this.diameter = i10.EstimateDiameter();
+			GraphDiameter diameterEstimator = new GraphDiameter(this.layoutGraph);
+			this.diameter = diameterEstimator.EstimateDiameter();
 			// The scatter width grows with the estimated diameter, so larger graphs start more
 			// spread out.
-			double d7 = this.diameter * this.edgeLength * 30.0D;
-			LayoutConstraintSettings i11 = (LayoutConstraintSettings) this.e();
-			if (i11.IsCenterNodes())
+			double scatter = this.diameter * this.edgeLength * 30.0D;
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			if (settings.IsCenterNodes())
 			{
 				// A negative previous temperature tells ComputeForces to adopt the current
 				// temperature on its first call.
@@ -208,24 +208,24 @@ namespace com.soldetro.common
 				this.connectorOffsetScale = 2.0D;
 				this.CreateConnectorAnchors();
 			}
-			int i12 = 0;
-			while (i12 < this.nodeCount)
+			int nodeIndex = 0;
+			while (nodeIndex < this.nodeCount)
 			{
-				DetailedNode n10 = this.nodes[i12];
+				DetailedNode node = this.nodes[nodeIndex];
 				// Fixed (Ready) nodes keep the position from BuildLayoutGraph. In incremental
 				// mode, inactive nodes also keep their original coordinates.
-				if (!n10.Ready)
+				if (!node.Ready)
 				{
-					if (!this.incremental || n10.Active)
+					if (!this.incremental || node.Active)
 					{
-						n10.Score = d5 + (this.randomSource.a() - 0.5D) * d7;
-						n10.Threshold = d6 + (this.randomSource.a() - 0.5D) * d7;
+						node.Score = centerX + (this.randomSource.a() - 0.5D) * scatter;
+						node.Threshold = centerY + (this.randomSource.a() - 0.5D) * scatter;
 					}
 				}
 				// The third coordinate always starts random, including for fixed nodes. It only
 				// exists to let nodes pass each other during the simulation.
-				n10.Upper = this.randomSource.a();
-				i12++;
+				node.Upper = this.randomSource.a();
+				nodeIndex++;
 			}
 			this.InitializeAttraction();
 		}
@@ -237,59 +237,59 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CreateConnectorAnchors()
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			java.util.Iterator i2 = i.t().nodes().iterator();
-			NodeList i3 = new NodeList();
-			while (i2.hasNext())
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			java.util.Iterator nodeIterator = settings.t().nodes().iterator();
+			NodeList seeds = new NodeList();
+			while (nodeIterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i2.next();
-				double d2 = this.connectorOffsetScale;
-				if (i4.connectors().size() > 0)
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) nodeIterator.next();
+				double offsetScale = this.connectorOffsetScale;
+				if (node.connectors().size() > 0)
 				{
-					DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
-					java.util.Iterator i5 = i4.outAndInEdgeIterator();
-					while (i5.hasNext())
+					DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(node);
+					java.util.Iterator edges = node.outAndInEdgeIterator();
+					while (edges.hasNext())
 					{
-						com.soldetro.drawing.TSDEdge i6 = (com.soldetro.drawing.TSDEdge) i5.next();
-						com.soldetro.drawing.TSDNode i7 = (com.soldetro.drawing.TSDNode) i6.getOtherNode(i4);
-						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i7);
-						com.soldetro.drawing.TSConnector i8;
-						if (i6.getSourceConnector() != null && i6.getSourceNode() == i4)
+						com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge) edges.next();
+						com.soldetro.drawing.TSDNode other = (com.soldetro.drawing.TSDNode) edge.getOtherNode(node);
+						DetailedNode otherLayoutNode = (DetailedNode) this.nodeMap.get(other);
+						com.soldetro.drawing.TSConnector connector;
+						if (edge.getSourceConnector() != null && edge.getSourceNode() == node)
 						{
-							i8 = i6.getSourceConnector();
+							connector = edge.getSourceConnector();
 						}
-						else if (i6.getTargetConnector() != null && i6.getTargetNode() == i4)
+						else if (edge.getTargetConnector() != null && edge.getTargetNode() == node)
 						{
-							i8 = i6.getTargetConnector();
+							connector = edge.getTargetConnector();
 						}
 						else
 						{
-							i8 = null;
+							connector = null;
 						}
 						// Self-loops never create an anchor, even when they use a connector.
-						if (i4 == i7)
+						if (node == other)
 						{
-							i8 = null;
+							connector = null;
 						}
-						if (i8 != null)
+						if (connector != null)
 						{
-							EdgeBounds i9 = new EdgeBounds(n, n2);
-							i9.SetX((i8.getCenterX() - i4.getCenterX()) * d2);
-							i9.SetY((i8.getCenterY() - i4.getCenterY()) * d2);
-							i9.SetZ(this.randomSource.a());
-							i9.SetWeight(this.connectorWeight);
-							this.connectorAnchors.add(i9);
-							this.connectorAnchors.add(i9.Reverse());
-							i3.add(i9);
+							EdgeBounds anchor = new EdgeBounds(layoutNode, otherLayoutNode);
+							anchor.SetX((connector.getCenterX() - node.getCenterX()) * offsetScale);
+							anchor.SetY((connector.getCenterY() - node.getCenterY()) * offsetScale);
+							anchor.SetZ(this.randomSource.a());
+							anchor.SetWeight(this.connectorWeight);
+							this.connectorAnchors.add(anchor);
+							this.connectorAnchors.add(anchor.Reverse());
+							seeds.add(anchor);
 						}
 					}
 				}
 			}
 			// Propagation uses only the directly created anchors, not their reversed copies, so
 			// each seed is spread once.
-			while (!i3.isEmpty())
+			while (!seeds.isEmpty())
 			{
-				this.connectorAnchors.addAll(this.PropagateAnchor((EdgeBounds) i3.removeFirst()));
+				this.connectorAnchors.addAll(this.PropagateAnchor((EdgeBounds) seeds.removeFirst()));
 			}
 		}
 		
