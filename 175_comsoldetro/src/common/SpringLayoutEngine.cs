@@ -299,56 +299,56 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  InitializeAttraction()
 		{
-			double d2 = 0.0D;
+			double meanWeight = 0.0D;
 			// This is the log of nodes per diameter unit plus 1. For example, 100 nodes with
 			// diameter 10 give ln(10)+1≈3.3.
-			double d3 = System.Math.Log(this.nodeCount / this.diameter) + 1.0D;
+			double logDensity = System.Math.Log(this.nodeCount / this.diameter) + 1.0D;
 			int i = 0;
 			while (i < this.nodeCount)
 			{
-				DetailedNode n = this.nodes[i];
-				if (n.outDegree() == 0)
+				DetailedNode node = this.nodes[i];
+				if (node.outDegree() == 0)
 				{
-					d2 += 0.01D;
+					meanWeight += 0.01D;
 				}
 				else
 				{
-					d2 += n.Quality / n.outEdges().size();
+					meanWeight += node.Quality / node.outEdges().size();
 				}
 				i++;
 			}
-			d2 /= this.nodeCount;
-			double d4 = d2;
-			d2 /= (d3 * this.diameter + 10.0D);
-			int i2 = 0;
-			while (i2 < this.nodeCount)
+			meanWeight /= this.nodeCount;
+			double unscaledMean = meanWeight;
+			meanWeight /= (logDensity * this.diameter + 10.0D);
+			int nodeIndex = 0;
+			while (nodeIndex < this.nodeCount)
 			{
-				this.nodes[i2].Hue = d2;
-				i2++;
+				this.nodes[nodeIndex].Hue = meanWeight;
+				nodeIndex++;
 			}
 			if (this.incremental)
 			{
-				i2 = 0;
-				while (i2 < this.nodeCount)
+				nodeIndex = 0;
+				while (nodeIndex < this.nodeCount)
 				{
-					DetailedNode n2 = this.nodes[i2];
-					if (!n2.Active)
+					DetailedNode node = this.nodes[nodeIndex];
+					if (!node.Active)
 					{
 						// Inactive nodes in incremental mode get an extra pull toward their old
 						// position, proportional to size and capped at 1.
-						n2.Scale = (float) (this.anchorStrength * n2.Value * 0.002D);
-						if (n2.Scale > 1f)
+						node.Scale = (float) (this.anchorStrength * node.Value * 0.002D);
+						if (node.Scale > 1f)
 						{
-							n2.Scale = 1f;
+							node.Scale = 1f;
 						}
-						n2.Hue += n2.Scale;
+						node.Hue += node.Scale;
 					}
-					i2++;
+					nodeIndex++;
 				}
 			}
-			// d4 is the mean weight before the diameter scaling. Constrained nodes get this larger
+			// unscaledMean is the mean weight before the diameter scaling. Constrained nodes get this larger
 			// amount added to their stiffness.
-			this.StrengthenConstrainedNodes(d4);
+			this.StrengthenConstrainedNodes(unscaledMean);
 		}
 		
 		/// <summary>
@@ -363,30 +363,30 @@ namespace com.soldetro.common
 			{
 				this.previousTemperature = this.temperature;
 			}
-			java.util.Iterator i = this.connectorAnchors.iterator();
-			while (i.hasNext())
+			java.util.Iterator anchors = this.connectorAnchors.iterator();
+			while (anchors.hasNext())
 			{
-				EdgeBounds i2 = (EdgeBounds) i.next();
-				DetailedNode n = i2.GetEnd();
-                n.Limit += (i2.GetStart().Score + i2.GetX() - n.Score)* i2.GetWeight();
-                n.Margin += (i2.GetStart().Threshold + i2.GetY() - n.Threshold)* i2.GetWeight();
-                n.Noise += (this.randomSource.a() - 0.5D);
+				EdgeBounds anchor = (EdgeBounds) anchors.next();
+				DetailedNode end = anchor.GetEnd();
+                end.Limit += (anchor.GetStart().Score + anchor.GetX() - end.Score)* anchor.GetWeight();
+                end.Margin += (anchor.GetStart().Threshold + anchor.GetY() - end.Threshold)* anchor.GetWeight();
+                end.Noise += (this.randomSource.a() - 0.5D);
                 // Anchor weight is scaled by the ratio of the old to the new temperature, so
                 // anchors stiffen as the system cools. The weights compound over the run.
-                i2.SetWeight(i2.GetWeight() * this.previousTemperature / this.temperature);
+                anchor.SetWeight(anchor.GetWeight() * this.previousTemperature / this.temperature);
 			}
 			this.previousTemperature = this.temperature;
-			int i3 = 0;
-			while (i3 < this.nodeCount)
+			int nodeIndex = 0;
+			while (nodeIndex < this.nodeCount)
 			{
-				DetailedNode n2 = this.nodes[i3];
+				DetailedNode node = this.nodes[nodeIndex];
 				// forceResult is one shared scratch object, so its values must be copied out
 				// before the next node overwrites them.
-				this.ComputeNodeForce(n2);
-				this.forces[0][i3] = this.forceResult.Alpha;
-				this.forces[1][i3] = this.forceResult.Beta;
-				this.forces[2][i3] = this.forceResult.Height;
-				i3++;
+				this.ComputeNodeForce(node);
+				this.forces[0][nodeIndex] = this.forceResult.Alpha;
+				this.forces[1][nodeIndex] = this.forceResult.Beta;
+				this.forces[2][nodeIndex] = this.forceResult.Height;
+				nodeIndex++;
 			}
 		}
 		
@@ -396,18 +396,18 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CreateSolver()
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			LayoutSolver i2 = new LayoutSolver();
-			if (i.w() == 2)
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutSolver layoutSolver = new LayoutSolver();
+			if (settings.w() == 2)
 			{
-				i2.SetDegree(4 + (int) (System.Math.Log(this.nodeCount)));
+				layoutSolver.SetDegree(4 + (int) (System.Math.Log(this.nodeCount)));
 			}
 			else
 			{
-				i2.SetDegree(4);
+				layoutSolver.SetDegree(4);
 			}
-			this.solver = i2.Solve(this.layoutGraph);
-			this.costMatrix = i2.CostMatrix;
+			this.solver = layoutSolver.Solve(this.layoutGraph);
+			this.costMatrix = layoutSolver.CostMatrix;
 		}
 		
 		/// <summary>
@@ -421,10 +421,10 @@ namespace com.soldetro.common
 			int i = 0;
 			while (i < this.nodeCount)
 			{
-				DetailedNode n = this.nodes[i];
-				n.Factor = this.forces[2][i] / n.Gain;
-				n.Delta = this.displacements[0][i];
-				n.Energy = this.displacements[1][i];
+				DetailedNode node = this.nodes[i];
+				node.Factor = this.forces[2][i] / node.Gain;
+				node.Delta = this.displacements[0][i];
+				node.Energy = this.displacements[1][i];
 				i++;
 			}
 		}
@@ -435,44 +435,44 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  UpdateGroupBounds()
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			if (i.v() != null && i.v().numberOfConstraints() != 0)
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			if (settings.v() != null && settings.v().numberOfConstraints() != 0)
 			{
-				java.util.Iterator i2 = i.v().getConstraints().iterator();
-				while (i2.hasNext())
+				java.util.Iterator constraints = settings.v().getConstraints().iterator();
+				while (constraints.hasNext())
 				{
-					com.soldetro.service.TSConstraint i3 = (com.soldetro.service.TSConstraint) i2.next();
-					double d2 = 0.0D;
-					double d3 = 0.0D;
-					if (i3 is com.soldetro.service.layout.TSOpenGroupConstraint || i3 is com.soldetro.service.layout.TSClosedGroupConstraint)
+					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) constraints.next();
+					double centerX = 0.0D;
+					double centerY = 0.0D;
+					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 					{
-						java.util.List i4 = ((com.soldetro.service.layout.TSNodeListConstraint) i3).getNodeList();
-						java.util.Iterator i5 = i4.iterator();
-						while (i5.hasNext())
+						java.util.List members = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList();
+						java.util.Iterator memberIterator = members.iterator();
+						while (memberIterator.hasNext())
 						{
-							com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
-							DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
-							d2 += n.Score;
-							d3 += n.Threshold;
+							com.soldetro.drawing.TSDNode member = (com.soldetro.drawing.TSDNode) memberIterator.next();
+							DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(member);
+							centerX += layoutNode.Score;
+							centerY += layoutNode.Threshold;
 						}
 						// A group with an empty node list would divide by zero here. The reference
 						// node added in Execute means each group has at least one member.
-						d2 /= i4.size();
-						d3 /= i4.size();
-						double d4 = 0.0D;
-						java.util.Iterator i7 = i4.iterator();
-						while (i7.hasNext())
+						centerX /= members.size();
+						centerY /= members.size();
+						double maxSquaredDistance = 0.0D;
+						java.util.Iterator spreadIterator = members.iterator();
+						while (spreadIterator.hasNext())
 						{
-							com.soldetro.drawing.TSDNode i8 = (com.soldetro.drawing.TSDNode) i7.next();
-							DetailedNode n2 = (DetailedNode) this.nodeMap.get(i8);
-							double d5 = (d2 - n2.Score) * (d2 - n2.Score) + (d3 - n2.Threshold) * (d3 - n2.Threshold);
-							d4 = System.Math.Max(d4, d5);
+							com.soldetro.drawing.TSDNode spreadMember = (com.soldetro.drawing.TSDNode) spreadIterator.next();
+							DetailedNode spreadNode = (DetailedNode) this.nodeMap.get(spreadMember);
+							double squaredDistance = (centerX - spreadNode.Score) * (centerX - spreadNode.Score) + (centerY - spreadNode.Threshold) * (centerY - spreadNode.Threshold);
+							maxSquaredDistance = System.Math.Max(maxSquaredDistance, squaredDistance);
 						}
-						BoundingBox i9 = (BoundingBox) this.groupBounds.get(i3);
-						i9.SetLeft(d2);
-						i9.SetRight(d3);
-						i9.SetBottom(System.Math.Sqrt(d4));
-						this.groupBounds.put(i3, i9);
+						BoundingBox bounds = (BoundingBox) this.groupBounds.get(constraint);
+						bounds.SetLeft(centerX);
+						bounds.SetRight(centerY);
+						bounds.SetBottom(System.Math.Sqrt(maxSquaredDistance));
+						this.groupBounds.put(constraint, bounds);
 					}
 				}
 			}
