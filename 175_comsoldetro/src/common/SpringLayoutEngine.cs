@@ -965,9 +965,9 @@ namespace com.soldetro.common
 				nodeMap.put(nodeAdapter, tsdnode);
 				// Width and height are rounded to 1/1024 so that tiny float differences do not
 				// change node sizes.
-				double d2 = (int) (tsdnode.getLocalWidth() * 1024.0D + 0.5D) / 1024.0D;
-				double d3 = (int) (tsdnode.getLocalHeight() * 1024.0D + 0.5D) / 1024.0D;
-				nodeAdapter.Value = System.Math.Sqrt(d2 * d2 + d3 * d3) / 2.0D + nodeSpacing;
+				double width = (int) (tsdnode.getLocalWidth() * 1024.0D + 0.5D) / 1024.0D;
+				double height = (int) (tsdnode.getLocalHeight() * 1024.0D + 0.5D) / 1024.0D;
+				nodeAdapter.Value = System.Math.Sqrt(width * width + height * height) / 2.0D + nodeSpacing;
 				if (nodeAdapter.Value < 1f)
 				{
 					nodeAdapter.Value = 1f;
@@ -1022,27 +1022,27 @@ namespace com.soldetro.common
 						tsdedgeInfo2 = tsdedgeInfo;
 					}
 					tsdedgeInfo2.AddWeight(tsDGraphLayoutInfo.GetEdgeWeight3(tsdedge));
-					double d2 = tsdedge.getLocalSourceCenter().getX();
-					d2 -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterX();
-					double d3 = tsdedge.getLocalSourceCenter().getY();
-					d3 -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterY();
-					double d4 = tsdedge.getLocalTargetCenter().getX();
-					d4 -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterX();
-					double d5 = tsdedge.getLocalTargetCenter().getY();
-					d5 -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterY();
-					double d6 = d2 - d4;
-					double d7 = d3 - d5;
+					double sourceOffsetX = tsdedge.getLocalSourceCenter().getX();
+					sourceOffsetX -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterX();
+					double sourceOffsetY = tsdedge.getLocalSourceCenter().getY();
+					sourceOffsetY -= ((com.soldetro.drawing.TSDNode) tsdedge.getSourceNode()).getLocalCenterY();
+					double targetOffsetX = tsdedge.getLocalTargetCenter().getX();
+					targetOffsetX -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterX();
+					double targetOffsetY = tsdedge.getLocalTargetCenter().getY();
+					targetOffsetY -= ((com.soldetro.drawing.TSDNode) tsdedge.getTargetNode()).getLocalCenterY();
+					double offsetDx = sourceOffsetX - targetOffsetX;
+					double offsetDy = sourceOffsetY - targetOffsetY;
 					// The connector offset difference is stored relative to the pair's first node.
 					// An edge seen in the opposite direction adds the negated offset.
 					if (tsdedgeInfo2.FirstNode() == nodeAdapter)
 					{
-                        tsdedgeInfo2.AddSecondary(d6);
-                        tsdedgeInfo2.AddTertiary(d7);
+                        tsdedgeInfo2.AddSecondary(offsetDx);
+                        tsdedgeInfo2.AddTertiary(offsetDy);
 					}
 					else
 					{
-                        tsdedgeInfo2.AddSecondary(- d6);
-                        tsdedgeInfo2.AddTertiary(- d7);
+                        tsdedgeInfo2.AddSecondary(- offsetDx);
+                        tsdedgeInfo2.AddTertiary(- offsetDy);
 					}
 				}
 			}
@@ -1065,39 +1065,39 @@ namespace com.soldetro.common
 					WeightedEdge2 edge = (WeightedEdge2)layoutGraph.addEdge(sourceNode, targetNode);
 					WeightedEdge2 edge2 = (WeightedEdge2)layoutGraph.addEdge(targetNode, sourceNode);
 
-					double d2 = tsdedgeInfo2.GetAverageWeight();
+					double springWeight = tsdedgeInfo2.GetAverageWeight();
 
 					// The spring weight is the reciprocal of the mean edge weight, capped at 100.
 					// For example, weight 2 gives 0.5, and 0.005 gives 100. Group edges are always
 					// 0.1.
-					if (d2 > 0.01)
+					if (springWeight > 0.01)
 					{
-						d2 = 1.0/d2;
+						springWeight = 1.0/springWeight;
 					}
 					else
 					{
-						d2 = 100.0;
+						springWeight = 100.0;
 					}
-					if (d2 > 100.0)
+					if (springWeight > 100.0)
 					{
-						d2 = 100.0;
+						springWeight = 100.0;
 					}
 					if (this.groupEdges.contains(tsdedge))
 					{
-						d2 = 0.1;
+						springWeight = 0.1;
 					}
 
-					edge.Weight = d2;
-					edge2.Weight = d2;
+					edge.Weight = springWeight;
+					edge2.Weight = springWeight;
 
-					double d4 = tsdedgeInfo2.GetAverageSecondary();
-					double d5 = tsdedgeInfo2.GetAverageTertiary();
+					double offsetX = tsdedgeInfo2.GetAverageSecondary();
+					double offsetY = tsdedgeInfo2.GetAverageTertiary();
 
-					edge.Flow = d4;
-					edge.Capacity = d5;
+					edge.Flow = offsetX;
+					edge.Capacity = offsetY;
 					// The reverse edge carries the negated offset so both directions agree.
-					edge2.Flow = - d4;
-					edge2.Capacity = - d5;
+					edge2.Flow = - offsetX;
+					edge2.Capacity = - offsetY;
 
                     duplicateEdgeMap.remove(tsdedgeInfo2);
 				}
@@ -1110,14 +1110,14 @@ namespace com.soldetro.common
 		/// </summary>
 		private double ComputeGroupRadius(com.soldetro.service.TSConstraint tsglConstraint)
 		{
-			double d2 = 0;
-			java.util.Iterator i = ((com.soldetro.service.layout.TSNodeListConstraint) tsglConstraint).getNodeList().iterator();
-			while (i.hasNext())
+			double area = 0;
+			java.util.Iterator members = ((com.soldetro.service.layout.TSNodeListConstraint) tsglConstraint).getNodeList().iterator();
+			while (members.hasNext())
 			{
-				com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) i.next();
-				d2 += (i2.getHeight() + 2 * this.nodeSpacing) * (i2.getWidth() + 2 * this.nodeSpacing);
+				com.soldetro.drawing.TSDNode member = (com.soldetro.drawing.TSDNode) members.next();
+				area += (member.getHeight() + 2 * this.nodeSpacing) * (member.getWidth() + 2 * this.nodeSpacing);
 			}
-			return 1.0 * System.Math.Sqrt(d2);
+			return 1.0 * System.Math.Sqrt(area);
 		}
 		
 		private void  AdjustOverlaps(bool expand)
@@ -1127,34 +1127,34 @@ namespace com.soldetro.common
             var didExpand = expand ? 1 : 0;
 			if (this.overlapTolerance != 0.0 && !this.incremental)
 			{
-				AdjustmentOptions i = new AdjustmentOptions();
-				OrientationOptimizer i2 = new OrientationOptimizer();
-				TSArrayList i3 = new TSArrayList(this.nodeCount);
+				AdjustmentOptions options = new AdjustmentOptions();
+				OrientationOptimizer optimizer = new OrientationOptimizer();
+				TSArrayList offsetNodes = new TSArrayList(this.nodeCount);
 				this.offsetNodeMap = new com.soldetro.util.TSHashMap(this.nodeCount);
-				int i4 = 0;
-				while (i4 < this.nodeCount)
+				int nodeIndex = 0;
+				while (nodeIndex < this.nodeCount)
 				{
-					DetailedNode n = this.nodes[i4];
-					OffsetNode i5 = new OffsetNode();
-					i5.SetOffsetX(n.Score);
-					i5.SetOffsetY(n.Threshold);
-					i5.SetWeight(n.Value);
-					i3.add(i5);
-					this.offsetNodeMap.put(i5, n);
-					i4++;
+					DetailedNode node = this.nodes[nodeIndex];
+					OffsetNode offsetNode = new OffsetNode();
+					offsetNode.SetOffsetX(node.Score);
+					offsetNode.SetOffsetY(node.Threshold);
+					offsetNode.SetWeight(node.Value);
+					offsetNodes.add(offsetNode);
+					this.offsetNodeMap.put(offsetNode, node);
+					nodeIndex++;
 				}
-				i.SetTolerance(this.overlapTolerance);
-				i.SetTargetItems(i3);
-				i.SetEnabled(didExpand != 0);
-				i2.a(i);
-				i2.c();
-				java.util.Iterator i6 = i3.iterator();
-				while (i6.hasNext())
+				options.SetTolerance(this.overlapTolerance);
+				options.SetTargetItems(offsetNodes);
+				options.SetEnabled(didExpand != 0);
+				optimizer.a(options);
+				optimizer.c();
+				java.util.Iterator iterator = offsetNodes.iterator();
+				while (iterator.hasNext())
 				{
-					OffsetNode i7 = (OffsetNode) i6.next();
-					DetailedNode n2 = (DetailedNode) this.offsetNodeMap.get(i7);
-					n2.Score = i7.GetOffsetX();
-					n2.Threshold = i7.GetOffsetY();
+					OffsetNode offsetNode = (OffsetNode) iterator.next();
+					DetailedNode node = (DetailedNode) this.offsetNodeMap.get(offsetNode);
+					node.Score = offsetNode.GetOffsetX();
+					node.Threshold = offsetNode.GetOffsetY();
 				}
 			}
 		}
@@ -1164,41 +1164,41 @@ namespace com.soldetro.common
 		/// 3000, so the node stays pinned. Every node named in any constraint then gains the mean
 		/// weight. A node listed several times gains it once per listing.
 		/// </summary>
-		private void  StrengthenConstrainedNodes(double d2)
+		private void  StrengthenConstrainedNodes(double meanWeight)
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			if (i.v() != null && i.v().numberOfConstraints() != 0)
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			if (settings.v() != null && settings.v().numberOfConstraints() != 0)
 			{
-				NodeList i2 = new NodeList();
-				java.util.Iterator i3 = i.v().getConstraints().iterator();
-				while (i3.hasNext())
+				NodeList constrainedNodes = new NodeList();
+				java.util.Iterator iterator = settings.v().getConstraints().iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.service.TSConstraint i4 = (com.soldetro.service.TSConstraint) i3.next();
-					if (i4 is com.soldetro.service.TSHasNodeListConstraint)
+					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) iterator.next();
+					if (constraint is com.soldetro.service.TSHasNodeListConstraint)
 					{
-						i2.addAll(((com.soldetro.service.TSHasNodeListConstraint) i4).getNodeList());
+						constrainedNodes.addAll(((com.soldetro.service.TSHasNodeListConstraint) constraint).getNodeList());
 					}
-					if (i4 is com.soldetro.service.TSHasTwoNodeListsConstraint)
+					if (constraint is com.soldetro.service.TSHasTwoNodeListsConstraint)
 					{
-						i2.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) i4).getFirstNodeList());
-						i2.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) i4).getSecondNodeList());
+						constrainedNodes.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) constraint).getFirstNodeList());
+						constrainedNodes.addAll(((com.soldetro.service.TSHasTwoNodeListsConstraint) constraint).getSecondNodeList());
 					}
-					if (i4 is com.soldetro.service.TSHasSingleNodeConstraint)
+					if (constraint is com.soldetro.service.TSHasSingleNodeConstraint)
 					{
-						i2.add(((com.soldetro.service.TSHasSingleNodeConstraint) i4).getNode());
+						constrainedNodes.add(((com.soldetro.service.TSHasSingleNodeConstraint) constraint).getNode());
 					}
-					if (i4 is com.soldetro.service.layout.TSPointFixedRegionConstraint && i4.isFulfilled())
+					if (constraint is com.soldetro.service.layout.TSPointFixedRegionConstraint && constraint.isFulfilled())
 					{
-						com.soldetro.service.layout.TSPointFixedRegionConstraint i5 = (com.soldetro.service.layout.TSPointFixedRegionConstraint) i4;
-						DetailedNode n = (DetailedNode) this.nodeMap.get(i5.getNode());
-						n.Hue *= 3000.0D;
+						com.soldetro.service.layout.TSPointFixedRegionConstraint fixedConstraint = (com.soldetro.service.layout.TSPointFixedRegionConstraint) constraint;
+						DetailedNode node = (DetailedNode) this.nodeMap.get(fixedConstraint.getNode());
+						node.Hue *= 3000.0D;
 					}
 				}
-				i3 = i2.iterator();
-				while (i3.hasNext())
+				iterator = constrainedNodes.iterator();
+				while (iterator.hasNext())
 				{
-					DetailedNode n2 = (DetailedNode) this.nodeMap.get(i3.next());
-					n2.Hue += d2;
+					DetailedNode constrainedNode = (DetailedNode) this.nodeMap.get(iterator.next());
+					constrainedNode.Hue += meanWeight;
 				}
 			}
 		}
@@ -1209,45 +1209,45 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  ApplyPositions(com.soldetro.drawing.TSDGraph tsdgraph)
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			int i2 = 0;
-			double d2 = - 1.0E+10;
-			double d3 = 1.0E+10;
-			double d4 = - 1.0E+10;
-			double d5 = 1.0E+10;
-			java.util.Iterator i3 = tsdgraph.nodes().iterator();
-			while (i3.hasNext())
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			int fixedFound = 0;
+			double maxX = - 1.0E+10;
+			double minX = 1.0E+10;
+			double maxY = - 1.0E+10;
+			double minY = 1.0E+10;
+			java.util.Iterator iterator = tsdgraph.nodes().iterator();
+			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
-				DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
-				d2 = System.Math.Max(d2, n.Score);
-				d3 = System.Math.Min(d3, n.Score);
-				d4 = System.Math.Max(d4, n.Threshold);
-				d5 = System.Math.Min(d5, n.Threshold);
-				i4.setLocalCenter(n.Score, n.Threshold);
-				if (System.Double.IsNaN(n.Threshold) || System.Double.IsNaN(n.Score) || System.Math.Abs(n.Threshold) > 1E+10 || System.Math.Abs(n.Score) > 1E+10)
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) iterator.next();
+				DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(node);
+				maxX = System.Math.Max(maxX, layoutNode.Score);
+				minX = System.Math.Min(minX, layoutNode.Score);
+				maxY = System.Math.Max(maxY, layoutNode.Threshold);
+				minY = System.Math.Min(minY, layoutNode.Threshold);
+				node.setLocalCenter(layoutNode.Score, layoutNode.Threshold);
+				if (System.Double.IsNaN(layoutNode.Threshold) || System.Double.IsNaN(layoutNode.Score) || System.Math.Abs(layoutNode.Threshold) > 1E+10 || System.Math.Abs(layoutNode.Score) > 1E+10)
 				{
-					System.String i6 = "symmetric layout error";
-					java.lang.RuntimeException i7 = new java.lang.RuntimeException(i6);
-					throw i7;
+					System.String message = "symmetric layout error";
+					java.lang.RuntimeException exception = new java.lang.RuntimeException(message);
+					throw exception;
 				}
-				if (n.Ready)
+				if (layoutNode.Ready)
 				{
-					i2 = 1;
+					fixedFound = 1;
 				}
 			}
 			// Contact alignment runs only when no node is fixed. With order constraints, the
 			// constraint solver is used instead of the plain bounds updater.
-			if (i2 == 0 && i.IsContactAlignment())
+			if (fixedFound == 0 && settings.IsContactAlignment())
 			{
 				if (!this.hasOrderConstraints)
 				{
-					NodeBoundsUpdater i8 = new NodeBoundsUpdater();
-					LayoutSettings5 i9 = new LayoutSettings5();
-					i9.SetSpacing(this.nodeSpacing);
-					i9.SetGraph(tsdgraph);
-					i8.a(i9);
-					i8.c();
+					NodeBoundsUpdater boundsUpdater = new NodeBoundsUpdater();
+					LayoutSettings5 boundsSettings = new LayoutSettings5();
+					boundsSettings.SetSpacing(this.nodeSpacing);
+					boundsSettings.SetGraph(tsdgraph);
+					boundsUpdater.a(boundsSettings);
+					boundsUpdater.c();
 				}
 				else
 				{
@@ -1264,18 +1264,18 @@ namespace com.soldetro.common
 		/// for small nodes and high-Jitter nodes. The change is applied to the matrix diagonal,
 		/// which is then refactored, so it must run before the next SolveDisplacements.
 		/// </summary>
-		private void  UpdateRepulsion(double d2)
+		private void  UpdateRepulsion(double initialForceLimit)
 		{
-			double d3 = this.repulsion.ForceLimit - d2;
+			double growth = this.repulsion.ForceLimit - initialForceLimit;
 			int i = 0;
 			while (i < this.costMatrix.Size())
 			{
-				DetailedNode n = this.nodes[i];
-				double d4 = n.Interval;
-				n.Interval = (d3 * 20.0D / n.Value) + (d3 * System.Math.Max(n.Jitter - 4.0D, 0.5) / this.edgeLength);
-				double d5 = n.Interval - d4;
-				double d6 = this.costMatrix.GetValue(i, i);
-				this.costMatrix.AddEntry(i, i, d6 + d5);
+				DetailedNode node = this.nodes[i];
+				double oldInterval = node.Interval;
+				node.Interval = (growth * 20.0D / node.Value) + (growth * System.Math.Max(node.Jitter - 4.0D, 0.5) / this.edgeLength);
+				double intervalChange = node.Interval - oldInterval;
+				double diagonal = this.costMatrix.GetValue(i, i);
+				this.costMatrix.AddEntry(i, i, diagonal + intervalChange);
 				i++;
 			}
 			this.solver.Factor(this.nodeCount, this.costMatrix);
