@@ -1124,7 +1124,6 @@ namespace com.soldetro.common
 		{
             // The flag is passed as the optimizer's enabled switch. The whole adjustment is
             // skipped in incremental mode or when the tolerance is zero.
-            var didExpand = expand ? 1 : 0;
 			if (this.overlapTolerance != 0.0 && !this.incremental)
 			{
 				AdjustmentOptions options = new AdjustmentOptions();
@@ -1145,7 +1144,7 @@ namespace com.soldetro.common
 				}
 				options.SetTolerance(this.overlapTolerance);
 				options.SetTargetItems(offsetNodes);
-				options.SetEnabled(didExpand != 0);
+				options.SetEnabled(expand);
 				optimizer.a(options);
 				optimizer.c();
 				java.util.Iterator iterator = offsetNodes.iterator();
@@ -1227,9 +1226,7 @@ namespace com.soldetro.common
 				node.setLocalCenter(layoutNode.Score, layoutNode.Threshold);
 				if (System.Double.IsNaN(layoutNode.Threshold) || System.Double.IsNaN(layoutNode.Score) || System.Math.Abs(layoutNode.Threshold) > 1E+10 || System.Math.Abs(layoutNode.Score) > 1E+10)
 				{
-					System.String message = "symmetric layout error";
-					java.lang.RuntimeException exception = new java.lang.RuntimeException(message);
-					throw exception;
+					throw new java.lang.RuntimeException("symmetric layout error");
 				}
 				if (layoutNode.Ready)
 				{
