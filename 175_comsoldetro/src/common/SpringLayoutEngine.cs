@@ -1285,58 +1285,58 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  UpdateNestedGraphs()
 		{
-			LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-			if (i.FixedNodeList != null && i.FixedNodeList.size() != 0)
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			if (settings.FixedNodeList != null && settings.FixedNodeList.size() != 0)
 			{
-				NodeSet i2 = new NodeSet(i.FixedNodeList);
-				java.util.ListIterator i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
-				while (i3.hasPrevious())
+				NodeSet nestedGraphs = new NodeSet(settings.FixedNodeList);
+				java.util.ListIterator graphIterator = settings.FixedNodeList.listIterator(settings.FixedNodeList.size());
+				while (graphIterator.hasPrevious())
 				{
-					com.soldetro.drawing.TSDGraph i4 = (com.soldetro.drawing.TSDGraph) i3.previous();
-					java.util.Iterator i5 = i4.nodes().iterator();
-					while (i5.hasNext())
+					com.soldetro.drawing.TSDGraph graph = (com.soldetro.drawing.TSDGraph) graphIterator.previous();
+					java.util.Iterator nodeIterator = graph.nodes().iterator();
+					while (nodeIterator.hasNext())
 					{
-						com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
-						com.soldetro.drawing.TSDNode i7 = (com.soldetro.drawing.TSDNode) i.NodeValues.get(i6);
-						DetailedNode n = (DetailedNode) this.nodeMap.get(i7);
-						if (!i6.isExpanded())
+						com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) nodeIterator.next();
+						com.soldetro.drawing.TSDNode original = (com.soldetro.drawing.TSDNode) settings.NodeValues.get(node);
+						DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(original);
+						if (!node.isExpanded())
 						{
-							i6.setLocalCenter(n.Score, n.Threshold);
+							node.setLocalCenter(layoutNode.Score, layoutNode.Threshold);
 						}
 						else
 						{
-							com.soldetro.drawing.TSDGraph i8 = com.soldetro.drawing.complexity.TSNestingManager.getNestedGraph(i6);
-							if (i8.numberOfNodes() == 0 || !i2.contains(i8))
+							com.soldetro.drawing.TSDGraph nestedGraph = com.soldetro.drawing.complexity.TSNestingManager.getNestedGraph(node);
+							if (nestedGraph.numberOfNodes() == 0 || !nestedGraphs.contains(nestedGraph))
 							{
-								i6.setLocalCenter(n.Score, n.Threshold);
+								node.setLocalCenter(layoutNode.Score, layoutNode.Threshold);
 							}
 						}
 					}
-					i4.updateBounds();
+					graph.updateBounds();
 				}
-				i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
-				while (i3.hasPrevious())
+				graphIterator = settings.FixedNodeList.listIterator(settings.FixedNodeList.size());
+				while (graphIterator.hasPrevious())
 				{
-					com.soldetro.drawing.TSDGraph i9 = (com.soldetro.drawing.TSDGraph) i3.previous();
-					NodeBoundsUpdater i10 = new NodeBoundsUpdater();
-					LayoutSettings5 i11 = new LayoutSettings5();
-					i11.SetGraph(i9);
-					i11.SetSpacing(12.0D);
-					i10.a(i11);
-					i10.c();
+					com.soldetro.drawing.TSDGraph boundsGraph = (com.soldetro.drawing.TSDGraph) graphIterator.previous();
+					NodeBoundsUpdater boundsUpdater = new NodeBoundsUpdater();
+					LayoutSettings5 boundsSettings = new LayoutSettings5();
+					boundsSettings.SetGraph(boundsGraph);
+					boundsSettings.SetSpacing(12.0D);
+					boundsUpdater.a(boundsSettings);
+					boundsUpdater.c();
 				}
-				i3 = i.FixedNodeList.listIterator(i.FixedNodeList.size());
-				while (i3.hasPrevious())
+				graphIterator = settings.FixedNodeList.listIterator(settings.FixedNodeList.size());
+				while (graphIterator.hasPrevious())
 				{
-					com.soldetro.drawing.TSDGraph i12 = (com.soldetro.drawing.TSDGraph) i3.previous();
-					java.util.Iterator i13 = i12.nodes().iterator();
-					while (i13.hasNext())
+					com.soldetro.drawing.TSDGraph readGraph = (com.soldetro.drawing.TSDGraph) graphIterator.previous();
+					java.util.Iterator readIterator = readGraph.nodes().iterator();
+					while (readIterator.hasNext())
 					{
-						com.soldetro.drawing.TSDNode i14 = (com.soldetro.drawing.TSDNode) i13.next();
-						com.soldetro.drawing.TSDNode i15 = (com.soldetro.drawing.TSDNode) i.NodeValues.get(i14);
-						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i15);
-						n2.Score = i14.getLocalCenterX();
-						n2.Threshold = i14.getLocalCenterY();
+						com.soldetro.drawing.TSDNode readNode = (com.soldetro.drawing.TSDNode) readIterator.next();
+						com.soldetro.drawing.TSDNode readOriginal = (com.soldetro.drawing.TSDNode) settings.NodeValues.get(readNode);
+						DetailedNode readLayoutNode = (DetailedNode) this.nodeMap.get(readOriginal);
+						readLayoutNode.Score = readNode.getLocalCenterX();
+						readLayoutNode.Threshold = readNode.getLocalCenterY();
 					}
 				}
 			}
@@ -1358,28 +1358,28 @@ namespace com.soldetro.common
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
 					if (constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint)
 					{
-						com.soldetro.service.layout.TSCircleFixedRegionConstraint i2 = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
-						double d2 = i2.getX();
-						double d3 = i2.getY();
-						double d4 = i2.getRadius();
-						int i3 = 1;
-						java.util.Iterator i4 = i2.getNodeList().iterator();
-                        while (i3 != 0 && i4.hasNext())
+						com.soldetro.service.layout.TSCircleFixedRegionConstraint circle = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
+						double centerX = circle.getX();
+						double centerY = circle.getY();
+						double radius = circle.getRadius();
+						int fulfilled = 1;
+						java.util.Iterator members = circle.getNodeList().iterator();
+                        while (fulfilled != 0 && members.hasNext())
 						{
-                            com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)i4.next();
-                            double d5 = n.getLocalCenterX() - d2;
-                            double d6 = n.getLocalCenterY() - d3;
-							double d7 = d5 * d5 + d6 * d6;
+                            com.soldetro.drawing.TSDNode n = (com.soldetro.drawing.TSDNode)members.next();
+                            double dx = n.getLocalCenterX() - centerX;
+                            double dy = n.getLocalCenterY() - centerY;
+							double squaredDistance = dx * dx + dy * dy;
 							if (constraint is com.soldetro.service.layout.TSOnCircleConstraint)
 							{
-                                i3 = System.Math.Abs(d7 - d4 * d4) < 0.1 ? 1 : 0;
+                                fulfilled = System.Math.Abs(squaredDistance - radius * radius) < 0.1 ? 1 : 0;
 							}
 							else
 							{
-                                i3 = d7 <= d4 * d4 + 0.1 ? 1 : 0;
+                                fulfilled = squaredDistance <= radius * radius + 0.1 ? 1 : 0;
 							}
 						}
-						constraint.setFulfilled(i3 != 0);
+						constraint.setFulfilled(fulfilled != 0);
 					}
 				}
 			}
@@ -1401,27 +1401,27 @@ namespace com.soldetro.common
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
 					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 					{
-						com.soldetro.service.layout.TSNodeListConstraint i2 = (com.soldetro.service.layout.TSNodeListConstraint) constraint;
-						BoundingBox i3 = (BoundingBox) this.groupBounds.get(i2);
-						double d2 = i3.GetTop();
-						double d3 = i3.GetLeft();
-						double d4 = i3.GetRight();
-						double d5 = i3.GetBottom();
+						com.soldetro.service.layout.TSNodeListConstraint group = (com.soldetro.service.layout.TSNodeListConstraint) constraint;
+						BoundingBox bounds = (BoundingBox) this.groupBounds.get(group);
+						double targetRadius = bounds.GetTop();
+						double centerX = bounds.GetLeft();
+						double centerY = bounds.GetRight();
+						double spread = bounds.GetBottom();
 						constraint.setFulfilled(true);
-						if (1.5 * d2 + 0.1 > d5)
+						if (1.5 * targetRadius + 0.1 > spread)
 						{
 							if (constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 							{
-								int i4 = 0;
-								while (i4 < this.nodeCount && constraint.isFulfilled())
+								int nodeIndex = 0;
+								while (nodeIndex < this.nodeCount && constraint.isFulfilled())
 								{
-									DetailedNode n = this.nodes[i4];
-									double d6 = System.Math.Sqrt((n.Score - d3) * (n.Score - d3) + (n.Threshold - d4) * (n.Threshold - d4));
-									if (d6 < d5 && !this.groupMembers.contains(new TSPair(n, constraint)))
+									DetailedNode node = this.nodes[nodeIndex];
+									double distance = System.Math.Sqrt((node.Score - centerX) * (node.Score - centerX) + (node.Threshold - centerY) * (node.Threshold - centerY));
+									if (distance < spread && !this.groupMembers.contains(new TSPair(node, constraint)))
 									{
 										constraint.setFulfilled(false);
 									}
-									i4++;
+									nodeIndex++;
 								}
 							}
 						}
@@ -1436,12 +1436,12 @@ namespace com.soldetro.common
 		
 		private void  CopyPositionsToGraph()
 		{
-			java.util.Iterator i = this.GetGraph().nodes().iterator();
-			while (i.hasNext())
+			java.util.Iterator iterator = this.GetGraph().nodes().iterator();
+			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) i.next();
-				DetailedNode n = (DetailedNode) this.nodeMap.get(i2);
-				i2.setLocalCenter(n.Score, n.Threshold);
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) iterator.next();
+				DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(node);
+				node.setLocalCenter(layoutNode.Score, layoutNode.Threshold);
 			}
 		}
 		
@@ -1461,27 +1461,27 @@ namespace com.soldetro.common
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
 					if (constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint)
 					{
-						com.soldetro.service.layout.TSCircleFixedRegionConstraint i2 = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
-						double d2 = i2.getX();
-						double d3 = i2.getY();
-						double d4 = i2.getRadius();
-						java.util.Iterator i3 = i2.getNodeList().iterator();
-                        while (i3.hasNext())
+						com.soldetro.service.layout.TSCircleFixedRegionConstraint circle = (com.soldetro.service.layout.TSCircleFixedRegionConstraint) constraint;
+						double centerX = circle.getX();
+						double centerY = circle.getY();
+						double radius = circle.getRadius();
+						java.util.Iterator members = circle.getNodeList().iterator();
+                        while (members.hasNext())
                         {
-                            com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)i3.next();
+                            com.soldetro.drawing.TSDNode tsdnode = (com.soldetro.drawing.TSDNode)members.next();
                             DetailedNode tsdnodeInfo = (DetailedNode)nodeMap.get(tsdnode);
-                            double d5 = tsdnodeInfo.Score - d2;
-                            double d6 = tsdnodeInfo.Threshold - d3;
-                            double d7 = d5 * d5 + d6 * d6;
-							if (d7 > d4 * d4 || constraint is com.soldetro.service.layout.TSOnCircleConstraint && d7 > d4 * d4 / 10000.0D)
+                            double dx = tsdnodeInfo.Score - centerX;
+                            double dy = tsdnodeInfo.Threshold - centerY;
+                            double squaredDistance = dx * dx + dy * dy;
+							if (squaredDistance > radius * radius || constraint is com.soldetro.service.layout.TSOnCircleConstraint && squaredDistance > radius * radius / 10000.0D)
 							{
-								double d8 = d4 / System.Math.Sqrt(d7);
-								double d9 = d2 + d5 * d8;
-								double d10 = d3 + d6 * d8;
+								double scale = radius / System.Math.Sqrt(squaredDistance);
+								double projectedX = centerX + dx * scale;
+								double projectedY = centerY + dy * scale;
                                 tsdnodeInfo.Alpha = 0f;
                                 tsdnodeInfo.Beta = 0f;
-                                tsdnodeInfo.Score = d9;
-                                tsdnodeInfo.Threshold = d10;
+                                tsdnodeInfo.Score = projectedX;
+                                tsdnodeInfo.Threshold = projectedY;
 							}
 						}
 					}
@@ -1532,17 +1532,17 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  SolveConstraintsIteratively()
 		{
-			double d2 = 0.01;
+			double spacingMargin = 0.01;
             var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
             com.soldetro.drawing.TSDGraph tsdgraph = this.GetGraph();
-			LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, 0.0D);
+			LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + spacingMargin, 0.0D);
 			this.CreateXConstraintSolver();
 			this.ApplyXConstraints();
 			this.CopyPositionsToGraph();
-			NodeTransposer i = new NodeTransposer(tsdgraph.nodes());
-			i.TransposeAll();
-			LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, this.nodeSpacing);
-			i.TransposeAll();
+			NodeTransposer transposer = new NodeTransposer(tsdgraph.nodes());
+			transposer.TransposeAll();
+			LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing + spacingMargin, this.nodeSpacing);
+			transposer.TransposeAll();
 			this.CreateYConstraintSolver();
 			this.ApplyYConstraints();
 			this.CopyPositionsToGraph();
@@ -1551,30 +1551,30 @@ namespace com.soldetro.common
 			{
                 tsDGraphLayoutInfo.v().setFulfilled(true);
 			}
-			bool flag1 = true;
+			bool violated = true;
 			while (true)
 			{
-				if (!flag1)
+				if (!violated)
                     break;
 				this.xConstraints = new ConstraintSolver3(this.GetGraph().numberOfNodes());
 				this.yConstraints = new ConstraintSolver3(this.GetGraph().numberOfNodes());
 				this.xConstraints.SetTolerance(0.00005);
 				this.yConstraints.SetTolerance(0.00005);
-				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + d2, 0.0D);
+				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + spacingMargin, 0.0D);
                 LayoutConstraintHelper.CheckConstraints(this.xConstraints, tsDGraphLayoutInfo.v(), 1, this.groupBounds);
 				this.xConstraints.GetGraph().GetOrCreateSource();
 				this.CreateXConstraintSolver();
 				this.ApplyXConstraints();
 				this.CopyPositionsToGraph();
-				i = new NodeTransposer(tsdgraph.nodes());
-				i.TransposeAll();
+				transposer = new NodeTransposer(tsdgraph.nodes());
+				transposer.TransposeAll();
 				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing, this.nodeSpacing);
-                flag1 = LayoutConstraintHelper.CheckConstraints(this.yConstraints, tsDGraphLayoutInfo.v(), 0, this.groupBounds);
+                violated = LayoutConstraintHelper.CheckConstraints(this.yConstraints, tsDGraphLayoutInfo.v(), 0, this.groupBounds);
 				this.yConstraints.GetGraph().GetOrCreateSource();
-				i.TransposeAll();
+				transposer.TransposeAll();
 				this.CreateYConstraintSolver();
 				this.ApplyYConstraints();
-				if (flag1)
+				if (violated)
 				{
 					this.RestorePositions();
 				}
