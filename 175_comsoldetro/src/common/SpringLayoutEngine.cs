@@ -1591,72 +1591,72 @@ namespace com.soldetro.common
 		{
 			if (this.hasOrderConstraints)
 			{
-				LayoutConstraintSettings i = (LayoutConstraintSettings) this.e();
-				TSArrayList i2 = new TSArrayList();
-				TSArrayList i3 = new TSArrayList();
-				com.soldetro.drawing.TSDGraph i4 = this.GetGraph();
-				java.util.Iterator i5 = i.v().getConstraints().iterator();
-				while (i5.hasNext())
+				LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+				TSArrayList hubs = new TSArrayList();
+				TSArrayList hubEdges = new TSArrayList();
+				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+				java.util.Iterator iterator = settings.v().getConstraints().iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.service.TSConstraint i6 = (com.soldetro.service.TSConstraint) i5.next();
-					if (i6 is com.soldetro.service.layout.TSCircleFixedRegionConstraint || i6 is com.soldetro.service.layout.TSClosedGroupConstraint || i6 is com.soldetro.service.layout.TSOpenGroupConstraint)
+					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) iterator.next();
+					if (constraint is com.soldetro.service.layout.TSCircleFixedRegionConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint || constraint is com.soldetro.service.layout.TSOpenGroupConstraint)
 					{
-						com.soldetro.service.layout.TSNodeListConstraint i7 = (com.soldetro.service.layout.TSNodeListConstraint) i6;
-						com.soldetro.drawing.TSDNode i8 = (com.soldetro.drawing.TSDNode) i4.addNode();
-						i2.add(i8);
-						java.util.Iterator i9 = i7.getNodeList().iterator();
-						while (i9.hasNext())
+						com.soldetro.service.layout.TSNodeListConstraint memberConstraint = (com.soldetro.service.layout.TSNodeListConstraint) constraint;
+						com.soldetro.drawing.TSDNode hub = (com.soldetro.drawing.TSDNode) graph.addNode();
+						hubs.add(hub);
+						java.util.Iterator members = memberConstraint.getNodeList().iterator();
+						while (members.hasNext())
 						{
-							com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
-							com.soldetro.graph.TSEdge i11 = i4.addEdge(i10, i8);
-							i3.add(i11);
+							com.soldetro.drawing.TSDNode member = (com.soldetro.drawing.TSDNode) members.next();
+							com.soldetro.graph.TSEdge hubEdge = graph.addEdge(member, hub);
+							hubEdges.add(hubEdge);
 						}
 					}
 				}
-				ClusterLayoutPass i12 = new ClusterLayoutPass();
-				GraphWrapper i13 = new GraphWrapper(this.GetGraph());
-				CollectorStage i14 = new CollectorStage();
-				i12.a(i13);
-				i12.b(i14);
-				i12.C();
-				this.components = i14.b();
-				NodeSet i15 = new NodeSet(i2);
-				i5 = i3.iterator();
-				while (i5.hasNext())
+				ClusterLayoutPass clusterPass = new ClusterLayoutPass();
+				GraphWrapper graphWrapper = new GraphWrapper(this.GetGraph());
+				CollectorStage collector = new CollectorStage();
+				clusterPass.a(graphWrapper);
+				clusterPass.b(collector);
+				clusterPass.C();
+				this.components = collector.b();
+				NodeSet hubSet = new NodeSet(hubs);
+				iterator = hubEdges.iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.drawing.TSDEdge i16 = (com.soldetro.drawing.TSDEdge) i5.next();
-					i4.discard(i16);
+					com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge) iterator.next();
+					graph.discard(edge);
 				}
-				i5 = i2.iterator();
-				while (i5.hasNext())
+				iterator = hubs.iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i17 = (com.soldetro.drawing.TSDNode) i5.next();
-					i4.discard(i17);
+					com.soldetro.drawing.TSDNode hubNode = (com.soldetro.drawing.TSDNode) iterator.next();
+					graph.discard(hubNode);
 				}
-				int i18 = 0;
-				java.util.Iterator i19 = this.components.iterator();
-				while (i19.hasNext())
+				int freeComponentCount = 0;
+				java.util.Iterator componentIterator = this.components.iterator();
+				while (componentIterator.hasNext())
 				{
-					java.util.List i20 = (java.util.List) i19.next();
+					java.util.List component = (java.util.List) componentIterator.next();
 					// Hub nodes are removed from the component lists, since they no longer exist
 					// in the graph.
-					i20.removeAll(i15);
-					int i21 = 0;
-					java.util.Iterator i22 = i20.iterator();
-					while (i22.hasNext() && i21 == 0)
+					component.removeAll(hubSet);
+					int hasFreeNode = 0;
+					java.util.Iterator componentNodes = component.iterator();
+					while (componentNodes.hasNext() && hasFreeNode == 0)
 					{
-						com.soldetro.drawing.TSDNode i23 = (com.soldetro.drawing.TSDNode) i22.next();
-						if (!i.IsReferenceNode(i23))
+						com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) componentNodes.next();
+						if (!settings.IsReferenceNode(node))
 						{
-							i21 = 1;
+							hasFreeNode = 1;
 						}
 					}
-					if (i21 != 0)
+					if (hasFreeNode != 0)
 					{
-						i18++;
+						freeComponentCount++;
 					}
 				}
-				if (i18 <= 1)
+				if (freeComponentCount <= 1)
 				{
 					this.components.clear();
 				}
@@ -1674,145 +1674,145 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  AlignComponents()
 		{
-            double d2 = 0.01;
+            double spacingMargin = 0.01;
             if (this.components.size() > 1)
 			{
 				this.CopyPositionsToGraph();
-				com.soldetro.drawing.TSDGraph i = this.GetGraph();
-				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, i.nodes(), this.nodeSpacing + d2, 0.0D);
-				java.util.Iterator i2 = i.nodes().iterator();
-				while (i2.hasNext())
+				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, graph.nodes(), this.nodeSpacing + spacingMargin, 0.0D);
+				java.util.Iterator variableIterator = graph.nodes().iterator();
+				while (variableIterator.hasNext())
 				{
-					this.xConstraints.GetOrCreateVariable(i2.next());
+					this.xConstraints.GetOrCreateVariable(variableIterator.next());
 				}
 				this.CreateXConstraintSolver();
-				ConstraintSolver4 i3 = (ConstraintSolver4) this.xSolver.e();
-				i3.ResetWeights();
-                i3.SetStepSize(0.005);
-				java.util.Iterator i4 = i.nodes().iterator();
-				while (i4.hasNext())
+				ConstraintSolver4 xProblem = (ConstraintSolver4) this.xSolver.e();
+				xProblem.ResetWeights();
+                xProblem.SetStepSize(0.005);
+				java.util.Iterator fitIterator = graph.nodes().iterator();
+				while (fitIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i5 = (com.soldetro.drawing.TSDNode) i4.next();
-					ValueWrapper i6 = this.xConstraints.GetVariable(i5);
-					DetailedNode n = (DetailedNode) this.nodeMap.get(i5);
-					i3.AddSquaredTerm(i6.GetWrapped(), n.Score, 1.0);
+					com.soldetro.drawing.TSDNode fitNode = (com.soldetro.drawing.TSDNode) fitIterator.next();
+					ValueWrapper fitVariable = this.xConstraints.GetVariable(fitNode);
+					DetailedNode fitLayoutNode = (DetailedNode) this.nodeMap.get(fitNode);
+					xProblem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Score, 1.0);
 				}
 				this.xSolver.c();
-				EdgeValueLookup i7 = (EdgeValueLookup) this.xSolver.d();
+				EdgeValueLookup xValues = (EdgeValueLookup) this.xSolver.d();
 				// Values are read relative to the source variable, so only differences are
 				// meaningful.
-				double d3 = i7.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
-				java.util.Iterator i8 = this.components.iterator();
-				while (i8.hasNext())
+				double origin = xValues.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator iterator = this.components.iterator();
+				while (iterator.hasNext())
 				{
-					java.util.List i9 = (java.util.List) i8.next();
-					java.util.Iterator i10 = i9.iterator();
-					com.soldetro.drawing.TSDNode i11 = (com.soldetro.drawing.TSDNode) i10.next();
-					ValueWrapper i12 = this.xConstraints.GetVariable(i11);
-					ValuedNode i13 = i12.GetWrapped();
-					double d4 = i7.GetValue(i13) - d3;
-					while (i10.hasNext())
+					java.util.List component = (java.util.List) iterator.next();
+					java.util.Iterator componentNodes = component.iterator();
+					com.soldetro.drawing.TSDNode first = (com.soldetro.drawing.TSDNode) componentNodes.next();
+					ValueWrapper firstVariable = this.xConstraints.GetVariable(first);
+					ValuedNode firstValued = firstVariable.GetWrapped();
+					double firstOffset = xValues.GetValue(firstValued) - origin;
+					while (componentNodes.hasNext())
 					{
-						com.soldetro.drawing.TSDNode i14 = (com.soldetro.drawing.TSDNode) i10.next();
-						ValueWrapper i15 = this.xConstraints.GetVariable(i14);
-						ValuedNode i16 = i15.GetWrapped();
-						double d5 = i7.GetValue(i16) - d3;
-						i3.AddEquality(i16, i13, d4 - d5);
+						com.soldetro.drawing.TSDNode other = (com.soldetro.drawing.TSDNode) componentNodes.next();
+						ValueWrapper otherVariable = this.xConstraints.GetVariable(other);
+						ValuedNode otherValued = otherVariable.GetWrapped();
+						double otherOffset = xValues.GetValue(otherValued) - origin;
+						xProblem.AddEquality(otherValued, firstValued, firstOffset - otherOffset);
 					}
 				}
-				i3.ResetWeights();
-				i3.SetStepSize(0.01);
-				i3.SetEnabled(true);
-				i8 = i.nodes().iterator();
-				while (i8.hasNext())
+				xProblem.ResetWeights();
+				xProblem.SetStepSize(0.01);
+				xProblem.SetEnabled(true);
+				iterator = graph.nodes().iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i17 = (com.soldetro.drawing.TSDNode) i8.next();
-					ValueWrapper i18 = this.xConstraints.GetVariable(i17);
-					i3.AddSquaredTerm(i18.GetWrapped(), 0.0, 1.0);
+					com.soldetro.drawing.TSDNode pullNode = (com.soldetro.drawing.TSDNode) iterator.next();
+					ValueWrapper pullVariable = this.xConstraints.GetVariable(pullNode);
+					xProblem.AddSquaredTerm(pullVariable.GetWrapped(), 0.0, 1.0);
 				}
 				this.xSolver.c();
-				i7 = (EdgeValueLookup) this.xSolver.d();
-				d3 = i7.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
-				i8 = i.nodes().iterator();
-				while (i8.hasNext())
+				xValues = (EdgeValueLookup) this.xSolver.d();
+				origin = xValues.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				iterator = graph.nodes().iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i19 = (com.soldetro.drawing.TSDNode) i8.next();
-					ValueWrapper i20 = this.xConstraints.GetVariable(i19);
-					if (i20 != null)
+					com.soldetro.drawing.TSDNode readNode = (com.soldetro.drawing.TSDNode) iterator.next();
+					ValueWrapper readVariable = this.xConstraints.GetVariable(readNode);
+					if (readVariable != null)
 					{
-						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i19);
-						ValuedNode i21 = i20.GetWrapped();
-						n2.Score = i7.GetValue(i21) - d3;
+						DetailedNode readLayoutNode = (DetailedNode) this.nodeMap.get(readNode);
+						ValuedNode readValued = readVariable.GetWrapped();
+						readLayoutNode.Score = xValues.GetValue(readValued) - origin;
 					}
 				}
 				this.CopyPositionsToGraph();
-				NodeTransposer i22 = new NodeTransposer(i.nodes());
-				i22.TransposeAll();
-				java.util.Iterator i23 = i.nodes().iterator();
-				while (i23.hasNext())
+				NodeTransposer transposer = new NodeTransposer(graph.nodes());
+				transposer.TransposeAll();
+				java.util.Iterator yVariableIterator = graph.nodes().iterator();
+				while (yVariableIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i24 = (com.soldetro.drawing.TSDNode) i23.next();
-					this.yConstraints.GetOrCreateVariable(i24);
+					com.soldetro.drawing.TSDNode yNode = (com.soldetro.drawing.TSDNode) yVariableIterator.next();
+					this.yConstraints.GetOrCreateVariable(yNode);
 				}
-				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, i.nodes(), this.nodeSpacing, this.nodeSpacing);
-				i22.TransposeAll();
+				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, graph.nodes(), this.nodeSpacing, this.nodeSpacing);
+				transposer.TransposeAll();
 				this.CreateYConstraintSolver();
-				ConstraintSolver4 i25 = (ConstraintSolver4) this.ySolver.e();
-				i25.ResetWeights();
-                i25.SetStepSize(0.005);
-				i8 = i.nodes().iterator();
-				while (i8.hasNext())
+				ConstraintSolver4 yProblem = (ConstraintSolver4) this.ySolver.e();
+				yProblem.ResetWeights();
+                yProblem.SetStepSize(0.005);
+				iterator = graph.nodes().iterator();
+				while (iterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i26 = (com.soldetro.drawing.TSDNode) i8.next();
-					ValueWrapper i27 = this.yConstraints.GetVariable(i26);
-					DetailedNode n3 = (DetailedNode) this.nodeMap.get(i26);
-					i25.AddSquaredTerm(i27.GetWrapped(), n3.Threshold, 1.0);
+					com.soldetro.drawing.TSDNode yFitNode = (com.soldetro.drawing.TSDNode) iterator.next();
+					ValueWrapper yFitVariable = this.yConstraints.GetVariable(yFitNode);
+					DetailedNode yFitLayoutNode = (DetailedNode) this.nodeMap.get(yFitNode);
+					yProblem.AddSquaredTerm(yFitVariable.GetWrapped(), yFitLayoutNode.Threshold, 1.0);
 				}
 				this.ySolver.c();
-				i25 = (ConstraintSolver4) this.ySolver.e();
-				EdgeValueLookup i28 = (EdgeValueLookup) this.ySolver.d();
-				d3 = i28.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
-				java.util.Iterator i29 = this.components.iterator();
-				while (i29.hasNext())
+				yProblem = (ConstraintSolver4) this.ySolver.e();
+				EdgeValueLookup yValues = (EdgeValueLookup) this.ySolver.d();
+				origin = yValues.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator yIterator = this.components.iterator();
+				while (yIterator.hasNext())
 				{
-					java.util.List i30 = (java.util.List) i29.next();
-					java.util.Iterator i31 = i30.iterator();
-					com.soldetro.drawing.TSDNode i32 = (com.soldetro.drawing.TSDNode) i31.next();
-					ValueWrapper i33 = this.yConstraints.GetVariable(i32);
-					ValuedNode i34 = i33.GetWrapped();
-					double d6 = i28.GetValue(i34) - d3;
-					while (i31.hasNext())
+					java.util.List yComponent = (java.util.List) yIterator.next();
+					java.util.Iterator yComponentNodes = yComponent.iterator();
+					com.soldetro.drawing.TSDNode yFirst = (com.soldetro.drawing.TSDNode) yComponentNodes.next();
+					ValueWrapper yFirstVariable = this.yConstraints.GetVariable(yFirst);
+					ValuedNode yFirstValued = yFirstVariable.GetWrapped();
+					double yFirstOffset = yValues.GetValue(yFirstValued) - origin;
+					while (yComponentNodes.hasNext())
 					{
-						com.soldetro.drawing.TSDNode i35 = (com.soldetro.drawing.TSDNode) i31.next();
-						ValueWrapper i36 = this.yConstraints.GetVariable(i35);
-						ValuedNode i37 = i36.GetWrapped();
-						double d7 = i28.GetValue(i37) - d3;
-						i25.AddEquality(i37, i34, d6 - d7);
+						com.soldetro.drawing.TSDNode yOther = (com.soldetro.drawing.TSDNode) yComponentNodes.next();
+						ValueWrapper yOtherVariable = this.yConstraints.GetVariable(yOther);
+						ValuedNode yOtherValued = yOtherVariable.GetWrapped();
+						double yOtherOffset = yValues.GetValue(yOtherValued) - origin;
+						yProblem.AddEquality(yOtherValued, yFirstValued, yFirstOffset - yOtherOffset);
 					}
 				}
-				i25.ResetWeights();
-				i25.SetStepSize(0.01);
-				i25.SetEnabled(true);
-				i29 = i.nodes().iterator();
-				while (i29.hasNext())
+				yProblem.ResetWeights();
+				yProblem.SetStepSize(0.01);
+				yProblem.SetEnabled(true);
+				yIterator = graph.nodes().iterator();
+				while (yIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i38 = (com.soldetro.drawing.TSDNode) i29.next();
-					ValueWrapper i39 = this.yConstraints.GetVariable(i38);
-					i25.AddSquaredTerm(i39.GetWrapped(), 0.0, 1.0);
+					com.soldetro.drawing.TSDNode yPullNode = (com.soldetro.drawing.TSDNode) yIterator.next();
+					ValueWrapper yPullVariable = this.yConstraints.GetVariable(yPullNode);
+					yProblem.AddSquaredTerm(yPullVariable.GetWrapped(), 0.0, 1.0);
 				}
 				this.ySolver.c();
-				i28 = (EdgeValueLookup) this.ySolver.d();
-				d3 = i28.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
-				i29 = i.nodes().iterator();
-				while (i29.hasNext())
+				yValues = (EdgeValueLookup) this.ySolver.d();
+				origin = yValues.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				yIterator = graph.nodes().iterator();
+				while (yIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i40 = (com.soldetro.drawing.TSDNode) i29.next();
-					ValueWrapper i41 = this.yConstraints.GetVariable(i40);
-					if (i41 != null)
+					com.soldetro.drawing.TSDNode yReadNode = (com.soldetro.drawing.TSDNode) yIterator.next();
+					ValueWrapper yReadVariable = this.yConstraints.GetVariable(yReadNode);
+					if (yReadVariable != null)
 					{
-						DetailedNode n4 = (DetailedNode) this.nodeMap.get(i40);
-						ValuedNode i42 = i41.GetWrapped();
-						n4.Threshold = i28.GetValue(i42) - d3;
+						DetailedNode yReadLayoutNode = (DetailedNode) this.nodeMap.get(yReadNode);
+						ValuedNode yReadValued = yReadVariable.GetWrapped();
+						yReadLayoutNode.Threshold = yValues.GetValue(yReadValued) - origin;
 					}
 				}
 				// The constraint solvers were reused with added equalities, so they are rebuilt.
@@ -1828,54 +1828,54 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  DampComponentVelocities()
 		{
-			java.util.Iterator i = this.components.iterator();
-            while (i.hasNext())
+			java.util.Iterator componentIterator = this.components.iterator();
+            while (componentIterator.hasNext())
 			{
-				java.util.List i2 = (java.util.List) i.next();
-				double d2 = 0;
-				double d3 = 0;
-				java.util.Iterator i3 = i2.iterator();
-				while (i3.hasNext())
+				java.util.List component = (java.util.List) componentIterator.next();
+				double meanAlpha = 0;
+				double meanBeta = 0;
+				java.util.Iterator nodeIterator = component.iterator();
+				while (nodeIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
-					DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
-					d2 += n.Alpha;
-					d3 += n.Beta;
+					com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) nodeIterator.next();
+					DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(node);
+					meanAlpha += layoutNode.Alpha;
+					meanBeta += layoutNode.Beta;
 				}
 				// Component lists never include hubs, but a component emptied by removeAll would
 				// divide by zero here.
-				d2 /= i2.size();
-				d3 /= i2.size();
-				i3 = i2.iterator();
-				while (i3.hasNext())
+				meanAlpha /= component.size();
+				meanBeta /= component.size();
+				nodeIterator = component.iterator();
+				while (nodeIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i5 = (com.soldetro.drawing.TSDNode) i3.next();
-					DetailedNode n2 = (DetailedNode) this.nodeMap.get(i5);
-					n2.Alpha -= d2;
-					n2.Beta -= d3;
-					if (System.Math.Abs(n2.Alpha) > n2.Value)
+					com.soldetro.drawing.TSDNode dampedNode = (com.soldetro.drawing.TSDNode) nodeIterator.next();
+					DetailedNode damped = (DetailedNode) this.nodeMap.get(dampedNode);
+					damped.Alpha -= meanAlpha;
+					damped.Beta -= meanBeta;
+					if (System.Math.Abs(damped.Alpha) > damped.Value)
 					{
-						n2.Alpha = 0.0;
+						damped.Alpha = 0.0;
 					}
 					else
 					{
-						n2.Alpha *= 0.5;
+						damped.Alpha *= 0.5;
 					}
-					if (System.Math.Abs(n2.Beta) > n2.Value)
+					if (System.Math.Abs(damped.Beta) > damped.Value)
 					{
-						n2.Beta = 0.0;
-					}
-					else
-					{
-						n2.Beta *= 0.5;
-					}
-					if (System.Math.Abs(n2.Height) > n2.Value)
-					{
-						n2.Height = 0.0;
+						damped.Beta = 0.0;
 					}
 					else
 					{
-						n2.Height *= 0.5;
+						damped.Beta *= 0.5;
+					}
+					if (System.Math.Abs(damped.Height) > damped.Value)
+					{
+						damped.Height = 0.0;
+					}
+					else
+					{
+						damped.Height *= 0.5;
 					}
 				}
 			}
