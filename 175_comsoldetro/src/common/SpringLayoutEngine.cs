@@ -1890,21 +1890,21 @@ namespace com.soldetro.common
 			this.xSolver = new DifferenceConstraintSolver();
 			ConstraintSolver4.InitializeClass();
             ConstraintSolver4 constraints = new ConstraintSolver4(this.xConstraints.GetGraph().numberOfNodes());
-			java.util.Iterator i = this.xConstraints.GetGraph().edges().iterator();
-			while (i.hasNext())
+			java.util.Iterator iterator = this.xConstraints.GetGraph().edges().iterator();
+			while (iterator.hasNext())
 			{
-				WeightedEdge i2 = (WeightedEdge) i.next();
-				constraints.AddSeparation(i2.getSourceNode(), i2.getTargetNode(), i2.GetWeight());
+				WeightedEdge edge = (WeightedEdge) iterator.next();
+				constraints.AddSeparation(edge.getSourceNode(), edge.getTargetNode(), edge.GetWeight());
 			}
 			constraints.SetConverged(true);
 			constraints.SetStepSize(0.01);
             constraints.SetEnabled(false);
 			this.xSolver.a(constraints);
-			i = this.xConstraints.GetGraph().nodes().iterator();
-			while (i.hasNext())
+			iterator = this.xConstraints.GetGraph().nodes().iterator();
+			while (iterator.hasNext())
 			{
-				ValuedNode i3 = (ValuedNode) i.next();
-				constraints.SetPosition(i3, i3.GetValue());
+				ValuedNode variable = (ValuedNode) iterator.next();
+				constraints.SetPosition(variable, variable.GetValue());
 			}
 		}
 		
@@ -1913,21 +1913,21 @@ namespace com.soldetro.common
 			this.ySolver = new DifferenceConstraintSolver();
 			ConstraintSolver4.InitializeClass();
             ConstraintSolver4 constraints = new ConstraintSolver4(this.yConstraints.GetGraph().numberOfNodes());
-			java.util.Iterator i = this.yConstraints.GetGraph().edges().iterator();
-			while (i.hasNext())
+			java.util.Iterator iterator = this.yConstraints.GetGraph().edges().iterator();
+			while (iterator.hasNext())
 			{
-				WeightedEdge i2 = (WeightedEdge) i.next();
-				constraints.AddSeparation(i2.getSourceNode(), i2.getTargetNode(), i2.GetWeight());
+				WeightedEdge edge = (WeightedEdge) iterator.next();
+				constraints.AddSeparation(edge.getSourceNode(), edge.getTargetNode(), edge.GetWeight());
 			}
 			constraints.SetConverged(true);
 			constraints.SetStepSize(0.01);
             constraints.SetEnabled(false);
 			this.ySolver.a(constraints);
-			i = this.yConstraints.GetGraph().nodes().iterator();
-			while (i.hasNext())
+			iterator = this.yConstraints.GetGraph().nodes().iterator();
+			while (iterator.hasNext())
 			{
-				ValuedNode i3 = (ValuedNode) i.next();
-				constraints.SetPosition(i3, i3.GetValue());
+				ValuedNode variable = (ValuedNode) iterator.next();
+				constraints.SetPosition(variable, variable.GetValue());
 			}
 		}
 		
@@ -1954,30 +1954,30 @@ namespace com.soldetro.common
 					}
 					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 					{
-						BoundingBox i2 = new BoundingBox();
-						i2.SetTop(this.ComputeGroupRadius(constraint));
-						this.groupBounds.put(constraint, i2);
-						java.util.Iterator i3 = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
-						while (i3.hasNext())
+						BoundingBox bounds = new BoundingBox();
+						bounds.SetTop(this.ComputeGroupRadius(constraint));
+						this.groupBounds.put(constraint, bounds);
+						java.util.Iterator members = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
+						while (members.hasNext())
 						{
-							com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
-							DetailedNode n = (DetailedNode) this.nodeMap.get(i4);
-							if (this.nodeGroups.get(n) == null)
+							com.soldetro.drawing.TSDNode member = (com.soldetro.drawing.TSDNode) members.next();
+							DetailedNode layoutNode = (DetailedNode) this.nodeMap.get(member);
+							if (this.nodeGroups.get(layoutNode) == null)
 							{
-								this.nodeGroups.put(n, new NodeList());
+								this.nodeGroups.put(layoutNode, new NodeList());
 							}
-							java.util.List i5 = (java.util.List) this.nodeGroups.get(n);
-							i5.add(constraint);
-							this.nodeGroups.put(n, i5);
-							this.groupMembers.add(new TSPair(n, constraint));
+							java.util.List groups = (java.util.List) this.nodeGroups.get(layoutNode);
+							groups.add(constraint);
+							this.nodeGroups.put(layoutNode, groups);
+							this.groupMembers.add(new TSPair(layoutNode, constraint));
 						}
 					}
 				}
 				if (this.hasOrderConstraints)
 				{
-					int i6 = this.GetGraph().numberOfNodes() * 2;
-					this.xConstraints = new ConstraintSolver3(i6);
-					this.yConstraints = new ConstraintSolver3(i6);
+					int variableCount = this.GetGraph().numberOfNodes() * 2;
+					this.xConstraints = new ConstraintSolver3(variableCount);
+					this.yConstraints = new ConstraintSolver3(variableCount);
 					this.xConstraints.SetTolerance(0.00005);
 					this.yConstraints.SetTolerance(0.00005);
 					if (tsDGraphLayoutInfo.v() != null)
@@ -2002,53 +2002,53 @@ namespace com.soldetro.common
 		{
 			if (this.hasOrderConstraints)
 			{
-				com.soldetro.drawing.TSDGraph i = this.GetGraph();
-				ConstraintSolver4 i2 = (ConstraintSolver4) this.xSolver.e();
-				i2.ResetWeights();
-				double d2 = i2.GetMaxViolation(true);
-				if (d2 >= i2.GetStepSize())
+				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+				ConstraintSolver4 problem = (ConstraintSolver4) this.xSolver.e();
+				problem.ResetWeights();
+				double violation = problem.GetMaxViolation(true);
+				if (violation >= problem.GetStepSize())
 				{
-					java.util.Iterator i3 = this.xConstraints.GetGraph().nodes().iterator();
-					while (i3.hasNext())
+					java.util.Iterator variableIterator = this.xConstraints.GetGraph().nodes().iterator();
+					while (variableIterator.hasNext())
 					{
-						ValuedNode i4 = (ValuedNode) i3.next();
-						i2.SetPosition(i4, i4.GetValue());
+						ValuedNode variable = (ValuedNode) variableIterator.next();
+						problem.SetPosition(variable, variable.GetValue());
 					}
 				}
-				java.util.Iterator i5 = i.nodes().iterator();
-				while (i5.hasNext())
+				java.util.Iterator fitIterator = graph.nodes().iterator();
+				while (fitIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
-					ValueWrapper i7 = this.xConstraints.GetVariable(i6);
-					if (i7 != null)
+					com.soldetro.drawing.TSDNode fitNode = (com.soldetro.drawing.TSDNode) fitIterator.next();
+					ValueWrapper fitVariable = this.xConstraints.GetVariable(fitNode);
+					if (fitVariable != null)
 					{
-						DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
-						i2.AddSquaredTerm(i7.GetWrapped(), n.Score, 1.0);
+						DetailedNode fitLayoutNode = (DetailedNode) this.nodeMap.get(fitNode);
+						problem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Score, 1.0);
 					}
 				}
 				this.xSolver.c();
-				EdgeValueLookup i8 = (EdgeValueLookup) this.xSolver.d();
-				double d3 = i8.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
-				java.util.Iterator i9 = i.nodes().iterator();
-				while (i9.hasNext())
+				EdgeValueLookup values = (EdgeValueLookup) this.xSolver.d();
+				double origin = values.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator readIterator = graph.nodes().iterator();
+				while (readIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
-					ValueWrapper i11 = this.xConstraints.GetVariable(i10);
-					if (i11 != null)
+					com.soldetro.drawing.TSDNode readNode = (com.soldetro.drawing.TSDNode) readIterator.next();
+					ValueWrapper readVariable = this.xConstraints.GetVariable(readNode);
+					if (readVariable != null)
 					{
-						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i10);
-						ValuedNode i12 = i11.GetWrapped();
-						double d4 = i8.GetValue(i12) - d3;
-						double d5 = d4 - n2.Score;
-						if (System.Math.Abs(d5) > n2.Value)
+						DetailedNode readLayoutNode = (DetailedNode) this.nodeMap.get(readNode);
+						ValuedNode readValued = readVariable.GetWrapped();
+						double solved = values.GetValue(readValued) - origin;
+						double jump = solved - readLayoutNode.Score;
+						if (System.Math.Abs(jump) > readLayoutNode.Value)
 						{
-							n2.Alpha = 0.0;
+							readLayoutNode.Alpha = 0.0;
 						}
 						else
 						{
-							n2.Alpha += d5 / 2.0;
+							readLayoutNode.Alpha += jump / 2.0;
 						}
-						n2.Score = d4;
+						readLayoutNode.Score = solved;
 					}
 				}
 			}
@@ -2061,53 +2061,53 @@ namespace com.soldetro.common
 		{
 			if (this.hasOrderConstraints)
 			{
-				com.soldetro.drawing.TSDGraph i = this.GetGraph();
-				ConstraintSolver4 i2 = (ConstraintSolver4) this.ySolver.e();
-				i2.ResetWeights();
-				double d2 = i2.GetMaxViolation(true);
-				if (d2 >= i2.GetStepSize())
+				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
+				ConstraintSolver4 problem = (ConstraintSolver4) this.ySolver.e();
+				problem.ResetWeights();
+				double violation = problem.GetMaxViolation(true);
+				if (violation >= problem.GetStepSize())
 				{
-					java.util.Iterator i3 = this.yConstraints.GetGraph().nodes().iterator();
-					while (i3.hasNext())
+					java.util.Iterator variableIterator = this.yConstraints.GetGraph().nodes().iterator();
+					while (variableIterator.hasNext())
 					{
-						ValuedNode i4 = (ValuedNode) i3.next();
-						i2.SetPosition(i4, i4.GetValue());
+						ValuedNode variable = (ValuedNode) variableIterator.next();
+						problem.SetPosition(variable, variable.GetValue());
 					}
 				}
-				java.util.Iterator i5 = i.nodes().iterator();
-				while (i5.hasNext())
+				java.util.Iterator fitIterator = graph.nodes().iterator();
+				while (fitIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i6 = (com.soldetro.drawing.TSDNode) i5.next();
-					ValueWrapper i7 = this.yConstraints.GetVariable(i6);
-					if (i7 != null)
+					com.soldetro.drawing.TSDNode fitNode = (com.soldetro.drawing.TSDNode) fitIterator.next();
+					ValueWrapper fitVariable = this.yConstraints.GetVariable(fitNode);
+					if (fitVariable != null)
 					{
-						DetailedNode n = (DetailedNode) this.nodeMap.get(i6);
-						i2.AddSquaredTerm(i7.GetWrapped(), n.Threshold, 1.0);
+						DetailedNode fitLayoutNode = (DetailedNode) this.nodeMap.get(fitNode);
+						problem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Threshold, 1.0);
 					}
 				}
 				this.ySolver.c();
-				EdgeValueLookup i8 = (EdgeValueLookup) this.ySolver.d();
-				double d3 = i8.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
-				java.util.Iterator i9 = i.nodes().iterator();
-				while (i9.hasNext())
+				EdgeValueLookup values = (EdgeValueLookup) this.ySolver.d();
+				double origin = values.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
+				java.util.Iterator readIterator = graph.nodes().iterator();
+				while (readIterator.hasNext())
 				{
-					com.soldetro.drawing.TSDNode i10 = (com.soldetro.drawing.TSDNode) i9.next();
-					ValueWrapper i11 = this.yConstraints.GetVariable(i10);
-					if (i11 != null)
+					com.soldetro.drawing.TSDNode readNode = (com.soldetro.drawing.TSDNode) readIterator.next();
+					ValueWrapper readVariable = this.yConstraints.GetVariable(readNode);
+					if (readVariable != null)
 					{
-						DetailedNode n2 = (DetailedNode) this.nodeMap.get(i10);
-						ValuedNode i12 = i11.GetWrapped();
-						double d4 = i8.GetValue(i12) - d3;
-						double d5 = d4 - n2.Threshold;
-						if (System.Math.Abs(d5) > n2.Value)
+						DetailedNode readLayoutNode = (DetailedNode) this.nodeMap.get(readNode);
+						ValuedNode readValued = readVariable.GetWrapped();
+						double solved = values.GetValue(readValued) - origin;
+						double jump = solved - readLayoutNode.Threshold;
+						if (System.Math.Abs(jump) > readLayoutNode.Value)
 						{
-							n2.Beta = 0.0;
+							readLayoutNode.Beta = 0.0;
 						}
 						else
 						{
-							n2.Beta += d5 / 2.0;
+							readLayoutNode.Beta += jump / 2.0;
 						}
-						n2.Threshold = d4;
+						readLayoutNode.Threshold = solved;
 					}
 				}
 			}
@@ -2136,7 +2136,7 @@ namespace com.soldetro.common
 				this.CheckConnectorOffsets();
 			}
 			com.soldetro.drawing.TSDGraph tsDGraph = tsDGraphLayoutInfo.t();
-			NodeList i = new NodeList();
+			NodeList referenceNodes = new NodeList();
 			this.closedGroups = new NodeList();
 			this.groupEdges = new NodeList();
             java.util.List tsglConstraints;
@@ -2160,20 +2160,20 @@ namespace com.soldetro.common
 						{
 							this.closedGroups.add(constraint);
 						}
-						com.soldetro.drawing.TSDNode i2 = (com.soldetro.drawing.TSDNode) tsDGraph.addNode();
-						i2.setHeight(0.0D);
-						i2.setWidth(0.0D);
-						i.add(i2);
-						tsDGraphLayoutInfo.SetReferenceNode(i2, true);
-						java.util.Iterator i3 = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
-						while (i3.hasNext())
+						com.soldetro.drawing.TSDNode referenceNode = (com.soldetro.drawing.TSDNode) tsDGraph.addNode();
+						referenceNode.setHeight(0.0D);
+						referenceNode.setWidth(0.0D);
+						referenceNodes.add(referenceNode);
+						tsDGraphLayoutInfo.SetReferenceNode(referenceNode, true);
+						java.util.Iterator members = ((com.soldetro.service.layout.TSNodeListConstraint) constraint).getNodeList().iterator();
+						while (members.hasNext())
 						{
-							com.soldetro.drawing.TSDNode i4 = (com.soldetro.drawing.TSDNode) i3.next();
-							com.soldetro.drawing.TSDEdge i5 = (com.soldetro.drawing.TSDEdge) tsDGraph.addEdge(i2, i4);
-							tsDGraphLayoutInfo.SetEdgeWeight(i5, 5.0D);
-							this.groupEdges.add(i5);
+							com.soldetro.drawing.TSDNode member = (com.soldetro.drawing.TSDNode) members.next();
+							com.soldetro.drawing.TSDEdge groupEdge = (com.soldetro.drawing.TSDEdge) tsDGraph.addEdge(referenceNode, member);
+							tsDGraphLayoutInfo.SetEdgeWeight(groupEdge, 5.0D);
+							this.groupEdges.add(groupEdge);
 						}
-						((com.soldetro.service.layout.TSNodeListConstraint) constraint).addNode(i2);
+						((com.soldetro.service.layout.TSNodeListConstraint) constraint).addNode(referenceNode);
 					}
 				}
 			}
@@ -2184,31 +2184,31 @@ namespace com.soldetro.common
 			// it.
 			this.nodeCount = this.layoutGraph.nodes().size();
 			this.Initialize();
-			java.util.Iterator i7 = i.iterator();
-			while (i7.hasNext())
+			java.util.Iterator iterator = referenceNodes.iterator();
+			while (iterator.hasNext())
 			{
-                tsDGraph.discard((com.soldetro.drawing.TSDNode)i7.next());
+                tsDGraph.discard((com.soldetro.drawing.TSDNode)iterator.next());
 			}
-			i7 = this.groupEdges.iterator();
-			while (i7.hasNext())
+			iterator = this.groupEdges.iterator();
+			while (iterator.hasNext())
 			{
-                tsDGraph.discard((com.soldetro.drawing.TSDEdge)i7.next());
+                tsDGraph.discard((com.soldetro.drawing.TSDEdge)iterator.next());
 			}
 			// Positions are applied only after the temporary nodes are gone, so bounds and contact
 			// alignment see only real nodes.
 			this.ApplyPositions(tsDGraph);
 			if (tsglConstraints != null)
 			{
-				java.util.Iterator i8 = tsglConstraints.iterator();
-				while (i8.hasNext())
+				java.util.Iterator constraintIterator = tsglConstraints.iterator();
+				while (constraintIterator.hasNext())
 				{
-					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)i8.next();
+					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)constraintIterator.next();
 					if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint || constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 					{
-						java.util.Iterator i9 = i.iterator();
-						while (i9.hasNext())
+						java.util.Iterator referenceIterator = referenceNodes.iterator();
+						while (referenceIterator.hasNext())
 						{
-							((com.soldetro.service.layout.TSNodeListConstraint) constraint).removeNode((com.soldetro.graph.TSNode) i9.next());
+							((com.soldetro.service.layout.TSNodeListConstraint) constraint).removeNode((com.soldetro.graph.TSNode) referenceIterator.next());
 						}
 					}
 				}
