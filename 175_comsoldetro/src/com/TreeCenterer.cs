@@ -16,129 +16,129 @@ namespace com
 				public TreeCenterer(){ }
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
-				private void CenterByLevelTraversal(com.soldetro.drawing.TSDGraph z)
+				private void CenterByLevelTraversal(com.soldetro.drawing.TSDGraph drawingGraph)
 				{
-					int num = 0;
-					java.util.Iterator iterator = z.nodes().iterator();
-					com.soldetro.drawing.TSDNode tSDNode;
+					int maxLevel = 0;
+					java.util.Iterator iterator = drawingGraph.nodes().iterator();
+					com.soldetro.drawing.TSDNode node;
 					while (true)
 					{
 						if (!iterator.hasNext())
 						{
 							break;
 						}
-						tSDNode = (com.soldetro.drawing.TSDNode)iterator.next();
+						node = (com.soldetro.drawing.TSDNode)iterator.next();
 						// Levels are read from getLocalTop and truncated to int, so they are
 						// assumed to be non-negative whole numbers; the largest gives the size of
 						// the count array.
-						num = ByteCodeHelper.d2i(java.lang.Math.max((double)num, tSDNode.getLocalTop()));
+						maxLevel = ByteCodeHelper.d2i(java.lang.Math.max((double)maxLevel, node.getLocalTop()));
 					}
-					int[] array = new int[num + 1];
+					int[] levelCounts = new int[maxLevel + 1];
 					int i = 0;
 					while (true)
 					{
-						if (i > num)
+						if (i > maxLevel)
 						{
 							break;
 						}
-						array[i] = 0;
+						levelCounts[i] = 0;
 						i++;
 					}
-					java.util.Iterator iterator2 = z.nodes().iterator();
-					com.soldetro.drawing.TSDNode tSDNode2;
-					int num2;
+					java.util.Iterator countIterator = drawingGraph.nodes().iterator();
+					com.soldetro.drawing.TSDNode countedNode;
+					int level;
 					while (true)
 					{
-						if (!iterator2.hasNext())
+						if (!countIterator.hasNext())
 						{
 							break;
 						}
-						tSDNode2 = (com.soldetro.drawing.TSDNode)iterator2.next();
-						num2 = ByteCodeHelper.d2i(tSDNode2.getLocalTop());
-						array[num2] = array[num2] + 1;
+						countedNode = (com.soldetro.drawing.TSDNode)countIterator.next();
+						level = ByteCodeHelper.d2i(countedNode.getLocalTop());
+						levelCounts[level] = levelCounts[level] + 1;
 					}
 					i = 0;
-					int num3 = 0;
+					int busiestLevel = 0;
 					int j = 0;
 					while (true)
 					{
-						if (j > num)
+						if (j > maxLevel)
 						{
 							break;
 						}
 						// Strict < keeps the lowest level among those tied for the most nodes.
-						if (i < array[j])
+						if (i < levelCounts[j])
 						{
-							i = array[j];
-							num3 = j;
+							i = levelCounts[j];
+							busiestLevel = j;
 						}
 						j++;
 					}
 					java.util.List levelNodes = new NodeList();
-					java.util.Iterator iterator3 = z.nodes().iterator();
+					java.util.Iterator levelIterator = drawingGraph.nodes().iterator();
 					while (true)
 					{
-						if (!iterator3.hasNext())
+						if (!levelIterator.hasNext())
 						{
 							break;
 						}
-						com.soldetro.drawing.TSDNode tSDNode3 = (com.soldetro.drawing.TSDNode)iterator3.next();
-						if (tSDNode3.getLocalTop() == (double)num3)
+						com.soldetro.drawing.TSDNode levelNode = (com.soldetro.drawing.TSDNode)levelIterator.next();
+						if (levelNode.getLocalTop() == (double)busiestLevel)
 						{
-							levelNodes.add(tSDNode3);
+							levelNodes.add(levelNode);
 						}
 					}
-					com.soldetro.drawing.TSDNode tSDNode4 = null;
-					int num4 = 2147483647;
+					com.soldetro.drawing.TSDNode start = null;
+					int minDegree = 2147483647;
 					for (int k = 0; k < levelNodes.size(); k++)
 					{
-						com.soldetro.drawing.TSDNode tSDNode5 = (com.soldetro.drawing.TSDNode)levelNodes.get(k);
-						int num5 = tSDNode5.degree();
+						com.soldetro.drawing.TSDNode candidate = (com.soldetro.drawing.TSDNode)levelNodes.get(k);
+						int degree = candidate.degree();
 						// Picks the node of least degree on the busiest level as the first
 						// traversal start; ties keep the earlier node.
-						if (num4 > num5)
+						if (minDegree > degree)
 						{
-							num4 = num5;
-							tSDNode4 = tSDNode5;
+							minDegree = degree;
+							start = candidate;
 						}
 					}
 					BreadthFirstTraversal traversal = new BreadthFirstTraversal();
-					TraversalGraph visitor = new TraversalGraph(z);
-					NodeLabelTable positions = new NodeLabelTable(z.numberOfNodes());
+					TraversalGraph visitor = new TraversalGraph(drawingGraph);
+					NodeLabelTable positions = new NodeLabelTable(drawingGraph.numberOfNodes());
 					visitor.SetUndirected(true);
 					traversal.SetOwner(visitor);
 					traversal.SetParentOwner(positions);
-					int num6 = 0;
+					int run = 0;
 					while (true)
 					{
 						// The traversal runs ceil(log2 n) times. For example, 10 nodes gives 4
 						// runs, and 1 node gives none, so positions keep their starting values.
-						if (!((double)num6 >= java.lang.Math.log((double)z.numberOfNodes()) / java.lang.Math.log(2.0)))
+						if (!((double)run >= java.lang.Math.log((double)drawingGraph.numberOfNodes()) / java.lang.Math.log(2.0)))
 						{
-							visitor.SetStartNode(tSDNode4);
+							visitor.SetStartNode(start);
 							traversal.Run();
-							int num7 = 0;
-							tSDNode4 = null;
+							int maxPosition = 0;
+							start = null;
 							// The next start is the busiest-level node with the largest position
 							// from the previous run. If none is above 0, the start stays null.
 							for (int k = 0; k < levelNodes.size(); k++)
 							{
-								com.soldetro.drawing.TSDNode tSDNode6 = (com.soldetro.drawing.TSDNode)levelNodes.get(k);
-								if (num7 < positions.GetNodeIndex(tSDNode6))
+								com.soldetro.drawing.TSDNode current = (com.soldetro.drawing.TSDNode)levelNodes.get(k);
+								if (maxPosition < positions.GetNodeIndex(current))
 								{
-									num7 = positions.GetNodeIndex(tSDNode6);
-									tSDNode4 = tSDNode6;
+									maxPosition = positions.GetNodeIndex(current);
+									start = current;
 								}
 							}
-							num6++;
+							run++;
 						}
 						else
 						{
-							java.util.Iterator iterator4 = z.nodes().iterator();
-							while (iterator4.hasNext())
+							java.util.Iterator placeIterator = drawingGraph.nodes().iterator();
+							while (placeIterator.hasNext())
 							{
-								com.soldetro.drawing.TSDNode tSDNode6 = (com.soldetro.drawing.TSDNode)iterator4.next();
-								tSDNode6.setLocalCenterX(positions.GetNodeIndex(tSDNode6));
+								com.soldetro.drawing.TSDNode current = (com.soldetro.drawing.TSDNode)placeIterator.next();
+								current.setLocalCenterX(positions.GetNodeIndex(current));
 							}
 							break;
 						}
