@@ -161,26 +161,26 @@ namespace com
 					// expected, so it also takes the traversal path.
 					if ((double)this.graph.numberOfEdges() == (double)this.graph.numberOfNodes() - 1.0 && this.IsGraphConnected())
 					{
-						java.util.List list = this.FindLongestPath();
+						java.util.List path = this.FindLongestPath();
 						java.util.List pathNodes = new NodeList();
-						java.util.Iterator iterator = list.iterator();
+						java.util.Iterator iterator = path.iterator();
 						while (true)
 						{
 							if (!iterator.hasNext())
 							{
 								break;
 							}
-							com.soldetro.util.TSPair tSPair = (com.soldetro.util.TSPair)iterator.next();
-							com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSPair.getFirstObject();
-							com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)tSPair.getSecondObject();
-							if (tSDEdge != null)
+							com.soldetro.util.TSPair step = (com.soldetro.util.TSPair)iterator.next();
+							com.soldetro.drawing.TSDNode pathNode = (com.soldetro.drawing.TSDNode)step.getFirstObject();
+							com.soldetro.drawing.TSDEdge pathEdge = (com.soldetro.drawing.TSDEdge)step.getSecondObject();
+							if (pathEdge != null)
 							{
 								// The path's own edges are removed from the graph before ordering,
 								// so the graph is changed by this step and the remaining edges
 								// hang off the path nodes.
-								this.graph.remove(tSDEdge);
+								this.graph.remove(pathEdge);
 							}
-							pathNodes.add(tSDNode);
+							pathNodes.add(pathNode);
 						}
 						ChainRunner runner = new ChainRunner();
 						OrderingVisitor visitor = new OrderingVisitor(this.graph);
@@ -191,16 +191,16 @@ namespace com
 						runner.b(offsets);
 						runner.C();
 
-						java.util.Iterator iterator2 = this.graph.nodes().iterator();
+						java.util.Iterator placeIterator = this.graph.nodes().iterator();
 
 						while (true)
 						{
-							if (!iterator2.hasNext())
+							if (!placeIterator.hasNext())
 							{
 								break;
 							}
-							com.soldetro.drawing.TSDNode tSDNode2 = (com.soldetro.drawing.TSDNode)iterator2.next();
-							tSDNode2.setLocalCenterX(offsets.b(tSDNode2));
+							com.soldetro.drawing.TSDNode placed = (com.soldetro.drawing.TSDNode)placeIterator.next();
+							placed.setLocalCenterX(offsets.b(placed));
 						}
 					}
 					else
