@@ -116,22 +116,22 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				if (tSDGraph != graphManager.getAnchorGraph() && IsFixedGraph(tSDGraph))
+				TSDGraph fixedGraph = (TSDGraph)iterator.next();
+				if (fixedGraph != graphManager.getAnchorGraph() && IsFixedGraph(fixedGraph))
 				{
-					int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
-					TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDGraph.getParent()).getOwnerGraph();
-					int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph2);
+					int layoutStyle = layoutTailor.getLayoutStyle(fixedGraph);
+					TSDGraph parentGraph = (TSDGraph)((PrinoVanObject)fixedGraph.getParent()).getOwnerGraph();
+					int parentLayoutStyle = layoutTailor.getLayoutStyle(parentGraph);
 					if (layoutStyle == 2 || layoutStyle == 1)
 					{
-						if (!IsFixedGraph(tSDGraph2) || (layoutStyle2 != 2 && layoutStyle2 != 1))
+						if (!IsFixedGraph(parentGraph) || (parentLayoutStyle != 2 && parentLayoutStyle != 1))
 						{
-							RerouteAroundFixedGraph(tSDGraph);
+							RerouteAroundFixedGraph(fixedGraph);
 						}
 					}
-					else if (layoutStyle2 == 2 || layoutStyle2 == 1)
+					else if (parentLayoutStyle == 2 || parentLayoutStyle == 1)
 					{
-						ClipEdgesAtFixedGraph(tSDGraph);
+						ClipEdgesAtFixedGraph(fixedGraph);
 					}
 				}
 			}
@@ -144,28 +144,28 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RouteStraightIntergraphEdges()
 		{
-			TSArrayList tSArrayList = new TSArrayList(graphManager.numberOfIntergraphEdges());
+			TSArrayList straightEdges = new TSArrayList(graphManager.numberOfIntergraphEdges());
 			if (graphManager.queryIntergraph() != null)
 			{
 				Iterator iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (tSDEdge.isUnderAnchorGraph() && TouchesFixedGraph(tSDEdge))
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (intergraphEdge.isUnderAnchorGraph() && TouchesFixedGraph(intergraphEdge))
 					{
-						TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
-						TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
-						TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
-						if (expandedParentOf != expandedParentOf2 && CanRerouteEdge(tSDEdge, (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph()))
+						TSDGraph transformGraph = (TSDGraph)((TSGEdge)intergraphEdge).getTransformGraph();
+						TSDNode sourceParent = TSNestingManager.getExpandedParentOf(transformGraph, (TSDNode)intergraphEdge.getSourceNode());
+						TSDNode targetParent = TSNestingManager.getExpandedParentOf(transformGraph, (TSDNode)intergraphEdge.getTargetNode());
+						if (sourceParent != targetParent && CanRerouteEdge(intergraphEdge, (TSDGraph)((TSGEdge)intergraphEdge).getTransformGraph()))
 						{
-							((List)tSArrayList).add((object)tSDEdge);
-							tSDEdge.discardAllPathNodes();
-							tSDEdge.discardCalculatedClippings();
+							((List)straightEdges).add((object)intergraphEdge);
+							intergraphEdge.discardAllPathNodes();
+							intergraphEdge.discardCalculatedClippings();
 						}
 					}
 				}
 			}
-			TSCommonGraphLayoutHelper.routeStraightEdges(tSArrayList, 5.0, movableConnectors);
+			TSCommonGraphLayoutHelper.routeStraightEdges(straightEdges, 5.0, movableConnectors);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,24 +182,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int GetNearestSide(TSConnector connector)
 		{
-			TSDNode tSDNode = (TSDNode)connector.getOwner();
-			double num = Math.abs(tSDNode.getLocalLeft() - connector.getLocalCenterX());
-			double num2 = Math.abs(tSDNode.getLocalRight() - connector.getLocalCenterX());
-			double num3 = Math.abs(tSDNode.getLocalBottom() - connector.getLocalCenterY());
-			double num4 = Math.abs(tSDNode.getLocalTop() - connector.getLocalCenterY());
-			double num5 = num;
+			TSDNode node = (TSDNode)connector.getOwner();
+			double leftDistance = Math.abs(node.getLocalLeft() - connector.getLocalCenterX());
+			double rightDistance = Math.abs(node.getLocalRight() - connector.getLocalCenterX());
+			double bottomDistance = Math.abs(node.getLocalBottom() - connector.getLocalCenterY());
+			double topDistance = Math.abs(node.getLocalTop() - connector.getLocalCenterY());
+			double nearest = leftDistance;
 			int result = 1;
-			if (num2 < num5)
+			if (rightDistance < nearest)
 			{
-				num5 = num2;
+				nearest = rightDistance;
 				result = 2;
 			}
-			if (num3 < num5)
+			if (bottomDistance < nearest)
 			{
-				num5 = num3;
+				nearest = bottomDistance;
 				result = 4;
 			}
-			if (num4 < num5)
+			if (topDistance < nearest)
 			{
 				result = 8;
 			}
@@ -213,9 +213,9 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void MoveConnectorTo(TSConnector connector, TSConstPoint point)
 		{
-			TSDNode tSDNode = (TSDNode)connector.getOwner();
-			connector.setConstantXOffset(point.getX() - tSDNode.getCenterX());
-			connector.setConstantYOffset(point.getY() - tSDNode.getCenterY());
+			TSDNode node = (TSDNode)connector.getOwner();
+			connector.setConstantXOffset(point.getX() - node.getCenterX());
+			connector.setConstantYOffset(point.getY() - node.getCenterY());
 			connector.setProportionalXOffset(0f);
 			connector.setProportionalYOffset(0f);
 		}
@@ -229,7 +229,7 @@ namespace com.soldetro.common
 		private List BuildMergedPath(TSDEdge edge)
 		{
 			List result = new NodeList();
-			List list = preprocessor.GetEdgePaths(edge);
+			List pieces = preprocessor.GetEdgePaths(edge);
 			NodeSet sourceLeft = new NodeSet(8);
 			NodeSet sourceRight = new NodeSet(8);
 			NodeSet sourceBottom = new NodeSet(8);
@@ -238,92 +238,92 @@ namespace com.soldetro.common
 			NodeSet targetRight = new NodeSet(8);
 			NodeSet targetBottom = new NodeSet(8);
 			NodeSet targetTop = new NodeSet(8);
-			TSConstPoint tSConstPoint = null;
-			TSConstPoint tSConstPoint2 = null;
-			TSConstPoint tSConstPoint3 = null;
-			TSConstPoint tSConstPoint4 = null;
-			int num = 1;
-			Iterator iterator = list.iterator();
+			TSConstPoint firstSourceCenter = null;
+			TSConstPoint lastTargetCenter = null;
+			TSConstPoint pathStart = null;
+			TSConstPoint pathEnd = null;
+			int first = 1;
+			Iterator iterator = pieces.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				// num is 1 only for the first piece. Its source point is remembered instead of
+				TSDEdge piece = (TSDEdge)iterator.next();
+				// first is 1 only for the first piece. Its source point is remembered instead of
 				// adding a connector centre there.
-				if (num == 0)
+				if (first == 0)
 				{
-					if (tSDEdge.getSourceConnector() != null)
+					if (piece.getSourceConnector() != null)
 					{
-						TSDGraph nestedGraph = TSNestingManager.getNestedGraph((TSDNode)tSDEdge.getSourceNode());
-						if (NeedsBoundaryRouting(nestedGraph) && !IsOrthogonalWithParent(nestedGraph))
+						TSDGraph sourceNestedGraph = TSNestingManager.getNestedGraph((TSDNode)piece.getSourceNode());
+						if (NeedsBoundaryRouting(sourceNestedGraph) && !IsOrthogonalWithParent(sourceNestedGraph))
 						{
-							TSConstPoint center = tSDEdge.getSourceConnector().getCenter();
-							result.add((object)center);
-							AssignToSide(center, (TSDNode)tSDEdge.getSourceNode(), (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop);
-							if (tSConstPoint == null)
+							TSConstPoint sourceCenter = piece.getSourceConnector().getCenter();
+							result.add((object)sourceCenter);
+							AssignToSide(sourceCenter, (TSDNode)piece.getSourceNode(), (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop);
+							if (firstSourceCenter == null)
 							{
-								tSConstPoint = center;
+								firstSourceCenter = sourceCenter;
 							}
 						}
 					}
 				}
 				else
 				{
-					tSConstPoint3 = tSDEdge.getSourcePoint();
+					pathStart = piece.getSourcePoint();
 				}
-				List list2 = tSDEdge.localBendPoints();
-				TSDGraph edgeGraph = preprocessor.GetEdgeGraph(tSDEdge);
-				Iterator iterator2 = list2.iterator();
-				while (iterator2.hasNext())
+				List bends = piece.localBendPoints();
+				TSDGraph edgeGraph = preprocessor.GetEdgeGraph(piece);
+				Iterator bendIterator = bends.iterator();
+				while (bendIterator.hasNext())
 				{
-					TSConstPoint tSConstPoint5 = (TSConstPoint)iterator2.next();
-					TSPoint tSPoint = new TSPoint(tSConstPoint5);
-					edgeGraph.expandedTransformPoint(tSPoint);
-					result.add((object)tSPoint);
+					TSConstPoint bend = (TSConstPoint)bendIterator.next();
+					TSPoint bendPoint = new TSPoint(bend);
+					edgeGraph.expandedTransformPoint(bendPoint);
+					result.add((object)bendPoint);
 				}
 				if (iterator.hasNext())
 				{
-					if (tSDEdge.getTargetConnector() != null)
+					if (piece.getTargetConnector() != null)
 					{
-						TSDGraph nestedGraph2 = TSNestingManager.getNestedGraph((TSDNode)tSDEdge.getTargetNode());
-						if (NeedsBoundaryRouting(nestedGraph2) && !IsOrthogonalWithParent(nestedGraph2))
+						TSDGraph targetNestedGraph = TSNestingManager.getNestedGraph((TSDNode)piece.getTargetNode());
+						if (NeedsBoundaryRouting(targetNestedGraph) && !IsOrthogonalWithParent(targetNestedGraph))
 						{
-							TSConstPoint center2 = tSDEdge.getTargetConnector().getCenter();
-							result.add((object)center2);
-							AssignToSide(center2, (TSDNode)tSDEdge.getTargetNode(), (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop);
-							tSConstPoint2 = center2;
+							TSConstPoint targetCenter = piece.getTargetConnector().getCenter();
+							result.add((object)targetCenter);
+							AssignToSide(targetCenter, (TSDNode)piece.getTargetNode(), (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop);
+							lastTargetCenter = targetCenter;
 						}
 					}
 				}
 				else
 				{
-					tSConstPoint4 = tSDEdge.getTargetPoint();
+					pathEnd = piece.getTargetPoint();
 				}
-				num = 0;
+				first = 0;
 			}
-			// Backtracking is removed from both ends. The list is reversed so the same routine
+			// Backtracking is removed from both ends. The pieces is reversed so the same routine
 			// handles the target end, and then reversed back. A change at either end marks the
 			// edge's labels for relayout.
-			if (RemoveBacktracking(result, (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop, tSConstPoint4))
+			if (RemoveBacktracking(result, (Set)sourceLeft, (Set)sourceRight, (Set)sourceBottom, (Set)sourceTop, pathEnd))
 			{
 				displacedLabels.addAll((Collection)edge.labels());
 			}
 			Collections.reverse(result);
-			if (RemoveBacktracking(result, (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop, tSConstPoint3))
+			if (RemoveBacktracking(result, (Set)targetLeft, (Set)targetRight, (Set)targetBottom, (Set)targetTop, pathStart))
 			{
 				displacedLabels.addAll((Collection)edge.labels());
 			}
 			Collections.reverse(result);
 			// If a recorded connector centre was removed, the clipping computed at that end no
 			// longer matches the path and is dropped.
-			if (tSConstPoint != null && !result.contains(tSConstPoint))
+			if (firstSourceCenter != null && !result.contains(firstSourceCenter))
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)list.get(0);
-				tSDEdge2.discardCalculatedSourceClipping();
+				TSDEdge firstPiece = (TSDEdge)pieces.get(0);
+				firstPiece.discardCalculatedSourceClipping();
 			}
-			if (tSConstPoint2 != null && !result.contains(tSConstPoint2))
+			if (lastTargetCenter != null && !result.contains(lastTargetCenter))
 			{
-				TSDEdge tSDEdge3 = (TSDEdge)list.get(list.size() - 1);
-				tSDEdge3.discardCalculatedTargetClipping();
+				TSDEdge lastPiece = (TSDEdge)pieces.get(pieces.size() - 1);
+				lastPiece.discardCalculatedTargetClipping();
 			}
 			return result;
 		}
@@ -337,48 +337,48 @@ namespace com.soldetro.common
 		private void MergeRerouteIntoEdge(TSDEdge edge, TSDEdge reroutedEdge, TSConstRect bounds)
 		{
 			// Compared as squared distance. With tolerance 0.001 the limit is 1e-6.
-			double num = tolerance * tolerance;
+			double toleranceSquared = tolerance * tolerance;
 			if (edge.getSourceNode() == reroutedEdge.getSourceNode())
 			{
-				TSGNode tSGNode = (TSGNode)edge.getSourceEdge().getTargetNode();
-				while (tSGNode.isPathNode() && bounds.contains(tSGNode.getCenter()))
+				TSGNode sourceSideNode = (TSGNode)edge.getSourceEdge().getTargetNode();
+				while (sourceSideNode.isPathNode() && bounds.contains(sourceSideNode.getCenter()))
 				{
-					TSPNode node = (TSPNode)tSGNode;
-					tSGNode = (TSGNode)tSGNode.outEdge().getTargetNode();
-					edge.discard(node);
+					TSPNode pathNode = (TSPNode)sourceSideNode;
+					sourceSideNode = (TSGNode)sourceSideNode.outEdge().getTargetNode();
+					edge.discard(pathNode);
 				}
-				TSConstPoint center = reroutedEdge.getTargetConnector().getCenter();
-				if (!tSGNode.isPathNode() || tSGNode.getCenter().distanceSquared(center) > num)
+				TSConstPoint targetConnectorCenter = reroutedEdge.getTargetConnector().getCenter();
+				if (!sourceSideNode.isPathNode() || sourceSideNode.getCenter().distanceSquared(targetConnectorCenter) > toleranceSquared)
 				{
-					edge.addPathNode(edge.getSourceEdge(), center);
+					edge.addPathNode(edge.getSourceEdge(), targetConnectorCenter);
 				}
-				tSGNode = (TSGNode)reroutedEdge.getTargetEdge().getSourceNode();
-				while (tSGNode.isPathNode())
+				sourceSideNode = (TSGNode)reroutedEdge.getTargetEdge().getSourceNode();
+				while (sourceSideNode.isPathNode())
 				{
-					edge.addPathNode(edge.getSourceEdge(), tSGNode.getCenter());
-					tSGNode = (TSGNode)tSGNode.inEdge().getSourceNode();
+					edge.addPathNode(edge.getSourceEdge(), sourceSideNode.getCenter());
+					sourceSideNode = (TSGNode)sourceSideNode.inEdge().getSourceNode();
 				}
 				edge.setSourceClipping(reroutedEdge.getSourceClipping());
 			}
 			else
 			{
-				TSGNode tSGNode2 = (TSGNode)edge.getTargetEdge().getSourceNode();
-				while (tSGNode2.isPathNode() && bounds.contains(tSGNode2.getCenter()))
+				TSGNode targetSideNode = (TSGNode)edge.getTargetEdge().getSourceNode();
+				while (targetSideNode.isPathNode() && bounds.contains(targetSideNode.getCenter()))
 				{
-					TSPNode node2 = (TSPNode)tSGNode2;
-					tSGNode2 = (TSGNode)tSGNode2.inEdge().getSourceNode();
-					edge.discard(node2);
+					TSPNode targetPathNode = (TSPNode)targetSideNode;
+					targetSideNode = (TSGNode)targetSideNode.inEdge().getSourceNode();
+					edge.discard(targetPathNode);
 				}
-				TSConstPoint center2 = reroutedEdge.getSourceConnector().getCenter();
-				if (!tSGNode2.isPathNode() || tSGNode2.getCenter().distanceSquared(center2) > num)
+				TSConstPoint sourceConnectorCenter = reroutedEdge.getSourceConnector().getCenter();
+				if (!targetSideNode.isPathNode() || targetSideNode.getCenter().distanceSquared(sourceConnectorCenter) > toleranceSquared)
 				{
-					edge.addPathNode(edge.getTargetEdge(), center2);
+					edge.addPathNode(edge.getTargetEdge(), sourceConnectorCenter);
 				}
-				tSGNode2 = (TSGNode)reroutedEdge.getSourceEdge().getTargetNode();
-				while (tSGNode2.isPathNode())
+				targetSideNode = (TSGNode)reroutedEdge.getSourceEdge().getTargetNode();
+				while (targetSideNode.isPathNode())
 				{
-					edge.addPathNode(edge.getTargetEdge(), tSGNode2.getCenter());
-					tSGNode2 = (TSGNode)tSGNode2.outEdge().getTargetNode();
+					edge.addPathNode(edge.getTargetEdge(), targetSideNode.getCenter());
+					targetSideNode = (TSGNode)targetSideNode.outEdge().getTargetNode();
 				}
 				edge.setTargetClipping(reroutedEdge.getTargetClipping());
 			}
@@ -407,58 +407,58 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ClipEdgeAtBounds(TSDEdge edge, TSConstRect bounds, bool fromSource)
 		{
-			int num = (fromSource ? 1 : 0);
-			TSPEdge tSPEdge = edge.getTargetEdge();
-			if (num != 0)
+			int fromSourceFlag = (fromSource ? 1 : 0);
+			TSPEdge segment = edge.getTargetEdge();
+			if (fromSourceFlag != 0)
 			{
-				tSPEdge = edge.getSourceEdge();
+				segment = edge.getSourceEdge();
 			}
-			TSConstPoint tSConstPoint = null;
-			TSArrayList tSArrayList = new TSArrayList(edge.numberOfPathNodes());
-			while (tSConstPoint == null && tSPEdge != null)
+			TSConstPoint crossing = null;
+			TSArrayList passedNodes = new TSArrayList(edge.numberOfPathNodes());
+			while (crossing == null && segment != null)
 			{
-				tSConstPoint = bounds.intersection(tSPEdge.getSourcePoint(), tSPEdge.getTargetPoint());
-				if (tSConstPoint != null)
+				crossing = bounds.intersection(segment.getSourcePoint(), segment.getTargetPoint());
+				if (crossing != null)
 				{
 					continue;
 				}
-				if (num != 0)
+				if (fromSourceFlag != 0)
 				{
-					if (tSPEdge != edge.getTargetEdge())
+					if (segment != edge.getTargetEdge())
 					{
-						((List)tSArrayList).add((object)tSPEdge.getTargetNode());
-						tSPEdge = (TSPEdge)tSPEdge.getTargetNode().outEdge();
+						((List)passedNodes).add((object)segment.getTargetNode());
+						segment = (TSPEdge)segment.getTargetNode().outEdge();
 					}
 					else
 					{
-						tSPEdge = null;
+						segment = null;
 					}
 				}
-				else if (tSPEdge != edge.getSourceEdge())
+				else if (segment != edge.getSourceEdge())
 				{
-					((List)tSArrayList).add((object)tSPEdge.getSourceNode());
-					tSPEdge = (TSPEdge)tSPEdge.getSourceNode().inEdge();
+					((List)passedNodes).add((object)segment.getSourceNode());
+					segment = (TSPEdge)segment.getSourceNode().inEdge();
 				}
 				else
 				{
-					tSPEdge = null;
+					segment = null;
 				}
 			}
-			Iterator iterator = ((List)tSArrayList).iterator();
+			Iterator iterator = ((List)passedNodes).iterator();
 			while (iterator.hasNext())
 			{
-				TSPNode node = (TSPNode)iterator.next();
-				edge.discard(node);
+				TSPNode passedNode = (TSPNode)iterator.next();
+				edge.discard(passedNode);
 			}
-			double num2 = tolerance * tolerance;
-			if (num != 0)
+			double toleranceSquared = tolerance * tolerance;
+			if (fromSourceFlag != 0)
 			{
-				if (tSConstPoint != null)
+				if (crossing != null)
 				{
-					TSGNode tSGNode = (TSGNode)edge.getSourceEdge().getTargetNode();
-					if (!tSGNode.isPathNode() || tSGNode.getCenter().distanceSquared(tSConstPoint) > num2)
+					TSGNode firstBend = (TSGNode)edge.getSourceEdge().getTargetNode();
+					if (!firstBend.isPathNode() || firstBend.getCenter().distanceSquared(crossing) > toleranceSquared)
 					{
-						edge.addPathNode(edge.getSourceEdge(), tSConstPoint);
+						edge.addPathNode(edge.getSourceEdge(), crossing);
 					}
 				}
 				// The clipping at the cut end is discarded because the edge now ends at a
@@ -466,12 +466,12 @@ namespace com.soldetro.common
 				edge.discardCalculatedSourceClipping();
 				return;
 			}
-			if (tSConstPoint != null)
+			if (crossing != null)
 			{
-				TSGNode tSGNode2 = (TSGNode)edge.getTargetEdge().getSourceNode();
-				if (!tSGNode2.isPathNode() || tSGNode2.getCenter().distanceSquared(tSConstPoint) > num2)
+				TSGNode lastBend = (TSGNode)edge.getTargetEdge().getSourceNode();
+				if (!lastBend.isPathNode() || lastBend.getCenter().distanceSquared(crossing) > toleranceSquared)
 				{
-					edge.addPathNode(edge.getTargetEdge(), tSConstPoint);
+					edge.addPathNode(edge.getTargetEdge(), crossing);
 				}
 			}
 			edge.discardCalculatedTargetClipping();
@@ -480,53 +480,53 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSConstPoint FindBoundaryCrossing(TSDEdge edge, TSConstRect bounds, bool fromSource, List points)
 		{
-			int num = (fromSource ? 1 : 0);
-			TSPEdge tSPEdge = ((num != 0) ? edge.getSourceEdge() : edge.getTargetEdge());
-			TSConstPoint tSConstPoint = null;
+			int fromSourceFlag = (fromSource ? 1 : 0);
+			TSPEdge segment = ((fromSourceFlag != 0) ? edge.getSourceEdge() : edge.getTargetEdge());
+			TSConstPoint crossing = null;
 			points.clear();
-			while (tSConstPoint == null && tSPEdge != null)
+			while (crossing == null && segment != null)
 			{
-				TSConstPoint sourcePoint = tSPEdge.getSourcePoint();
-				TSConstPoint targetPoint = tSPEdge.getTargetPoint();
-				tSConstPoint = bounds.intersection(sourcePoint, targetPoint);
-				if (num != 0)
+				TSConstPoint sourcePoint = segment.getSourcePoint();
+				TSConstPoint targetPoint = segment.getTargetPoint();
+				crossing = bounds.intersection(sourcePoint, targetPoint);
+				if (fromSourceFlag != 0)
 				{
-					if (tSPEdge != edge.getTargetEdge())
+					if (segment != edge.getTargetEdge())
 					{
 						points.add((object)targetPoint);
-						tSPEdge = (TSPEdge)tSPEdge.getTargetNode().outEdge();
+						segment = (TSPEdge)segment.getTargetNode().outEdge();
 					}
 					else
 					{
-						tSPEdge = null;
+						segment = null;
 					}
 				}
-				else if (tSPEdge != edge.getSourceEdge())
+				else if (segment != edge.getSourceEdge())
 				{
 					points.add((object)sourcePoint);
-					tSPEdge = (TSPEdge)tSPEdge.getSourceNode().inEdge();
+					segment = (TSPEdge)segment.getSourceNode().inEdge();
 				}
 				else
 				{
-					tSPEdge = null;
+					segment = null;
 				}
 			}
-			if (num == 0)
+			if (fromSourceFlag == 0)
 			{
 				Collections.reverse(points);
 			}
-			if (tSConstPoint == null)
+			if (crossing == null)
 			{
-				if (num != 0)
+				if (fromSourceFlag != 0)
 				{
-					tSConstPoint = edge.getTargetPoint();
+					crossing = edge.getTargetPoint();
 				}
 				else
 				{
-					tSConstPoint = edge.getSourcePoint();
+					crossing = edge.getSourcePoint();
 				}
 			}
-			return tSConstPoint;
+			return crossing;
 		}
 
 		/// <summary>
@@ -536,47 +536,47 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreEdgeLabels(TSDGraph graph)
 		{
-			List list = preprocessor.GetNewLabels();
-			Map map = preprocessor.GetLabelMap();
+			List newLabels = preprocessor.GetNewLabels();
+			Map labelMap = preprocessor.GetLabelMap();
 			NodeSet seenLabels = new NodeSet();
 			NodeList labels = new NodeList();
-			Iterator iterator = list.iterator();
+			Iterator iterator = newLabels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)map.get(tSEdgeLabel);
-				TSDGraph tSDGraph = preprocessor.GetEdgeGraph((TSDEdge)tSEdgeLabel.getOwner());
-				TSPoint tSPoint = new TSPoint(tSEdgeLabel.getLocalCenter());
-				tSDGraph.expandedTransformPoint(tSPoint);
-				if (labelingTailor.getFixed(tSEdgeLabel2) || !layoutTailor.getPerformLabeling())
+				TSEdgeLabel labelCopy = (TSEdgeLabel)iterator.next();
+				TSEdgeLabel originalLabel = (TSEdgeLabel)labelMap.get(labelCopy);
+				TSDGraph edgeGraph = preprocessor.GetEdgeGraph((TSDEdge)labelCopy.getOwner());
+				TSPoint center = new TSPoint(labelCopy.getLocalCenter());
+				edgeGraph.expandedTransformPoint(center);
+				if (labelingTailor.getFixed(originalLabel) || !layoutTailor.getPerformLabeling())
 				{
-					tSEdgeLabel2.ltShiftBounds();
+					originalLabel.ltShiftBounds();
 				}
 				else
 				{
-					tSEdgeLabel2.setCenter((TSConstPoint)tSPoint);
+					originalLabel.setCenter((TSConstPoint)center);
 				}
-				if (((Set)seenLabels).add((object)tSEdgeLabel2))
+				if (((Set)seenLabels).add((object)originalLabel))
 				{
-					((List)labels).add((object)tSEdgeLabel2);
+					((List)labels).add((object)originalLabel);
 				}
 			}
 			iterator = displacedLabels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel3 = (TSEdgeLabel)iterator.next();
-				if (((Set)seenLabels).add((object)tSEdgeLabel3))
+				TSEdgeLabel displacedLabel = (TSEdgeLabel)iterator.next();
+				if (((Set)seenLabels).add((object)displacedLabel))
 				{
-					((List)labels).add((object)tSEdgeLabel3);
+					((List)labels).add((object)displacedLabel);
 				}
 			}
 			iterator = preprocessor.GetSpareEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel4 = (TSEdgeLabel)iterator.next();
-				if (((Set)seenLabels).add((object)tSEdgeLabel4))
+				TSEdgeLabel spareLabel = (TSEdgeLabel)iterator.next();
+				if (((Set)seenLabels).add((object)spareLabel))
 				{
-					((List)labels).add((object)tSEdgeLabel4);
+					((List)labels).add((object)spareLabel);
 				}
 			}
 			if (!((List)labels).isEmpty())
@@ -591,23 +591,23 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void MarkProxyEdgeSides(TSDGraph graph, LayoutSettings2 settings)
 		{
-			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
+			TSArrayList edges = new TSArrayList((Collection)graph.edges());
 			List intergraphEdges = (List)intergraphEdgesByGraph.get(graph);
 			if (intergraphEdges != null)
 			{
-				((List)tSArrayList).addAll((Collection)intergraphEdges);
+				((List)edges).addAll((Collection)intergraphEdges);
 			}
-			Iterator iterator = ((List)tSArrayList).iterator();
+			Iterator iterator = ((List)edges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (originalSourceNodes.containsKey(tSDEdge))
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (originalSourceNodes.containsKey(edge))
 				{
-					settings.SetEdgeWeight(tSDEdge, 15);
+					settings.SetEdgeWeight(edge, 15);
 				}
-				if (originalTargetNodes.containsKey(tSDEdge))
+				if (originalTargetNodes.containsKey(edge))
 				{
-					settings.SetEdgeCost(tSDEdge, 15);
+					settings.SetEdgeCost(edge, 15);
 				}
 			}
 		}
@@ -622,7 +622,7 @@ namespace com.soldetro.common
 		{
 			TSConstRect localBounds = graph.getLocalBounds();
 			PrinoVanTailor tailor = graph.getTailor();
-			TSRect tSRect = new TSRect(localBounds);
+			TSRect contentBounds = new TSRect(localBounds);
 			if (NeedsBoundaryRouting(graph))
 			{
 				double left = previousBounds.getLeft();
@@ -631,46 +631,46 @@ namespace com.soldetro.common
 				double bottom = previousBounds.getBottom();
 				// Clearance from side nodes is half the parent's edge spacing, but at least 5.
 				// Example: spacing 20 gives 10, and spacing 6 gives 5.
-				double num = Math.max(5.0, GetParentEdgeSpacing(graph, true) / 2.0);
-				double num2 = Math.max(5.0, GetParentEdgeSpacing(graph, false) / 2.0);
-				TSRect tSRect2 = MergeNodeBounds(sideNodes.GetPrimaryList());
-				TSRect tSRect3 = MergeNodeBounds(sideNodes.GetSecondaryList());
-				TSRect tSRect4 = MergeNodeBounds(sideNodes.GetQuaternaryList());
-				TSRect tSRect5 = MergeNodeBounds(sideNodes.GetTertiaryList());
+				double horizontalClearance = Math.max(5.0, GetParentEdgeSpacing(graph, true) / 2.0);
+				double verticalClearance = Math.max(5.0, GetParentEdgeSpacing(graph, false) / 2.0);
+				TSRect primaryBounds = MergeNodeBounds(sideNodes.GetPrimaryList());
+				TSRect secondaryBounds = MergeNodeBounds(sideNodes.GetSecondaryList());
+				TSRect quaternaryBounds = MergeNodeBounds(sideNodes.GetQuaternaryList());
+				TSRect tertiaryBounds = MergeNodeBounds(sideNodes.GetTertiaryList());
 				// A vertical band (left or right dummies) stretches top and bottom only when no
 				// dummies lie on that horizontal side. If there are some, that side's own band
 				// decides the extent.
-				if (tSRect2 != null && tSRect4 == null)
+				if (primaryBounds != null && quaternaryBounds == null)
 				{
-					top = Math.max(top, tSRect2.getTop() + num2);
+					top = Math.max(top, primaryBounds.getTop() + verticalClearance);
 				}
-				if (tSRect2 != null && tSRect5 == null)
+				if (primaryBounds != null && tertiaryBounds == null)
 				{
-					bottom = Math.min(bottom, tSRect2.getBottom() - num2);
+					bottom = Math.min(bottom, primaryBounds.getBottom() - verticalClearance);
 				}
-				if (tSRect3 != null && tSRect4 == null)
+				if (secondaryBounds != null && quaternaryBounds == null)
 				{
-					top = Math.max(top, tSRect3.getTop() + num2);
+					top = Math.max(top, secondaryBounds.getTop() + verticalClearance);
 				}
-				if (tSRect3 != null && tSRect5 == null)
+				if (secondaryBounds != null && tertiaryBounds == null)
 				{
-					bottom = Math.min(bottom, tSRect3.getBottom() - num2);
+					bottom = Math.min(bottom, secondaryBounds.getBottom() - verticalClearance);
 				}
-				if (tSRect4 != null && tSRect2 == null)
+				if (quaternaryBounds != null && primaryBounds == null)
 				{
-					left = Math.min(left, tSRect4.getLeft() - num);
+					left = Math.min(left, quaternaryBounds.getLeft() - horizontalClearance);
 				}
-				if (tSRect4 != null && tSRect3 == null)
+				if (quaternaryBounds != null && secondaryBounds == null)
 				{
-					right = Math.max(right, tSRect4.getRight() + num);
+					right = Math.max(right, quaternaryBounds.getRight() + horizontalClearance);
 				}
-				if (tSRect5 != null && tSRect2 == null)
+				if (tertiaryBounds != null && primaryBounds == null)
 				{
-					left = Math.min(left, tSRect5.getLeft() - num);
+					left = Math.min(left, tertiaryBounds.getLeft() - horizontalClearance);
 				}
-				if (tSRect5 != null && tSRect3 == null)
+				if (tertiaryBounds != null && secondaryBounds == null)
 				{
-					right = Math.max(right, tSRect5.getRight() + num);
+					right = Math.max(right, tertiaryBounds.getRight() + horizontalClearance);
 				}
 				// The graph's margins and nested spacing are removed from the stretched box. What
 				// remains is compared with the content bounds, and only a growing side is applied.
@@ -678,106 +678,106 @@ namespace com.soldetro.common
 				right -= tailor.getRightMargin() + tailor.getRightNestedViewSpacing();
 				top -= tailor.getTopMargin() + tailor.getTopNestedViewSpacing();
 				bottom += tailor.getBottomMargin() + tailor.getBottomNestedViewSpacing();
-				if (left < tSRect.getLeft())
+				if (left < contentBounds.getLeft())
 				{
-					tSRect.setLeft(left);
+					contentBounds.setLeft(left);
 				}
-				if (right > tSRect.getRight())
+				if (right > contentBounds.getRight())
 				{
-					tSRect.setRight(right);
+					contentBounds.setRight(right);
 				}
-				if (bottom < tSRect.getBottom())
+				if (bottom < contentBounds.getBottom())
 				{
-					tSRect.setBottom(bottom);
+					contentBounds.setBottom(bottom);
 				}
-				if (top > tSRect.getTop())
+				if (top > contentBounds.getTop())
 				{
-					tSRect.setTop(top);
+					contentBounds.setTop(top);
 				}
 			}
-			TSDList tSDList = new TSDList();
-			TSDList tSDList2 = new TSDList();
+			TSDList crossingBends = new TSDList();
+			TSDList crossingLabels = new TSDList();
 			Iterator iterator = preprocessor.GetIncomingEdges(graph).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				((List)tSDList).addAll((Collection)tSDEdge.localBendPoints());
-				((List)tSDList2).addAll((Collection)tSDEdge.labels());
+				TSDEdge incomingEdge = (TSDEdge)iterator.next();
+				((List)crossingBends).addAll((Collection)incomingEdge.localBendPoints());
+				((List)crossingLabels).addAll((Collection)incomingEdge.labels());
 			}
 			iterator = preprocessor.GetOutgoingEdges(graph).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
-				((List)tSDList).addAll((Collection)tSDEdge2.localBendPoints());
-				((List)tSDList2).addAll((Collection)tSDEdge2.labels());
+				TSDEdge outgoingEdge = (TSDEdge)iterator.next();
+				((List)crossingBends).addAll((Collection)outgoingEdge.localBendPoints());
+				((List)crossingLabels).addAll((Collection)outgoingEdge.labels());
 			}
-			iterator = ((List)tSDList).iterator();
+			iterator = ((List)crossingBends).iterator();
 			while (iterator.hasNext())
 			{
-				TSConstPoint tSConstPoint = (TSConstPoint)iterator.next();
-				if (tSConstPoint.getX() < tSRect.getLeft())
+				TSConstPoint bend = (TSConstPoint)iterator.next();
+				if (bend.getX() < contentBounds.getLeft())
 				{
-					tSRect.setLeft(tSConstPoint.getX());
+					contentBounds.setLeft(bend.getX());
 				}
-				if (tSConstPoint.getX() > tSRect.getRight())
+				if (bend.getX() > contentBounds.getRight())
 				{
-					tSRect.setRight(tSConstPoint.getX());
+					contentBounds.setRight(bend.getX());
 				}
-				if (tSConstPoint.getY() < tSRect.getBottom())
+				if (bend.getY() < contentBounds.getBottom())
 				{
-					tSRect.setBottom(tSConstPoint.getY());
+					contentBounds.setBottom(bend.getY());
 				}
-				if (tSConstPoint.getY() > tSRect.getTop())
+				if (bend.getY() > contentBounds.getTop())
 				{
-					tSRect.setTop(tSConstPoint.getY());
+					contentBounds.setTop(bend.getY());
 				}
 			}
-			iterator = ((List)tSDList2).iterator();
+			iterator = ((List)crossingLabels).iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				TSConstRect localBounds2 = tSEdgeLabel.getLocalBounds();
-				if (localBounds2.getLeft() < tSRect.getLeft())
+				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
+				TSConstRect labelBounds = label.getLocalBounds();
+				if (labelBounds.getLeft() < contentBounds.getLeft())
 				{
-					tSRect.setLeft(localBounds2.getLeft());
+					contentBounds.setLeft(labelBounds.getLeft());
 				}
-				if (localBounds2.getRight() > tSRect.getRight())
+				if (labelBounds.getRight() > contentBounds.getRight())
 				{
-					tSRect.setRight(localBounds2.getRight());
+					contentBounds.setRight(labelBounds.getRight());
 				}
-				if (localBounds2.getBottom() < tSRect.getBottom())
+				if (labelBounds.getBottom() < contentBounds.getBottom())
 				{
-					tSRect.setBottom(localBounds2.getBottom());
+					contentBounds.setBottom(labelBounds.getBottom());
 				}
-				if (localBounds2.getTop() > tSRect.getTop())
+				if (labelBounds.getTop() > contentBounds.getTop())
 				{
-					tSRect.setTop(localBounds2.getTop());
+					contentBounds.setTop(labelBounds.getTop());
 				}
 			}
 			// Local y grows upward here: top is the larger value and bottom the smaller. Each
 			// overflow is a positive amount added to the original margin.
-			if (tSRect.getLeft() < localBounds.getLeft())
+			if (contentBounds.getLeft() < localBounds.getLeft())
 			{
-				tailor.setLeftMargin(tailor.getOriginalLeftMargin() + localBounds.getLeft() - tSRect.getLeft());
+				tailor.setLeftMargin(tailor.getOriginalLeftMargin() + localBounds.getLeft() - contentBounds.getLeft());
 			}
-			if (tSRect.getRight() > localBounds.getRight())
+			if (contentBounds.getRight() > localBounds.getRight())
 			{
-				tailor.setRightMargin(tailor.getOriginalRightMargin() + tSRect.getRight() - localBounds.getRight());
+				tailor.setRightMargin(tailor.getOriginalRightMargin() + contentBounds.getRight() - localBounds.getRight());
 			}
-			if (tSRect.getBottom() < localBounds.getBottom())
+			if (contentBounds.getBottom() < localBounds.getBottom())
 			{
-				tailor.setBottomMargin(tailor.getOriginalBottomMargin() + localBounds.getBottom() - tSRect.getBottom());
+				tailor.setBottomMargin(tailor.getOriginalBottomMargin() + localBounds.getBottom() - contentBounds.getBottom());
 			}
-			if (tSRect.getTop() > localBounds.getTop())
+			if (contentBounds.getTop() > localBounds.getTop())
 			{
-				tailor.setTopMargin(tailor.getOriginalTopMargin() + tSRect.getTop() - localBounds.getTop());
+				tailor.setTopMargin(tailor.getOriginalTopMargin() + contentBounds.getTop() - localBounds.getTop());
 			}
-			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
-			if (tSDNode != null)
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(graph);
+			if (parentNode != null)
 			{
 				// The parent node must learn about the new nested bounds, or its size would not
 				// follow the enlarged margins.
-				TSNestingManager.getManager(graphManager).updateOnNestedGraphBoundsChange(tSDNode);
+				TSNestingManager.getManager(graphManager).updateOnNestedGraphBoundsChange(parentNode);
 			}
 		}
 
@@ -810,10 +810,10 @@ namespace com.soldetro.common
 			iterator = ((List)labels).iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				if (tSEdgeLabel.getTransformGraph() != graph)
+				TSEdgeLabel freeLabel = (TSEdgeLabel)iterator.next();
+				if (freeLabel.getTransformGraph() != graph)
 				{
-					options.SetLabelBounds((TSLabel)tSEdgeLabel, (TSConstRect)TSCommonGraphLayoutHelper.getNestedGraphMaximumBounds((TSDGraph)tSEdgeLabel.getTransformGraph()));
+					options.SetLabelBounds((TSLabel)freeLabel, (TSConstRect)TSCommonGraphLayoutHelper.getNestedGraphMaximumBounds((TSDGraph)freeLabel.getTransformGraph()));
 				}
 			}
 			options.SetItems(labels);
@@ -837,120 +837,120 @@ namespace com.soldetro.common
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				((List)fixedEdges).addAll((Collection)tSDGraph.edges());
-				((List)fixedEdges).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph));
+				TSDGraph groupGraph = (TSDGraph)iterator.next();
+				((List)fixedEdges).addAll((Collection)groupGraph.edges());
+				((List)fixedEdges).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(groupGraph));
 				int inheritSpacing = 1;
-				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+				int layoutStyle = layoutTailor.getLayoutStyle(groupGraph);
 				// Style 2, and style 1 with orthogonal routing, give half their node and edge
 				// spacings. Other graphs inherit the parent's half spacings when these are
 				// smaller.
 				if (layoutStyle == 2)
 				{
-					TSOrthogonalLayoutInputTailor orthogonalTailor = new TSOrthogonalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
-					((LayoutSettings4)routeCache).SetGraphVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenNodes() / 2.0, tSDGraph);
-					routeCache.SetGraphHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenNodes() / 2.0, tSDGraph);
-					routeCache.SetGraphEdgeVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0, tSDGraph);
-					routeCache.SetGraphEdgeHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0, tSDGraph);
-					routeCache.SetHorizontalSpacingOnly(tSDGraph, orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-					routeCache.SetVerticalSpacingOnly(tSDGraph, orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0);
+					TSOrthogonalLayoutInputTailor orthogonalTailor = new TSOrthogonalLayoutInputTailor(bridge.GetInputData(), groupGraph);
+					((LayoutSettings4)routeCache).SetGraphVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenNodes() / 2.0, groupGraph);
+					routeCache.SetGraphHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenNodes() / 2.0, groupGraph);
+					routeCache.SetGraphEdgeVerticalSpacing(orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0, groupGraph);
+					routeCache.SetGraphEdgeHorizontalSpacing(orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0, groupGraph);
+					routeCache.SetHorizontalSpacingOnly(groupGraph, orthogonalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+					routeCache.SetVerticalSpacingOnly(groupGraph, orthogonalTailor.getVerticalSpacingBetweenEdges() / 2.0);
 					inheritSpacing = 0;
 				}
 				else if (layoutStyle == 1)
 				{
-					TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
+					TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), groupGraph);
 					if (hierarchicalTailor.getOrthogonalRouting())
 					{
-						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(hierarchicalTailor.getConstantHorizontalSpacingBetweenNodes() / 2.0, tSDGraph);
-						routeCache.SetGraphHorizontalSpacing(hierarchicalTailor.getConstantVerticalSpacingBetweenNodes() / 2.0, tSDGraph);
-						routeCache.SetGraphEdgeVerticalSpacing(hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0, tSDGraph);
-						routeCache.SetGraphEdgeHorizontalSpacing(hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0, tSDGraph);
-						routeCache.SetHorizontalSpacingOnly(tSDGraph, hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-						routeCache.SetVerticalSpacingOnly(tSDGraph, hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0);
+						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(hierarchicalTailor.getConstantHorizontalSpacingBetweenNodes() / 2.0, groupGraph);
+						routeCache.SetGraphHorizontalSpacing(hierarchicalTailor.getConstantVerticalSpacingBetweenNodes() / 2.0, groupGraph);
+						routeCache.SetGraphEdgeVerticalSpacing(hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0, groupGraph);
+						routeCache.SetGraphEdgeHorizontalSpacing(hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0, groupGraph);
+						routeCache.SetHorizontalSpacingOnly(groupGraph, hierarchicalTailor.getHorizontalSpacingBetweenEdges() / 2.0);
+						routeCache.SetVerticalSpacingOnly(groupGraph, hierarchicalTailor.getVerticalSpacingBetweenEdges() / 2.0);
 						inheritSpacing = 0;
 					}
 				}
 				if (inheritSpacing != 0)
 				{
-					TSDGraph parentGraph = (TSDGraph)((PrinoVanObject)tSDGraph.getParent()).getOwnerGraph();
-					if (((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphVerticalSpacing(tSDGraph))
+					TSDGraph parentGraph = (TSDGraph)((PrinoVanObject)groupGraph.getParent()).getOwnerGraph();
+					if (((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphVerticalSpacing(groupGraph))
 					{
-						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph), tSDGraph);
+						((LayoutSettings4)routeCache).SetGraphVerticalSpacing(((LayoutSettings4)routeCache).GetGraphVerticalSpacing(parentGraph), groupGraph);
 					}
-					if (((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(tSDGraph))
+					if (((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(groupGraph))
 					{
-						routeCache.SetGraphHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph), tSDGraph);
+						routeCache.SetGraphHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphHorizontalSpacing(parentGraph), groupGraph);
 					}
-					if (((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(tSDGraph))
+					if (((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(groupGraph))
 					{
-						routeCache.SetGraphEdgeVerticalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph), tSDGraph);
+						routeCache.SetGraphEdgeVerticalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeVerticalSpacing(parentGraph), groupGraph);
 					}
-					if (((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(tSDGraph))
+					if (((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph) < ((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(groupGraph))
 					{
-						routeCache.SetGraphEdgeHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph), tSDGraph);
+						routeCache.SetGraphEdgeHorizontalSpacing(((LayoutSettings4)routeCache).GetGraphEdgeHorizontalSpacing(parentGraph), groupGraph);
 					}
-					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(tSDGraph, false))
+					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(groupGraph, false))
 					{
-						routeCache.SetHorizontalSpacingOnly(tSDGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false));
+						routeCache.SetHorizontalSpacingOnly(groupGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, false));
 					}
-					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(tSDGraph, true))
+					if (((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true) < ((LayoutSettings4)routeCache).GetHorizontalSpacing(groupGraph, true))
 					{
-						routeCache.SetVerticalSpacingOnly(tSDGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true));
+						routeCache.SetVerticalSpacingOnly(groupGraph, ((LayoutSettings4)routeCache).GetHorizontalSpacing(parentGraph, true));
 					}
 				}
 			}
 			TSArrayList sideEdges = new TSArrayList();
-			Iterator iterator2 = sideNodes.iterator();
-			while (iterator2.hasNext())
+			Iterator sideIterator = sideNodes.iterator();
+			while (sideIterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator2.next();
-				((List)sideEdges).addAll((Collection)tSDNode.inEdges());
-				((List)sideEdges).addAll((Collection)tSDNode.outEdges());
-				((List)sideEdges).addAll((Collection)tSDNode.disconnectedEdges());
+				TSDNode sideNode = (TSDNode)sideIterator.next();
+				((List)sideEdges).addAll((Collection)sideNode.inEdges());
+				((List)sideEdges).addAll((Collection)sideNode.outEdges());
+				((List)sideEdges).addAll((Collection)sideNode.disconnectedEdges());
 			}
-			iterator2 = ((List)sideEdges).iterator();
-			while (iterator2.hasNext())
+			sideIterator = ((List)sideEdges).iterator();
+			while (sideIterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-				TSDEdge originalEdge = (TSDEdge)((PrinoVanObject)tSDEdge).getUserObject();
+				TSDEdge sideEdge = (TSDEdge)sideIterator.next();
+				TSDEdge originalEdge = (TSDEdge)((PrinoVanObject)sideEdge).getUserObject();
 				if (!IsInFixedGraph(originalEdge))
 				{
-					routeCache.AddEdge(tSDEdge);
+					routeCache.AddEdge(sideEdge);
 				}
 			}
 			((List)fixedEdges).removeAll((Collection)new NodeSet((Collection)routeCache.GetEdges()));
-			iterator2 = ((List)fixedEdges).iterator();
-			while (iterator2.hasNext())
+			sideIterator = ((List)fixedEdges).iterator();
+			while (sideIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)iterator2.next();
-				((LayoutSettings4)routeCache).SetEdgeMarked(tSDEdge2, true);
+				TSDEdge fixedEdge = (TSDEdge)sideIterator.next();
+				((LayoutSettings4)routeCache).SetEdgeMarked(fixedEdge, true);
 			}
 			TSHierarchicalLayoutInputTailor tailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
-			Iterator iterator3 = routeCache.GetEdges().iterator();
-			while (iterator3.hasNext())
+			Iterator routedIterator = routeCache.GetEdges().iterator();
+			while (routedIterator.hasNext())
 			{
-				TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
-				TSDEdge originalEdge2 = (TSDEdge)((PrinoVanObject)tSDEdge3).getUserObject();
+				TSDEdge routedEdge = (TSDEdge)routedIterator.next();
+				TSDEdge routedOriginal = (TSDEdge)((PrinoVanObject)routedEdge).getUserObject();
 				// An end that still touches the original node keeps that edge's allowed attachment
 				// sides, but only in an orthogonal owner graph.
-				if (tSDEdge3.getSourceNode() == originalEdge2.getSourceNode())
+				if (routedEdge.getSourceNode() == routedOriginal.getSourceNode())
 				{
-					TSDGraph ownerGraph = (TSDGraph)((PrinoVanObject)tSDEdge3.getSourceNode()).getOwner();
-					int ownerStyle = layoutTailor.getLayoutStyle(ownerGraph);
-					tailor.setGraph(ownerGraph);
-					if (ownerStyle == 2 || (ownerStyle == 1 && tailor.getOrthogonalRouting()))
+					TSDGraph sourceOwnerGraph = (TSDGraph)((PrinoVanObject)routedEdge.getSourceNode()).getOwner();
+					int sourceOwnerStyle = layoutTailor.getLayoutStyle(sourceOwnerGraph);
+					tailor.setGraph(sourceOwnerGraph);
+					if (sourceOwnerStyle == 2 || (sourceOwnerStyle == 1 && tailor.getOrthogonalRouting()))
 					{
-						((LayoutSettings2)routeCache).SetEdgeWeight(tSDEdge3, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), originalEdge2));
+						((LayoutSettings2)routeCache).SetEdgeWeight(routedEdge, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), routedOriginal));
 					}
 				}
-				if (tSDEdge3.getTargetNode() == originalEdge2.getTargetNode())
+				if (routedEdge.getTargetNode() == routedOriginal.getTargetNode())
 				{
-					TSDGraph ownerGraph2 = (TSDGraph)((PrinoVanObject)tSDEdge3.getTargetNode()).getOwner();
-					int ownerStyle2 = layoutTailor.getLayoutStyle(ownerGraph2);
-					tailor.setGraph(ownerGraph2);
-					if (ownerStyle2 == 2 || (ownerStyle2 == 1 && tailor.getOrthogonalRouting()))
+					TSDGraph targetOwnerGraph = (TSDGraph)((PrinoVanObject)routedEdge.getTargetNode()).getOwner();
+					int targetOwnerStyle = layoutTailor.getLayoutStyle(targetOwnerGraph);
+					tailor.setGraph(targetOwnerGraph);
+					if (targetOwnerStyle == 2 || (targetOwnerStyle == 1 && tailor.getOrthogonalRouting()))
 					{
-						((LayoutSettings2)routeCache).SetEdgeCost(tSDEdge3, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), originalEdge2));
+						((LayoutSettings2)routeCache).SetEdgeCost(routedEdge, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), routedOriginal));
 					}
 				}
 			}
@@ -974,40 +974,40 @@ namespace com.soldetro.common
 				Iterator iterator = preprocessor.GetDummyNodes(graph).iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tSDNode = (TSDNode)iterator.next();
-					TSConstPoint center = tSDNode.getCenter();
-					double num = Math.abs(center.getX() - bounds.getLeft());
-					double num2 = Math.abs(center.getX() - bounds.getRight());
-					double num3 = Math.abs(center.getY() - bounds.getBottom());
-					double num4 = Math.abs(center.getY() - bounds.getTop());
-					double num5 = num;
-					if (num2 < num5)
+					TSDNode dummyNode = (TSDNode)iterator.next();
+					TSConstPoint center = dummyNode.getCenter();
+					double leftDistance = Math.abs(center.getX() - bounds.getLeft());
+					double rightDistance = Math.abs(center.getX() - bounds.getRight());
+					double bottomDistance = Math.abs(center.getY() - bounds.getBottom());
+					double topDistance = Math.abs(center.getY() - bounds.getTop());
+					double nearest = leftDistance;
+					if (rightDistance < nearest)
 					{
-						num5 = num2;
+						nearest = rightDistance;
 					}
-					if (num3 < num5)
+					if (bottomDistance < nearest)
 					{
-						num5 = num3;
+						nearest = bottomDistance;
 					}
-					if (num4 < num5)
+					if (topDistance < nearest)
 					{
-						num5 = num4;
+						nearest = topDistance;
 					}
-					if (num == num5)
+					if (leftDistance == nearest)
 					{
-						left.add((object)tSDNode);
+						left.add((object)dummyNode);
 					}
-					else if (num2 == num5)
+					else if (rightDistance == nearest)
 					{
-						right.add((object)tSDNode);
+						right.add((object)dummyNode);
 					}
-					else if (num3 == num5)
+					else if (bottomDistance == nearest)
 					{
-						bottom.add((object)tSDNode);
+						bottom.add((object)dummyNode);
 					}
 					else
 					{
-						top.add((object)tSDNode);
+						top.add((object)dummyNode);
 					}
 				}
 				NodeCenterXComparer xComparer = new NodeCenterXComparer(this);
@@ -1035,21 +1035,21 @@ namespace com.soldetro.common
 			// is how the group descends through all non-root levels.
 			while (index < ((List)group).size())
 			{
-				TSDGraph tSDGraph = (TSDGraph)((List)group).get(index);
+				TSDGraph member = (TSDGraph)((List)group).get(index);
 				index++;
 				NodeList nestedGraphs = new NodeList();
-				TSNestingManager.buildNestedGraphList(tSDGraph, nestedGraphs, false);
+				TSNestingManager.buildNestedGraphList(member, nestedGraphs, false);
 				Iterator iterator = ((List)nestedGraphs).iterator();
 				while (iterator.hasNext())
 				{
-					TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
-					if (!roots.contains((object)tSDGraph2) && !IsFixedGraph(tSDGraph2))
+					TSDGraph nestedGraph = (TSDGraph)iterator.next();
+					if (!roots.contains((object)nestedGraph) && !IsFixedGraph(nestedGraph))
 					{
-						((List)group).add((object)tSDGraph2);
+						((List)group).add((object)nestedGraph);
 					}
-					else if (!IsFixedGraph(tSDGraph2))
+					else if (!IsFixedGraph(nestedGraph))
 					{
-						CollectLayoutGroups(tSDGraph2, groups, roots);
+						CollectLayoutGroups(nestedGraph, groups, roots);
 					}
 				}
 			}
@@ -1065,16 +1065,16 @@ namespace com.soldetro.common
 			int index = 0;
 			while (index < ((List)group).size())
 			{
-				TSDGraph tSDGraph = (TSDGraph)((List)group).get(index);
+				TSDGraph member = (TSDGraph)((List)group).get(index);
 				((List)nestedGraphs).clear();
-				TSNestingManager.buildNestedGraphList(tSDGraph, nestedGraphs, false);
+				TSNestingManager.buildNestedGraphList(member, nestedGraphs, false);
 				Iterator iterator = ((List)nestedGraphs).iterator();
 				while (iterator.hasNext())
 				{
-					TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
-					if (graphs.contains((object)tSDGraph2) && layoutTailor.getLayoutStyle(tSDGraph2) == 2)
+					TSDGraph nestedGraph = (TSDGraph)iterator.next();
+					if (graphs.contains((object)nestedGraph) && layoutTailor.getLayoutStyle(nestedGraph) == 2)
 					{
-						((List)group).add((object)tSDGraph2);
+						((List)group).add((object)nestedGraph);
 					}
 				}
 				index++;
@@ -1085,7 +1085,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double GetParentEdgeSpacing(TSDGraph graph, bool horizontal)
 		{
-			int num = (horizontal ? 1 : 0);
+			int isHorizontal = (horizontal ? 1 : 0);
 			double result = 0.0;
 			TSDGraph parentGraph = TSNestingManager.nestedWithinGraph(graph);
 			if (parentGraph != null)
@@ -1105,7 +1105,7 @@ namespace com.soldetro.common
 					horizontalSpacing = hierarchicalTailor.getHorizontalSpacingBetweenEdges();
 					verticalSpacing = hierarchicalTailor.getVerticalSpacingBetweenEdges();
 				}
-				if (num != 0)
+				if (isHorizontal != 0)
 				{
 					result = horizontalSpacing;
 				}
