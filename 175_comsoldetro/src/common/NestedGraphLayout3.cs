@@ -1124,24 +1124,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LayoutSingleGraph(TSDGraph graph, bool combined, bool keepSize)
 		{
-			int num = (combined ? 1 : 0);
-			int num2 = (keepSize ? 1 : 0);
-			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
-			TSConstPoint tSConstPoint = null;
-			if (tSDNode != null)
+			int combinedFlag = (combined ? 1 : 0);
+			int keepSizeFlag = (keepSize ? 1 : 0);
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(graph);
+			TSConstPoint parentCenter = null;
+			if (parentNode != null)
 			{
 				// The parent's local centre is saved here and reapplied at the end. Resizing the
 				// nested graph must not move the parent node.
-				tSConstPoint = tSDNode.getLocalCenter();
+				parentCenter = parentNode.getLocalCenter();
 			}
 			ServiceLayoutInput layoutInput = new ServiceLayoutInput(graph, bridge.GetInputData());
 			layoutInput.UseSeed(bridge.IsIncrementalLayout());
 			((LayoutSettings2)layoutInput).ConstraintManager(GetConstraintManager(graph));
-			layoutInput.Converged(num != 0);
+			layoutInput.Converged(combinedFlag != 0);
 			layoutInput.ExtraNodes(proxyConnectors);
 			layoutInput.SetHighlightedEdges(originalSourceNodes.keySet());
 			layoutInput.SetSelectedEdges(originalTargetNodes.keySet());
-			if (num2 == 0)
+			if (keepSizeFlag == 0)
 			{
 				layoutInput.Scale(targetWidth);
 				layoutInput.Offset(targetHeight);
@@ -1181,11 +1181,11 @@ namespace com.soldetro.common
 			Iterator iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDEdge laidOutEdge = (TSDEdge)iterator.next();
 				// Connectors on edges that were just laid out are no longer treated as movable.
 				// Later passes, such as routing straight edges, must not shift them.
-				movableConnectors.remove(tSDEdge.getSourceConnector());
-				movableConnectors.remove(tSDEdge.getTargetConnector());
+				movableConnectors.remove(laidOutEdge.getSourceConnector());
+				movableConnectors.remove(laidOutEdge.getTargetConnector());
 			}
 			if (layoutStyle == 4 || layoutStyle == 3)
 			{
@@ -1209,9 +1209,9 @@ namespace com.soldetro.common
 			graph.updateBounds();
 			AdjustGraphMargins(graph, localBounds, (ListContainer)result);
 			PlaceBoundaryConnectors(graph);
-			if (tSDNode != null)
+			if (parentNode != null)
 			{
-				tSDNode.setLocalCenter(tSConstPoint);
+				parentNode.setLocalCenter(parentCenter);
 			}
 		}
 
@@ -1230,25 +1230,25 @@ namespace com.soldetro.common
 				node.setOriginalSize(0.0, 0.0);
 				TSDGraph nestedGraph = TSNestingManager.getNestedGraph(node);
 				nestedGraph.updateTransform(new TSExpTransform());
-				TSNestingManager tSNestingManager = TSNestingManager.getManager((TSDGraphManager)((PrinoVanObject)node).getOwner().getOwnerGraphManager());
-				tSNestingManager.updateOnNestedGraphBoundsChange(node);
+				TSNestingManager nestingManager = TSNestingManager.getManager((TSDGraphManager)((PrinoVanObject)node).getOwner().getOwnerGraphManager());
+				nestingManager.updateOnNestedGraphBoundsChange(node);
 			}
 			if (!node.connectors().isEmpty())
 			{
 				Iterator iterator = node.connectors().iterator();
 				while (iterator.hasNext())
 				{
-					TSConnector tSConnector = (TSConnector)iterator.next();
-					ResetConnector(tSConnector);
+					TSConnector connector = (TSConnector)iterator.next();
+					ResetConnector(connector);
 				}
 			}
 			if (!node.labels().isEmpty())
 			{
-				Iterator iterator2 = node.labels().iterator();
-				while (iterator2.hasNext())
+				Iterator labelIterator = node.labels().iterator();
+				while (labelIterator.hasNext())
 				{
-					TSLabel tSLabel = (TSLabel)iterator2.next();
-					ResetLabel(tSLabel);
+					TSLabel label = (TSLabel)labelIterator.next();
+					ResetLabel(label);
 				}
 			}
 		}
@@ -1261,30 +1261,30 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool NeedsOwnRouting(TSDNode node, TSDGraph graph)
 		{
-			int num = 0;
+			int needsRouting = 0;
 			while (node.getOwnerGraph() != graph && node.getOwnerGraph().getParent() != null)
 			{
-				TSDGraph tSDGraph = (TSDGraph)node.getOwnerGraph();
-				node = TSNestingManager.nestedWithinNode(tSDGraph);
+				TSDGraph ownerGraph = (TSDGraph)node.getOwnerGraph();
+				node = TSNestingManager.nestedWithinNode(ownerGraph);
 				if (node.isExpanded())
 				{
-					int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
-					if (!IsFixedGraph(tSDGraph) && layoutStyle != 3 && layoutStyle != 4)
+					int layoutStyle = layoutTailor.getLayoutStyle(ownerGraph);
+					if (!IsFixedGraph(ownerGraph) && layoutStyle != 3 && layoutStyle != 4)
 					{
-						num = 1;
+						needsRouting = 1;
 					}
 				}
 				else
 				{
-					num = 0;
+					needsRouting = 0;
 				}
 			}
-			int layoutStyle2 = layoutTailor.getLayoutStyle(graph);
-			if (!IsFixedGraph(graph) && layoutStyle2 != 3 && layoutStyle2 != 4)
+			int graphLayoutStyle = layoutTailor.getLayoutStyle(graph);
+			if (!IsFixedGraph(graph) && graphLayoutStyle != 3 && graphLayoutStyle != 4)
 			{
-				num = 1;
+				needsRouting = 1;
 			}
-			return num != 0;
+			return needsRouting != 0;
 		}
 
 		/// <summary>
@@ -1294,50 +1294,50 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DistributeBendsOnSide(TSDNode node, List pathNodes, int side)
 		{
-			TSRect tSRect = new TSRect(node.getBounds());
-			TSArrayList tSArrayList = new TSArrayList(pathNodes.size());
+			TSRect box = new TSRect(node.getBounds());
+			TSArrayList points = new TSArrayList(pathNodes.size());
 			Iterator iterator = pathNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSPNode tSPNode = (TSPNode)iterator.next();
-				((List)tSArrayList).add((object)new TSPoint(tSPNode.getCenter()));
+				TSPNode pathNode = (TSPNode)iterator.next();
+				((List)points).add((object)new TSPoint(pathNode.getCenter()));
 			}
-			int num = side;
+			int startSide = side;
 			while (side != 2)
 			{
 				side = TSCommonGraphLayoutHelper.rotateSide(side);
-				tSRect.rotate();
-				Iterator iterator2 = ((List)tSArrayList).iterator();
-				while (iterator2.hasNext())
+				box.rotate();
+				Iterator rotateIterator = ((List)points).iterator();
+				while (rotateIterator.hasNext())
 				{
-					TSPoint tSPoint = (TSPoint)iterator2.next();
-					tSPoint.rotate();
+					TSPoint rotated = (TSPoint)rotateIterator.next();
+					rotated.rotate();
 				}
 			}
-			SpreadPointsAlongBottom((TSConstRect)tSRect, (List)tSArrayList);
-			Iterator iterator3 = ((List)tSArrayList).iterator();
-			while (iterator3.hasNext())
+			SpreadPointsAlongBottom((TSConstRect)box, (List)points);
+			Iterator lowerIterator = ((List)points).iterator();
+			while (lowerIterator.hasNext())
 			{
-				TSPoint tSPoint2 = (TSPoint)iterator3.next();
-				tSPoint2.setY(tSPoint2.getY() - 1f);
+				TSPoint lowered = (TSPoint)lowerIterator.next();
+				lowered.setY(lowered.getY() - 1f);
 			}
-			while (side != num)
+			while (side != startSide)
 			{
 				side = TSCommonGraphLayoutHelper.rotateSide(side);
-				Iterator iterator4 = ((List)tSArrayList).iterator();
-				while (iterator4.hasNext())
+				Iterator rotateBackIterator = ((List)points).iterator();
+				while (rotateBackIterator.hasNext())
 				{
-					TSPoint tSPoint3 = (TSPoint)iterator4.next();
-					tSPoint3.rotate();
+					TSPoint rotatedBack = (TSPoint)rotateBackIterator.next();
+					rotatedBack.rotate();
 				}
 			}
-			Iterator iterator5 = pathNodes.iterator();
-			Iterator iterator6 = ((List)tSArrayList).iterator();
-			while (iterator6.hasNext())
+			Iterator nodeIterator = pathNodes.iterator();
+			Iterator pointIterator = ((List)points).iterator();
+			while (pointIterator.hasNext())
 			{
-				TSPoint tSPoint4 = (TSPoint)iterator6.next();
-				TSPNode tSPNode2 = (TSPNode)iterator5.next();
-				tSPNode2.setCenter((TSConstPoint)tSPoint4);
+				TSPoint placedPoint = (TSPoint)pointIterator.next();
+				TSPNode placedNode = (TSPNode)nodeIterator.next();
+				placedNode.setCenter((TSConstPoint)placedPoint);
 			}
 		}
 
@@ -1415,27 +1415,27 @@ namespace com.soldetro.common
 				label.assignBounds(0f, 0f, label.getLocalWidth(), label.getLocalHeight());
 				if (label is TSEdgeLabel)
 				{
-					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)label;
-					tSEdgeLabel.setDistanceFromSource(0f);
-					tSEdgeLabel.setLocalOffset(0.0, 0.0);
+					TSEdgeLabel edgeLabel = (TSEdgeLabel)label;
+					edgeLabel.setDistanceFromSource(0f);
+					edgeLabel.setLocalOffset(0.0, 0.0);
 				}
 				else if (label is TSRectangularObjectLabel)
 				{
-					TSRectangularObjectLabel tSRectangularObjectLabel = (TSRectangularObjectLabel)label;
-					tSRectangularObjectLabel.setDefaultOffset();
+					TSRectangularObjectLabel objectLabel = (TSRectangularObjectLabel)label;
+					objectLabel.setDefaultOffset();
 				}
 			}
 			else if (label is TSEdgeLabel)
 			{
-				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)label;
-				tSEdgeLabel2.ltShiftBounds();
+				TSEdgeLabel shiftedEdgeLabel = (TSEdgeLabel)label;
+				shiftedEdgeLabel.ltShiftBounds();
 			}
 			else
 			{
 				// Any label that is not an edge label is assumed to be a rectangular object label.
 				// Another type would make this cast fail.
-				TSRectangularObjectLabel tSRectangularObjectLabel2 = (TSRectangularObjectLabel)label;
-				tSRectangularObjectLabel2.ltShiftBounds();
+				TSRectangularObjectLabel shiftedObjectLabel = (TSRectangularObjectLabel)label;
+				shiftedObjectLabel.ltShiftBounds();
 			}
 		}
 
@@ -1447,21 +1447,21 @@ namespace com.soldetro.common
 		private TSDNode SelectSideNode(TSConstPoint point, TSDNode node, TSDNode leftNode, TSDNode rightNode, TSDNode bottomNode, TSDNode topNode)
 		{
 			TSConstRect bounds = node.getBounds();
-			double num = Math.abs(bounds.getLeft() - point.getX());
-			double num2 = Math.abs(bounds.getRight() - point.getX());
-			double num3 = Math.abs(bounds.getBottom() - point.getY());
-			double num4 = Math.abs(bounds.getTop() - point.getY());
-			double num5 = Math.min(Math.min(num, num2), Math.min(num3, num4));
+			double leftDistance = Math.abs(bounds.getLeft() - point.getX());
+			double rightDistance = Math.abs(bounds.getRight() - point.getX());
+			double bottomDistance = Math.abs(bounds.getBottom() - point.getY());
+			double topDistance = Math.abs(bounds.getTop() - point.getY());
+			double nearest = Math.min(Math.min(leftDistance, rightDistance), Math.min(bottomDistance, topDistance));
 			TSDNode result = leftNode;
-			if (num2 == num5)
+			if (rightDistance == nearest)
 			{
 				result = rightNode;
 			}
-			else if (num3 == num5)
+			else if (bottomDistance == nearest)
 			{
 				result = bottomNode;
 			}
-			else if (num4 == num5)
+			else if (topDistance == nearest)
 			{
 				result = topNode;
 			}
@@ -1475,27 +1475,27 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AssignToSide(TSConstPoint point, TSDNode node, Set left, Set right, Set bottom, Set top)
 		{
-			double num = Math.abs(node.getLeft() - point.getX());
-			double num2 = Math.abs(node.getRight() - point.getX());
-			double num3 = Math.abs(node.getBottom() - point.getY());
-			double num4 = Math.abs(node.getTop() - point.getY());
-			double num5 = num;
-			Set set = left;
-			if (num2 < num5)
+			double leftDistance = Math.abs(node.getLeft() - point.getX());
+			double rightDistance = Math.abs(node.getRight() - point.getX());
+			double bottomDistance = Math.abs(node.getBottom() - point.getY());
+			double topDistance = Math.abs(node.getTop() - point.getY());
+			double nearest = leftDistance;
+			Set sideSet = left;
+			if (rightDistance < nearest)
 			{
-				num5 = num2;
-				set = right;
+				nearest = rightDistance;
+				sideSet = right;
 			}
-			if (num3 < num5)
+			if (bottomDistance < nearest)
 			{
-				num5 = num3;
-				set = bottom;
+				nearest = bottomDistance;
+				sideSet = bottom;
 			}
-			if (num4 < num5)
+			if (topDistance < nearest)
 			{
-				set = top;
+				sideSet = top;
 			}
-			set.add((object)point);
+			sideSet.add((object)point);
 		}
 
 		/// <summary>
@@ -1536,14 +1536,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SpreadPointsAlongBottom(TSConstRect rect, List points)
 		{
-			TSArrayList tSArrayList = new TSArrayList(points.size());
+			TSArrayList offsets = new TSArrayList(points.size());
 			Iterator iterator = points.iterator();
 			while (iterator.hasNext())
 			{
-				TSPoint tSPoint = (TSPoint)iterator.next();
-				((List)tSArrayList).add((object)new PointOffset(tSPoint));
+				TSPoint bendPoint = (TSPoint)iterator.next();
+				((List)offsets).add((object)new PointOffset(bendPoint));
 			}
-			iterator = ((List)tSArrayList).iterator();
+			iterator = ((List)offsets).iterator();
 			while (iterator.hasNext())
 			{
 				PointOffset pointOffset = (PointOffset)iterator.next();
@@ -1561,35 +1561,35 @@ namespace com.soldetro.common
 					}
 				}
 			}
-			iterator = ((List)tSArrayList).iterator();
+			iterator = ((List)offsets).iterator();
 			while (iterator.hasNext())
 			{
-				PointOffset pointOffset2 = (PointOffset)iterator.next();
-				PointOffset.AddToOffset(pointOffset2, PointOffset.GetPoint(pointOffset2).getY() - rect.getBottom());
+				PointOffset offsetToBottom = (PointOffset)iterator.next();
+				PointOffset.AddToOffset(offsetToBottom, PointOffset.GetPoint(offsetToBottom).getY() - rect.getBottom());
 			}
-			iterator = ((List)tSArrayList).iterator();
+			iterator = ((List)offsets).iterator();
 			while (iterator.hasNext())
 			{
-				PointOffset pointOffset3 = (PointOffset)iterator.next();
-				if (PointOffset.GetPoint(pointOffset3).getX() < rect.getCenterX())
+				PointOffset offsetFromCentre = (PointOffset)iterator.next();
+				if (PointOffset.GetPoint(offsetFromCentre).getX() < rect.getCenterX())
 				{
-					PointOffset.AddToOffset(pointOffset3, rect.getCenterX() - PointOffset.GetPoint(pointOffset3).getX());
-					PointOffset.SetOffset(pointOffset3, -PointOffset.GetOffset(pointOffset3));
+					PointOffset.AddToOffset(offsetFromCentre, rect.getCenterX() - PointOffset.GetPoint(offsetFromCentre).getX());
+					PointOffset.SetOffset(offsetFromCentre, -PointOffset.GetOffset(offsetFromCentre));
 				}
 				else
 				{
-					PointOffset.AddToOffset(pointOffset3, PointOffset.GetPoint(pointOffset3).getX() - rect.getCenterX());
+					PointOffset.AddToOffset(offsetFromCentre, PointOffset.GetPoint(offsetFromCentre).getX() - rect.getCenterX());
 				}
 			}
-			TSSort.sort((List)tSArrayList, (Comparator)new PlacementComparer(this));
-			double num = rect.getWidth() / (points.size() + 1);
-			double num2 = rect.getLeft() + num;
-			Iterator iterator2 = ((List)tSArrayList).iterator();
-			while (iterator2.hasNext())
+			TSSort.sort((List)offsets, (Comparator)new PlacementComparer(this));
+			double spacing = rect.getWidth() / (points.size() + 1);
+			double x = rect.getLeft() + spacing;
+			Iterator placeIterator = ((List)offsets).iterator();
+			while (placeIterator.hasNext())
 			{
-				PointOffset pointOffset4 = (PointOffset)iterator2.next();
-				PointOffset.GetPoint(pointOffset4).setLocation(num2, rect.getBottom());
-				num2 += num;
+				PointOffset placedOffset = (PointOffset)placeIterator.next();
+				PointOffset.GetPoint(placedOffset).setLocation(x, rect.getBottom());
+				x += spacing;
 			}
 		}
 
@@ -1600,36 +1600,36 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsBundleSupported(TSBundleConstraint constraint)
 		{
-			int num = 1;
+			int supported = 1;
 			Iterator iterator = constraint.getEdgeList().iterator();
-			while (iterator.hasNext() && num != 0)
+			while (iterator.hasNext() && supported != 0)
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
-				if (layoutTailor.getLayoutStyle(tSDGraph) != 2)
+				TSDEdge edge = (TSDEdge)iterator.next();
+				TSDGraph edgeGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
+				if (layoutTailor.getLayoutStyle(edgeGraph) != 2)
 				{
-					num = 0;
+					supported = 0;
 					continue;
 				}
-				TSArrayList tSArrayList = new TSArrayList(2);
-				((List)tSArrayList).add((object)tSDEdge.getSourceNode());
-				((List)tSArrayList).add((object)tSDEdge.getTargetNode());
-				Iterator iterator2 = ((List)tSArrayList).iterator();
-				while (iterator2.hasNext() && num != 0)
+				TSArrayList endpoints = new TSArrayList(2);
+				((List)endpoints).add((object)edge.getSourceNode());
+				((List)endpoints).add((object)edge.getTargetNode());
+				Iterator endpointIterator = ((List)endpoints).iterator();
+				while (endpointIterator.hasNext() && supported != 0)
 				{
-					TSDNode tSDNode = (TSDNode)iterator2.next();
-					while (((PrinoVanObject)tSDNode).getOwner() != tSDGraph && num != 0)
+					TSDNode node = (TSDNode)endpointIterator.next();
+					while (((PrinoVanObject)node).getOwner() != edgeGraph && supported != 0)
 					{
-						TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDNode).getOwner();
-						if (layoutTailor.getLayoutStyle(tSDGraph2) != 2)
+						TSDGraph ownerGraph = (TSDGraph)((PrinoVanObject)node).getOwner();
+						if (layoutTailor.getLayoutStyle(ownerGraph) != 2)
 						{
-							num = 0;
+							supported = 0;
 						}
-						tSDNode = (TSDNode)tSDGraph2.getParent();
+						node = (TSDNode)ownerGraph.getParent();
 					}
 				}
 			}
-			return num != 0;
+			return supported != 0;
 		}
 
 		/// <summary>
