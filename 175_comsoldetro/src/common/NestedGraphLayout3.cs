@@ -1674,29 +1674,29 @@ namespace com.soldetro.common
 			}
 			else if (constraint is TSHasSingleNodeConstraint)
 			{
-				TSHasSingleNodeConstraint tSHasSingleNodeConstraint = (TSHasSingleNodeConstraint)constraint;
-				result = (TSDGraph)tSHasSingleNodeConstraint.getNode().getOwnerGraph();
+				TSHasSingleNodeConstraint singleNodeConstraint = (TSHasSingleNodeConstraint)constraint;
+				result = (TSDGraph)singleNodeConstraint.getNode().getOwnerGraph();
 			}
 			else if (constraint is TSHasNodeListConstraint)
 			{
 				List nodeList = ((TSHasNodeListConstraint)constraint).getNodeList();
 				// List constraints are assigned by their first node or edge. An empty list would
 				// make get(0) throw.
-				TSDNode tSDNode = (TSDNode)nodeList.get(0);
-				result = (TSDGraph)tSDNode.getOwnerGraph();
+				TSDNode firstNode = (TSDNode)nodeList.get(0);
+				result = (TSDGraph)firstNode.getOwnerGraph();
 			}
 			else if (constraint is TSHasTwoNodeListsConstraint)
 			{
-				TSHasTwoNodeListsConstraint tSHasTwoNodeListsConstraint = (TSHasTwoNodeListsConstraint)constraint;
-				TSDNode tSDNode2 = (TSDNode)tSHasTwoNodeListsConstraint.getFirstNodeList().get(0);
-				result = (TSDGraph)tSDNode2.getOwnerGraph();
+				TSHasTwoNodeListsConstraint twoListConstraint = (TSHasTwoNodeListsConstraint)constraint;
+				TSDNode firstListNode = (TSDNode)twoListConstraint.getFirstNodeList().get(0);
+				result = (TSDGraph)firstListNode.getOwnerGraph();
 			}
 			else if (constraint is TSHasEdgeListConstraint)
 			{
-				TSHasEdgeListConstraint tSHasEdgeListConstraint = (TSHasEdgeListConstraint)constraint;
-				List edgeList = tSHasEdgeListConstraint.getEdgeList();
-				TSDEdge tSDEdge = (TSDEdge)edgeList.get(0);
-				result = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
+				TSHasEdgeListConstraint edgeListConstraint = (TSHasEdgeListConstraint)constraint;
+				List edgeList = edgeListConstraint.getEdgeList();
+				TSDEdge firstEdge = (TSDEdge)edgeList.get(0);
+				result = (TSDGraph)((TSGEdge)firstEdge).getTransformGraph();
 			}
 			return result;
 		}
@@ -1709,34 +1709,34 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsRouteSupported(TSRouteConstraint constraint)
 		{
-			TSDGraph tSDGraph = (TSDGraph)((PrinoVanMember)constraint.getEdge()).getTransformGraph();
-			if (layoutTailor.getLayoutStyle(tSDGraph) != 2)
+			TSDGraph edgeGraph = (TSDGraph)((PrinoVanMember)constraint.getEdge()).getTransformGraph();
+			if (layoutTailor.getLayoutStyle(edgeGraph) != 2)
 			{
 				return false;
 			}
 			List nodeList = constraint.getNodeList();
-			TSArrayList tSArrayList = new TSArrayList(nodeList.size() + 2);
-			((List)tSArrayList).addAll((Collection)nodeList);
-			((List)tSArrayList).add((object)constraint.getEdge().getSourceNode());
-			((List)tSArrayList).add((object)constraint.getEdge().getTargetNode());
-			Iterator iterator = ((List)tSArrayList).iterator();
+			TSArrayList routeNodes = new TSArrayList(nodeList.size() + 2);
+			((List)routeNodes).addAll((Collection)nodeList);
+			((List)routeNodes).add((object)constraint.getEdge().getSourceNode());
+			((List)routeNodes).add((object)constraint.getEdge().getTargetNode());
+			Iterator iterator = ((List)routeNodes).iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				while (tSDNode.getOwnerGraph() != tSDGraph)
+				TSDNode node = (TSDNode)iterator.next();
+				while (node.getOwnerGraph() != edgeGraph)
 				{
-					if (layoutTailor.getLayoutStyle((TSDGraph)tSDNode.getOwnerGraph()) != 2)
+					if (layoutTailor.getLayoutStyle((TSDGraph)node.getOwnerGraph()) != 2)
 					{
 						return false;
 					}
-					tSDNode = TSNestingManager.nestedWithinNode((TSDGraph)tSDNode.getOwnerGraph());
+					node = TSNestingManager.nestedWithinNode((TSDGraph)node.getOwnerGraph());
 				}
 			}
 			iterator = nodeList.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode2 = (TSDNode)iterator.next();
-				if (tSDNode2.isExpanded() && layoutTailor.getLayoutStyle(TSNestingManager.getNestedGraph(tSDNode2)) != 2)
+				TSDNode routeNode = (TSDNode)iterator.next();
+				if (routeNode.isExpanded() && layoutTailor.getLayoutStyle(TSNestingManager.getNestedGraph(routeNode)) != 2)
 				{
 					return false;
 				}
@@ -1747,34 +1747,34 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddToListMap(object key, Map map, object value)
 		{
-			List list = (List)map.get(key);
-			if (list == null)
+			List values = (List)map.get(key);
+			if (values == null)
 			{
-				list = new NodeList();
-				map.put(key, (object)list);
+				values = new NodeList();
+				map.put(key, (object)values);
 			}
-			list.add(value);
+			values.add(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List GetCrossingEdges(LinkedHashSet nodes)
 		{
-			TSArrayList tSArrayList = new TSArrayList();
+			TSArrayList crossingEdges = new TSArrayList();
 			Iterator iterator = ((HashSet)nodes).iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				Iterator iterator2 = tSDNode.disconnectedEdges().iterator();
-				while (iterator2.hasNext())
+				TSDNode node = (TSDNode)iterator.next();
+				Iterator edgeIterator = node.disconnectedEdges().iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-					if (tSDEdge.isIntergraphEdge() && tSDEdge.isUnderAnchorGraph() && !((HashSet)nodes).contains(tSDEdge.getOtherNode((TSNode)tSDNode)))
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
+					if (edge.isIntergraphEdge() && edge.isUnderAnchorGraph() && !((HashSet)nodes).contains(edge.getOtherNode((TSNode)node)))
 					{
-						((List)tSArrayList).add((object)tSDEdge);
+						((List)crossingEdges).add((object)edge);
 					}
 				}
 			}
-			return (List)tSArrayList;
+			return (List)crossingEdges;
 		}
 
 		/// <summary>
@@ -1784,7 +1784,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LayoutGroup(List graphs)
 		{
-			int num = 0;
+			int combined = 0;
 			displacedLabels = new NodeList();
 			if (bridge.IsIncrementalLayout())
 			{
@@ -1799,90 +1799,90 @@ namespace com.soldetro.common
 			else if (graphs.size() > 1)
 			{
 				LayoutGraphsTogether(graphs);
-				num = 1;
+				combined = 1;
 			}
 			preprocessor = new EdgeRoutingPreprocessor();
 			InitializePreprocessor(graphs);
 			Iterator iterator = preprocessor.GetEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
+				TSDEdge originalEdge = (TSDEdge)iterator.next();
 				// The preprocessor's original intergraph edges are taken out of the manager while
 				// each graph is laid out on its own. They are reinserted below, once every graph
 				// in the group is done.
-				graphManager.remove((TSEdge)tSDEdge);
+				graphManager.remove((TSEdge)originalEdge);
 			}
 			NodeSet graphSet = new NodeSet((Collection)graphs);
 			ListIterator listIterator = graphs.listIterator(graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
+				TSDGraph member = (TSDGraph)listIterator.previous();
 				// keepSize is passed on as the third argument. It is set for graphs that are not
 				// viewable, and for graphs whose subtree has at most 70% of the parent's subtree
 				// node count. Example: a child with 7 nodes under a parent with 10 gives 7 ≤ 7.0,
 				// so the size target is skipped.
-				int num2 = (tSDGraph.isViewable() ? 0 : 1);
-				if (tSDGraph != graphManager.getAnchorGraph())
+				int keepSize = (member.isViewable() ? 0 : 1);
+				if (member != graphManager.getAnchorGraph())
 				{
-					int num3 = ((Integer)nodeCounts.get(tSDGraph)).intValue();
-					int num4 = ((Integer)nodeCounts.get(((PrinoVanObject)tSDGraph.getParent()).getOwner())).intValue();
-					if ((double)num3 <= num4 * 0.7)
+					int nodeCount = ((Integer)nodeCounts.get(member)).intValue();
+					int parentNodeCount = ((Integer)nodeCounts.get(((PrinoVanObject)member.getParent()).getOwner())).intValue();
+					if ((double)nodeCount <= parentNodeCount * 0.7)
 					{
-						num2 = 1;
+						keepSize = 1;
 					}
 				}
-				UpdateAttachmentSides(tSDGraph);
-				if (layoutTailor.getLayoutStyle(tSDGraph) == 2)
+				UpdateAttachmentSides(member);
+				if (layoutTailor.getLayoutStyle(member) == 2)
 				{
-					TSDGraph tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
+					TSDGraph parentGraph = TSNestingManager.nestedWithinGraph(member);
 					// An orthogonal graph (style 2) is handled here only if its parent is outside
 					// this group or is not style 2. Otherwise it was already laid out inside its
 					// ancestor's orthogonal group.
-					if (!((Set)graphSet).contains(tSDGraph2) || layoutTailor.getLayoutStyle(tSDGraph2) != 2)
+					if (!((Set)graphSet).contains(parentGraph) || layoutTailor.getLayoutStyle(parentGraph) != 2)
 					{
-						List list = CollectOrthogonalGroup(tSDGraph, (Set)graphSet);
-						LayoutOrthogonalGroup(list, num != 0, num2 != 0);
-						Iterator iterator2 = list.iterator();
-						while (iterator2.hasNext())
+						List orthogonalGroup = CollectOrthogonalGroup(member, (Set)graphSet);
+						LayoutOrthogonalGroup(orthogonalGroup, combined != 0, keepSize != 0);
+						Iterator groupIterator = orthogonalGroup.iterator();
+						while (groupIterator.hasNext())
 						{
-							TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
-							UpdateConstraintFulfillment(tSDGraph3);
+							TSDGraph groupMember = (TSDGraph)groupIterator.next();
+							UpdateConstraintFulfillment(groupMember);
 						}
 					}
 				}
 				else
 				{
-					LayoutSingleGraph(tSDGraph, num != 0, num2 != 0);
-					UpdateConstraintFulfillment(tSDGraph);
+					LayoutSingleGraph(member, combined != 0, keepSize != 0);
+					UpdateConstraintFulfillment(member);
 				}
 			}
-			Iterator iterator3 = graphs.iterator();
-			while (iterator3.hasNext())
+			Iterator graphIterator = graphs.iterator();
+			while (graphIterator.hasNext())
 			{
-				TSDGraph tSDGraph4 = (TSDGraph)iterator3.next();
+				TSDGraph frozenGraph = (TSDGraph)graphIterator.next();
 				// Original margins are frozen while edges are reinserted and rerouted, so bends
 				// and labels that spill outside a graph do not become its new original margins.
-				tSDGraph4.setUpdateOriginalMargins(false);
+				frozenGraph.setUpdateOriginalMargins(false);
 			}
-			iterator3 = preprocessor.GetEdges().iterator();
-			while (iterator3.hasNext())
+			graphIterator = preprocessor.GetEdges().iterator();
+			while (graphIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
-				graphManager.insert((TSEdge)tSDEdge2);
+				TSDEdge reinsertedEdge = (TSDEdge)graphIterator.next();
+				graphManager.insert((TSEdge)reinsertedEdge);
 			}
 			RerouteOriginalEdges();
 			RestoreEdgeLabels((TSDGraph)graphs.get(0));
 			// Frame bounds are captured before the routed helper edges are removed and then
 			// reapplied. This keeps the frames the layout produced even though removing the
 			// helpers recomputes bounds.
-			TSConstRect[] array = CaptureFrameBounds(graphs);
+			TSConstRect[] frameBounds = CaptureFrameBounds(graphs);
 			preprocessor.RemoveRoutedEdges();
-			RestoreFrameBounds(graphs, array);
-			Iterator iterator4 = graphs.iterator();
-			while (iterator4.hasNext())
+			RestoreFrameBounds(graphs, frameBounds);
+			Iterator thawIterator = graphs.iterator();
+			while (thawIterator.hasNext())
 			{
-				TSDGraph tSDGraph5 = (TSDGraph)iterator4.next();
-				tSDGraph5.setUpdateOriginalMargins(true);
+				TSDGraph thawedGraph = (TSDGraph)thawIterator.next();
+				thawedGraph.setUpdateOriginalMargins(true);
 			}
 		}
 
@@ -1894,7 +1894,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddSeparationConstraints(List graphs, DrawingSettings settings, List excludedEdges)
 		{
-			TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+			TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
 			removedEdges = new NodeList();
 			dummyNodes = new NodeList();
 			separationConstraints = new NodeList();
@@ -1902,76 +1902,76 @@ namespace com.soldetro.common
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				TSDNode tSDNode = TSNestingManager.nestedWithinNode(tSDGraph);
-				if (tSDNode == null || !graphs.contains((object)tSDNode.getOwnerGraph()))
+				TSDGraph member = (TSDGraph)iterator.next();
+				TSDNode parentNode = TSNestingManager.nestedWithinNode(member);
+				if (parentNode == null || !graphs.contains((object)parentNode.getOwnerGraph()))
 				{
 					continue;
 				}
-				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getOwnerGraph();
-				if (layoutTailor.getLayoutStyle(tSDGraph) == 1 || layoutTailor.getLayoutStyle(tSDGraph2) == 1)
+				TSDGraph parentGraph = (TSDGraph)parentNode.getOwnerGraph();
+				if (layoutTailor.getLayoutStyle(member) == 1 || layoutTailor.getLayoutStyle(parentGraph) == 1)
 				{
-					TSSeparationConstraint[] array = new TSSeparationConstraint[4];
-					List list = tSDNode.buildIncidentIntergraphEdgeList(false, true, false, false, false);
-					int num = -1;
-					int num2 = -1;
-					if (layoutTailor.getLayoutStyle(tSDGraph) == 1)
+					TSSeparationConstraint[] constraintsByDirection = new TSSeparationConstraint[4];
+					List intergraphEdges = parentNode.buildIncidentIntergraphEdgeList(false, true, false, false, false);
+					int childFirstDirection = -1;
+					int parentFirstDirection = -1;
+					if (layoutTailor.getLayoutStyle(member) == 1)
 					{
-						tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
-						num2 = tSHierarchicalLayoutInputTailor.getLevelDirection();
-						num = num2;
+						hierarchicalTailor.setGraph(member);
+						parentFirstDirection = hierarchicalTailor.getLevelDirection();
+						childFirstDirection = parentFirstDirection;
 					}
-					if (layoutTailor.getLayoutStyle(tSDGraph2) == 1)
+					if (layoutTailor.getLayoutStyle(parentGraph) == 1)
 					{
-						tSHierarchicalLayoutInputTailor.setGraph(tSDGraph2);
-						num2 = tSHierarchicalLayoutInputTailor.getLevelDirection();
-						if (num == -1)
+						hierarchicalTailor.setGraph(parentGraph);
+						parentFirstDirection = hierarchicalTailor.getLevelDirection();
+						if (childFirstDirection == -1)
 						{
-							num = num2;
+							childFirstDirection = parentFirstDirection;
 						}
 					}
-					LayoutConstraintSettings graphSettings = settings.GetStyle(tSDGraph2);
+					LayoutConstraintSettings graphSettings = settings.GetStyle(parentGraph);
 					TSConstraintManager manager = graphSettings.ConstraintManager();
-					Iterator iterator2 = list.iterator();
-					while (iterator2.hasNext())
+					Iterator edgeIterator = intergraphEdges.iterator();
+					while (edgeIterator.hasNext())
 					{
-						TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-						if (!((Set)excluded).contains(tSDEdge))
+						TSDEdge edge = (TSDEdge)edgeIterator.next();
+						if (!((Set)excluded).contains(edge))
 						{
-							TSDNode tSDNode2 = (TSDNode)tSDGraph2.addNode();
-							dummyNodes.add((object)tSDNode2);
-							graphManager.addEdge(tSDEdge.getSourceNode(), (TSNode)tSDNode2);
-							graphManager.addEdge((TSNode)tSDNode2, tSDEdge.getTargetNode());
-							graphManager.remove((TSEdge)tSDEdge);
-							removedEdges.add((object)tSDEdge);
-							int num3 = 0;
-							if (TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode()) != null)
+							TSDNode dummyNode = (TSDNode)parentGraph.addNode();
+							dummyNodes.add((object)dummyNode);
+							graphManager.addEdge(edge.getSourceNode(), (TSNode)dummyNode);
+							graphManager.addEdge((TSNode)dummyNode, edge.getTargetNode());
+							graphManager.remove((TSEdge)edge);
+							removedEdges.add((object)edge);
+							int sourceInside = 0;
+							if (TSNestingManager.getExpandedParentOf(member, (TSDNode)edge.getSourceNode()) != null)
 							{
-								num3 = 1;
+								sourceInside = 1;
 							}
 							int direction;
 							// When the two level directions are equal or opposite, the parent's
 							// direction is used. Otherwise the child's is used.
-							if (AreAlignedDirections(num, num2))
+							if (AreAlignedDirections(childFirstDirection, parentFirstDirection))
 							{
-								direction = TSCommonGraphLayoutHelper.getDirection(num2, num3 != 0);
+								direction = TSCommonGraphLayoutHelper.getDirection(parentFirstDirection, sourceInside != 0);
 							}
 							else
 							{
-								direction = TSCommonGraphLayoutHelper.getDirection(num, num3 != 0);
+								direction = TSCommonGraphLayoutHelper.getDirection(childFirstDirection, sourceInside != 0);
 							}
-							TSSeparationConstraint tSSeparationConstraint = array[direction];
-							if (tSSeparationConstraint == null)
+							TSSeparationConstraint constraint = constraintsByDirection[direction];
+							if (constraint == null)
 							{
-								tSSeparationConstraint = new TSSeparationConstraint();
-								tSSeparationConstraint.setDirection(direction);
-								array[direction] = tSSeparationConstraint;
-								tSSeparationConstraint.addNodeToSecondList((TSNode)tSDNode);
-								tSSeparationConstraint.setPriority(10000);
-								manager.addConstraint((TSConstraint)tSSeparationConstraint);
-								separationConstraints.add((object)tSSeparationConstraint);
+								constraint = new TSSeparationConstraint();
+								constraint.setDirection(direction);
+								constraintsByDirection[direction] = constraint;
+								constraint.addNodeToSecondList((TSNode)parentNode);
+								constraint.setPriority(10000);
+								manager.addConstraint((TSConstraint)constraint);
+								separationConstraints.add((object)constraint);
 							}
-							tSSeparationConstraint.addNodeToFirstList((TSNode)tSDNode2);
+							constraint.addNodeToFirstList((TSNode)dummyNode);
 						}
 					}
 				}
@@ -1984,25 +1984,25 @@ namespace com.soldetro.common
 			Iterator iterator = sideNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				Iterator iterator2 = tSDNode.inAndOutEdgeIterator();
-				while (iterator2.hasNext())
+				TSDNode sideNode = (TSDNode)iterator.next();
+				Iterator edgeIterator = sideNode.inAndOutEdgeIterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-					TSDEdge tSDEdge2 = (TSDEdge)((PrinoVanObject)tSDEdge).getUserObject();
-					if (!IsInFixedGraph(tSDEdge2))
+					TSDEdge routedEdge = (TSDEdge)edgeIterator.next();
+					TSDEdge originalEdge = (TSDEdge)((PrinoVanObject)routedEdge).getUserObject();
+					if (!IsInFixedGraph(originalEdge))
 					{
-						MergeRerouteIntoEdge(tSDEdge2, tSDEdge, bounds);
+						MergeRerouteIntoEdge(originalEdge, routedEdge, bounds);
 					}
 				}
-				Iterator iterator3 = tSDNode.disconnectedEdges().iterator();
-				while (iterator3.hasNext())
+				Iterator disconnectedIterator = sideNode.disconnectedEdges().iterator();
+				while (disconnectedIterator.hasNext())
 				{
-					TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
-					TSDEdge tSDEdge4 = (TSDEdge)((PrinoVanObject)tSDEdge3).getUserObject();
-					if (!IsInFixedGraph(tSDEdge4))
+					TSDEdge disconnectedEdge = (TSDEdge)disconnectedIterator.next();
+					TSDEdge disconnectedOriginal = (TSDEdge)((PrinoVanObject)disconnectedEdge).getUserObject();
+					if (!IsInFixedGraph(disconnectedOriginal))
 					{
-						MergeRerouteIntoEdge(tSDEdge4, tSDEdge3, bounds);
+						MergeRerouteIntoEdge(disconnectedOriginal, disconnectedEdge, bounds);
 					}
 				}
 			}
@@ -2018,9 +2018,9 @@ namespace com.soldetro.common
 			Iterator iterator = splitNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				TSDGraph tSDGraph = (TSDGraph)tSDNode.getOwnerGraph();
-				tSDGraph.discard((TSNode)tSDNode);
+				TSDNode splitNode = (TSDNode)iterator.next();
+				TSDGraph ownerGraph = (TSDGraph)splitNode.getOwnerGraph();
+				ownerGraph.discard((TSNode)splitNode);
 			}
 			iterator = splitEdges.iterator();
 			while (iterator.hasNext())
@@ -2031,108 +2031,108 @@ namespace com.soldetro.common
 			iterator = splitConstraints.iterator();
 			while (iterator.hasNext())
 			{
-				TSSeparationConstraint tSSeparationConstraint = (TSSeparationConstraint)iterator.next();
-				tSSeparationConstraint.getConstraintManager().removeConstraint((TSConstraint)tSSeparationConstraint);
+				TSSeparationConstraint constraint = (TSSeparationConstraint)iterator.next();
+				constraint.getConstraintManager().removeConstraint((TSConstraint)constraint);
 			}
 			NodeSet forwardSet = new NodeSet((Collection)forwardEdges);
-			Iterator iterator2 = graphs.iterator();
-			while (iterator2.hasNext())
+			Iterator graphIterator = graphs.iterator();
+			while (graphIterator.hasNext())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
-				if (layoutTailor.getLayoutStyle(tSDGraph2) != 1)
+				TSDGraph hierarchicalGraph = (TSDGraph)graphIterator.next();
+				if (layoutTailor.getLayoutStyle(hierarchicalGraph) != 1)
 				{
 					continue;
 				}
-				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph2);
-				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph2);
-				TSHashMap map = new TSHashMap();
-				TSHashMap map2 = new TSHashMap();
-				Iterator iterator3 = list.iterator();
-				while (iterator3.hasNext())
+				TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), hierarchicalGraph);
+				List ownedEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(hierarchicalGraph);
+				TSHashMap forwardBends = new TSHashMap();
+				TSHashMap backwardBends = new TSHashMap();
+				Iterator edgeIterator = ownedEdges.iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator3.next();
-					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph2, (TSDNode)tSDEdge.getSourceNode());
-					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph2, (TSDNode)tSDEdge.getTargetNode());
-					if (tSDEdge.getSourceNode() != expandedParentOf)
+					TSDEdge ownedEdge = (TSDEdge)edgeIterator.next();
+					TSDNode sourceParent = TSNestingManager.getExpandedParentOf(hierarchicalGraph, (TSDNode)ownedEdge.getSourceNode());
+					TSDNode targetParent = TSNestingManager.getExpandedParentOf(hierarchicalGraph, (TSDNode)ownedEdge.getTargetNode());
+					if (ownedEdge.getSourceNode() != sourceParent)
 					{
-						TSConstPoint tSConstPoint = null;
-						if (expandedParentOf != expandedParentOf2)
+						TSConstPoint sourceBorderPoint = null;
+						if (sourceParent != targetParent)
 						{
-							tSConstPoint = expandedParentOf.getBounds().intersectionWithRay(tSDEdge.getSourcePoint(), tSDEdge.getTargetPoint());
+							sourceBorderPoint = sourceParent.getBounds().intersectionWithRay(ownedEdge.getSourcePoint(), ownedEdge.getTargetPoint());
 						}
 						else
 						{
-							switch (tSHierarchicalLayoutInputTailor.getLevelDirection())
+							switch (hierarchicalTailor.getLevelDirection())
 							{
 							case 0:
-								tSConstPoint = new TSConstPoint(expandedParentOf.getRight(), tSDEdge.getSourceY());
+								sourceBorderPoint = new TSConstPoint(sourceParent.getRight(), ownedEdge.getSourceY());
 								break;
 							case 2:
-								tSConstPoint = new TSConstPoint(expandedParentOf.getLeft(), tSDEdge.getSourceY());
+								sourceBorderPoint = new TSConstPoint(sourceParent.getLeft(), ownedEdge.getSourceY());
 								break;
 							case 1:
-								tSConstPoint = new TSConstPoint(tSDEdge.getSourceX(), expandedParentOf.getTop());
+								sourceBorderPoint = new TSConstPoint(ownedEdge.getSourceX(), sourceParent.getTop());
 								break;
 							case 3:
-								tSConstPoint = new TSConstPoint(tSDEdge.getSourceX(), expandedParentOf.getBottom());
+								sourceBorderPoint = new TSConstPoint(ownedEdge.getSourceX(), sourceParent.getBottom());
 								break;
 							}
 						}
-						TSPNode node = tSDEdge.addPathNode(tSDEdge.getTargetEdge(), tSConstPoint);
+						TSPNode sourceBend = ownedEdge.addPathNode(ownedEdge.getTargetEdge(), sourceBorderPoint);
 						// Bends are split by direction of travel so that forward and backward
 						// edges use opposite sides of the parent.
-						if (((Set)forwardSet).contains(tSDEdge) || expandedParentOf == expandedParentOf2)
+						if (((Set)forwardSet).contains(ownedEdge) || sourceParent == targetParent)
 						{
-							AddToListMap(expandedParentOf, (Map)map, (object)node);
+							AddToListMap(sourceParent, (Map)forwardBends, (object)sourceBend);
 						}
 						else
 						{
-							AddToListMap(expandedParentOf, (Map)map2, (object)node);
+							AddToListMap(sourceParent, (Map)backwardBends, (object)sourceBend);
 						}
 					}
-					if (tSDEdge.getTargetNode() != expandedParentOf2)
+					if (ownedEdge.getTargetNode() != targetParent)
 					{
-						TSConstPoint tSConstPoint2 = null;
-						if (expandedParentOf != expandedParentOf2)
+						TSConstPoint targetBorderPoint = null;
+						if (sourceParent != targetParent)
 						{
-							tSConstPoint2 = expandedParentOf2.getBounds().intersectionWithRay(tSDEdge.getTargetPoint(), tSDEdge.getSourcePoint());
+							targetBorderPoint = targetParent.getBounds().intersectionWithRay(ownedEdge.getTargetPoint(), ownedEdge.getSourcePoint());
 						}
 						else
 						{
-							switch (tSHierarchicalLayoutInputTailor.getLevelDirection())
+							switch (hierarchicalTailor.getLevelDirection())
 							{
 							case 0:
-								tSConstPoint2 = new TSConstPoint(expandedParentOf.getRight(), tSDEdge.getTargetY());
+								targetBorderPoint = new TSConstPoint(sourceParent.getRight(), ownedEdge.getTargetY());
 								break;
 							case 2:
-								tSConstPoint2 = new TSConstPoint(expandedParentOf.getLeft(), tSDEdge.getTargetY());
+								targetBorderPoint = new TSConstPoint(sourceParent.getLeft(), ownedEdge.getTargetY());
 								break;
 							case 1:
-								tSConstPoint2 = new TSConstPoint(tSDEdge.getTargetX(), expandedParentOf.getTop());
+								targetBorderPoint = new TSConstPoint(ownedEdge.getTargetX(), sourceParent.getTop());
 								break;
 							case 3:
-								tSConstPoint2 = new TSConstPoint(tSDEdge.getTargetX(), expandedParentOf.getBottom());
+								targetBorderPoint = new TSConstPoint(ownedEdge.getTargetX(), sourceParent.getBottom());
 								break;
 							}
 						}
-						TSPNode node2 = tSDEdge.addPathNode(tSDEdge.getTargetEdge(), tSConstPoint2);
-						if (!((Set)forwardSet).contains(tSDEdge) || expandedParentOf == expandedParentOf2)
+						TSPNode targetBend = ownedEdge.addPathNode(ownedEdge.getTargetEdge(), targetBorderPoint);
+						if (!((Set)forwardSet).contains(ownedEdge) || sourceParent == targetParent)
 						{
-							AddToListMap(expandedParentOf2, (Map)map, (object)node2);
+							AddToListMap(targetParent, (Map)forwardBends, (object)targetBend);
 						}
 						else
 						{
-							AddToListMap(expandedParentOf2, (Map)map2, (object)node2);
+							AddToListMap(targetParent, (Map)backwardBends, (object)targetBend);
 						}
 					}
 				}
-				Iterator iterator4 = tSDGraph2.nodes().iterator();
-				while (iterator4.hasNext())
+				Iterator nodeIterator = hierarchicalGraph.nodes().iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode tSDNode2 = (TSDNode)iterator4.next();
-					if (tSDNode2.isExpanded())
+					TSDNode parentNode = (TSDNode)nodeIterator.next();
+					if (parentNode.isExpanded())
 					{
-						DistributeBends(tSDNode2, (List)((Map)map).get(tSDNode2), (List)((Map)map2).get(tSDNode2), tSHierarchicalLayoutInputTailor.getLevelDirection());
+						DistributeBends(parentNode, (List)((Map)forwardBends).get(parentNode), (List)((Map)backwardBends).get(parentNode), hierarchicalTailor.getLevelDirection());
 					}
 				}
 			}
@@ -2146,106 +2146,106 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void PrepareHierarchicalIntergraphEdges(List graphs, List forwardEdges, List proxiedEdges)
 		{
-			TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+			TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
 			splitEdges.clear();
 			splitNodes.clear();
 			splitConstraints.clear();
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				if (layoutTailor.getLayoutStyle(tSDGraph) != 1)
+				TSDGraph hierarchicalGraph = (TSDGraph)iterator.next();
+				if (layoutTailor.getLayoutStyle(hierarchicalGraph) != 1)
 				{
 					continue;
 				}
-				List ownedEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph);
+				List ownedEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(hierarchicalGraph);
 				NodeList proxyEdges = new NodeList();
 				TSHashMap proxyToOriginal = new TSHashMap();
 				NodeList sameParentEdges = new NodeList();
-				Iterator iterator2 = ownedEdges.iterator();
-				while (iterator2.hasNext())
+				Iterator edgeIterator = ownedEdges.iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
-					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
-					if (expandedParentOf != expandedParentOf2)
+					TSDEdge ownedEdge = (TSDEdge)edgeIterator.next();
+					TSDNode sourceParent = TSNestingManager.getExpandedParentOf(hierarchicalGraph, (TSDNode)ownedEdge.getSourceNode());
+					TSDNode targetParent = TSNestingManager.getExpandedParentOf(hierarchicalGraph, (TSDNode)ownedEdge.getTargetNode());
+					if (sourceParent != targetParent)
 					{
-						TSEdge proxyEdge = tSDGraph.addEdge((TSNode)expandedParentOf, (TSNode)expandedParentOf2);
+						TSEdge proxyEdge = hierarchicalGraph.addEdge((TSNode)sourceParent, (TSNode)targetParent);
 						((List)proxyEdges).add((object)proxyEdge);
-						((Map)proxyToOriginal).put((object)proxyEdge, (object)tSDEdge);
-						proxiedEdges.add((object)tSDEdge);
+						((Map)proxyToOriginal).put((object)proxyEdge, (object)ownedEdge);
+						proxiedEdges.add((object)ownedEdge);
 					}
 					else
 					{
-						((List)sameParentEdges).add((object)tSDEdge);
+						((List)sameParentEdges).add((object)ownedEdge);
 					}
 				}
 				AcyclicOrderingAlgorithm ordering = new AcyclicOrderingAlgorithm();
 				EdgeListContext context = new EdgeListContext();
-				((GraphHolder2)context).SetGraph(tSDGraph);
+				((GraphHolder2)context).SetGraph(hierarchicalGraph);
 				((AlgorithmBase)ordering).a((GraphObjectBase)context);
 				ordering.c();
 				ListLayoutResult orderingResult = (ListLayoutResult)ordering.d();
 				NodeSet forwardSet = new NodeSet((Collection)orderingResult.GetItemList());
-				tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
-				int levelDirection = tSHierarchicalLayoutInputTailor.getLevelDirection();
+				hierarchicalTailor.setGraph(hierarchicalGraph);
+				int levelDirection = hierarchicalTailor.getLevelDirection();
 				int reverseDirection = TSCommonGraphLayoutHelper.getDirection(levelDirection, true);
-				TSConstraintManager manager = GetConstraintManager(tSDGraph);
-				Iterator iterator3 = ((List)proxyEdges).iterator();
-				while (iterator3.hasNext())
+				TSConstraintManager manager = GetConstraintManager(hierarchicalGraph);
+				Iterator proxyIterator = ((List)proxyEdges).iterator();
+				while (proxyIterator.hasNext())
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
-					TSSeparationConstraint tSSeparationConstraint = new TSSeparationConstraint();
+					TSDEdge proxy = (TSDEdge)proxyIterator.next();
+					TSSeparationConstraint constraint = new TSSeparationConstraint();
 					// Top priority with zero spacing: the order must hold, but the nodes may
 					// touch.
-					tSSeparationConstraint.setPriority(int.MaxValue);
-					tSSeparationConstraint.setSpacing(0f);
-					tSSeparationConstraint.addNodeToFirstList(tSDEdge2.getSourceNode());
-					tSSeparationConstraint.addNodeToSecondList(tSDEdge2.getTargetNode());
-					if (((Set)forwardSet).contains(tSDEdge2))
+					constraint.setPriority(int.MaxValue);
+					constraint.setSpacing(0f);
+					constraint.addNodeToFirstList(proxy.getSourceNode());
+					constraint.addNodeToSecondList(proxy.getTargetNode());
+					if (((Set)forwardSet).contains(proxy))
 					{
-						tSSeparationConstraint.setDirection(levelDirection);
-						forwardEdges.add(((Map)proxyToOriginal).get(tSDEdge2));
+						constraint.setDirection(levelDirection);
+						forwardEdges.add(((Map)proxyToOriginal).get(proxy));
 					}
 					else
 					{
-						tSSeparationConstraint.setDirection(reverseDirection);
+						constraint.setDirection(reverseDirection);
 					}
-					manager.addConstraint((TSConstraint)tSSeparationConstraint);
+					manager.addConstraint((TSConstraint)constraint);
 				}
-				iterator3 = ((List)proxyEdges).iterator();
-				while (iterator3.hasNext())
+				proxyIterator = ((List)proxyEdges).iterator();
+				while (proxyIterator.hasNext())
 				{
-					TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
-					tSDGraph.discard((TSEdge)tSDEdge3);
+					TSDEdge discardedProxy = (TSDEdge)proxyIterator.next();
+					hierarchicalGraph.discard((TSEdge)discardedProxy);
 				}
 				// An edge inside a single expanded parent is split through a dummy node that sits
 				// one level past its end inside this graph.
-				iterator3 = ((List)sameParentEdges).iterator();
-				while (iterator3.hasNext())
+				proxyIterator = ((List)sameParentEdges).iterator();
+				while (proxyIterator.hasNext())
 				{
-					TSDEdge tSDEdge4 = (TSDEdge)iterator3.next();
-					TSDNode tSDNode = (TSDNode)tSDGraph.addNode();
-					graphManager.remove((TSEdge)tSDEdge4);
-					graphManager.addEdge(tSDEdge4.getSourceNode(), (TSNode)tSDNode);
-					graphManager.addEdge((TSNode)tSDNode, tSDEdge4.getTargetNode());
-					splitEdges.add((object)tSDEdge4);
-					splitNodes.add((object)tSDNode);
-					TSSeparationConstraint tSSeparationConstraint2 = new TSSeparationConstraint();
-					tSSeparationConstraint2.setPriority(int.MaxValue);
-					tSSeparationConstraint2.setSpacing(0f);
-					tSSeparationConstraint2.setDirection(levelDirection);
-					if (tSDEdge4.getSourceNode().getOwnerGraph() == tSDGraph)
+					TSDEdge sameParentEdge = (TSDEdge)proxyIterator.next();
+					TSDNode splitNode = (TSDNode)hierarchicalGraph.addNode();
+					graphManager.remove((TSEdge)sameParentEdge);
+					graphManager.addEdge(sameParentEdge.getSourceNode(), (TSNode)splitNode);
+					graphManager.addEdge((TSNode)splitNode, sameParentEdge.getTargetNode());
+					splitEdges.add((object)sameParentEdge);
+					splitNodes.add((object)splitNode);
+					TSSeparationConstraint splitConstraint = new TSSeparationConstraint();
+					splitConstraint.setPriority(int.MaxValue);
+					splitConstraint.setSpacing(0f);
+					splitConstraint.setDirection(levelDirection);
+					if (sameParentEdge.getSourceNode().getOwnerGraph() == hierarchicalGraph)
 					{
-						tSSeparationConstraint2.addNodeToFirstList(tSDEdge4.getSourceNode());
+						splitConstraint.addNodeToFirstList(sameParentEdge.getSourceNode());
 					}
 					else
 					{
-						tSSeparationConstraint2.addNodeToFirstList(tSDEdge4.getTargetNode());
+						splitConstraint.addNodeToFirstList(sameParentEdge.getTargetNode());
 					}
-					tSSeparationConstraint2.addNodeToSecondList((TSNode)tSDNode);
-					manager.addConstraint((TSConstraint)tSSeparationConstraint2);
-					splitConstraints.add((object)tSSeparationConstraint2);
+					splitConstraint.addNodeToSecondList((TSNode)splitNode);
+					manager.addConstraint((TSConstraint)splitConstraint);
+					splitConstraints.add((object)splitConstraint);
 				}
 				manager.sortByPriority();
 			}
@@ -2268,11 +2268,11 @@ namespace com.soldetro.common
 			Iterator iterator = points.iterator();
 			while (iterator.hasNext())
 			{
-				TSConstPoint tSConstPoint = (TSConstPoint)iterator.next();
+				TSConstPoint point = (TSConstPoint)iterator.next();
 				// When a side point backtracks, it is dropped together with the points kept before
 				// it, back to the previous side point. The loop repeats in case that point
 				// backtracks too.
-				while (!((List)keptPoints).isEmpty() && ((Set)sidePoints).contains(((EdgeList)keptPoints).getLast()) && IsBacktracking((TSConstPoint)((EdgeList)keptPoints).getLast(), tSConstPoint, left, right, bottom, top))
+				while (!((List)keptPoints).isEmpty() && ((Set)sidePoints).contains(((EdgeList)keptPoints).getLast()) && IsBacktracking((TSConstPoint)((EdgeList)keptPoints).getLast(), point, left, right, bottom, top))
 				{
 					((EdgeList)keptPoints).removeLast();
 					result = 1;
@@ -2281,9 +2281,9 @@ namespace com.soldetro.common
 						((EdgeList)keptPoints).removeLast();
 					}
 				}
-				if (tSConstPoint != endPoint)
+				if (point != endPoint)
 				{
-					((EdgeList)keptPoints).add((object)tSConstPoint);
+					((EdgeList)keptPoints).add((object)point);
 				}
 			}
 			points.clear();
