@@ -2298,24 +2298,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LayoutOrthogonalGroup(List graphs, bool combined, bool keepSize)
 		{
-			int num = (combined ? 1 : 0);
-			int num2 = (keepSize ? 1 : 0);
-			TSDGraph tSDGraph = (TSDGraph)graphs.get(0);
-			TSDNode tSDNode = TSNestingManager.nestedWithinNode(tSDGraph);
-			TSConstPoint tSConstPoint = null;
-			if (tSDNode != null)
+			int combinedFlag = (combined ? 1 : 0);
+			int keepSizeFlag = (keepSize ? 1 : 0);
+			TSDGraph outerGraph = (TSDGraph)graphs.get(0);
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(outerGraph);
+			TSConstPoint parentCenter = null;
+			if (parentNode != null)
 			{
-				tSConstPoint = tSDNode.getLocalCenter();
+				parentCenter = parentNode.getLocalCenter();
 			}
 			LayoutOptions options = new LayoutOptions();
-			((LayoutSettings2)options).Graph(tSDGraph);
+			((LayoutSettings2)options).Graph(outerGraph);
 			options.SetElements(graphs);
 			options.UseSeed(bridge.IsIncrementalLayout());
-			options.Converged(num != 0);
+			options.Converged(combinedFlag != 0);
 			options.SetVisible(layoutTailor.getBundleOppositeMultiEdges());
 			options.SetActive(bridge.IsPerformLabeling());
 			options.ExtraNodes(proxyConnectors);
-			if (num2 == 0)
+			if (keepSizeFlag == 0)
 			{
 				options.Offset(targetHeight);
 				options.Scale(targetWidth);
@@ -2325,67 +2325,67 @@ namespace com.soldetro.common
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)iterator.next();
-				TSConstraintManager manager = GetConstraintManager(tSDGraph2);
+				TSDGraph member = (TSDGraph)iterator.next();
+				TSConstraintManager manager = GetConstraintManager(member);
 				// Graphs without a manager still get an empty one, because the settings factory
 				// needs a manager.
 				if (manager == null)
 				{
 					manager = new SynoFenConstraintManager();
 				}
-				LayoutSettings2 graphSettings = OrthogonalLayoutFactory.CreateOrthogonalLayoutSettings(bridge.GetInputData(), tSDGraph2, manager);
-				MarkProxyEdgeSides(tSDGraph2, graphSettings);
+				LayoutSettings2 graphSettings = OrthogonalLayoutFactory.CreateOrthogonalLayoutSettings(bridge.GetInputData(), member, manager);
+				MarkProxyEdgeSides(member, graphSettings);
 				graphSettings.ExtraNodes(proxyConnectors);
-				graphSettings.Options(LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), tSDGraph2, false));
+				graphSettings.Options(LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), member, false));
 				// Only the main display graph gets the drawing-fitting padding.
-				if (tSDGraph2 == graphManager.getMainDisplayGraph())
+				if (member == graphManager.getMainDisplayGraph())
 				{
 					graphSettings.Padding(layoutTailor.getDrawingFitting());
 				}
-				options.SetGraphData(tSDGraph2, (SpacingSettings)(object)graphSettings);
+				options.SetGraphData(member, (SpacingSettings)(object)graphSettings);
 				graphSettings.UseSeed(bridge.IsIncrementalLayout());
 			}
 			NodeList leftNodes = new NodeList();
 			NodeList rightNodes = new NodeList();
 			NodeList bottomNodes = new NodeList();
 			NodeList topNodes = new NodeList();
-			ClassifyDummyNodesBySide(tSDGraph, (List)leftNodes, (List)rightNodes, (List)bottomNodes, (List)topNodes);
+			ClassifyDummyNodesBySide(outerGraph, (List)leftNodes, (List)rightNodes, (List)bottomNodes, (List)topNodes);
 			options.NodeGroupA((List)leftNodes);
 			options.NodeGroupB((List)rightNodes);
 			options.NodeGroupC((List)bottomNodes);
 			options.NodeGroupD((List)topNodes);
-			PrinoVanTailor tailor = tSDGraph.getTailor();
+			PrinoVanTailor tailor = outerGraph.getTailor();
 			options.LeftWeight(tailor.getLeftMargin() + tailor.getLeftNestedViewSpacing());
 			options.RightWeight(tailor.getRightMargin() + tailor.getRightNestedViewSpacing());
 			options.TopWeight(tailor.getTopMargin() + tailor.getTopNestedViewSpacing());
 			options.BottomWeight(tailor.getBottomMargin() + tailor.getBottomNestedViewSpacing());
-			options.BottomMargin(GetParentEdgeSpacing(tSDGraph, true));
-			options.TopMargin(GetParentEdgeSpacing(tSDGraph, false));
+			options.BottomMargin(GetParentEdgeSpacing(outerGraph, true));
+			options.TopMargin(GetParentEdgeSpacing(outerGraph, false));
 			NestedGraphLayout2 nestedLayout = new NestedGraphLayout2(options);
 			nestedLayout.c();
-			Iterator iterator2 = graphs.iterator();
-			while (iterator2.hasNext())
+			Iterator laidOutIterator = graphs.iterator();
+			while (laidOutIterator.hasNext())
 			{
-				TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
-				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph3);
-				list.addAll((Collection)tSDGraph3.edges());
-				Iterator iterator3 = list.iterator();
-				while (iterator3.hasNext())
+				TSDGraph laidOutGraph = (TSDGraph)laidOutIterator.next();
+				List laidOutEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(laidOutGraph);
+				laidOutEdges.addAll((Collection)laidOutGraph.edges());
+				Iterator edgeIterator = laidOutEdges.iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator3.next();
-					movableConnectors.remove(tSDEdge.getSourceConnector());
-					movableConnectors.remove(tSDEdge.getTargetConnector());
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
+					movableConnectors.remove(edge.getSourceConnector());
+					movableConnectors.remove(edge.getTargetConnector());
 				}
 			}
 			ListContainer sideNodes = (ListContainer)nestedLayout.d();
-			TSConstRect localBounds = tSDGraph.getLocalBounds();
-			preprocessor.RemoveDummyNodes(tSDGraph);
-			tSDGraph.updateBounds();
-			AdjustGraphMargins(tSDGraph, localBounds, sideNodes);
-			PlaceBoundaryConnectors(tSDGraph);
-			if (tSDNode != null)
+			TSConstRect localBounds = outerGraph.getLocalBounds();
+			preprocessor.RemoveDummyNodes(outerGraph);
+			outerGraph.updateBounds();
+			AdjustGraphMargins(outerGraph, localBounds, sideNodes);
+			PlaceBoundaryConnectors(outerGraph);
+			if (parentNode != null)
 			{
-				tSDNode.setLocalCenter(tSConstPoint);
+				parentNode.setLocalCenter(parentCenter);
 			}
 		}
 
@@ -2396,17 +2396,17 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreFrameBounds(List graphs, TSConstRect[] frameBounds)
 		{
-			int num = 0;
+			int index = 0;
 			ListIterator listIterator = graphs.listIterator(graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
-				tSDGraph.updateBounds();
-				if (frameBounds[num] != null)
+				TSDGraph member = (TSDGraph)listIterator.previous();
+				member.updateBounds();
+				if (frameBounds[index] != null)
 				{
-					TSCommonGraphLayoutHelper.setGraphFrameBounds(tSDGraph, frameBounds[num]);
+					TSCommonGraphLayoutHelper.setGraphFrameBounds(member, frameBounds[index]);
 				}
-				num++;
+				index++;
 			}
 		}
 
@@ -2442,8 +2442,8 @@ namespace com.soldetro.common
 				Iterator iterator = connector.labels().iterator();
 				while (iterator.hasNext())
 				{
-					TSLabel tSLabel = (TSLabel)iterator.next();
-					ResetLabel(tSLabel);
+					TSLabel label = (TSLabel)iterator.next();
+					ResetLabel(label);
 				}
 			}
 		}
@@ -2458,8 +2458,8 @@ namespace com.soldetro.common
 				Iterator iterator = edge.labels().iterator();
 				while (iterator.hasNext())
 				{
-					TSLabel tSLabel = (TSLabel)iterator.next();
-					ResetLabel(tSLabel);
+					TSLabel label = (TSLabel)iterator.next();
+					ResetLabel(label);
 				}
 			}
 		}
@@ -2471,22 +2471,22 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool NeedsBoundaryRouting(TSDGraph graph)
 		{
-			int num = 0;
-			TSDGraph tSDGraph = TSNestingManager.nestedWithinGraph(graph);
-			if (tSDGraph != null)
+			int needsRouting = 0;
+			TSDGraph parentGraph = TSNestingManager.nestedWithinGraph(graph);
+			if (parentGraph != null)
 			{
 				int layoutStyle = layoutTailor.getLayoutStyle(graph);
-				int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph);
+				int parentLayoutStyle = layoutTailor.getLayoutStyle(parentGraph);
 				if (layoutStyle != 4 && layoutStyle != 3)
 				{
-					num = 1;
+					needsRouting = 1;
 				}
-				else if (layoutStyle2 != 4 && layoutStyle2 != 3)
+				else if (parentLayoutStyle != 4 && parentLayoutStyle != 3)
 				{
-					num = 1;
+					needsRouting = 1;
 				}
 			}
-			return num != 0;
+			return needsRouting != 0;
 		}
 
 		/// <summary>
@@ -2496,9 +2496,9 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FinishGraphLabels(TSDGraph graph, List excludedLabels)
 		{
-			List list = CollectLabels(CollectionUtil.CreateSingletonList((object)graph));
-			ShiftLabels(list);
-			if (!list.isEmpty())
+			List labels = CollectLabels(CollectionUtil.CreateSingletonList((object)graph));
+			ShiftLabels(labels);
+			if (!labels.isEmpty())
 			{
 				graph.updateBounds();
 			}
@@ -2525,67 +2525,67 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateSideNodes(TSDGraph graph, List edges, Set innerNodes)
 		{
-			TSDNode tSDNode = (TSDNode)graph.getParent();
-			TSConstRect bounds = tSDNode.getBounds();
-			TSDNode tSDNode2 = (TSDNode)graph.addNode();
-			TSDNode tSDNode3 = (TSDNode)graph.addNode();
-			TSDNode tSDNode4 = (TSDNode)graph.addNode();
-			TSDNode tSDNode5 = (TSDNode)graph.addNode();
-			double num = 40.0;
-			tSDNode2.setBounds(bounds.getLeft() - num, bounds.getBottom() - num, bounds.getLeft(), bounds.getTop() + num);
-			tSDNode3.setBounds(bounds.getRight(), bounds.getBottom() - num, bounds.getRight() + num, bounds.getTop() + num);
-			tSDNode4.setBounds(bounds.getLeft() - num, bounds.getBottom() - num, bounds.getRight() + num, bounds.getBottom());
-			tSDNode5.setBounds(bounds.getLeft() - num, bounds.getTop(), bounds.getRight() + num, bounds.getTop() + num);
-			TSArrayList tSArrayList = new TSArrayList();
+			TSDNode parentNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = parentNode.getBounds();
+			TSDNode leftNode = (TSDNode)graph.addNode();
+			TSDNode rightNode = (TSDNode)graph.addNode();
+			TSDNode bottomNode = (TSDNode)graph.addNode();
+			TSDNode topNode = (TSDNode)graph.addNode();
+			double bandWidth = 40.0;
+			leftNode.setBounds(bounds.getLeft() - bandWidth, bounds.getBottom() - bandWidth, bounds.getLeft(), bounds.getTop() + bandWidth);
+			rightNode.setBounds(bounds.getRight(), bounds.getBottom() - bandWidth, bounds.getRight() + bandWidth, bounds.getTop() + bandWidth);
+			bottomNode.setBounds(bounds.getLeft() - bandWidth, bounds.getBottom() - bandWidth, bounds.getRight() + bandWidth, bounds.getBottom());
+			topNode.setBounds(bounds.getLeft() - bandWidth, bounds.getTop(), bounds.getRight() + bandWidth, bounds.getTop() + bandWidth);
+			TSArrayList crossingPoints = new TSArrayList();
 			Iterator iterator = edges.iterator();
 			while (iterator.hasNext())
 			{
 				TSDEdge edge = (TSDEdge)iterator.next();
-				int num2 = (innerNodes.contains((object)edge.getSourceNode()) ? 1 : 0);
-				TSConstPoint point = FindBoundaryCrossing(edge, bounds, num2 != 0, (List)tSArrayList);
-				TSDNode tSDNode6 = SelectSideNode(point, tSDNode, tSDNode2, tSDNode3, tSDNode4, tSDNode5);
-				TSConnector tSConnector = tSDNode6.addConnector();
-				tSConnector.setCenter(point);
-				TSDEdge tSDEdge;
-				if (num2 != 0)
+				int fromSource = (innerNodes.contains((object)edge.getSourceNode()) ? 1 : 0);
+				TSConstPoint point = FindBoundaryCrossing(edge, bounds, fromSource != 0, (List)crossingPoints);
+				TSDNode sideNode = SelectSideNode(point, parentNode, leftNode, rightNode, bottomNode, topNode);
+				TSConnector connector = sideNode.addConnector();
+				connector.setCenter(point);
+				TSDEdge helperEdge;
+				if (fromSource != 0)
 				{
-					tSDEdge = (TSDEdge)graphManager.addEdge(edge.getSourceNode(), (TSNode)tSDNode6);
-					tSDEdge.setTargetConnector(tSConnector);
-					tSDEdge.reroute((List)tSArrayList);
-					tSDEdge.setSourceConnector(edge.getSourceConnector());
-					tSDEdge.setSourceClipping(edge.getSourceClipping());
+					helperEdge = (TSDEdge)graphManager.addEdge(edge.getSourceNode(), (TSNode)sideNode);
+					helperEdge.setTargetConnector(connector);
+					helperEdge.reroute((List)crossingPoints);
+					helperEdge.setSourceConnector(edge.getSourceConnector());
+					helperEdge.setSourceClipping(edge.getSourceClipping());
 				}
 				else
 				{
-					tSDEdge = (TSDEdge)graphManager.addEdge((TSNode)tSDNode6, edge.getTargetNode());
-					tSDEdge.setSourceConnector(tSConnector);
-					tSDEdge.reroute((List)tSArrayList);
-					tSDEdge.setTargetConnector(edge.getTargetConnector());
-					tSDEdge.setTargetClipping(edge.getTargetClipping());
+					helperEdge = (TSDEdge)graphManager.addEdge((TSNode)sideNode, edge.getTargetNode());
+					helperEdge.setSourceConnector(connector);
+					helperEdge.reroute((List)crossingPoints);
+					helperEdge.setTargetConnector(edge.getTargetConnector());
+					helperEdge.setTargetClipping(edge.getTargetClipping());
 				}
-				((PrinoVanObject)tSDEdge).setUserObject((object)edge);
+				((PrinoVanObject)helperEdge).setUserObject((object)edge);
 			}
-			TSArrayList tSArrayList2 = new TSArrayList(4);
-			((List)tSArrayList2).add((object)tSDNode2);
-			((List)tSArrayList2).add((object)tSDNode3);
-			((List)tSArrayList2).add((object)tSDNode4);
-			((List)tSArrayList2).add((object)tSDNode5);
-			return (List)tSArrayList2;
+			TSArrayList sideNodes = new TSArrayList(4);
+			((List)sideNodes).add((object)leftNode);
+			((List)sideNodes).add((object)rightNode);
+			((List)sideNodes).add((object)bottomNode);
+			((List)sideNodes).add((object)topNode);
+			return (List)sideNodes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSConstRect[] CaptureFrameBounds(List graphs)
 		{
-			TSConstRect[] array = new TSConstRect[graphs.size()];
-			int num = 0;
+			TSConstRect[] frameBounds = new TSConstRect[graphs.size()];
+			int index = 0;
 			ListIterator listIterator = graphs.listIterator(graphs.size());
 			while (listIterator.hasPrevious())
 			{
 				TSDGraph graph = (TSDGraph)listIterator.previous();
-				array[num] = TSCommonGraphLayoutHelper.getNestedGraphFrameBounds(graph);
-				num++;
+				frameBounds[index] = TSCommonGraphLayoutHelper.getNestedGraphFrameBounds(graph);
+				index++;
 			}
-			return array;
+			return frameBounds;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -2601,39 +2601,39 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsOrthogonalWithParent(TSDGraph graph)
 		{
-			int num = 0;
-			TSDGraph tSDGraph = TSNestingManager.nestedWithinGraph(graph);
-			if (tSDGraph != null)
+			int orthogonalWithParent = 0;
+			TSDGraph parentGraph = TSNestingManager.nestedWithinGraph(graph);
+			if (parentGraph != null)
 			{
 				int layoutStyle = layoutTailor.getLayoutStyle(graph);
-				int layoutStyle2 = layoutTailor.getLayoutStyle(tSDGraph);
-				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
-				int num2 = 0;
-				int num3 = 0;
+				int parentLayoutStyle = layoutTailor.getLayoutStyle(parentGraph);
+				TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+				int graphOrthogonal = 0;
+				int parentOrthogonal = 0;
 				if (layoutStyle == 2)
 				{
-					num2 = 1;
+					graphOrthogonal = 1;
 				}
 				else if (layoutStyle == 1)
 				{
-					tSHierarchicalLayoutInputTailor.setGraph(graph);
-					num2 = (tSHierarchicalLayoutInputTailor.getOrthogonalRouting() ? 1 : 0);
+					hierarchicalTailor.setGraph(graph);
+					graphOrthogonal = (hierarchicalTailor.getOrthogonalRouting() ? 1 : 0);
 				}
-				if (layoutStyle2 == 2)
+				if (parentLayoutStyle == 2)
 				{
-					num3 = 1;
+					parentOrthogonal = 1;
 				}
-				else if (layoutStyle2 == 1)
+				else if (parentLayoutStyle == 1)
 				{
-					tSHierarchicalLayoutInputTailor.setGraph(tSDGraph);
-					num3 = (tSHierarchicalLayoutInputTailor.getOrthogonalRouting() ? 1 : 0);
+					hierarchicalTailor.setGraph(parentGraph);
+					parentOrthogonal = (hierarchicalTailor.getOrthogonalRouting() ? 1 : 0);
 				}
-				if (num2 != 0 && num3 != 0)
+				if (graphOrthogonal != 0 && parentOrthogonal != 0)
 				{
-					num = 1;
+					orthogonalWithParent = 1;
 				}
 			}
-			return num != 0;
+			return orthogonalWithParent != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -2642,12 +2642,12 @@ namespace com.soldetro.common
 			ListIterator listIterator = graphs.listIterator(graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
-				if (layoutTailor.getLayoutStyle(tSDGraph) != 1)
+				TSDGraph member = (TSDGraph)listIterator.previous();
+				if (layoutTailor.getLayoutStyle(member) != 1)
 				{
 					NodeBoundsUpdater updater = new NodeBoundsUpdater();
 					LayoutSettings5 settings = new LayoutSettings5();
-					((GraphReference)settings).SetGraph(tSDGraph);
+					((GraphReference)settings).SetGraph(member);
 					updater.a((GraphObjectBase)settings);
 					updater.c();
 				}
@@ -2657,10 +2657,10 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool TouchesFixedGraph(TSDEdge edge)
 		{
-			TSDGraph tSDGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
-			TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)edge.getSourceNode()).getOwner();
-			TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)edge.getTargetNode()).getOwner();
-			return !IsFixedGraph(tSDGraph) && (IsFixedGraph(tSDGraph2) || IsFixedGraph(tSDGraph3));
+			TSDGraph edgeGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
+			TSDGraph sourceGraph = (TSDGraph)((PrinoVanObject)edge.getSourceNode()).getOwner();
+			TSDGraph targetGraph = (TSDGraph)((PrinoVanObject)edge.getTargetNode()).getOwner();
+			return !IsFixedGraph(edgeGraph) && (IsFixedGraph(sourceGraph) || IsFixedGraph(targetGraph));
 		}
 
 		/// <summary>
@@ -2672,42 +2672,42 @@ namespace com.soldetro.common
 		{
 			NodeList nestedGraphs = new NodeList();
 			TSNestingManager.buildAllNestedGraphList(graph, nestedGraphs, false);
-			TSConstRect[] array = CaptureFrameBounds((List)nestedGraphs);
+			TSConstRect[] frameBounds = CaptureFrameBounds((List)nestedGraphs);
 			NodeList restoredEdges = new NodeList();
-			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
-			Iterator iterator = ((List)tSArrayList).iterator();
+			TSArrayList edges = new TSArrayList((Collection)graph.edges());
+			Iterator iterator = ((List)edges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)replacementEdges.get(tSDEdge);
-				if (tSDEdge2 != null)
+				TSDEdge replacement = (TSDEdge)iterator.next();
+				TSDEdge originalEdge = (TSDEdge)replacementEdges.get(replacement);
+				if (originalEdge != null)
 				{
-					TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
-					TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
-					TSConnector sourceConnector = tSDEdge.getSourceConnector();
-					TSConnector targetConnector = tSDEdge.getTargetConnector();
-					graph.discard((TSEdge)tSDEdge);
+					TSDNode sourceNode = (TSDNode)replacement.getSourceNode();
+					TSDNode targetNode = (TSDNode)replacement.getTargetNode();
+					TSConnector sourceConnector = replacement.getSourceConnector();
+					TSConnector targetConnector = replacement.getTargetConnector();
+					graph.discard((TSEdge)replacement);
 					if (addedConnectors.contains(sourceConnector))
 					{
-						tSDNode.discard(sourceConnector);
+						sourceNode.discard(sourceConnector);
 					}
 					if (addedConnectors.contains(targetConnector))
 					{
-						tSDNode2.discard(targetConnector);
+						targetNode.discard(targetConnector);
 					}
-					graphManager.insert((TSEdge)tSDEdge2);
-					((List)restoredEdges).add((object)tSDEdge2);
+					graphManager.insert((TSEdge)originalEdge);
+					((List)restoredEdges).add((object)originalEdge);
 				}
 			}
 			iterator = ((List)restoredEdges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge3 = (TSDEdge)iterator.next();
-				tSDEdge3.discardAllPathNodes();
-				tSDEdge3.discardCalculatedClippings();
+				TSDEdge restoredEdge = (TSDEdge)iterator.next();
+				restoredEdge.discardAllPathNodes();
+				restoredEdge.discardCalculatedClippings();
 			}
 			TSCommonGraphLayoutHelper.routeStraightEdges(restoredEdges, 5.0, movableConnectors);
-			RestoreFrameBounds((List)nestedGraphs, array);
+			RestoreFrameBounds((List)nestedGraphs, frameBounds);
 		}
 
 		/// <summary>
