@@ -2724,36 +2724,36 @@ namespace com.soldetro.common
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				LayoutConstraintSettings graphSettings = new LayoutConstraintSettings(tSDGraph, GetConstraintManager(tSDGraph));
+				TSDGraph member = (TSDGraph)iterator.next();
+				LayoutConstraintSettings graphSettings = new LayoutConstraintSettings(member, GetConstraintManager(member));
 				graphSettings.UseSeed(false);
 				((LayoutSettings2)graphSettings).FixedNodes(movableConnectors);
 				graphSettings.SetContactAlignment(true);
-				settings.SetStyle(tSDGraph, graphSettings);
+				settings.SetStyle(member, graphSettings);
 			}
 			NodeList forwardEdges = new NodeList();
 			NodeList proxiedEdges = new NodeList();
 			PrepareHierarchicalIntergraphEdges(graphs, (List)forwardEdges, (List)proxiedEdges);
 			AddSeparationConstraints(graphs, settings, (List)proxiedEdges);
 			RoutingOptionsAdapter router = new RoutingOptionsAdapter(this);
-			Iterator iterator2 = graphs.iterator();
-			while (iterator2.hasNext())
+			Iterator routeIterator = graphs.iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
-				if (layoutTailor.getLayoutStyle(tSDGraph2) == 2)
+				TSDGraph orthogonalGraph = (TSDGraph)routeIterator.next();
+				if (layoutTailor.getLayoutStyle(orthogonalGraph) == 2)
 				{
-					router.RouteEdges(tSDGraph2);
+					router.RouteEdges(orthogonalGraph);
 				}
 			}
 			((AlgorithmBase)nestedLayout).a((GraphObjectBase)settings);
 			nestedLayout.c();
-			iterator2 = graphs.iterator();
-			while (iterator2.hasNext())
+			routeIterator = graphs.iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDGraph tSDGraph3 = (TSDGraph)iterator2.next();
-				if (layoutTailor.getLayoutStyle(tSDGraph3) == 2)
+				TSDGraph routedGraph = (TSDGraph)routeIterator.next();
+				if (layoutTailor.getLayoutStyle(routedGraph) == 2)
 				{
-					((EdgeConnectorBuilder)router).RefreshConnectors(tSDGraph3);
+					((EdgeConnectorBuilder)router).RefreshConnectors(routedGraph);
 				}
 			}
 			TSCommonGraphLayoutHelper.routeStraightEdges(TSCommonGraphLayoutHelper.getIntergraphEdgeList(new NodeSet((Collection)graphs)), 5.0, movableConnectors);
@@ -2774,22 +2774,22 @@ namespace com.soldetro.common
 			{
 				TSArrayList nodes = new TSArrayList((Collection)graph.nodes());
 				positions = new TSHashMap(((List)nodes).size());
-				TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
-				tSHierarchicalLayoutInputTailor.setGraph(graph);
+				TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData());
+				hierarchicalTailor.setGraph(graph);
 				// The shared level map is locked while the comparator reads it.
 				lock (levels)
 				{
-					TSSort.sort((List)nodes, (Comparator)new LevelComparator(levels, tSHierarchicalLayoutInputTailor.getLevelDirection()));
+					TSSort.sort((List)nodes, (Comparator)new LevelComparator(levels, hierarchicalTailor.getLevelDirection()));
 				}
 				int index = 0;
 				int currentLevel = -1;
 				Iterator iterator = ((List)nodes).iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tSDNode = (TSDNode)iterator.next();
+					TSDNode node = (TSDNode)iterator.next();
 					// Assumes every node has a level entry. The comparator itself treats missing
 					// entries as 0.
-					int level = ((Integer)levels.get(tSDNode)).intValue();
+					int level = ((Integer)levels.get(node)).intValue();
 					if (level == currentLevel)
 					{
 						index++;
@@ -2799,7 +2799,7 @@ namespace com.soldetro.common
 						index = 0;
 						currentLevel = level;
 					}
-					((Map)positions).put((object)tSDNode, (object)new Integer(index));
+					((Map)positions).put((object)node, (object)new Integer(index));
 				}
 			}
 			else
@@ -2836,11 +2836,11 @@ namespace com.soldetro.common
 			Iterator iterator = constraintManager.getConstraints().iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint tSConstraint = (TSConstraint)iterator.next();
+				TSConstraint constraint = (TSConstraint)iterator.next();
 				// Flags are cleared before the pass. UpdateConstraintFulfillment then sets them
 				// only for constraints whose geometry is checked and met, and
 				// DistributeConstraints marks accepted route constraints.
-				tSConstraint.setFulfilled(false);
+				constraint.setFulfilled(false);
 			}
 			DistributeConstraints();
 			CollectMovableConnectors();
@@ -2913,16 +2913,16 @@ namespace com.soldetro.common
 					Iterator bandIterator = bandConstraint.getNodeList().iterator();
 					while (bandIterator.hasNext())
 					{
-						TSDNode tSDNode = (TSDNode)bandIterator.next();
+						TSDNode bandNode = (TSDNode)bandIterator.next();
 						if (orientation == 1)
 						{
-							maxValue = Math.max(maxValue, tSDNode.getLocalTop());
-							minValue = Math.min(minValue, tSDNode.getLocalBottom());
+							maxValue = Math.max(maxValue, bandNode.getLocalTop());
+							minValue = Math.min(minValue, bandNode.getLocalBottom());
 						}
 						else
 						{
-							maxValue = Math.max(maxValue, tSDNode.getLocalRight());
-							minValue = Math.min(minValue, tSDNode.getLocalLeft());
+							maxValue = Math.max(maxValue, bandNode.getLocalRight());
+							minValue = Math.min(minValue, bandNode.getLocalLeft());
 						}
 					}
 					// A band is met when the nodes' total extent is below distance. Example: tops
@@ -2956,40 +2956,40 @@ namespace com.soldetro.common
 					Iterator firstIterator = separationConstraint.getFirstNodeList().iterator();
 					while (firstIterator.hasNext())
 					{
-						TSDNode tSDNode2 = (TSDNode)firstIterator.next();
+						TSDNode firstNode = (TSDNode)firstIterator.next();
 						switch (direction)
 						{
 						case 1:
-							firstExtent = Math.max(firstExtent, tSDNode2.getLocalTop());
+							firstExtent = Math.max(firstExtent, firstNode.getLocalTop());
 							break;
 						case 0:
-							firstExtent = Math.max(firstExtent, tSDNode2.getLocalRight());
+							firstExtent = Math.max(firstExtent, firstNode.getLocalRight());
 							break;
 						case 2:
-							firstExtent = Math.min(firstExtent, tSDNode2.getLocalLeft());
+							firstExtent = Math.min(firstExtent, firstNode.getLocalLeft());
 							break;
 						case 3:
-							firstExtent = Math.min(firstExtent, tSDNode2.getLocalBottom());
+							firstExtent = Math.min(firstExtent, firstNode.getLocalBottom());
 							break;
 						}
 					}
 					Iterator secondIterator = separationConstraint.getSecondNodeList().iterator();
 					while (secondIterator.hasNext())
 					{
-						TSDNode tSDNode3 = (TSDNode)secondIterator.next();
+						TSDNode secondNode = (TSDNode)secondIterator.next();
 						switch (direction)
 						{
 						case 1:
-							secondExtent = Math.min(secondExtent, tSDNode3.getLocalBottom());
+							secondExtent = Math.min(secondExtent, secondNode.getLocalBottom());
 							break;
 						case 0:
-							secondExtent = Math.min(secondExtent, tSDNode3.getLocalLeft());
+							secondExtent = Math.min(secondExtent, secondNode.getLocalLeft());
 							break;
 						case 2:
-							secondExtent = Math.max(secondExtent, tSDNode3.getLocalRight());
+							secondExtent = Math.max(secondExtent, secondNode.getLocalRight());
 							break;
 						case 3:
-							secondExtent = Math.max(secondExtent, tSDNode3.getLocalTop());
+							secondExtent = Math.max(secondExtent, secondNode.getLocalTop());
 							break;
 						}
 					}
@@ -3080,10 +3080,10 @@ namespace com.soldetro.common
 					Iterator groupIterator = groupConstraint.getNodeList().iterator();
 					while (groupIterator.hasNext() && done == 0)
 					{
-						TSDNode tSDNode4 = (TSDNode)groupIterator.next();
+						TSDNode groupNode = (TSDNode)groupIterator.next();
 						// Each group node must have a level and a position. A node without an
 						// entry would make the unboxing throw.
-						int level = ((Integer)levels.get(tSDNode4)).intValue();
+						int level = ((Integer)levels.get(groupNode)).intValue();
 						if (level != groupLevel && groupLevel != -1)
 						{
 							satisfied = 0;
@@ -3092,7 +3092,7 @@ namespace com.soldetro.common
 						else
 						{
 							groupLevel = level;
-							int position = ((Integer)positions.get(tSDNode4)).intValue();
+							int position = ((Integer)positions.get(groupNode)).intValue();
 							maxPosition = Math.max(maxPosition, position);
 							minPosition = Math.min(minPosition, position);
 						}
@@ -3119,12 +3119,12 @@ namespace com.soldetro.common
 			if (!nodes.isEmpty())
 			{
 				Iterator iterator = nodes.iterator();
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				result = new TSRect(tSDNode.getLocalBounds());
+				TSDNode firstNode = (TSDNode)iterator.next();
+				result = new TSRect(firstNode.getLocalBounds());
 				while (iterator.hasNext())
 				{
-					TSDNode tSDNode2 = (TSDNode)iterator.next();
-					result.merge(tSDNode2.getLocalBounds());
+					TSDNode node = (TSDNode)iterator.next();
+					result.merge(node.getLocalBounds());
 				}
 			}
 			return result;
@@ -3140,8 +3140,8 @@ namespace com.soldetro.common
 			Iterator iterator = ((List)nestedGraphs).iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				ClampMargins(tSDGraph.getTailor());
+				TSDGraph nestedGraph = (TSDGraph)iterator.next();
+				ClampMargins(nestedGraph.getTailor());
 			}
 		}
 
@@ -3152,19 +3152,19 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateAttachmentSides(TSDGraph graph)
 		{
-			TSArrayList tSArrayList = new TSArrayList((Collection)graph.edges());
-			((List)tSArrayList).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph));
-			Iterator iterator = ((List)tSArrayList).iterator();
+			TSArrayList edges = new TSArrayList((Collection)graph.edges());
+			((List)edges).addAll((Collection)TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph));
+			Iterator iterator = ((List)edges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.getSourceConnector() != null && preprocessor.ContainsConnector(tSDEdge.getSourceConnector()))
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (edge.getSourceConnector() != null && preprocessor.ContainsConnector(edge.getSourceConnector()))
 				{
-					routingTailor.setSourceAttachmentSide(tSDEdge, GetNearestSide(tSDEdge.getSourceConnector()));
+					routingTailor.setSourceAttachmentSide(edge, GetNearestSide(edge.getSourceConnector()));
 				}
-				if (tSDEdge.getTargetConnector() != null && preprocessor.ContainsConnector(tSDEdge.getTargetConnector()))
+				if (edge.getTargetConnector() != null && preprocessor.ContainsConnector(edge.getTargetConnector()))
 				{
-					routingTailor.setTargetAttachmentSide(tSDEdge, GetNearestSide(tSDEdge.getTargetConnector()));
+					routingTailor.setTargetAttachmentSide(edge, GetNearestSide(edge.getTargetConnector()));
 				}
 			}
 		}
@@ -3175,16 +3175,16 @@ namespace com.soldetro.common
 			Iterator iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSLabel tSLabel = (TSLabel)iterator.next();
-				if (tSLabel is TSEdgeLabel)
+				TSLabel label = (TSLabel)iterator.next();
+				if (label is TSEdgeLabel)
 				{
-					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)tSLabel;
-					tSEdgeLabel.ltShiftBounds();
+					TSEdgeLabel edgeLabel = (TSEdgeLabel)label;
+					edgeLabel.ltShiftBounds();
 				}
 				else
 				{
-					TSRectangularObjectLabel tSRectangularObjectLabel = (TSRectangularObjectLabel)tSLabel;
-					tSRectangularObjectLabel.ltShiftBounds();
+					TSRectangularObjectLabel objectLabel = (TSRectangularObjectLabel)label;
+					objectLabel.ltShiftBounds();
 				}
 			}
 		}
@@ -3201,30 +3201,30 @@ namespace com.soldetro.common
 			Iterator iterator = preprocessor.GetEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				tSDEdge.reroute(BuildMergedPath(tSDEdge));
-				List list = preprocessor.GetEdgePaths(tSDEdge);
-				TSDEdge firstEdge = (TSDEdge)list.get(0);
-				TSDEdge lastEdge = (TSDEdge)list.get(list.size() - 1);
+				TSDEdge originalEdge = (TSDEdge)iterator.next();
+				originalEdge.reroute(BuildMergedPath(originalEdge));
+				List pieces = preprocessor.GetEdgePaths(originalEdge);
+				TSDEdge firstEdge = (TSDEdge)pieces.get(0);
+				TSDEdge lastEdge = (TSDEdge)pieces.get(pieces.size() - 1);
 				if (firstEdge.getSourceClipping().isCalculated())
 				{
-					tSDEdge.setSourceClipping(firstEdge.getSourceClipping());
+					originalEdge.setSourceClipping(firstEdge.getSourceClipping());
 				}
 				else
 				{
-					tSDEdge.discardCalculatedSourceClipping();
+					originalEdge.discardCalculatedSourceClipping();
 				}
 				if (lastEdge.getTargetClipping().isCalculated())
 				{
-					tSDEdge.setTargetClipping(lastEdge.getTargetClipping());
+					originalEdge.setTargetClipping(lastEdge.getTargetClipping());
 				}
 				else
 				{
-					tSDEdge.discardCalculatedTargetClipping();
+					originalEdge.discardCalculatedTargetClipping();
 				}
-				if (tSDEdge.numberOfPathNodes() == 0 && !tSDEdge.getSourceClipping().isCalculated() && !tSDEdge.getTargetClipping().isCalculated())
+				if (originalEdge.numberOfPathNodes() == 0 && !originalEdge.getSourceClipping().isCalculated() && !originalEdge.getTargetClipping().isCalculated())
 				{
-					((List)straightEdges).add((object)tSDEdge);
+					((List)straightEdges).add((object)originalEdge);
 				}
 			}
 			TSCommonGraphLayoutHelper.routeStraightEdges(straightEdges, 5.0, movableConnectors);
@@ -3237,41 +3237,41 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void PlaceBoundaryConnectors(TSDGraph graph)
 		{
-			TSDNode tSDNode = TSNestingManager.nestedWithinNode(graph);
-			if (tSDNode == null)
+			TSDNode parentNode = TSNestingManager.nestedWithinNode(graph);
+			if (parentNode == null)
 			{
 				return;
 			}
-			TSConstRect bounds = tSDNode.getBounds();
+			TSConstRect bounds = parentNode.getBounds();
 			Iterator iterator = preprocessor.GetOutgoingEdges(graph).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				TSDNode sourceNode = (TSDNode)tSDEdge.getSourceNode();
+				TSDEdge outgoingEdge = (TSDEdge)iterator.next();
+				TSDNode sourceNode = (TSDNode)outgoingEdge.getSourceNode();
 				TSConnector connector = preprocessor.GetConnectorOf(sourceNode);
-				TSConstPoint point = tSDEdge.getTargetCenter();
+				TSConstPoint point = outgoingEdge.getTargetCenter();
 				if (NeedsBoundaryRouting(graph))
 				{
-					TSPoint tSPoint = new TSPoint(tSDEdge.getSourceEdge().getLocalTargetPoint());
-					graph.expandedTransformPoint(tSPoint);
-					point = bounds.intersectionWithRay(tSPoint, sourceNode.getCenter());
+					TSPoint innerPoint = new TSPoint(outgoingEdge.getSourceEdge().getLocalTargetPoint());
+					graph.expandedTransformPoint(innerPoint);
+					point = bounds.intersectionWithRay(innerPoint, sourceNode.getCenter());
 				}
 				MoveConnectorTo(connector, point);
 			}
 			iterator = preprocessor.GetIncomingEdges(graph).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
-				TSDNode targetNode = (TSDNode)tSDEdge2.getTargetNode();
-				TSConnector connector2 = preprocessor.GetConnectorOf(targetNode);
-				TSConstPoint point2 = tSDEdge2.getSourceCenter();
+				TSDEdge incomingEdge = (TSDEdge)iterator.next();
+				TSDNode targetNode = (TSDNode)incomingEdge.getTargetNode();
+				TSConnector targetConnector = preprocessor.GetConnectorOf(targetNode);
+				TSConstPoint targetPoint = incomingEdge.getSourceCenter();
 				if (NeedsBoundaryRouting(graph))
 				{
-					TSPoint tSPoint2 = new TSPoint(tSDEdge2.getTargetEdge().getLocalSourcePoint());
-					graph.expandedTransformPoint(tSPoint2);
-					point2 = bounds.intersectionWithRay(tSPoint2, targetNode.getCenter());
+					TSPoint innerTargetPoint = new TSPoint(incomingEdge.getTargetEdge().getLocalSourcePoint());
+					graph.expandedTransformPoint(innerTargetPoint);
+					targetPoint = bounds.intersectionWithRay(innerTargetPoint, targetNode.getCenter());
 				}
-				MoveConnectorTo(connector2, point2);
+				MoveConnectorTo(targetConnector, targetPoint);
 			}
 		}
 
@@ -3282,17 +3282,17 @@ namespace com.soldetro.common
 			Iterator iterator = graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				((List)labels).addAll((Collection)tSDGraph.buildConnectorLabels(4096));
-				((List)labels).addAll((Collection)tSDGraph.buildEdgeLabels(4096));
-				((List)labels).addAll((Collection)tSDGraph.buildNodeLabels(4096));
-				Iterator iterator2 = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tSDGraph).iterator();
-				while (iterator2.hasNext())
+				TSDGraph member = (TSDGraph)iterator.next();
+				((List)labels).addAll((Collection)member.buildConnectorLabels(4096));
+				((List)labels).addAll((Collection)member.buildEdgeLabels(4096));
+				((List)labels).addAll((Collection)member.buildNodeLabels(4096));
+				Iterator edgeIterator = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(member).iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-					if (tSDEdge.isUnderAnchorGraph())
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
+					if (edge.isUnderAnchorGraph())
 					{
-						((List)labels).addAll((Collection)tSDEdge.labels());
+						((List)labels).addAll((Collection)edge.labels());
 					}
 				}
 			}
@@ -3314,8 +3314,8 @@ namespace com.soldetro.common
 			// rewrites the per-graph lists it builds.
 			GroupIntergraphEdges();
 			ReplaceIntergraphEdges();
-			List list = BuildLayoutGroups();
-			Iterator iterator = list.iterator();
+			List groups = BuildLayoutGroups();
+			Iterator iterator = groups.iterator();
 			while (iterator.hasNext())
 			{
 				List group = (List)iterator.next();
@@ -3342,14 +3342,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasMovableEdge(List edges)
 		{
-			int num = 0;
+			int found = 0;
 			Iterator iterator = edges.iterator();
-			while (iterator.hasNext() && num == 0)
+			while (iterator.hasNext() && found == 0)
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				num = (IsInFixedGraph(tSDEdge) ? 0 : 1);
+				TSDEdge edge = (TSDEdge)iterator.next();
+				found = (IsInFixedGraph(edge) ? 0 : 1);
 			}
-			return num != 0;
+			return found != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -3363,17 +3363,17 @@ namespace com.soldetro.common
 			Iterator iterator = graphManager.intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.isUnderAnchorGraph())
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (edge.isUnderAnchorGraph())
 				{
-					TSDGraph tSDGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
-					List list = (List)intergraphEdgesByGraph.get(tSDGraph);
-					if (list == null)
+					TSDGraph transformGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
+					List graphEdges = (List)intergraphEdgesByGraph.get(transformGraph);
+					if (graphEdges == null)
 					{
-						list = new NodeList();
-						intergraphEdgesByGraph.put(tSDGraph, (object)list);
+						graphEdges = new NodeList();
+						intergraphEdgesByGraph.put(transformGraph, (object)graphEdges);
 					}
-					list.add((object)tSDEdge);
+					graphEdges.add((object)edge);
 				}
 			}
 		}
@@ -3389,27 +3389,27 @@ namespace com.soldetro.common
 			Iterator iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)replacementEdges.get(tSDEdge);
-				if (tSDEdge2 == null)
+				TSDEdge replacement = (TSDEdge)iterator.next();
+				TSDEdge originalEdge = (TSDEdge)replacementEdges.get(replacement);
+				if (originalEdge == null)
 				{
 					continue;
 				}
-				TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
-				TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
-				if (tSDEdge.getSourceNode() != tSDEdge2.getSourceNode())
+				TSDNode sourceNode = (TSDNode)replacement.getSourceNode();
+				TSDNode targetNode = (TSDNode)replacement.getTargetNode();
+				if (replacement.getSourceNode() != originalEdge.getSourceNode())
 				{
-					TSConnector tSConnector = tSDNode.addConnector();
-					tSConnector.setCenter(tSDEdge2.getSourceCenter());
-					tSDEdge.setSourceConnector(tSConnector);
-					addedConnectors.add((object)tSConnector);
+					TSConnector sourceConnector = sourceNode.addConnector();
+					sourceConnector.setCenter(originalEdge.getSourceCenter());
+					replacement.setSourceConnector(sourceConnector);
+					addedConnectors.add((object)sourceConnector);
 				}
-				if (tSDEdge.getTargetNode() != tSDEdge2.getTargetNode())
+				if (replacement.getTargetNode() != originalEdge.getTargetNode())
 				{
-					TSConnector tSConnector2 = tSDNode2.addConnector();
-					tSConnector2.setCenter(tSDEdge2.getTargetCenter());
-					tSDEdge.setTargetConnector(tSConnector2);
-					addedConnectors.add((object)tSConnector2);
+					TSConnector targetConnector = targetNode.addConnector();
+					targetConnector.setCenter(originalEdge.getTargetCenter());
+					replacement.setTargetConnector(targetConnector);
+					addedConnectors.add((object)targetConnector);
 				}
 			}
 		}
@@ -3422,55 +3422,55 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReplaceIntergraphEdges()
 		{
-			TSSymmetricLayoutInputTailor tSSymmetricLayoutInputTailor = new TSSymmetricLayoutInputTailor(bridge.GetInputData());
-			TSCircularLayoutInputTailor tSCircularLayoutInputTailor = new TSCircularLayoutInputTailor(bridge.GetInputData());
+			TSSymmetricLayoutInputTailor symmetricTailor = new TSSymmetricLayoutInputTailor(bridge.GetInputData());
+			TSCircularLayoutInputTailor circularTailor = new TSCircularLayoutInputTailor(bridge.GetInputData());
 			replacementEdges.clear();
 			addedConnectors.clear();
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
+				TSDGraph member = (TSDGraph)iterator.next();
+				int layoutStyle = layoutTailor.getLayoutStyle(member);
 				if (layoutStyle != 3 && layoutStyle != 4)
 				{
 					continue;
 				}
-				List list = (List)intergraphEdgesByGraph.get(tSDGraph);
-				if (list == null)
+				List storedEdges = (List)intergraphEdgesByGraph.get(member);
+				if (storedEdges == null)
 				{
 					continue;
 				}
-				NodeList edges = new NodeList((Collection)list);
-				// A copy replaces the stored list, and replaced edges are removed from it, so the
+				NodeList edges = new NodeList((Collection)storedEdges);
+				// A copy replaces the stored storedEdges, and replaced edges are removed from it, so the
 				// preprocessor only receives edges that stayed.
-				intergraphEdgesByGraph.put(tSDGraph, (object)edges);
-				Iterator iterator2 = ((List)edges).iterator();
-				while (iterator2.hasNext())
+				intergraphEdgesByGraph.put(member, (object)edges);
+				Iterator edgeIterator = ((List)edges).iterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator2.next();
-					if (!CanRerouteEdge(tSDEdge, tSDGraph))
+					TSDEdge edge = (TSDEdge)edgeIterator.next();
+					if (!CanRerouteEdge(edge, member))
 					{
 						continue;
 					}
-					TSDNode expandedParentOf = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getSourceNode());
-					TSDNode expandedParentOf2 = TSNestingManager.getExpandedParentOf(tSDGraph, (TSDNode)tSDEdge.getTargetNode());
-					if (expandedParentOf != expandedParentOf2)
+					TSDNode sourceParent = TSNestingManager.getExpandedParentOf(member, (TSDNode)edge.getSourceNode());
+					TSDNode targetParent = TSNestingManager.getExpandedParentOf(member, (TSDNode)edge.getTargetNode());
+					if (sourceParent != targetParent)
 					{
-						TSDEdge tSDEdge2 = (TSDEdge)tSDGraph.addEdge((TSNode)expandedParentOf, (TSNode)expandedParentOf2);
-						if (expandedParentOf == tSDEdge.getSourceNode())
+						TSDEdge replacement = (TSDEdge)member.addEdge((TSNode)sourceParent, (TSNode)targetParent);
+						if (sourceParent == edge.getSourceNode())
 						{
-							tSDEdge2.setSourceConnector(tSDEdge.getSourceConnector());
+							replacement.setSourceConnector(edge.getSourceConnector());
 						}
-						if (expandedParentOf2 == tSDEdge.getTargetNode())
+						if (targetParent == edge.getTargetNode())
 						{
-							tSDEdge2.setTargetConnector(tSDEdge.getTargetConnector());
+							replacement.setTargetConnector(edge.getTargetConnector());
 						}
-						graphManager.remove((TSEdge)tSDEdge);
-						iterator2.remove();
-						tSSymmetricLayoutInputTailor.setDesiredLength(tSDEdge2, tSSymmetricLayoutInputTailor.getDesiredLength(tSDEdge));
-						tSCircularLayoutInputTailor.setCost(tSDEdge2, tSCircularLayoutInputTailor.getCost(tSDEdge));
-						replacementEdges.put(tSDEdge2, tSDEdge);
-						replacementEdges.put(tSDEdge, tSDEdge2);
+						graphManager.remove((TSEdge)edge);
+						edgeIterator.remove();
+						symmetricTailor.setDesiredLength(replacement, symmetricTailor.getDesiredLength(edge));
+						circularTailor.setCost(replacement, circularTailor.getCost(edge));
+						replacementEdges.put(replacement, edge);
+						replacementEdges.put(edge, replacement);
 					}
 				}
 			}
@@ -3483,14 +3483,14 @@ namespace com.soldetro.common
 			Iterator iterator = graph.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				Iterator iterator2 = tSDNode.connectors().iterator();
-				while (iterator2.hasNext())
+				TSDNode node = (TSDNode)iterator.next();
+				Iterator connectorIterator = node.connectors().iterator();
+				while (connectorIterator.hasNext())
 				{
-					TSConnector tSConnector = (TSConnector)iterator2.next();
-					if (preprocessor.ContainsConnector(tSConnector) && NeedsBoundaryRouting(TSNestingManager.getNestedGraph((TSDNode)tSConnector.getOwner())))
+					TSConnector connector = (TSConnector)connectorIterator.next();
+					if (preprocessor.ContainsConnector(connector) && NeedsBoundaryRouting(TSNestingManager.getNestedGraph((TSDNode)connector.getOwner())))
 					{
-						((List)connectors).add((object)tSConnector);
+						((List)connectors).add((object)connector);
 					}
 				}
 			}
@@ -3507,24 +3507,24 @@ namespace com.soldetro.common
 			Iterator iterator = dummyNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				tSDNode.getOwnerGraph().remove((TSNode)tSDNode);
+				TSDNode dummyNode = (TSDNode)iterator.next();
+				dummyNode.getOwnerGraph().remove((TSNode)dummyNode);
 			}
 			iterator = removedEdges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (((PrinoVanObject)tSDEdge.getSourceNode()).isOwned() && ((PrinoVanObject)tSDEdge.getTargetNode()).isOwned())
+				TSDEdge removedEdge = (TSDEdge)iterator.next();
+				if (((PrinoVanObject)removedEdge.getSourceNode()).isOwned() && ((PrinoVanObject)removedEdge.getTargetNode()).isOwned())
 				{
-					graphManager.insert((TSEdge)tSDEdge);
-					tSDEdge.discardAllPathNodes();
+					graphManager.insert((TSEdge)removedEdge);
+					removedEdge.discardAllPathNodes();
 				}
 			}
 			iterator = separationConstraints.iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint tSConstraint = (TSConstraint)iterator.next();
-				tSConstraint.getConstraintManager().removeConstraint(tSConstraint);
+				TSConstraint constraint = (TSConstraint)iterator.next();
+				constraint.getConstraintManager().removeConstraint(constraint);
 			}
 		}
 
@@ -3550,8 +3550,8 @@ namespace com.soldetro.common
 					iterator = graph.nodes().iterator();
 					while (iterator.hasNext())
 					{
-						TSDNode tSDNode = (TSDNode)iterator.next();
-						ResetNode(tSDNode);
+						TSDNode node = (TSDNode)iterator.next();
+						ResetNode(node);
 					}
 				}
 				if (!graph.edges().isEmpty())
@@ -3559,16 +3559,16 @@ namespace com.soldetro.common
 					iterator = graph.edges().iterator();
 					while (iterator.hasNext())
 					{
-						TSDEdge tSDEdge = (TSDEdge)iterator.next();
-						ResetEdge(tSDEdge);
+						TSDEdge edge = (TSDEdge)iterator.next();
+						ResetEdge(edge);
 					}
 				}
-				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph);
-				Iterator iterator2 = list.iterator();
-				while (iterator2.hasNext())
+				List intergraphEdges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(graph);
+				Iterator intergraphIterator = intergraphEdges.iterator();
+				while (intergraphIterator.hasNext())
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)iterator2.next();
-					ResetEdge(tSDEdge2);
+					TSDEdge intergraphEdge = (TSDEdge)intergraphIterator.next();
+					ResetEdge(intergraphEdge);
 				}
 			}
 			PrinoVanTailor tailor = graph.getTailor();
