@@ -3590,35 +3590,35 @@ namespace com.soldetro.common
 			NodeList graphs = new NodeList();
 			((List)graphs).add((object)graphManager.getAnchorGraph());
 			TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), graphs, false);
-			TSRoutingInputTailor tSRoutingInputTailor = new TSRoutingInputTailor(bridge.GetInputData());
-			int num = (tSRoutingInputTailor.getFixedPositions() ? 1 : 0);
-			int num2 = (tSRoutingInputTailor.getFixedSizes() ? 1 : 0);
+			TSRoutingInputTailor routingInput = new TSRoutingInputTailor(bridge.GetInputData());
+			int allFixedPositions = (routingInput.getFixedPositions() ? 1 : 0);
+			int allFixedSizes = (routingInput.getFixedSizes() ? 1 : 0);
 			NodeList fixedLabels = new NodeList();
 			ListIterator listIterator = ((List)graphs).listIterator(((List)graphs).size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tSDGraph = (TSDGraph)listIterator.previous();
-				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(tSDGraph);
-				tSDGraph.updateBounds();
-				((List)fixedLabels).addAll((Collection)TSCommonGraphLayoutHelper.getFixedLabels(bridge.GetInputData(), tSDGraph));
+				TSDGraph member = (TSDGraph)listIterator.previous();
+				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(member);
+				member.updateBounds();
+				((List)fixedLabels).addAll((Collection)TSCommonGraphLayoutHelper.getFixedLabels(bridge.GetInputData(), member));
 			}
 			NodeSet graphSet = new NodeSet((Collection)graphs);
 			NodeList routedEdges = new NodeList();
-			Iterator iterator = tSRoutingInputTailor.getEdgeList().iterator();
+			Iterator iterator = routingInput.getEdgeList().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (((Set)graphSet).contains((object)((TSGEdge)tSDEdge).getTransformGraph()))
+				TSDEdge inputEdge = (TSDEdge)iterator.next();
+				if (((Set)graphSet).contains((object)((TSGEdge)inputEdge).getTransformGraph()))
 				{
-					((List)routedEdges).add((object)tSDEdge);
+					((List)routedEdges).add((object)inputEdge);
 				}
 			}
 			NodeList frozenEdges = new NodeList();
-			Iterator iterator2 = ((List)graphs).iterator();
-			while (iterator2.hasNext())
+			Iterator graphIterator = ((List)graphs).iterator();
+			while (graphIterator.hasNext())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
-				((List)frozenEdges).addAll((Collection)tSDGraph2.edges());
+				TSDGraph frozenGraph = (TSDGraph)graphIterator.next();
+				((List)frozenEdges).addAll((Collection)frozenGraph.edges());
 			}
 			((List)frozenEdges).addAll((Collection)TSCommonGraphLayoutHelper.getIntergraphEdgeList(graphSet));
 			((List)frozenEdges).removeAll((Collection)new NodeSet((Collection)routedEdges));
@@ -3627,94 +3627,94 @@ namespace com.soldetro.common
 			((LayoutSettings2)routeCache).Graph((TSDGraph)((List)graphs).get(0));
 			((LayoutSettings2)routeCache).FixedNodes(movableConnectors);
 			routeCache.SetLabelsFromList((List)fixedLabels);
-			Iterator iterator3 = ((List)routedEdges).iterator();
-			while (iterator3.hasNext())
+			Iterator routeIterator = ((List)routedEdges).iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)iterator3.next();
-				((LayoutSettings2)routeCache).SetEdgeWeight(tSDEdge2, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), tSDEdge2));
-				((LayoutSettings2)routeCache).SetEdgeCost(tSDEdge2, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), tSDEdge2));
+				TSDEdge routedEdge = (TSDEdge)routeIterator.next();
+				((LayoutSettings2)routeCache).SetEdgeWeight(routedEdge, TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), routedEdge));
+				((LayoutSettings2)routeCache).SetEdgeCost(routedEdge, TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), routedEdge));
 			}
-			iterator3 = ((List)graphs).iterator();
-			while (iterator3.hasNext())
+			routeIterator = ((List)graphs).iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDGraph tSDGraph3 = (TSDGraph)iterator3.next();
-				Iterator iterator4 = tSDGraph3.nodes().iterator();
-				while (iterator4.hasNext())
+				TSDGraph nodeGraph = (TSDGraph)routeIterator.next();
+				Iterator nodeIterator = nodeGraph.nodes().iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode node = (TSDNode)iterator4.next();
-					routeCache.SetNodeAllSides(node, num != 0 || tSRoutingInputTailor.getFixedPosition(node));
-					routeCache.SetNodeSelectedAndLocked(node, num2 != 0 || tSRoutingInputTailor.getFixedSize(node));
+					TSDNode node = (TSDNode)nodeIterator.next();
+					routeCache.SetNodeAllSides(node, allFixedPositions != 0 || routingInput.getFixedPosition(node));
+					routeCache.SetNodeSelectedAndLocked(node, allFixedSizes != 0 || routingInput.getFixedSize(node));
 				}
 			}
-			iterator3 = ((List)graphs).iterator();
-			while (iterator3.hasNext())
+			routeIterator = ((List)graphs).iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDGraph graph = (TSDGraph)iterator3.next();
+				TSDGraph graph = (TSDGraph)routeIterator.next();
 				routeCache.SetGraphRouted(graph, true);
 			}
-			iterator3 = ((List)frozenEdges).iterator();
-			while (iterator3.hasNext())
+			routeIterator = ((List)frozenEdges).iterator();
+			while (routeIterator.hasNext())
 			{
-				TSDEdge tSDEdge3 = (TSDEdge)iterator3.next();
-				if (num != 0 || (tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge3.getSourceNode()) && tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge3.getTargetNode())))
+				TSDEdge frozenEdge = (TSDEdge)routeIterator.next();
+				if (allFixedPositions != 0 || (routingInput.getFixedPosition((TSDNode)frozenEdge.getSourceNode()) && routingInput.getFixedPosition((TSDNode)frozenEdge.getTargetNode())))
 				{
-					((LayoutSettings4)routeCache).SetEdgeMarked(tSDEdge3, true);
+					((LayoutSettings4)routeCache).SetEdgeMarked(frozenEdge, true);
 				}
 			}
 			// Edge spacings are halved, and the horizontal and vertical inputs are crossed over,
 			// as in RouteSideNodeEdges.
-			routeCache.SetEdgeVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-			routeCache.SetEdgeHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
-			((LayoutSettings4)routeCache).SetDefaultGraphVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenNodes() / 2.0);
-			((LayoutSettings4)routeCache).SetDefaultGraphHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenNodes() / 2.0);
-			routeCache.SetDefaultHorizontalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-			routeCache.SetDefaultVerticalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+			routeCache.SetEdgeVerticalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
+			routeCache.SetEdgeHorizontalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
+			((LayoutSettings4)routeCache).SetDefaultGraphVerticalSpacing(routingInput.getHorizontalSpacingBetweenNodes() / 2.0);
+			((LayoutSettings4)routeCache).SetDefaultGraphHorizontalSpacing(routingInput.getVerticalSpacingBetweenNodes() / 2.0);
+			routeCache.SetDefaultHorizontalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
+			routeCache.SetDefaultVerticalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
 			routeCache.AddEdges((List)routedEdges);
 			((AlgorithmBase)connectorLayout).a((GraphObjectBase)routeCache);
 			connectorLayout.c();
-			int num6 = graphManager.numberOfConnectorLabels() + graphManager.numberOfEdgeLabels() + graphManager.numberOfNodeLabels();
-			if (num6 > 0 && bridge.IsPerformLabeling())
+			int labelCount = graphManager.numberOfConnectorLabels() + graphManager.numberOfEdgeLabels() + graphManager.numberOfNodeLabels();
+			if (labelCount > 0 && bridge.IsPerformLabeling())
 			{
 				DirectLabelLayout labelLayout = new DirectLabelLayout();
 				GraphRegistry registry = new GraphRegistry();
 				((LayoutSettings2)registry).Graph((TSDGraph)((List)graphs).get(0));
 				((LayoutSettings2)registry).FixedNodes(movableConnectors);
 				registry.SetLabelsFromList((List)fixedLabels);
-				Iterator iterator5 = ((List)graphs).iterator();
-				while (iterator5.hasNext())
+				Iterator labelIterator = ((List)graphs).iterator();
+				while (labelIterator.hasNext())
 				{
-					TSDGraph tSDGraph4 = (TSDGraph)iterator5.next();
-					registry.AddGraph(tSDGraph4);
-					registry.SetData(tSDGraph4, LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), tSDGraph4, false));
-					Iterator iterator6 = tSDGraph4.nodes().iterator();
-					while (iterator6.hasNext())
+					TSDGraph labelGraph = (TSDGraph)labelIterator.next();
+					registry.AddGraph(labelGraph);
+					registry.SetData(labelGraph, LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), labelGraph, false));
+					Iterator labelNodeIterator = labelGraph.nodes().iterator();
+					while (labelNodeIterator.hasNext())
 					{
-						TSDNode tSDNode = (TSDNode)iterator6.next();
-						registry.SetNodeAllSides(tSDNode, num != 0 || tSRoutingInputTailor.getFixedPosition(tSDNode));
-						registry.SetNodeSelectedAndLocked(tSDNode, num2 != 0 || tSRoutingInputTailor.getFixedSize(tSDNode));
+						TSDNode labelNode = (TSDNode)labelNodeIterator.next();
+						registry.SetNodeAllSides(labelNode, allFixedPositions != 0 || routingInput.getFixedPosition(labelNode));
+						registry.SetNodeSelectedAndLocked(labelNode, allFixedSizes != 0 || routingInput.getFixedSize(labelNode));
 					}
 				}
-				iterator5 = ((List)graphs).iterator();
-				while (iterator5.hasNext())
+				labelIterator = ((List)graphs).iterator();
+				while (labelIterator.hasNext())
 				{
-					TSDGraph tSDGraph5 = (TSDGraph)iterator5.next();
-					registry.SetGraphRouted(tSDGraph5, true);
+					TSDGraph routedGraph = (TSDGraph)labelIterator.next();
+					registry.SetGraphRouted(routedGraph, true);
 				}
-				iterator5 = ((List)frozenEdges).iterator();
-				while (iterator5.hasNext())
+				labelIterator = ((List)frozenEdges).iterator();
+				while (labelIterator.hasNext())
 				{
-					TSDEdge tSDEdge4 = (TSDEdge)iterator5.next();
-					if (num != 0 || (tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge4.getSourceNode()) && tSRoutingInputTailor.getFixedPosition((TSDNode)tSDEdge4.getTargetNode())))
+					TSDEdge labelFrozenEdge = (TSDEdge)labelIterator.next();
+					if (allFixedPositions != 0 || (routingInput.getFixedPosition((TSDNode)labelFrozenEdge.getSourceNode()) && routingInput.getFixedPosition((TSDNode)labelFrozenEdge.getTargetNode())))
 					{
-						((LayoutSettings4)registry).SetEdgeMarked(tSDEdge4, true);
+						((LayoutSettings4)registry).SetEdgeMarked(labelFrozenEdge, true);
 					}
 				}
-				registry.SetEdgeVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-				registry.SetEdgeHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
-				registry.SetDefaultGraphVerticalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenNodes() / 2.0);
-				((LayoutSettings4)registry).SetDefaultGraphHorizontalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenNodes() / 2.0);
-				registry.SetDefaultHorizontalSpacing(tSRoutingInputTailor.getHorizontalSpacingBetweenEdges() / 2.0);
-				registry.SetDefaultVerticalSpacing(tSRoutingInputTailor.getVerticalSpacingBetweenEdges() / 2.0);
+				registry.SetEdgeVerticalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
+				registry.SetEdgeHorizontalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
+				registry.SetDefaultGraphVerticalSpacing(routingInput.getHorizontalSpacingBetweenNodes() / 2.0);
+				((LayoutSettings4)registry).SetDefaultGraphHorizontalSpacing(routingInput.getVerticalSpacingBetweenNodes() / 2.0);
+				registry.SetDefaultHorizontalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
+				registry.SetDefaultVerticalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
 				((AlgorithmBase)labelLayout).a((GraphObjectBase)registry);
 				labelLayout.c();
 			}
@@ -3730,23 +3730,23 @@ namespace com.soldetro.common
 			TSArrayList graphs = new TSArrayList();
 			((List)graphs).add((object)graph);
 			TSNestingManager.buildAllNestedGraphList(graph, graphs, false);
-			TSDNode tSDNode = (TSDNode)graph.getParent();
-			TSConstRect bounds = tSDNode.getBounds();
-			LinkedHashSet linkedHashSet = new LinkedHashSet();
+			TSDNode parentNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = parentNode.getBounds();
+			LinkedHashSet innerNodes = new LinkedHashSet();
 			Iterator iterator = ((List)graphs).iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				((AbstractCollection)linkedHashSet).addAll((Collection)tSDGraph.nodes());
+				TSDGraph member = (TSDGraph)iterator.next();
+				((AbstractCollection)innerNodes).addAll((Collection)member.nodes());
 			}
-			List list = GetCrossingEdges(linkedHashSet);
-			Iterator iterator2 = list.iterator();
-			while (iterator2.hasNext())
+			List crossingEdges = GetCrossingEdges(innerNodes);
+			Iterator edgeIterator = crossingEdges.iterator();
+			while (edgeIterator.hasNext())
 			{
-				TSDEdge edge = (TSDEdge)iterator2.next();
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
 				if (!IsInFixedGraph(edge))
 				{
-					ClipEdgeAtBounds(edge, bounds, ((HashSet)linkedHashSet).contains(edge.getSourceNode()));
+					ClipEdgeAtBounds(edge, bounds, ((HashSet)innerNodes).contains(edge.getSourceNode()));
 				}
 			}
 		}
@@ -3760,8 +3760,8 @@ namespace com.soldetro.common
 			NodeList graphs = new NodeList();
 			((List)graphs).add((object)graphManager.getAnchorGraph());
 			TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), graphs, false);
-			List list = CollectLabels((List)graphs);
-			ShiftLabels(list);
+			List labels = CollectLabels((List)graphs);
+			ShiftLabels(labels);
 			LabelCollector collector = new LabelCollector();
 			LabelOptions options = LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), graphManager.getAnchorGraph(), true);
 			options.SetCollapsed(true);
@@ -3779,26 +3779,26 @@ namespace com.soldetro.common
 			TSArrayList graphs = new TSArrayList();
 			((List)graphs).add((object)graph);
 			TSNestingManager.buildAllNestedGraphList(graph, graphs, false);
-			TSDNode tSDNode = (TSDNode)graph.getParent();
-			TSConstRect bounds = tSDNode.getBounds();
-			LinkedHashSet linkedHashSet = new LinkedHashSet();
+			TSDNode parentNode = (TSDNode)graph.getParent();
+			TSConstRect bounds = parentNode.getBounds();
+			LinkedHashSet innerNodes = new LinkedHashSet();
 			Iterator iterator = ((List)graphs).iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				((AbstractCollection)linkedHashSet).addAll((Collection)tSDGraph.nodes());
+				TSDGraph member = (TSDGraph)iterator.next();
+				((AbstractCollection)innerNodes).addAll((Collection)member.nodes());
 			}
-			List list = GetCrossingEdges(linkedHashSet);
-			if (HasMovableEdge(list))
+			List crossingEdges = GetCrossingEdges(innerNodes);
+			if (HasMovableEdge(crossingEdges))
 			{
-				List list2 = CreateSideNodes(graph, list, (Set)linkedHashSet);
-				RouteSideNodeEdges(graph, list2, (List)graphs);
-				ApplySideNodeRoutes(list2, bounds);
-				Iterator iterator2 = list2.iterator();
-				while (iterator2.hasNext())
+				List sideNodes = CreateSideNodes(graph, crossingEdges, (Set)innerNodes);
+				RouteSideNodeEdges(graph, sideNodes, (List)graphs);
+				ApplySideNodeRoutes(sideNodes, bounds);
+				Iterator sideIterator = sideNodes.iterator();
+				while (sideIterator.hasNext())
 				{
-					TSDNode tSDNode2 = (TSDNode)iterator2.next();
-					graph.discard((TSNode)tSDNode2);
+					TSDNode sideNode = (TSDNode)sideIterator.next();
+					graph.discard((TSNode)sideNode);
 				}
 				graph.updateBounds();
 			}
@@ -3811,11 +3811,11 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List BuildLayoutGroups()
 		{
-			Set set = GetGroupRoots();
+			Set roots = GetGroupRoots();
 			NodeList groups = new NodeList();
 			if (!IsFixedGraph(graphManager.getAnchorGraph()))
 			{
-				CollectLayoutGroups(graphManager.getAnchorGraph(), (List)groups, set);
+				CollectLayoutGroups(graphManager.getAnchorGraph(), (List)groups, roots);
 			}
 			return groups;
 		}
@@ -3843,12 +3843,12 @@ namespace com.soldetro.common
 				iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (tSDEdge.isUnderAnchorGraph())
+					TSDEdge edge = (TSDEdge)iterator.next();
+					if (edge.isUnderAnchorGraph())
 					{
-						TSDGraph transformGraph = (TSDGraph)((TSGEdge)tSDEdge).getTransformGraph();
-						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)tSDEdge.getSourceNode());
-						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)tSDEdge.getTargetNode());
+						TSDGraph transformGraph = (TSDGraph)((TSGEdge)edge).getTransformGraph();
+						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)edge.getSourceNode());
+						RemoveAncestorGraphs((Set)roots, transformGraph, (TSDNode)edge.getTargetNode());
 					}
 				}
 			}
@@ -3859,21 +3859,21 @@ namespace com.soldetro.common
 				iterator = constraintManager.getConstraints().iterator();
 				while (iterator.hasNext())
 				{
-					TSConstraint tSConstraint = (TSConstraint)iterator.next();
-					if (!(tSConstraint is TSRouteConstraint))
+					TSConstraint constraint = (TSConstraint)iterator.next();
+					if (!(constraint is TSRouteConstraint))
 					{
 						continue;
 					}
-					TSRouteConstraint tSRouteConstraint = (TSRouteConstraint)tSConstraint;
-					TSDGraph edgeGraph = (TSDGraph)((PrinoVanMember)tSRouteConstraint.getEdge()).getTransformGraph();
-					Iterator iterator2 = tSRouteConstraint.getNodeList().iterator();
-					while (iterator2.hasNext())
+					TSRouteConstraint routeConstraint = (TSRouteConstraint)constraint;
+					TSDGraph edgeGraph = (TSDGraph)((PrinoVanMember)routeConstraint.getEdge()).getTransformGraph();
+					Iterator nodeIterator = routeConstraint.getNodeList().iterator();
+					while (nodeIterator.hasNext())
 					{
-						TSDNode tSDNode = (TSDNode)iterator2.next();
-						RemoveAncestorGraphs((Set)roots, edgeGraph, tSDNode);
-						if (tSDNode.isExpanded())
+						TSDNode routeNode = (TSDNode)nodeIterator.next();
+						RemoveAncestorGraphs((Set)roots, edgeGraph, routeNode);
+						if (routeNode.isExpanded())
 						{
-							((Set)roots).remove(TSNestingManager.getNestedGraph(tSDNode));
+							((Set)roots).remove(TSNestingManager.getNestedGraph(routeNode));
 						}
 					}
 				}
@@ -3891,57 +3891,57 @@ namespace com.soldetro.common
 		{
 			constraintManagersByGraph.clear();
 			NodeSet routedEdges = new NodeSet();
-			TSArrayList tSArrayList = new TSArrayList((Collection)constraintManager.getConstraints());
-			Iterator iterator = ((List)tSArrayList).iterator();
+			TSArrayList constraints = new TSArrayList((Collection)constraintManager.getConstraints());
+			Iterator iterator = ((List)constraints).iterator();
 			while (iterator.hasNext())
 			{
-				SynoFenConstraint synoFenConstraint = (SynoFenConstraint)iterator.next();
-				if (!synoFenConstraint.checkValidity())
+				SynoFenConstraint constraint = (SynoFenConstraint)iterator.next();
+				if (!constraint.checkValidity())
 				{
-					constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					constraintManager.removeConstraint((TSConstraint)constraint);
 					continue;
 				}
-				TSDGraph tSDGraph = GetConstraintGraph(synoFenConstraint);
-				int layoutStyle = layoutTailor.getLayoutStyle(tSDGraph);
-				if (!SynoFenConstraints.isSupported((TSConstraint)synoFenConstraint, layoutStyle) || (synoFenConstraint.getStyle() & SynoFenConstraints.getStyleFlag(layoutStyle)) == 0)
+				TSDGraph constraintGraph = GetConstraintGraph(constraint);
+				int layoutStyle = layoutTailor.getLayoutStyle(constraintGraph);
+				if (!SynoFenConstraints.isSupported((TSConstraint)constraint, layoutStyle) || (constraint.getStyle() & SynoFenConstraints.getStyleFlag(layoutStyle)) == 0)
 				{
-					constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+					constraintManager.removeConstraint((TSConstraint)constraint);
 					continue;
 				}
-				if (synoFenConstraint is TSRouteConstraint)
+				if (constraint is TSRouteConstraint)
 				{
-					TSRouteConstraint tSRouteConstraint = (TSRouteConstraint)synoFenConstraint;
-					// Only one route constraint per edge is kept. The first one that passes is
+					TSRouteConstraint routeConstraint = (TSRouteConstraint)constraint;
+					// Only one route bundleConstraint per edge is kept. The first one that passes is
 					// accepted and marked fulfilled at once, and later ones for the same edge are
 					// dropped.
-					if (((Set)routedEdges).contains(tSRouteConstraint.getEdge()) || !IsRouteSupported(tSRouteConstraint))
+					if (((Set)routedEdges).contains(routeConstraint.getEdge()) || !IsRouteSupported(routeConstraint))
 					{
-						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+						constraintManager.removeConstraint((TSConstraint)constraint);
 						continue;
 					}
-					GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
-					((Set)routedEdges).add(tSRouteConstraint.getEdge());
-					synoFenConstraint.setFulfilled(true);
+					GetConstraintManager(constraintGraph).addConstraint((TSConstraint)constraint);
+					((Set)routedEdges).add(routeConstraint.getEdge());
+					constraint.setFulfilled(true);
 				}
-				else if (synoFenConstraint is TSBundleConstraint)
+				else if (constraint is TSBundleConstraint)
 				{
-					TSBundleConstraint constraint = (TSBundleConstraint)synoFenConstraint;
-					if (!IsBundleSupported(constraint))
+					TSBundleConstraint bundleConstraint = (TSBundleConstraint)constraint;
+					if (!IsBundleSupported(bundleConstraint))
 					{
-						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+						constraintManager.removeConstraint((TSConstraint)constraint);
 					}
 					else
 					{
-						GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+						GetConstraintManager(constraintGraph).addConstraint((TSConstraint)constraint);
 					}
 				}
-				else if (synoFenConstraint is TSBandFloatingRegionConstraint)
+				else if (constraint is TSBandFloatingRegionConstraint)
 				{
 					if (layoutStyle == 1)
 					{
-						TSHierarchicalLayoutInputTailor tSHierarchicalLayoutInputTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), tSDGraph);
-						int levelDirection = tSHierarchicalLayoutInputTailor.getLevelDirection();
-						int orientation = ((TSBandFloatingRegionConstraint)synoFenConstraint).getOrientation();
+						TSHierarchicalLayoutInputTailor hierarchicalTailor = new TSHierarchicalLayoutInputTailor(bridge.GetInputData(), constraintGraph);
+						int levelDirection = hierarchicalTailor.getLevelDirection();
+						int orientation = ((TSBandFloatingRegionConstraint)constraint).getOrientation();
 						// Level directions 1 and 3 map to orientation 0, and 0 and 2 map to 1. A
 						// band is kept only when its orientation differs from this mapped level
 						// orientation, and is dropped otherwise.
@@ -3955,19 +3955,19 @@ namespace com.soldetro.common
 						}
 						if (levelDirection != orientation)
 						{
-							GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+							GetConstraintManager(constraintGraph).addConstraint((TSConstraint)constraint);
 							continue;
 						}
-						constraintManager.removeConstraint((TSConstraint)synoFenConstraint);
+						constraintManager.removeConstraint((TSConstraint)constraint);
 					}
 					else
 					{
-						GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+						GetConstraintManager(constraintGraph).addConstraint((TSConstraint)constraint);
 					}
 				}
 				else
 				{
-					GetConstraintManager(tSDGraph).addConstraint((TSConstraint)synoFenConstraint);
+					GetConstraintManager(constraintGraph).addConstraint((TSConstraint)constraint);
 				}
 			}
 		}
@@ -3976,22 +3976,22 @@ namespace com.soldetro.common
 		private void CollectMovableConnectors()
 		{
 			movableConnectors = new NodeSet();
-			TSGeneralLayoutInputTailor tSGeneralLayoutInputTailor = new TSGeneralLayoutInputTailor(bridge.GetInputData(), (TSDGraph)null);
+			TSGeneralLayoutInputTailor generalTailor = new TSGeneralLayoutInputTailor(bridge.GetInputData(), (TSDGraph)null);
 			Iterator iterator = movableGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				Iterator iterator2 = tSDGraph.nodes().iterator();
-				while (iterator2.hasNext())
+				TSDGraph movableGraph = (TSDGraph)iterator.next();
+				Iterator nodeIterator = movableGraph.nodes().iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode tSDNode = (TSDNode)iterator2.next();
-					Iterator iterator3 = tSDNode.connectors().iterator();
-					while (iterator3.hasNext())
+					TSDNode node = (TSDNode)nodeIterator.next();
+					Iterator connectorIterator = node.connectors().iterator();
+					while (connectorIterator.hasNext())
 					{
-						TSConnector tSConnector = (TSConnector)iterator3.next();
-						if (tSGeneralLayoutInputTailor.getMovable(tSConnector))
+						TSConnector connector = (TSConnector)connectorIterator.next();
+						if (generalTailor.getMovable(connector))
 						{
-							movableConnectors.add(tSConnector);
+							movableConnectors.add(connector);
 						}
 					}
 				}
@@ -4014,19 +4014,19 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				nodeCounts.put(tSDGraph, (object)new Integer(tSDGraph.numberOfNodes()));
+				TSDGraph member = (TSDGraph)iterator.next();
+				nodeCounts.put(member, (object)new Integer(member.numberOfNodes()));
 			}
 			ListIterator listIterator = allGraphs.listIterator(allGraphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)listIterator.previous();
-				int num = ((Integer)nodeCounts.get(tSDGraph2)).intValue();
-				if (tSDGraph2 != graphManager.getAnchorGraph())
+				TSDGraph child = (TSDGraph)listIterator.previous();
+				int childCount = ((Integer)nodeCounts.get(child)).intValue();
+				if (child != graphManager.getAnchorGraph())
 				{
-					TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)tSDGraph2.getParent()).getOwner();
-					int num2 = ((Integer)nodeCounts.get(tSDGraph3)).intValue();
-					nodeCounts.put(tSDGraph3, (object)new Integer(num2 + num));
+					TSDGraph parentGraph = (TSDGraph)((PrinoVanObject)child.getParent()).getOwner();
+					int parentCount = ((Integer)nodeCounts.get(parentGraph)).intValue();
+					nodeCounts.put(parentGraph, (object)new Integer(parentCount + childCount));
 				}
 			}
 		}
@@ -4041,12 +4041,12 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				PrinoVanTailor tailor = tSDGraph.getTailor();
-				originalLeftMargins.put(tSDGraph, (object)new Double(tailor.getOriginalLeftMargin()));
-				originalRightMargins.put(tSDGraph, (object)new Double(tailor.getOriginalRightMargin()));
-				originalBottomMargins.put(tSDGraph, (object)new Double(tailor.getOriginalBottomMargin()));
-				originalTopMargins.put(tSDGraph, (object)new Double(tailor.getOriginalTopMargin()));
+				TSDGraph member = (TSDGraph)iterator.next();
+				PrinoVanTailor tailor = member.getTailor();
+				originalLeftMargins.put(member, (object)new Double(tailor.getOriginalLeftMargin()));
+				originalRightMargins.put(member, (object)new Double(tailor.getOriginalRightMargin()));
+				originalBottomMargins.put(member, (object)new Double(tailor.getOriginalBottomMargin()));
+				originalTopMargins.put(member, (object)new Double(tailor.getOriginalTopMargin()));
 			}
 		}
 
@@ -4056,12 +4056,12 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				PrinoVanTailor tailor = tSDGraph.getTailor();
-				tailor.setOriginalLeftMargin(((Double)originalLeftMargins.get(tSDGraph)).doubleValue());
-				tailor.setOriginalRightMargin(((Double)originalRightMargins.get(tSDGraph)).doubleValue());
-				tailor.setOriginalBottomMargin(((Double)originalBottomMargins.get(tSDGraph)).doubleValue());
-				tailor.setOriginalTopMargin(((Double)originalTopMargins.get(tSDGraph)).doubleValue());
+				TSDGraph member = (TSDGraph)iterator.next();
+				PrinoVanTailor tailor = member.getTailor();
+				tailor.setOriginalLeftMargin(((Double)originalLeftMargins.get(member)).doubleValue());
+				tailor.setOriginalRightMargin(((Double)originalRightMargins.get(member)).doubleValue());
+				tailor.setOriginalBottomMargin(((Double)originalBottomMargins.get(member)).doubleValue());
+				tailor.setOriginalTopMargin(((Double)originalTopMargins.get(member)).doubleValue());
 			}
 		}
 
@@ -4073,19 +4073,19 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				TSDGraph tSDGraph2 = null;
-				if (tSDGraph != graphManager.getAnchorGraph())
+				TSDGraph member = (TSDGraph)iterator.next();
+				TSDGraph parentGraph = null;
+				if (member != graphManager.getAnchorGraph())
 				{
-					tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
+					parentGraph = TSNestingManager.nestedWithinGraph(member);
 				}
-				if (layoutTailor.isFixed(tSDGraph) || fixedGraphs.contains(tSDGraph2))
+				if (layoutTailor.isFixed(member) || fixedGraphs.contains(parentGraph))
 				{
-					fixedGraphs.add(tSDGraph);
+					fixedGraphs.add(member);
 				}
 				else
 				{
-					movableGraphs.add(tSDGraph);
+					movableGraphs.add(member);
 				}
 			}
 		}
@@ -4117,71 +4117,71 @@ namespace com.soldetro.common
 			{
 				return;
 			}
-			TSArrayList tSArrayList = new TSArrayList((Collection)graphManager.intergraphEdges());
-			Iterator iterator = ((List)tSArrayList).iterator();
+			TSArrayList intergraphEdges = new TSArrayList((Collection)graphManager.intergraphEdges());
+			Iterator iterator = ((List)intergraphEdges).iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (!tSDEdge.isUnderAnchorGraph() || !TouchesFixedGraph(tSDEdge))
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (!edge.isUnderAnchorGraph() || !TouchesFixedGraph(edge))
 				{
 					continue;
 				}
-				TSDNode tSDNode = (TSDNode)tSDEdge.getSourceNode();
-				TSDNode tSDNode2 = (TSDNode)tSDEdge.getTargetNode();
-				TSDGraph tSDGraph2 = (TSDGraph)((PrinoVanObject)tSDNode).getOwner();
-				TSDGraph tSDGraph3 = (TSDGraph)((PrinoVanObject)tSDNode2).getOwner();
-				frozenEdgeLabels.addAll((Collection)tSDEdge.labels());
-				Iterator iterator2 = tSDEdge.labels().iterator();
-				while (iterator2.hasNext())
+				TSDNode sourceNode = (TSDNode)edge.getSourceNode();
+				TSDNode targetNode = (TSDNode)edge.getTargetNode();
+				TSDGraph sourceGraph = (TSDGraph)((PrinoVanObject)sourceNode).getOwner();
+				TSDGraph targetGraph = (TSDGraph)((PrinoVanObject)targetNode).getOwner();
+				frozenEdgeLabels.addAll((Collection)edge.labels());
+				Iterator labelIterator = edge.labels().iterator();
+				while (labelIterator.hasNext())
 				{
-					TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator2.next();
+					TSEdgeLabel label = (TSEdgeLabel)labelIterator.next();
 					// Labels on these edges are fixed for the layout. Only those that were not
 					// fixed before are recorded, so only they are released later.
-					if (!labelingTailor.getFixed(tSEdgeLabel))
+					if (!labelingTailor.getFixed(label))
 					{
-						labelingTailor.setFixed(tSEdgeLabel, true);
-						temporarilyFixedLabels.add((object)tSEdgeLabel);
+						labelingTailor.setFixed(label, true);
+						temporarilyFixedLabels.add((object)label);
 					}
 				}
-				if (IsFixedGraph(tSDGraph2))
+				if (IsFixedGraph(sourceGraph))
 				{
-					TSDNode tSDNode3 = (TSDNode)tSDGraph2.getParent();
-					while (IsFixedGraph((TSDGraph)((PrinoVanObject)tSDNode3).getOwner()))
+					TSDNode sourceProxy = (TSDNode)sourceGraph.getParent();
+					while (IsFixedGraph((TSDGraph)((PrinoVanObject)sourceProxy).getOwner()))
 					{
-						tSDNode3 = (TSDNode)((TSDGraph)((PrinoVanObject)tSDNode3).getOwner()).getParent();
+						sourceProxy = (TSDNode)((TSDGraph)((PrinoVanObject)sourceProxy).getOwner()).getParent();
 					}
-					originalSourceNodes.put(tSDEdge, tSDEdge.getSourceNode());
-					originalSourceConnectors.put(tSDEdge, tSDEdge.getSourceConnector());
-					originalSourceSides.put(tSDEdge, (object)new Integer(TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), tSDEdge)));
+					originalSourceNodes.put(edge, edge.getSourceNode());
+					originalSourceConnectors.put(edge, edge.getSourceConnector());
+					originalSourceSides.put(edge, (object)new Integer(TSCommonGraphLayoutHelper.getSourceAttachmentSides(bridge.GetInputData(), edge)));
 					// An edge must be removed from the manager before its endpoint changes, and
 					// reinserted afterwards.
-					graphManager.remove((TSEdge)tSDEdge);
-					TSConnector tSConnector = tSDNode3.addConnector();
-					tSConnector.setCenter(tSDNode.getCenter());
-					tSDEdge.setSourceNode((TSNode)tSDNode3);
-					tSDEdge.setSourceConnector(tSConnector);
-					routingTailor.setSourceAttachmentSide(tSDEdge, 15);
-					graphManager.insert((TSEdge)tSDEdge);
-					proxyConnectors.add(tSConnector);
+					graphManager.remove((TSEdge)edge);
+					TSConnector sourceConnector = sourceProxy.addConnector();
+					sourceConnector.setCenter(sourceNode.getCenter());
+					edge.setSourceNode((TSNode)sourceProxy);
+					edge.setSourceConnector(sourceConnector);
+					routingTailor.setSourceAttachmentSide(edge, 15);
+					graphManager.insert((TSEdge)edge);
+					proxyConnectors.add(sourceConnector);
 				}
-				if (IsFixedGraph(tSDGraph3))
+				if (IsFixedGraph(targetGraph))
 				{
-					TSDNode tSDNode4 = (TSDNode)tSDGraph3.getParent();
-					while (IsFixedGraph((TSDGraph)((PrinoVanObject)tSDNode4).getOwner()))
+					TSDNode targetProxy = (TSDNode)targetGraph.getParent();
+					while (IsFixedGraph((TSDGraph)((PrinoVanObject)targetProxy).getOwner()))
 					{
-						tSDNode4 = (TSDNode)((TSDGraph)((PrinoVanObject)tSDNode4).getOwner()).getParent();
+						targetProxy = (TSDNode)((TSDGraph)((PrinoVanObject)targetProxy).getOwner()).getParent();
 					}
-					originalTargetNodes.put(tSDEdge, tSDEdge.getTargetNode());
-					originalTargetConnectors.put(tSDEdge, tSDEdge.getTargetConnector());
-					originalTargetSides.put(tSDEdge, (object)new Integer(TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), tSDEdge)));
-					graphManager.remove((TSEdge)tSDEdge);
-					TSConnector tSConnector2 = tSDNode4.addConnector();
-					tSConnector2.setCenter(tSDNode2.getCenter());
-					tSDEdge.setTargetNode((TSNode)tSDNode4);
-					tSDEdge.setTargetConnector(tSConnector2);
-					routingTailor.setTargetAttachmentSide(tSDEdge, 15);
-					graphManager.insert((TSEdge)tSDEdge);
-					proxyConnectors.add(tSConnector2);
+					originalTargetNodes.put(edge, edge.getTargetNode());
+					originalTargetConnectors.put(edge, edge.getTargetConnector());
+					originalTargetSides.put(edge, (object)new Integer(TSCommonGraphLayoutHelper.getTargetAttachmentSides(bridge.GetInputData(), edge)));
+					graphManager.remove((TSEdge)edge);
+					TSConnector targetConnector = targetProxy.addConnector();
+					targetConnector.setCenter(targetNode.getCenter());
+					edge.setTargetNode((TSNode)targetProxy);
+					edge.setTargetConnector(targetConnector);
+					routingTailor.setTargetAttachmentSide(edge, 15);
+					graphManager.insert((TSEdge)edge);
+					proxyConnectors.add(targetConnector);
 				}
 			}
 		}
@@ -4196,79 +4196,79 @@ namespace com.soldetro.common
 			Iterator iterator = allGraphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tSDGraph = (TSDGraph)iterator.next();
-				tSDGraph.setUpdateOriginalMargins(false);
+				TSDGraph member = (TSDGraph)iterator.next();
+				member.setUpdateOriginalMargins(false);
 			}
-			TSConstRect[] array = CaptureFrameBounds(allGraphs);
-			Iterator iterator2 = frozenEdgeLabels.iterator();
-			while (iterator2.hasNext())
+			TSConstRect[] frameBounds = CaptureFrameBounds(allGraphs);
+			Iterator frozenIterator = frozenEdgeLabels.iterator();
+			while (frozenIterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator2.next();
-				((TSDEdge)tSEdgeLabel.getOwner()).remove(tSEdgeLabel);
+				TSEdgeLabel frozenLabel = (TSEdgeLabel)frozenIterator.next();
+				((TSDEdge)frozenLabel.getOwner()).remove(frozenLabel);
 			}
-			List list = graphManager.buildEdges();
-			Iterator iterator3 = list.iterator();
-			while (iterator3.hasNext())
+			List edges = graphManager.buildEdges();
+			Iterator edgeIterator = edges.iterator();
+			while (edgeIterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator3.next();
-				if (originalSourceNodes.containsKey(tSDEdge))
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
+				if (originalSourceNodes.containsKey(edge))
 				{
-					int layoutStyle = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)tSDEdge.getSourceNode()).getOwner());
-					TSConstPoint sourceClippingPoint = tSDEdge.getSourceClippingPoint();
-					graphManager.remove((TSEdge)tSDEdge);
-					((TSDNode)tSDEdge.getSourceNode()).discard(tSDEdge.getSourceConnector());
-					tSDEdge.setSourceNode((TSNode)originalSourceNodes.get(tSDEdge));
-					tSDEdge.setSourceConnector((TSConnector)originalSourceConnectors.get(tSDEdge));
-					routingTailor.setSourceAttachmentSide(tSDEdge, ((Integer)originalSourceSides.get(tSDEdge)).intValue());
-					graphManager.insert((TSEdge)tSDEdge);
-					if (layoutStyle == 1 || layoutStyle == 2)
+					int sourceLayoutStyle = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)edge.getSourceNode()).getOwner());
+					TSConstPoint sourceClippingPoint = edge.getSourceClippingPoint();
+					graphManager.remove((TSEdge)edge);
+					((TSDNode)edge.getSourceNode()).discard(edge.getSourceConnector());
+					edge.setSourceNode((TSNode)originalSourceNodes.get(edge));
+					edge.setSourceConnector((TSConnector)originalSourceConnectors.get(edge));
+					routingTailor.setSourceAttachmentSide(edge, ((Integer)originalSourceSides.get(edge)).intValue());
+					graphManager.insert((TSEdge)edge);
+					if (sourceLayoutStyle == 1 || sourceLayoutStyle == 2)
 					{
-						tSDEdge.addPathNode(tSDEdge.getSourceEdge(), sourceClippingPoint);
+						edge.addPathNode(edge.getSourceEdge(), sourceClippingPoint);
 					}
 				}
-				if (originalTargetNodes.containsKey(tSDEdge))
+				if (originalTargetNodes.containsKey(edge))
 				{
-					int layoutStyle2 = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)tSDEdge.getTargetNode()).getOwner());
-					TSConstPoint targetClippingPoint = tSDEdge.getTargetClippingPoint();
-					graphManager.remove((TSEdge)tSDEdge);
-					((TSDNode)tSDEdge.getTargetNode()).discard(tSDEdge.getTargetConnector());
-					tSDEdge.setTargetNode((TSNode)originalTargetNodes.get(tSDEdge));
-					tSDEdge.setTargetConnector((TSConnector)originalTargetConnectors.get(tSDEdge));
-					routingTailor.setTargetAttachmentSide(tSDEdge, ((Integer)originalTargetSides.get(tSDEdge)).intValue());
-					graphManager.insert((TSEdge)tSDEdge);
-					if (layoutStyle2 == 1 || layoutStyle2 == 2)
+					int targetLayoutStyle = layoutTailor.getLayoutStyle((TSDGraph)((PrinoVanObject)edge.getTargetNode()).getOwner());
+					TSConstPoint targetClippingPoint = edge.getTargetClippingPoint();
+					graphManager.remove((TSEdge)edge);
+					((TSDNode)edge.getTargetNode()).discard(edge.getTargetConnector());
+					edge.setTargetNode((TSNode)originalTargetNodes.get(edge));
+					edge.setTargetConnector((TSConnector)originalTargetConnectors.get(edge));
+					routingTailor.setTargetAttachmentSide(edge, ((Integer)originalTargetSides.get(edge)).intValue());
+					graphManager.insert((TSEdge)edge);
+					if (targetLayoutStyle == 1 || targetLayoutStyle == 2)
 					{
-						tSDEdge.addPathNode(tSDEdge.getTargetEdge(), targetClippingPoint);
+						edge.addPathNode(edge.getTargetEdge(), targetClippingPoint);
 					}
 				}
 			}
 			RouteStraightIntergraphEdges();
 			RouteAroundFixedGraphs();
 			// Frame bounds are restored twice, because label layout can change bounds again.
-			RestoreFrameBounds(allGraphs, array);
-			Iterator iterator4 = frozenEdgeLabels.iterator();
-			while (iterator4.hasNext())
+			RestoreFrameBounds(allGraphs, frameBounds);
+			Iterator labelIterator = frozenEdgeLabels.iterator();
+			while (labelIterator.hasNext())
 			{
-				TSEdgeLabel label = (TSEdgeLabel)iterator4.next();
+				TSEdgeLabel label = (TSEdgeLabel)labelIterator.next();
 				((TSDEdge)label.getOwner()).insert(label);
 				label.ltShiftBounds();
 			}
-			iterator4 = temporarilyFixedLabels.iterator();
-			while (iterator4.hasNext())
+			labelIterator = temporarilyFixedLabels.iterator();
+			while (labelIterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)iterator4.next();
-				labelingTailor.setFixed(tSEdgeLabel2, false);
+				TSEdgeLabel releasedLabel = (TSEdgeLabel)labelIterator.next();
+				labelingTailor.setFixed(releasedLabel, false);
 			}
 			if (!frozenEdgeLabels.isEmpty())
 			{
 				LayoutEdgeLabels(graphManager.getAnchorGraph(), frozenEdgeLabels);
 			}
-			RestoreFrameBounds(allGraphs, array);
-			Iterator iterator5 = allGraphs.iterator();
-			while (iterator5.hasNext())
+			RestoreFrameBounds(allGraphs, frameBounds);
+			Iterator thawIterator = allGraphs.iterator();
+			while (thawIterator.hasNext())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)iterator5.next();
-				tSDGraph2.setUpdateOriginalMargins(true);
+				TSDGraph thawedGraph = (TSDGraph)thawIterator.next();
+				thawedGraph.setUpdateOriginalMargins(true);
 			}
 		}
 
@@ -4292,7 +4292,7 @@ namespace com.soldetro.common
 		{
 			bridge = (LayoutServiceBridge)e();
 			graphManager = bridge.GetGraphManager();
-			bool num = graphManager.isMaintainParentNodeCenterOnMove();
+			bool maintainedParentCenter = graphManager.isMaintainParentNodeCenterOnMove();
 			// Turned off for the whole run. Methods such as LayoutSingleGraph save and restore
 			// each parent's centre themselves.
 			graphManager.setMaintainParentNodeCenterOnMove(false);
@@ -4304,16 +4304,16 @@ namespace com.soldetro.common
 				// before their children. CountNodes, CaptureFrameBounds and the reverse loops rely
 				// on this order.
 				TSNestingManager.buildAllNestedGraphList(graphManager.getAnchorGraph(), allGraphs, false);
-				int num2 = 0;
+				int totalNodes = 0;
 				Iterator iterator = allGraphs.iterator();
 				while (iterator.hasNext())
 				{
-					TSDGraph tSDGraph = (TSDGraph)iterator.next();
-					num2 += tSDGraph.numberOfNodes();
+					TSDGraph member = (TSDGraph)iterator.next();
+					totalNodes += member.numberOfNodes();
 				}
 				// The cache is sized by the total node count of all graphs, so it can hold one
 				// value per node.
-				nodeValueCache = new NodeValueCache(num2);
+				nodeValueCache = new NodeValueCache(totalNodes);
 				((AlgorithmBase)this).b((GraphObjectBase)nodeValueCache);
 				SaveOriginalMargins();
 				CountNodes();
@@ -4326,17 +4326,17 @@ namespace com.soldetro.common
 				{
 					constraintManager = new SynoFenConstraintManager();
 				}
-				// The caller's drawing-fitting value is kept in val and put back after the first
+				// The caller's drawing-fitting value is kept in requestedFitting and put back after the first
 				// pass. The first pass may run with fitting forced to zero.
-				double val = layoutTailor.getDrawingFitting();
+				double requestedFitting = layoutTailor.getDrawingFitting();
 				int needsFitting = 0;
-				Iterator iterator2 = movableGraphs.iterator();
-				while (iterator2.hasNext())
+				Iterator movableIterator = movableGraphs.iterator();
+				while (movableIterator.hasNext())
 				{
-					TSDGraph tSDGraph2 = (TSDGraph)iterator2.next();
+					TSDGraph movableGraph = (TSDGraph)movableIterator.next();
 					// useHierarchicalFitting is false here, so only a movable graph of style 2
 					// turns on the two-pass fitting.
-					if ((useHierarchicalFitting && bridge.GetLayoutStyle(tSDGraph2) == 1) || bridge.GetLayoutStyle(tSDGraph2) == 2)
+					if ((useHierarchicalFitting && bridge.GetLayoutStyle(movableGraph) == 1) || bridge.GetLayoutStyle(movableGraph) == 2)
 					{
 						needsFitting = 1;
 						break;
@@ -4352,40 +4352,40 @@ namespace com.soldetro.common
 				targetWidth = 0.0;
 				targetHeight = 0.0;
 				ExecuteLayout();
-				layoutTailor.setDrawingFitting(val);
-				double num3 = bridge.GetGraphManager().getMainDisplayGraph().getHeight();
-				double num4 = bridge.GetGraphManager().getMainDisplayGraph().getWidth();
-				double num5 = num4 * num3;
-				double num6 = 0.0;
-				Iterator iterator3 = bridge.GetGraphManager().getMainDisplayGraph().nodes().iterator();
-				while (iterator3.hasNext())
+				layoutTailor.setDrawingFitting(requestedFitting);
+				double height = bridge.GetGraphManager().getMainDisplayGraph().getHeight();
+				double width = bridge.GetGraphManager().getMainDisplayGraph().getWidth();
+				double drawingArea = width * height;
+				double nodeArea = 0.0;
+				Iterator nodeIterator = bridge.GetGraphManager().getMainDisplayGraph().nodes().iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode tSDNode = (TSDNode)iterator3.next();
-					num6 += tSDNode.getArea();
+					TSDNode node = (TSDNode)nodeIterator.next();
+					nodeArea += node.getArea();
 				}
-				int num7 = bridge.GetGraphManager().getMainDisplayGraph().numberOfNodes();
+				int nodeCount = bridge.GetGraphManager().getMainDisplayGraph().numberOfNodes();
 				// Fitting is considered only when the average node area is at most a quarter of
 				// the drawing area. Example: a 400 by 100 drawing has area 40000, so the average
 				// node area must be at most 10000. With zero nodes the average is 0/0 = NaN, the
 				// comparison is false, and no refit happens.
-				bool flag = num6 / (double)num7 <= num5 / 4.0;
+				bool refit = nodeArea / (double)nodeCount <= drawingArea / 4.0;
 				if (bridge.IsIncrementalLayout() || needsFitting == 0)
 				{
-					flag = false;
+					refit = false;
 				}
-				if (bridge.GetOperationCode() == 1000 && val != 0.0 && flag)
+				if (bridge.GetOperationCode() == 1000 && requestedFitting != 0.0 && refit)
 				{
-					// This derives a target box with aspect ratio val and the same area as the
-					// drawing, then enlarges both sides by 1.4. Example: area 40000 and val 1 give
+					// This derives a target box with aspect ratio requestedFitting and the same area as the
+					// drawing, then enlarges both sides by 1.4. Example: area 40000 and requestedFitting 1 give
 					// height 200 and width 200, which become 280 by 280.
-					targetHeight = Math.sqrt(num5 / val);
-					targetWidth = targetHeight * val;
+					targetHeight = Math.sqrt(drawingArea / requestedFitting);
+					targetWidth = targetHeight * requestedFitting;
 					targetHeight *= 1.4;
 					targetWidth *= 1.4;
 					// The second pass runs only when width/height falls outside 0.8 to 1.2 times
-					// val. Example: 400/100 = 4 is well above 1.2 for val 1, so the layout is
+					// requestedFitting. Example: 400/100 = 4 is well above 1.2 for requestedFitting 1, so the layout is
 					// redone with targetWidth and targetHeight set.
-					if (num4 / num3 > val * 1.2 || num4 / num3 < val * 0.8)
+					if (width / height > requestedFitting * 1.2 || width / height < requestedFitting * 0.8)
 					{
 						// Original margins are restored before rerunning, so the second pass does
 						// not start from margins the first pass enlarged.
@@ -4396,7 +4396,7 @@ namespace com.soldetro.common
 			}
 			finally
 			{
-				graphManager.setMaintainParentNodeCenterOnMove(num);
+				graphManager.setMaintainParentNodeCenterOnMove(maintainedParentCenter);
 			}
 		}
 
@@ -4444,9 +4444,9 @@ namespace com.soldetro.common
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
 			internal static double AddToOffset(PointOffset pointOffset, double amount)
 			{
-				double num = pointOffset.offset + amount;
-				pointOffset.offset = num;
-				return num;
+				double sum = pointOffset.offset + amount;
+				pointOffset.offset = sum;
+				return sum;
 			}
 
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
@@ -4478,45 +4478,45 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public virtual int compare(object first, object second)
 			{
-				TSDNode tSDNode = (TSDNode)first;
-				TSDNode tSDNode2 = (TSDNode)second;
-				Integer integer = (Integer)levels.get(first);
-				Integer integer2 = (Integer)levels.get(second);
-				int num = ((integer == null) ? 0 : integer.intValue());
-				int num2 = ((integer2 == null) ? 0 : integer2.intValue());
-				double num3;
-				double num4;
+				TSDNode firstNode = (TSDNode)first;
+				TSDNode secondNode = (TSDNode)second;
+				Integer firstEntry = (Integer)levels.get(first);
+				Integer secondEntry = (Integer)levels.get(second);
+				int firstLevel = ((firstEntry == null) ? 0 : firstEntry.intValue());
+				int secondLevel = ((secondEntry == null) ? 0 : secondEntry.intValue());
+				double firstPosition;
+				double secondPosition;
 				if (direction == 1 || direction == 3)
 				{
-					num3 = tSDNode.getCenterX();
-					num4 = tSDNode2.getCenterX();
+					firstPosition = firstNode.getCenterX();
+					secondPosition = secondNode.getCenterX();
 				}
 				else
 				{
-					num3 = tSDNode.getCenterY();
-					num4 = tSDNode2.getCenterY();
+					firstPosition = firstNode.getCenterY();
+					secondPosition = secondNode.getCenterY();
 				}
-				if (num < num2)
+				if (firstLevel < secondLevel)
 				{
 					return -1;
 				}
-				if (num == num2)
+				if (firstLevel == secondLevel)
 				{
-					if (num3 < num4)
+					if (firstPosition < secondPosition)
 					{
 						return -1;
 					}
-					if (num3 == num4)
+					if (firstPosition == secondPosition)
 					{
 						return 0;
 					}
-					if (num3 > num4)
+					if (firstPosition > secondPosition)
 					{
 						return 1;
 					}
 					return 0;
 				}
-				if (num > num2)
+				if (firstLevel > secondLevel)
 				{
 					return 1;
 				}
