@@ -28,160 +28,160 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateConnectorCandidates(TSConnectorLabel label)
 		{
-			TSConnector tSConnector = (TSConnector)label.getOwner();
-			TSDNode tSDNode = (TSDNode)tSConnector.getOwner();
-			List list = new NodeList();
+			TSConnector connector = (TSConnector)label.getOwner();
+			TSDNode node = (TSDNode)connector.getOwner();
+			List candidates = new NodeList();
 			int labelRotation = options.GetConnectorLabelKind(label);
-			int num = ((LabelStore)options).GetConnectorLabelSide(label);
-			if (num == 0)
+			int labelSide = ((LabelStore)options).GetConnectorLabelSide(label);
+			if (labelSide == 0)
 			{
-				((List)list).addAll(CreateCandidatesAroundConnector(label, 1.0));
+				((List)candidates).addAll(CreateCandidatesAroundConnector(label, 1.0));
 			}
 			else
 			{
-				if (num == 1)
+				if (labelSide == 1)
 				{
-					TSConstRect bounds = tSDNode.getBounds();
+					TSConstRect bounds = node.getBounds();
 					// If the connector reaches outside its node, its own bounds are used, so
 					// candidates still surround it.
-					if (bounds.getRight() < tSConnector.getRight() || bounds.getLeft() > tSConnector.getLeft() || bounds.getTop() < tSConnector.getTop() || bounds.getBottom() > tSConnector.getBottom())
+					if (bounds.getRight() < connector.getRight() || bounds.getLeft() > connector.getLeft() || bounds.getTop() < connector.getTop() || bounds.getBottom() > connector.getBottom())
 					{
-						bounds = tSConnector.getBounds();
+						bounds = connector.getBounds();
 					}
-					((List)list).addAll(CreateCandidatesAlongRect(label, bounds));
+					((List)candidates).addAll(CreateCandidatesAlongRect(label, bounds));
 				}
-				else if (num == 2)
+				else if (labelSide == 2)
 				{
 					if (labelRotation == 4)
 					{
 						LabelBox.EnsureLoaded();
-						((List)list).@add(new LabelBox(tSConnector.getCenterX(), tSConnector.getCenterY(), label));
-						((List)list).addAll(CreateCandidatesAroundConnector(label, 4.0));
+						((List)candidates).@add(new LabelBox(connector.getCenterX(), connector.getCenterY(), label));
+						((List)candidates).addAll(CreateCandidatesAroundConnector(label, 4.0));
 					}
 					else
 					{
-						((List)list).addAll(CreateCandidatesAlongRect(label, tSConnector.getBounds()));
+						((List)candidates).addAll(CreateCandidatesAlongRect(label, connector.getBounds()));
 					}
 				}
 			}
-			return (List)list;
+			return (List)candidates;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateCandidatesAroundConnector(TSConnectorLabel label, double divisor)
 		{
-			TSConnector tSConnector = (TSConnector)label.getOwner();
-			TSDNode tSDNode = (TSDNode)tSConnector.getOwner();
-			List list = new NodeList();
-			double num = tSConnector.getCenterX();
-			double num2 = tSConnector.getCenterY();
-			double num3 = (double)((tSConnector.getWidth() + PaddedWidth(label)) / 2.0);
-			double num4 = (double)((tSConnector.getHeight() + PaddedHeight(label)) / 2.0);
+			TSConnector connector = (TSConnector)label.getOwner();
+			TSDNode node = (TSDNode)connector.getOwner();
+			List candidates = new NodeList();
+			double centerX = connector.getCenterX();
+			double centerY = connector.getCenterY();
+			double halfWidth = (double)((connector.getWidth() + PaddedWidth(label)) / 2.0);
+			double halfHeight = (double)((connector.getHeight() + PaddedHeight(label)) / 2.0);
 			// The divisor pulls the sample ring inward: 1 puts it just outside the connector, and
 			// 4 puts it a quarter of that distance from the center.
-			num3 /= divisor;
-			num4 /= divisor;
-			TSConstRect tSConstRect = tSDNode.getBounds();
-			TSConstSegment tSConstSegment = new TSConstSegment(num - num3, num2 - num4, num + num3, num2 - num4);
-			((List)list).addAll(SampleSegment((TSConstSegment)tSConstSegment, 2, (TSLabel)label));
-			TSConstSegment tSConstSegment2 = new TSConstSegment(num - num3, num2 + num4, num + num3, num2 + num4);
-			((List)list).addAll(SampleSegment((TSConstSegment)tSConstSegment2, 2, (TSLabel)label));
-			TSConstSegment tSConstSegment3 = new TSConstSegment(num - num3, num2 - num4, num - num3, num2 + num4);
-			((List)list).addAll(SampleSegment((TSConstSegment)tSConstSegment3, 2, (TSLabel)label));
-			TSConstSegment tSConstSegment4 = new TSConstSegment(num + num3, num2 - num4, num + num3, num2 + num4);
-			((List)list).addAll(SampleSegment((TSConstSegment)tSConstSegment4, 2, (TSLabel)label));
-			Iterator iterator = ((List)list).iterator();
+			halfWidth /= divisor;
+			halfHeight /= divisor;
+			TSConstRect nodeBounds = node.getBounds();
+			TSConstSegment bottomSide = new TSConstSegment(centerX - halfWidth, centerY - halfHeight, centerX + halfWidth, centerY - halfHeight);
+			((List)candidates).addAll(SampleSegment((TSConstSegment)bottomSide, 2, (TSLabel)label));
+			TSConstSegment topSide = new TSConstSegment(centerX - halfWidth, centerY + halfHeight, centerX + halfWidth, centerY + halfHeight);
+			((List)candidates).addAll(SampleSegment((TSConstSegment)topSide, 2, (TSLabel)label));
+			TSConstSegment leftSide = new TSConstSegment(centerX - halfWidth, centerY - halfHeight, centerX - halfWidth, centerY + halfHeight);
+			((List)candidates).addAll(SampleSegment((TSConstSegment)leftSide, 2, (TSLabel)label));
+			TSConstSegment rightSide = new TSConstSegment(centerX + halfWidth, centerY - halfHeight, centerX + halfWidth, centerY + halfHeight);
+			((List)candidates).addAll(SampleSegment((TSConstSegment)rightSide, 2, (TSLabel)label));
+			Iterator iterator = ((List)candidates).iterator();
 			while (iterator.hasNext())
 			{
 				LabelBox box = (LabelBox)iterator.next();
 				// Candidates must keep their whole box inside the node. If none fit, the connector
 				// center is used as the only candidate.
-				if (!tSConstRect.contains(box.getBounds()))
+				if (!nodeBounds.contains(box.getBounds()))
 				{
 					iterator.@remove();
 				}
 			}
-			if (((List)list).isEmpty())
+			if (((List)candidates).isEmpty())
 			{
-				((List)list).@add(new LabelBox(num, num2, label));
+				((List)candidates).@add(new LabelBox(centerX, centerY, label));
 			}
-			return (List)list;
+			return (List)candidates;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateCandidatesAlongRect(TSConnectorLabel label, TSConstRect rect)
 		{
-			TSConnector tSConnector = (TSConnector)label.getOwner();
-			List list = new NodeList();
-			TSConstPoint center = tSConnector.getCenter();
-			double num = rect.getCenterX();
-			double num2 = rect.getCenterY();
-			double num3 = PaddedWidth(label);
-			double num4 = PaddedHeight(label);
-			double num5 = (double)((rect.getWidth() + num3) / 2.0);
-			double num6 = (double)((rect.getHeight() + num4) / 2.0);
-			int num7 = options.GetConnectorLabelKind(label);
+			TSConnector connector = (TSConnector)label.getOwner();
+			List candidates = new NodeList();
+			TSConstPoint center = connector.getCenter();
+			double centerX = rect.getCenterX();
+			double centerY = rect.getCenterY();
+			double paddedWidth = PaddedWidth(label);
+			double paddedHeight = PaddedHeight(label);
+			double halfWidth = (double)((rect.getWidth() + paddedWidth) / 2.0);
+			double halfHeight = (double)((rect.getHeight() + paddedHeight) / 2.0);
+			int labelKind = options.GetConnectorLabelKind(label);
 			// Kind 4 is treated as 5, which samples all four sides.
-			if (num7 == 4)
+			if (labelKind == 4)
 			{
-				num7 = 5;
+				labelKind = 5;
 			}
-			double num8 = double.MaxValue;
-			TSSegment tSSegment = null;
-			if (num7 == 0 || num7 == 5)
+			double nearestDistance = double.MaxValue;
+			TSSegment nearestSide = null;
+			if (labelKind == 0 || labelKind == 5)
 			{
-				TSSegment tSSegment2 = new TSSegment(num - num5, num2 + num6, num + num5, num2 + num6);
-				((List)list).addAll(SampleSegment((TSConstSegment)tSSegment2, 2, (TSLabel)label, center));
-				double num9;
-				if ((num9 = (double)Math.abs(num2 + num6 - tSConnector.getCenterY())) < num8)
+				TSSegment topSide = new TSSegment(centerX - halfWidth, centerY + halfHeight, centerX + halfWidth, centerY + halfHeight);
+				((List)candidates).addAll(SampleSegment((TSConstSegment)topSide, 2, (TSLabel)label, center));
+				double distance;
+				if ((distance = (double)Math.abs(centerY + halfHeight - connector.getCenterY())) < nearestDistance)
 				{
-					tSSegment = tSSegment2;
-					num8 = num9;
+					nearestSide = topSide;
+					nearestDistance = distance;
 				}
 			}
-			if (num7 == 1 || num7 == 5)
+			if (labelKind == 1 || labelKind == 5)
 			{
-				TSSegment tSSegment3 = new TSSegment(num - num5, num2 - num6, num + num5, num2 - num6);
-				((List)list).addAll(SampleSegment((TSConstSegment)tSSegment3, 2, (TSLabel)label, center));
-				double num9;
-				if ((num9 = (double)Math.abs(num2 - num6 - tSConnector.getCenterY())) < num8)
+				TSSegment bottomSide = new TSSegment(centerX - halfWidth, centerY - halfHeight, centerX + halfWidth, centerY - halfHeight);
+				((List)candidates).addAll(SampleSegment((TSConstSegment)bottomSide, 2, (TSLabel)label, center));
+				double distance;
+				if ((distance = (double)Math.abs(centerY - halfHeight - connector.getCenterY())) < nearestDistance)
 				{
-					tSSegment = tSSegment3;
-					num8 = num9;
+					nearestSide = bottomSide;
+					nearestDistance = distance;
 				}
 			}
-			if (num7 == 2 || num7 == 5)
+			if (labelKind == 2 || labelKind == 5)
 			{
-				TSSegment tSSegment4 = new TSSegment(num - num5, num2 - num6, num - num5, num2 + num6);
-				((List)list).addAll(SampleSegment((TSConstSegment)tSSegment4, 2, (TSLabel)label, center));
-				double num9;
-				if ((num9 = (double)Math.abs(num - num5 - tSConnector.getCenterX())) < num8)
+				TSSegment leftSide = new TSSegment(centerX - halfWidth, centerY - halfHeight, centerX - halfWidth, centerY + halfHeight);
+				((List)candidates).addAll(SampleSegment((TSConstSegment)leftSide, 2, (TSLabel)label, center));
+				double distance;
+				if ((distance = (double)Math.abs(centerX - halfWidth - connector.getCenterX())) < nearestDistance)
 				{
-					tSSegment = tSSegment4;
-					num8 = num9;
+					nearestSide = leftSide;
+					nearestDistance = distance;
 				}
 			}
-			if (num7 == 3 || num7 == 5)
+			if (labelKind == 3 || labelKind == 5)
 			{
-				TSSegment tSSegment5 = new TSSegment(num + num5, num2 - num6, num + num5, num2 + num6);
-				((List)list).addAll(SampleSegment((TSConstSegment)tSSegment5, 2, (TSLabel)label, center));
-				double num9;
-				if ((num9 = (double)Math.abs(num + num5 - tSConnector.getCenterX())) < num8)
+				TSSegment rightSide = new TSSegment(centerX + halfWidth, centerY - halfHeight, centerX + halfWidth, centerY + halfHeight);
+				((List)candidates).addAll(SampleSegment((TSConstSegment)rightSide, 2, (TSLabel)label, center));
+				double distance;
+				if ((distance = (double)Math.abs(centerX + halfWidth - connector.getCenterX())) < nearestDistance)
 				{
-					tSSegment = tSSegment5;
+					nearestSide = rightSide;
 				}
 			}
 			// This rectangle is the region around the connector center, one padded label size in
 			// each direction. The nearest side is clipped to it, and if it still has length, extra
 			// samples are taken near the connector.
 			TSConstRect.RunStaticInit();
-			TSConstRect tSConstRect = new TSConstRect(tSConnector.getCenterX() - num3, tSConnector.getCenterY() - num4, tSConnector.getCenterX() + num3, tSConnector.getCenterY() + num4);
-			ClipSegment(tSSegment, tSConstRect);
-			if (tSSegment.length() > 1.0)
+			TSConstRect nearRegion = new TSConstRect(connector.getCenterX() - paddedWidth, connector.getCenterY() - paddedHeight, connector.getCenterX() + paddedWidth, connector.getCenterY() + paddedHeight);
+			ClipSegment(nearestSide, nearRegion);
+			if (nearestSide.length() > 1.0)
 			{
-				((List)list).addAll(SampleSegment((TSConstSegment)tSSegment, 4, (TSLabel)label, center));
+				((List)candidates).addAll(SampleSegment((TSConstSegment)nearestSide, 4, (TSLabel)label, center));
 			}
-			return (List)list;
+			return (List)candidates;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,10 +190,10 @@ namespace com.soldetro.common
 			Iterator iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				// Every label gets an empty list first, so AddCandidatesAt and the later passes
+				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
+				// Every label gets an empty candidates first, so AddCandidatesAt and the later passes
 				// can always append to it.
-				candidateCache.Put((TSLabel)tSEdgeLabel, new NodeList());
+				candidateCache.Put((TSLabel)label, new NodeList());
 			}
 			// A zero-length edge gets a single centered candidate at its source point.
 			if (edge.length() > 0f)
@@ -204,10 +204,10 @@ namespace com.soldetro.common
 					iterator = labels.iterator();
 					while (iterator.hasNext())
 					{
-						TSEdgeLabel tSEdgeLabel2 = (TSEdgeLabel)iterator.next();
-						if (options.GetEdgeLabelKind(tSEdgeLabel2) == 3)
+						TSEdgeLabel nearestLabel = (TSEdgeLabel)iterator.next();
+						if (options.GetEdgeLabelKind(nearestLabel) == 3)
 						{
-							((List)candidateCache.Get((TSLabel)tSEdgeLabel2)).@add(CreateNearestCandidate(tSEdgeLabel2));
+							((List)candidateCache.Get((TSLabel)nearestLabel)).@add(CreateNearestCandidate(nearestLabel));
 						}
 					}
 				}
@@ -216,101 +216,101 @@ namespace com.soldetro.common
 			iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel3 = (TSEdgeLabel)iterator.next();
-				List list = candidateCache.Get((TSLabel)tSEdgeLabel3);
+				TSEdgeLabel endLabel = (TSEdgeLabel)iterator.next();
+				List candidates = candidateCache.Get((TSLabel)endLabel);
 				PolyEdgeLabel.ClassInitializer();
-				((List)list).@add(new PolyEdgeLabel(edge.getSourcePoint(), (TSLabel)tSEdgeLabel3, edge.getSourcePoint(), 8, 0f, edge.getSourceEdge()));
+				((List)candidates).@add(new PolyEdgeLabel(edge.getSourcePoint(), (TSLabel)endLabel, edge.getSourcePoint(), 8, 0f, edge.getSourceEdge()));
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SampleEdgeRange(TSDEdge edge, List labels, double start, double end, int placement)
 		{
-			int num = 2000;
-			int num2 = edgeLabelCount;
-			int num3;
-			if (num2 == -1)
+			int budget = 2000;
+			int labelCount = edgeLabelCount;
+			int perLabel;
+			if (labelCount == -1)
 			{
-				num3 = -num;
+				perLabel = -budget;
 			}
 			else
 			{
 				// EdgeSampleBudget is shared across all edge labels: 2000 over 400 labels gives 5
 				// per label. The result is then held between 3 and 10 per label.
-				num3 = num / num2;
+				perLabel = budget / labelCount;
 			}
-			int num4;
-			if ((num4 = num3 * labels.size()) > 10 * labels.size())
+			int sampleCount;
+			if ((sampleCount = perLabel * labels.size()) > 10 * labels.size())
 			{
-				num4 = 10 * labels.size();
+				sampleCount = 10 * labels.size();
 			}
-			if (num4 < 3 * labels.size())
+			if (sampleCount < 3 * labels.size())
 			{
-				num4 = 3 * labels.size();
+				sampleCount = 3 * labels.size();
 			}
 			// At scale 0, each label gets exactly one sample, which overrides the clamp above.
 			if (options.GetScale() == 0)
 			{
-				num4 = labels.size();
+				sampleCount = labels.size();
 			}
-			// The range is split into num4 + 1 steps so that, with placement -1, the samples stop
+			// The range is split into sampleCount + 1 steps so that, with placement -1, the samples stop
 			// one step short of end. Example: range 0..100 with 4 samples gives a step of 20 and
 			// samples at 20, 40, 60 and 80.
-			double num5 = (double)(((double)end - (double)start) / (num4 + 1));
-			double num6;
+			double step = (double)(((double)end - (double)start) / (sampleCount + 1));
+			double distance;
 			switch (placement)
 			{
 			case -1:
-				num6 = (double)start;
+				distance = (double)start;
 				break;
 			case 0:
-				num6 = (double)((double)start + num5 / 2.0);
+				distance = (double)((double)start + step / 2.0);
 				break;
 			case 1:
-				num6 = (double)((double)start + num5);
+				distance = (double)((double)start + step);
 				break;
 			default:
-				num6 = (double)start;
+				distance = (double)start;
 				break;
 			}
 			LabelPlacer.PathCursor cursor = new LabelPlacer.PathCursor(this, edge);
 			Iterator iterator = labels.iterator();
-			// Labels are visited round-robin, so each label gets about num4 / labels.size()
+			// Labels are visited round-robin, so each label gets about sampleCount / labels.size()
 			// samples spread along the range, not all in one spot.
-			for (int i = 0; i < num4; i++)
+			for (int i = 0; i < sampleCount; i++)
 			{
-				num6 += num5;
-				// The cursor only moves forward, so the sample distances must rise. num6 grows on
+				distance += step;
+				// The cursor only moves forward, so the sample distances must rise. distance grows on
 				// every pass, which keeps that order.
-				cursor.EdgeAt(num6);
+				cursor.EdgeAt(distance);
 				if (!iterator.hasNext())
 				{
 					iterator = labels.iterator();
 				}
 				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
-				AddCandidatesAt(label, cursor, num6);
+				AddCandidatesAt(label, cursor, distance);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void PlaceAtEdgeEnd(TSDEdge edge, List labels, bool atTarget)
 		{
-			int num = (atTarget ? 1 : 0);
-			double num2 = ((num != 0) ? (double)edge.length() : 0f);
+			int atTargetFlag = (atTarget ? 1 : 0);
+			double distance = ((atTargetFlag != 0) ? (double)edge.length() : 0f);
 			LabelPlacer.PathCursor cursor = new LabelPlacer.PathCursor(this, edge);
-			cursor.EdgeAt(num2);
+			cursor.EdgeAt(distance);
 			Iterator iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				int num3 = options.GetEdgeLabelKind(tSEdgeLabel);
-				if (num == 0 && num3 == 0)
+				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
+				int labelKind = options.GetEdgeLabelKind(label);
+				if (atTargetFlag == 0 && labelKind == 0)
 				{
-					AddCandidatesAt(tSEdgeLabel, cursor, num2);
+					AddCandidatesAt(label, cursor, distance);
 				}
-				if (num != 0 && num3 == 2)
+				if (atTargetFlag != 0 && labelKind == 2)
 				{
-					AddCandidatesAt(tSEdgeLabel, cursor, num2);
+					AddCandidatesAt(label, cursor, distance);
 				}
 			}
 		}
@@ -318,246 +318,246 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private LabelBox CreateNearestCandidate(TSEdgeLabel label)
 		{
-			TSDEdge tSDEdge = (TSDEdge)label.getOwner();
+			TSDEdge edge = (TSDEdge)label.getOwner();
 			int labelAlignment = ((LabelStore)options).GetEdgeLabelSide(label);
-			double num = double.MaxValue;
-			TSConstPoint tSConstPoint = null;
-			double num2 = 0f;
-			TSConstPoint tSConstPoint2 = null;
+			double bestDistanceSquared = double.MaxValue;
+			TSConstPoint bestCenter = null;
+			double bestDistance = 0f;
+			TSConstPoint bestAnchor = null;
 			int posType = 8;
-			TSPEdge tSPEdge = null;
+			TSPEdge bestSegment = null;
 			TSConstPoint center = label.getCenter();
-			double num3 = 0f;
-			Iterator iterator = tSDEdge.pathIterator();
+			double travelled = 0f;
+			Iterator iterator = edge.pathIterator();
 			while (iterator.hasNext())
 			{
-				TSPEdge tSPEdge2 = (TSPEdge)iterator.next();
-				TSConstPoint sourcePoint = tSPEdge2.getSourcePoint();
-				TSConstPoint targetPoint = tSPEdge2.getTargetPoint();
-				int num4 = GetOrientation(sourcePoint, targetPoint);
-				if (AllowsTopRight(num4, labelAlignment, tSPEdge2))
+				TSPEdge segment = (TSPEdge)iterator.next();
+				TSConstPoint sourcePoint = segment.getSourcePoint();
+				TSConstPoint targetPoint = segment.getTargetPoint();
+				int orientation = GetOrientation(sourcePoint, targetPoint);
+				if (AllowsTopRight(orientation, labelAlignment, segment))
 				{
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint3 = new TSConstPoint(sourcePoint.getX() + (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() + (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint shiftedSource = new TSConstPoint(sourcePoint.getX() + (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() + (double)(PaddedHeight(label) / 2.0));
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint4 = new TSConstPoint(targetPoint.getX() + (double)(PaddedWidth(label) / 2.0), targetPoint.getY() + (double)(PaddedHeight(label) / 2.0));
-					TSConstPoint tSConstPoint5 = ClosestPointOnSegment(tSConstPoint3, tSConstPoint4, center);
-					if ((double)tSConstPoint5.distanceSquared(center) < num)
+					TSConstPoint shiftedTarget = new TSConstPoint(targetPoint.getX() + (double)(PaddedWidth(label) / 2.0), targetPoint.getY() + (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint closest = ClosestPointOnSegment(shiftedSource, shiftedTarget, center);
+					if ((double)closest.distanceSquared(center) < bestDistanceSquared)
 					{
-						tSConstPoint = tSConstPoint5;
-						num = tSConstPoint5.distanceSquared(center);
+						bestCenter = closest;
+						bestDistanceSquared = closest.distanceSquared(center);
 						// The distance is the length of the earlier segments plus the offset along
 						// this one, measured from its shifted start.
-						num2 = num3 + tSConstPoint5.distance(tSConstPoint3);
+						bestDistance = travelled + closest.distance(shiftedSource);
 						TSConstPoint.NoOp();
 						// The anchor is the closest point moved back by the same offset, so it
 						// lies on the path itself.
-						tSConstPoint2 = new TSConstPoint(tSConstPoint.getX() - tSConstPoint3.getX() + sourcePoint.getX(), tSConstPoint.getY() - tSConstPoint3.getY() + sourcePoint.getY());
+						bestAnchor = new TSConstPoint(bestCenter.getX() - shiftedSource.getX() + sourcePoint.getX(), bestCenter.getY() - shiftedSource.getY() + sourcePoint.getY());
 						posType = 0;
-						tSPEdge = tSPEdge2;
+						bestSegment = segment;
 					}
 				}
-				if (AllowsBottomRight(num4, labelAlignment, tSPEdge2))
+				if (AllowsBottomRight(orientation, labelAlignment, segment))
 				{
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint6 = new TSConstPoint(sourcePoint.getX() + (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() - (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint shiftedSource = new TSConstPoint(sourcePoint.getX() + (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() - (double)(PaddedHeight(label) / 2.0));
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint7 = new TSConstPoint(targetPoint.getX() + (double)(PaddedWidth(label) / 2.0), targetPoint.getY() - (double)(PaddedHeight(label) / 2.0));
-					TSConstPoint tSConstPoint8 = ClosestPointOnSegment(tSConstPoint6, tSConstPoint7, center);
-					if ((double)tSConstPoint8.distanceSquared(center) < num)
+					TSConstPoint shiftedTarget = new TSConstPoint(targetPoint.getX() + (double)(PaddedWidth(label) / 2.0), targetPoint.getY() - (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint closest = ClosestPointOnSegment(shiftedSource, shiftedTarget, center);
+					if ((double)closest.distanceSquared(center) < bestDistanceSquared)
 					{
-						tSConstPoint = tSConstPoint8;
-						num = tSConstPoint8.distanceSquared(center);
-						num2 = num3 + tSConstPoint8.distance(tSConstPoint6);
+						bestCenter = closest;
+						bestDistanceSquared = closest.distanceSquared(center);
+						bestDistance = travelled + closest.distance(shiftedSource);
 						TSConstPoint.NoOp();
-						tSConstPoint2 = new TSConstPoint(tSConstPoint.getX() - tSConstPoint6.getX() + sourcePoint.getX(), tSConstPoint.getY() - tSConstPoint6.getY() + sourcePoint.getY());
+						bestAnchor = new TSConstPoint(bestCenter.getX() - shiftedSource.getX() + sourcePoint.getX(), bestCenter.getY() - shiftedSource.getY() + sourcePoint.getY());
 						posType = 2;
-						tSPEdge = tSPEdge2;
+						bestSegment = segment;
 					}
 				}
-				if (AllowsBottomLeft(num4, labelAlignment, tSPEdge2))
+				if (AllowsBottomLeft(orientation, labelAlignment, segment))
 				{
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint9 = new TSConstPoint(sourcePoint.getX() - (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() - (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint shiftedSource = new TSConstPoint(sourcePoint.getX() - (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() - (double)(PaddedHeight(label) / 2.0));
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint10 = new TSConstPoint(targetPoint.getX() - (double)(PaddedWidth(label) / 2.0), targetPoint.getY() - (double)(PaddedHeight(label) / 2.0));
-					TSConstPoint tSConstPoint11 = ClosestPointOnSegment(tSConstPoint9, tSConstPoint10, center);
-					if ((double)tSConstPoint11.distanceSquared(center) < num)
+					TSConstPoint shiftedTarget = new TSConstPoint(targetPoint.getX() - (double)(PaddedWidth(label) / 2.0), targetPoint.getY() - (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint closest = ClosestPointOnSegment(shiftedSource, shiftedTarget, center);
+					if ((double)closest.distanceSquared(center) < bestDistanceSquared)
 					{
-						tSConstPoint = tSConstPoint11;
-						num = tSConstPoint11.distanceSquared(center);
-						num2 = num3 + tSConstPoint11.distance(tSConstPoint9);
+						bestCenter = closest;
+						bestDistanceSquared = closest.distanceSquared(center);
+						bestDistance = travelled + closest.distance(shiftedSource);
 						TSConstPoint.NoOp();
-						tSConstPoint2 = new TSConstPoint(tSConstPoint.getX() - tSConstPoint9.getX() + sourcePoint.getX(), tSConstPoint.getY() - tSConstPoint9.getY() + sourcePoint.getY());
+						bestAnchor = new TSConstPoint(bestCenter.getX() - shiftedSource.getX() + sourcePoint.getX(), bestCenter.getY() - shiftedSource.getY() + sourcePoint.getY());
 						posType = 3;
-						tSPEdge = tSPEdge2;
+						bestSegment = segment;
 					}
 				}
-				if (AllowsTopLeft(num4, labelAlignment, tSPEdge2))
+				if (AllowsTopLeft(orientation, labelAlignment, segment))
 				{
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint12 = new TSConstPoint(sourcePoint.getX() - (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() + (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint shiftedSource = new TSConstPoint(sourcePoint.getX() - (double)(PaddedWidth(label) / 2.0), sourcePoint.getY() + (double)(PaddedHeight(label) / 2.0));
 					TSConstPoint.NoOp();
-					TSConstPoint tSConstPoint13 = new TSConstPoint(targetPoint.getX() - (double)(PaddedWidth(label) / 2.0), targetPoint.getY() + (double)(PaddedHeight(label) / 2.0));
-					TSConstPoint tSConstPoint14 = ClosestPointOnSegment(tSConstPoint12, tSConstPoint13, center);
-					if ((double)tSConstPoint14.distanceSquared(center) < num)
+					TSConstPoint shiftedTarget = new TSConstPoint(targetPoint.getX() - (double)(PaddedWidth(label) / 2.0), targetPoint.getY() + (double)(PaddedHeight(label) / 2.0));
+					TSConstPoint closest = ClosestPointOnSegment(shiftedSource, shiftedTarget, center);
+					if ((double)closest.distanceSquared(center) < bestDistanceSquared)
 					{
-						tSConstPoint = tSConstPoint14;
-						num = tSConstPoint14.distanceSquared(center);
-						num2 = num3 + tSConstPoint14.distance(tSConstPoint12);
+						bestCenter = closest;
+						bestDistanceSquared = closest.distanceSquared(center);
+						bestDistance = travelled + closest.distance(shiftedSource);
 						TSConstPoint.NoOp();
-						tSConstPoint2 = new TSConstPoint(tSConstPoint.getX() - tSConstPoint12.getX() + sourcePoint.getX(), tSConstPoint.getY() - tSConstPoint12.getY() + sourcePoint.getY());
+						bestAnchor = new TSConstPoint(bestCenter.getX() - shiftedSource.getX() + sourcePoint.getX(), bestCenter.getY() - shiftedSource.getY() + sourcePoint.getY());
 						posType = 1;
-						tSPEdge = tSPEdge2;
+						bestSegment = segment;
 					}
 				}
 				if (labelAlignment == 5)
 				{
-					TSConstPoint tSConstPoint15 = ClosestPointOnSegment(sourcePoint, targetPoint, center);
-					if ((double)tSConstPoint15.distanceSquared(center) < num)
+					TSConstPoint closest = ClosestPointOnSegment(sourcePoint, targetPoint, center);
+					if ((double)closest.distanceSquared(center) < bestDistanceSquared)
 					{
-						tSConstPoint = tSConstPoint15;
-						num = tSConstPoint15.distanceSquared(center);
-						num2 = num3 + tSConstPoint15.distance(sourcePoint);
-						tSConstPoint2 = tSConstPoint;
+						bestCenter = closest;
+						bestDistanceSquared = closest.distanceSquared(center);
+						bestDistance = travelled + closest.distance(sourcePoint);
+						bestAnchor = bestCenter;
 						posType = 8;
-						tSPEdge = tSPEdge2;
+						bestSegment = segment;
 					}
 				}
-				num3 += tSPEdge2.length();
+				travelled += segment.length();
 			}
 			// If no segment allows any position, a null point is passed here.
-			return new PolyEdgeLabel(tSConstPoint, label, tSConstPoint2, posType, num2, tSPEdge);
+			return new PolyEdgeLabel(bestCenter, label, bestAnchor, posType, bestDistance, bestSegment);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddCandidatesAt(TSEdgeLabel label, PathCursor cursor, double distance)
 		{
 			global::java.util.List candidates = candidateCache.Get(label);
-			TSConstPoint tSConstPoint = cursor.PointAt(distance);
-			int num = GetOrientation(cursor.GetSourcePoint(), cursor.GetTargetPoint());
+			TSConstPoint samplePoint = cursor.PointAt(distance);
+			int orientation = GetOrientation(cursor.GetSourcePoint(), cursor.GetTargetPoint());
 			TSPEdge edge = cursor.GetCurrentEdge();
-			int num2 = ((LabelStore)options).GetEdgeLabelSide(label);
+			int side = ((LabelStore)options).GetEdgeLabelSide(label);
 			// At scale 0, the first allowed position stops the chain, so each sample point adds
 			// one candidate. Otherwise, every allowed position adds one.
-			int num3 = ((options.GetScale() != 0) ? 0 : 1);
-			int i = 0;
+			int stopAfterFirst = ((options.GetScale() != 0) ? 0 : 1);
+			int placed = 0;
 			// In this mode, side 4 is mapped to 2 for vertical segments and to 0 otherwise, before
 			// any position is tested.
-			if (num2 == 4 && options.Verbose())
+			if (side == 4 && options.Verbose())
 			{
-				if (num == 1)
+				if (orientation == 1)
 				{
-					num2 = 2;
+					side = 2;
 				}
 				else
 				{
-					num2 = 0;
+					side = 0;
 				}
 			}
-			if (i == 0 && AllowsTopRight(num, num2, edge))
+			if (placed == 0 && AllowsTopRight(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint2 = new TSConstPoint(tSConstPoint.getX() + (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY() + (double)(PaddedHeight(label) / 2.0));
-				double num4 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() + (double)(PaddedWidth(label) / 2.0), samplePoint.getY() + (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				// In this mode the stored distance is measured from the candidate's own center,
 				// not from the sample point.
 				if (options.Enabled())
 				{
-					num4 = cursor.DistanceAlong(tSConstPoint2);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint2, label, tSConstPoint, 0, num4, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 0, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsBottomRight(num, num2, edge))
+			if (placed == 0 && AllowsBottomRight(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint3 = new TSConstPoint(tSConstPoint.getX() + (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY() - (double)(PaddedHeight(label) / 2.0));
-				double num5 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() + (double)(PaddedWidth(label) / 2.0), samplePoint.getY() - (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num5 = cursor.DistanceAlong(tSConstPoint3);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint3, label, tSConstPoint, 2, num5, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 2, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsBottomLeft(num, num2, edge))
+			if (placed == 0 && AllowsBottomLeft(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint4 = new TSConstPoint(tSConstPoint.getX() - (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY() - (double)(PaddedHeight(label) / 2.0));
-				double num6 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() - (double)(PaddedWidth(label) / 2.0), samplePoint.getY() - (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num6 = cursor.DistanceAlong(tSConstPoint4);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint4, label, tSConstPoint, 3, num6, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 3, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsTopLeft(num, num2, edge))
+			if (placed == 0 && AllowsTopLeft(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint5 = new TSConstPoint(tSConstPoint.getX() - (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY() + (double)(PaddedHeight(label) / 2.0));
-				double num7 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() - (double)(PaddedWidth(label) / 2.0), samplePoint.getY() + (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num7 = cursor.DistanceAlong(tSConstPoint5);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint5, label, tSConstPoint, 1, num7, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 1, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsRight(num, num2, edge))
+			if (placed == 0 && AllowsRight(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint6 = new TSConstPoint(tSConstPoint.getX() + (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY());
-				double num8 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() + (double)(PaddedWidth(label) / 2.0), samplePoint.getY());
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num8 = cursor.DistanceAlong(tSConstPoint6);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint6, label, tSConstPoint, 4, num8, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 4, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsLeft(num, num2, edge))
+			if (placed == 0 && AllowsLeft(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint7 = new TSConstPoint(tSConstPoint.getX() - (double)(PaddedWidth(label) / 2.0), tSConstPoint.getY());
-				double num9 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX() - (double)(PaddedWidth(label) / 2.0), samplePoint.getY());
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num9 = cursor.DistanceAlong(tSConstPoint7);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint7, label, tSConstPoint, 5, num9, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 5, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsTop(num, num2, edge))
+			if (placed == 0 && AllowsTop(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint8 = new TSConstPoint(tSConstPoint.getX(), tSConstPoint.getY() + (double)(PaddedHeight(label) / 2.0));
-				double num10 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX(), samplePoint.getY() + (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num10 = cursor.DistanceAlong(tSConstPoint8);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint8, label, tSConstPoint, 7, num10, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 7, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
-			if (i == 0 && AllowsBottom(num, num2, edge))
+			if (placed == 0 && AllowsBottom(orientation, side, edge))
 			{
 				TSConstPoint.NoOp();
-				TSConstPoint tSConstPoint9 = new TSConstPoint(tSConstPoint.getX(), tSConstPoint.getY() - (double)(PaddedHeight(label) / 2.0));
-				double num11 = distance;
+				TSConstPoint candidateCenter = new TSConstPoint(samplePoint.getX(), samplePoint.getY() - (double)(PaddedHeight(label) / 2.0));
+				double storedDistance = distance;
 				if (options.Enabled())
 				{
-					num11 = cursor.DistanceAlong(tSConstPoint9);
+					storedDistance = cursor.DistanceAlong(candidateCenter);
 				}
-				candidates.@add(new PolyEdgeLabel(tSConstPoint9, label, tSConstPoint, 6, num11, edge));
-				i = num3;
+				candidates.@add(new PolyEdgeLabel(candidateCenter, label, samplePoint, 6, storedDistance, edge));
+				placed = stopAfterFirst;
 			}
 			// Centered placement on the path is used for side 5 only, or for side 4 when the mode
 			// is on and no other position applied.
-			if (i == 0 && (num2 == 5 || (num2 == 4 && options.Enabled())))
+			if (placed == 0 && (side == 5 || (side == 4 && options.Enabled())))
 			{
-				candidates.@add(new PolyEdgeLabel(tSConstPoint, label, tSConstPoint, 8, distance, edge));
+				candidates.@add(new PolyEdgeLabel(samplePoint, label, samplePoint, 8, distance, edge));
 			}
 		}
 
@@ -570,23 +570,23 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private LabelBox CreateNodeSideCandidate(TSLabel label, TSConstSegment segment, TSConstPoint point)
 		{
-			TSGeometricObject tSGeometricObject = (TSGeometricObject)label.getOwner();
-			TSConstRect rectangle = tSGeometricObject.getBounds();
-			double num = (double)(point.getX() - (double)(PaddedWidth(label) / 2.0));
-			double num2 = (double)(point.getX() + (double)(PaddedWidth(label) / 2.0));
-			double num3 = (double)(point.getY() - (double)(PaddedHeight(label) / 2.0));
-			double num4 = (double)(point.getY() + (double)(PaddedHeight(label) / 2.0));
+			TSGeometricObject owner = (TSGeometricObject)label.getOwner();
+			TSConstRect rectangle = owner.getBounds();
+			double left = (double)(point.getX() - (double)(PaddedWidth(label) / 2.0));
+			double right = (double)(point.getX() + (double)(PaddedWidth(label) / 2.0));
+			double bottom = (double)(point.getY() - (double)(PaddedHeight(label) / 2.0));
+			double top = (double)(point.getY() + (double)(PaddedHeight(label) / 2.0));
 			// A horizontal segment lies above or below the node. The anchor is placed on the
 			// node's top or bottom edge under the label's center, left edge or right edge,
 			// whichever falls within the node's width.
 			if (segment.getY1() == (double)segment.getY2())
 			{
-				int num5 = ((point.getY() < rectangle.getCenterY()) ? 1 : 0);
+				int below = ((point.getY() < rectangle.getCenterY()) ? 1 : 0);
 				TSConstPoint anchor;
 				int posType;
 				if (rectangle.withinXRange(point.getX()))
 				{
-					if (num5 != 0)
+					if (below != 0)
 					{
 						TSConstPoint.NoOp();
 						anchor = new TSConstPoint(point.getX(), rectangle.getBottom());
@@ -599,43 +599,43 @@ namespace com.soldetro.common
 						posType = 7;
 					}
 				}
-				else if (rectangle.withinXRange(num))
+				else if (rectangle.withinXRange(left))
 				{
-					if (num5 != 0)
+					if (below != 0)
 					{
 						TSConstPoint.NoOp();
-						anchor = new TSConstPoint(num, rectangle.getBottom());
+						anchor = new TSConstPoint(left, rectangle.getBottom());
 						posType = 2;
 					}
 					else
 					{
 						TSConstPoint.NoOp();
-						anchor = new TSConstPoint(num, rectangle.getTop());
+						anchor = new TSConstPoint(left, rectangle.getTop());
 						posType = 0;
 					}
 				}
-				else if (rectangle.withinXRange(num2))
+				else if (rectangle.withinXRange(right))
 				{
-					if (num5 != 0)
+					if (below != 0)
 					{
 						TSConstPoint.NoOp();
-						anchor = new TSConstPoint(num2, rectangle.getBottom());
+						anchor = new TSConstPoint(right, rectangle.getBottom());
 						posType = 3;
 					}
 					else
 					{
 						TSConstPoint.NoOp();
-						anchor = new TSConstPoint(num2, rectangle.getTop());
+						anchor = new TSConstPoint(right, rectangle.getTop());
 						posType = 1;
 					}
 				}
 				else
 				{
 					anchor = ClampToSegment(segment, point);
-					posType = ((num5 != 0) ? 6 : 7);
+					posType = ((below != 0) ? 6 : 7);
 				}
 				int angleType;
-				if (num5 != 0)
+				if (below != 0)
 				{
 					angleType = 2;
 				}
@@ -645,12 +645,12 @@ namespace com.soldetro.common
 				}
 				return new RankedLabel(point, label, anchor, posType, angleType);
 			}
-			int num6 = ((point.getX() < rectangle.getCenterX()) ? 1 : 0);
+			int leftOfCenter = ((point.getX() < rectangle.getCenterX()) ? 1 : 0);
 			TSConstPoint anchor2;
 			int posType2;
 			if (rectangle.withinYRange(point.getY()))
 			{
-				if (num6 != 0)
+				if (leftOfCenter != 0)
 				{
 					TSConstPoint.NoOp();
 					anchor2 = new TSConstPoint(rectangle.getLeft(), point.getY());
@@ -663,43 +663,43 @@ namespace com.soldetro.common
 					posType2 = 4;
 				}
 			}
-			else if (rectangle.withinYRange(num3))
+			else if (rectangle.withinYRange(bottom))
 			{
-				if (num6 != 0)
+				if (leftOfCenter != 0)
 				{
 					TSConstPoint.NoOp();
-					anchor2 = new TSConstPoint(rectangle.getLeft(), num3);
+					anchor2 = new TSConstPoint(rectangle.getLeft(), bottom);
 					posType2 = 1;
 				}
 				else
 				{
 					TSConstPoint.NoOp();
-					anchor2 = new TSConstPoint(rectangle.getRight(), num3);
+					anchor2 = new TSConstPoint(rectangle.getRight(), bottom);
 					posType2 = 0;
 				}
 			}
-			else if (rectangle.withinYRange(num4))
+			else if (rectangle.withinYRange(top))
 			{
-				if (num6 != 0)
+				if (leftOfCenter != 0)
 				{
 					TSConstPoint.NoOp();
-					anchor2 = new TSConstPoint(tSGeometricObject.getLeft(), num4);
+					anchor2 = new TSConstPoint(owner.getLeft(), top);
 					posType2 = 3;
 				}
 				else
 				{
 					TSConstPoint.NoOp();
-					anchor2 = new TSConstPoint(tSGeometricObject.getRight(), num4);
+					anchor2 = new TSConstPoint(owner.getRight(), top);
 					posType2 = 2;
 				}
 			}
 			else
 			{
 				anchor2 = ClampToSegment(segment, point);
-				posType2 = ((num6 != 0) ? 5 : 4);
+				posType2 = ((leftOfCenter != 0) ? 5 : 4);
 			}
 			int angleType2;
-			if (num6 != 0)
+			if (leftOfCenter != 0)
 			{
 				angleType2 = 0;
 			}
@@ -723,34 +723,34 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSRect GetAnchorRect(TSNodeLabel label, TSConstRect bounds)
 		{
-			TSRect tSRect = new TSRect(bounds);
+			TSRect anchorRect = new TSRect(bounds);
 			// The rectangle is collapsed to an edge or center line along each axis, following the
 			// preferred side and mode.
 			switch (((LabelStore)options).GetNodeLabelSide(label))
 			{
 			case 2:
-				tSRect.setRight(tSRect.getLeft());
+				anchorRect.setRight(anchorRect.getLeft());
 				break;
 			case 3:
-				tSRect.setLeft(tSRect.getRight());
+				anchorRect.setLeft(anchorRect.getRight());
 				break;
 			case 5:
-				tSRect.setWidth(0f);
+				anchorRect.setWidth(0f);
 				break;
 			}
 			switch (options.GetNodeLabelMode(label))
 			{
 			case 2:
-				tSRect.setTop(tSRect.getBottom());
+				anchorRect.setTop(anchorRect.getBottom());
 				break;
 			case 0:
-				tSRect.setBottom(tSRect.getTop());
+				anchorRect.setBottom(anchorRect.getTop());
 				break;
 			case 1:
-				tSRect.setHeight(0f);
+				anchorRect.setHeight(0f);
 				break;
 			}
-			return tSRect;
+			return anchorRect;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -758,26 +758,26 @@ namespace com.soldetro.common
 		{
 			// This compares this segment's bottom with the far y of the segment before or after
 			// it, to tell whether the path turns up (1), down (-1) or not at all (0).
-			TSDEdge tSDEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
-			double num = (double)edge.getLocalBottom();
-			double num2 = num;
+			TSDEdge ownerEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
+			double bottom = (double)edge.getLocalBottom();
+			double neighbourY = bottom;
 			if (edge.getLocalSourceX() < edge.getLocalTargetX())
 			{
-				if (edge != (TSPEdge)tSDEdge.getSourceEdge())
+				if (edge != (TSPEdge)ownerEdge.getSourceEdge())
 				{
-					num2 = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceY();
+					neighbourY = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceY();
 				}
 			}
-			else if (edge != (TSPEdge)tSDEdge.getTargetEdge())
+			else if (edge != (TSPEdge)ownerEdge.getTargetEdge())
 			{
-				num2 = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetY();
+				neighbourY = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetY();
 			}
 			int result = 0;
-			if (num2 < num)
+			if (neighbourY < bottom)
 			{
 				result = -1;
 			}
-			else if (num2 > num)
+			else if (neighbourY > bottom)
 			{
 				result = 1;
 			}
@@ -787,22 +787,22 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool CanPlaceAbove(TSPEdge edge, int side)
 		{
-			int num = 1;
+			int allowed = 1;
 			if (side == 5 || side == 1)
 			{
-				num = 0;
+				allowed = 0;
 			}
 			else if (side == 2)
 			{
 				// For sides 2 and 3, a spot above is refused only when the path turns up on that
 				// side and not on the other.
-				num = ((RightTurn(edge) != 1 && LeftTurn(edge) == 1) ? 0 : 1);
+				allowed = ((RightTurn(edge) != 1 && LeftTurn(edge) == 1) ? 0 : 1);
 			}
 			else if (side == 3)
 			{
-				num = ((LeftTurn(edge) != 1 && RightTurn(edge) == 1) ? 0 : 1);
+				allowed = ((LeftTurn(edge) != 1 && RightTurn(edge) == 1) ? 0 : 1);
 			}
-			return num != 0;
+			return allowed != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -848,26 +848,26 @@ namespace com.soldetro.common
 			// without dividing by zero.
 			if (start.getX() != end.getX() || start.getY() != end.getY())
 			{
-				double num = (double)start.distanceSquared(end);
-				double num2 = (double)start.distanceSquared(point);
-				double num3 = (double)end.distanceSquared(point);
-				double num4 = (double)Math.sqrt(num);
+				double lengthSquared = (double)start.distanceSquared(end);
+				double startDistanceSquared = (double)start.distanceSquared(point);
+				double endDistanceSquared = (double)end.distanceSquared(point);
+				double length = (double)Math.sqrt(lengthSquared);
 				// This is the projection of point onto start->end from the law of cosines: (|sp|²
 				// - |ep|² + |se|²) / (2|se|). Results outside 0..length are clamped to the ends.
-				double num5 = (double)((num2 - num3 + num) / (2.0 * num4));
+				double projection = (double)((startDistanceSquared - endDistanceSquared + lengthSquared) / (2.0 * length));
 				TSConstPoint result;
-				if (num5 < 0.0)
+				if (projection < 0.0)
 				{
 					result = start;
 				}
-				else if (num5 > num4)
+				else if (projection > length)
 				{
 					result = end;
 				}
 				else
 				{
 					TSConstPoint.NoOp();
-					result = new TSConstPoint(start.getX() + (end.getX() - start.getX()) * num5 / num4, start.getY() + (end.getY() - start.getY()) * num5 / num4);
+					result = new TSConstPoint(start.getX() + (end.getX() - start.getX()) * projection / length, start.getY() + (end.getY() - start.getY()) * projection / length);
 				}
 				return result;
 			}
@@ -877,25 +877,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSConstPoint ClampToRect(TSConstRect rect, TSConstPoint point)
 		{
-			double num = (double)point.getX();
-			double num2 = (double)point.getY();
-			if (num < rect.getLeft())
+			double x = (double)point.getX();
+			double y = (double)point.getY();
+			if (x < rect.getLeft())
 			{
-				num = (double)rect.getLeft();
+				x = (double)rect.getLeft();
 			}
-			else if (num > rect.getRight())
+			else if (x > rect.getRight())
 			{
-				num = (double)rect.getRight();
+				x = (double)rect.getRight();
 			}
-			if (num2 < rect.getBottom())
+			if (y < rect.getBottom())
 			{
-				num2 = (double)rect.getBottom();
+				y = (double)rect.getBottom();
 			}
-			else if (num2 > rect.getTop())
+			else if (y > rect.getTop())
 			{
-				num2 = (double)rect.getTop();
+				y = (double)rect.getTop();
 			}
-			return new TSConstPoint(num, num2);
+			return new TSConstPoint(x, y);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -903,118 +903,118 @@ namespace com.soldetro.common
 		{
 			// Beyond the random samples, this holds up to four extra points: the nearest point,
 			// both ends and the midpoint.
-			TSArrayList tSArrayList = new TSArrayList(count + 4);
+			TSArrayList samples = new TSArrayList(count + 4);
 			for (int i = 0; i < count; i++)
 			{
-				double num = (double)(segment.getX1() + (segment.getX2() - segment.getX1()) * random.nextDouble());
-				double num2 = (double)(segment.getY1() + (segment.getY2() - segment.getY1()) * random.nextDouble());
-				((List)tSArrayList).@add(new LabelBox(num, num2, label));
+				double x = (double)(segment.getX1() + (segment.getX2() - segment.getX1()) * random.nextDouble());
+				double y = (double)(segment.getY1() + (segment.getY2() - segment.getY1()) * random.nextDouble());
+				((List)samples).@add(new LabelBox(x, y, label));
 			}
 			if (UseNearestCandidate())
 			{
 				// The clamped label center is added so that, when enabled, the current position
 				// stays a candidate.
-				TSConstPoint tSConstPoint = ClampToSegment(segment, label.getCenter());
-				TSArrayList tSArrayList2 = tSArrayList;
+				TSConstPoint nearest = ClampToSegment(segment, label.getCenter());
+				TSArrayList tSArrayList2 = samples;
 				LabelBox.EnsureLoaded();
-				((List)tSArrayList2).@add(new LabelBox(tSConstPoint.getX(), tSConstPoint.getY(), label));
+				((List)tSArrayList2).@add(new LabelBox(nearest.getX(), nearest.getY(), label));
 			}
-			TSArrayList tSArrayList3 = tSArrayList;
+			TSArrayList tSArrayList3 = samples;
 			LabelBox.EnsureLoaded();
 			((List)tSArrayList3).@add(new LabelBox(segment.getX1(), segment.getY1(), label));
-			TSArrayList tSArrayList4 = tSArrayList;
+			TSArrayList tSArrayList4 = samples;
 			LabelBox.EnsureLoaded();
 			((List)tSArrayList4).@add(new LabelBox(segment.getX2(), segment.getY2(), label));
-			TSArrayList tSArrayList5 = tSArrayList;
+			TSArrayList tSArrayList5 = samples;
 			LabelBox.EnsureLoaded();
 			((List)tSArrayList5).@add(new LabelBox((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0, label));
-			return tSArrayList;
+			return samples;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List SampleSegment(TSConstSegment segment, int count, TSLabel label, TSConstPoint target)
 		{
-			List list = SampleSegment(segment, count, label);
-			TSConstPoint tSConstPoint = ClampToSegment(segment, target);
-			List list2 = list;
+			List samples = SampleSegment(segment, count, label);
+			TSConstPoint nearest = ClampToSegment(segment, target);
+			List list2 = samples;
 			LabelBox.EnsureLoaded();
-			list2.@add(new LabelBox(tSConstPoint.getX(), tSConstPoint.getY(), label));
-			return list;
+			list2.@add(new LabelBox(nearest.getX(), nearest.getY(), label));
+			return samples;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSConstPoint ClampToSegment(TSConstSegment segment, TSConstPoint point)
 		{
-			double num = (double)point.getX();
-			double num2 = (double)point.getY();
+			double x = (double)point.getX();
+			double y = (double)point.getY();
 			// Each coordinate is clamped to the range between the segment's two ends. This only
 			// works when x1 <= x2 and y1 <= y2, which holds for the segments built in this class.
-			if (num < segment.getX1())
+			if (x < segment.getX1())
 			{
-				num = (double)segment.getX1();
+				x = (double)segment.getX1();
 			}
-			else if (num > segment.getX2())
+			else if (x > segment.getX2())
 			{
-				num = (double)segment.getX2();
+				x = (double)segment.getX2();
 			}
-			if (num2 < segment.getY1())
+			if (y < segment.getY1())
 			{
-				num2 = (double)segment.getY1();
+				y = (double)segment.getY1();
 			}
-			else if (num2 > segment.getY2())
+			else if (y > segment.getY2())
 			{
-				num2 = (double)segment.getY2();
+				y = (double)segment.getY2();
 			}
-			return new TSConstPoint(num, num2);
+			return new TSConstPoint(x, y);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ClipSegment(TSSegment segment, TSConstRect rect)
 		{
-			double num = (double)segment.getX1();
-			double num2 = (double)segment.getY1();
-			double num3 = (double)segment.getX2();
-			double num4 = (double)segment.getY2();
-			if (num < rect.getLeft())
+			double x1 = (double)segment.getX1();
+			double y1 = (double)segment.getY1();
+			double x2 = (double)segment.getX2();
+			double y2 = (double)segment.getY2();
+			if (x1 < rect.getLeft())
 			{
-				num = (double)rect.getLeft();
+				x1 = (double)rect.getLeft();
 			}
-			if (num3 < rect.getLeft())
+			if (x2 < rect.getLeft())
 			{
-				num3 = (double)rect.getLeft();
+				x2 = (double)rect.getLeft();
 			}
-			if (num > rect.getRight())
+			if (x1 > rect.getRight())
 			{
-				num = (double)rect.getRight();
+				x1 = (double)rect.getRight();
 			}
-			if (num3 > rect.getRight())
+			if (x2 > rect.getRight())
 			{
-				num3 = (double)rect.getRight();
+				x2 = (double)rect.getRight();
 			}
-			if (num2 < rect.getBottom())
+			if (y1 < rect.getBottom())
 			{
-				num2 = (double)rect.getBottom();
+				y1 = (double)rect.getBottom();
 			}
-			if (num4 < rect.getBottom())
+			if (y2 < rect.getBottom())
 			{
-				num4 = (double)rect.getBottom();
+				y2 = (double)rect.getBottom();
 			}
-			if (num2 > rect.getTop())
+			if (y1 > rect.getTop())
 			{
-				num2 = (double)rect.getTop();
+				y1 = (double)rect.getTop();
 			}
-			if (num4 > rect.getTop())
+			if (y2 > rect.getTop())
 			{
-				num4 = (double)rect.getTop();
+				y2 = (double)rect.getTop();
 			}
 			// If clamping leaves an end off the segment, the segment shrinks to a single point.
 			// The caller then sees a length of 0 and skips sampling.
-			if (!segment.contains(num, num2) || !segment.contains(num3, num4))
+			if (!segment.contains(x1, y1) || !segment.contains(x2, y2))
 			{
-				num3 = num;
-				num4 = num2;
+				x2 = x1;
+				y2 = y1;
 			}
-			segment.setLine(num, num2, num3, num4);
+			segment.setLine(x1, y1, x2, y2);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1033,48 +1033,48 @@ namespace com.soldetro.common
 			Iterator iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)iterator.next();
-				int num = options.GetEdgeLabelKind(tSEdgeLabel);
-				if (num == 0)
+				TSEdgeLabel label = (TSEdgeLabel)iterator.next();
+				int labelKind = options.GetEdgeLabelKind(label);
+				if (labelKind == 0)
 				{
-					((List)sourceLabels).@add(tSEdgeLabel);
+					((List)sourceLabels).@add(label);
 				}
-				else if (num == 2)
+				else if (labelKind == 2)
 				{
-					((List)targetLabels).@add(tSEdgeLabel);
+					((List)targetLabels).@add(label);
 				}
-				else if (num == 1)
+				else if (labelKind == 1)
 				{
-					((List)centerLabels).@add(tSEdgeLabel);
+					((List)centerLabels).@add(label);
 				}
 				else
 				{
-					((List)freeLabels).@add(tSEdgeLabel);
+					((List)freeLabels).@add(label);
 				}
 			}
 			PlaceAtEdgeEnd(edge, sourceLabels, false);
 			PlaceAtEdgeEnd(edge, targetLabels, true);
 			if (((List)centerLabels).isEmpty())
 			{
-				double num2 = (double)edge.length();
+				double length = (double)edge.length();
 				// The edge length is split in proportion to label counts. Example: length 300 with
 				// 1 source, 1 target and 1 free label gives 100 to each end and 100..200 to the
 				// free labels.
-				double num3 = (double)(num2 / labels.size() * ((List)sourceLabels).size());
-				double num4 = (double)(num2 / labels.size() * ((List)targetLabels).size());
+				double sourceShare = (double)(length / labels.size() * ((List)sourceLabels).size());
+				double targetShare = (double)(length / labels.size() * ((List)targetLabels).size());
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, sourceLabels, 0f, num3, -1);
+					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, -1);
 				}
-				SampleEdgeRange(edge, freeLabels, num3, num2 - num4, 0);
+				SampleEdgeRange(edge, freeLabels, sourceShare, length - targetShare, 0);
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, targetLabels, num2 - num4, num2, 1);
+					SampleEdgeRange(edge, targetLabels, length - targetShare, length, 1);
 				}
 			}
 			else
 			{
-				TSArrayList arrayList = new TSArrayList();
+				TSArrayList sourceSideLabels = new TSArrayList();
 				NodeList targetSideLabels = new NodeList();
 				iterator = ((List)freeLabels).iterator();
 				while (iterator.hasNext())
@@ -1082,41 +1082,41 @@ namespace com.soldetro.common
 					TSEdgeLabel freeLabel = (TSEdgeLabel)iterator.next();
 					// Free labels go to whichever end currently has fewer labels, which keeps the
 					// two halves balanced.
-					if (((List)sourceLabels).size() + ((List)arrayList).size() < ((List)targetLabels).size() + ((List)targetSideLabels).size())
+					if (((List)sourceLabels).size() + ((List)sourceSideLabels).size() < ((List)targetLabels).size() + ((List)targetSideLabels).size())
 					{
-						((List)arrayList).@add(freeLabel);
+						((List)sourceSideLabels).@add(freeLabel);
 					}
 					else
 					{
 						((List)targetSideLabels).@add(freeLabel);
 					}
 				}
-				// Half of the center labels count toward the source half. num5 is what is left,
+				// Half of the center labels count toward the source half. targetHalfCount is what is left,
 				// and it is never zero here, since centerLabels is not empty in this branch.
-				int num = ((List)sourceLabels).size() + ((List)arrayList).size() + ((List)centerLabels).size() / 2;
-				int num5 = labels.size() - num;
-				double num4 = (double)edge.length();
-				double num6 = 0f;
-				double num7 = 0f;
-				if (num != 0)
+				int sourceHalfCount = ((List)sourceLabels).size() + ((List)sourceSideLabels).size() + ((List)centerLabels).size() / 2;
+				int targetHalfCount = labels.size() - sourceHalfCount;
+				double length = (double)edge.length();
+				double sourceShare = 0f;
+				double sourceSideShare = 0f;
+				if (sourceHalfCount != 0)
 				{
 					// Each half of the edge is shared among the labels assigned to it. The guard
 					// is only for the source half, which can have no labels.
-					num6 = num4 / 2.0 / num * ((List)sourceLabels).size();
-					num7 = num4 / 2.0 / num * ((List)arrayList).size();
+					sourceShare = length / 2.0 / sourceHalfCount * ((List)sourceLabels).size();
+					sourceSideShare = length / 2.0 / sourceHalfCount * ((List)sourceSideLabels).size();
 				}
-				double num8 = num4 / 2.0 / num5 * ((List)targetLabels).size();
-				double num9 = num4 / 2.0 / num5 * ((List)targetSideLabels).size();
+				double targetShare = length / 2.0 / targetHalfCount * ((List)targetLabels).size();
+				double targetSideShare = length / 2.0 / targetHalfCount * ((List)targetSideLabels).size();
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, sourceLabels, 0f, num6, -1);
+					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, -1);
 				}
-				SampleEdgeRange(edge, arrayList, num6, num6 + num7, -1);
-				SampleEdgeRange(edge, centerLabels, num6 + num7, num4 - num8 - num9, 0);
-				SampleEdgeRange(edge, targetSideLabels, num4 - num8 - num9, num4 - num8, 1);
+				SampleEdgeRange(edge, sourceSideLabels, sourceShare, sourceShare + sourceSideShare, -1);
+				SampleEdgeRange(edge, centerLabels, sourceShare + sourceSideShare, length - targetShare - targetSideShare, 0);
+				SampleEdgeRange(edge, targetSideLabels, length - targetShare - targetSideShare, length - targetShare, 1);
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, targetLabels, num4 - num8, num4, 1);
+					SampleEdgeRange(edge, targetLabels, length - targetShare, length, 1);
 				}
 			}
 			// Free and center labels also get a candidate at the midpoint of every path segment,
@@ -1124,20 +1124,20 @@ namespace com.soldetro.common
 			NodeList spreadLabels = new NodeList();
 			((List)spreadLabels).addAll((Collection)freeLabels);
 			((List)spreadLabels).addAll((Collection)centerLabels);
-			Iterator iterator2 = ((List)spreadLabels).iterator();
-			while (iterator2.hasNext())
+			Iterator spreadIterator = ((List)spreadLabels).iterator();
+			while (spreadIterator.hasNext())
 			{
-				TSEdgeLabel spreadLabel = (TSEdgeLabel)iterator2.next();
-				double num10 = 0f;
+				TSEdgeLabel spreadLabel = (TSEdgeLabel)spreadIterator.next();
+				double travelled = 0f;
 				// A new cursor is made for each label because the cursor cannot move backward.
 				LabelPlacer.PathCursor cursor = new LabelPlacer.PathCursor(this, edge);
-				Iterator iterator3 = edge.pathIterator();
-				while (iterator3.hasNext())
+				Iterator pathIterator = edge.pathIterator();
+				while (pathIterator.hasNext())
 				{
-					TSPEdge pathEdge = (TSPEdge)iterator3.next();
-					cursor.EdgeAt(num10 + (double)pathEdge.length() / 2.0);
-					AddCandidatesAt(spreadLabel, cursor, num10 + (double)pathEdge.length() / 2.0);
-					num10 += (double)pathEdge.length();
+					TSPEdge pathEdge = (TSPEdge)pathIterator.next();
+					cursor.EdgeAt(travelled + (double)pathEdge.length() / 2.0);
+					AddCandidatesAt(spreadLabel, cursor, travelled + (double)pathEdge.length() / 2.0);
+					travelled += (double)pathEdge.length();
 				}
 			}
 		}
