@@ -1151,92 +1151,92 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateInteriorCandidates(TSNodeLabel label)
 		{
-			List list = new NodeList();
-			TSConstRect tSConstRect = NodeLabelBounds.GetLabelRect(label);
-			TSRect rectangle = GetAnchorRect(label, tSConstRect);
+			List candidates = new NodeList();
+			TSConstRect labelRect = NodeLabelBounds.GetLabelRect(label);
+			TSRect rectangle = GetAnchorRect(label, labelRect);
 			for (int i = 0; i < 8; i++)
 			{
-				double num = (double)(tSConstRect.getLeft() + tSConstRect.getWidth() * random.nextDouble());
-				double num2 = (double)(tSConstRect.getBottom() + tSConstRect.getHeight() * random.nextDouble());
-				((List)list).@add(new LabelBox(num, num2, label));
+				double x = (double)(labelRect.getLeft() + labelRect.getWidth() * random.nextDouble());
+				double y = (double)(labelRect.getBottom() + labelRect.getHeight() * random.nextDouble());
+				((List)candidates).@add(new LabelBox(x, y, label));
 			}
-			int num3 = ((LabelStore)options).GetNodeLabelSide(label);
-			int num4 = options.GetNodeLabelMode(label);
+			int side = ((LabelStore)options).GetNodeLabelSide(label);
+			int mode = options.GetNodeLabelMode(label);
 			// Side 4 skips the extra samples on the x-axis, and mode 3 skips them on the y-axis.
-			if (num3 != 4)
+			if (side != 4)
 			{
 				for (int j = 0; j < 2; j++)
 				{
-					double num2 = (double)tSConstRect.getCenterX();
-					double num = (double)(tSConstRect.getBottom() + tSConstRect.getHeight() * random.nextDouble());
-					switch (num3)
+					double x = (double)labelRect.getCenterX();
+					double y = (double)(labelRect.getBottom() + labelRect.getHeight() * random.nextDouble());
+					switch (side)
 					{
 					case 2:
-						num2 = (double)tSConstRect.getLeft();
+						x = (double)labelRect.getLeft();
 						break;
 					case 3:
-						num2 = (double)tSConstRect.getRight();
+						x = (double)labelRect.getRight();
 						break;
 					}
-					((List)list).@add(new LabelBox(num2, num, label));
+					((List)candidates).@add(new LabelBox(x, y, label));
 				}
 			}
-			if (num4 != 3)
+			if (mode != 3)
 			{
 				for (int j = 0; j < 2; j++)
 				{
-					double num = (double)(tSConstRect.getLeft() + tSConstRect.getWidth() * random.nextDouble());
-					double num2 = (double)tSConstRect.getCenterY();
-					switch (num4)
+					double x = (double)(labelRect.getLeft() + labelRect.getWidth() * random.nextDouble());
+					double y = (double)labelRect.getCenterY();
+					switch (mode)
 					{
 					case 0:
-						num2 = (double)tSConstRect.getTop();
+						y = (double)labelRect.getTop();
 						break;
 					case 2:
-						num2 = (double)tSConstRect.getBottom();
+						y = (double)labelRect.getBottom();
 						break;
 					}
-					((List)list).@add(new LabelBox(num, num2, label));
+					((List)candidates).@add(new LabelBox(x, y, label));
 				}
 			}
-			if (num3 != 4 && num4 != 3)
+			if (side != 4 && mode != 3)
 			{
-				double num = (double)rectangle.getLeft();
-				double num2 = (double)rectangle.getBottom();
-				((List)list).@add(new LabelBox(num, num2, label));
+				double x = (double)rectangle.getLeft();
+				double y = (double)rectangle.getBottom();
+				((List)candidates).@add(new LabelBox(x, y, label));
 			}
 			if (UseNearestCandidate())
 			{
 				// The current center, clamped into the anchor rectangle, is kept as one candidate.
-				TSConstPoint tSConstPoint = ClampToRect(rectangle, label.getCenter());
-				((List)list).@add(new LabelBox(tSConstPoint, label));
+				TSConstPoint nearest = ClampToRect(rectangle, label.getCenter());
+				((List)candidates).@add(new LabelBox(nearest, label));
 			}
-			return list;
+			return candidates;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int RightTurn(TSPEdge edge)
 		{
-			TSDEdge tSDEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
-			double num = (double)edge.getLocalBottom();
-			double num2 = num;
+			TSDEdge ownerEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
+			double bottom = (double)edge.getLocalBottom();
+			double neighbourY = bottom;
 			if (edge.getLocalSourceX() < edge.getLocalTargetX())
 			{
-				if (edge != (TSPEdge)tSDEdge.getTargetEdge())
+				if (edge != (TSPEdge)ownerEdge.getTargetEdge())
 				{
-					num2 = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetY();
+					neighbourY = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetY();
 				}
 			}
-			else if (edge != (TSPEdge)tSDEdge.getSourceEdge())
+			else if (edge != (TSPEdge)ownerEdge.getSourceEdge())
 			{
-				num2 = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceY();
+				neighbourY = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceY();
 			}
 			int result = 0;
-			if (num2 < num)
+			if (neighbourY < bottom)
 			{
 				result = -1;
 			}
-			else if (num2 > num)
+			else if (neighbourY > bottom)
 			{
 				result = 1;
 			}
@@ -1246,20 +1246,20 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool CanPlaceBelow(TSPEdge edge, int side)
 		{
-			int num = 1;
+			int allowed = 1;
 			if (side == 5 || side == 0)
 			{
-				num = 0;
+				allowed = 0;
 			}
 			else if (side == 2)
 			{
-				num = ((RightTurn(edge) != -1 && LeftTurn(edge) == -1) ? 0 : 1);
+				allowed = ((RightTurn(edge) != -1 && LeftTurn(edge) == -1) ? 0 : 1);
 			}
 			else if (side == 3)
 			{
-				num = ((LeftTurn(edge) != -1 && RightTurn(edge) == -1) ? 0 : 1);
+				allowed = ((LeftTurn(edge) != -1 && RightTurn(edge) == -1) ? 0 : 1);
 			}
-			return num != 0;
+			return allowed != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1271,91 +1271,91 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateExteriorCandidates(TSNodeLabel label)
 		{
-			NodeList list = new NodeList();
-			List list2 = GetExteriorSegments(label);
-			int num = 2000;
-			int num2 = nodeLabelCount;
-			int num3;
-			if (num2 == -1)
+			NodeList candidates = new NodeList();
+			List segments = GetExteriorSegments(label);
+			int budget = 2000;
+			int labelCount = nodeLabelCount;
+			int perLabel;
+			if (labelCount == -1)
 			{
-				num3 = -num;
+				perLabel = -budget;
 			}
 			else
 			{
-				num3 = num / num2;
+				perLabel = budget / labelCount;
 			}
-			int num4 = num3;
-			int num5 = 2;
-			int num6 = num4;
-			int size = list2.size();
-			int num7;
+			int labelBudget = perLabel;
+			int minimumPerSegment = 2;
+			int budgetToShare = labelBudget;
+			int size = segments.size();
+			int perSegment;
 			if (size == -1)
 			{
-				num7 = -num6;
+				perSegment = -budgetToShare;
 			}
 			else
 			{
-				num7 = num6 / size;
+				perSegment = budgetToShare / size;
 			}
 			// Each segment gets 2 plus its share of the node budget, at most 10. Example: 100 node
 			// labels with 4 segments gives 2 + 20/4 = 7.
-			int num8 = Math.min(num5 + num7, 10);
-			Iterator iterator = list2.iterator();
+			int samplesPerSegment = Math.min(minimumPerSegment + perSegment, 10);
+			Iterator iterator = segments.iterator();
 			while (iterator.hasNext())
 			{
-				TSConstSegment tSConstSegment = (TSConstSegment)iterator.next();
-				for (int i = 0; i < num8; i++)
+				TSConstSegment segment = (TSConstSegment)iterator.next();
+				for (int i = 0; i < samplesPerSegment; i++)
 				{
-					double num9 = (double)(tSConstSegment.getX1() + (tSConstSegment.getX2() - tSConstSegment.getX1()) * random.nextDouble());
-					double num10 = (double)(tSConstSegment.getY1() + (tSConstSegment.getY2() - tSConstSegment.getY1()) * random.nextDouble());
-					((List)list).@add(CreateNodeSideCandidate(label, tSConstSegment, new TSConstPoint(num9, num10)));
+					double x = (double)(segment.getX1() + (segment.getX2() - segment.getX1()) * random.nextDouble());
+					double y = (double)(segment.getY1() + (segment.getY2() - segment.getY1()) * random.nextDouble());
+					((List)candidates).@add(CreateNodeSideCandidate(label, segment, new TSConstPoint(x, y)));
 				}
 				if (UseNearestCandidate())
 				{
-					TSConstPoint tSConstPoint = ClampToSegment(tSConstSegment, label.getCenter());
-					((List)list).@add(CreateNodeSideCandidate(label, tSConstSegment, tSConstPoint));
+					TSConstPoint nearest = ClampToSegment(segment, label.getCenter());
+					((List)candidates).@add(CreateNodeSideCandidate(label, segment, nearest));
 				}
-				NodeList resultList1 = list;
+				NodeList resultList1 = candidates;
 				TSNodeLabel label1 = label;
-				TSConstSegment segment1 = tSConstSegment;
+				TSConstSegment segment1 = segment;
 				TSConstPoint.NoOp();
-				((List)resultList1).@add(CreateNodeSideCandidate(label1, segment1, new TSConstPoint(tSConstSegment.getX1(), tSConstSegment.getY1())));
-				NodeList resultList2 = list;
+				((List)resultList1).@add(CreateNodeSideCandidate(label1, segment1, new TSConstPoint(segment.getX1(), segment.getY1())));
+				NodeList resultList2 = candidates;
 				TSNodeLabel label2 = label;
-				TSConstSegment segment2 = tSConstSegment;
+				TSConstSegment segment2 = segment;
 				TSConstPoint.NoOp();
-				((List)resultList2).@add(CreateNodeSideCandidate(label2, segment2, new TSConstPoint(tSConstSegment.getX2(), tSConstSegment.getY2())));
-				NodeList resultList3 = list;
+				((List)resultList2).@add(CreateNodeSideCandidate(label2, segment2, new TSConstPoint(segment.getX2(), segment.getY2())));
+				NodeList resultList3 = candidates;
 				TSNodeLabel label3 = label;
-				TSConstSegment segment3 = tSConstSegment;
+				TSConstSegment segment3 = segment;
 				TSConstPoint.NoOp();
-				((List)resultList3).@add(CreateNodeSideCandidate(label3, segment3, new TSConstPoint((tSConstSegment.getX1() + tSConstSegment.getX2()) / 2.0, (tSConstSegment.getY1() + tSConstSegment.getY2()) / 2.0)));
+				((List)resultList3).@add(CreateNodeSideCandidate(label3, segment3, new TSConstPoint((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0)));
 			}
-			return list;
+			return candidates;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int BottomTurn(TSPEdge edge)
 		{
-			TSDEdge tSDEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
-			double num = (double)edge.getLocalLeft();
-			double num2 = num;
+			TSDEdge ownerEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
+			double left = (double)edge.getLocalLeft();
+			double neighbourX = left;
 			if (edge.getLocalSourceY() < edge.getLocalTargetY())
 			{
-				if (edge != (TSPEdge)tSDEdge.getSourceEdge())
+				if (edge != (TSPEdge)ownerEdge.getSourceEdge())
 				{
-					num2 = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceX();
+					neighbourX = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceX();
 				}
 			}
-			else if (edge != (TSPEdge)tSDEdge.getTargetEdge())
+			else if (edge != (TSPEdge)ownerEdge.getTargetEdge())
 			{
-				num2 = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetX();
+				neighbourX = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetX();
 			}
-			if (num2 < num)
+			if (neighbourX < left)
 			{
 				return -1;
 			}
-			if (num2 > num)
+			if (neighbourX > left)
 			{
 				return 1;
 			}
@@ -1365,20 +1365,20 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool CanPlaceLeft(TSPEdge edge, int side)
 		{
-			int num = 1;
+			int allowed = 1;
 			if (side == 5 || side == 3)
 			{
-				num = 0;
+				allowed = 0;
 			}
 			else if (side == 0)
 			{
-				num = ((this.BottomTurn(edge) != -1 && this.TopTurn(edge) == -1) ? 0 : 1);
+				allowed = ((this.BottomTurn(edge) != -1 && this.TopTurn(edge) == -1) ? 0 : 1);
 			}
 			else if (side == 1)
 			{
-				num = ((this.TopTurn(edge) != -1 && this.BottomTurn(edge) == -1) ? 0 : 1);
+				allowed = ((this.TopTurn(edge) != -1 && this.BottomTurn(edge) == -1) ? 0 : 1);
 			}
-			return num != 0;
+			return allowed != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1390,54 +1390,54 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List GetExteriorSegments(TSNodeLabel label)
 		{
-			List list = new NodeList();
-			TSDNode tSDNode = (TSDNode)label.getOwner();
-			int num = ((LabelStore)options).GetNodeLabelSide(label);
-			int num2 = options.GetNodeLabelMode(label);
+			List segments = new NodeList();
+			TSDNode node = (TSDNode)label.getOwner();
+			int side = ((LabelStore)options).GetNodeLabelSide(label);
+			int mode = options.GetNodeLabelMode(label);
 			// A segment is added when the mode is on, when the side asks for it, or when side 4's
 			// mode doesn't rule it out. Each segment sits half a padded label size outside the
 			// node.
-			if (options.Enabled() || num == 2 || (num == 4 && num2 != 2 && num2 != 0 && num2 != 5))
+			if (options.Enabled() || side == 2 || (side == 4 && mode != 2 && mode != 0 && mode != 5))
 			{
-				((List)list).@add(new TSConstSegment(tSDNode.getLeft() - (double)(PaddedWidth(label) / 2.0), tSDNode.getBottom() - (double)(PaddedHeight(label) / 2.0), tSDNode.getLeft() - (double)(PaddedWidth(label) / 2.0), tSDNode.getTop() + (double)(PaddedHeight(label) / 2.0)));
+				((List)segments).@add(new TSConstSegment(node.getLeft() - (double)(PaddedWidth(label) / 2.0), node.getBottom() - (double)(PaddedHeight(label) / 2.0), node.getLeft() - (double)(PaddedWidth(label) / 2.0), node.getTop() + (double)(PaddedHeight(label) / 2.0)));
 			}
-			if (options.Enabled() || num == 3 || (num == 4 && num2 != 2 && num2 != 0 && num2 != 4))
+			if (options.Enabled() || side == 3 || (side == 4 && mode != 2 && mode != 0 && mode != 4))
 			{
-				((List)list).@add(new TSConstSegment(tSDNode.getRight() + (double)(PaddedWidth(label) / 2.0), tSDNode.getBottom() - (double)(PaddedHeight(label) / 2.0), tSDNode.getRight() + (double)(PaddedWidth(label) / 2.0), tSDNode.getTop() + (double)(PaddedHeight(label) / 2.0)));
+				((List)segments).@add(new TSConstSegment(node.getRight() + (double)(PaddedWidth(label) / 2.0), node.getBottom() - (double)(PaddedHeight(label) / 2.0), node.getRight() + (double)(PaddedWidth(label) / 2.0), node.getTop() + (double)(PaddedHeight(label) / 2.0)));
 			}
-			if (options.Enabled() || num == 1 || (num == 4 && num2 != 4 && num2 != 5 && num2 != 0))
+			if (options.Enabled() || side == 1 || (side == 4 && mode != 4 && mode != 5 && mode != 0))
 			{
-				((List)list).@add(new TSConstSegment(tSDNode.getLeft() - (double)(PaddedWidth(label) / 2.0), tSDNode.getBottom() - (double)(PaddedHeight(label) / 2.0), tSDNode.getRight() + (double)(PaddedWidth(label) / 2.0), tSDNode.getBottom() - (double)(PaddedHeight(label) / 2.0)));
+				((List)segments).@add(new TSConstSegment(node.getLeft() - (double)(PaddedWidth(label) / 2.0), node.getBottom() - (double)(PaddedHeight(label) / 2.0), node.getRight() + (double)(PaddedWidth(label) / 2.0), node.getBottom() - (double)(PaddedHeight(label) / 2.0)));
 			}
-			if (options.Enabled() || num == 0 || (num == 4 && num2 != 4 && num2 != 5 && num2 != 2))
+			if (options.Enabled() || side == 0 || (side == 4 && mode != 4 && mode != 5 && mode != 2))
 			{
-				((List)list).@add(new TSConstSegment(tSDNode.getLeft() - (double)(PaddedWidth(label) / 2.0), tSDNode.getTop() + (double)(PaddedHeight(label) / 2.0), tSDNode.getRight() + (double)(PaddedWidth(label) / 2.0), tSDNode.getTop() + (double)(PaddedHeight(label) / 2.0)));
+				((List)segments).@add(new TSConstSegment(node.getLeft() - (double)(PaddedWidth(label) / 2.0), node.getTop() + (double)(PaddedHeight(label) / 2.0), node.getRight() + (double)(PaddedWidth(label) / 2.0), node.getTop() + (double)(PaddedHeight(label) / 2.0)));
 			}
-			return list;
+			return segments;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int TopTurn(TSPEdge edge)
 		{
-			TSDEdge tSDEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
-			double num = (double)edge.getLocalLeft();
-			double num2 = num;
+			TSDEdge ownerEdge = (TSDEdge)((PrinoVanObject)edge).getOwner();
+			double left = (double)edge.getLocalLeft();
+			double neighbourX = left;
 			if (edge.getLocalSourceY() < edge.getLocalTargetY())
 			{
-				if (edge != (TSPEdge)tSDEdge.getTargetEdge())
+				if (edge != (TSPEdge)ownerEdge.getTargetEdge())
 				{
-					num2 = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetX();
+					neighbourX = (double)((TSPEdge)edge.getTargetNode().outEdge()).getLocalTargetX();
 				}
 			}
-			else if (edge != (TSPEdge)tSDEdge.getSourceEdge())
+			else if (edge != (TSPEdge)ownerEdge.getSourceEdge())
 			{
-				num2 = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceX();
+				neighbourX = (double)((TSPEdge)edge.getSourceNode().inEdge()).getLocalSourceX();
 			}
-			if (num2 < num)
+			if (neighbourX < left)
 			{
 				return -1;
 			}
-			if (num2 > num)
+			if (neighbourX > left)
 			{
 				return 1;
 			}
@@ -1447,20 +1447,20 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool CanPlaceRight(TSPEdge edge, int side)
 		{
-			int num = 1;
+			int allowed = 1;
 			if (side == 5 || side == 2)
 			{
-				num = 0;
+				allowed = 0;
 			}
 			else if (side == 0)
 			{
-				num = ((this.BottomTurn(edge) != 1 && this.TopTurn(edge) == 1) ? 0 : 1);
+				allowed = ((this.BottomTurn(edge) != 1 && this.TopTurn(edge) == 1) ? 0 : 1);
 			}
 			else if (side == 1)
 			{
-				num = ((this.TopTurn(edge) != 1 && this.BottomTurn(edge) == 1) ? 0 : 1);
+				allowed = ((this.TopTurn(edge) != 1 && this.BottomTurn(edge) == 1) ? 0 : 1);
 			}
-			return num != 0;
+			return allowed != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1490,9 +1490,9 @@ namespace com.soldetro.common
 			Iterator iterator = labeledEdges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				List list = (List)labelsByEdge.@get(tSDEdge);
-				CreateEdgeCandidates(tSDEdge, list);
+				TSDEdge edge = (TSDEdge)iterator.next();
+				List edgeLabels = (List)labelsByEdge.@get(edge);
+				CreateEdgeCandidates(edge, edgeLabels);
 			}
 		}
 
@@ -1514,21 +1514,21 @@ namespace com.soldetro.common
 			Iterator iterator = options.Items().iterator();
 			while (iterator.hasNext())
 			{
-				TSLabel tSLabel = (TSLabel)iterator.next();
-				if (!(tSLabel is TSEdgeLabel))
+				TSLabel label = (TSLabel)iterator.next();
+				if (!(label is TSEdgeLabel))
 				{
 					continue;
 				}
-				TSEdgeLabel tSEdgeLabel = (TSEdgeLabel)tSLabel;
-				TSDEdge tSDEdge = (TSDEdge)tSEdgeLabel.getOwner();
-				List list = (List)labelsByEdge.@get(tSDEdge);
-				if (list == null)
+				TSEdgeLabel edgeLabel = (TSEdgeLabel)label;
+				TSDEdge edge = (TSDEdge)edgeLabel.getOwner();
+				List edgeLabels = (List)labelsByEdge.@get(edge);
+				if (edgeLabels == null)
 				{
-					labeledEdges.@add(tSDEdge);
-					list = new NodeList();
-					labelsByEdge.put(tSDEdge, list);
+					labeledEdges.@add(edge);
+					edgeLabels = new NodeList();
+					labelsByEdge.put(edge, edgeLabels);
 				}
-				list.@add(tSEdgeLabel);
+				edgeLabels.@add(edgeLabel);
 			}
 		}
 
@@ -1550,12 +1550,12 @@ namespace com.soldetro.common
 			Iterator iterator = options.Items().iterator();
 			while (iterator.hasNext())
 			{
-				TSLabel tSLabel = (TSLabel)iterator.next();
-				if (tSLabel is TSEdgeLabel)
+				TSLabel label = (TSLabel)iterator.next();
+				if (label is TSEdgeLabel)
 				{
 					edgeLabelCount++;
 				}
-				else if (tSLabel is TSNodeLabel)
+				else if (label is TSNodeLabel)
 				{
 					nodeLabelCount++;
 				}
@@ -1571,20 +1571,20 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ComputeMargin()
 		{
-			List list = options.Items();
-			double num = 0f;
-			Iterator iterator = list.iterator();
+			List labels = options.Items();
+			double perimeterSum = 0f;
+			Iterator iterator = labels.iterator();
 			while (iterator.hasNext())
 			{
-				TSLabel tSLabel = (TSLabel)iterator.next();
-				num += tSLabel.getWidth() + tSLabel.getHeight();
+				TSLabel label = (TSLabel)iterator.next();
+				perimeterSum += label.getWidth() + label.getHeight();
 			}
-			double num2 = (double)(num / (2 * list.size()));
+			double meanHalfPerimeter = (double)(perimeterSum / (2 * labels.size()));
 			// The margin is the mean of each label's half-perimeter (width plus height over two)
 			// times MarginFactor, capped at 4. Example: labels 40x16 and 20x8 give (56 + 28) / 4 =
-			// 21, and 21 * 0.105 is about 2.2. An empty label list divides zero by zero here,
+			// 21, and 21 * 0.105 is about 2.2. An empty label labels divides zero by zero here,
 			// which gives NaN.
-			margin = Math.min(num2 * 0.10526315789473684, 4.0);
+			margin = Math.min(meanHalfPerimeter * 0.10526315789473684, 4.0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1593,37 +1593,37 @@ namespace com.soldetro.common
 			Iterator iterator = options.Items().iterator();
 			while (iterator.hasNext())
 			{
-				TSLabel tSLabel = (TSLabel)iterator.next();
-				TSConstRect tSConstRect = options.GetLabelBounds(tSLabel);
-				if (tSConstRect == null)
+				TSLabel label = (TSLabel)iterator.next();
+				TSConstRect bounds = options.GetLabelBounds(label);
+				if (bounds == null)
 				{
 					continue;
 				}
-				Iterator iterator2 = candidateCache.Get(tSLabel).iterator();
-				while (iterator2.hasNext())
+				Iterator boxIterator = candidateCache.Get(label).iterator();
+				while (boxIterator.hasNext())
 				{
-					LabelBox box = (LabelBox)iterator2.next();
-					double num = 0f;
-					double num2 = 0f;
+					LabelBox box = (LabelBox)boxIterator.next();
+					double dx = 0f;
+					double dy = 0f;
 					// Each axis gets a single shift. If a box is wider than its bounds, it is
 					// aligned to the left or bottom edge and still overflows on the other side.
-					if (box.getLeft() < tSConstRect.getLeft())
+					if (box.getLeft() < bounds.getLeft())
 					{
-						num = (double)(tSConstRect.getLeft() - box.getLeft());
+						dx = (double)(bounds.getLeft() - box.getLeft());
 					}
-					else if (box.getRight() > tSConstRect.getRight())
+					else if (box.getRight() > bounds.getRight())
 					{
-						num = (double)(tSConstRect.getRight() - box.getRight());
+						dx = (double)(bounds.getRight() - box.getRight());
 					}
-					if (box.getBottom() < tSConstRect.getBottom())
+					if (box.getBottom() < bounds.getBottom())
 					{
-						num2 = (double)(tSConstRect.getBottom() - box.getBottom());
+						dy = (double)(bounds.getBottom() - box.getBottom());
 					}
-					else if (box.getTop() > tSConstRect.getTop())
+					else if (box.getTop() > bounds.getTop())
 					{
-						num2 = (double)(tSConstRect.getTop() - box.getTop());
+						dy = (double)(bounds.getTop() - box.getTop());
 					}
-					box.moveBy(num, num2);
+					box.moveBy(dx, dy);
 				}
 			}
 		}
@@ -1783,57 +1783,57 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public double DistanceAlong(TSConstPoint point)
 			{
-				double num;
+				double offset;
 				if ((double)SegmentLength > 0.0)
 				{
-					num = (double)ProjectedDistance(SourcePoint, TargetPoint, point);
+					offset = (double)ProjectedDistance(SourcePoint, TargetPoint, point);
 				}
 				else
 				{
-					num = 0f;
+					offset = 0f;
 				}
-				double num2;
-				if (num < 0.0)
+				double neighbourOffset;
+				if (offset < 0.0)
 				{
 					// A point before the segment is measured against the previous segment and
 					// given a negative offset. If it also falls before that one, it is set to 0.
 					if (PreviousEdge != null && PreviousSegmentLength != 0.0)
 					{
-						num2 = (double)ProjectedDistance(SourcePoint, PreviousPoint, point);
-						if (num2 < 0.0)
+						neighbourOffset = (double)ProjectedDistance(SourcePoint, PreviousPoint, point);
+						if (neighbourOffset < 0.0)
 						{
-							num = 0f;
+							offset = 0f;
 						}
 						else
 						{
-							num = 0f - num2;
+							offset = 0f - neighbourOffset;
 						}
 					}
 					else
 					{
-						num = 0f;
+						offset = 0f;
 					}
 				}
-				else if (num > (double)SegmentLength)
+				else if (offset > (double)SegmentLength)
 				{
 					if (NextEdge != null && NextSegmentLength != 0.0)
 					{
-						num2 = (double)ProjectedDistance(TargetPoint, NextPoint, point);
-						if (num2 < 0.0)
+						neighbourOffset = (double)ProjectedDistance(TargetPoint, NextPoint, point);
+						if (neighbourOffset < 0.0)
 						{
-							num = (double)SegmentLength;
+							offset = (double)SegmentLength;
 						}
 						else
 						{
-							num = (double)(SegmentLength + num2);
+							offset = (double)(SegmentLength + neighbourOffset);
 						}
 					}
 					else
 					{
-						num = (double)SegmentLength;
+						offset = (double)SegmentLength;
 					}
 				}
-				return StartOffset + num;
+				return StartOffset + offset;
 			}
 
 			public TSPEdge GetCurrentEdge()
@@ -1848,9 +1848,9 @@ namespace com.soldetro.common
 				{
 					// The fraction is not clamped, so distances past the segment extrapolate along
 					// its line.
-					double num = (double)(((double)distance - (double)StartOffset) / (double)SegmentLength);
+					double fraction = (double)(((double)distance - (double)StartOffset) / (double)SegmentLength);
 					TSPoint.RunStaticInit();
-					return new TSPoint(SourcePoint.getX() + (TargetPoint.getX() - SourcePoint.getX()) * num, SourcePoint.getY() + (TargetPoint.getY() - SourcePoint.getY()) * num);
+					return new TSPoint(SourcePoint.getX() + (TargetPoint.getX() - SourcePoint.getX()) * fraction, SourcePoint.getY() + (TargetPoint.getY() - SourcePoint.getY()) * fraction);
 				}
 				return SourcePoint;
 			}
@@ -1880,14 +1880,14 @@ namespace com.soldetro.common
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private double ProjectedDistance(TSConstPoint start, TSConstPoint end, TSConstPoint point)
 			{
-				double num = (double)start.distanceSquared(end);
-				double num2 = (double)start.distanceSquared(point);
-				double num3 = (double)end.distanceSquared(point);
-				double num4 = (double)Math.sqrt(num);
+				double lengthSquared = (double)start.distanceSquared(end);
+				double startDistanceSquared = (double)start.distanceSquared(point);
+				double endDistanceSquared = (double)end.distanceSquared(point);
+				double length = (double)Math.sqrt(lengthSquared);
 				// This is the signed distance of the point's projection along start->end. It is
 				// negative before start and larger than the length past end. The caller must make
 				// sure the segment is not zero-length.
-				return (num2 - num3 + num) / (2.0 * num4);
+				return (startDistanceSquared - endDistanceSquared + lengthSquared) / (2.0 * length);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
