@@ -226,7 +226,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SampleEdgeRange(TSDEdge edge, List labels, double start, double end, int placement)
 		{
-			int budget = 2000;
+			int budget = EdgeSampleBudget;
 			int labelCount = edgeLabelCount;
 			int perLabel;
 			if (labelCount == -1)
@@ -240,9 +240,9 @@ namespace com.soldetro.common
 				perLabel = budget / labelCount;
 			}
 			int sampleCount;
-			if ((sampleCount = perLabel * labels.size()) > 10 * labels.size())
+			if ((sampleCount = perLabel * labels.size()) > MaxEdgeSamplesPerLabel * labels.size())
 			{
-				sampleCount = 10 * labels.size();
+				sampleCount = MaxEdgeSamplesPerLabel * labels.size();
 			}
 			if (sampleCount < 3 * labels.size())
 			{
@@ -260,13 +260,13 @@ namespace com.soldetro.common
 			double distance;
 			switch (placement)
 			{
-			case -1:
+			case PlaceBefore:
 				distance = (double)start;
 				break;
-			case 0:
+			case PlaceCentered:
 				distance = (double)((double)start + step / 2.0);
 				break;
-			case 1:
+			case PlaceAfter:
 				distance = (double)((double)start + step);
 				break;
 			default:
@@ -811,31 +811,31 @@ namespace com.soldetro.common
 			int result;
 			if (from.getX() == to.getX())
 			{
-				result = 1;
+				result = OrientationVertical;
 			}
 			else if (from.getY() == to.getY())
 			{
-				result = 0;
+				result = OrientationHorizontal;
 			}
 			else if ((from.getX() < to.getX() && from.getY() < to.getY()) || (to.getX() < from.getX() && to.getY() < from.getY()))
 			{
-				result = 2;
+				result = OrientationRising;
 			}
 			else
 			{
-				result = 3;
+				result = OrientationFalling;
 			}
 			// When the mode is off, a diagonal segment counts as vertical or horizontal, depending
 			// on which axis changes more.
-			if (!options.Enabled() && result != 0 && result != 1)
+			if (!options.Enabled() && result != OrientationHorizontal && result != OrientationVertical)
 			{
 				if (Math.abs(from.getX() - to.getX()) < Math.abs(from.getY() - to.getY()))
 				{
-					result = 1;
+					result = OrientationVertical;
 				}
 				else
 				{
-					result = 0;
+					result = OrientationHorizontal;
 				}
 			}
 			return result;
@@ -1064,12 +1064,12 @@ namespace com.soldetro.common
 				double targetShare = (double)(length / labels.size() * ((List)targetLabels).size());
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, -1);
+					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, PlaceBefore);
 				}
-				SampleEdgeRange(edge, freeLabels, sourceShare, length - targetShare, 0);
+				SampleEdgeRange(edge, freeLabels, sourceShare, length - targetShare, PlaceCentered);
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, targetLabels, length - targetShare, length, 1);
+					SampleEdgeRange(edge, targetLabels, length - targetShare, length, PlaceAfter);
 				}
 			}
 			else
@@ -1109,14 +1109,14 @@ namespace com.soldetro.common
 				double targetSideShare = length / 2.0 / targetHalfCount * ((List)targetSideLabels).size();
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, -1);
+					SampleEdgeRange(edge, sourceLabels, 0f, sourceShare, PlaceBefore);
 				}
-				SampleEdgeRange(edge, sourceSideLabels, sourceShare, sourceShare + sourceSideShare, -1);
-				SampleEdgeRange(edge, centerLabels, sourceShare + sourceSideShare, length - targetShare - targetSideShare, 0);
-				SampleEdgeRange(edge, targetSideLabels, length - targetShare - targetSideShare, length - targetShare, 1);
+				SampleEdgeRange(edge, sourceSideLabels, sourceShare, sourceShare + sourceSideShare, PlaceBefore);
+				SampleEdgeRange(edge, centerLabels, sourceShare + sourceSideShare, length - targetShare - targetSideShare, PlaceCentered);
+				SampleEdgeRange(edge, targetSideLabels, length - targetShare - targetSideShare, length - targetShare, PlaceAfter);
 				if (!options.Verbose())
 				{
-					SampleEdgeRange(edge, targetLabels, length - targetShare, length, 1);
+					SampleEdgeRange(edge, targetLabels, length - targetShare, length, PlaceAfter);
 				}
 			}
 			// Free and center labels also get a candidate at the midpoint of every path segment,
@@ -1154,7 +1154,7 @@ namespace com.soldetro.common
 			List candidates = new NodeList();
 			TSConstRect labelRect = NodeLabelBounds.GetLabelRect(label);
 			TSRect rectangle = GetAnchorRect(label, labelRect);
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < InteriorSamples; i++)
 			{
 				double x = (double)(labelRect.getLeft() + labelRect.getWidth() * random.nextDouble());
 				double y = (double)(labelRect.getBottom() + labelRect.getHeight() * random.nextDouble());
@@ -1165,7 +1165,7 @@ namespace com.soldetro.common
 			// Side 4 skips the extra samples on the x-axis, and mode 3 skips them on the y-axis.
 			if (side != 4)
 			{
-				for (int j = 0; j < 2; j++)
+				for (int j = 0; j < SideSamples; j++)
 				{
 					double x = (double)labelRect.getCenterX();
 					double y = (double)(labelRect.getBottom() + labelRect.getHeight() * random.nextDouble());
@@ -1183,7 +1183,7 @@ namespace com.soldetro.common
 			}
 			if (mode != 3)
 			{
-				for (int j = 0; j < 2; j++)
+				for (int j = 0; j < SideSamples; j++)
 				{
 					double x = (double)(labelRect.getLeft() + labelRect.getWidth() * random.nextDouble());
 					double y = (double)labelRect.getCenterY();
@@ -1273,7 +1273,7 @@ namespace com.soldetro.common
 		{
 			NodeList candidates = new NodeList();
 			List segments = GetExteriorSegments(label);
-			int budget = 2000;
+			int budget = NodeSampleBudget;
 			int labelCount = nodeLabelCount;
 			int perLabel;
 			if (labelCount == -1)
@@ -1285,7 +1285,7 @@ namespace com.soldetro.common
 				perLabel = budget / labelCount;
 			}
 			int labelBudget = perLabel;
-			int minimumPerSegment = 2;
+			int minimumPerSegment = MinSegmentSamples;
 			int budgetToShare = labelBudget;
 			int size = segments.size();
 			int perSegment;
@@ -1299,7 +1299,7 @@ namespace com.soldetro.common
 			}
 			// Each segment gets 2 plus its share of the node budget, at most 10. Example: 100 node
 			// labels with 4 segments gives 2 + 20/4 = 7.
-			int samplesPerSegment = Math.min(minimumPerSegment + perSegment, 10);
+			int samplesPerSegment = Math.min(minimumPerSegment + perSegment, MaxSegmentSamples);
 			Iterator iterator = segments.iterator();
 			while (iterator.hasNext())
 			{
@@ -1584,7 +1584,7 @@ namespace com.soldetro.common
 			// times MarginFactor, capped at 4. Example: labels 40x16 and 20x8 give (56 + 28) / 4 =
 			// 21, and 21 * 0.105 is about 2.2. An empty label labels divides zero by zero here,
 			// which gives NaN.
-			margin = Math.min(meanHalfPerimeter * 0.10526315789473684, 4.0);
+			margin = Math.min(meanHalfPerimeter * MarginFactor, 4.0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
