@@ -915,19 +915,15 @@ namespace com.soldetro.common
 				// The clamped label center is added so that, when enabled, the current position
 				// stays a candidate.
 				TSConstPoint nearest = ClampToSegment(segment, label.getCenter());
-				TSArrayList tSArrayList2 = samples;
 				LabelBox.EnsureLoaded();
-				((List)tSArrayList2).@add(new LabelBox(nearest.getX(), nearest.getY(), label));
+				((List)samples).@add(new LabelBox(nearest.getX(), nearest.getY(), label));
 			}
-			TSArrayList tSArrayList3 = samples;
 			LabelBox.EnsureLoaded();
-			((List)tSArrayList3).@add(new LabelBox(segment.getX1(), segment.getY1(), label));
-			TSArrayList tSArrayList4 = samples;
+			((List)samples).@add(new LabelBox(segment.getX1(), segment.getY1(), label));
 			LabelBox.EnsureLoaded();
-			((List)tSArrayList4).@add(new LabelBox(segment.getX2(), segment.getY2(), label));
-			TSArrayList tSArrayList5 = samples;
+			((List)samples).@add(new LabelBox(segment.getX2(), segment.getY2(), label));
 			LabelBox.EnsureLoaded();
-			((List)tSArrayList5).@add(new LabelBox((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0, label));
+			((List)samples).@add(new LabelBox((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0, label));
 			return samples;
 		}
 
@@ -936,9 +932,8 @@ namespace com.soldetro.common
 		{
 			List samples = SampleSegment(segment, count, label);
 			TSConstPoint nearest = ClampToSegment(segment, target);
-			List list2 = samples;
 			LabelBox.EnsureLoaded();
-			list2.@add(new LabelBox(nearest.getX(), nearest.getY(), label));
+			samples.@add(new LabelBox(nearest.getX(), nearest.getY(), label));
 			return samples;
 		}
 
@@ -1315,21 +1310,12 @@ namespace com.soldetro.common
 					TSConstPoint nearest = ClampToSegment(segment, label.getCenter());
 					((List)candidates).@add(CreateNodeSideCandidate(label, segment, nearest));
 				}
-				NodeList resultList1 = candidates;
-				TSNodeLabel label1 = label;
-				TSConstSegment segment1 = segment;
 				TSConstPoint.NoOp();
-				((List)resultList1).@add(CreateNodeSideCandidate(label1, segment1, new TSConstPoint(segment.getX1(), segment.getY1())));
-				NodeList resultList2 = candidates;
-				TSNodeLabel label2 = label;
-				TSConstSegment segment2 = segment;
+				((List)candidates).@add(CreateNodeSideCandidate(label, segment, new TSConstPoint(segment.getX1(), segment.getY1())));
 				TSConstPoint.NoOp();
-				((List)resultList2).@add(CreateNodeSideCandidate(label2, segment2, new TSConstPoint(segment.getX2(), segment.getY2())));
-				NodeList resultList3 = candidates;
-				TSNodeLabel label3 = label;
-				TSConstSegment segment3 = segment;
+				((List)candidates).@add(CreateNodeSideCandidate(label, segment, new TSConstPoint(segment.getX2(), segment.getY2())));
 				TSConstPoint.NoOp();
-				((List)resultList3).@add(CreateNodeSideCandidate(label3, segment3, new TSConstPoint((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0)));
+				((List)candidates).@add(CreateNodeSideCandidate(label, segment, new TSConstPoint((segment.getX1() + segment.getX2()) / 2.0, (segment.getY1() + segment.getY2()) / 2.0)));
 			}
 			return candidates;
 		}
