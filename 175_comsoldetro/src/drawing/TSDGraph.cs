@@ -180,8 +180,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDGraph tSDGraph = (TSDGraph)obj;
+					TSDGraph tSDGraph = (TSDGraph)enumerator.next();
 					tSDGraph.setViewability(this.isViewable());
 					tSDGraph.setUnderAnchorGraph(this.isUnderAnchorGraph());
 				}
@@ -196,8 +195,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator2.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator2.next();
 					if (tSDEdge.isReachable())
 					{
 						TSDGraph tSDGraph2 = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
@@ -237,8 +235,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 					if (tSDEdge.isReachable())
 					{
 						TSDGraph tSDGraph = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
@@ -263,8 +260,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator2.next();
-					TSDGraph tSDGraph2 = (TSDGraph)obj;
+					TSDGraph tSDGraph2 = (TSDGraph)enumerator2.next();
 					tSDGraph2.setViewability(false);
 					tSDGraph2.setUnderAnchorGraph(false);
 				}
@@ -283,8 +279,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator3.next();
-					TSDGraph tSDGraph3 = (TSDGraph)obj;
+					TSDGraph tSDGraph3 = (TSDGraph)enumerator3.next();
 					// Graphs collected earlier are recomputed fully, since a removed edge may have
 					// held any side.
 					if (tSDGraph3.isBoundsUpdatingEnabled())
@@ -415,8 +410,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDNode = (TSDNode)obj;
+				tSDNode = (TSDNode)enumerator.next();
 				tSDNode.setLocalCenter(tSDNode.getLocalCenterX() + localCenterX, tSDNode.getLocalCenterY() + localCenterY);
 			}
 			enumerator = this.edges().iterator();
@@ -429,8 +423,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				enumerator2 = tSDEdge.bendIterator();
 				while (true)
 				{
@@ -438,8 +431,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj2 = enumerator2.next();
-					tSPNode = (TSPNode)obj2;
+					tSPNode = (TSPNode)enumerator2.next();
 					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
 				}
 			}
@@ -457,8 +449,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj = enumerator.next();
-						tSDEdge = (TSDEdge)obj;
+						tSDEdge = (TSDEdge)enumerator.next();
 						if (tSDEdge.isReachable())
 						{
 							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -471,8 +462,7 @@ namespace com.soldetro.drawing
 									{
 										break;
 									}
-									object obj3 = enumerator2.next();
-									tSPNode = (TSPNode)obj3;
+									tSPNode = (TSPNode)enumerator2.next();
 									tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
 								}
 							}
@@ -487,8 +477,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				enumerator2 = tSDEdge.bendIterator();
 				while (true)
 				{
@@ -496,8 +485,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj4 = enumerator2.next();
-					tSPNode = (TSPNode)obj4;
+					tSPNode = (TSPNode)enumerator2.next();
 					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
 				}
 			}
@@ -508,8 +496,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				tSDEdge.ltUpdateBoundsOfLabels();
 			}
 			if (list != null && list.size() > 0)
@@ -521,8 +508,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					tSDEdge = (TSDEdge)obj;
+					tSDEdge = (TSDEdge)enumerator.next();
 					if (tSDEdge.isReachable())
 					{
 						TSDGraph tSDGraph2 = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -540,8 +526,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				tSDEdge.ltUpdateBoundsOfLabels();
 			}
 			enumerator = this.nodes().iterator();
@@ -551,8 +536,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode2 = (TSDNode)obj;
+				TSDNode tSDNode2 = (TSDNode)enumerator.next();
 				tSDNode2.ltUpdateBoundsOfLabels();
 				enumerator2 = tSDNode2.connectors().iterator();
 				while (true)
@@ -561,8 +545,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj5 = enumerator2.next();
-					TSConnector tSConnector = (TSConnector)obj5;
+					TSConnector tSConnector = (TSConnector)enumerator2.next();
 					tSConnector.ltUpdateBoundsOfLabels();
 				}
 			}
@@ -827,8 +810,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge = (TSDEdge)obj;
+				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 				if ((((i & 4) != 0) && tSDEdge.isMetaEdge()) || (i & 4) == 0)
 				{
 					if ((((i & 8) != 0) && !tSDEdge.isMetaEdge()) || (i & 8) == 0)
@@ -880,8 +862,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode = (TSDNode)obj;
+				TSDNode tSDNode = (TSDNode)enumerator.next();
 				if ((((i & 256) != 0) && tSDNode.isExpanded()) || (i & 256) == 0)
 				{
 					if ((((i & 512) != 0) && !tSDNode.isExpanded()) || (i & 512) == 0)
@@ -1328,8 +1309,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDNode = (TSDNode)obj;
+				tSDNode = (TSDNode)enumerator.next();
 				num = (double)tSDNode.getLocalRight(7);
 				if (num > left)
 				{
@@ -1349,8 +1329,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj = enumerator.next();
-						TSDEdge tSDEdge = (TSDEdge)obj;
+						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 						if (tSDEdge.isReachable())
 						{
 							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -1373,8 +1352,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 				num = (double)tSDEdge2.getLocalRight(7);
 				if (num > left)
 				{
@@ -1409,8 +1387,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode = (TSDNode)obj;
+				TSDNode tSDNode = (TSDNode)enumerator.next();
 				if (tSRect == null)
 				{
 					global::com.soldetro.drawing.geometry.TSRect.Initialize();
@@ -1438,8 +1415,7 @@ namespace com.soldetro.drawing
 							{
 								break;
 							}
-							object obj2 = enumerator.next();
-							TSDEdge tSDEdge = (TSDEdge)obj2;
+							TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 							if (tSDEdge.isReachable())
 							{
 								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -1467,8 +1443,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj3 = enumerator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)obj3;
+				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 				if (tSRect == null)
 				{
 					global::com.soldetro.drawing.geometry.TSRect.Initialize();
@@ -1590,8 +1565,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDNode = (TSDNode)obj;
+				tSDNode = (TSDNode)enumerator.next();
 				num = (double)tSDNode.getLocalLeft(7);
 				if (num < right)
 				{
@@ -1611,8 +1585,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj = enumerator.next();
-						TSDEdge tSDEdge = (TSDEdge)obj;
+						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 						if (tSDEdge.isReachable())
 						{
 							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -1635,8 +1608,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 				num = (double)tSDEdge2.getLocalLeft(7);
 				if (num < right)
 				{
@@ -1761,8 +1733,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDNode = (TSDNode)obj;
+				tSDNode = (TSDNode)enumerator.next();
 				num = (double)tSDNode.getLocalTop(7);
 				if (num > top)
 				{
@@ -1782,8 +1753,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj = enumerator.next();
-						TSDEdge tSDEdge = (TSDEdge)obj;
+						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 						if (tSDEdge.isReachable())
 						{
 							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -1806,8 +1776,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 				num = (double)tSDEdge2.getLocalTop(7);
 				if (num > top)
 				{
@@ -1902,8 +1871,7 @@ namespace com.soldetro.drawing
 							{
 								break;
 							}
-							object obj = enumerator.next();
-							TSDEdge tSDEdge = (TSDEdge)obj;
+							TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 							if (tSDEdge.isReachable())
 							{
 								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -1924,8 +1892,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj2 = enumerator2.next();
-					TSDEdge tSDEdge2 = (TSDEdge)obj2;
+					TSDEdge tSDEdge2 = (TSDEdge)enumerator2.next();
 					tSDEdge2.recomputeClippingPoints();
 					tSDEdge2.ltUpdateBoundsOfLabels();
 					tSDEdge2.mergeLocalBounds(tSRect, 7);
@@ -1979,8 +1946,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj = enumerator.next();
-						TSDEdge tSDEdge = (TSDEdge)obj;
+						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 						if (tSDEdge.isReachable())
 						{
 							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
@@ -2003,8 +1969,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge2 = (TSDEdge)obj;
+				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 				num = (double)tSDEdge2.getLocalBottom(7);
 				if (num < bottom)
 				{
@@ -2432,8 +2397,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode = (TSDNode)obj;
+				TSDNode tSDNode = (TSDNode)enumerator.next();
 				if (tSDNode.isVisible())
 				{
 					Iterator enumerator2 = tSDNode.connectors().iterator();
@@ -2443,8 +2407,7 @@ namespace com.soldetro.drawing
 						{
 							break;
 						}
-						object obj2 = enumerator2.next();
-						TSConnector tSConnector = (TSConnector)obj2;
+						TSConnector tSConnector = (TSConnector)enumerator2.next();
 						if (tSConnector.isVisible())
 						{
 							TSConnectorLabel tSConnectorLabel = tSConnector.FindLabelTouchingBounds(tscr, (object)tsgo);
@@ -2469,8 +2432,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode = (TSDNode)obj;
+				TSDNode tSDNode = (TSDNode)enumerator.next();
 				if (tSDNode.isVisible())
 				{
 					TSConnector tSConnector = tSDNode.FindFirstConnectorAfter(tscr, (object)tsgo);
@@ -2495,8 +2457,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				if (tSDEdge.isVisible())
 				{
 					tSEdgeLabel = tSDEdge.getLocalFirstLabelTouchingBounds(tscr, tsgo);
@@ -2516,8 +2477,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
 					{
 						tSEdgeLabel = tSDEdge2.getLocalFirstLabelTouchingBounds(tscr, tsgo);
@@ -2569,8 +2529,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDEdge tSDEdge = (TSDEdge)obj;
+				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 				if ((object)tSDEdge == (object)tsgo)
 				{
 					tsgo = null;
@@ -2583,8 +2542,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge2 = (TSDEdge)obj;
+				tSDEdge2 = (TSDEdge)enumerator.next();
 				if ((object)tSDEdge2.getTransformGraph() == (object)this && tSDEdge2.isVisible() && tSDEdge2.isViewable())
 				{
 					if (!tSDEdge2.locallyIntersects(tscr))
@@ -2610,8 +2568,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				TSDNode tSDNode = (TSDNode)obj;
+				TSDNode tSDNode = (TSDNode)enumerator.next();
 				if (tSDNode.isVisible())
 				{
 					TSNodeLabel tSNodeLabel = tSDNode.FindFirstLabelAfter(tscr, (object)tsgo);
@@ -2656,8 +2613,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				if (tSDEdge.isVisible())
 				{
 					tSPEdge = tSDEdge.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
@@ -2677,8 +2633,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
 					{
 						tSPEdge = tSDEdge2.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
@@ -2704,8 +2659,7 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				object obj = enumerator.next();
-				tSDEdge = (TSDEdge)obj;
+				tSDEdge = (TSDEdge)enumerator.next();
 				if (tSDEdge.isVisible())
 				{
 					tSPNode = tSDEdge.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
@@ -2725,8 +2679,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge2 = (TSDEdge)obj;
+					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
 					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
 					{
 						tSPNode = tSDEdge2.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
@@ -3418,8 +3371,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 					if (tSDEdge.isMetaEdge())
 					{
 						// With compressed directed meta edges, an edge between the two nodes in
@@ -3652,8 +3604,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
 					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverLabel(tsp))
 					{
@@ -3764,8 +3715,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
 					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathEdge(tscr))
 					{
@@ -3791,8 +3741,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj2 = enumerator2.next();
-					TSDEdge tSDEdge2 = (TSDEdge)obj2;
+					TSDEdge tSDEdge2 = (TSDEdge)enumerator2.next();
 					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverPathEdge(tscr))
 					{
 						return true;
@@ -3815,8 +3764,7 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					object obj = enumerator.next();
-					TSDEdge tSDEdge = (TSDEdge)obj;
+					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
 					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
 					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathNode(tsp))
 					{
