@@ -167,43 +167,43 @@ namespace com.soldetro.drawing
 			// The node is inserted before nested graphs and bounds are updated, because intergraph
 			// edge lookups and bounds merging expect it to be present.
 			base.insert(tsn);
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			// Nested graphs of an expanded node take on this graph's viewability and anchor state;
 			// a hide graph passes neither.
 			if (((TSDNode)tsn).isExpanded() && !this.isHideGraph())
 			{
-				List nestedGraphsWithin = TSNestingManager.getNestedGraphsWithin((TSDGraph)tsn.getChildGraph());
-				Iterator enumerator = nestedGraphsWithin.iterator();
+				List nestedGraphs = TSNestingManager.getNestedGraphsWithin((TSDGraph)tsn.getChildGraph());
+				Iterator enumerator = nestedGraphs.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDGraph tSDGraph = (TSDGraph)enumerator.next();
-					tSDGraph.setViewability(this.isViewable());
-					tSDGraph.setUnderAnchorGraph(this.isUnderAnchorGraph());
+					TSDGraph nestedGraph = (TSDGraph)enumerator.next();
+					nestedGraph.setViewability(this.isViewable());
+					nestedGraph.setUnderAnchorGraph(this.isUnderAnchorGraph());
 				}
 			}
-			if (tSDGraphManager != null && tSDGraphManager.isBoundsUpdatingEnabled())
+			if (graphManager != null && graphManager.isBoundsUpdatingEnabled())
 			{
-				List list = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
-				Iterator enumerator2 = list.iterator();
+				List intergraphEdges = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
+				Iterator enumerator2 = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator2.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator2.next();
-					if (tSDEdge.isReachable())
+					TSDEdge edge = (TSDEdge)enumerator2.next();
+					if (edge.isReachable())
 					{
-						TSDGraph tSDGraph2 = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
-						if (tSDGraph2 != null)
+						TSDGraph commonGraph = graphManager.GetEdgeCommonGraph(edge);
+						if (commonGraph != null)
 						{
 							// Each reachable intergraph edge touching the node is merged into its
 							// common graph as well, since that graph's bounds include the edge.
-							tSDGraph2.updateGraphBoundsOnInsert(tSDEdge.getLocalBounds(7));
+							commonGraph.updateGraphBoundsOnInsert(edge.getLocalBounds(7));
 						}
 					}
 				}
@@ -212,36 +212,36 @@ namespace com.soldetro.drawing
 			if (((TSDNode)tsn).isExpanded())
 			{
 				// The child graph's transform is fitted after the node's own bounds are merged.
-				global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = TSNestingManager.fitToNestedGraph((TSDNode)tsn);
-				TSDGraph tSDGraph3 = (TSDGraph)tsn.getChildGraph();
-				tSDGraph3.updateTransform(tSExpTransform);
+				global::com.soldetro.drawing.geometry.TSExpTransform childTransform = TSNestingManager.fitToNestedGraph((TSDNode)tsn);
+				TSDGraph childGraph = (TSDGraph)tsn.getChildGraph();
+				childGraph.updateTransform(childTransform);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void remove(TSNode tsn)
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			TSVector tSVector = null;
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSVector commonGraphs = null;
 			// The common graphs of the node's intergraph edges are collected before removal,
 			// because the edges cannot be resolved once the node is gone.
-			if (tSDGraphManager.isBoundsUpdatingEnabled())
+			if (graphManager.isBoundsUpdatingEnabled())
 			{
-				tSVector = new TSVector();
-				List list = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
-				Iterator enumerator = list.iterator();
+				commonGraphs = new TSVector();
+				List intergraphEdges = tsn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
+				Iterator enumerator = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-					if (tSDEdge.isReachable())
+					TSDEdge edge = (TSDEdge)enumerator.next();
+					if (edge.isReachable())
 					{
-						TSDGraph tSDGraph = tSDGraphManager.GetEdgeCommonGraph(tSDEdge);
-						if (tSDGraph != null)
+						TSDGraph commonGraph = graphManager.GetEdgeCommonGraph(edge);
+						if (commonGraph != null)
 						{
-							((List)tSVector).add(tSDGraph);
+							((List)commonGraphs).add(commonGraph);
 						}
 					}
 				}
@@ -250,19 +250,19 @@ namespace com.soldetro.drawing
 			{
 				// The node's whole nested subtree, including its direct child graph, stops being
 				// viewable and leaves the anchor tree.
-				TSDLList tSDLList = new TSDLList();
-				((TSDNode)tsn).getChildGraph().buildAllChildGraphList((List)tSDLList);
-				((TSDList)tSDLList).add(((TSDNode)tsn).getChildGraph());
-				Iterator enumerator2 = ((TSDList)tSDLList).iterator();
+				TSDLList childGraphs = new TSDLList();
+				((TSDNode)tsn).getChildGraph().buildAllChildGraphList((List)childGraphs);
+				((TSDList)childGraphs).add(((TSDNode)tsn).getChildGraph());
+				Iterator enumerator2 = ((TSDList)childGraphs).iterator();
 				while (true)
 				{
 					if (!enumerator2.hasNext())
 					{
 						break;
 					}
-					TSDGraph tSDGraph2 = (TSDGraph)enumerator2.next();
-					tSDGraph2.setViewability(false);
-					tSDGraph2.setUnderAnchorGraph(false);
+					TSDGraph childGraph = (TSDGraph)enumerator2.next();
+					childGraph.setViewability(false);
+					childGraph.setUnderAnchorGraph(false);
 				}
 			}
 			base.remove(tsn);
@@ -270,21 +270,21 @@ namespace com.soldetro.drawing
 			{
 				this.updateGraphBoundsOnRemove(((TSDNode)tsn).getLocalBounds(7));
 			}
-			if (tSVector != null)
+			if (commonGraphs != null)
 			{
-				Iterator enumerator3 = ((List)tSVector).iterator();
+				Iterator enumerator3 = ((List)commonGraphs).iterator();
 				while (true)
 				{
 					if (!enumerator3.hasNext())
 					{
 						break;
 					}
-					TSDGraph tSDGraph3 = (TSDGraph)enumerator3.next();
+					TSDGraph collectedGraph = (TSDGraph)enumerator3.next();
 					// Graphs collected earlier are recomputed fully, since a removed edge may have
 					// held any side.
-					if (tSDGraph3.isBoundsUpdatingEnabled())
+					if (collectedGraph.isBoundsUpdatingEnabled())
 					{
-						tSDGraph3.updateBounds(true);
+						collectedGraph.updateBounds(true);
 					}
 				}
 			}
@@ -400,70 +400,70 @@ namespace com.soldetro.drawing
 		{
 			// The shift is the distance from the current center to the requested one; every node,
 			// bend and label moves by the same amount.
-			double localCenterX = (double)(d1 - this.getLocalCenterX());
-			double localCenterY = (double)(d2 - this.getLocalCenterY());
+			double shiftX = (double)(d1 - this.getLocalCenterX());
+			double shiftY = (double)(d2 - this.getLocalCenterY());
 			Iterator enumerator = this.nodes().iterator();
-			TSDNode tSDNode;
+			TSDNode node;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDNode = (TSDNode)enumerator.next();
-				tSDNode.setLocalCenter(tSDNode.getLocalCenterX() + localCenterX, tSDNode.getLocalCenterY() + localCenterY);
+				node = (TSDNode)enumerator.next();
+				node.setLocalCenter(node.getLocalCenterX() + shiftX, node.getLocalCenterY() + shiftY);
 			}
 			enumerator = this.edges().iterator();
-			TSDEdge tSDEdge;
-			Iterator enumerator2;
-			TSPNode tSPNode;
+			TSDEdge edge;
+			Iterator innerEnumerator;
+			TSPNode bend;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				enumerator2 = tSDEdge.bendIterator();
+				edge = (TSDEdge)enumerator.next();
+				innerEnumerator = edge.bendIterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!innerEnumerator.hasNext())
 					{
 						break;
 					}
-					tSPNode = (TSPNode)enumerator2.next();
-					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+					bend = (TSPNode)innerEnumerator.next();
+					bend.assignCenter(bend.getLocalCenterX() + shiftX, bend.getLocalCenterY() + shiftY);
 				}
 			}
 			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-			List list = null;
+			List intergraphEdges = null;
 			if (ownerGraphManager.queryIntergraph() != null)
 			{
-				list = ownerGraphManager.intergraphEdges();
-				if (list.size() > 0)
+				intergraphEdges = ownerGraphManager.intergraphEdges();
+				if (intergraphEdges.size() > 0)
 				{
-					enumerator = list.iterator();
+					enumerator = intergraphEdges.iterator();
 					while (true)
 					{
 						if (!enumerator.hasNext())
 						{
 							break;
 						}
-						tSDEdge = (TSDEdge)enumerator.next();
-						if (tSDEdge.isReachable())
+						edge = (TSDEdge)enumerator.next();
+						if (edge.isReachable())
 						{
-							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-							if (tSDGraph == this)
+							TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(edge);
+							if (commonGraph == this)
 							{
-								enumerator2 = tSDEdge.bendIterator();
+								innerEnumerator = edge.bendIterator();
 								while (true)
 								{
-									if (!enumerator2.hasNext())
+									if (!innerEnumerator.hasNext())
 									{
 										break;
 									}
-									tSPNode = (TSPNode)enumerator2.next();
-									tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+									bend = (TSPNode)innerEnumerator.next();
+									bend.assignCenter(bend.getLocalCenterX() + shiftX, bend.getLocalCenterY() + shiftY);
 								}
 							}
 						}
@@ -477,16 +477,16 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				enumerator2 = tSDEdge.bendIterator();
+				edge = (TSDEdge)enumerator.next();
+				innerEnumerator = edge.bendIterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!innerEnumerator.hasNext())
 					{
 						break;
 					}
-					tSPNode = (TSPNode)enumerator2.next();
-					tSPNode.assignCenter(tSPNode.getLocalCenterX() + localCenterX, tSPNode.getLocalCenterY() + localCenterY);
+					bend = (TSPNode)innerEnumerator.next();
+					bend.assignCenter(bend.getLocalCenterX() + shiftX, bend.getLocalCenterY() + shiftY);
 				}
 			}
 			enumerator = this.edges().iterator();
@@ -496,25 +496,25 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				tSDEdge.ltUpdateBoundsOfLabels();
+				edge = (TSDEdge)enumerator.next();
+				edge.ltUpdateBoundsOfLabels();
 			}
-			if (list != null && list.size() > 0)
+			if (intergraphEdges != null && intergraphEdges.size() > 0)
 			{
-				enumerator = list.iterator();
+				enumerator = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					tSDEdge = (TSDEdge)enumerator.next();
-					if (tSDEdge.isReachable())
+					edge = (TSDEdge)enumerator.next();
+					if (edge.isReachable())
 					{
-						TSDGraph tSDGraph2 = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-						if (tSDGraph2 == this)
+						TSDGraph labelCommonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(edge);
+						if (labelCommonGraph == this)
 						{
-							tSDEdge.ltUpdateBoundsOfLabels();
+							edge.ltUpdateBoundsOfLabels();
 						}
 					}
 				}
@@ -526,8 +526,8 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				tSDEdge.ltUpdateBoundsOfLabels();
+				edge = (TSDEdge)enumerator.next();
+				edge.ltUpdateBoundsOfLabels();
 			}
 			enumerator = this.nodes().iterator();
 			while (true)
@@ -536,17 +536,17 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDNode tSDNode2 = (TSDNode)enumerator.next();
-				tSDNode2.ltUpdateBoundsOfLabels();
-				enumerator2 = tSDNode2.connectors().iterator();
+				TSDNode labeledNode = (TSDNode)enumerator.next();
+				labeledNode.ltUpdateBoundsOfLabels();
+				innerEnumerator = labeledNode.connectors().iterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!innerEnumerator.hasNext())
 					{
 						break;
 					}
-					TSConnector tSConnector = (TSConnector)enumerator2.next();
-					tSConnector.ltUpdateBoundsOfLabels();
+					TSConnector connector = (TSConnector)innerEnumerator.next();
+					connector.ltUpdateBoundsOfLabels();
 				}
 			}
 			// An empty graph has no contents to move, so its empty bounds are recentred directly.
@@ -599,28 +599,28 @@ namespace com.soldetro.drawing
 			{
 				return new TSArrayList(0);
 			}
-			List list = this.buildNodes(i);
-			List tSDLList = new TSDLList();
-			Iterator enumerator = list.iterator();
+			List nodes = this.buildNodes(i);
+			List labels = new TSDLList();
+			Iterator enumerator = nodes.iterator();
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				Iterator enumerator2 = tSDNode.connectors().iterator();
+				TSDNode node = (TSDNode)enumerator.next();
+				Iterator connectorEnumerator = node.connectors().iterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!connectorEnumerator.hasNext())
 					{
 						break;
 					}
-					TSConnector tSConnector = (TSConnector)enumerator2.next();
-					tSDLList.addAll((Collection)tSConnector.labels());
+					TSConnector connector = (TSConnector)connectorEnumerator.next();
+					labels.addAll((Collection)connector.labels());
 				}
 			}
-			return tSDLList;
+			return labels;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List buildEdgeLabels(int i)
@@ -629,60 +629,60 @@ namespace com.soldetro.drawing
 			{
 				return new TSArrayList(0);
 			}
-			List list = this.buildEdges(i);
-			TSArrayList tSArrayList = new TSArrayList(this.numberOfEdgeLabels());
-			if (list is RandomAccess)
+			List edges = this.buildEdges(i);
+			TSArrayList labels = new TSArrayList(this.numberOfEdgeLabels());
+			if (edges is RandomAccess)
 			{
-				int size = list.size();
-				int num = 0;
-				while (num < size)
+				int size = edges.size();
+				int index = 0;
+				while (index < size)
 				{
-					((List)tSArrayList).addAll((Collection)((TSDEdge)list.get(num)).labels());
-					num++;
+					((List)labels).addAll((Collection)((TSDEdge)edges.get(index)).labels());
+					index++;
 				}
 			}
 			else
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = edges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					((List)tSArrayList).addAll((Collection)((TSDEdge)enumerator.next()).labels());
+					((List)labels).addAll((Collection)((TSDEdge)enumerator.next()).labels());
 				}
 			}
-			return tSArrayList;
+			return labels;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List buildNodeLabels(int i)
 		{
-			List list = this.buildNodes(i);
-			TSArrayList tSArrayList = new TSArrayList(this.numberOfNodeLabels());
-			if (list is RandomAccess)
+			List nodes = this.buildNodes(i);
+			TSArrayList labels = new TSArrayList(this.numberOfNodeLabels());
+			if (nodes is RandomAccess)
 			{
-				int size = list.size();
-				int num = 0;
-				while (num < size)
+				int size = nodes.size();
+				int index = 0;
+				while (index < size)
 				{
-					((List)tSArrayList).addAll((Collection)((TSDNode)list.get(num)).labels());
-					num++;
+					((List)labels).addAll((Collection)((TSDNode)nodes.get(index)).labels());
+					index++;
 				}
 			}
 			else
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = nodes.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					((List)tSArrayList).addAll((Collection)((TSDNode)enumerator.next()).labels());
+					((List)labels).addAll((Collection)((TSDNode)enumerator.next()).labels());
 				}
 			}
-			return tSArrayList;
+			return labels;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double getHeight()
@@ -978,12 +978,12 @@ namespace com.soldetro.drawing
 				{
 					// Flags are computed from the old rectangle: they tell which sides of the
 					// graph the object was holding before it moved.
-					int num = this.ComputeBoundsSideFlags(tscr1);
+					int sideFlags = this.ComputeBoundsSideFlags(tscr1);
 					TSRect rect;
 					bool merged;
 					// The old rectangle touched no side, so the bounds can only grow: merging the
 					// new rectangle is enough.
-					if (num == 0)
+					if (sideFlags == 0)
 					{
 						TSRect.Initialize();
 						rect = new TSRect((TSConstRect)this.localBounds);
@@ -994,9 +994,9 @@ namespace com.soldetro.drawing
 							this.notifyParentOnBoundsUpdate();
 						}
 					}
-					else if ((num & 15) == 3)
+					else if ((sideFlags & 15) == 3)
 					{
-						this.FitBoundsToContents(num);
+						this.FitBoundsToContents(sideFlags);
 						TSRect.Initialize();
 						rect = new TSRect((TSConstRect)this.localBounds);
 						merged = rect.merge(tscr2);
@@ -1006,7 +1006,7 @@ namespace com.soldetro.drawing
 							this.notifyParentOnBoundsUpdate();
 						}
 					}
-					else if ((num & 15) == 4)
+					else if ((sideFlags & 15) == 4)
 					{
 						// With at most one node, a full recompute is used instead of a partial
 						// refit.
@@ -1016,7 +1016,7 @@ namespace com.soldetro.drawing
 						}
 						else
 						{
-							this.FitBoundsToContents(num);
+							this.FitBoundsToContents(sideFlags);
 							TSRect.Initialize();
 							rect = new TSRect((TSConstRect)this.localBounds);
 							merged = rect.merge(tscr2);
@@ -1032,24 +1032,24 @@ namespace com.soldetro.drawing
 						// Nonzero while the move is known to keep every touched side in place or
 						// push it outward; any side that moved inward forces a refit of the
 						// flagged sides.
-						int num5 = 1;
-						if ((num & 128) != 0 && tscr1.getLeft() < tscr2.getLeft())
+						int outwardOnly = 1;
+						if ((sideFlags & 128) != 0 && tscr1.getLeft() < tscr2.getLeft())
 						{
-							num5 = 0;
+							outwardOnly = 0;
 						}
-						if ((num & 32) != 0 && tscr1.getRight() > tscr2.getRight())
+						if ((sideFlags & 32) != 0 && tscr1.getRight() > tscr2.getRight())
 						{
-							num5 = 0;
+							outwardOnly = 0;
 						}
-						if ((num & 64) != 0 && tscr1.getBottom() < tscr2.getBottom())
+						if ((sideFlags & 64) != 0 && tscr1.getBottom() < tscr2.getBottom())
 						{
-							num5 = 0;
+							outwardOnly = 0;
 						}
-						if ((num & 16) != 0 && tscr1.getTop() > tscr2.getTop())
+						if ((sideFlags & 16) != 0 && tscr1.getTop() > tscr2.getTop())
 						{
-							num5 = 0;
+							outwardOnly = 0;
 						}
-						if (num5 != 0)
+						if (outwardOnly != 0)
 						{
 							TSRect.Initialize();
 							rect = new TSRect((TSConstRect)this.localBounds);
@@ -1062,7 +1062,7 @@ namespace com.soldetro.drawing
 						}
 						else
 						{
-							this.FitBoundsToContents(num);
+							this.FitBoundsToContents(sideFlags);
 							TSRect.Initialize();
 							rect = new TSRect((TSConstRect)this.localBounds);
 							merged = rect.merge(tscr2);
@@ -1138,28 +1138,28 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool expandedTransformPoint(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph graph = this;
 			while (true)
 			{
-				if (tSDGraph == tsdg)
+				if (graph == tsdg)
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
-				if (tSDGraph2 == null)
+				TSDGraph nestingGraph = graph.GetNestingGraph();
+				if (nestingGraph == null)
 				{
 					break;
 				}
-				tSDGraph.getTransform().transformPoint(tsp, tsp);
-				tSDGraph = tSDGraph2;
+				graph.getTransform().transformPoint(tsp, tsp);
+				graph = nestingGraph;
 			}
-			return (tSDGraph == tsdg) ? true : false;
+			return (graph == tsdg) ? true : false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform()
 		{
-			global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = new global::com.soldetro.drawing.geometry.TSExpTransform();
-			return this.getLocalToAnchorGraphTransform(tSExpTransform);
+			global::com.soldetro.drawing.geometry.TSExpTransform transform = new global::com.soldetro.drawing.geometry.TSExpTransform();
+			return this.getLocalToAnchorGraphTransform(transform);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform(global::com.soldetro.drawing.geometry.TSExpTransform tset)
@@ -1173,17 +1173,17 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool inverseExpandedTransformPoint(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
-			TSDGraph tSDGraph = this.GetNestingGraph();
+			TSDGraph nestingGraph = this.GetNestingGraph();
 			bool result;
 			if (this == tsdg)
 			{
 				result = true;
 			}
-			else if (tSDGraph != null)
+			else if (nestingGraph != null)
 			{
-				bool flag = tSDGraph.inverseExpandedTransformPoint(tsdg, tsp);
+				bool reached = nestingGraph.inverseExpandedTransformPoint(tsdg, tsp);
 				this.getTransform().inverseTransformPoint(tsp, tsp);
-				result = flag;
+				result = reached;
 			}
 			else
 			{
@@ -1241,29 +1241,29 @@ namespace com.soldetro.drawing
 					}
 					else
 					{
-						int edge = this.ComputeBoundsSideFlags(tscr);
+						int sideFlags = this.ComputeBoundsSideFlags(tscr);
 						// Exactly one side was held by the removed object, so only that side is
 						// scanned again.
-						if ((edge & 15) == 1)
+						if ((sideFlags & 15) == 1)
 						{
-							if ((edge & 128) != 0)
+							if ((sideFlags & 128) != 0)
 							{
 								this.RecalculateLeft();
 							}
-							else if ((edge & 32) != 0)
+							else if ((sideFlags & 32) != 0)
 							{
 								this.RecalculateRight();
 							}
-							else if ((edge & 16) != 0)
+							else if ((sideFlags & 16) != 0)
 							{
 								this.RecalculateTop();
 							}
-							else if ((edge & 64) != 0)
+							else if ((sideFlags & 64) != 0)
 							{
 								this.RecalculateBottom();
 							}
 						}
-						else if ((edge & 15) == 4 && this.numberOfNodes() <= 0)
+						else if ((sideFlags & 15) == 4 && this.numberOfNodes() <= 0)
 						{
 							TSRect.Initialize();
 							TSRect rect = new TSRect((TSConstRect)this.localBounds);
@@ -1272,9 +1272,9 @@ namespace com.soldetro.drawing
 							this.setLocalBounds(rect);
 							this.notifyParentOnBoundsUpdate();
 						}
-						else if (edge > 0)
+						else if (sideFlags > 0)
 						{
-							this.FitBoundsToContents(edge);
+							this.FitBoundsToContents(sideFlags);
 						}
 						this.setBoundsStale(false);
 					}
@@ -1299,46 +1299,46 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void RecalculateRight()
 		{
-			double left = (double)this.localBounds.getLeft();
+			double newRight = (double)this.localBounds.getLeft();
 			Iterator enumerator = this.nodes().iterator();
-			TSDNode tSDNode;
-			double num;
+			TSDNode node;
+			double extent;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDNode = (TSDNode)enumerator.next();
-				num = (double)tSDNode.getLocalRight(7);
-				if (num > left)
+				node = (TSDNode)enumerator.next();
+				extent = (double)node.getLocalRight(7);
+				if (extent > newRight)
 				{
-					left = num;
+					newRight = extent;
 				}
 			}
 			if (!this.isHideGraph())
 			{
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-				List list = ownerGraphManager.intergraphEdges();
-				if (list.size() > 0)
+				List intergraphEdges = ownerGraphManager.intergraphEdges();
+				if (intergraphEdges.size() > 0)
 				{
-					enumerator = list.iterator();
+					enumerator = intergraphEdges.iterator();
 					while (true)
 					{
 						if (!enumerator.hasNext())
 						{
 							break;
 						}
-						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-						if (tSDEdge.isReachable())
+						TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+						if (intergraphEdge.isReachable())
 						{
-							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-							if (tSDGraph == this)
+							TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+							if (commonGraph == this)
 							{
-								double num2 = (double)tSDEdge.getLocalRight(7);
-								if (num2 > left)
+								double edgeExtent = (double)intergraphEdge.getLocalRight(7);
+								if (edgeExtent > newRight)
 								{
-									left = num2;
+									newRight = edgeExtent;
 								}
 							}
 						}
@@ -1352,34 +1352,34 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-				num = (double)tSDEdge2.getLocalRight(7);
-				if (num > left)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				extent = (double)edge.getLocalRight(7);
+				if (extent > newRight)
 				{
-					left = num;
+					newRight = extent;
 				}
 			}
-			if (this.localBounds.getRight() != left)
+			if (this.localBounds.getRight() != newRight)
 			{
 				TSRect.Initialize();
 				TSRect rect = new TSRect((TSConstRect)this.localBounds);
-				rect.setRight(left);
+				rect.setRight(newRight);
 				this.setLocalBounds(rect);
 				this.notifyParentOnBoundsUpdate();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void FitBoundsToContents(int h)
+		internal virtual void FitBoundsToContents(int sideFlags)
 		{
-			int num = this.isCoalesce() ? 1 : 0;
+			int wasCoalesce = this.isCoalesce() ? 1 : 0;
 			// Coalescing is turned on during the refit and the caller's setting is restored at the
 			// end.
 			this.setCoalesce(true);
-			global::com.soldetro.drawing.geometry.TSRect tSRect = null;
-			int num2 = ((h & 128) != 0) ? 1 : 0;
-			int num3 = ((h & 32) != 0) ? 1 : 0;
-			int num4 = ((h & 16) != 0) ? 1 : 0;
-			int num5 = ((h & 64) != 0) ? 1 : 0;
+			global::com.soldetro.drawing.geometry.TSRect contentBounds = null;
+			int fitLeft = ((sideFlags & 128) != 0) ? 1 : 0;
+			int fitRight = ((sideFlags & 32) != 0) ? 1 : 0;
+			int fitTop = ((sideFlags & 16) != 0) ? 1 : 0;
+			int fitBottom = ((sideFlags & 64) != 0) ? 1 : 0;
 			Iterator enumerator = this.nodes().iterator();
 			while (true)
 			{
@@ -1387,15 +1387,15 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if (tSRect == null)
+				TSDNode node = (TSDNode)enumerator.next();
+				if (contentBounds == null)
 				{
 					global::com.soldetro.drawing.geometry.TSRect.Initialize();
-					tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDNode.getLocalBounds(7));
+					contentBounds = new global::com.soldetro.drawing.geometry.TSRect(node.getLocalBounds(7));
 				}
 				else
 				{
-					tSDNode.mergeLocalBounds(tSRect, 7);
+					node.mergeLocalBounds(contentBounds, 7);
 				}
 			}
 			// A hide graph skips intergraph edges; only the graph it hides from takes their
@@ -1405,30 +1405,30 @@ namespace com.soldetro.drawing
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
 				if (ownerGraphManager.queryIntergraph() != null)
 				{
-					List list = ownerGraphManager.intergraphEdges();
-					if (list.size() > 0)
+					List intergraphEdges = ownerGraphManager.intergraphEdges();
+					if (intergraphEdges.size() > 0)
 					{
-						enumerator = list.iterator();
+						enumerator = intergraphEdges.iterator();
 						while (true)
 						{
 							if (!enumerator.hasNext())
 							{
 								break;
 							}
-							TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-							if (tSDEdge.isReachable())
+							TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+							if (intergraphEdge.isReachable())
 							{
-								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-								if (tSDGraph == this)
+								TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+								if (commonGraph == this)
 								{
-									if (tSRect == null)
+									if (contentBounds == null)
 									{
 										global::com.soldetro.drawing.geometry.TSRect.Initialize();
-										tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDEdge.getLocalBounds(7));
+										contentBounds = new global::com.soldetro.drawing.geometry.TSRect(intergraphEdge.getLocalBounds(7));
 									}
 									else
 									{
-										tSDEdge.mergeLocalBounds(tSRect, 7);
+										intergraphEdge.mergeLocalBounds(contentBounds, 7);
 									}
 								}
 							}
@@ -1443,52 +1443,52 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-				if (tSRect == null)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				if (contentBounds == null)
 				{
 					global::com.soldetro.drawing.geometry.TSRect.Initialize();
-					tSRect = new global::com.soldetro.drawing.geometry.TSRect(tSDEdge2.getLocalBounds(7));
+					contentBounds = new global::com.soldetro.drawing.geometry.TSRect(edge.getLocalBounds(7));
 				}
 				else
 				{
-					tSDEdge2.mergeLocalBounds(tSRect, 7);
+					edge.mergeLocalBounds(contentBounds, 7);
 				}
 			}
 			// With no nodes or edges there is nothing to fit, and the bounds stay as they are.
-			if (tSRect != null)
+			if (contentBounds != null)
 			{
 				TSRect.Initialize();
 				TSRect rect = new TSRect((TSConstRect)this.localBounds);
-				int num6 = 0;
-				if (num2 != 0 && rect.getLeft() != tSRect.getLeft())
+				int changed = 0;
+				if (fitLeft != 0 && rect.getLeft() != contentBounds.getLeft())
 				{
-					rect.setLeft(tSRect.getLeft());
-					num6 = 1;
+					rect.setLeft(contentBounds.getLeft());
+					changed = 1;
 				}
-				if (num3 != 0 && rect.getRight() != tSRect.getRight())
+				if (fitRight != 0 && rect.getRight() != contentBounds.getRight())
 				{
-					rect.setRight(tSRect.getRight());
-					num6 = 1;
+					rect.setRight(contentBounds.getRight());
+					changed = 1;
 				}
-				if (num4 != 0 && rect.getTop() != tSRect.getTop())
+				if (fitTop != 0 && rect.getTop() != contentBounds.getTop())
 				{
-					rect.setTop(tSRect.getTop());
-					num6 = 1;
+					rect.setTop(contentBounds.getTop());
+					changed = 1;
 				}
-				if (num5 != 0 && rect.getBottom() != tSRect.getBottom())
+				if (fitBottom != 0 && rect.getBottom() != contentBounds.getBottom())
 				{
-					rect.setBottom(tSRect.getBottom());
-					num6 = 1;
+					rect.setBottom(contentBounds.getBottom());
+					changed = 1;
 				}
 				// The bounds are written and the parent is notified only when a flagged side
 				// actually moved.
-				if (num6 != 0)
+				if (changed != 0)
 				{
 					this.setLocalBounds(rect);
 					this.notifyParentOnBoundsUpdate();
 				}
 			}
-			this.setCoalesce(num != 0);
+			this.setCoalesce(wasCoalesce != 0);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void LinkHideGraph(TSDGraph h)
@@ -1555,46 +1555,46 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void RecalculateLeft()
 		{
-			double right = (double)this.localBounds.getRight();
+			double newLeft = (double)this.localBounds.getRight();
 			Iterator enumerator = this.nodes().iterator();
-			TSDNode tSDNode;
-			double num;
+			TSDNode node;
+			double extent;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDNode = (TSDNode)enumerator.next();
-				num = (double)tSDNode.getLocalLeft(7);
-				if (num < right)
+				node = (TSDNode)enumerator.next();
+				extent = (double)node.getLocalLeft(7);
+				if (extent < newLeft)
 				{
-					right = num;
+					newLeft = extent;
 				}
 			}
 			if (!this.isHideGraph())
 			{
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-				List list = ownerGraphManager.intergraphEdges();
-				if (list.size() > 0)
+				List intergraphEdges = ownerGraphManager.intergraphEdges();
+				if (intergraphEdges.size() > 0)
 				{
-					enumerator = list.iterator();
+					enumerator = intergraphEdges.iterator();
 					while (true)
 					{
 						if (!enumerator.hasNext())
 						{
 							break;
 						}
-						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-						if (tSDEdge.isReachable())
+						TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+						if (intergraphEdge.isReachable())
 						{
-							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-							if (tSDGraph == this)
+							TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+							if (commonGraph == this)
 							{
-								double num2 = (double)tSDEdge.getLocalLeft(7);
-								if (num2 < right)
+								double edgeExtent = (double)intergraphEdge.getLocalLeft(7);
+								if (edgeExtent < newLeft)
 								{
-									right = num2;
+									newLeft = edgeExtent;
 								}
 							}
 						}
@@ -1608,18 +1608,18 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-				num = (double)tSDEdge2.getLocalLeft(7);
-				if (num < right)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				extent = (double)edge.getLocalLeft(7);
+				if (extent < newLeft)
 				{
-					right = num;
+					newLeft = extent;
 				}
 			}
-			if (this.localBounds.getLeft() != right)
+			if (this.localBounds.getLeft() != newLeft)
 			{
 				TSRect.Initialize();
 				TSRect rect = new TSRect((TSConstRect)this.localBounds);
-				rect.setLeft(right);
+				rect.setLeft(newLeft);
 				this.setLocalBounds(rect);
 				this.notifyParentOnBoundsUpdate();
 			}
@@ -1635,134 +1635,134 @@ namespace com.soldetro.drawing
 			}
 			if (graph != null && this.GetNestingGraph() != null)
 			{
-				TSDGraph nestedWithinGraph = this;
-				TSDGraph tSDGraph = nestedWithinGraph.GetNestingGraph();
-				global::com.soldetro.drawing.geometry.TSExpTransform transform = nestedWithinGraph.getTransform();
-				double num = 0.0;
+				TSDGraph current = this;
+				TSDGraph nesting = current.GetNestingGraph();
+				global::com.soldetro.drawing.geometry.TSExpTransform transform = current.getTransform();
+				double totalOffsetX = 0.0;
 				double offsetX = transform.getOffsetX();
 				// Scale factors are accumulated as stored, so the accumulated pair maps in the
 				// direction the caller composes. Example: scale 2 at one level gives 2.
-				double num2 = transform.getScaleX();
-				double num3 = 0.0;
+				double totalScaleX = transform.getScaleX();
+				double totalOffsetY = 0.0;
 				double offsetY = transform.getOffsetY();
-				double num4 = transform.getScaleY();
-				while (tSDGraph != null && tSDGraph != graph)
+				double totalScaleY = transform.getScaleY();
+				while (nesting != null && nesting != graph)
 				{
-					nestedWithinGraph = tSDGraph;
-					tSDGraph = nestedWithinGraph.GetNestingGraph();
-					transform = nestedWithinGraph.getTransform();
-					num -= offsetX * num2;
-					num3 -= offsetY * num4;
+					current = nesting;
+					nesting = current.GetNestingGraph();
+					transform = current.getTransform();
+					totalOffsetX -= offsetX * totalScaleX;
+					totalOffsetY -= offsetY * totalScaleY;
 					offsetX = transform.getOffsetX();
 					offsetY = transform.getOffsetY();
-					num2 *= transform.getScaleX();
-					num4 *= transform.getScaleY();
+					totalScaleX *= transform.getScaleX();
+					totalScaleY *= transform.getScaleY();
 				}
-				if (tSDGraph == graph)
+				if (nesting == graph)
 				{
-					offset.setLocation(num - offsetX * num2, num3 - offsetY * num4);
-					scale.setLocation(num2, num4);
+					offset.setLocation(totalOffsetX - offsetX * totalScaleX, totalOffsetY - offsetY * totalScaleY);
+					scale.setLocation(totalScaleX, totalScaleY);
 					return true;
 				}
 			}
 			return false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual int ComputeBoundsSideFlags(global::com.soldetro.drawing.geometry.TSConstRect h)
+		internal virtual int ComputeBoundsSideFlags(global::com.soldetro.drawing.geometry.TSConstRect rect)
 		{
-			int num = 0;
+			int flags = 0;
 			// Ceil and floor widen the test by up to one unit, so a rectangle within a fractional
 			// unit of a side still counts as touching it.
-			if (java.lang.Math.ceil(h.getTop()) >= java.lang.Math.floor(this.localBounds.getTop()))
+			if (java.lang.Math.ceil(rect.getTop()) >= java.lang.Math.floor(this.localBounds.getTop()))
 			{
-				num += 17;
+				flags += 17;
 			}
-			if (java.lang.Math.floor(h.getBottom()) <= java.lang.Math.ceil(this.localBounds.getBottom()))
+			if (java.lang.Math.floor(rect.getBottom()) <= java.lang.Math.ceil(this.localBounds.getBottom()))
 			{
-				num += 65;
+				flags += 65;
 			}
-			if (java.lang.Math.floor(h.getLeft()) <= java.lang.Math.ceil(this.localBounds.getLeft()))
+			if (java.lang.Math.floor(rect.getLeft()) <= java.lang.Math.ceil(this.localBounds.getLeft()))
 			{
-				num += 129;
+				flags += 129;
 			}
-			if (java.lang.Math.ceil(h.getRight()) >= java.lang.Math.floor(this.localBounds.getRight()))
+			if (java.lang.Math.ceil(rect.getRight()) >= java.lang.Math.floor(this.localBounds.getRight()))
 			{
-				num += 33;
+				flags += 33;
 			}
-			return num;
+			return flags;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List buildConnectors(int i)
 		{
-			List list = this.buildNodes(i);
-			List tSDLList = new TSDLList();
-			if (list is RandomAccess)
+			List nodes = this.buildNodes(i);
+			List connectors = new TSDLList();
+			if (nodes is RandomAccess)
 			{
-				int size = list.size();
-				int num = 0;
-				while (num < size)
+				int size = nodes.size();
+				int index = 0;
+				while (index < size)
 				{
-					tSDLList.addAll((Collection)((TSDNode)list.get(num)).connectors());
-					num++;
+					connectors.addAll((Collection)((TSDNode)nodes.get(index)).connectors());
+					index++;
 				}
 			}
 			else
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = nodes.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					tSDLList.addAll((Collection)((TSDNode)enumerator.next()).connectors());
+					connectors.addAll((Collection)((TSDNode)enumerator.next()).connectors());
 				}
 			}
-			return tSDLList;
+			return connectors;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void RecalculateTop()
 		{
-			double top = (double)this.localBounds.getBottom();
+			double newTop = (double)this.localBounds.getBottom();
 			Iterator enumerator = this.nodes().iterator();
-			TSDNode tSDNode;
-			double num;
+			TSDNode node;
+			double extent;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDNode = (TSDNode)enumerator.next();
-				num = (double)tSDNode.getLocalTop(7);
-				if (num > top)
+				node = (TSDNode)enumerator.next();
+				extent = (double)node.getLocalTop(7);
+				if (extent > newTop)
 				{
-					top = num;
+					newTop = extent;
 				}
 			}
 			if (!this.isHideGraph())
 			{
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-				List list = ownerGraphManager.intergraphEdges();
-				if (list.size() > 0)
+				List intergraphEdges = ownerGraphManager.intergraphEdges();
+				if (intergraphEdges.size() > 0)
 				{
-					enumerator = list.iterator();
+					enumerator = intergraphEdges.iterator();
 					while (true)
 					{
 						if (!enumerator.hasNext())
 						{
 							break;
 						}
-						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-						if (tSDEdge.isReachable())
+						TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+						if (intergraphEdge.isReachable())
 						{
-							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-							if (tSDGraph == this)
+							TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+							if (commonGraph == this)
 							{
-								double num2 = (double)tSDEdge.getLocalTop(7);
-								if (num2 > top)
+								double edgeExtent = (double)intergraphEdge.getLocalTop(7);
+								if (edgeExtent > newTop)
 								{
-									top = num2;
+									newTop = edgeExtent;
 								}
 							}
 						}
@@ -1776,18 +1776,18 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-				num = (double)tSDEdge2.getLocalTop(7);
-				if (num > top)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				extent = (double)edge.getLocalTop(7);
+				if (extent > newTop)
 				{
-					top = num;
+					newTop = extent;
 				}
 			}
-			if (this.localBounds.getTop() != top)
+			if (this.localBounds.getTop() != newTop)
 			{
 				TSRect.Initialize();
 				TSRect rect = new TSRect((TSConstRect)this.localBounds);
-				rect.setTop(top);
+				rect.setTop(newTop);
 				this.setLocalBounds(rect);
 				this.notifyParentOnBoundsUpdate();
 			}
@@ -1803,34 +1803,34 @@ namespace com.soldetro.drawing
 			}
 			if (graph != null && this.GetNestingGraph() != null)
 			{
-				TSDGraph nestedWithinGraph = this;
-				global::com.soldetro.drawing.geometry.TSExpTransform transform = nestedWithinGraph.getTransform();
-				double num = 1f / transform.getScaleX();
-				double num2 = num;
-				double num3 = 0.0;
+				TSDGraph current = this;
+				global::com.soldetro.drawing.geometry.TSExpTransform transform = current.getTransform();
+				double inverseScaleX = 1f / transform.getScaleX();
+				double totalScaleX = inverseScaleX;
+				double totalOffsetX = 0.0;
 				double offsetX = transform.getOffsetX();
-				double num4 = 1f / transform.getScaleY();
-				double num5 = num4;
-				double num6 = 0.0;
+				double inverseScaleY = 1f / transform.getScaleY();
+				double totalScaleY = inverseScaleY;
+				double totalOffsetY = 0.0;
 				double offsetY = transform.getOffsetY();
-				nestedWithinGraph = nestedWithinGraph.GetNestingGraph();
-				while (nestedWithinGraph != null && nestedWithinGraph != graph)
+				current = current.GetNestingGraph();
+				while (current != null && current != graph)
 				{
-					transform = nestedWithinGraph.getTransform();
-					num = 1f / transform.getScaleX();
-					num4 = 1f / transform.getScaleY();
-					num2 *= num;
-					num5 *= num4;
-					num3 = (num3 + offsetX) * num;
-					num6 = (num6 + offsetY) * num4;
+					transform = current.getTransform();
+					inverseScaleX = 1f / transform.getScaleX();
+					inverseScaleY = 1f / transform.getScaleY();
+					totalScaleX *= inverseScaleX;
+					totalScaleY *= inverseScaleY;
+					totalOffsetX = (totalOffsetX + offsetX) * inverseScaleX;
+					totalOffsetY = (totalOffsetY + offsetY) * inverseScaleY;
 					offsetX = transform.getOffsetX();
 					offsetY = transform.getOffsetY();
-					nestedWithinGraph = nestedWithinGraph.GetNestingGraph();
+					current = current.GetNestingGraph();
 				}
-				if (nestedWithinGraph == graph)
+				if (current == graph)
 				{
-					offset.setLocation(offsetX + num3, offsetY + num6);
-					scale.setLocation(num2, num5);
+					offset.setLocation(offsetX + totalOffsetX, offsetY + totalOffsetY);
+					scale.setLocation(totalScaleX, totalScaleY);
 					return true;
 				}
 			}
@@ -1916,46 +1916,46 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void RecalculateBottom()
 		{
-			double bottom = (double)this.localBounds.getTop();
+			double newBottom = (double)this.localBounds.getTop();
 			Iterator enumerator = this.nodes().iterator();
-			TSDNode tSDNode;
-			double num;
+			TSDNode node;
+			double extent;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDNode = (TSDNode)enumerator.next();
-				num = (double)tSDNode.getLocalBottom(7);
-				if (num < bottom)
+				node = (TSDNode)enumerator.next();
+				extent = (double)node.getLocalBottom(7);
+				if (extent < newBottom)
 				{
-					bottom = num;
+					newBottom = extent;
 				}
 			}
 			if (!this.isHideGraph())
 			{
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-				List list = ownerGraphManager.intergraphEdges();
-				if (list.size() > 0)
+				List intergraphEdges = ownerGraphManager.intergraphEdges();
+				if (intergraphEdges.size() > 0)
 				{
-					enumerator = list.iterator();
+					enumerator = intergraphEdges.iterator();
 					while (true)
 					{
 						if (!enumerator.hasNext())
 						{
 							break;
 						}
-						TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-						if (tSDEdge.isReachable())
+						TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+						if (intergraphEdge.isReachable())
 						{
-							TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-							if (tSDGraph == this)
+							TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+							if (commonGraph == this)
 							{
-								double num2 = (double)tSDEdge.getLocalBottom(7);
-								if (num2 < bottom)
+								double edgeExtent = (double)intergraphEdge.getLocalBottom(7);
+								if (edgeExtent < newBottom)
 								{
-									bottom = num2;
+									newBottom = edgeExtent;
 								}
 							}
 						}
@@ -1969,18 +1969,18 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-				num = (double)tSDEdge2.getLocalBottom(7);
-				if (num < bottom)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				extent = (double)edge.getLocalBottom(7);
+				if (extent < newBottom)
 				{
-					bottom = num;
+					newBottom = extent;
 				}
 			}
-			if (this.localBounds.getBottom() != bottom)
+			if (this.localBounds.getBottom() != newBottom)
 			{
 				TSRect.Initialize();
 				TSRect rect = new TSRect((TSConstRect)this.localBounds);
-				rect.setBottom(bottom);
+				rect.setBottom(newBottom);
 				this.setLocalBounds(rect);
 				this.notifyParentOnBoundsUpdate();
 			}
