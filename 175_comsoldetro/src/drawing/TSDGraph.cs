@@ -53,10 +53,10 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void updateBounds()
 		{
-			global::com.soldetro.drawing.geometry.TSConstRect tSConstRect = this.calculateGraphBounds();
-			if (!this.localBounds.equalGeometry(tSConstRect))
+			global::com.soldetro.drawing.geometry.TSConstRect bounds = this.calculateGraphBounds();
+			if (!this.localBounds.equalGeometry(bounds))
 			{
-				this.setLocalBounds(tSConstRect);
+				this.setLocalBounds(bounds);
 			}
 			else
 			{
@@ -155,11 +155,11 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override TSEdge addEdge(TSNode tsn1, TSNode tsn2)
 		{
-			TSEdge tSEdge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge();
-			tSEdge.setSourceNode(tsn1);
-			tSEdge.setTargetNode(tsn2);
-			this.insert(tSEdge);
-			return tSEdge;
+			TSEdge edge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge();
+			edge.setSourceNode(tsn1);
+			edge.setTargetNode(tsn2);
+			this.insert(edge);
+			return edge;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void insert(TSNode tsn)
@@ -388,11 +388,11 @@ namespace com.soldetro.drawing
 		public override void remove(TSEdge tse)
 		{
 			// The transform graph is read before removal, while the edge still reports it.
-			TSDGraph tSDGraph = (TSDGraph)tse.getTransformGraph();
+			TSDGraph transformGraph = (TSDGraph)tse.getTransformGraph();
 			base.remove(tse);
-			if (tse.isIntergraphEdge() && ((TSDEdge)tse).isReachable() && tSDGraph != null && !tSDGraph.isHideGraph() && this.isGeometryChangeNotified())
+			if (tse.isIntergraphEdge() && ((TSDEdge)tse).isReachable() && transformGraph != null && !transformGraph.isHideGraph() && this.isGeometryChangeNotified())
 			{
-				tSDGraph.updateGraphBoundsOnRemove(((TSDEdge)tse).getLocalBounds(7));
+				transformGraph.updateGraphBoundsOnRemove(((TSDEdge)tse).getLocalBounds(7));
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -759,9 +759,9 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.geometry.TSExpTransform getClonedTransform()
 		{
-			global::com.soldetro.drawing.geometry.TSExpTransform tSExpTransform = new global::com.soldetro.drawing.geometry.TSExpTransform();
-			tSExpTransform.copy(this.getTransform());
-			return tSExpTransform;
+			global::com.soldetro.drawing.geometry.TSExpTransform clone = new global::com.soldetro.drawing.geometry.TSExpTransform();
+			clone.copy(this.getTransform());
+			return clone;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.geometry.TSConstPoint getCenter()
@@ -781,9 +781,9 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void setCenter(double d1, double d2)
 		{
-			TSPoint tSPoint = new TSPoint(d1, d2);
-			this.inverseExpandedTransformPoint(tSPoint);
-			this.setLocalCenter(tSPoint.getX(), tSPoint.getY());
+			TSPoint center = new TSPoint(d1, d2);
+			this.inverseExpandedTransformPoint(center);
+			this.setLocalCenter(center.getX(), center.getY());
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void setCenter(global::com.soldetro.drawing.geometry.TSConstPoint tscp)
@@ -795,39 +795,39 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override List buildEdges(int i)
 		{
-			List list = base.buildEdges(i);
-			// Zero or negative flags return the base list unfiltered; positive flags keep only
+			List edges = base.buildEdges(i);
+			// Zero or negative flags return the base edges unfiltered; positive flags keep only
 			// edges matching every selected bit.
 			if (i <= 0)
 			{
-				return list;
+				return edges;
 			}
-			TSDLList tSDLList = new TSDLList();
-			Iterator enumerator = list.iterator();
+			TSDLList result = new TSDLList();
+			Iterator enumerator = edges.iterator();
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-				if ((((i & 4) != 0) && tSDEdge.isMetaEdge()) || (i & 4) == 0)
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				if ((((i & 4) != 0) && edge.isMetaEdge()) || (i & 4) == 0)
 				{
-					if ((((i & 8) != 0) && !tSDEdge.isMetaEdge()) || (i & 8) == 0)
+					if ((((i & 8) != 0) && !edge.isMetaEdge()) || (i & 8) == 0)
 					{
-						if ((((i & 16) != 0) && tSDEdge.isViewable()) || (i & 16) == 0)
+						if ((((i & 16) != 0) && edge.isViewable()) || (i & 16) == 0)
 						{
-							if ((((i & 32) != 0) && !tSDEdge.isViewable()) || (i & 32) == 0)
+							if ((((i & 32) != 0) && !edge.isViewable()) || (i & 32) == 0)
 							{
-								if ((((i & 64) != 0) && tSDEdge.isReachable()) || (i & 64) == 0)
+								if ((((i & 64) != 0) && edge.isReachable()) || (i & 64) == 0)
 								{
-									if ((((i & 128) != 0) && !tSDEdge.isReachable()) || (i & 128) == 0)
+									if ((((i & 128) != 0) && !edge.isReachable()) || (i & 128) == 0)
 									{
-										if ((((i & 4096) != 0) && tSDEdge.isUnderAnchorGraph()) || (i & 4096) == 0)
+										if ((((i & 4096) != 0) && edge.isUnderAnchorGraph()) || (i & 4096) == 0)
 										{
-											if ((((i & 8192) != 0) && !tSDEdge.isUnderAnchorGraph()) || (i & 8192) == 0)
+											if ((((i & 8192) != 0) && !edge.isUnderAnchorGraph()) || (i & 8192) == 0)
 											{
-												((List)tSDLList).add(tSDEdge);
+												((List)result).add(edge);
 												continue;
 											}
 										}
@@ -840,50 +840,50 @@ namespace com.soldetro.drawing
 				// Only reached when the caller passed -1.
 				if (i == -1)
 				{
-					((List)tSDLList).add(tSDEdge);
+					((List)result).add(edge);
 				}
 			}
-			return tSDLList;
+			return result;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List buildNodes(int i)
 		{
-			List list = this.nodes();
-			// Zero or negative flags return a copy of the node list, so the caller may modify it.
+			List nodes = this.nodes();
+			// Zero or negative flags return a copy of the node nodes, so the caller may modify it.
 			if (i <= 0)
 			{
-				return new TSArrayList((Collection)list);
+				return new TSArrayList((Collection)nodes);
 			}
-			TSDLList tSDLList = new TSDLList();
-			Iterator enumerator = list.iterator();
+			TSDLList result = new TSDLList();
+			Iterator enumerator = nodes.iterator();
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if ((((i & 256) != 0) && tSDNode.isExpanded()) || (i & 256) == 0)
+				TSDNode node = (TSDNode)enumerator.next();
+				if ((((i & 256) != 0) && node.isExpanded()) || (i & 256) == 0)
 				{
-					if ((((i & 512) != 0) && !tSDNode.isExpanded()) || (i & 512) == 0)
+					if ((((i & 512) != 0) && !node.isExpanded()) || (i & 512) == 0)
 					{
-						if ((((i & 1024) != 0) && TSNestingManager.isCollapsed(tSDNode)) || (i & 1024) == 0)
+						if ((((i & 1024) != 0) && TSNestingManager.isCollapsed(node)) || (i & 1024) == 0)
 						{
-							if ((((i & 2048) != 0) && !TSNestingManager.isCollapsed(tSDNode)) || (i & 2048) == 0)
+							if ((((i & 2048) != 0) && !TSNestingManager.isCollapsed(node)) || (i & 2048) == 0)
 							{
-								if ((((i & 16) != 0) && tSDNode.isViewable()) || (i & 16) == 0)
+								if ((((i & 16) != 0) && node.isViewable()) || (i & 16) == 0)
 								{
-									if ((((i & 32) != 0) && !tSDNode.isViewable()) || (i & 32) == 0)
+									if ((((i & 32) != 0) && !node.isViewable()) || (i & 32) == 0)
 									{
-										if ((((i & 64) != 0) && tSDNode.isReachable()) || (i & 64) == 0)
+										if ((((i & 64) != 0) && node.isReachable()) || (i & 64) == 0)
 										{
-											if ((((i & 128) != 0) && !tSDNode.isReachable()) || (i & 128) == 0)
+											if ((((i & 128) != 0) && !node.isReachable()) || (i & 128) == 0)
 											{
-												if ((((i & 4096) != 0) && tSDNode.isUnderAnchorGraph()) || (i & 4096) == 0)
+												if ((((i & 4096) != 0) && node.isUnderAnchorGraph()) || (i & 4096) == 0)
 												{
-													if ((((i & 8192) != 0) && !tSDNode.isUnderAnchorGraph()) || (i & 8192) == 0)
+													if ((((i & 8192) != 0) && !node.isUnderAnchorGraph()) || (i & 8192) == 0)
 													{
-														((List)tSDLList).add(tSDNode);
+														((List)result).add(node);
 														continue;
 													}
 												}
@@ -897,10 +897,10 @@ namespace com.soldetro.drawing
 				}
 				if (i == -1)
 				{
-					((List)tSDLList).add(tSDNode);
+					((List)result).add(node);
 				}
 			}
-			return tSDLList;
+			return result;
 		}
 		public virtual void setUnderAnchorGraph(bool b)
 		{
@@ -1528,13 +1528,13 @@ namespace com.soldetro.drawing
 			{
 				if (this.hideOrHideFromGraph == null)
 				{
-					TSDGraph tSDGraph = this.newHideGraph();
-					tSDGraph.setViewability(false);
-					tSDGraph.setUnderAnchorGraph(false);
-					tSDGraph.setOwner(this);
-					tSDGraph.setOwned(true);
-					this.LinkHideGraph(tSDGraph);
-					result = tSDGraph;
+					TSDGraph allocated = this.newHideGraph();
+					allocated.setViewability(false);
+					allocated.setUnderAnchorGraph(false);
+					allocated.setOwner(this);
+					allocated.setOwned(true);
+					this.LinkHideGraph(allocated);
+					result = allocated;
 				}
 				else
 				{
@@ -1839,70 +1839,70 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual global::com.soldetro.drawing.geometry.TSConstRect calculateGraphBounds()
 		{
-			global::com.soldetro.drawing.geometry.TSRect tSRect = new global::com.soldetro.drawing.geometry.TSRect();
+			global::com.soldetro.drawing.geometry.TSRect bounds = new global::com.soldetro.drawing.geometry.TSRect();
 			// An empty graph returns a zero-size rectangle centred on the old center, so the graph
 			// keeps its position.
 			if (this.numberOfNodes() > 0)
 			{
 				// The first node seeds the rectangle; each later object is merged into it.
-				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).firstCell();
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				tSRect.setBounds(tSDNode.getLocalBounds(7));
-				tSDListCell = tSDListCell.getNext();
+				TSDListCell cell = ((TSDLList)this.nodeSet).firstCell();
+				TSDNode firstNode = (TSDNode)cell.getObject();
+				bounds.setBounds(firstNode.getLocalBounds(7));
+				cell = cell.getNext();
 				while (true)
 				{
-					if (tSDListCell == null)
+					if (cell == null)
 					{
 						break;
 					}
-					((TSDNode)tSDListCell.getObject()).mergeLocalBounds(tSRect, 7);
-					tSDListCell = tSDListCell.getNext();
+					((TSDNode)cell.getObject()).mergeLocalBounds(bounds, 7);
+					cell = cell.getNext();
 				}
 				PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
 				if (ownerGraphManager != null && ownerGraphManager.queryIntergraph() != null)
 				{
-					List list = ownerGraphManager.intergraphEdges();
-					if (ownerGraphManager != null && list.size() > 0)
+					List intergraphEdges = ownerGraphManager.intergraphEdges();
+					if (ownerGraphManager != null && intergraphEdges.size() > 0)
 					{
-						Iterator enumerator = list.iterator();
+						Iterator enumerator = intergraphEdges.iterator();
 						while (true)
 						{
 							if (!enumerator.hasNext())
 							{
 								break;
 							}
-							TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-							if (tSDEdge.isReachable())
+							TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+							if (intergraphEdge.isReachable())
 							{
-								TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge);
-								if (tSDGraph == this)
+								TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+								if (commonGraph == this)
 								{
-									tSDEdge.recomputeClippingPoints();
-									tSDEdge.ltUpdateBoundsOfLabels();
-									tSDEdge.mergeLocalBounds(tSRect, 7);
+									intergraphEdge.recomputeClippingPoints();
+									intergraphEdge.ltUpdateBoundsOfLabels();
+									intergraphEdge.mergeLocalBounds(bounds, 7);
 								}
 							}
 						}
 					}
 				}
-				Iterator enumerator2 = this.edges().iterator();
+				Iterator edgeEnumerator = this.edges().iterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!edgeEnumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge2 = (TSDEdge)enumerator2.next();
-					tSDEdge2.recomputeClippingPoints();
-					tSDEdge2.ltUpdateBoundsOfLabels();
-					tSDEdge2.mergeLocalBounds(tSRect, 7);
+					TSDEdge edge = (TSDEdge)edgeEnumerator.next();
+					edge.recomputeClippingPoints();
+					edge.ltUpdateBoundsOfLabels();
+					edge.mergeLocalBounds(bounds, 7);
 				}
 			}
 			else if (this.localBounds != null)
 			{
-				tSRect.setCenter(this.localBounds.getCenter());
+				bounds.setCenter(this.localBounds.getCenter());
 			}
-			return tSRect;
+			return bounds;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void createMapping(Map m1, Map m2)
@@ -2001,80 +2001,80 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool expandedTransformRect(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSRect tsr)
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph graph = this;
 			while (true)
 			{
-				if (tSDGraph == tsdg)
+				if (graph == tsdg)
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = TSNestingManager.nestedWithinGraph(tSDGraph);
-				if (tSDGraph2 == null)
+				TSDGraph nesting = TSNestingManager.nestedWithinGraph(graph);
+				if (nesting == null)
 				{
 					break;
 				}
-				tSDGraph.getTransform().transformRect(tsr, tsr);
-				tSDGraph = tSDGraph2;
+				graph.getTransform().transformRect(tsr, tsr);
+				graph = nesting;
 			}
-			return (tSDGraph == tsdg) ? true : false;
+			return (graph == tsdg) ? true : false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool expandedTransformSize(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSSize tss)
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph graph = this;
 			while (true)
 			{
-				if (tSDGraph == tsdg)
+				if (graph == tsdg)
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
-				if (tSDGraph2 == null)
+				TSDGraph nesting = graph.GetNestingGraph();
+				if (nesting == null)
 				{
 					break;
 				}
-				tSDGraph.getTransform().transformSize(tss, tss);
-				tSDGraph = tSDGraph2;
+				graph.getTransform().transformSize(tss, tss);
+				graph = nesting;
 			}
-			return (tSDGraph == tsdg) ? true : false;
+			return (graph == tsdg) ? true : false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double expandedTransformX(TSDGraph tsdg, double d)
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph graph = this;
 			while (true)
 			{
-				if (tSDGraph == tsdg)
+				if (graph == tsdg)
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
-				if (tSDGraph2 == null)
+				TSDGraph nesting = graph.GetNestingGraph();
+				if (nesting == null)
 				{
 					break;
 				}
-				d = tSDGraph.getTransform().transformX((double)d);
-				tSDGraph = tSDGraph2;
+				d = graph.getTransform().transformX((double)d);
+				graph = nesting;
 			}
 			return d;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double expandedTransformY(TSDGraph tsdg, double d)
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph graph = this;
 			while (true)
 			{
-				if (tSDGraph == tsdg)
+				if (graph == tsdg)
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
-				if (tSDGraph2 == null)
+				TSDGraph nesting = graph.GetNestingGraph();
+				if (nesting == null)
 				{
 					break;
 				}
-				d = tSDGraph.getTransform().transformY((double)d);
-				tSDGraph = tSDGraph2;
+				d = graph.getTransform().transformY((double)d);
+				graph = nesting;
 			}
 			return d;
 		}
@@ -2097,11 +2097,11 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual TSDGraph getAnchorGraph()
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			TSDGraph result;
-			if (tSDGraphManager != null)
+			if (graphManager != null)
 			{
-				result = tSDGraphManager.getAnchorGraph();
+				result = graphManager.getAnchorGraph();
 			}
 			else
 			{
@@ -2112,7 +2112,7 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual PrinoVan getGreatestAncestor()
 		{
-			TSDGraph tSDGraph = this;
+			TSDGraph ancestor = this;
 			PrinoVanMember prinoVanMember = this.getParent();
 			while (true)
 			{
@@ -2120,23 +2120,23 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDGraph tSDGraph2 = (TSDGraph)prinoVanMember.getOwner();
-				if (tSDGraph2.isHideGraph())
+				TSDGraph ownerGraph = (TSDGraph)prinoVanMember.getOwner();
+				if (ownerGraph.isHideGraph())
 				{
-					tSDGraph = tSDGraph2.hideFromGraph();
+					ancestor = ownerGraph.hideFromGraph();
 				}
 				else
 				{
-					tSDGraph = (TSDGraph)prinoVanMember.getTransformGraph();
-					if (tSDGraph == null)
+					ancestor = (TSDGraph)prinoVanMember.getTransformGraph();
+					if (ancestor == null)
 					{
-						tSDGraph = (TSDGraph)prinoVanMember.getChildGraph();
+						ancestor = (TSDGraph)prinoVanMember.getChildGraph();
 						break;
 					}
 				}
-				prinoVanMember = tSDGraph.getParent();
+				prinoVanMember = ancestor.getParent();
 			}
-			return tSDGraph;
+			return ancestor;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Obsolete]
@@ -2150,10 +2150,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.getOwnerGraphManager().intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.isVisible() && tSDEdge.isViewable())
+				TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+				if (intergraphEdge.isVisible() && intergraphEdge.isViewable())
 				{
-					result = tSDEdge.getLabelsInsideBounds(tscr, result);
+					result = intergraphEdge.getLabelsInsideBounds(tscr, result);
 				}
 			}
 			return result;
@@ -2167,14 +2167,14 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			Iterator iterator = graphManager.intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.isVisible() && tSDEdge.isViewable() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.inside(tscr))
+				TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+				if (intergraphEdge.isVisible() && intergraphEdge.isViewable() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.inside(tscr))
 				{
-					result.add(0, tSDEdge);
+					result.add(0, intergraphEdge);
 				}
 			}
 			return result;
@@ -2206,16 +2206,16 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					Iterator connectorIterator = tSDNode.connectors().iterator();
+					Iterator connectorIterator = node.connectors().iterator();
 					while (connectorIterator.hasNext())
 					{
-						TSConnector tSConnector = (TSConnector)connectorIterator.next();
-						if (tSConnector.isVisible())
+						TSConnector connector = (TSConnector)connectorIterator.next();
+						if (connector.isVisible())
 						{
-							result = tSConnector.getLocalLabelsInsideBounds(tscr, result);
+							result = connector.getLocalLabelsInsideBounds(tscr, result);
 						}
 					}
 				}
@@ -2234,16 +2234,16 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					Iterator connectorIterator = tSDNode.connectors().iterator();
+					Iterator connectorIterator = node.connectors().iterator();
 					while (connectorIterator.hasNext())
 					{
-						TSConnector tSConnector = (TSConnector)connectorIterator.next();
-						if (tSConnector.isVisible())
+						TSConnector connector = (TSConnector)connectorIterator.next();
+						if (connector.isVisible())
 						{
-							result = tSConnector.getLocalLabelsTouchingBounds(tscr, result);
+							result = connector.getLocalLabelsTouchingBounds(tscr, result);
 						}
 					}
 				}
@@ -2262,10 +2262,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					result = tSDNode.getLocalConnectorsInsideBounds(tscr, result);
+					result = node.getLocalConnectorsInsideBounds(tscr, result);
 				}
 			}
 			return result;
@@ -2282,10 +2282,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					result = tSDNode.getLocalConnectorsTouchingBounds(tscr, result);
+					result = node.getLocalConnectorsTouchingBounds(tscr, result);
 				}
 			}
 			return result;
@@ -2319,26 +2319,26 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				Iterator iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable() && intergraphEdge.isVisible())
 					{
-						result = tSDEdge.getLocalLabelsTouchingBounds(tscr, result);
+						result = intergraphEdge.getLocalLabelsTouchingBounds(tscr, result);
 					}
 				}
 			}
 			Iterator edgeIterator = this.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
+				if (edge.isVisible())
 				{
-					result = tSDEdge2.getLocalLabelsTouchingBounds(tscr, result);
+					result = edge.getLocalLabelsTouchingBounds(tscr, result);
 				}
 			}
 			return result;
@@ -2397,23 +2397,23 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)enumerator.next();
+				if (node.isVisible())
 				{
-					Iterator enumerator2 = tSDNode.connectors().iterator();
+					Iterator enumerator2 = node.connectors().iterator();
 					while (true)
 					{
 						if (!enumerator2.hasNext())
 						{
 							break;
 						}
-						TSConnector tSConnector = (TSConnector)enumerator2.next();
-						if (tSConnector.isVisible())
+						TSConnector connector = (TSConnector)enumerator2.next();
+						if (connector.isVisible())
 						{
-							TSConnectorLabel tSConnectorLabel = tSConnector.FindLabelTouchingBounds(tscr, (object)tsgo);
-							if (tSConnectorLabel != null)
+							TSConnectorLabel label = connector.FindLabelTouchingBounds(tscr, (object)tsgo);
+							if (label != null)
 							{
-								return tSConnectorLabel;
+								return label;
 							}
 						}
 					}
@@ -2432,13 +2432,13 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)enumerator.next();
+				if (node.isVisible())
 				{
-					TSConnector tSConnector = tSDNode.FindFirstConnectorAfter(tscr, (object)tsgo);
-					if (tSConnector != null)
+					TSConnector connector = node.FindFirstConnectorAfter(tscr, (object)tsgo);
+					if (connector != null)
 					{
-						return tSConnector;
+						return connector;
 					}
 				}
 			}
@@ -2449,41 +2449,41 @@ namespace com.soldetro.drawing
 		public virtual TSEdgeLabel getLocalFirstEdgeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
 			Iterator enumerator = this.edges().iterator();
-			TSDEdge tSDEdge;
-			TSEdgeLabel tSEdgeLabel;
+			TSDEdge edge;
+			TSEdgeLabel label;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				if (tSDEdge.isVisible())
+				edge = (TSDEdge)enumerator.next();
+				if (edge.isVisible())
 				{
-					tSEdgeLabel = tSDEdge.getLocalFirstLabelTouchingBounds(tscr, tsgo);
-					if (tSEdgeLabel != null)
+					label = edge.getLocalFirstLabelTouchingBounds(tscr, tsgo);
+					if (label != null)
 					{
-						return tSEdgeLabel;
+						return label;
 					}
 				}
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				enumerator = graphManager.intergraphEdges().iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						tSEdgeLabel = tSDEdge2.getLocalFirstLabelTouchingBounds(tscr, tsgo);
-						if (tSEdgeLabel != null)
+						label = intergraphEdge.getLocalFirstLabelTouchingBounds(tscr, tsgo);
+						if (label != null)
 						{
-							return tSEdgeLabel;
+							return label;
 						}
 					}
 				}
@@ -2496,18 +2496,18 @@ namespace com.soldetro.drawing
 		{
 			// The search returns the first match after tsgo. With a null tsgo the first match is
 			// returned.
-			int num = (tsgo != null) ? 0 : 1;
+			int passedStart = (tsgo != null) ? 0 : 1;
 			Iterator enumerator = this.edges().iterator();
 			while (enumerator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-				if (tSDEdge.isVisible() && tSDEdge.locallyIntersects(tscr))
+				TSDEdge edge = (TSDEdge)enumerator.next();
+				if (edge.isVisible() && edge.locallyIntersects(tscr))
 				{
-					if (num != 0)
+					if (passedStart != 0)
 					{
-						return tSDEdge;
+						return edge;
 					}
-					num = (java.lang.Object.instancehelper_equals(tSDEdge, tsgo) ? 1 : 0);
+					passedStart = (java.lang.Object.instancehelper_equals(edge, tsgo) ? 1 : 0);
 				}
 			}
 			return null;
@@ -2516,12 +2516,12 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSDEdge getLocalFirstIntergraphEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDGraph tSDGraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
-			if (tSDGraph == null)
+			TSDGraph intergraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
+			if (intergraph == null)
 			{
 				return null;
 			}
-			Iterator enumerator = tSDGraph.disconnectedEdges().iterator();
+			Iterator enumerator = intergraph.disconnectedEdges().iterator();
 			while (true)
 			{
 				// Skips past tsgo. A null tsgo means searching starts from the beginning.
@@ -2529,33 +2529,33 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-				if ((object)tSDEdge == (object)tsgo)
+				TSDEdge startEdge = (TSDEdge)enumerator.next();
+				if ((object)startEdge == (object)tsgo)
 				{
 					tsgo = null;
 				}
 			}
-			TSDEdge tSDEdge2 = null;
+			TSDEdge found = null;
 			while (true)
 			{
-				if (!enumerator.hasNext() || tSDEdge2 != null)
+				if (!enumerator.hasNext() || found != null)
 				{
 					break;
 				}
-				tSDEdge2 = (TSDEdge)enumerator.next();
-				if ((object)tSDEdge2.getTransformGraph() == (object)this && tSDEdge2.isVisible() && tSDEdge2.isViewable())
+				found = (TSDEdge)enumerator.next();
+				if ((object)found.getTransformGraph() == (object)this && found.isVisible() && found.isViewable())
 				{
-					if (!tSDEdge2.locallyIntersects(tscr))
+					if (!found.locallyIntersects(tscr))
 					{
-						tSDEdge2 = null;
+						found = null;
 					}
 				}
 				else
 				{
-					tSDEdge2 = null;
+					found = null;
 				}
 			}
-			return tSDEdge2;
+			return found;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Obsolete]
@@ -2568,13 +2568,13 @@ namespace com.soldetro.drawing
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)enumerator.next();
+				if (node.isVisible())
 				{
-					TSNodeLabel tSNodeLabel = tSDNode.FindFirstLabelAfter(tscr, (object)tsgo);
-					if (tSNodeLabel != null)
+					TSNodeLabel label = node.FindFirstLabelAfter(tscr, (object)tsgo);
+					if (label != null)
 					{
-						return tSNodeLabel;
+						return label;
 					}
 				}
 			}
@@ -2584,18 +2584,18 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSDNode getLocalFirstNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			int num = (tsgo != null) ? 0 : 1;
+			int passedStart = (tsgo != null) ? 0 : 1;
 			Iterator enumerator = this.nodes().iterator();
 			while (enumerator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)enumerator.next();
-				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				TSDNode node = (TSDNode)enumerator.next();
+				if (node.isVisible() && node.locallyIntersects(tscr))
 				{
-					if (num != 0)
+					if (passedStart != 0)
 					{
-						return tSDNode;
+						return node;
 					}
-					num = (java.lang.Object.instancehelper_equals(tSDNode, tsgo) ? 1 : 0);
+					passedStart = (java.lang.Object.instancehelper_equals(node, tsgo) ? 1 : 0);
 				}
 			}
 			return null;
@@ -2605,41 +2605,41 @@ namespace com.soldetro.drawing
 		public virtual TSPEdge getLocalFirstPathEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
 			Iterator enumerator = this.edges().iterator();
-			TSDEdge tSDEdge;
-			TSPEdge tSPEdge;
+			TSDEdge edge;
+			TSPEdge pathEdge;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				if (tSDEdge.isVisible())
+				edge = (TSDEdge)enumerator.next();
+				if (edge.isVisible())
 				{
-					tSPEdge = tSDEdge.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
-					if (tSPEdge != null)
+					pathEdge = edge.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
+					if (pathEdge != null)
 					{
-						return tSPEdge;
+						return pathEdge;
 					}
 				}
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				enumerator = graphManager.intergraphEdges().iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						tSPEdge = tSDEdge2.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
-						if (tSPEdge != null)
+						pathEdge = intergraphEdge.getLocalFirstPathEdgeTouchingBounds(tscr, tsgo);
+						if (pathEdge != null)
 						{
-							return tSPEdge;
+							return pathEdge;
 						}
 					}
 				}
@@ -2651,41 +2651,41 @@ namespace com.soldetro.drawing
 		public virtual TSPNode getLocalFirstPathNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
 			Iterator enumerator = this.edges().iterator();
-			TSDEdge tSDEdge;
-			TSPNode tSPNode;
+			TSDEdge edge;
+			TSPNode pathNode;
 			while (true)
 			{
 				if (!enumerator.hasNext())
 				{
 					break;
 				}
-				tSDEdge = (TSDEdge)enumerator.next();
-				if (tSDEdge.isVisible())
+				edge = (TSDEdge)enumerator.next();
+				if (edge.isVisible())
 				{
-					tSPNode = tSDEdge.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
-					if (tSPNode != null)
+					pathNode = edge.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
+					if (pathNode != null)
 					{
-						return tSPNode;
+						return pathNode;
 					}
 				}
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				enumerator = tSDGraphManager.intergraphEdges().iterator();
+				enumerator = graphManager.intergraphEdges().iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge2 = (TSDEdge)enumerator.next();
-					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						tSPNode = tSDEdge2.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
-						if (tSPNode != null)
+						pathNode = intergraphEdge.getLocalFirstPathNodeTouchingBounds(tscr, tsgo);
+						if (pathNode != null)
 						{
-							return tSPNode;
+							return pathNode;
 						}
 					}
 				}
@@ -2706,14 +2706,14 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			Iterator iterator = graphManager.intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.isVisible() && tSDEdge.isViewable() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.locallyIntersects(tscr))
+				TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+				if (intergraphEdge.isVisible() && intergraphEdge.isViewable() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.locallyIntersects(tscr))
 				{
-					result.add(0, tSDEdge);
+					result.add(0, intergraphEdge);
 				}
 			}
 			return result;
@@ -2722,36 +2722,36 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSConnectorLabel getLocalLastConnectorLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			TSDListCell nodeCell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (nodeCell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)nodeCell.getObject();
+				if (node.isVisible())
 				{
-					TSDListCell tSDListCell2 = ((TSDLList)tSDNode.connectors()).lastCell();
+					TSDListCell connectorCell = ((TSDLList)node.connectors()).lastCell();
 					while (true)
 					{
-						if (tSDListCell2 == null)
+						if (connectorCell == null)
 						{
 							break;
 						}
-						TSConnector tSConnector = (TSConnector)tSDListCell2.getObject();
-						if (tSConnector.isVisible())
+						TSConnector connector = (TSConnector)connectorCell.getObject();
+						if (connector.isVisible())
 						{
-							TSConnectorLabel tSConnectorLabel = tSConnector.getLocalLastLabelTouchingBounds(tscr, tsgo);
-							if (tSConnectorLabel != null)
+							TSConnectorLabel label = connector.getLocalLastLabelTouchingBounds(tscr, tsgo);
+							if (label != null)
 							{
-								return tSConnectorLabel;
+								return label;
 							}
 						}
-						tSDListCell2 = tSDListCell2.getPrevious();
+						connectorCell = connectorCell.getPrevious();
 					}
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				nodeCell = nodeCell.getPrevious();
 			}
 			return null;
 		}
@@ -2759,23 +2759,23 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSConnector getLocalLastConnectorTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (cell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)cell.getObject();
+				if (node.isVisible())
 				{
-					TSConnector tSConnector = tSDNode.FindLastConnectorBefore(tscr, (object)tsgo);
-					if (tSConnector != null)
+					TSConnector connector = node.FindLastConnectorBefore(tscr, (object)tsgo);
+					if (connector != null)
 					{
-						return tSConnector;
+						return connector;
 					}
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
 			return null;
 		}
@@ -2783,50 +2783,50 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSEdgeLabel getLocalLastEdgeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			PrinoVan prinoVan = null;
-			if (tSDGraphManager != null)
+			if (graphManager != null)
 			{
-				prinoVan = tSDGraphManager.queryIntergraph();
+				prinoVan = graphManager.queryIntergraph();
 			}
 			if (prinoVan != null)
 			{
-				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				TSDListCell intergraphCell = ((TSDLList)prinoVan.freeSet).lastCell();
 				while (true)
 				{
-					if (tSDListCell == null)
+					if (intergraphCell == null)
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
-					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)intergraphCell.getObject();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						TSEdgeLabel tSEdgeLabel = tSDEdge.getLocalLastLabelTouchingBounds(tscr, tsgo);
-						if (tSEdgeLabel != null)
+						TSEdgeLabel intergraphLabel = intergraphEdge.getLocalLastLabelTouchingBounds(tscr, tsgo);
+						if (intergraphLabel != null)
 						{
-							return tSEdgeLabel;
+							return intergraphLabel;
 						}
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					intergraphCell = intergraphCell.getPrevious();
 				}
 			}
-			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			TSDListCell edgeCell = ((TSDLList)this.edgeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell2 == null)
+				if (edgeCell == null)
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeCell.getObject();
+				if (edge.isVisible())
 				{
-					TSEdgeLabel tSEdgeLabel2 = tSDEdge2.getLocalLastLabelTouchingBounds(tscr, tsgo);
-					if (tSEdgeLabel2 != null)
+					TSEdgeLabel label = edge.getLocalLastLabelTouchingBounds(tscr, tsgo);
+					if (label != null)
 					{
-						return tSEdgeLabel2;
+						return label;
 					}
 				}
-				tSDListCell2 = tSDListCell2.getPrevious();
+				edgeCell = edgeCell.getPrevious();
 			}
 			return null;
 		}
@@ -2834,24 +2834,24 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSDEdge getLocalLastEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			int num = (tsgo != null) ? 0 : 1;
-			TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
+			int passedStart = (tsgo != null) ? 0 : 1;
+			TSDListCell cell = ((TSDLList)this.edgeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (cell == null)
 				{
 					break;
 				}
-				TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
-				if (tSDEdge.isVisible() && tSDEdge.locallyIntersects(tscr))
+				TSDEdge edge = (TSDEdge)cell.getObject();
+				if (edge.isVisible() && edge.locallyIntersects(tscr))
 				{
-					if (num != 0)
+					if (passedStart != 0)
 					{
-						return tSDEdge;
+						return edge;
 					}
-					num = (java.lang.Object.instancehelper_equals(tSDEdge, tsgo) ? 1 : 0);
+					passedStart = (java.lang.Object.instancehelper_equals(edge, tsgo) ? 1 : 0);
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
 			return null;
 		}
@@ -2859,62 +2859,62 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSDEdge getLocalLastIntergraphEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDGraph tSDGraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
-			if (tSDGraph == null)
+			TSDGraph intergraph = (TSDGraph)this.getOwnerGraphManager().queryIntergraph();
+			if (intergraph == null)
 			{
 				return null;
 			}
-			TSDListCell tSDListCell = ((TSDLList)tSDGraph.freeSet).lastCell();
+			TSDListCell cell = ((TSDLList)intergraph.freeSet).lastCell();
 			while (true)
 			{
-				if (tsgo == null || tSDListCell == null)
+				if (tsgo == null || cell == null)
 				{
 					break;
 				}
-				TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
-				if ((object)tSDEdge == (object)tsgo)
+				TSDEdge startEdge = (TSDEdge)cell.getObject();
+				if ((object)startEdge == (object)tsgo)
 				{
 					tsgo = null;
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
-			TSDEdge tSDEdge2 = null;
+			TSDEdge found = null;
 			while (true)
 			{
-				if (tSDListCell == null || tSDEdge2 != null)
+				if (cell == null || found != null)
 				{
 					break;
 				}
-				tSDEdge2 = (TSDEdge)tSDListCell.getObject();
-				if ((object)tSDEdge2.getTransformGraph() != (object)this || !tSDEdge2.isVisible() || !tSDEdge2.isViewable() || !tSDEdge2.locallyIntersects(tscr))
+				found = (TSDEdge)cell.getObject();
+				if ((object)found.getTransformGraph() != (object)this || !found.isVisible() || !found.isViewable() || !found.locallyIntersects(tscr))
 				{
-					tSDEdge2 = null;
+					found = null;
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
-			return tSDEdge2;
+			return found;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Obsolete]
 		public virtual TSNodeLabel getLocalLastNodeLabelTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (cell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)cell.getObject();
+				if (node.isVisible())
 				{
-					TSNodeLabel tSNodeLabel = tSDNode.getLocalLastLabelTouchingBounds(tscr, tsgo);
-					if (tSNodeLabel != null)
+					TSNodeLabel label = node.getLocalLastLabelTouchingBounds(tscr, tsgo);
+					if (label != null)
 					{
-						return tSNodeLabel;
+						return label;
 					}
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
 			return null;
 		}
@@ -2922,24 +2922,24 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSDNode getLocalLastNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			int num = (tsgo != null) ? 0 : 1;
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			int passedStart = (tsgo != null) ? 0 : 1;
+			TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (cell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				TSDNode node = (TSDNode)cell.getObject();
+				if (node.isVisible() && node.locallyIntersects(tscr))
 				{
-					if (num != 0)
+					if (passedStart != 0)
 					{
-						return tSDNode;
+						return node;
 					}
-					num = (java.lang.Object.instancehelper_equals(tSDNode, tsgo) ? 1 : 0);
+					passedStart = (java.lang.Object.instancehelper_equals(node, tsgo) ? 1 : 0);
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
 			return null;
 		}
@@ -2947,50 +2947,50 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSPEdge getLocalLastPathEdgeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			PrinoVan prinoVan = null;
-			if (tSDGraphManager != null)
+			if (graphManager != null)
 			{
-				prinoVan = tSDGraphManager.queryIntergraph();
+				prinoVan = graphManager.queryIntergraph();
 			}
 			if (prinoVan != null)
 			{
-				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				TSDListCell intergraphCell = ((TSDLList)prinoVan.freeSet).lastCell();
 				while (true)
 				{
-					if (tSDListCell == null)
+					if (intergraphCell == null)
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
-					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)intergraphCell.getObject();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						TSPEdge tSPEdge = tSDEdge.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
-						if (tSPEdge != null)
+						TSPEdge intergraphPathEdge = intergraphEdge.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
+						if (intergraphPathEdge != null)
 						{
-							return tSPEdge;
+							return intergraphPathEdge;
 						}
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					intergraphCell = intergraphCell.getPrevious();
 				}
 			}
-			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			TSDListCell edgeCell = ((TSDLList)this.edgeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell2 == null)
+				if (edgeCell == null)
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeCell.getObject();
+				if (edge.isVisible())
 				{
-					TSPEdge tSPEdge2 = tSDEdge2.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
-					if (tSPEdge2 != null)
+					TSPEdge pathEdge = edge.getLocalLastPathEdgeTouchingBounds(tscr, tsgo);
+					if (pathEdge != null)
 					{
-						return tSPEdge2;
+						return pathEdge;
 					}
 				}
-				tSDListCell2 = tSDListCell2.getPrevious();
+				edgeCell = edgeCell.getPrevious();
 			}
 			return null;
 		}
@@ -2998,50 +2998,50 @@ namespace com.soldetro.drawing
 		[Obsolete]
 		public virtual TSPNode getLocalLastPathNodeTouchingBounds(global::com.soldetro.drawing.geometry.TSConstRect tscr, TSGeometricObject tsgo)
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			PrinoVan prinoVan = null;
-			if (tSDGraphManager != null)
+			if (graphManager != null)
 			{
-				prinoVan = tSDGraphManager.queryIntergraph();
+				prinoVan = graphManager.queryIntergraph();
 			}
 			if (prinoVan != null)
 			{
-				TSDListCell tSDListCell = ((TSDLList)prinoVan.freeSet).lastCell();
+				TSDListCell intergraphCell = ((TSDLList)prinoVan.freeSet).lastCell();
 				while (true)
 				{
-					if (tSDListCell == null)
+					if (intergraphCell == null)
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)tSDListCell.getObject();
-					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)intergraphCell.getObject();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						TSPNode tSPNode = tSDEdge.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
-						if (tSPNode != null)
+						TSPNode intergraphPathNode = intergraphEdge.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
+						if (intergraphPathNode != null)
 						{
-							return tSPNode;
+							return intergraphPathNode;
 						}
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					intergraphCell = intergraphCell.getPrevious();
 				}
 			}
-			TSDListCell tSDListCell2 = ((TSDLList)this.edgeSet).lastCell();
+			TSDListCell edgeCell = ((TSDLList)this.edgeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell2 == null)
+				if (edgeCell == null)
 				{
 					break;
 				}
-				TSDEdge tSDEdge2 = (TSDEdge)tSDListCell2.getObject();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeCell.getObject();
+				if (edge.isVisible())
 				{
-					TSPNode tSPNode2 = tSDEdge2.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
-					if (tSPNode2 != null)
+					TSPNode pathNode = edge.getLocalLastPathNodeTouchingBounds(tscr, tsgo);
+					if (pathNode != null)
 					{
-						return tSPNode2;
+						return pathNode;
 					}
 				}
-				tSDListCell2 = tSDListCell2.getPrevious();
+				edgeCell = edgeCell.getPrevious();
 			}
 			return null;
 		}
@@ -3062,10 +3062,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					result = tSDNode.getLocalLabelsInsideBounds(tscr, result);
+					result = node.getLocalLabelsInsideBounds(tscr, result);
 				}
 			}
 			return result;
@@ -3082,10 +3082,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible())
 				{
-					result = tSDNode.getLocalLabelsTouchingBounds(tscr, result);
+					result = node.getLocalLabelsTouchingBounds(tscr, result);
 				}
 			}
 			return result;
@@ -3102,10 +3102,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodeSet.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible() && tSDNode.locallyInside(tscr))
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible() && node.locallyInside(tscr))
 				{
-					result.add(0, tSDNode);
+					result.add(0, node);
 				}
 			}
 			return result;
@@ -3122,10 +3122,10 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodeSet.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				if (tSDNode.isVisible() && tSDNode.locallyIntersects(tscr))
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isVisible() && node.locallyIntersects(tscr))
 				{
-					result.add(0, tSDNode);
+					result.add(0, node);
 				}
 			}
 			return result;
@@ -3139,26 +3139,26 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				Iterator iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (tSDEdge.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						result = tSDEdge.getLocalPathEdgesInsideBounds(tscr, result);
+						result = intergraphEdge.getLocalPathEdgesInsideBounds(tscr, result);
 					}
 				}
 			}
 			Iterator edgeIterator = this.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
+				if (edge.isVisible())
 				{
-					result = tSDEdge2.getLocalPathEdgesInsideBounds(tscr, result);
+					result = edge.getLocalPathEdgesInsideBounds(tscr, result);
 				}
 			}
 			return result;
@@ -3172,26 +3172,26 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				Iterator iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable() && intergraphEdge.isVisible())
 					{
-						result = tSDEdge.getLocalPathEdgesTouchingBounds(tscr, result);
+						result = intergraphEdge.getLocalPathEdgesTouchingBounds(tscr, result);
 					}
 				}
 			}
 			Iterator edgeIterator = this.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
+				if (edge.isVisible())
 				{
-					result = tSDEdge2.getLocalPathEdgesTouchingBounds(tscr, result);
+					result = edge.getLocalPathEdgesTouchingBounds(tscr, result);
 				}
 			}
 			return result;
@@ -3208,22 +3208,22 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.edges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				if (tSDEdge.isVisible())
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (edge.isVisible())
 				{
-					result = tSDEdge.getLocalPathNodesInsideBounds(tscr, result);
+					result = edge.getLocalPathNodesInsideBounds(tscr, result);
 				}
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				iterator = tSDGraphManager.intergraphEdges().iterator();
+				iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)iterator.next();
-					if (tSDEdge2.isVisible() && this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge2) && tSDEdge2.isViewable())
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (intergraphEdge.isVisible() && this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable())
 					{
-						result = tSDEdge2.getLocalPathNodesInsideBounds(tscr, result);
+						result = intergraphEdge.getLocalPathNodesInsideBounds(tscr, result);
 					}
 				}
 			}
@@ -3238,26 +3238,26 @@ namespace com.soldetro.drawing
 			{
 				result = new global::com.soldetro.common.NodeList();
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			if (tSDGraphManager != null && tSDGraphManager.queryIntergraph() != null)
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			if (graphManager != null && graphManager.queryIntergraph() != null)
 			{
-				Iterator iterator = tSDGraphManager.intergraphEdges().iterator();
+				Iterator iterator = graphManager.intergraphEdges().iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					if (this == tSDGraphManager.GetEdgeCommonGraph(tSDEdge) && tSDEdge.isViewable() && tSDEdge.isVisible())
+					TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+					if (this == graphManager.GetEdgeCommonGraph(intergraphEdge) && intergraphEdge.isViewable() && intergraphEdge.isVisible())
 					{
-						result = tSDEdge.getLocalPathNodesTouchingBounds(tscr, result);
+						result = intergraphEdge.getLocalPathNodesTouchingBounds(tscr, result);
 					}
 				}
 			}
 			Iterator edgeIterator = this.edges().iterator();
 			while (edgeIterator.hasNext())
 			{
-				TSDEdge tSDEdge2 = (TSDEdge)edgeIterator.next();
-				if (tSDEdge2.isVisible())
+				TSDEdge edge = (TSDEdge)edgeIterator.next();
+				if (edge.isVisible())
 				{
-					result = tSDEdge2.getLocalPathNodesTouchingBounds(tscr, result);
+					result = edge.getLocalPathNodesTouchingBounds(tscr, result);
 				}
 			}
 			return result;
@@ -3270,21 +3270,21 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal static global::com.soldetro.drawing.geometry.TSExpTransform getLocalToAnchorGraphTransform(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSExpTransform tset)
 		{
-			TSDGraph tSDGraph = tsdg;
+			TSDGraph graph = tsdg;
 			while (true)
 			{
-				if (!tSDGraph.isAnchorGraph())
+				if (!graph.isAnchorGraph())
 				{
-					TSDGraph tSDGraph2 = tSDGraph.GetNestingGraph();
-					if (tSDGraph2 != null)
+					TSDGraph nesting = graph.GetNestingGraph();
+					if (nesting != null)
 					{
-						tSDGraph = tSDGraph2;
+						graph = nesting;
 						continue;
 					}
 				}
 				break;
 			}
-			if (!tSDGraph.isAnchorGraph())
+			if (!graph.isAnchorGraph())
 			{
 				return null;
 			}
@@ -3297,7 +3297,7 @@ namespace com.soldetro.drawing
 			}
 			while (true)
 			{
-				if (tSDGraph != tsdg)
+				if (graph != tsdg)
 				{
 					if (tsdg.GetNestingGraph() != null)
 					{
@@ -3318,28 +3318,28 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.geometry.TSConstRect getLocalViewBounds()
 		{
-			global::com.soldetro.drawing.geometry.TSConstRect tSConstRect;
+			global::com.soldetro.drawing.geometry.TSConstRect viewBounds;
 			if (TSNestingManager.isNested(this))
 			{
 				// A nested graph's view area is the parent node's bounds minus the nested view
 				// spacing, mapped back into local coordinates.
-				tSConstRect = this.GetNestedViewBounds();
-				this.inverseExpandedTransformRect(this.GetNestingGraph(), (global::com.soldetro.drawing.geometry.TSRect)tSConstRect);
+				viewBounds = this.GetNestedViewBounds();
+				this.inverseExpandedTransformRect(this.GetNestingGraph(), (global::com.soldetro.drawing.geometry.TSRect)viewBounds);
 			}
 			else
 			{
-				tSConstRect = this.getLocalFrameBounds();
+				viewBounds = this.getLocalFrameBounds();
 			}
-			return tSConstRect;
+			return viewBounds;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual TSDGraph getMainDisplayGraph()
 		{
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
 			TSDGraph result;
-			if (tSDGraphManager != null)
+			if (graphManager != null)
 			{
-				result = tSDGraphManager.getMainDisplayGraph();
+				result = graphManager.getMainDisplayGraph();
 			}
 			else
 			{
@@ -3360,10 +3360,10 @@ namespace com.soldetro.drawing
 				}
 				else
 				{
-					TSVector tSVector = new TSVector(this.numberOfEdges() + this.numberOfDisconnectedEdges());
-					((List)tSVector).addAll(this.edges());
-					((List)tSVector).addAll(this.disconnectedEdges());
-					enumerator = ((List)tSVector).iterator();
+					TSVector candidates = new TSVector(this.numberOfEdges() + this.numberOfDisconnectedEdges());
+					((List)candidates).addAll(this.edges());
+					((List)candidates).addAll(this.disconnectedEdges());
+					enumerator = ((List)candidates).iterator();
 				}
 				while (true)
 				{
@@ -3371,14 +3371,14 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-					if (tSDEdge.isMetaEdge())
+					TSDEdge edge = (TSDEdge)enumerator.next();
+					if (edge.isMetaEdge())
 					{
 						// With compressed directed meta edges, an edge between the two nodes in
 						// either direction matches.
-						if (tSDEdge.getSourceNode() == tsdn1 && tSDEdge.getTargetNode() == tsdn2 || ((TSDGraphManager)this.getOwnerGraphManager()).getCompressDirectedMetaEdges() && tSDEdge.getSourceNode() == tsdn2 && tSDEdge.getTargetNode() == tsdn1)
+						if (edge.getSourceNode() == tsdn1 && edge.getTargetNode() == tsdn2 || ((TSDGraphManager)this.getOwnerGraphManager()).getCompressDirectedMetaEdges() && edge.getSourceNode() == tsdn2 && edge.getTargetNode() == tsdn1)
 						{
-							return tSDEdge;
+							return edge;
 						}
 					}
 				}
@@ -3441,12 +3441,12 @@ namespace com.soldetro.drawing
 			}
 			else
 			{
-				TSDGraph tSDGraph = this.GetNestingGraph();
-				if (tSDGraph != null)
+				TSDGraph nestingGraph = this.GetNestingGraph();
+				if (nestingGraph != null)
 				{
-					bool flag = tSDGraph.inverseExpandedTransformRect(tsdg, tsr);
+					bool reached = nestingGraph.inverseExpandedTransformRect(tsdg, tsr);
 					this.getTransform().inverseTransformRect(tsr, tsr);
-					result = flag;
+					result = reached;
 				}
 				else
 				{
@@ -3458,17 +3458,17 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool inverseExpandedTransformSize(TSDGraph tsdg, global::com.soldetro.drawing.geometry.TSSize tss)
 		{
-			TSDGraph tSDGraph = this.GetNestingGraph();
+			TSDGraph nestingGraph = this.GetNestingGraph();
 			bool result;
 			if (this == tsdg)
 			{
 				result = true;
 			}
-			else if (tSDGraph != null)
+			else if (nestingGraph != null)
 			{
-				bool flag = tSDGraph.inverseExpandedTransformSize(tsdg, tss);
+				bool reached = nestingGraph.inverseExpandedTransformSize(tsdg, tss);
 				this.getTransform().inverseTransformSize(tss, tss);
-				result = flag;
+				result = reached;
 			}
 			else
 			{
@@ -3479,11 +3479,11 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double inverseExpandedTransformX(TSDGraph tsdg, double d)
 		{
-			TSDGraph tSDGraph = this.GetNestingGraph();
+			TSDGraph nestingGraph = this.GetNestingGraph();
 			double result;
-			if (tsdg != this && tSDGraph != null)
+			if (tsdg != this && nestingGraph != null)
 			{
-				result = this.getTransform().inverseTransformX(tSDGraph.inverseExpandedTransformX(tsdg, d));
+				result = this.getTransform().inverseTransformX(nestingGraph.inverseExpandedTransformX(tsdg, d));
 			}
 			else
 			{
@@ -3494,11 +3494,11 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double inverseExpandedTransformY(TSDGraph tsdg, double d)
 		{
-			TSDGraph tSDGraph = this.GetNestingGraph();
+			TSDGraph nestingGraph = this.GetNestingGraph();
 			double result;
-			if (tsdg != this && tSDGraph != null)
+			if (tsdg != this && nestingGraph != null)
 			{
-				result = this.getTransform().inverseTransformY(tSDGraph.inverseExpandedTransformY(tsdg, d));
+				result = this.getTransform().inverseTransformY(nestingGraph.inverseExpandedTransformY(tsdg, d));
 			}
 			else
 			{
@@ -3520,14 +3520,14 @@ namespace com.soldetro.drawing
 		{
 			// Finds the topmost node under the point. If it is expanded, the point is mapped into
 			// the child graph and tested there, and the point argument is modified in place.
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
 			bool result;
-			if (tSDNode != null && tSDNode.isExpanded())
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
-				bool flag = tSDNode.isOverConnector(tsp);
-				tSDGraph.inverseExpandedTransformPoint(this, tsp);
-				result = flag || tSDGraph.isLocallyOverConnector(tsp);
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
+				bool overConnector = topNode.isOverConnector(tsp);
+				childGraph.inverseExpandedTransformPoint(this, tsp);
+				result = overConnector || childGraph.isLocallyOverConnector(tsp);
 			}
 			else
 			{
@@ -3537,15 +3537,15 @@ namespace com.soldetro.drawing
 			// most recently added node wins.
 			if (!result)
 			{
-				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
-				while (tSDListCell != null)
+				TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
+				while (cell != null)
 				{
-					TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
-					if (tSDNode2.isVisible() && tSDNode2.isLocallyOverConnector(tsp))
+					TSDNode node = (TSDNode)cell.getObject();
+					if (node.isVisible() && node.isLocallyOverConnector(tsp))
 					{
 						return true;
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			return result;
@@ -3553,40 +3553,40 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isLocallyOverConnectorLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
-			if (tSDNode != null && tSDNode.isExpanded())
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
 				TSPoint childPoint = new TSPoint(tsp);
-				tSDGraph.inverseExpandedTransformPoint(this, childPoint);
-				if (tSDGraph.isLocallyOverConnectorLabel(childPoint))
+				childGraph.inverseExpandedTransformPoint(this, childPoint);
+				if (childGraph.isLocallyOverConnectorLabel(childPoint))
 				{
 					return true;
 				}
 			}
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			TSDListCell nodeCell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (nodeCell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
-				TSDListCell tSDListCell2 = ((TSDLList)tSDNode2.connectors()).lastCell();
+				TSDNode node = (TSDNode)nodeCell.getObject();
+				TSDListCell connectorCell = ((TSDLList)node.connectors()).lastCell();
 				while (true)
 				{
-					if (tSDListCell2 == null)
+					if (connectorCell == null)
 					{
 						break;
 					}
-					TSConnector tSConnector = (TSConnector)tSDListCell2.getObject();
-					if (tSConnector.isVisible() && tSConnector.isLocallyOverLabel(tsp))
+					TSConnector connector = (TSConnector)connectorCell.getObject();
+					if (connector.isVisible() && connector.isLocallyOverLabel(tsp))
 					{
 						return true;
 					}
-					tSDListCell2 = tSDListCell2.getPrevious();
+					connectorCell = connectorCell.getPrevious();
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				nodeCell = nodeCell.getPrevious();
 			}
 			return false;
 		}
@@ -3594,31 +3594,31 @@ namespace com.soldetro.drawing
 		public virtual bool isLocallyOverEdgeLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
 			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-			List list = ownerGraphManager.intergraphEdges();
-			if (list.size() > 0)
+			List intergraphEdges = ownerGraphManager.intergraphEdges();
+			if (intergraphEdges.size() > 0)
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
-					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverLabel(tsp))
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					TSDGraph transformGraph = (TSDGraph)intergraphEdge.getTransformGraph();
+					if (transformGraph == this && intergraphEdge.isViewable() && intergraphEdge.isVisible() && intergraphEdge.isLocallyOverLabel(tsp))
 					{
 						return true;
 					}
 				}
 			}
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
 			bool result;
-			if (tSDNode != null && tSDNode.isExpanded())
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
-				tSDGraph2.inverseExpandedTransformPoint(this, tsp);
-				result = tSDGraph2.isLocallyOverEdgeLabel(tsp);
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
+				childGraph.inverseExpandedTransformPoint(this, tsp);
+				result = childGraph.isLocallyOverEdgeLabel(tsp);
 			}
 			else
 			{
@@ -3626,15 +3626,15 @@ namespace com.soldetro.drawing
 			}
 			if (!result)
 			{
-				TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
-				while (tSDListCell != null)
+				TSDListCell cell = ((TSDLList)this.edgeSet).lastCell();
+				while (cell != null)
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)tSDListCell.getObject();
-					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverLabel(tsp))
+					TSDEdge edge = (TSDEdge)cell.getObject();
+					if (edge.isVisible() && edge.isLocallyOverLabel(tsp))
 					{
 						return true;
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			return result;
@@ -3642,45 +3642,45 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isLocallyOverNode(global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
-			TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
+			TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
 			while (true)
 			{
-				if (tSDListCell == null)
+				if (cell == null)
 				{
 					break;
 				}
-				TSDNode tSDNode = (TSDNode)tSDListCell.getObject();
-				if (tSDNode.isVisible() && tSDNode.locallyContains(tsp))
+				TSDNode node = (TSDNode)cell.getObject();
+				if (node.isVisible() && node.locallyContains(tsp))
 				{
-					if (tSDNode.isExpanded())
+					if (node.isExpanded())
 					{
-						if (tSDNode.locallyIntersectsNodeFrame(tsp))
+						if (node.locallyIntersectsNodeFrame(tsp))
 						{
 							return true;
 						}
-						TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
-						tSDGraph.inverseExpandedTransformPoint(this, tsp);
-						return tSDGraph.isLocallyOverNode(tsp);
+						TSDGraph childGraph = (TSDGraph)node.getChildGraph();
+						childGraph.inverseExpandedTransformPoint(this, tsp);
+						return childGraph.isLocallyOverNode(tsp);
 					}
 					else
 					{
 						return true;
 					}
 				}
-				tSDListCell = tSDListCell.getPrevious();
+				cell = cell.getPrevious();
 			}
 			return false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isLocallyOverNodeLabel(global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
 			bool result;
-			if (tSDNode != null && tSDNode.isExpanded())
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph = (TSDGraph)tSDNode.getChildGraph();
-				tSDGraph.inverseExpandedTransformPoint(this, tsp);
-				result = tSDGraph.isLocallyOverNodeLabel(tsp);
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
+				childGraph.inverseExpandedTransformPoint(this, tsp);
+				result = childGraph.isLocallyOverNodeLabel(tsp);
 			}
 			else
 			{
@@ -3688,15 +3688,15 @@ namespace com.soldetro.drawing
 			}
 			if (!result)
 			{
-				TSDListCell tSDListCell = ((TSDLList)this.nodeSet).lastCell();
-				while (tSDListCell != null)
+				TSDListCell cell = ((TSDLList)this.nodeSet).lastCell();
+				while (cell != null)
 				{
-					TSDNode tSDNode2 = (TSDNode)tSDListCell.getObject();
-					if (tSDNode2.isVisible() && tSDNode2.isLocallyOverLabel(tsp))
+					TSDNode node = (TSDNode)cell.getObject();
+					if (node.isVisible() && node.isLocallyOverLabel(tsp))
 					{
 						return true;
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			return result;
@@ -3705,35 +3705,35 @@ namespace com.soldetro.drawing
 		public virtual bool isLocallyOverPathEdge(global::com.soldetro.drawing.geometry.TSConstRect tscr)
 		{
 			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-			List list = ownerGraphManager.intergraphEdges();
-			if (list.size() > 0)
+			List intergraphEdges = ownerGraphManager.intergraphEdges();
+			if (intergraphEdges.size() > 0)
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
-					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathEdge(tscr))
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					TSDGraph transformGraph = (TSDGraph)intergraphEdge.getTransformGraph();
+					if (transformGraph == this && intergraphEdge.isViewable() && intergraphEdge.isVisible() && intergraphEdge.isLocallyOverPathEdge(tscr))
 					{
 						return true;
 					}
 				}
 			}
-			int num = 0;
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(tscr, null);
-			if (tSDNode != null && tSDNode.isExpanded())
+			int overPathEdge = 0;
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(tscr, null);
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
 				TSRect childRect = new TSRect(tscr);
-				tSDGraph2.inverseExpandedTransformRect(this, childRect);
-				num = ((tSDGraph2.isLocallyOverPathEdge(childRect)) ? 1 : 0);
+				childGraph.inverseExpandedTransformRect(this, childRect);
+				overPathEdge = ((childGraph.isLocallyOverPathEdge(childRect)) ? 1 : 0);
 			}
 			Iterator enumerator2 = this.edges().iterator();
-			if (num == 0)
+			if (overPathEdge == 0)
 			{
 				while (true)
 				{
@@ -3741,44 +3741,44 @@ namespace com.soldetro.drawing
 					{
 						break;
 					}
-					TSDEdge tSDEdge2 = (TSDEdge)enumerator2.next();
-					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverPathEdge(tscr))
+					TSDEdge edge = (TSDEdge)enumerator2.next();
+					if (edge.isVisible() && edge.isLocallyOverPathEdge(tscr))
 					{
 						return true;
 					}
 				}
 			}
-			return num != 0;
+			return overPathEdge != 0;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isLocallyOverPathNode(global::com.soldetro.drawing.geometry.TSPoint tsp)
 		{
 			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-			List list = ownerGraphManager.intergraphEdges();
-			if (list.size() > 0)
+			List intergraphEdges = ownerGraphManager.intergraphEdges();
+			if (intergraphEdges.size() > 0)
 			{
-				Iterator enumerator = list.iterator();
+				Iterator enumerator = intergraphEdges.iterator();
 				while (true)
 				{
 					if (!enumerator.hasNext())
 					{
 						break;
 					}
-					TSDEdge tSDEdge = (TSDEdge)enumerator.next();
-					TSDGraph tSDGraph = (TSDGraph)tSDEdge.getTransformGraph();
-					if (tSDGraph == this && tSDEdge.isViewable() && tSDEdge.isVisible() && tSDEdge.isLocallyOverPathNode(tsp))
+					TSDEdge intergraphEdge = (TSDEdge)enumerator.next();
+					TSDGraph transformGraph = (TSDGraph)intergraphEdge.getTransformGraph();
+					if (transformGraph == this && intergraphEdge.isViewable() && intergraphEdge.isVisible() && intergraphEdge.isLocallyOverPathNode(tsp))
 					{
 						return true;
 					}
 				}
 			}
-			TSDNode tSDNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
+			TSDNode topNode = this.getLocalLastNodeTouchingBounds(new global::com.soldetro.drawing.geometry.TSConstRect(tsp, tsp), null);
 			bool result;
-			if (tSDNode != null && tSDNode.isExpanded())
+			if (topNode != null && topNode.isExpanded())
 			{
-				TSDGraph tSDGraph2 = (TSDGraph)tSDNode.getChildGraph();
-				tSDGraph2.inverseExpandedTransformPoint(this, tsp);
-				result = tSDGraph2.isLocallyOverPathNode(tsp);
+				TSDGraph childGraph = (TSDGraph)topNode.getChildGraph();
+				childGraph.inverseExpandedTransformPoint(this, tsp);
+				result = childGraph.isLocallyOverPathNode(tsp);
 			}
 			else
 			{
@@ -3786,15 +3786,15 @@ namespace com.soldetro.drawing
 			}
 			if (!result)
 			{
-				TSDListCell tSDListCell = ((TSDLList)this.edgeSet).lastCell();
-				while (tSDListCell != null)
+				TSDListCell cell = ((TSDLList)this.edgeSet).lastCell();
+				while (cell != null)
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)tSDListCell.getObject();
-					if (tSDEdge2.isVisible() && tSDEdge2.isLocallyOverPathNode(tsp))
+					TSDEdge edge = (TSDEdge)cell.getObject();
+					if (edge.isVisible() && edge.isLocallyOverPathNode(tsp))
 					{
 						return true;
 					}
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			return result;
@@ -3873,8 +3873,8 @@ namespace com.soldetro.drawing
 			// triggers the nesting update.
 			if (prinoVanMember != null && prinoVanMember.isExpanded())
 			{
-				TSNestingManager tSNestingManager = TSNestingManager.getManager((TSDGraphManager)this.getOwnerGraphManager());
-				tSNestingManager.updateOnNestedGraphBoundsChange((TSDNode)prinoVanMember);
+				TSNestingManager nestingManager = TSNestingManager.getManager((TSDGraphManager)this.getOwnerGraphManager());
+				nestingManager.updateOnNestedGraphBoundsChange((TSDNode)prinoVanMember);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -3932,23 +3932,23 @@ namespace com.soldetro.drawing
 		{
 			if (!tscr.equalGeometry(this.localBounds))
 			{
-				int num = this.isFiringEvents() ? 1 : 0;
-				global::com.soldetro.drawing.geometry.TSConstRect tSConstRect;
-				if (num != 0)
+				int firingEvents = this.isFiringEvents() ? 1 : 0;
+				global::com.soldetro.drawing.geometry.TSConstRect oldBounds;
+				if (firingEvents != 0)
 				{
 					TSConstRect.RunStaticInit();
-					tSConstRect = new TSConstRect((TSConstRect)this.localBounds);
+					oldBounds = new TSConstRect((TSConstRect)this.localBounds);
 				}
 				else
 				{
-					tSConstRect = null;
+					oldBounds = null;
 				}
-				global::com.soldetro.drawing.geometry.TSConstRect tscr2 = tSConstRect;
+				global::com.soldetro.drawing.geometry.TSConstRect tscr2 = oldBounds;
 				// Setting bounds always clears staleness, including for callers that set them
 				// partially.
 				this.setBoundsStale(false);
 				this.localBounds.setBounds(tscr);
-				if (num != 0)
+				if (firingEvents != 0)
 				{
 					global::com.soldetro.drawing.events.TSDrawingChangeEvent.Initialize();
 					this.fireEvent(new global::com.soldetro.drawing.events.TSDrawingChangeEvent(8388608L, new global::com.soldetro.drawing.events.TSDrawingChangeEventData(this, tscr2, tscr)));
@@ -3963,13 +3963,13 @@ namespace com.soldetro.drawing
 				TSRect.Initialize();
 				TSRect previousFrame = new TSRect(this.getLocalFrameBounds());
 				PrinoVanTailor tailor = this.getTailor();
-				int num = this.isCoalesce() ? 1 : 0;
+				int wasCoalesce = this.isCoalesce() ? 1 : 0;
 				this.setCoalesce(true);
 				tailor.setTopMargin(tailor.getOriginalTopMargin());
 				tailor.setBottomMargin(tailor.getOriginalBottomMargin());
 				tailor.setLeftMargin(tailor.getOriginalLeftMargin());
 				tailor.setRightMargin(tailor.getOriginalRightMargin());
-				this.setCoalesce(num != 0);
+				this.setCoalesce(wasCoalesce != 0);
 				if (!this.getLocalFrameBounds().equalGeometry(previousFrame))
 				{
 					this.notifyParentOnBoundsUpdate();
@@ -3979,12 +3979,12 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool utilityObjectInUse()
 		{
-			bool flag = base.utilityObjectInUse() ? true : false;
-			if (!flag && this.hideGraph() != null)
+			bool inUse = base.utilityObjectInUse() ? true : false;
+			if (!inUse && this.hideGraph() != null)
 			{
-				flag = (this.hideGraph().utilityObjectInUse() ? true : false);
+				inUse = (this.hideGraph().utilityObjectInUse() ? true : false);
 			}
-			return flag ? true : false;
+			return inUse ? true : false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void resetNullifableMembers()
@@ -4009,13 +4009,13 @@ namespace com.soldetro.drawing
 			if (l != null)
 			{
 				Iterator iterator = this.edges().iterator();
-				TSDEdge tSDEdge;
+				TSDEdge edge;
 				while (iterator.hasNext())
 				{
-					tSDEdge = (TSDEdge)iterator.next();
-					if (tSDEdge.isMetaEdge())
+					edge = (TSDEdge)iterator.next();
+					if (edge.isMetaEdge())
 					{
-						l.add(tSDEdge);
+						l.add(edge);
 					}
 				}
 				if (b1)
@@ -4023,10 +4023,10 @@ namespace com.soldetro.drawing
 					iterator = this.disconnectedEdges().iterator();
 					while (iterator.hasNext())
 					{
-						tSDEdge = (TSDEdge)iterator.next();
-						if (tSDEdge.isMetaEdge())
+						edge = (TSDEdge)iterator.next();
+						if (edge.isMetaEdge())
 						{
-							l.add(tSDEdge);
+							l.add(edge);
 						}
 					}
 				}
@@ -4038,19 +4038,19 @@ namespace com.soldetro.drawing
 						iterator = this.hideGraph().edges().iterator();
 						while (iterator.hasNext())
 						{
-							tSDEdge = (TSDEdge)iterator.next();
-							if (tSDEdge.isMetaEdge())
+							edge = (TSDEdge)iterator.next();
+							if (edge.isMetaEdge())
 							{
-								l.add(tSDEdge);
+								l.add(edge);
 							}
 						}
 						iterator = this.hideGraph().disconnectedEdges().iterator();
 						while (iterator.hasNext())
 						{
-							tSDEdge = (TSDEdge)iterator.next();
-							if (tSDEdge.isMetaEdge())
+							edge = (TSDEdge)iterator.next();
+							if (edge.isMetaEdge())
 							{
-								l.add(tSDEdge);
+								l.add(edge);
 							}
 						}
 					}
@@ -4068,8 +4068,8 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				tSDNode.assignSize(tSDNode.getOriginalWidth(), tSDNode.getOriginalHeight());
+				TSDNode node = (TSDNode)iterator.next();
+				node.assignSize(node.getOriginalWidth(), node.getOriginalHeight());
 			}
 			this.updateBounds(true);
 		}
@@ -4112,21 +4112,21 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.edges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tSDEdge = (TSDEdge)iterator.next();
-				tSDEdge.setAllPathNodesVisited(b);
+				TSDEdge edge = (TSDEdge)iterator.next();
+				edge.setAllPathNodesVisited(b);
 			}
 			PrinoVanManager ownerGraphManager = this.getOwnerGraphManager();
-			List list = ownerGraphManager.intergraphEdges();
-			if (list.size() > 0)
+			List intergraphEdges = ownerGraphManager.intergraphEdges();
+			if (intergraphEdges.size() > 0)
 			{
-				Iterator intergraphIterator = list.iterator();
+				Iterator intergraphIterator = intergraphEdges.iterator();
 				while (intergraphIterator.hasNext())
 				{
-					TSDEdge tSDEdge2 = (TSDEdge)intergraphIterator.next();
-					TSDGraph tSDGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(tSDEdge2);
-					if (tSDGraph == this)
+					TSDEdge intergraphEdge = (TSDEdge)intergraphIterator.next();
+					TSDGraph commonGraph = ((TSDGraphManager)this.getOwnerGraphManager()).GetEdgeCommonGraph(intergraphEdge);
+					if (commonGraph == this)
 					{
-						tSDEdge2.setAllPathNodesVisited(b);
+						intergraphEdge.setAllPathNodesVisited(b);
 					}
 				}
 			}
@@ -4137,12 +4137,12 @@ namespace com.soldetro.drawing
 			Iterator iterator = this.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)iterator.next();
-				Iterator connectorIterator = tSDNode.connectors().iterator();
+				TSDNode node = (TSDNode)iterator.next();
+				Iterator connectorIterator = node.connectors().iterator();
 				while (connectorIterator.hasNext())
 				{
-					TSConnector tSConnector = (TSConnector)connectorIterator.next();
-					tSConnector.setVisited(b);
+					TSConnector connector = (TSConnector)connectorIterator.next();
+					connector.setVisited(b);
 				}
 			}
 		}
@@ -4589,24 +4589,24 @@ namespace com.soldetro.drawing
 				iterator = this.hideGraph().nodes().iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tSDNode = (TSDNode)iterator.next();
-					l = tSDNode.assignIDs(tsgot, l);
+					TSDNode node = (TSDNode)iterator.next();
+					l = node.assignIDs(tsgot, l);
 				}
 			}
 			if (TSHidingManager.hasHiddenEdges(this))
 			{
 				iterator = this.hideGraph().edges().iterator();
-				TSDEdge tSDEdge;
+				TSDEdge edge;
 				while (iterator.hasNext())
 				{
-					tSDEdge = (TSDEdge)iterator.next();
-					l = tSDEdge.assignIDs(tsgot, l);
+					edge = (TSDEdge)iterator.next();
+					l = edge.assignIDs(tsgot, l);
 				}
 				iterator = this.hideGraph().disconnectedEdges().iterator();
 				while (iterator.hasNext())
 				{
-					tSDEdge = (TSDEdge)iterator.next();
-					l = tSDEdge.assignIDs(tsgot, l);
+					edge = (TSDEdge)iterator.next();
+					l = edge.assignIDs(tsgot, l);
 				}
 			}
 			return l;
@@ -4635,11 +4635,11 @@ namespace com.soldetro.drawing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override TSEdge addEdge(int i, TSNode tsn1, TSNode tsn2)
 		{
-			TSEdge tSEdge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge(i);
-			tSEdge.setSourceNode(tsn1);
-			tSEdge.setTargetNode(tsn2);
-			this.insert(tSEdge);
-			return tSEdge;
+			TSEdge edge = ((TSDGraphManager)this.getOwnerGraphManager()).newEdge(i);
+			edge.setSourceNode(tsn1);
+			edge.setTargetNode(tsn2);
+			this.insert(edge);
+			return edge;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isMainDisplayGraph()
@@ -4673,28 +4673,28 @@ namespace com.soldetro.drawing
 			Iterator disconnectedEdgeIterator = this.disconnectedEdges().iterator();
 			while (nodeIterator.hasNext())
 			{
-				TSDNode tSDNode = (TSDNode)nodeIterator.next();
-				l.add(tSDNode);
-				l.addAll((Collection)tSDNode.labels());
-				l.addAll((Collection)tSDNode.connectors());
-				Iterator connectorIterator = tSDNode.connectors().iterator();
+				TSDNode node = (TSDNode)nodeIterator.next();
+				l.add(node);
+				l.addAll((Collection)node.labels());
+				l.addAll((Collection)node.connectors());
+				Iterator connectorIterator = node.connectors().iterator();
 				while (connectorIterator.hasNext())
 				{
 					l.addAll((Collection)((TSConnector)connectorIterator.next()).labels());
 				}
 			}
-			TSDEdge tSDEdge;
+			TSDEdge edge;
 			while (edgeIterator.hasNext())
 			{
-				tSDEdge = (TSDEdge)edgeIterator.next();
-				l.add(tSDEdge);
-				l.addAll((Collection)tSDEdge.labels());
+				edge = (TSDEdge)edgeIterator.next();
+				l.add(edge);
+				l.addAll((Collection)edge.labels());
 			}
 			while (disconnectedEdgeIterator.hasNext())
 			{
-				tSDEdge = (TSDEdge)disconnectedEdgeIterator.next();
-				l.add(tSDEdge);
-				l.addAll((Collection)tSDEdge.labels());
+				edge = (TSDEdge)disconnectedEdgeIterator.next();
+				l.add(edge);
+				l.addAll((Collection)edge.labels());
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -4771,8 +4771,8 @@ namespace com.soldetro.drawing
 			{
 				return false;
 			}
-			TSDGraphManager tSDGraphManager = (TSDGraphManager)this.getOwnerGraphManager();
-			TSDGraph greatestAncestor = (TSDGraph)tSDGraphManager.getMainDisplayGraph().getGreatestAncestor();
+			TSDGraphManager graphManager = (TSDGraphManager)this.getOwnerGraphManager();
+			TSDGraph greatestAncestor = (TSDGraph)graphManager.getMainDisplayGraph().getGreatestAncestor();
 			// Climbs through owned parents until the greatest ancestor of the main display graph
 			// is reached. An unowned parent on the way makes the graph unreachable.
 			while (graph != null && graph != greatestAncestor && !graph.isHideGraph())
