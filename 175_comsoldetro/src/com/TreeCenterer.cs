@@ -248,233 +248,233 @@ namespace com
 					// The tree's longest path is found in two steps: peel leaves to reach a
 					// central node, then search outward from it along each incident edge and join
 					// the two deepest branches.
-					int num = this.graph.numberOfNodes();
-					java.util.List list = this.graph.nodes();
-					com.soldetro.util.TSHashMap tSHashMap = new com.soldetro.util.TSHashMap(list.size());
-					java.util.Iterator iterator = list.iterator();
-					com.soldetro.drawing.TSDNode tSDNode;
+					int nodeCount = this.graph.numberOfNodes();
+					java.util.List nodes = this.graph.nodes();
+					com.soldetro.util.TSHashMap remainingDegree = new com.soldetro.util.TSHashMap(nodes.size());
+					java.util.Iterator iterator = nodes.iterator();
+					com.soldetro.drawing.TSDNode node;
 					while (true)
 					{
 						if (!iterator.hasNext())
 						{
 							break;
 						}
-						tSDNode = (com.soldetro.drawing.TSDNode)iterator.next();
-						tSHashMap.put(tSDNode, new java.lang.Integer(tSDNode.degree()));
+						node = (com.soldetro.drawing.TSDNode)iterator.next();
+						remainingDegree.put(node, new java.lang.Integer(node.degree()));
 					}
-					com.soldetro.drawing.TSDNode[] array = new com.soldetro.drawing.TSDNode[num];
+					com.soldetro.drawing.TSDNode[] queue = new com.soldetro.drawing.TSDNode[nodeCount];
 					int i = 0;
-					int num2 = 0;
-					java.util.Iterator iterator2 = list.iterator();
-					com.soldetro.drawing.TSDNode tSDNode2;
+					int count = 0;
+					java.util.Iterator leafIterator = nodes.iterator();
+					com.soldetro.drawing.TSDNode candidate;
 					while (true)
 					{
-						if (!iterator2.hasNext())
+						if (!leafIterator.hasNext())
 						{
 							break;
 						}
-						tSDNode2 = (com.soldetro.drawing.TSDNode)iterator2.next();
+						candidate = (com.soldetro.drawing.TSDNode)leafIterator.next();
 						// Only degree-1 nodes seed the peel; a lone node has degree 0, so nothing
-						// is queued and the first node of the list is used as the centre.
-						if (((java.lang.Integer)tSHashMap.get(tSDNode2)).intValue() == 1)
+						// is queued and the first node of the nodes is used as the centre.
+						if (((java.lang.Integer)remainingDegree.get(candidate)).intValue() == 1)
 						{
-							array[num2] = tSDNode2;
-							num2++;
+							queue[count] = candidate;
+							count++;
 						}
 					}
-					com.soldetro.drawing.TSDNode tSDNode3;
+					com.soldetro.drawing.TSDNode current;
 					while (true)
 					{
-						if (i >= num2)
+						if (i >= count)
 						{
 							break;
 						}
-						tSDNode3 = array[i];
+						current = queue[i];
 						i++;
-						java.util.Iterator iterator3 = tSDNode3.adjacentNodeIterator();
+						java.util.Iterator neighbourIterator = current.adjacentNodeIterator();
 						while (true)
 						{
-							if (!iterator3.hasNext())
+							if (!neighbourIterator.hasNext())
 							{
 								break;
 							}
-							tSDNode = (com.soldetro.drawing.TSDNode)iterator3.next();
-							int num3 = ((java.lang.Integer)tSHashMap.get(tSDNode)).intValue() - 1;
-							tSHashMap.put(tSDNode, new java.lang.Integer(num3));
+							node = (com.soldetro.drawing.TSDNode)neighbourIterator.next();
+							int degree = ((java.lang.Integer)remainingDegree.get(node)).intValue() - 1;
+							remainingDegree.put(node, new java.lang.Integer(degree));
 							// A neighbour joins the queue exactly when its remaining degree drops
-							// to 1, so each node is queued at most once and the array of size num
+							// to 1, so each node is queued at most once and the queue of size nodeCount
 							// never overflows in a tree.
-							if (num3 == 1)
+							if (degree == 1)
 							{
-								array[num2] = tSDNode;
-								num2++;
+								queue[count] = node;
+								count++;
 							}
 						}
 					}
-					com.soldetro.drawing.TSDNode tSDNode4;
-					if (num2 > 0)
+					com.soldetro.drawing.TSDNode root;
+					if (count > 0)
 					{
 						// The last node peeled is one of the innermost nodes, which serves as the
 						// root for the search below.
-						tSDNode4 = array[num2 - 1];
+						root = queue[count - 1];
 					}
 					else
 					{
-						tSDNode4 = (com.soldetro.drawing.TSDNode)list.get(0);
+						root = (com.soldetro.drawing.TSDNode)nodes.get(0);
 					}
-					com.soldetro.util.TSHashMap tSHashMap2 = new com.soldetro.util.TSHashMap(this.graph.numberOfNodes() + 1);
-					com.soldetro.util.TSHashMap tSHashMap3 = new com.soldetro.util.TSHashMap(this.graph.numberOfNodes() + 1);
-					tSHashMap2.put(tSDNode4, tSDNode4);
-					tSHashMap3.put(tSDNode4, new java.lang.Integer(0));
-					com.soldetro.drawing.TSDNode tSDNode5 = null;
-					com.soldetro.drawing.TSDNode tSDNode6 = null;
-					com.soldetro.util.TSHashMap tSHashMap4 = new com.soldetro.util.TSHashMap(this.graph.numberOfEdges() + 1);
-					java.util.Iterator iterator4 = tSDNode4.outAndInEdgeIterator();
+					com.soldetro.util.TSHashMap parents = new com.soldetro.util.TSHashMap(this.graph.numberOfNodes() + 1);
+					com.soldetro.util.TSHashMap depths = new com.soldetro.util.TSHashMap(this.graph.numberOfNodes() + 1);
+					parents.put(root, root);
+					depths.put(root, new java.lang.Integer(0));
+					com.soldetro.drawing.TSDNode firstEnd = null;
+					com.soldetro.drawing.TSDNode secondEnd = null;
+					com.soldetro.util.TSHashMap reachingEdges = new com.soldetro.util.TSHashMap(this.graph.numberOfEdges() + 1);
+					java.util.Iterator rootEdgeIterator = root.outAndInEdgeIterator();
 					int num4;
 					while (true)
 					{
-						if (!iterator4.hasNext())
+						if (!rootEdgeIterator.hasNext())
 						{
 							break;
 						}
-						com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)iterator4.next();
-						tSDNode = (com.soldetro.drawing.TSDNode)tSDEdge.getSourceNode();
-						if (tSDNode == tSDNode4)
+						com.soldetro.drawing.TSDEdge rootEdge = (com.soldetro.drawing.TSDEdge)rootEdgeIterator.next();
+						node = (com.soldetro.drawing.TSDNode)rootEdge.getSourceNode();
+						if (node == root)
 						{
-							tSDNode = (com.soldetro.drawing.TSDNode)tSDEdge.getTargetNode();
+							node = (com.soldetro.drawing.TSDNode)rootEdge.getTargetNode();
 						}
-						// Slot 0 of the peel array is reused as the queue for a search confined to
-						// one branch: the root is already marked in tSHashMap2, so the search
+						// Slot 0 of the peel queue is reused as the queue for a search confined to
+						// one branch: the root is already marked in parents, so the search
 						// cannot cross back into other branches.
-						array[0] = tSDNode;
-						tSHashMap4.put(tSDNode, tSDEdge);
-						tSHashMap2.put(tSDNode, tSDNode4);
-						tSHashMap3.put(tSDNode, new java.lang.Integer(1));
+						queue[0] = node;
+						reachingEdges.put(node, rootEdge);
+						parents.put(node, root);
+						depths.put(node, new java.lang.Integer(1));
 						i = 0;
-						num2 = 1;
+						count = 1;
 						while (true)
 						{
-							if (i >= num2)
+							if (i >= count)
 							{
 								break;
 							}
-							tSDNode3 = array[i];
+							current = queue[i];
 							i++;
-							java.util.Iterator iterator5 = tSDNode3.outAndInEdgeIterator();
+							java.util.Iterator edgeIterator = current.outAndInEdgeIterator();
 							while (true)
 							{
-								if (!iterator5.hasNext())
+								if (!edgeIterator.hasNext())
 								{
 									break;
 								}
-								com.soldetro.drawing.TSDEdge tSDEdge2 = (com.soldetro.drawing.TSDEdge)iterator5.next();
-								com.soldetro.drawing.TSDNode tSDNode7 = (com.soldetro.drawing.TSDNode)tSDEdge2.getSourceNode();
-								if (tSDNode7 == tSDNode3)
+								com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)edgeIterator.next();
+								com.soldetro.drawing.TSDNode neighbour = (com.soldetro.drawing.TSDNode)edge.getSourceNode();
+								if (neighbour == current)
 								{
-									tSDNode7 = (com.soldetro.drawing.TSDNode)tSDEdge2.getTargetNode();
+									neighbour = (com.soldetro.drawing.TSDNode)edge.getTargetNode();
 								}
-								if (tSHashMap2.get(tSDNode7) == null)
+								if (parents.get(neighbour) == null)
 								{
-									array[num2] = tSDNode7;
-									num2++;
-									tSHashMap4.put(tSDNode7, tSDEdge2);
-									tSHashMap2.put(tSDNode7, tSDNode3);
-									tSHashMap3.put(tSDNode7, new java.lang.Integer(((java.lang.Integer)tSHashMap3.get(tSDNode3)).intValue() + 1));
+									queue[count] = neighbour;
+									count++;
+									reachingEdges.put(neighbour, edge);
+									parents.put(neighbour, current);
+									depths.put(neighbour, new java.lang.Integer(((java.lang.Integer)depths.get(current)).intValue() + 1));
 								}
 							}
 						}
 						// The last node dequeued is the deepest in this branch, since the search
 						// goes breadth first and depths grow by one per step.
-						tSDNode3 = array[num2 - 1];
-						num4 = ((java.lang.Integer)tSHashMap3.get(tSDNode3)).intValue();
-						if (tSDNode5 == null)
+						current = queue[count - 1];
+						num4 = ((java.lang.Integer)depths.get(current)).intValue();
+						if (firstEnd == null)
 						{
-							tSDNode5 = tSDNode3;
+							firstEnd = current;
 						}
 						else
 						{
-							if (tSDNode6 == null)
+							if (secondEnd == null)
 							{
-								tSDNode6 = tSDNode3;
+								secondEnd = current;
 							}
 							else
 							{
 								// Once two ends are kept, a new branch end replaces the shallower
 								// of them only when it is deeper. For example, depths 2 and 4 with
 								// a new 3 replace the 2.
-								int num5 = ((java.lang.Integer)tSHashMap3.get(tSDNode5)).intValue();
-								int num6 = ((java.lang.Integer)tSHashMap3.get(tSDNode6)).intValue();
-								if (num5 < num6)
+								int firstDepth = ((java.lang.Integer)depths.get(firstEnd)).intValue();
+								int secondDepth = ((java.lang.Integer)depths.get(secondEnd)).intValue();
+								if (firstDepth < secondDepth)
 								{
-									if (num5 < num4)
+									if (firstDepth < num4)
 									{
-										tSDNode5 = tSDNode3;
+										firstEnd = current;
 									}
 								}
 								else
 								{
-									if (num6 < num4)
+									if (secondDepth < num4)
 									{
-										tSDNode6 = tSDNode3;
+										secondEnd = current;
 									}
 								}
 							}
 						}
 					}
-					com.soldetro.drawing.TSDNode[] array2 = new com.soldetro.drawing.TSDNode[num];
-					int num7;
-					if (tSDNode5 != null)
+					com.soldetro.drawing.TSDNode[] pathNodes = new com.soldetro.drawing.TSDNode[nodeCount];
+					int firstLength;
+					if (firstEnd != null)
 					{
-						num7 = ((java.lang.Integer)tSHashMap3.get(tSDNode5)).intValue();
+						firstLength = ((java.lang.Integer)depths.get(firstEnd)).intValue();
 					}
 					else
 					{
-						num7 = 0;
+						firstLength = 0;
 					}
-					tSDNode3 = tSDNode5;
-					// The first end's parent chain fills slots 0 to num7-1 from end towards root,
-					// and the root lands at slot num7.
-					for (i = 0; i < num7; i++)
+					current = firstEnd;
+					// The first end's parent chain fills slots 0 to firstLength-1 from end towards root,
+					// and the root lands at slot firstLength.
+					for (i = 0; i < firstLength; i++)
 					{
-						array2[i] = tSDNode3;
-						tSDNode3 = (com.soldetro.drawing.TSDNode)tSHashMap2.get(tSDNode3);
+						pathNodes[i] = current;
+						current = (com.soldetro.drawing.TSDNode)parents.get(current);
 					}
-					array2[i] = tSDNode4;
-					int num8;
-					if (tSDNode6 != null)
+					pathNodes[i] = root;
+					int secondLength;
+					if (secondEnd != null)
 					{
-						num8 = ((java.lang.Integer)tSHashMap3.get(tSDNode6)).intValue();
+						secondLength = ((java.lang.Integer)depths.get(secondEnd)).intValue();
 					}
 					else
 					{
-						num8 = 0;
+						secondLength = 0;
 					}
-					tSDNode3 = tSDNode6;
-					num2 = 0;
+					current = secondEnd;
+					count = 0;
 					while (true)
 					{
-						if (num2 >= num8)
+						if (count >= secondLength)
 						{
 							break;
 						}
-						// The second end's chain is written backwards from slot num7+num8, so the
-						// array reads end, root, other end. For depths 2 and 3 the path has 6
+						// The second end's chain is written backwards from slot firstLength+secondLength, so the
+						// queue reads end, root, other end. For depths 2 and 3 the path has 6
 						// slots, 0 to 5.
-						array2[i + num8 - num2] = tSDNode3;
-						tSDNode3 = (com.soldetro.drawing.TSDNode)tSHashMap2.get(tSDNode3);
-						num2++;
+						pathNodes[i + secondLength - count] = current;
+						current = (com.soldetro.drawing.TSDNode)parents.get(current);
+						count++;
 					}
 					java.util.List path = new NodeList();
 					num4 = 0;
 					while (true)
 					{
-						if (num4 > num7 + num8)
+						if (num4 > firstLength + secondLength)
 						{
 							break;
 						}
 						// Each pair holds a node and the edge that reached it in the search; the
 						// root has none, which is why the caller skips null edges.
-						path.add(new com.soldetro.util.TSPair(array2[num4], tSHashMap4.get(array2[num4])));
+						path.add(new com.soldetro.util.TSPair(pathNodes[num4], reachingEdges.get(pathNodes[num4])));
 						num4++;
 					}
 					return path;
@@ -483,8 +483,8 @@ namespace com
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				private bool IsLeftToRightOrder()
 				{
-					int num = 0;
-					int num2 = 0;
+					int agreeing = 0;
+					int disagreeing = 0;
 					DefaultLayoutOptions options = (DefaultLayoutOptions)e();
 					java.util.Iterator iterator = options.GetNodeList().iterator();
 					while (true)
@@ -498,95 +498,95 @@ namespace com
 						if (slot != null)
 						{
 							NodeSlot nodeSlot = slot;
-							java.util.List list = nodeSlot.GetLeftNodes();
-							java.util.List list2 = nodeSlot.GetRightNodes();
-							if (list.size() > 0 && list2.size() > 0)
+							java.util.List leftNodes = nodeSlot.GetLeftNodes();
+							java.util.List rightNodes = nodeSlot.GetRightNodes();
+							if (leftNodes.size() > 0 && rightNodes.size() > 0)
 							{
 								// Each slot's left and right sets are reduced to min and max
 								// center X, so every node outside the other set's range counts as
 								// agreeing or disagreeing with left-to-right.
-								double num3 = 1.7976931348623157E+308;
-								double num4 = double.MinValue;
-								java.util.Iterator iterator2 = list.iterator();
+								double leftMin = 1.7976931348623157E+308;
+								double leftMax = double.MinValue;
+								java.util.Iterator leftIterator = leftNodes.iterator();
 								while (true)
 								{
-									if (!iterator2.hasNext())
+									if (!leftIterator.hasNext())
 									{
 										break;
 									}
-									LayoutNode layoutNode = (LayoutNode)iterator2.next();
-									com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode.getUserObject()).getUserObject();
-									if (tSDNode != null)
+									LayoutNode layoutNode = (LayoutNode)leftIterator.next();
+									com.soldetro.drawing.TSDNode leftNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode.getUserObject()).getUserObject();
+									if (leftNode != null)
 									{
-										double num5 = tSDNode.getLocalCenterX();
-										num3 = java.lang.Math.min(num3, num5);
-										num4 = java.lang.Math.max(num4, num5);
+										double leftX = leftNode.getLocalCenterX();
+										leftMin = java.lang.Math.min(leftMin, leftX);
+										leftMax = java.lang.Math.max(leftMax, leftX);
 									}
 								}
-								double num6 = 1.7976931348623157E+308;
-								double num7 = double.MinValue;
-								java.util.Iterator iterator3 = list2.iterator();
+								double rightMin = 1.7976931348623157E+308;
+								double rightMax = double.MinValue;
+								java.util.Iterator slotIterator = rightNodes.iterator();
 								while (true)
 								{
-									if (!iterator3.hasNext())
+									if (!slotIterator.hasNext())
 									{
 										break;
 									}
-									LayoutNode layoutNode2 = (LayoutNode)iterator3.next();
-									com.soldetro.drawing.TSDNode tSDNode2 = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
-									if (tSDNode2 != null)
+									LayoutNode layoutNode2 = (LayoutNode)slotIterator.next();
+									com.soldetro.drawing.TSDNode drawingNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
+									if (drawingNode != null)
 									{
-										double num8 = tSDNode2.getLocalCenterX();
-										num6 = java.lang.Math.min(num6, num8);
-										num7 = java.lang.Math.max(num7, num8);
+										double rightX = drawingNode.getLocalCenterX();
+										rightMin = java.lang.Math.min(rightMin, rightX);
+										rightMax = java.lang.Math.max(rightMax, rightX);
 									}
 								}
-								iterator3 = list.iterator();
+								slotIterator = leftNodes.iterator();
 								while (true)
 								{
-									if (!iterator3.hasNext())
+									if (!slotIterator.hasNext())
 									{
 										break;
 									}
-									LayoutNode layoutNode2 = (LayoutNode)iterator3.next();
-									com.soldetro.drawing.TSDNode tSDNode2 = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
-									if (tSDNode2 != null)
+									LayoutNode layoutNode2 = (LayoutNode)slotIterator.next();
+									com.soldetro.drawing.TSDNode drawingNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
+									if (drawingNode != null)
 									{
-										double localCenterX = tSDNode2.getLocalCenterX();
-										if (localCenterX < num6)
+										double localCenterX = drawingNode.getLocalCenterX();
+										if (localCenterX < rightMin)
 										{
-											num++;
+											agreeing++;
 										}
 										else
 										{
-											if (localCenterX > num7)
+											if (localCenterX > rightMax)
 											{
-												num2++;
+												disagreeing++;
 											}
 										}
 									}
 								}
-								iterator3 = list2.iterator();
+								slotIterator = rightNodes.iterator();
 								while (true)
 								{
-									if (!iterator3.hasNext())
+									if (!slotIterator.hasNext())
 									{
 										break;
 									}
-									LayoutNode layoutNode2 = (LayoutNode)iterator3.next();
-									com.soldetro.drawing.TSDNode tSDNode2 = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
-									if (tSDNode2 != null)
+									LayoutNode layoutNode2 = (LayoutNode)slotIterator.next();
+									com.soldetro.drawing.TSDNode drawingNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode2.getUserObject()).getUserObject();
+									if (drawingNode != null)
 									{
-										double localCenterX = tSDNode2.getLocalCenterX();
-										if (localCenterX > num4)
+										double localCenterX = drawingNode.getLocalCenterX();
+										if (localCenterX > leftMax)
 										{
-											num++;
+											agreeing++;
 										}
 										else
 										{
-											if (localCenterX < num3)
+											if (localCenterX < leftMin)
 											{
-												num2++;
+												disagreeing++;
 											}
 										}
 									}
@@ -597,47 +597,47 @@ namespace com
 						if (weighted != null)
 						{
 							WeightedNodeList weightedList = weighted;
-							java.util.List list3 = weightedList.GetNodes();
-							if (list3.size() > 1)
+							java.util.List weightedNodes = weightedList.GetNodes();
+							if (weightedNodes.size() > 1)
 							{
-								LayoutNode layoutNode3 = (LayoutNode)list3.get(0);
-								java.util.Iterator listIterator = list3.listIterator(1);
+								LayoutNode previous = (LayoutNode)weightedNodes.get(0);
+								java.util.Iterator listIterator = weightedNodes.listIterator(1);
 								while (true)
 								{
 									if (!listIterator.hasNext())
 									{
 										break;
 									}
-									LayoutNode layoutNode4 = (LayoutNode)listIterator.next();
-									com.soldetro.drawing.TSDNode tSDNode3 = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode3.getUserObject()).getUserObject();
-									com.soldetro.drawing.TSDNode tSDNode4 = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)layoutNode4.getUserObject()).getUserObject();
-									if (tSDNode3 != null && tSDNode4 != null)
+									LayoutNode following = (LayoutNode)listIterator.next();
+									com.soldetro.drawing.TSDNode previousNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)previous.getUserObject()).getUserObject();
+									com.soldetro.drawing.TSDNode followingNode = (com.soldetro.drawing.TSDNode)((com.soldetro.drawing.TSDNode)following.getUserObject()).getUserObject();
+									if (previousNode != null && followingNode != null)
 									{
-										double localCenterX2 = tSDNode3.getLocalCenterX();
-										double localCenterX3 = tSDNode4.getLocalCenterX();
-										// In a weighted list, each neighbour pair in stored order
+										double previousX = previousNode.getLocalCenterX();
+										double followingX = followingNode.getLocalCenterX();
+										// In a weighted leftNodes, each neighbour pair in stored order
 										// agrees when the first is left of the second, and equal X
 										// counts neither way.
-										if (localCenterX2 < localCenterX3)
+										if (previousX < followingX)
 										{
-											num++;
+											agreeing++;
 										}
 										else
 										{
-											if (localCenterX2 > localCenterX3)
+											if (previousX > followingX)
 											{
-												num2++;
+												disagreeing++;
 											}
 										}
 									}
-									layoutNode3 = layoutNode4;
+									previous = following;
 								}
 							}
 						}
 					}
 					// Ties, including the case with no constraints at all, keep the current
 					// drawing rather than mirroring it.
-					return num2 <= num;
+					return disagreeing <= agreeing;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -646,10 +646,10 @@ namespace com
 					java.util.Iterator iterator = this.graph.nodes().iterator();
 					while (iterator.hasNext())
 					{
-						com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)iterator.next();
+						com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
 						// Negating X mirrors about zero, which reverses every comparison that
 						// IsLeftToRightOrder counted.
-						tSDNode.setLocalCenterX(-tSDNode.getLocalCenterX());
+						node.setLocalCenterX(-node.getLocalCenterX());
 					}
 				}
 
