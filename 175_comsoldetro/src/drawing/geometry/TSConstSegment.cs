@@ -24,19 +24,19 @@ namespace com.soldetro.drawing.geometry
 		// points of two non-crossing segments always include an endpoint.
 		public static double distanceToSegment(double d1, double d2, double d3, double d4, double d5, double d6, double d7, double d8)
 		{
-			double f;
+			double distance;
 			if (global::com.soldetro.drawing.geometry.TSConstSegment.intersection(d1, d2, d3, d4, d5, d6, d7, d8) != null)
 			{
-				f = 0.0;
+				distance = 0.0;
 			}
 			else
 			{
-				f = global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d1, d2, d3, d4, d5, d6);
-				f = global::System.Math.Min(f, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d1, d2, d3, d4, d7, d8));
-				f = global::System.Math.Min(f, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d5, d6, d7, d8, d1, d2));
-				f = global::System.Math.Min(f, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d5, d6, d7, d8, d3, d4));
+				distance = global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d1, d2, d3, d4, d5, d6);
+				distance = global::System.Math.Min(distance, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d1, d2, d3, d4, d7, d8));
+				distance = global::System.Math.Min(distance, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d5, d6, d7, d8, d1, d2));
+				distance = global::System.Math.Min(distance, global::com.soldetro.drawing.geometry.TSConstSegment.distanceToPoint(d5, d6, d7, d8, d3, d4));
 			}
-			return f;
+			return distance;
 		}
 
 		public double getX1()
@@ -63,13 +63,13 @@ namespace com.soldetro.drawing.geometry
 		// value only if it lies within [d6, d7]; otherwise it returns NaN.
 		public static double horizontalSegmentIntersection(double d1, double d2, double d3, double d4, double d5, double d6, double d7)
 		{
-			double f;
+			double x;
 			// The x range may be passed in either order, so it is sorted first.
 			if (d6 > d7)
 			{
-				f = d6;
+				x = d6;
 				d6 = d7;
-				d7 = f;
+				d7 = x;
 			}
 			d2 -= d5;
 			d4 -= d5;
@@ -82,42 +82,42 @@ namespace com.soldetro.drawing.geometry
 			// bounds, or NaN if the whole segment lies outside the range.
 			if (d4 == d2)
 			{
-				f = d3;
+				x = d3;
 				if (d3 > d7)
 				{
 					if (d1 > d7)
 					{
-						f = BitConverter.Int64BitsToDouble(9221120237041090560L);
+						x = BitConverter.Int64BitsToDouble(9221120237041090560L);
 					}
 					else
 					{
-						f = d7;
+						x = d7;
 					}
 				}
 				if (d3 < d6)
 				{
 					if (d1 < d6)
 					{
-						f = BitConverter.Int64BitsToDouble(9221120237041090560L);
+						x = BitConverter.Int64BitsToDouble(9221120237041090560L);
 					}
 					else
 					{
-						f = d6;
+						x = d6;
 					}
 				}
 			}
 			else
 			{
-				// Linear interpolation; the endpoints (0,0) and (10,4) with y = 2 give g = 0.5 and
+				// Linear interpolation; the endpoints (0,0) and (10,4) with y = 2 give t = 0.5 and
 				// x = 5.
-				double g = -d2 / (d4 - d2);
-				double h = d3 - d1;
-				f = d1 + h * g;
+				double t = -d2 / (d4 - d2);
+				double dx = d3 - d1;
+				x = d1 + dx * t;
 			}
 			double result = BitConverter.Int64BitsToDouble(9221120237041090560L);
-			if (f >= d6 && f <= d7)
+			if (x >= d6 && x <= d7)
 			{
-				result = f;
+				result = x;
 			}
 			return result;
 		}
@@ -154,9 +154,9 @@ namespace com.soldetro.drawing.geometry
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public double length()
 		{
-			double num = this.getX1() - this.getX2();
-			double num2 = this.getY1() - this.getY2();
-			return Math.Sqrt(num * num + num2 * num2);
+			double dx = this.getX1() - this.getX2();
+			double dy = this.getY1() - this.getY2();
+			return Math.Sqrt(dx * dx + dy * dy);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -174,132 +174,132 @@ namespace com.soldetro.drawing.geometry
 		}
 
 		// Returns the intersection point of segment (d1,d2)-(d3,d4) with segment (d5,d6)-(d7,d8),
-		// or null. num7 is the cross product of the directions; num8/num7 and num9/num7 are the
+		// or null. cross is the cross product of the directions; t1/cross and t2/cross are the
 		// parameters along each segment.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static TSConstPoint intersection(double d1, double d2, double d3, double d4, double d5, double d6, double d7, double d8)
 		{
-			global::com.soldetro.drawing.geometry.TSPoint tspoint = null;
-			double num = d3 - d1;
-			double num2 = d4 - d2;
-			double num3 = d7 - d5;
-			double num4 = d8 - d6;
-			double num5 = num * num + num2 * num2;
-			double num6 = num3 * num3 + num4 * num4;
-			double num7 = num2 * num3 - num4 * num;
-			double num8 = -(num3 * (d2 - d6) + num4 * (d5 - d1));
-			double num9 = num * (d6 - d2) + num2 * (d1 - d5);
-			// The signs are normalized so num7 is not negative, which lets the range check below
-			// compare the parameters directly against num7.
-			if (num7 < 0.0)
+			global::com.soldetro.drawing.geometry.TSPoint result = null;
+			double dx1 = d3 - d1;
+			double dy1 = d4 - d2;
+			double dx2 = d7 - d5;
+			double dy2 = d8 - d6;
+			double lengthSquared1 = dx1 * dx1 + dy1 * dy1;
+			double lengthSquared2 = dx2 * dx2 + dy2 * dy2;
+			double cross = dy1 * dx2 - dy2 * dx1;
+			double t1 = -(dx2 * (d2 - d6) + dy2 * (d5 - d1));
+			double t2 = dx1 * (d6 - d2) + dy1 * (d1 - d5);
+			// The signs are normalized so cross is not negative, which lets the range check below
+			// compare the parameters directly against cross.
+			if (cross < 0.0)
 			{
-				num7 = -num7;
-				num8 = -num8;
-				num9 = -num9;
+				cross = -cross;
+				t1 = -t1;
+				t2 = -t2;
 			}
 			// Parallel case: the segments can meet only if they are also colinear, and then the
 			// overlap is measured along the longer segment.
-			if (num7 == 0.0)
+			if (cross == 0.0)
 			{
-				if (num8 == 0.0 && num9 == 0.0)
+				if (t1 == 0.0 && t2 == 0.0)
 				{
-					if (num5 > num6)
+					if (lengthSquared1 > lengthSquared2)
 					{
 						// The longer segment has zero length only if both are points, which meet
 						// only when the points are equal.
-						if (num5 == 0.0)
+						if (lengthSquared1 == 0.0)
 						{
 							if (d1 == d5 && d2 == d6)
 							{
-								tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d1, d2);
+								result = new global::com.soldetro.drawing.geometry.TSPoint(d1, d2);
 							}
 						}
 						else
 						{
-							double num10 = 2.0;
-							double num11 = -1.0;
+							double minParam = 2.0;
+							double maxParam = -1.0;
 							// The other segment's endpoints are projected onto the axis where the
 							// longer segment extends most, which avoids dividing by a near-zero
 							// delta.
-							if (Math.Abs(num) > Math.Abs(num2))
+							if (Math.Abs(dx1) > Math.Abs(dy1))
 							{
-								double val = (d5 - d1) / num;
-								num10 = Math.Min(num10, val);
-								num11 = Math.Max(num11, val);
-								val = (d7 - d1) / num;
-								num10 = Math.Min(num10, val);
-								num11 = Math.Max(num11, val);
+								double val = (d5 - d1) / dx1;
+								minParam = Math.Min(minParam, val);
+								maxParam = Math.Max(maxParam, val);
+								val = (d7 - d1) / dx1;
+								minParam = Math.Min(minParam, val);
+								maxParam = Math.Max(maxParam, val);
 							}
 							else
 							{
-								double val = (d6 - d2) / num2;
-								num10 = Math.Min(num10, val);
-								num11 = Math.Max(num11, val);
-								val = (d8 - d2) / num2;
-								num10 = Math.Min(num10, val);
-								num11 = Math.Max(num11, val);
+								double val = (d6 - d2) / dy1;
+								minParam = Math.Min(minParam, val);
+								maxParam = Math.Max(maxParam, val);
+								val = (d8 - d2) / dy1;
+								minParam = Math.Min(minParam, val);
+								maxParam = Math.Max(maxParam, val);
 							}
 							// The segments overlap when the projected range meets [0, 1]; the
 							// first overlapping point along the longer segment is returned.
-							if (num10 <= 1.0 && num11 >= 0.0)
+							if (minParam <= 1.0 && maxParam >= 0.0)
 							{
-								double val = Math.Max(0.0, num10);
-								tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d1 + num * val, d2 + num2 * val);
+								double val = Math.Max(0.0, minParam);
+								result = new global::com.soldetro.drawing.geometry.TSPoint(d1 + dx1 * val, d2 + dy1 * val);
 							}
 						}
 					}
-					else if (num6 == 0.0)
+					else if (lengthSquared2 == 0.0)
 					{
 						if (d5 == d1 && d6 == d2)
 						{
-							tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d5, d6);
+							result = new global::com.soldetro.drawing.geometry.TSPoint(d5, d6);
 						}
 					}
 					else
 					{
-						double num12 = 2.0;
-						double num13 = -1.0;
-						if (Math.Abs(num3) > Math.Abs(num4))
+						double minParam = 2.0;
+						double maxParam = -1.0;
+						if (Math.Abs(dx2) > Math.Abs(dy2))
 						{
-							double val = (d1 - d5) / num3;
-							num12 = Math.Min(num12, val);
-							num13 = Math.Max(num13, val);
-							val = (d3 - d5) / num3;
-							num12 = Math.Min(num12, val);
-							num13 = Math.Max(num13, val);
+							double val = (d1 - d5) / dx2;
+							minParam = Math.Min(minParam, val);
+							maxParam = Math.Max(maxParam, val);
+							val = (d3 - d5) / dx2;
+							minParam = Math.Min(minParam, val);
+							maxParam = Math.Max(maxParam, val);
 						}
 						else
 						{
-							double val = (d2 - d6) / num4;
-							num12 = Math.Min(num12, val);
-							num13 = Math.Max(num13, val);
-							val = (d4 - d6) / num4;
-							num12 = Math.Min(num12, val);
-							num13 = Math.Max(num13, val);
+							double val = (d2 - d6) / dy2;
+							minParam = Math.Min(minParam, val);
+							maxParam = Math.Max(maxParam, val);
+							val = (d4 - d6) / dy2;
+							minParam = Math.Min(minParam, val);
+							maxParam = Math.Max(maxParam, val);
 						}
-						if (num12 <= 1.0 && num13 >= 0.0)
+						if (minParam <= 1.0 && maxParam >= 0.0)
 						{
-							double val = Math.Max(0.0, num12);
-							tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d5 + num3 * val, d6 + num4 * val);
+							double val = Math.Max(0.0, minParam);
+							result = new global::com.soldetro.drawing.geometry.TSPoint(d5 + dx2 * val, d6 + dy2 * val);
 						}
 					}
 				}
 			}
-			else if (num8 * num7 >= 0.0 && num8 <= num7 && num9 * num7 >= 0.0 && num9 <= num7)
+			else if (t1 * cross >= 0.0 && t1 <= cross && t2 * cross >= 0.0 && t2 <= cross)
 			{
 				// The intersection is computed on the shorter segment's parametrization.
-				if (num5 > num6)
+				if (lengthSquared1 > lengthSquared2)
 				{
-					double val = num9 / num7;
-					tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d5 + num3 * val, d6 + num4 * val);
+					double val = t2 / cross;
+					result = new global::com.soldetro.drawing.geometry.TSPoint(d5 + dx2 * val, d6 + dy2 * val);
 				}
 				else
 				{
-					double val = num8 / num7;
-					tspoint = new global::com.soldetro.drawing.geometry.TSPoint(d1 + num * val, d2 + num2 * val);
+					double val = t1 / cross;
+					result = new global::com.soldetro.drawing.geometry.TSPoint(d1 + dx1 * val, d2 + dy1 * val);
 				}
 			}
-			return tspoint;
+			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -358,13 +358,13 @@ namespace com.soldetro.drawing.geometry
 			d4 -= d2;
 			d5 -= d1;
 			d6 -= d2;
-			double num = d5 * d3 + d6 * d4;
-			double val;
+			double dot = d5 * d3 + d6 * d4;
+			double projectionSquared;
 			// The projection falls before the start, so the full distance to the start point is
 			// used.
-			if (num <= 0.0)
+			if (dot <= 0.0)
 			{
-				val = 0.0;
+				projectionSquared = 0.0;
 			}
 			else
 			{
@@ -372,24 +372,24 @@ namespace com.soldetro.drawing.geometry
 				// the projection falls past the end.
 				d5 = d3 - d5;
 				d6 = d4 - d6;
-				num = d5 * d3 + d6 * d4;
-				if (num <= 0.0)
+				dot = d5 * d3 + d6 * d4;
+				if (dot <= 0.0)
 				{
-					val = 0.0;
+					projectionSquared = 0.0;
 				}
 				else
 				{
-					val = num * num / (d3 * d3 + d4 * d4);
+					projectionSquared = dot * dot / (d3 * d3 + d4 * d4);
 				}
 			}
-			double num2 = d5 * d5 + d6 * d6 - val;
+			double distanceSquared = d5 * d5 + d6 * d6 - projectionSquared;
 			// Rounding can make the difference slightly negative, and Sqrt of a negative would
 			// give NaN.
-			if (num2 < 0.0)
+			if (distanceSquared < 0.0)
 			{
-				num2 = 0.0;
+				distanceSquared = 0.0;
 			}
-			return Math.Sqrt(num2);
+			return Math.Sqrt(distanceSquared);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
