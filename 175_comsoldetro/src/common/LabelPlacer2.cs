@@ -72,8 +72,8 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ScoreNodeLabel(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			if (this.labelMap.GetNodeLabelKind(tSNodeLabel) == 0)
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			if (this.labelMap.GetNodeLabelKind(label) == 0)
 			{
 				this.AddHorizontalInsideEnergy(box);
 				this.AddVerticalInsideEnergy(box);
@@ -82,19 +82,19 @@ namespace com.soldetro.common
 			{
 				this.AddSideEnergy(box);
 				this.AddAlignmentEnergy(box);
-				int num = ((LabelStore)this.labelMap).GetNodeLabelSide(tSNodeLabel);
-				int num2 = ((LabelStore)this.labelMap).GetNodeLabelMode(tSNodeLabel);
+				int side = ((LabelStore)this.labelMap).GetNodeLabelSide(label);
+				int mode = ((LabelStore)this.labelMap).GetNodeLabelMode(label);
 				// Side 4 with mode 1 costs 5/6, side 4 with mode 3 costs 2.5, and side 4 or mode 3
 				// alone costs 5/3.
-				if (num == 4 && num2 == 1)
+				if (side == 4 && mode == 1)
 				{
 					box.SetRatio(box.GetRatio() + 5.0 / 6.0);
 				}
-				else if (num == 4 && num2 == 3)
+				else if (side == 4 && mode == 3)
 				{
 					box.SetRatio(box.GetRatio() + 2.5);
 				}
-				else if (num == 4 || num2 == 3)
+				else if (side == 4 || mode == 3)
 				{
 					box.SetRatio(box.GetRatio() + 5.0 / 3.0);
 				}
@@ -110,14 +110,14 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddCenterOffsetEnergy(LabelBox box, double weight)
 		{
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)box.GetLabel().getOwner();
-			double num = (double)global::java.lang.Math.abs(tSDNode.getCenterX() - box.getCenterX());
-			double num2 = (double)global::java.lang.Math.abs(tSDNode.getCenterY() - box.getCenterY());
-			double num3 = (double)global::java.lang.Math.min(num, num2);
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)box.GetLabel().getOwner();
+			double dx = (double)global::java.lang.Math.abs(node.getCenterX() - box.getCenterX());
+			double dy = (double)global::java.lang.Math.abs(node.getCenterY() - box.getCenterY());
+			double offset = (double)global::java.lang.Math.min(dx, dy);
 			// Divides by the smaller half-extent sum; a zero-size node and box would divide by
 			// zero.
-			double num4 = (double)global::java.lang.Math.min(global::java.lang.Math.abs((tSDNode.getWidth() + box.getWidth()) / 2.0), global::java.lang.Math.abs((tSDNode.getHeight() + box.getHeight()) / 2.0));
-			box.SetRatio(box.GetRatio() + num3 / num4 * weight);
+			double halfExtent = (double)global::java.lang.Math.min(global::java.lang.Math.abs((node.getWidth() + box.getWidth()) / 2.0), global::java.lang.Math.abs((node.getHeight() + box.getHeight()) / 2.0));
+			box.SetRatio(box.GetRatio() + offset / halfExtent * weight);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -127,11 +127,11 @@ namespace com.soldetro.common
 			// stored nearest distance.
 			if ((object)box.GetLabel().getOwner() != (object)connector)
 			{
-				double num = (double)box.distanceToRect(connector.getLeft(), connector.getBottom(), connector.getRight(), connector.getTop());
+				double distance = (double)box.distanceToRect(connector.getLeft(), connector.getBottom(), connector.getRight(), connector.getTop());
 				// Keeps the minimum over all obstacles; the first one seen always sets the entry.
-				if (this.ownerDistances.get(box) == null || num < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
+				if (this.ownerDistances.get(box) == null || distance < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
 				{
-					this.ownerDistances.put(box, new java.lang.Double(num));
+					this.ownerDistances.put(box, new java.lang.Double(distance));
 				}
 			}
 		}
@@ -143,10 +143,10 @@ namespace com.soldetro.common
 			// that holds its connector.
 			if (!((object)node == (object)box.GetLabel().getOwner()) && !((object)node == (object)box.GetLabel().getOwner().getOwner()))
 			{
-				double num = (double)box.distanceToRect(node.getLeft(), node.getBottom(), node.getRight(), node.getTop());
-				if (this.ownerDistances.get(box) == null || num < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
+				double distance = (double)box.distanceToRect(node.getLeft(), node.getBottom(), node.getRight(), node.getTop());
+				if (this.ownerDistances.get(box) == null || distance < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
 				{
-					this.ownerDistances.put(box, new java.lang.Double(num));
+					this.ownerDistances.put(box, new java.lang.Double(distance));
 				}
 			}
 		}
@@ -156,64 +156,64 @@ namespace com.soldetro.common
 		{
 			com.soldetro.drawing.geometry.TSConstPoint sourcePoint = edge.getSourcePoint();
 			com.soldetro.drawing.geometry.TSConstPoint targetPoint = edge.getTargetPoint();
-			com.soldetro.drawing.geometry.TSRect tSRect = new com.soldetro.drawing.geometry.TSRect((com.soldetro.drawing.geometry.TSConstRect)box);
+			com.soldetro.drawing.geometry.TSRect testRect = new com.soldetro.drawing.geometry.TSRect((com.soldetro.drawing.geometry.TSConstRect)box);
 			// Edge segments of the label's own edge are tested against a box shrunk to 14/15 and
 			// penalised at half weight.
 			if ((object)box.GetLabel().getOwner() == (object)((global::com.soldetro.graph.PrinoVanObject)edge).getOwner())
 			{
-				tSRect.setWidth(tSRect.getWidth() * 0.9333333333333333);
-				tSRect.setHeight(tSRect.getHeight() * 0.9333333333333333);
+				testRect.setWidth(testRect.getWidth() * 0.9333333333333333);
+				testRect.setHeight(testRect.getHeight() * 0.9333333333333333);
 			}
-			double num = 0.0;
-			if (tSRect.contains(sourcePoint))
+			double crossingLength = 0.0;
+			if (testRect.contains(sourcePoint))
 			{
-				if (tSRect.contains(targetPoint))
+				if (testRect.contains(targetPoint))
 				{
-					num = (double)sourcePoint.distance(targetPoint);
+					crossingLength = (double)sourcePoint.distance(targetPoint);
 				}
 				else
 				{
-					num = (double)sourcePoint.distance(tSRect.intersection(sourcePoint.getX(), sourcePoint.getY(), targetPoint.getX(), targetPoint.getY()));
+					crossingLength = (double)sourcePoint.distance(testRect.intersection(sourcePoint.getX(), sourcePoint.getY(), targetPoint.getX(), targetPoint.getY()));
 				}
 			}
-			else if (tSRect.contains(targetPoint))
+			else if (testRect.contains(targetPoint))
 			{
-				num = (double)targetPoint.distance(tSRect.intersection(targetPoint.getX(), targetPoint.getY(), sourcePoint.getX(), sourcePoint.getY()));
+				crossingLength = (double)targetPoint.distance(testRect.intersection(targetPoint.getX(), targetPoint.getY(), sourcePoint.getX(), sourcePoint.getY()));
 			}
 			else
 			{
-				com.soldetro.drawing.geometry.TSConstPoint tSConstPoint = tSRect.intersection(sourcePoint.getX(), sourcePoint.getY(), targetPoint.getX(), targetPoint.getY());
+				com.soldetro.drawing.geometry.TSConstPoint entry = testRect.intersection(sourcePoint.getX(), sourcePoint.getY(), targetPoint.getX(), targetPoint.getY());
 				// A segment passing entirely by the rect has no intersection and adds nothing.
-				if (tSConstPoint != null)
+				if (entry != null)
 				{
-					com.soldetro.drawing.geometry.TSConstPoint tSConstPoint2 = tSRect.intersection(targetPoint.getX(), targetPoint.getY(), sourcePoint.getX(), sourcePoint.getY());
-					if (tSConstPoint2 != null)
+					com.soldetro.drawing.geometry.TSConstPoint exit = testRect.intersection(targetPoint.getX(), targetPoint.getY(), sourcePoint.getX(), sourcePoint.getY());
+					if (exit != null)
 					{
-						num = (double)tSConstPoint2.distance(tSConstPoint);
+						crossingLength = (double)exit.distance(entry);
 					}
 				}
 			}
 			// The crossing length is scaled by the box diagonal; a zero-size box adds nothing,
 			// avoiding division by zero.
-			double num2 = (double)global::java.lang.Math.sqrt(box.getWidth() * box.getWidth() + box.getHeight() * box.getHeight());
-			if (num2 > 0.0)
+			double diagonal = (double)global::java.lang.Math.sqrt(box.getWidth() * box.getWidth() + box.getHeight() * box.getHeight());
+			if (diagonal > 0.0)
 			{
-				double num3;
+				double weight;
 				if (box.GetLabel() is com.soldetro.drawing.TSConnectorLabel)
 				{
-					num3 = 5.0 / 3.0;
+					weight = 5.0 / 3.0;
 				}
 				else
 				{
 					// Example: a segment crossing a 30 by 40 box for 25 units adds 25 / 50 * 50 =
 					// 25 to the ratio; for the label's own edge 12.5.
-					num3 = 50.0;
+					weight = 50.0;
 					if ((object)box.GetLabel().getOwner() == (object)((global::com.soldetro.graph.PrinoVanObject)edge).getOwner())
 					{
-						num3 = 25.0;
+						weight = 25.0;
 					}
 				}
-				box.SetRatio(box.GetRatio() + num / num2 * num3);
+				box.SetRatio(box.GetRatio() + crossingLength / diagonal * weight);
 			}
 		}
 
@@ -221,41 +221,41 @@ namespace com.soldetro.common
 		private java.util.List GetConnectorDirections(com.soldetro.drawing.TSConnector connector)
 		{
 			NodeList directions = new NodeList();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)connector.getOwner();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)connector.getOwner();
 			double localCenterX = (double)connector.getLocalCenterX();
 			double localCenterY = (double)connector.getLocalCenterY();
-			double val = (double)global::java.lang.Math.abs(localCenterX - tSDNode.getLocalRight());
-			if ((double)global::java.lang.Math.abs(localCenterX - tSDNode.getLocalLeft()) < val)
+			double nearestSide = (double)global::java.lang.Math.abs(localCenterX - node.getLocalRight());
+			if ((double)global::java.lang.Math.abs(localCenterX - node.getLocalLeft()) < nearestSide)
 			{
-				val = (double)global::java.lang.Math.abs(localCenterX - tSDNode.getLocalLeft());
+				nearestSide = (double)global::java.lang.Math.abs(localCenterX - node.getLocalLeft());
 			}
-			if ((double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalTop()) < val)
+			if ((double)global::java.lang.Math.abs(localCenterY - node.getLocalTop()) < nearestSide)
 			{
-				val = (double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalTop());
+				nearestSide = (double)global::java.lang.Math.abs(localCenterY - node.getLocalTop());
 			}
-			if ((double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalBottom()) < val)
+			if ((double)global::java.lang.Math.abs(localCenterY - node.getLocalBottom()) < nearestSide)
 			{
-				val = (double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalBottom());
+				nearestSide = (double)global::java.lang.Math.abs(localCenterY - node.getLocalBottom());
 			}
 			// The threshold grows by half the smallest side distance plus a twentieth of the node
 			// size, so a connector near a corner gets two directions.
-			double val2 = (double)(val * 1.5 + (double)tSDNode.getLocalWidth() / 20.0 + 1.0);
-			double val3 = (double)(val * 1.5 + (double)tSDNode.getLocalHeight() / 20.0 + 1.0);
+			double xThreshold = (double)(nearestSide * 1.5 + (double)node.getLocalWidth() / 20.0 + 1.0);
+			double yThreshold = (double)(nearestSide * 1.5 + (double)node.getLocalHeight() / 20.0 + 1.0);
 			// A connector near the left side yields (1,0), pointing inward; directions point from
 			// the side into the node.
-			if ((double)global::java.lang.Math.abs(localCenterX - tSDNode.getLocalLeft()) < val2)
+			if ((double)global::java.lang.Math.abs(localCenterX - node.getLocalLeft()) < xThreshold)
 			{
 				((java.util.List)directions).add(new com.soldetro.drawing.geometry.TSConstPoint(1.0, 0.0));
 			}
-			if ((double)global::java.lang.Math.abs(localCenterX - tSDNode.getLocalRight()) < val2)
+			if ((double)global::java.lang.Math.abs(localCenterX - node.getLocalRight()) < xThreshold)
 			{
 				((java.util.List)directions).add(new com.soldetro.drawing.geometry.TSConstPoint(-1.0, 0.0));
 			}
-			if ((double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalTop()) < val3)
+			if ((double)global::java.lang.Math.abs(localCenterY - node.getLocalTop()) < yThreshold)
 			{
 				((java.util.List)directions).add(new com.soldetro.drawing.geometry.TSConstPoint(0.0, -1.0));
 			}
-			if ((double)global::java.lang.Math.abs(localCenterY - tSDNode.getLocalBottom()) < val3)
+			if ((double)global::java.lang.Math.abs(localCenterY - node.getLocalBottom()) < yThreshold)
 			{
 				((java.util.List)directions).add(new com.soldetro.drawing.geometry.TSConstPoint(0.0, 1.0));
 			}
@@ -265,66 +265,66 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ScoreEdgeLabel(LabelBox box)
 		{
-			com.soldetro.drawing.TSEdgeLabel tSEdgeLabel = (com.soldetro.drawing.TSEdgeLabel)box.GetLabel();
+			com.soldetro.drawing.TSEdgeLabel label = (com.soldetro.drawing.TSEdgeLabel)box.GetLabel();
 			PolyEdgeLabel polyLabel = (PolyEdgeLabel)box;
-			com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)tSEdgeLabel.getOwner();
-			double num = (double)tSDEdge.length();
+			com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)label.getOwner();
+			double length = (double)edge.length();
 			// A zero-length edge skips the position term to avoid dividing by zero; the side term
 			// below still applies.
-			if (num != 0.0)
+			if (length != 0.0)
 			{
-				double num2;
-				switch (this.labelMap.GetEdgeLabelKind(tSEdgeLabel))
+				double target;
+				switch (this.labelMap.GetEdgeLabelKind(label))
 				{
 					case 0:
-						num2 = 0.0;
+						target = 0.0;
 						break;
 					case 2:
-						num2 = num;
+						target = length;
 						break;
 					case 1:
-						num2 = num / 2.0;
+						target = length / 2.0;
 						break;
 					default:
 						if (this.labelMap.IsEnabled())
 						{
-							num2 = (double)polyLabel.GetWeight();
+							target = (double)polyLabel.GetWeight();
 						}
 						else
 						{
-							num2 = num / 2.0;
+							target = length / 2.0;
 						}
 						break;
 				}
 				// Example: length 100, target 50, weight 80 gives |50 - 80| / 100 * 5/6 = 0.25.
-				box.SetRatio(box.GetRatio() + global::java.lang.Math.abs(num2 - (double)polyLabel.GetWeight()) / num * (5.0 / 6.0));
+				box.SetRatio(box.GetRatio() + global::java.lang.Math.abs(target - (double)polyLabel.GetWeight()) / length * (5.0 / 6.0));
 			}
-			com.soldetro.drawing.TSPEdge tSPEdge = polyLabel.GetEdge();
-			int num3 = 0;
-			int num4 = 0;
-			if (tSPEdge.getSourceX() == tSPEdge.getTargetX())
+			com.soldetro.drawing.TSPEdge segment = polyLabel.GetEdge();
+			int vertical = 0;
+			int horizontal = 0;
+			if (segment.getSourceX() == segment.getTargetX())
 			{
-				num3 = 1;
+				vertical = 1;
 			}
-			if (tSPEdge.getSourceY() == tSPEdge.getTargetY())
+			if (segment.getSourceY() == segment.getTargetY())
 			{
-				num4 = 1;
+				horizontal = 1;
 			}
 			// Sides 2 and 3 are penalised on horizontal segments and sides 0 and 1 on vertical
 			// ones, at 20.83 each.
-			if (this.labelMap.GetEdgeLabelKind(tSEdgeLabel) == 1 || this.labelMap.GetEdgeLabelKind(tSEdgeLabel) == 3)
+			if (this.labelMap.GetEdgeLabelKind(label) == 1 || this.labelMap.GetEdgeLabelKind(label) == 3)
 			{
-				int num5 = ((LabelStore)this.labelMap).GetEdgeLabelSide(tSEdgeLabel);
-				if (num5 == 2 || num5 == 3)
+				int side = ((LabelStore)this.labelMap).GetEdgeLabelSide(label);
+				if (side == 2 || side == 3)
 				{
-					if (num4 == 1)
+					if (horizontal == 1)
 					{
 						box.SetRatio(box.GetRatio() + 20.833333333333336);
 					}
 				}
-				if (num5 == 0 || num5 == 1)
+				if (side == 0 || side == 1)
 				{
-					if (num3 == 1)
+					if (vertical == 1)
 					{
 						box.SetRatio(box.GetRatio() + 20.833333333333336);
 					}
@@ -337,10 +337,10 @@ namespace com.soldetro.common
 		{
 			if ((object)box.GetLabel().getOwner() != (object)((global::com.soldetro.graph.PrinoVanObject)edge).getOwner())
 			{
-				double num = (double)box.distanceToSegment(edge.getSourceX(), edge.getSourceY(), edge.getTargetX(), edge.getTargetY());
-				if (this.ownerDistances.get(box) == null || num < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
+				double distance = (double)box.distanceToSegment(edge.getSourceX(), edge.getSourceY(), edge.getTargetX(), edge.getTargetY());
+				if (this.ownerDistances.get(box) == null || distance < ((java.lang.Double)this.ownerDistances.get(box)).doubleValue())
 				{
-					this.ownerDistances.put(box, new java.lang.Double(num));
+					this.ownerDistances.put(box, new java.lang.Double(distance));
 				}
 			}
 		}
@@ -349,52 +349,52 @@ namespace com.soldetro.common
 		private void ScoreConnectorLabel(LabelBox box)
 		{
 			com.soldetro.drawing.TSConnectorLabel connectorLabel = (com.soldetro.drawing.TSConnectorLabel)box.GetLabel();
-			com.soldetro.drawing.TSConnector tSConnector = (com.soldetro.drawing.TSConnector)connectorLabel.getOwner();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSConnector.getOwner();
-			double num = (double)(global::java.lang.Math.abs(tSConnector.getCenterX() - box.getCenterX()) + global::java.lang.Math.abs(tSConnector.getCenterY() - box.getCenterY()));
+			com.soldetro.drawing.TSConnector connector = (com.soldetro.drawing.TSConnector)connectorLabel.getOwner();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)connector.getOwner();
+			double offset = (double)(global::java.lang.Math.abs(connector.getCenterX() - box.getCenterX()) + global::java.lang.Math.abs(connector.getCenterY() - box.getCenterY()));
 			// The 0.1 floor keeps a zero-size label from dividing by zero.
-			double val = (double)global::java.lang.Math.max(connectorLabel.getWidth() + connectorLabel.getHeight(), 0.1);
-			box.SetRatio(box.GetRatio() + 2.0 * num / val * (5.0 / 6.0));
-			int num2 = ((LabelStore)this.labelMap).GetConnectorLabelSide(connectorLabel);
-			int num3 = this.labelMap.GetConnectorLabelKind(connectorLabel);
-			if (num2 == 0 || num2 == 2 && num3 == 5)
+			double labelSize = (double)global::java.lang.Math.max(connectorLabel.getWidth() + connectorLabel.getHeight(), 0.1);
+			box.SetRatio(box.GetRatio() + 2.0 * offset / labelSize * (5.0 / 6.0));
+			int side = ((LabelStore)this.labelMap).GetConnectorLabelSide(connectorLabel);
+			int kind = this.labelMap.GetConnectorLabelKind(connectorLabel);
+			if (side == 0 || side == 2 && kind == 5)
 			{
 				// Inside the node the box is scored by how well it points inward; outside it costs
 				// a flat 5.
-				if (tSDNode.getBounds().contains((com.soldetro.drawing.geometry.TSConstRect)box))
+				if (node.getBounds().contains((com.soldetro.drawing.geometry.TSConstRect)box))
 				{
-					java.util.List list = this.GetConnectorDirections(tSConnector);
-					double num4 = 0.0;
-					java.util.Iterator iterator = list.iterator();
+					java.util.List directions = this.GetConnectorDirections(connector);
+					double bestAlignment = 0.0;
+					java.util.Iterator iterator = directions.iterator();
 					while (iterator.hasNext())
 					{
-						com.soldetro.drawing.geometry.TSConstPoint tSConstPoint = (com.soldetro.drawing.geometry.TSConstPoint)iterator.next();
-						double num5 = (double)(box.getCenterX() - tSConnector.getCenterX());
-						double num6 = (double)(box.getCenterY() - tSConnector.getCenterY());
-						double num7 = num5 * tSConstPoint.getX() + num6 * tSConstPoint.getY();
-						double num8 = (double)global::java.lang.Math.sqrt(num5 * num5 + num6 * num6);
+						com.soldetro.drawing.geometry.TSConstPoint direction = (com.soldetro.drawing.geometry.TSConstPoint)iterator.next();
+						double dx = (double)(box.getCenterX() - connector.getCenterX());
+						double dy = (double)(box.getCenterY() - connector.getCenterY());
+						double alignment = dx * direction.getX() + dy * direction.getY();
+						double distance = (double)global::java.lang.Math.sqrt(dx * dx + dy * dy);
 						// Directions are normalised to a cosine; a box almost on the connector
 						// center keeps the raw dot product.
-						if (num8 > 0.001)
+						if (distance > 0.001)
 						{
-							num7 /= num8;
+							alignment /= distance;
 						}
 						// Alignments below cosine 0.5 count as none, so a box more than 60 degrees
 						// off every direction costs the full 10.
-						if (num7 < 0.5)
+						if (alignment < 0.5)
 						{
-							num7 = 0.0;
+							alignment = 0.0;
 						}
-						num4 = (double)global::java.lang.Math.max(num7, num4);
+						bestAlignment = (double)global::java.lang.Math.max(alignment, bestAlignment);
 					}
-					box.SetRatio(box.GetRatio() + (1.0 - num4) * DirectionWeight);
+					box.SetRatio(box.GetRatio() + (1.0 - bestAlignment) * DirectionWeight);
 				}
 				else
 				{
 					box.SetRatio(box.GetRatio() + 5.0);
 				}
 			}
-			else if (num2 == 1 && num3 == 5)
+			else if (side == 1 && kind == 5)
 			{
 				this.AddConnectorSideEnergy(box);
 			}
@@ -404,74 +404,74 @@ namespace com.soldetro.common
 		private void AddConnectorSideEnergy(LabelBox box)
 		{
 			com.soldetro.drawing.TSConnectorLabel connectorLabel = (com.soldetro.drawing.TSConnectorLabel)box.GetLabel();
-			com.soldetro.drawing.TSConnector tSConnector = (com.soldetro.drawing.TSConnector)connectorLabel.getOwner();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSConnector.getOwner();
-			com.soldetro.drawing.geometry.TSConstRect bounds = tSDNode.getBounds();
-			int val;
-			int val2;
-			// val is 1 when the connector lies wholly inside the node, val2 is 1 when wholly
+			com.soldetro.drawing.TSConnector connector = (com.soldetro.drawing.TSConnector)connectorLabel.getOwner();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)connector.getOwner();
+			com.soldetro.drawing.geometry.TSConstRect bounds = node.getBounds();
+			int inside;
+			int outside;
+			// inside is 1 when the connector lies wholly inside the node, outside is 1 when wholly
 			// outside; an outside connector adds nothing.
-			if (bounds.contains(tSConnector.getBounds()))
+			if (bounds.contains(connector.getBounds()))
 			{
-				val = 1;
-				val2 = 0;
+				inside = 1;
+				outside = 0;
 			}
-			else if (bounds.intersects(tSConnector.getBounds()))
+			else if (bounds.intersects(connector.getBounds()))
 			{
-				val = 0;
-				val2 = 0;
+				inside = 0;
+				outside = 0;
 			}
 			else
 			{
-				val = 0;
-				val2 = 1;
+				inside = 0;
+				outside = 1;
 			}
-			if (val2 == 0)
+			if (outside == 0)
 			{
-				double num = (double)(tSConnector.getLeft() - bounds.getLeft());
-				double num2 = (double)(bounds.getRight() - tSConnector.getRight());
-				double num3 = (double)(bounds.getTop() - tSConnector.getTop());
-				double num4 = (double)(tSConnector.getBottom() - bounds.getBottom());
-				if (val == 0)
+				double leftMargin = (double)(connector.getLeft() - bounds.getLeft());
+				double rightMargin = (double)(bounds.getRight() - connector.getRight());
+				double topMargin = (double)(bounds.getTop() - connector.getTop());
+				double bottomMargin = (double)(connector.getBottom() - bounds.getBottom());
+				if (inside == 0)
 				{
 					// For a connector straddling the border, negative margins are clamped to 0 so
 					// the crossed side counts as nearest.
-					num = (double)global::java.lang.Math.max(num, 0.0);
-					num2 = (double)global::java.lang.Math.max(num2, 0.0);
-					num3 = (double)global::java.lang.Math.max(num3, 0.0);
-					num4 = (double)global::java.lang.Math.max(num4, 0.0);
+					leftMargin = (double)global::java.lang.Math.max(leftMargin, 0.0);
+					rightMargin = (double)global::java.lang.Math.max(rightMargin, 0.0);
+					topMargin = (double)global::java.lang.Math.max(topMargin, 0.0);
+					bottomMargin = (double)global::java.lang.Math.max(bottomMargin, 0.0);
 				}
-				double num5 = (double)global::java.lang.StrictMath.min(num, num2);
-				double num6 = (double)global::java.lang.StrictMath.min(num4, num3);
+				double horizontalMargin = (double)global::java.lang.StrictMath.min(leftMargin, rightMargin);
+				double verticalMargin = (double)global::java.lang.StrictMath.min(bottomMargin, topMargin);
 				// The nearer horizontal or vertical side decides which pair of terms applies; on a
 				// tie the horizontal side wins.
-				if (num5 <= num6)
+				if (horizontalMargin <= verticalMargin)
 				{
-					double num7;
-					if (num < num2)
+					double gap;
+					if (leftMargin < rightMargin)
 					{
-						num7 = (double)global::java.lang.StrictMath.abs(box.getRight() - bounds.getLeft());
+						gap = (double)global::java.lang.StrictMath.abs(box.getRight() - bounds.getLeft());
 					}
 					else
 					{
-						num7 = (double)global::java.lang.StrictMath.abs(bounds.getRight() - box.getLeft());
+						gap = (double)global::java.lang.StrictMath.abs(bounds.getRight() - box.getLeft());
 					}
-					box.SetRatio(box.GetRatio() + num7 / (double)connectorLabel.getWidth() * (5.0 / 6.0));
-					box.SetRatio(box.GetRatio() + (global::java.lang.Math.abs(tSConnector.getCenterY() - box.getCenterY()) - (double)connectorLabel.getWidth() / 2.0) / (double)connectorLabel.getHeight() * (5.0 / 6.0));
+					box.SetRatio(box.GetRatio() + gap / (double)connectorLabel.getWidth() * (5.0 / 6.0));
+					box.SetRatio(box.GetRatio() + (global::java.lang.Math.abs(connector.getCenterY() - box.getCenterY()) - (double)connectorLabel.getWidth() / 2.0) / (double)connectorLabel.getHeight() * (5.0 / 6.0));
 				}
-				if (num6 < num5)
+				if (verticalMargin < horizontalMargin)
 				{
-					double num8;
-					if (num3 < num4)
+					double verticalGap;
+					if (topMargin < bottomMargin)
 					{
-						num8 = (double)global::java.lang.StrictMath.abs(bounds.getTop() - box.getBottom());
+						verticalGap = (double)global::java.lang.StrictMath.abs(bounds.getTop() - box.getBottom());
 					}
 					else
 					{
-						num8 = (double)global::java.lang.StrictMath.abs(box.getTop() - bounds.getBottom());
+						verticalGap = (double)global::java.lang.StrictMath.abs(box.getTop() - bounds.getBottom());
 					}
-					box.SetRatio(box.GetRatio() + num8 / (double)connectorLabel.getHeight() * (5.0 / 6.0));
-					box.SetRatio(box.GetRatio() + (global::java.lang.Math.abs(tSConnector.getCenterX() - box.getCenterX()) - (double)connectorLabel.getHeight() / 2.0) / (double)connectorLabel.getWidth() * (5.0 / 6.0));
+					box.SetRatio(box.GetRatio() + verticalGap / (double)connectorLabel.getHeight() * (5.0 / 6.0));
+					box.SetRatio(box.GetRatio() + (global::java.lang.Math.abs(connector.getCenterX() - box.getCenterX()) - (double)connectorLabel.getHeight() / 2.0) / (double)connectorLabel.getWidth() * (5.0 / 6.0));
 				}
 			}
 		}
@@ -479,87 +479,87 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddSideEnergy(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSNodeLabel.getOwner();
-			int num = ((LabelStore)this.labelMap).GetNodeLabelSide(tSNodeLabel);
-			double val = 0.0;
-			double val2 = -1.0;
-			if (num == 2)
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)label.getOwner();
+			int side = ((LabelStore)this.labelMap).GetNodeLabelSide(label);
+			double distance = 0.0;
+			double span = -1.0;
+			if (side == 2)
 			{
-				val = (double)(box.getCenterX() - (tSDNode.getLeft() - tSNodeLabel.getWidth() / 2.0));
-				val2 = tSDNode.getWidth() + tSNodeLabel.getWidth();
+				distance = (double)(box.getCenterX() - (node.getLeft() - label.getWidth() / 2.0));
+				span = node.getWidth() + label.getWidth();
 			}
-			else if (num == 3)
+			else if (side == 3)
 			{
-				val = (double)(tSDNode.getRight() + tSNodeLabel.getWidth() / 2.0 - box.getCenterX());
-				val2 = tSDNode.getWidth() + tSNodeLabel.getWidth();
+				distance = (double)(node.getRight() + label.getWidth() / 2.0 - box.getCenterX());
+				span = node.getWidth() + label.getWidth();
 			}
-			else if (num == 1)
+			else if (side == 1)
 			{
-				val = (double)(box.getCenterY() - (tSDNode.getBottom() - tSNodeLabel.getHeight() / 2.0));
-				val2 = tSDNode.getHeight() + tSNodeLabel.getHeight();
+				distance = (double)(box.getCenterY() - (node.getBottom() - label.getHeight() / 2.0));
+				span = node.getHeight() + label.getHeight();
 			}
-			else if (num == 0)
+			else if (side == 0)
 			{
-				val = (double)(tSDNode.getTop() + tSNodeLabel.getHeight() / 2.0 - box.getCenterY());
-				val2 = tSDNode.getHeight() + tSNodeLabel.getHeight();
+				distance = (double)(node.getTop() + label.getHeight() / 2.0 - box.getCenterY());
+				span = node.getHeight() + label.getHeight();
 			}
 			// Differences under 0.1, including any negative value, count as 0, so only boxes away
 			// from the preferred side pay.
-			if (val < 0.1)
+			if (distance < 0.1)
 			{
-				val = 0.0;
+				distance = 0.0;
 			}
-			// Sides other than 0 to 3 leave val at 0, so the -1 divisor then adds nothing.
-			box.SetRatio(box.GetRatio() + val / val2 * 20.833333333333336);
+			// Sides other than 0 to 3 leave distance at 0, so the -1 divisor then adds nothing.
+			box.SetRatio(box.GetRatio() + distance / span * 20.833333333333336);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddAlignmentEnergy(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSNodeLabel.getOwner();
-			int num = ((LabelStore)this.labelMap).GetNodeLabelSide(tSNodeLabel);
-			int num2 = ((LabelStore)this.labelMap).GetNodeLabelMode(tSNodeLabel);
-			double num3 = 0.0;
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)label.getOwner();
+			int side = ((LabelStore)this.labelMap).GetNodeLabelSide(label);
+			int mode = ((LabelStore)this.labelMap).GetNodeLabelMode(label);
+			double offset = 0.0;
 			double val;
-			if (num2 == 4)
+			if (mode == 4)
 			{
-				num3 = (double)(box.getCenterX() - (tSDNode.getLeft() - tSNodeLabel.getWidth() / 2.0));
+				offset = (double)(box.getCenterX() - (node.getLeft() - label.getWidth() / 2.0));
 			}
-			else if (num2 == 5)
+			else if (mode == 5)
 			{
-				num3 = (double)(tSDNode.getRight() + tSNodeLabel.getWidth() / 2.0 - box.getCenterX());
+				offset = (double)(node.getRight() + label.getWidth() / 2.0 - box.getCenterX());
 			}
-			else if (num2 == 2)
+			else if (mode == 2)
 			{
-				num3 = (double)(box.getCenterY() - (tSDNode.getBottom() - tSNodeLabel.getHeight() / 2.0));
+				offset = (double)(box.getCenterY() - (node.getBottom() - label.getHeight() / 2.0));
 			}
-			else if (num2 == 0)
+			else if (mode == 0)
 			{
-				num3 = (double)(tSDNode.getTop() + tSNodeLabel.getHeight() / 2.0 - box.getCenterY());
+				offset = (double)(node.getTop() + label.getHeight() / 2.0 - box.getCenterY());
 			}
-			else if (num2 == 1)
+			else if (mode == 1)
 			{
-				val = (double)global::java.lang.Math.abs(tSDNode.getCenterX() - box.getCenterX());
-				double val2 = (double)global::java.lang.Math.abs(tSDNode.getCenterY() - box.getCenterY());
-				if (num == 2 || num == 3)
+				val = (double)global::java.lang.Math.abs(node.getCenterX() - box.getCenterX());
+				double dy = (double)global::java.lang.Math.abs(node.getCenterY() - box.getCenterY());
+				if (side == 2 || side == 3)
 				{
-					num3 = val2;
+					offset = dy;
 				}
-				else if (num == 1 || num == 0)
+				else if (side == 1 || side == 0)
 				{
-					num3 = val;
+					offset = val;
 				}
 				else
 				{
-					num3 = (double)global::java.lang.Math.min(val, val2);
+					offset = (double)global::java.lang.Math.min(val, dy);
 				}
 			}
 			// Normalised by the larger of the combined widths and heights, so the term stays at
 			// most about AlignmentWeight for candidates next to the node.
-			val = (double)global::java.lang.Math.max(tSDNode.getWidth() + tSNodeLabel.getWidth(), tSDNode.getHeight() + tSNodeLabel.getHeight());
-			box.SetRatio(box.GetRatio() + num3 / val * AlignmentWeight);
+			val = (double)global::java.lang.Math.max(node.getWidth() + label.getWidth(), node.getHeight() + label.getHeight());
+			box.SetRatio(box.GetRatio() + offset / val * AlignmentWeight);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -576,25 +576,25 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddHorizontalInsideEnergy(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			com.soldetro.drawing.geometry.TSConstRect labelRect = NodeLabelBounds.GetLabelRect(tSNodeLabel);
-			double val = 0.0;
-			switch (((LabelStore)this.labelMap).GetNodeLabelSide(tSNodeLabel))
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			com.soldetro.drawing.geometry.TSConstRect labelRect = NodeLabelBounds.GetLabelRect(label);
+			double offset = 0.0;
+			switch (((LabelStore)this.labelMap).GetNodeLabelSide(label))
 			{
 				case 2:
-					val = (double)(box.getCenterX() - labelRect.getLeft());
+					offset = (double)(box.getCenterX() - labelRect.getLeft());
 					break;
 				case 3:
-					val = (double)(labelRect.getRight() - box.getCenterX());
+					offset = (double)(labelRect.getRight() - box.getCenterX());
 					break;
 				case 5:
-					val = (double)global::java.lang.Math.abs(box.getCenterX() - labelRect.getCenterX());
+					offset = (double)global::java.lang.Math.abs(box.getCenterX() - labelRect.getCenterX());
 					break;
 			}
 			// Zero-width label rects add nothing, avoiding division by zero.
 			if (labelRect.getWidth() > 0.0)
 			{
-				box.SetRatio(box.GetRatio() + val / labelRect.getWidth() * (5.0 / 6.0));
+				box.SetRatio(box.GetRatio() + offset / labelRect.getWidth() * (5.0 / 6.0));
 			}
 		}
 
@@ -611,20 +611,20 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = ((java.util.List)graphs).iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDGraph tSDGraph = (com.soldetro.drawing.TSDGraph)iterator.next();
-				this.nodes.addAll((java.util.Collection)tSDGraph.buildNodes(4096));
-				((java.util.List)edges).addAll((java.util.Collection)tSDGraph.buildEdges(4096));
-				java.util.List labels = tSDGraph.buildNodeLabels(4096);
-				labels.addAll((java.util.Collection)tSDGraph.buildEdgeLabels(4096));
-				labels.addAll((java.util.Collection)tSDGraph.buildConnectorLabels(4096));
-				java.util.Iterator iterator2 = labels.iterator();
-				while (iterator2.hasNext())
+				com.soldetro.drawing.TSDGraph member = (com.soldetro.drawing.TSDGraph)iterator.next();
+				this.nodes.addAll((java.util.Collection)member.buildNodes(4096));
+				((java.util.List)edges).addAll((java.util.Collection)member.buildEdges(4096));
+				java.util.List labels = member.buildNodeLabels(4096);
+				labels.addAll((java.util.Collection)member.buildEdgeLabels(4096));
+				labels.addAll((java.util.Collection)member.buildConnectorLabels(4096));
+				java.util.Iterator labelIterator = labels.iterator();
+				while (labelIterator.hasNext())
 				{
-					com.soldetro.drawing.TSLabel tSLabel = (com.soldetro.drawing.TSLabel)iterator2.next();
+					com.soldetro.drawing.TSLabel label = (com.soldetro.drawing.TSLabel)labelIterator.next();
 					// Labels not being placed become fixed obstacles for overlap scoring.
-					if (!((java.util.Set)mappedLabels).contains(tSLabel))
+					if (!((java.util.Set)mappedLabels).contains(label))
 					{
-						this.otherLabels.add(tSLabel);
+						this.otherLabels.add(label);
 					}
 				}
 			}
@@ -632,30 +632,30 @@ namespace com.soldetro.common
 			iterator = this.nodes.iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)iterator.next();
-				java.util.Iterator iterator3 = tSDNode.connectors().iterator();
-				while (iterator3.hasNext())
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
+				java.util.Iterator connectorIterator = node.connectors().iterator();
+				while (connectorIterator.hasNext())
 				{
-					com.soldetro.drawing.TSConnector tSConnector = (com.soldetro.drawing.TSConnector)iterator3.next();
-					this.connectors.add(tSConnector);
+					com.soldetro.drawing.TSConnector connector = (com.soldetro.drawing.TSConnector)connectorIterator.next();
+					this.connectors.add(connector);
 				}
 			}
 			NodeSet nodeSet = new NodeSet((java.util.Collection)this.nodes);
-			java.util.Iterator iterator4 = ((com.soldetro.drawing.TSDGraphManager)this.GetGraph().getOwnerGraphManager()).buildIntergraphEdgesUnderAnchorGraph().iterator();
-			while (iterator4.hasNext())
+			java.util.Iterator intergraphIterator = ((com.soldetro.drawing.TSDGraphManager)this.GetGraph().getOwnerGraphManager()).buildIntergraphEdgesUnderAnchorGraph().iterator();
+			while (intergraphIterator.hasNext())
 			{
-				com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)iterator4.next();
+				com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)intergraphIterator.next();
 				// Intergraph edges count only when both ends are among the collected nodes.
-				if (((java.util.Set)nodeSet).contains(tSDEdge.getSourceNode()) && ((java.util.Set)nodeSet).contains(tSDEdge.getTargetNode()))
+				if (((java.util.Set)nodeSet).contains(edge.getSourceNode()) && ((java.util.Set)nodeSet).contains(edge.getTargetNode()))
 				{
-					((java.util.List)edges).add(tSDEdge);
-					java.util.Iterator iterator5 = tSDEdge.labels().iterator();
-					while (iterator5.hasNext())
+					((java.util.List)edges).add(edge);
+					java.util.Iterator edgeLabelIterator = edge.labels().iterator();
+					while (edgeLabelIterator.hasNext())
 					{
-						com.soldetro.drawing.TSEdgeLabel tSEdgeLabel = (com.soldetro.drawing.TSEdgeLabel)iterator5.next();
-						if (!((java.util.Set)mappedLabels).contains(tSEdgeLabel))
+						com.soldetro.drawing.TSEdgeLabel edgeLabel = (com.soldetro.drawing.TSEdgeLabel)edgeLabelIterator.next();
+						if (!((java.util.Set)mappedLabels).contains(edgeLabel))
 						{
-							this.otherLabels.add(tSEdgeLabel);
+							this.otherLabels.add(edgeLabel);
 						}
 					}
 				}
@@ -664,33 +664,33 @@ namespace com.soldetro.common
 			iterator = ((java.util.List)edges).iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDEdge tSDEdge = (com.soldetro.drawing.TSDEdge)iterator.next();
-				this.pathEdges.addAll((java.util.Collection)tSDEdge.pathEdges());
+				com.soldetro.drawing.TSDEdge edge = (com.soldetro.drawing.TSDEdge)iterator.next();
+				this.pathEdges.addAll((java.util.Collection)edge.pathEdges());
 			}
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddVerticalInsideEnergy(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			com.soldetro.drawing.geometry.TSConstRect labelRect = NodeLabelBounds.GetLabelRect(tSNodeLabel);
-			double val = 0.0;
-			switch (((LabelStore)this.labelMap).GetNodeLabelMode(tSNodeLabel))
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			com.soldetro.drawing.geometry.TSConstRect labelRect = NodeLabelBounds.GetLabelRect(label);
+			double offset = 0.0;
+			switch (((LabelStore)this.labelMap).GetNodeLabelMode(label))
 			{
 				case 2:
-					val = (double)(box.getCenterY() - labelRect.getBottom());
+					offset = (double)(box.getCenterY() - labelRect.getBottom());
 					break;
 				case 0:
-					val = (double)(labelRect.getTop() - box.getCenterY());
+					offset = (double)(labelRect.getTop() - box.getCenterY());
 					break;
 				case 1:
-					val = (double)global::java.lang.Math.abs(box.getCenterY() - labelRect.getCenterY());
+					offset = (double)global::java.lang.Math.abs(box.getCenterY() - labelRect.getCenterY());
 					break;
 			}
 			// Zero-height label rects add nothing, avoiding division by zero.
 			if (labelRect.getHeight() > 0.0)
 			{
-				box.SetRatio(box.GetRatio() + val / labelRect.getHeight() * (5.0 / 6.0));
+				box.SetRatio(box.GetRatio() + offset / labelRect.getHeight() * (5.0 / 6.0));
 			}
 		}
 
@@ -727,23 +727,23 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddPreferenceEnergy(LabelBox box)
 		{
-			com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-			com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)tSNodeLabel.getOwner();
-			if (this.labelMap.GetNodeLabelKind(tSNodeLabel) == 1)
+			com.soldetro.drawing.TSNodeLabel label = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+			com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)label.getOwner();
+			if (this.labelMap.GetNodeLabelKind(label) == 1)
 			{
-				int num = ((LabelStore)this.labelMap).GetNodeLabelSide(tSNodeLabel);
-				int num2 = ((LabelStore)this.labelMap).GetNodeLabelMode(tSNodeLabel);
+				int side = ((LabelStore)this.labelMap).GetNodeLabelSide(label);
+				int mode = ((LabelStore)this.labelMap).GetNodeLabelMode(label);
 				// Center offset applies to mode 3, or side 4 with any mode but 1.
-				if (num2 == 3 || (num == 4 && num2 != 1))
+				if (mode == 3 || (side == 4 && mode != 1))
 				{
 					this.AddCenterOffsetEnergy(box, 1.0 / 12.0);
 				}
-				if (num == 4 && (num2 == 3 || num2 == 1))
+				if (side == 4 && (mode == 3 || mode == 1))
 				{
-					double num3 = (double)(tSDNode.getRight() + box.getWidth() / 2.0 - box.getCenterX());
+					double distance = (double)(node.getRight() + box.getWidth() / 2.0 - box.getCenterX());
 					// Example: node width 100, box width 20 centered at the right node edge gives
 					// 10 / 120 * RightPreferenceWeight.
-					box.SetRatio(box.GetRatio() + num3 / (tSDNode.getWidth() + box.getWidth()) * RightPreferenceWeight);
+					box.SetRatio(box.GetRatio() + distance / (node.getWidth() + box.getWidth()) * RightPreferenceWeight);
 				}
 			}
 		}
@@ -754,10 +754,10 @@ namespace com.soldetro.common
 			this.labelMap = (LabelListMap)this.e();
 			this.CollectLabelBoxes();
 			this.ownerDistances = new com.soldetro.util.TSHashMap();
-			int num = this.labelMap.GetScale();
+			int scale = this.labelMap.GetScale();
 			// Scales other than 1 and 2 skip filtering and scoring, so PlaceLabels then orders
 			// boxes by whatever ratio they already hold.
-			if (num == 1 || num == 2)
+			if (scale == 1 || scale == 2)
 			{
 				this.RemoveBlockedBoxes();
 				this.ComputeEnergies();
@@ -808,16 +808,16 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = this.nodes.iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)iterator.next();
-				((java.util.List)rects).add(tSDNode.getBounds());
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
+				((java.util.List)rects).add(node.getBounds());
 				// Expanded nodes also add their nested view rect; NestedViewRepeller subtracts
 				// overlap with it, so labels are drawn into the nested area rather than kept out.
-				if (tSDNode.isExpanded())
+				if (node.isExpanded())
 				{
-					com.soldetro.drawing.TSDGraph nestedGraph = com.soldetro.drawing.complexity.TSNestingManager.getNestedGraph(tSDNode);
+					com.soldetro.drawing.TSDGraph nestedGraph = com.soldetro.drawing.complexity.TSNestingManager.getNestedGraph(node);
 					com.soldetro.drawing.PrinoVanTailor tailor = nestedGraph.getTailor();
 					com.soldetro.drawing.geometry.TSConstRect.RunStaticInit();
-					com.soldetro.drawing.geometry.TSConstRect nestedView = new com.soldetro.drawing.geometry.TSConstRect(tSDNode.getLeft() + tailor.getLeftNestedViewSpacing(), tSDNode.getBottom() + tailor.getBottomNestedViewSpacing(), tSDNode.getRight() - tailor.getRightNestedViewSpacing(), tSDNode.getTop() - tailor.getTopNestedViewSpacing());
+					com.soldetro.drawing.geometry.TSConstRect nestedView = new com.soldetro.drawing.geometry.TSConstRect(node.getLeft() + tailor.getLeftNestedViewSpacing(), node.getBottom() + tailor.getBottomNestedViewSpacing(), node.getRight() - tailor.getRightNestedViewSpacing(), node.getTop() - tailor.getTopNestedViewSpacing());
 					((java.util.List)rects).add(nestedView);
 					((java.util.Set)nestedViews).add(nestedView);
 				}
@@ -838,10 +838,10 @@ namespace com.soldetro.common
 				}
 				else if (box.GetLabel() is com.soldetro.drawing.TSNodeLabel)
 				{
-					com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
-					if (this.labelMap.GetNodeLabelKind(tSNodeLabel) == 0)
+					com.soldetro.drawing.TSNodeLabel nodeLabel = (com.soldetro.drawing.TSNodeLabel)box.GetLabel();
+					if (this.labelMap.GetNodeLabelKind(nodeLabel) == 0)
 					{
-						com.soldetro.drawing.TSDNode owningNode = (com.soldetro.drawing.TSDNode)tSNodeLabel.getOwner();
+						com.soldetro.drawing.TSDNode owningNode = (com.soldetro.drawing.TSDNode)nodeLabel.getOwner();
 						// Kind 0 node labels lie inside their node; subtracting 100 per unit of
 						// overlap cancels the +100 the sweep added for their own node.
 						box.SetRatio(box.GetRatio() - box.CalculateOverlap(owningNode.getBounds()) * 100.0);
@@ -857,8 +857,8 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = this.connectors.iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSConnector tSConnector = (com.soldetro.drawing.TSConnector)iterator.next();
-				((java.util.List)rects).add(tSConnector.getBounds());
+				com.soldetro.drawing.TSConnector connector = (com.soldetro.drawing.TSConnector)iterator.next();
+				((java.util.List)rects).add(connector.getBounds());
 			}
 			WeightedRectAdjuster adjuster = new WeightedRectAdjuster(this);
 			adjuster.SweepPair((java.util.List)this.labelBoxes, (java.util.List)rects);
@@ -884,8 +884,8 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = this.otherLabels.iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSLabel tSLabel = (com.soldetro.drawing.TSLabel)iterator.next();
-				((java.util.List)rects).add(tSLabel.getBounds());
+				com.soldetro.drawing.TSLabel label = (com.soldetro.drawing.TSLabel)iterator.next();
+				((java.util.List)rects).add(label.getBounds());
 			}
 			RectAdjuster adjuster = new RectAdjuster(this);
 			adjuster.SweepPair((java.util.List)this.labelBoxes, (java.util.List)rects);
@@ -902,21 +902,21 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = this.pathEdges.iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSPEdge tSPEdge = (com.soldetro.drawing.TSPEdge)iterator.next();
+				com.soldetro.drawing.TSPEdge pathEdge = (com.soldetro.drawing.TSPEdge)iterator.next();
 				PathEdgeBounds.EnsureInitialized();
-				((java.util.List)edgeRects).add(new PathEdgeBounds(this, tSPEdge.getBounds(), tSPEdge));
+				((java.util.List)edgeRects).add(new PathEdgeBounds(this, pathEdge.getBounds(), pathEdge));
 				global::com.soldetro.drawing.geometry.TSSegment segment;
 				// Segments run left to right; for equal x the target comes first.
-				if (tSPEdge.getSourcePoint().getX() < tSPEdge.getTargetPoint().getX())
+				if (pathEdge.getSourcePoint().getX() < pathEdge.getTargetPoint().getX())
 				{
-					segment = new com.soldetro.drawing.geometry.TSSegment(tSPEdge.getSourcePoint(), tSPEdge.getTargetPoint());
+					segment = new com.soldetro.drawing.geometry.TSSegment(pathEdge.getSourcePoint(), pathEdge.getTargetPoint());
 				}
 				else
 				{
-					segment = new com.soldetro.drawing.geometry.TSSegment(tSPEdge.getTargetPoint(), tSPEdge.getSourcePoint());
+					segment = new com.soldetro.drawing.geometry.TSSegment(pathEdge.getTargetPoint(), pathEdge.getSourcePoint());
 				}
 				((java.util.List)segments).add(segment);
-				this.SegmentEdges.put(segment, tSPEdge);
+				this.SegmentEdges.put(segment, pathEdge);
 			}
 			// When not visible, each edge's bounding rect is swept; otherwise the segments
 			// themselves are swept, which is finer for diagonal edges.
@@ -955,27 +955,27 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AddDisplacementEnergy()
 		{
-			double num = 0.0;
+			double maxDistance = 0.0;
 			java.util.Iterator iterator = this.labelBoxes.iterator();
 			while (iterator.hasNext())
 			{
 				LabelBox box = (LabelBox)iterator.next();
-				double num2 = (double)box.getCenter().distance(box.GetLabel().getCenter());
-				if (num2 > num)
+				double distance = (double)box.getCenter().distance(box.GetLabel().getCenter());
+				if (distance > maxDistance)
 				{
-					num = num2;
+					maxDistance = distance;
 				}
 			}
 			// If every box sits on its label's center the largest distance is 0 and the division
 			// is skipped.
-			if (num > 0.0)
+			if (maxDistance > 0.0)
 			{
 				iterator = this.labelBoxes.iterator();
 				while (iterator.hasNext())
 				{
 					LabelBox box = (LabelBox)iterator.next();
-					double num2 = (double)box.getCenter().distance(box.GetLabel().getCenter());
-					box.SetRatio(box.GetRatio() + num2 / num * (1.0 / 12.0));
+					double distance = (double)box.getCenter().distance(box.GetLabel().getCenter());
+					box.SetRatio(box.GetRatio() + distance / maxDistance * (1.0 / 12.0));
 				}
 			}
 		}
@@ -987,40 +987,40 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = this.labelBoxes.iterator();
 			while (iterator.hasNext())
 			{
-				double num = 0.0;
+				double padding = 0.0;
 				LabelBox box = (LabelBox)iterator.next();
 				com.soldetro.drawing.geometry.TSConstRect.RunStaticInit();
-				// num is always 0 here, so the rect equals the box and the stored
+				// padding is always 0 here, so the rect equals the box and the stored
 				// DISTANCE_TO_OWNER is 0; a box is penalised when anything foreign lies within 5
 				// units.
-				com.soldetro.drawing.geometry.TSConstRect rect = new com.soldetro.drawing.geometry.TSConstRect(box.getLeft() - num, box.getBottom() - num, box.getRight() + num, box.getTop() + num);
-				((com.soldetro.util.TSConcreteAttributedObject)box.GetLabel()).setAttribute(DistanceToOwnerKey, new java.lang.Double(num));
+				com.soldetro.drawing.geometry.TSConstRect rect = new com.soldetro.drawing.geometry.TSConstRect(box.getLeft() - padding, box.getBottom() - padding, box.getRight() + padding, box.getTop() + padding);
+				((com.soldetro.util.TSConcreteAttributedObject)box.GetLabel()).setAttribute(DistanceToOwnerKey, new java.lang.Double(padding));
 				((EdgeList)boxRects).add(new ShapeBounds(rect, box));
 			}
 			NodeList obstacles = new NodeList();
 			NodeList connectorRects = new NodeList();
-			java.util.Iterator iterator2 = this.connectors.iterator();
-			while (iterator2.hasNext())
+			java.util.Iterator connectorIterator = this.connectors.iterator();
+			while (connectorIterator.hasNext())
 			{
-				com.soldetro.drawing.TSConnector tSConnector = (com.soldetro.drawing.TSConnector)iterator2.next();
+				com.soldetro.drawing.TSConnector connector = (com.soldetro.drawing.TSConnector)connectorIterator.next();
 				ConnectorBounds.ResetStatics();
-				((java.util.List)connectorRects).add(new ConnectorBounds(tSConnector.getBounds(), tSConnector));
+				((java.util.List)connectorRects).add(new ConnectorBounds(connector.getBounds(), connector));
 			}
 			NodeList nodeRects = new NodeList();
-			java.util.Iterator iterator3 = this.nodes.iterator();
-			while (iterator3.hasNext())
+			java.util.Iterator nodeIterator = this.nodes.iterator();
+			while (nodeIterator.hasNext())
 			{
-				com.soldetro.drawing.TSDNode tSDNode = (com.soldetro.drawing.TSDNode)iterator3.next();
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)nodeIterator.next();
 				NodeRect.InitializeType();
-				((java.util.List)nodeRects).add(new NodeRect(tSDNode.getBounds(), tSDNode));
+				((java.util.List)nodeRects).add(new NodeRect(node.getBounds(), node));
 			}
 			NodeList edgeRects = new NodeList();
-			java.util.Iterator iterator4 = this.pathEdges.iterator();
-			while (iterator4.hasNext())
+			java.util.Iterator pathEdgeIterator = this.pathEdges.iterator();
+			while (pathEdgeIterator.hasNext())
 			{
-				com.soldetro.drawing.TSPEdge tSPEdge = (com.soldetro.drawing.TSPEdge)iterator4.next();
+				com.soldetro.drawing.TSPEdge pathEdge = (com.soldetro.drawing.TSPEdge)pathEdgeIterator.next();
 				PathEdgeBounds.EnsureInitialized();
-				((java.util.List)edgeRects).add(new PathEdgeBounds(this, tSPEdge.getBounds(), tSPEdge));
+				((java.util.List)edgeRects).add(new PathEdgeBounds(this, pathEdge.getBounds(), pathEdge));
 			}
 			((java.util.List)obstacles).addAll((java.util.Collection)connectorRects);
 			((java.util.List)obstacles).addAll((java.util.Collection)nodeRects);
@@ -1032,14 +1032,14 @@ namespace com.soldetro.common
 			iterator = this.ownerDistances.keySet().iterator();
 			while (iterator.hasNext())
 			{
-				LabelBox box2 = (LabelBox)iterator.next();
-				double num2 = ((java.lang.Double)this.ownerDistances.get(box2)).doubleValue();
-				double num3 = ((java.lang.Double)((com.soldetro.util.TSConcreteAttributedObject)box2.GetLabel()).getAttributeValue(DistanceToOwnerKey)).doubleValue();
+				LabelBox scoredBox = (LabelBox)iterator.next();
+				double nearestDistance = ((java.lang.Double)this.ownerDistances.get(scoredBox)).doubleValue();
+				double ownerDistance = ((java.lang.Double)((com.soldetro.util.TSConcreteAttributedObject)scoredBox.GetLabel()).getAttributeValue(DistanceToOwnerKey)).doubleValue();
 				// Example: a box 3 units from a foreign node gives 3 < 0 + 5, adding 1.0 to its
 				// ratio.
-				if (num2 < num3 + 5.0)
+				if (nearestDistance < ownerDistance + 5.0)
 				{
-					box2.SetRatio(box2.GetRatio() + 1.0);
+					scoredBox.SetRatio(scoredBox.GetRatio() + 1.0);
 				}
 			}
 			// Removes the temporary attribute from every mapped label, including those whose boxes
@@ -1047,8 +1047,8 @@ namespace com.soldetro.common
 			iterator = this.labelMap.Items().iterator();
 			while (iterator.hasNext())
 			{
-				com.soldetro.drawing.TSLabel tSLabel = (com.soldetro.drawing.TSLabel)iterator.next();
-				((com.soldetro.util.TSConcreteAttributedObject)tSLabel).removeAttribute(DistanceToOwnerKey);
+				com.soldetro.drawing.TSLabel label = (com.soldetro.drawing.TSLabel)iterator.next();
+				((com.soldetro.util.TSConcreteAttributedObject)label).removeAttribute(DistanceToOwnerKey);
 			}
 		}
 
@@ -1058,18 +1058,18 @@ namespace com.soldetro.common
 			// The queue is ordered by ActOrderComparator, and the loop always takes first(), so
 			// labels are placed greedily in the order this comparator gives, cheapest first as
 			// described by the ratio.
-			global::com.soldetro.util.TSTreeSet tSTreeSet = new global::com.soldetro.util.TSTreeSet(new ActOrderComparator(this));
+			global::com.soldetro.util.TSTreeSet queue = new global::com.soldetro.util.TSTreeSet(new ActOrderComparator(this));
 			RectGrid grid = new RectGrid(this.labelBoxes);
-			tSTreeSet.addAll((java.util.Collection)this.labelBoxes);
+			queue.addAll((java.util.Collection)this.labelBoxes);
 			grid.InsertAll((java.util.List)this.labelBoxes);
 			LabelData labelData = new LabelData();
 			this.b(labelData);
 			NodeList placedLabels = new NodeList();
-			while (!tSTreeSet.isEmpty())
+			while (!queue.isEmpty())
 			{
-				LabelBox box = (LabelBox)tSTreeSet.first();
+				LabelBox box = (LabelBox)queue.first();
 				global::com.soldetro.drawing.TSLabel label = box.GetLabel();
-				java.util.List list = this.labelMap.Get(label);
+				java.util.List candidates = this.labelMap.Get(label);
 				// Only applies the candidate's position when this flag holds; otherwise the label
 				// keeps its current center and the choice is recorded in labelData alone.
 				if (this.labelMap.Enabled())
@@ -1080,21 +1080,21 @@ namespace com.soldetro.common
 				// All candidates of the placed label leave the queue and grid together, so a label
 				// is placed at most once and none of its own candidates gets the overlap penalty
 				// below.
-				tSTreeSet.removeAll((java.util.Collection)list);
-				grid.RemoveAll(list);
-				java.util.List list2 = grid.Query(box);
-				java.util.Iterator iterator = list2.iterator();
+				queue.removeAll((java.util.Collection)candidates);
+				grid.RemoveAll(candidates);
+				java.util.List overlapping = grid.Query(box);
+				java.util.Iterator iterator = overlapping.iterator();
 				while (iterator.hasNext())
 				{
-					LabelBox box2 = (LabelBox)iterator.next();
+					LabelBox neighbour = (LabelBox)iterator.next();
 					// A sorted set orders by ratio, so a box must be removed before its ratio
 					// changes and re-added after; changing it in place would leave the tree
 					// misordered.
-					tSTreeSet.remove(box2);
+					queue.remove(neighbour);
 					// Overlap with the placed box costs 100 per unit, so later labels are pushed
 					// off spots already taken; a box with zero overlap is re-added unchanged.
-					box2.SetRatio(box2.GetRatio() + box2.CalculateOverlap((com.soldetro.drawing.geometry.TSConstRect)box) * 100.0);
-					tSTreeSet.add(box2);
+					neighbour.SetRatio(neighbour.GetRatio() + neighbour.CalculateOverlap((com.soldetro.drawing.geometry.TSConstRect)box) * 100.0);
+					queue.add(neighbour);
 				}
 				labelData.MapLabelToPosition(label, box.GetAnchor());
 				labelData.MapLabelToIndex(label, box.GetAnchorSide());
@@ -1108,13 +1108,13 @@ namespace com.soldetro.common
 				}
 				if (label is com.soldetro.drawing.TSNodeLabel)
 				{
-					com.soldetro.drawing.TSNodeLabel tSNodeLabel = (com.soldetro.drawing.TSNodeLabel)label;
+					com.soldetro.drawing.TSNodeLabel nodeLabel = (com.soldetro.drawing.TSNodeLabel)label;
 					// Only kind 1 node label boxes are RankedLabel; the cast would fail for other
 					// kinds.
-					if (this.labelMap.GetNodeLabelKind(tSNodeLabel) == 1)
+					if (this.labelMap.GetNodeLabelKind(nodeLabel) == 1)
 					{
 						RankedLabel rankedLabel = (RankedLabel)box;
-						labelData.MapNodeLabelToIndex(tSNodeLabel, rankedLabel.GetIndex2());
+						labelData.MapNodeLabelToIndex(nodeLabel, rankedLabel.GetIndex2());
 					}
 				}
 			}
@@ -1270,16 +1270,16 @@ namespace com.soldetro.common
 			protected internal override void ProcessPair(com.soldetro.drawing.geometry.TSConstRect first, com.soldetro.drawing.geometry.TSConstRect second)
 			{
 				LabelBox box = (LabelBox)first;
-				double num = (double)(box.CalculateOverlap(second) * 100.0);
+				double overlap = (double)(box.CalculateOverlap(second) * 100.0);
 				// Overlap with a nested view lowers the ratio, other node rects raise it, each at
 				// 100 per unit.
 				if (nestedViews.contains(second))
 				{
-					box.SetRatio(box.GetRatio() - num);
+					box.SetRatio(box.GetRatio() - overlap);
 				}
 				else
 				{
-					box.SetRatio(box.GetRatio() + num);
+					box.SetRatio(box.GetRatio() + overlap);
 				}
 			}
 		}
