@@ -156,8 +156,8 @@ namespace com.soldetro.common
 			Iterator iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)iterator.next();
-				tsdgraph.setUpdateOriginalMargins(update);
+				TSDGraph graph = (TSDGraph)iterator.next();
+				graph.setUpdateOriginalMargins(update);
 			}
 		}
 
@@ -165,53 +165,53 @@ namespace com.soldetro.common
 		private void AssignContactEdgeSides()
 		{
 			SpacingSettings spacing = this.options.GetGraphData(this.GetGraph());
-			NodeSet eo = new NodeSet(this.options.NodeGroupA());
-			NodeSet eo2 = new NodeSet(this.options.NodeGroupB());
-			NodeSet eo3 = new NodeSet(this.options.NodeGroupC());
-			NodeSet eo4 = new NodeSet(this.options.NodeGroupD());
-			TSArrayList tsarrayList = new TSArrayList(this.GetGraph().edges());
-			tsarrayList.addAll(TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(this.GetGraph()));
-			Iterator iterator = tsarrayList.iterator();
+			NodeSet groupA = new NodeSet(this.options.NodeGroupA());
+			NodeSet groupB = new NodeSet(this.options.NodeGroupB());
+			NodeSet groupC = new NodeSet(this.options.NodeGroupC());
+			NodeSet groupD = new NodeSet(this.options.NodeGroupD());
+			TSArrayList edges = new TSArrayList(this.GetGraph().edges());
+			edges.addAll(TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(this.GetGraph()));
+			Iterator iterator = edges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator.next();
-				TSDNode tsdnode = (TSDNode)tsdedge.getSourceNode();
-				TSDNode tsdnode2 = (TSDNode)tsdedge.getTargetNode();
+				TSDEdge edge = (TSDEdge)iterator.next();
+				TSDNode sourceNode = (TSDNode)edge.getSourceNode();
+				TSDNode targetNode = (TSDNode)edge.getTargetNode();
 				// Source-side weight and target-side cost encode which contact group the end
 				// belongs to: A=2, B=1, C=8, D=4. An edge whose end is in no group keeps its
 				// existing value. The check order means a node in several groups takes the first
 				// match.
-				if (eo.contains(tsdnode))
+				if (groupA.contains(sourceNode))
 				{
-					spacing.SetEdgeWeight(tsdedge, 2);
+					spacing.SetEdgeWeight(edge, 2);
 				}
-				else if (eo2.contains(tsdnode))
+				else if (groupB.contains(sourceNode))
 				{
-					spacing.SetEdgeWeight(tsdedge, 1);
+					spacing.SetEdgeWeight(edge, 1);
 				}
-				else if (eo3.contains(tsdnode))
+				else if (groupC.contains(sourceNode))
 				{
-					spacing.SetEdgeWeight(tsdedge, 8);
+					spacing.SetEdgeWeight(edge, 8);
 				}
-				else if (eo4.contains(tsdnode))
+				else if (groupD.contains(sourceNode))
 				{
-					spacing.SetEdgeWeight(tsdedge, 4);
+					spacing.SetEdgeWeight(edge, 4);
 				}
-				if (eo.contains(tsdnode2))
+				if (groupA.contains(targetNode))
 				{
-					spacing.SetEdgeCost(tsdedge, 2);
+					spacing.SetEdgeCost(edge, 2);
 				}
-				else if (eo2.contains(tsdnode2))
+				else if (groupB.contains(targetNode))
 				{
-					spacing.SetEdgeCost(tsdedge, 1);
+					spacing.SetEdgeCost(edge, 1);
 				}
-				else if (eo3.contains(tsdnode2))
+				else if (groupC.contains(targetNode))
 				{
-					spacing.SetEdgeCost(tsdedge, 8);
+					spacing.SetEdgeCost(edge, 8);
 				}
-				else if (eo4.contains(tsdnode2))
+				else if (groupD.contains(targetNode))
 				{
-					spacing.SetEdgeCost(tsdedge, 4);
+					spacing.SetEdgeCost(edge, 4);
 				}
 			}
 		}
@@ -219,50 +219,50 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LayOutGraphs(EdgeConnectorBuilder builder)
 		{
-			TSDGraph tsdgraph = this.GetGraph();
-			double num = this.GetHorizontalContactSpacing();
-			double num2 = this.GetVerticalContactSpacing();
+			TSDGraph outerGraph = this.GetGraph();
+			double horizontalSpacing = this.GetHorizontalContactSpacing();
+			double verticalSpacing = this.GetVerticalContactSpacing();
 			// Walks from the innermost graphs outward, so that a child is laid out and its cluster
 			// nodes are expanded before the parent that contains it is placed. The last iteration
 			// handles the outermost graph, and only then are nodes arranged around the bounds.
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph2 = (TSDGraph)listIterator.previous();
-				this.LayOutGraph(tsdgraph2);
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				this.LayOutGraph(graph);
 				// The node list is copied because ExpandClusterNode inserts and discards nodes in
 				// this graph while the loop runs.
-				TSArrayList tsarrayList = new TSArrayList(tsdgraph2.nodes());
-				Iterator iterator = tsarrayList.iterator();
+				TSArrayList nodes = new TSArrayList(graph.nodes());
+				Iterator iterator = nodes.iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)iterator.next();
+					TSDNode node = (TSDNode)iterator.next();
 					// groupNodeMap holds both directions, cluster node to graph and graph to node.
 					// Only keys that are nodes in this graph map to a graph to expand.
-					TSDGraph tsdgraph3 = (TSDGraph)this.groupNodeMap.get(tsdnode);
-					if (tsdgraph3 != null)
+					TSDGraph clusterGraph = (TSDGraph)this.groupNodeMap.get(node);
+					if (clusterGraph != null)
 					{
-						this.ExpandClusterNode(tsdnode, tsdgraph3);
+						this.ExpandClusterNode(node, clusterGraph);
 					}
 				}
-				this.RestoreRouteConstraints(tsdgraph2);
-				builder.RefreshConnectors(tsdgraph2);
+				this.RestoreRouteConstraints(graph);
+				builder.RefreshConnectors(graph);
 				if (!listIterator.hasPrevious())
 				{
-					SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
-					double num3 = Math.max(this.options.BottomMargin(), 2.0 * spacing.GetVerticalGap());
-					double num4 = Math.max(this.options.TopMargin(), 2.0 * spacing.GetHorizontalGap());
+					SpacingSettings spacing = this.options.GetGraphData(outerGraph);
+					double bottomMargin = Math.max(this.options.BottomMargin(), 2.0 * spacing.GetVerticalGap());
+					double topMargin = Math.max(this.options.TopMargin(), 2.0 * spacing.GetHorizontalGap());
 					// Both margins are capped at 5.0 whatever the options ask for. The side
 					// spacings are raised to at least the contact spacing computed from the
 					// minimum node size.
-					this.ArrangeNodesAroundBounds(Math.min(num3, 5.0), Math.min(num4, 5.0), Math.max(this.options.LeftWeight(), num), Math.max(this.options.RightWeight(), num), Math.max(this.options.BottomWeight(), num2), Math.max(this.options.TopWeight(), num2));
+					this.ArrangeNodesAroundBounds(Math.min(bottomMargin, 5.0), Math.min(topMargin, 5.0), Math.max(this.options.LeftWeight(), horizontalSpacing), Math.max(this.options.RightWeight(), horizontalSpacing), Math.max(this.options.BottomWeight(), verticalSpacing), Math.max(this.options.TopWeight(), verticalSpacing));
 				}
 				if (this.options.UseSeed())
 				{
-					this.StraightenEdges(tsdgraph2);
+					this.StraightenEdges(graph);
 				}
-				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(tsdgraph2);
-				tsdgraph2.updateBounds(true);
+				TSCommonGraphLayoutHelper.updateGraphLabelsPosition(graph);
+				graph.updateBounds(true);
 			}
 		}
 
@@ -347,15 +347,15 @@ namespace com.soldetro.common
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(graph);
 				this.CopySpacing(spacing, settings);
 				this.ApplyConstraints(spacing.ConstraintManager(), horizontalGraph, verticalGraph, settings);
 				if (spacing.GetAllowResize())
 				{
-					this.MarkCollapsedGraphNodes(tsdgraph, settings);
+					this.MarkCollapsedGraphNodes(graph, settings);
 				}
-				List labels = TSCommonGraphLayoutHelper.getGraphLabels(tsdgraph);
+				List labels = TSCommonGraphLayoutHelper.getGraphLabels(graph);
 				Iterator labelIterator = labels.iterator();
 				while (labelIterator.hasNext())
 				{
@@ -372,13 +372,13 @@ namespace com.soldetro.common
 				Iterator iterator = this.graphs.iterator();
 				while (iterator.hasNext())
 				{
-					TSDGraph tsdgraph = (TSDGraph)iterator.next();
-					SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+					TSDGraph graph = (TSDGraph)iterator.next();
+					SpacingSettings spacing = this.options.GetGraphData(graph);
 					if (spacing.GetUseFixedSpacing())
 					{
-						List horizontalGaps = this.FindNodeGaps(tsdgraph, true);
+						List horizontalGaps = this.FindNodeGaps(graph, true);
 						this.AddGapEdges(horizontalGraph, true, horizontalGaps);
-						List verticalGaps = this.FindNodeGaps(tsdgraph, false);
+						List verticalGaps = this.FindNodeGaps(graph, false);
 						this.AddGapEdges(verticalGraph, false, verticalGaps);
 					}
 				}
@@ -389,12 +389,12 @@ namespace com.soldetro.common
 			Iterator graphIterator = this.graphManager.graphs().iterator();
 			while (graphIterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)graphIterator.next();
+				TSDGraph graph = (TSDGraph)graphIterator.next();
 				// Only nested graphs that are part of this layout are routed.
-				if (tsdgraph.isUnderAnchorGraph() && this.layoutGraphs.contains(tsdgraph))
+				if (graph.isUnderAnchorGraph() && this.layoutGraphs.contains(graph))
 				{
-					settings.AddRoutedGraph(tsdgraph);
-					settings.SetGraphRouted(tsdgraph, true);
+					settings.AddRoutedGraph(graph);
+					settings.SetGraphRouted(graph, true);
 				}
 			}
 			this.MarkCollapsedNodes(this.options.NodeGroupA(), settings);
@@ -427,14 +427,14 @@ namespace com.soldetro.common
 				Iterator iterator = this.GetGraph().nodes().iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)iterator.next();
-					if (verticalSideNodes.contains(tsdnode))
+					TSDNode node = (TSDNode)iterator.next();
+					if (verticalSideNodes.contains(node))
 					{
-						settings.SetObjectSpacing(tsdnode, horizontalSpacing, true);
+						settings.SetObjectSpacing(node, horizontalSpacing, true);
 					}
-					if (horizontalSideNodes.contains(tsdnode))
+					if (horizontalSideNodes.contains(node))
 					{
-						settings.SetObjectSpacing(tsdnode, verticalSpacing, false);
+						settings.SetObjectSpacing(node, verticalSpacing, false);
 					}
 				}
 			}
@@ -446,92 +446,92 @@ namespace com.soldetro.common
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(graph);
 				Set fixedObjects = spacing.FixedNodes();
-				Iterator iterator = tsdgraph.nodes().iterator();
+				Iterator iterator = graph.nodes().iterator();
 				while (iterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)iterator.next();
-					if (!tsdnode.isExpanded())
+					TSDNode node = (TSDNode)iterator.next();
+					if (!node.isExpanded())
 					{
-						TSConstSize localOriginalSize = tsdnode.getLocalOriginalSize();
+						TSConstSize localOriginalSize = node.getLocalOriginalSize();
 						// A collapsed node is only grown back to its original size, never shrunk.
 						// Expanded nodes lose their original size so that they fit their children.
-						if (localOriginalSize.getWidth() > tsdnode.getLocalWidth())
+						if (localOriginalSize.getWidth() > node.getLocalWidth())
 						{
-							tsdnode.setLocalWidthInternal(localOriginalSize.getWidth());
+							node.setLocalWidthInternal(localOriginalSize.getWidth());
 						}
-						if (localOriginalSize.getHeight() > tsdnode.getLocalHeight())
+						if (localOriginalSize.getHeight() > node.getLocalHeight())
 						{
-							tsdnode.setLocalHeightInternal(localOriginalSize.getHeight());
+							node.setLocalHeightInternal(localOriginalSize.getHeight());
 						}
 					}
 					else
 					{
-						tsdnode.setOriginalSize(0.0, 0.0);
+						node.setOriginalSize(0.0, 0.0);
 					}
-					Iterator iterator2 = tsdnode.connectors().iterator();
-					while (iterator2.hasNext())
+					Iterator connectorIterator = node.connectors().iterator();
+					while (connectorIterator.hasNext())
 					{
-						TSConnector tsconnector = (TSConnector)iterator2.next();
-						if (fixedObjects.contains(tsconnector))
+						TSConnector connector = (TSConnector)connectorIterator.next();
+						if (fixedObjects.contains(connector))
 						{
 							// An unused fixed connector is recentred.
-							if (tsconnector.degree() == 0)
+							if (connector.degree() == 0)
 							{
-								tsconnector.setConstantXOffset(0.0);
-								tsconnector.setConstantYOffset(0.0);
-								tsconnector.setProportionalXOffset(0.0);
-								tsconnector.setProportionalYOffset(0.0);
+								connector.setConstantXOffset(0.0);
+								connector.setConstantYOffset(0.0);
+								connector.setProportionalXOffset(0.0);
+								connector.setProportionalYOffset(0.0);
 							}
 							else
 							{
-								TSConstPoint localCenter = tsconnector.getLocalCenter();
+								TSConstPoint localCenter = connector.getLocalCenter();
 								// A used fixed connector lying outside its node is moved back onto
 								// the border as a proportional offset, clamped to ±0.5. Example:
 								// center 30 right of a width-40 node gives 0.75, clamped to 0.5. A
 								// zero size gives offset 0 to avoid dividing by zero.
-								if (!tsdnode.getLocalBounds().contains(localCenter))
+								if (!node.getLocalBounds().contains(localCenter))
 								{
-									double num = localCenter.getX() - tsdnode.getLocalCenterX();
-									double num2 = localCenter.getY() - tsdnode.getLocalCenterY();
-									if (tsdnode.getLocalWidth() == 0.0)
+									double offsetX = localCenter.getX() - node.getLocalCenterX();
+									double offsetY = localCenter.getY() - node.getLocalCenterY();
+									if (node.getLocalWidth() == 0.0)
 									{
-										num = 0.0;
+										offsetX = 0.0;
 									}
 									else
 									{
-										num /= tsdnode.getLocalWidth();
-										if (num > 0.5)
+										offsetX /= node.getLocalWidth();
+										if (offsetX > 0.5)
 										{
-											num = 0.5;
+											offsetX = 0.5;
 										}
-										else if (num < -0.5)
+										else if (offsetX < -0.5)
 										{
-											num = -0.5;
+											offsetX = -0.5;
 										}
 									}
-									if (tsdnode.getLocalHeight() == 0.0)
+									if (node.getLocalHeight() == 0.0)
 									{
-										num2 = 0.0;
+										offsetY = 0.0;
 									}
 									else
 									{
-										num2 /= tsdnode.getLocalHeight();
-										if (num2 > 0.5)
+										offsetY /= node.getLocalHeight();
+										if (offsetY > 0.5)
 										{
-											num2 = 0.5;
+											offsetY = 0.5;
 										}
-										else if (num2 < -0.5)
+										else if (offsetY < -0.5)
 										{
-											num2 = -0.5;
+											offsetY = -0.5;
 										}
 									}
-									tsconnector.setConstantXOffset(0.0);
-									tsconnector.setConstantYOffset(0.0);
-									tsconnector.setProportionalXOffset(num);
-									tsconnector.setProportionalYOffset(num2);
+									connector.setConstantXOffset(0.0);
+									connector.setConstantYOffset(0.0);
+									connector.setProportionalXOffset(offsetX);
+									connector.setProportionalYOffset(offsetY);
 								}
 							}
 						}
@@ -541,123 +541,123 @@ namespace com.soldetro.common
 				{
 					NodeBoundsUpdater updater = new NodeBoundsUpdater();
 					LayoutSettings5 settings = new LayoutSettings5();
-					settings.SetGraph(tsdgraph);
+					settings.SetGraph(graph);
 					settings.SetSpacing(Math.min(spacing.GetMinHeight(), spacing.GetMinWidth()));
 					updater.a(settings);
 					updater.c();
 				}
-				tsdgraph.updateBounds();
+				graph.updateBounds();
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void PlaceSourceNodes()
 		{
-			TSDGraph tsdgraph = (TSDGraph)TSCommonGraphLayoutHelper.newDGraphManager().addGraph();
-			tsdgraph.setGeometryChangeNotified(false);
+			TSDGraph scratchGraph = (TSDGraph)TSCommonGraphLayoutHelper.newDGraphManager().addGraph();
+			scratchGraph.setGeometryChangeNotified(false);
 			Map map = new TSHashMap(this.graphManager.numberOfNodes());
 			NodeSet fixedConnectors = new NodeSet();
-			SynoFenConstraintManager synofenConstraintManager = new SynoFenConstraintManager();
+			SynoFenConstraintManager scratchConstraints = new SynoFenConstraintManager();
 			ContactNodeLayout layout = new ContactNodeLayout();
-			LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings(tsdgraph, synofenConstraintManager);
+			LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings(scratchGraph, scratchConstraints);
 			constraintSettings.FixedNodes(fixedConnectors);
 			layout.a(constraintSettings);
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph2 = (TSDGraph)listIterator.previous();
-				TSDNode tsdnode = null;
-				TSConstPoint tsconstPoint = null;
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				TSDNode parentNode = null;
+				TSConstPoint parentCenter = null;
 				// The parent node's center is saved because laying out the child graph can move
 				// it. It is restored after source nodes are placed.
-				if (tsdgraph2 != this.graphManager.getAnchorGraph())
+				if (graph != this.graphManager.getAnchorGraph())
 				{
-					tsdnode = (TSDNode)tsdgraph2.getParent();
-					tsconstPoint = tsdnode.getLocalCenter();
+					parentNode = (TSDNode)graph.getParent();
+					parentCenter = parentNode.getLocalCenter();
 				}
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph2);
+				SpacingSettings spacing = this.options.GetGraphData(graph);
 				List sourceNodes = spacing.SourceNodes();
 				if (sourceNodes != null && !sourceNodes.isEmpty())
 				{
-					tsdgraph.emptyTopology();
+					scratchGraph.emptyTopology();
 					map.clear();
 					fixedConnectors.clear();
-					synofenConstraintManager.clear();
-					NodeSet eo = new NodeSet(sourceNodes);
-					Iterator iterator = tsdgraph2.nodes().iterator();
+					scratchConstraints.clear();
+					NodeSet sourceSet = new NodeSet(sourceNodes);
+					Iterator iterator = graph.nodes().iterator();
 					while (iterator.hasNext())
 					{
-						TSDNode tsdnode2 = (TSDNode)iterator.next();
-						TSDNode tsdnode3 = (TSDNode)tsdgraph.addNode();
-						tsdnode3.setLocalBounds(tsdnode2.getLocalBounds());
+						TSDNode original = (TSDNode)iterator.next();
+						TSDNode copy = (TSDNode)scratchGraph.addNode();
+						copy.setLocalBounds(original.getLocalBounds());
 						// The map holds copy↔original for nodes, connectors and edges in both
 						// directions. It is cleared for every graph.
-						map.put(tsdnode2, tsdnode3);
-						map.put(tsdnode3, tsdnode2);
-						Iterator iterator2 = tsdnode2.connectors().iterator();
-						while (iterator2.hasNext())
+						map.put(original, copy);
+						map.put(copy, original);
+						Iterator connectorIterator = original.connectors().iterator();
+						while (connectorIterator.hasNext())
 						{
-							TSConnector tsconnector = (TSConnector)iterator2.next();
-							TSConnector tsconnector2 = tsdnode3.addConnector();
-							tsconnector2.setProportionalXOffset(tsconnector.getProportionalXOffset());
-							tsconnector2.setProportionalYOffset(tsconnector.getProportionalYOffset());
-							tsconnector2.setConstantXOffset(tsconnector.getConstantXOffset());
-							tsconnector2.setConstantYOffset(tsconnector.getConstantYOffset());
-							if (spacing.FixedNodes().contains(tsconnector))
+							TSConnector originalConnector = (TSConnector)connectorIterator.next();
+							TSConnector copyConnector = copy.addConnector();
+							copyConnector.setProportionalXOffset(originalConnector.getProportionalXOffset());
+							copyConnector.setProportionalYOffset(originalConnector.getProportionalYOffset());
+							copyConnector.setConstantXOffset(originalConnector.getConstantXOffset());
+							copyConnector.setConstantYOffset(originalConnector.getConstantYOffset());
+							if (spacing.FixedNodes().contains(originalConnector))
 							{
-								fixedConnectors.add(tsconnector2);
+								fixedConnectors.add(copyConnector);
 							}
-							map.put(tsconnector, tsconnector2);
-							map.put(tsconnector2, tsconnector);
+							map.put(originalConnector, copyConnector);
+							map.put(copyConnector, originalConnector);
 						}
 						// Every node except the source nodes is pinned at its current center, so
 						// the temporary layout only moves source nodes.
-						if (!eo.contains(tsdnode2))
+						if (!sourceSet.contains(original))
 						{
-							TSPointFixedRegionConstraint tspointFixedRegionConstraint = new TSPointFixedRegionConstraint();
-							tspointFixedRegionConstraint.setNode(tsdnode3);
-							tspointFixedRegionConstraint.setCenter(tsdnode3.getLocalCenterX(), tsdnode3.getLocalCenterY());
-							synofenConstraintManager.addConstraint(tspointFixedRegionConstraint);
+							TSPointFixedRegionConstraint pin = new TSPointFixedRegionConstraint();
+							pin.setNode(copy);
+							pin.setCenter(copy.getLocalCenterX(), copy.getLocalCenterY());
+							scratchConstraints.addConstraint(pin);
 						}
 					}
-					Iterator iterator3 = tsdgraph2.edges().iterator();
-					while (iterator3.hasNext())
+					Iterator edgeIterator = graph.edges().iterator();
+					while (edgeIterator.hasNext())
 					{
-						TSDEdge tsdedge = (TSDEdge)iterator3.next();
-						TSDNode tsdnode4 = (TSDNode)map.get(tsdedge.getSourceNode());
-						TSDNode tsdnode5 = (TSDNode)map.get(tsdedge.getTargetNode());
-						TSDEdge tsdedge2 = (TSDEdge)tsdgraph.addEdge(tsdnode4, tsdnode5);
-						if (tsdedge.getSourceConnector() != null)
+						TSDEdge originalEdge = (TSDEdge)edgeIterator.next();
+						TSDNode sourceCopy = (TSDNode)map.get(originalEdge.getSourceNode());
+						TSDNode targetCopy = (TSDNode)map.get(originalEdge.getTargetNode());
+						TSDEdge copyEdge = (TSDEdge)scratchGraph.addEdge(sourceCopy, targetCopy);
+						if (originalEdge.getSourceConnector() != null)
 						{
-							tsdedge2.setSourceConnector((TSConnector)map.get(tsdedge.getSourceConnector()));
+							copyEdge.setSourceConnector((TSConnector)map.get(originalEdge.getSourceConnector()));
 						}
-						if (tsdedge.getTargetConnector() != null)
+						if (originalEdge.getTargetConnector() != null)
 						{
-							tsdedge2.setTargetConnector((TSConnector)map.get(tsdedge.getTargetConnector()));
+							copyEdge.setTargetConnector((TSConnector)map.get(originalEdge.getTargetConnector()));
 						}
-						map.put(tsdedge, tsdedge2);
-						map.put(tsdedge2, tsdedge);
+						map.put(originalEdge, copyEdge);
+						map.put(copyEdge, originalEdge);
 					}
 					layout.c();
-					iterator3 = tsdgraph2.nodes().iterator();
-					while (iterator3.hasNext())
+					edgeIterator = graph.nodes().iterator();
+					while (edgeIterator.hasNext())
 					{
-						TSDNode tsdnode6 = (TSDNode)iterator3.next();
-						if (eo.contains(tsdnode6))
+						TSDNode sourceNode = (TSDNode)edgeIterator.next();
+						if (sourceSet.contains(sourceNode))
 						{
-							TSDNode tsdnode5 = (TSDNode)map.get(tsdnode6);
-							tsdnode6.setLocalCenter(tsdnode5.getLocalCenter());
+							TSDNode placedCopy = (TSDNode)map.get(sourceNode);
+							sourceNode.setLocalCenter(placedCopy.getLocalCenter());
 						}
 					}
-					tsdgraph2.updateBounds();
-					if (tsdnode != null)
+					graph.updateBounds();
+					if (parentNode != null)
 					{
-						tsdnode.setLocalCenter(tsconstPoint);
+						parentNode.setLocalCenter(parentCenter);
 					}
 				}
 				else
 				{
-					tsdgraph2.updateBounds();
+					graph.updateBounds();
 				}
 			}
 		}
@@ -671,48 +671,48 @@ namespace com.soldetro.common
 			Iterator graphIterator = this.graphs.iterator();
 			while (graphIterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)graphIterator.next();
-				TSConstraintManager tsconstraintManager = this.options.GetGraphData(tsdgraph).ConstraintManager();
-				Iterator iterator = tsconstraintManager.getConstraints().iterator();
+				TSDGraph graph = (TSDGraph)graphIterator.next();
+				TSConstraintManager constraintManager = this.options.GetGraphData(graph).ConstraintManager();
+				Iterator iterator = constraintManager.getConstraints().iterator();
 				while (iterator.hasNext())
 				{
-					TSConstraint tsconstraint = (TSConstraint)iterator.next();
-					if (tsconstraint is TSRouteConstraint)
+					TSConstraint constraint = (TSConstraint)iterator.next();
+					if (constraint is TSRouteConstraint)
 					{
-						TSRouteConstraint routeConstraint = (TSRouteConstraint)tsconstraint;
-						TSDEdge tsdedge = (TSDEdge)routeConstraint.getEdge();
-						TSDGraph tsdgraph2 = (TSDGraph)tsdedge.getTransformGraph();
-						List list = this.GetRouteConstraints(tsdgraph2);
-						list.add(routeConstraint);
-						if (!tsdedge.isIntergraphEdge())
+						TSRouteConstraint routeConstraint = (TSRouteConstraint)constraint;
+						TSDEdge routedEdge = (TSDEdge)routeConstraint.getEdge();
+						TSDGraph transformGraph = (TSDGraph)routedEdge.getTransformGraph();
+						List routeConstraints = this.GetRouteConstraints(transformGraph);
+						routeConstraints.add(routeConstraint);
+						if (!routedEdge.isIntergraphEdge())
 						{
 							// Records the straight-line midpoint before the edge is removed, so
 							// that RestoreRouteConstraints can shift its bends by however far the
 							// endpoints moved. Intergraph edges get no midpoint and are never
 							// shifted there.
-							double num = (tsdedge.getLocalSourceCenter().getX() + tsdedge.getLocalTargetCenter().getX()) / 2.0;
-							double num2 = (tsdedge.getLocalSourceCenter().getY() + tsdedge.getLocalTargetCenter().getY()) / 2.0;
-							this.routeMidpoints.put(tsdedge, new TSPoint(num, num2));
+							double midX = (routedEdge.getLocalSourceCenter().getX() + routedEdge.getLocalTargetCenter().getX()) / 2.0;
+							double midY = (routedEdge.getLocalSourceCenter().getY() + routedEdge.getLocalTargetCenter().getY()) / 2.0;
+							this.routeMidpoints.put(routedEdge, new TSPoint(midX, midY));
 						}
-						List list2 = this.GetRouteEdges(tsdgraph2);
-						TSDNode tsdnode = (TSDNode)tsdedge.getSourceNode();
+						List routeEdges = this.GetRouteEdges(transformGraph);
+						TSDNode previous = (TSDNode)routedEdge.getSourceNode();
 						// The constrained edge is removed from the manager and replaced by a chain
 						// of edges through each route node in order. For a route A→B with nodes
 						// [X,Y], the chain is A→X, X→Y, Y→B. The chain lives in routeEdgesByGraph
 						// until RestoreRouteConstraints discards it and reinserts the original
 						// edge.
-						this.graphManager.remove(tsdedge);
-						Iterator iterator2 = routeConstraint.getNodeList().iterator();
-						while (iterator2.hasNext())
+						this.graphManager.remove(routedEdge);
+						Iterator routeNodeIterator = routeConstraint.getNodeList().iterator();
+						while (routeNodeIterator.hasNext())
 						{
-							TSDNode tsdnode2 = (TSDNode)iterator2.next();
-							list2.add(this.graphManager.addEdge(tsdnode, tsdnode2));
-							tsdnode = tsdnode2;
+							TSDNode routeNode = (TSDNode)routeNodeIterator.next();
+							routeEdges.add(this.graphManager.addEdge(previous, routeNode));
+							previous = routeNode;
 						}
-						list2.add(this.graphManager.addEdge(tsdnode, tsdedge.getTargetNode()));
-						// Marked fulfilled so that ApplyConstraints later hands the node list to
+						routeEdges.add(this.graphManager.addEdge(previous, routedEdge.getTargetNode()));
+						// Marked fulfilled so that ApplyConstraints later hands the node routeConstraints to
 						// the router as a fixed edge route.
-						tsconstraint.setFulfilled(true);
+						constraint.setFulfilled(true);
 					}
 				}
 			}
@@ -721,22 +721,22 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BuildGroupGraphs()
 		{
-			TSArrayList tsarrayList = new TSArrayList(this.graphs.size());
+			TSArrayList ordered = new TSArrayList(this.graphs.size());
 			this.groupGraphs.clear();
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
-				List list = this.CreateGroupGraphs(tsdgraph);
-				tsarrayList.addAll(list);
-				tsarrayList.add(tsdgraph);
-				this.groupGraphs.addAll(list);
+				TSDGraph graph = (TSDGraph)listIterator.previous();
+				List groupGraphs = this.CreateGroupGraphs(graph);
+				ordered.addAll(groupGraphs);
+				ordered.add(graph);
+				this.groupGraphs.addAll(groupGraphs);
 			}
 			// Each level contributes its group subgraphs before itself. After the reversal, every
 			// graph precedes the group graphs created from it. Backward walks therefore reach the
 			// innermost group graphs first and this.graphs.get(0) last.
-			Collections.reverse(tsarrayList);
-			this.graphs = tsarrayList;
+			Collections.reverse(ordered);
+			this.graphs = ordered;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -746,7 +746,7 @@ namespace com.soldetro.common
 			this.sourceConnectors.clear();
 			this.targetConnectors.clear();
 			this.groupNodeMap.clear();
-			Set set = this.GetIntergraphEndNodes();
+			Set endNodes = this.GetIntergraphEndNodes();
 			Iterator iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
@@ -755,7 +755,7 @@ namespace com.soldetro.common
 				// collapsed nodes for routing.
 				if (!this.options.GetGraphData(graph).GetAllowResize())
 				{
-					this.CollapseClusters(graph, set);
+					this.CollapseClusters(graph, endNodes);
 				}
 			}
 		}
@@ -763,15 +763,15 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Set GetIntergraphEndNodes()
 		{
-			NodeSet eo = new NodeSet();
+			NodeSet endNodes = new NodeSet();
 			Iterator iterator = this.graphManager.intergraphEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator.next();
-				eo.add(tsdedge.getSourceNode());
-				eo.add(tsdedge.getTargetNode());
+				TSDEdge edge = (TSDEdge)iterator.next();
+				endNodes.add(edge.getSourceNode());
+				endNodes.add(edge.getTargetNode());
 			}
-			return eo;
+			return endNodes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -795,10 +795,10 @@ namespace com.soldetro.common
 			Iterator iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)iterator.next();
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
+				TSDGraph member = (TSDGraph)iterator.next();
+				SpacingSettings spacing = this.options.GetGraphData(member);
 				LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings();
-				constraintSettings.Graph(tsdgraph);
+				constraintSettings.Graph(member);
 				constraintSettings.EdgeSpacing(spacing.EdgeSpacing());
 				constraintSettings.NodeSpacing(spacing.NodeSpacing());
 				constraintSettings.Rotated(spacing.Rotated());
@@ -809,8 +809,8 @@ namespace com.soldetro.common
 				constraintSettings.FixedNodes(spacing.FixedNodes());
 				constraintSettings.ConstraintManager(spacing.ConstraintManager());
 				constraintSettings.SetNodeSpacing(spacing.GetMinWidth());
-				drawingSettings.SetStyle(tsdgraph, constraintSettings);
-				if (tsdgraph == this.graphManager.getMainDisplayGraph())
+				drawingSettings.SetStyle(member, constraintSettings);
+				if (member == this.graphManager.getMainDisplayGraph())
 				{
 					constraintSettings.Offset(this.options.Offset());
 					constraintSettings.Scale(this.options.Scale());
@@ -832,31 +832,31 @@ namespace com.soldetro.common
 			ConnectorOrderLayout connectorLayout = new ConnectorOrderLayout();
 			EdgeRouteCache routeCache = new EdgeRouteCache();
 			this.ConfigureRoutingSettings(routeCache);
-			int num = 0;
-			int num2 = 0;
+			int hasLabels = 0;
+			int passCount = 0;
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
-				TSDGraph tsdgraph = (TSDGraph)listIterator.previous();
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
-				List list = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(tsdgraph);
-				list.addAll(tsdgraph.edges());
-				Iterator iterator = list.iterator();
+				TSDGraph member = (TSDGraph)listIterator.previous();
+				SpacingSettings spacing = this.options.GetGraphData(member);
+				List edges = TSCommonGraphLayoutHelper.getOwnedIntergraphEdges(member);
+				edges.addAll(member.edges());
+				Iterator iterator = edges.iterator();
 				while (iterator.hasNext())
 				{
-					TSDEdge tsdedge = (TSDEdge)iterator.next();
-					routeCache.SetEdgeWeight(tsdedge, spacing.GetEdgeWeight(tsdedge));
-					routeCache.SetEdgeCost(tsdedge, spacing.GetEdgeCost(tsdedge));
+					TSDEdge edge = (TSDEdge)iterator.next();
+					routeCache.SetEdgeWeight(edge, spacing.GetEdgeWeight(edge));
+					routeCache.SetEdgeCost(edge, spacing.GetEdgeCost(edge));
 				}
-				// num is a boolean flag: 1 if any graph or owned edge has labels. Label placement
+				// hasLabels is a boolean flag: 1 if any graph or owned edge has labels. Label placement
 				// runs only when the options are active and a label exists.
-				num |= ((tsdgraph.numberOfLabels() > 0) ? 1 : 0);
-				num |= ((TSCommonGraphLayoutHelper.getEdgeLabels(list).size() > 0) ? 1 : 0);
+				hasLabels |= ((member.numberOfLabels() > 0) ? 1 : 0);
+				hasLabels |= ((TSCommonGraphLayoutHelper.getEdgeLabels(edges).size() > 0) ? 1 : 0);
 				// The router uses the largest pass count requested by any graph.
-				num2 = Math.max(num2, spacing.PassCount());
+				passCount = Math.max(passCount, spacing.PassCount());
 			}
-			routeCache.PassCount(num2);
-			bool labeling = this.options.IsActive() && num != 0;
+			routeCache.PassCount(passCount);
+			bool labeling = this.options.IsActive() && hasLabels != 0;
 			routeCache.SetSnapped(!this.options.Rotated());
 			// Balancing and reversal are turned off in the router only when the registry will do
 			// label placement. The registry then sets both itself.
@@ -870,8 +870,8 @@ namespace com.soldetro.common
 				Iterator graphIterator = this.graphs.iterator();
 				while (graphIterator.hasNext())
 				{
-					TSDGraph tsdgraph2 = (TSDGraph)graphIterator.next();
-					routeCache.AddEdges(tsdgraph2.edges());
+					TSDGraph routedGraph = (TSDGraph)graphIterator.next();
+					routeCache.AddEdges(routedGraph.edges());
 				}
 				routeCache.AddEdges(TSCommonGraphLayoutHelper.getIntergraphEdgeList(this.layoutGraphs));
 			}
@@ -895,24 +895,24 @@ namespace com.soldetro.common
 			}
 			// Bit set of non-empty contact groups, matching the codes above: A=1, B=2, C=4, D=8.
 			// Example: only A and D populated gives 9.
-			int num3 = 0;
+			int contactGroups = 0;
 			if (!this.options.NodeGroupA().isEmpty())
 			{
-				num3 |= 1;
+				contactGroups |= 1;
 			}
 			if (!this.options.NodeGroupB().isEmpty())
 			{
-				num3 |= 2;
+				contactGroups |= 2;
 			}
 			if (!this.options.NodeGroupC().isEmpty())
 			{
-				num3 |= 4;
+				contactGroups |= 4;
 			}
 			if (!this.options.NodeGroupD().isEmpty())
 			{
-				num3 |= 8;
+				contactGroups |= 8;
 			}
-			routeCache.SetMode(num3);
+			routeCache.SetMode(contactGroups);
 			if (labeling)
 			{
 				GraphRegistry registry = new GraphRegistry();
@@ -924,11 +924,11 @@ namespace com.soldetro.common
 				ListIterator listIterator2 = this.graphs.listIterator(this.graphs.size());
 				while (listIterator2.hasPrevious())
 				{
-					TSDGraph tsdgraph3 = (TSDGraph)listIterator2.previous();
-					registry.SetData(tsdgraph3, this.options.GetGraphData(tsdgraph3).Options());
-					if (this.options.GetGraphData(tsdgraph3).IsCompact())
+					TSDGraph labelGraph = (TSDGraph)listIterator2.previous();
+					registry.SetData(labelGraph, this.options.GetGraphData(labelGraph).Options());
+					if (this.options.GetGraphData(labelGraph).IsCompact())
 					{
-						registry.AddDirectGraph(tsdgraph3);
+						registry.AddDirectGraph(labelGraph);
 					}
 				}
 				registry.SetBalanced(true);
@@ -952,14 +952,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Set GetFixedObjects()
 		{
-			NodeSet eo = new NodeSet();
+			NodeSet fixedObjects = new NodeSet();
 			Iterator iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)iterator.next();
-				eo.addAll(this.options.GetGraphData(tsdgraph).FixedNodes());
+				TSDGraph graph = (TSDGraph)iterator.next();
+				fixedObjects.addAll(this.options.GetGraphData(graph).FixedNodes());
 			}
-			return eo;
+			return fixedObjects;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -980,12 +980,12 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RemoveContactConstraints()
 		{
-			TSConstraintManager tsconstraintManager = this.options.GetGraphData(this.GetGraph()).ConstraintManager();
+			TSConstraintManager constraintManager = this.options.GetGraphData(this.GetGraph()).ConstraintManager();
 			Iterator iterator = this.contactConstraints.iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint tsconstraint = (TSConstraint)iterator.next();
-				tsconstraintManager.removeConstraint(tsconstraint);
+				TSConstraint constraint = (TSConstraint)iterator.next();
+				constraintManager.removeConstraint(constraint);
 			}
 		}
 
