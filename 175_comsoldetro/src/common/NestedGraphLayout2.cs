@@ -992,43 +992,43 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SimplifyRoute(TSRouteConstraint routeConstraint)
 		{
-			List list = new NodeList(routeConstraint.getNodeList());
+			List routeNodes = new NodeList(routeConstraint.getNodeList());
 			routeConstraint.clear();
-			TSDNode tsdnode = (TSDNode)routeConstraint.getEdge().getSourceNode();
-			Iterator iterator = list.iterator();
+			TSDNode previous = (TSDNode)routeConstraint.getEdge().getSourceNode();
+			Iterator iterator = routeNodes.iterator();
 			while (iterator.hasNext())
 			{
 				TSDNode routeNode = (TSDNode)iterator.next();
 				// Route nodes that are the expanded parent of the previous node are dropped,
 				// walking forward from the source. The backward pass does the same from the
 				// target.
-				if (routeNode != tsdnode && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode.getOwnerGraph(), tsdnode) == routeNode)
+				if (routeNode != previous && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode.getOwnerGraph(), previous) == routeNode)
 				{
 					iterator.remove();
 				}
 				else
 				{
-					tsdnode = routeNode;
+					previous = routeNode;
 				}
 			}
-			TSDNode tsdnode2 = (TSDNode)routeConstraint.getEdge().getTargetNode();
-			ListIterator listIterator = list.listIterator(list.size());
+			TSDNode next = (TSDNode)routeConstraint.getEdge().getTargetNode();
+			ListIterator listIterator = routeNodes.listIterator(routeNodes.size());
 			while (listIterator.hasPrevious())
 			{
 				TSDNode routeNode2 = (TSDNode)listIterator.previous();
-				if (routeNode2 != tsdnode2 && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode2.getOwnerGraph(), tsdnode2) == routeNode2)
+				if (routeNode2 != next && TSNestingManager.getExpandedParentOf((TSDGraph)routeNode2.getOwnerGraph(), next) == routeNode2)
 				{
 					listIterator.remove();
 				}
 				else
 				{
-					tsdnode2 = routeNode2;
+					next = routeNode2;
 				}
 			}
-			Iterator iterator2 = list.iterator();
-			while (iterator2.hasNext())
+			Iterator addIterator = routeNodes.iterator();
+			while (addIterator.hasNext())
 			{
-				routeConstraint.addNode((TSDNode)iterator2.next());
+				routeConstraint.addNode((TSDNode)addIterator.next());
 			}
 		}
 
@@ -1041,12 +1041,12 @@ namespace com.soldetro.common
 			Iterator iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
-				TSDGraph tsdgraph = (TSDGraph)iterator.next();
-				SpacingSettings spacing = this.options.GetGraphData(tsdgraph);
-				settings.SetGraphSpacing(tsdgraph, spacing.GetMinWidth());
-				settings.SetGraphPadding(tsdgraph, spacing.GetMinHeight());
-				settings.SetGraphMargin(tsdgraph, spacing.GetVerticalGap());
-				settings.SetGraphScale(tsdgraph, spacing.GetHorizontalGap());
+				TSDGraph graph = (TSDGraph)iterator.next();
+				SpacingSettings spacing = this.options.GetGraphData(graph);
+				settings.SetGraphSpacing(graph, spacing.GetMinWidth());
+				settings.SetGraphPadding(graph, spacing.GetMinHeight());
+				settings.SetGraphMargin(graph, spacing.GetVerticalGap());
+				settings.SetGraphScale(graph, spacing.GetHorizontalGap());
 			}
 			settings.NodeGroupA(this.options.NodeGroupA());
 			settings.NodeGroupB(this.options.NodeGroupB());
@@ -1071,48 +1071,48 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ExtendOpenGroups(List groups, Set usedNodes)
 		{
-			TSHashMap tshashMap = new TSHashMap();
-			TSNoDuplicateList tsnoDuplicateList = new TSNoDuplicateList();
+			TSHashMap groupEdgeCounts = new TSHashMap();
+			TSNoDuplicateList candidates = new TSNoDuplicateList();
 			Iterator iterator = groups.iterator();
 			while (iterator.hasNext())
 			{
-				List list = (List)iterator.next();
-				tshashMap.clear();
-				tsnoDuplicateList.clear();
-				Iterator iterator2 = list.iterator();
-				while (iterator2.hasNext())
+				List group = (List)iterator.next();
+				groupEdgeCounts.clear();
+				candidates.clear();
+				Iterator nodeIterator = group.iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)iterator2.next();
-					Iterator iterator3 = tsdnode.outAndInEdgeIterator();
-					while (iterator3.hasNext())
+					TSDNode node = (TSDNode)nodeIterator.next();
+					Iterator edgeIterator = node.outAndInEdgeIterator();
+					while (edgeIterator.hasNext())
 					{
-						TSDEdge tsdedge = (TSDEdge)iterator3.next();
-						TSDNode tsdnode2 = (TSDNode)tsdedge.getOtherNode(tsdnode);
-						if (!usedNodes.contains(tsdnode2))
+						TSDEdge edge = (TSDEdge)edgeIterator.next();
+						TSDNode neighbour = (TSDNode)edge.getOtherNode(node);
+						if (!usedNodes.contains(neighbour))
 						{
-							java.lang.Integer integer = (java.lang.Integer)tshashMap.get(tsdnode2);
-							if (integer == null)
+							java.lang.Integer count = (java.lang.Integer)groupEdgeCounts.get(neighbour);
+							if (count == null)
 							{
-								integer = new java.lang.Integer(0);
+								count = new java.lang.Integer(0);
 							}
-							tshashMap.put(tsdnode2, new java.lang.Integer(integer.intValue() + 1));
-							tsnoDuplicateList.add(tsdnode2);
+							groupEdgeCounts.put(neighbour, new java.lang.Integer(count.intValue() + 1));
+							candidates.add(neighbour);
 						}
 					}
 				}
-				iterator2 = tsnoDuplicateList.iterator();
-				while (iterator2.hasNext())
+				nodeIterator = candidates.iterator();
+				while (nodeIterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)iterator2.next();
-					int num = ((java.lang.Integer)tshashMap.get(tsdnode)).intValue();
+					TSDNode node = (TSDNode)nodeIterator.next();
+					int edgesToGroup = ((java.lang.Integer)groupEdgeCounts.get(node)).intValue();
 					// A node joins an open group only when more than 60% of its edges reach that
 					// group. Example: degree 5 with 4 such edges gives 4 > 3.0, so it joins; 3
 					// edges would not. Contact nodes are never pulled in, and a node already used
 					// by one group cannot join a later one.
-					if (num > 0.6 * tsdnode.degree() && !this.IsContactNode(tsdnode))
+					if (edgesToGroup > 0.6 * node.degree() && !this.IsContactNode(node))
 					{
-						list.add(tsdnode);
-						usedNodes.add(tsdnode);
+						group.add(node);
+						usedNodes.add(node);
 					}
 				}
 			}
@@ -1121,12 +1121,12 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double ClampConnectorX(TSConnector connector, double num)
 		{
-			TSDGraph tsdgraph = (TSDGraph)connector.getOwnerGraph();
+			TSDGraph graph = (TSDGraph)connector.getOwnerGraph();
 			// Clamping applies only when the connector lies strictly inside its graph
 			// horizontally. Otherwise its current center is kept.
-			if (connector.getLeft() > tsdgraph.getLeft() && connector.getRight() < tsdgraph.getRight())
+			if (connector.getLeft() > graph.getLeft() && connector.getRight() < graph.getRight())
 			{
-				num = Math.max(tsdgraph.getLeft() + connector.getWidth() / 2.0, Math.min(tsdgraph.getRight() - connector.getWidth() / 2.0, num));
+				num = Math.max(graph.getLeft() + connector.getWidth() / 2.0, Math.min(graph.getRight() - connector.getWidth() / 2.0, num));
 			}
 			else
 			{
@@ -1138,11 +1138,11 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double ClampConnectorY(TSConnector connector, double num)
 		{
-			TSDGraph tsdgraph = (TSDGraph)connector.getOwnerGraph();
+			TSDGraph graph = (TSDGraph)connector.getOwnerGraph();
 			// Same rule vertically.
-			if (connector.getBottom() > tsdgraph.getBottom() && connector.getTop() < tsdgraph.getTop())
+			if (connector.getBottom() > graph.getBottom() && connector.getTop() < graph.getTop())
 			{
-				num = Math.max(tsdgraph.getBottom() + connector.getHeight() / 2.0, Math.min(tsdgraph.getTop() - connector.getHeight() / 2.0, num));
+				num = Math.max(graph.getBottom() + connector.getHeight() / 2.0, Math.min(graph.getTop() - connector.getHeight() / 2.0, num));
 			}
 			else
 			{
@@ -1156,72 +1156,72 @@ namespace com.soldetro.common
 		{
 			if (edge.getSourceConnector() == null)
 			{
-				List list = edge.pathNodes();
+				List sourceBends = edge.pathNodes();
 				TSConstRect bounds = ((TSDNode)edge.getSourceNode()).getBounds();
-				int num = this.CountPathNodesInside(list, bounds);
-				TSConstPoint tsconstPoint;
-				if (num < list.size())
+				int insideCount = this.CountPathNodesInside(sourceBends, bounds);
+				TSConstPoint firstOutside;
+				if (insideCount < sourceBends.size())
 				{
-					tsconstPoint = ((TSPNode)list.get(num)).getCenter();
+					firstOutside = ((TSPNode)sourceBends.get(insideCount)).getCenter();
 				}
 				else
 				{
-					tsconstPoint = edge.getTargetPoint();
+					firstOutside = edge.getTargetPoint();
 				}
-				TSConstPoint tsconstPoint2;
-				if (num > 0)
+				TSConstPoint lastInside;
+				if (insideCount > 0)
 				{
-					tsconstPoint2 = ((TSPNode)list.get(num - 1)).getCenter();
+					lastInside = ((TSPNode)sourceBends.get(insideCount - 1)).getCenter();
 				}
 				else
 				{
-					tsconstPoint2 = edge.getSourcePoint();
+					lastInside = edge.getSourcePoint();
 				}
-				TSConstPoint tsconstPoint3 = bounds.intersection(tsconstPoint2.getX(), tsconstPoint2.getY(), tsconstPoint.getX(), tsconstPoint.getY());
-				if (tsconstPoint3 != null)
+				TSConstPoint crossing = bounds.intersection(lastInside.getX(), lastInside.getY(), firstOutside.getX(), firstOutside.getY());
+				if (crossing != null)
 				{
 					// Bends before the crossing lie inside the node and are discarded.
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < insideCount; i++)
 					{
-						edge.discard((TSPNode)list.get(i));
+						edge.discard((TSPNode)sourceBends.get(i));
 					}
 					Set fixedObjects = this.options.GetGraphData((TSDGraph)edge.getSourceNode().getOwnerGraph()).FixedNodes();
-					TSCommonGraphLayoutHelper.setEndPointLocation(tsconstPoint3.getX() - bounds.getCenterX(), tsconstPoint3.getY() - bounds.getCenterY(), true, edge, fixedObjects, false);
+					TSCommonGraphLayoutHelper.setEndPointLocation(crossing.getX() - bounds.getCenterX(), crossing.getY() - bounds.getCenterY(), true, edge, fixedObjects, false);
 				}
 			}
 			if (edge.getTargetConnector() == null)
 			{
-				List list2 = edge.pathNodes();
-				Collections.reverse(list2);
+				List targetBends = edge.pathNodes();
+				Collections.reverse(targetBends);
 				TSConstRect bounds2 = ((TSDNode)edge.getTargetNode()).getBounds();
-				int num2 = this.CountPathNodesInside(list2, bounds2);
-				TSConstPoint tsconstPoint;
-				if (num2 < list2.size())
+				int insideCount = this.CountPathNodesInside(targetBends, bounds2);
+				TSConstPoint firstOutside;
+				if (insideCount < targetBends.size())
 				{
-					tsconstPoint = ((TSPNode)list2.get(num2)).getCenter();
+					firstOutside = ((TSPNode)targetBends.get(insideCount)).getCenter();
 				}
 				else
 				{
-					tsconstPoint = edge.getSourcePoint();
+					firstOutside = edge.getSourcePoint();
 				}
-				TSConstPoint tsconstPoint2;
-				if (num2 > 0)
+				TSConstPoint lastInside;
+				if (insideCount > 0)
 				{
-					tsconstPoint2 = ((TSPNode)list2.get(num2 - 1)).getCenter();
+					lastInside = ((TSPNode)targetBends.get(insideCount - 1)).getCenter();
 				}
 				else
 				{
-					tsconstPoint2 = edge.getTargetPoint();
+					lastInside = edge.getTargetPoint();
 				}
-				TSConstPoint tsconstPoint4 = bounds2.intersection(tsconstPoint2.getX(), tsconstPoint2.getY(), tsconstPoint.getX(), tsconstPoint.getY());
-				if (tsconstPoint4 != null)
+				TSConstPoint crossing = bounds2.intersection(lastInside.getX(), lastInside.getY(), firstOutside.getX(), firstOutside.getY());
+				if (crossing != null)
 				{
-					for (int j = 0; j < num2; j++)
+					for (int j = 0; j < insideCount; j++)
 					{
-						edge.discard((TSPNode)list2.get(j));
+						edge.discard((TSPNode)targetBends.get(j));
 					}
 					Set fixedObjects2 = this.options.GetGraphData((TSDGraph)edge.getTargetNode().getOwnerGraph()).FixedNodes();
-					TSCommonGraphLayoutHelper.setEndPointLocation(tsconstPoint4.getX() - bounds2.getCenterX(), tsconstPoint4.getY() - bounds2.getCenterY(), false, edge, fixedObjects2, false);
+					TSCommonGraphLayoutHelper.setEndPointLocation(crossing.getX() - bounds2.getCenterX(), crossing.getY() - bounds2.getCenterY(), false, edge, fixedObjects2, false);
 				}
 			}
 		}
@@ -1231,75 +1231,75 @@ namespace com.soldetro.common
 		{
 			// Counts the leading path nodes inside rect and stops at the first one outside. An
 			// empty list gives 0.
-			int num = 0;
-			int num2 = 0;
+			int count = 0;
+			int stopped = 0;
 			if (!list.isEmpty())
 			{
 				Iterator iterator = list.iterator();
-				while (iterator.hasNext() && num2 == 0)
+				while (iterator.hasNext() && stopped == 0)
 				{
 					TSConstPoint center = ((TSPNode)iterator.next()).getCenter();
 					if (!rect.contains(center.getX(), center.getY()))
 					{
-						num2 = 1;
+						stopped = 1;
 					}
 					else
 					{
-						num++;
+						count++;
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreRouteConstraints(TSDGraph graph)
 		{
-			List list = this.GetRouteEdges(graph);
-			Iterator iterator = list.iterator();
+			List routeEdges = this.GetRouteEdges(graph);
+			Iterator iterator = routeEdges.iterator();
 			while (iterator.hasNext())
 			{
 				TSDEdge routeEdge = (TSDEdge)iterator.next();
 				this.graphManager.discard(routeEdge);
 			}
-			List list2 = this.GetRouteConstraints(graph);
-			Iterator iterator2 = list2.iterator();
+			List routeConstraints = this.GetRouteConstraints(graph);
+			Iterator iterator2 = routeConstraints.iterator();
 			while (iterator2.hasNext())
 			{
-				TSRouteConstraint tsrouteConstraint = (TSRouteConstraint)iterator2.next();
-				TSDEdge tsdedge = (TSDEdge)tsrouteConstraint.getEdge();
-				TSConstRect localBounds = ((TSDGraph)tsdedge.getOwnerGraph()).getLocalBounds();
-				this.graphManager.insert(tsdedge);
-				if (!tsdedge.isIntergraphEdge())
+				TSRouteConstraint routeConstraint = (TSRouteConstraint)iterator2.next();
+				TSDEdge edge = (TSDEdge)routeConstraint.getEdge();
+				TSConstRect localBounds = ((TSDGraph)edge.getOwnerGraph()).getLocalBounds();
+				this.graphManager.insert(edge);
+				if (!edge.isIntergraphEdge())
 				{
-					double midX = (tsdedge.getLocalSourceCenter().getX() + tsdedge.getLocalTargetCenter().getX()) / 2.0;
-					double midY = (tsdedge.getLocalSourceCenter().getY() + tsdedge.getLocalTargetCenter().getY()) / 2.0;
-					TSPoint tsPoint = (TSPoint)this.routeMidpoints.get(tsdedge);
-					List list3 = new TSArrayList(tsdedge.numberOfPathNodes());
-					Iterator iterator3 = tsdedge.bendIterator();
+					double midX = (edge.getLocalSourceCenter().getX() + edge.getLocalTargetCenter().getX()) / 2.0;
+					double midY = (edge.getLocalSourceCenter().getY() + edge.getLocalTargetCenter().getY()) / 2.0;
+					TSPoint recordedMid = (TSPoint)this.routeMidpoints.get(edge);
+					List outsideBends = new TSArrayList(edge.numberOfPathNodes());
+					Iterator iterator3 = edge.bendIterator();
 					while (iterator3.hasNext())
 					{
-						TSPNode tspnode = (TSPNode)iterator3.next();
+						TSPNode pathNode = (TSPNode)iterator3.next();
 						// Shifts each bend by the distance the edge midpoint moved since the route
 						// edges replaced it. Example: recorded midpoint (10,10), current (30,15),
 						// so a bend at (5,5) goes to (25,20). Bends that would land outside the
 						// owner graph's local bounds are discarded rather than clipped.
-						double num = tspnode.getLocalCenterX() + midX - tsPoint.getX();
-						double num2 = tspnode.getLocalCenterY() + midY - tsPoint.getY();
-						if (localBounds.contains(num, num2))
+						double x = pathNode.getLocalCenterX() + midX - recordedMid.getX();
+						double y = pathNode.getLocalCenterY() + midY - recordedMid.getY();
+						if (localBounds.contains(x, y))
 						{
-							tspnode.setLocalCenter(num, num2);
+							pathNode.setLocalCenter(x, y);
 						}
 						else
 						{
-							list3.add(tspnode);
+							outsideBends.add(pathNode);
 						}
 					}
-					iterator3 = list3.iterator();
+					iterator3 = outsideBends.iterator();
 					while (iterator3.hasNext())
 					{
 						TSPNode bend = (TSPNode)iterator3.next();
-						tsdedge.discard(bend);
+						edge.discard(bend);
 					}
 				}
 			}
@@ -1332,70 +1332,70 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSDGraph CreateGroupGraph(TSDGraph graph, List groupNodes)
 		{
-			TSNoDuplicateList tsnoDuplicateList = new TSNoDuplicateList();
+			TSNoDuplicateList memberEdges = new TSNoDuplicateList();
 			Iterator iterator = groupNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tsdnode = (TSDNode)iterator.next();
-				Iterator iterator2 = tsdnode.outAndInEdgeIterator();
-				while (iterator2.hasNext())
+				TSDNode member = (TSDNode)iterator.next();
+				Iterator edgeIterator = member.outAndInEdgeIterator();
+				while (edgeIterator.hasNext())
 				{
-					TSDEdge item = (TSDEdge)iterator2.next();
-					tsnoDuplicateList.add(item);
+					TSDEdge item = (TSDEdge)edgeIterator.next();
+					memberEdges.add(item);
 				}
 			}
 			// Member edges are removed before the nodes move and reinserted afterward through the
 			// manager. This lets the manager file each edge under its new owner graph, including
 			// edges that become intergraph edges.
-			iterator = tsnoDuplicateList.iterator();
+			iterator = memberEdges.iterator();
 			while (iterator.hasNext())
 			{
 				TSDEdge edge = (TSDEdge)iterator.next();
 				graph.remove(edge);
 			}
-			TSDGraph tsdgraph = (TSDGraph)this.graphManager.addGraph();
-			TSDNode tsdnode2 = (TSDNode)graph.addNode();
+			TSDGraph groupGraph = (TSDGraph)this.graphManager.addGraph();
+			TSDNode groupNode = (TSDNode)graph.addNode();
 			// Tiny margin and nesting spacing keep the group's parent node close to its members.
-			tsdgraph.getTailor().setMargin(0.01);
-			tsdgraph.getTailor().setNestedViewSpacing(0.01);
-			tsdnode2.setChildGraph(tsdgraph);
-			TSNestingManager.expand(tsdnode2);
-			tsdgraph.setGeometryChangeNotified(false);
+			groupGraph.getTailor().setMargin(0.01);
+			groupGraph.getTailor().setNestedViewSpacing(0.01);
+			groupNode.setChildGraph(groupGraph);
+			TSNestingManager.expand(groupNode);
+			groupGraph.setGeometryChangeNotified(false);
 			Iterator iterator3 = groupNodes.iterator();
 			while (iterator3.hasNext())
 			{
 				TSDNode node = (TSDNode)iterator3.next();
 				graph.remove(node);
-				tsdgraph.insert(node);
+				groupGraph.insert(node);
 			}
-			iterator3 = tsnoDuplicateList.iterator();
+			iterator3 = memberEdges.iterator();
 			while (iterator3.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator3.next();
-				this.graphManager.insert(tsdedge);
+				TSDEdge memberEdge = (TSDEdge)iterator3.next();
+				this.graphManager.insert(memberEdge);
 			}
-			tsdgraph.updateBounds();
-			return tsdgraph;
+			groupGraph.updateBounds();
+			return groupGraph;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CollapseClusters(TSDGraph graph, Set endNodes)
 		{
-			List list = this.FindClusters(graph, endNodes);
+			List clusters = this.FindClusters(graph, endNodes);
 			SpacingSettings spacing = this.options.GetGraphData(graph);
-			Iterator iterator = list.iterator();
+			Iterator iterator = clusters.iterator();
 			while (iterator.hasNext())
 			{
 				List cluster = (List)iterator.next();
-				TSDGraph tsdgraph = this.CollapseCluster(graph, cluster);
+				TSDGraph clusterGraph = this.CollapseCluster(graph, cluster);
 				SideNodeLayout sideLayout = new SideNodeLayout();
-				LayoutSpacing layoutSpacing = new LayoutSpacing(tsdgraph);
+				LayoutSpacing layoutSpacing = new LayoutSpacing(clusterGraph);
 				layoutSpacing.FixedNodes(spacing.FixedNodes());
 				layoutSpacing.SetSpacing(spacing.GetMinWidth());
 				layoutSpacing.SetMargin(spacing.GetMinHeight());
 				sideLayout.a(layoutSpacing);
 				sideLayout.c();
-				this.ResizeClusterNode(tsdgraph);
+				this.ResizeClusterNode(clusterGraph);
 			}
 		}
 
@@ -1415,63 +1415,63 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ExpandClusterNode(TSDNode clusterNode, TSDGraph clusterGraph)
 		{
-			TSDGraph tsdgraph = (TSDGraph)clusterNode.getOwnerGraph();
-			TSDNode tsdnode = this.FindHighestDegreeNode(clusterGraph.nodes());
+			TSDGraph ownerGraph = (TSDGraph)clusterNode.getOwnerGraph();
+			TSDNode hub = this.FindHighestDegreeNode(clusterGraph.nodes());
 			clusterGraph.setLocalCenter(clusterNode.getLocalCenter());
-			TSArrayList tsarrayList = new TSArrayList(clusterGraph.edges());
-			Iterator iterator = tsarrayList.iterator();
+			TSArrayList clusterEdges = new TSArrayList(clusterGraph.edges());
+			Iterator iterator = clusterEdges.iterator();
 			while (iterator.hasNext())
 			{
 				TSDEdge edge = (TSDEdge)iterator.next();
 				clusterGraph.remove(edge);
-				tsdgraph.insert(edge);
+				ownerGraph.insert(edge);
 			}
-			TSArrayList tsarrayList2 = new TSArrayList(clusterGraph.nodes());
-			Iterator iterator2 = tsarrayList2.iterator();
-			while (iterator2.hasNext())
+			TSArrayList clusterNodes = new TSArrayList(clusterGraph.nodes());
+			Iterator nodeIterator = clusterNodes.iterator();
+			while (nodeIterator.hasNext())
 			{
-				TSDNode node = (TSDNode)iterator2.next();
+				TSDNode node = (TSDNode)nodeIterator.next();
 				clusterGraph.remove(node);
-				tsdgraph.insert(node);
+				ownerGraph.insert(node);
 			}
-			TSArrayList tsarrayList3 = new TSArrayList(clusterNode.inEdges());
-			TSArrayList tsarrayList4 = new TSArrayList(clusterNode.outEdges());
+			TSArrayList incomingEdges = new TSArrayList(clusterNode.inEdges());
+			TSArrayList outgoingEdges = new TSArrayList(clusterNode.outEdges());
 			// Intergraph edges under the anchor graph are not among in/out edges, but they were
 			// redirected to the cluster node, so they are reattached too.
-			Iterator iterator3 = clusterNode.disconnectedEdges().iterator();
-			while (iterator3.hasNext())
+			Iterator edgeIterator = clusterNode.disconnectedEdges().iterator();
+			while (edgeIterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator3.next();
-				if (tsdedge.isIntergraphEdge() && tsdedge.isUnderAnchorGraph())
+				TSDEdge redirected = (TSDEdge)edgeIterator.next();
+				if (redirected.isIntergraphEdge() && redirected.isUnderAnchorGraph())
 				{
-					if (tsdedge.getSourceNode() == clusterNode)
+					if (redirected.getSourceNode() == clusterNode)
 					{
-						tsarrayList4.add(tsdedge);
+						outgoingEdges.add(redirected);
 					}
 					else
 					{
-						tsarrayList3.add(tsdedge);
+						incomingEdges.add(redirected);
 					}
 				}
 			}
-			iterator3 = tsarrayList3.iterator();
-			while (iterator3.hasNext())
+			edgeIterator = incomingEdges.iterator();
+			while (edgeIterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator3.next();
+				TSDEdge redirected = (TSDEdge)edgeIterator.next();
 				// Edges go to the highest-degree node of the expanded graph, which is not
 				// necessarily the same node they came from. Null entries in targetConnectors leave
 				// the edge with no connector.
-				tsdedge.setTargetNode(tsdnode);
-				tsdedge.setTargetConnector((TSConnector)this.targetConnectors.get(tsdedge));
+				redirected.setTargetNode(hub);
+				redirected.setTargetConnector((TSConnector)this.targetConnectors.get(redirected));
 			}
-			iterator3 = tsarrayList4.iterator();
-			while (iterator3.hasNext())
+			edgeIterator = outgoingEdges.iterator();
+			while (edgeIterator.hasNext())
 			{
-				TSDEdge tsdedge2 = (TSDEdge)iterator3.next();
-				tsdedge2.setSourceNode(tsdnode);
-				tsdedge2.setSourceConnector((TSConnector)this.sourceConnectors.get(tsdedge2));
+				TSDEdge outgoingEdge = (TSDEdge)edgeIterator.next();
+				outgoingEdge.setSourceNode(hub);
+				outgoingEdge.setSourceConnector((TSConnector)this.sourceConnectors.get(outgoingEdge));
 			}
-			tsdgraph.discard(clusterNode);
+			ownerGraph.discard(clusterNode);
 			this.graphManager.discard(clusterGraph);
 		}
 
@@ -1492,17 +1492,17 @@ namespace com.soldetro.common
 			}
 			else
 			{
-				double num = Math.abs(bendA.getX() - bendB.getX());
-				double num2 = Math.abs(bendA.getY() - bendB.getY());
-				double num3 = Math.abs(bendB.getX() - other.getX());
-				double num4 = Math.abs(bendB.getY() - other.getY());
-				if (num * num3 > num2 * num4)
+				double firstDx = Math.abs(bendA.getX() - bendB.getX());
+				double firstDy = Math.abs(bendA.getY() - bendB.getY());
+				double secondDx = Math.abs(bendB.getX() - other.getX());
+				double secondDy = Math.abs(bendB.getY() - other.getY());
+				if (firstDx * secondDx > firstDy * secondDy)
 				{
-					result = (num > num2);
+					result = (firstDx > firstDy);
 				}
 				else
 				{
-					result = (num3 < num4);
+					result = (secondDx < secondDy);
 				}
 			}
 			return result;
@@ -1511,49 +1511,49 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ClassifyEdges(TSDNode node, List members, List internalEdges, List inEdges, List outEdges)
 		{
-			NodeSet eo = new NodeSet(members);
+			NodeSet memberSet = new NodeSet(members);
 			Iterator iterator = node.outAndInEdgeIterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator.next();
-				if (eo.contains(tsdedge.getSourceNode()) && eo.contains(tsdedge.getTargetNode()))
+				TSDEdge edge = (TSDEdge)iterator.next();
+				if (memberSet.contains(edge.getSourceNode()) && memberSet.contains(edge.getTargetNode()))
 				{
 					// A self-loop is returned twice by the in-and-out iterator, so it is added
 					// only once.
-					if (tsdedge.getSourceNode() == tsdedge.getTargetNode())
+					if (edge.getSourceNode() == edge.getTargetNode())
 					{
-						if (!internalEdges.contains(tsdedge))
+						if (!internalEdges.contains(edge))
 						{
-							internalEdges.add(tsdedge);
+							internalEdges.add(edge);
 						}
 					}
 					else
 					{
-						internalEdges.add(tsdedge);
+						internalEdges.add(edge);
 					}
 				}
-				else if (tsdedge.getSourceNode() == node)
+				else if (edge.getSourceNode() == node)
 				{
-					outEdges.add(tsdedge);
+					outEdges.add(edge);
 				}
 				else
 				{
-					inEdges.add(tsdedge);
+					inEdges.add(edge);
 				}
 			}
 			iterator = node.disconnectedEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge2 = (TSDEdge)iterator.next();
-				if (tsdedge2.isIntergraphEdge() && tsdedge2.isUnderAnchorGraph())
+				TSDEdge intergraphEdge = (TSDEdge)iterator.next();
+				if (intergraphEdge.isIntergraphEdge() && intergraphEdge.isUnderAnchorGraph())
 				{
-					if (tsdedge2.getSourceNode() == node)
+					if (intergraphEdge.getSourceNode() == node)
 					{
-						outEdges.add(tsdedge2);
+						outEdges.add(intergraphEdge);
 					}
 					else
 					{
-						inEdges.add(tsdedge2);
+						inEdges.add(intergraphEdge);
 					}
 				}
 			}
