@@ -1119,36 +1119,36 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private double ClampConnectorX(TSConnector connector, double num)
+		private double ClampConnectorX(TSConnector connector, double x)
 		{
 			TSDGraph graph = (TSDGraph)connector.getOwnerGraph();
 			// Clamping applies only when the connector lies strictly inside its graph
 			// horizontally. Otherwise its current center is kept.
 			if (connector.getLeft() > graph.getLeft() && connector.getRight() < graph.getRight())
 			{
-				num = Math.max(graph.getLeft() + connector.getWidth() / 2.0, Math.min(graph.getRight() - connector.getWidth() / 2.0, num));
+				x = Math.max(graph.getLeft() + connector.getWidth() / 2.0, Math.min(graph.getRight() - connector.getWidth() / 2.0, x));
 			}
 			else
 			{
-				num = connector.getCenterX();
+				x = connector.getCenterX();
 			}
-			return num;
+			return x;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private double ClampConnectorY(TSConnector connector, double num)
+		private double ClampConnectorY(TSConnector connector, double y)
 		{
 			TSDGraph graph = (TSDGraph)connector.getOwnerGraph();
 			// Same rule vertically.
 			if (connector.getBottom() > graph.getBottom() && connector.getTop() < graph.getTop())
 			{
-				num = Math.max(graph.getBottom() + connector.getHeight() / 2.0, Math.min(graph.getTop() - connector.getHeight() / 2.0, num));
+				y = Math.max(graph.getBottom() + connector.getHeight() / 2.0, Math.min(graph.getTop() - connector.getHeight() / 2.0, y));
 			}
 			else
 			{
-				num = connector.getCenterY();
+				y = connector.getCenterY();
 			}
-			return num;
+			return y;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1568,22 +1568,22 @@ namespace com.soldetro.common
 			Iterator iterator = constraintManager.getConstraints().iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint tsconstraint = (TSConstraint)iterator.next();
-				if (tsconstraint.isFulfilled())
+				TSConstraint constraint = (TSConstraint)iterator.next();
+				if (constraint.isFulfilled())
 				{
-					if (tsconstraint is TSPointFixedRegionConstraint)
+					if (constraint is TSPointFixedRegionConstraint)
 					{
-						settings.SetNodeAllSides((TSDNode)((TSPointFixedRegionConstraint)tsconstraint).getNode(), true);
+						settings.SetNodeAllSides((TSDNode)((TSPointFixedRegionConstraint)constraint).getNode(), true);
 					}
-					else if (tsconstraint is TSRouteConstraint)
+					else if (constraint is TSRouteConstraint)
 					{
-						TSRouteConstraint routeConstraint = (TSRouteConstraint)tsconstraint;
+						TSRouteConstraint routeConstraint = (TSRouteConstraint)constraint;
 						settings.SetEdgeRoute((TSDEdge)routeConstraint.getEdge(), routeConstraint.getNodeList());
 					}
 				}
-				if (tsconstraint is TSBundleConstraint)
+				if (constraint is TSBundleConstraint)
 				{
-					TSBundleConstraint bundleConstraint = (TSBundleConstraint)tsconstraint;
+					TSBundleConstraint bundleConstraint = (TSBundleConstraint)constraint;
 					// Bundle constraints are passed on only to the route cache, regardless of
 					// whether they are fulfilled.
 					if (settings is EdgeRouteCache)
@@ -1595,54 +1595,54 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyAlignmentConstraints(TSConstraintManager tsconstraintManager, ConstraintGraph horizontalGraph, ConstraintGraph verticalGraph, LayoutSettings4 settings)
+		private void ApplyAlignmentConstraints(TSConstraintManager constraintManager, ConstraintGraph horizontalGraph, ConstraintGraph verticalGraph, LayoutSettings4 settings)
 		{
-			Iterator iterator = tsconstraintManager.getConstraints().iterator();
+			Iterator iterator = constraintManager.getConstraints().iterator();
 			while (iterator.hasNext())
 			{
-				TSConstraint tsconstraint = (TSConstraint)iterator.next();
-				if (tsconstraint is TSAlignmentConstraint)
+				TSConstraint constraint = (TSConstraint)iterator.next();
+				if (constraint is TSAlignmentConstraint)
 				{
-					TSAlignmentConstraint tsalignmentConstraint = (TSAlignmentConstraint)tsconstraint;
+					TSAlignmentConstraint alignment = (TSAlignmentConstraint)constraint;
 					// Only fulfilled alignments with at least two nodes and alignment 0 are used.
 					// Each node is tied to the first one by a pair of edges, +d and −d, which
 					// fixes its offset exactly. Here d is half the size difference, which centers
 					// the nodes. Example: heights 40 and 20 give d=10.
-					if (tsalignmentConstraint.isFulfilled() && tsalignmentConstraint.getNodeList().size() > 1 && tsalignmentConstraint.getAlignment() == 0)
+					if (alignment.isFulfilled() && alignment.getNodeList().size() > 1 && alignment.getAlignment() == 0)
 					{
-						Iterator iterator2 = tsalignmentConstraint.getNodeList().iterator();
-						TSDNode tsdnode = (TSDNode)iterator2.next();
+						Iterator nodeIterator = alignment.getNodeList().iterator();
+						TSDNode first = (TSDNode)nodeIterator.next();
 						ConstraintNode firstNode;
-						if (tsalignmentConstraint.getOrientation() == 1)
+						if (alignment.getOrientation() == 1)
 						{
-							firstNode = verticalGraph.GetBottomNode(tsdnode);
+							firstNode = verticalGraph.GetBottomNode(first);
 						}
 						else
 						{
-							firstNode = horizontalGraph.GetLeftNode(tsdnode);
+							firstNode = horizontalGraph.GetLeftNode(first);
 						}
-						while (iterator2.hasNext())
+						while (nodeIterator.hasNext())
 						{
-							TSDNode tsdnode2 = (TSDNode)iterator2.next();
+							TSDNode other = (TSDNode)nodeIterator.next();
 							ConstraintNode otherNode;
-							double num;
-							if (tsalignmentConstraint.getOrientation() == 1)
+							double offset;
+							if (alignment.getOrientation() == 1)
 							{
-								otherNode = verticalGraph.GetBottomNode(tsdnode2);
-								num = (tsdnode.getLocalHeight() - tsdnode2.getLocalHeight()) / 2.0;
-								verticalGraph.AddWeightedEdge(firstNode, otherNode, num);
-								verticalGraph.AddWeightedEdge(otherNode, firstNode, -num);
-								settings.SetNodeLocked(tsdnode2, true);
-								settings.SetNodeLocked(tsdnode, true);
+								otherNode = verticalGraph.GetBottomNode(other);
+								offset = (first.getLocalHeight() - other.getLocalHeight()) / 2.0;
+								verticalGraph.AddWeightedEdge(firstNode, otherNode, offset);
+								verticalGraph.AddWeightedEdge(otherNode, firstNode, -offset);
+								settings.SetNodeLocked(other, true);
+								settings.SetNodeLocked(first, true);
 							}
 							else
 							{
-								otherNode = horizontalGraph.GetLeftNode(tsdnode2);
-								num = (tsdnode.getLocalWidth() - tsdnode2.getLocalWidth()) / 2.0;
-								horizontalGraph.AddWeightedEdge(firstNode, otherNode, num);
-								horizontalGraph.AddWeightedEdge(otherNode, firstNode, -num);
-								settings.SetNodeSelected(tsdnode2, true);
-								settings.SetNodeSelected(tsdnode, true);
+								otherNode = horizontalGraph.GetLeftNode(other);
+								offset = (first.getLocalWidth() - other.getLocalWidth()) / 2.0;
+								horizontalGraph.AddWeightedEdge(firstNode, otherNode, offset);
+								horizontalGraph.AddWeightedEdge(otherNode, firstNode, -offset);
+								settings.SetNodeSelected(other, true);
+								settings.SetNodeSelected(first, true);
 							}
 						}
 					}
@@ -1672,45 +1672,45 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List GetRouteEdges(TSDGraph key)
 		{
-			object obj = this.routeEdgesByGraph.get(key);
-			if (obj == null)
+			object routeEdges = this.routeEdgesByGraph.get(key);
+			if (routeEdges == null)
 			{
-				obj = new TSArrayList(key.numberOfEdges());
-				this.routeEdgesByGraph.put(key, obj);
+				routeEdges = new TSArrayList(key.numberOfEdges());
+				this.routeEdgesByGraph.put(key, routeEdges);
 			}
-			return (List)obj;
+			return (List)routeEdges;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List GetRouteConstraints(TSDGraph key)
 		{
-			object obj = this.routeConstraintsByGraph.get(key);
-			if (obj == null)
+			object routeConstraints = this.routeConstraintsByGraph.get(key);
+			if (routeConstraints == null)
 			{
-				obj = new NodeList();
-				this.routeConstraintsByGraph.put(key, obj);
+				routeConstraints = new NodeList();
+				this.routeConstraintsByGraph.put(key, routeConstraints);
 			}
-			return (List)obj;
+			return (List)routeConstraints;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CreateGroupGraphs(TSDGraph graph)
 		{
-			TSArrayList tsarrayList = new TSArrayList(0);
-			List list = this.CollectGroups(graph);
-			Iterator iterator = list.iterator();
+			TSArrayList groupGraphs = new TSArrayList(0);
+			List groups = this.CollectGroups(graph);
+			Iterator iterator = groups.iterator();
 			while (iterator.hasNext())
 			{
 				List groupNodes = (List)iterator.next();
-				TSDGraph tsdgraph = this.CreateGroupGraph(graph, groupNodes);
+				TSDGraph groupGraph = this.CreateGroupGraph(graph, groupNodes);
 				// A group graph inherits its parent graph's spacing settings, but with no contact
 				// groups, its own empty constraint manager, zero padding, offset and scale, and
 				// rotation and balancing off.
-				this.options.SetGraphData(tsdgraph, this.CreateGroupSettings(tsdgraph, this.options.GetGraphData(graph)));
-				tsarrayList.add(tsdgraph);
+				this.options.SetGraphData(groupGraph, this.CreateGroupSettings(groupGraph, this.options.GetGraphData(graph)));
+				groupGraphs.add(groupGraph);
 			}
 			graph.updateBounds();
-			return tsarrayList;
+			return groupGraphs;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1719,21 +1719,21 @@ namespace com.soldetro.common
 			// The cluster's highest-degree member stands in for the whole cluster. Only its edges
 			// are redirected to the new cluster node, and ExpandClusterNode later reattaches them
 			// to the highest-degree node of the cluster graph.
-			TSDNode tsdnode = this.FindHighestDegreeNode(cluster);
-			TSDGraph tsdgraph = (TSDGraph)this.graphManager.addGraph();
-			tsdgraph.setGeometryChangeNotified(false);
+			TSDNode hub = this.FindHighestDegreeNode(cluster);
+			TSDGraph clusterGraph = (TSDGraph)this.graphManager.addGraph();
+			clusterGraph.setGeometryChangeNotified(false);
 			List internalEdges = new NodeList();
 			List inEdges = new NodeList();
 			List outEdges = new NodeList();
-			this.ClassifyEdges(tsdnode, cluster, internalEdges, inEdges, outEdges);
-			TSDNode tsdnode2 = (TSDNode)graph.addNode();
-			tsdnode2.setLocalCenter(tsdnode.getLocalCenter());
+			this.ClassifyEdges(hub, cluster, internalEdges, inEdges, outEdges);
+			TSDNode clusterNode = (TSDNode)graph.addNode();
+			clusterNode.setLocalCenter(hub.getLocalCenter());
 			// Stored in both directions: ResizeClusterNode looks up by graph, and LayOutGraphs
 			// looks up by node.
-			this.groupNodeMap.put(tsdgraph, tsdnode2);
-			this.groupNodeMap.put(tsdnode2, tsdgraph);
+			this.groupNodeMap.put(clusterGraph, clusterNode);
+			this.groupNodeMap.put(clusterNode, clusterGraph);
 			Set fixedObjects = this.options.GetGraphData(graph).FixedNodes();
-			Iterator iterator = tsdnode.connectors().iterator();
+			Iterator iterator = hub.connectors().iterator();
 			while (iterator.hasNext())
 			{
 				TSConnector originalConnector = (TSConnector)iterator.next();
@@ -1742,49 +1742,49 @@ namespace com.soldetro.common
 				// kept in source/targetConnectors for restoring.
 				if (!fixedObjects.contains(originalConnector))
 				{
-					TSConnector tsconnector = tsdnode2.addConnector();
-					this.connectorMap.put(tsconnector, originalConnector);
-					this.connectorMap.put(originalConnector, tsconnector);
+					TSConnector clusterConnector = clusterNode.addConnector();
+					this.connectorMap.put(clusterConnector, originalConnector);
+					this.connectorMap.put(originalConnector, clusterConnector);
 				}
 			}
 			iterator = inEdges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge = (TSDEdge)iterator.next();
-				TSConnector tsconnector2 = tsdedge.getTargetConnector();
-				tsdedge.setTargetNode(tsdnode2);
-				if (tsconnector2 != null)
+				TSDEdge inEdge = (TSDEdge)iterator.next();
+				TSConnector targetConnector = inEdge.getTargetConnector();
+				inEdge.setTargetNode(clusterNode);
+				if (targetConnector != null)
 				{
 					// Remembered before being replaced, so that ExpandClusterNode can restore the
 					// exact original connector, including a fixed one.
-					this.targetConnectors.put(tsdedge, tsconnector2);
+					this.targetConnectors.put(inEdge, targetConnector);
 				}
-				if (tsconnector2 != null && !fixedObjects.contains(tsconnector2))
+				if (targetConnector != null && !fixedObjects.contains(targetConnector))
 				{
-					tsdedge.setTargetConnector((TSConnector)this.connectorMap.get(tsconnector2));
+					inEdge.setTargetConnector((TSConnector)this.connectorMap.get(targetConnector));
 				}
 				else
 				{
-					tsdedge.setTargetConnector(null);
+					inEdge.setTargetConnector(null);
 				}
 			}
 			iterator = outEdges.iterator();
 			while (iterator.hasNext())
 			{
-				TSDEdge tsdedge2 = (TSDEdge)iterator.next();
-				TSConnector sourceConnector = tsdedge2.getSourceConnector();
-				tsdedge2.setSourceNode(tsdnode2);
+				TSDEdge outEdge = (TSDEdge)iterator.next();
+				TSConnector sourceConnector = outEdge.getSourceConnector();
+				outEdge.setSourceNode(clusterNode);
 				if (sourceConnector != null)
 				{
-					this.sourceConnectors.put(tsdedge2, sourceConnector);
+					this.sourceConnectors.put(outEdge, sourceConnector);
 				}
 				if (sourceConnector != null && !fixedObjects.contains(sourceConnector))
 				{
-					tsdedge2.setSourceConnector((TSConnector)this.connectorMap.get(sourceConnector));
+					outEdge.setSourceConnector((TSConnector)this.connectorMap.get(sourceConnector));
 				}
 				else
 				{
-					tsdedge2.setSourceConnector(null);
+					outEdge.setSourceConnector(null);
 				}
 			}
 			iterator = internalEdges.iterator();
@@ -1792,16 +1792,16 @@ namespace com.soldetro.common
 			{
 				TSDEdge edge = (TSDEdge)iterator.next();
 				graph.remove(edge);
-				tsdgraph.insert(edge);
+				clusterGraph.insert(edge);
 			}
 			iterator = cluster.iterator();
 			while (iterator.hasNext())
 			{
 				TSDNode node = (TSDNode)iterator.next();
 				graph.remove(node);
-				tsdgraph.insert(node);
+				clusterGraph.insert(node);
 			}
-			return tsdgraph;
+			return clusterGraph;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1816,31 +1816,31 @@ namespace com.soldetro.common
 			Iterator iterator = graph.nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tsdnode = (TSDNode)iterator.next();
-				if (tsdnode.isExpanded())
+				TSDNode node = (TSDNode)iterator.next();
+				if (node.isExpanded())
 				{
 					// Expanded nodes, nodes under non-route constraints and, at top level, contact
 					// nodes are selected. Intergraph edge ends are marked.
-					state.SetSelected(tsdnode, true);
+					state.SetSelected(node, true);
 				}
-				if (endNodes.contains(tsdnode))
+				if (endNodes.contains(node))
 				{
-					state.SetMarked(tsdnode, true);
+					state.SetMarked(node, true);
 				}
 			}
-			TSConstraintManager tsconstraintManager = this.options.GetGraphData(graph).ConstraintManager();
-			Iterator constraintIterator = tsconstraintManager.getConstraints().iterator();
+			TSConstraintManager constraintManager = this.options.GetGraphData(graph).ConstraintManager();
+			Iterator constraintIterator = constraintManager.getConstraints().iterator();
 			while (constraintIterator.hasNext())
 			{
-				TSConstraint tsconstraint = (TSConstraint)constraintIterator.next();
-				if (!(tsconstraint is TSRouteConstraint))
+				TSConstraint constraint = (TSConstraint)constraintIterator.next();
+				if (!(constraint is TSRouteConstraint))
 				{
-					List nodeList = SynoFenConstraints.buildAllNodeLists(tsconstraint);
+					List nodeList = SynoFenConstraints.buildAllNodeLists(constraint);
 					Iterator nodeIterator = nodeList.iterator();
 					while (nodeIterator.hasNext())
 					{
-						TSDNode tsdnode = (TSDNode)nodeIterator.next();
-						state.SetSelected(tsdnode, true);
+						TSDNode node = (TSDNode)nodeIterator.next();
+						state.SetSelected(node, true);
 					}
 				}
 			}
@@ -1855,8 +1855,8 @@ namespace com.soldetro.common
 				Iterator sideIterator = sideNodes.iterator();
 				while (sideIterator.hasNext())
 				{
-					TSDNode tsdnode = (TSDNode)sideIterator.next();
-					state.SetSelected(tsdnode, true);
+					TSDNode node = (TSDNode)sideIterator.next();
+					state.SetSelected(node, true);
 				}
 			}
 			builder.a(state);
@@ -1879,70 +1879,70 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private List CollectGroups(TSDGraph graph)
 		{
-			TSConstraintManager tsconstraintManager = this.options.GetGraphData(graph).ConstraintManager();
-			TSArrayList tsarrayList = new TSArrayList(tsconstraintManager.getConstraints());
+			TSConstraintManager constraintManager = this.options.GetGraphData(graph).ConstraintManager();
+			TSArrayList constraints = new TSArrayList(constraintManager.getConstraints());
 			NodeList openGroups = new NodeList();
 			NodeList closedGroups = new NodeList();
-			// eo holds every node claimed by any accepted constraint. eo2 holds only nodes claimed
-			// by groups.
-			NodeSet eo = new NodeSet();
-			NodeSet eo2 = new NodeSet();
+			// claimedNodes holds every node claimed by any accepted constraint. groupedNodes holds
+			// only nodes claimed by groups.
+			NodeSet claimedNodes = new NodeSet();
+			NodeSet groupedNodes = new NodeSet();
 			// The manager is emptied first and then refilled only with accepted non-group
 			// constraints. Order in the original list decides which of two conflicting constraints
 			// survives.
-			tsconstraintManager.clear();
-			Iterator iterator = tsarrayList.iterator();
+			constraintManager.clear();
+			Iterator iterator = constraints.iterator();
 			while (iterator.hasNext())
 			{
-				SynoFenConstraint synofenConstraint = (SynoFenConstraint)iterator.next();
+				SynoFenConstraint constraint = (SynoFenConstraint)iterator.next();
 				// Group constraints are exclusive. A group is rejected if any of its nodes already
 				// belongs to any earlier accepted constraint. Any constraint is rejected if it
 				// touches a node already in an accepted group. Rejected constraints are marked
 				// unfulfilled and dropped from the manager. Accepted non-group constraints are
 				// re-added, and accepted groups are turned into subgraphs instead.
-				int flag = (!(synofenConstraint is TSOpenGroupConstraint) && !(synofenConstraint is TSClosedGroupConstraint)) ? 0 : 1;
+				int isGroup = (!(constraint is TSOpenGroupConstraint) && !(constraint is TSClosedGroupConstraint)) ? 0 : 1;
 				List nodeList;
-				if (synofenConstraint is TSRouteConstraint)
+				if (constraint is TSRouteConstraint)
 				{
 					nodeList = new TSArrayList(2);
-					TSRouteConstraint routeConstraint = (TSRouteConstraint)synofenConstraint;
-					TSDNode tsdnode = (TSDNode)routeConstraint.getEdge().getSourceNode();
-					TSDNode tsdnode2 = (TSDNode)routeConstraint.getEdge().getTargetNode();
+					TSRouteConstraint routeConstraint = (TSRouteConstraint)constraint;
+					TSDNode sourceNode = (TSDNode)routeConstraint.getEdge().getSourceNode();
+					TSDNode targetNode = (TSDNode)routeConstraint.getEdge().getTargetNode();
 					// A route constraint only reserves its two endpoints, lifted to their
 					// ancestors in this graph, so that they cannot be claimed by a later group.
-					nodeList.add(tsdnode.getAncestorInGraph(graph));
-					nodeList.add(tsdnode2.getAncestorInGraph(graph));
+					nodeList.add(sourceNode.getAncestorInGraph(graph));
+					nodeList.add(targetNode.getAncestorInGraph(graph));
 				}
 				else
 				{
-					nodeList = SynoFenConstraints.buildAllNodeLists(synofenConstraint);
+					nodeList = SynoFenConstraints.buildAllNodeLists(constraint);
 				}
-				int flag2 = 0;
-				Iterator iterator2 = nodeList.iterator();
-				while (iterator2.hasNext() && flag2 == 0)
+				int rejected = 0;
+				Iterator nodeIterator = nodeList.iterator();
+				while (nodeIterator.hasNext() && rejected == 0)
 				{
-					TSDNode tsdnode2 = (TSDNode)iterator2.next();
-					if (flag != 0 && eo.contains(tsdnode2))
+					TSDNode node = (TSDNode)nodeIterator.next();
+					if (isGroup != 0 && claimedNodes.contains(node))
 					{
-						flag2 = 1;
+						rejected = 1;
 					}
-					else if (eo2.contains(tsdnode2))
+					else if (groupedNodes.contains(node))
 					{
-						flag2 = 1;
+						rejected = 1;
 					}
 				}
-				if (flag2 != 0)
+				if (rejected != 0)
 				{
-					synofenConstraint.setFulfilled(false);
+					constraint.setFulfilled(false);
 				}
 				else
 				{
-					eo.addAll(nodeList);
-					if (flag != 0)
+					claimedNodes.addAll(nodeList);
+					if (isGroup != 0)
 					{
-						eo2.addAll(nodeList);
-						synofenConstraint.setFulfilled(true);
-						if (synofenConstraint is TSOpenGroupConstraint)
+						groupedNodes.addAll(nodeList);
+						constraint.setFulfilled(true);
+						if (constraint is TSOpenGroupConstraint)
 						{
 							openGroups.add(new TSArrayList(nodeList));
 						}
@@ -1953,15 +1953,15 @@ namespace com.soldetro.common
 					}
 					else
 					{
-						tsconstraintManager.addConstraint(synofenConstraint);
+						constraintManager.addConstraint(constraint);
 					}
 				}
 			}
-			this.ExtendOpenGroups(openGroups, eo);
-			TSArrayList tsarrayList2 = new TSArrayList(openGroups.size() + closedGroups.size());
-			tsarrayList2.addAll(openGroups);
-			tsarrayList2.addAll(closedGroups);
-			return tsarrayList2;
+			this.ExtendOpenGroups(openGroups, claimedNodes);
+			TSArrayList groups = new TSArrayList(openGroups.size() + closedGroups.size());
+			groups.addAll(openGroups);
+			groups.addAll(closedGroups);
+			return groups;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -2379,18 +2379,18 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TSDNode FindHighestDegreeNode(List nodes)
 		{
-			TSDNode tsdnode = null;
+			TSDNode highest = null;
 			Iterator iterator = nodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tsdnode2 = (TSDNode)iterator.next();
+				TSDNode node = (TSDNode)iterator.next();
 				// Ties keep the earliest node. An empty list returns null.
-				if (tsdnode == null || tsdnode.degree() < tsdnode2.degree())
+				if (highest == null || highest.degree() < node.degree())
 				{
-					tsdnode = tsdnode2;
+					highest = node;
 				}
 			}
-			return tsdnode;
+			return highest;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -2399,11 +2399,11 @@ namespace com.soldetro.common
 			Iterator iterator = nodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tsdnode = (TSDNode)iterator.next();
+				TSDNode node = (TSDNode)iterator.next();
 				// Only collapsed nodes are selected and locked for routing.
-				if (!tsdnode.isExpanded())
+				if (!node.isExpanded())
 				{
-					settings.SetNodeSelectedAndLocked(tsdnode, true);
+					settings.SetNodeSelectedAndLocked(node, true);
 				}
 			}
 		}
