@@ -358,8 +358,8 @@ namespace com.soldetro.common
 		{
 			this.CheckRegionBounds();
 			double value = Math.Min(this.rightLimit - this.MinCoordinate, this.MaxCoordinate - this.leftLimit);
-			double num = this.GetProfile().ComputePrimaryCost(value, double.PositiveInfinity, this.Layer);
-			this.labelState.UpdateMaximum(num);
+			double primaryCost = this.GetProfile().ComputePrimaryCost(value, double.PositiveInfinity, this.Layer);
+			this.labelState.UpdateMaximum(primaryCost);
 		}
 
 		/// <summary>
@@ -393,12 +393,12 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public double GetTotalCost()
 		{
-			double num = (double)this.labelState.Total();
+			double total = (double)this.labelState.Total();
 			if (this.Anchor != null)
 			{
-				num += this.AnchorRegion.ComputeSpacing(this.ComputeOverlap(this.Anchor), this.Layer);
+				total += this.AnchorRegion.ComputeSpacing(this.ComputeOverlap(this.Anchor), this.Layer);
 			}
-			return num;
+			return total;
 		}
 
 		internal LayoutSlot GetRegion()
@@ -506,14 +506,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LowerByMoveCost(double lateral, double forward, ExtentAccumulator target)
 		{
-			double[] g = this.queue.Scalar;
-			g[0] = 0.0;
-			double num = this.ForwardCost(forward, g);
-			double num2 = g[0];
-			g[0] = 0.0;
-			num += this.LateralCost(lateral, g);
-			num2 += g[0];
-			target.Lower(num, num2);
+			double[] distance = this.queue.Scalar;
+			distance[0] = 0.0;
+			double cost = this.ForwardCost(forward, distance);
+			double totalDistance = distance[0];
+			distance[0] = 0.0;
+			cost += this.LateralCost(lateral, distance);
+			totalDistance += distance[0];
+			target.Lower(cost, totalDistance);
 		}
 
 		/// <summary>
@@ -524,25 +524,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double ForwardCost(double position, double[] distance)
 		{
-			double num = position - this.sweepPosition;
+			double advance = position - this.sweepPosition;
 			double result;
-			if (num > 0.0)
+			if (advance > 0.0)
 			{
 				if (this.Source != null && this.Source.Source == null)
 				{
 					double value = Math.Min(this.GetAdvanceLimit().y2, position);
 					if (value > this.sweepPosition)
 					{
-						num = position - value;
+						advance = position - value;
 					}
 				}
-				distance[0] = num;
-				result = (double)this.labelState.ComputeCost(num);
+				distance[0] = advance;
+				result = (double)this.labelState.ComputeCost(advance);
 			}
 			else
 			{
-				distance[0] = -num;
-				result = (double)this.labelState.ComputeCost(-num);
+				distance[0] = -advance;
+				result = (double)this.labelState.ComputeCost(-advance);
 			}
 			return result;
 		}
@@ -560,8 +560,8 @@ namespace com.soldetro.common
 				this.pivotPosition = (double)endpoint.y2;
 				this.PivotEndpoint = endpoint;
 			}
-			double num2 = (double)(endpoint.y2 - this.sweepPosition);
-			if (num2 > 0.0)
+			double step = (double)(endpoint.y2 - this.sweepPosition);
+			if (step > 0.0)
 			{
 				LabelState parentState = this.labelState.Parent;
 				if (parentState != null && parentState.Parent == null)
@@ -570,10 +570,10 @@ namespace com.soldetro.common
 					if (value > this.sweepPosition)
 					{
 						this.sweepPosition = value;
-						num2 = endpoint.y2 - this.sweepPosition;
+						step = endpoint.y2 - this.sweepPosition;
 					}
 				}
-				this.labelState.AddStep(num2, null);
+				this.labelState.AddStep(step, null);
 				this.sweepPosition = (double)endpoint.y2;
 			}
 		}
@@ -588,36 +588,36 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int ClipInterval(RangeNode node, double[] bounds)
 		{
-			double num = Math.Max(node.lowerBound, this.MinCoordinate);
-			double num2 = Math.Min(node.upperBound, this.MaxCoordinate);
+			double lower = Math.Max(node.lowerBound, this.MinCoordinate);
+			double upper = Math.Min(node.upperBound, this.MaxCoordinate);
 			int result;
-			if (num > num2)
+			if (lower > upper)
 			{
 				result = -1;
 			}
 			else
 			{
-				bounds[0] = num;
-				bounds[1] = num2;
+				bounds[0] = lower;
+				bounds[1] = upper;
 				if (node.GetContainer() == null)
 				{
 					result = 2;
 				}
 				else
 				{
-					double num3 = this.CostAt(num);
-					double num4 = this.CostAt(num2);
-					double num5 = (double)this.GetProfile().ScaleByGain(node.GetContainer().CostAt(num));
-					double num6 = (double)this.GetProfile().ScaleByGain(node.GetContainer().CostAt(num2));
-					if (num3 >= num5 && num4 >= num6)
+					double lowerCost = this.CostAt(lower);
+					double upperCost = this.CostAt(upper);
+					double containerLowerCost = (double)this.GetProfile().ScaleByGain(node.GetContainer().CostAt(lower));
+					double containerUpperCost = (double)this.GetProfile().ScaleByGain(node.GetContainer().CostAt(upper));
+					if (lowerCost >= containerLowerCost && upperCost >= containerUpperCost)
 					{
 						result = -1;
 					}
-					else if (num3 < num5 && num4 <= num6)
+					else if (lowerCost < containerLowerCost && upperCost <= containerUpperCost)
 					{
 						result = 2;
 					}
-					else if (num3 <= num5 && num4 < num6)
+					else if (lowerCost <= containerLowerCost && upperCost < containerUpperCost)
 					{
 						result = 2;
 					}
@@ -625,19 +625,19 @@ namespace com.soldetro.common
 					{
 						// The crossover is clamped to the clipped range because rounding can place
 						// it slightly outside.
-						double num7 = num4 - num3;
-						double num8 = num6 - num5;
-						double num9 = (num3 - num5) / (num8 - num7);
-						if (num3 < num5)
+						double costSlope = upperCost - lowerCost;
+						double containerSlope = containerUpperCost - containerLowerCost;
+						double fraction = (lowerCost - containerLowerCost) / (containerSlope - costSlope);
+						if (lowerCost < containerLowerCost)
 						{
-							double num10 = num + num9 * (num2 - num);
-							bounds[1] = (double)LayoutMath.Clamp(num10, num, num2);
+							double crossover = lower + fraction * (upper - lower);
+							bounds[1] = (double)LayoutMath.Clamp(crossover, lower, upper);
 							result = 0;
 						}
-						else if (num3 > num5)
+						else if (lowerCost > containerLowerCost)
 						{
-							double num10 = num + num9 * (num2 - num);
-							bounds[0] = (double)LayoutMath.Clamp(num10, num, num2);
+							double crossover = lower + fraction * (upper - lower);
+							bounds[0] = (double)LayoutMath.Clamp(crossover, lower, upper);
 							result = 1;
 						}
 						else
@@ -652,7 +652,7 @@ namespace com.soldetro.common
 
 		/// <summary>
 		/// Computes an optimistic cost to reach one side of the region, in this segment's rotated
-		/// frame. num7 counts the extra turns needed (0 to 3) when the side faces away, lies behind
+		/// frame. turns counts the extra turns needed (0 to 3) when the side faces away, lies behind
 		/// the pivot, or lies outside the cross range. The cost is the move cost to the nearest
 		/// point plus extent*turns*Length plus the side's own extent, and it keeps the lowest value
 		/// over all sides.
@@ -660,93 +660,93 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddSideCost(ContourSide side, RouteProfile profile, double extent)
 		{
-			OrientedPoint av = this.GetRouter().Options;
-			av.LoadFromRoute(side);
-			int num = this.Layer;
-			int num2 = LayoutMath.SubtractDirection(av.Orientation, num);
-			com.soldetro.drawing.geometry.TSPoint tSPoint = this.queue.LowerPoint;
-			com.soldetro.drawing.geometry.TSPoint tSPoint2 = this.queue.UpperPoint;
-			av.ToMinPoint(tSPoint);
-			av.ToMaxPoint(tSPoint2);
-			LayoutMath.RotatePointBy(num2, tSPoint);
-			LayoutMath.RotatePointBy(num2, tSPoint2);
-			double num3 = Math.Min(tSPoint.getX(), tSPoint2.getX());
-			double num4 = Math.Max(tSPoint.getX(), tSPoint2.getX());
-			double num5 = Math.Min(tSPoint.getY(), tSPoint2.getY());
-			double num6 = Math.Max(tSPoint.getY(), tSPoint2.getY());
-			int num7 = 0;
-			double num10;
-			if (num3 > this.crossPosition)
+			OrientedPoint frame = this.GetRouter().Options;
+			frame.LoadFromRoute(side);
+			int layer = this.Layer;
+			int relativeDirection = LayoutMath.SubtractDirection(frame.Orientation, layer);
+			com.soldetro.drawing.geometry.TSPoint minPoint = this.queue.LowerPoint;
+			com.soldetro.drawing.geometry.TSPoint maxPoint = this.queue.UpperPoint;
+			frame.ToMinPoint(minPoint);
+			frame.ToMaxPoint(maxPoint);
+			LayoutMath.RotatePointBy(relativeDirection, minPoint);
+			LayoutMath.RotatePointBy(relativeDirection, maxPoint);
+			double minCross = Math.Min(minPoint.getX(), maxPoint.getX());
+			double maxCross = Math.Max(minPoint.getX(), maxPoint.getX());
+			double minSweep = Math.Min(minPoint.getY(), maxPoint.getY());
+			double maxSweep = Math.Max(minPoint.getY(), maxPoint.getY());
+			int turns = 0;
+			double nearestCross;
+			if (minCross > this.crossPosition)
 			{
-				num10 = num3;
+				nearestCross = minCross;
 			}
-			else if (num4 < this.crossPosition)
+			else if (maxCross < this.crossPosition)
 			{
-				num10 = num4;
-			}
-			else
-			{
-				num10 = this.crossPosition;
-			}
-			double num13;
-			if (num5 > this.sweepPosition)
-			{
-				num13 = num5;
-			}
-			else if (num6 < this.sweepPosition)
-			{
-				num13 = num6;
+				nearestCross = maxCross;
 			}
 			else
 			{
-				num13 = this.sweepPosition;
+				nearestCross = this.crossPosition;
 			}
-			if (num2 == 3 || num2 == 1)
+			double nearestSweep;
+			if (minSweep > this.sweepPosition)
 			{
-				num7 = Math.Max(num7, 1);
+				nearestSweep = minSweep;
 			}
-			else if (num2 == 2)
+			else if (maxSweep < this.sweepPosition)
 			{
-				num7 = Math.Max(num7, 2);
+				nearestSweep = maxSweep;
 			}
-			if (num6 < this.pivotPosition)
+			else
 			{
-				num7 = Math.Max(num7, 2);
-				if (LayoutMath.IsVerticalAxis(num2))
+				nearestSweep = this.sweepPosition;
+			}
+			if (relativeDirection == 3 || relativeDirection == 1)
+			{
+				turns = Math.Max(turns, 1);
+			}
+			else if (relativeDirection == 2)
+			{
+				turns = Math.Max(turns, 2);
+			}
+			if (maxSweep < this.pivotPosition)
+			{
+				turns = Math.Max(turns, 2);
+				if (LayoutMath.IsVerticalAxis(relativeDirection))
 				{
-					num7 = Math.Max(num7, 3);
+					turns = Math.Max(turns, 3);
 				}
 			}
 			else
 			{
-				num7 = Math.Max(num7, 0);
+				turns = Math.Max(turns, 0);
 			}
-			if (num4 < this.MinCoordinate)
+			if (maxCross < this.MinCoordinate)
 			{
-				num7 = Math.Max(num7, 1);
-				if (num2 == 0)
+				turns = Math.Max(turns, 1);
+				if (relativeDirection == 0)
 				{
-					num7 = Math.Max(num7, 2);
+					turns = Math.Max(turns, 2);
 				}
 			}
-			else if (num3 > this.MaxCoordinate)
+			else if (minCross > this.MaxCoordinate)
 			{
-				num7 = Math.Max(num7, 1);
-				if (num2 == 0)
+				turns = Math.Max(turns, 1);
+				if (relativeDirection == 0)
 				{
-					num7 = Math.Max(num7, 2);
+					turns = Math.Max(turns, 2);
 				}
 			}
 			else
 			{
-				num7 = Math.Max(num7, 0);
+				turns = Math.Max(turns, 0);
 			}
-			double bap = this.Cost.MinX;
-			double baq = this.Cost.MinY;
+			double previousCostX = this.Cost.MinX;
+			double previousCostY = this.Cost.MinY;
 			this.Cost.Reset();
-			this.LowerByMoveCost(num10, num13, this.Cost);
-			this.Cost.Add(extent * num7 * profile.Length + side.Extent.MinX, side.Extent.MinY);
-			this.Cost.Lower(bap, baq);
+			this.LowerByMoveCost(nearestCross, nearestSweep, this.Cost);
+			this.Cost.Add(extent * turns * profile.Length + side.Extent.MinX, side.Extent.MinY);
+			this.Cost.Lower(previousCostX, previousCostY);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -764,34 +764,34 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double LateralCost(double offset, double[] distance)
 		{
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3;
+			double cost = 0.0;
+			double overshoot = 0.0;
+			double travel;
 			if (offset < this.MinCoordinate)
 			{
-				num2 = this.MinCoordinate - offset;
-				num3 = this.crossPosition - this.MinCoordinate;
+				overshoot = this.MinCoordinate - offset;
+				travel = this.crossPosition - this.MinCoordinate;
 			}
 			else if (offset > this.MaxCoordinate)
 			{
-				num2 = offset - this.MaxCoordinate;
-				num3 = this.MaxCoordinate - this.crossPosition;
+				overshoot = offset - this.MaxCoordinate;
+				travel = this.MaxCoordinate - this.crossPosition;
 			}
 			else
 			{
-				num3 = Math.Abs(this.crossPosition - offset);
+				travel = Math.Abs(this.crossPosition - offset);
 			}
 			if (this.Source != null)
 			{
-				num += Math.Min(this.Source.labelState.ComputeCost(num3), this.labelState.ComputeCost(num3));
+				cost += Math.Min(this.Source.labelState.ComputeCost(travel), this.labelState.ComputeCost(travel));
 			}
 			else
 			{
-				num3 = 0.0;
+				travel = 0.0;
 			}
-			num += (double)this.labelState.ComputeCost(num2);
-			distance[0] = num2 + num3;
-			return num;
+			cost += (double)this.labelState.ComputeCost(overshoot);
+			distance[0] = overshoot + travel;
+			return cost;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -914,11 +914,11 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double ComputeOverlap(Port endpoint)
 		{
-			double num = -(double)endpoint.FindAnyOpposite().y2;
-			double num2 = (double)endpoint.FindAnyAdjacent().y2;
-			double num3 = Math.Max(num, this.MinCoordinate);
-			double num4 = Math.Min(num2, this.MaxCoordinate);
-			return Math.Min(num2 - num3, num4 - num);
+			double low = -(double)endpoint.FindAnyOpposite().y2;
+			double high = (double)endpoint.FindAnyAdjacent().y2;
+			double clippedLow = Math.Max(low, this.MinCoordinate);
+			double clippedHigh = Math.Min(high, this.MaxCoordinate);
+			return Math.Min(high - clippedLow, clippedHigh - low);
 		}
 
 		/// <summary>
@@ -957,36 +957,36 @@ namespace com.soldetro.common
 			{
 				region = this.Parent.GetRegion();
 			}
-			com.soldetro.drawing.geometry.TSConstRect m = region.Bounds;
-			if (m != null)
+			com.soldetro.drawing.geometry.TSConstRect bounds = region.Bounds;
+			if (bounds != null)
 			{
-				double num = 0.0;
-				double num2 = 0.0;
-				double num3 = 0.0;
+				double rotatedMin = 0.0;
+				double rotatedMax = 0.0;
+				double rotatedPivotLimit = 0.0;
 				switch (this.Layer)
 				{
 				case 0:
-					num = (double)m.getLeft();
-					num2 = (double)m.getRight();
-					num3 = (double)m.getTop();
+					rotatedMin = (double)bounds.getLeft();
+					rotatedMax = (double)bounds.getRight();
+					rotatedPivotLimit = (double)bounds.getTop();
 					break;
 				case 1:
-					num = -(double)m.getTop();
-					num2 = -(double)m.getBottom();
-					num3 = (double)m.getRight();
+					rotatedMin = -(double)bounds.getTop();
+					rotatedMax = -(double)bounds.getBottom();
+					rotatedPivotLimit = (double)bounds.getRight();
 					break;
 				case 2:
-					num = -(double)m.getRight();
-					num2 = -(double)m.getLeft();
-					num3 = -(double)m.getBottom();
+					rotatedMin = -(double)bounds.getRight();
+					rotatedMax = -(double)bounds.getLeft();
+					rotatedPivotLimit = -(double)bounds.getBottom();
 					break;
 				case 3:
-					num = (double)m.getBottom();
-					num2 = (double)m.getTop();
-					num3 = -(double)m.getLeft();
+					rotatedMin = (double)bounds.getBottom();
+					rotatedMax = (double)bounds.getTop();
+					rotatedPivotLimit = -(double)bounds.getLeft();
 					break;
 				}
-				bool inside = this.MinCoordinate <= num2 && this.MaxCoordinate >= num && this.pivotPosition <= num3;
+				bool inside = this.MinCoordinate <= rotatedMax && this.MaxCoordinate >= rotatedMin && this.pivotPosition <= rotatedPivotLimit;
 				if (!inside)
 				{
 					this.labelState.AddAccumulated(double.PositiveInfinity);
