@@ -13,9 +13,9 @@ namespace com.soldetro.common
         private int alignment;
         private double scale;
 
-        internal static int ToSign(NodeLaneAssigner assigner, double num)
+        internal static int ToSign(NodeLaneAssigner assigner, double value)
         {
-            return assigner.Sign(num);
+            return assigner.Sign(value);
         }
 
         internal static double GetNodePosition(NodeLaneAssigner assigner, TSDNode node)
@@ -28,11 +28,11 @@ namespace com.soldetro.common
             return assigner.ComputeSize(node);
         }
 
-        private int Sign(double num)
+        private int Sign(double value)
         {
-            if ((double)num < 0.0f)
+            if ((double)value < 0.0f)
                 return -1;
-            return (double)num <= 0.0f ? 0 : 1;
+            return (double)value <= 0.0f ? 0 : 1;
         }
 
         /// <summary>
@@ -236,12 +236,12 @@ namespace com.soldetro.common
         {
             // The sign is chosen so that directions 1 and 0 use the positive coordinate and the
             // others the negated one.
-            double num = (double)-node.getLocalCenterY();
+            double position = (double)-node.getLocalCenterY();
             if (!this.IsVertical())
-                num = (double)-node.getLocalCenterX();
+                position = (double)-node.getLocalCenterX();
             if (this.direction == 1 || this.direction == 0)
-                num = -num;
-            return num;
+                position = -position;
+            return position;
         }
 
         /// <summary>
@@ -288,13 +288,13 @@ namespace com.soldetro.common
         private double ComputeSize(TSDNode node)
         {
             TSConstSize originalSize = node.getOriginalSize();
-            double num1 = (double)originalSize.getHeight();
+            double size = (double)originalSize.getHeight();
             if (!this.IsVertical())
-                num1 = (double)originalSize.getWidth();
+                size = (double)originalSize.getWidth();
             // Zero-size nodes get a small nonzero size, 1% of scale, so their spans are not empty.
-            if (num1 == 0.0f)
-                num1 = this.scale / 100.0;
-            return num1;
+            if (size == 0.0f)
+                size = this.scale / 100.0;
+            return size;
         }
 
         private void ReadSettings()
@@ -307,19 +307,19 @@ namespace com.soldetro.common
 
         private int GetAlignment()
         {
-            int num = 0;
+            int result = 0;
             // Each condition repeats the same test, so only 1 and 2 map through; any other value
             // means none.
             if (this.alignment == 1 || this.alignment == 1)
-                num = 1;
+                result = 1;
             else if (this.alignment == 2 || this.alignment == 2)
-                num = 2;
+                result = 2;
             // In reverse directions the near and far alignments swap.
-            if (!this.IsForward() && num == 1)
-                num = 2;
-            else if (!this.IsForward() && num == 2)
-                num = 1;
-            return num;
+            if (!this.IsForward() && result == 1)
+                result = 2;
+            else if (!this.IsForward() && result == 2)
+                result = 1;
+            return result;
         }
 
         private bool IsVertical()
@@ -342,23 +342,23 @@ namespace com.soldetro.common
 
         private void ComputeScale()
         {
-            double num1 = double.MaxValue;
-            double num2 = double.MinValue;
-            double num3 = double.MaxValue;
-            double num4 = double.MinValue;
+            double minX = double.MaxValue;
+            double maxX = double.MinValue;
+            double minY = double.MaxValue;
+            double maxY = double.MinValue;
             java.util.Iterator iterator = this.nodes.iterator();
             while (iterator.hasNext())
             {
                 TSDNode node = (TSDNode)iterator.next();
-                num1 = (double)java.lang.Math.min(num1, node.getLocalLeft());
-                num2 = (double)java.lang.Math.max(num2, node.getLocalRight());
-                num3 = (double)java.lang.Math.min(num3, node.getLocalBottom());
-                num4 = (double)java.lang.Math.max(num4, node.getLocalTop());
+                minX = (double)java.lang.Math.min(minX, node.getLocalLeft());
+                maxX = (double)java.lang.Math.max(maxX, node.getLocalRight());
+                minY = (double)java.lang.Math.min(minY, node.getLocalBottom());
+                maxY = (double)java.lang.Math.max(maxY, node.getLocalTop());
             }
             if (this.nodes.isEmpty())
                 this.scale = 1.0f;
             else
-                this.scale = (double)((double)(((double)num2 - (double)num1 + (double)num4) - (double)num3) / 2.0 / java.lang.Math.sqrt((double)this.nodes.size()));
+                this.scale = (double)((double)(((double)maxX - (double)minX + (double)maxY) - (double)minY) / 2.0 / java.lang.Math.sqrt((double)this.nodes.size()));
         }
 
         private java.util.List BuildEndpoints()
@@ -368,25 +368,25 @@ namespace com.soldetro.common
             while (iterator.hasNext())
             {
                 TSDNode node = (TSDNode)iterator.next();
-                double num1 = (double)this.ComputePosition(node);
-                double num2 = (double)this.ComputeSize(node);
-                endpoints.add((object)new TSPoint(0.0f, (double)num1 - (double)num2 / 2.0));
-                endpoints.add((object)new TSPoint(1.0f, (double)num1 + (double)num2 / 2.0));
+                double position = (double)this.ComputePosition(node);
+                double size = (double)this.ComputeSize(node);
+                endpoints.add((object)new TSPoint(0.0f, (double)position - (double)size / 2.0));
+                endpoints.add((object)new TSPoint(1.0f, (double)position + (double)size / 2.0));
             }
             // Sorting is by y only, so when a start and an end share a y their order decides
             // whether a touching pair counts as overlapping.
             TSSort.sort(endpoints, (Comparator)new YCoordinateComparer(this));
-            int num3 = 0;
-            java.util.Iterator iterator1 = endpoints.iterator();
-            while (iterator1.hasNext())
+            int openCount = 0;
+            java.util.Iterator pointIterator = endpoints.iterator();
+            while (pointIterator.hasNext())
             {
-                TSPoint point = (TSPoint)iterator1.next();
+                TSPoint point = (TSPoint)pointIterator.next();
                 // Overwrites x with the number of spans open after this point, with starts
                 // counting +1 and ends -1.
                 if (point.getX() == 0.0)
-                    point.setX(++num3);
+                    point.setX(++openCount);
                 else
-                    point.setX(--num3);
+                    point.setX(--openCount);
             }
             return endpoints;
         }
