@@ -24,10 +24,10 @@ namespace com.soldetro.common {
 			this.cells = new global::com.soldetro.util.TSHashMap();
 			this.cellWidth = 0.0;
 			this.cellHeight = 0.0;
-			double num = double.MaxValue;
-			double num2 = double.MinValue;
-			double num3 = double.MaxValue;
-			double num4 = double.MinValue;
+			double minX = double.MaxValue;
+			double maxX = double.MinValue;
+			double minY = double.MaxValue;
+			double maxY = double.MinValue;
 			global::java.util.Iterator iterator = l.iterator();
 			while (true)
 			{
@@ -35,13 +35,13 @@ namespace com.soldetro.common {
 				{
 					break;
 				}
-				global::com.soldetro.drawing.geometry.TSConstRect tSConstRect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
-				this.cellWidth = Math.Max(this.cellWidth, (double)tSConstRect.getWidth());
-				this.cellHeight = Math.Max(this.cellHeight, (double)tSConstRect.getHeight());
-				num = Math.Min(num, (double)tSConstRect.getLeft());
-				num2 = Math.Max(num2, (double)tSConstRect.getRight());
-				num3 = Math.Min(num3, (double)tSConstRect.getBottom());
-				num4 = Math.Max(num4, (double)tSConstRect.getTop());
+				global::com.soldetro.drawing.geometry.TSConstRect rect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
+				this.cellWidth = Math.Max(this.cellWidth, (double)rect.getWidth());
+				this.cellHeight = Math.Max(this.cellHeight, (double)rect.getHeight());
+				minX = Math.Min(minX, (double)rect.getLeft());
+				maxX = Math.Max(maxX, (double)rect.getRight());
+				minY = Math.Min(minY, (double)rect.getBottom());
+				maxY = Math.Max(maxY, (double)rect.getTop());
 			}
 			// With no rectangles, or only zero-size ones, the cell size falls back to 1 so that
 			// the divisions below stay finite.
@@ -55,17 +55,17 @@ namespace com.soldetro.common {
 			}
 			// Doubles the cell size until the cell count fits in an int. A 1e10-wide extent with
 			// cell width 1 ends at width 8, which gives about 1.25e9 columns.
-			while ((num2 - num) / this.cellWidth > 2.147483647E+09)
+			while ((maxX - minX) / this.cellWidth > 2.147483647E+09)
 			{
 				this.cellWidth *= 2.0;
 			}
-			while ((num4 - num3) / this.cellHeight > 2.147483647E+09)
+			while ((maxY - minY) / this.cellHeight > 2.147483647E+09)
 			{
 				this.cellHeight *= 2.0;
 			}
-			this.columnCount = ByteCodeHelper.d2i((num2 - num) / this.cellWidth);
-			this.rowCount = ByteCodeHelper.d2i((num4 - num3) / this.cellHeight);
-			this.bounds = new global::com.soldetro.drawing.geometry.TSRect(num, num3, num2, num4);
+			this.columnCount = ByteCodeHelper.d2i((maxX - minX) / this.cellWidth);
+			this.rowCount = ByteCodeHelper.d2i((maxY - minY) / this.cellHeight);
+			this.bounds = new global::com.soldetro.drawing.geometry.TSRect(minX, minY, maxX, maxY);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -78,8 +78,8 @@ namespace com.soldetro.common {
 				{
 					break;
 				}
-				global::com.soldetro.drawing.geometry.TSConstRect tSConstRect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
-				this.Insert(tSConstRect);
+				global::com.soldetro.drawing.geometry.TSConstRect rect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
+				this.Insert(rect);
 			}
 		}
 
@@ -93,25 +93,25 @@ namespace com.soldetro.common {
 				{
 					break;
 				}
-				global::com.soldetro.drawing.geometry.TSConstRect tSConstRect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
-				this.Remove(tSConstRect);
+				global::com.soldetro.drawing.geometry.TSConstRect rect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
+				this.Remove(rect);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::java.util.List Query(global::com.soldetro.drawing.geometry.TSConstRect tsconstRect)
 		{
-			global::com.soldetro.common.NodeSet hashSet = new global::com.soldetro.common.NodeSet();
-			int num = this.ColumnOf(tsconstRect.getLeft());
-			while (num <= this.ColumnOf(tsconstRect.getRight()))
+			global::com.soldetro.common.NodeSet found = new global::com.soldetro.common.NodeSet();
+			int column = this.ColumnOf(tsconstRect.getLeft());
+			while (column <= this.ColumnOf(tsconstRect.getRight()))
 			{
-				for (int num2 = this.RowOf(tsconstRect.getBottom()); num2 <= this.RowOf(tsconstRect.getTop()); num2++)
+				for (int row = this.RowOf(tsconstRect.getBottom()); row <= this.RowOf(tsconstRect.getTop()); row++)
 				{
-					this.CollectFromCell((global::java.util.Set)hashSet, num, num2, tsconstRect);
+					this.CollectFromCell((global::java.util.Set)found, column, row, tsconstRect);
 				}
-				num++;
+				column++;
 			}
-			return new global::com.soldetro.util.TSArrayList((global::java.util.Collection)hashSet);
+			return new global::com.soldetro.util.TSArrayList((global::java.util.Collection)found);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -119,23 +119,23 @@ namespace com.soldetro.common {
 		{
 			// Coordinates outside the bounds are clamped to the edge cells. The valid indices run
 			// from 0 to columnCount inclusive.
-			int num = ByteCodeHelper.d2i(((double)value - this.bounds.getLeft()) / this.cellWidth);
-			num = Math.Max(num, 0);
-			num = Math.Min(num, this.columnCount);
-			return num;
+			int column = ByteCodeHelper.d2i(((double)value - this.bounds.getLeft()) / this.cellWidth);
+			column = Math.Max(column, 0);
+			column = Math.Min(column, this.columnCount);
+			return column;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void AddToCell(int m, int m1, global::com.soldetro.drawing.geometry.TSConstRect tsconstRect)
+		private void AddToCell(int column, int row, global::com.soldetro.drawing.geometry.TSConstRect tsconstRect)
 		{
-			global::com.soldetro.common.RectGrid.CellKey cellKey = new global::com.soldetro.common.RectGrid.CellKey(this, m, m1);
-			global::java.util.List list = (global::java.util.List)(object)this.cells.get((object)cellKey);
-			if ((object)list == null)
+			global::com.soldetro.common.RectGrid.CellKey cellKey = new global::com.soldetro.common.RectGrid.CellKey(this, column, row);
+			global::java.util.List cell = (global::java.util.List)(object)this.cells.get((object)cellKey);
+			if ((object)cell == null)
 			{
-				list = new global::com.soldetro.common.NodeList();
-				this.cells.put((object)cellKey, (object)list);
+				cell = new global::com.soldetro.common.NodeList();
+				this.cells.put((object)cellKey, (object)cell);
 			}
-			((global::java.util.List)list).add((object)tsconstRect);
+			((global::java.util.List)cell).add((object)tsconstRect);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -146,38 +146,38 @@ namespace com.soldetro.common {
 			if (!this.members.contains((object)tsconstRect))
 			{
 				this.members.add((object)tsconstRect);
-				int num = this.ColumnOf(tsconstRect.getLeft());
-				while (num <= this.ColumnOf(tsconstRect.getRight()))
+				int column = this.ColumnOf(tsconstRect.getLeft());
+				while (column <= this.ColumnOf(tsconstRect.getRight()))
 				{
-					for (int num2 = this.RowOf(tsconstRect.getBottom()); num2 <= this.RowOf(tsconstRect.getTop()); num2++)
+					for (int row = this.RowOf(tsconstRect.getBottom()); row <= this.RowOf(tsconstRect.getTop()); row++)
 					{
-						this.AddToCell(num, num2, tsconstRect);
+						this.AddToCell(column, row, tsconstRect);
 					}
-					num++;
+					column++;
 				}
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CollectFromCell(global::java.util.Set h, int j, int k, global::com.soldetro.drawing.geometry.TSConstRect o)
+		private void CollectFromCell(global::java.util.Set found, int column, int row, global::com.soldetro.drawing.geometry.TSConstRect query)
 		{
-			global::com.soldetro.common.RectGrid.CellKey cellKey = new global::com.soldetro.common.RectGrid.CellKey(this, j, k);
-			global::java.util.List list = (global::java.util.List)(object)this.cells.get((object)cellKey);
-			if ((object)list != null)
+			global::com.soldetro.common.RectGrid.CellKey cellKey = new global::com.soldetro.common.RectGrid.CellKey(this, column, row);
+			global::java.util.List cell = (global::java.util.List)(object)this.cells.get((object)cellKey);
+			if ((object)cell != null)
 			{
-				global::java.util.Iterator iterator = list.iterator();
+				global::java.util.Iterator iterator = cell.iterator();
 				while (iterator.hasNext())
 				{
-					global::com.soldetro.drawing.geometry.TSConstRect tsconstRect1 = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
+					global::com.soldetro.drawing.geometry.TSConstRect rect = (global::com.soldetro.drawing.geometry.TSConstRect)(object)iterator.next();
 					// Removal only drops a rectangle from members. Its stale cell entries are
 					// deleted lazily here, when a query meets them.
-					if (!this.members.contains((object)tsconstRect1))
+					if (!this.members.contains((object)rect))
 					{
 						iterator.remove();
 					}
-					else if (tsconstRect1.intersects(o))
+					else if (rect.intersects(query))
 					{
-						h.add((object)tsconstRect1);
+						found.add((object)rect);
 					}
 				}
 			}
@@ -186,10 +186,10 @@ namespace com.soldetro.common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int RowOf(double value)
 		{
-			int num = ByteCodeHelper.d2i(((double)value - this.bounds.getBottom()) / this.cellHeight);
-			num = Math.Max(num, 0);
-			num = Math.Min(num, this.rowCount);
-			return num;
+			int row = ByteCodeHelper.d2i(((double)value - this.bounds.getBottom()) / this.cellHeight);
+			row = Math.Max(row, 0);
+			row = Math.Min(row, this.rowCount);
+			return row;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,11 +210,11 @@ namespace com.soldetro.common {
 			private int row;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal CellKey(RectGrid rectGrid, int value, int value2)
+			internal CellKey(RectGrid rectGrid, int column, int row)
 			{
 				this.grid = rectGrid;
-				this.column = value;
-				this.row = value2;
+				this.column = column;
+				this.row = row;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
