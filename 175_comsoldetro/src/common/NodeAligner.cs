@@ -40,17 +40,17 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CanAlign(OrientedSegment source, OrientedSegment target)
         {
-            double num = 0f;
-            int flag = (!source.GetEndpointPair().IsConnector() || target.GetEndpointPair() != source.GetEndpointPair()) ? 0 : 1;
-            if (this.costEnabled && flag == 0 || this.forceCost)
+            double requiredGap = 0f;
+            int sameConnector = (!source.GetEndpointPair().IsConnector() || target.GetEndpointPair() != source.GetEndpointPair()) ? 0 : 1;
+            if (this.costEnabled && sameConnector == 0 || this.forceCost)
             {
-                num = (double)this.constraints.Context().Measure(this.constraints, source, target);
+                requiredGap = (double)this.constraints.Context().Measure(this.constraints, source, target);
             }
-            double num1 = (double)(target.GetCrossCoord() - source.GetCrossCoord());
+            double gap = (double)(target.GetCrossCoord() - source.GetCrossCoord());
             // Alignment is allowed when the actual gap between cross coordinates, target minus
             // source, is at least the required gap minus the tolerance. For example, with a cost
             // of 5, a tolerance of 1 and a gap of 4, 4 <= 4 holds, so alignment is allowed.
-            return num - this.tolerance <= num1;
+            return requiredGap - this.tolerance <= gap;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -88,9 +88,9 @@ namespace com.soldetro.common
             // backward neighbour outside any constraint component.
             if (candidate.GetEndpointPair() == link.GetEndpointPair() && backward.GetEndpointPair() == link.GetEndpointPair() && candidate.GetOrientation() == link.GetOrientation() && !this.groupedItems.contains(backward))
             {
-                int flag = 1;
+                int mergeable = 1;
                 java.util.Iterator iterator = node.outAndInEdgeIterator();
-                while (iterator.hasNext() && flag != 0)
+                while (iterator.hasNext() && mergeable != 0)
                 {
                     DataNode neighbor = (DataNode)((TSEdge)iterator.next()).getSourceNode();
                     OrientedSegment segment = (OrientedSegment)neighbor.GetValue();
@@ -100,13 +100,13 @@ namespace com.soldetro.common
                         // because the candidate must remain the furthest one.
                         if (segment.GetOrder() > candidate.GetOrder())
                         {
-                            flag = 0;
+                            mergeable = 0;
                             continue;
                         }
-                        flag = this.CanAlign(segment, candidate) ? 1 : 0;
+                        mergeable = this.CanAlign(segment, candidate) ? 1 : 0;
                     }
                 }
-                if (flag != 0)
+                if (mergeable != 0)
                 {
                     result = this.graph.GetNodeFor(candidate);
                 }
@@ -129,37 +129,37 @@ namespace com.soldetro.common
             java.util.Iterator iterator = tempNode.inEdges().iterator();
             while (iterator.hasNext())
             {
-                TSEdge tSEdge = (TSEdge)iterator.next();
-                DataNode neighbor = (DataNode)tSEdge.getSourceNode();
+                TSEdge edge = (TSEdge)iterator.next();
+                DataNode neighbor = (DataNode)edge.getSourceNode();
                 // When tempNode's edge points back at the surviving node, it is not copied, so no
                 // self-loop is created.
                 if (neighbor != node)
                 {
                     this.graph.addEdge((TSNode)neighbor, (TSNode)node);
                 }
-                edges.add(tSEdge);
+                edges.add(edge);
             }
             iterator = tempNode.outEdges().iterator();
             while (iterator.hasNext())
             {
-                TSEdge tSEdge = (TSEdge)iterator.next();
-                DataNode neighbor = (DataNode)tSEdge.getTargetNode();
+                TSEdge edge = (TSEdge)iterator.next();
+                DataNode neighbor = (DataNode)edge.getTargetNode();
                 if (neighbor != node)
                 {
                     this.graph.addEdge((TSNode)node, (TSNode)neighbor);
                 }
-                edges.add(tSEdge);
+                edges.add(edge);
             }
             for (int i = 0; i < edges.size(); i++)
             {
                 this.graph.discard((TSEdge)edges.get(i));
             }
             this.removedNodes.add(tempNode);
-            double num = (double)(segment.GetCrossCoord() - target.GetCrossCoord());
+            double offset = (double)(segment.GetCrossCoord() - target.GetCrossCoord());
             // The two bounded edges pin the merged pair to their current cross offset: target to
             // segment at minimum 0, and segment to target at minus that offset.
             this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)target, (OrientedSegment)segment, 0f, 0f));
-            this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)segment, (OrientedSegment)target, -num, 0f));
+            this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)segment, (OrientedSegment)target, -offset, 0f));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -193,9 +193,9 @@ namespace com.soldetro.common
             DataNode result = null;
             if (candidate.GetEndpointPair() == link.GetEndpointPair() && backward.GetEndpointPair() == link.GetEndpointPair() && candidate.GetOrientation() == link.GetOrientation() && !this.compactor.IsPinned(backward))
             {
-                int flag = 1;
+                int mergeable = 1;
                 java.util.Iterator iterator = node.outAndInEdgeIterator();
-                while (iterator.hasNext() && flag != 0)
+                while (iterator.hasNext() && mergeable != 0)
                 {
                     DataNode neighbor = (DataNode)((TSEdge)iterator.next()).getTargetNode();
                     OrientedSegment segment = (OrientedSegment)neighbor.GetValue();
@@ -205,13 +205,13 @@ namespace com.soldetro.common
                         // merge.
                         if (segment.GetOrder() < candidate.GetOrder())
                         {
-                            flag = 0;
+                            mergeable = 0;
                             continue;
                         }
-                        flag = this.CanAlign(candidate, segment) ? 1 : 0;
+                        mergeable = this.CanAlign(candidate, segment) ? 1 : 0;
                     }
                 }
-                if (flag != 0)
+                if (mergeable != 0)
                 {
                     result = this.graph.GetNodeFor(candidate);
                 }
@@ -232,35 +232,35 @@ namespace com.soldetro.common
             java.util.Iterator iterator = tempNode.inEdges().iterator();
             while (iterator.hasNext())
             {
-                TSEdge tSEdge = (TSEdge)iterator.next();
-                DataNode neighbor = (DataNode)tSEdge.getSourceNode();
+                TSEdge edge = (TSEdge)iterator.next();
+                DataNode neighbor = (DataNode)edge.getSourceNode();
                 if (neighbor != node)
                 {
                     this.graph.addEdge((TSNode)neighbor, (TSNode)node);
                 }
-                edges.add(tSEdge);
+                edges.add(edge);
             }
             iterator = tempNode.outEdges().iterator();
             while (iterator.hasNext())
             {
-                TSEdge tSEdge = (TSEdge)iterator.next();
-                DataNode neighbor = (DataNode)tSEdge.getTargetNode();
+                TSEdge edge = (TSEdge)iterator.next();
+                DataNode neighbor = (DataNode)edge.getTargetNode();
                 // As in MergeForward, out-edges here are reattached leading out of node, and any
                 // that lead back to node itself are skipped.
                 if (neighbor != node)
                 {
                     this.graph.addEdge((TSNode)node, (TSNode)neighbor);
                 }
-                edges.add(tSEdge);
+                edges.add(edge);
             }
             for (int i = 0; i < edges.size(); i++)
             {
                 this.graph.discard((TSEdge)edges.get(i));
             }
             this.removedNodes.add(tempNode);
-            double num = (double)(target.GetCrossCoord() - segment.GetCrossCoord());
+            double offset = (double)(target.GetCrossCoord() - segment.GetCrossCoord());
             this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)segment, (OrientedSegment)target, 0f, 0f));
-            this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)target, (OrientedSegment)segment, -num, 0f));
+            this.axisGroup.AddConstraint(new BoundedSpanEdge((OrientedSegment)target, (OrientedSegment)segment, -offset, 0f));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

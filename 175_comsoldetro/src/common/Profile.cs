@@ -22,33 +22,33 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Profile(ScanState state, bool swapped)
         {
-            int num = swapped ? 1 : 0;
+            int swappedFlag = swapped ? 1 : 0;
             // 100000 and -100000 act as sentinels that any real coordinate replaces.
             int min = 100000;
             var max = -100000;
             for (int j = 0; j < state.first; j++)
             {
-                int num3;
-                if (num != 0)
+                int row;
+                if (swappedFlag != 0)
                 {
-                    num3 = state.buckets[j].b();
+                    row = state.buckets[j].b();
                 }
                 else
                 {
-                    num3 = state.buckets[j].a();
+                    row = state.buckets[j].a();
                 }
-                if (num3 > max)
+                if (row > max)
                 {
-                    max = num3;
+                    max = row;
                 }
-                if (num3 < min)
+                if (row < min)
                 {
-                    min = num3;
+                    min = row;
                 }
             }
             // Example: rows ranging from 2 to 6 give a length of 5.
             length = max - min + 1;
-            if (num != 0)
+            if (swappedFlag != 0)
             {
                 start = min + state.count;
             }
@@ -65,28 +65,28 @@ namespace com.soldetro.common
             }
             for (int j = 0; j < state.first; j++)
             {
-                int num4;
-                int num5;
-                if (num != 0)
+                int rowIndex;
+                int value;
+                if (swappedFlag != 0)
                 {
-                    num4 = state.buckets[j].b() - min;
-                    num5 = state.buckets[j].a();
+                    rowIndex = state.buckets[j].b() - min;
+                    value = state.buckets[j].a();
                 }
                 else
                 {
-                    num4 = state.buckets[j].a() - min;
-                    num5 = state.buckets[j].b();
+                    rowIndex = state.buckets[j].a() - min;
+                    value = state.buckets[j].b();
                 }
-                if (num5 > maxProfile[num4])
+                if (value > maxProfile[rowIndex])
                 {
-                    maxProfile[num4] = num5;
+                    maxProfile[rowIndex] = value;
                 }
-                if (num5 < minProfile[num4])
+                if (value < minProfile[rowIndex])
                 {
-                    minProfile[num4] = num5;
+                    minProfile[rowIndex] = value;
                 }
             }
-            if (num != 0)
+            if (swappedFlag != 0)
             {
                 this.slack = state.second;
             }
@@ -110,15 +110,15 @@ namespace com.soldetro.common
         {
             // Keeps the middle half of the rows. Example: a length of 8 keeps rows 2 to 5, so
             // start grows by 2 and length becomes 4.
-            var num = length / 4;
-            var num2 = (length + 1) / 2;
-            for (int i = 0; i < num2; i++)
+            var skipped = length / 4;
+            var kept = (length + 1) / 2;
+            for (int i = 0; i < kept; i++)
             {
-                minProfile[i] = minProfile[i + num];
-                maxProfile[i] = maxProfile[i + num];
+                minProfile[i] = minProfile[i + skipped];
+                maxProfile[i] = maxProfile[i + skipped];
             }
-            start += num;
-            length = num2;
+            start += skipped;
+            length = kept;
         }
     }
 }
