@@ -4,7 +4,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace ImportNIF
 {
-	// The dialog's Import button, which stood in no file.
+	// The dialog's Import button.
 	internal partial class fFileDialog
 	{
 		/// <summary>Takes the NIF file and the options; the dialog stays open while the file is missing or not a NIF file.</summary>

@@ -9,7 +9,7 @@ using NXDBIntfLib;
 
 namespace ImportNIF
 {
-	// The module's start (VB Sub Main) and the routines mImport calls that stood in no file.
+	// The module's start (VB Sub Main) and the import routines it calls.
 	internal static partial class mImport
 	{
 		[STAThread]
