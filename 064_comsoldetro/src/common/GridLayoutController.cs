@@ -39,77 +39,77 @@ namespace com.soldetro.common
         private void RunIterations()
         {
             ScaledNodeModel model = (ScaledNodeModel)GetOwner();
-            int num = nodeCount;
+            int nodes = nodeCount;
             bestCut = 1E+100;
             stepFactor = 1f;
-            int num2 = 0;
-            int num3 = 0;
-            int i = 30;
-            // i is limited to num/2+4, so small graphs use less patience. For example, with 10
-            // nodes, i = min(30, 9) = 9, and num4 = sqrt(10)*5 + 18, which is about 33.
-            if (i > num / 2 + 4)
+            int stallSteps = 0;
+            int worseningSteps = 0;
+            int worseningLimit = 30;
+            // worseningLimit is limited to nodes/2+4, so small graphs use less patience. For example, with 10
+            // nodes, worseningLimit = min(30, 9) = 9, and maxStallSteps = sqrt(10)*5 + 18, which is about 33.
+            if (worseningLimit > nodes / 2 + 4)
             {
-                i = num / 2 + 4;
+                worseningLimit = nodes / 2 + 4;
             }
-            int num4 = (int)(java.lang.Math.sqrt((double)num) * 5.0 + 2 * i);
-            if (num4 > 300)
+            int maxStallSteps = (int)(java.lang.Math.sqrt((double)nodes) * 5.0 + 2 * worseningLimit);
+            if (maxStallSteps > 300)
             {
-                num4 = 300;
+                maxStallSteps = 300;
             }
             // A model value of 2 triples the iteration budgets. A value of 0 cuts them down, and
             // the cut is smaller when the positions are pinned.
             if (model.GetDefaultValue() == 2)
             {
-                i *= 3;
-                num4 *= 3;
+                worseningLimit *= 3;
+                maxStallSteps *= 3;
             }
             else if (model.GetDefaultValue() == 0)
             {
                 if (model.IsPinned())
                 {
-                    i = i / 3 + 3;
-                    num4 = num4 / 3 + 2;
+                    worseningLimit = worseningLimit / 3 + 3;
+                    maxStallSteps = maxStallSteps / 3 + 2;
                 }
                 else
                 {
-                    i = i / 4 + 3;
-                    num4 = num4 / 2 + 2;
+                    worseningLimit = worseningLimit / 4 + 3;
+                    maxStallSteps = maxStallSteps / 2 + 2;
                 }
             }
-            double num5 = 0.0;
-            int num6 = 0;
-            // Both num2 and num3 reset whenever the cut improves. The loop ends after about num4/2
-            // steps in a row without an improvement, because num2 rises twice per step.
-            while (num2 <= num4)
+            double previousCut = 0.0;
+            int worsening = 0;
+            // Both stallSteps and worseningSteps reset whenever the cut improves. The loop ends after about maxStallSteps/2
+            // steps in a row without an improvement, because stallSteps rises twice per step.
+            while (stallSteps <= maxStallSteps)
             {
                 Step();
-                num2++;
+                stallSteps++;
                 if (currentCut < bestCut)
                 {
                     bestCut = currentCut;
-                    num2 = 0;
-                    num3 = 0;
-                    num6 = 0;
+                    stallSteps = 0;
+                    worseningSteps = 0;
+                    worsening = 0;
                 }
-                // num5 holds the previous cut. When a step makes the cut worse, the patience
-                // counter restarts and num3 starts counting. Once num3 passes i, stepFactor
+                // previousCut holds the previous cut. When a step makes the cut worse, the patience
+                // counter restarts and worseningSteps starts counting. Once worseningSteps passes worseningLimit, stepFactor
                 // shrinks by 1.3.
-                if (currentCut > num5)
+                if (currentCut > previousCut)
                 {
-                    num2 = 0;
-                    num6 = 1;
+                    stallSteps = 0;
+                    worsening = 1;
                 }
-                if (num6 != 0)
+                if (worsening != 0)
                 {
-                    num3++;
+                    worseningSteps++;
                 }
-                num5 = currentCut;
-                num2++;
-                if (num3 > i)
+                previousCut = currentCut;
+                stallSteps++;
+                if (worseningSteps > worseningLimit)
                 {
-                    num3 = 0;
+                    worseningSteps = 0;
                     stepFactor /= 1.3;
-                    num6 = 0;
+                    worsening = 0;
                 }
             }
         }
@@ -121,24 +121,24 @@ namespace com.soldetro.common
             if (!model.IsPinned())
             {
                 java.util.Random random = new java.util.Random(1L);
-                double num = nodeCount;
+                double nodes = nodeCount;
                 // Random start positions fall in [0, 1/(n/2*(n-n/2))). The fixed seed of 1 makes
                 // the layout repeat the same way from run to run.
-                double num2 = 1.0 / (num / 2.0 * (num - num / 2.0));
+                double range = 1.0 / (nodes / 2.0 * (nodes - nodes / 2.0));
                 for (int i = 0; i < nodeCount; i++)
                 {
                     LayoutMetrics metrics = nodeMetrics[i];
-                    metrics.Left = random.nextDouble() * num2;
+                    metrics.Left = random.nextDouble() * range;
                 }
             }
             ProjectPositions();
             // Once sorted, elements 0 and n-1 are the minimum and maximum positions. Subtracting
             // their midpoint centres the layout on 0.
-            double num3 = (nodeMetrics[0].Left + nodeMetrics[nodeCount - 1].Left) / 2.0;
+            double midpoint = (nodeMetrics[0].Left + nodeMetrics[nodeCount - 1].Left) / 2.0;
             for (int j = 0; j < nodeCount; j++)
             {
                 LayoutMetrics metrics2 = nodeMetrics[j];
-                metrics2.Left -= num3;
+                metrics2.Left -= midpoint;
             }
             ProjectPositions();
         }
@@ -146,11 +146,11 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ComputeForces()
         {
-            int num = 0;
-            while (num < nodeCount)
+            int node = 0;
+            while (node < nodeCount)
             {
-                LayoutMetrics metrics = nodeMetrics[num];
-                double num2 = 0.0;
+                LayoutMetrics metrics = nodeMetrics[node];
+                double force = 0.0;
                 double left = metrics.Left;
                 for (int i = 0; i < metrics.Items.size(); i++)
                 {
@@ -158,95 +158,95 @@ namespace com.soldetro.common
                     LayoutMetrics metrics2 = item.Metrics;
                     if (metrics2.Left < left)
                     {
-                        num2 -= item.Weight;
+                        force -= item.Weight;
                     }
                     else
                     {
-                        num2 += item.Weight;
+                        force += item.Weight;
                     }
                 }
-                metrics.Top = num2;
-                num++;
+                metrics.Top = force;
+                node++;
             }
         }
 
         private double ComputeCost()
         {
-            double num = 0.0;
-            double num2 = 0.0;
-            int num3 = 0;
+            double cost = 0.0;
+            double leftSpan = 0.0;
+            int next = 0;
             LayoutMetrics[] array = nodeMetrics;
-            int i = num3;
-            num3++;
+            int i = next;
+            next++;
             LayoutMetrics metrics = array[i];
-            while (num3 < nodeCount)
+            while (next < nodeCount)
             {
                 array = nodeMetrics;
-                int j = num3;
-                num3++;
+                int j = next;
+                next++;
                 LayoutMetrics metrics2 = array[j];
-                num2 += metrics.Span;
+                leftSpan += metrics.Span;
                 // Each gap between neighbours in sorted order is weighted by span on the left
                 // times span on the right. With spans 1,1,2 (total 4), the first gap counts 1*3 =
                 // 3 and the second counts 2*2 = 4.
-                num += (metrics2.Left - metrics.Left) * num2 * (totalSpan - num2);
+                cost += (metrics2.Left - metrics.Left) * leftSpan * (totalSpan - leftSpan);
                 metrics = metrics2;
             }
-            return num;
+            return cost;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private double FindBestCut()
         {
-            double a = 1E+100;
-            double num = 0.0;
-            double num2 = 0.0;
-            int num3 = 0;
-            int num4 = 0;
+            double bestRatio = 1E+100;
+            double cutWeight = 0.0;
+            double leftSpan = 0.0;
+            int rank = 0;
+            int lowerCount = 0;
             int j = 0;
             while (j < nodeCount)
             {
                 LayoutMetrics metrics = nodeMetrics[j];
-                double a2 = metrics.Left;
+                double left = metrics.Left;
                 for (int i = 0; i < metrics.Items.size(); i++)
                 {
                     WeightedItem item = (WeightedItem)metrics.Items.get(i);
                     LayoutMetrics metrics2 = item.Metrics;
-                    if (metrics2.Left > a2)
+                    if (metrics2.Left > left)
                     {
-                        num += item.Weight;
+                        cutWeight += item.Weight;
                     }
-                    else if (metrics2.Left < a2)
+                    else if (metrics2.Left < left)
                     {
-                        num -= item.Weight;
+                        cutWeight -= item.Weight;
                     }
                 }
-                num2 += metrics.Span;
-                // This compares cut weight over balance without dividing, so num2*(totalSpan-num2)
+                leftSpan += metrics.Span;
+                // This compares cut weight over balance without dividing, so leftSpan*(totalSpan-leftSpan)
                 // can be zero at the last node. At the last node the right side is empty, so the
-                // test compares num against a*0.
-                if (num < a * num2 * (totalSpan - num2))
+                // test compares cutWeight against bestRatio*0.
+                if (cutWeight < bestRatio * leftSpan * (totalSpan - leftSpan))
                 {
                     // The ratio is the cut weight divided by the product of the two side spans.
-                    // num4 records how many sorted nodes fall on the lower side of the best cut.
-                    a = num / (num2 * (totalSpan - num2));
-                    // The cut is placed after sorted node num3. This means the lower side always
+                    // lowerCount records how many sorted nodes fall on the lower side of the best cut.
+                    bestRatio = cutWeight / (leftSpan * (totalSpan - leftSpan));
+                    // The cut is placed after sorted node rank. This means the lower side always
                     // holds at least one node.
-                    num4 = num3 + 1;
+                    lowerCount = rank + 1;
                 }
-                num3++;
+                rank++;
                 j++;
             }
             // Group flags are only rewritten when this cut beats the best one seen so far. The
             // final Flagged values therefore belong to the best cut and not the latest one.
-            if (a < bestCut)
+            if (bestRatio < bestCut)
             {
-                num3 = 0;
+                rank = 0;
                 j = 0;
                 while (j < nodeCount)
                 {
                     LayoutMetrics metrics = nodeMetrics[j];
-                    if (num3 < num4)
+                    if (rank < lowerCount)
                     {
                         metrics.Flagged = false;
                     }
@@ -254,11 +254,11 @@ namespace com.soldetro.common
                     {
                         metrics.Flagged = true;
                     }
-                    num3++;
+                    rank++;
                     j++;
                 }
             }
-            return a;
+            return bestRatio;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -267,7 +267,7 @@ namespace com.soldetro.common
             TSServiceInterruptHelper.isInterrupted();
             SortNodes();
             currentCut = FindBestCut();
-            double num = 0.0;
+            double leftSpan = 0.0;
             for (int i = 0; i < nodeCount; i++)
             {
                 LayoutMetrics metrics = nodeMetrics[i];
@@ -275,78 +275,78 @@ namespace com.soldetro.common
                 // This sets Top to the gradient of the balanced-cost term for the sorted order.
                 // With spans 1,1,2 (total 4), the values are 1*(-4+1+0) = -3, 1*(-4+1+2) = -1 and
                 // 2*(-4+2+4) = 4, which add up to zero.
-                metrics.Top = f * (-totalSpan + f + 2.0 * num);
-                num += f;
+                metrics.Top = f * (-totalSpan + f + 2.0 * leftSpan);
+                leftSpan += f;
             }
-            double num2 = ComputeCost();
-            double num3 = 0.0;
-            num = 0.0;
-            int num4 = 0;
+            double cost = ComputeCost();
+            double slope = 0.0;
+            leftSpan = 0.0;
+            int next = 0;
             LayoutMetrics[] array = nodeMetrics;
-            int k = num4;
-            num4++;
+            int k = next;
+            next++;
             LayoutMetrics metrics2 = array[k];
-            while (num4 < nodeCount)
+            while (next < nodeCount)
             {
                 array = nodeMetrics;
-                int j = num4;
-                num4++;
+                int j = next;
+                next++;
                 LayoutMetrics metrics3 = array[j];
-                num += metrics2.Span;
-                num3 += (metrics3.Top - metrics2.Top) * num * (totalSpan - num);
+                leftSpan += metrics2.Span;
+                slope += (metrics3.Top - metrics2.Top) * leftSpan * (totalSpan - leftSpan);
                 metrics2 = metrics3;
             }
-            double num5 = 1.0;
-            if (java.lang.Math.abs(num3) > 1E-20)
+            double step = 1.0;
+            if (java.lang.Math.abs(slope) > 1E-20)
             {
                 // The step is chosen so that, to first order along Top, the cost from ComputeCost
                 // comes out at 1. This pins the scale of the layout. When the directional change
                 // is near zero, the step of 1 is left as it is.
-                num5 = (1.0 - num2) / (num3 * 1.0);
+                step = (1.0 - cost) / (slope * 1.0);
             }
             for (int l = 0; l < nodeCount; l++)
             {
                 LayoutMetrics metrics4 = nodeMetrics[l];
-                metrics4.Left += metrics4.Top * num5;
+                metrics4.Left += metrics4.Top * step;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyForces()
         {
-            double num = 0.0;
-            double num2 = nodeMetrics[0].Left;
-            double num3 = num2;
+            double maxForce = 0.0;
+            double minLeft = nodeMetrics[0].Left;
+            double maxLeft = minLeft;
             for (int i = 0; i < nodeCount; i++)
             {
                 LayoutMetrics metrics = nodeMetrics[i];
                 double b = metrics.Top;
-                if (b > num)
+                if (b > maxForce)
                 {
-                    num = b;
+                    maxForce = b;
                 }
-                else if (-b > num)
+                else if (-b > maxForce)
                 {
-                    num = -b;
+                    maxForce = -b;
                 }
-                if (metrics.Left > num3)
+                if (metrics.Left > maxLeft)
                 {
-                    num3 = metrics.Left;
+                    maxLeft = metrics.Left;
                 }
-                if (metrics.Left < num2)
+                if (metrics.Left < minLeft)
                 {
-                    num2 = metrics.Left;
+                    minLeft = metrics.Left;
                 }
             }
-            if (java.lang.Math.abs(num) < 1E-20)
+            if (java.lang.Math.abs(maxForce) < 1E-20)
             {
                 return;
             }
-            double num4 = num3 - num2;
+            double extent = maxLeft - minLeft;
             // The step scales the current extent of the layout by the largest absolute force. One
             // seventh of the extent, times stepFactor, is the furthest any node moves. If the
             // extent is zero, the step falls back to 1.
-            stepSize = num4 / num / 7.0 * stepFactor;
+            stepSize = extent / maxForce / 7.0 * stepFactor;
             if (java.lang.Math.abs(stepSize) < 1E-20)
             {
                 stepSize = 1.0;
@@ -361,36 +361,36 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyVelocities()
         {
-            double num = 0.0;
-            double num2 = nodeMetrics[0].Left;
-            double num3 = num2;
+            double maxVelocity = 0.0;
+            double minLeft = nodeMetrics[0].Left;
+            double maxLeft = minLeft;
             for (int i = 0; i < nodeCount; i++)
             {
                 LayoutMetrics metrics = nodeMetrics[i];
                 double c = metrics.Right;
-                if (c > num)
+                if (c > maxVelocity)
                 {
-                    num = c;
+                    maxVelocity = c;
                 }
-                else if (-c > num)
+                else if (-c > maxVelocity)
                 {
-                    num = -c;
+                    maxVelocity = -c;
                 }
-                if (metrics.Left > num3)
+                if (metrics.Left > maxLeft)
                 {
-                    num3 = metrics.Left;
+                    maxLeft = metrics.Left;
                 }
-                if (metrics.Left < num2)
+                if (metrics.Left < minLeft)
                 {
-                    num2 = metrics.Left;
+                    minLeft = metrics.Left;
                 }
             }
-            if (java.lang.Math.abs(num) < 1E-20)
+            if (java.lang.Math.abs(maxVelocity) < 1E-20)
             {
                 return;
             }
-            double num4 = num3 - num2;
-            stepSize = num4 / num / 7.0 * stepFactor;
+            double extent = maxLeft - minLeft;
+            stepSize = extent / maxVelocity / 7.0 * stepFactor;
             if (java.lang.Math.abs(stepSize) < 1E-20)
             {
                 stepSize = 1.0;
@@ -419,12 +419,12 @@ namespace com.soldetro.common
             }
             ForceStep();
             ProjectPositions();
-            double num = 0.0;
-            // When stepSize is below 1E-20, num stays 0, which yields a zero gradient rather than
+            double inverseStep = 0.0;
+            // When stepSize is below 1E-20, inverseStep stays 0, which yields a zero gradient rather than
             // a division by zero.
             if (stepSize >= 1E-20)
             {
-                num = 1.0 / stepSize;
+                inverseStep = 1.0 / stepSize;
             }
             for (int i = 0; i < nodeCount; i++)
             {
@@ -432,7 +432,7 @@ namespace com.soldetro.common
                 // Top becomes the displacement from the force step plus projection, divided by
                 // stepSize. The positions are then restored from Bottom, so this call only
                 // measures a direction and never moves nodes.
-                metrics2.Top = (metrics2.Left - metrics2.Bottom) * num;
+                metrics2.Top = (metrics2.Left - metrics2.Bottom) * inverseStep;
                 metrics2.Left = metrics2.Bottom;
             }
         }
@@ -468,52 +468,52 @@ namespace com.soldetro.common
             {
                 return;
             }
-            double num = (double)MedianOfThree(left, right);
-            int num2 = left;
-            int num3 = right - 1;
+            double pivot = (double)MedianOfThree(left, right);
+            int low = left;
+            int high = right - 1;
             while (true)
             {
-                num2++;
-                if (!(nodeMetrics[num2].Left < num))
+                low++;
+                if (!(nodeMetrics[low].Left < pivot))
                 {
                     do
                     {
-                        num3--;
+                        high--;
                     }
-                    while (nodeMetrics[num3].Left > num);
-                    if (num2 >= num3)
+                    while (nodeMetrics[high].Left > pivot);
+                    if (low >= high)
                     {
                         break;
                     }
-                    LayoutMetrics metrics = nodeMetrics[num2];
-                    nodeMetrics[num2] = nodeMetrics[num3];
-                    nodeMetrics[num3] = metrics;
+                    LayoutMetrics metrics = nodeMetrics[low];
+                    nodeMetrics[low] = nodeMetrics[high];
+                    nodeMetrics[high] = metrics;
                 }
             }
-            Swap(num2, right - 1);
-            QuickSort(left, num2 - 1);
-            QuickSort(num2 + 1, right);
+            Swap(low, right - 1);
+            QuickSort(left, low - 1);
+            QuickSort(low + 1, right);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private double MedianOfThree(int left, int right)
         {
-            int num = (left + right) / 2;
-            if (nodeMetrics[left].Left > nodeMetrics[num].Left)
+            int mid = (left + right) / 2;
+            if (nodeMetrics[left].Left > nodeMetrics[mid].Left)
             {
-                Swap(left, num);
+                Swap(left, mid);
             }
             if (nodeMetrics[left].Left > nodeMetrics[right].Left)
             {
                 Swap(left, right);
             }
-            if (nodeMetrics[num].Left > nodeMetrics[right].Left)
+            if (nodeMetrics[mid].Left > nodeMetrics[right].Left)
             {
-                Swap(num, right);
+                Swap(mid, right);
             }
             // After the three swaps, left <= mid <= right. The pivot is parked at right-1, so the
             // partition scans only left+1 to right-2, and the ends act as sentinels.
-            Swap(num, right - 1);
+            Swap(mid, right - 1);
             return nodeMetrics[right - 1].Left;
         }
 
@@ -533,17 +533,17 @@ namespace com.soldetro.common
         private void NormalizeSpans()
         {
             TSServiceInterruptHelper.isInterrupted();
-            int num = 0;
+            int weighted = 0;
             for (int j = 0; j < nodeCount; j = j + 1)
             {
                 // Spans at or below 0.0001 count as empty. If fewer than two nodes carry weight,
                 // every span is set to 1 so the balance products never all vanish.
                 if (nodeMetrics[j].Span > 0.0001)
                 {
-                    num++;
+                    weighted++;
                 }
             }
-            if (num < 2)
+            if (weighted < 2)
             {
                 for (int j = 0; j < nodeCount; j = j + 1)
                 {
@@ -592,39 +592,39 @@ namespace com.soldetro.common
         {
             TSServiceInterruptHelper.isInterrupted();
             ComputeGradient();
-            double num = 0.0;
-            double num2 = 0.0;
-            int num3 = 0;
-            while (num3 < nodeCount)
+            double dot = 0.0;
+            double speedSquared = 0.0;
+            int node = 0;
+            while (node < nodeCount)
             {
-                LayoutMetrics metrics = nodeMetrics[num3];
-                num += metrics.Top * metrics.Right;
-                num2 += metrics.Right * metrics.Right;
-                num3++;
+                LayoutMetrics metrics = nodeMetrics[node];
+                dot += metrics.Top * metrics.Right;
+                speedSquared += metrics.Right * metrics.Right;
+                node++;
             }
-            double num4 = 0.0;
-            if (java.lang.Math.abs(num2) > 0.01)
+            double momentum = 0.0;
+            if (java.lang.Math.abs(speedSquared) > 0.01)
             {
                 // The momentum coefficient is clamped to [0, 0.99]. If the raw value goes past
                 // 1.2, momentumFactor is lowered by 1.02 each time so later steps damp more.
-                num4 = -momentumFactor * num / num2;
-                if (num4 < 0.0)
+                momentum = -momentumFactor * dot / speedSquared;
+                if (momentum < 0.0)
                 {
-                    num4 = 0.0;
+                    momentum = 0.0;
                 }
-                if (num4 > 0.99)
+                if (momentum > 0.99)
                 {
-                    if (num4 > 1.2)
+                    if (momentum > 1.2)
                     {
                         momentumFactor /= 1.02;
                     }
-                    num4 = 0.99;
+                    momentum = 0.99;
                 }
             }
             for (int i = 0; i < nodeCount; i++)
             {
                 LayoutMetrics metrics2 = nodeMetrics[i];
-                metrics2.Right = metrics2.Right * num4 + metrics2.Top;
+                metrics2.Right = metrics2.Right * momentum + metrics2.Top;
                 // Left is averaged with the position saved from the previous step (Scale) before
                 // velocities are applied. This halves each move and damps oscillation.
                 metrics2.Left = (metrics2.Left + metrics2.Scale) * 0.5;
@@ -636,22 +636,22 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override int GetStatus()
         {
-            AlgorithmData v = base.GetOwner();
-            AlgorithmData v2 = base.GetParentOwner();
-            int num;
-            if (v == null)
+            AlgorithmData owner = base.GetOwner();
+            AlgorithmData parentOwner = base.GetParentOwner();
+            int status;
+            if (owner == null)
             {
                 return 1;
             }
-            else if (v2 == null)
+            else if (parentOwner == null)
             {
-                num = 3;
+                status = 3;
             }
             else
             {
-                num = 0;
+                status = 0;
             }
-            ScaledNodeModel model = (ScaledNodeModel)v;
+            ScaledNodeModel model = (ScaledNodeModel)owner;
             PrinoVan prinoVan = model.GetGraph();
             // Only default values 0, 1 and 2 are accepted. Status 23 means a negative node rank
             // and 17 means a negative edge value. Otherwise the status reflects which owners are
@@ -682,7 +682,7 @@ namespace com.soldetro.common
                             return 17;
                         }
                     }
-                    return num;
+                    return status;
                 }
             }
             return 23;
@@ -719,20 +719,20 @@ namespace com.soldetro.common
             TSServiceInterruptHelper.isInterrupted();
             ScaledNodeModel model = (ScaledNodeModel)base.GetOwner();
             PrinoVan prinoVan = model.GetGraph();
-            int num = prinoVan.numberOfNodes();
+            int nodes = prinoVan.numberOfNodes();
             List list = prinoVan.nodes();
             TSHashMap tsHashMap = new TSHashMap(list.size());
-            nodeMetrics = new LayoutMetrics[num];
-            nodeCount = num;
-            int num2 = 0;
-            int num3 = 0;
+            nodeMetrics = new LayoutMetrics[nodes];
+            nodeCount = nodes;
+            int next = 0;
+            int countdown = 0;
             Iterator enumerator = list.iterator();
             while (enumerator.hasNext())
             {
-                if (num3 <= 0)
+                if (countdown <= 0)
                 {
                     TSServiceInterruptHelper.isInterrupted();
-                    num3 = 1000;
+                    countdown = 1000;
                 }
                 TSNode tsNode = (TSNode)enumerator.next();
                 LayoutMetrics metrics = new LayoutMetrics();
@@ -743,58 +743,58 @@ namespace com.soldetro.common
                 metrics.Left = model.GetValue(tsNode);
                 tsHashMap.put(tsNode, metrics);
                 LayoutMetrics[] array = nodeMetrics;
-                int num4 = num2;
-                num2++;
-                array[num4] = metrics;
-                num3--;
+                int slot = next;
+                next++;
+                array[slot] = metrics;
+                countdown--;
             }
             NormalizeSpans();
-            List list2 = prinoVan.edges();
-            num3 = 0;
-            enumerator = list2.iterator();
+            List edges = prinoVan.edges();
+            countdown = 0;
+            enumerator = edges.iterator();
             while (enumerator.hasNext())
             {
-                if (num3 <= 0)
+                if (countdown <= 0)
                 {
                     TSServiceInterruptHelper.isInterrupted();
-                    num3 = 1000;
+                    countdown = 1000;
                 }
                 TSEdge tSEdge = (TSEdge)enumerator.next();
                 LayoutMetrics source = (LayoutMetrics)tsHashMap.get(tSEdge.getSourceNode());
                 LayoutMetrics target = (LayoutMetrics)tsHashMap.get(tSEdge.getTargetNode());
-                double num5 = (double)model.GetEdgeValue(tSEdge);
+                double weight = (double)model.GetEdgeValue(tSEdge);
                 // Self-loops are skipped. Each other edge is stored on both endpoints with the
                 // same weight, so forces and cuts are symmetric. Parallel edges add up.
                 if (source != target)
                 {
                     WeightedItem item = new WeightedItem();
-                    item.Weight = num5;
+                    item.Weight = weight;
                     item.Metrics = target;
                     source.Items.add(item);
-                    WeightedItem item2 = new WeightedItem();
-                    item2.Weight = num5;
-                    item2.Metrics = source;
-                    target.Items.add(item2);
+                    WeightedItem backItem = new WeightedItem();
+                    backItem.Weight = weight;
+                    backItem.Metrics = source;
+                    target.Items.add(backItem);
                 }
-                num3--;
+                countdown--;
             }
-            double num6 = Optimize();
+            double cut = Optimize();
             NodeDoubleMap result = (NodeDoubleMap)GetParentOwner();
-            TSArrayList tsarrayList = new TSArrayList(2);
+            TSArrayList groups = new TSArrayList(2);
             TSArrayList.InitializeStatics();
             TSArrayList lowerGroup = new TSArrayList(list.size());
             TSArrayList.InitializeStatics();
             TSArrayList upperGroup = new TSArrayList(list.size());
-            tsarrayList.add(lowerGroup);
-            tsarrayList.add(upperGroup);
-            num3 = 0;
+            groups.add(lowerGroup);
+            groups.add(upperGroup);
+            countdown = 0;
             enumerator = list.iterator();
             while (enumerator.hasNext())
             {
-                if (num3 <= 0)
+                if (countdown <= 0)
                 {
                     TSServiceInterruptHelper.isInterrupted();
-                    num3 = 1000;
+                    countdown = 1000;
                 }
                 TSNode tsNode2 = (TSNode)enumerator.next();
                 LayoutMetrics metrics4 = (LayoutMetrics)tsHashMap.get(tsNode2);
@@ -807,12 +807,12 @@ namespace com.soldetro.common
                 {
                     lowerGroup.add(tsNode2);
                 }
-                num3--;
+                countdown--;
             }
             // The default value of the result map carries the best cut ratio. Flagged nodes go
             // into the second group.
-            result.SetDefault(num6);
-            result.SetGroups(tsarrayList);
+            result.SetDefault(cut);
+            result.SetGroups(groups);
             return 0;
         }
     }
