@@ -94,219 +94,207 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override int Compute()
         {
-            var prinoVan1 = ((GraphAlgorithm) GetOwner());
-            var prinoVan2 = prinoVan1.GetGraph();
+            var model = ((GraphAlgorithm) GetOwner());
+            var graph = model.GetGraph();
             // Sentinel larger than any real ratio; it stays as the reported weight when no cut
             // edge exists.
-            var num1 = 1E+100;
-            var prinoVan3 = new PrinoVan();
+            var bestRatio = 1E+100;
+            var copy = new PrinoVan();
             // Holds both directions, original to copy and copy to original, hence twice the node
             // count.
-            var tsHashMap1 = new TSHashMap(prinoVan2.numberOfNodes()*2);
-            var tsHashMap2 = new TSHashMap(prinoVan2.numberOfEdges());
-            var tsHashMap3 = new TSHashMap(prinoVan2.numberOfNodes());
-            var tsHashMap4 = new TSHashMap(prinoVan2.numberOfEdges());
+            var counterpart = new TSHashMap(graph.numberOfNodes()*2);
+            var copyEdgeOfPair = new TSHashMap(graph.numberOfEdges());
+            var nodeWeight = new TSHashMap(graph.numberOfNodes());
+            var edgeWeight = new TSHashMap(graph.numberOfEdges());
             ObjectHashSet.InitializeClass();
-            var eoVar = new ObjectHashSet(prinoVan2.numberOfEdges());
-            var num2 = 0;
-            for (var iterator1 = prinoVan2.nodes().iterator(); iterator1.hasNext();)
+            var bridges = new ObjectHashSet(graph.numberOfEdges());
+            var weightedNodes = 0;
+            for (var iterator1 = graph.nodes().iterator(); iterator1.hasNext();)
             {
-                var tsNode1 = (TSNode) iterator1.next();
+                var node = (TSNode) iterator1.next();
                 // Counts nodes with a noticeable value; below two such nodes every node is given
                 // weight 1 so the ratios are not degenerate.
-                if (((AbstractGraphObject) prinoVan1).GetNodeValue(tsNode1) > 1.0/10000)
+                if (((AbstractGraphObject) model).GetNodeValue(node) > 1.0/10000)
                 {
-                    ++num2;
+                    ++weightedNodes;
                 }
             }
-            for (var iterator2 = prinoVan2.nodes().iterator(); iterator2.hasNext();)
+            for (var iterator2 = graph.nodes().iterator(); iterator2.hasNext();)
             {
-                var tsNode1 = (TSNode) iterator2.next();
-                var tsNode2 = prinoVan3.addNode();
-                tsHashMap1.put(tsNode1, tsNode2);
-                tsHashMap1.put(tsNode2, tsNode1);
-                if (num2 < 2)
+                var node = (TSNode) iterator2.next();
+                var copyNode = copy.addNode();
+                counterpart.put(node, copyNode);
+                counterpart.put(copyNode, node);
+                if (weightedNodes < 2)
                 {
-                    tsHashMap3.put(tsNode2, new Integer(1));
+                    nodeWeight.put(copyNode, new Integer(1));
                 }
                 else
                 {
-                    var tsHashMap5 = tsHashMap3;
-                    var tsNode3 = tsNode2;
                     // The node value is truncated to an integer weight.
-                    var integer = new Integer(((AbstractGraphObject) prinoVan1).GetNodeValue(tsNode1));
-                    tsHashMap5.put(tsNode3, integer);
+                    var integer = new Integer(((AbstractGraphObject) model).GetNodeValue(node));
+                    nodeWeight.put(copyNode, integer);
                 }
             }
-            var num3 = 0;
-            for (var iterator1 = tsHashMap3.keySet().iterator(); iterator1.hasNext();)
+            var totalWeight = 0;
+            for (var iterator1 = nodeWeight.keySet().iterator(); iterator1.hasNext();)
             {
-                var tsNode1 = (TSNode) iterator1.next();
-                // Total node weight; each cut's side weights are num4 and num3 minus num4.
-                num3 += ((Integer) tsHashMap3.get(tsNode1)).intValue();
+                var node = (TSNode) iterator1.next();
+                // Total node weight; each cut's side weights are a subtree weight and totalWeight minus it.
+                totalWeight += ((Integer) nodeWeight.get(node)).intValue();
             }
-            for (var iterator1 = prinoVan2.edges().iterator(); iterator1.hasNext();)
+            for (var iterator1 = graph.edges().iterator(); iterator1.hasNext();)
             {
-                var tsEdge1 = (TSEdge) iterator1.next();
-                var sourceNode = tsEdge1.getSourceNode();
-                var targetNode = tsEdge1.getTargetNode();
+                var edge = (TSEdge) iterator1.next();
+                var sourceNode = edge.getSourceNode();
+                var targetNode = edge.getTargetNode();
                 // Parallel and antiparallel edges are merged into one copy edge whose weight is
                 // the sum of theirs, so the copy is a simple undirected graph.
-                var tsPair1 = new TSPair(tsHashMap1.get(sourceNode), tsHashMap1.get(targetNode));
-                var tsPair2 = new TSPair(tsHashMap1.get(targetNode), tsHashMap1.get(sourceNode));
-                if (tsHashMap2.containsKey(tsPair1))
+                var pair = new TSPair(counterpart.get(sourceNode), counterpart.get(targetNode));
+                var reversePair = new TSPair(counterpart.get(targetNode), counterpart.get(sourceNode));
+                if (copyEdgeOfPair.containsKey(pair))
                 {
-                    var tsEdge2 = (TSEdge) tsHashMap2.get(tsPair1);
-                    var tsHashMap5 = tsHashMap4;
-                    var key = tsEdge2;
-                    var integer = new Integer(((Integer) tsHashMap4.get(tsEdge2)).intValue() + ((GraphAttributeMap) prinoVan1).GetEdgeValue(tsEdge1));
-                    tsHashMap5.put(key, integer);
+                    var copyEdge = (TSEdge) copyEdgeOfPair.get(pair);
+                    var integer = new Integer(((Integer) edgeWeight.get(copyEdge)).intValue() + ((GraphAttributeMap) model).GetEdgeValue(edge));
+                    edgeWeight.put(copyEdge, integer);
                 }
-                else if (tsHashMap2.containsKey(tsPair2))
+                else if (copyEdgeOfPair.containsKey(reversePair))
                 {
-                    var tsEdge2 = (TSEdge) tsHashMap2.get(tsPair2);
-                    var tsHashMap5 = tsHashMap4;
-                    var key = tsEdge2;
-                    var integer = new Integer(((Integer) tsHashMap4.get(tsEdge2)).intValue() + ((GraphAttributeMap) prinoVan1).GetEdgeValue(tsEdge1));
-                    tsHashMap5.put(key, integer);
+                    var copyEdge = (TSEdge) copyEdgeOfPair.get(reversePair);
+                    var integer = new Integer(((Integer) edgeWeight.get(copyEdge)).intValue() + ((GraphAttributeMap) model).GetEdgeValue(edge));
+                    edgeWeight.put(copyEdge, integer);
                 }
                 else
                 {
-                    var tsEdge2 = prinoVan3.addEdge((TSNode) tsHashMap1.get(sourceNode), (TSNode) tsHashMap1.get(targetNode));
-                    eoVar.add(tsEdge2);
-                    tsHashMap2.put(tsPair1, tsEdge2);
-                    var tsHashMap5 = tsHashMap4;
-                    var key = tsEdge2;
-                    var num4 = new Integer(((GraphAttributeMap) prinoVan1).GetEdgeValue(tsEdge1));
-                    tsHashMap5.put(key, num4);
+                    var copyEdge = copy.addEdge((TSNode) counterpart.get(sourceNode), (TSNode) counterpart.get(targetNode));
+                    bridges.add(copyEdge);
+                    copyEdgeOfPair.put(pair, copyEdge);
+                    var integer = new Integer(((GraphAttributeMap) model).GetEdgeValue(edge));
+                    edgeWeight.put(copyEdge, integer);
                 }
             }
-            var tsListGraph = new BiconnectedComponents();
-            var dpVar = new BlankLabelGraph(prinoVan3);
-            var fpVar = new ConnectivityResult();
-            tsListGraph.SetOwner(dpVar);
-            tsListGraph.SetParentOwner(fpVar);
-            tsListGraph.Run();
+            var biconnected = new BiconnectedComponents();
+            var biconnectedInput = new BlankLabelGraph(copy);
+            var components = new ConnectivityResult();
+            biconnected.SetOwner(biconnectedInput);
+            biconnected.SetParentOwner(components);
+            biconnected.Run();
             // Edges in a component with more than one edge lie on a cycle, so cutting one of them
             // does not separate the graph; only bridges stay candidates.
-            var list1 = fpVar.GetFilteredComponents();
-            for (var iterator1 = list1.iterator(); iterator1.hasNext();)
+            var componentList = components.GetFilteredComponents();
+            for (var iterator1 = componentList.iterator(); iterator1.hasNext();)
             {
-                var list2 = (List) iterator1.next();
-                if (list2.size() > 1)
+                var component = (List) iterator1.next();
+                if (component.size() > 1)
                 {
-                    for (var iterator2 = list2.iterator(); iterator2.hasNext();)
+                    for (var iterator2 = component.iterator(); iterator2.hasNext();)
                     {
-                        eoVar.remove(iterator2.next());
+                        bridges.remove(iterator2.next());
                     }
                 }
             }
-            var irVar = new BreadthFirstTraversal();
-            var adVar = new TraversalGraph(prinoVan3);
-            var byVar = new NodeLabelTable(prinoVan3.numberOfNodes());
-            adVar.SetUndirected(true);
-            irVar.SetOwner(adVar);
-            irVar.SetParentOwner(byVar);
-            irVar.Run();
+            var traversal = new BreadthFirstTraversal();
+            var traversalInput = new TraversalGraph(copy);
+            var tree = new NodeLabelTable(copy.numberOfNodes());
+            traversalInput.SetUndirected(true);
+            traversal.SetOwner(traversalInput);
+            traversal.SetParentOwner(tree);
+            traversal.Run();
             // Nodes are sorted by descending traversal index, so children come before their
             // parents in the next loop.
-            TSSort.sort(prinoVan3.nodes(), new NodeWeightComparer(this, byVar));
-            var tsHashMap6 = new TSHashMap(prinoVan3.numberOfNodes());
-            for (var iterator1 = prinoVan3.nodes().iterator(); iterator1.hasNext();)
+            TSSort.sort(copy.nodes(), new NodeWeightComparer(this, tree));
+            var subtreeWeight = new TSHashMap(copy.numberOfNodes());
+            for (var iterator1 = copy.nodes().iterator(); iterator1.hasNext();)
             {
-                var tsNode1 = (TSNode) iterator1.next();
-                var num4 = 0;
-                if (tsHashMap6.containsKey(tsNode1))
+                var node = (TSNode) iterator1.next();
+                var childSum = 0;
+                if (subtreeWeight.containsKey(node))
                 {
-                    num4 = ((Integer) tsHashMap6.get(tsNode1)).intValue();
+                    childSum = ((Integer) subtreeWeight.get(node)).intValue();
                 }
-                var tsHashMap5 = tsHashMap6;
-                var tsNode2 = tsNode1;
                 // Subtree weight accumulates bottom up: each node adds its own weight and then
                 // pushes it to its parent.
-                var integer1 = new Integer(num4 + ((Integer) tsHashMap3.get(tsNode1)).intValue());
-                tsHashMap5.put(tsNode2, integer1);
+                var subtreeSum = new Integer(childSum + ((Integer) nodeWeight.get(node)).intValue());
+                subtreeWeight.put(node, subtreeSum);
                 // The parent receives the child's subtree sum.
-                if (byVar.GetParentEdge(tsNode1) != null)
+                if (tree.GetParentEdge(node) != null)
                 {
-                    var otherNode = byVar.GetParentEdge(tsNode1).getOtherNode(tsNode1);
-                    var num5 = 0;
-                    if (tsHashMap6.containsKey(otherNode))
+                    var otherNode = tree.GetParentEdge(node).getOtherNode(node);
+                    var parentWeight = 0;
+                    if (subtreeWeight.containsKey(otherNode))
                     {
-                        num5 = ((Integer) tsHashMap6.get(otherNode)).intValue();
+                        parentWeight = ((Integer) subtreeWeight.get(otherNode)).intValue();
                     }
-                    var tsHashMap7 = tsHashMap6;
-                    var key = otherNode;
-                    var integer2 = new Integer(num5 + integer1.intValue());
-                    tsHashMap7.put(key, integer2);
+                    var parentSum = new Integer(parentWeight + subtreeSum.intValue());
+                    subtreeWeight.put(otherNode, parentSum);
                 }
             }
-            TSNode tsNode4 = null;
-            for (var iterator1 = prinoVan3.nodes().iterator(); iterator1.hasNext();)
+            TSNode cutNode = null;
+            for (var iterator1 = copy.nodes().iterator(); iterator1.hasNext();)
             {
-                var tsNode1 = (TSNode) iterator1.next();
-                var tsEdge = byVar.GetParentEdge(tsNode1);
-                var num4 = ((Integer) tsHashMap6.get(tsNode1)).intValue();
+                var node = (TSNode) iterator1.next();
+                var parentEdge = tree.GetParentEdge(node);
+                var below = ((Integer) subtreeWeight.get(node)).intValue();
                 // A root has a null parent edge, which the set never contains, so it is skipped.
-                if (eoVar.contains(tsEdge))
+                if (bridges.contains(parentEdge))
                 {
                     // Ratio example: bridge weight 4 with side weights 2 and 6 gives 4/(2*6),
-                    // about 0.33. If num4 equals num3 the divisor is 0 and the result is infinite
+                    // about 0.33. If below equals totalWeight the divisor is 0 and the result is infinite
                     // or NaN, so it never wins.
-                    var num5 = ((Integer) tsHashMap4.get(tsEdge)).doubleValue()/(num4*(num3 - num4));
-                    if (num1 > num5)
+                    var ratio = ((Integer) edgeWeight.get(parentEdge)).doubleValue()/(below*(totalWeight - below));
+                    if (bestRatio > ratio)
                     {
-                        tsNode4 = tsNode1;
-                        num1 = num5;
+                        cutNode = node;
+                        bestRatio = ratio;
                     }
                 }
             }
-            var list3 = new TSArrayList(2);
+            var groups = new TSArrayList(2);
             TSArrayList.InitializeStatics();
-            var list4 = new TSArrayList(prinoVan2.numberOfNodes());
-            var list5 = new ObjectLinkedList();
-            list3.add(list4);
-            list3.add(list5);
+            var firstGroup = new TSArrayList(graph.numberOfNodes());
+            var secondGroup = new ObjectLinkedList();
+            groups.add(firstGroup);
+            groups.add(secondGroup);
             // With no bridge, every node goes to the first group and the second stays empty.
-            if (tsNode4 == null)
+            if (cutNode == null)
             {
-                list4.addAll(prinoVan2.nodes());
+                firstGroup.addAll(graph.nodes());
             }
             else
             {
                 ObjectHashSet.InitializeClass();
-                var eoVar1 = new ObjectHashSet(prinoVan3.numberOfNodes());
-                eoVar1.add(tsNode4);
+                var cutSide = new ObjectHashSet(copy.numberOfNodes());
+                cutSide.add(cutNode);
                 // Walks the sorted order backwards, parents before children, so membership spreads
                 // from the chosen node down its subtree.
-                for (var listIterator = prinoVan3.nodes().listIterator(prinoVan3.numberOfNodes());
+                for (var listIterator = copy.nodes().listIterator(copy.numberOfNodes());
                      listIterator.hasPrevious();
                     )
                 {
-                    var tsNode1 = (TSNode) listIterator.previous();
-                    if (byVar.GetParentEdge(tsNode1) != null && eoVar1.contains(byVar.GetParentEdge(tsNode1).getOtherNode(tsNode1)))
+                    var node = (TSNode) listIterator.previous();
+                    if (tree.GetParentEdge(node) != null && cutSide.contains(tree.GetParentEdge(node).getOtherNode(node)))
                     {
-                        eoVar1.add(tsNode1);
+                        cutSide.add(node);
                     }
                 }
-                for (var iterator1 = prinoVan2.nodes().iterator(); iterator1.hasNext();)
+                for (var iterator1 = graph.nodes().iterator(); iterator1.hasNext();)
                 {
-                    var tsNode1 = (TSNode) iterator1.next();
-                    var tsNode2 = (TSNode) tsHashMap1.get(tsNode1);
-                    if (eoVar1.contains(tsNode2))
+                    var node = (TSNode) iterator1.next();
+                    var copyNode = (TSNode) counterpart.get(node);
+                    if (cutSide.contains(copyNode))
                     {
-                        list4.add(tsNode1);
+                        firstGroup.add(node);
                     }
                     else
                     {
-                        list5.add(tsNode1);
+                        secondGroup.add(node);
                     }
                 }
             }
             // The minimum ratio and the two node groups are stored on the parent owner.
-            var abstractNode = (NodeDataStore) GetParentOwner();
-            abstractNode.SetWeight(num1);
-            ((NodeGroupIndex) abstractNode).SetGroups(list3);
+            var result = (NodeDataStore) GetParentOwner();
+            result.SetWeight(bestRatio);
+            ((NodeGroupIndex) result).SetGroups(groups);
             return 0;
         }
     }
