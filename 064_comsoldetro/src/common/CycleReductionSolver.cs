@@ -135,31 +135,31 @@ namespace com.soldetro.common
 		{
 			var state = (NetworkState)GetContext();
 			var iterator = graph.edges().iterator();
-			TSEdge tSEdge;
+			TSEdge edge;
 			while (iterator.hasNext())
 			{
-				tSEdge = (TSEdge)iterator.next();
+				edge = (TSEdge)iterator.next();
 				// The touched flag keeps each group of parallel edges listed once. Its other
 				// members are marked here, so only the first edge of the group is added.
-				if (!state.IsTouched(tSEdge))
+				if (!state.IsTouched(edge))
 				{
-					TSNode sourceNode = tSEdge.getSourceNode();
-					TSNode targetNode = tSEdge.getTargetNode();
+					TSNode sourceNode = edge.getSourceNode();
+					TSNode targetNode = edge.getTargetNode();
 					var iterator2 = sourceNode.outEdges().iterator();
-					int num = 0;
+					int hasParallel = 0;
 					while (iterator2.hasNext())
 					{
-						var tSEdge2 = (TSEdge)iterator2.next();
-						if (tSEdge2 != tSEdge && tSEdge2.getTargetNode() == targetNode)
+						var otherEdge = (TSEdge)iterator2.next();
+						if (otherEdge != edge && otherEdge.getTargetNode() == targetNode)
 						{
-							state.SetTouched(tSEdge2, true);
-							num = 1;
+							state.SetTouched(otherEdge, true);
+							hasParallel = 1;
 						}
 					}
 
-					if (num != 0)
+					if (hasParallel != 0)
 					{
-						multiEdges.add(tSEdge);
+						multiEdges.add(edge);
 					}
 				}
 			}
@@ -169,49 +169,49 @@ namespace com.soldetro.common
 			iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				tSEdge = (TSEdge)iterator.next();
-				state.SetTouched(tSEdge, false);
+				edge = (TSEdge)iterator.next();
+				state.SetTouched(edge, false);
 			}
 
 			iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				tSEdge = (TSEdge)iterator.next();
-				if (!state.IsTouched(tSEdge))
+				edge = (TSEdge)iterator.next();
+				if (!state.IsTouched(edge))
 				{
-					var iterator3 = tSEdge.getTargetNode().outEdges().iterator();
-					int num2 = 0;
+					var iterator3 = edge.getTargetNode().outEdges().iterator();
+					int hasOpposite = 0;
 					while (iterator3.hasNext())
 					{
-						var tSEdge3 = (TSEdge)iterator3.next();
+						var outEdge = (TSEdge)iterator3.next();
 						// Marking the opposite edge stops the pair from being listed twice, once
 						// from each direction.
-						if (tSEdge3.getTargetNode() == tSEdge.getSourceNode())
+						if (outEdge.getTargetNode() == edge.getSourceNode())
 						{
-							num2 = 1;
-							state.SetTouched(tSEdge3, true);
+							hasOpposite = 1;
+							state.SetTouched(outEdge, true);
 						}
 					}
 
-					if (num2 != 0)
+					if (hasOpposite != 0)
 					{
-						oppositeEdges.add(tSEdge);
+						oppositeEdges.add(edge);
 					}
 				}
 			}
 
-			var iterator4 = graph.nodes().iterator();
+			var nodeIterator = graph.nodes().iterator();
 			while (true)
 			{
-				if (!iterator4.hasNext())
+				if (!nodeIterator.hasNext())
 				{
 					break;
 				}
 
-				var tSNode = (TSNode)iterator4.next();
-				if (tSNode.inDegree() == 1 && tSNode.outDegree() == 1 && tSNode.inEdge().getSourceNode() != tSNode.outEdge().getTargetNode())
+				var node = (TSNode)nodeIterator.next();
+				if (node.inDegree() == 1 && node.outDegree() == 1 && node.inEdge().getSourceNode() != node.outEdge().getTargetNode())
 				{
-					degreeTwoNodes.add(tSNode);
+					degreeTwoNodes.add(node);
 				}
 			}
 		}
@@ -226,31 +226,31 @@ namespace com.soldetro.common
 
 			var state = (NetworkState)GetContext();
 			var action = new NetworkAction();
-			var tSDList = action.GetEdges();
-			var tSEdge = node.inEdge();
-			var tSEdge2 = node.outEdge();
-			tSDList.add(tSEdge);
-			tSDList.add(tSEdge2);
+			var removedEdges = action.GetEdges();
+			var inEdge = node.inEdge();
+			var outEdge = node.outEdge();
+			removedEdges.add(inEdge);
+			removedEdges.add(outEdge);
 			var ownerGraph = node.getOwnerGraph();
-			int num = state.GetWeight(tSEdge);
-			int num2 = state.GetWeight(tSEdge2);
+			int inWeight = state.GetWeight(inEdge);
+			int outWeight = state.GetWeight(outEdge);
 			// The merged edge gets the smaller weight of the two. Breaking the chain anywhere
 			// costs only the cheaper link; for weights 3 and 5 it gets 3.
-			int weight = num2;
-			if (num < num2)
+			int weight = outWeight;
+			if (inWeight < outWeight)
 			{
-				weight = num;
+				weight = inWeight;
 			}
 
 			// Removing the node also removes its two edges. They are kept in the action so that
 			// restoring can put them back.
 			ownerGraph.remove(node);
-			var sourceNode = tSEdge.getSourceNode();
-			var targetNode = tSEdge2.getTargetNode();
-			var tSEdge3 = ownerGraph.addEdge(sourceNode, targetNode);
-			state.SetWeight(tSEdge3, weight);
+			var sourceNode = inEdge.getSourceNode();
+			var targetNode = outEdge.getTargetNode();
+			var mergedEdge = ownerGraph.addEdge(sourceNode, targetNode);
+			state.SetWeight(mergedEdge, weight);
 			action.SetNode(node);
-			action.SetEdge(tSEdge3);
+			action.SetEdge(mergedEdge);
 			action.SetKind(3);
 			state.PushAction(action);
 		}
@@ -333,22 +333,22 @@ namespace com.soldetro.common
 		private PrinoVan ApplyReductions(PrinoVan graph)
 		{
 			var state = (NetworkState)GetContext();
-			var tSDList = new TSDList();
-			var tSDList2 = new TSDList();
-			var tSDList3 = new TSDList();
-			FindReductions(graph, tSDList, tSDList2, tSDList3);
+			var multiEdges = new TSDList();
+			var oppositeEdges = new TSDList();
+			var degreeTwoNodes = new TSDList();
+			FindReductions(graph, multiEdges, oppositeEdges, degreeTwoNodes);
 			// The pending count is the total size of the three lists. Each reduction uses up one
 			// candidate and may create new ones, which UpdateReductionLists reports.
-			int num = ((tSDList.size() + tSDList2.size()) + tSDList3.size());
-			int num2 = 0;
+			int pending = ((multiEdges.size() + oppositeEdges.size()) + degreeTwoNodes.size());
+			int step = 0;
 			if (TSSystem.isDebugLevelOn(3))
 			{
-				PrintGraph(graph, num2);
+				PrintGraph(graph, step);
 			}
 
 			while (true)
 			{
-				if (num <= 0)
+				if (pending <= 0)
 				{
 					break;
 				}
@@ -356,15 +356,15 @@ namespace com.soldetro.common
 				// The changed flag makes BreakCycles use recursion rather than the topological
 				// heuristic on the reduced graph.
 				state.SetChanged(true);
-				ApplyNextReduction(tSDList, tSDList2, tSDList3);
+				ApplyNextReduction(multiEdges, oppositeEdges, degreeTwoNodes);
 				if (TSSystem.isDebugLevelOn(3))
 				{
-					num2++;
-					PrintGraph(graph, num2);
+					step++;
+					PrintGraph(graph, step);
 				}
 
-				num--;
-				num += UpdateReductionLists(tSDList, tSDList2, tSDList3);
+				pending--;
+				pending += UpdateReductionLists(multiEdges, oppositeEdges, degreeTwoNodes);
 			}
 
 			return graph;
@@ -407,13 +407,13 @@ namespace com.soldetro.common
 		{
 			var state = (NetworkState)GetContext();
 			var action = state.PeekAction();
-			int num = 0;
+			int change = 0;
 			if (action.GetKind() == 1)
 			{
 				multiEdges.remove(0);
-				var tSDList = action.GetEdges();
-				var iterator = tSDList.iterator();
-				int num2 = 0;
+				var removedEdges = action.GetEdges();
+				var iterator = removedEdges.iterator();
+				int droppedOpposites = 0;
 				while (true)
 				{
 					if (!iterator.hasNext())
@@ -421,29 +421,29 @@ namespace com.soldetro.common
 						break;
 					}
 
-					var item = (TSEdge)iterator.next();
-					if (oppositeEdges.remove(item))
+					var removedEdge = (TSEdge)iterator.next();
+					if (oppositeEdges.remove(removedEdge))
 					{
 						// An edge merged away can no longer be an opposite candidate. If any such
 						// edge was dropped, the merged edge takes its place.
-						num += -1;
-						num2++;
+						change += -1;
+						droppedOpposites++;
 					}
 				}
 
-				if (num2 > 0)
+				if (droppedOpposites > 0)
 				{
 					oppositeEdges.add(action.GetEdge());
-					num++;
+					change++;
 				}
 
-				num += AddDegreeTwoEndpoints(action.GetEdge(), degreeTwoNodes);
+				change += AddDegreeTwoEndpoints(action.GetEdge(), degreeTwoNodes);
 			}
 			else if (action.GetKind() == 2)
 			{
 				oppositeEdges.remove(0);
 				var iterator2 = action.GetEdges().iterator();
-				TSEdge tSEdge = null;
+				TSEdge removedEdge = null;
 				while (true)
 				{
 					if (!iterator2.hasNext())
@@ -451,86 +451,86 @@ namespace com.soldetro.common
 						break;
 					}
 
-					tSEdge = (TSEdge)iterator2.next();
-					if (multiEdges.remove(tSEdge))
+					removedEdge = (TSEdge)iterator2.next();
+					if (multiEdges.remove(removedEdge))
 					{
-						num += -1;
+						change += -1;
 					}
 				}
 
-				num += AddDegreeTwoEndpoints(tSEdge, degreeTwoNodes);
+				change += AddDegreeTwoEndpoints(removedEdge, degreeTwoNodes);
 			}
 			else if (action.GetKind() == 3)
 			{
 				degreeTwoNodes.remove(0);
-				var tSEdge = action.GetEdge();
-				var sourceNode = tSEdge.getSourceNode();
-				var targetNode = tSEdge.getTargetNode();
+				var mergedEdge = action.GetEdge();
+				var sourceNode = mergedEdge.getSourceNode();
+				var targetNode = mergedEdge.getTargetNode();
 				var iterator2 = sourceNode.outEdges().iterator();
-				int num2 = 0;
-				TSEdge tSEdge2 = null;
-				TSEdge tSEdge3;
+				int parallelCount = 0;
+				TSEdge oppositeEdge = null;
+				TSEdge candidate;
 				while (true)
 				{
 					// Stops after two matches. One other parallel edge is enough to make the new
 					// edge a multi-edge candidate.
-					if (!iterator2.hasNext() || num2 >= 2)
+					if (!iterator2.hasNext() || parallelCount >= 2)
 					{
 						break;
 					}
 
-					tSEdge3 = (TSEdge)iterator2.next();
-					if (tSEdge3 != tSEdge && tSEdge3.getSourceNode() == sourceNode && tSEdge3.getTargetNode() == targetNode)
+					candidate = (TSEdge)iterator2.next();
+					if (candidate != mergedEdge && candidate.getSourceNode() == sourceNode && candidate.getTargetNode() == targetNode)
 					{
-						num2++;
+						parallelCount++;
 					}
 				}
 
 				iterator2 = sourceNode.inEdges().iterator();
 				while (true)
 				{
-					if (!iterator2.hasNext() || tSEdge2 != null)
+					if (!iterator2.hasNext() || oppositeEdge != null)
 					{
 						break;
 					}
 
-					tSEdge3 = (TSEdge)iterator2.next();
-					if (tSEdge3.getTargetNode() == sourceNode && tSEdge3.getSourceNode() == targetNode)
+					candidate = (TSEdge)iterator2.next();
+					if (candidate.getTargetNode() == sourceNode && candidate.getSourceNode() == targetNode)
 					{
-						tSEdge2 = tSEdge3;
+						oppositeEdge = candidate;
 					}
 				}
 
-				if (num2 == 1)
+				if (parallelCount == 1)
 				{
-					multiEdges.add(tSEdge);
-					num++;
+					multiEdges.add(mergedEdge);
+					change++;
 				}
 
 				// An edge that is both parallel and opposite is listed only as a multi-edge
 				// candidate. Multi-edges are reduced first.
-				if (num2 == 0 && tSEdge2 != null)
+				if (parallelCount == 0 && oppositeEdge != null)
 				{
-					oppositeEdges.add(tSEdge);
-					num++;
+					oppositeEdges.add(mergedEdge);
+					change++;
 				}
 
 				// The endpoints are removed first and then re-checked, because their degrees
 				// changed when the chain node was merged.
 				if (degreeTwoNodes.remove(sourceNode))
 				{
-					num += -1;
+					change += -1;
 				}
 
 				if (degreeTwoNodes.remove(targetNode))
 				{
-					num += -1;
+					change += -1;
 				}
 
-				num += AddDegreeTwoEndpoints(tSEdge, degreeTwoNodes);
+				change += AddDegreeTwoEndpoints(mergedEdge, degreeTwoNodes);
 			}
 
-			return num;
+			return change;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -676,33 +676,33 @@ namespace com.soldetro.common
 			var state = (NetworkState)GetContext();
 			var action = new NetworkAction();
 			var ownerGraph = edge.getOwnerGraph();
-			var tSEdge = EdgeNormalizer.FindEdge(edge.getTargetNode(), edge.getSourceNode());
-			int num = state.GetWeight(edge);
-			int num2 = state.GetWeight(tSEdge);
-			var tSDList = action.GetEdges();
-			tSDList.add(edge);
-			tSDList.add(tSEdge);
+			var reverseEdge = EdgeNormalizer.FindEdge(edge.getTargetNode(), edge.getSourceNode());
+			int weight = state.GetWeight(edge);
+			int reverseWeight = state.GetWeight(reverseEdge);
+			var removedEdges = action.GetEdges();
+			removedEdges.add(edge);
+			removedEdges.add(reverseEdge);
 			var sourceNode = edge.getSourceNode();
 			var targetNode = edge.getTargetNode();
-			TSEdge tSEdge2;
+			TSEdge residualEdge;
 			// Equal weights cancel completely and no residual edge is added. Otherwise the
 			// residual edge points the heavier way with the weight difference; weights 2 and 5
 			// give 3 in the heavier direction.
-			if (num < num2)
+			if (weight < reverseWeight)
 			{
-				tSEdge2 = ownerGraph.addEdge(targetNode, sourceNode);
-				state.SetWeight(tSEdge2, num2 - num);
-				action.SetEdge(tSEdge2);
+				residualEdge = ownerGraph.addEdge(targetNode, sourceNode);
+				state.SetWeight(residualEdge, reverseWeight - weight);
+				action.SetEdge(residualEdge);
 			}
-			else if (num > num2)
+			else if (weight > reverseWeight)
 			{
-				tSEdge2 = ownerGraph.addEdge(sourceNode, targetNode);
-				state.SetWeight(tSEdge2, num - num2);
-				action.SetEdge(tSEdge2);
+				residualEdge = ownerGraph.addEdge(sourceNode, targetNode);
+				state.SetWeight(residualEdge, weight - reverseWeight);
+				action.SetEdge(residualEdge);
 			}
 
 			ownerGraph.remove(edge);
-			ownerGraph.remove(tSEdge);
+			ownerGraph.remove(reverseEdge);
 			action.SetKind(2);
 			state.PushAction(action);
 		}
@@ -882,46 +882,46 @@ namespace com.soldetro.common
 		private void RemoveUnnecessaryReversals(PrinoVan graph)
 		{
 			var state = (NetworkState)GetContext();
-			var tSDList = new TSDList();
-			tSDList.addAll(graph.edges());
-			var tSDList2 = state.GetOutputEdges();
-			int num = 1;
-			TSEdge tSEdge = null;
+			var edges = new TSDList();
+			edges.addAll(graph.edges());
+			var outputEdges = state.GetOutputEdges();
+			int changed = 1;
+			TSEdge lastChanged = null;
 			while (true)
 			{
-				if (num == 0)
+				if (changed == 0)
 				{
 					break;
 				}
 
-				num = 0;
-				var iterator = tSDList.iterator();
-				int num2 = 0;
+				changed = 0;
+				var iterator = edges.iterator();
+				int reachedLast = 0;
 				while (true)
 				{
 					// After a change, the next pass stops once it reaches the edge last
 					// un-reversed. Otherwise the pass runs over all edges.
-					if (!iterator.hasNext() || num2 != 0)
+					if (!iterator.hasNext() || reachedLast != 0)
 					{
 						break;
 					}
 
-					var tSEdge2 = (TSEdge)iterator.next();
-					if (tSEdge2 == tSEdge)
+					var edge = (TSEdge)iterator.next();
+					if (edge == lastChanged)
 					{
-						num2 = 1;
+						reachedLast = 1;
 					}
 
-					if (!state.IsReversed(tSEdge2))
+					if (!state.IsReversed(edge))
 					{
 						continue;
 					}
 
-					var sourceNode = tSEdge2.getSourceNode();
-					var targetNode = tSEdge2.getTargetNode();
+					var sourceNode = edge.getSourceNode();
+					var targetNode = edge.getTargetNode();
 					// The edge is taken out while the test runs, so the test checks whether the
 					// other edges alone would make its original direction close a cycle.
-					graph.remove(tSEdge2);
+					graph.remove(edge);
 					var cycleDriver = new NewCycleDriver();
 					cycleDriver.SetSuppressed(true);
 					var endpoints = new EdgeEndpoints(graph);
@@ -932,10 +932,10 @@ namespace com.soldetro.common
 					// uses its original direction.
 					endpoints.SetSourceNode(targetNode);
 					endpoints.SetTargetNode(sourceNode);
-					int num3 = cycleDriver.Run();
+					int returnCode = cycleDriver.Run();
 					endpoints.Clear();
-					graph.insert(tSEdge2);
-					if (num3 != 0)
+					graph.insert(edge);
+					if (returnCode != 0)
 					{
 						((DisconnectedGraphData)state).SetReturnCode(99);
 						TSSystem.println("error in new cycles test algorithm.", 1);
@@ -945,16 +945,16 @@ namespace com.soldetro.common
 					{
 						if (TSSystem.isDebugLevelOn(3))
 						{
-							TSSystem.println("edge " + tSEdge2.getSourceNode().getName() + ", " + tSEdge2.getTargetNode().getName() + " not necessary", 3);
+							TSSystem.println("edge " + edge.getSourceNode().getName() + ", " + edge.getTargetNode().getName() + " not necessary", 3);
 						}
 
-						tSEdge = tSEdge2;
-						num = 1;
-						state.SetReversed(tSEdge2, false);
-						tSDList2.remove(tSEdge2);
-						var sourceNode2 = tSEdge2.getSourceNode();
-						tSEdge2.setSourceNode(tSEdge2.getTargetNode());
-						tSEdge2.setTargetNode(sourceNode2);
+						lastChanged = edge;
+						changed = 1;
+						state.SetReversed(edge, false);
+						outputEdges.remove(edge);
+						var originalSource = edge.getSourceNode();
+						edge.setSourceNode(edge.getTargetNode());
+						edge.setTargetNode(originalSource);
 					}
 
 					cycleFlag.Clear();
@@ -1001,15 +1001,15 @@ namespace com.soldetro.common
 			componentSearch.SetOwner(graphState);
 			var componentGroups = new ComponentGroups();
 			componentSearch.SetParentOwner(componentGroups);
-			int num = componentSearch.Run();
-			if (num != 0)
+			int returnCode = componentSearch.Run();
+			if (returnCode != 0)
 			{
 				((DisconnectedGraphData)state).SetReturnCode(99);
-				TSSystem.println("Error in SCC alg. Return code = " + num, 1);
+				TSSystem.println("Error in SCC alg. Return code = " + returnCode, 1);
 			}
 
-			var tSDList = (TSDList)componentGroups.GetEdgeComponents();
-			var iterator = tSDList.iterator();
+			var edgeComponents = (TSDList)componentGroups.GetEdgeComponents();
+			var iterator = edgeComponents.iterator();
 			graphState.Clear();
 			componentGroups.Clear();
 			while (true)
@@ -1019,21 +1019,21 @@ namespace com.soldetro.common
 					break;
 				}
 
-				var list = (List)iterator.next();
-				if (list.size() <= 0)
+				var component = (List)iterator.next();
+				if (component.size() <= 0)
 				{
 					continue;
 				}
 
-				PrinoVan prinoVan2 = BuildSubgraph(list);
-				ReduceGraph(prinoVan2);
+				PrinoVan subgraph = BuildSubgraph(component);
+				ReduceGraph(subgraph);
 				// Pruning of unneeded reversals only runs when more than one step is enabled.
 				if (options.CountEnabledSteps() > 1)
 				{
-					RemoveUnnecessaryReversals(prinoVan2);
+					RemoveUnnecessaryReversals(subgraph);
 				}
 
-				TransferReversals(prinoVan2);
+				TransferReversals(subgraph);
 			}
 		}
 
@@ -1123,11 +1123,11 @@ namespace com.soldetro.common
 					break;
 				}
 
-				var tSEdge2 = (TSEdge)iterator.next();
+				var outputEdge = (TSEdge)iterator.next();
 				// Output edges are converted to their alternate edges before being reported and
 				// marked backward.
-				edges.add(state.GetEdgeAlternate(tSEdge2));
-				edgeLists.SetBackwardEdge(state.GetEdgeAlternate(tSEdge2), true);
+				edges.add(state.GetEdgeAlternate(outputEdge));
+				edgeLists.SetBackwardEdge(state.GetEdgeAlternate(outputEdge), true);
 			}
 
 			iterator = GetGraph().nodes().iterator();
@@ -1138,12 +1138,12 @@ namespace com.soldetro.common
 					break;
 				}
 
-				var item = (TSNode)iterator.next();
-				var iterator2 = state.GetNodeList(item).iterator();
+				var node = (TSNode)iterator.next();
+				var iterator2 = state.GetNodeList(node).iterator();
 				while (iterator2.hasNext())
 				{
-					var item2 = (TSEdge)iterator2.next();
-					reflexiveEdges.add(state.GetEdgeAlternate(item2));
+					var reflexiveEdge = (TSEdge)iterator2.next();
+					reflexiveEdges.add(state.GetEdgeAlternate(reflexiveEdge));
 				}
 			}
 		}
