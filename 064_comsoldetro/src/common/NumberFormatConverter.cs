@@ -37,7 +37,7 @@ namespace com.soldetro.common
           global::java.lang.Class cls1 = cls;
           throw new InvalidInputTypeException(str, cls1);
         }
-        return (object) null;
+        return null;
       }
 	}
 }

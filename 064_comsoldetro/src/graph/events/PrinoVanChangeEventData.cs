@@ -89,7 +89,7 @@ namespace com.soldetro.graph.events
     public virtual object getOldName()
     {
       if ((this.getType() & 3584L) <= 0L)
-        return (object) null;
+        return null;
       return this.oldObject;
     }
 
@@ -100,7 +100,7 @@ namespace com.soldetro.graph.events
     public virtual object getNewName()
     {
       if ((this.getType() & 3584L) <= 0L)
-        return (object) null;
+        return null;
       return this.newObject;
     }
 
@@ -159,17 +159,17 @@ namespace com.soldetro.graph.events
     {
       if ((this.getType() & 917504L) > 0L && this.newObject is TSNameValuePair)
         return ((TSNameValuePair) this.newObject).getName();
-      return (string) null;
+      return null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual object getChangedAttributeValue()
     {
       if ((this.getType() & 917504L) <= 0L)
-        return (object) null;
+        return null;
       if (this.newObject is TSNameValuePair)
         return ((TSNameValuePair) this.newObject).getValue();
-      return (object) null;
+      return null;
     }
 
     /// <summary>
@@ -180,10 +180,10 @@ namespace com.soldetro.graph.events
     public virtual object getOldAttributeValue()
     {
       if ((this.getType() & 917504L) <= 0L)
-        return (object) null;
+        return null;
       if (this.oldObject is TSNameValuePair)
         return ((TSNameValuePair) this.oldObject).getValue();
-      return (object) null;
+      return null;
     }
 
     [HideFromJava]

@@ -21,8 +21,8 @@ namespace com.soldetro.graph.events
     {
       // These null assignments are overwritten immediately, so the constructor argument values are
       // what is kept.
-      this.name = (string) null;
-      this.value = (object) null;
+      this.name = null;
+      this.value = null;
       this.name = name;
       this.value = obj;
     }
