@@ -190,9 +190,9 @@ namespace SharePointConnector
                 {
                     str += "/";
                 }
-                string str2 = sharePointXml.UploadPhysicalLibraryName;
+                string libraryRootName = sharePointXml.UploadPhysicalLibraryName;
 
-                str += str2; //str2 = library root name;
+                str += libraryRootName;
 
                 foreach (string directory in directories)
                 {
