@@ -482,7 +482,7 @@ namespace Solbetia.DXHubDAL
                     ElterixLogger.Instance.DefaultLogger.WriteError($"HubDAL.GetExchangeRate, Exception: {ex}");
                 }
             }
-            return (double)0.0;
+            return 0.0;
         }
 
         /// <summary>
