@@ -69,11 +69,11 @@ namespace NnetGEventSink
             {
                 result = 0;
             }
-            bool flag = (byte)result != 0;
+            bool remove = (byte)result != 0;
             // Keeps this object reachable until the native call has returned, so the collector
             // cannot finalize it while its stored pointer is still in use.
             GC.KeepAlive(this);
-            return flag;
+            return remove;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsFormEnabled()
@@ -92,9 +92,9 @@ namespace NnetGEventSink
             {
                 result = 0;
             }
-            bool flag = (byte)result != 0;
+            bool enabled = (byte)result != 0;
             GC.KeepAlive(this);
-            return flag;
+            return enabled;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsUpdateUI()
@@ -113,9 +113,9 @@ namespace NnetGEventSink
             {
                 result = 0;
             }
-            bool flag = (byte)result != 0;
+            bool updateUI = (byte)result != 0;
             GC.KeepAlive(this);
-            return flag;
+            return updateUI;
         }
         public unsafe void RefreshToolbar()
         {
@@ -274,9 +274,9 @@ namespace NnetGEventSink
                 {
                     result = 0;
                 }
-                bool flag = (byte)result != 0;
+                bool inDDX = (byte)result != 0;
                 GC.KeepAlive(this);
-                return flag;
+                return inDDX;
             }
             GC.KeepAlive(this);
             return false;
