@@ -15,7 +15,7 @@ namespace com.soldetro.common
 	[SourceFile("TSNetworkFlowCalculator.java")]
 	public class MinCostFlowSolver : PathExistsAlgorithm
 	{
-		private void PrintUpdate(NodeValueStore nodeStore, AbstractGraphObject nfVar)
+		private void PrintUpdate(NodeValueStore nodeStore, AbstractGraphObject labeler)
 		{
 			TSSystem.println("\nafter update", 3);
 			CostFlowNetwork context = (CostFlowNetwork)this.GetContext();
@@ -30,7 +30,7 @@ namespace com.soldetro.common
 			while (enumerator2.hasNext())
 			{
 				TSEdge tSEdge = (TSEdge)enumerator2.next();
-				TSSystem.println("edge " + tSEdge.getSourceNode().getName() + ", " + tSEdge.getTargetNode().getName() + " has original cost " + context.ReadEdgeCost(tSEdge) + " and transformed cost " + nfVar.GetEdgeValue(tSEdge), 3);
+				TSSystem.println("edge " + tSEdge.getSourceNode().getName() + ", " + tSEdge.getTargetNode().getName() + " has original cost " + context.ReadEdgeCost(tSEdge) + " and transformed cost " + labeler.GetEdgeValue(tSEdge), 3);
 			}
 		}
 
@@ -62,51 +62,51 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override int GetStatus()
 		{
-			int num = 0;
+			int status = 0;
 			AlgorithmData owner = this.GetOwner();
 			AlgorithmData parentOwner = this.GetParentOwner();
 			if (owner == null)
 			{
-				num = 1;
+				status = 1;
 			}
 			else if (parentOwner == null)
 			{
-				num = 3;
+				status = 3;
 			}
 			else if (((FlowAugmentation)owner).GetSourceNode() == null)
 			{
-				num = 12;
+				status = 12;
 			}
 			else if (((FlowAugmentation)owner).GetSourceNode().getOwnerGraph() != ((FlowAugmentation)owner).GetGraph() || !((FlowAugmentation)owner).GetSourceNode().isOwned())
 			{
-				num = 13;
+				status = 13;
 			}
 			else if (((FlowAugmentation)owner).GetSinkNode() == null)
 			{
-				num = 14;
+				status = 14;
 			}
 			else if (((FlowAugmentation)owner).GetSinkNode().getOwnerGraph() != ((FlowAugmentation)owner).GetGraph() || !((FlowAugmentation)owner).GetSinkNode().isOwned())
 			{
-				num = 15;
+				status = 15;
 			}
 			else if (((FlowAugmentation)owner).GetDesiredFlow() < 0)
 			{
-				num = 19;
+				status = 19;
 			}
 			else
 			{
 				FlowAugmentation augmentation = (FlowAugmentation)owner;
 				PrinoVan prinoVan = augmentation.GetGraph();
 				Iterator enumerator = prinoVan.edges().iterator();
-				int num2 = 0;
+				int negativeCapacity = 0;
 				// The edge scan stops at the first negative capacity, but the node scan below
 				// always runs to the end. Both give the same result.
-				while (enumerator.hasNext() && num2 == 0)
+				while (enumerator.hasNext() && negativeCapacity == 0)
 				{
 					TSEdge tSEdge = (TSEdge)enumerator.next();
 					if (augmentation.GetEdgeCapacity(tSEdge) < 0)
 					{
-						num2 = 1;
+						negativeCapacity = 1;
 					}
 				}
 				Iterator enumerator2 = prinoVan.nodes().iterator();
@@ -115,15 +115,15 @@ namespace com.soldetro.common
 					TSNode tSNode = (TSNode)enumerator2.next();
 					if (augmentation.GetNodeCapacity(tSNode) < 0)
 					{
-						num2 = 1;
+						negativeCapacity = 1;
 					}
 				}
-				if (num2 != 0)
+				if (negativeCapacity != 0)
 				{
-					num = 16;
+					status = 16;
 				}
 			}
-			return num;
+			return status;
 		}
 
 		/// <summary>
@@ -194,24 +194,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Setup()
 		{
-			FlowAugmentation auxSourceCast = (FlowAugmentation)this.GetOwner();
+			FlowAugmentation augmentation = (FlowAugmentation)this.GetOwner();
 			CostFlowNetwork aux = (CostFlowNetwork)this.GetContext();
-			aux.SetSourceNode(aux.GetNodeReference(auxSourceCast.GetSourceNode()));
-			aux.SetSinkNode(aux.GetNodeReference(auxSourceCast.GetSinkNode()));
+			aux.SetSourceNode(aux.GetNodeReference(augmentation.GetSourceNode()));
+			aux.SetSinkNode(aux.GetNodeReference(augmentation.GetSinkNode()));
 			PrinoVan auxExternalGraphField = this.GetGraph();
 			Iterator enumerator = auxExternalGraphField.edges().iterator();
 			while (enumerator.hasNext())
 			{
 				TSEdge tSEdge = (TSEdge)enumerator.next();
-				aux.SetEdgeFlow(tSEdge, auxSourceCast.GetEdgeCapacity(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
-				aux.AssignEdgeFlow(tSEdge, auxSourceCast.GetEdgeValue(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
+				aux.SetEdgeFlow(tSEdge, augmentation.GetEdgeCapacity(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
+				aux.AssignEdgeFlow(tSEdge, augmentation.GetEdgeValue(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
 			}
 			Iterator enumerator2 = auxExternalGraphField.nodes().iterator();
 			while (enumerator2.hasNext())
 			{
 				TSNode tSNode = (TSNode)enumerator2.next();
-				aux.SetNodeDistance(tSNode, auxSourceCast.GetNodeCapacity(aux.GetNodeAlternate(tSNode)));
-				aux.AssignNodeDistance(tSNode, auxSourceCast.GetNodeValue(aux.GetNodeAlternate(tSNode)));
+				aux.SetNodeDistance(tSNode, augmentation.GetNodeCapacity(aux.GetNodeAlternate(tSNode)));
+				aux.AssignNodeDistance(tSNode, augmentation.GetNodeValue(aux.GetNodeAlternate(tSNode)));
 			}
 			aux.SetNodeDistance(aux.GetSourceNode(), int.MaxValue);
 			aux.SetNodeDistance(aux.GetSinkNode(), int.MaxValue);
@@ -269,23 +269,23 @@ namespace com.soldetro.common
 		/// ignored.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void SetSource(AbstractGraphObject nfVar, TSNode tsnode)
+		internal override void SetSource(AbstractGraphObject labeler, TSNode tsnode)
 		{
 			CostFlowNetwork context = (CostFlowNetwork)this.GetContext();
 			if (context.GetDummyStartNode() != null)
 			{
-				nfVar.SetStartNode(context.GetDummyStartNode());
+				labeler.SetStartNode(context.GetDummyStartNode());
 			}
 			else
 			{
-				nfVar.SetStartNode(tsnode);
+				labeler.SetStartNode(tsnode);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void SetTarget(AbstractGraphObject nfVar, TSNode tsnode)
+		internal override void SetTarget(AbstractGraphObject labeler, TSNode tsnode)
 		{
-			nfVar.SetFinishNode(tsnode);
+			labeler.SetFinishNode(tsnode);
 		}
 
 		/// <summary>
@@ -305,37 +305,37 @@ namespace com.soldetro.common
 		/// are also stored as real costs for Augment to read.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void Prepare(AbstractGraphObject nfVar)
+		internal override void Prepare(AbstractGraphObject labeler)
 		{
-			base.Prepare(nfVar);
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
-			PrinoVan prinoVan = typeCase.GetGraph3();
+			base.Prepare(labeler);
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
+			PrinoVan prinoVan = network.GetGraph3();
 			Iterator enumerator = prinoVan.edges().iterator();
 			int debugFlag = 0;
-			if (typeCase.IsSimpleCase())
+			if (network.IsSimpleCase())
 			{
 				debugFlag = 1;
 			}
 			while (enumerator.hasNext())
 			{
 				TSEdge tSEdge = (TSEdge)enumerator.next();
-				TSEdge tSEdge2 = typeCase.GetResidualEdge(tSEdge);
+				TSEdge tSEdge2 = network.GetResidualEdge(tSEdge);
 				int num;
 				if (tSEdge2 != null)
 				{
-					num = typeCase.ReadEdgeFlow(tSEdge2);
+					num = network.ReadEdgeFlow(tSEdge2);
 				}
 				else
 				{
-					TSNode tsnode = typeCase.GetNodeLink(tSEdge.getTargetNode());
-					num = typeCase.ReadNodeDistance(tsnode);
+					TSNode tsnode = network.GetNodeLink(tSEdge.getTargetNode());
+					num = network.ReadNodeDistance(tsnode);
 				}
-				nfVar.SetEdgeValue(tSEdge, num);
-				nfVar.SetEdgeValue(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
+				labeler.SetEdgeValue(tSEdge, num);
+				labeler.SetEdgeValue(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
 				if (debugFlag != 0)
 				{
-					typeCase.AssignEdgeCost(tSEdge, num);
-					typeCase.AssignEdgeCost(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
+					network.AssignEdgeCost(tSEdge, num);
+					network.AssignEdgeCost(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
 				}
 			}
 		}
@@ -348,13 +348,13 @@ namespace com.soldetro.common
 		/// Dijkstra-style search. General case: the path's own cost is used.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void Augment(AbstractGraphObject nfVar, DescribedBase pathPart, int amount)
+		internal override void Augment(AbstractGraphObject labeler, DescribedBase pathPart, int amount)
 		{
 			PathResult pathResult = (PathResult)pathPart;
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
 			int debugFlag = 0;
-			PrinoVan prinoVan = typeCase.GetGraph3();
-			if (typeCase.IsSimpleCase())
+			PrinoVan prinoVan = network.GetGraph3();
+			if (network.IsSimpleCase())
 			{
 				debugFlag = 1;
 			}
@@ -364,7 +364,7 @@ namespace com.soldetro.common
 				while (enumerator.hasNext())
 				{
 					TSEdge tSEdge = (TSEdge)enumerator.next();
-					nfVar.SetEdgeValue(tSEdge, typeCase.ReadEdgeCost(tSEdge));
+					labeler.SetEdgeValue(tSEdge, network.ReadEdgeCost(tSEdge));
 				}
 				if (pathResult.IsFound())
 				{
@@ -373,14 +373,14 @@ namespace com.soldetro.common
 					while (enumerator2.hasNext())
 					{
 						TSEdge tSEdge2 = (TSEdge)enumerator2.next();
-						num += typeCase.ReadEdgeCost(tSEdge2) * amount;
+						num += network.ReadEdgeCost(tSEdge2) * amount;
 					}
-					typeCase.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + num);
+					network.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + num);
 				}
 			}
 			// Must run after the cost sum above and before the potential update below. Both sides
 			// depend on the residual state it changes.
-			base.Augment(nfVar, pathResult, amount);
+			base.Augment(labeler, pathResult, amount);
 			if (debugFlag != 0)
 			{
 				NodeValueStore nodeStore = (NodeValueStore)pathResult;
@@ -388,24 +388,24 @@ namespace com.soldetro.common
 				while (enumerator3.hasNext())
 				{
 					TSNode tSNode = (TSNode)enumerator3.next();
-					typeCase.AssignNodePotential(tSNode, typeCase.ReadNodePotential(tSNode) + nodeStore.GetNodeValue(tSNode));
+					network.AssignNodePotential(tSNode, network.ReadNodePotential(tSNode) + nodeStore.GetNodeValue(tSNode));
 				}
 				Iterator enumerator4 = prinoVan.edges().iterator();
 				while (enumerator4.hasNext())
 				{
 					TSEdge tSEdge3 = (TSEdge)enumerator4.next();
-					typeCase.AssignEdgeCost(tSEdge3, nfVar.GetEdgeValue(tSEdge3));
-					nfVar.SetEdgeValue(tSEdge3, nfVar.GetEdgeValue(tSEdge3) + typeCase.ReadNodePotential(tSEdge3.getSourceNode()) - typeCase.ReadNodePotential(tSEdge3.getTargetNode()));
+					network.AssignEdgeCost(tSEdge3, labeler.GetEdgeValue(tSEdge3));
+					labeler.SetEdgeValue(tSEdge3, labeler.GetEdgeValue(tSEdge3) + network.ReadNodePotential(tSEdge3.getSourceNode()) - network.ReadNodePotential(tSEdge3.getTargetNode()));
 				}
 				if (TSSystem.isDebugLevelOn(3))
 				{
-					this.PrintUpdate(nodeStore, nfVar);
+					this.PrintUpdate(nodeStore, labeler);
 				}
 			}
 			else
 			{
 				int pathCost = pathResult.GetCost();
-				typeCase.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + amount * pathCost);
+				network.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + amount * pathCost);
 			}
 		}
 
@@ -416,14 +416,14 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override int GetBottleneck(DescribedBase ch)
 		{
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
-			FlowAugmentation auxSourceCast = (FlowAugmentation)this.GetOwner();
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
+			FlowAugmentation augmentation = (FlowAugmentation)this.GetOwner();
 			int result = base.GetBottleneck(ch);
-			int num = auxSourceCast.GetDesiredFlow();
-			int num2 = typeCase.GetFlowValue();
-			if (num > 0 && num2 + result > num)
+			int desired = augmentation.GetDesiredFlow();
+			int current = network.GetFlowValue();
+			if (desired > 0 && current + result > desired)
 			{
-				result = num - num2;
+				result = desired - current;
 			}
 			return result;
 		}
@@ -435,15 +435,15 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override bool ShouldStop()
 		{
-			int num = 0;
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
-			FlowAugmentation auxSourceCast = (FlowAugmentation)this.GetOwner();
-			int num2 = auxSourceCast.GetDesiredFlow();
-			if (num2 > 0 && typeCase.GetFlowValue() >= num2)
+			int stop = 0;
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
+			FlowAugmentation augmentation = (FlowAugmentation)this.GetOwner();
+			int desired = augmentation.GetDesiredFlow();
+			if (desired > 0 && network.GetFlowValue() >= desired)
 			{
-				num = 1;
+				stop = 1;
 			}
-			return num != 0;
+			return stop != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -453,8 +453,8 @@ namespace com.soldetro.common
 			base.CopyEdgeFlow(tsedge, tsedge2, (num != 0) ? true : false);
 			if (num != 0)
 			{
-				CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
-				typeCase.AssignEdgeFlow(tsedge2, typeCase.ReadEdgeFlow(tsedge));
+				CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
+				network.AssignEdgeFlow(tsedge2, network.ReadEdgeFlow(tsedge));
 			}
 		}
 
@@ -465,11 +465,11 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override void OnEdgeRemoved(TSEdge tsedge)
 		{
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
 			FlowCostResult aux = (FlowCostResult)this.GetParentOwner();
 			PrinoVan auxExternalGraphField = this.GetGraph();
-			TSEdge tsEdge = typeCase.GetReverseEdge(tsedge);
-			aux.SetEdgeFlow(((DisconnectedGraphData)typeCase).GetEdgeAlternate(tsedge), typeCase.GetEdgeCapacity(tsEdge));
+			TSEdge tsEdge = network.GetReverseEdge(tsedge);
+			aux.SetEdgeFlow(((DisconnectedGraphData)network).GetEdgeAlternate(tsedge), network.GetEdgeCapacity(tsEdge));
 			TSNode targetNode = tsEdge.getTargetNode();
 			auxExternalGraphField.discard(targetNode);
 		}
@@ -481,24 +481,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Finish()
 		{
-			FlowAugmentation auxSourceCast = (FlowAugmentation)this.GetOwner();
+			FlowAugmentation augmentation = (FlowAugmentation)this.GetOwner();
 			FlowCostResult aux = (FlowCostResult)this.GetParentOwner();
-			CostFlowNetwork typeCase = (CostFlowNetwork)this.GetContext();
+			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
 			PrinoVan auxExternalGraphField = this.GetGraph();
-			((GraphAlgorithmData)aux).Initialize(typeCase.GetGraph2());
-			aux.SetCost(typeCase.GetTotalCost());
-			aux.SetFlowValue(typeCase.GetFlowValue());
+			((GraphAlgorithmData)aux).Initialize(network.GetGraph2());
+			aux.SetCost(network.GetTotalCost());
+			aux.SetFlowValue(network.GetFlowValue());
 			Iterator enumerator = auxExternalGraphField.edges().iterator();
 			while (enumerator.hasNext())
 			{
 				TSEdge tSEdge = (TSEdge)enumerator.next();
-				if (((DisconnectedGraphData)typeCase).GetEdgeAlternate(tSEdge) != null)
+				if (((DisconnectedGraphData)network).GetEdgeAlternate(tSEdge) != null)
 				{
-					aux.SetEdgeFlow(((DisconnectedGraphData)typeCase).GetEdgeAlternate(tSEdge), typeCase.GetEdgeCapacity(tSEdge));
+					aux.SetEdgeFlow(((DisconnectedGraphData)network).GetEdgeAlternate(tSEdge), network.GetEdgeCapacity(tSEdge));
 				}
 			}
-			TSNode source = auxSourceCast.GetSourceNode();
-			TSNode sink = auxSourceCast.GetSinkNode();
+			TSNode source = augmentation.GetSourceNode();
+			TSNode sink = augmentation.GetSinkNode();
 			// When source equals sink, no path search can carry flow, so self-loops on the source
 			// are filled directly. Each round picks the cheapest loop that still has spare
 			// capacity and fills it, trimmed to the rest of a positive desired flow. The loop ends
@@ -507,44 +507,44 @@ namespace com.soldetro.common
 			// 4, for a total cost of 15.
 			if (source == sink)
 			{
-				int num = aux.FlowValue();
-				int num2 = auxSourceCast.GetDesiredFlow();
-				int num3 = 1;
+				int flowValue = aux.FlowValue();
+				int desired = augmentation.GetDesiredFlow();
+				int found = 1;
 				Iterator enumerator2 = source.outEdges().iterator();
-				TSDList tSDList = new TSDList();
+				TSDList selfLoops = new TSDList();
 				while (enumerator2.hasNext())
 				{
-					TSEdge tSEdge2 = (TSEdge)enumerator2.next();
-					if (tSEdge2.getTargetNode() == source)
+					TSEdge outEdge = (TSEdge)enumerator2.next();
+					if (outEdge.getTargetNode() == source)
 					{
-						tSDList.add(tSEdge2);
+						selfLoops.add(outEdge);
 					}
 				}
-				while (num3 != 0 && (num2 == 0 || num < num2))
+				while (found != 0 && (desired == 0 || flowValue < desired))
 				{
-					num3 = 0;
-					TSEdge tSEdge3 = null;
-					enumerator2 = tSDList.iterator();
+					found = 0;
+					TSEdge cheapest = null;
+					enumerator2 = selfLoops.iterator();
 					while (enumerator2.hasNext())
 					{
-						TSEdge tSEdge4 = (TSEdge)enumerator2.next();
-						if (aux.GetEdgeFlow(tSEdge4) < auxSourceCast.GetEdgeCapacity(tSEdge4) && (tSEdge3 == null || auxSourceCast.GetEdgeValue(tSEdge4) < auxSourceCast.GetEdgeValue(tSEdge3)))
+						TSEdge loop = (TSEdge)enumerator2.next();
+						if (aux.GetEdgeFlow(loop) < augmentation.GetEdgeCapacity(loop) && (cheapest == null || augmentation.GetEdgeValue(loop) < augmentation.GetEdgeValue(cheapest)))
 						{
-							tSEdge3 = tSEdge4;
-							num3 = 1;
+							cheapest = loop;
+							found = 1;
 						}
 					}
-					if (num3 != 0)
+					if (found != 0)
 					{
-						int num4 = auxSourceCast.GetEdgeCapacity(tSEdge3) - aux.GetEdgeFlow(tSEdge3);
-						if (num2 > 0 && num4 > num2 - num)
+						int amount = augmentation.GetEdgeCapacity(cheapest) - aux.GetEdgeFlow(cheapest);
+						if (desired > 0 && amount > desired - flowValue)
 						{
-							num4 = num2 - num;
+							amount = desired - flowValue;
 						}
-						aux.SetEdgeFlow(tSEdge3, num4);
-						aux.SetCost(aux.Cost() + num4 * auxSourceCast.GetEdgeValue(tSEdge3));
-						aux.SetFlowValue(aux.FlowValue() + num4);
-						num += num4;
+						aux.SetEdgeFlow(cheapest, amount);
+						aux.SetCost(aux.Cost() + amount * augmentation.GetEdgeValue(cheapest));
+						aux.SetFlowValue(aux.FlowValue() + amount);
+						flowValue += amount;
 					}
 				}
 			}
