@@ -67,34 +67,34 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override string DescribeOwner()
 		{
-			string text;
+			string copyEdgeText;
 			if (CopyEdge != null)
 			{
-				text = CopyEdge.getText();
+				copyEdgeText = CopyEdge.getText();
 			}
 			else
 			{
-				text = "";
+				copyEdgeText = "";
 			}
-			string text2;
+			string originalEdgeText;
 			if (OriginalEdge != null)
 			{
-				text2 = OriginalEdge.getText();
+				originalEdgeText = OriginalEdge.getText();
 			}
 			else
 			{
-				text2 = "";
+				originalEdgeText = "";
 			}
-			int num;
+			int multiEdgeCount;
 			if (MultiEdgeList != null)
 			{
-				num = MultiEdgeList.size();
+				multiEdgeCount = MultiEdgeList.size();
 			}
 			else
 			{
-				num = 0;
+				multiEdgeCount = 0;
 			}
-			return new StringBuilder().append(base.DescribeOwner()).append(TSSystem.eol).append("\tremovedAsMultiEdge = ").append(RemovedAsMultiEdge).append(TSSystem.eol).append("\tmulti edge list has ").append(num).append("elements").append(TSSystem.eol).append("\tcopyEdge = ").append(text).append(TSSystem.eol).append("\toriginalEdge = ").append(text2).append(TSSystem.eol).append("\tdirected = ").append(Directed).append(TSSystem.eol).append("\tdummy = ").append(Dummy).ToString();
+			return new StringBuilder().append(base.DescribeOwner()).append(TSSystem.eol).append("\tremovedAsMultiEdge = ").append(RemovedAsMultiEdge).append(TSSystem.eol).append("\tmulti edge list has ").append(multiEdgeCount).append("elements").append(TSSystem.eol).append("\tcopyEdge = ").append(copyEdgeText).append(TSSystem.eol).append("\toriginalEdge = ").append(originalEdgeText).append(TSSystem.eol).append("\tdirected = ").append(Directed).append(TSSystem.eol).append("\tdummy = ").append(Dummy).ToString();
 		}
 
 		internal TSEdge CopyEdge;
@@ -303,25 +303,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string GetDataName()
 		{
-			int num;
+			int outputEdgeCount;
 			if (this.outputEdges != null)
 			{
-				num = this.outputEdges.size();
+				outputEdgeCount = this.outputEdges.size();
 			}
 			else
 			{
-				num = 0;
+				outputEdgeCount = 0;
 			}
-			int num2;
+			int actionCount;
 			if (this.actionStack != null)
 			{
-				num2 = this.actionStack.size();
+				actionCount = this.actionStack.size();
 			}
 			else
 			{
-				num2 = 0;
+				actionCount = 0;
 			}
-			return new StringBuilder().append("\toutput edge list has ").append(num).append(" edges").append(TSSystem.eol).append("\taction stack has ").append(num2).append(" elements").append(TSSystem.eol).append("\thas changed = ").append(this.changed).ToString();
+			return new StringBuilder().append("\toutput edge list has ").append(outputEdgeCount).append(" edges").append(TSSystem.eol).append("\taction stack has ").append(actionCount).append(" elements").append(TSSystem.eol).append("\thas changed = ").append(this.changed).ToString();
 		}
 
 		private TSDList outputEdges;
@@ -584,48 +584,48 @@ namespace com.soldetro.common
 		private int GetBottleneck(List list)
 		{
 			// Starts at int.MaxValue so the first residual always replaces it.
-			int num = 2147483647;
+			int bottleneck = 2147483647;
 			TSNode tsnode = this.source;
-			int num2 = 0;
+			int afterForward = 0;
 			Iterator iterator = list.iterator();
 			while (iterator.hasNext())
 			{
 				TSEdge tsedge = (TSEdge)iterator.next();
-				int num3;
+				int residual;
 				if (tsedge.getSourceNode() == tsnode)
 				{
-					num3 = this.GetCapacity(tsedge) - this.GetFlow(tsedge);
-					if (num3 < num)
+					residual = this.GetCapacity(tsedge) - this.GetFlow(tsedge);
+					if (residual < bottleneck)
 					{
-						num = num3;
+						bottleneck = residual;
 					}
-					// num2 is nonzero only when the previous step was a forward edge, so node
+					// afterForward is nonzero only when the previous step was a forward edge, so node
 					// capacity is charged only when flow truly passes through the node; the
 					// source's capacity is never charged.
-					if (num2 != 0)
+					if (afterForward != 0)
 					{
-						num3 = this.GetCapacity(tsnode) - this.GetFlow(tsnode);
-						if (num3 < num)
+						residual = this.GetCapacity(tsnode) - this.GetFlow(tsnode);
+						if (residual < bottleneck)
 						{
-							num = num3;
+							bottleneck = residual;
 						}
 					}
-					num2 = 1;
+					afterForward = 1;
 					tsnode = tsedge.getTargetNode();
 				}
 				else
 				{
 					// A reversed step can cancel at most the flow already on that edge.
-					num3 = this.GetFlow(tsedge);
-					if (num3 < num)
+					residual = this.GetFlow(tsedge);
+					if (residual < bottleneck)
 					{
-						num = num3;
+						bottleneck = residual;
 					}
-					num2 = 0;
+					afterForward = 0;
 					tsnode = tsedge.getSourceNode();
 				}
 			}
-			return num;
+			return bottleneck;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -985,25 +985,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string GetDataName()
 		{
-			string text;
+			string sourceText;
 			if (this.sourceNode != null)
 			{
-				text = this.sourceNode.getText();
+				sourceText = this.sourceNode.getText();
 			}
 			else
 			{
-				text = "";
+				sourceText = "";
 			}
-			string text2;
+			string sinkText;
 			if (this.sinkNode != null)
 			{
-				text2 = this.sinkNode.getText();
+				sinkText = this.sinkNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				sinkText = "";
 			}
-			return new StringBuilder().append(base.GetDataName()).append(TSSystem.eol).append("\tsource node = ").append(text).append(TSSystem.eol).append("\tsink node = ").append(text2).ToString();
+			return new StringBuilder().append(base.GetDataName()).append(TSSystem.eol).append("\tsource node = ").append(sourceText).append(TSSystem.eol).append("\tsink node = ").append(sinkText).ToString();
 		}
 
 		private TSNode sourceNode;
