@@ -88,22 +88,22 @@ namespace com.soldetro.service
 		{
 			// Capacity guess of 32 characters per element; the buffer still grows if IDs are
 			// longer.
-			StringBuilder buff1 = new StringBuilder(32 * list.size());
+			StringBuilder ids = new StringBuilder(32 * list.size());
 			java.util.Iterator iter = list.iterator();
 			while (iter.hasNext())
 			{
-				object obj1 = iter.next();
+				object element = iter.next();
 				bool store = true;
 
 				// Objects not owned are dropped, so the saved list can be shorter than the input
 				// list.
-				if (obj1 is PrinoVanObject && !((PrinoVanObject) obj1).isOwned())
+				if (element is PrinoVanObject && !((PrinoVanObject) element).isOwned())
 				{
 					store = false;
 				}
 
 				// do not store unconnected non-ig edges
-				if (obj1 is TSEdge && !((TSEdge) obj1).isIntergraphEdge() && !((TSEdge) obj1).isConnected())
+				if (element is TSEdge && !((TSEdge) element).isIntergraphEdge() && !((TSEdge) element).isConnected())
 				{
 					store = false;
 				}
@@ -112,12 +112,12 @@ namespace com.soldetro.service
 				{
 					// Each ID is preceded by a space, so the result starts with one; the Trim
 					// below removes it, and an all-skipped list gives "".
-					buff1.Append(' ');
-					buff1.Append(tsxmlw.getID(obj1));
+					ids.Append(' ');
+					ids.Append(tsxmlw.getID(element));
 				}
 			}
 			// do not store space in the beginning
-			return buff1.ToString().Trim();
+			return ids.ToString().Trim();
 		}
 		
 		/// <summary> Converts the input value to a <c>String</c>. This method is used

@@ -34,12 +34,12 @@ namespace com.soldetro.util.xml
 		public TSTopLevelXMLWriter(File f, bool b1, bool b2)
 			: this((Writer)null)
 		{
-			int num = (b1 ? 1 : 0);
-			int num2 = (b2 ? 1 : 0);
+			int unicodeFlag = (b1 ? 1 : 0);
+			int compressedFlag = (b2 ? 1 : 0);
 			file = f;
-			unicode = (num != 0);
-			compressed = (num2 != 0);
-			if (num2 != 0)
+			unicode = (unicodeFlag != 0);
+			compressed = (compressedFlag != 0);
+			if (compressedFlag != 0)
 			{
 				setIndenting(false);
 			}
@@ -53,12 +53,12 @@ namespace com.soldetro.util.xml
 		public TSTopLevelXMLWriter(string str, bool b1, bool b2)
 			: this((Writer)null)
 		{
-			int num = (b1 ? 1 : 0);
-			int num2 = (b2 ? 1 : 0);
+			int unicodeFlag = (b1 ? 1 : 0);
+			int compressedFlag = (b2 ? 1 : 0);
 			file = new File(str);
-			unicode = (num != 0);
-			compressed = (num2 != 0);
-			if (num2 != 0)
+			unicode = (unicodeFlag != 0);
+			compressed = (compressedFlag != 0);
+			if (compressedFlag != 0)
 			{
 				setIndenting(false);
 			}
@@ -123,16 +123,16 @@ namespace com.soldetro.util.xml
 		/// </summary>
 		protected internal static Writer getWriterFromFile(File f, bool b1, bool b2)
 		{
-			int num = (b1 ? 1 : 0);
-			int num2 = (b2 ? 1 : 0);
+			int unicodeFlag = (b1 ? 1 : 0);
+			int compressedFlag = (b2 ? 1 : 0);
 			string str = "UTF-8";
-			if (num != 0)
+			if (unicodeFlag != 0)
 			{
 				str = "UTF-16";
 			}
 			try
 			{
-				if (num2 == 0)
+				if (compressedFlag == 0)
 				{
 					return new OutputStreamWriter(new FileOutputStream(f), str);
 				}
@@ -193,10 +193,10 @@ namespace com.soldetro.util.xml
 		/// </summary>
 		public virtual void setFile(File f, bool b1, bool b2)
 		{
-			int num = (b1 ? 1 : 0);
-			int num2 = (b2 ? 1 : 0);
-			setWriter(getWriterFromFile(f, num != 0, num2 != 0));
-			if (num2 != 0)
+			int unicodeFlag = (b1 ? 1 : 0);
+			int compressedFlag = (b2 ? 1 : 0);
+			setWriter(getWriterFromFile(f, unicodeFlag != 0, compressedFlag != 0));
+			if (compressedFlag != 0)
 			{
 				setIndenting(false);
 			}
@@ -240,7 +240,7 @@ namespace com.soldetro.util.xml
 		{
 			objectTable = tsot;
 			Iterator iterator = tsot.getIDs().iterator();
-			long num = -1L;
+			long maxId = -1L;
 			while (true)
 			{
 				if (!iterator.hasNext())
@@ -250,17 +250,17 @@ namespace com.soldetro.util.xml
 				object obj = iterator.next();
 				if (obj is string)
 				{
-					long num2 = java.lang.Long.parseLong((string)obj);
-					if (num2 > num)
+					long id = java.lang.Long.parseLong((string)obj);
+					if (id > maxId)
 					{
-						num = num2;
+						maxId = id;
 					}
 				}
 			}
 			// When the largest ID equals idCounter the counter is still moved past it.
-			if (num >= idCounter)
+			if (maxId >= idCounter)
 			{
-				idCounter = num + 1L;
+				idCounter = maxId + 1L;
 			}
 		}
 
@@ -271,9 +271,9 @@ namespace com.soldetro.util.xml
 
 		public virtual void setFileName(string str, bool b1, bool b2)
 		{
-			int num = (b1 ? 1 : 0);
-			int num2 = (b2 ? 1 : 0);
-			setFile(new File(str), num != 0, num2 != 0);
+			int unicodeFlag = (b1 ? 1 : 0);
+			int compressedFlag = (b2 ? 1 : 0);
+			setFile(new File(str), unicodeFlag != 0, compressedFlag != 0);
 		}
 
 		public virtual void setFileName(string str)
