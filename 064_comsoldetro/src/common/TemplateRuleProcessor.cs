@@ -35,11 +35,11 @@ namespace com.soldetro.common
 		{
 			// Becomes 1 as soon as any element child is excluded or only partly matched, so the
 			// parent reports itself as not fully matched.
-			int num = 0;
+			int differs = 0;
 			NodeList childNodes = element.getChildNodes();
 			// Removals are deferred to after the loop because removing while walking the live
 			// child list would shift indices.
-			java.util.List list = new ObjectLinkedList();
+			java.util.List removals = new ObjectLinkedList();
 			int length = childNodes.getLength();
 			for (int i = 0; i < length; i++)
 			{
@@ -48,51 +48,51 @@ namespace com.soldetro.common
 				// untouched.
 				if (node.getNodeType() == 1)
 				{
-					string text = node.getNodeName();
-					string text2 = path + "/" + text;
-					if (!rule.IsExcluded(text2))
+					string name = node.getNodeName();
+					string childPath = path + "/" + name;
+					if (!rule.IsExcluded(childPath))
 					{
-						if (rule.IsNamedListed(text2))
+						if (rule.IsNamedListed(childPath))
 						{
-							string text3 = TSXMLUtilities.parseStringAttribute("name", (Element) node);
-							if (text3 != null && text3.Length > 0)
+							string nameAttribute = TSXMLUtilities.parseStringAttribute("name", (Element) node);
+							if (nameAttribute != null && nameAttribute.Length > 0)
 							{
 								// Named-listed paths get the name attribute appended, for example
 								// "/a/b|red", matching the keys built in CreateIndexes.
-								text2 = text2 + "|" + text3;
+								childPath = childPath + "|" + nameAttribute;
 							}
 						}
 						// Substring(1) drops the leading slash so the key has the same form as the
 						// index keys.
-						bool flag = index.MatchesAttributes(text2.Substring(1), (Element) node);
+						bool attributesMatch = index.MatchesAttributes(childPath.Substring(1), (Element) node);
 						// Recursion runs for every child, so its grandchildren are pruned even
 						// when the child itself is kept.
-						bool flag2 = RemoveUnmatchedChildren(rule, index, (Element) node, text2);
-						if (flag && flag2)
+						bool childrenMatch = RemoveUnmatchedChildren(rule, index, (Element) node, childPath);
+						if (attributesMatch && childrenMatch)
 						{
 							// A child fully covered by the template is removed from the instance,
 							// leaving only what differs.
-							list.add(node);
+							removals.add(node);
 						}
 						else
 						{
-							num = 1;
+							differs = 1;
 						}
 					}
 					else
 					{
-						num = 1;
+						differs = 1;
 					}
 				}
 			}
-			java.util.Iterator iterator = list.iterator();
+			java.util.Iterator iterator = removals.iterator();
 			while (iterator.hasNext())
 			{
-				org.w3c.dom.Node node2 = (org.w3c.dom.Node) iterator.next();
-				element.removeChild(node2);
+				org.w3c.dom.Node removal = (org.w3c.dom.Node) iterator.next();
+				element.removeChild(removal);
 			}
 			// True only when every element child was matched and removed.
-			return num == 0;
+			return differs == 0;
 		}
 
 		/// <summary>
@@ -111,9 +111,9 @@ namespace com.soldetro.common
 			java.util.Iterator iterator = paths.keyIterator();
 			while (iterator.hasNext())
 			{
-				string text = (string) iterator.next();
-				ElementCounter counter = (ElementCounter) paths.get(text);
-				if (rule.IsNamedListed("/" + text))
+				string path = (string) iterator.next();
+				ElementCounter counter = (ElementCounter) paths.get(path);
+				if (rule.IsNamedListed("/" + path))
 				{
 					java.util.Iterator iterator2 = counter.GetElements().iterator();
 					while (iterator2.hasNext())
@@ -123,10 +123,10 @@ namespace com.soldetro.common
 						// count equalling the match count, enter the template.
 						if (counter.GetCount(element) == matches.size())
 						{
-							string text2 = TSXMLUtilities.parseStringAttribute("name", element);
-							if (text2 != null && text2.Length > 0)
+							string nameAttribute = TSXMLUtilities.parseStringAttribute("name", element);
+							if (nameAttribute != null && nameAttribute.Length > 0)
 							{
-								index.AddElement(text + "|" + text2, element);
+								index.AddElement(path + "|" + nameAttribute, element);
 							}
 						}
 					}
@@ -135,12 +135,12 @@ namespace com.soldetro.common
 				{
 					// Paths seen at most once are skipped unless their name is preserved and not
 					// already indexed.
-					if (counter.GetMaxCount() < 2 && (!preservedNames.contains(text) || index.GetElement(text) != null))
+					if (counter.GetMaxCount() < 2 && (!preservedNames.contains(path) || index.GetElement(path) != null))
 					{
 						continue;
 					}
-					Element element2 = counter.GetMaxElement();
-					index.AddElement(text, element2);
+					Element maxElement = counter.GetMaxElement();
+					index.AddElement(path, maxElement);
 				}
 			}
 			// The index remembers which elements it was built from so they can be pruned later.
