@@ -83,27 +83,27 @@ namespace com.soldetro.common
 	  protected internal override string GetDataName()
       {
         // A missing source or sink shows up as an empty text, not as "null".
-        string str1;
+        string sourceText;
         if (this.sourceNode != null)
-          str1 = this.sourceNode.getText();
+          sourceText = this.sourceNode.getText();
         else
-          str1 = "";
-        string str2;
+          sourceText = "";
+        string sinkText;
         if (this.sinkNode != null)
-          str2 = this.sinkNode.getText();
+          sinkText = this.sinkNode.getText();
         else
-          str2 = "";
-        string str3 = base.GetDataName();
+          sinkText = "";
+        string baseName = base.GetDataName();
         // The capacity estimate adds 20 for the two label strings; this only sizes the buffer and
         // does not limit it.
-        global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder(global::java.lang.String.instancehelper_length(str3) + global::java.lang.String.instancehelper_length(str1) + global::java.lang.String.instancehelper_length(str2) + global::java.lang.String.instancehelper_length(TSSystem.eol) * 2 + 20);
-        stringBuilder.append(str3);
+        global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder(global::java.lang.String.instancehelper_length(baseName) + global::java.lang.String.instancehelper_length(sourceText) + global::java.lang.String.instancehelper_length(sinkText) + global::java.lang.String.instancehelper_length(TSSystem.eol) * 2 + 20);
+        stringBuilder.append(baseName);
         stringBuilder.append(TSSystem.eol);
         stringBuilder.append("\tsource node = ");
-        stringBuilder.append(str1);
+        stringBuilder.append(sourceText);
         stringBuilder.append(TSSystem.eol);
         stringBuilder.append("\tsink node = ");
-        stringBuilder.append(str2);
+        stringBuilder.append(sinkText);
         return stringBuilder.toString();
       }
 	}

@@ -532,9 +532,9 @@ namespace com.soldetro.util
 						Iterator iterator2 = list.iterator();
 						while (iterator.hasNext())
 						{
-							object obj1 = iterator.next();
-							object obj2 = iterator2.next();
-							if (!TSSystem.equals(obj1, obj2))
+							object element = iterator.next();
+							object otherElement = iterator2.next();
+							if (!TSSystem.equals(element, otherElement))
 							{
 								return false;
 							}
@@ -752,22 +752,22 @@ namespace com.soldetro.util
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual List subList(int i1, int i2)
+		public virtual List subList(int fromIndex, int toIndex)
 		{
-			if (i1 < 0 || i1 > i2 || i2 > size())
+			if (fromIndex < 0 || fromIndex > toIndex || toIndex > size())
 			{
-				string message = new StringBuilder().append("[").append(i1).append(", ").append(i2).append("]").toString();
+				string message = new StringBuilder().append("[").append(fromIndex).append(", ").append(toIndex).append("]").toString();
 				throw new IndexOutOfBoundsException(message);
 			}
-			ListIterator listIterator = new TSDListIterator(this, i1);
-			int num = i2 - i1;
+			ListIterator listIterator = new TSDListIterator(this, fromIndex);
+			int remaining = toIndex - fromIndex;
 			// The copy is a separate TSArrayList, so later changes to this list do not show
 			// through it. The initial capacity is at least 1 even for an empty range.
-			TSArrayList tSArrayList = new TSArrayList((num != 0) ? num : 1);
-			while (listIterator.hasNext() && num > 0)
+			TSArrayList tSArrayList = new TSArrayList((remaining != 0) ? remaining : 1);
+			while (listIterator.hasNext() && remaining > 0)
 			{
 				tSArrayList.add(listIterator.next());
-				num--;
+				remaining--;
 			}
 			return tSArrayList;
 		}
@@ -789,23 +789,23 @@ namespace com.soldetro.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual object[] toArray(object[] objarr)
 		{
-			int num = size();
-			if (objarr.Length < num)
+			int count = size();
+			if (objarr.Length < count)
 			{
-				objarr = (object[])(object)java.lang.reflect.Array.newInstance(Object.instancehelper_getClass(objarr).getComponentType(), num);
+				objarr = (object[])(object)java.lang.reflect.Array.newInstance(Object.instancehelper_getClass(objarr).getComponentType(), count);
 			}
 			TSDListCell tSDListCell = firstCell();
-			int num2 = 0;
+			int next = 0;
 			while (tSDListCell != null)
 			{
-				objarr[num2++] = tSDListCell.getObject();
+				objarr[next++] = tSDListCell.getObject();
 				tSDListCell = tSDListCell.getNext();
 			}
 			// Following the java.util.Collection contract, the slot just past the last element is
 			// nulled when the given array is larger than needed.
-			if (objarr.Length > num)
+			if (objarr.Length > count)
 			{
-				objarr[num] = null;
+				objarr[count] = null;
 			}
 			return objarr;
 		}
