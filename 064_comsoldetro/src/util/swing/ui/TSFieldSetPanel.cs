@@ -39,62 +39,62 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void addSingleRowLabeledValue(string str, JComponent jc1, JComponent jc2, bool b, JComponent jc3)
 		{
-			int num = (b ? 1 : 0);
+			int fillRow = (b ? 1 : 0);
 			GridBagConstraints gridBagConstraints = new GridBagConstraints();
 			gridBagConstraints.gridy = this.RowIndex;
 			gridBagConstraints.ipadx = 0;
 			gridBagConstraints.ipady = 0;
 			// The indent goes only into the left inset of the first cell added in the row; it is
 			// reset to 0 after each cell so it is applied once.
-			int num2 = getIndentSpacing();
+			int leftIndent = getIndentSpacing();
 			if (str != null)
 			{
-				gridBagConstraints.insets.set(0, num2, 0, 0);
+				gridBagConstraints.insets.set(0, leftIndent, 0, 0);
 				gridBagConstraints.gridx = 0;
 				gridBagConstraints.anchor = GridBagConstraints.PAGE_START;
 				Container container = this;
 				Component comp = (Component)(object)new JLabel(str);
 				container.add(comp, (object)gridBagConstraints);
-				num2 = 0;
+				leftIndent = 0;
 			}
 			int maxBaseline = TSUIFactory.getMaxBaseline(jc1, jc2, jc3);
 			// A trailing button is aligned by its own baseline instead of the row's maximum, so it
 			// gets no extra top offset.
-			int num3 = maxBaseline;
+			int buttonBaseline = maxBaseline;
 			if (jc3 != null && (object)jc3 is JButton)
 			{
-				num3 = TSUIFactory.getBaseline(jc3);
+				buttonBaseline = TSUIFactory.getBaseline(jc3);
 			}
 			gridBagConstraints.gridx = 1;
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 			gridBagConstraints.fill = GridBagConstraints.NONE;
 			// Widgets with a smaller baseline are pushed down by the difference to the row's
 			// maximum baseline, so all text baselines in the row line up.
-			gridBagConstraints.insets.set(this.VerticalGap + (maxBaseline - TSUIFactory.getBaseline(jc1)), num2 + getAdjustedLeftSpacing(jc1), this.HorizontalGap - this.VerticalGap, 0);
+			gridBagConstraints.insets.set(this.VerticalGap + (maxBaseline - TSUIFactory.getBaseline(jc1)), leftIndent + getAdjustedLeftSpacing(jc1), this.HorizontalGap - this.VerticalGap, 0);
 			Container container2 = this;
 			Component comp2 = jc1;
 			container2.add(comp2, (object)gridBagConstraints);
-			num2 = 0;
+			leftIndent = 0;
 			if ((object)jc1 is JLabel)
 			{
 				((JLabel)(object)jc1).setLabelFor((Component)jc2);
 			}
-			if (num == 0)
+			if (fillRow == 0)
 			{
 				gridBagConstraints.gridx = 2;
 				gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 				gridBagConstraints.fill = GridBagConstraints.HORIZONTAL;
 				gridBagConstraints.weightx = 1.0;
-				gridBagConstraints.insets.set(0, num2, 0, 0);
+				gridBagConstraints.insets.set(0, leftIndent, 0, 0);
 				Component component = Box.createHorizontalGlue();
 				component.setBackground(Color.red);
 				Container container3 = this;
 				Component comp3 = (Component)(object)component;
 				container3.add(comp3, (object)gridBagConstraints);
-				num2 = 0;
+				leftIndent = 0;
 				gridBagConstraints.weightx = 0.0;
 			}
-			if (num != 0)
+			if (fillRow != 0)
 			{
 				gridBagConstraints.fill = GridBagConstraints.HORIZONTAL;
 				gridBagConstraints.weightx = 1.0;
@@ -108,11 +108,11 @@ namespace com.soldetro.util.swing.@ui
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_END;
 			// This constraints object is shared by every cell in the row, so fill and weightx set
 			// just above for column 3 carry over to it.
-			gridBagConstraints.insets.set(this.VerticalGap + maxBaseline - TSUIFactory.getBaseline(jc2), num2 + this.VerticalGap, this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
+			gridBagConstraints.insets.set(this.VerticalGap + maxBaseline - TSUIFactory.getBaseline(jc2), leftIndent + this.VerticalGap, this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
 			Container container4 = this;
 			Component comp4 = jc2;
 			container4.add(comp4, (object)gridBagConstraints);
-			num2 = 0;
+			leftIndent = 0;
 			if (jc3 != null)
 			{
 				gridBagConstraints.gridx = 4;
@@ -120,7 +120,7 @@ namespace com.soldetro.util.swing.@ui
 				gridBagConstraints.fill = GridBagConstraints.NONE;
 				gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 				gridBagConstraints.weightx = 0.0;
-				gridBagConstraints.insets.set(this.VerticalGap + (maxBaseline - num3), num2 + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, TSUIFactory.getMaxVisibleRight());
+				gridBagConstraints.insets.set(this.VerticalGap + (maxBaseline - buttonBaseline), leftIndent + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, TSUIFactory.getMaxVisibleRight());
 				Container container5 = this;
 				Component comp5 = jc3;
 				container5.add(comp5, (object)gridBagConstraints);
@@ -137,29 +137,29 @@ namespace com.soldetro.util.swing.@ui
 			gridBagConstraints.gridy = this.RowIndex;
 			gridBagConstraints.ipadx = 0;
 			gridBagConstraints.ipady = 0;
-			int num = getIndentSpacing();
+			int leftIndent = getIndentSpacing();
 			if (jc1 != null)
 			{
 				// Fixed insets of 2 above and 3 below for the leading widget; the value cell spans
 				// columns 1 through 3.
-				gridBagConstraints.insets.set(2, num, 3, 0);
+				gridBagConstraints.insets.set(2, leftIndent, 3, 0);
 				gridBagConstraints.gridx = 0;
 				gridBagConstraints.anchor = GridBagConstraints.PAGE_START;
 				Container container = this;
 				Component comp = jc1;
 				container.add(comp, (object)gridBagConstraints);
-				num = 0;
+				leftIndent = 0;
 			}
 			gridBagConstraints.gridx = 1;
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 			gridBagConstraints.fill = GridBagConstraints.NONE;
 			gridBagConstraints.weightx = 0.0;
 			gridBagConstraints.gridwidth = 3;
-			gridBagConstraints.insets.set(this.VerticalGap, num + getAdjustedLeftSpacing(jc2), this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
+			gridBagConstraints.insets.set(this.VerticalGap, leftIndent + getAdjustedLeftSpacing(jc2), this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
 			Container container2 = this;
 			Component comp2 = jc2;
 			container2.add(comp2, (object)gridBagConstraints);
-			num = 0;
+			leftIndent = 0;
 			gridBagConstraints.gridx = 3;
 			gridBagConstraints.gridwidth = 1;
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
@@ -167,13 +167,13 @@ namespace com.soldetro.util.swing.@ui
 			// A small weight lets this glue take spare width, so the value keeps its preferred
 			// size.
 			gridBagConstraints.weightx = 0.1;
-			gridBagConstraints.insets.set(0, num, 0, 0);
+			gridBagConstraints.insets.set(0, leftIndent, 0, 0);
 			Component component = Box.createHorizontalGlue();
 			component.setBackground(Color.red);
 			Container container3 = this;
 			Component comp3 = (Component)(object)component;
 			container3.add(comp3, (object)gridBagConstraints);
-			num = 0;
+			leftIndent = 0;
 			gridBagConstraints.weightx = 0.0;
 			if (jc3 != null)
 			{
@@ -182,7 +182,7 @@ namespace com.soldetro.util.swing.@ui
 				gridBagConstraints.fill = GridBagConstraints.NONE;
 				gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 				gridBagConstraints.weightx = 0.0;
-				gridBagConstraints.insets.set(this.VerticalGap, num + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, 0);
+				gridBagConstraints.insets.set(this.VerticalGap, leftIndent + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, 0);
 				Container container4 = this;
 				Component comp4 = jc3;
 				container4.add(comp4, (object)gridBagConstraints);
@@ -213,28 +213,28 @@ namespace com.soldetro.util.swing.@ui
 			gridBagConstraints.gridy = this.RowIndex;
 			gridBagConstraints.ipadx = 0;
 			gridBagConstraints.ipady = 0;
-			int num = getIndentSpacing();
+			int leftIndent = getIndentSpacing();
 			int maxBaseline = TSUIFactory.getMaxBaseline(jc1, jc2, jc3);
-			int num2 = maxBaseline;
+			int buttonBaseline = maxBaseline;
 			if (jc3 != null && (object)jc3 is JButton)
 			{
-				num2 = TSUIFactory.getBaseline(jc3);
+				buttonBaseline = TSUIFactory.getBaseline(jc3);
 			}
 			if (str != null)
 			{
 				gridBagConstraints.gridx = 0;
 				gridBagConstraints.anchor = GridBagConstraints.PAGE_START;
-				gridBagConstraints.insets.set(this.VerticalGap, num, this.HorizontalGap - this.VerticalGap, 0);
+				gridBagConstraints.insets.set(this.VerticalGap, leftIndent, this.HorizontalGap - this.VerticalGap, 0);
 				Container container = this;
 				Component comp = (Component)(object)new JLabel(str);
 				container.add(comp, (object)gridBagConstraints);
-				num = 0;
+				leftIndent = 0;
 			}
 			gridBagConstraints.gridx = 1;
 			gridBagConstraints.gridy = this.RowIndex;
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 			gridBagConstraints.fill = GridBagConstraints.NONE;
-			gridBagConstraints.insets.set(this.VerticalGap, num + getAdjustedLeftSpacing(jc1), 0, getAdjustedRightSpacing(jc1));
+			gridBagConstraints.insets.set(this.VerticalGap, leftIndent + getAdjustedLeftSpacing(jc1), 0, getAdjustedRightSpacing(jc1));
 			Container container2 = this;
 			Component comp2 = jc1;
 			container2.add(comp2, (object)gridBagConstraints);
@@ -248,17 +248,17 @@ namespace com.soldetro.util.swing.@ui
 			gridBagConstraints.weightx = 1.0;
 			gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 			gridBagConstraints.fill = GridBagConstraints.HORIZONTAL;
-			gridBagConstraints.insets.set(getAdjustedTopSpacing(jc2) + (maxBaseline - TSUIFactory.getBaseline(jc2)), num + getAdjustedLeftSpacing(jc2), this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
+			gridBagConstraints.insets.set(getAdjustedTopSpacing(jc2) + (maxBaseline - TSUIFactory.getBaseline(jc2)), leftIndent + getAdjustedLeftSpacing(jc2), this.HorizontalGap - this.VerticalGap, getAdjustedRightSpacing(jc2));
 			Container container3 = this;
 			Component comp3 = jc2;
 			container3.add(comp3, (object)gridBagConstraints);
-			num = 0;
+			leftIndent = 0;
 			if (jc3 != null)
 			{
 				gridBagConstraints.gridx = 4;
 				gridBagConstraints.gridy = this.RowIndex + 1;
 				gridBagConstraints.gridheight = 1;
-				gridBagConstraints.insets.set(getAdjustedTopSpacing(jc2) + (maxBaseline - num2), num + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, TSUIFactory.getMaxVisibleRight());
+				gridBagConstraints.insets.set(getAdjustedTopSpacing(jc2) + (maxBaseline - buttonBaseline), leftIndent + this.HorizontalGap - TSUIFactory.getMaxVisibleRight(), this.HorizontalGap - this.VerticalGap, TSUIFactory.getMaxVisibleRight());
 				gridBagConstraints.fill = GridBagConstraints.NONE;
 				gridBagConstraints.anchor = GridBagConstraints.FIRST_LINE_START;
 				gridBagConstraints.weightx = 0.0;
