@@ -77,19 +77,19 @@ namespace com.soldetro.common
 			}
 			Iterator enumerator;
 			com.soldetro.graph.TSNode node;
-			int num;
+			int firstGroup;
 			// Mode 1 (shared group) and mode 3 (own group) both need every listed node in the
 			// first node's group.
 			if (constraint.GetMode() == 3 || constraint.GetMode() == 1)
 			{
 				enumerator = list.iterator();
 				node = (com.soldetro.graph.TSNode)enumerator.next();
-				num = groupIndex.GetGroupIndex(node);
+				firstGroup = groupIndex.GetGroupIndex(node);
 				while (enumerator.hasNext())
 				{
 					com.soldetro.graph.TSNode node2 = (com.soldetro.graph.TSNode)enumerator.next();
-					int num2 = groupIndex.GetGroupIndex(node2);
-					if (num2 != num)
+					int otherGroup = groupIndex.GetGroupIndex(node2);
+					if (otherGroup != firstGroup)
 					{
 						return false;
 					}
@@ -99,11 +99,11 @@ namespace com.soldetro.common
 			{
 				enumerator = list.iterator();
 				node = (com.soldetro.graph.TSNode)enumerator.next();
-				num = groupIndex.GetGroupIndex(node);
+				firstGroup = groupIndex.GetGroupIndex(node);
 				// Group indices are 1-based, hence the minus one. For mode 3, a group larger than
 				// the rule's list holds foreign nodes and fails the rule.
-				List list2 = (List)groupIndex.GetGroups().get(num - 1);
-				if (list2.size() != list.size())
+				List group = (List)groupIndex.GetGroups().get(firstGroup - 1);
+				if (group.size() != list.size())
 				{
 					return false;
 				}
@@ -112,10 +112,10 @@ namespace com.soldetro.common
 			// slot.
 			if (constraint.GetMode() == 2)
 			{
-				bool[] array = new bool[groupIndex.GetGroups().size()];
+				bool[] seenGroups = new bool[groupIndex.GetGroups().size()];
 				for (int i = 0; i < groupIndex.GetGroups().size(); i++)
 				{
-					array[i] = false;
+					seenGroups[i] = false;
 				}
 				Iterator enumerator2 = list.iterator();
 				while (true)
@@ -125,10 +125,10 @@ namespace com.soldetro.common
 						break;
 					}
 					com.soldetro.graph.TSNode node3 = (com.soldetro.graph.TSNode)enumerator2.next();
-					int num3 = groupIndex.GetGroupIndex(node3) - 1;
-					if (!array[num3])
+					int groupSlot = groupIndex.GetGroupIndex(node3) - 1;
+					if (!seenGroups[groupSlot])
 					{
-						array[num3] = true;
+						seenGroups[groupSlot] = true;
 					}
 					else
 					{
@@ -166,12 +166,12 @@ namespace com.soldetro.common
 				{
 					break;
 				}
-				List list2 = (List)enumerator.next();
+				List component = (List)enumerator.next();
 				com.soldetro.graph.TSNode groupNode = groupGraph.addNode();
-				int num = 0;
+				int rankSum = 0;
 				com.soldetro.util.TSArrayList.InitializeStatics();
-				com.soldetro.util.TSArrayList members = new com.soldetro.util.TSArrayList(list2.size());
-				Iterator enumerator2 = list2.iterator();
+				com.soldetro.util.TSArrayList members = new com.soldetro.util.TSArrayList(component.size());
+				Iterator enumerator2 = component.iterator();
 				while (true)
 				{
 					if (!enumerator2.hasNext())
@@ -185,7 +185,7 @@ namespace com.soldetro.common
 					if (originalNode != null)
 					{
 						data.SetParent(originalNode, groupNode);
-						num += options.GetNodeRank(data.GetNodeAlternate(originalNode));
+						rankSum += options.GetNodeRank(data.GetNodeAlternate(originalNode));
 						((List)members).add((object)originalNode);
 					}
 				}
@@ -195,7 +195,7 @@ namespace com.soldetro.common
 				}
 				else
 				{
-					context.SetNodeRank(groupNode, num);
+					context.SetNodeRank(groupNode, rankSum);
 					groupNode.setUserObject((object)members);
 				}
 			}
@@ -428,7 +428,7 @@ namespace com.soldetro.common
 				NodeGroupConstraint constraint = (NodeGroupConstraint)enumerator.next();
 				if (constraint.getNodeList() != null && constraint.getNodeList().size() >= 1 && constraint.GetMode() == 3)
 				{
-					int num = 0;
+					int removedAny = 0;
 					Iterator enumerator2 = constraint.getNodeList().iterator();
 					while (true)
 					{
@@ -447,10 +447,10 @@ namespace com.soldetro.common
 							graph.remove(reference);
 							// Only marks that this rule removed something; the count rises at most
 							// once per rule.
-							num = 1;
+							removedAny = 1;
 						}
 					}
-					if (num == 0)
+					if (removedAny == 0)
 					{
 						continue;
 					}
@@ -474,22 +474,22 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override int GetStatus()
 		{
-			int num = 0;
+			int status = 0;
 			AlgorithmData owner = GetOwner();
 			AlgorithmData parentOwner = GetParentOwner();
 			if (owner == null)
 			{
-				num = 1;
+				status = 1;
 			}
 			else if (parentOwner == null)
 			{
-				num = 3;
+				status = 3;
 			}
 			// Without an owner there is nothing more to check; a missing parent owner still lets
 			// the remaining checks override code 3.
 			if (owner == null)
 			{
-				return num;
+				return status;
 			}
 			LayoutOptions options = (LayoutOptions)owner;
 			com.soldetro.graph.PrinoVan graph = options.GetGraph();
@@ -538,7 +538,7 @@ namespace com.soldetro.common
 					return 17;
 				}
 			}
-			return num;
+			return status;
 		}
 
 		protected internal override void Setup()
@@ -569,7 +569,7 @@ namespace com.soldetro.common
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			LayoutOptions options = (LayoutOptions)GetOwner();
 			com.soldetro.graph.PrinoVan graph = GetGraph();
-			int num = graph.numberOfNodes();
+			int nodeCount = graph.numberOfNodes();
 			// Must run before BuildContext so the nodes of "own group" rules are left out of the
 			// components and the group graph.
 			RemoveSoleGroupNodes();
@@ -580,7 +580,7 @@ namespace com.soldetro.common
 			// Scales the weight by the node count before removal over the count after it. Example:
 			// 10 nodes with 2 removed gives weight * 10 / 8.
 			int remaining = graph.numberOfNodes();
-			context.SetWeight(remaining > 0 ? options.GetWeight() * num / remaining : options.GetWeight());
+			context.SetWeight(remaining > 0 ? options.GetWeight() * nodeCount / remaining : options.GetWeight());
 			// The group count bounds shrink by one per removed sole group, since those groups are
 			// added back afterwards; the floor of 1 keeps them positive. Example: limit 5 with 2
 			// removed groups gives 3; limit 2 with 3 removed gives 1.
@@ -591,8 +591,8 @@ namespace com.soldetro.common
 			packer.SetOwner((AlgorithmData)context);
 			packer.SetParentOwner((AlgorithmData)new NodeGroupIndex());
 			packer.SetSuppressed(true);
-			int num2 = packer.Run();
-			if (num2 == 0)
+			int returnCode = packer.Run();
+			if (returnCode == 0)
 			{
 				NodeGroupIndex resultIndex = (NodeGroupIndex)packer.GetParentOwner();
 				NodeGroupIndex groupIndex = (NodeGroupIndex)GetParentOwner();
@@ -637,7 +637,7 @@ namespace com.soldetro.common
 					}
 				}
 			}
-			return num2;
+			return returnCode;
 		}
 	}
 }
