@@ -97,35 +97,35 @@ namespace com.soldetro.common
                 // its predecessors is never expanded.
                 if (tSHashMap.get(tSNode3) != null)
                 {
-                    int i = ((global::java.lang.Integer)tSHashMap.get(tSNode3)).intValue();
+                    int nodeCost = ((global::java.lang.Integer)tSHashMap.get(tSNode3)).intValue();
                     global::java.util.Iterator iterator = tSNode3.outEdges().iterator();
                     while (iterator.hasNext())
                     {
                         global::com.soldetro.graph.TSEdge tSEdge = (global::com.soldetro.graph.TSEdge)iterator.next();
                         global::com.soldetro.graph.TSNode tSNode4 = tSEdge.getTargetNode();
-                        int num = i + ((global::com.soldetro.common.PathSearchSettings)settings).GetEdgeValue(tSEdge);
+                        int cost = nodeCost + ((global::com.soldetro.common.PathSearchSettings)settings).GetEdgeValue(tSEdge);
                         // The finish node's own weight is not added, so cost counts intermediate
                         // nodes only. Example: edges 2 and 3 via a node of weight 5 give 10.
                         if (tSNode2 != tSNode4)
                         {
-                            num += ((global::com.soldetro.common.PathSearchSettings)settings).GetNodeValue(tSNode4);
+                            cost += ((global::com.soldetro.common.PathSearchSettings)settings).GetNodeValue(tSNode4);
                         }
-                        bool flag = false;
+                        bool improves = false;
                         if (tSHashMap.get(tSNode4) == null)
                         {
-                            flag = true;
+                            improves = true;
                         }
                         else
                         {
-                            int num2 = ((global::java.lang.Integer)tSHashMap.get(tSNode4)).intValue();
-                            if (num < num2)
+                            int knownCost = ((global::java.lang.Integer)tSHashMap.get(tSNode4)).intValue();
+                            if (cost < knownCost)
                             {
-                                flag = true;
+                                improves = true;
                             }
                         }
-                        if (flag)
+                        if (improves)
                         {
-                            tSHashMap.put(tSNode4, new global::java.lang.Integer(num));
+                            tSHashMap.put(tSNode4, new global::java.lang.Integer(cost));
                             // Remembers the edge that gave the current best cost, used to rebuild
                             // the route.
                             tSHashMap2.put(tSNode4, tSEdge);
@@ -141,8 +141,8 @@ namespace com.soldetro.common
             else
             {
                 pathResult.SetFound(true);
-                int i = ((global::java.lang.Integer)tSHashMap.get(tSNode2)).intValue();
-                pathResult.SetCost(i);
+                int finishCost = ((global::java.lang.Integer)tSHashMap.get(tSNode2)).intValue();
+                pathResult.SetCost(finishCost);
                 global::java.util.List list = pathResult.GetEdges();
                 global::com.soldetro.graph.TSNode tSNode5 = tSNode2;
                 // Follows stored edges back from the finish; prepending keeps the list in

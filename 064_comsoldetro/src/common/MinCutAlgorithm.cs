@@ -47,54 +47,54 @@ namespace com.soldetro.common
 		{
 			// Codes: 0 ok, 1 no owner, 3 no result object, 12 or 13 source missing or not in the
 			// graph, 14 or 15 sink likewise, 17 some edge value is negative.
-			int num = 0;
+			int status = 0;
 			AlgorithmData owner = GetOwner();
 			AlgorithmData parentOwner = GetParentOwner();
 			if (owner == null)
 			{
-				num = 1;
+				status = 1;
 			}
 			else if (parentOwner == null)
 			{
-				num = 3;
+				status = 3;
 			}
 			else if (((FlowNodeRange)owner).GetSourceNode() == null)
 			{
-				num = 12;
+				status = 12;
 			}
 			else if (((FlowNodeRange)owner).GetSourceNode().getOwnerGraph() != ((FlowNodeRange)owner).GetGraph() || !((FlowNodeRange)owner).GetSourceNode().isOwned())
 			{
-				num = 13;
+				status = 13;
 			}
 			else if (((FlowNodeRange)owner).GetSinkNode() == null)
 			{
-				num = 14;
+				status = 14;
 			}
 			else if (((FlowNodeRange)owner).GetSinkNode().getOwnerGraph() != ((FlowNodeRange)owner).GetGraph() || !((FlowNodeRange)owner).GetSinkNode().isOwned())
 			{
-				num = 15;
+				status = 15;
 			}
 			else
 			{
 				FlowNodeRange range = (FlowNodeRange)owner;
 				PrinoVan prinoVan = range.GetGraph();
 				Iterator enumerator = prinoVan.edges().iterator();
-				int num2 = 0;
+				int negativeValue = 0;
 				// Stops at the first negative value. Zero values are allowed.
-				while (enumerator.hasNext() && num2 == 0)
+				while (enumerator.hasNext() && negativeValue == 0)
 				{
 					TSEdge tSEdge = (TSEdge)enumerator.next();
 					if (range.GetEdgeValue(tSEdge) < 0)
 					{
-						num2 = 1;
+						negativeValue = 1;
 					}
 				}
-				if (num2 != 0)
+				if (negativeValue != 0)
 				{
-					num = 17;
+					status = 17;
 				}
 			}
-			return num;
+			return status;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -127,14 +127,14 @@ namespace com.soldetro.common
 			InitializeNetwork(network);
 			// A nonzero solver code is recorded as 99 and logged, but collection still goes ahead
 			// with whatever visited set the solver left.
-			int num = solver.Run();
+			int returnCode = solver.Run();
 			// The network is cleared right after the run. The visited nodes are read from
 			// flowState, which is cleared only at the end.
 			network.Clear();
-			if (num != 0)
+			if (returnCode != 0)
 			{
 				attributes.SetReturnCode(99);
-				TSSystem.println("Error in max flow. Return code is " + num, 1);
+				TSSystem.println("Error in max flow. Return code is " + returnCode, 1);
 			}
 			TSDList dList = flowState.GetVisitedNodes();
 			Iterator enumerator = dList.iterator();
@@ -184,7 +184,7 @@ namespace com.soldetro.common
 			// Edges are added after Initialize, so this list replaces whatever Prepare cleared.
 			result.Initialize(attributes.GetGraph2());
 			TSDList tSDList = (TSDList)result.GetEdgeList();
-			int num = 0;
+			int cost = 0;
 			TSDList tSDList2 = attributes.EdgeList();
 			Iterator enumerator = tSDList2.iterator();
 			while (enumerator.hasNext())
@@ -193,7 +193,7 @@ namespace com.soldetro.common
 				tSDList.add(attributes.GetEdgeAlternate(tSEdge));
 				// Cost sums original edge values of the cut edges. For example, values 3 and 5
 				// give cost 8.
-				num += range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge));
+				cost += range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge));
 			}
 			enumerator = GetGraph().edges().iterator();
 			while (enumerator.hasNext())
@@ -216,11 +216,11 @@ namespace com.soldetro.common
 					if (tSEdge.getTargetNode() == tSEdge.getSourceNode() && range.GetEdgeValue(tSEdge) > 0)
 					{
 						tSDList.add(tSEdge);
-						num += range.GetEdgeValue(tSEdge);
+						cost += range.GetEdgeValue(tSEdge);
 					}
 				}
 			}
-			result.SetCost(num);
+			result.SetCost(cost);
 		}
 
 		protected internal override void ApplyProcessing()

@@ -28,18 +28,18 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override int GetStatus()
 		{
-			int num = 0;
+			int status = 0;
 			AlgorithmData owner = GetOwner();
 			AlgorithmData parentOwner = GetParentOwner();
 			if (owner == null)
 			{
-				num = 1;
+				status = 1;
 			}
 			else if (parentOwner == null)
 			{
-				num = 3;
+				status = 3;
 			}
-			return num;
+			return status;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -79,7 +79,7 @@ namespace com.soldetro.common
 				ObjectHashSet visited = new ObjectHashSet();
 				treeEdges = new ObjectHashSet();
 				TSTreeSet tSTreeSet = new TSTreeSet((java.util.Comparator)new EdgeCostComparator(this, costGraph));
-				int num = 0;
+				int done = 0;
 				do
 				{
 					TSNode tSNode2 = tSNode;
@@ -102,7 +102,7 @@ namespace com.soldetro.common
 					}
 					if (tSTreeSet.isEmpty())
 					{
-						num = 1;
+						done = 1;
 						continue;
 					}
 					TSEdge tSEdge2;
@@ -130,10 +130,10 @@ namespace com.soldetro.common
 					{
 						// No remaining edge reaches a new node, so the graph is not connected from
 						// the start node.
-						num = 1;
+						done = 1;
 					}
 				}
-				while (num == 0 && treeEdges.size() < prinoVan.numberOfNodes() - 1);
+				while (done == 0 && treeEdges.size() < prinoVan.numberOfNodes() - 1);
 				// A partial tree (disconnected graph) is reported as no tree at all: cost 0 and no
 				// edges.
 				if (treeEdges.size() < prinoVan.numberOfNodes() - 1)
