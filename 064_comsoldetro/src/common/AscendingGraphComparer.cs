@@ -30,25 +30,25 @@ namespace com.soldetro.common
 		public virtual int compare(object obj1, object obj2)
 		{
 			// Throws if either graph's user object is not a Double, or is null.
-			Double num = (Double)((PrinoVan)obj1).getUserObject();
-			Double num2 = (Double)((PrinoVan)obj2).getUserObject();
-			if (num.doubleValue() > num2.doubleValue())
+			Double weight1 = (Double)((PrinoVan)obj1).getUserObject();
+			Double weight2 = (Double)((PrinoVan)obj2).getUserObject();
+			if (weight1.doubleValue() > weight2.doubleValue())
 			{
 				return 1;
 			}
-			if (num.doubleValue() < num2.doubleValue())
+			if (weight1.doubleValue() < weight2.doubleValue())
 			{
 				return -1;
 			}
 			// Read only on a weight tie, so graphs with distinct weights never need this Integer
 			// set.
-			Integer num3 = (Integer)((PrinoVan)obj1).getUtilityObject();
-			Integer num4 = (Integer)((PrinoVan)obj2).getUtilityObject();
-			if (num3.intValue() > num4.intValue())
+			Integer order1 = (Integer)((PrinoVan)obj1).getUtilityObject();
+			Integer order2 = (Integer)((PrinoVan)obj2).getUtilityObject();
+			if (order1.intValue() > order2.intValue())
 			{
 				return 1;
 			}
-			if (num3.intValue() < num4.intValue())
+			if (order1.intValue() < order2.intValue())
 			{
 				return -1;
 			}

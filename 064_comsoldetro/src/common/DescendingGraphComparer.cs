@@ -29,13 +29,13 @@ namespace com.soldetro.common
 		public virtual int compare(object obj1, object obj2)
 		{
 			// Throws if either user object is not a Double, or is null.
-			Double num = (Double)((PrinoVan)obj1).getUserObject();
-			Double num2 = (Double)((PrinoVan)obj2).getUserObject();
-			if (num.doubleValue() > num2.doubleValue())
+			Double weight1 = (Double)((PrinoVan)obj1).getUserObject();
+			Double weight2 = (Double)((PrinoVan)obj2).getUserObject();
+			if (weight1.doubleValue() > weight2.doubleValue())
 			{
 				return -1;
 			}
-			if (num.doubleValue() < num2.doubleValue())
+			if (weight1.doubleValue() < weight2.doubleValue())
 			{
 				return 1;
 			}

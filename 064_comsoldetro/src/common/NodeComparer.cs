@@ -33,11 +33,11 @@ namespace com.soldetro.common
       {
         TSNode tsNode1 = (TSNode) first;
         TSNode tsNode2 = (TSNode) second;
-        int i1 = ShortestPathAlgorithm2.GetDistance(this.owner, tsNode1);
-        int i2 = ShortestPathAlgorithm2.GetDistance(this.owner, tsNode2);
-        if (i1 < i2)
+        int distance1 = ShortestPathAlgorithm2.GetDistance(this.owner, tsNode1);
+        int distance2 = ShortestPathAlgorithm2.GetDistance(this.owner, tsNode2);
+        if (distance1 < distance2)
           return -1;
-        if (i1 > i2)
+        if (distance1 > distance2)
           return 1;
         if (tsNode1.getID() < tsNode2.getID())
           return -1;

@@ -32,14 +32,14 @@ namespace com.soldetro.common
         {
             TSNode tsNode1 = (TSNode) c;
             TSNode tsNode2 = (TSNode) d;
-            var num1 = Weights.GetNodeIndex(tsNode1);
-            var num2 = Weights.GetNodeIndex(tsNode2);
+            var index1 = Weights.GetNodeIndex(tsNode1);
+            var index2 = Weights.GetNodeIndex(tsNode2);
             // Reversed comparison, so larger indices come first; ties compare equal.
-            if (num1 > num2)
+            if (index1 > index2)
             {
                 return -1;
             }
-            if (num1 < num2)
+            if (index1 < index2)
             {
                 return 1;
             }

@@ -125,22 +125,22 @@ namespace com.soldetro.common
 			{
 				string text = (string)iterator.next();
 				Element element2 = (Element)elements.get(text);
-				int num = text.IndexOf('|');
+				int barIndex = text.IndexOf('|');
 				// Strips any "|" suffix so only the path is walked.
-				if (num > 0)
+				if (barIndex > 0)
 				{
-					text = text.Substring(0, num);
+					text = text.Substring(0, barIndex);
 				}
-				int num2 = text.IndexOf('/');
+				int slashIndex = text.IndexOf('/');
 				Element newParent = element;
 				// Walks each path segment down from the wrapper; e.g. "a/b/c" finds "a", then "b"
 				// inside it, and creates "c" there. Relies on parents having been written earlier.
-				while (num2 > 0)
+				while (slashIndex > 0)
 				{
-					string str2 = text.Substring(0, num2);
-					newParent = TSXMLUtilities.findElement(newParent, str2);
-					text = text.Substring(num2 + 1);
-					num2 = text.IndexOf('/');
+					string segment = text.Substring(0, slashIndex);
+					newParent = TSXMLUtilities.findElement(newParent, segment);
+					text = text.Substring(slashIndex + 1);
+					slashIndex = text.IndexOf('/');
 				}
 				Element element3 = TSXMLUtilities.createElement(element2.getNodeName(), newParent);
 				NamedNodeMap attributes = element2.getAttributes();
@@ -194,9 +194,9 @@ namespace com.soldetro.common
 				if (node is Element)
 				{
 					string text = node.getNodeName();
-					string text2 = prefix + text;
-					AddElement(text2, (Element)node);
-					CollectChildElements((Element)node, new System.Text.StringBuilder().Append(text2).Append("/").ToString());
+					string path = prefix + text;
+					AddElement(path, (Element)node);
+					CollectChildElements((Element)node, new System.Text.StringBuilder().Append(path).Append("/").ToString());
 				}
 			}
 		}
