@@ -448,11 +448,11 @@ namespace com.soldetro.graph
 					List list = tsgm.intergraphEdges();
 					if (!list.isEmpty())
 					{
-						Iterator i1 = list.iterator();
+						Iterator edgeIterator = list.iterator();
 
-						while (i1.hasNext())
+						while (edgeIterator.hasNext())
 						{
-							TSEdge tse = (TSEdge)i1.next();
+							TSEdge tse = (TSEdge)edgeIterator.next();
 							if (tse.getTargetNode() == this)
 							{
 								tsdl.add(tse);
@@ -691,11 +691,11 @@ namespace com.soldetro.graph
 					List list = tsgm.intergraphEdges();
 					if (!list.isEmpty())
 					{
-						Iterator i1 = list.iterator();
+						Iterator edgeIterator = list.iterator();
 
-						while (i1.hasNext())
+						while (edgeIterator.hasNext())
 						{
-							TSEdge tse = (TSEdge)i1.next();
+							TSEdge tse = (TSEdge)edgeIterator.next();
 							if (tse.getSourceNode() == this)
 							{
 								tsdl.add(tse);
