@@ -1080,14 +1080,14 @@ namespace com.soldetro.graph
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void markIncidentEdgesTraversed(bool b, int i1, int i2)
+		public virtual void markIncidentEdgesTraversed(bool b, int direction, int edgeKind)
 		{
 			int flag = b ? 1 : 0;
-			// i1 picks direction (1 in, 2 out, 3 both) and i2 picks connected (1), disconnected
+			// direction picks in (1), out (2) or both (3) and edgeKind picks connected (1), disconnected
 			// (2) or all (3), matching the constants above. Other values mark nothing.
-			int markIn = (i1 == 1) || (i1 == 3) ? 1 : 0;
-			int markOut = (i1 == 2) || (i1 == 3) ? 1 : 0;
-			if ((i2 == 1) || (i2 == 3))
+			int markIn = (direction == IN_EDGES) || (direction == IN_AND_OUT_EDGES) ? 1 : 0;
+			int markOut = (direction == OUT_EDGES) || (direction == IN_AND_OUT_EDGES) ? 1 : 0;
+			if ((edgeKind == CONNECTED_EDGES) || (edgeKind == ALL_EDGES))
 			{
 				if (markIn != 0)
 				{
@@ -1107,7 +1107,7 @@ namespace com.soldetro.graph
 					}
 				}
 			}
-			if ((i2 == 2) || (i2 == 3))
+			if ((edgeKind == DISCONNECTED_EDGES) || (edgeKind == ALL_EDGES))
 			{
 				Iterator it = DisconnectedEdgeList.iterator();
 				while (it.hasNext())
