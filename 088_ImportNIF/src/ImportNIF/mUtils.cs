@@ -127,20 +127,20 @@ namespace ImportNIF
         /// </summary>
         public static short Connect(ref int hWnd, ref string sConnect)
         {
-            short local_Connect;
+            short result;
             string connectOut = string.Empty;
-            local_Connect = 0;
+            result = 0;
             short connectOutLen = 0;
             if (mUtils.SQLAllocEnv(ref mUtils.glEnv) != 0)
             {
-                local_Connect = 1;
+                result = 1;
             }
             else if (mUtils.SQLAllocConnect(mUtils.glEnv, ref mUtils.glDbc) != 0)
             {
                 // The environment is freed when the connection handle cannot be allocated, so a
                 // failed attempt does not keep it.
                 short freeResult = mUtils.SQLFreeEnv(mUtils.glEnv);
-                local_Connect = 1;
+                result = 1;
             }
             else
             {
@@ -150,10 +150,10 @@ namespace ImportNIF
                 // SQL_SUCCESS_WITH_INFO (1) counts as connected, the same as SQL_SUCCESS (0).
                 if (connectResult != 0 && connectResult != 1)
                 {
-                    local_Connect = 1;
+                    result = 1;
                 }
             }
-            return local_Connect;
+            return result;
         }
         /// <summary>
         /// Handles are released from the innermost outward: statement, connection, then
@@ -235,12 +235,12 @@ namespace ImportNIF
         public static string GetVectorItem(string pString, short pPosition, ref string pDelimiter, [Optional, DefaultParameterValue("FORWARD")]
 ref string pDirrection)
         {
-            string local_GetVectorItem;
+            string result;
             short index;
             short startPos = 0;
             short endPos;
             string originalString = string.Empty;
-            local_GetVectorItem = string.Empty;
+            result = string.Empty;
             if (Strings.Len(Strings.Trim(pString)) == 0)
             {
             }
@@ -286,19 +286,19 @@ ref string pDirrection)
                         // string. For example, "a,b,c" with "," at position 1 and "BACK" gives
                         // endPos 2 and startPos 1. That reads Mid("a,b,c,", 6-2+1, 1), which is
                         // "c".
-                        local_GetVectorItem = Strings.Mid(pString, checked(Strings.Len(pString) - (int)endPos + 1), (int)(short)unchecked(endPos - startPos));
+                        result = Strings.Mid(pString, checked(Strings.Len(pString) - (int)endPos + 1), (int)(short)unchecked(endPos - startPos));
                     }
                     else
                     {
-                        local_GetVectorItem = Strings.Mid(pString, (int)startPos, (int)(short)unchecked(endPos - startPos));
+                        result = Strings.Mid(pString, (int)startPos, (int)(short)unchecked(endPos - startPos));
                     }
                 }
                 else
                 {
-                    local_GetVectorItem = "";
+                    result = "";
                 }
             }
-            return local_GetVectorItem;
+            return result;
         }
         /// <summary>
         /// Reverses the text one character at a time. For example, "abc" becomes "cba", and an
@@ -321,19 +321,19 @@ ref string pDirrection)
         public static bool ItemIsInCollection(ref object pCollection, ref object pKey)
         {
             ProjectData.ClearProjectError();
-            bool local_ItemIsInCollection = false;
+            bool result = false;
             try
             {
-                local_ItemIsInCollection = false;
+                result = false;
                 object item = RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(pCollection, new object[]{pKey}, (string[])null));
-                local_ItemIsInCollection = true;
+                result = true;
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
-            return local_ItemIsInCollection;
+            return result;
         }
         /// <summary>
         /// Searches a late-bound list control (List, ListCount, ListIndex, ItemData). The enum
@@ -348,7 +348,7 @@ ref mUtils.tListSearchItemConstant pWhatToCompare)
         {
             short index;
             bool found;
-            object local_LstSearchItem;
+            object result;
             if (pWhatToReturn == mUtils.tListSearchItemConstant.LstReturnListIndex)
             {
                 // An empty search item, when an index is wanted, returns the control's current
@@ -359,11 +359,11 @@ ref mUtils.tListSearchItemConstant pWhatToCompare)
                 }
                 // -1 is returned when nothing matches and an index was asked for. When text was
                 // asked for, the search item itself comes back unchanged.
-                local_LstSearchItem = -1;
+                result = -1;
             }
             else
             {
-                local_LstSearchItem = RuntimeHelpers.GetObjectValue(pSearchItem);
+                result = RuntimeHelpers.GetObjectValue(pSearchItem);
             }
             object ListCount = NewLateBinding.LateGet(pListControl, null, "ListCount", new object[0], null, null, null);
             short lastIndex = Conversions.ToShort(Operators.SubtractObject(ListCount, 1));
@@ -410,7 +410,7 @@ ref mUtils.tListSearchItemConstant pWhatToCompare)
                     // control.
                     if ((pWhatToReturn == mUtils.tListSearchItemConstant.LstReturnListIndex) || (pWhatToCompare != mUtils.tListSearchItemConstant.LstReturnListIndex))
                     {
-                        local_LstSearchItem = index;
+                        result = index;
                         if (pUpdateControl)
                         {
                             NewLateBinding.LateSet(pListControl, null, "ListIndex", new object[]{index}, null, null);
@@ -419,13 +419,13 @@ ref mUtils.tListSearchItemConstant pWhatToCompare)
                     else
                     {
                         item = NewLateBinding.LateGet(pListControl, null, "List", new object[]{index}, null, null, null);
-                        local_LstSearchItem = RuntimeHelpers.GetObjectValue(item);
+                        result = RuntimeHelpers.GetObjectValue(item);
                     }
                     // The first match wins, so duplicate entries after it are never seen.
                     break;
                 }
             }
-            return RuntimeHelpers.GetObjectValue(local_LstSearchItem);
+            return RuntimeHelpers.GetObjectValue(result);
         }
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public static object ErrorMsgLog(ref object pErrObject, [Optional, DefaultParameterValue("")]
@@ -439,7 +439,7 @@ ref string pOptionalErrorCaption, [Optional, DefaultParameterValue("Errors.Txt")
  ref string pLogFileName)
         {
             ProjectData.ClearProjectError();
-            object local_ErrorMsgLog = null;
+            object result = null;
             try
             {
                 string message;
@@ -497,7 +497,7 @@ ref string pOptionalErrorCaption, [Optional, DefaultParameterValue("Errors.Txt")
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
-            return local_ErrorMsgLog;
+            return result;
         }
         public static MsgBoxResult ShowMessage(ref string psMsg, [Optional, DefaultParameterValue(MsgBoxStyle.OkOnly)]
 ref MsgBoxStyle pButtons, [Optional, DefaultParameterValue("")]
@@ -554,17 +554,17 @@ ref string pTitle)
         }
         public static string GetFileWithOutPath(ref string pFileName)
         {
-            string local_GetFileWithOutPath = string.Empty;
+            string result = string.Empty;
             int length = Strings.Len(pFileName);
             for (int i = length; i >= 1; i = checked(i - 1))
             {
                 if (Operators.CompareString(Strings.Mid(pFileName, i, 1), "\\", false) == 0)
                 {
-                    local_GetFileWithOutPath = Strings.Mid(pFileName, i + 1);
+                    result = Strings.Mid(pFileName, i + 1);
                     break;
                 }
             }
-            return local_GetFileWithOutPath;
+            return result;
         }
         /// <summary>
         /// Returns the text before the last backslash, without the slash. For example, "C:\a\b.nif"
@@ -572,17 +572,17 @@ ref string pTitle)
         /// </summary>
         public static string GetFilePath(ref string pFileName)
         {
-            string local_GetFilePath = string.Empty;
+            string result = string.Empty;
             int length = Strings.Len(pFileName);
             for (int i = length; i >= 1; i = checked(i - 1))
             {
                 if (Operators.CompareString(Strings.Mid(pFileName, i, 1), "\\", false) == 0)
                 {
-                    local_GetFilePath = Strings.Mid(pFileName, 1, i - 1);
+                    result = Strings.Mid(pFileName, 1, i - 1);
                     break;
                 }
             }
-            return local_GetFilePath;
+            return result;
         }
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public static string GetLastFileUsed([Optional, DefaultParameterValue("")]
@@ -590,11 +590,11 @@ ref string pPathLocation, [Optional, DefaultParameterValue("NifPath.txt")]
 ref string pFileName)
         {
             ProjectData.ClearProjectError();
-            string local_GetLastFileUsed = null;
+            string result = null;
             try
             {
                 string folder = "Solbetia\\DesignXpert";
-                local_GetLastFileUsed = "";
+                result = "";
                 // An empty location defaults to the application data folder. The resolved path,
                 // with a trailing backslash added, is written back to the caller through
                 // pPathLocation.
@@ -615,7 +615,7 @@ ref string pFileName)
                         lastLine = FileSystem.LineInput((int)fileNumber);
                     }
                     FileSystem.FileClose(new int[]{fileNumber});
-                    local_GetLastFileUsed = lastLine;
+                    result = lastLine;
                 }
             }
             catch (Exception ex)
@@ -633,7 +633,7 @@ ref string pFileName)
                 mUtils.ErrorMsgLog(ref errObject, ref sourceFileName, ref functionName, ref buttons, ref title, ref showOnlyErrorDesc, ref forceSilentMode, ref errorCaption, ref logFileName);
                 ProjectData.ClearProjectError();
             }
-            return local_GetLastFileUsed;
+            return result;
         }
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public static bool SaveLastFileUsed(ref string pStringToWrite, [Optional, DefaultParameterValue("")]
@@ -641,11 +641,11 @@ ref string pPathLocation, [Optional, DefaultParameterValue("NifPath.txt")]
 ref string pFileName)
         {
             ProjectData.ClearProjectError();
-            bool local_SaveLastFileUsed = false;
+            bool result = false;
             try
             {
                 string folder = "Solbetia\\DesignXpert";
-                local_SaveLastFileUsed = false;
+                result = false;
                 pPathLocation = Conversions.ToString(Interaction.IIf(Operators.CompareString(pPathLocation, "", false) == 0, Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + folder, pPathLocation));
                 pPathLocation = Conversions.ToString(Operators.ConcatenateObject(pPathLocation, Interaction.IIf(Operators.CompareString(Strings.Right(pPathLocation, 1), "\\", false) == 0, "", "\\")));
                 string fileName = pPathLocation + pFileName;
@@ -655,7 +655,7 @@ ref string pFileName)
                 FileSystem.FileOpen((int)fileNumber, fileName, OpenMode.Output, OpenAccess.Write, OpenShare.Default, -1);
                 FileSystem.PrintLine((int)fileNumber, new object[]{pStringToWrite});
                 FileSystem.FileClose(new int[]{fileNumber});
-                local_SaveLastFileUsed = true;
+                result = true;
             }
             catch (Exception ex)
             {
@@ -672,7 +672,7 @@ ref string pFileName)
                 mUtils.ErrorMsgLog(ref errObject, ref sourceFileName, ref functionName, ref buttons, ref title, ref showOnlyErrorDesc, ref forceSilentMode, ref errorCaption, ref logFileName);
                 ProjectData.ClearProjectError();
             }
-            return local_SaveLastFileUsed;
+            return result;
         }
         /// <summary>
         /// The return value is always false whether or not the close happens. Close errors are
