@@ -450,8 +450,8 @@ ref string pOptionalErrorCaption, [Optional, DefaultParameterValue("Errors.Txt")
                 // The entry is appended to the log under the user's application data folder. If
                 // the folder is missing, the open throws and the catch below drops the whole
                 // entry.
-                FileSystem.FileOpen((int)fileNumber, Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + folder + "\\" + pLogFileName, OpenMode.Append, OpenAccess.Write, OpenShare.Default, -1);
-                FileSystem.PrintLine((int)fileNumber, new object[]{"Date               : " + Conversions.ToString(DateAndTime.Now)});
+                FileSystem.FileOpen(fileNumber, Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + folder + "\\" + pLogFileName, OpenMode.Append, OpenAccess.Write, OpenShare.Default, -1);
+                FileSystem.PrintLine(fileNumber, new object[]{"Date               : " + Conversions.ToString(DateAndTime.Now)});
                 // A plain string is logged as is. Any other error object is read late-bound as
                 // "Description  [Number]".
                 if (Operators.CompareString(Versioned.TypeName(RuntimeHelpers.GetObjectValue(pErrObject)), "String", false) == 0)
@@ -463,20 +463,20 @@ ref string pOptionalErrorCaption, [Optional, DefaultParameterValue("Errors.Txt")
                     errorDesc = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(NewLateBinding.LateGet(pErrObject, null, "Description", new object[0], null, null, null), "  ["), NewLateBinding.LateGet(pErrObject, null, "Number", new object[0], null, null, null)), "]"));
                 }
                 message = pOptionalErrorCaption + errorDesc;
-                FileSystem.PrintLine((int)fileNumber, new object[]{message});
+                FileSystem.PrintLine(fileNumber, new object[]{message});
                 if (Operators.CompareString(pSourceFileName, "", false) != 0)
                 {
                     // The dialog text uses bare CR separators while the log gets one labelled line
                     // per item.
                     message = message + "\rSource File Name: " + pSourceFileName;
-                    FileSystem.PrintLine((int)fileNumber, new object[]{"Source File Name   : " + pSourceFileName});
+                    FileSystem.PrintLine(fileNumber, new object[]{"Source File Name   : " + pSourceFileName});
                 }
                 if (Operators.CompareString(pFunctionName, "", false) != 0)
                 {
                     message = message + "\rProcedure Name : " + pFunctionName;
-                    FileSystem.PrintLine((int)fileNumber, new object[]{"Procedure Name     : " + pFunctionName});
+                    FileSystem.PrintLine(fileNumber, new object[]{"Procedure Name     : " + pFunctionName});
                 }
-                FileSystem.PrintLine((int)fileNumber, new object[]{"**------------------------------------------**"});
+                FileSystem.PrintLine(fileNumber, new object[]{"**------------------------------------------**"});
                 FileSystem.FileClose(new int[]{fileNumber});
                 // pForceSilentMode -1 follows gSilent, 0 always shows the message, and any other
                 // value never shows it. Both file helpers pass 1, so their errors are only logged.
@@ -607,12 +607,12 @@ ref string pFileName)
                     // File number 45 is fixed rather than taken from FreeFile, so it fails if that
                     // number is already open elsewhere.
                     short fileNumber = 45;
-                    FileSystem.FileOpen((int)fileNumber, fullName, OpenMode.Input, OpenAccess.Read, OpenShare.Default, -1);
+                    FileSystem.FileOpen(fileNumber, fullName, OpenMode.Input, OpenAccess.Read, OpenShare.Default, -1);
                     // Only the last line is kept, so the file acts as a single "last used" value
                     // even if it holds more lines.
-                    while (!FileSystem.EOF((int)fileNumber))
+                    while (!FileSystem.EOF(fileNumber))
                     {
-                        lastLine = FileSystem.LineInput((int)fileNumber);
+                        lastLine = FileSystem.LineInput(fileNumber);
                     }
                     FileSystem.FileClose(new int[]{fileNumber});
                     result = lastLine;
@@ -652,8 +652,8 @@ ref string pFileName)
                 short fileNumber = 45;
                 // Output mode replaces the file, so only the newest path is stored. The return
                 // value is true only after the write and close succeed.
-                FileSystem.FileOpen((int)fileNumber, fileName, OpenMode.Output, OpenAccess.Write, OpenShare.Default, -1);
-                FileSystem.PrintLine((int)fileNumber, new object[]{pStringToWrite});
+                FileSystem.FileOpen(fileNumber, fileName, OpenMode.Output, OpenAccess.Write, OpenShare.Default, -1);
+                FileSystem.PrintLine(fileNumber, new object[]{pStringToWrite});
                 FileSystem.FileClose(new int[]{fileNumber});
                 result = true;
             }
