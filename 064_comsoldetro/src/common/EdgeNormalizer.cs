@@ -56,7 +56,6 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual TSEdge CollectParallelEdges(TSEdge edge, bool outEdgesOnly)
 		{
-		    bool flag = outEdgesOnly;
 		    DisconnectedGraphData tNodeProperties = this.GetContext();
 		    TSEdge tSEdge = null;
 		    // An edge already visited, or one that already carries a list, has been handled as
@@ -83,7 +82,7 @@ namespace com.soldetro.common
 
 		        // When both directions count, edges running the other way between the same nodes
 		        // join the group too.
-		        if (!flag)
+		        if (!outEdgesOnly)
 		        {
 		            iterator = tSNode.inEdges().iterator();
 		            while (iterator.hasNext())
@@ -142,8 +141,7 @@ namespace com.soldetro.common
 
 		public virtual void SetSuppressed(bool back)
 		{
-		    bool flag = back;
-		    suppressed = flag;
+		    suppressed = back;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
