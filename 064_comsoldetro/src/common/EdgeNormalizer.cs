@@ -56,26 +56,26 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual TSEdge CollectParallelEdges(TSEdge edge, bool outEdgesOnly)
 		{
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
-		    TSEdge tSEdge = null;
+		    DisconnectedGraphData graphData = this.GetContext();
+		    TSEdge representative = null;
 		    // An edge already visited, or one that already carries a list, has been handled as
 		    // part of an earlier group.
-		    if ((!tNodeProperties.IsEdgeVisited(edge)) && (tNodeProperties.GetEdgeList(edge).isEmpty()))
+		    if ((!graphData.IsEdgeVisited(edge)) && (graphData.GetEdgeList(edge).isEmpty()))
 		    {
-		        tSEdge = this.ResolveEdge(edge);
-		        com.soldetro.util.TSDList tSDList = tNodeProperties.GetEdgeList(tSEdge);
-		        TSNode tSNode = edge.getSourceNode();
-		        TSNode tSNode2 = edge.getTargetNode();
-		        java.util.Iterator iterator = tSNode.outEdges().iterator();
+		        representative = this.ResolveEdge(edge);
+		        com.soldetro.util.TSDList group = graphData.GetEdgeList(representative);
+		        TSNode source = edge.getSourceNode();
+		        TSNode target = edge.getTargetNode();
+		        java.util.Iterator iterator = source.outEdges().iterator();
 		        while (iterator.hasNext())
 		        {
-		            TSEdge tSEdge2 = (TSEdge)iterator.next();
-		            if (tSEdge2 != tSEdge)
+		            TSEdge other = (TSEdge)iterator.next();
+		            if (other != representative)
 		            {
-		                if (tSEdge2.getTargetNode() == tSNode2)
+		                if (other.getTargetNode() == target)
 		                {
-		                    tNodeProperties.SetEdgeVisited(tSEdge2, true);
-		                    tSDList.add(tSEdge2);
+		                    graphData.SetEdgeVisited(other, true);
+		                    group.add(other);
 		                }
 		            }
 		        }
@@ -84,44 +84,44 @@ namespace com.soldetro.common
 		        // join the group too.
 		        if (!outEdgesOnly)
 		        {
-		            iterator = tSNode.inEdges().iterator();
+		            iterator = source.inEdges().iterator();
 		            while (iterator.hasNext())
 		            {
-		                TSEdge tSEdge2 = (TSEdge)iterator.next();
-		                if (tSEdge2 != tSEdge)
+		                TSEdge other = (TSEdge)iterator.next();
+		                if (other != representative)
 		                {
-		                    if (tSEdge2.getSourceNode() == tSNode2)
+		                    if (other.getSourceNode() == target)
 		                    {
-		                        tNodeProperties.SetEdgeVisited(tSEdge2, true);
-		                        tSDList.add(tSEdge2);
+		                        graphData.SetEdgeVisited(other, true);
+		                        group.add(other);
 		                    }
 		                }
 		            }
 		        }
 		    }
 
-		    return tSEdge;
+		    return representative;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RemoveNodes(com.soldetro.util.TSDList nodes)
 		{
-		    PrinoVan prinoVan = this.GetGraph();
+		    PrinoVan graph = this.GetGraph();
 		    java.util.Iterator iterator = nodes.iterator();
 		    while (iterator.hasNext())
 		    {
-		        prinoVan.remove((TSNode)iterator.next());
+		        graph.remove((TSNode)iterator.next());
 		    }
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RemoveEdges(java.util.List edges)
 		{
-		    PrinoVan prinoVan = this.GetGraph();
+		    PrinoVan graph = this.GetGraph();
 		    java.util.Iterator iterator = edges.iterator();
 		    while (iterator.hasNext())
 		    {
-		        prinoVan.remove((TSEdge)iterator.next());
+		        graph.remove((TSEdge)iterator.next());
 		    }
 		}
 
@@ -133,10 +133,10 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal virtual void MergeEdge(TSEdge edge1, TSEdge edge2)
 		{
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
-		    tNodeProperties.SetEdgeSelected(edge1, true);
-		    tNodeProperties.SetEdgeAlternate(edge1, tNodeProperties.GetEdgeAlternate(edge2));
-		    tNodeProperties.SetEdgeMarked(edge1, false);
+		    DisconnectedGraphData graphData = this.GetContext();
+		    graphData.SetEdgeSelected(edge1, true);
+		    graphData.SetEdgeAlternate(edge1, graphData.GetEdgeAlternate(edge2));
+		    graphData.SetEdgeMarked(edge1, false);
 		}
 
 		public virtual void SetSuppressed(bool back)
@@ -174,44 +174,44 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void CopyGraph()
 		{
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
+		    DisconnectedGraphData graphData = this.GetContext();
 		    // Fails with an invalid cast unless the owner is an AbstractGraphObject.
 		    PrinoVan ownerTreeGraph = ((AbstractGraphObject)GetOwner()).GetGraph();
-		    PrinoVan prinoVan = new PrinoVan();
-		    tNodeProperties.GetEntries().add(ownerTreeGraph);
+		    PrinoVan graphCopy = new PrinoVan();
+		    graphData.GetEntries().add(ownerTreeGraph);
 		    java.util.Iterator iterator = ownerTreeGraph.nodes().iterator();
 		    // Node names are copied only at debug level 3, to make the copy readable when
 		    // debugging.
 		    int copyNames = com.soldetro.util.TSSystem.isDebugLevelOn(3) ? 1 : 0;
 		    while (iterator.hasNext())
 		    {
-		        TSNode tSNode = (TSNode)iterator.next();
-		        TSNode tSNode2 = prinoVan.addNode();
+		        TSNode original = (TSNode)iterator.next();
+		        TSNode copy = graphCopy.addNode();
 		        if (copyNames != 0)
 		        {
-		            tSNode2.setName(tSNode.getName());
+		            copy.setName(original.getName());
 		        }
 
 		        // Two-way mapping: copy to original through the alternate, and original to copy
 		        // through the reference.
-		        tNodeProperties.SetNodeAlternate(tSNode2, tSNode);
-		        tNodeProperties.SetNodeReference(tSNode, tSNode2);
+		        graphData.SetNodeAlternate(copy, original);
+		        graphData.SetNodeReference(original, copy);
 		    }
 
 		    iterator = ownerTreeGraph.edges().iterator();
 		    while (iterator.hasNext())
 		    {
-		        TSEdge tSEdge = (TSEdge)iterator.next();
-		        TSNode tSNode = tSEdge.getSourceNode();
-		        TSNode tSNode2 = tSEdge.getTargetNode();
+		        TSEdge originalEdge = (TSEdge)iterator.next();
+		        TSNode source = originalEdge.getSourceNode();
+		        TSNode target = originalEdge.getTargetNode();
 		        // Edges are copied after all nodes so every endpoint already has a reference.
-		        TSEdge edge = prinoVan.addEdge(tNodeProperties.GetNodeReference(tSNode), tNodeProperties.GetNodeReference(tSNode2));
-		        tNodeProperties.SetEdgeAlternate(edge, tSEdge);
-		        tNodeProperties.SetEdgeReference(tSEdge, edge);
+		        TSEdge copyEdge = graphCopy.addEdge(graphData.GetNodeReference(source), graphData.GetNodeReference(target));
+		        graphData.SetEdgeAlternate(copyEdge, originalEdge);
+		        graphData.SetEdgeReference(originalEdge, copyEdge);
 		    }
 
-		    tNodeProperties.SetGraph(ownerTreeGraph);
-		    ((GraphAlgorithmData)tNodeProperties).Initialize(prinoVan);
+		    graphData.SetGraph(ownerTreeGraph);
+		    ((GraphAlgorithmData)graphData).Initialize(graphCopy);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -272,11 +272,11 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal virtual void AddReverseEdges()
 		{
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
+		    DisconnectedGraphData graphData = this.GetContext();
 		    com.soldetro.util.TSArrayList.InitializeStatics();
 		    // A snapshot is needed because new edges are added while iterating.
-		    com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList((java.util.Collection)(this.GetGraph().edges()));
-		    java.util.Iterator iterator = ((java.util.List)tSArrayList).iterator();
+		    com.soldetro.util.TSArrayList snapshot = new com.soldetro.util.TSArrayList((java.util.Collection)(this.GetGraph().edges()));
+		    java.util.Iterator iterator = ((java.util.List)snapshot).iterator();
 		    while (true)
 		    {
 		        if (!(iterator.hasNext()))
@@ -284,14 +284,14 @@ namespace com.soldetro.common
 		            break;
 		        }
 
-		        TSEdge tSEdge = (TSEdge)iterator.next();
+		        TSEdge edge = (TSEdge)iterator.next();
 		        // Self-loops get no reverse; marked edges are skipped.
-		        if (tSEdge.getSourceNode() != tSEdge.getTargetNode())
+		        if (edge.getSourceNode() != edge.getTargetNode())
 		        {
-		            if (!(tNodeProperties.IsEdgeMarked(tSEdge)))
+		            if (!(graphData.IsEdgeMarked(edge)))
 		            {
-		                TSEdge tSEdge2 = this.GetGraph().addEdge(tSEdge.getTargetNode(), tSEdge.getSourceNode());
-		                this.MergeEdge(tSEdge2, tSEdge);
+		                TSEdge reverse = this.GetGraph().addEdge(edge.getTargetNode(), edge.getSourceNode());
+		                this.MergeEdge(reverse, edge);
 		            }
 		        }
 		    }
@@ -300,126 +300,126 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void RemoveSelfLoops()
 		{
-		    PrinoVan prinoVan = this.GetGraph();
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
-		    java.util.Iterator iterator = prinoVan.edges().iterator();
+		    PrinoVan graph = this.GetGraph();
+		    DisconnectedGraphData graphData = this.GetContext();
+		    java.util.Iterator iterator = graph.edges().iterator();
 		    // Each self-loop is stored on its node so RestoreGraph can reinsert it.
-		    com.soldetro.util.TSDList tSDList = new com.soldetro.util.TSDList();
+		    com.soldetro.util.TSDList selfLoops = new com.soldetro.util.TSDList();
 		    while (iterator.hasNext())
 		    {
-		        TSEdge tSEdge = (TSEdge)iterator.next();
-		        if (tSEdge.getSourceNode() == tSEdge.getTargetNode())
+		        TSEdge edge = (TSEdge)iterator.next();
+		        if (edge.getSourceNode() == edge.getTargetNode())
 		        {
-		            com.soldetro.util.TSDList tSDList2 = tNodeProperties.GetNodeList(tSEdge.getSourceNode());
-		            tSDList2.add(tSEdge);
-		            tSDList.add(tSEdge);
+		            com.soldetro.util.TSDList nodeLoops = graphData.GetNodeList(edge.getSourceNode());
+		            nodeLoops.add(edge);
+		            selfLoops.add(edge);
 		        }
 		    }
 
 		    // Removal runs after the scan so the edge list is not changed while it is iterated.
-		    this.RemoveEdges((java.util.List)tSDList);
+		    this.RemoveEdges((java.util.List)selfLoops);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void MergeParallelEdges()
 		{
-		    PrinoVan prinoVan = GetGraph();
+		    PrinoVan graph = GetGraph();
 		    com.soldetro.util.TSArrayList.InitializeStatics();
-		    com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList((java.util.Collection)(prinoVan.edges()));
+		    com.soldetro.util.TSArrayList snapshot = new com.soldetro.util.TSArrayList((java.util.Collection)(graph.edges()));
 		    com.soldetro.util.TSArrayList.InitializeStatics();
-		    com.soldetro.util.TSArrayList tSArrayList2 = new com.soldetro.util.TSArrayList(tSArrayList.size());
-		    java.util.Iterator iterator = tSArrayList.iterator();
+		    com.soldetro.util.TSArrayList merged = new com.soldetro.util.TSArrayList(snapshot.size());
+		    java.util.Iterator iterator = snapshot.iterator();
 		    while (iterator.hasNext())
 		    {
-		        TSEdge tSEdge = (TSEdge)iterator.next();
+		        TSEdge edge = (TSEdge)iterator.next();
 		        // With reversing on, only out-edges count; otherwise in-edges from the target are
 		        // gathered too.
-		        TSEdge tSEdge2 = this.CollectParallelEdges(tSEdge, ShouldReverse());
-		        if (tSEdge2 != null)
+		        TSEdge representative = this.CollectParallelEdges(edge, ShouldReverse());
+		        if (representative != null)
 		        {
-		            com.soldetro.util.TSDList tSDList = GetContext().GetEdgeList(tSEdge2);
-		            OnEdgesCollected(tSEdge2, (java.util.List)tSDList);
-		            tSArrayList2.addAll((java.util.Collection)tSDList);
+		            com.soldetro.util.TSDList group = GetContext().GetEdgeList(representative);
+		            OnEdgesCollected(representative, (java.util.List)group);
+		            merged.addAll((java.util.Collection)group);
 		        }
 		    }
 
-		    this.RemoveEdges((java.util.List)tSArrayList2);
+		    this.RemoveEdges((java.util.List)merged);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void RemoveIsolatedNodes()
 		{
-		    PrinoVan prinoVan = this.GetGraph();
-		    DisconnectedGraphData tNodeProperties = this.GetContext();
-		    java.util.Iterator iterator = prinoVan.nodes().iterator();
+		    PrinoVan graph = this.GetGraph();
+		    DisconnectedGraphData graphData = this.GetContext();
+		    java.util.Iterator iterator = graph.nodes().iterator();
 		    // Stored in the context so RestoreGraph can reinsert them.
-		    com.soldetro.util.TSDList tSDList = tNodeProperties.GetDisconnectedNodes();
+		    com.soldetro.util.TSDList isolated = graphData.GetDisconnectedNodes();
 		    while (iterator.hasNext())
 		    {
-		        TSNode tSNode = (TSNode)iterator.next();
+		        TSNode node = (TSNode)iterator.next();
 		        // Checked after self-loops and parallel edges are gone, so a node whose only edge
 		        // was a self-loop counts as isolated.
-		        if (tSNode.degree() == 0)
+		        if (node.degree() == 0)
 		        {
-		            tSDList.add(tSNode);
+		            isolated.add(node);
 		        }
 		    }
 
-		    this.RemoveNodes(tSDList);
+		    this.RemoveNodes(isolated);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void RestoreGraph()
 		{
-		    PrinoVan prinoVan = GetGraph();
-		    DisconnectedGraphData tNodeProperties = GetContext();
+		    PrinoVan graph = GetGraph();
+		    DisconnectedGraphData graphData = GetContext();
 		    // Restore runs in reverse order: nodes first, so self-loops and parallel edges have
 		    // endpoints to attach to.
-		    java.util.Iterator iterator = tNodeProperties.GetDisconnectedNodes().iterator();
+		    java.util.Iterator iterator = graphData.GetDisconnectedNodes().iterator();
 		    while (iterator.hasNext())
 		    {
-		        prinoVan.insert((TSNode)iterator.next());
+		        graph.insert((TSNode)iterator.next());
 		    }
 
-		    iterator = prinoVan.nodes().iterator();
+		    iterator = graph.nodes().iterator();
 		    while (iterator.hasNext())
 		    {
-		        TSNode tSNode = (TSNode)iterator.next();
-		        java.util.Iterator iterator2 = tNodeProperties.GetNodeList(tSNode).iterator();
+		        TSNode node = (TSNode)iterator.next();
+		        java.util.Iterator iterator2 = graphData.GetNodeList(node).iterator();
 		        while (iterator2.hasNext())
 		        {
-		            prinoVan.insert((TSEdge)iterator2.next());
+		            graph.insert((TSEdge)iterator2.next());
 		        }
 		    }
 
 		    // Parallel edges are gathered into a separate list first because inserting them while
 		    // iterating the graph's edges would alter that iteration.
 		    ObjectLinkedList parallelEdges = new ObjectLinkedList();
-		    iterator = prinoVan.edges().iterator();
+		    iterator = graph.edges().iterator();
 		    while (iterator.hasNext())
 		    {
-		        ((java.util.List)parallelEdges).addAll((java.util.Collection)tNodeProperties.GetEdgeList((TSEdge)iterator.next()));
+		        ((java.util.List)parallelEdges).addAll((java.util.Collection)graphData.GetEdgeList((TSEdge)iterator.next()));
 		    }
 
 		    iterator = ((java.util.List)parallelEdges).iterator();
 		    while (iterator.hasNext())
 		    {
-		        TSEdge tSEdge = (TSEdge)iterator.next();
-		        this.OnEdgeRemoved(tSEdge);
-		        prinoVan.insert(tSEdge);
+		        TSEdge edge = (TSEdge)iterator.next();
+		        this.OnEdgeRemoved(edge);
+		        graph.insert(edge);
 		    }
 
 		    com.soldetro.util.TSArrayList.InitializeStatics();
 		    // Last, the helper reverse edges marked selected are removed, using a snapshot since
 		    // edges are removed during the loop.
-		    com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList((java.util.Collection)(prinoVan.edges()));
-		    iterator = ((java.util.List)tSArrayList).iterator();
+		    com.soldetro.util.TSArrayList snapshot = new com.soldetro.util.TSArrayList((java.util.Collection)(graph.edges()));
+		    iterator = ((java.util.List)snapshot).iterator();
 		    while (iterator.hasNext())
 		    {
-		        TSEdge tSEdge = (TSEdge)iterator.next();
-		        if (tNodeProperties.IsEdgeSelected(tSEdge))
+		        TSEdge edge = (TSEdge)iterator.next();
+		        if (graphData.IsEdgeSelected(edge))
 		        {
-		            prinoVan.remove(tSEdge);
+		            graph.remove(edge);
 		        }
 		    }
 		}
@@ -427,18 +427,18 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static TSEdge FindEdge(TSNode firstNode, TSNode secondNode)
 		{
-		    TSEdge tSEdge = null;
+		    TSEdge found = null;
 		    java.util.Iterator iterator = firstNode.outEdges().iterator();
-		    while ((tSEdge == null) && (iterator.hasNext()))
+		    while ((found == null) && (iterator.hasNext()))
 		    {
-		        TSEdge tSEdge2 = (TSEdge)iterator.next();
-		        if (tSEdge2.getTargetNode() == secondNode)
+		        TSEdge candidate = (TSEdge)iterator.next();
+		        if (candidate.getTargetNode() == secondNode)
 		        {
-		            tSEdge = tSEdge2;
+		            found = candidate;
 		        }
 		    }
 
-		    return tSEdge;
+		    return found;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
