@@ -836,8 +836,7 @@ namespace com.soldetro.common
 
         public virtual void SetPinned(bool value)
         {
-            bool flag = value;
-            pinned = (flag ? 1 : 0) != 0;
+            pinned = (value ? 1 : 0) != 0;
         }
 
         public virtual bool IsPinned()
@@ -975,8 +974,7 @@ namespace com.soldetro.common
 
         internal override void SetUndirected(bool value)
         {
-            bool flag = value;
-            directed = (flag ? 0 : 1) != 0;
+            directed = (value ? 0 : 1) != 0;
         }
 
         internal override bool HasEdgeFlag()

@@ -55,12 +55,11 @@ namespace com.soldetro.util
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string encodeURL(string str, bool escapeReserved)
 		{
-		    bool flag = escapeReserved;
 		    StringBuffer stringBuffer = new java.lang.StringBuffer();
 		    for (int i = 0; i < java.lang.String.instancehelper_length(str); i++)
 		    {
 		        int character = java.lang.String.instancehelper_charAt(str, i);
-		        if (((character < 32) || ((flag) && ((java.lang.String.instancehelper_indexOf(" @#$%^\u0026+={};|,?\u003C\u003E\u0022", character)) > -1))))
+		        if (((character < 32) || ((escapeReserved) && ((java.lang.String.instancehelper_indexOf(" @#$%^\u0026+={};|,?\u003C\u003E\u0022", character)) > -1))))
 		        {
 		            stringBuffer.append(ToPercentEscape(character));
 		        }
