@@ -104,13 +104,13 @@ namespace com.soldetro.common
           stringBuffer.append(this.functionName);
           stringBuffer.append('(');
           global::java.util.Iterator iterator = this.arguments.iterator();
-          bool flag = true;
+          bool first = true;
           while (iterator.hasNext())
           {
-            if (!flag)
+            if (!first)
               stringBuffer.append(',');
             stringBuffer.append(iterator.next());
-            flag = false;
+            first = false;
           }
           stringBuffer.append(')');
           s = stringBuffer.toString();
