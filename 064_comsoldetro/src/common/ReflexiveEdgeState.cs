@@ -29,43 +29,43 @@ namespace com.soldetro.common
 		/// </summary>
 		internal override string DescribeOwner()
 		{
-			string text;
+			string copyNodeText;
 			if (CopyNode != null)
 			{
-				text = CopyNode.getText();
+				copyNodeText = CopyNode.getText();
 			}
 			else
 			{
-				text = "";
+				copyNodeText = "";
 			}
-			string text2;
+			string originalNodeText;
 			if (OriginalNode != null)
 			{
-				text2 = OriginalNode.getText();
+				originalNodeText = OriginalNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				originalNodeText = "";
 			}
 			// A null edge list is reported as zero elements rather than failing.
-			int num = ReflexiveEdges != null ? ReflexiveEdges.size() : 0;
-			string text3 = base.DescribeOwner();
+			int reflexiveEdgeCount = ReflexiveEdges != null ? ReflexiveEdges.size() : 0;
+			string baseText = base.DescribeOwner();
 			// The capacity estimate covers the three line breaks, both node texts and 64
 			// characters of fixed labels and digits; it only presizes the builder and never limits
 			// the output.
-			int num2 = text3.Length + 3 * TSSystem.eol.Length + text.Length + text2.Length + 64;
-			StringBuilder stringBuilder = new StringBuilder(num2);
-			stringBuilder.append(text3);
+			int capacity = baseText.Length + 3 * TSSystem.eol.Length + copyNodeText.Length + originalNodeText.Length + 64;
+			StringBuilder stringBuilder = new StringBuilder(capacity);
+			stringBuilder.append(baseText);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\treflexive edge list has ");
-			stringBuilder.append(num);
+			stringBuilder.append(reflexiveEdgeCount);
 			stringBuilder.append(" elements");
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tcopyNode = ");
-			stringBuilder.append(text);
+			stringBuilder.append(copyNodeText);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\toriginalNode = ");
-			stringBuilder.append(text2);
+			stringBuilder.append(originalNodeText);
 			return stringBuilder.ToString();
 		}
 

@@ -43,17 +43,17 @@ namespace com.soldetro.util.evaluator {
         // values out of range fail.
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool isLongString(object obj) {
-            var num = 0;
+            var parses = 0;
             if (obj is string) {
                 try {
                     global::java.lang.Long.parseLong((string) obj);
-                    num = 1;
+                    parses = 1;
                 } catch (global::java.lang.NumberFormatException) {
-                    num = 0;
+                    parses = 0;
                 }
             }
 
-            return num != 0;
+            return parses != 0;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
