@@ -93,8 +93,8 @@ namespace com.soldetro.util.swing.@ui
 		{
 			// The Aqua look and feel is detected by a substring of its class name; every other
 			// look and feel gets an indent of 17 pixels.
-			string text = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
-			if (text.Contains("apple.laf.AquaLookAndFeel"))
+			string lookAndFeel = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
+			if (lookAndFeel.Contains("apple.laf.AquaLookAndFeel"))
 			{
 				return 21;
 			}
@@ -104,59 +104,59 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getMaxBaseline(JComponent jc1, JComponent jc2, JComponent jc3)
 		{
-			int num = 0;
+			int maxBaseline = 0;
 			if (jc1 != null)
 			{
-				num = global::java.lang.Math.max(num, getBaseline(jc1));
+				maxBaseline = global::java.lang.Math.max(maxBaseline, getBaseline(jc1));
 			}
 			if (jc2 != null)
 			{
-				num = global::java.lang.Math.max(num, getBaseline(jc2));
+				maxBaseline = global::java.lang.Math.max(maxBaseline, getBaseline(jc2));
 			}
 			if (jc3 != null)
 			{
-				num = global::java.lang.Math.max(num, getBaseline(jc3));
+				maxBaseline = global::java.lang.Math.max(maxBaseline, getBaseline(jc3));
 			}
-			return num;
+			return maxBaseline;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getMaxVisibleLeft()
 		{
-			int num = 0;
-			num = global::java.lang.Math.max(num, getVisibleLeft(new JCheckBox("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleLeft(new JTextField("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleLeft(new JComboBox(new object[1]
+			int maxLeft = 0;
+			maxLeft = global::java.lang.Math.max(maxLeft, getVisibleLeft(new JCheckBox("Dummy")));
+			maxLeft = global::java.lang.Math.max(maxLeft, getVisibleLeft(new JTextField("Dummy")));
+			maxLeft = global::java.lang.Math.max(maxLeft, getVisibleLeft(new JComboBox(new object[1]
 			{
 				"Dummy"
 			})));
-			return num;
+			return maxLeft;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getMaxVisibleRight()
 		{
-			int num = 0;
-			num = global::java.lang.Math.max(num, getVisibleRight(new JCheckBox("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleRight(new JTextField("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleRight(new JComboBox(new object[1]
+			int maxRight = 0;
+			maxRight = global::java.lang.Math.max(maxRight, getVisibleRight(new JCheckBox("Dummy")));
+			maxRight = global::java.lang.Math.max(maxRight, getVisibleRight(new JTextField("Dummy")));
+			maxRight = global::java.lang.Math.max(maxRight, getVisibleRight(new JComboBox(new object[1]
 			{
 				"Dummy"
 			})));
-			return num;
+			return maxRight;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getMaxVisibleTop()
 		{
-			int num = 0;
-			num = global::java.lang.Math.max(num, getVisibleTop(new JCheckBox("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleTop(new JTextField("Dummy")));
-			num = global::java.lang.Math.max(num, getVisibleTop(new JComboBox(new object[1]
+			int maxTop = 0;
+			maxTop = global::java.lang.Math.max(maxTop, getVisibleTop(new JCheckBox("Dummy")));
+			maxTop = global::java.lang.Math.max(maxTop, getVisibleTop(new JTextField("Dummy")));
+			maxTop = global::java.lang.Math.max(maxTop, getVisibleTop(new JComboBox(new object[1]
 			{
 				"Dummy"
 			})));
-			return num;
+			return maxTop;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,8 +170,8 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getVisibleLeft(JComponent jc)
 		{
-			string text = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
-			if (text.Contains("apple.laf.AquaLookAndFeel"))
+			string lookAndFeel = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
+			if (lookAndFeel.Contains("apple.laf.AquaLookAndFeel"))
 			{
 				if ((object)jc is JCheckBox || (object)jc is JRadioButton)
 				{
@@ -224,8 +224,8 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getVisibleRight(JComponent jc)
 		{
-			string text = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
-			if (text.Contains("apple.laf.AquaLookAndFeel") && ((object)jc is JTextField || (object)jc is JComboBox))
+			string lookAndFeel = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
+			if (lookAndFeel.Contains("apple.laf.AquaLookAndFeel") && ((object)jc is JTextField || (object)jc is JComboBox))
 			{
 				return 2;
 			}
@@ -247,8 +247,8 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getVisibleTop(JComponent jc)
 		{
-			string text = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
-			if (text.Contains("apple.laf.AquaLookAndFeel"))
+			string lookAndFeel = global::java.lang.Object.instancehelper_getClass(UIManager.getLookAndFeel()).getName();
+			if (lookAndFeel.Contains("apple.laf.AquaLookAndFeel"))
 			{
 				if ((object)jc is JTextField)
 				{
@@ -275,19 +275,19 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int getMaxPreferredHeightForFieldValues()
 		{
-			double num = 0.0;
+			double height = 0.0;
 			// The tallest of a text field, combo box and button, so fields given this height match
 			// a button placed beside them.
-			num = global::java.lang.Math.max(num, new JTextField("Dummy").getPreferredSize().getHeight());
-			num = global::java.lang.Math.max(num, ((JComponent)new JComboBox(new object[1]
+			height = global::java.lang.Math.max(height, new JTextField("Dummy").getPreferredSize().getHeight());
+			height = global::java.lang.Math.max(height, ((JComponent)new JComboBox(new object[1]
 			{
 				"Dummy"
 			})).getPreferredSize().getHeight());
-			num = global::java.lang.Math.max(num, ((JComponent)new JButton("Dummy")).getPreferredSize().getHeight());
+			height = global::java.lang.Math.max(height, ((JComponent)new JButton("Dummy")).getPreferredSize().getHeight());
 			// Rounds up to the next even number, so 21 becomes 22 and 22 becomes 24; the result is
 			// never odd.
-			num = (double)((int)num / 2 + 1) * 2.0;
-			return (int)num;
+			height = (double)((int)height / 2 + 1) * 2.0;
+			return (int)height;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
