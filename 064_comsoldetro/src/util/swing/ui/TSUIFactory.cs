@@ -85,7 +85,7 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void showErrorMessage(global::java.awt.Component c, string str1, string str2)
 		{
-			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), 0);
+			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), JOptionPane.ERROR_MESSAGE);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -362,7 +362,7 @@ namespace com.soldetro.util.swing.@ui
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void showWarningMessage(global::java.awt.Component c, string str1, string str2)
 		{
-			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), 2);
+			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), JOptionPane.WARNING_MESSAGE);
 		}
 
 		public static void center(JDialog jd)
