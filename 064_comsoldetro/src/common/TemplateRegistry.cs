@@ -73,7 +73,7 @@ namespace com.soldetro.common
 				for (int i = 0; i < nodeList.getLength(); i++)
 				{
 					org.w3c.dom.Node node;
-					if ((node = nodeList.item(i)).getNodeType() == 1)
+					if ((node = nodeList.item(i)).getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE)
 					{
 						org.w3c.dom.Element element2 = (org.w3c.dom.Element) nodeList.item(i);
 						XmlElementIndex xmlelementindex = XmlElementIndex.FromElement(element2);

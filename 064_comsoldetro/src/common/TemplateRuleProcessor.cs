@@ -46,7 +46,7 @@ namespace com.soldetro.common
 				org.w3c.dom.Node node = childNodes.item(i);
 				// Only element nodes (DOM node type 1) are considered; text and comments stay
 				// untouched.
-				if (node.getNodeType() == 1)
+				if (node.getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE)
 				{
 					string name = node.getNodeName();
 					string childPath = path + "/" + name;
@@ -188,7 +188,7 @@ namespace com.soldetro.common
 				org.w3c.dom.Node node = childNodes.item(i);
 				string nodeName = node.getNodeName();
 				string text = path + nodeName;
-				if (node.getNodeType() == 1 && !rule.IsExcluded(text))
+				if (node.getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE && !rule.IsExcluded(text))
 				{
 					// Keys have no leading slash, for example "graphics/line".
 					string key = text.Substring(1);
@@ -256,7 +256,7 @@ namespace com.soldetro.common
 				for (int i = 0; i < length; i++)
 				{
 					org.w3c.dom.Node node = childNodes.item(i);
-					if (node.getNodeType() == 1 && node.getNodeName().Equals(text))
+					if (node.getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE && node.getNodeName().Equals(text))
 					{
 						CollectMatches((Element) node, position, segments, matches);
 					}

@@ -28,7 +28,7 @@ namespace com.soldetro.common
 
 				// Node type 1 is the DOM element type; the first match in document order wins, and
 				// a null is returned if none is found.
-				if (node.getNodeType() == 1 && java.lang.String.instancehelper_equals(node.getNodeName(), str))
+				if (node.getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE && java.lang.String.instancehelper_equals(node.getNodeName(), str))
 				{
 					element = (Element) node;
 					break;

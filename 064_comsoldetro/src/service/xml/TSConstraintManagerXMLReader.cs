@@ -60,7 +60,7 @@ namespace com.soldetro.service.xml
 				{
 					Node node = childNodes.item(i);
 					string nodeName = node.getNodeName();
-					if (node.getNodeType() == 1)
+					if (node.getNodeType() == org.w3c.dom.Node__Fields.ELEMENT_NODE)
 					{
 						Element element = (Element)node;
 						try

@@ -87,7 +87,7 @@ namespace com.soldetro.util.swing
 		public static void  setUIManagerDefaults()
 		{
 			UIManager.put((object) "Button.showMnemonics", (object) global::java.lang.Boolean.TRUE);
-			UIManager.put((object) "Tree.font", (object) new global::java.awt.Font("Dialog", 0, 12));
+			UIManager.put((object) "Tree.font", (object) new global::java.awt.Font("Dialog", global::java.awt.Font.PLAIN, 12));
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -24,7 +24,7 @@ namespace com.soldetro.util.swing.ui
 			global::javax.swing.JPanel textPanel = new global::javax.swing.JPanel();
 			textPanel.setLayout((global::java.awt.LayoutManager) new global::javax.swing.BoxLayout((global::java.awt.Container) textPanel, 1));
 			int start = 0;
-			global::java.awt.Font font = new global::java.awt.Font("Dialog", 0, 11);
+			global::java.awt.Font font = new global::java.awt.Font("Dialog", global::java.awt.Font.PLAIN, 11);
 			// Splits message at each "\n" into one label per line, because a plain-text JLabel
 			// shows a single line. For example, "A\nB" gives the labels "A" and "B", and a
 			// trailing "\n" adds an empty last label. message must be non-null.
