@@ -52,30 +52,30 @@ namespace ElterixAPI
         /// <summary>
         /// Uses one string for both fields, so the shown caption equals the stored value.
         /// </summary>
-        public void SetCaptionAndValue(string A_0)
+        public void SetCaptionAndValue(string value)
         {
-            m_Value = A_0;
-            m_Caption = A_0;
+            m_Value = value;
+            m_Caption = value;
         }
 
         /// <summary>
         /// Each caption and value is copied from the same element. A null input gives null; an
         /// empty input gives an empty array.
         /// </summary>
-        public static OptionalValue[] CreateArray(string[] A_0)
+        public static OptionalValue[] CreateArray(string[] values)
         {
             OptionalValue[] result;
             result = null;
-            if (A_0 != null)
+            if (values != null)
             {
                 OptionalValue[] array;
-                array = new OptionalValue[A_0.Length];
+                array = new OptionalValue[values.Length];
                 for (int i = 0; i < array.Length; i++)
                 {
                     OptionalValue optionalValue;
                     optionalValue = new OptionalValue();
-                    optionalValue.m_Caption = A_0[i];
-                    optionalValue.m_Value = A_0[i];
+                    optionalValue.m_Caption = values[i];
+                    optionalValue.m_Value = values[i];
                     array[i] = optionalValue;
                 }
                 result = array;
@@ -106,9 +106,9 @@ namespace ElterixAPI
             return result;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.DestroyObject();
             }
