@@ -19,9 +19,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_MethodName;
-                return result;
+                return m_MethodName;
             }
             set
             {
@@ -33,9 +31,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_ClassName;
-                return result;
+                return m_ClassName;
             }
             set
             {
@@ -47,9 +43,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_ModulePath;
-                return result;
+                return m_ModulePath;
             }
             set
             {

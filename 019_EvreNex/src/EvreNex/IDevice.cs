@@ -33,9 +33,7 @@ namespace ElterixAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool Equals(IDevice device)
         {
-            bool result;
-            result = device != null && ID == device.ID && Index == device.Index;
-            return result;
+            return device != null && ID == device.ID && Index == device.Index;
         }
 
         /// <summary>
@@ -56,7 +54,7 @@ namespace ElterixAPI
                 long nosort;
                 nosort = Module1.ELTERIXDevice_IsNoSort(actualObject);
                 bool nosortBool;
-                nosortBool = nosort != (long)0;
+                nosortBool = nosort != 0;
                 GC.KeepAlive(this);
                 result = nosortBool;
             }
@@ -113,9 +111,7 @@ namespace ElterixAPI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
-                result = GetPhysicalAndLogicalSons().GetCount() > 0;
-                return result;
+                return GetPhysicalAndLogicalSons().GetCount() > 0;
             }
         }
 
@@ -129,7 +125,7 @@ namespace ElterixAPI
             {
                 result = false;
             }
-            else if (Module1.DeviceAllowsDrop(actualObject) != (long)0)
+            else if (Module1.DeviceAllowsDrop(actualObject) != 0)
             {
                 GC.KeepAlive(this);
                 result = true;

@@ -21,9 +21,7 @@ namespace ElterixAPI
         {
             get
             {
-                ClrMethodInfo result;
-                result = m_methodInfo;
-                return result;
+                return m_methodInfo;
             }
             set
             {
@@ -35,9 +33,7 @@ namespace ElterixAPI
         {
             get
             {
-                ClrMethodInfo result;
-                result = m_enableMenuMethodInfo;
-                return result;
+                return m_enableMenuMethodInfo;
             }
             set
             {
@@ -49,9 +45,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_menuName;
-                return result;
+                return m_menuName;
             }
             set
             {

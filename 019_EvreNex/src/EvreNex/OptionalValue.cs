@@ -25,9 +25,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_Caption;
-                return result;
+                return m_Caption;
             }
             set
             {
@@ -39,9 +37,7 @@ namespace ElterixAPI
         {
             get
             {
-                string result;
-                result = m_Value;
-                return result;
+                return m_Value;
             }
             set
             {

@@ -40,10 +40,8 @@ namespace ElterixAPI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
                 // Native int at +60; any nonzero value reads as true and writes store 1 or 0.
-                result = *(int*)((long)m_pSearchCriteria + 60) != 0;
-                return result;
+                return *(int*)((long)m_pSearchCriteria + 60) != 0;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -59,10 +57,8 @@ namespace ElterixAPI
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
                 // Native int at +64, using the same 0/1 encoding.
-                result = *(int*)((long)m_pSearchCriteria + 64) != 0;
-                return result;
+                return *(int*)((long)m_pSearchCriteria + 64) != 0;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set

@@ -14,7 +14,6 @@ namespace ElterixAPI
         /// </summary>
         public static string EntityID2DisplayVal(string strParam)
         {
-            string result;
             string displayVal;
             displayVal = "";
             if (!string.IsNullOrEmpty(strParam))
@@ -23,23 +22,20 @@ namespace ElterixAPI
                 colonIndex = strParam.IndexOf(':');
                 if (colonIndex == -1)
                 {
-                    result = strParam;
-                    return result;
+                    return strParam;
                 }
                 string part2;
                 part2 = strParam.Substring(colonIndex + 1);
                 if (part2 == "TEMP")
                 {
-                    result = "";
-                    return result;
+                    return "";
                 }
                 string part1;
                 // Throws FormatException when the part before the colon is not an integer.
-                part1 = String.Format("{0:000}", (int)System.Convert.ToInt32(strParam.Substring(0, colonIndex)));
+                part1 = String.Format("{0:000}", System.Convert.ToInt32(strParam.Substring(0, colonIndex)));
                 displayVal = part2 + part1;
             }
-            result = displayVal;
-            return result;
+            return displayVal;
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
