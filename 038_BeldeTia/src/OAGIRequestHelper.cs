@@ -959,9 +959,7 @@ namespace BeldeTia
             var dateRange = item.DateRange;
             int userYear = item.SericeDurationYears;
             int userMonth = item.ServiceDurationMonth;
-            var ret = CreateEffectivityArray(dateRange, userYear, userMonth, false);
-
-            return ret;
+            return CreateEffectivityArray(dateRange, userYear, userMonth, false);
 
         }
 
@@ -2617,8 +2615,7 @@ namespace BeldeTia
             {
                 // The first message whose type matches the key, ignoring case, is returned; null
                 // when none matches.
-                string ret = cf.ConfiguredItem?.FirstOrDefault()?.UserArea?.CiscoExtensions?.CiscoLine?.ConfigurationMessages?.FirstOrDefault(cur => cur.CiscoType4OAGI != null && cur.CiscoType4OAGI.Value != null && cur.CiscoType4OAGI.Value.Equals(key, StringComparison.InvariantCultureIgnoreCase))?.Description?.Value;
-                return ret;
+                return cf.ConfiguredItem?.FirstOrDefault()?.UserArea?.CiscoExtensions?.CiscoLine?.ConfigurationMessages?.FirstOrDefault(cur => cur.CiscoType4OAGI != null && cur.CiscoType4OAGI.Value != null && cur.CiscoType4OAGI.Value.Equals(key, StringComparison.InvariantCultureIgnoreCase))?.Description?.Value;
             }
             catch
             {

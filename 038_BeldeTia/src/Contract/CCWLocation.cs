@@ -109,8 +109,7 @@ namespace BeldeTia.Contract {
                 XmlSerializer xsSubmit = new XmlSerializer(obj.GetType());
                 using (var sww = new StringWriter()) {
                     xsSubmit.Serialize(sww, obj);
-                    string xml = sww.ToString();
-                    return xml;
+                    return sww.ToString();
                 }
             }
             else {

@@ -326,11 +326,7 @@ namespace BeldeTia.Services
                 {
                     var localItems = list.SplitPayLoad();
                     // New IDs continue from the highest ID in the input list.
-                    var tmpGUID = list.Max((Func<ConfigItem, decimal>)delegate (ConfigItem cur)
-                    {
-                        decimal num = cur.curID;
-                        return num;
-                    });
+                    var tmpGUID = list.Max(cur => cur.curID);
                     var hwToSW = new Dictionary<decimal, FindServiceResponseItem>();
                     foreach (var curItem in fsr.Items)
                     {
