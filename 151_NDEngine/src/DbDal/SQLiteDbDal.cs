@@ -398,8 +398,7 @@ LEFT JOIN
             GlobalSettings.Instance.GetGlobalSetting<string>("SQLiteConnectionStringFormat", defaultSQLiteConnectionStringFormat);
 
             // The working file path is placed directly into Data Source.
-            string str = string.Format(defaultSQLiteConnectionStringFormat, dbPath);
-            return str;
+            return string.Format(defaultSQLiteConnectionStringFormat, dbPath);
         }
 
         public bool IsDbOpen()
@@ -596,8 +595,7 @@ LEFT JOIN
                     const string SQL = "SELECT Value FROM METADATA WHERE Key='SchemaVersion' LIMIT 1";
                     cmd.CommandText = SQL;
                     string schemaVersionAsStr = (string)cmd.ExecuteScalar();
-                    var schemaVersion = Int32.Parse(schemaVersionAsStr);
-                    return schemaVersion;
+                    return Int32.Parse(schemaVersionAsStr);
                 }
             }
             catch (Exception e)
@@ -890,8 +888,7 @@ LEFT JOIN
                     {
                         // A stored value that is not text makes this cast throw. The catch then
                         // logs it and the method returns string.Empty.
-                        string strResult = (string)result;
-                        return strResult;
+                        return (string)result;
                     }
                 }
             }
@@ -1317,9 +1314,8 @@ VALUES ((SELECT Id from CLI_COMMANDS_EX WHERE NodeId=@NodeId AND CommandText=@Co
                         while (reader.Read())
                         {
                             var commandTextFromTable = reader.GetString(0);
-                            var commandResult = reader.GetString(1);
                             // The first row is enough; the loop never reaches a second iteration.
-                            return commandResult;
+                            return reader.GetString(1);
                         }
                     }
                 }
@@ -1484,8 +1480,7 @@ VALUES ((SELECT Id from CLI_COMMANDS_EX WHERE NodeId=@NodeId AND CommandText=@Co
                     {
                         // Returns NO_ID when no node owns the address. LIMIT 1 without ORDER BY
                         // picks an arbitrary owner when there are several.
-                        var id = (int)(Int64)result;
-                        return id;
+                        return (int)(Int64)result;
                     }
                 }
             }
@@ -1533,8 +1528,7 @@ WHERE NodeId <> @NodeIdToIgnore AND IpAddress in ({0}) LIMIT 1", string.Join(","
                     var result = cmd.ExecuteScalar();
                     if (result != null && result != DBNull.Value)
                     {
-                        var id = (int)(Int64)result;
-                        return id;
+                        return (int)(Int64)result;
                     }
                 }
             }

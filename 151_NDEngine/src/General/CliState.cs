@@ -231,8 +231,7 @@ namespace NDEngine.General
         {
             if (listOfCommands.Any())
             {
-                Action nextRequest = () => EnqueueNextCall(request, listOfCommands);
-                return nextRequest;
+                return () => EnqueueNextCall(request, listOfCommands);
             }
             return null;
         }

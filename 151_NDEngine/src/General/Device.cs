@@ -87,7 +87,7 @@ namespace NDEngine.General
             IP = ipAddr;
             Data = new ConcurrentDictionary<AttributeType, string>();
             CachedCLIServiceInfos = new ConcurrentDictionary<String, CLIServerVersionInfo>();
-            HopCount = (int)0;
+            HopCount = 0;
             RunId = DiscoveryManager.Inst.CurrentRunId;            
         }
         public ProtocolCredentialsData<SnmpCredentialModel> SnmpCredentialsData { get; set; }

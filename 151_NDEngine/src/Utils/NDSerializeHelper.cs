@@ -1587,8 +1587,7 @@ namespace NDEngine.Utils
 
             // Null entries are filtered out, though the shown code never stores null values in
             // searched.
-            var ret = new Connectivity { Links = searched.Values.Where(cur => cur != null) };
-            return ret;
+            return new Connectivity { Links = searched.Values.Where(cur => cur != null) };
         }
 
         private static void CreateLinksForTheContext(Dictionary<int, DataTable> interfaces, ExportContext exportContext,

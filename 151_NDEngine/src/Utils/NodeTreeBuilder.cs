@@ -422,15 +422,13 @@ namespace NDEngine.Utils
         private static Dictionary<string, DataRow> GetVSSInfo(Device device)
         {
             string ciscoVirtualSwitchMIBAttrName = "1.3.6.1.4.1.9.9.388.1.2.2.1";
-            var vssInfo = GetDataRows(device, ciscoVirtualSwitchMIBAttrName);
-            return vssInfo;
+            return GetDataRows(device, ciscoVirtualSwitchMIBAttrName);
         }
 
         private static Dictionary<string, DataRow> GetStackSwitching(Device device)
         {
             string crossStakAttrName = "1.3.6.1.4.1.9.9.500.1.2.1.1"; //multi stack
-            var vssInfo = GetDataRows(device, crossStakAttrName);
-            return vssInfo;
+            return GetDataRows(device, crossStakAttrName);
         }
 
         /// <summary>
