@@ -1313,26 +1313,26 @@ namespace NDEngine.Utils
                 // devices sharing such internal addresses are not treated as connected.
                 foreach (var cur in ip.Value.Where(cur => cur.Item1 != "127.0.0.1" && (cur.Item1 == null || !cur.Item1.Contains("128.0.0")) && !cur.Item1.IsLoopback()))
                 {
-                    List<int> list1 = null;
-                    if (!addressToNode.TryGetValue(cur.Item1, out list1))
+                    List<int> nodeIds = null;
+                    if (!addressToNode.TryGetValue(cur.Item1, out nodeIds))
                     {
-                        list1 = new List<int>();
-                        addressToNode[cur.Item1] = list1;
+                        nodeIds = new List<int>();
+                        addressToNode[cur.Item1] = nodeIds;
                     }
-                    if (!list1.Contains(ip.Key))
+                    if (!nodeIds.Contains(ip.Key))
                     {
-                        list1.Add(ip.Key);
+                        nodeIds.Add(ip.Key);
                     }
 
-                    List<string> list2 = null;
-                    if (!nodeIdToAddress.TryGetValue(ip.Key, out list2))
+                    List<string> addresses = null;
+                    if (!nodeIdToAddress.TryGetValue(ip.Key, out addresses))
                     {
-                        list2 = new List<string>();
-                        nodeIdToAddress[ip.Key] = list2;
+                        addresses = new List<string>();
+                        nodeIdToAddress[ip.Key] = addresses;
                     }
-                    if (!list2.Contains(cur.Item1))
+                    if (!addresses.Contains(cur.Item1))
                     {
-                        list2.Add(cur.Item1);
+                        addresses.Add(cur.Item1);
                     }
                 }
             }
@@ -2141,14 +2141,14 @@ namespace NDEngine.Utils
                                         if (!string.IsNullOrEmpty(intfName) && !string.IsNullOrEmpty(container) && container != "0")
                                         {
                                             interfaceToCotainer[intfName] = container;
-                                            List<string> list1 = null;
-                                            if (!containerToInterfaces.TryGetValue(container, out list1))
+                                            List<string> containerInterfaces = null;
+                                            if (!containerToInterfaces.TryGetValue(container, out containerInterfaces))
                                             {
-                                                list1 = new List<string>();
-                                                containerToInterfaces[container] = list1;
+                                                containerInterfaces = new List<string>();
+                                                containerToInterfaces[container] = containerInterfaces;
                                             }
 
-                                            list1.Add(intfName);
+                                            containerInterfaces.Add(intfName);
 
 
                                         }
