@@ -33,8 +33,7 @@ namespace MitaVel
                 systemOpt = XElement.Parse(systemOptions);
             }
            
-            var query = this.GenerateQuery(libQuery, systemOpt, DBType);
-            return query;
+            return this.GenerateQuery(libQuery, systemOpt, DBType);
         }
 
         public static string CreateAttributesQuerybyProduct(List<long> products, List<QueryTreeItem> attributesQuery, DataBaseType DBType = DataBaseType.Access)
@@ -819,8 +818,7 @@ namespace MitaVel
             {
                 return string.Empty;
             }
-            var attrNames = "'" + string.Join("','", list.Keys) + "'";
-            return attrNames;
+            return "'" + string.Join("','", list.Keys) + "'";
         }
 
         internal string CreatePostQuery(List<QueryTreeItem> attributesQuery, bool protocols, ref string query)
