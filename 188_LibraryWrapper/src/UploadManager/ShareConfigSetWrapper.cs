@@ -116,7 +116,7 @@ namespace LibraryWrapper.UploadManager
                 this.MainControl.Close();
             };
 
-            this.MainControl.DataContext = (object)this.shareConfigSetViewModel;
+            this.MainControl.DataContext = this.shareConfigSetViewModel;
         }
 
         protected override void PostShowDialogOnOk()
