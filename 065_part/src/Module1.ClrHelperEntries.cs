@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.AppendLine("Failed to import device:");
-			decimal num2 = num;
+			decimal number = num;
 			using (List<string>.Enumerator enumerator = unloadDevices.GetEnumerator())
 			{
 				if (enumerator.MoveNext())
@@ -73,8 +73,8 @@ internal unsafe partial class Module1
 						string current = enumerator.Current;
 						// Numbering starts at 1, so three names come out as "1. a.", "2. b.", "3.
 						// c.".
-						num2++;
-						stringBuilder.AppendLine(num2.ToString() + ". " + current + ".");
+						number++;
+						stringBuilder.AppendLine(number.ToString() + ". " + current + ".");
 					}
 					while (enumerator.MoveNext());
 				}
@@ -137,31 +137,31 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static unsafe void InvokeSupportConfiguration(NreDXClrHelperImplEx* e)
 	{
-		string text = null;
-		string text2 = null;
-		DxAPI.Application.GetDxUpadterInfo(text, text2);
+		string updaterVersion = null;
+		string dbType = null;
+		DxAPI.Application.GetDxUpadterInfo(updaterVersion, dbType);
 		DxAPI.Application activeApplication = DxAPI.Application.ActiveApplication;
 		// With no active application, the path and version fields fall back to empty strings
 		// instead of throwing.
-		string text3 = (activeApplication != null) ? activeApplication.AppPath : string.Empty;
-		string text4 = (activeApplication != null) ? activeApplication.LibVersion : string.Empty;
-		string text5 = (activeApplication != null) ? activeApplication.ProductVersion : string.Empty;
-		string text6 = (activeApplication != null) ? activeApplication.SerialNumber : string.Empty;
-		string dxFileVersion = new DXLogHelper().GetDxFileVersion(text3);
-		DriveInfo driveInfo = new DriveInfo(Path.GetPathRoot(text3));
+		string appPath = (activeApplication != null) ? activeApplication.AppPath : string.Empty;
+		string libVersion = (activeApplication != null) ? activeApplication.LibVersion : string.Empty;
+		string productVersion = (activeApplication != null) ? activeApplication.ProductVersion : string.Empty;
+		string serialNumber = (activeApplication != null) ? activeApplication.SerialNumber : string.Empty;
+		string dxFileVersion = new DXLogHelper().GetDxFileVersion(appPath);
+		DriveInfo driveInfo = new DriveInfo(Path.GetPathRoot(appPath));
 		// Shifting right by 30 turns bytes into whole gigabytes, rounded down; 5,368,709,120 bytes
 		// gives 5.
 		string freeSpace = driveInfo.ToString() + " - " + (driveInfo.AvailableFreeSpace >> 30) + "Gb";
 		string timeLastBoot = DXUtils.GetLocalMachineRegistryValue("SOFTWARE\\SolbeTia\\Solbetia DesignXpert\\LastBoot", "TimeOfLastBoot");
 		DxInfo val;
 		val = new DxInfo();
-		DxInfo.ApplicationPath = text3;
-		DxInfo.LibVersion = text4;
-		DxInfo.ProductVersion = text5;
+		DxInfo.ApplicationPath = appPath;
+		DxInfo.LibVersion = libVersion;
+		DxInfo.ProductVersion = productVersion;
 		DxInfo.DxFileVersion = dxFileVersion;
-		DxInfo.SerialNumber = text6;
-		DxInfo.DbType = text2;
-		DxInfo.UpdaterVersion = text;
+		DxInfo.SerialNumber = serialNumber;
+		DxInfo.DbType = dbType;
+		DxInfo.UpdaterVersion = updaterVersion;
 		DxInfo.FreeSpace = freeSpace;
 		DxInfo.TimeLastBoot = timeLastBoot;
 		DxInfo.DxLicense = DXUtils.GetDxLicense();
@@ -188,15 +188,15 @@ internal unsafe partial class Module1
 		// passed.
 		new RefreshMainframe((ptr != null) ? (*(int*)((nint)ptr + 32)) : 0).Refresh(bEnable != 0);
 		RegistryKey registryKey = null;
-		string text = "SOFTWARE\\Solbetia\\Solbetia DesignXpert\\" + "Promotion Xpert";
+		string keyPath = "SOFTWARE\\Solbetia\\Solbetia DesignXpert\\" + "Promotion Xpert";
 		try
 		{
-			registryKey = Registry.CurrentUser.CreateSubKey(text);
+			registryKey = Registry.CurrentUser.CreateSubKey(keyPath);
 			if (registryKey != null)
 			{
 				// Stored as the string "1" or "0", not as a DWORD.
-				string text2 = (bEnable == 0) ? "0" : "1";
-				registryKey.SetValue("Enable PromotionXpert", text2);
+				string enableValue = (bEnable == 0) ? "0" : "1";
+				registryKey.SetValue("Enable PromotionXpert", enableValue);
 				registryKey.Close();
 				// Returns 1 only when the key was opened and written; a null key or an exception
 				// returns 0.
@@ -259,10 +259,10 @@ internal unsafe partial class Module1
 		// Group and node names must be non-empty; an empty value is allowed.
 		if (!ems((gh*)groupName) && !ems((gh*)nodeName))
 		{
-			string text = new string(ejr((gh*)groupName));
-			string text2 = new string(ejr((gh*)nodeName));
-			string text3 = new string(ejr((gh*)value));
-			XmlConfigurationManager.TrySetData(text, text2, text3);
+			string groupNameText = new string(ejr((gh*)groupName));
+			string nodeNameText = new string(ejr((gh*)nodeName));
+			string valueText = new string(ejr((gh*)value));
+			XmlConfigurationManager.TrySetData(groupNameText, nodeNameText, valueText);
 			// Returns 1 whenever the names are present, whatever TrySetData reports.
 			return 1;
 		}
@@ -311,11 +311,11 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static List<LocationData>? GetDefaultLocations()
 	{
-		List<LocationData> list = null;
-		IEnumerable<LocationData> list2 = SerializerData.DeserializeLocationsJson(DxAPI.Application.DefaultLocationJsonFilePath);
-		list = ((list2 != null) ? new List<LocationData>(list2) : new List<LocationData>());
-		bool flag = false;
-		using (List<LocationData>.Enumerator enumerator = list.GetEnumerator())
+		List<LocationData> locations = null;
+		IEnumerable<LocationData> storedLocations = SerializerData.DeserializeLocationsJson(DxAPI.Application.DefaultLocationJsonFilePath);
+		locations = ((storedLocations != null) ? new List<LocationData>(storedLocations) : new List<LocationData>());
+		bool hasDefault = false;
+		using (List<LocationData>.Enumerator enumerator = locations.GetEnumerator())
 		{
 			if (enumerator.MoveNext())
 			{
@@ -325,22 +325,22 @@ internal unsafe partial class Module1
 					// Each Country is rebuilt from its code and name, so every entry holds a
 					// freshly built instance.
 					current.Country = new Country(current.Country.CountryCode, current.Country.CountryName);
-					bool flag2;
+					bool seenDefault;
 					if (!current.LocationType.Equals(LocationTypeOptions.Default))
 					{
-						flag2 = flag;
+						seenDefault = hasDefault;
 					}
 					else
 					{
-						flag2 = true;
+						seenDefault = true;
 					}
 					// The flag becomes true once any entry is Default and then stays true.
-					flag = flag2;
+					hasDefault = seenDefault;
 				}
 				while (enumerator.MoveNext());
 			}
 		}
-		if (!flag)
+		if (!hasDefault)
 		{
 			string countryCode = null;
 			string countryName = null;
@@ -351,13 +351,13 @@ internal unsafe partial class Module1
 				countryCode = "US";
 				countryName = "UNITED STATES";
 			}
-			list.Add(new LocationData
+			locations.Add(new LocationData
 			{
 				Country = new Country(countryCode, countryName),
 				LocationType = LocationTypeOptions.Default
 			});
 		}
-		return list;
+		return locations;
 	}
 
 	internal static unsafe SyncCCWNode* InitSyncCCWNode(SyncCCWNode* e)

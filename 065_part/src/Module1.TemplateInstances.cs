@@ -1055,14 +1055,14 @@ internal partial class Module1
     /// <summary>
     /// Placement delete does nothing; the storage belongs to the caller.
     /// </summary>
-    internal static unsafe void delete(void* A_0, void* A_1, d.__clr_placement_new_t __unnamed000)
+    internal static unsafe void delete(void* pointer, void* where, d.__clr_placement_new_t placement)
     {
     }
 
     /// <summary>
     /// Placement new returns the given storage unchanged.
     /// </summary>
-    internal static unsafe void* @new(uint __unnamed000, void* _Where, d.__clr_placement_new_t __unnamed002)
+    internal static unsafe void* @new(uint size, void* _Where, d.__clr_placement_new_t placement)
     {
         return _Where;
     }
@@ -1404,7 +1404,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.aeg* dms(std.aeg* e, std.aeg* A_0)
+    internal static unsafe std.aeg* dms(std.aeg* e, std.aeg* other)
     {
         return e;
     }

@@ -79,13 +79,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Copies the base part with ekl, then retargets e's existing handle at +4 to A_0's HubDAL
+    /// Copies the base part with ekl, then retargets e's existing handle at +4 to source's HubDAL
     /// object. No new handle is allocated, so e must already hold one.
     /// </summary>
-    internal static unsafe CppElterixHubDAL* AssignElterixHubDal(CppElterixHubDAL* e, CppElterixHubDAL* A_0)
+    internal static unsafe CppElterixHubDAL* AssignElterixHubDal(CppElterixHubDAL* e, CppElterixHubDAL* source)
     {
-        ekl((IElterixHubDAL*)e, (IElterixHubDAL*)A_0);
-        HubDAL obj = GetHubDal((gq*)((nint)A_0 + 4));
+        ekl((IElterixHubDAL*)e, (IElterixHubDAL*)source);
+        HubDAL obj = GetHubDal((gq*)((nint)source + 4));
         // Handles are kept as 32-bit ints and turned back into a GCHandle through IntPtr. The
         // stored value must come from GCHandle.ToIntPtr.
         System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new IntPtr(*(int*)((nint)e + 4)));
@@ -628,38 +628,38 @@ internal unsafe partial class Module1
     /// set, the count comes from emn and csk resizes the array before SerializeElements fills the
     /// buffer at +4.
     /// </summary>
-    internal static void Serialize(gx* e, CArchive* A_0)
+    internal static void Serialize(gx* e, CArchive* ar)
     {
-        if ((*(int*)((nint)A_0 + 24) & 1) == 0)
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            emm(A_0, *(uint*)((nint)e + 8));
+            emm(ar, *(uint*)((nint)e + 8));
         }
         else
         {
             // The resize has to happen before the buffer pointer at +4 is read below, because a
             // resize can replace that buffer.
-            uint num = (uint)emn(A_0);
+            uint num = (uint)emn(ar);
             csk(e, (int)num, -1);
         }
-        SerializeElements(A_0, (CBCGPChartValue*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
+        SerializeElements(ar, (CBCGPChartValue*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
 
     /// <summary>
     /// This follows the same count-then-elements order as the other Serialize, with ctp doing the
     /// resize.
     /// </summary>
-    internal static void Serialize(oc* e, CArchive* A_0)
+    internal static void Serialize(oc* e, CArchive* ar)
     {
-        if ((*(int*)((nint)A_0 + 24) & 1) == 0)
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            emm(A_0, *(uint*)((nint)e + 8));
+            emm(ar, *(uint*)((nint)e + 8));
         }
         else
         {
-            uint num = (uint)emn(A_0);
+            uint num = (uint)emn(ar);
             ctp(e, (int)num, -1);
         }
-        SerializeElements(A_0, (CBCGPRect*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
+        SerializeElements(ar, (CBCGPRect*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
 
     /// <summary>
@@ -678,18 +678,18 @@ internal unsafe partial class Module1
     /// <summary>
     /// This follows the same count-then-elements order, with ctq doing the resize.
     /// </summary>
-    internal static void Serialize(oo* e, CArchive* A_0)
+    internal static void Serialize(oo* e, CArchive* ar)
     {
-        if ((*(int*)((nint)A_0 + 24) & 1) == 0)
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            emm(A_0, *(uint*)((nint)e + 8));
+            emm(ar, *(uint*)((nint)e + 8));
         }
         else
         {
-            uint num = (uint)emn(A_0);
+            uint num = (uint)emn(ar);
             ctq(e, (int)num, -1);
         }
-        SerializeElements(A_0, (CBCGPDigit.XSegment*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
+        SerializeElements(ar, (CBCGPDigit.XSegment*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
 
     internal static void DestructElement(gz.CAssoc* e)
