@@ -778,7 +778,7 @@ internal unsafe partial class Module1
             NXIBaseObject** ptr = pElements;
             while (num > 0)
             {
-                uint num2 = num >= 536870911u ? 536870911u : num;
+                uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
                 uint num3 = num2 * 4;
                 emp(ar, ptr, num3);
                 num -= num2;
@@ -797,9 +797,9 @@ internal unsafe partial class Module1
         uint num5;
         while (true)
         {
-            if (num4 >= 536870911)
+            if (num4 >= MaxArchiveChunk)
             {
-                num5 = 536870911u;
+                num5 = MaxArchiveChunk;
             }
             else
             {
@@ -894,7 +894,7 @@ internal unsafe partial class Module1
             CBCGPChartSide3D** ptr = pElements;
             while (num > 0)
             {
-                uint num2 = num >= 536870911u ? 536870911u : num;
+                uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
                 uint num3 = num2 * 4;
                 emp(ar, ptr, num3);
                 num -= num2;
@@ -911,9 +911,9 @@ internal unsafe partial class Module1
         uint num5;
         while (true)
         {
-            if (num4 >= 536870911)
+            if (num4 >= MaxArchiveChunk)
             {
-                num5 = 536870911u;
+                num5 = MaxArchiveChunk;
             }
             else
             {
