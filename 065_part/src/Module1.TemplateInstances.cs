@@ -180,7 +180,7 @@ internal partial class Module1
     /// Writes or reads an array of map pointers through the archive, 4 bytes per element. A null
     /// array is accepted only when nCount is 0.
     /// </summary>
-    internal static unsafe void dhi(CArchive* ar, CMapStringToString** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, CMapStringToString** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -257,7 +257,7 @@ internal partial class Module1
     /// <summary>
     /// Same chunked store/load as the map-pointer overload, for device pointers at 4 bytes each.
     /// </summary>
-    internal static unsafe void dhj(CArchive* ar, ElterixDevice** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ElterixDevice** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -328,7 +328,7 @@ internal partial class Module1
     /// Stores or loads variants as raw 16-byte blocks. The chunk cap of 134217727 keeps 134217727 *
     /// 16 = 2147483632 bytes within a signed int.
     /// </summary>
-    internal static unsafe void dhk(CArchive* ar, ATL.CComVariant* pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ATL.CComVariant* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -401,7 +401,7 @@ internal partial class Module1
     /// <summary>
     /// Chunked 4-byte store/load for link-data pointers, with the same end-of-file rule as above.
     /// </summary>
-    internal static unsafe void dhl(CArchive* ar, NreLinkData** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, NreLinkData** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -472,7 +472,7 @@ internal partial class Module1
     /// Chunked 16-byte store/load, with the same chunk cap and short-read handling as the variant
     /// overload.
     /// </summary>
-    internal static unsafe void dhm(CArchive* ar, SyncCCWNode* pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, SyncCCWNode* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -624,7 +624,7 @@ internal partial class Module1
     /// <summary>
     /// Returns 1 when both slots hold the same pointer and 0 otherwise. Null slots throw.
     /// </summary>
-    internal static unsafe int dis(NreDevice** pElement1, NreDevice** pElement2)
+    internal static unsafe int CompareElements(NreDevice** pElement1, NreDevice** pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
@@ -701,7 +701,7 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe int djo(NXISafePtr* pElement1, NXISafePtr* pElement2)
+    internal static unsafe int CompareElements(NXISafePtr* pElement1, NXISafePtr* pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
@@ -748,7 +748,7 @@ internal partial class Module1
     /// Chunked 16-byte store/load for safe-pointer elements. A null array is allowed only when
     /// nCount is 0.
     /// </summary>
-    internal static unsafe void djt(CArchive* ar, NXISafePtr* pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, NXISafePtr* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
