@@ -1,21 +1,21 @@
 internal partial class Module1
 {
-    internal static unsafe void dei(abh* e, int key, ATL.eh* newValue)
+    internal static unsafe void SetAt(abh* e, int key, ATL.eh* newValue)
     {
         ejq(dgp(e, key), newValue);
     }
 
-    internal static unsafe void del(il* e, char* key, int newValue)
+    internal static unsafe void SetAt(il* e, char* key, int newValue)
     {
         *dgs(e, key) = newValue;
     }
 
-    internal static unsafe void des(hb* e, NreDevice* key, NreDevice* newValue)
+    internal static unsafe void SetAt(hb* e, NreDevice* key, NreDevice* newValue)
     {
         *(int*)der(e, key) = (int)newValue;
     }
 
-    internal static unsafe __POSITION* dev(yg* e)
+    internal static unsafe __POSITION* GetHeadPosition(yg* e)
     {
         return (__POSITION*)*(int*)((nint)e + 4);
     }
@@ -24,7 +24,7 @@ internal partial class Module1
     /// Advances the caller's position to the next node and returns the element stored 8 bytes into
     /// the current node. The caller must not pass a null position.
     /// </summary>
-    internal static unsafe ATL.eh* dew(yg* e, __POSITION** rPosition)
+    internal static unsafe ATL.eh* GetNext(yg* e, __POSITION** rPosition)
     {
         yg.CNode* h = (yg.CNode*)*(int*)rPosition;
         *(int*)rPosition = *(int*)h;
@@ -34,7 +34,7 @@ internal partial class Module1
     /// <summary>
     /// Returns 1 when the count at offset 12 is zero, otherwise 0.
     /// </summary>
-    internal static unsafe int dfa(dq* e)
+    internal static unsafe int IsEmpty(dq* e)
     {
         return (*(int*)((nint)e + 12) != 0 ? 0 : 1);
     }
@@ -43,7 +43,7 @@ internal partial class Module1
     /// The head node must exist. An empty list throws an invalid-argument exception instead of
     /// returning an address near zero.
     /// </summary>
-    internal static unsafe NreLinkData** dfb(dq* e)
+    internal static unsafe NreLinkData** GetHead(dq* e)
     {
         uint h = (uint)(*(int*)((nint)e + 4));
         if (h == 0)
@@ -53,7 +53,7 @@ internal partial class Module1
         return (NreLinkData**)(h + 8);
     }
 
-    internal static unsafe void dff(abz* e, int key, ElterixDevice* newValue)
+    internal static unsafe void SetAt(abz* e, int key, ElterixDevice* newValue)
     {
         *(int*)dhd(e, key) = (int)newValue;
     }
@@ -62,7 +62,7 @@ internal partial class Module1
     /// Returns a non-null start position (~0) only when the count at offset 12 is non-zero. Callers
     /// treat null as an empty map.
     /// </summary>
-    internal static unsafe __POSITION* dfg(abz* e)
+    internal static unsafe __POSITION* GetStartPosition(abz* e)
     {
         int h = 0;
         if (*(int*)((nint)e + 12) != 0)
@@ -75,7 +75,7 @@ internal partial class Module1
     /// <summary>
     /// Same empty-map rule: a zero count gives a null position, so iteration never starts.
     /// </summary>
-    internal static unsafe __POSITION* dfn(aca* e)
+    internal static unsafe __POSITION* GetStartPosition(aca* e)
     {
         int h = 0;
         if (*(int*)((nint)e + 12) != 0)
@@ -85,12 +85,12 @@ internal partial class Module1
         return (__POSITION*)h;
     }
 
-    internal static unsafe void dgc(abb* e, int key, CMapStringToString* newValue)
+    internal static unsafe void SetAt(abb* e, int key, CMapStringToString* newValue)
     {
         *(int*)dic(e, key) = (int)newValue;
     }
 
-    internal static unsafe void dge(abc* e)
+    internal static unsafe void RemoveAll(abc* e)
     {
         abc.CNode* h = (abc.CNode*)*(int*)((nint)e + 4);
         if (h != null)
@@ -114,14 +114,14 @@ internal partial class Module1
     /// Pushes the node onto the free list at offset 16 and drops the count. When the count reaches
     /// 0, the whole list is reset and its block memory released.
     /// </summary>
-    internal static unsafe void dgg(abc* e, abc.CNode* @this)
+    internal static unsafe void FreeNode(abc* e, abc.CNode* @this)
     {
         *(int*)@this = *(int*)((nint)e + 16);
         *(int*)((nint)e + 16) = (int)@this;
         *(int*)((nint)e + 12) = *(int*)((nint)e + 12) - 1;
         if (*(int*)((nint)e + 12) == 0)
         {
-            dge(e);
+            RemoveAll(e);
         }
     }
 
@@ -129,7 +129,7 @@ internal partial class Module1
     /// Clears every variant held in the nodes before the block memory is released, so BSTRs and
     /// interfaces owned by the variants are freed.
     /// </summary>
-    internal static unsafe void dgl(abd* e)
+    internal static unsafe void RemoveAll(abd* e)
     {
         abd.CNode* h = (abd.CNode*)*(int*)((nint)e + 4);
         if (h != null)
@@ -151,12 +151,12 @@ internal partial class Module1
         *(int*)((nint)e + 20) = 0;
     }
 
-    internal static unsafe void dgn(abf* e, char* key, NreDevice* newValue)
+    internal static unsafe void SetAt(abf* e, char* key, NreDevice* newValue)
     {
         *(int*)dif(e, key) = (int)newValue;
     }
 
-    internal static unsafe void dhc(dq* e)
+    internal static unsafe void RemoveAll(dq* e)
     {
         dq.CNode* h = (dq.CNode*)*(int*)((nint)e + 4);
         if (h != null)
