@@ -554,7 +554,7 @@ internal partial class Module1
         return ptr;
     }
 
-    internal static unsafe void dhp(abf.CAssoc* e)
+    internal static unsafe void DestructElement(abf.CAssoc* e)
     {
         ekf((ATL.eh*)e);
     }
@@ -562,60 +562,60 @@ internal partial class Module1
     /// <summary>
     /// The string member sits at offset 4, after the int key, so that is where it is destroyed.
     /// </summary>
-    internal static unsafe void dhq(abh.CAssoc* e)
+    internal static unsafe void DestructElement(abh.CAssoc* e)
     {
         ekf((ATL.eh*)((nint)e + 4));
     }
 
-    internal static unsafe void dhr(aca.CAssoc* e)
+    internal static unsafe void DestructElement(aca.CAssoc* e)
     {
         ekf((ATL.eh*)e);
     }
 
-    internal static unsafe void dht(abf.CPair* e)
+    internal static unsafe void DestructElement(abf.CPair* e)
     {
         ekf((ATL.eh*)e);
     }
 
-    internal static unsafe void dhu(abh.CPair* e)
+    internal static unsafe void DestructElement(abh.CPair* e)
     {
         ekf((ATL.eh*)((nint)e + 4));
     }
 
-    internal static unsafe void dhv(il.CPair* e)
+    internal static unsafe void DestructElement(il.CPair* e)
     {
         ekf((ATL.eh*)e);
     }
 
-    internal static unsafe void dhw(zj.CPair* e)
+    internal static unsafe void DestructElement(zj.CPair* e)
     {
         ekf((ATL.eh*)e);
     }
 
-    internal static unsafe void dhx(aca.CPair* e)
+    internal static unsafe void DestructElement(aca.CPair* e)
     {
         ekf((ATL.eh*)e);
     }
 
-    internal static unsafe zj.CAssoc* dhy(zj.CAssoc* e, char* key)
+    internal static unsafe zj.CAssoc* ConstructAssocKey(zj.CAssoc* e, char* key)
     {
         ejt((ATL.eh*)e, key);
         return e;
     }
 
-    internal static unsafe hb.CAssoc* dhz(hb.CAssoc* e, NreDevice* key)
+    internal static unsafe hb.CAssoc* ConstructAssocKey(hb.CAssoc* e, NreDevice* key)
     {
         *(int*)e = (int)key;
         return e;
     }
 
-    internal static unsafe zj.CPair* dia(zj.CPair* e, char* keyval)
+    internal static unsafe zj.CPair* ConstructPairKey(zj.CPair* e, char* keyval)
     {
         ejt((ATL.eh*)e, keyval);
         return e;
     }
 
-    internal static unsafe hb.CPair* dib(hb.CPair* e, NreDevice* keyval)
+    internal static unsafe hb.CPair* ConstructPairKey(hb.CPair* e, NreDevice* keyval)
     {
         *(int*)e = (int)keyval;
         return e;
@@ -633,13 +633,13 @@ internal partial class Module1
         return ((*(int*)pElement1 != *(int*)pElement2) ? 0 : 1);
     }
 
-    internal static unsafe abz.CAssoc* diu(abz.CAssoc* e, int key)
+    internal static unsafe abz.CAssoc* ConstructAssocKey(abz.CAssoc* e, int key)
     {
         *(int*)e = key;
         return e;
     }
 
-    internal static unsafe il.CAssoc* div(il.CAssoc* e, char* key)
+    internal static unsafe il.CAssoc* ConstructAssocKey(il.CAssoc* e, char* key)
     {
         ejt((ATL.eh*)e, key);
         return e;
@@ -648,20 +648,20 @@ internal partial class Module1
     /// <summary>
     /// Sets the int key, then constructs the string member that follows it at offset 4.
     /// </summary>
-    internal static unsafe abh.CAssoc* diw(abh.CAssoc* e, int key)
+    internal static unsafe abh.CAssoc* ConstructAssocKey(abh.CAssoc* e, int key)
     {
         *(int*)e = key;
         ejt((ATL.eh*)((nint)e + 4));
         return e;
     }
 
-    internal static unsafe abz.CPair* diz(abz.CPair* e, int keyval)
+    internal static unsafe abz.CPair* ConstructPairKey(abz.CPair* e, int keyval)
     {
         *(int*)e = keyval;
         return e;
     }
 
-    internal static unsafe il.CPair* dja(il.CPair* e, char* keyval)
+    internal static unsafe il.CPair* ConstructPairKey(il.CPair* e, char* keyval)
     {
         ejt((ATL.eh*)e, keyval);
         return e;
@@ -670,32 +670,32 @@ internal partial class Module1
     /// <summary>
     /// Same layout as the association: int key first, string at offset 4.
     /// </summary>
-    internal static unsafe abh.CPair* djb(abh.CPair* e, int keyval)
+    internal static unsafe abh.CPair* ConstructPairKey(abh.CPair* e, int keyval)
     {
         *(int*)e = keyval;
         ejt((ATL.eh*)((nint)e + 4));
         return e;
     }
 
-    internal static unsafe abf.CAssoc* djj(abf.CAssoc* e, char* key)
+    internal static unsafe abf.CAssoc* ConstructAssocKey(abf.CAssoc* e, char* key)
     {
         ejt((ATL.eh*)e, key);
         return e;
     }
 
-    internal static unsafe abb.CAssoc* djk(abb.CAssoc* e, int key)
+    internal static unsafe abb.CAssoc* ConstructAssocKey(abb.CAssoc* e, int key)
     {
         *(int*)e = key;
         return e;
     }
 
-    internal static unsafe abf.CPair* djl(abf.CPair* e, char* keyval)
+    internal static unsafe abf.CPair* ConstructPairKey(abf.CPair* e, char* keyval)
     {
         ejt((ATL.eh*)e, keyval);
         return e;
     }
 
-    internal static unsafe abb.CPair* djm(abb.CPair* e, int keyval)
+    internal static unsafe abb.CPair* ConstructPairKey(abb.CPair* e, int keyval)
     {
         *(int*)e = keyval;
         return e;
