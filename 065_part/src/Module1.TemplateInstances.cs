@@ -815,19 +815,19 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe zk.CPair* djw(zk.CPair* e, int keyval)
+    internal static unsafe zk.CPair* ConstructPairKey(zk.CPair* e, int keyval)
     {
         *(int*)e = keyval;
         return e;
     }
 
-    internal static unsafe zk.CAssoc* djx(zk.CAssoc* e, int key)
+    internal static unsafe zk.CAssoc* ConstructAssocKey(zk.CAssoc* e, int key)
     {
         *(int*)e = key;
         return e;
     }
 
-    internal static unsafe void dka(zk* e, int key, int newValue)
+    internal static unsafe void SetAt(zk* e, int key, int newValue)
     {
         *(int*)djz(e, key) = newValue;
     }
@@ -915,19 +915,19 @@ internal partial class Module1
         return ((*pElement1 != *pElement2) ? 0 : 1);
     }
 
-    internal static unsafe zi.CPair* dkh(zi.CPair* e, int keyval)
+    internal static unsafe zi.CPair* ConstructPairKey(zi.CPair* e, int keyval)
     {
         *(int*)e = keyval;
         return e;
     }
 
-    internal static unsafe zi.CAssoc* dki(zi.CAssoc* e, int key)
+    internal static unsafe zi.CAssoc* ConstructAssocKey(zi.CAssoc* e, int key)
     {
         *(int*)e = key;
         return e;
     }
 
-    internal static unsafe void dkl(zi* e, int key, int newValue)
+    internal static unsafe void SetAt(zi* e, int key, int newValue)
     {
         *(int*)dkk(e, key) = newValue;
     }
@@ -989,7 +989,7 @@ internal partial class Module1
     /// <summary>
     /// A non-zero count gives the ~0 start position; an empty map gives null.
     /// </summary>
-    internal static unsafe __POSITION* dkt(CMapStringToOb* e)
+    internal static unsafe __POSITION* GetStartPosition(CMapStringToOb* e)
     {
         int h = 0;
         if (*(int*)((nint)e + 12) != 0)
