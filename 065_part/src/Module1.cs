@@ -85,11 +85,11 @@ internal unsafe partial class Module1
     internal static unsafe CppElterixHubDAL* AssignElterixHubDal(CppElterixHubDAL* e, CppElterixHubDAL* source)
     {
         ekl((IElterixHubDAL*)e, (IElterixHubDAL*)source);
-        HubDAL obj = GetHubDal((gq*)((nint)source + 4));
+        HubDAL hubDal = GetHubDal((gq*)((nint)source + 4));
         // Handles are kept as 32-bit ints and turned back into a GCHandle through IntPtr. The
         // stored value must come from GCHandle.ToIntPtr.
         System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new IntPtr(*(int*)((nint)e + 4)));
-        gCHandle.Target = obj;
+        gCHandle.Target = hubDal;
         return e;
     }
 
@@ -123,9 +123,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static gq* AssignHubDalHandle(gq* e, gq* r)
     {
-        HubDAL obj = GetHubDal(r);
+        HubDAL hubDal = GetHubDal(r);
         System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new IntPtr(*(int*)e));
-        gCHandle.Target = obj;
+        gCHandle.Target = hubDal;
         return e;
     }
 
