@@ -190,34 +190,34 @@ internal partial class Module1
         // branch writes; the else branch reads.
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             CMapStringToString** ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
+                    int chunkCount;
                     // Chunks are capped at 536870911 elements so that the byte count, 536870911 *
                     // 4 = 2147483644, still fits in a signed int passed to the archive.
-                    if (num >= 536870911)
+                    if (remaining >= 536870911)
                     {
-                        num3 = 536870911;
+                        chunkCount = 536870911;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3;
-                    emp(ar, ptr, num2 * 4);
-                    num -= num2;
-                    ptr = (CMapStringToString**)((int)(num2 * 4) + (nint)ptr);
+                    uint chunk = (uint)chunkCount;
+                    emp(ar, ptr, chunk * 4);
+                    remaining -= chunk;
+                    ptr = (CMapStringToString**)((int)(chunk * 4) + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             CMapStringToString** ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -225,29 +225,29 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 536870911)
+                int chunkCount;
+                if (remaining >= 536870911)
                 {
-                    num6 = 536870911;
+                    chunkCount = 536870911;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num5 = (uint)num6;
-                uint num7 = num5 * 4;
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 4;
                 // A short read means the file ended early. The loop stops and the remaining count
                 // stays non-zero.
-                if (emq(ar, ptr2, num7) != num7)
+                if (emq(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num5;
-                ptr2 = (CMapStringToString**)((int)(num5 * 4) + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (CMapStringToString**)((int)(chunk * 4) + (nint)ptr2);
             }
-            while (num4 > 0);
+            while (remaining > 0);
             // Any elements left unread are reported as an end-of-file archive exception, code 3.
-            if (num4 > 0)
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -265,32 +265,32 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             ElterixDevice** ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 536870911)
+                    int chunkCount;
+                    if (remaining >= 536870911)
                     {
-                        num3 = 536870911;
+                        chunkCount = 536870911;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3;
-                    emp(ar, ptr, num2 * 4);
-                    num -= num2;
-                    ptr = (ElterixDevice**)((int)(num2 * 4) + (nint)ptr);
+                    uint chunk = (uint)chunkCount;
+                    emp(ar, ptr, chunk * 4);
+                    remaining -= chunk;
+                    ptr = (ElterixDevice**)((int)(chunk * 4) + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             ElterixDevice** ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -298,26 +298,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 536870911)
+                int chunkCount;
+                if (remaining >= 536870911)
                 {
-                    num6 = 536870911;
+                    chunkCount = 536870911;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num5 = (uint)num6;
-                uint num7 = num5 * 4;
-                if (emq(ar, ptr2, num7) != num7)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 4;
+                if (emq(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num5;
-                ptr2 = (ElterixDevice**)((int)(num5 * 4) + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (ElterixDevice**)((int)(chunk * 4) + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -409,32 +409,32 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             NreLinkData** ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 536870911)
+                    int chunkCount;
+                    if (remaining >= 536870911)
                     {
-                        num3 = 536870911;
+                        chunkCount = 536870911;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3;
-                    emp(ar, ptr, num2 * 4);
-                    num -= num2;
-                    ptr = (NreLinkData**)((int)(num2 * 4) + (nint)ptr);
+                    uint chunk = (uint)chunkCount;
+                    emp(ar, ptr, chunk * 4);
+                    remaining -= chunk;
+                    ptr = (NreLinkData**)((int)(chunk * 4) + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             NreLinkData** ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -442,26 +442,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 536870911)
+                int chunkCount;
+                if (remaining >= 536870911)
                 {
-                    num6 = 536870911;
+                    chunkCount = 536870911;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num5 = (uint)num6;
-                uint num7 = num5 * 4;
-                if (emq(ar, ptr2, num7) != num7)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 4;
+                if (emq(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num5;
-                ptr2 = (NreLinkData**)((int)(num5 * 4) + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (NreLinkData**)((int)(chunk * 4) + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -844,32 +844,32 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             int* ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 536870911)
+                    int chunkCount;
+                    if (remaining >= 536870911)
                     {
-                        num3 = 536870911;
+                        chunkCount = 536870911;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3;
-                    emp(ar, ptr, num2 * 4);
-                    num -= num2;
-                    ptr = (int*)((int)(num2 * 4) + (nint)ptr);
+                    uint chunk = (uint)chunkCount;
+                    emp(ar, ptr, chunk * 4);
+                    remaining -= chunk;
+                    ptr = (int*)((int)(chunk * 4) + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             int* ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -877,26 +877,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 536870911)
+                int chunkCount;
+                if (remaining >= 536870911)
                 {
-                    num6 = 536870911;
+                    chunkCount = 536870911;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num5 = (uint)num6;
-                uint num7 = num5 * 4;
-                if (emq(ar, ptr2, num7) != num7)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 4;
+                if (emq(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num5;
-                ptr2 = (int*)((int)(num5 * 4) + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (int*)((int)(chunk * 4) + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
