@@ -1102,13 +1102,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void dlm(NreDxClrHelperWpfImpl* e)
     {
-        System.Windows.FrameworkElement control = dmd((adu*)((nint)e + 136));
+        System.Windows.FrameworkElement control = GetUserControl((adu*)((nint)e + 136));
         control.MoveFocus(new System.Windows.Input.TraversalRequest(System.Windows.Input.FocusNavigationDirection.Next));
     }
 
     internal static unsafe void dln(NreDxClrHelperWpfImpl* e)
     {
-        dme((adu*)((nint)e + 136));
+        GetUserControlConst((adu*)((nint)e + 136));
     }
 
     /// <summary>
@@ -1118,10 +1118,10 @@ internal partial class Module1
     internal static unsafe void dlq(NreDxClrHelperWpfImpl* e)
     {
         ads* handle = (ads*)((nint)e + 152);
-        System.Reflection.MethodInfo clearMethod = dlu(handle).GetType().GetMethod("Clear");
+        System.Reflection.MethodInfo clearMethod = GetHostedObject(handle).GetType().GetMethod("Clear");
         if (clearMethod != null)
         {
-            clearMethod.Invoke(dlv(handle), null);
+            clearMethod.Invoke(GetHostedObjectConst(handle), null);
         }
     }
 
@@ -1132,14 +1132,14 @@ internal partial class Module1
     internal static unsafe void dlq(NreDxClrHelperWpfImpl* e, ATL.eh* catalogNum, int productID, int graphicsID)
     {
         ads* handle = (ads*)((nint)e + 152);
-        System.Reflection.MethodInfo refreshMethod = dlu(handle).GetType().GetMethod("Refresh");
+        System.Reflection.MethodInfo refreshMethod = GetHostedObject(handle).GetType().GetMethod("Refresh");
         if (refreshMethod != null)
         {
             object[] args = new object[3];
             args[0] = new string(ejr((ATL.gh*)catalogNum));
             args[1] = productID;
             args[2] = graphicsID;
-            refreshMethod.Invoke(dlv(handle), args);
+            refreshMethod.Invoke(GetHostedObjectConst(handle), args);
         }
     }
 
@@ -1152,11 +1152,11 @@ internal partial class Module1
         erd((CWnd*)e);
         if (bShow != 0)
         {
-            dmd((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
+            GetUserControl((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
         }
         else
         {
-            dmd((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Hidden;
+            GetUserControl((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Hidden;
         }
     }
 
@@ -1193,7 +1193,7 @@ internal partial class Module1
     /// The field holds a GCHandle as an int; the handle's target is the hosted object.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object dlu(ads* e)
+    internal static unsafe object GetHostedObject(ads* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1201,7 +1201,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object dlv(ads* e)
+    internal static unsafe object GetHostedObjectConst(ads* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1213,7 +1213,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe ads* dlw(ads* e, object t)
+    internal static unsafe ads* SetHostedObject(ads* e, object t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1226,7 +1226,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void dlx(ads* e)
+    internal static unsafe void FreeHostedObjectHandle(ads* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1239,7 +1239,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe ads* dly(ads* e)
+    internal static unsafe ads* AllocHostedObjectHandle(ads* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
@@ -1247,7 +1247,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Interop.HwndSource dlz(adt* e)
+    internal static unsafe System.Windows.Interop.HwndSource GetHwndSource(adt* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1256,7 +1256,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe adt* dma(adt* e, System.Windows.Interop.HwndSource t)
+    internal static unsafe adt* SetHwndSource(adt* e, System.Windows.Interop.HwndSource t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1269,7 +1269,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void dmb(adt* e)
+    internal static unsafe void FreeHwndSourceHandle(adt* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1282,7 +1282,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe adt* dmc(adt* e)
+    internal static unsafe adt* AllocHwndSourceHandle(adt* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
@@ -1290,7 +1290,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Controls.UserControl dmd(adu* e)
+    internal static unsafe System.Windows.Controls.UserControl GetUserControl(adu* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1298,7 +1298,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Controls.UserControl dme(adu* e)
+    internal static unsafe System.Windows.Controls.UserControl GetUserControlConst(adu* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1307,7 +1307,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe adu* dmf(adu* e, System.Windows.Controls.UserControl t)
+    internal static unsafe adu* SetUserControl(adu* e, System.Windows.Controls.UserControl t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1320,7 +1320,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void dmg(adu* e)
+    internal static unsafe void FreeUserControlHandle(adu* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1333,7 +1333,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe adu* dmh(adu* e)
+    internal static unsafe adu* AllocUserControlHandle(adu* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
