@@ -724,7 +724,7 @@ internal partial class Module1
         {
             *(short*)e = 10;
             *(int*)((nint)e + 8) = hr;
-            dlc(hr);
+            AtlThrow(hr);
         }
     }
 
@@ -738,7 +738,7 @@ internal partial class Module1
             {
                 *(short*)e = 10;
                 *(int*)((nint)e + 8) = hr;
-                dlc(hr);
+                AtlThrow(hr);
             }
         }
         return e;
@@ -949,7 +949,7 @@ internal partial class Module1
         int num = VariantClear((tagVARIANT*)e);
         if (num < 0)
         {
-            dlc(num);
+            AtlThrow(num);
         }
     }
 
@@ -962,7 +962,7 @@ internal partial class Module1
             int hr = VariantClear((tagVARIANT*)e);
             if (hr < 0)
             {
-                dlc(hr);
+                AtlThrow(hr);
             }
             *(short*)e = 8;
             // A null result with a non-null source means allocation failed. The variant becomes
@@ -973,7 +973,7 @@ internal partial class Module1
             {
                 *(short*)e = 10;
                 *(int*)((nint)e + 8) = -2147024882;
-                dlc(-2147024882);
+                AtlThrow(-2147024882);
             }
         }
         return e;
@@ -999,17 +999,17 @@ internal partial class Module1
         return (__POSITION*)h;
     }
 
-    internal static unsafe int dku(CPtrList* e)
+    internal static unsafe int GetCount(CPtrList* e)
     {
         return (int)(*(int*)((nint)e + 12));
     }
 
-    internal static unsafe void** dkv(CPtrList* e)
+    internal static unsafe void** GetHead(CPtrList* e)
     {
         return (void**)(*(int*)((nint)e + 4) + 8);
     }
 
-    internal static unsafe int dkw(CPtrList* e)
+    internal static unsafe int IsEmpty(CPtrList* e)
     {
         return (*(int*)((nint)e + 12) != 0 ? 0 : 1);
     }
@@ -1047,7 +1047,7 @@ internal partial class Module1
         return (int)num;
     }
 
-    internal static unsafe int dkz(CStringList* e)
+    internal static unsafe int GetCount(CStringList* e)
     {
         return (int)(*(int*)((nint)e + 12));
     }
@@ -1070,7 +1070,7 @@ internal partial class Module1
     /// <summary>
     /// A null window gives a null handle instead of dereferencing.
     /// </summary>
-    internal static unsafe HWND__* dla(CWnd* e)
+    internal static unsafe HWND__* GetSafeHwnd(CWnd* e)
     {
         return (HWND__*)((e != null) ? *(int*)((nint)e + 32) : 0);
     }
@@ -1078,7 +1078,7 @@ internal partial class Module1
     /// <summary>
     /// E_OUTOFMEMORY becomes an MFC memory exception; every other HRESULT becomes an OLE exception.
     /// </summary>
-    internal static void dlc(int hr)
+    internal static void AtlThrow(int hr)
     {
         if (hr == -2147024882)
         {
@@ -1380,7 +1380,7 @@ internal partial class Module1
     /// <summary>
     /// Width is right minus left; for example, 10..110 gives 100.
     /// </summary>
-    internal static unsafe int dmo(CRect* e)
+    internal static unsafe int Width(CRect* e)
     {
         return (int)(*(int*)((nint)e + 8) - *(int*)e);
     }
@@ -1388,7 +1388,7 @@ internal partial class Module1
     /// <summary>
     /// Height is bottom minus top.
     /// </summary>
-    internal static unsafe int dmp(CRect* e)
+    internal static unsafe int Height(CRect* e)
     {
         return (int)(*(int*)((nint)e + 12) - *(int*)((nint)e + 4));
     }
