@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Wraps a message and optional inner exception; the protected constructor lets the type
