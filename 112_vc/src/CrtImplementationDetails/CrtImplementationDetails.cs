@@ -87,10 +87,10 @@ namespace CrtImplementationDetails
             string m = NestedException != null ? NestedException.ToString() : string.Empty;
             object[] p = new object[4]
             {
-        (object) this.GetType(),
-        (object) (this.Message ?? string.Empty),
-        (object) (r ?? string.Empty),
-        (object) (m ?? string.Empty)
+        this.GetType(),
+        this.Message ?? string.Empty,
+        r ?? string.Empty,
+        m ?? string.Empty
             };
             return string.Format(ModuleLoadExceptionHandlerException.formatString, p);
         }
@@ -102,7 +102,7 @@ namespace CrtImplementationDetails
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            info.AddValue("NestedException", (object)this.NestedException, typeof(System.Exception));
+            info.AddValue("NestedException", this.NestedException, typeof(System.Exception));
         }
     }
     /// <summary>
@@ -126,8 +126,8 @@ namespace CrtImplementationDetails
                 Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
                 // Prepares the handler ahead of time so it can run during unload without needing
                 // fresh compilation.
-                RuntimeHelpers.PrepareDelegate((Delegate)handler);
-                this.Push((object)handler);
+                RuntimeHelpers.PrepareDelegate(handler);
+                this.Push(handler);
             }
             finally
             {
