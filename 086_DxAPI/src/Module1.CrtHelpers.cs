@@ -103,11 +103,11 @@ internal partial class Module1
 
     internal static unsafe void* AllocateCoTaskArray(uint nCount, uint nSize)
     {
-        ulong num = (ulong)nCount * (ulong)nSize;
-        uint num2;
-        if (num <= 0xFFFFFFFFUL)
+        ulong totalSize = (ulong)nCount * (ulong)nSize;
+        uint byteCount;
+        if (totalSize <= 0xFFFFFFFFUL)
         {
-            num2 = (uint)num;
+            byteCount = (uint)totalSize;
         }
         else
         {
@@ -115,7 +115,7 @@ internal partial class Module1
             // CoTaskMemAlloc gives.
             return null;
         }
-        return CoTaskMemAlloc(num2);
+        return CoTaskMemAlloc(byteCount);
     }
 
     internal static unsafe void RaiseSehException(uint dwExceptionCode, uint dwExceptionFlags)

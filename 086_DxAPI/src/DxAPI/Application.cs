@@ -144,28 +144,28 @@ public partial class Application : IDisposable
 	{
 		get
 		{
-			string text = null;
-			string text2 = null;
-			string text3 = null;
+			string line = null;
+			string contents = null;
+			string path = null;
 			StreamReader streamReader = null;
-			text = null;
-			text2 = string.Empty;
+			line = null;
+			contents = string.Empty;
 			// Any failure opening or reading the file returns an empty string, so a missing log
 			// and an empty log look the same.
 			try
 			{
-				text3 = AppPath + "\\infolog.txt";
-				streamReader = new StreamReader(text3);
+				path = AppPath + "\\infolog.txt";
+				streamReader = new StreamReader(path);
 				while (true)
 				{
-					text = streamReader.ReadLine();
-					if (!(text != null))
+					line = streamReader.ReadLine();
+					if (!(line != null))
 					{
 						break;
 					}
 					// Lines are rejoined with "\n" only, so CRLF endings in the file come back as
 					// LF, and a final line always gains a trailing "\n".
-					text2 += text + "\n";
+					contents += line + "\n";
 				}
 				// Close is skipped if ReadLine throws; the reader is then left for the finalizer.
 				streamReader.Close();
@@ -174,7 +174,7 @@ public partial class Application : IDisposable
 			{
 				return string.Empty;
 			}
-			return text2;
+			return contents;
 		}
 	}
 
@@ -719,15 +719,15 @@ public partial class Application : IDisposable
 
 	public static void RenameCiscoPriceListDB()
 	{
-		string text = "Solbetia\\DesignXpert\\CiscoPriceList" + "\\";
-		string text2 = text + "CiscoPrice" + ".mdb";
-		string text3 = $"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)}\\{text2}";
-		if (File.Exists(text3))
+		string folder = "Solbetia\\DesignXpert\\CiscoPriceList" + "\\";
+		string relativePath = folder + "CiscoPrice" + ".mdb";
+		string oldPath = $"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)}\\{relativePath}";
+		if (File.Exists(oldPath))
 		{
 			// File.Copy throws if the destination already exists, and the old file is deleted only
 			// after a successful copy.
-			File.Copy(text3, CiscoPricesDbFilePath);
-			File.Delete(text3);
+			File.Copy(oldPath, CiscoPricesDbFilePath);
+			File.Delete(oldPath);
 		}
 	}
 

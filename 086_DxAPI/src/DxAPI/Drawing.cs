@@ -344,9 +344,9 @@ namespace DxAPI
         /// base.Dispose runs even if the OnDispose or OnFinalize hook throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try {
                     this.OnDispose();
@@ -487,9 +487,9 @@ namespace DxAPI
         {
             get { return m_type; }
         }
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.OnDispose();
             }

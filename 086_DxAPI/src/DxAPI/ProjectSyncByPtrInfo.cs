@@ -66,9 +66,9 @@ namespace DxAPI
         /// Both the disposing and finalizing paths run the same OnFinalize cleanup.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.OnFinalize();
             }
