@@ -214,8 +214,7 @@ public partial class Application : IDisposable
 			if (0 != (nint)ptr)
 			{
 				int num = ((dqw(ptr) != 0) ? 1 : 0);
-				bool flag2 = (byte)num != 0;
-				flag = flag2;
+				flag = (byte)num != 0;
 			}
 			return flag;
 		}
@@ -231,8 +230,7 @@ public partial class Application : IDisposable
 			if (0 != (nint)ptr)
 			{
 				int num = ((dqx(ptr) != 0) ? 1 : 0);
-				bool flag2 = (byte)num != 0;
-				flag = flag2;
+				flag = (byte)num != 0;
 			}
 			return flag;
 		}
@@ -261,8 +259,7 @@ public partial class Application : IDisposable
 		get
 		{
 			int num = ((0 != *t_qtf_cached_getenv_dt_solbetia_taa_features_enable) ? 1 : 0);
-			bool result = (byte)num != 0;
-			return result;
+			return (byte)num != 0;
 		}
 	}
 
@@ -466,16 +463,14 @@ public partial class Application : IDisposable
 			return false;
 		}
 		int num = ((dpf(ptr, 0, -1) != 0) ? 1 : 0);
-		bool result = (byte)num != 0;
-		return result;
+		return (byte)num != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool PrepareForBOM()
 	{
 		int num = dpe();
-		bool result = num != 0;
-		return result;
+		return num != 0;
 	}
 
 	public static Project? OpenProjectEx(string projectFilePath)
@@ -701,8 +696,7 @@ public partial class Application : IDisposable
 			return false;
 		}
 		int num = ((dlt(ptr) != 0) ? 1 : 0);
-		bool result = (byte)num != 0;
-		return result;
+		return (byte)num != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -331,8 +331,7 @@ public partial class ValidateAllHelper
 			return false;
 		}
 		// An empty list counts as not created, the same as a null list.
-		bool result = commands.Count > 0;
-		return result;
+		return commands.Count > 0;
 	}
 
 	public List<ValidateAllItem> GetValidationItems()
