@@ -73,23 +73,23 @@ namespace EADGUI
             if (this.MainForm == null || !this.MainForm.Configuration.HasLocalParameters())
                 return;
             NDConfiguration configuration = this.MainForm.Configuration;
-            int num1 = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TELNET, ""), 10);
-            int num2 = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TFTP, ""), 10);
+            int telnetPull = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TELNET, ""), 10);
+            int tftpPull = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TFTP, ""), 10);
             // If neither method is stored as enabled, downloading is off and Telnet/SSH is
             // preselected. If both are set, the TFTP branch below runs last, so TFTP/SNMP wins.
-            if (num1 == 0 && num2 == 0)
+            if (telnetPull == 0 && tftpPull == 0)
             {
                 this.checkBoxDownloadCiscoConfigFiles.Checked = false;
                 this.radioButtonConfigTelnetSSH.Checked = true;
                 this.ShowTFTPWarning(false);
             }
-            if (num2 != 0)
+            if (tftpPull != 0)
             {
                 this.checkBoxDownloadCiscoConfigFiles.Checked = true;
                 this.radioButtonConfigTFTPSNMP.Checked = true;
                 this.ShowTFTPWarning(true);
             }
-            else if (num1 != 0)
+            else if (telnetPull != 0)
             {
                 this.checkBoxDownloadCiscoConfigFiles.Checked = true;
                 this.radioButtonConfigTelnetSSH.Checked = true;
@@ -110,11 +110,11 @@ namespace EADGUI
                 this.radioButtonSelectedDevices.Checked = true;
             this.ShowTelnetNote(this.checkBoxDownloadCiscoConfigFiles.Checked & this.radioButtonConfigTelnetSSH.Checked);
             this.ShowTFTPWarning(this.checkBoxDownloadCiscoConfigFiles.Checked & this.radioButtonConfigTFTPSNMP.Checked);
-            bool flag = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.RETRIEVE_IP_PHONE, ""), 10) != 0;
+            bool retrieveIpPhone = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.RETRIEVE_IP_PHONE, ""), 10) != 0;
             // IP phone retrieval depends on ICMP ping scanning. When ping is off, the box is
             // forced unchecked and disabled, whatever was stored.
             bool bPing = this.SettingsDlg.ScanOptionsTabControl.IsUsePing();
-            if (bPing && flag)
+            if (bPing && retrieveIpPhone)
                 this.checkBoxRetrieveIPPhone.Checked = true;
             else
                 this.checkBoxRetrieveIPPhone.Checked = false;
@@ -123,10 +123,10 @@ namespace EADGUI
             string s = configuration.GetLocalParam(CiscoConfigTab.SAVE_CONFIG_FILES_PATH, "");
             // An empty stored path means "do not save". The text box still shows the Documents
             // folder, so the browse dialog has a starting point.
-            bool flag1 = s != "";
-            this.checkBoxSaveCfgFiles.Checked = flag1;
-            this.textBoxConfigFileDir.Enabled = flag1;
-            this.buttonConfBrowse.Enabled = flag1;
+            bool saveConfigFiles = s != "";
+            this.checkBoxSaveCfgFiles.Checked = saveConfigFiles;
+            this.textBoxConfigFileDir.Enabled = saveConfigFiles;
+            this.buttonConfBrowse.Enabled = saveConfigFiles;
             if (!string.IsNullOrEmpty(s))
                 this.textBoxConfigFileDir.Text = s;
             else
