@@ -98,8 +98,8 @@ namespace EADGUI
             this.EnableConfigFilesParameters(this.checkBoxDownloadCiscoConfigFiles.Checked);
             // NumericUpDown throws ArgumentOutOfRangeException when Value is outside
             // Minimum..Maximum. Retries must be 0–5 and the timeout 500–20000 ms.
-            this.numericUpDownRetries.Value = (Decimal)ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.CONFIG_FILES_RETRY, ""), 10);
-            this.numericUpDownTimeout.Value = (Decimal)ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.CONFIG_FILES_TIMEOUT, ""), 10);
+            this.numericUpDownRetries.Value = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.CONFIG_FILES_RETRY, ""), 10);
+            this.numericUpDownTimeout.Value = ElterixConvert.ToInt32(configuration.GetLocalParam(CiscoConfigTab.CONFIG_FILES_TIMEOUT, ""), 10);
             // This selects a scope radio button from the list contents. Line 104 then sets the
             // radio button again from the stored flag, so the flag decides the scope and the list
             // only fills the box.
@@ -189,7 +189,7 @@ namespace EADGUI
             while (index < strArray.Length)
             {
                 string str = strArray[index];
-                this.listBoxSelectedDevices.Items.Add((object)str);
+                this.listBoxSelectedDevices.Items.Add(str);
                 checked { ++index; }
             }
         }
@@ -296,12 +296,12 @@ namespace EADGUI
             // A duplicate address is rejected with a message instead of being added.
             if (IPUtilsServices.IsDistinctInList(ref this.listBoxSelectedDevices, ref curIp))
             {
-                int index = this.listBoxSelectedDevices.Items.Add((object)curIp);
+                int index = this.listBoxSelectedDevices.Items.Add(curIp);
                 this.listBoxSelectedDevices.SelectedIndex = index;
                 this.selectedDeviceDeleteButton.Enabled = true;
             }
             else
-                MessageBox.Show(string.Format(Resources.IDS_DEVICE_EXISTS, (object)curIp), string.Format(Resources.IDS_AD_CAPTION), MessageBoxButtons.OK);
+                MessageBox.Show(string.Format(Resources.IDS_DEVICE_EXISTS, curIp), string.Format(Resources.IDS_AD_CAPTION), MessageBoxButtons.OK);
         }
 
         private void selectedDeviceDeleteButton_Click(object sender, EventArgs e)
@@ -418,7 +418,7 @@ namespace EADGUI
                 flag = true;
             if (this.radioButtonConfigTelnetSSH.Enabled && this.radioButtonConfigTelnetSSH.Checked && !flag)
             {
-                strErrorMsg = string.Format(Resources.IDS_TELNET_LOGIN_CONFIG_FILES, (object)Environment.NewLine);
+                strErrorMsg = string.Format(Resources.IDS_TELNET_LOGIN_CONFIG_FILES, Environment.NewLine);
                 bCanSwitchTab = true;
                 // A missing login only produces a warning. The method returns true, so the
                 // settings are still accepted.
@@ -426,7 +426,7 @@ namespace EADGUI
             }
             if (this.checkBoxCDSAnalyze.Enabled && this.checkBoxCDSAnalyze.Checked && !flag)
             {
-                strErrorMsg = string.Format(Resources.IDS_CDS_CREDENTIALS_WARNING, (object)Environment.NewLine);
+                strErrorMsg = string.Format(Resources.IDS_CDS_CREDENTIALS_WARNING, Environment.NewLine);
                 bCanSwitchTab = true;
                 return true;
             }
@@ -618,12 +618,12 @@ namespace EADGUI
             this.checkBoxDownloadCiscoConfigFiles.Text = "Download Cisco configuration files";
             this.checkBoxDownloadCiscoConfigFiles.UseVisualStyleBackColor = true;
             this.checkBoxDownloadCiscoConfigFiles.CheckedChanged += new EventHandler(this.checkBoxUseCiscoConfigFiles_CheckedChanged);
-            this.groupBoxDLSettings.Controls.Add((Control)this.checkBoxSaveCfgFiles);
-            this.groupBoxDLSettings.Controls.Add((Control)this.buttonConfBrowse);
-            this.groupBoxDLSettings.Controls.Add((Control)this.textBoxConfigFileDir);
-            this.groupBoxDLSettings.Controls.Add((Control)this.panelScopeConfigFiles);
-            this.groupBoxDLSettings.Controls.Add((Control)this.panelUsingConfigFiles);
-            this.groupBoxDLSettings.Controls.Add((Control)this.checkBoxDownloadCiscoConfigFiles);
+            this.groupBoxDLSettings.Controls.Add(this.checkBoxSaveCfgFiles);
+            this.groupBoxDLSettings.Controls.Add(this.buttonConfBrowse);
+            this.groupBoxDLSettings.Controls.Add(this.textBoxConfigFileDir);
+            this.groupBoxDLSettings.Controls.Add(this.panelScopeConfigFiles);
+            this.groupBoxDLSettings.Controls.Add(this.panelUsingConfigFiles);
+            this.groupBoxDLSettings.Controls.Add(this.checkBoxDownloadCiscoConfigFiles);
             this.groupBoxDLSettings.Location = new Point(11, 12);
             this.groupBoxDLSettings.Name = "groupBoxDLSettings";
             this.groupBoxDLSettings.Size = new Size(561, 260);
@@ -650,13 +650,13 @@ namespace EADGUI
             this.textBoxConfigFileDir.ReadOnly = true;
             this.textBoxConfigFileDir.Size = new Size(208, 20);
             this.textBoxConfigFileDir.TabIndex = 2;
-            this.panelScopeConfigFiles.Controls.Add((Control)this.labelScope);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.listBoxSelectedDevices);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.includeIPAddButton);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.radioButtonAllDevices);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.radioButtonSelectedDevices);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.selectedIPControl);
-            this.panelScopeConfigFiles.Controls.Add((Control)this.selectedDeviceDeleteButton);
+            this.panelScopeConfigFiles.Controls.Add(this.labelScope);
+            this.panelScopeConfigFiles.Controls.Add(this.listBoxSelectedDevices);
+            this.panelScopeConfigFiles.Controls.Add(this.includeIPAddButton);
+            this.panelScopeConfigFiles.Controls.Add(this.radioButtonAllDevices);
+            this.panelScopeConfigFiles.Controls.Add(this.radioButtonSelectedDevices);
+            this.panelScopeConfigFiles.Controls.Add(this.selectedIPControl);
+            this.panelScopeConfigFiles.Controls.Add(this.selectedDeviceDeleteButton);
             this.panelScopeConfigFiles.Location = new Point(30, 159);
             this.panelScopeConfigFiles.Name = "panelScopeConfigFiles";
             this.panelScopeConfigFiles.Size = new Size(505, 92);
@@ -682,7 +682,7 @@ namespace EADGUI
             this.includeIPAddButton.Name = "includeIPAddButton";
             this.includeIPAddButton.Size = new Size(24, 23);
             this.includeIPAddButton.TabIndex = 4;
-            this.toolTipCiscoTab.SetToolTip((Control)this.includeIPAddButton, "Add device to list");
+            this.toolTipCiscoTab.SetToolTip(this.includeIPAddButton, "Add device to list");
             this.includeIPAddButton.UseVisualStyleBackColor = true;
             this.includeIPAddButton.Click += new EventHandler(this.includeIPAddButton_Click);
             this.buttonsImageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("buttonsImageList.ImageStream");
@@ -700,7 +700,7 @@ namespace EADGUI
             this.radioButtonAllDevices.TabIndex = 1;
             this.radioButtonAllDevices.TabStop = true;
             this.radioButtonAllDevices.Text = "All devices";
-            this.toolTipCiscoTab.SetToolTip((Control)this.radioButtonAllDevices, "Download configuration files for all devices");
+            this.toolTipCiscoTab.SetToolTip(this.radioButtonAllDevices, "Download configuration files for all devices");
             this.radioButtonAllDevices.UseVisualStyleBackColor = true;
             this.radioButtonSelectedDevices.AutoSize = true;
             this.radioButtonSelectedDevices.Location = new Point(7, 43);
@@ -708,7 +708,7 @@ namespace EADGUI
             this.radioButtonSelectedDevices.Size = new Size(110, 17);
             this.radioButtonSelectedDevices.TabIndex = 2;
             this.radioButtonSelectedDevices.Text = "Selected devices:";
-            this.toolTipCiscoTab.SetToolTip((Control)this.radioButtonSelectedDevices, "Download configuration files for specific devices");
+            this.toolTipCiscoTab.SetToolTip(this.radioButtonSelectedDevices, "Download configuration files for specific devices");
             this.radioButtonSelectedDevices.UseVisualStyleBackColor = true;
             this.radioButtonSelectedDevices.CheckedChanged += new EventHandler(this.radioButtonSelectedDevices_CheckedChanged);
             this.selectedIPControl.AllowInternalTab = false;
@@ -723,7 +723,7 @@ namespace EADGUI
             this.selectedIPControl.Size = new Size(115, 20);
             this.selectedIPControl.TabIndex = 3;
             this.selectedIPControl.Text = "...";
-            this.toolTipCiscoTab.SetToolTip((Control)this.selectedIPControl, "Device IP address");
+            this.toolTipCiscoTab.SetToolTip(this.selectedIPControl, "Device IP address");
             this.selectedIPControl.TextChanged += new EventHandler(this.selectedIPControl_TextChanged);
             this.selectedDeviceDeleteButton.Enabled = false;
             this.selectedDeviceDeleteButton.ForeColor = SystemColors.ActiveCaptionText;
@@ -732,22 +732,22 @@ namespace EADGUI
             this.selectedDeviceDeleteButton.Name = "selectedDeviceDeleteButton";
             this.selectedDeviceDeleteButton.Size = new Size(24, 23);
             this.selectedDeviceDeleteButton.TabIndex = 6;
-            this.toolTipCiscoTab.SetToolTip((Control)this.selectedDeviceDeleteButton, "Remove selected device from list");
+            this.toolTipCiscoTab.SetToolTip(this.selectedDeviceDeleteButton, "Remove selected device from list");
             this.selectedDeviceDeleteButton.UseVisualStyleBackColor = true;
             this.selectedDeviceDeleteButton.Click += new EventHandler(this.selectedDeviceDeleteButton_Click);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.radioButtonConfigTFTPSNMP);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelUsing);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.numericUpDownTimeout);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelNoteTelnet2);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelConfig1);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelConfig4);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.numericUpDownRetries);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelConfig3);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.radioButtonConfigTelnetSSH);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.timepuCiscotLabel);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.retriesLabel);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelConfig2);
-            this.panelUsingConfigFiles.Controls.Add((Control)this.labelNoteTelnet);
+            this.panelUsingConfigFiles.Controls.Add(this.radioButtonConfigTFTPSNMP);
+            this.panelUsingConfigFiles.Controls.Add(this.labelUsing);
+            this.panelUsingConfigFiles.Controls.Add(this.numericUpDownTimeout);
+            this.panelUsingConfigFiles.Controls.Add(this.labelNoteTelnet2);
+            this.panelUsingConfigFiles.Controls.Add(this.labelConfig1);
+            this.panelUsingConfigFiles.Controls.Add(this.labelConfig4);
+            this.panelUsingConfigFiles.Controls.Add(this.numericUpDownRetries);
+            this.panelUsingConfigFiles.Controls.Add(this.labelConfig3);
+            this.panelUsingConfigFiles.Controls.Add(this.radioButtonConfigTelnetSSH);
+            this.panelUsingConfigFiles.Controls.Add(this.timepuCiscotLabel);
+            this.panelUsingConfigFiles.Controls.Add(this.retriesLabel);
+            this.panelUsingConfigFiles.Controls.Add(this.labelConfig2);
+            this.panelUsingConfigFiles.Controls.Add(this.labelNoteTelnet);
             this.panelUsingConfigFiles.Location = new Point(30, 44);
             this.panelUsingConfigFiles.Name = "panelUsingConfigFiles";
             this.panelUsingConfigFiles.Size = new Size(505, 110);
@@ -758,7 +758,7 @@ namespace EADGUI
             this.radioButtonConfigTFTPSNMP.Size = new Size(88, 17);
             this.radioButtonConfigTFTPSNMP.TabIndex = 2;
             this.radioButtonConfigTFTPSNMP.Text = "TFTP/SNMP";
-            this.toolTipCiscoTab.SetToolTip((Control)this.radioButtonConfigTFTPSNMP, "Use TFTP/SNMP to download configuration files, see SNMP settings");
+            this.toolTipCiscoTab.SetToolTip(this.radioButtonConfigTFTPSNMP, "Use TFTP/SNMP to download configuration files, see SNMP settings");
             this.radioButtonConfigTFTPSNMP.UseVisualStyleBackColor = true;
             this.labelUsing.AutoSize = true;
             this.labelUsing.Location = new Point(5, 3);
@@ -827,7 +827,7 @@ namespace EADGUI
             this.numericUpDownRetries.Name = "numericUpDownRetries";
             this.numericUpDownRetries.Size = new Size(37, 20);
             this.numericUpDownRetries.TabIndex = 4;
-            this.numericUpDownRetries.Tag = (object)"";
+            this.numericUpDownRetries.Tag = "";
             this.numericUpDownRetries.Value = new Decimal(new int[4]
             {
         2,
@@ -849,7 +849,7 @@ namespace EADGUI
             this.radioButtonConfigTelnetSSH.TabIndex = 1;
             this.radioButtonConfigTelnetSSH.TabStop = true;
             this.radioButtonConfigTelnetSSH.Text = "Telnet/SSH";
-            this.toolTipCiscoTab.SetToolTip((Control)this.radioButtonConfigTelnetSSH, "Use Telnet/SSH to download configuration files, see Telnet/SSH settings");
+            this.toolTipCiscoTab.SetToolTip(this.radioButtonConfigTelnetSSH, "Use Telnet/SSH to download configuration files, see Telnet/SSH settings");
             this.radioButtonConfigTelnetSSH.UseVisualStyleBackColor = true;
             this.radioButtonConfigTelnetSSH.CheckedChanged += new EventHandler(this.radioButtonConfigTelnetSSH_CheckedChanged);
             this.timepuCiscotLabel.AutoSize = true;
@@ -876,8 +876,8 @@ namespace EADGUI
             this.labelNoteTelnet.Size = new Size(262, 13);
             this.labelNoteTelnet.TabIndex = 7;
             this.labelNoteTelnet.Text = "Note: The Login Settings pane in the Telnet/SSH tab ";
-            this.groupBoxScopeConfigFiles.Controls.Add((Control)this.checkBoxCDSAnalyze);
-            this.groupBoxScopeConfigFiles.Controls.Add((Control)this.checkBoxRetrieveIPPhone);
+            this.groupBoxScopeConfigFiles.Controls.Add(this.checkBoxCDSAnalyze);
+            this.groupBoxScopeConfigFiles.Controls.Add(this.checkBoxRetrieveIPPhone);
             this.groupBoxScopeConfigFiles.Location = new Point(11, 278);
             this.groupBoxScopeConfigFiles.Name = "groupBoxScopeConfigFiles";
             this.groupBoxScopeConfigFiles.Size = new Size(561, 59);
@@ -899,7 +899,7 @@ namespace EADGUI
             this.checkBoxRetrieveIPPhone.TabIndex = 0;
             this.checkBoxRetrieveIPPhone.Text = "Retrieve IP phones configuration.";
             this.checkBoxRetrieveIPPhone.UseVisualStyleBackColor = true;
-            this.groupBoxNetAuthentication.Controls.Add((Control)this.checkBoxNetAuthentication);
+            this.groupBoxNetAuthentication.Controls.Add(this.checkBoxNetAuthentication);
             this.groupBoxNetAuthentication.Location = new Point(11, 342);
             this.groupBoxNetAuthentication.Name = "groupBoxNetAuthentication";
             this.groupBoxNetAuthentication.Size = new Size(561, 36);
@@ -915,9 +915,9 @@ namespace EADGUI
             this.checkBoxNetAuthentication.Text = "Collect Brand Protection Data";
             this.checkBoxNetAuthentication.UseVisualStyleBackColor = true;
             this.AutoScaleMode = AutoScaleMode.Inherit;
-            this.Controls.Add((Control)this.groupBoxNetAuthentication);
-            this.Controls.Add((Control)this.groupBoxScopeConfigFiles);
-            this.Controls.Add((Control)this.groupBoxDLSettings);
+            this.Controls.Add(this.groupBoxNetAuthentication);
+            this.Controls.Add(this.groupBoxScopeConfigFiles);
+            this.Controls.Add(this.groupBoxDLSettings);
             this.Name = nameof(CiscoConfigTab);
             this.Size = new Size(584, 389);
             this.groupBoxDLSettings.ResumeLayout(false);
