@@ -1700,7 +1700,7 @@ namespace privaZa
             try
             {
                 Word.Document doc = m_oWordDoc;
-                object outputFile = (object)m_HeaderOutput;
+                object outputFile = m_HeaderOutput;
                 // wdFormatDocumentDefault writes the default format whatever extension the output
                 // name has. A failed save is logged, and the method returns false.
                 object fileFormat = Word.WdSaveFormat.wdFormatDocumentDefault;
