@@ -77,7 +77,7 @@ namespace Solbetia.WpfControls.Views.BomAnalyzer
                 // name.
                 col.FieldName = string.Empty;
                 col.ReadOnly = true;
-                col.Header = (object)dataColumn.ColumnName;
+                col.Header = dataColumn.ColumnName;
                 col.CellTemplate = (DataTemplate)dt1;
                 col.Width = 250.0;
 
