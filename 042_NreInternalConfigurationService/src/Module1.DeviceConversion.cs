@@ -117,7 +117,7 @@ internal partial class Module1
     {
         NreAPI.Device device = Wrap(pDevice);
         int quantity = NreBasicConfigurationServiceImpl.Quantity(device);
-        decimal price = bek(Convert.ToDouble(device.GetPropertyValue("Price") ?? 0.0, CultureInfo.InvariantCulture));
+        decimal price = ToDecimal(Convert.ToDouble(device.GetPropertyValue("Price") ?? 0.0, CultureInfo.InvariantCulture));
         ConsolidatedTreeItem item = bIsUnifiedTreeItem != 0 ? new UnifiedTreeItem() : new ConsolidatedTreeItem();
         item.OriginalItem = ItemIdentifierOf(device);
         item.Metadata = new MetaInfo();
@@ -198,7 +198,7 @@ internal partial class Module1
         }
         if (handlerInfo.TakePriceInfo)
         {
-            item.PricingInfo = new PricingInfoType { Quantity = item.Quantity, UnitPrice = bek(Convert.ToDouble(device.GetPropertyValue("Price") ?? 0.0, CultureInfo.InvariantCulture)) };
+            item.PricingInfo = new PricingInfoType { Quantity = item.Quantity, UnitPrice = ToDecimal(Convert.ToDouble(device.GetPropertyValue("Price") ?? 0.0, CultureInfo.InvariantCulture)) };
         }
         if (pPtrToProductTreeMap != null)
         {

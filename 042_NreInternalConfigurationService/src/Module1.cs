@@ -234,7 +234,7 @@ internal partial class Module1
     /// <summary>
     /// 1 when the count at offset 12 is 0, so this answers "is empty".
     /// </summary>
-    internal static unsafe int ayy(dd* self)
+    internal static unsafe int IsEmpty(dd* self)
     {
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
@@ -242,7 +242,7 @@ internal partial class Module1
     /// <summary>
     /// Head node data at offset 8. Throws on an empty list instead of returning a bad pointer.
     /// </summary>
-    internal static unsafe int* ayz(dd* self)
+    internal static unsafe int* GetHead(dd* self)
     {
         uint head = (uint)(*(int*)((nint)self + 4));
         if (head == 0)
@@ -256,7 +256,7 @@ internal partial class Module1
     /// is its next pointer. It returns the first node whose value at offset 8 equals searchValue,
     /// or null.
     /// </summary>
-    internal static unsafe __POSITION* azb(dd* self, int searchValue, __POSITION* startAfter)
+    internal static unsafe __POSITION* Find(dd* self, int searchValue, __POSITION* startAfter)
     {
         dd.CNode* node;
         if (startAfter == null)
@@ -288,7 +288,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe __POSITION* azc(du* self)
+    internal static unsafe __POSITION* GetHeadPosition(du* self)
     {
         return (__POSITION*)(*(int*)((nint)self + 4));
     }
@@ -297,24 +297,24 @@ internal partial class Module1
     /// Returns the data of the node at rPosition and advances rPosition to the next node, which
     /// becomes null after the last one. rPosition must not be null when this is called.
     /// </summary>
-    internal static unsafe int* azd(du* self, __POSITION** rPosition)
+    internal static unsafe int* GetNext(du* self, __POSITION** rPosition)
     {
         du.CNode* node = (du.CNode*)(*(int*)rPosition);
         *(int*)rPosition = *(int*)node;
         return (int*)((nint)node + 8);
     }
 
-    internal static unsafe __POSITION* azg(de* self)
+    internal static unsafe __POSITION* GetHeadPosition(de* self)
     {
         return (__POSITION*)(*(int*)((nint)self + 4));
     }
 
-    internal static unsafe __POSITION* azh(de* self)
+    internal static unsafe __POSITION* GetTailPosition(de* self)
     {
         return (__POSITION*)(*(int*)((nint)self + 8));
     }
 
-    internal static unsafe NXIBaseObject** azi(de* self, __POSITION** rPosition)
+    internal static unsafe NXIBaseObject** GetNext(de* self, __POSITION** rPosition)
     {
         de.CNode* node = (de.CNode*)(*(int*)rPosition);
         *(int*)rPosition = *(int*)node;
@@ -322,34 +322,34 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Like azi but steps backwards through the previous pointer at offset 4, for tail-to-head
-    /// walks started from azh.
+    /// Like GetNext(de*) but steps backwards through the previous pointer at offset 4, for tail-to-head
+    /// walks started from GetTailPosition.
     /// </summary>
-    internal static unsafe NXIBaseObject** azj(de* self, __POSITION** rPosition)
+    internal static unsafe NXIBaseObject** GetPrev(de* self, __POSITION** rPosition)
     {
         de.CNode* node = (de.CNode*)(*(int*)rPosition);
         *(int*)rPosition = *(int*)((nint)node + 4);
         return (NXIBaseObject**)((nint)node + 8);
     }
 
-    internal static unsafe int azn(dw* self)
+    internal static unsafe int IsEmpty(dw* self)
     {
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
 
-    internal static unsafe __POSITION* azp(dw* self)
+    internal static unsafe __POSITION* GetHeadPosition(dw* self)
     {
         return (__POSITION*)(*(int*)((nint)self + 4));
     }
 
-    internal static unsafe ElterixDevice** azq(dw* self, __POSITION** rPosition)
+    internal static unsafe ElterixDevice** GetNext(dw* self, __POSITION** rPosition)
     {
         dw.CNode* node = (dw.CNode*)(*(int*)rPosition);
         *(int*)rPosition = *(int*)node;
         return (ElterixDevice**)((nint)node + 8);
     }
 
-    internal static unsafe void azu(df* self, int key, int newValue)
+    internal static unsafe void SetAt(df* self, int key, int newValue)
     {
         *bax(self, key) = newValue;
     }
@@ -358,7 +358,7 @@ internal partial class Module1
     /// Start position for iterating the map. It is all bits set (-1) when the count at offset 12 is
     /// non-zero and null when the map is empty, so callers must not dereference it.
     /// </summary>
-    internal static unsafe __POSITION* azv(df* self)
+    internal static unsafe __POSITION* GetStartPosition(df* self)
     {
         int value = 0;
         if (*(int*)((nint)self + 12) != 0)
@@ -368,7 +368,7 @@ internal partial class Module1
         return (__POSITION*)value;
     }
 
-    internal static unsafe int bab(dy* self)
+    internal static unsafe int IsEmpty(dy* self)
     {
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
@@ -429,21 +429,21 @@ internal partial class Module1
     /// the count reaches 0, the whole list is reset and its block chain released, so every node
     /// pointer becomes invalid.
     /// </summary>
-    internal static unsafe void bar(dd* self, dd.CNode* node)
+    internal static unsafe void FreeNode(dd* self, dd.CNode* node)
     {
         *(int*)node = *(int*)((nint)self + 16);
         *(int*)((nint)self + 16) = (int)node;
         *(int*)((nint)self + 12) = *(int*)((nint)self + 12) + -1;
         if (*(int*)((nint)self + 12) == 0)
         {
-            bcb(self);
+            RemoveAll(self);
         }
     }
 
     /// <summary>
-    /// Same reset as bcb for de. The pointers held in the nodes are not released here.
+    /// Same reset as RemoveAll(dd*) for de. The pointers held in the nodes are not released here.
     /// </summary>
-    internal static unsafe void bas(de* self)
+    internal static unsafe void RemoveAll(de* self)
     {
         de.CNode* node = default;
         node = (de.CNode*)(*(int*)((nint)self + 4));
@@ -465,9 +465,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same reset as bcb for dw.
+    /// Same reset as RemoveAll(dd*) for dw.
     /// </summary>
-    internal static unsafe void bav(dw* self)
+    internal static unsafe void RemoveAll(dw* self)
     {
         dw.CNode* node = default;
         node = (dw.CNode*)(*(int*)((nint)self + 4));
@@ -489,23 +489,23 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same as bar, for dw nodes. Dropping the last element releases all memory via bav.
+    /// Same as FreeNode(dd*), for dw nodes. Dropping the last element releases all memory via RemoveAll(dw*).
     /// </summary>
-    internal static unsafe void baw(dw* self, dw.CNode* node)
+    internal static unsafe void FreeNode(dw* self, dw.CNode* node)
     {
         *(int*)node = *(int*)((nint)self + 16);
         *(int*)((nint)self + 16) = (int)node;
         *(int*)((nint)self + 12) = *(int*)((nint)self + 12) + -1;
         if (*(int*)((nint)self + 12) == 0)
         {
-            bav(self);
+            RemoveAll(self);
         }
     }
 
     /// <summary>
-    /// Same reset as bcb for dy.
+    /// Same reset as RemoveAll(dd*) for dy.
     /// </summary>
-    internal static unsafe void baz(dy* self)
+    internal static unsafe void RemoveAll(dy* self)
     {
         dy.CNode* node = default;
         node = (dy.CNode*)(*(int*)((nint)self + 4));
@@ -527,20 +527,20 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same as bar, for dy nodes. Dropping the last element releases all memory via baz.
+    /// Same as FreeNode(dd*), for dy nodes. Dropping the last element releases all memory via RemoveAll(dy*).
     /// </summary>
-    internal static unsafe void bbb(dy* self, dy.CNode* node)
+    internal static unsafe void FreeNode(dy* self, dy.CNode* node)
     {
         *(int*)node = *(int*)((nint)self + 16);
         *(int*)((nint)self + 16) = (int)node;
         *(int*)((nint)self + 12) = *(int*)((nint)self + 12) + -1;
         if (*(int*)((nint)self + 12) == 0)
         {
-            baz(self);
+            RemoveAll(self);
         }
     }
 
-    internal static unsafe void bbc(CArchive* ar, ElterixDevice** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ElterixDevice** pElements, int nCount)
     {
         // A null array is accepted only when nCount is 0. A negative nCount becomes a huge uint
         // count.
@@ -607,10 +607,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same chunked 4-byte-per-element transfer as bbc, for NreDevice pointers. Only the raw
+    /// Same chunked 4-byte-per-element transfer as SerializeElements(ElterixDevice**), for NreDevice pointers. Only the raw
     /// pointer values are moved, not the objects they point to.
     /// </summary>
-    internal static unsafe void bbd(CArchive* ar, NreDevice** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, NreDevice** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -683,16 +683,16 @@ internal partial class Module1
     /// Returns 1 when the direction bit is set, which is the reading branch of the transfer
     /// helpers.
     /// </summary>
-    internal static unsafe int bbk(CArchive* self)
+    internal static unsafe int IsLoading(CArchive* self)
     {
         return *(int*)((nint)self + 24) & 1;
     }
 
     /// <summary>
-    /// Same chunked transfer as bbc, for NXIBaseObject pointers. Only the pointer values are stored
+    /// Same chunked transfer as SerializeElements(ElterixDevice**), for NXIBaseObject pointers. Only the pointer values are stored
     /// or loaded.
     /// </summary>
-    internal static unsafe void bbn(CArchive* ar, NXIBaseObject** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, NXIBaseObject** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -752,7 +752,7 @@ internal partial class Module1
     /// <summary>
     /// Compares the pointed-to ints. Null pointers throw instead of being treated as unequal.
     /// </summary>
-    internal static unsafe int bbo(int* pElement1, int* pElement2)
+    internal static unsafe int CompareElements(int* pElement1, int* pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
@@ -767,7 +767,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe int bbq(CStringList* self)
+    internal static unsafe int IsEmpty(CStringList* self)
     {
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
@@ -786,9 +786,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Inverse of bbk. Returns 1 when the direction bit is clear, which is the writing branch.
+    /// Inverse of IsLoading. Returns 1 when the direction bit is clear, which is the writing branch.
     /// </summary>
-    internal static unsafe int bbu(CArchive* self)
+    internal static unsafe int IsStoring(CArchive* self)
     {
         return ~(*(int*)((nint)self + 24)) & 1;
     }
@@ -796,7 +796,7 @@ internal partial class Module1
     /// <summary>
     /// Reads exactly nCount bytes. Anything fewer throws archive exception 3.
     /// </summary>
-    internal static unsafe void bbv(CArchive* self, void* lpBuf, uint nCount)
+    internal static unsafe void EnsureRead(CArchive* self, void* lpBuf, uint nCount)
     {
         if (cge(self, lpBuf, nCount) != nCount)
         {
@@ -805,7 +805,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same chunked transfer as bbc, for plain ints.
+    /// Same chunked transfer as SerializeElements(ElterixDevice**), for plain ints.
     /// </summary>
     internal static unsafe void bbw(CArchive* ar, int* pElements, int nCount)
     {
@@ -881,7 +881,7 @@ internal partial class Module1
     /// clears head, tail, count and free list, and releases the block chain at offset 20 through
     /// cgf.
     /// </summary>
-    internal static unsafe void bcb(dd* self)
+    internal static unsafe void RemoveAll(dd* self)
     {
         dd.CNode* node = default;
         node = (dd.CNode*)(*(int*)((nint)self + 4));
@@ -964,9 +964,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same start-position rule as azv. -1 means entries exist, and null means empty.
+    /// Same start-position rule as GetStartPosition(df*). -1 means entries exist, and null means empty.
     /// </summary>
-    internal static unsafe __POSITION* bcw(eb* self)
+    internal static unsafe __POSITION* GetStartPosition(eb* self)
     {
         int value = 0;
         if (*(int*)((nint)self + 12) != 0)
@@ -977,9 +977,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same reset as bcb for ea.
+    /// Same reset as RemoveAll(dd*) for ea.
     /// </summary>
-    internal static unsafe void bdi(ea* self)
+    internal static unsafe void RemoveAll(ea* self)
     {
         ea.CNode* node = default;
         node = (ea.CNode*)(*(int*)((nint)self + 4));
@@ -1000,15 +1000,15 @@ internal partial class Module1
         *(int*)((nint)self + 20) = 0;
     }
 
-    internal static unsafe void bdk(eb* self, ElterixDevice* key, ea* newValue)
+    internal static unsafe void SetAt(eb* self, ElterixDevice* key, ea* newValue)
     {
         *(int*)bcv(self, key) = (int)newValue;
     }
 
     /// <summary>
-    /// Same chunked transfer as bbc, for ElterixAction pointers.
+    /// Same chunked transfer as SerializeElements(ElterixDevice**), for ElterixAction pointers.
     /// </summary>
-    internal static unsafe void bdu(CArchive* ar, ElterixAction** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ElterixAction** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1066,9 +1066,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same chunked transfer as bbc, for ea pointers.
+    /// Same chunked transfer as SerializeElements(ElterixDevice**), for ea pointers.
     /// </summary>
-    internal static unsafe void bdv(CArchive* ar, ea** pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, ea** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1126,10 +1126,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same chunked transfer as bbc, but over GCHandle slots. The raw handle ints are written or
+    /// Same chunked transfer as SerializeElements(ElterixDevice**), but over GCHandle slots. The raw handle ints are written or
     /// read, not the managed objects they refer to.
     /// </summary>
-    internal static unsafe void bdw(CArchive* ar, bj* pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, bj* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1231,7 +1231,7 @@ internal partial class Module1
     /// <summary>
     /// Compares the stored pointer values, which are identities, not object contents.
     /// </summary>
-    internal static unsafe int bee(ElterixDevice** pElement1, ElterixDevice** pElement2)
+    internal static unsafe int CompareElements(ElterixDevice** pElement1, ElterixDevice** pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
@@ -1241,7 +1241,7 @@ internal partial class Module1
         return (byte)((*(int*)pElement1 == *(int*)pElement2) ? 1 : 0);
     }
 
-    internal static unsafe int beg(ElterixAction** pElement1, ElterixAction** pElement2)
+    internal static unsafe int CompareElements(ElterixAction** pElement1, ElterixAction** pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
@@ -1283,17 +1283,17 @@ internal partial class Module1
     /// <summary>
     /// Convert.ToDecimal throws OverflowException for doubles outside the decimal range.
     /// </summary>
-    internal static Decimal bek(Double dbl)
+    internal static Decimal ToDecimal(Double dbl)
     {
         return System.Convert.ToDecimal(dbl);
     }
 
-    internal static Decimal bek(int integer)
+    internal static Decimal ToDecimal(int integer)
     {
         return System.Convert.ToDecimal(integer);
     }
 
-    internal static Double bel(Decimal dbl)
+    internal static Double ToDouble(Decimal dbl)
     {
         return System.Convert.ToDouble(dbl);
     }
@@ -1303,7 +1303,7 @@ internal partial class Module1
     /// null message list gives false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static Boolean bem(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationResponse removeResponse)
+    internal static Boolean HasErrors(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationResponse removeResponse)
     {
         System.Boolean response = false;
         if (!object.ReferenceEquals(removeResponse, null))
@@ -1311,7 +1311,7 @@ internal partial class Module1
             if (removeResponse.ConfigurationMessages != null)
             {
                 System.Boolean found;
-                if (removeResponse.ConfigurationMessages.Find(ben) != null)
+                if (removeResponse.ConfigurationMessages.Find(IsError) != null)
                 {
                     found = true;
                 }
@@ -1327,7 +1327,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static Boolean ben(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationMessage errMsg)
+    internal static Boolean IsError(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationMessage errMsg)
     {
         if ((errMsg.MessageType != MessageType.RegularError) && (errMsg.MessageType != MessageType.ViolationError))
         {

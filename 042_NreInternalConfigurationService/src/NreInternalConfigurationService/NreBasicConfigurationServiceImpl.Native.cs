@@ -379,12 +379,12 @@ namespace NreInternalConfigurationService
         }
 
         /// <summary>
-        /// Whether the removal that starts a Replace came back with errors (Module1.bem), so nothing
+        /// Whether the removal that starts a Replace came back with errors (Module1.HasErrors), so nothing
         /// is added in place of the item.
         /// </summary>
         protected virtual bool IsEmpty(ConfigurationResponse response)
         {
-            return Module1.bem(response);
+            return Module1.HasErrors(response);
         }
 
         protected virtual int GetLevelFromMetadata(MetaInfo metadata)
@@ -506,7 +506,7 @@ namespace NreInternalConfigurationService
             }
             if (!change(configuration, item, response))
             {
-                if (!Module1.bem(response))
+                if (!Module1.HasErrors(response))
                 {
                     response.AddMessage("The configuration could not be changed", MessageType.RegularError);
                 }
