@@ -97,7 +97,7 @@ namespace EADAPI
         /// </summary>
         public unsafe string GetNDRPath()
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             string path = pADIntf == null ? "" : Module1.ADIntf_GetFilePath(pADIntf);
             GC.KeepAlive(this);
             return path;
@@ -109,7 +109,7 @@ namespace EADAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool OpenEADFile(string fileName, [MarshalAs(UnmanagedType.U1)] bool bNew, ref string errMsg)
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             if (pADIntf == null)
             {
                 GC.KeepAlive(this);
@@ -162,7 +162,7 @@ namespace EADAPI
 
         public unsafe string GetSeedRouter()
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             string seed = pADIntf == null ? "" : Module1.ADIntf_GetSeedRouter(pADIntf);
             GC.KeepAlive(this);
             return seed;
@@ -170,7 +170,7 @@ namespace EADAPI
 
         public unsafe void SetNDRuntimeConfig(string config)
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             if (pADIntf != null)
             {
                 Module1.ADIntf_SetRuntimeConfig(pADIntf, config);
@@ -184,7 +184,7 @@ namespace EADAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsPullConfigFilePossible(ref string errMsg)
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             if (pADIntf == null)
             {
                 GC.KeepAlive(this);
@@ -211,7 +211,7 @@ namespace EADAPI
 
         private unsafe string GetValue(string table, string name, string defaultValue)
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             string value = pADIntf == null ? defaultValue : Module1.ADIntf_Get(pADIntf, table, name, defaultValue);
             GC.KeepAlive(this);
             return value;
@@ -219,7 +219,7 @@ namespace EADAPI
 
         private unsafe void SetValue(string table, string name, string value)
         {
-            ADIntf* pADIntf = Module1.ajk();
+            ADIntf* pADIntf = Module1.GetADIntf();
             if (pADIntf != null)
             {
                 Module1.ADIntf_Set(pADIntf, table, name, value);

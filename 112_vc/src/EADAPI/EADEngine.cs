@@ -98,7 +98,7 @@ namespace EADAPI
             {
                 // Every instance method first fetches the native interface; a null pointer means
                 // no engine is available and the call fails quietly.
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     // Keeps this object reachable until the native call path finishes, before each
@@ -108,7 +108,7 @@ namespace EADAPI
                 }
 
                 // A native result of zero is treated as failure; any other value is success.
-                if (Module1.ajh(pADIntf, bResumeMode) == 0)
+                if (Module1.ADIntf_Start(pADIntf, bResumeMode) == 0)
                 {
                     GC.KeepAlive(this);
                     return false;
@@ -124,14 +124,14 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
                     return false;
                 }
 
-                if (Module1.ajg(pADIntf, bPause) == 0)
+                if (Module1.ADIntf_Pause(pADIntf, bPause) == 0)
                 {
                     GC.KeepAlive(this);
                     return false;
@@ -147,7 +147,7 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
@@ -156,7 +156,7 @@ namespace EADAPI
 
                 // Stop and Cancel share one native call; Stop passes 0, 0 and Cancel passes 1, 1,
                 // and the native result is ignored so both return true once the interface exists.
-                Module1.ajf(pADIntf, 0, 0);
+                Module1.ADIntf_Stop(pADIntf, 0, 0);
             }
 
             GC.KeepAlive(this);
@@ -169,14 +169,14 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
                     return false;
                 }
 
-                Module1.ajf(pADIntf, 1, 1);
+                Module1.ADIntf_Stop(pADIntf, 1, 1);
             }
 
             GC.KeepAlive(this);
@@ -192,7 +192,7 @@ namespace EADAPI
                 unsafe
                 {
                     // Reports true whenever the native call returns a non-null pointer.
-                    if (Module1.ahs() != null)
+                    if (Module1.GetOpenEADFile() != null)
                     {
                         GC.KeepAlive(this);
                         return true;
@@ -207,9 +207,9 @@ namespace EADAPI
         public void CloseEADFile()
         {
             // Closes the current file first, then all log file types.
-            Module1.aiz();
+            Module1.CloseEADFile();
 
-            Module1.aiy(LOG_FILES_TYPE.ALL_FILES);
+            Module1.CloseLogFiles(LOG_FILES_TYPE.ALL_FILES);
 
             GC.KeepAlive(this);
         }
@@ -219,14 +219,14 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
                     return false;
                 }
 
-                if (Module1.aix(pADIntf) != 0)
+                if (Module1.ADIntf_IsHostExist(pADIntf) != 0)
                 {
                     GC.KeepAlive(this);
                     return true;
@@ -244,14 +244,14 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
                     return;
                 }
 
-                Module1.aiw(pADIntf, Status);
+                Module1.ADIntf_SetStatusID(pADIntf, Status);
             }
 
             GC.KeepAlive(this);
@@ -262,14 +262,14 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
                     return false;
                 }
 
-                if (Module1.aiv(pADIntf) != 0)
+                if (Module1.ADIntf_IsRunning(pADIntf) != 0)
                 {
                     GC.KeepAlive(this);
                     return true;
@@ -284,7 +284,7 @@ namespace EADAPI
         {
             get
             {
-                return Module1.air();
+                return Module1.GetHostMainWindow();
             }
         }
 
@@ -293,13 +293,13 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
 
                 if (pADIntf != null)
                 {
                     // Only a native return value of exactly 1 counts as success; other nonzero
                     // values return false.
-                    UInt32 retVal = Module1.aiq(pADIntf, elapsedSeconds, isPaused);
+                    UInt32 retVal = Module1.ADIntf_SetElapsedTime(pADIntf, elapsedSeconds, isPaused);
                     GC.KeepAlive(this);
                     return retVal == 1;
                 }
@@ -315,7 +315,7 @@ namespace EADAPI
             get
             {
                 // Any nonzero native value means true.
-                return System.Convert.ToBoolean(Module1.aje());
+                return System.Convert.ToBoolean(Module1.IsRunningUnderDX());
             }
         }
 
@@ -323,7 +323,7 @@ namespace EADAPI
         public static bool InitHandler()
         {
             // Always reports success; no native result is checked.
-            Module1.zq();
+            Module1.InitCrashHandler();
             return true;
         }
 
@@ -341,9 +341,9 @@ namespace EADAPI
             s_currentEngine.EADQuitEvent = null;
 
             // The file is closed here only when not running under DX.
-            if (System.Convert.ToBoolean(Module1.aje()) == false)
+            if (System.Convert.ToBoolean(Module1.IsRunningUnderDX()) == false)
             {
-                Module1.aiz();
+                Module1.CloseEADFile();
             }
 
             return true;
@@ -354,13 +354,13 @@ namespace EADAPI
             unsafe
             {
                 // Configuration is reset only when the native interface exists.
-                if (Module1.ajk() == null)
+                if (Module1.GetADIntf() == null)
                 {
                     GC.KeepAlive(this);
                     return;
                 }
 
-                Module1.ail();
+                Module1.ResetADConfig();
             }
 
             GC.KeepAlive(this);
@@ -376,7 +376,7 @@ namespace EADAPI
         {
             unsafe
             {
-                ADIntf* pADIntf = Module1.ajk();
+                ADIntf* pADIntf = Module1.GetADIntf();
                 if (pADIntf == null)
                 {
                     GC.KeepAlive(this);
@@ -386,11 +386,11 @@ namespace EADAPI
                 // The native side takes 1 for true and 0 for false.
                 if (bValue == true)
                 {
-                    Module1.aik(pADIntf, 1);
+                    Module1.ADIntf_SetPerformImport(pADIntf, 1);
                 }
                 else
                 {
-                    Module1.aik(pADIntf, 0);
+                    Module1.ADIntf_SetPerformImport(pADIntf, 0);
                 }
             }
 
@@ -403,7 +403,7 @@ namespace EADAPI
             unsafe
             {
                 // Unlike the other calls, this does not need the native interface pointer.
-                if (Module1.aij() != 0)
+                if (Module1.GetPerformImport() != 0)
                 {
                     GC.KeepAlive(this);
                     return true;
@@ -416,7 +416,7 @@ namespace EADAPI
 
         public static void DeleteConfigParams()
         {
-            Module1.aia();
+            Module1.DeleteConfigParams();
         }
 
         internal void FireQuitEvent(string msg, string logMsg, [MarshalAs(UnmanagedType.U1)] bool bAbort, [MarshalAs(UnmanagedType.U1)] bool bStop)

@@ -1,6 +1,6 @@
 // Stands in for the native half of the EADAPI mixed assembly (112): the C++ functions its EADEngine
-// calls (decompiled as Module1; the short names are the decompiled ones), working on the host's
-// auto-discovery engine (ADEngine). Compiled into 112.
+// calls (decompiled as Module1), working on the host's auto-discovery engine (ADEngine).
+// Compiled into 112.
 using EADAPI;
 using Host;
 
@@ -17,19 +17,19 @@ internal static unsafe class Module1
     }
 
     /// <summary>The engine's interface.</summary>
-    internal static ADIntf* ajk()
+    internal static ADIntf* GetADIntf()
     {
         return (ADIntf*)NativeHeap.Ptr(ADEngine.Instance);
     }
 
     /// <summary>Starts (or resumes) a run; 0 when one runs already or no discovery file is open.</summary>
-    internal static int ajh(ADIntf* p, bool resume)
+    internal static int ADIntf_Start(ADIntf* p, bool resume)
     {
         return Engine(p).Start(resume, Quit) ? 1 : 0;
     }
 
     /// <summary>Pauses or continues the run; 0 when none runs.</summary>
-    internal static int ajg(ADIntf* p, bool pause)
+    internal static int ADIntf_Pause(ADIntf* p, bool pause)
     {
         ADEngine engine = Engine(p);
         if (!engine.Running) return 0;
@@ -39,52 +39,52 @@ internal static unsafe class Module1
     }
 
     /// <summary>Ends the run: stopped by the user, or canceled (aborted).</summary>
-    internal static int ajf(ADIntf* p, int abort, int stop)
+    internal static int ADIntf_Stop(ADIntf* p, int abort, int stop)
     {
         Engine(p).Stop(abort != 0, Quit);
         return 1;
     }
 
     /// <summary>The open discovery file, or null.</summary>
-    internal static void* ahs()
+    internal static void* GetOpenEADFile()
     {
         return ADEngine.Instance.FilePath == null ? null : NativeHeap.Ptr(ADEngine.Instance);
     }
 
-    internal static void aiz()
+    internal static void CloseEADFile()
     {
         ADEngine.Instance.Close();
     }
 
     /// <summary>Closes the engine's log files: each line is written and closed at once, so none is open.</summary>
-    internal static void aiy(LOG_FILES_TYPE type)
+    internal static void CloseLogFiles(LOG_FILES_TYPE type)
     {
     }
 
     /// <summary>1 when the host application runs (the engine is its part).</summary>
-    internal static int aix(ADIntf* p)
+    internal static int ADIntf_IsHostExist(ADIntf* p)
     {
         return NativeHost.Project != null ? 1 : 0;
     }
 
-    internal static void aiw(ADIntf* p, int status)
+    internal static void ADIntf_SetStatusID(ADIntf* p, int status)
     {
         Engine(p).Set("Attributes", "StatusID", status.ToString());
     }
 
-    internal static int aiv(ADIntf* p)
+    internal static int ADIntf_IsRunning(ADIntf* p)
     {
         return Engine(p).Running ? 1 : 0;
     }
 
     /// <summary>The host's main window: the stand-in's is no window of the display, so none.</summary>
-    internal static int air()
+    internal static int GetHostMainWindow()
     {
         return 0;
     }
 
     /// <summary>Records the run's elapsed time in the open file; 1 when stored.</summary>
-    internal static uint aiq(ADIntf* p, uint elapsedSeconds, bool isPaused)
+    internal static uint ADIntf_SetElapsedTime(ADIntf* p, uint elapsedSeconds, bool isPaused)
     {
         ADEngine engine = Engine(p);
         if (engine.FilePath == null) return 0;
@@ -94,32 +94,32 @@ internal static unsafe class Module1
     }
 
     /// <summary>1 when the engine runs inside the host application (DX).</summary>
-    internal static int aje()
+    internal static int IsRunningUnderDX()
     {
         return NativeHost.Project != null ? 1 : 0;
     }
 
     /// <summary>Installs the native engine's crash handler: nothing to install here.</summary>
-    internal static void zq()
+    internal static void InitCrashHandler()
     {
     }
 
-    internal static void ail()
+    internal static void ResetADConfig()
     {
         ADEngine.Instance.ResetConfig();
     }
 
-    internal static void aik(ADIntf* p, int performImport)
+    internal static void ADIntf_SetPerformImport(ADIntf* p, int performImport)
     {
         Engine(p).PerformImport = performImport != 0;
     }
 
-    internal static int aij()
+    internal static int GetPerformImport()
     {
         return ADEngine.Instance.PerformImport ? 1 : 0;
     }
 
-    internal static void aia()
+    internal static void DeleteConfigParams()
     {
         ADEngine.DeleteConfigParams();
     }
