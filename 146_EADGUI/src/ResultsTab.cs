@@ -54,10 +54,10 @@ namespace EADGUI
 
         private List<int> _columnsIdxsToHideInStandaloneList = new List<int>()
         {
-            2, //Type Index
-            6, // Serial Number Index
-            7, // Catalog Index
-            8, // Interfaces Index
+            TYPE_COLUMN_INDEX, //Type Index
+            SERIAL_NUMBER_COLUMN_INDEX, // Serial Number Index
+            CATALOG_COLUMN_INDEX, // Catalog Index
+            INTERFACES_COLUMN_INDEX, // Interfaces Index
             IMPORT_COL_IDX // Import Index
         };
 
