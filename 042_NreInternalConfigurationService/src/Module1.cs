@@ -17,18 +17,18 @@ internal partial class Module1
     /// Frees the GCHandle that sits 4 bytes into the pair, so the Option it pins can be collected.
     /// The slot is zeroed afterwards and must not be freed twice.
     /// </summary>
-    internal static unsafe void axd(ActionOptionPair* self)
+    internal static unsafe void ReleaseActionOptionPair(ActionOptionPair* self)
     {
-        axf((bj*)((nint)self + 4));
+        ReleaseOption((bj*)((nint)self + 4));
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe bj* axe(bj* self, Option value)
+    internal static unsafe bj* SetAndRetrieveOption(bj* self, Option value)
     {
         // The slot holds the GCHandle as a 32-bit int. This replaces the target of the existing
         // handle and allocates no new one, so the slot must already hold a live handle, as
-        // axg(bj*) sets up.
+        // AllocOption(bj*) sets up.
         System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
         GCHandle handle = (GCHandle)handlePtr;
         handle.Target = value;
@@ -37,7 +37,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void axf(bj* self)
+    internal static unsafe void ReleaseOption(bj* self)
     {
         // The slot must hold a live handle here. Free on a zeroed or freed slot fails, which is
         // why the slot is reset to 0 right after.
@@ -49,10 +49,10 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical()]
-    internal static unsafe bj* axg(bj* self)
+    internal static unsafe bj* AllocOption(bj* self)
     {
-        // Allocates a handle with no target, so later axe calls can set the Target without
-        // allocating. Each call must be paired with one axf, or the handle leaks.
+        // Allocates a handle with no target, so later SetAndRetrieveOption calls can set the Target without
+        // allocating. Each call must be paired with one ReleaseOption, or the handle leaks.
         IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr.ToPointer();
         return self;
@@ -412,7 +412,7 @@ internal partial class Module1
     }
 
     [SpecialName()]
-    internal static unsafe bj* axg(bj* self, bj* other)
+    internal static unsafe bj* AllocOption(bj* self, bj* other)
     {
         // Copy construction. The new slot gets its own handle to the same target, so freeing
         // either slot leaves the other valid.
@@ -928,7 +928,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option bco(bj* self)
+    internal static unsafe Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option GetOption(bj* self)
     {
         // Casts the target back to Option. A slot whose handle was allocated empty yields null.
         System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
@@ -940,12 +940,12 @@ internal partial class Module1
     /// Copy assignment. The target is copied into the handle this slot already owns, and no handle
     /// is allocated or freed.
     /// </summary>
-    internal static unsafe bj* axe(bj* self, bj* other)
+    internal static unsafe bj* SetAndRetrieveOption(bj* self, bj* other)
     {
         Option option;
         System.IntPtr handlePtr;
         GCHandle handle;
-        option = bco(other);
+        option = GetOption(other);
         handlePtr = new System.IntPtr(*(int*)self);
         handle = (GCHandle)handlePtr;
         handle.Target = option;
@@ -956,7 +956,7 @@ internal partial class Module1
     /// Takes a new handle on the value and overwrites the slot without freeing any handle already
     /// there. Use it only on an uninitialised slot.
     /// </summary>
-    internal static unsafe bj* axg(bj* self, Option value)
+    internal static unsafe bj* AllocOption(bj* self, Option value)
     {
         System.IntPtr handlePtr = (System.IntPtr)GCHandle.Alloc(value);
         *(int*)self = (int)handlePtr.ToPointer();
@@ -1188,12 +1188,12 @@ internal partial class Module1
 
     internal static unsafe void bdx(ec.CAssoc* self)
     {
-        axf((bj*)((nint)self + 4));
+        ReleaseOption((bj*)((nint)self + 4));
     }
 
     internal static unsafe void bdy(ec.CPair* self)
     {
-        axf((bj*)((nint)self + 4));
+        ReleaseOption((bj*)((nint)self + 4));
     }
 
     /// <summary>
@@ -1202,7 +1202,7 @@ internal partial class Module1
     internal static unsafe ec.CAssoc* bdz(ec.CAssoc* self, ElterixAction* key)
     {
         *(int*)self = (int)key;
-        axg((bj*)((nint)self + 4));
+        AllocOption((bj*)((nint)self + 4));
         return self;
     }
 
@@ -1218,7 +1218,7 @@ internal partial class Module1
     internal static unsafe ec.CPair* beb(ec.CPair* self, ElterixAction* keyval)
     {
         *(int*)self = (int)keyval;
-        axg((bj*)((nint)self + 4));
+        AllocOption((bj*)((nint)self + 4));
         return self;
     }
 
