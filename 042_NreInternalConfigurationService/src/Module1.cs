@@ -89,7 +89,7 @@ internal partial class Module1
     /// Lengths above int.MaxValue throw, because string takes an int length. With _count 0 the
     /// result is an empty string.
     /// </summary>
-    internal static unsafe string ayf(char* _src, uint _count)
+    internal static unsafe string CharsToString(char* _src, uint _count)
     {
         // Check parameters
 
@@ -100,9 +100,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The length is checked before the string is built, with the same INT_MAX limit as ayf.
+    /// The length is checked before the string is built, with the same INT_MAX limit as CharsToString.
     /// </summary>
-    internal static unsafe string ayg(ATL.ca* _from_obj)
+    internal static unsafe string CStringToString(ATL.ca* _from_obj)
     {
         uint length = (uint)cgy((ATL.dq*)_from_obj);
         char* chars = cgu((ATL.dq*)_from_obj);
@@ -149,7 +149,7 @@ internal partial class Module1
     /// Runs the destructor, then frees 96 bytes only when bit 1 of flags is set. This lets the same
     /// path serve in-place destruction.
     /// </summary>
-    internal static unsafe void* ayh(ElterixAutoProvisioningParams* self, uint flags)
+    internal static unsafe void* _scalar_deleting_destructor_(ElterixAutoProvisioningParams* self, uint flags)
     {
         cfe(self);
         if ((flags & 1) != 0)
@@ -188,25 +188,25 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Detaches the buffer and clears the holder, so the caller now owns the memory and ayq will no
+    /// Detaches the buffer and clears the holder, so the caller now owns the memory and FreeCharBuffer will no
     /// longer see it.
     /// </summary>
-    internal static unsafe sbyte* ayo(msclr.interop.details.dj* self)
+    internal static unsafe sbyte* DetachCharBuffer(msclr.interop.details.dj* self)
     {
         int buffer = *(int*)self;
         *(int*)self = 0;
         return (sbyte*)(void*)buffer;
     }
 
-    internal static unsafe sbyte* ayp(msclr.interop.details.dj* self)
+    internal static unsafe sbyte* GetCharBuffer(msclr.interop.details.dj* self)
     {
         return (sbyte*)(*(int*)self);
     }
 
     /// <summary>
-    /// Releases the buffer still held. After ayo has run, the stored pointer is 0.
+    /// Releases the buffer still held. After DetachCharBuffer has run, the stored pointer is 0.
     /// </summary>
-    internal static unsafe void ayq(msclr.interop.details.dj* self)
+    internal static unsafe void FreeCharBuffer(msclr.interop.details.dj* self)
     {
         cgt((void*)(*(int*)self));
     }
@@ -214,7 +214,7 @@ internal partial class Module1
     /// <summary>
     /// Stores the buffer from cdp without freeing any previous one.
     /// </summary>
-    internal static unsafe msclr.interop.details.dj* ayr(msclr.interop.details.dj* self, uint _size)
+    internal static unsafe msclr.interop.details.dj* AllocCharBuffer(msclr.interop.details.dj* self, uint _size)
     {
         int buffer = cdp(_size);
         *(int*)self = buffer;
@@ -225,7 +225,7 @@ internal partial class Module1
     /// True only when cdo returns 0, meaning the contents compare equal.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ays(ATL.ca* str1, ATL.ca* str2)
+    internal static unsafe bool StringsEqual(ATL.ca* str1, ATL.ca* str2)
     {
         int result = cdo(str1, cgu((ATL.dq*)str2));
         return (byte)((result == 0) ? 1 : 0) != 0;
@@ -373,7 +373,7 @@ internal partial class Module1
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
 
-    internal static unsafe void bah(di* self, CArchive* ar)
+    internal static unsafe void Serialize(di* self, CArchive* ar)
     {
         // Writes the int at offset 4 with bbm when the direction bit is clear. When it is set, bbl
         // reads into that same field.
@@ -387,7 +387,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void baj(dh* self, CArchive* ar)
+    internal static unsafe void Serialize(dh* self, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
@@ -399,7 +399,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void bal(dg* self, CArchive* ar)
+    internal static unsafe void Serialize(dg* self, CArchive* ar)
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
@@ -781,7 +781,7 @@ internal partial class Module1
         delete(p);
     }
 
-    internal static unsafe void bbt(CObject* self, CArchive* ar)
+    internal static unsafe void Serialize(CObject* self, CArchive* ar)
     {
     }
 
@@ -1272,12 +1272,12 @@ internal partial class Module1
 
     internal static unsafe string bej(ATL.ca* str)
     {
-        return ayg(str);
+        return CStringToString(str);
     }
 
     internal static unsafe string cnt(ATL.ca* str)
     {
-        return ayg(str);
+        return CStringToString(str);
     }
 
     /// <summary>
@@ -1342,7 +1342,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationMessage beo(Solbetia.Foundation.Configurator.ConfigurationServiceContract.ConfigurationResponse response, ATL.ca* errorMsg, Solbetia.Foundation.Configurator.ConfigurationServiceContract.MessageType msgType)
     {
-        System.String msgText = ayg(errorMsg);
+        System.String msgText = CStringToString(errorMsg);
         return beo(response, msgText, msgType);
     }
 
