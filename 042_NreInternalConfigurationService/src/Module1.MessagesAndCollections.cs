@@ -206,10 +206,10 @@ internal partial class Module1
         FreePlexChain(*(int*)((byte*)self + 20));
         *(int*)((byte*)self + 20) = 0;
     }
-    internal static unsafe void FreeNode(NodeList* self, NodeList.CNode* A_0)
+    internal static unsafe void FreeNode(NodeList* self, NodeList.CNode* node)
     {
-        *(int*)A_0 = *(int*)((byte*)self + 16);
-        *(int*)((byte*)self + 16) = (int)A_0;
+        *(int*)node = *(int*)((byte*)self + 16);
+        *(int*)((byte*)self + 16) = (int)node;
         *(int*)((byte*)self + 12) = *(int*)((byte*)self + 12) - 1;
         // When the last element goes, the whole list is reset and its node blocks are released.
         if (*(int*)((byte*)self + 12) == 0)
@@ -398,10 +398,10 @@ internal partial class Module1
         FreePlexChain(*(int*)((byte*)self + 20));
         *(int*)((byte*)self + 20) = 0;
     }
-    internal static unsafe void FreeNode(IntegerList* self, IntegerList.CNode* A_0)
+    internal static unsafe void FreeNode(IntegerList* self, IntegerList.CNode* node)
     {
-        *(int*)A_0 = *(int*)((byte*)self + 16);
-        *(int*)((byte*)self + 16) = (int)A_0;
+        *(int*)node = *(int*)((byte*)self + 16);
+        *(int*)((byte*)self + 16) = (int)node;
         *(int*)((byte*)self + 12) = *(int*)((byte*)self + 12) - 1;
         if (*(int*)((byte*)self + 12) == 0)
         {
