@@ -39,17 +39,17 @@ public partial class Application : IDisposable
 		{
 			// Every accessor that starts from the MFC main window returns null, false, zero or
 			// does nothing when that window does not exist yet.
-			CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-			if (ptr == null)
+			CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+			if (mainFrame == null)
 			{
 				return null;
 			}
-			GDrawing* ptr2 = drn(ptr);
-			if (ptr2 == null)
+			GDrawing* drawing = drn(mainFrame);
+			if (drawing == null)
 			{
 				return null;
 			}
-			return new Drawing((NXIBase*)(void*)ptr2);
+			return new Drawing((NXIBase*)(void*)drawing);
 		}
 	}
 
@@ -109,15 +109,15 @@ public partial class Application : IDisposable
 
 	public unsafe void InvalidateNavigator()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
-			CView* ptr2 = drl(ptr);
+			CView* activeView = drl(mainFrame);
 			// The navigator is only invalidated when the view passes the runtime class check, so
 			// another kind of view is left alone.
-			if (ptr2 != null && dsl((CObject*)(void*)ptr2, drk()) != 0)
+			if (activeView != null && dsl((CObject*)(void*)activeView, drk()) != 0)
 			{
-				drj((GView*)(void*)ptr2, 0, 1, 1);
+				drj((GView*)(void*)activeView, 0, 1, 1);
 			}
 		}
 	}
@@ -131,10 +131,10 @@ public partial class Application : IDisposable
 	{
 		get
 		{
-			NXIProject* ptr = dqp();
-			if (ptr != null)
+			NXIProject* nativeProject = dqp();
+			if (nativeProject != null)
 			{
-				return new Project(ptr);
+				return new Project(nativeProject);
 			}
 			return null;
 		}
@@ -209,14 +209,14 @@ public partial class Application : IDisposable
 		{
 			// Defaults to true when the application object is missing, so callers validate rather
 			// than skip.
-			bool flag = true;
-			GApp* ptr = *(GApp**)((nint)AfxGetModuleState() + 4);
-			if (0 != (nint)ptr)
+			bool interactive = true;
+			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
+			if (0 != (nint)app)
 			{
-				int num = ((dqw(ptr) != 0) ? 1 : 0);
-				flag = (byte)num != 0;
+				int num = ((dqw(app) != 0) ? 1 : 0);
+				interactive = (byte)num != 0;
 			}
-			return flag;
+			return interactive;
 		}
 	}
 
@@ -225,14 +225,14 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool flag = true;
-			GApp* ptr = *(GApp**)((nint)AfxGetModuleState() + 4);
-			if (0 != (nint)ptr)
+			bool forceValidation = true;
+			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
+			if (0 != (nint)app)
 			{
-				int num = ((dqx(ptr) != 0) ? 1 : 0);
-				flag = (byte)num != 0;
+				int num = ((dqx(app) != 0) ? 1 : 0);
+				forceValidation = (byte)num != 0;
 			}
-			return flag;
+			return forceValidation;
 		}
 	}
 
@@ -240,14 +240,14 @@ public partial class Application : IDisposable
 	{
 		get
 		{
-			CWnd* ptr = AfxGetMainWnd();
-			if (ptr == null)
+			CWnd* mainWnd = AfxGetMainWnd();
+			if (mainWnd == null)
 			{
 				return IntPtr.Zero;
 			}
 			// The window handle is read as a 32-bit value at offset 32 of the CWnd, which holds
 			// only for a 32-bit process.
-			IntPtr result = (IntPtr)(*(int*)((nint)ptr + 32));
+			IntPtr result = (IntPtr)(*(int*)((nint)mainWnd + 32));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -266,12 +266,12 @@ public partial class Application : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool StartMonitoring()
 	{
-		GApp* ptr = *(GApp**)((nint)AfxGetModuleState() + 4);
-		if (ptr == null)
+		GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
+		if (app == null)
 		{
 			return false;
 		}
-		bool result = dnt(ptr);
+		bool result = dnt(app);
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -280,12 +280,12 @@ public partial class Application : IDisposable
 	{
 		get
 		{
-			GApp* ptr = *(GApp**)((nint)AfxGetModuleState() + 4);
-			if (ptr == null)
+			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
+			if (app == null)
 			{
 				return 0;
 			}
-			int result = dns(ptr);
+			int result = dns(app);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -333,29 +333,29 @@ public partial class Application : IDisposable
 
 	public unsafe void ProtocolFilterClosed()
 	{
-		GUFilterBar* ptr = dqk();
-		if (ptr != null)
+		GUFilterBar* filterBar = dqk();
+		if (filterBar != null)
 		{
 			// The protocol filter is reached through offset 12 of the filter bar; either pointer
 			// being null makes this a no-op.
-			GUProtocolFilter* ptr2 = *(GUProtocolFilter**)((nint)ptr + 12);
-			if (ptr2 != null)
+			GUProtocolFilter* protocolFilter = *(GUProtocolFilter**)((nint)filterBar + 12);
+			if (protocolFilter != null)
 			{
-				dqg(ptr2);
+				dqg(protocolFilter);
 			}
 		}
 	}
 
 	public unsafe void ProtocolFilterRefreshView([MarshalAs(UnmanagedType.U1)] bool bVisible)
 	{
-		GUFilterBar* ptr = dqk();
-		if (ptr != null)
+		GUFilterBar* filterBar = dqk();
+		if (filterBar != null)
 		{
-			GUProtocolFilter* ptr2 = *(GUProtocolFilter**)((nint)ptr + 12);
-			if (ptr2 != null)
+			GUProtocolFilter* protocolFilter = *(GUProtocolFilter**)((nint)filterBar + 12);
+			if (protocolFilter != null)
 			{
 				int num = bVisible ? 1 : 0;
-				dqf(ptr2, num);
+				dqf(protocolFilter, num);
 			}
 		}
 	}
@@ -383,13 +383,13 @@ public partial class Application : IDisposable
 
 	public unsafe void UpdateMainWindow()
 	{
-		CWnd* ptr = AfxGetMainWnd();
-		if (ptr != null)
+		CWnd* mainWnd = AfxGetMainWnd();
+		if (mainWnd != null)
 		{
 			// Invalidates without erasing the background, then forces an immediate paint instead
 			// of waiting for WM_PAINT.
-			InvalidateRect(*(int*)((nint)ptr + 32), 0, 0);
-			UpdateWindow(*(int*)((nint)ptr + 32));
+			InvalidateRect(*(int*)((nint)mainWnd + 32), 0, 0);
+			UpdateWindow(*(int*)((nint)mainWnd + 32));
 		}
 	}
 
@@ -447,22 +447,22 @@ public partial class Application : IDisposable
 
 	public static unsafe void ResetPriceList()
 	{
-		NreRuleEngine* ptr = (NreRuleEngine*)(void*)dps();
-		if (ptr != null)
+		NreRuleEngine* ruleEngine = (NreRuleEngine*)(void*)dps();
+		if (ruleEngine != null)
 		{
-			dpr(ptr);
+			dpr(ruleEngine);
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe bool HasAdvisorOpen()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr == null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame == null)
 		{
 			return false;
 		}
-		int num = ((dpf(ptr, 0, -1) != 0) ? 1 : 0);
+		int num = ((dpf(mainFrame, 0, -1) != 0) ? 1 : 0);
 		return (byte)num != 0;
 	}
 
@@ -486,33 +486,33 @@ public partial class Application : IDisposable
 
 	public static unsafe void RunNAuxiliaryApp(string NAuxiliaryAppXML)
 	{
-		NativeHandle* ptr = null;
+		NativeHandle* handle = null;
 		NativeHandle* wParam = null;
-		CMainFrame* ptr2 = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr2 != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
 			// Allocates the 4-byte native handle; it is freed here only if building it throws,
 			// otherwise ownership passes with the posted message.
-			ptr = (NativeHandle*)@new(4u);
-			bool flag = false;
+			handle = (NativeHandle*)@new(4u);
+			bool constructed = false;
 			try
 			{
-				if (ptr != null)
+				if (handle != null)
 				{
-					wParam = chw(ptr, NAuxiliaryAppXML);
+					wParam = chw(handle, NAuxiliaryAppXML);
 				}
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					delete(ptr, 4u);
+					delete(handle, 4u);
 				}
 			}
 			// If the main window exists but allocation returned null, the message is still posted
 			// with a null wParam.
-			PostMessageW(*(int*)((nint)ptr2 + 32), 11056u, wParam, 0);
+			PostMessageW(*(int*)((nint)mainFrame + 32), 11056u, wParam, 0);
 		}
 	}
 
@@ -541,10 +541,10 @@ public partial class Application : IDisposable
 
 	public unsafe void ShowFindResults(int paneID)
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
-			doj(ptr, paneID);
+			doj(mainFrame, paneID);
 		}
 	}
 
@@ -589,38 +589,38 @@ public partial class Application : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe bool SetFreezePricesMode(FreezePricesMode freezePricesMode)
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
 			// An unrecognised mode does nothing but still reports true while the main window
 			// exists.
 			switch (freezePricesMode)
 			{
 			case FreezePricesMode.FREEZE_ALL:
-				dnw(ptr);
+				dnw(mainFrame);
 				break;
 			case FreezePricesMode.FREEZE_NEW:
-				dnv(ptr);
+				dnv(mainFrame);
 				break;
 			default:
 				if (freezePricesMode == FreezePricesMode.UNFREEZE)
 				{
-					dnu(ptr);
+					dnu(mainFrame);
 				}
 				break;
 			}
 		}
 		// The result reflects only whether the main window existed, not whether the mode changed.
-		return ptr != null;
+		return mainFrame != null;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool CloseFavorite(string favoriteFullPathName)
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		GProjectTree* ptr2 = ((ptr != null) ? dmz(ptr) : null);
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		GProjectTree* projectTree = ((mainFrame != null) ? dmz(mainFrame) : null);
 		GC.KeepAlive(this);
-		if (ptr2 == null)
+		if (projectTree == null)
 		{
 			return false;
 		}
@@ -656,29 +656,29 @@ public partial class Application : IDisposable
 
 	public static unsafe void DisableHelp([MarshalAs(UnmanagedType.U1)] bool disableOldHelp)
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
-			dsl((CObject*)(void*)ptr, dmh());
-			*(int*)((nint)ptr + 18188) = (disableOldHelp ? 1 : 0);
+			dsl((CObject*)(void*)mainFrame, dmh());
+			*(int*)((nint)mainFrame + 18188) = (disableOldHelp ? 1 : 0);
 		}
 	}
 
 	public static unsafe void ShowHideLibraryEOLDevices()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
-			dmg(ptr);
+			dmg(mainFrame);
 		}
 	}
 
 	public static unsafe void DrawingCountryFlagsChanged()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr != null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame != null)
 		{
-			dmf(ptr, 1);
+			dmf(mainFrame, 1);
 		}
 	}
 
@@ -690,12 +690,12 @@ public partial class Application : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe bool GetCCWOrderingSystemFlexFlagFromAppData()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		if (ptr == null)
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		if (mainFrame == null)
 		{
 			return false;
 		}
-		int num = ((dlt(ptr) != 0) ? 1 : 0);
+		int num = ((dlt(mainFrame) != 0) ? 1 : 0);
 		return (byte)num != 0;
 	}
 
@@ -762,10 +762,10 @@ public partial class Application : IDisposable
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
 		{
-			GApp* ptr = *(GApp**)((nint)AfxGetModuleState() + 4);
-			if (ptr != null)
+			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
+			if (app != null)
 			{
-				dlq(ptr, value ? 1 : 0);
+				dlq(app, value ? 1 : 0);
 			}
 		}
 	}
@@ -869,8 +869,8 @@ public partial class Application : IDisposable
 
 	private unsafe GProjectTree* GetFavoritesTree()
 	{
-		CMainFrame* ptr = (CMainFrame*)(void*)AfxGetMainWnd();
-		GProjectTree* result = ((ptr != null) ? dmz(ptr) : null);
+		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
+		GProjectTree* result = ((mainFrame != null) ? dmz(mainFrame) : null);
 		GC.KeepAlive(this);
 		return result;
 	}
