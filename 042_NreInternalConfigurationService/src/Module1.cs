@@ -667,13 +667,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe df.CAssoc* bbh(df.CAssoc* self, int key)
+    internal static unsafe df.CAssoc* ToPointer(df.CAssoc* self, int key)
     {
         *(int*)self = key;
         return self;
     }
 
-    internal static unsafe df.CPair* bbi(df.CPair* self, int keyval)
+    internal static unsafe df.CPair* ToPointer(df.CPair* self, int keyval)
     {
         *(int*)self = keyval;
         return self;
@@ -762,7 +762,7 @@ internal partial class Module1
         return (byte)((*(int*)pElement1 == *(int*)pElement2) ? 1 : 0);
     }
 
-    internal static unsafe CObject* bbp(CObject* self)
+    internal static unsafe CObject* ToPointer(CObject* self)
     {
         return self;
     }
@@ -1199,30 +1199,30 @@ internal partial class Module1
     /// <summary>
     /// Sets the key, then gives the value slot an empty GCHandle that bdx must free later.
     /// </summary>
-    internal static unsafe ec.CAssoc* bdz(ec.CAssoc* self, ElterixAction* key)
+    internal static unsafe ec.CAssoc* ToPointer(ec.CAssoc* self, ElterixAction* key)
     {
         *(int*)self = (int)key;
         AllocOption((bj*)((nint)self + 4));
         return self;
     }
 
-    internal static unsafe eb.CAssoc* bea(eb.CAssoc* self, ElterixDevice* key)
+    internal static unsafe eb.CAssoc* ToPointer(eb.CAssoc* self, ElterixDevice* key)
     {
         *(int*)self = (int)key;
         return self;
     }
 
     /// <summary>
-    /// Same as bdz, for the pair form. bdy releases the handle.
+    /// Same as ToPointer(ec.CAssoc*, ElterixAction*), for the pair form. bdy releases the handle.
     /// </summary>
-    internal static unsafe ec.CPair* beb(ec.CPair* self, ElterixAction* keyval)
+    internal static unsafe ec.CPair* ToPointer(ec.CPair* self, ElterixAction* keyval)
     {
         *(int*)self = (int)keyval;
         AllocOption((bj*)((nint)self + 4));
         return self;
     }
 
-    internal static unsafe eb.CPair* bec(eb.CPair* self, ElterixDevice* keyval)
+    internal static unsafe eb.CPair* ToPointer(eb.CPair* self, ElterixDevice* keyval)
     {
         *(int*)self = (int)keyval;
         return self;
@@ -1265,7 +1265,7 @@ internal partial class Module1
         return @new(nSize);
     }
 
-    internal static unsafe NreInternalConfigurationService.GeneralUtils* bei(NreInternalConfigurationService.GeneralUtils* self)
+    internal static unsafe NreInternalConfigurationService.GeneralUtils* ToPointer(NreInternalConfigurationService.GeneralUtils* self)
     {
         return self;
     }
