@@ -7,31 +7,31 @@ using System.Security.Permissions;
 using System.Diagnostics;
 using System.Threading;
 using ATL;
-using b;
-using ModuleLoadException = b.ModuleLoadException;
+using CrtImplementationDetails;
+using ModuleLoadException = CrtImplementationDetails.ModuleLoadException;
 
 internal partial class Module1
 {
 	[FixedAddressValueType]
-	internal static b.Progress vtablesInitProgress;
+	internal static CrtImplementationDetails.Progress vtablesInitProgress;
 
 	[FixedAddressValueType]
 	internal static int uninitialized;
 
 	[FixedAddressValueType]
-	internal static b.Progress nativeInitProgress;
+	internal static CrtImplementationDetails.Progress nativeInitProgress;
 
 	[FixedAddressValueType]
 	internal static int initialized;
 
 	[FixedAddressValueType]
-	internal static b.Progress perProcessInitProgress;
+	internal static CrtImplementationDetails.Progress perProcessInitProgress;
 
 	[FixedAddressValueType]
 	internal static bool isDefaultDomain;
 
 	[FixedAddressValueType]
-	internal static b.Progress perAppDomainInitProgress;
+	internal static CrtImplementationDetails.Progress perAppDomainInitProgress;
 
 	[FixedAddressValueType]
 	internal static unsafe delegate*<void>* __onexitend_app_domain;
@@ -67,7 +67,7 @@ internal partial class Module1
 	internal static unsafe partial IElterixRalnoTor* ConstructCloudConnectorBase(IElterixRalnoTor* self);
 
 	[SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial char* GetStringChars(au* str);
+	internal static unsafe partial char* GetStringChars(CSimpleStringT* str);
 
 	[SuppressUnmanagedCodeSecurity]
 	internal static unsafe partial void* @new(uint size);
@@ -103,10 +103,10 @@ internal partial class Module1
 	internal static unsafe partial IAtlStringMgr* AfxGetStringManager();
 
 	[SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial au* ConstructStringWithManager(au* self, IAtlStringMgr* manager);
+	internal static unsafe partial CSimpleStringT* ConstructStringWithManager(CSimpleStringT* self, IAtlStringMgr* manager);
 
 	[SuppressUnmanagedCodeSecurity]
-	internal static unsafe partial void DestroySimpleString(au* self);
+	internal static unsafe partial void DestroySimpleString(CSimpleStringT* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	internal static unsafe partial void DestroyString(am* self);
@@ -165,7 +165,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int CreateCloudConnector()
 	{
-		if (*(int*)ql == 0)
+		if (*(int*)cloudConnector == 0)
 		{
 			// 8 bytes hold the object: the native part at offset 0 and the handle slot at offset
 			// 4.
@@ -176,7 +176,7 @@ internal partial class Module1
 			{
 				if (ptr != null)
 				{
-					result = qq(ptr);
+					result = ConstructCloudConnector(ptr);
 					flag = true;
 				}
 				else
@@ -194,7 +194,7 @@ internal partial class Module1
 					delete(ptr, 8u);
 				}
 			}
-			*(int*)ql = (int)result;
+			*(int*)cloudConnector = (int)result;
 		}
 		return 1;
 	}
@@ -207,11 +207,11 @@ internal partial class Module1
 		ElterixRalnoTorImpl* ptr = (ElterixRalnoTorImpl*)((nint)s + 4);
 		// A handle with no target means no managed API has been attached, so the call returns
 		// false instead of throwing.
-		if (CloudApiTarget((an*)ptr) != null)
+		if (CloudApiTarget((CloudApiRoot*)ptr) != null)
 		{
 			// The native string is copied into a managed string before the call, so the managed
 			// side never holds the native buffer.
-			return GetCloudApi((an*)ptr).Upload(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetCloudApi((CloudApiRoot*)ptr).Upload(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -220,15 +220,15 @@ internal partial class Module1
 	internal static unsafe bool CloudUploadSettings(ElterixRalnoTorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixRalnoTorImpl* ptr = (ElterixRalnoTorImpl*)((nint)s + 4);
-		if (CloudApiTarget((an*)ptr) != null)
+		if (CloudApiTarget((CloudApiRoot*)ptr) != null)
 		{
-			return GetCloudApi((an*)ptr).UploadSettings(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetCloudApi((CloudApiRoot*)ptr).UploadSettings(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.ecm.IDXRalnoTorAPI GetCloudApi(an* s)
+	internal static unsafe ZenneLia.desktop.ecm.IDXRalnoTorAPI GetCloudApi(CloudApiRoot* s)
 	{
 		// The slot stores a GCHandle as a raw pointer. The slot must hold a live handle, since
 		// casting a freed or null value here fails.
@@ -238,7 +238,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.ecm.IDXRalnoTorAPI CloudApiTarget(an* s)
+	internal static unsafe ZenneLia.desktop.ecm.IDXRalnoTorAPI CloudApiTarget(CloudApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -247,7 +247,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe an* SetCloudApi(an* s, ZenneLia.desktop.ecm.IDXRalnoTorAPI t)
+	internal static unsafe CloudApiRoot* SetCloudApi(CloudApiRoot* s, ZenneLia.desktop.ecm.IDXRalnoTorAPI t)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -259,7 +259,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeCloudApi(an* s)
+	internal static unsafe void FreeCloudApi(CloudApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -270,7 +270,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe an* AllocCloudApi(an* s)
+	internal static unsafe CloudApiRoot* AllocCloudApi(CloudApiRoot* s)
 	{
 		// The handle starts empty. Callers check the target for null before use, so an unset API
 		// makes the calls return false.
@@ -281,7 +281,7 @@ internal partial class Module1
 
 	internal static unsafe int CreateQuoteXpertConnector()
 	{
-		if (*(int*)qm == 0)
+		if (*(int*)quoteXpertConnector == 0)
 		{
 			ElterixQuoteXpertConnectorImpl* ptr = (ElterixQuoteXpertConnectorImpl*)@new(8u);
 			bool flag = false;
@@ -290,7 +290,7 @@ internal partial class Module1
 			{
 				if (ptr != null)
 				{
-					result = rb(ptr);
+					result = ConstructQuoteXpertConnector(ptr);
 					flag = true;
 				}
 				else
@@ -306,7 +306,7 @@ internal partial class Module1
 					delete(ptr, 8u);
 				}
 			}
-			*(int*)qm = (int)result;
+			*(int*)quoteXpertConnector = (int)result;
 		}
 		return 1;
 	}
@@ -315,9 +315,9 @@ internal partial class Module1
 	internal static unsafe bool QuoteXpertLogin(ElterixQuoteXpertConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixQuoteXpertConnectorImpl* ptr = (ElterixQuoteXpertConnectorImpl*)((nint)s + 4);
-		if (QuoteXpertApiTarget((av*)ptr) != null)
+		if (QuoteXpertApiTarget((QuoteXpertApiRoot*)ptr) != null)
 		{
-			return GetQuoteXpertApi((av*)ptr).Login(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetQuoteXpertApi((QuoteXpertApiRoot*)ptr).Login(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -326,9 +326,9 @@ internal partial class Module1
 	internal static unsafe bool QuoteXpertShowDetails(ElterixQuoteXpertConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixQuoteXpertConnectorImpl* ptr = (ElterixQuoteXpertConnectorImpl*)((nint)s + 4);
-		if (QuoteXpertApiTarget((av*)ptr) != null)
+		if (QuoteXpertApiTarget((QuoteXpertApiRoot*)ptr) != null)
 		{
-			return GetQuoteXpertApi((av*)ptr).ShowDetails(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetQuoteXpertApi((QuoteXpertApiRoot*)ptr).ShowDetails(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -337,15 +337,15 @@ internal partial class Module1
 	internal static unsafe bool QuoteXpertSynchronize(ElterixQuoteXpertConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixQuoteXpertConnectorImpl* ptr = (ElterixQuoteXpertConnectorImpl*)((nint)s + 4);
-		if (QuoteXpertApiTarget((av*)ptr) != null)
+		if (QuoteXpertApiTarget((QuoteXpertApiRoot*)ptr) != null)
 		{
-			return GetQuoteXpertApi((av*)ptr).Synchronize(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetQuoteXpertApi((QuoteXpertApiRoot*)ptr).Synchronize(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI GetQuoteXpertApi(av* s)
+	internal static unsafe ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI GetQuoteXpertApi(QuoteXpertApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -353,7 +353,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI QuoteXpertApiTarget(av* s)
+	internal static unsafe ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI QuoteXpertApiTarget(QuoteXpertApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -362,7 +362,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe av* SetQuoteXpertApi(av* s, ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI t)
+	internal static unsafe QuoteXpertApiRoot* SetQuoteXpertApi(QuoteXpertApiRoot* s, ZenneLia.desktop.crm.IDXQuoteXpertConnectorAPI t)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -372,7 +372,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeQuoteXpertApi(av* s)
+	internal static unsafe void FreeQuoteXpertApi(QuoteXpertApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -382,7 +382,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe av* AllocQuoteXpertApi(av* s)
+	internal static unsafe QuoteXpertApiRoot* AllocQuoteXpertApi(QuoteXpertApiRoot* s)
 	{
 		IntPtr val = (IntPtr)GCHandle.Alloc(null);
 		*(void**)s = val.ToPointer();
@@ -391,7 +391,7 @@ internal partial class Module1
 
 	internal static unsafe int CreateSalesforceConnector()
 	{
-		if (*(int*)qn == 0)
+		if (*(int*)salesforceConnector == 0)
 		{
 			ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)@new(8u);
 			bool flag = false;
@@ -400,7 +400,7 @@ internal partial class Module1
 			{
 				if (ptr != null)
 				{
-					result = rp(ptr);
+					result = ConstructSalesforceConnector(ptr);
 					flag = true;
 				}
 				else
@@ -416,7 +416,7 @@ internal partial class Module1
 					delete(ptr, 8u);
 				}
 			}
-			*(int*)qn = (int)result;
+			*(int*)salesforceConnector = (int)result;
 		}
 		return 1;
 	}
@@ -425,9 +425,9 @@ internal partial class Module1
 	internal static unsafe bool SalesforceLogin(ElterixSalesforceConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).Login(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).Login(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -436,9 +436,9 @@ internal partial class Module1
 	internal static unsafe bool SalesforceShowDetails(ElterixSalesforceConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).ShowDetails(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).ShowDetails(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -447,9 +447,9 @@ internal partial class Module1
 	internal static unsafe bool SalesforceSynchronize(ElterixSalesforceConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).Synchronize(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).Synchronize(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -458,9 +458,9 @@ internal partial class Module1
 	internal static unsafe bool SalesforceCustomize(ElterixSalesforceConnectorImpl* s, int projectId, am* crmXmlPath, int mainWindowHandle)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).Customize(projectId, new string(GetStringChars((au*)crmXmlPath)), mainWindowHandle);
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).Customize(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -469,9 +469,9 @@ internal partial class Module1
 	internal static unsafe bool SalesforceGenerateDefaultXml(ElterixSalesforceConnectorImpl* s, am* sfFilePath)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).GenerateDefaultXml(new string(GetStringChars((au*)sfFilePath)));
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).GenerateDefaultXml(new string(GetStringChars((CSimpleStringT*)sfFilePath)));
 		}
 		return false;
 	}
@@ -480,15 +480,15 @@ internal partial class Module1
 	internal static unsafe bool SalesforceUpgradeXml(ElterixSalesforceConnectorImpl* s, int projectId, am* crmXmlPath)
 	{
 		ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)((nint)s + 4);
-		if (SalesforceApiTarget((ax*)ptr) != null)
+		if (SalesforceApiTarget((SalesforceApiRoot*)ptr) != null)
 		{
-			return GetSalesforceApi((ax*)ptr).UpgradeXml(projectId, new string(GetStringChars((au*)crmXmlPath)));
+			return GetSalesforceApi((SalesforceApiRoot*)ptr).UpgradeXml(projectId, new string(GetStringChars((CSimpleStringT*)crmXmlPath)));
 		}
 		return false;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.crm.IDXSalesforceConnectorAPI GetSalesforceApi(ax* s)
+	internal static unsafe ZenneLia.desktop.crm.IDXSalesforceConnectorAPI GetSalesforceApi(SalesforceApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -496,7 +496,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.crm.IDXSalesforceConnectorAPI SalesforceApiTarget(ax* s)
+	internal static unsafe ZenneLia.desktop.crm.IDXSalesforceConnectorAPI SalesforceApiTarget(SalesforceApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -505,7 +505,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ax* SetSalesforceApi(ax* s, ZenneLia.desktop.crm.IDXSalesforceConnectorAPI t)
+	internal static unsafe SalesforceApiRoot* SetSalesforceApi(SalesforceApiRoot* s, ZenneLia.desktop.crm.IDXSalesforceConnectorAPI t)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -515,7 +515,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeSalesforceApi(ax* s)
+	internal static unsafe void FreeSalesforceApi(SalesforceApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -525,7 +525,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ax* AllocSalesforceApi(ax* s)
+	internal static unsafe SalesforceApiRoot* AllocSalesforceApi(SalesforceApiRoot* s)
 	{
 		IntPtr val = (IntPtr)GCHandle.Alloc(null);
 		*(void**)s = val.ToPointer();
@@ -534,7 +534,7 @@ internal partial class Module1
 
 	internal static unsafe int CreateSharePointConnector()
 	{
-		if (*(int*)qo == 0)
+		if (*(int*)sharePointConnector == 0)
 		{
 			ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)@new(8u);
 			bool flag = false;
@@ -543,7 +543,7 @@ internal partial class Module1
 			{
 				if (ptr != null)
 				{
-					result = sg(ptr);
+					result = ConstructSharePointConnector(ptr);
 					flag = true;
 				}
 				else
@@ -559,7 +559,7 @@ internal partial class Module1
 					delete(ptr, 8u);
 				}
 			}
-			*(int*)qo = (int)result;
+			*(int*)sharePointConnector = (int)result;
 		}
 		return 1;
 	}
@@ -568,9 +568,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointLogin(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).Login(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).Login(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -580,9 +580,9 @@ internal partial class Module1
 	{
 		// The offset is computed inline here, but it points to the same 4-byte slot used by the
 		// other SharePoint calls.
-		if (SharePointApiTarget((ay*)((nint)s + 4)) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)((nint)s + 4)) != null)
 		{
-			return GetSharePointApi((ay*)((nint)s + 4)).Publish(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle, forceMode, preventCheckOutAfterPublish);
+			return GetSharePointApi((SharePointApiRoot*)((nint)s + 4)).Publish(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle, forceMode, preventCheckOutAfterPublish);
 		}
 		return false;
 	}
@@ -591,9 +591,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointCheckOut(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).CheckOut(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).CheckOut(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -602,9 +602,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointDiscardCheckOut(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).DiscardCheckOut(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).DiscardCheckOut(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -613,9 +613,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointCheckIn(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).CheckIn(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).CheckIn(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -624,9 +624,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointSettings(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).Settings(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).Settings(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -635,9 +635,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointVersionHistory(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath, int mainWindowHandle)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).VersionHistory(projectId, new string(GetStringChars((au*)ecmXmlPath)), mainWindowHandle);
+			return GetSharePointApi((SharePointApiRoot*)ptr).VersionHistory(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)), mainWindowHandle);
 		}
 		return false;
 	}
@@ -646,9 +646,9 @@ internal partial class Module1
 	internal static unsafe bool SharePointUpgradeXml(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).UpgradeXml(projectId, new string(GetStringChars((au*)ecmXmlPath)));
+			return GetSharePointApi((SharePointApiRoot*)ptr).UpgradeXml(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)));
 		}
 		return false;
 	}
@@ -657,15 +657,15 @@ internal partial class Module1
 	internal static unsafe bool SharePointSetEditLocallyMode(ElterixSharePointConnectorImpl* s, int projectId, am* ecmXmlPath)
 	{
 		ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)((nint)s + 4);
-		if (SharePointApiTarget((ay*)ptr) != null)
+		if (SharePointApiTarget((SharePointApiRoot*)ptr) != null)
 		{
-			return GetSharePointApi((ay*)ptr).SetEditLocallyMode(projectId, new string(GetStringChars((au*)ecmXmlPath)));
+			return GetSharePointApi((SharePointApiRoot*)ptr).SetEditLocallyMode(projectId, new string(GetStringChars((CSimpleStringT*)ecmXmlPath)));
 		}
 		return false;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.ecm.IDXSharePointConnectorAPI GetSharePointApi(ay* s)
+	internal static unsafe ZenneLia.desktop.ecm.IDXSharePointConnectorAPI GetSharePointApi(SharePointApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -673,7 +673,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ZenneLia.desktop.ecm.IDXSharePointConnectorAPI SharePointApiTarget(ay* s)
+	internal static unsafe ZenneLia.desktop.ecm.IDXSharePointConnectorAPI SharePointApiTarget(SharePointApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -682,7 +682,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ay* SetSharePointApi(ay* s, ZenneLia.desktop.ecm.IDXSharePointConnectorAPI t)
+	internal static unsafe SharePointApiRoot* SetSharePointApi(SharePointApiRoot* s, ZenneLia.desktop.ecm.IDXSharePointConnectorAPI t)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -692,7 +692,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeSharePointApi(ay* s)
+	internal static unsafe void FreeSharePointApi(SharePointApiRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -702,7 +702,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ay* AllocSharePointApi(ay* s)
+	internal static unsafe SharePointApiRoot* AllocSharePointApi(SharePointApiRoot* s)
 	{
 		IntPtr val = (IntPtr)GCHandle.Alloc(null);
 		*(void**)s = val.ToPointer();
@@ -991,7 +991,7 @@ internal partial class Module1
 		// Native init is needed only when one of the two module states is set and its matching
 		// flag is still clear. For the second state, native startup must also not have started
 		// yet.
-		if ((we() && !po) || (wf() && !pv && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started))
+		if ((HasPerProcessInitialization() && !perProcessInitialized) || (HasNativeInitialization() && !nativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started))
 		{
 			num = 1;
 		}
@@ -1005,7 +1005,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsModuleFlagSet()
 	{
-		return pm;
+		return moduleFlag;
 	}
 
 	internal static void ResetInitialized()
@@ -1046,15 +1046,15 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* s)
 	{
-		SetErrorMessage((ho*)s, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		wi();
+		SetErrorMessage((ErrorMessageRoot*)s, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomain();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe void InitializeUninitializer(LanguageSupport* s)
 	{
-		SetErrorMessage((ho*)s, "The C++ module failed to load during registration for the unload events.\n");
+		SetErrorMessage((ErrorMessageRoot*)s, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -1070,14 +1070,14 @@ internal partial class Module1
 		// Exit callbacks run first. The C runtime is shut down with _cexit only if this module
 		// marked it as started, and the startup state is reset so a later load can start it again.
 		_exit_callback();
-		po = false;
-		if (ps)
+		perProcessInitialized = false;
+		if (nativeStartedByModule)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_not_started;
-			ps = false;
+			nativeStartedByModule = false;
 		}
-		pv = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -1092,11 +1092,11 @@ internal partial class Module1
 		{
 			// The counter is decremented before the app exit callbacks run. The final step runs
 			// only when this was the last reference.
-			bool flag = Interlocked.Decrement(ref pp) == 0;
+			bool flag = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
 			if ((byte)(flag ? 1 : 0) != 0)
 			{
-				wz();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -1108,11 +1108,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref pp) == 0;
+			bool flag = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
 			if (flag)
 			{
-				wz();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception ex)
@@ -1130,14 +1130,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* s)
 	{
-		AllocErrorMessage((ho*)s);
+		AllocErrorMessage((ErrorMessageRoot*)s);
 		return s;
 	}
 
 	[SecurityCritical]
 	internal static unsafe void DestroyLanguageSupport(LanguageSupport* s)
 	{
-		FreeErrorMessage((ho*)s);
+		FreeErrorMessage((ErrorMessageRoot*)s);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -1151,7 +1151,7 @@ internal partial class Module1
 		{
 			// Each init stage overwrites this message, so a load failure reports the last stage
 			// that was reached.
-			SetErrorMessage((ho*)s, "The C++ module failed to load.\n");
+			SetErrorMessage((ErrorMessageRoot*)s, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -1161,10 +1161,10 @@ internal partial class Module1
 				// The increment sits inside a constrained finally block, so a thread abort cannot
 				// split it from setting the flag. Cleanup then undoes exactly the increments that
 				// happened.
-				Interlocked.Increment(ref pp);
+				Interlocked.Increment(ref domainCount);
 				flag = true;
 			}
-			ww(s);
+			InitializeLanguageSupport(s);
 		}
 		catch (Exception innerException)
 		{
@@ -1174,7 +1174,7 @@ internal partial class Module1
 			{
 				Cleanup(s, innerException);
 			}
-			ThrowModuleLoadException(GetErrorMessage((ho*)s), innerException);
+			ThrowModuleLoadException(GetErrorMessage((ErrorMessageRoot*)s), innerException);
 		}
 		catch
 		{
@@ -1182,12 +1182,12 @@ internal partial class Module1
 			{
 				Cleanup(s, null);
 			}
-			ThrowModuleLoadException(GetErrorMessage((ho*)s), null);
+			ThrowModuleLoadException(GetErrorMessage((ErrorMessageRoot*)s), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe string GetErrorMessage(ho* s)
+	internal static unsafe string GetErrorMessage(ErrorMessageRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -1196,7 +1196,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ho* SetErrorMessage(ho* s, string t)
+	internal static unsafe ErrorMessageRoot* SetErrorMessage(ErrorMessageRoot* s, string t)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -1206,7 +1206,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeErrorMessage(ho* s)
+	internal static unsafe void FreeErrorMessage(ErrorMessageRoot* s)
 	{
 		nint val = new IntPtr(*(void**)s);
 		GCHandle gCHandle = (GCHandle)val;
@@ -1216,7 +1216,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ho* AllocErrorMessage(ho* s)
+	internal static unsafe ErrorMessageRoot* AllocErrorMessage(ErrorMessageRoot* s)
 	{
 		IntPtr val = (IntPtr)GCHandle.Alloc(null);
 		*(void**)s = val.ToPointer();
@@ -1270,7 +1270,7 @@ internal partial class Module1
 	internal static unsafe void SetLockObject(object value)
 	{
 		lockHandle = null;
-		xm(value);
+		StoreLockObject(value);
 	}
 
 	[SecurityCritical]
@@ -1279,7 +1279,7 @@ internal partial class Module1
 	internal static bool IsLockCreated()
 	{
 		int num;
-		if (xn() == null)
+		if (GetLockObject() == null)
 		{
 			num = 0;
 		}
@@ -1312,7 +1312,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			xo();
+			ReleaseLockObject();
 		}
 	}
 
@@ -1320,14 +1320,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(xn());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(xn());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
@@ -1463,9 +1463,9 @@ internal partial class Module1
 			// 128 bytes give 32 four-byte slots, which matches the size of 32 set below. Begin and
 			// end start equal, so the list starts empty.
 			IntPtr val = Marshal.AllocHGlobal(128);
-			qf = (delegate*<void>*)EncodePointer(val.ToPointer());
-			qj = qf;
-			qg = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(val.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		return result;

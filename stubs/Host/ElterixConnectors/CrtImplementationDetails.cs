@@ -1,10 +1,10 @@
 // Stands in for the C++/CLI runtime support every mixed assembly carries (<CrtImplementationDetails>,
-// decompiled as namespace b): module start-up state, load exceptions and the unload handlers.
+// here namespace CrtImplementationDetails): module start-up state, load exceptions and the unload handlers.
 // Compiled into 150 (ElterixConnectors).
 using System;
 using System.Collections;
 
-namespace b
+namespace CrtImplementationDetails
 {
     internal enum Progress
     {

@@ -13,10 +13,10 @@ using System.Reflection;
 
 internal static unsafe class HostConnectors
 {
-    private static ElterixRalnoTorImpl* Cloud { get { Module1.CreateCloudConnector(); return (ElterixRalnoTorImpl*)(nint)(*(int*)Module1.ql); } }
-    private static ElterixQuoteXpertConnectorImpl* QuoteXpert { get { Module1.CreateQuoteXpertConnector(); return (ElterixQuoteXpertConnectorImpl*)(nint)(*(int*)Module1.qm); } }
-    private static ElterixSalesforceConnectorImpl* Salesforce { get { Module1.CreateSalesforceConnector(); return (ElterixSalesforceConnectorImpl*)(nint)(*(int*)Module1.qn); } }
-    private static ElterixSharePointConnectorImpl* SharePoint { get { Module1.CreateSharePointConnector(); return (ElterixSharePointConnectorImpl*)(nint)(*(int*)Module1.qo); } }
+    private static ElterixRalnoTorImpl* Cloud { get { Module1.CreateCloudConnector(); return (ElterixRalnoTorImpl*)(nint)(*(int*)Module1.cloudConnector); } }
+    private static ElterixQuoteXpertConnectorImpl* QuoteXpert { get { Module1.CreateQuoteXpertConnector(); return (ElterixQuoteXpertConnectorImpl*)(nint)(*(int*)Module1.quoteXpertConnector); } }
+    private static ElterixSalesforceConnectorImpl* Salesforce { get { Module1.CreateSalesforceConnector(); return (ElterixSalesforceConnectorImpl*)(nint)(*(int*)Module1.salesforceConnector); } }
+    private static ElterixSharePointConnectorImpl* SharePoint { get { Module1.CreateSharePointConnector(); return (ElterixSharePointConnectorImpl*)(nint)(*(int*)Module1.sharePointConnector); } }
 
     // The host's main frame window: each entry gets its handle, and the connectors make it the owner of
     // their message boxes (Mono takes no window of handle 0 as an owner).
@@ -42,13 +42,13 @@ internal static unsafe class HostConnectors
     internal static bool SalesforceLink(int projectId, string xml, string objectTypeName)
     {
         bool result;
-        return Module1.GetSalesforceApi((ax*)((nint)Salesforce + 4)).Link(projectId, xml, objectTypeName, out result, MainWindow) && result;
+        return Module1.GetSalesforceApi((SalesforceApiRoot*)((nint)Salesforce + 4)).Link(projectId, xml, objectTypeName, out result, MainWindow) && result;
     }
 
     internal static bool SalesforceDetach(int projectId, string xml)
     {
         bool result;
-        return Module1.GetSalesforceApi((ax*)((nint)Salesforce + 4)).Detach(projectId, xml, out result, MainWindow) && result;
+        return Module1.GetSalesforceApi((SalesforceApiRoot*)((nint)Salesforce + 4)).Detach(projectId, xml, out result, MainWindow) && result;
     }
 
     internal static bool SharePointLogin(int projectId, string xml) { return Module1.SharePointLogin(SharePoint, projectId, Path(xml), MainWindow); }

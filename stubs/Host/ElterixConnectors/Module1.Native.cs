@@ -15,40 +15,40 @@ internal partial class Module1
 {
     // ---- the host's connector objects, created once each (CreateCloudConnector, ...)
 
-    internal static unsafe void* ql = NativeHeap.Alloc(4);
-    internal static unsafe void* qm = NativeHeap.Alloc(4);
-    internal static unsafe void* qn = NativeHeap.Alloc(4);
-    internal static unsafe void* qo = NativeHeap.Alloc(4);
+    internal static unsafe void* cloudConnector = NativeHeap.Alloc(4);
+    internal static unsafe void* quoteXpertConnector = NativeHeap.Alloc(4);
+    internal static unsafe void* salesforceConnector = NativeHeap.Alloc(4);
+    internal static unsafe void* sharePointConnector = NativeHeap.Alloc(4);
 
     /// <summary>ElterixRalnoTorImpl constructor: the cloud connector holds DxDravoVexApplication.</summary>
-    internal static unsafe ElterixRalnoTorImpl* qq(ElterixRalnoTorImpl* self)
+    internal static unsafe ElterixRalnoTorImpl* ConstructCloudConnector(ElterixRalnoTorImpl* self)
     {
         ConstructCloudConnectorBase((IElterixRalnoTor*)self);
-        SetCloudApi(AllocCloudApi((an*)((nint)self + 4)), DxDravoVexApplication.Instance);
+        SetCloudApi(AllocCloudApi((CloudApiRoot*)((nint)self + 4)), DxDravoVexApplication.Instance);
         return self;
     }
 
     /// <summary>ElterixQuoteXpertConnectorImpl constructor: it holds DxQuoteXpertApplication.</summary>
-    internal static unsafe ElterixQuoteXpertConnectorImpl* rb(ElterixQuoteXpertConnectorImpl* self)
+    internal static unsafe ElterixQuoteXpertConnectorImpl* ConstructQuoteXpertConnector(ElterixQuoteXpertConnectorImpl* self)
     {
         ConstructQuoteXpertConnectorBase((IElterixQuoteXpertConnector*)self);
-        SetQuoteXpertApi(AllocQuoteXpertApi((av*)((nint)self + 4)), DxQuoteXpertApplication.Instance);
+        SetQuoteXpertApi(AllocQuoteXpertApi((QuoteXpertApiRoot*)((nint)self + 4)), DxQuoteXpertApplication.Instance);
         return self;
     }
 
     /// <summary>ElterixSalesforceConnectorImpl constructor: it holds DxSfdcApplication.</summary>
-    internal static unsafe ElterixSalesforceConnectorImpl* rp(ElterixSalesforceConnectorImpl* self)
+    internal static unsafe ElterixSalesforceConnectorImpl* ConstructSalesforceConnector(ElterixSalesforceConnectorImpl* self)
     {
         ConstructSalesforceConnectorBase((IElterixSalesforceConnector*)self);
-        SetSalesforceApi(AllocSalesforceApi((ax*)((nint)self + 4)), DxSfdcApplication.Instance);
+        SetSalesforceApi(AllocSalesforceApi((SalesforceApiRoot*)((nint)self + 4)), DxSfdcApplication.Instance);
         return self;
     }
 
     /// <summary>ElterixSharePointConnectorImpl constructor: it holds DxSharePointApplication.</summary>
-    internal static unsafe ElterixSharePointConnectorImpl* sg(ElterixSharePointConnectorImpl* self)
+    internal static unsafe ElterixSharePointConnectorImpl* ConstructSharePointConnector(ElterixSharePointConnectorImpl* self)
     {
         ConstructSharePointConnectorBase((IElterixSharePointConnector*)self);
-        SetSharePointApi(AllocSharePointApi((ay*)((nint)self + 4)), DxSharePointApplication.Instance);
+        SetSharePointApi(AllocSharePointApi((SharePointApiRoot*)((nint)self + 4)), DxSharePointApplication.Instance);
         return self;
     }
 
@@ -70,13 +70,13 @@ internal partial class Module1
 
     // ---- ATL strings: a CString slot holds the handle of a host string
 
-    internal static unsafe partial char* GetStringChars(au* str) { return NativeHeap.Chars(str->Handle); }
+    internal static unsafe partial char* GetStringChars(CSimpleStringT* str) { return NativeHeap.Chars(str->Handle); }
     internal static unsafe partial am* ConstructString(am* self, char* text) { self->Handle = NativeHeap.NewString(new string(text)); return self; }
     internal static unsafe partial am* ConstructString(am* self, am* source) { self->Handle = source->Handle; return self; }
     internal static unsafe partial am* ConstructEmptyString(am* self) { self->Handle = 0; return self; }
-    internal static unsafe partial au* ConstructStringWithManager(au* self, IAtlStringMgr* manager) { self->Handle = 0; return self; }
+    internal static unsafe partial CSimpleStringT* ConstructStringWithManager(CSimpleStringT* self, IAtlStringMgr* manager) { self->Handle = 0; return self; }
     internal static unsafe partial void DestroyString(am* self) { }
-    internal static unsafe partial void DestroySimpleString(au* self) { }
+    internal static unsafe partial void DestroySimpleString(CSimpleStringT* self) { }
     internal static unsafe partial IAtlStringMgr* AfxGetStringManager() { return null; }
 
     /// <summary>A native CString holding text, as the host passes paths to the connector objects.</summary>
@@ -131,22 +131,22 @@ internal partial class Module1
 
     // ---- module start-up and shut-down (C++/CLI runtime): the host loaded the module, its C runtime runs
 
-    internal static int pp;
-    internal static bool pm, po, ps, pv;
-    internal static unsafe delegate*<void>* qf, qj;
-    internal static uint qg;
+    internal static int domainCount;
+    internal static bool moduleFlag, perProcessInitialized, nativeStartedByModule, nativeInitialized;
+    internal static unsafe delegate*<void>* __onexitbegin_m, __onexitend_m;
+    internal static uint __exit_list_size;
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_initialized;
     private static object lockObject;
 
-    internal static bool we() { return true; }
-    internal static bool wf() { return true; }
-    internal static void wi() { }
-    internal static unsafe void ww(b.LanguageSupport* s) { initialized = 1; }
-    internal static void wz() { }
-    internal static void xm(object value) { lockObject = value; }
-    internal static object xn() { return lockObject; }
-    internal static void xo() { lockObject = null; }
+    internal static bool HasPerProcessInitialization() { return true; }
+    internal static bool HasNativeInitialization() { return true; }
+    internal static void InitializeDefaultDomain() { }
+    internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* s) { initialized = 1; }
+    internal static void UninitializeDefaultDomain() { }
+    internal static void StoreLockObject(object value) { lockObject = value; }
+    internal static object GetLockObject() { return lockObject; }
+    internal static void ReleaseLockObject() { lockObject = null; }
     internal static partial void _cexit() { }
     internal static partial void __security_init_cookie() { }
     internal static unsafe partial void* _getFiberPtrId() { return (void*)Thread.CurrentThread.ManagedThreadId; }

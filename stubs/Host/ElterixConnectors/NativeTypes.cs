@@ -5,14 +5,14 @@
 using System;
 
 /// <summary>A gcroot slot holding the handle of the managed connector API (or of a message).</summary>
-internal struct an { internal IntPtr Handle; }
-internal struct av { internal IntPtr Handle; }
-internal struct ax { internal IntPtr Handle; }
-internal struct ay { internal IntPtr Handle; }
-internal struct ho { internal IntPtr Handle; }
+internal struct CloudApiRoot { internal IntPtr Handle; }
+internal struct QuoteXpertApiRoot { internal IntPtr Handle; }
+internal struct SalesforceApiRoot { internal IntPtr Handle; }
+internal struct SharePointApiRoot { internal IntPtr Handle; }
+internal struct ErrorMessageRoot { internal IntPtr Handle; }
 
 /// <summary>ATL CSimpleStringT: the same slot as CString (ATL.am), the handle of a host string.</summary>
-internal struct au { internal int Handle; }
+internal struct CSimpleStringT { internal int Handle; }
 
 /// <summary>The host's abstract connector interfaces: their vtable pointer.</summary>
 internal struct IElterixRalnoTor { internal int VTable; }
@@ -21,10 +21,10 @@ internal struct IElterixSalesforceConnector { internal int VTable; }
 internal struct IElterixSharePointConnector { internal int VTable; }
 
 /// <summary>The host's connector objects: the interface at +0, the API slot at +4.</summary>
-internal struct ElterixRalnoTorImpl { internal IElterixRalnoTor Base; internal an Api; }
-internal struct ElterixQuoteXpertConnectorImpl { internal IElterixQuoteXpertConnector Base; internal av Api; }
-internal struct ElterixSalesforceConnectorImpl { internal IElterixSalesforceConnector Base; internal ax Api; }
-internal struct ElterixSharePointConnectorImpl { internal IElterixSharePointConnector Base; internal ay Api; }
+internal struct ElterixRalnoTorImpl { internal IElterixRalnoTor Base; internal CloudApiRoot Api; }
+internal struct ElterixQuoteXpertConnectorImpl { internal IElterixQuoteXpertConnector Base; internal QuoteXpertApiRoot Api; }
+internal struct ElterixSalesforceConnectorImpl { internal IElterixSalesforceConnector Base; internal SalesforceApiRoot Api; }
+internal struct ElterixSharePointConnectorImpl { internal IElterixSharePointConnector Base; internal SharePointApiRoot Api; }
 
 /// <summary>The module's ATL trace categories (CTraceCategory): only their names, nothing is traced.</summary>
 internal struct bx { } internal struct ca { } internal struct cc { } internal struct ce { } internal struct cg { }
