@@ -1238,14 +1238,12 @@ namespace ExportNIF
                 NIFShapes = NIFDB.OpenRecordset("Shapes");
                 NIFLinkPositions = NIFDB.OpenRecordset("Link Positions", RecordsetTypeEnum.dbOpenDynaset);
                 rsGlobals = NIFDB.OpenRecordset("Globals", RecordsetTypeEnum.dbOpenDynaset);
-                Microsoft.Office.Interop.Access.Dao.Recordset _with6 = rsGlobals;
 
-                _with6.AddNew();
-                _with6.Fields["Version"].Value = gVersion;
-                _with6.Fields["Creator"].Value = "SOLBETIA";
-                _with6.Update(1, false);
+                rsGlobals.AddNew();
+                rsGlobals.Fields["Version"].Value = gVersion;
+                rsGlobals.Fields["Creator"].Value = "SOLBETIA";
+                rsGlobals.Update(1, false);
 
-                _with6 = null;
                 mUtils.CloseRecordset(ref rsGlobals);
 
                 argtempVariant = "5";
@@ -1492,19 +1490,17 @@ namespace ExportNIF
 						string strText1 = "", strText2 = "", strText3 = "", strText4 = "", strText5 = "", strText6 = "";
 						if (Conversions.ToBoolean(oObject)) {
 							// The shape is a link: the shape itself is the label
-							Microsoft.Office.Interop.Access.Dao.Recordset _with7 = NIFDevices;
-							_with7.AddNew();
-							_with7.Fields["Device ID"].Value = pDeviceID;
-							_with7.Fields["Parent ID"].Value = ParentId;
-							_with7.Fields["Device Type"].Value = mUtils.eDeviceTypes.DeviceTypeLabel;
-							_with7.Fields["Shape Size X"].Value = Math.Abs(Nshape.Rect.left - Nshape.Rect.right);
-							_with7.Fields["Shape Size Y"].Value = Math.Abs(Nshape.Rect.bottom - Nshape.Rect.top);
-							_with7.Fields["Shape Position X"].Value = Nshape.Center.x;
-							_with7.Fields["Shape Position Y"].Value = Nshape.Center.y;
+							NIFDevices.AddNew();
+							NIFDevices.Fields["Device ID"].Value = pDeviceID;
+							NIFDevices.Fields["Parent ID"].Value = ParentId;
+							NIFDevices.Fields["Device Type"].Value = mUtils.eDeviceTypes.DeviceTypeLabel;
+							NIFDevices.Fields["Shape Size X"].Value = Math.Abs(Nshape.Rect.left - Nshape.Rect.right);
+							NIFDevices.Fields["Shape Size Y"].Value = Math.Abs(Nshape.Rect.bottom - Nshape.Rect.top);
+							NIFDevices.Fields["Shape Position X"].Value = Nshape.Center.x;
+							NIFDevices.Fields["Shape Position Y"].Value = Nshape.Center.y;
                             if (!string.IsNullOrEmpty(Nshape.Constraints))
-                                _with7.Fields["Constraints"].Value = Nshape.Constraints;
-                            _with7.Update(1, false);
-							_with7 = null;
+                                NIFDevices.Fields["Constraints"].Value = Nshape.Constraints;
+                            NIFDevices.Update(1, false);
 							AnalyzeText(ref NshpTemp, ref pDeviceID, ref bLabel, ref strText1, ref strText2, ref strText3, ref strText4, ref strText5, ref strText6);
 							// pDeviceID is passed by reference, so each label used here advances
 							// the caller's device ID.
@@ -1519,19 +1515,17 @@ namespace ExportNIF
 							foreach (NXDBIntfLib.NTextShape textItem in ((NXDBIntfLib.IShape)NshpTemp)[NXDBIntfLib.shapeFilter.TEXT_SHAPES])
                             {
 								TextShape = textItem;
-								Microsoft.Office.Interop.Access.Dao.Recordset _with8 = NIFDevices;
-								_with8.AddNew();
-								_with8.Fields["Device ID"].Value = pDeviceID;
-								_with8.Fields["Parent ID"].Value = ParentId;
-								_with8.Fields["Device Type"].Value = mUtils.eDeviceTypes.DeviceTypeLabel;
-								_with8.Fields["Shape Size X"].Value = Math.Abs(Nshape.Rect.left - Nshape.Rect.right);
-								_with8.Fields["Shape Size Y"].Value = Math.Abs(Nshape.Rect.bottom - Nshape.Rect.top);
-								_with8.Fields["Shape Position X"].Value = Nshape.Center.x;
-								_with8.Fields["Shape Position Y"].Value = Nshape.Center.y;
+								NIFDevices.AddNew();
+								NIFDevices.Fields["Device ID"].Value = pDeviceID;
+								NIFDevices.Fields["Parent ID"].Value = ParentId;
+								NIFDevices.Fields["Device Type"].Value = mUtils.eDeviceTypes.DeviceTypeLabel;
+								NIFDevices.Fields["Shape Size X"].Value = Math.Abs(Nshape.Rect.left - Nshape.Rect.right);
+								NIFDevices.Fields["Shape Size Y"].Value = Math.Abs(Nshape.Rect.bottom - Nshape.Rect.top);
+								NIFDevices.Fields["Shape Position X"].Value = Nshape.Center.x;
+								NIFDevices.Fields["Shape Position Y"].Value = Nshape.Center.y;
                                 if (!string.IsNullOrEmpty(Nshape.Constraints))
-                                    _with8.Fields["Constraints"].Value = Nshape.Constraints;
-                                _with8.Update(1, false);
-								_with8 = null;
+                                    NIFDevices.Fields["Constraints"].Value = Nshape.Constraints;
+                                NIFDevices.Update(1, false);
 								LabelDescription = NshpTemp.XML;
                                 GetLabelFill(ref LabelDescription, ref Fillcolor, ref FillShadowColor, ref FillType, ref LinePattern, ref LineWeight, ref LineColor);
                                 NXDBIntfLib.NShape tempForCastVar = (NXDBIntfLib.NShape)(object)TextShape;
@@ -1593,18 +1587,16 @@ namespace ExportNIF
 		private static void AnalyzeConstraint(ref NXDBIntfLib.NConstraint constraint, ref int pConstraintID, ref int ParentId)
 		{
 
-			Microsoft.Office.Interop.Access.Dao.Recordset _with9 = NIFConstraints;
-			_with9.AddNew();
-			_with9.Fields["Constraint ID"].Value = pConstraintID;
-			_with9.Fields["Constraint Name"].Value = constraint.Name;
-			_with9.Fields["Parent ID"].Value = ParentId;
-			_with9.Fields["Constraint Shapes Count"].Value = constraint.ShapesCount;
-			_with9.Fields["Constraint Visible"].Value = constraint.Visible;
-			_with9.Fields["Constraint Printable"].Value = constraint.Printable;
-			_with9.Fields["Constraint Active"].Value = constraint.Active;
-			_with9.Update(1, false);
+			NIFConstraints.AddNew();
+			NIFConstraints.Fields["Constraint ID"].Value = pConstraintID;
+			NIFConstraints.Fields["Constraint Name"].Value = constraint.Name;
+			NIFConstraints.Fields["Parent ID"].Value = ParentId;
+			NIFConstraints.Fields["Constraint Shapes Count"].Value = constraint.ShapesCount;
+			NIFConstraints.Fields["Constraint Visible"].Value = constraint.Visible;
+			NIFConstraints.Fields["Constraint Printable"].Value = constraint.Printable;
+			NIFConstraints.Fields["Constraint Active"].Value = constraint.Active;
+			NIFConstraints.Update(1, false);
 
-			_with9 = null;
 		}
 
 		//Remove "#" from the device name;
