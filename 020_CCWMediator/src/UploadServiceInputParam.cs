@@ -45,13 +45,13 @@ namespace CCWMediator
 		{
 			get
 			{
-				if ((object)Communicator != null && Communicator.SupportXAAS())
+				if (Communicator != null && Communicator.SupportXAAS())
 				{
 					return Communicator;
 				}
 				// The cache is filled on the first read only, so changing ConfigSetRequestParam
 				// afterwards does not choose a different configurator.
-				if ((object)paramCommunicator == null)
+				if (paramCommunicator == null)
 				{
 					paramCommunicator = COREInvoker.ChooseOnlineConfigurator(ConfigSetRequestParam);
 				}

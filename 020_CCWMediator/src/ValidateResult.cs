@@ -19,7 +19,7 @@ namespace CCWMediator
         {
             get
             {
-                if ((object)coreResponse == null)
+                if (coreResponse == null)
                 {
                     return null;
                 }
