@@ -4,7 +4,7 @@ using Microsoft.VisualBasic;
 
 namespace VImportNIF
 {
-	// The Visio instance helpers VISREG calls, which stood in no file.
+	// The Visio instance helpers VISREG calls.
 	sealed partial class VISREG
 	{
 		/// <summary>-1 when a running Visio was got (COM: GetObject of visio.application), 0 when none runs.</summary>

@@ -5,7 +5,7 @@ using ImportNIF;
 
 namespace VImportNIF
 {
-    // The dialog's OK button, which stood in no file.
+    // The dialog's OK button.
     internal partial class fFileDialog
     {
         /// <summary>Takes the NIF file to import; the dialog stays open while none is given or it does not exist.</summary>

@@ -12,7 +12,7 @@ using Application = System.Windows.Forms.Application;
 
 namespace VImportNIF
 {
-    // The module's start (VB Sub Main) and the routines mVImport calls that stood in no file.
+    // The module's start (VB Sub Main) and routines mVImport calls.
     internal static partial class mVImport
     {
         private const string LINK_MASTER = "Line connector";
