@@ -10,7 +10,7 @@ using Application = System.Windows.Forms.Application;
 
 namespace VExportNIF
 {
-	// The module's start (VB Sub Main) and the routines mVExport calls that stood in no file.
+	// The module's start (VB Sub Main) and routines mVExport calls.
 	internal static partial class mVExport
 	{
 		[STAThread]
