@@ -8,7 +8,7 @@ using ImportNIF;
 
 namespace ExportNIF
 {
-	// The module's start (VB Sub Main) and the routines mExport calls that stood in no file.
+	// The module's start (VB Sub Main) and routines mExport calls.
 	static partial class mExport
 	{
 		[STAThread]
