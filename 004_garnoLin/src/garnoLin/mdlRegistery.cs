@@ -137,7 +137,7 @@ namespace garnoLin
                 int result = 0;
                 switch (lType)
                 {
-                    case 1:
+                    case REG_SZ:
                         {
                             // The trailing NUL is appended before the length is taken, so cbData
                             // counts it. For example, "abc" is written as 4 bytes.
@@ -146,7 +146,7 @@ namespace garnoLin
                             result = mdlRegistery.RegSetValueExString(hkey, ref sValueName, 0, lType, ref str, length);
                             break;
                         }
-                    case 4:
+                    case REG_DWORD:
                         num2 = Conversions.ToInteger(vValue);
                         // A DWORD is always 4 bytes. ToInteger throws when vValue cannot convert,
                         // and checked makes an out-of-range value throw instead of truncating.
@@ -168,7 +168,7 @@ namespace garnoLin
             object lpData = null;
             // samDesired requests read access only, so keys the user can read open without full
             // access rights.
-            int num = mdlRegistery.RegOpenKeyEx(-2147483647, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CURRENT_USER, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -182,7 +182,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx(-2147483646, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_LOCAL_MACHINE, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -196,7 +196,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx(int.MinValue, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CLASSES_ROOT, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
