@@ -130,8 +130,8 @@ namespace garnoLin
         public static int SetValueEx(int hkey, ref string sValueName, ref int lType, ref object vValue)
         {
             int num;
-            string str;
-            int num2;
+            string stringData;
+            int dwordData;
             checked
             {
                 int result = 0;
@@ -141,16 +141,16 @@ namespace garnoLin
                         {
                             // The trailing NUL is appended before the length is taken, so cbData
                             // counts it. For example, "abc" is written as 4 bytes.
-                            str = Conversions.ToString(Operators.ConcatenateObject(vValue, '\0'));
-                            int length = str.Length;
-                            result = mdlRegistery.RegSetValueExString(hkey, ref sValueName, 0, lType, ref str, length);
+                            stringData = Conversions.ToString(Operators.ConcatenateObject(vValue, '\0'));
+                            int length = stringData.Length;
+                            result = mdlRegistery.RegSetValueExString(hkey, ref sValueName, 0, lType, ref stringData, length);
                             break;
                         }
                     case REG_DWORD:
-                        num2 = Conversions.ToInteger(vValue);
+                        dwordData = Conversions.ToInteger(vValue);
                         // A DWORD is always 4 bytes. ToInteger throws when vValue cannot convert,
                         // and checked makes an out-of-range value throw instead of truncating.
-                        result = mdlRegistery.RegSetValueExLong(hkey, ref sValueName, 0, lType, ref num2, 4);
+                        result = mdlRegistery.RegSetValueExLong(hkey, ref sValueName, 0, lType, ref dwordData, 4);
                         break;
                 }
                 num = result;
