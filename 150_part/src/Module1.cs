@@ -170,26 +170,26 @@ internal partial class Module1
 			// 8 bytes hold the object: the native part at offset 0 and the handle slot at offset
 			// 4.
 			ElterixRalnoTorImpl* ptr = (ElterixRalnoTorImpl*)@new(8u);
-			bool flag = false;
+			bool completed = false;
 			ElterixRalnoTorImpl* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = ConstructCloudConnector(ptr);
-					flag = true;
+					completed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					completed = true;
 				}
 			}
 			finally
 			{
 				// The block is freed only if construction threw. A successful or null result
 				// leaves the flag set, and the finally block then skips the free.
-				if (!flag)
+				if (!completed)
 				{
 					delete(ptr, 8u);
 				}
@@ -284,24 +284,24 @@ internal partial class Module1
 		if (*(int*)quoteXpertConnector == 0)
 		{
 			ElterixQuoteXpertConnectorImpl* ptr = (ElterixQuoteXpertConnectorImpl*)@new(8u);
-			bool flag = false;
+			bool completed = false;
 			ElterixQuoteXpertConnectorImpl* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = ConstructQuoteXpertConnector(ptr);
-					flag = true;
+					completed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					completed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!completed)
 				{
 					delete(ptr, 8u);
 				}
@@ -394,24 +394,24 @@ internal partial class Module1
 		if (*(int*)salesforceConnector == 0)
 		{
 			ElterixSalesforceConnectorImpl* ptr = (ElterixSalesforceConnectorImpl*)@new(8u);
-			bool flag = false;
+			bool completed = false;
 			ElterixSalesforceConnectorImpl* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = ConstructSalesforceConnector(ptr);
-					flag = true;
+					completed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					completed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!completed)
 				{
 					delete(ptr, 8u);
 				}
@@ -537,24 +537,24 @@ internal partial class Module1
 		if (*(int*)sharePointConnector == 0)
 		{
 			ElterixSharePointConnectorImpl* ptr = (ElterixSharePointConnectorImpl*)@new(8u);
-			bool flag = false;
+			bool completed = false;
 			ElterixSharePointConnectorImpl* result;
 			try
 			{
 				if (ptr != null)
 				{
 					result = ConstructSharePointConnector(ptr);
-					flag = true;
+					completed = true;
 				}
 				else
 				{
 					result = null;
-					flag = true;
+					completed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!completed)
 				{
 					delete(ptr, 8u);
 				}
@@ -742,12 +742,12 @@ internal partial class Module1
 	internal static unsafe char* CopyBstrValue(CComBSTR* s)
 	{
 		// Only the low 32 bits of the pointer are tested for null.
-		uint num = (uint)(*(void**)s);
-		if ((byte)((num == 0) ? 1 : 0) != 0)
+		uint pointerBits = (uint)(*(void**)s);
+		if ((byte)((pointerBits == 0) ? 1 : 0) != 0)
 		{
 			return null;
 		}
-		if (num != 0)
+		if (pointerBits != 0)
 		{
 			// The copy uses the byte length, so embedded nulls and odd byte counts are kept
 			// exactly.
@@ -766,12 +766,12 @@ internal partial class Module1
 	internal static unsafe CComVariant* CopyVariant(CComVariant* s, CComVariant* varSrc)
 	{
 		*(short*)s = 0;
-		int num = VariantCopy((tagVARIANT*)s, (tagVARIANT*)varSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)s, (tagVARIANT*)varSrc);
+		if (hr < 0)
 		{
 			*(short*)s = 10;
-			*(int*)((nint)s + 8) = num;
-			ThrowHResult(num);
+			*(int*)((nint)s + 8) = hr;
+			ThrowHResult(hr);
 		}
 		return s;
 	}
@@ -783,12 +783,12 @@ internal partial class Module1
 
 	internal static unsafe void InternalCopyVariant(CComVariant* s, tagVARIANT* pSrc)
 	{
-		int num = VariantCopy((tagVARIANT*)s, pSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)s, pSrc);
+		if (hr < 0)
 		{
 			*(short*)s = 10;
-			*(int*)((nint)s + 8) = num;
-			ThrowHResult(num);
+			*(int*)((nint)s + 8) = hr;
+			ThrowHResult(hr);
 		}
 	}
 
@@ -964,10 +964,10 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool __scrt_is_safe_for_managed_code()
 	{
-		uint num = __scrt_native_dllmain_reason;
+		uint reason = __scrt_native_dllmain_reason;
 		// Reasons 0 and 1 mean native DllMain is inside a process attach or detach, where running
 		// managed code is not allowed. Any other reason counts as allowed.
-		if (num != 0 && num != 1)
+		if (reason != 0 && reason != 1)
 		{
 			return true;
 		}
@@ -987,19 +987,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsNativeInitialization()
 	{
-		int num;
+		int needed;
 		// Native init is needed only when one of the two module states is set and its matching
 		// flag is still clear. For the second state, native startup must also not have started
 		// yet.
 		if ((HasPerProcessInitialization() && !perProcessInitialized) || (HasNativeInitialization() && !nativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started))
 		{
-			num = 1;
+			needed = 1;
 		}
 		else
 		{
-			num = 0;
+			needed = 0;
 		}
-		return (byte)num != 0;
+		return (byte)needed != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1092,9 +1092,9 @@ internal partial class Module1
 		{
 			// The counter is decremented before the app exit callbacks run. The final step runs
 			// only when this was the last reference.
-			bool flag = Interlocked.Decrement(ref domainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
-			if ((byte)(flag ? 1 : 0) != 0)
+			if ((byte)(lastDomain ? 1 : 0) != 0)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1108,9 +1108,9 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref domainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
-			if (flag)
+			if (lastDomain)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1145,7 +1145,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void Initialize(LanguageSupport* s)
 	{
-		bool flag = false;
+		bool countRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -1162,7 +1162,7 @@ internal partial class Module1
 				// split it from setting the flag. Cleanup then undoes exactly the increments that
 				// happened.
 				Interlocked.Increment(ref domainCount);
-				flag = true;
+				countRaised = true;
 			}
 			InitializeLanguageSupport(s);
 		}
@@ -1170,7 +1170,7 @@ internal partial class Module1
 		{
 			// The count is rolled back only if it was raised, and then a load exception carrying
 			// the latest stage message is rethrown.
-			if (flag)
+			if (countRaised)
 			{
 				Cleanup(s, innerException);
 			}
@@ -1178,7 +1178,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (countRaised)
 			{
 				Cleanup(s, null);
 			}
@@ -1278,16 +1278,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static bool IsLockCreated()
 	{
-		int num;
+		int created;
 		if (GetLockObject() == null)
 		{
-			num = 0;
+			created = 0;
 		}
 		else
 		{
-			num = 1;
+			created = 1;
 		}
-		return (byte)num != 0;
+		return (byte)created != 0;
 	}
 
 	[SecurityCritical]
