@@ -381,14 +381,13 @@ namespace VImportNIF
                 rsTMP_ParDrw = null;
                 var fullPath = string.Empty;
                 rsTMP_Drw = NIFDB.OpenRecordset("SELECT * FROM Drawings WHERE [Parent ID]>0", RecordsetTypeEnum.dbOpenSnapshot, RecordsetOptionEnum.dbReadOnly, Type.Missing);
-                var TMP_DrwName = rsTMP_Drw;
-                while (!TMP_DrwName.EOF)
+                while (!rsTMP_Drw.EOF)
                 {
-                    rsTMP_ParDrw = NIFDB.OpenRecordset("SELECT * FROM Drawings WHERE [Drawing ID]=" + Conversions.ToString(Operators.ConcatenateObject("", TMP_DrwName.Fields["Parent ID"].Value)), RecordsetTypeEnum.dbOpenSnapshot, RecordsetOptionEnum.dbReadOnly, Type.Missing);
+                    rsTMP_ParDrw = NIFDB.OpenRecordset("SELECT * FROM Drawings WHERE [Drawing ID]=" + Conversions.ToString(Operators.ConcatenateObject("", rsTMP_Drw.Fields["Parent ID"].Value)), RecordsetTypeEnum.dbOpenSnapshot, RecordsetOptionEnum.dbReadOnly, Type.Missing);
                     // When the parent row is missing, fullPath is not reset, so the previous
                     // drawing's path carries over.
                     if (!rsTMP_ParDrw.EOF)
-                        fullPath = Conversions.ToString(TMP_DrwName.Fields["Drawing Name"].Value);
+                        fullPath = Conversions.ToString(rsTMP_Drw.Fields["Drawing Name"].Value);
                     while (!rsTMP_ParDrw.EOF)
                     {
                         fullPath = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(rsTMP_ParDrw.Fields["Drawing Name"].Value, @"\"), fullPath));
@@ -410,14 +409,13 @@ namespace VImportNIF
                     {
                         // Rows 0..5 cover the DRW_INX_* constants, which run from 1 to 5.
                         aSubDrawingsArray = (string[,])Utils.CopyArray((Array)aSubDrawingsArray, new string[5 + 1, ParDrwName + 1]);
-                        aSubDrawingsArray[DRW_INX_ORIGINAL_NAME, ParDrwName] = Conversions.ToString(TMP_DrwName.Fields["Drawing Name"].Value);
+                        aSubDrawingsArray[DRW_INX_ORIGINAL_NAME, ParDrwName] = Conversions.ToString(rsTMP_Drw.Fields["Drawing Name"].Value);
                         aSubDrawingsArray[DRW_INX_ORIGINAL_FULL_PATH, ParDrwName] = fullPath;
-                        aSubDrawingsArray[DRW_INX_ID, ParDrwName] = Conversions.ToString(TMP_DrwName.Fields["Drawing ID"].Value);
-                        aSubDrawingsArray[DRW_INX_PARENT_ID, ParDrwName] = Conversions.ToString(TMP_DrwName.Fields["Parent ID"].Value);
-                        TMP_DrwName.MoveNext();
+                        aSubDrawingsArray[DRW_INX_ID, ParDrwName] = Conversions.ToString(rsTMP_Drw.Fields["Drawing ID"].Value);
+                        aSubDrawingsArray[DRW_INX_PARENT_ID, ParDrwName] = Conversions.ToString(rsTMP_Drw.Fields["Parent ID"].Value);
+                        rsTMP_Drw.MoveNext();
                     }
                 }
-                TMP_DrwName = null;
                 mUtils.CloseRecordset(ref rsTMP_Drw);
                 mUtils.CloseRecordset(ref rsTMP_ParDrw);
             }
@@ -974,20 +972,18 @@ namespace VImportNIF
                 sQueryChParShp = "SELECT [Device ID], [Device Parent ID] FROM Devices WHERE ([Parent ID] = " + Conversions.ToString((int)pdrawingid) + " AND [Device Parent ID]=" + Conversions.ToString(pDeviceID) + " AND [Device Parent ID]<>[Device ID])";
                 rsTMP_ChParShp = NIFDB.OpenRecordset(sQueryChParShp, RecordsetTypeEnum.dbOpenSnapshot, RecordsetOptionEnum.dbReadOnly, Type.Missing);
                 pParentShape = (Shape)DevMap[Conversions.ToString(pDeviceID)];
-                var tmpParRS = rsTMP_ChParShp;
-                if (!tmpParRS.EOF)
+                if (!rsTMP_ChParShp.EOF)
                 {
                     // MoveLast then MoveFirst fills the snapshot before it is walked.
-                    tmpParRS.MoveLast(0);
-                    tmpParRS.MoveFirst();
+                    rsTMP_ChParShp.MoveLast(0);
+                    rsTMP_ChParShp.MoveFirst();
                 }
-                while (!tmpParRS.EOF)
+                while (!rsTMP_ChParShp.EOF)
                 {
-                    pChildShp = (Shape)DevMap[Conversions.ToString(tmpParRS.Fields["Device ID"].Value)];
+                    pChildShp = (Shape)DevMap[Conversions.ToString(rsTMP_ChParShp.Fields["Device ID"].Value)];
                     appObj.ActiveWindow.Select(pChildShp, (short)VisSelectArgs.visSelect);
-                    tmpParRS.MoveNext();
+                    rsTMP_ChParShp.MoveNext();
                 }
-                tmpParRS = null;
                 mUtils.CloseRecordset(ref rsTMP_ChParShp);
             }
             catch (Exception ex)
