@@ -162,7 +162,7 @@ namespace VExportNIF
 				nifMasters.Fields["Device ID"].Value = intShape;
 				nifMasters.Fields["Parent ID"].Value = ParentID;
 				Field nifField = nifMasters.Fields["Device Name"];
-				{ string withBlock = Masters[i].Name; nifField.Value = FormatMasterName(ref withBlock); }
+				{ string masterName = Masters[i].Name; nifField.Value = FormatMasterName(ref masterName); }
 				nifMasters.Fields["shape ID"].Value = intShape;
 				nifMasters.Fields["Device Type"].Value = mUtils.eDeviceTypes.DeviceTypeMaster;
 				nifMasters.Fields["Shape Size X"].Value = 0;
@@ -1039,121 +1039,121 @@ namespace VExportNIF
 				NIFDB = UpgradeSupport.DAODBEngine_definst.CreateDatabase(NIFPath, ";LANGID=0x0409;CP=1252;COUNTRY=0");
 				//Devices TABLE
 				TableDef NifTable = NIFDB.CreateTableDef("Devices", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock = NifTable.Fields;
-					withBlock.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Parent ID", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Device Name", DataTypeEnum.dbText, 255));
-					withBlock.Append(NifTable.CreateField("Library Device Name", DataTypeEnum.dbText, 100));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Parent ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Device Name", DataTypeEnum.dbText, 255));
+					fields.Append(NifTable.CreateField("Library Device Name", DataTypeEnum.dbText, 100));
 					// Library Name
-					withBlock.Append(NifTable.CreateField("Device Type", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Shape Size X", DataTypeEnum.dbSingle, 4));
-					withBlock.Append(NifTable.CreateField("Shape Size Y", DataTypeEnum.dbSingle, 4));
-					withBlock.Append(NifTable.CreateField("Shape Position X", DataTypeEnum.dbSingle, 4));
-					withBlock.Append(NifTable.CreateField("Shape Position Y", DataTypeEnum.dbSingle, 4));
-					withBlock.Append(NifTable.CreateField("Layer", DataTypeEnum.dbLong, 4));
-					withBlock.Append(NifTable.CreateField("Angle", DataTypeEnum.dbDouble, 4));
+					fields.Append(NifTable.CreateField("Device Type", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Shape Size X", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Size Y", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Position X", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Position Y", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Layer", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Angle", DataTypeEnum.dbDouble, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Library DEVICE TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Library Devices", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock1 = NifTable.Fields;
-					withBlock1.Append(NifTable.CreateField("Library Device Name", DataTypeEnum.dbText, 255));
-					withBlock1.Append(NifTable.CreateField("Second Option", DataTypeEnum.dbText, 255));
-					withBlock1.Append(NifTable.CreateField("Third Option", DataTypeEnum.dbText, 255));
-					withBlock1.Append(NifTable.CreateField("Foreign Name", DataTypeEnum.dbText, 255));
-					withBlock1.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Library Device Name", DataTypeEnum.dbText, 255));
+					fields.Append(NifTable.CreateField("Second Option", DataTypeEnum.dbText, 255));
+					fields.Append(NifTable.CreateField("Third Option", DataTypeEnum.dbText, 255));
+					fields.Append(NifTable.CreateField("Foreign Name", DataTypeEnum.dbText, 255));
+					fields.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Shapes TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Shapes", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock2 = NifTable.Fields;
-					withBlock2.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
-					withBlock2.Append(NifTable.CreateField("Shape", DataTypeEnum.dbLongBinary, Missing.Value));
-					withBlock2.Append(NifTable.CreateField("Shape Type", DataTypeEnum.dbText, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Shape", DataTypeEnum.dbLongBinary, Missing.Value));
+					fields.Append(NifTable.CreateField("Shape Type", DataTypeEnum.dbText, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Drawings TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Drawings", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock3 = NifTable.Fields;
-					withBlock3.Append(NifTable.CreateField("Drawing ID", DataTypeEnum.dbLong, 4));
-					withBlock3.Append(NifTable.CreateField("Drawing Name", DataTypeEnum.dbText, 100));
-					withBlock3.Append(NifTable.CreateField("Parent ID", DataTypeEnum.dbLong, 4));
-					withBlock3.Append(NifTable.CreateField("Drawing Size X", DataTypeEnum.dbSingle, 4));
-					withBlock3.Append(NifTable.CreateField("Drawing Size Y", DataTypeEnum.dbSingle, 4));
-					withBlock3.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
-					withBlock3.Append(NifTable.CreateField("Shape Size X", DataTypeEnum.dbSingle, 4));
-					withBlock3.Append(NifTable.CreateField("Shape Size Y", DataTypeEnum.dbSingle, 4));
-					withBlock3.Append(NifTable.CreateField("Shape Position X", DataTypeEnum.dbSingle, 4));
-					withBlock3.Append(NifTable.CreateField("Shape Position Y", DataTypeEnum.dbSingle, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Drawing ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Drawing Name", DataTypeEnum.dbText, 100));
+					fields.Append(NifTable.CreateField("Parent ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Drawing Size X", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Drawing Size Y", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Shape Size X", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Size Y", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Position X", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Shape Position Y", DataTypeEnum.dbSingle, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Links TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Links", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock4 = NifTable.Fields;
-					withBlock4.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Device1", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Device2", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Protocol", DataTypeEnum.dbText, 50));
-					withBlock4.Append(NifTable.CreateField("Port1", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Port2", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Protocol Subtype1", DataTypeEnum.dbText, 50));
-					withBlock4.Append(NifTable.CreateField("Protocol Subtype2", DataTypeEnum.dbText, 50));
-					withBlock4.Append(NifTable.CreateField("Link Color", DataTypeEnum.dbLong, 4));
-					withBlock4.Append(NifTable.CreateField("Link Thickness", DataTypeEnum.dbSingle, 4));
-					withBlock4.Append(NifTable.CreateField("Link Style", DataTypeEnum.dbLong, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Device1", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Device2", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Protocol", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Port1", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Port2", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Protocol Subtype1", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Protocol Subtype2", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Link Color", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Link Thickness", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("Link Style", DataTypeEnum.dbLong, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Link Position TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Link Positions", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock5 = NifTable.Fields;
-					withBlock5.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
-					withBlock5.Append(NifTable.CreateField("Point Number", DataTypeEnum.dbLong, 4));
-					withBlock5.Append(NifTable.CreateField("PosX", DataTypeEnum.dbSingle, 4));
-					withBlock5.Append(NifTable.CreateField("PosY", DataTypeEnum.dbSingle, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Link ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Point Number", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("PosX", DataTypeEnum.dbSingle, 4));
+					fields.Append(NifTable.CreateField("PosY", DataTypeEnum.dbSingle, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Function Instances TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Function Instances", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock6 = NifTable.Fields;
-					withBlock6.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
-					withBlock6.Append(NifTable.CreateField("Function Instance Name", DataTypeEnum.dbText, 50));
-					withBlock6.Append(NifTable.CreateField("Function", DataTypeEnum.dbText, 50));
-					withBlock6.Append(NifTable.CreateField("Protocol", DataTypeEnum.dbText, 50));
-					withBlock6.Append(NifTable.CreateField("Max Ports", DataTypeEnum.dbLong, 4));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Function Instance Name", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Function", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Protocol", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Max Ports", DataTypeEnum.dbLong, 4));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Attributes TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Attributes", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock7 = NifTable.Fields;
-					withBlock7.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
-					withBlock7.Append(NifTable.CreateField("Attribute Name", DataTypeEnum.dbText, 50));
-					withBlock7.Append(NifTable.CreateField("Attribute Type", DataTypeEnum.dbText, 50));
-					withBlock7.Append(NifTable.CreateField("Attribute Value", DataTypeEnum.dbText, 255));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Device ID", DataTypeEnum.dbLong, 4));
+					fields.Append(NifTable.CreateField("Attribute Name", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Attribute Type", DataTypeEnum.dbText, 50));
+					fields.Append(NifTable.CreateField("Attribute Value", DataTypeEnum.dbText, 255));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//==========================
 				//Globals TABLE
 				//==========================
 				NifTable = NIFDB.CreateTableDef("Globals", Missing.Value, Missing.Value, Missing.Value);
-				{ Fields withBlock8 = NifTable.Fields;
-					withBlock8.Append(NifTable.CreateField("Version", DataTypeEnum.dbText, 30));
-					withBlock8.Append(NifTable.CreateField("Creator", DataTypeEnum.dbText, 30));
+				{ Fields fields = NifTable.Fields;
+					fields.Append(NifTable.CreateField("Version", DataTypeEnum.dbText, 30));
+					fields.Append(NifTable.CreateField("Creator", DataTypeEnum.dbText, 30));
 				}
 				NIFDB.TableDefs.Append(NifTable);
 				//=========================
@@ -1171,12 +1171,12 @@ namespace VExportNIF
 
 				//Print vsd file version
 				Recordset rs = NIFDB.OpenRecordset("Globals", RecordsetTypeEnum.dbOpenDynaset, Missing.Value, Missing.Value);
-				{ Recordset withBlock9 = rs;
-					withBlock9.AddNew();
+				{
+					rs.AddNew();
 					// One Globals row records the version in gVersion and the creator name.
-					withBlock9.Fields["Version"].Value = gVersion;
-					withBlock9.Fields["Creator"].Value = "VISIO";
-					withBlock9.Update();
+					rs.Fields["Version"].Value = gVersion;
+					rs.Fields["Creator"].Value = "VISIO";
+					rs.Update();
 				}
 				mUtils.CloseRecordset(ref rs);
 				result = true;
@@ -1265,10 +1265,10 @@ namespace VExportNIF
 						nifAttributes.Fields["Device ID"].Value = DevId;
 						nifAttributes.Fields["Attribute Name"].Value = cat + "Font Name";
 						Field nifField = nifAttributes.Fields["Attribute Value"];
-						{ Cell withBlock = pShape.Cells["Char.Font"];
-							int argresult = (int)Math.Round(withBlock.ResultIU);
+						{ Cell fontCell = pShape.Cells["Char.Font"];
+							int argresult = (int)Math.Round(fontCell.ResultIU);
 							string argformat = GetFont(ref argresult);
-							withBlock.ResultIU = argresult;
+							fontCell.ResultIU = argresult;
 							object argValue = argformat;
 							nifField.Value = argValue;
 						}
