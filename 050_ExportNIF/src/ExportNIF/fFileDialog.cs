@@ -302,10 +302,9 @@ namespace ExportNIF
 			try
 			{
 				string sLastName;
-				var withBlock = CommonDialog1Save;
-				withBlock.Filter = "Visio® file (*.vsd)|*.vsd|SolbeTia Independent Format file (*.nif)|*.nif";
-				withBlock.FilterIndex = 1;
-				withBlock.Title = "Export to Visio® file";
+				CommonDialog1Save.Filter = "Visio® file (*.vsd)|*.vsd|SolbeTia Independent Format file (*.nif)|*.nif";
+				CommonDialog1Save.FilterIndex = 1;
+				CommonDialog1Save.Title = "Export to Visio® file";
 
 				if ((Strings.Trim(txtFileName.Text) ?? "") != (""))
 				{
@@ -313,13 +312,12 @@ namespace ExportNIF
 					// becomes "a", and a name with no dot leaves the dialog's previous FileName
 					// unchanged.
 					if (Strings.InStr(txtFileName.Text, ".", CompareMethod.Binary) > 0)
-						withBlock.FileName = Strings.Mid(txtFileName.Text, 1, Strings.InStr(txtFileName.Text, ".", CompareMethod.Binary) - 1);
+						CommonDialog1Save.FileName = Strings.Mid(txtFileName.Text, 1, Strings.InStr(txtFileName.Text, ".", CompareMethod.Binary) - 1);
 				}
 
 				// On cancel the text box is left as it was.
-				if (withBlock.ShowDialog() != DialogResult.OK)
+				if (CommonDialog1Save.ShowDialog() != DialogResult.OK)
 					return;
-				withBlock = null;
 				sLastName = txtFileName.Text;
 				txtFileName.Text = CommonDialog1Save.FileName;
 				// The flag is set only when the chosen name differs from the text already in the

@@ -1664,21 +1664,20 @@ namespace ExportNIF
 			bool funcGetHiddenObjectDefinition = false;
 			//by default - get the shape component
 			{
-				var withBlock = NshpDevice;
 				// Bundles and pre-configured devices use both hidden flags. All other devices use
 				// flag 1 only.
 				if ((bBundle) | (bPreConf)) {
 					//The mechanism which hides Auto generated components in 3.2x + patch files is not working well
 					//Modules or Linecards which were previously not used and which are unequipped
 					//are still equipped and visible (version 3.2x + patch)
-                    if (((withBlock.GetHiddenFlag(0) | ~withBlock.GetHiddenFlag(1)) != 0)) {
+                    if (((NshpDevice.GetHiddenFlag(0) | ~NshpDevice.GetHiddenFlag(1)) != 0)) {
                         funcGetHiddenObjectDefinition = true;//Hidden Object Definition should be viewed
 					} else {
 						funcGetHiddenObjectDefinition = false;
 					}
 				} else {
 					//reverse the flags because we need the inverse state affected by HydeObj [ this method is over turned in the doc ]
-					if ((~withBlock.GetHiddenFlag(1)) != 0) {
+					if ((~NshpDevice.GetHiddenFlag(1)) != 0) {
                         funcGetHiddenObjectDefinition = true;
 					} else {
 						funcGetHiddenObjectDefinition = false;
