@@ -22,7 +22,7 @@ namespace VImportNIF
         {
             object Answer;
             // Silent mode skips the prompt and treats the abort as confirmed.
-            if ((bool)mUtils.gSilent)
+            if (mUtils.gSilent)
             {
                 Answer = MsgBoxResult.Yes;
             }
@@ -61,7 +61,7 @@ namespace VImportNIF
             int KeyAscii = Strings.Asc(eventArgs.KeyChar);
             // With KeyPreview on, Escape reaches the form first and acts as Abort, prompt
             // included.
-            if ((int)KeyAscii == (int)Keys.Escape)
+            if (KeyAscii == (int)Keys.Escape)
                 Command1_Click(Command1, new EventArgs());
             eventArgs.KeyChar = Strings.Chr(KeyAscii);
             if (KeyAscii == 0)

@@ -14,23 +14,23 @@ namespace VImportNIF
     {
 
         // -- Constants for array aSubDrawingsArray
-        private const short DRW_INX_ORIGINAL_NAME = checked((short)1);
-        private const short DRW_INX_CHANGED_NAME = checked((short)2);
-        private const short DRW_INX_ORIGINAL_FULL_PATH = checked((short)3);
-        private const short DRW_INX_ID = checked((short)4);
-        private const short DRW_INX_PARENT_ID = checked((short)5);
+        private const short DRW_INX_ORIGINAL_NAME = 1;
+        private const short DRW_INX_CHANGED_NAME = 2;
+        private const short DRW_INX_ORIGINAL_FULL_PATH = 3;
+        private const short DRW_INX_ID = 4;
+        private const short DRW_INX_PARENT_ID = 5;
         private static object[,] aPagesNewNames = default;
 
         // -- Constants for array aPagesNewNames
-        private const short PAGE_INX_ORIGINAL_NAME = checked((short)1);
-        private const short PAGE_INX_CHANGED_NAME = checked((short)2);
-        private const short PAGE_INX_ID = checked((short)3);
+        private const short PAGE_INX_ORIGINAL_NAME = 1;
+        private const short PAGE_INX_CHANGED_NAME = 2;
+        private const short PAGE_INX_ID = 3;
 
         private static object[,] aPagesNames = default;
 
-        private const short PAGES_NAME = checked((short)1);
-        private const short PAGES_WIDTH = checked((short)2);
-        private const short PAGES_HEIGHT = checked((short)3);
+        private const short PAGES_NAME = 1;
+        private const short PAGES_WIDTH = 2;
+        private const short PAGES_HEIGHT = 3;
 
         private const short LINK_HEIGHT1 = 4;
         private const double LINK_HEIGHT2 = 1.4d;
@@ -106,7 +106,7 @@ namespace VImportNIF
         private static void PagesReSize()
         {
             short i, j;
-            short loopTo = (short)Information.UBound((Array)aPagesNames, 2);
+            short loopTo = (short)Information.UBound(aPagesNames, 2);
             for (i = 1; i <= loopTo; i++)
             {
                 // Visio collections are 1-based, so this lines up with the 1-based columns of
@@ -128,7 +128,7 @@ namespace VImportNIF
             // when there is none. The first match wins when names repeat.
             short SearchPageElmIndexByNameRet = default;
             short i;
-            short loopTo = (short)Information.UBound((Array)aPagesNames, 2);
+            short loopTo = (short)Information.UBound(aPagesNames, 2);
             checked
             {
                 for (i = 1; i <= loopTo; i++)
@@ -404,11 +404,11 @@ namespace VImportNIF
                     }
                     // The array grows by one column per row; column 0 stays unused so the indexes
                     // are 1-based.
-                    var ParDrwName = checked((short)(Information.UBound((Array)aSubDrawingsArray, 2) + 1));
+                    var ParDrwName = checked((short)(Information.UBound(aSubDrawingsArray, 2) + 1));
                     checked
                     {
                         // Rows 0..5 cover the DRW_INX_* constants, which run from 1 to 5.
-                        aSubDrawingsArray = (string[,])Utils.CopyArray((Array)aSubDrawingsArray, new string[5 + 1, ParDrwName + 1]);
+                        aSubDrawingsArray = (string[,])Utils.CopyArray(aSubDrawingsArray, new string[5 + 1, ParDrwName + 1]);
                         aSubDrawingsArray[DRW_INX_ORIGINAL_NAME, ParDrwName] = Conversions.ToString(rsTMP_Drw.Fields["Drawing Name"].Value);
                         aSubDrawingsArray[DRW_INX_ORIGINAL_FULL_PATH, ParDrwName] = fullPath;
                         aSubDrawingsArray[DRW_INX_ID, ParDrwName] = Conversions.ToString(rsTMP_Drw.Fields["Drawing ID"].Value);
@@ -438,7 +438,7 @@ namespace VImportNIF
         {
             string s = "";
             short i;
-            short loopTo = (short)Information.UBound((Array)aSubDrawingsArray, 2);
+            short loopTo = (short)Information.UBound(aSubDrawingsArray, 2);
             checked
             {
                 for (i = 1; i <= loopTo; i++)
@@ -458,7 +458,7 @@ namespace VImportNIF
             {
                 GetChangedPageNameByPageNameRet = 0;
                 short i;
-                short loopTo = (short)Information.UBound((Array)aPagesNewNames, 2);
+                short loopTo = (short)Information.UBound(aPagesNewNames, 2);
                 checked
                 {
                     for (i = 1; i <= loopTo; i++)
@@ -491,7 +491,7 @@ namespace VImportNIF
             {
                 GetPageNameByFullPathRet = "";
                 short i;
-                short loopTo = (short)Information.UBound((Array)aSubDrawingsArray, 2);
+                short loopTo = (short)Information.UBound(aSubDrawingsArray, 2);
                 checked
                 {
                     for (i = 1; i <= loopTo; i++)
@@ -527,7 +527,7 @@ namespace VImportNIF
             {
                 GetPageFullPathByNameRet = "";
                 short i;
-                short loopTo = (short)Information.UBound((Array)aSubDrawingsArray, 2);
+                short loopTo = (short)Information.UBound(aSubDrawingsArray, 2);
                 checked
                 {
                     for (i = 1; i <= loopTo; i++)
@@ -559,7 +559,7 @@ namespace VImportNIF
             {
                 GetPageIndexByIDRet = 0;
                 short i;
-                short loopTo = (short)Information.UBound((Array)aSubDrawingsArray, 2);
+                short loopTo = (short)Information.UBound(aSubDrawingsArray, 2);
                 checked
                 {
                     for (i = 1; i <= loopTo; i++)
@@ -1034,7 +1034,7 @@ namespace VImportNIF
             bool PrevInstanceRet = default;
             // UBound of the process array is greater than 0 when two or more processes share this
             // process's name, which counts the current one.
-            if (checked(Information.UBound((Array)System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName), 1) > 0))
+            if (checked(Information.UBound(System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName), 1) > 0))
             {
                 PrevInstanceRet = true;
                 return PrevInstanceRet;
@@ -1082,7 +1082,7 @@ namespace VImportNIF
             GetMasterNameByPromtRet = string.Empty;
             checked
             {
-                var loopTo = (short)StenObj.Masters.Count;
+                var loopTo = StenObj.Masters.Count;
                 for (i = 1; i <= loopTo; i++)
                 {
                     if (Operators.CompareString(Strings.UCase(StenObj.Masters[i].Prompt), Strings.UCase(DevName), false) == 0)
