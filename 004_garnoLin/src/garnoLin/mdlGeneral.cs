@@ -25,12 +25,12 @@ namespace garnoLin
             // FreeFile returns the next unused VB file number; checked makes the narrowing to
             // short throw rather than wrap.
             short num = (short)checked(FileSystem.FreeFile());
-            FileSystem.FileOpen((int)num, FilePath, OpenMode.Input, OpenAccess.Default, OpenShare.Default, -1);
+            FileSystem.FileOpen(num, FilePath, OpenMode.Input, OpenAccess.Default, OpenShare.Default, -1);
             string str = null;
             // LineInput drops each line terminator, so the lines are joined with no separator; an
             // empty file returns null, not an empty string.
-            while (!FileSystem.EOF((int)num))
-                str += FileSystem.LineInput((int)num);
+            while (!FileSystem.EOF(num))
+                str += FileSystem.LineInput(num);
             FileSystem.FileClose(new int[1] { num });
             return str;
         }
