@@ -389,7 +389,7 @@ namespace VExportNIF
 			{
 				Command1_Click(Command1, new System.EventArgs());
 			}
-			eventArgs.KeyChar = Strings.Chr((int) KeyAscii);
+			eventArgs.KeyChar = Strings.Chr(KeyAscii);
 			// KeyAscii is never changed here, so only a NUL character is marked handled and
 			// dropped; all other keys pass through unchanged.
 			if (KeyAscii == 0)

@@ -305,7 +305,7 @@ namespace VExportNIF
 					{
 						return result;
 					}
-					i = (short)unchecked((short)(i + 1));
+					i = unchecked((short)(i + 1));
 				} while (i <= 2);
 				result = mUtils.eDeviceTypes.DeviceTypeLink;
 			}
@@ -341,7 +341,7 @@ namespace VExportNIF
 					return bProcessLinks;
 				}
 				VExportNIF.My.MyProject.Forms.fProgBar.ProgBarShapes.Minimum = 0;
-				VExportNIF.My.MyProject.Forms.fProgBar.ProgBarShapes.Maximum = (int)iLinksCount;
+				VExportNIF.My.MyProject.Forms.fProgBar.ProgBarShapes.Maximum = iLinksCount;
 				VExportNIF.My.MyProject.Forms.fProgBar.ProgBarShapes.Value = 0;
 				System.Windows.Forms.Application.DoEvents();
 				string sep = Strings.Space(1);
@@ -506,7 +506,7 @@ namespace VExportNIF
 								// Writes the inner geometry rows 2 to PointCount-1 as points 2 to
 								// PointCount-1. Point 1 was written above from BeginX/BeginY.
 								short loopTo1 = (short)(PointCount - 2);
-								for (short iSection = 1; iSection <= loopTo1; iSection = (short)unchecked((short)(iSection + 1)))
+								for (short iSection = 1; iSection <= loopTo1; iSection = unchecked((short)(iSection + 1)))
 								{
 									NIFLnkPositions.AddNew();
 									NIFLnkPositions.Fields["Link ID"].Value = linkID;
@@ -616,7 +616,7 @@ namespace VExportNIF
 				// Geometry rows 2 to iSectionRows-2 become the inner points. The first and last
 				// points are written by the caller from BeginX/Y and EndX/Y.
 				short loopTo = (short)(iSectionRows - 3);
-				for (i = 1; i <= loopTo; i = (short)unchecked((short)(i + 1)))
+				for (i = 1; i <= loopTo; i = unchecked((short)(i + 1)))
 				{
 					returnVal += Conversions.ToString(LinkObject.Cells["Geometry1.X" + Conversions.ToString(i + 1)].ResultIU) + strDelimiter;
 					returnVal += Conversions.ToString(LinkObject.Cells["Geometry1.Y" + Conversions.ToString(i + 1)].ResultIU) + strDelimiter;
@@ -1985,11 +1985,11 @@ namespace VExportNIF
 				// becomes 4.
 				k += 5;
 				//len(".vsd") + 1 = 5
-				string exeFirstParam = Strings.Trim(Strings.Left(comLine, (int)k));
+				string exeFirstParam = Strings.Trim(Strings.Left(comLine, k));
 				if (Strings.InStr(exeFirstParam, "\"", Constants.vbBinaryCompare) == 1)
 					exeFirstParam = Strings.Mid(exeFirstParam, 2, Strings.Len(exeFirstParam) - 2);
 				//processing the second param if it exists
-				comLine = Strings.Mid(comLine, (int)k + 1);
+				comLine = Strings.Mid(comLine, k + 1);
 				k = 0;
 				k = Strings.InStr(comLine, ".vsd\"", Constants.vbBinaryCompare);
 				if (k == 0)
@@ -1998,7 +1998,7 @@ namespace VExportNIF
 				if (k > 0)
 				{
 					k += 5;
-					exeSecondParam = Strings.Trim(Strings.Left(comLine, (int)k));
+					exeSecondParam = Strings.Trim(Strings.Left(comLine, k));
 					if (Strings.InStr(exeSecondParam, "\"", Constants.vbBinaryCompare) == 1)
 						exeSecondParam = Strings.Mid(exeSecondParam, 2, Strings.Len(exeSecondParam) - 2);
 				}
