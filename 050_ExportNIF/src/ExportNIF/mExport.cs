@@ -1027,8 +1027,8 @@ namespace ExportNIF
 			// Spaces and '#' are dropped one character at a time. For example, "A 1#2" becomes
 			// "A12".
 			for (IteratorsCounter = 1; IteratorsCounter <= IteratorsLength; IteratorsCounter++) {
-				if ((!string.Equals(Strings.Mid(ST, (int)IteratorsCounter, 1), " ", System.StringComparison.OrdinalIgnoreCase) & !string.Equals(Strings.Mid(ST, (int)IteratorsCounter, 1), "#", System.StringComparison.OrdinalIgnoreCase))) {
-					STReturn = STReturn + Strings.Mid(ST, (int)IteratorsCounter, 1);
+				if ((!string.Equals(Strings.Mid(ST, IteratorsCounter, 1), " ", System.StringComparison.OrdinalIgnoreCase) & !string.Equals(Strings.Mid(ST, IteratorsCounter, 1), "#", System.StringComparison.OrdinalIgnoreCase))) {
+					STReturn = STReturn + Strings.Mid(ST, IteratorsCounter, 1);
 				}
 			}
 			functionReturnValue = STReturn;
@@ -1099,7 +1099,7 @@ namespace ExportNIF
                 mUtils.ErrorMsgLog(ref argtempVariant, ref strFile, ref strProc, ref msgStyle, ref strTitle, ref bLog, ref nLine, ref strPrefix, ref strLogFile);
                 // DAO raises an error if the file already exists. The catch logs the error and the
                 // method returns false.
-                NIFDB = ((_DBEngine)UpgradeSupport.DAODBEngine_definst).CreateDatabase(NIFPath, ";LANGID=0x0409;CP=1252;COUNTRY=0", DatabaseTypeEnum.dbVersion120);
+                NIFDB = UpgradeSupport.DAODBEngine_definst.CreateDatabase(NIFPath, ";LANGID=0x0409;CP=1252;COUNTRY=0", DatabaseTypeEnum.dbVersion120);
 
                 // Create the Devices table
                 argtempVariant = "After Create NIFDB";
