@@ -237,7 +237,7 @@ namespace CDSAPI
                 else if (s_IsInit)
                 {
                     _log.WriteError("Could not initialize the first time", "CDSAPI", "CDSEngine", "get_CurrentEngine");
-                    return (CDSEngine)null;
+                    return null;
                 }
 
                 // The flag is set before construction, so a constructor that throws is not retried
@@ -250,7 +250,7 @@ namespace CDSAPI
                 catch (Exception ex)
                 {
                     _log.WriteError(ex);
-                    return (CDSEngine)null;
+                    return null;
                 }
 
                 if (s_curEngine == null)
@@ -260,7 +260,7 @@ namespace CDSAPI
                 else if (s_curEngine.DBManager == null || (s_curEngine.DBManager != null && !s_curEngine.DBManager.Init()))
                 {
                     _log.WriteFatal("Could not initialize DBManager", "CDSAPI", "CDSEngine", "get_CurrentEngine");
-                    s_curEngine = (CDSEngine)null;
+                    s_curEngine = null;
                 }
 
                 // The request manager, password filter and error reader are set up only after the
@@ -710,7 +710,7 @@ namespace CDSAPI
             {
                 TransactionService_2_0 webService = new TransactionService_2_0();
                 webService.Url = GetUrl(string.Format(Resource.IDS_TRANSACTION_SERVICE));
-                webService.Credentials = (System.Net.ICredentials)GetNetworkCredentials();
+                webService.Credentials = GetNetworkCredentials();
                 webService.Proxy = GetProxy();
                 // Setting the process-wide default proxy makes other WebRequest calls use the same
                 // proxy.
@@ -727,7 +727,7 @@ namespace CDSAPI
             {
                 PsirtService_2_0 webService = new PsirtService_2_0();
                 webService.Url = GetUrl(string.Format(Resource.IDS_PSIRT_SERVICE));
-                webService.Credentials = (System.Net.ICredentials)GetNetworkCredentials();
+                webService.Credentials = GetNetworkCredentials();
                 webService.Proxy = GetProxy();
                 WebRequest.DefaultWebProxy = webService.Proxy;
                 Canceled = false;
@@ -742,7 +742,7 @@ namespace CDSAPI
             {
                 EoXService_2_0 webService = new EoXService_2_0();
                 webService.Url = GetUrl(string.Format(Resource.IDS_EOX_SERVICE));
-                webService.Credentials = (System.Net.ICredentials)GetNetworkCredentials();
+                webService.Credentials = GetNetworkCredentials();
                 webService.Proxy = GetProxy();
                 WebRequest.DefaultWebProxy = webService.Proxy;
                 Canceled = false;
@@ -757,7 +757,7 @@ namespace CDSAPI
             {
                 FNService_2_0 webService = new FNService_2_0();
                 webService.Url = GetUrl(string.Format(Resource.IDS_FN_SERVICE));
-                webService.Credentials = (System.Net.ICredentials)GetNetworkCredentials();
+                webService.Credentials = GetNetworkCredentials();
                 webService.Proxy = GetProxy();
                 WebRequest.DefaultWebProxy = webService.Proxy;
                 Canceled = false;
@@ -897,7 +897,7 @@ namespace CDSAPI
                 string transactionType = transaction.IsEntitledToUploadBrandProtectedInfo
                                             ? (transaction.ServiceType.Equals("Test/Lab Inventory Transaction", StringComparison.InvariantCultureIgnoreCase) ? "NetAuth-Test" : "NetAuth") : transaction.ServiceType;
                 string enabledKTNValue = transaction.EnableKTN ? "Y" : "N";
-                transaction.TransactionId = ((TransactionService_2_0)(this.MyTransactionService)).createNewTransaction_2_0(_sApplicationId , transaction.RegId, transName, transactionType, enabledKTNValue);
+                transaction.TransactionId = this.MyTransactionService.createNewTransaction_2_0(_sApplicationId , transaction.RegId, transName, transactionType, enabledKTNValue);
 
                 FireLogEvent("TransactionID = " + transaction.TransactionId);
 
@@ -958,7 +958,7 @@ namespace CDSAPI
             try
             {
                 
-                ((TransactionService_2_0)(this.MyTransactionService)).uploadComplete_2_0(_sApplicationId, transactionId);
+                this.MyTransactionService.uploadComplete_2_0(_sApplicationId, transactionId);
                 _DBMngr.UpdateTransactionStatus(transactionId, Resource.IDS_STATUS_PROCESS,"StatusCDS");
                 _DBMngr.UpdateTransactionData();
                 if (null != _AsyncManager)
@@ -1042,7 +1042,7 @@ namespace CDSAPI
         {
             try
             {
-                ((TransactionService_2_0)(this.MyTransactionService)).reProfileTransaction_2_0Async(_sApplicationId, transactionId);
+                this.MyTransactionService.reProfileTransaction_2_0Async(_sApplicationId, transactionId);
                 _DBMngr.UpdateTransactionStatus(transactionId, string.Format(Resource.IDS_STATUS_PROCESS),"StatusCDS");
 
                 //Re-Profile Ipv6 
@@ -1781,7 +1781,7 @@ namespace CDSAPI
                                 {
                                     // If it is the first occurance of this FN, add it to the refId list:
                                     refId.Add(curfnArr[0].fnId[j]);
-                                    fnCountMap[curfnArr[0].fnId[j]] = (long)1;
+                                    fnCountMap[curfnArr[0].fnId[j]] = 1;
                                 }
                                 tempFNMap[curfnArr[0].fnId[j]] = curfnArr[0].fnId[j];
                             }
