@@ -88,7 +88,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         {
             // A token without both request and response yields no parser, and then the envelope
             // comes back unchanged.
-            var parser = this.GetParser(((ConfigurationState)envelop).Token);
+            var parser = this.GetParser(envelop.Token);
             if (parser != null)
             {
                 SetActiveConsolidatedTreeItem(parser, envelop, treeItem);
@@ -104,7 +104,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         /// <returns></returns>
         public ConfigurationEnvelop ChangeActiveOptionalGroup(ConfigurationEnvelop envelop, OptionalGroup optionalGroup)
         {
-            var parser = this.GetParser(((ConfigurationState)envelop).Token);
+            var parser = this.GetParser(envelop.Token);
             if (parser != null)
             {
                 SetActiveOptionalGroup(parser, envelop, optionalGroup);
@@ -947,7 +947,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             {
                 envelop.ExtendedOptionalGroups = null;
             }
-            string allErrors = ((ConfigurationState)envelop).Token.GetValue("extraMessagesXML");
+            string allErrors = envelop.Token.GetValue("extraMessagesXML");
             // External and service identifiers have no node in the vendor XML, so they skip
             // resolution and take the else branch.
             XElement currentNode = IsExternalID(treeItem.OriginalItem) || IsServiceID(treeItem.OriginalItem) ?  null : ResolveTreeItem(parser, treeItem.OriginalItem);
@@ -1168,7 +1168,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop NavigateToMessageSource(ConfigurationEnvelop envelop, ItemIdentifier messageSourceID)
         {
-            var parser = GetParser(((ConfigurationState)envelop).Token);
+            var parser = GetParser(envelop.Token);
             if(parser != null)
             {
                 var el = CCWIDToXMLService.ResolveXMLNode(messageSourceID, parser);
@@ -1228,7 +1228,7 @@ namespace Solbetia.Foundation.CCWConfigurator
                 {
                     return RemoveConsolidatedTreeItem(envelop, treeItem.OriginalItem);
                 }
-                var parser = GetActionParser(((ConfigurationState)envelop).Token);
+                var parser = GetActionParser(envelop.Token);
                 if (parser != null)
                 {
 
@@ -1360,7 +1360,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         }
         public ConfigurationEnvelop RemoveConsolidatedTreeItem(ConfigurationEnvelop envelop, ItemIdentifier treeItemID)
         {
-            var parser = this.GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = this.GetActionParser(envelop.Token);
             if (parser != null)
             {
                 // External and service items are not in the XML, so they are removed from the tree
@@ -1435,7 +1435,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop SetQuantityForOptionInternal(ConfigurationEnvelop envelop, ItemIdentifier optionId, int quantity, int days, bool resetEndDate, ref bool status)
         {
-            var parser = this.GetActionParser(((ConfigurationState) envelop).Token);
+            var parser = this.GetActionParser(envelop.Token);
             if (parser != null)
             {
                 if(externalItemsProvider != null && this.externalItemsProvider.IsExternalOption(optionId))
@@ -1567,7 +1567,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop SetRedundancy(ConfigurationEnvelop envelop, ItemIdentifier optionId, bool isRedundant)
         {
-            var parser = this.GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = this.GetActionParser(envelop.Token);
             if (parser != null)
             {
                 XElement currentNode = CCWIDToXMLService.ResolveXMLNode(optionId, parser);
@@ -1875,9 +1875,9 @@ namespace Solbetia.Foundation.CCWConfigurator
         {
             if (this.validationProvider != null)
             {
-                if (((ConfigurationState)envelop).Token != null)
+                if (envelop.Token != null)
                 {
-                    ((ConfigurationState)envelop).Token.SetValue("violationMessages", string.Empty, true);
+                    envelop.Token.SetValue("violationMessages", string.Empty, true);
                 }
                 var retValue = validationProvider.Validate(envelop);
                 if (retValue != null && retValue.ConsolidatedTree != null)
@@ -1895,7 +1895,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop ResetConfiguration(ConfigurationEnvelop envelop)
         {
-            var parser = GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = GetActionParser(envelop.Token);
             if (parser != null)
             {
                 bool bTreeChange = true;
@@ -1961,7 +1961,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop ClearServices(ConfigurationEnvelop envelop)
         {
-            var parser = GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = GetActionParser(envelop.Token);
             if (parser != null)
             {
                 if (envelop.ConsolidatedTree != null)
@@ -2022,7 +2022,7 @@ namespace Solbetia.Foundation.CCWConfigurator
 
         public ConfigurationEnvelop ClearSubscriptions(ConfigurationEnvelop envelop)
         {
-            var parser = GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = GetActionParser(envelop.Token);
             if (parser != null && envelop.ConsolidatedTree != null)
             {
                 if (parser.ClearAllSubscriptions() && envelop.ActiveConsolidatedTreeItem != null && envelop.ConsolidatedTree != null && !string.IsNullOrEmpty(envelop.ActiveConsolidatedTreeItem.GetValue("duration")))
@@ -2041,7 +2041,7 @@ namespace Solbetia.Foundation.CCWConfigurator
         }
         public  ConfigurationEnvelop CloneTreeItem(ConfigurationEnvelop envelop, ItemIdentifier treeItemID, int Qty)
         {
-            var parser = this.GetActionParser(((ConfigurationState)envelop).Token);
+            var parser = this.GetActionParser(envelop.Token);
             if (parser != null)
             {
                 if(envelop.ConsolidatedTree != null)
@@ -2153,7 +2153,7 @@ namespace Solbetia.Foundation.CCWConfigurator
             }
             
                 
-                var parser = this.GetActionParser(((ConfigurationState)envelop).Token);
+                var parser = this.GetActionParser(envelop.Token);
                 if (parser != null)
                 {
                     // An xaas start-date option sends the start date, and the end date only if it
