@@ -317,7 +317,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
                         foreach (object drawingObject in currentProjectDrawingCollection)
                         {
                             DxAPI.Drawing drawing = drawingObject as DxAPI.Drawing;
-                            if (drawing != (DxAPI.Drawing)null)
+                            if (drawing != null)
                             {
                                 string drawingName = drawing.GetName();
                                 string isDefinedAsSiteAttributeValue = drawing.GetAttributeValue(".Is_Site_Value");
@@ -346,7 +346,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
 
         private void AddSubDrawings(DxAPI.Drawing parentDrawing, Drawing parentGARNOVEXDrawingObject)
         {
-            if (parentDrawing != (DxAPI.Drawing)null && parentGARNOVEXDrawingObject != null)
+            if (parentDrawing != null && parentGARNOVEXDrawingObject != null)
             {
                 Collection subDrawingCollection = parentDrawing.GetSubDrawings(false);
                 if (subDrawingCollection != null)
@@ -355,7 +355,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
                     foreach (object drawingObject in subDrawingCollection)
                     {
                         DxAPI.Drawing drawing = drawingObject as DxAPI.Drawing;
-                        if (parentDrawing != (DxAPI.Drawing)null)
+                        if (parentDrawing != null)
                         {
                             string drawingName = drawing.GetName();
                             string isDefinedAsSiteAttributeValue = drawing.GetAttributeValue(".Is_Site_Value");
@@ -855,7 +855,7 @@ namespace ELTERIX.Advisors.Foundation.Synchronizer
                     childDeviceObject = parentDeviceObject.Add(name, (Type)null);
                 } else
                 {
-                    childDeviceObject = parentDeviceObject.Add(deviceToAdd, (Type)null);
+                    childDeviceObject = parentDeviceObject.Add(deviceToAdd, null);
                 }
             }
             else if (!string.IsNullOrEmpty(catalogueNumber))
