@@ -1235,7 +1235,7 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		*(void**)__current_exception() = ptr;
+		*__current_exception() = ptr;
 		int value = *(int*)((nint)pExPtrs + 4);
 		*(int*)__current_exception_context() = value;
 		terminate();
@@ -1260,7 +1260,7 @@ internal partial class Module1
 			nint val = new IntPtr(lockHandle);
 			// The handle is boxed as a ValueType. The method returns null when no lock handle has
 			// been stored.
-			return (ValueType)GCHandle.FromIntPtr(val);
+			return GCHandle.FromIntPtr(val);
 		}
 		return null;
 	}
