@@ -154,7 +154,7 @@ internal static unsafe partial class Module1
 			return;
 
 		// Get away location set
-		Variable srcVariable = NreAPI.Device.GetVariableByPtr((void*)pSrc, false);
+		Variable srcVariable = NreAPI.Device.GetVariableByPtr(pSrc, false);
 		if (srcVariable == null)
 			return;
 		// Copies only when the source device has a location set, and the destination variable is
@@ -162,7 +162,7 @@ internal static unsafe partial class Module1
 		object var = srcVariable[".CCWLocationSet"];
 		if (var != null)
 		{
-			Variable destVariable = NreAPI.Device.GetVariableByPtr((void*)pDest, true);
+			Variable destVariable = NreAPI.Device.GetVariableByPtr(pDest, true);
 			if (destVariable != null)
 				destVariable[".CCWLocationSet"] = var;
 		}

@@ -31,7 +31,7 @@ internal static partial class Module1
     {
         ConfigItem item = BeldeTia.Contract.Extensions.GetRootItem(curList);
         // The true argument is passed here, while CopyLocationInfo reads its source with false.
-        Variable locationVar = Device.GetVariableByPtr((void*)pDev, true);
+        Variable locationVar = Device.GetVariableByPtr(pDev, true);
         // Leaves the device unchanged when there is no variable, no root item or no install
         // location.
         if ((null != locationVar) && (null != item) && null != item.InstallLocation)
