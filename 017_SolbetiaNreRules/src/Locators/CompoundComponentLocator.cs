@@ -75,7 +75,7 @@ namespace Solbetia.NreRules.Locators
                 locator.GetQtyInfo(thisDevice, deviceSerachList);
                 foreach (var device in deviceSerachList)
                 {
-                    int curDeviceIndex = ((IDevice)device).Index;
+                    int curDeviceIndex = device.Index;
                     if (!existIndex.Contains(curDeviceIndex))
                     {
                         existIndex.Add(curDeviceIndex);
@@ -103,7 +103,7 @@ namespace Solbetia.NreRules.Locators
                 locator.GetQtyInfo(thisDevice, deviceSerachList);
                 foreach (var device in deviceSerachList)
                 {
-                    int curDeviceIndex = ((IDevice)device).Index;
+                    int curDeviceIndex = device.Index;
                     if (!existIndex.Contains(curDeviceIndex))
                     {
                         existIndex.Add(curDeviceIndex);

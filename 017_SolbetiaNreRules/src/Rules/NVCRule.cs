@@ -73,13 +73,13 @@ namespace Solbetia.NreRules.Rules
                 {
                     option.AddFailedRuleDescriptor(this.GetType().Name);
                     option.IsValid = false;
-                    option.ErrorMessages = new string[] { Utils.GetOptionNVCErrorMessage(((ElterixAPI.IDevice)option.OptionalDevice).Name, AffectedLocator.GroupName) }.ToList();
+                    option.ErrorMessages = new string[] { Utils.GetOptionNVCErrorMessage(option.OptionalDevice.Name, AffectedLocator.GroupName) }.ToList();
                 }
                 else if (affQty > 0 && ConditionLocator.IsMatch(option))
                 {
                     option.AddFailedRuleDescriptor(this.GetType().Name);
                     option.IsValid = false;
-                    option.ErrorMessages = new string[] { Utils.GetOptionNVCErrorMessage(((ElterixAPI.IDevice)option.OptionalDevice).Name, AffectedLocator.GroupName) }.ToList();
+                    option.ErrorMessages = new string[] { Utils.GetOptionNVCErrorMessage(option.OptionalDevice.Name, AffectedLocator.GroupName) }.ToList();
                 }
             }
             return true;

@@ -61,7 +61,7 @@ namespace Solbetia.NreRules.Rules
                 return 1;
             }
 
-            string errorMsg = Utils.GetMatchQtyMsg(((ElterixAPI.IDevice)ThisDevice).Name, allowedQtyList.Keys);
+            string errorMsg = Utils.GetMatchQtyMsg(ThisDevice.Name, allowedQtyList.Keys);
             this.SetErrorMsg(errorMsg);
             this.SetRuleTitle(errorMsg);
 
