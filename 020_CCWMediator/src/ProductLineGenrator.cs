@@ -540,7 +540,7 @@ namespace CCWMediator {
 			if (CCWHelper.IsIncluded(dev)) {
 				pType = ProductType.IncludedLine;
 			} else if (((IDevice) dev).GetItemType() == ElterixAPI.ItemType.Software) {
-				string name = ((IDevice) dev).Name;
+				string name = dev.Name;
 				if (name.Length > 0 && name[name.Length - 1] == '=') {
 					pType = ProductType.SpareLine;
 				} else {
@@ -570,7 +570,7 @@ namespace CCWMediator {
 				return item;
 			}
 			item = new BeldeTia.ConfigItem();
-			item.PartNumber = ((IDevice) dev).Name;
+			item.PartNumber = dev.Name;
 			item.ProductType = (ProductType) pType;
 			// Price is rounded to a whole number by Convert.ToInt32.
 			item.Price = Convert.ToInt32(((IDevice) dev).Price);
@@ -687,7 +687,7 @@ namespace CCWMediator {
 				return null;
 			}
 			bool bSecondary = GetIsSecondaryService(serviceDevice);
-			string strName = ((IDevice) serviceDevice).Name;
+			string strName = serviceDevice.Name;
 			if (!bSecondary) {
 				if (si.ProductName == strName) {
 					return si;
@@ -771,7 +771,7 @@ namespace CCWMediator {
 			int iDuration = 0;
 			UcssDurationFileParser sp = UcssDurationFileParser.Instance;
 			if (IsUCSS(dev) && sp != null) {
-				iDuration = sp.GetDurationInYears(((IDevice) dev).Name);
+				iDuration = sp.GetDurationInYears(dev.Name);
 			}
 
 			if (iDuration <= 0) {
