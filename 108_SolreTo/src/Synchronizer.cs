@@ -680,7 +680,7 @@ namespace SolreTo
 
             String comment = "";
             if (isBOM == false)
-                comment = (auxiliryFile as AuxiliaryFile).Description;
+                comment = auxiliryFile.Description;
             else
             {
                 String[] fileNamePath = auxiliryFile.Path.Split('\\');

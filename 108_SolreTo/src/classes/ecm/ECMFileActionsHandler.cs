@@ -234,7 +234,7 @@ namespace SolreTo.classes.ecm
         {
             InitSynchronizer();
 
-            bool ret = Synchronizer.Synchronize(rootUrl, listName, observer, syncInfo, true, (List<FileInfo>)null, Consts.MetadataSynchDirection.Project2System, ref errMsg, ref rc, ref errorMessageToOutputWindow);
+            bool ret = Synchronizer.Synchronize(rootUrl, listName, observer, syncInfo, true, null, Consts.MetadataSynchDirection.Project2System, ref errMsg, ref rc, ref errorMessageToOutputWindow);
 
             ECMXml ecmXml = new ECMXml(_context.SystemXmlPath);
             // Only in Regular mode does a successful check-in leave the project read-only.

@@ -96,7 +96,7 @@ namespace SolreTo.classes.ecm
             {
                 try
                 {
-                    DxToSystem dxToSystem = (DxToSystem)new ECMXml(_context.SystemXmlPath).DxToECM;
+                    DxToSystem dxToSystem = new ECMXml(_context.SystemXmlPath).DxToECM;
                     // The project file is the entry whose first option template is "Project File".
                     // Find returns null when there is none, and a read error also returns null.
                     return dxToSystem.DxFiles.Find(x => x.GetOption(0).Template == "Project File");
@@ -134,7 +134,7 @@ namespace SolreTo.classes.ecm
         {
             get
             {
-                DxToSystem dxToSystem = (DxToSystem)new ECMXml(_context.SystemXmlPath).DxToECM;
+                DxToSystem dxToSystem = new ECMXml(_context.SystemXmlPath).DxToECM;
                 return dxToSystem.DxFiles;
             }
         }
