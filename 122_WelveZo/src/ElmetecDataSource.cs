@@ -734,7 +734,7 @@ namespace WelveZo
                 }
 
                 string szHeader = cell.ShortDescription;
-                string szValue = (string)cell.FieldValue;
+                string szValue = cell.FieldValue;
 
                 if (szHeader != "|")
                 {
