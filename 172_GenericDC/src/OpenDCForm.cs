@@ -55,7 +55,7 @@ namespace GenericDC
 				Device de = null;
 				foreach (Device sons in fd.GetSons(CollectFilter.cfNone))
 				{
-					de = (Device)sons;
+					de = sons;
 					break;
 				}
 
