@@ -1732,7 +1732,7 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
             // the earlier branches.
             if (request is ConfigurationEnvelop)
             {
-                token = ((ConfigurationState)(ConfigurationEnvelop)request).Token;
+                token = ((ConfigurationEnvelop)request).Token;
             }
             if (token == null)
             {
