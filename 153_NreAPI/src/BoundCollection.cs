@@ -132,12 +132,12 @@ namespace NreAPI
 			add
 			{
 				// Synchronized accessors lock on this instance, the same object SyncRoot returns.
-				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Combine((Delegate)(object)propertyChanged, (Delegate)(object)value);
+				propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(propertyChanged, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Remove((Delegate)(object)propertyChanged, (Delegate)(object)value);
+				propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(propertyChanged, value);
 			}
 		}
 
@@ -155,12 +155,12 @@ namespace NreAPI
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				collectionChanged = (NotifyCollectionChangedEventHandler)(object)Delegate.Combine((Delegate)(object)collectionChanged, (Delegate)(object)value);
+				collectionChanged = (NotifyCollectionChangedEventHandler)Delegate.Combine(collectionChanged, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				collectionChanged = (NotifyCollectionChangedEventHandler)(object)Delegate.Remove((Delegate)(object)collectionChanged, (Delegate)(object)value);
+				collectionChanged = (NotifyCollectionChangedEventHandler)Delegate.Remove(collectionChanged, value);
 			}
 		}
 

@@ -30,12 +30,12 @@ namespace NreAPI
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Combine((Delegate)(object)propertyChanged, (Delegate)(object)value);
+				propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(propertyChanged, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				propertyChanged = (PropertyChangedEventHandler)(object)Delegate.Remove((Delegate)(object)propertyChanged, (Delegate)(object)value);
+				propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(propertyChanged, value);
 			}
 		}
 
