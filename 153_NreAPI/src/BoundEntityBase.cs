@@ -149,11 +149,11 @@ namespace NreAPI
 				{
 					continue;
 				}
-				LinkedList<IList>.Enumerator enumerator2 = collections.GetEnumerator();
-				while (enumerator2.MoveNext())
+				LinkedList<IList>.Enumerator collectionEnumerator = collections.GetEnumerator();
+				while (collectionEnumerator.MoveNext())
 				{
-					BoundCollection<colType> obj = (BoundCollection<colType>)(object)enumerator2.Current;
-					if (obj != null && obj.GetEntity() == this)
+					BoundCollection<colType> collection = (BoundCollection<colType>)collectionEnumerator.Current;
+					if (collection != null && collection.GetEntity() == this)
 					{
 						GC.KeepAlive(this);
 						return (T)(object)current;

@@ -59,9 +59,8 @@ namespace NreAPI
 		/// </summary>
 		public string GetValueByProp()
 		{
-			uint num = 1u;
 			StackTrace stackTrace = new StackTrace();
-			return GetValueByMethodInfo(stackTrace.GetFrame((int)num).GetMethod());
+			return GetValueByMethodInfo(stackTrace.GetFrame(1).GetMethod());
 		}
 
 		public string GetValueByMethodInfo(MethodBase methodInfo)
@@ -77,23 +76,22 @@ namespace NreAPI
 			{
 				throw new Exception("GetValueByMethodInfo is supported only inside property get");
 			}
-			string text = name.Substring(4);
-			string text2 = Module1.bex(GetType(), text);
-			if (text2 == null)
+			string propertyName = name.Substring(4);
+			string mappedName = Module1.bex(GetType(), propertyName);
+			if (mappedName == null)
 			{
-				text2 = text;
+				mappedName = propertyName;
 			}
 			GC.KeepAlive(this);
-			return GetValue(text2);
+			return GetValue(mappedName);
 		}
 
 		public void SetValueByProp(string attrVal)
 		{
-			uint num = 1u;
 			// Frame 1 must be the calling property setter; inlining of that setter would break the
 			// lookup.
 			StackTrace stackTrace = new StackTrace();
-			SetValueByMethodInfo(stackTrace.GetFrame((int)num).GetMethod(), attrVal);
+			SetValueByMethodInfo(stackTrace.GetFrame(1).GetMethod(), attrVal);
 		}
 
 		public void SetValueByMethodInfo(MethodBase methodInfo, string attrVal)
@@ -107,13 +105,13 @@ namespace NreAPI
 			{
 				throw new Exception("SetValueByMethodInfo is supported only inside property set");
 			}
-			string text = name.Substring(4);
-			string text2 = Module1.bex(GetType(), text);
-			if (text2 == null)
+			string propertyName = name.Substring(4);
+			string mappedName = Module1.bex(GetType(), propertyName);
+			if (mappedName == null)
 			{
-				text2 = text;
+				mappedName = propertyName;
 			}
-			SetValue(text2, attrVal);
+			SetValue(mappedName, attrVal);
 			GC.KeepAlive(this);
 		}
 
@@ -159,14 +157,14 @@ namespace NreAPI
 			NreApiContextWrapper* ptr3 = Module1.bej(ptr);
 			if (ptr3 != null)
 			{
-				List<BoundObject> list2 = Module1.avx((gk*)((long)ptr3 + 8L));
-				if (list2 == null)
+				List<BoundObject> contextObjects = Module1.avx((gk*)((long)ptr3 + 8L));
+				if (contextObjects == null)
 				{
-					list2 = new List<BoundObject>();
-					Module1.awj((gk*)((long)ptr3 + 8L), list2);
+					contextObjects = new List<BoundObject>();
+					Module1.awj((gk*)((long)ptr3 + 8L), contextObjects);
 				}
 				m_pNreSourceObj = (NXIBaseObject*)ptr;
-				list2.Add(this);
+				contextObjects.Add(this);
 			}
 			GC.KeepAlive(this);
 		}
@@ -248,18 +246,18 @@ namespace NreAPI
 					}
 					while (enumerator.MoveNext());
 				}
-				IEnumerator<IList> enumerator2 = (IEnumerator<IList>)list.GetEnumerator();
-				if (enumerator2 != null && enumerator2.MoveNext())
+				IEnumerator<IList> holderEnumerator = (IEnumerator<IList>)list.GetEnumerator();
+				if (holderEnumerator != null && holderEnumerator.MoveNext())
 				{
 					do
 					{
-						IList current2 = enumerator2.Current;
-						if (current2 != null)
+						IList holder = holderEnumerator.Current;
+						if (holder != null)
 						{
-							((IBoundCollection)(object)current2).RemoveInternalObject(this);
+							((IBoundCollection)holder).RemoveInternalObject(this);
 						}
 					}
-					while (enumerator2.MoveNext());
+					while (holderEnumerator.MoveNext());
 				}
 			}
 		}
