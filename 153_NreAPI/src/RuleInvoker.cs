@@ -177,7 +177,7 @@ namespace NreAPI
             for (cnt = 0; cnt < Params.GetLength(0); cnt++)
             {
                 Types[cnt] = Params[cnt].GetType();
-                localParams[cnt] = (object)Params[cnt];
+                localParams[cnt] = Params[cnt];
             }
 
             int i = 0;
@@ -185,7 +185,7 @@ namespace NreAPI
             {
                 String tmpStr = outparams[i].GetType().ToString();
                 Types[cnt+i] = Type.GetType(tmpStr + '&');
-                localParams[cnt+i] = (object)outparams[i];
+                localParams[cnt+i] = outparams[i];
             }
 
             MethodInfo mInfo = rType.GetMethod(methodName, Types);
@@ -198,7 +198,7 @@ namespace NreAPI
 
             for (i = 0; i < outparams.GetLength(0); i++)
             {
-                outparams[i] = (object)(localParams[i+cnt]);
+                outparams[i] = localParams[i+cnt];
             }
 
             return retObj;
