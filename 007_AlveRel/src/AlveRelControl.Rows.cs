@@ -419,8 +419,8 @@ namespace AlveRel
                 m_onShowIndexList = new ArrayList();
             }
 
-            m_onShowList.Add((object)row);
-            m_onShowIndexList.Add((object)rowDevice.Index);
+            m_onShowList.Add(row);
+            m_onShowIndexList.Add(rowDevice.Index);
 
             this.OnShowRuleFired(row);
         }

@@ -78,7 +78,7 @@ namespace AlveRel
 				}
 				// Int64.Parse throws on any text that is not a whole number.
 				DateTime actDate = DateTime.FromBinary(Int64.Parse(value));
-				ultraDateTimeEditor.Value = (object)actDate;
+				ultraDateTimeEditor.Value = actDate;
 			}
 		}
         //
