@@ -191,22 +191,22 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static ATL.CComVariant* GetVariantListHead(eq* list)
 	{
-		uint num;
-		if ((num = (uint)(*(int*)((nint)list + 4))) == 0)
+		uint node;
+		if ((node = (uint)(*(int*)((nint)list + 4))) == 0)
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (ATL.CComVariant*)(num + 8u);
+		return (ATL.CComVariant*)(node + 8u);
 	}
 
 	internal unsafe static ATL.CComVariant* GetVariantListTail(eq* list)
 	{
-		uint num;
-		if ((num = (uint)(*(int*)((nint)list + 8))) == 0)
+		uint node;
+		if ((node = (uint)(*(int*)((nint)list + 8))) == 0)
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (ATL.CComVariant*)(num + 8u);
+		return (ATL.CComVariant*)(node + 8u);
 	}
 
 	/// <summary>
@@ -361,12 +361,12 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static void CopyVariantOrThrow(ATL.CComVariant* variant, tagVARIANT* pSrc)
 	{
-		int num;
-		if ((num = VariantCopy((tagVARIANT*)variant, pSrc)) < 0)
+		int hr;
+		if ((hr = VariantCopy((tagVARIANT*)variant, pSrc)) < 0)
 		{
 			*(short*)variant = 10;
-			*(int*)((nint)variant + 8) = num;
-			ThrowHResult(num);
+			*(int*)((nint)variant + 8) = hr;
+			ThrowHResult(hr);
 		}
 	}
 
@@ -376,12 +376,12 @@ internal static partial class Module1
 		// self-assignment is skipped.
 		if (variant != varSrc)
 		{
-			int num;
-			if ((num = VariantCopy((tagVARIANT*)variant, (tagVARIANT*)varSrc)) < 0)
+			int hr;
+			if ((hr = VariantCopy((tagVARIANT*)variant, (tagVARIANT*)varSrc)) < 0)
 			{
 				*(short*)variant = 10;
-				*(int*)((nint)variant + 8) = num;
-				ThrowHResult(num);
+				*(int*)((nint)variant + 8) = hr;
+				ThrowHResult(hr);
 			}
 		}
 		return variant;
@@ -410,10 +410,10 @@ internal static partial class Module1
 
 	internal unsafe static void ClearVariantOrThrow(ATL.CComVariant* variant)
 	{
-		int num;
-		if ((num = VariantClear((tagVARIANT*)variant)) < 0)
+		int hr;
+		if ((hr = VariantClear((tagVARIANT*)variant)) < 0)
 		{
-			ThrowHResult(num);
+			ThrowHResult(hr);
 		}
 	}
 
@@ -424,10 +424,10 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static int MultiplyChecked(int* piResult, int iLeft, int iRight)
 	{
-		long num = (long)iLeft * (long)iRight;
-		if ((ulong)(num + 2147483648L) <= uint.MaxValue)
+		long product = (long)iLeft * (long)iRight;
+		if ((ulong)(product + 2147483648L) <= uint.MaxValue)
 		{
-			*piResult = (int)num;
+			*piResult = (int)product;
 			return 0;
 		}
 		return -2147024362;
@@ -766,13 +766,13 @@ internal static partial class Module1
 		Device device = new Device((NXIBase*)pDevice);
 		string[] array = new string[*(int*)((nint)ColumnsList + 12)];
 		__POSITION* pos = (__POSITION*)(*(int*)((nint)ColumnsList + 4));
-		int num = 0;
+		int index = 0;
 		while (pos != null)
 		{
 			CStringList.CNode* pNode = (CStringList.CNode*)pos;
 			pos = (__POSITION*)(*(int*)pos);
-			array[num] = new string(bny((ATL.am*)((nint)pNode + 8)));
-			num++;
+			array[index] = new string(bny((ATL.am*)((nint)pNode + 8)));
+			index++;
 		}
 		string text = new string(bny((ATL.am*)keyName));
 		device.Variable[text] = array;
@@ -812,8 +812,8 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static int HasErrorStatus(ClrRuleRuntime* runtime)
 	{
-		int num;
-		if ((num = *(int*)((nint)runtime + 360)) != 0 && num != -1)
+		int status;
+		if ((status = *(int*)((nint)runtime + 360)) != 0 && status != -1)
 		{
 			return 1;
 		}
