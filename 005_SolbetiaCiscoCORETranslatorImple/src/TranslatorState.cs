@@ -705,7 +705,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
             XContainer containerToSearch = _currentTree;
             if (!string.IsNullOrEmpty(keyToLocateSelection))
             {
-                containerToSearch = _currentTree.Descendants(CoreTags.ITEM).Where(tmp1 => tmp1.GetPath() == keyToLocateSelection).FirstOrDefault();
+                containerToSearch = _currentTree.Descendants(CoreTags.ITEM).Where(treeItem => treeItem.GetPath() == keyToLocateSelection).FirstOrDefault();
                 if (containerToSearch == null)
                 {
                     containerToSearch = _currentTree;
@@ -1147,30 +1147,30 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 keyToCreateConfigMaps = configPathToSet;
             }
 
-            Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>> tmp1 = new Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>>();
-            if (!_mapConfigPathToSource.TryGetValue(keyToCreateConfigMaps, out tmp1) || tmp1 == null)
+            Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>> mapByConfigPath = new Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>>();
+            if (!_mapConfigPathToSource.TryGetValue(keyToCreateConfigMaps, out mapByConfigPath) || mapByConfigPath == null)
             {
-                tmp1 = new Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>>();
-                _mapConfigPathToSource[keyToCreateConfigMaps] = tmp1;
+                mapByConfigPath = new Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>>();
+                _mapConfigPathToSource[keyToCreateConfigMaps] = mapByConfigPath;
             }
 
-            Dictionary<bool, LinkedList<ConfigTreeItem>> tmp2 = null;
-            if (!tmp1.TryGetValue(configPathToSet, out tmp2) || tmp2 == null)
+            Dictionary<bool, LinkedList<ConfigTreeItem>> mapByIsIncluded = null;
+            if (!mapByConfigPath.TryGetValue(configPathToSet, out mapByIsIncluded) || mapByIsIncluded == null)
             {
-                tmp2 = new Dictionary<bool, LinkedList<ConfigTreeItem>>();
-                tmp1[configPathToSet] = tmp2;
+                mapByIsIncluded = new Dictionary<bool, LinkedList<ConfigTreeItem>>();
+                mapByConfigPath[configPathToSet] = mapByIsIncluded;
             }
 
-            LinkedList<ConfigTreeItem> tmp3 = null;
-            if (!tmp2.TryGetValue(item.IsIncluded, out tmp3) || tmp3 == null)
+            LinkedList<ConfigTreeItem> sourceItems = null;
+            if (!mapByIsIncluded.TryGetValue(item.IsIncluded, out sourceItems) || sourceItems == null)
             {
-                tmp3 = new LinkedList<ConfigTreeItem>();
-                tmp2[item.IsIncluded] = tmp3;
+                sourceItems = new LinkedList<ConfigTreeItem>();
+                mapByIsIncluded[item.IsIncluded] = sourceItems;
             }
 
-            if (!tmp3.Contains(item))
+            if (!sourceItems.Contains(item))
             {
-                tmp3.AddLast(item);
+                sourceItems.AddLast(item);
             }
         }
 
@@ -2483,16 +2483,16 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                                     mapConfigItemToString.TryGetValue(cur, out containerKey);
                                 }
 
-                                Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>> tmp1 = null;
-                                if (_mapConfigPathToSource.TryGetValue(containerKey, out tmp1) && tmp1 != null)
+                                Dictionary<string, Dictionary<bool, LinkedList<ConfigTreeItem>>> mapByConfigPath = null;
+                                if (_mapConfigPathToSource.TryGetValue(containerKey, out mapByConfigPath) && mapByConfigPath != null)
                                 {
-                                    Dictionary<bool, LinkedList<ConfigTreeItem>> tmp2 = null;
-                                    if (tmp1.TryGetValue(cur.ConfigPath, out tmp2) && tmp2 != null)
+                                    Dictionary<bool, LinkedList<ConfigTreeItem>> mapByIsIncluded = null;
+                                    if (mapByConfigPath.TryGetValue(cur.ConfigPath, out mapByIsIncluded) && mapByIsIncluded != null)
                                     {
-                                        LinkedList<ConfigTreeItem> tmp3 = null;
-                                        if (tmp2.TryGetValue(cur.IsIncluded, out tmp3) && tmp3 != null)
+                                        LinkedList<ConfigTreeItem> sourceItems = null;
+                                        if (mapByIsIncluded.TryGetValue(cur.IsIncluded, out sourceItems) && sourceItems != null)
                                         {
-                                            foreach (ConfigTreeItem item1 in tmp3)
+                                            foreach (ConfigTreeItem item1 in sourceItems)
                                             {
                                                 FillSyncAndServiceInfo(cur, item1);
                                                 if ((cur.ServiceItem != null) || (cur.SubscriptionItem != null))//To avoid bug 53463
@@ -2643,22 +2643,22 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
 
         private static void FillMapSingle(Dictionary<string, Dictionary<string, Dictionary<bool, ConfigCoreItem>>> configPathMap, ConfigCoreItem item, string containerPath)
         {
-            Dictionary<string, Dictionary<bool, ConfigCoreItem>> tmp1 = null;
-            if (!configPathMap.TryGetValue(containerPath, out tmp1))
+            Dictionary<string, Dictionary<bool, ConfigCoreItem>> mapByConfigPath = null;
+            if (!configPathMap.TryGetValue(containerPath, out mapByConfigPath))
             {
-                tmp1 = new Dictionary<string, Dictionary<bool, ConfigCoreItem>>();
-                configPathMap[containerPath] = tmp1;
+                mapByConfigPath = new Dictionary<string, Dictionary<bool, ConfigCoreItem>>();
+                configPathMap[containerPath] = mapByConfigPath;
             }
 
 
-            Dictionary<bool, ConfigCoreItem> tmp2 = null;
-            if (!tmp1.TryGetValue(item.ConfigPath != null ? (item.ConfigPath) : (string.Empty), out tmp2))
+            Dictionary<bool, ConfigCoreItem> mapByIsIncluded = null;
+            if (!mapByConfigPath.TryGetValue(item.ConfigPath != null ? (item.ConfigPath) : (string.Empty), out mapByIsIncluded))
             {
-                tmp2 = new Dictionary<bool, ConfigCoreItem>();
-                tmp1[item.ConfigPath != null ? (item.ConfigPath) : (string.Empty)] = tmp2;
+                mapByIsIncluded = new Dictionary<bool, ConfigCoreItem>();
+                mapByConfigPath[item.ConfigPath != null ? (item.ConfigPath) : (string.Empty)] = mapByIsIncluded;
             }
 
-            tmp2[item.IsIncluded] = item;
+            mapByIsIncluded[item.IsIncluded] = item;
         }
 
         /// <summary>
@@ -2848,17 +2848,17 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 string key = toAppend.First().GetPath();
 
 
-                Dictionary<string, Dictionary<bool, ConfigCoreItem>> tmp1 = null;
-                if (configPathMap.TryGetValue(key, out tmp1) && tmp1 != null)
+                Dictionary<string, Dictionary<bool, ConfigCoreItem>> mapByConfigPath = null;
+                if (configPathMap.TryGetValue(key, out mapByConfigPath) && mapByConfigPath != null)
                 {
                     foreach (XElement elem in toAppend)
                     {
                         string path = elem.GetPath();
                         ConfigCoreItem item1 = null;
-                        Dictionary<bool, ConfigCoreItem> tmp2 = null;
+                        Dictionary<bool, ConfigCoreItem> mapByIsIncluded = null;
                         bool bIsIncluded = (elem.GetNamedValue("selectiontype") == "SYSTEM" ? true : false);
 
-                        if (tmp1.TryGetValue(path, out tmp2) && tmp2 != null && tmp2.TryGetValue(bIsIncluded, out item1) && item1 != null && item1.SubscriptionItem != null)
+                        if (mapByConfigPath.TryGetValue(path, out mapByIsIncluded) && mapByIsIncluded != null && mapByIsIncluded.TryGetValue(bIsIncluded, out item1) && item1 != null && item1.SubscriptionItem != null)
                         {
                             AddSubscriptionToXMLNode(elem, item1.SubscriptionItem);
                         }
