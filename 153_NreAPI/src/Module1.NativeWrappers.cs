@@ -428,22 +428,22 @@ internal partial class Module1
 	{
 		// -1 signals that no external rule is attached, so callers can tell it apart from a real
 		// order value.
-		NreAPI.ExternalRule obj = bdl((ki*)((nint)self + 112));
-		if (obj == null)
+		NreAPI.ExternalRule rule = bdl((ki*)((nint)self + 112));
+		if (rule == null)
 		{
 			return -1;
 		}
-		return obj.m_nGroupOrder;
+		return rule.m_nGroupOrder;
 	}
 
 	internal static unsafe int bhi(NreRuleClrExternalImpl* self)
 	{
-		NreAPI.ExternalRule obj = bdl((ki*)((nint)self + 112));
-		if (obj == null)
+		NreAPI.ExternalRule rule = bdl((ki*)((nint)self + 112));
+		if (rule == null)
 		{
 			return -1;
 		}
-		return obj.m_nMessageOrder;
+		return rule.m_nMessageOrder;
 	}
 
 	internal static unsafe ki* bhk(ki* self, ki* other)

@@ -764,18 +764,18 @@ internal static partial class Module1
 			return;
 		}
 		Device device = new Device((NXIBase*)pDevice);
-		string[] array = new string[*(int*)((nint)ColumnsList + 12)];
+		string[] columnNames = new string[*(int*)((nint)ColumnsList + 12)];
 		__POSITION* pos = (__POSITION*)(*(int*)((nint)ColumnsList + 4));
 		int index = 0;
 		while (pos != null)
 		{
 			CStringList.CNode* pNode = (CStringList.CNode*)pos;
 			pos = (__POSITION*)(*(int*)pos);
-			array[index] = new string(bny((ATL.am*)((nint)pNode + 8)));
+			columnNames[index] = new string(bny((ATL.am*)((nint)pNode + 8)));
 			index++;
 		}
-		string text = new string(bny((ATL.am*)keyName));
-		device.Variable[text] = array;
+		string key = new string(bny((ATL.am*)keyName));
+		device.Variable[key] = columnNames;
 	}
 
 	/// <summary>
@@ -843,18 +843,18 @@ internal static partial class Module1
 	{
 		bpp((ATL.am*)asmPath);
 		bpp((ATL.am*)className);
-		ClrRuleRuntime* ptr = (ClrRuleRuntime*)((nint)runtime + 368);
-		if (bpx((ATL.am*)ptr))
+		ClrRuleRuntime* asmPathField = (ClrRuleRuntime*)((nint)runtime + 368);
+		if (bpx((ATL.am*)asmPathField))
 		{
 			return 0;
 		}
-		ClrRuleRuntime* ptr2 = (ClrRuleRuntime*)((nint)runtime + 372);
-		if (bpx((ATL.am*)ptr2))
+		ClrRuleRuntime* classNameField = (ClrRuleRuntime*)((nint)runtime + 372);
+		if (bpx((ATL.am*)classNameField))
 		{
 			return 0;
 		}
-		bnu(asmPath, (ATL.ab*)ptr);
-		bnu(className, (ATL.ab*)ptr2);
+		bnu(asmPath, (ATL.ab*)asmPathField);
+		bnu(className, (ATL.ab*)classNameField);
 		return 1;
 	}
 
@@ -879,19 +879,19 @@ internal static partial class Module1
 			NreAPI.Option item = new NreAPI.Option((ElterixAction*)(*(int*)((nint)ptr + 8)));
 			list.Add(item);
 		}
-		NreRuleEngine* ptr2;
-		if ((ptr2 = (NreRuleEngine*)bov()) == null)
+		NreRuleEngine* ruleEngine;
+		if ((ruleEngine = (NreRuleEngine*)bov()) == null)
 		{
 			return 0;
 		}
-		NreRuleRuntimeBase* result = bqi(ptr2, (NreRuleRuntimeBase*)runtime);
+		NreRuleRuntimeBase* result = bqi(ruleEngine, (NreRuleRuntimeBase*)runtime);
 		bool result2 = false;
 		NreAPI.Rule rule;
 		if ((rule = CreateRule(runtime)) != null)
 		{
 			result2 = rule.IsVreRule();
 		}
-		bqi(ptr2, result);
+		bqi(ruleEngine, result);
 		return result2 ? 1 : 0;
 	}
 
@@ -910,13 +910,13 @@ internal static partial class Module1
 		{
 			return null;
 		}
-		Func<NreAPI.Rule> obj;
-		if ((obj = GetRuleFactory((gp*)(*(int*)((nint)runtime + 36) + 24))) == null)
+		Func<NreAPI.Rule> ruleFactory;
+		if ((ruleFactory = GetRuleFactory((gp*)(*(int*)((nint)runtime + 36) + 24))) == null)
 		{
 			return null;
 		}
 		NreAPI.Rule rule;
-		if ((rule = obj.Invoke()) == null)
+		if ((rule = ruleFactory.Invoke()) == null)
 		{
 			return null;
 		}
@@ -977,9 +977,9 @@ internal static partial class Module1
 
 	internal unsafe static ElterixAction** GetNextAction(gr* list, __POSITION** rPosition)
 	{
-		gr.CNode* obj = (gr.CNode*)(*(int*)rPosition);
-		*(int*)rPosition = *(int*)obj;
-		return (ElterixAction**)((nint)obj + 8);
+		gr.CNode* node = (gr.CNode*)(*(int*)rPosition);
+		*(int*)rPosition = *(int*)node;
+		return (ElterixAction**)((nint)node + 8);
 	}
 
 	internal unsafe static void delete(void* pointer, void* place, g.__clr_placement_new_t tag)
@@ -992,13 +992,13 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static ATL.ab* GetNextString(CStringList* list, __POSITION** rPosition)
 	{
-		CStringList.CNode* obj;
-		if ((obj = (CStringList.CNode*)(*(int*)rPosition)) == null)
+		CStringList.CNode* node;
+		if ((node = (CStringList.CNode*)(*(int*)rPosition)) == null)
 		{
 			AfxThrowInvalidArgException();
 		}
-		*(int*)rPosition = *(int*)obj;
-		return (ATL.ab*)((nint)obj + 8);
+		*(int*)rPosition = *(int*)node;
+		return (ATL.ab*)((nint)node + 8);
 	}
 
 	internal unsafe static __POSITION* GetStringHeadPosition(CStringList* list)
