@@ -1888,7 +1888,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 return false;
             }
 
-            if (item.SubscriptionItem != null)//To avoid bug 84163
+            if (item.SubscriptionItem != null)
             {
                 return false;
             }
@@ -2061,9 +2061,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 IEnumerable<XElement> childItems = SearchForItem(parent, item);
                 if (childItems == null)
                 {
-                    //===============================
-                    //Bug 41794
-                    //===============================
+                    //Not found under the parent: search one level up
                     ConfigTreeItem parentOfParent = GetParent(parent);
                     if (parentOfParent != null)
                     {
@@ -2495,7 +2493,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                                             foreach (ConfigTreeItem item1 in sourceItems)
                                             {
                                                 FillSyncAndServiceInfo(cur, item1);
-                                                if ((cur.ServiceItem != null) || (cur.SubscriptionItem != null))//To avoid bug 53463
+                                                if ((cur.ServiceItem != null) || (cur.SubscriptionItem != null))
                                                 {
                                                     AddToServiceNodeList(cur, containerKey);
                                                 }
