@@ -14,7 +14,7 @@ internal partial class Module1
 {
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bfa(kq* self)
+	internal static unsafe void FreeGCRoot(kq* self)
 	{
 		// The native object stores the GCHandle as a 32-bit integer in its first field; freeing it
 		// and zeroing the field keeps a later free from hitting a released handle.
@@ -26,7 +26,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe kq* bfb(kq* self)
+	internal static unsafe kq* InitGCRoot(kq* self)
 	{
 		// Allocates an empty handle to a null target, so the target can be set later without
 		// reallocating; the native side owns the handle until the matching free runs.
@@ -37,7 +37,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bfc(gj* self)
+	internal static unsafe void FreeGCRoot(gj* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -47,7 +47,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gj* bfd(gj* self)
+	internal static unsafe gj* InitGCRoot(gj* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -56,7 +56,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bfe(gk* self)
+	internal static unsafe void FreeGCRoot(gk* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -66,7 +66,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gk* bff(gk* self)
+	internal static unsafe gk* InitGCRoot(gk* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -75,7 +75,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ji* bfg(ji* self, NreAPI.Variable value)
+	internal static unsafe ji* AssignGCRoot(ji* self, NreAPI.Variable value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -85,7 +85,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bfh(ji* self)
+	internal static unsafe void FreeGCRoot(ji* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -95,7 +95,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ji* bfi(ji* self)
+	internal static unsafe ji* InitGCRoot(ji* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -107,7 +107,7 @@ internal partial class Module1
 		uint nDeviceID;
 		// The delegate handle sits at offset 36 and the device id at offset 32 of the native
 		// object; with no delegate or a zero id the copy hook reports 0 without building a device.
-		NreAPI.Device.PostCopyContentMethod user = bfn((jh*)((nint)self + 36));
+		NreAPI.Device.PostCopyContentMethod user = GetGCRootTarget((jh*)((nint)self + 36));
 		if (user == null)
 		{
 			return 0;
@@ -122,7 +122,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.Device.PostCopyContentMethod bfn(jh* self)
+	internal static unsafe NreAPI.Device.PostCopyContentMethod GetGCRootTarget(jh* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.Device.PostCopyContentMethod)((GCHandle)handle).Target;
@@ -130,7 +130,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bfo(jh* self)
+	internal static unsafe void FreeGCRoot(jh* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -140,7 +140,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe jh* bfp(jh* self)
+	internal static unsafe jh* InitGCRoot(jh* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -156,7 +156,7 @@ internal partial class Module1
 		{
 			return false;
 		}
-		NreAPI.Device.BoolDeviceMethod target = bfu((jg*)((nint)self + 4));
+		NreAPI.Device.BoolDeviceMethod target = GetGCRootTarget((jg*)((nint)self + 4));
 		if (target == null)
 		{
 			return false;
@@ -166,7 +166,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.Device.BoolDeviceMethod bfu(jg* self)
+	internal static unsafe NreAPI.Device.BoolDeviceMethod GetGCRootTarget(jg* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.Device.BoolDeviceMethod)((GCHandle)handle).Target;
@@ -174,7 +174,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void bfv(jg* self)
+	internal static unsafe void FreeGCRoot(jg* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -184,7 +184,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe jg* bfw(jg* self)
+	internal static unsafe jg* InitGCRoot(jg* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -229,7 +229,7 @@ internal partial class Module1
 		NreExternalClrEngineImpl* thisReference = (NreExternalClrEngineImpl*)((nint)self + 36);
 		// The mediator is created only once per engine; if the handle at offset 36 already holds
 		// one, success is returned without looking up the type again.
-		if (bgf((ks*)thisReference) != null)
+		if (DerefGCRoot((ks*)thisReference) != null)
 		{
 			return 1;
 		}
@@ -245,19 +245,19 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		bgg((ks*)thisReference, mediator);
+		AssignGCRoot((ks*)thisReference, mediator);
 		return 1;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.IExternalEngineMediator bge(ks* self)
+	internal static unsafe NreAPI.IExternalEngineMediator GetGCRootTarget(ks* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.IExternalEngineMediator bgf(ks* self)
+	internal static unsafe NreAPI.IExternalEngineMediator DerefGCRoot(ks* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
@@ -265,7 +265,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ks* bgg(ks* self, NreAPI.IExternalEngineMediator value)
+	internal static unsafe ks* AssignGCRoot(ks* self, NreAPI.IExternalEngineMediator value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -275,7 +275,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void bgh(ks* self)
+	internal static unsafe void FreeGCRoot(ks* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -285,7 +285,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ks* bgi(ks* self)
+	internal static unsafe ks* InitGCRoot(ks* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -293,14 +293,14 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.ExternalEngine bgj(kt* self)
+	internal static unsafe NreAPI.ExternalEngine GetGCRootTarget(kt* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.ExternalEngine bgk(kt* self)
+	internal static unsafe NreAPI.ExternalEngine DerefGCRoot(kt* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
@@ -308,7 +308,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe kt* bgl(kt* self, NreAPI.ExternalEngine value)
+	internal static unsafe kt* AssignGCRoot(kt* self, NreAPI.ExternalEngine value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -318,7 +318,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void bgm(kt* self)
+	internal static unsafe void FreeGCRoot(kt* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -328,7 +328,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe kt* bgn(kt* self)
+	internal static unsafe kt* InitGCRoot(kt* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -349,22 +349,22 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe MethodInfo bgy(ku* self)
+	internal static unsafe MethodInfo GetGCRootTarget(ku* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (MethodInfo)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe MethodInfo bgz(ku* self)
+	internal static unsafe MethodInfo DerefGCRoot(ku* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (MethodInfo)((GCHandle)handle).Target;
 	}
 
-	internal static unsafe ku* bha(ku* self, ku* other)
+	internal static unsafe ku* AssignGCRoot(ku* self, ku* other)
 	{
-		MethodInfo methodInfo = bgz(other);
+		MethodInfo methodInfo = DerefGCRoot(other);
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
 		gcHandle.Target = methodInfo;
@@ -373,7 +373,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ku* bha(ku* self, MethodInfo value)
+	internal static unsafe ku* AssignGCRoot(ku* self, MethodInfo value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -383,7 +383,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void bhb(ku* self)
+	internal static unsafe void FreeGCRoot(ku* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -393,7 +393,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ku* bhc(ku* self)
+	internal static unsafe ku* InitGCRoot(ku* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -446,7 +446,7 @@ internal partial class Module1
 		return rule.m_nMessageOrder;
 	}
 
-	internal static unsafe ki* bhk(ki* self, ki* other)
+	internal static unsafe ki* AssignGCRoot(ki* self, ki* other)
 	{
 		NreAPI.ExternalRule weak = bdl(other);
 		IntPtr handle = new IntPtr(*((int*)self));
@@ -457,7 +457,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ki* bhk(ki* self, NreAPI.ExternalRule value)
+	internal static unsafe ki* AssignGCRoot(ki* self, NreAPI.ExternalRule value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -467,7 +467,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void bhl(ki* self)
+	internal static unsafe void FreeGCRoot(ki* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -479,7 +479,7 @@ internal partial class Module1
 	/// Unlike the overload without a value, this one allocates the handle already pointing at the
 	/// given rule.
 	/// </summary>
-	internal static unsafe ki* bhm(ki* self, NreAPI.ExternalRule value)
+	internal static unsafe ki* InitGCRoot(ki* self, NreAPI.ExternalRule value)
 	{
 		IntPtr allocated = (IntPtr)GCHandle.Alloc(value);
 		*(int*)self = (int)allocated.ToPointer();
@@ -488,7 +488,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ki* bhm(ki* self)
+	internal static unsafe ki* InitGCRoot(ki* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();

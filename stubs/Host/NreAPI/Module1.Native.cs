@@ -416,7 +416,7 @@ internal static unsafe partial class Module1
     internal static NreRuleClrExternalImpl* bhd(NreRuleClrExternalImpl* memory, int devIndex)
     {
         *((int*)memory + 1) = devIndex;
-        bhm((ki*)((byte*)memory + 112));
+        InitGCRoot((ki*)((byte*)memory + 112));
         return memory;
     }
 

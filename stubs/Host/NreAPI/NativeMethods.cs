@@ -83,7 +83,7 @@ internal static unsafe class NativeMethods
         if (variable == null)
         {
             variable = new Variable();
-            Module1.bfg(slot, variable);
+            Module1.AssignGCRoot(slot, variable);
         }
         return variable;
     }
@@ -531,7 +531,7 @@ internal unsafe class ExternalRuleRoot_Ref
             {
                 rule = (ExternalRule)Activator.CreateInstance(typeof(ExternalRule), true);
                 rule.m_pRule = (NreRuleClrExternalImpl*)((byte*)slot - 112);
-                Module1.bhk(slot, rule);
+                Module1.AssignGCRoot(slot, rule);
             }
             return rule;
         }
