@@ -191,7 +191,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe NreRuleClrExternalImpl* bga(NreExternalClrEngineImpl* self, int devIndex)
+	internal static unsafe NreRuleClrExternalImpl* CreateExternalRule(NreExternalClrEngineImpl* self, int devIndex)
 	{
 		NreRuleClrExternalImpl* pReturn;
 		// Allocates the 120-byte native rule object; if its constructor throws, the finally block
@@ -224,7 +224,7 @@ internal partial class Module1
 		return pReturn;
 	}
 
-	internal static unsafe int bgb(NreExternalClrEngineImpl* self, NXIClrMethodInfo* methodInfo)
+	internal static unsafe int CreateMediator(NreExternalClrEngineImpl* self, NXIClrMethodInfo* methodInfo)
 	{
 		NreExternalClrEngineImpl* thisReference = (NreExternalClrEngineImpl*)((nint)self + 36);
 		// The mediator is created only once per engine; if the handle at offset 36 already holds
@@ -400,7 +400,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bhg(NreRuleClrExternalImpl* self)
+	internal static unsafe void SkipRuleForDevice(NreRuleClrExternalImpl* self)
 	{
 		// The external rule handle is at offset 112 and the device index is the second 32-bit
 		// field.
@@ -424,7 +424,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe int bhh(NreRuleClrExternalImpl* self)
+	internal static unsafe int GetExternalRuleGroupOrder(NreRuleClrExternalImpl* self)
 	{
 		// -1 signals that no external rule is attached, so callers can tell it apart from a real
 		// order value.
@@ -436,7 +436,7 @@ internal partial class Module1
 		return rule.m_nGroupOrder;
 	}
 
-	internal static unsafe int bhi(NreRuleClrExternalImpl* self)
+	internal static unsafe int GetExternalRuleMessageOrder(NreRuleClrExternalImpl* self)
 	{
 		NreAPI.ExternalRule rule = bdl((ki*)((nint)self + 112));
 		if (rule == null)
@@ -495,14 +495,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe __POSITION* bhn(de* self)
+	internal static unsafe __POSITION* GetHeadPosition(de* self)
 	{
 		// The head position is stored at offset 4; each node keeps the next position in its first
 		// field and the element at offset 8.
 		return *((__POSITION**)((nint)self + 4));
 	}
 
-	internal static unsafe NreLinkDataPort** bho(de* self, __POSITION** rPosition)
+	internal static unsafe NreLinkDataPort** GetNext(de* self, __POSITION** rPosition)
 	{
 		// Moves the caller's position to the next node before returning the current element, so a
 		// null position ends the walk.
@@ -520,12 +520,12 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe __POSITION* bhp(eq* self)
+	internal static unsafe __POSITION* GetHeadPosition(eq* self)
 	{
 		return *((__POSITION**)((nint)self + 4));
 	}
 
-	internal static unsafe ATL.CComVariant* bhq(eq* self, __POSITION** rPosition)
+	internal static unsafe ATL.CComVariant* GetNext(eq* self, __POSITION** rPosition)
 	{
 		eq.CNode* ptr = (eq.CNode*)(*rPosition);
 		*rPosition = *(__POSITION**)ptr;
@@ -541,7 +541,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe void* bhr(NreSearchComponentNode* self, uint flags)
+	internal static unsafe void* DestroySearchComponentNode(NreSearchComponentNode* self, uint flags)
 	{
 		// Runs the destructor first; the 64-byte block is freed only when bit 0 of flags is set,
 		// so the same routine serves in-place and heap destruction.
@@ -553,7 +553,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe int bhx(le* self)
+	internal static unsafe int IsEmpty(le* self)
 	{
 		// The count field at index 3 is zero only for an empty list, and only then does this
 		// return 1.
@@ -564,7 +564,7 @@ internal partial class Module1
 		return 1;
 	}
 
-	internal static unsafe void bie(ea* self)
+	internal static unsafe void RemoveAll(ea* self)
 	{
 		ea.CNode* ptr = *((ea.CNode**)self + 1);
 		if (ptr != null)
@@ -585,7 +585,7 @@ internal partial class Module1
 		*((int*)self + 5) = 0;
 	}
 
-	internal static unsafe void bih(le* self)
+	internal static unsafe void RemoveAll(le* self)
 	{
 		le.CNode* ptr = *((le.CNode**)self + 1);
 		if (ptr != null)
@@ -608,18 +608,18 @@ internal partial class Module1
 	/// A freed node is pushed onto the free list at index 4 and the count is reduced; when the
 	/// count reaches zero the whole list is reset and its blocks released.
 	/// </summary>
-	internal static unsafe void bii(le* self, le.CNode* node)
+	internal static unsafe void FreeNode(le* self, le.CNode* node)
 	{
 		*(int*)node = *((int*)self + 4);
 		*((int*)self + 4) = (int)node;
 		*(int*)((nint)self + 12) = *(int*)((nint)self + 12) - 1;
 		if (*((uint*)self + 3) == 0)
 		{
-			bih(self);
+			RemoveAll(self);
 		}
 	}
 
-	internal static unsafe void bij(jp* self, jp.CNode* node)
+	internal static unsafe void FreeNode(jp* self, jp.CNode* node)
 	{
 		*(int*)node = *((int*)self + 4);
 		*((int*)self + 4) = (int)node;
@@ -630,7 +630,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void bik(CArchive* ar, NreSearchComponentNode** pElements, int nCount)
+	internal static unsafe void SerializeElements(CArchive* ar, NreSearchComponentNode** pElements, int nCount)
 	{
 		// A non-zero count with a null element pointer is rejected before any read or write; a
 		// zero count with null elements is allowed and does nothing.
@@ -685,12 +685,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe __POSITION* bim(gl* self)
+	internal static unsafe __POSITION* GetHeadPosition(gl* self)
 	{
 		return *((__POSITION**)((nint)self + 4));
 	}
 
-	internal static unsafe ElterixDevice** bin(gl* self, __POSITION** rPosition)
+	internal static unsafe ElterixDevice** GetNext(gl* self, __POSITION** rPosition)
 	{
 		gl.CNode* ptr = (gl.CNode*)(*rPosition);
 		*rPosition = *(__POSITION**)ptr;
@@ -698,11 +698,11 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe ATL.CComBSTR* bir(ATL.CComBSTR* self, ATL.CComBSTR* src)
+	internal static unsafe ATL.CComBSTR* CopyBstr(ATL.CComBSTR* self, ATL.CComBSTR* src)
 	{
 		// Copies the source BSTR by byte length, so embedded nulls and odd byte counts are kept; a
 		// null source gives null.
-		char* ptr = bis(src);
+		char* ptr = CopyBstrString(src);
 		*(int*)self = (int)ptr;
 		// A null copy from a non-null source means the allocation failed, reported as an
 		// out-of-memory HRESULT.
@@ -713,7 +713,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe char* bis(ATL.CComBSTR* self)
+	internal static unsafe char* CopyBstrString(ATL.CComBSTR* self)
 	{
 		uint bstr = *(uint*)self;
 		if (bstr == 0)
@@ -728,13 +728,13 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool bit(ATL.CComBSTR* self)
+	internal static unsafe bool IsBstrNull(ATL.CComBSTR* self)
 	{
 		return *(int*)self == 0;
 	}
 
 	[SpecialName]
-	internal static unsafe ATL.CComVariant* ava(ATL.CComVariant* self, ATL.CComVariant* varSrc)
+	internal static unsafe ATL.CComVariant* InitVariantCopy(ATL.CComVariant* self, ATL.CComVariant* varSrc)
 	{
 		*(short*)self = 0;
 		int result = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
@@ -748,7 +748,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe ATL.CFileTimeSpan* bka(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span)
+	internal static unsafe ATL.CFileTimeSpan* CopyFileTimeSpan(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span)
 	{
 		*(long*)self = *(long*)span;
 		return self;
@@ -760,139 +760,139 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe CArchive* bkb(CArchive* self, CArchive* arSrc)
+	internal static unsafe CArchive* CopyArchive(CArchive* self, CArchive* arSrc)
 	{
 		bnn((ATL.ab*)((nint)self + 20));
 		return self;
 	}
 
 	[SpecialName]
-	internal static unsafe CDumpContext* bkc(CDumpContext* self, CDumpContext* dcSrc)
+	internal static unsafe CDumpContext* CopyDumpContext(CDumpContext* self, CDumpContext* dcSrc)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.me* bki(ATL.me* self, char* pszCategoryName)
+	internal static unsafe ATL.me* InitTraceCategory(ATL.me* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mg* bkj(ATL.mg* self, char* pszCategoryName)
+	internal static unsafe ATL.mg* InitTraceCategory(ATL.mg* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mi* bkk(ATL.mi* self, char* pszCategoryName)
+	internal static unsafe ATL.mi* InitTraceCategory(ATL.mi* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mk* bkl(ATL.mk* self, char* pszCategoryName)
+	internal static unsafe ATL.mk* InitTraceCategory(ATL.mk* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mm* bkm(ATL.mm* self, char* pszCategoryName)
+	internal static unsafe ATL.mm* InitTraceCategory(ATL.mm* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mo* bkn(ATL.mo* self, char* pszCategoryName)
+	internal static unsafe ATL.mo* InitTraceCategory(ATL.mo* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mq* bko(ATL.mq* self, char* pszCategoryName)
+	internal static unsafe ATL.mq* InitTraceCategory(ATL.mq* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.ms* bkp(ATL.ms* self, char* pszCategoryName)
+	internal static unsafe ATL.ms* InitTraceCategory(ATL.ms* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mu* bkq(ATL.mu* self, char* pszCategoryName)
+	internal static unsafe ATL.mu* InitTraceCategory(ATL.mu* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.mw* bkr(ATL.mw* self, char* pszCategoryName)
+	internal static unsafe ATL.mw* InitTraceCategory(ATL.mw* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.my* bks(ATL.my* self, char* pszCategoryName)
+	internal static unsafe ATL.my* InitTraceCategory(ATL.my* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.na* bkt(ATL.na* self, char* pszCategoryName)
+	internal static unsafe ATL.na* InitTraceCategory(ATL.na* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nc* bku(ATL.nc* self, char* pszCategoryName)
+	internal static unsafe ATL.nc* InitTraceCategory(ATL.nc* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.ne* bkv(ATL.ne* self, char* pszCategoryName)
+	internal static unsafe ATL.ne* InitTraceCategory(ATL.ne* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.ng* bkw(ATL.ng* self, char* pszCategoryName)
+	internal static unsafe ATL.ng* InitTraceCategory(ATL.ng* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.ni* bkx(ATL.ni* self, char* pszCategoryName)
+	internal static unsafe ATL.ni* InitTraceCategory(ATL.ni* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nk* bky(ATL.nk* self, char* pszCategoryName)
+	internal static unsafe ATL.nk* InitTraceCategory(ATL.nk* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nm* bkz(ATL.nm* self, char* pszCategoryName)
+	internal static unsafe ATL.nm* InitTraceCategory(ATL.nm* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.no* bla(ATL.no* self, char* pszCategoryName)
+	internal static unsafe ATL.no* InitTraceCategory(ATL.no* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nq* blb(ATL.nq* self, char* pszCategoryName)
+	internal static unsafe ATL.nq* InitTraceCategory(ATL.nq* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.ns* blc(ATL.ns* self, char* pszCategoryName)
+	internal static unsafe ATL.ns* InitTraceCategory(ATL.ns* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nu* bld(ATL.nu* self, char* pszCategoryName)
+	internal static unsafe ATL.nu* InitTraceCategory(ATL.nu* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe ATL.nw* ble(ATL.nw* self, char* pszCategoryName)
+	internal static unsafe ATL.nw* InitTraceCategory(ATL.nw* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal static unsafe int blf(af* self)
+	internal static unsafe int GetCount(af* self)
 	{
 		return (int)(*(uint*)((nint)self + 12));
 	}
 
-	internal static unsafe __POSITION* blg(af* self)
+	internal static unsafe __POSITION* GetMapStartPosition(af* self)
 	{
 		int position = 0;
 		// This returns a non-null dummy position (all bits set) only when the count at offset 12
@@ -925,7 +925,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Guid bll(_GUID* guid)
+	internal static unsafe Guid ToGuid(_GUID* guid)
 	{
 		// Builds the managed Guid field by field from the native layout: 32-bit, two 16-bit and
 		// eight single-byte parts.

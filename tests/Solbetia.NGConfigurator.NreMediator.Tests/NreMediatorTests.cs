@@ -12,7 +12,7 @@ namespace Solbetia.NGConfigurator.NreMediator.Tests
 {
     /// <summary>
     /// The mediator as the host's rules engine drives it: made by type name from its assembly (as
-    /// NreAPI's Module1.bgb does), given a device of a host stand-in project to mirror, then asked
+    /// NreAPI's Module1.CreateMediator does), given a device of a host stand-in project to mirror, then asked
     /// to validate it; each failed check becomes a rule of the external engine.
     /// </summary>
     public unsafe class NreMediatorTests

@@ -1,6 +1,6 @@
 // Stands in for the native rules engine's run of an external rules engine on a device
 // (NreExternalClrEngineImpl): the engine is made for the mediator its method info names (the
-// module's path at +4, the class name at +8) and creates it by type name (Module1.bgb, through
+// module's path at +4, the class name at +8) and creates it by type name (Module1.CreateMediator, through
 // GetMediatorType) into its mediator slot at +36; it has the mediator load the device's
 // configuration and validate it; the rules the mediator makes for failed checks go in the engine's
 // list at +4 (a native rule holds its managed ExternalRule at +112). Compiled into 153.
@@ -25,7 +25,7 @@ namespace Host
             byte* methodInfo = (byte*)NativeHeap.Alloc(16);
             *(int*)(methodInfo + 4) = NativeHeap.NewString(module);
             *(int*)(methodInfo + 8) = NativeHeap.NewString(className);
-            if (Module1.bgb((NreExternalClrEngineImpl*)engine, (NXIClrMethodInfo*)methodInfo) == 0)
+            if (Module1.CreateMediator((NreExternalClrEngineImpl*)engine, (NXIClrMethodInfo*)methodInfo) == 0)
                 throw new ArgumentException("No mediator class " + className + " in " + module);
             IExternalEngineMediator mediator = Module1.GetGCRootTarget((ks*)(engine + 36));
             Device device = Device.GetDevice(deviceIndex);

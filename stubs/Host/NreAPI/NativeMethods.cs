@@ -428,7 +428,7 @@ internal static unsafe class NativeMethods
 
     internal static NreRuleClrExternalImpl* ExternalEngine_CreateRule(NreExternalClrEngineImpl* engine, int deviceIndex)
     {
-        return Module1.bga(engine, deviceIndex);
+        return Module1.CreateExternalRule(engine, deviceIndex);
     }
 
     internal static ExternalRuleRoot_Ref ExternalRuleRoot_Target(ExternalRuleRoot* root)
