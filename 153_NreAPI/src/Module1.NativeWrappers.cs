@@ -102,7 +102,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe int bfm(NreCloneSiteDeviceParamImpl* self)
+	internal static unsafe int InvokePostCopyContent(NreCloneSiteDeviceParamImpl* self)
 	{
 		uint nDeviceID;
 		// The delegate handle sits at offset 36 and the device id at offset 32 of the native
@@ -148,7 +148,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool bft(NreClrDevBoolMethodImpl* self, NreDevice* pDev)
+	internal static unsafe bool InvokeBoolDeviceMethod(NreClrDevBoolMethodImpl* self, NreDevice* pDev)
 	{
 		// A null native device or an empty delegate handle both give false, so the native caller
 		// never sees an exception for missing input.
