@@ -52,14 +52,14 @@ namespace CiscoIPToCPTranslatorProxy
         public static CCWE.Contract.ValidateConfigResponse CallVCS(CCWE.ConfigSetRequestParam param, CCWE.ConfigItem[] payLoad)
         {
             return CCWE.Services.ValidateConfigServiceOAGI.CallVCSLogic(param, payLoad, false,
-                            delegate (CCWE.ConfigSetRequestParam p1, CCWE.ConfigItem[] p2, string p3, bool p4)
+                            delegate (CCWE.ConfigSetRequestParam requestParam, CCWE.ConfigItem[] payLoadItems, string token, bool forServiceValidation)
                             {
-                                Proxy proxy0 = new Proxy()
+                                Proxy proxy = new Proxy()
                                 {
-                                    ConfigSetRequest = p1,
-                                    ForServiceValidation = p4
+                                    ConfigSetRequest = requestParam,
+                                    ForServiceValidation = forServiceValidation
                                 };
-                                return proxy0.CallVCS(p2);
+                                return proxy.CallVCS(payLoadItems);
                             });
         }
         #endregion
