@@ -302,19 +302,19 @@ namespace Solbetia.CiscoCORE.Translator.Contracts.Extensions
         private static Dictionary<string, decimal> CheckMissingParts(Dictionary<string, decimal> map1, Dictionary<string, decimal> map2)
         {
             Dictionary<string, decimal> ret = null;
-            foreach (var p2 in map1)
+            foreach (var entry in map1)
             {
                 decimal diff;
                 diff = 0;
                 decimal qty;
                 qty = 0;
-                if (!map2.TryGetValue(p2.Key, out qty))
+                if (!map2.TryGetValue(entry.Key, out qty))
                 {
-                    diff = p2.Value;
+                    diff = entry.Value;
                 }
-                else if (qty < p2.Value)
+                else if (qty < entry.Value)
                 {
-                    diff = p2.Value - qty;
+                    diff = entry.Value - qty;
                 }
                 if (diff <= 0)
                 {
@@ -325,7 +325,7 @@ namespace Solbetia.CiscoCORE.Translator.Contracts.Extensions
                 {
                     ret = new Dictionary<string, decimal>();
                 }
-                ret[p2.Key] = diff;
+                ret[entry.Key] = diff;
             }
             return ret;
         }
@@ -630,19 +630,19 @@ namespace Solbetia.CiscoCORE.Translator.Contracts.Extensions
                 bundleName = string.Empty;
             }
             XElement rootNode = new XElement("fixedItems", new XAttribute("bundleName", bundleName));
-            foreach (var p2 in map)
+            foreach (var entry in map)
             {
                 XElement node = new XElement("item");
                 rootNode.Add(node);
-                if (!string.IsNullOrEmpty(p2.Key.ConfigPath))
+                if (!string.IsNullOrEmpty(entry.Key.ConfigPath))
                 {
-                    node.Add(new XElement("configPath") { Value = p2.Key.ConfigPath });
+                    node.Add(new XElement("configPath") { Value = entry.Key.ConfigPath });
                 }
-                if (!string.IsNullOrEmpty(p2.Key.ContainerPath))
+                if (!string.IsNullOrEmpty(entry.Key.ContainerPath))
                 {
-                    node.Add(new XElement("compoundPath") { Value = p2.Key.ContainerPath });
+                    node.Add(new XElement("compoundPath") { Value = entry.Key.ContainerPath });
                 }
-                node.Add(new XElement("qty") { Value = p2.Value.ToString() });
+                node.Add(new XElement("qty") { Value = entry.Value.ToString() });
             }
             return rootNode.ToString();
         }
