@@ -312,9 +312,9 @@ namespace Solbetia.Configuration.Models
             // This overwrites DeviceValidationChecked even when the registry value was just
             // migrated.
             XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.ValidationInteractiveMode, out theValue);
-            bool b2 = true;
-            bool.TryParse(theValue, out b2);
-            DeviceValidationChecked = b2;
+            bool validationInteractiveMode = true;
+            bool.TryParse(theValue, out validationInteractiveMode);
+            DeviceValidationChecked = validationInteractiveMode;
         }
         private void LoadDefaultTemplate()
         {
