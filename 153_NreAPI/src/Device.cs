@@ -19,15 +19,15 @@ namespace NreAPI
 		/// </summary>
 		public unsafe Device(void* pSorceObj) : base(pSorceObj)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.m_Attributes = null;
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -40,15 +40,15 @@ namespace NreAPI
 		/// </summary>
 		public unsafe Device(NXIBase* pSorceObj) : base((void*)pSorceObj)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.m_Attributes = null;
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -258,9 +258,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.IsOptionClass((NreDevice*)actualObject) != 0;
+				bool isOptionClass = NativeMethods.IsOptionClass((NreDevice*)actualObject) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = isOptionClass;
 			}
 			return result;
 		}
@@ -280,9 +280,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.IsFieldType(Type) != 0;
+				bool isFieldType = NativeMethods.IsFieldType(Type) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = isFieldType;
 			}
 			return result;
 		}
@@ -302,9 +302,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.IsPersistentProperty(propID) != 0;
+				bool isPersistent = NativeMethods.IsPersistentProperty(propID) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = isPersistent;
 			}
 			return result;
 		}
@@ -328,9 +328,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.IsRemovable((NreDevice*)actualObject) != 0;
+				bool isRemovable = NativeMethods.IsRemovable((NreDevice*)actualObject) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = isRemovable;
 			}
 			return result;
 		}
@@ -483,9 +483,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.Remove((NreDevice*)actualObject, bForceRemove ? 1 : 0) != 0;
+				bool removed = NativeMethods.Remove((NreDevice*)actualObject, bForceRemove ? 1 : 0) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = removed;
 			}
 			return result;
 		}
@@ -505,9 +505,9 @@ namespace NreAPI
 			}
 			else
 			{
-				bool flag = NativeMethods.Remove((NreDevice*)actualObject) != 0;
+				bool removed = NativeMethods.Remove((NreDevice*)actualObject) != 0;
 				GC.KeepAlive(this);
-				result = flag;
+				result = removed;
 			}
 			return result;
 		}
@@ -1313,9 +1313,9 @@ namespace NreAPI
 			{
 				return 0;
 			}
-			double num = NativeMethods.GetAccumulatedQuantityForBOM(nreDevice, 0);
+			double quantity = NativeMethods.GetAccumulatedQuantityForBOM(nreDevice, 0);
 			GC.KeepAlive(this);
-			return (int)num;
+			return (int)quantity;
 		}
 
 		public unsafe bool GetIsExternalSystemSelected()
@@ -1325,9 +1325,9 @@ namespace NreAPI
 			{
 				return false;
 			}
-			int num = NativeMethods.GetIsExtSys(nreDevice);
+			int isExtSys = NativeMethods.GetIsExtSys(nreDevice);
 			GC.KeepAlive(this);
-			return num != 0;
+			return isExtSys != 0;
 		}
 
 		public unsafe bool QuantityAllowedAndNoConnection()
@@ -1398,9 +1398,9 @@ namespace NreAPI
 			{
 				return false;
 			}
-			int num = NativeMethods.AddToParent(nreDevice, nreDevice2, startPoint);
+			int added = NativeMethods.AddToParent(nreDevice, nreDevice2, startPoint);
 			GC.KeepAlive(this);
-			return num != 0;
+			return added != 0;
 		}
 
 		public unsafe void RemoveFromRack()

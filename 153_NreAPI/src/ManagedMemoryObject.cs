@@ -26,15 +26,15 @@ namespace NreAPI
 		/// </summary>
 		internal unsafe ManagedMemoryObject(NXIBaseObject* obj)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.m_pBaseObj = obj;
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					this.Dispose(true);
 				}
