@@ -27,12 +27,12 @@ namespace NreAPI
 		internal unsafe static DCUserInfo GenerateDCUserInfo(NXIDCUserInfo* info)
 		{
 			DCUserInfo dCUserInfo = new DCUserInfo();
-			char* ptr = Module1.bny((ATL.am*)((long)info + 4L));
-			dCUserInfo.m_UserName = new string(ptr);
-			char* ptr2 = Module1.bny((ATL.am*)((long)info + 8L));
-			dCUserInfo.m_Password = new string(ptr2);
-			char* ptr3 = Module1.bny((ATL.am*)((long)info + 12L));
-			dCUserInfo.m_Domain = new string(ptr3);
+			char* userName = Module1.bny((ATL.am*)((long)info + 4L));
+			dCUserInfo.m_UserName = new string(userName);
+			char* password = Module1.bny((ATL.am*)((long)info + 8L));
+			dCUserInfo.m_Password = new string(password);
+			char* domain = Module1.bny((ATL.am*)((long)info + 12L));
+			dCUserInfo.m_Domain = new string(domain);
 			return dCUserInfo;
 		}
 	}
