@@ -71,17 +71,17 @@ namespace NreAPI
 			{
 				return false;
 			}
-			NXIBaseObject* ptr = m_pBaseObj;
-			if (ptr == null)
+			NXIBaseObject* targetObj = m_pBaseObj;
+			if (targetObj == null)
 			{
 				return false;
 			}
-			NXIBaseObject* ptr2 = source.m_pBaseObj;
-			if (ptr2 == null)
+			NXIBaseObject* sourceObj = source.m_pBaseObj;
+			if (sourceObj == null)
 			{
 				return false;
 			}
-			if (Module1.ccf((NreApiProperty*)(void*)(nint*)(ptr), (NreApiProperty*)(void*)(nint*)(ptr2)) == 0)
+			if (Module1.ccf((NreApiProperty*)targetObj, (NreApiProperty*)sourceObj) == 0)
 			{
 				GC.KeepAlive(this);
 				return false;
