@@ -209,13 +209,13 @@ namespace NreAPI
 			}
 			// The pointer is returned only if the native type check confirms it is a device;
 			// otherwise null.
-			if (Module1.bpe((CObject*)(void*)m_pNreSourceObj, Module1.bpk()) == 0)
+			if (Module1.bpe((CObject*)m_pNreSourceObj, Module1.bpk()) == 0)
 			{
 				GC.KeepAlive(this);
 				return null;
 			}
 			GC.KeepAlive(this);
-			return (NreDevice*)(void*)m_pNreSourceObj;
+			return (NreDevice*)m_pNreSourceObj;
 		}
 
 		internal unsafe void Vanish()

@@ -734,7 +734,7 @@ internal partial class Module1
 		}
 		// The context is created lazily on first request. It is then read back from the device, so
 		// the caller receives the instance the device actually holds.
-		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)(void*)bpf((NXIBaseObject*)pDev);
+		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
 		if (wrapper == null)
 		{
 			NreApiContextWrapper* memory = (NreApiContextWrapper*)@new(16u);
@@ -764,7 +764,7 @@ internal partial class Module1
 				}
 			}
 			cay((NXIBaseObject*)pDev, (NXIBaseObject*)created);
-			wrapper = (NreApiContextWrapper*)(void*)bpf((NXIBaseObject*)pDev);
+			wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
 		}
 		return wrapper;
 	}
@@ -775,7 +775,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)(void*)bpf((NXIBaseObject*)pDev);
+		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
 		if (wrapper == null)
 		{
 			// When creation is not requested, a device without a context yields null, and nothing
@@ -807,7 +807,7 @@ internal partial class Module1
 				}
 			}
 			cay((NXIBaseObject*)pDev, (NXIBaseObject*)created);
-			wrapper = (NreApiContextWrapper*)(void*)bpf((NXIBaseObject*)pDev);
+			wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
 		}
 		return wrapper;
 	}
@@ -843,12 +843,12 @@ internal partial class Module1
 	{
 		if (!(type == null))
 		{
-			NreRuleEngine* engine = (NreRuleEngine*)(void*)bov();
+			NreRuleEngine* engine = (NreRuleEngine*)bov();
 			if (engine != null)
 			{
 				// The engine's own context holds the cache, and it is created here if missing, so
 				// registration always has a place to store results.
-				NreApiContextWrapperForEngine* wrapper = (NreApiContextWrapperForEngine*)(void*)GetContextWrapper((NreDevice*)engine, true);
+				NreApiContextWrapperForEngine* wrapper = (NreApiContextWrapperForEngine*)GetContextWrapper((NreDevice*)engine, true);
 				if (wrapper != null)
 				{
 					// The handle to the type-to-relations dictionary lives 16 bytes into the
@@ -878,14 +878,14 @@ internal partial class Module1
 		Dictionary<Type, BoundDxToNotifyRelations> dictionary = null;
 		unsafe
 		{
-			NreRuleEngine* engine = (NreRuleEngine*)(void*)bov();
+			NreRuleEngine* engine = (NreRuleEngine*)bov();
 			if (engine == null)
 			{
 				return null;
 			}
 			// Lookups never create the engine context. Without an earlier registration, every
 			// lookup returns null.
-			NreApiContextWrapperForEngine* wrapper = (NreApiContextWrapperForEngine*)(void*)GetContextWrapper((NreDevice*)engine, false);
+			NreApiContextWrapperForEngine* wrapper = (NreApiContextWrapperForEngine*)GetContextWrapper((NreDevice*)engine, false);
 			if (wrapper == null)
 			{
 				return null;
