@@ -24,7 +24,7 @@ namespace Solbetia.Foundation.WPF.Core.Utils
                 return true;
 
             // This computes (|value1-value2| / (|value1| + |value2| + 10.0)) < DBL_EPSILON
-            var eps = (System.Math.Abs(value1) + System.Math.Abs(value2) + 10.0) * (double)DBL_EPSILON;
+            var eps = (System.Math.Abs(value1) + System.Math.Abs(value2) + 10.0) * DBL_EPSILON;
             // Example: for 1e6 and 1e6+1e-10 the tolerance is about 2.2e-10, so they count as
             // close.
             var delta = value1 - value2;
