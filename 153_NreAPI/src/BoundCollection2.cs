@@ -103,7 +103,7 @@ namespace NreAPI
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((BoundCollection2<T>)this).GetEnumerator_NonGeneric();
+            return this.GetEnumerator_NonGeneric();
         }
 
         #endregion

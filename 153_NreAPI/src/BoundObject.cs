@@ -233,7 +233,7 @@ namespace NreAPI
 				// Targets are collected first because RemoveInternalObject edits m_Collections,
 				// which would break the live enumeration.
 				List<IList> list = new List<IList>();
-				IEnumerator<IList> enumerator = (IEnumerator<IList>)m_Collections.GetEnumerator();
+				IEnumerator<IList> enumerator = m_Collections.GetEnumerator();
 				if (enumerator != null && enumerator.MoveNext())
 				{
 					do
@@ -246,7 +246,7 @@ namespace NreAPI
 					}
 					while (enumerator.MoveNext());
 				}
-				IEnumerator<IList> holderEnumerator = (IEnumerator<IList>)list.GetEnumerator();
+				IEnumerator<IList> holderEnumerator = list.GetEnumerator();
 				if (holderEnumerator != null && holderEnumerator.MoveNext())
 				{
 					do

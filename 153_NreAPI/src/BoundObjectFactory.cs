@@ -12,7 +12,7 @@ namespace NreAPI
 		{
 			T result;
 			// Reference types give a null default, so they are always created through Activator.
-			if ((object)default(T) != null)
+			if (default(T) != null)
 			{
 				result = default(T);
 			}
@@ -42,9 +42,9 @@ namespace NreAPI
 			// Binding must precede AddInternal, because BindToDevice throws once
 			// m_bCreatedByEngine is set.
 			T val = GenerateObject();
-			((BoundObject)val).BindToDevice(new Device((NXIBase*)pDev));
+			val.BindToDevice(new Device((NXIBase*)pDev));
 			col.AddInternal(val);
-			((BoundObject)val).m_bCreatedByEngine = bIsEngineCreated;
+			val.m_bCreatedByEngine = bIsEngineCreated;
 			PostGenerate(val);
 		}
 	}

@@ -72,7 +72,7 @@ namespace NreAPI
 			get
 			{
 				string catalogNum = this.CatalogNum;
-				return string.IsNullOrEmpty(catalogNum) ? ((IDevice)this).Name : catalogNum;
+				return string.IsNullOrEmpty(catalogNum) ? this.Name : catalogNum;
 			}
 		}
 
@@ -129,8 +129,8 @@ namespace NreAPI
 		public void GetStartAndEndDate(ref DateTime? startDate, ref DateTime? endDate)
 		{
 			DateTime val;
-			startDate = DateTime.TryParseExact(this.AttrText(ServiceStartAttr), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out val) ? val : (DateTime?)null;
-			endDate = DateTime.TryParseExact(this.AttrText(ServiceEndAttr), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out val) ? val : (DateTime?)null;
+			startDate = DateTime.TryParseExact(this.AttrText(ServiceStartAttr), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out val) ? val : null;
+			endDate = DateTime.TryParseExact(this.AttrText(ServiceEndAttr), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out val) ? val : null;
 		}
 
 		public void SetStartAndEndDate(DateTime? startDate, DateTime? endDate)
@@ -147,7 +147,7 @@ namespace NreAPI
 
 		public string GetInstanceNameForBOM()
 		{
-			return ((IDevice)this).Name;
+			return this.Name;
 		}
 
 		public unsafe string GetProjectName()

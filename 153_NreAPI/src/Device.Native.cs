@@ -10,7 +10,7 @@ namespace NreAPI
 		/// <summary>
 		/// The device of the open project with this index; the wrapper is empty when there is none.
 		/// </summary>
-		public unsafe Device(uint index) : this((void*)NativeDevices.GetDeviceByIndex((int)index))
+		public unsafe Device(uint index) : this(NativeDevices.GetDeviceByIndex((int)index))
 		{
 		}
 

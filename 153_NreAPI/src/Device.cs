@@ -38,7 +38,7 @@ namespace NreAPI
 		/// Same as the void* constructor, taking a typed native base pointer; the pointer is passed
 		/// to the base class unchanged.
 		/// </summary>
-		public unsafe Device(NXIBase* pSorceObj) : base((void*)pSorceObj)
+		public unsafe Device(NXIBase* pSorceObj) : base(pSorceObj)
 		{
 			bool constructed = false;
 			try
@@ -537,12 +537,12 @@ namespace NreAPI
 
 		public int Count()
 		{
-			return this.Count((Expression)null);
+			return this.Count(null);
 		}
 
 		public double Sum(object PropNameOrID)
 		{
-			return this.Sum(PropNameOrID, (Expression)null);
+			return this.Sum(PropNameOrID, null);
 		}
 
 		/// <summary>
@@ -1089,7 +1089,7 @@ namespace NreAPI
 			{
 				return null;
 			}
-			NXICollection* ptr = NativeMethods.GetChangedChildren((NreDevice*)nreDevice, (NreDevice.Nre_Modify_Mode)mode);
+			NXICollection* ptr = NativeMethods.GetChangedChildren(nreDevice, (NreDevice.Nre_Modify_Mode)mode);
 			if (ptr == null)
 			{
 				GC.KeepAlive(this);
@@ -1104,7 +1104,7 @@ namespace NreAPI
 			NreDevice* nreDevice = this.GetNreDevice();
 			if (nreDevice != null)
 			{
-				NativeMethods.InitFindPackageCache((NreDevice*)nreDevice, bReq);
+				NativeMethods.InitFindPackageCache(nreDevice, bReq);
 				GC.KeepAlive(this);
 			}
 		}

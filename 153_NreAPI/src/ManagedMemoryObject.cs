@@ -17,7 +17,7 @@ namespace NreAPI
 			{
 				return null;
 			}
-			return (void*)m_pBaseObj;
+			return m_pBaseObj;
 		}
 
 		/// <summary>

@@ -182,7 +182,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt((CPlex*)list->m_pBlocks);
+		bnt(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -203,7 +203,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt((CPlex*)list->m_pBlocks);
+		bnt(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -213,7 +213,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt((CPlex*)list->m_pBlocks);
+		bnt(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -234,7 +234,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt((CPlex*)list->m_pBlocks);
+		bnt(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -269,7 +269,7 @@ internal partial class Module1
 					// * 4 bytes always fits in a uint and stays within a signed 32-bit length.
 					// With 10 elements, one chunk of 40 bytes is written.
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (int*)((byte*)cursor + chunk * 4u);
 				}
@@ -288,7 +288,7 @@ internal partial class Module1
 					uint bytes = chunk * 4u;
 					// A short read means the archive ended before nCount elements arrived, so it
 					// raises an archive exception rather than leaving part of the buffer unfilled.
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -317,7 +317,7 @@ internal partial class Module1
 					// Pointers are treated as 4 bytes each, so this byte layout only holds for a
 					// 32-bit process. The stride of 4 must match the pointer size.
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NXIBaseObject**)((byte*)cursor + chunk * 4u);
 				}
@@ -334,7 +334,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -361,7 +361,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NreDevice**)((byte*)cursor + chunk * 4u);
 				}
@@ -378,7 +378,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -405,7 +405,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (ap**)((byte*)cursor + chunk * 4u);
 				}
@@ -422,7 +422,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -449,7 +449,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NreUpdateDeviceTreeInfo**)((byte*)cursor + chunk * 4u);
 				}
@@ -466,7 +466,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -595,7 +595,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt((CPlex*)list->m_pBlocks);
+		bnt(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -625,7 +625,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, (void*)cursor, chunk * 4u);
+					bnr(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (ClrNreRule**)((byte*)cursor + chunk * 4u);
 				}
@@ -642,7 +642,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, (void*)cursor, bytes) != bytes)
+					if (bnq(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -825,7 +825,7 @@ internal partial class Module1
 					// An entry of a type other than Action<Device> throws a cast exception here,
 					// which is caught below along with anything the callback throws.
 					Action<Device> action = (Action<Device>)variable[".PostModifyAction"];
-					if ((MulticastDelegate)action != (MulticastDelegate)null)
+					if (action != null)
 					{
 						// Exceptions from the callback are swallowed, so a failing action never
 						// stops the caller's change.

@@ -215,7 +215,7 @@ internal partial class Module1
 		{
 			if (!active)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&atr), (void*)pReggy);
+				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&atr), pReggy);
 			}
 		}
 		// The result, which may be null when allocation failed, is handed to the engine's

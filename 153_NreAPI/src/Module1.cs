@@ -97,7 +97,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, (void*)lpBuf, size);
+				bnr(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (NreLinkData**)((int)size + (nint)lpBuf);
 			}
@@ -109,7 +109,7 @@ internal static partial class Module1
 			uint size = chunk * 4u;
 			// A short read means the archive ended early. It is reported as an archive exception
 			// with cause 3, not as partial data.
-			if (bnq(ar, (void*)lpBuf, size) != size)
+			if (bnq(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -272,7 +272,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, (void*)lpBuf, size);
+				bnr(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (int*)((int)size + (nint)lpBuf);
 			}
@@ -282,7 +282,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 			uint size = chunk * 4u;
-			if (bnq(ar, (void*)lpBuf, size) != size)
+			if (bnq(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -311,7 +311,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 134217727u) ? 134217727u : remaining;
 				uint size = chunk * 16u;
-				bnr(ar, (void*)lpBuf, size);
+				bnr(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (ATL.CComVariant*)((int)size + (nint)lpBuf);
 			}
@@ -321,7 +321,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 134217727u) ? 134217727u : remaining;
 			uint size = chunk * 16u;
-			if (bnq(ar, (void*)lpBuf, size) != size)
+			if (bnq(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -340,9 +340,9 @@ internal static partial class Module1
 		VariantClear((tagVARIANT*)variant);
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)variant, 16u);
+			delete(variant, 16u);
 		}
-		return (void*)variant;
+		return variant;
 	}
 
 	internal unsafe static int IsArchiveLoading(CArchive* ar)
@@ -484,7 +484,7 @@ internal static partial class Module1
 		{
 			*((int*)ptr) = *(int*)allocator;
 			*(int*)allocator = (int)ptr;
-			return (void*)(ptr + 8);
+			return ptr + 8;
 		}
 		return null;
 	}
@@ -612,7 +612,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, (void*)lpBuf, size);
+				bnr(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (ElterixDevice**)((int)size + (nint)lpBuf);
 			}
@@ -622,7 +622,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 			uint size = chunk * 4u;
-			if (bnq(ar, (void*)lpBuf, size) != size)
+			if (bnq(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -699,13 +699,13 @@ internal static partial class Module1
 
 	internal unsafe static void DestroyExceptionPtr(std.exception_ptr* exception)
 	{
-		__ExceptionPtrDestroy((void*)exception);
+		__ExceptionPtrDestroy(exception);
 	}
 
 	[SpecialName]
 	internal unsafe static std.exception_ptr* CopyExceptionPtr(std.exception_ptr* exception, std.exception_ptr* _Rhs)
 	{
-		__ExceptionPtrCopy((void*)exception, (void*)_Rhs);
+		__ExceptionPtrCopy(exception, _Rhs);
 		return exception;
 	}
 
@@ -796,7 +796,7 @@ internal static partial class Module1
 		}
 		catch
 		{
-			___CxxCallUnwindDelDtor((delegate*<void*, void>)&DeleteObject, (void*)memory);
+			___CxxCallUnwindDelDtor((delegate*<void*, void>)&DeleteObject, memory);
 			throw;
 		}
 		return (CObject*)result;
@@ -920,7 +920,7 @@ internal static partial class Module1
 		{
 			return null;
 		}
-		rule.SetNXIBase((void*)runtime);
+		rule.SetNXIBase(runtime);
 		return rule;
 	}
 

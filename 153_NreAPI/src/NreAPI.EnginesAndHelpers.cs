@@ -490,7 +490,7 @@ namespace NreAPI {
                     // Deletes the half-built object, as a failing C++ new expression would, so an
                     // exception during construction does not leak the 32 bytes.
                     if (!__dtor_multi_rule_defn_new_ok) {
-                                NativeMethods.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&NativeMethods.ClrNreRule_Delete), (void*)__rv_new);
+                                NativeMethods.___CxxCallUnwindDelDtor((delegate*<void*, void>)(&NativeMethods.ClrNreRule_Delete), __rv_new);
                             }
                 }
             }
@@ -986,7 +986,7 @@ namespace NreAPI {
             return new SelfManagedDevice(obj);
         }
         public override unsafe void* GetActualObject() {
-            return (void*)m_pObj;
+            return m_pObj;
         }
         private void Destroy () {
             this.ReleaseNative();
