@@ -885,7 +885,7 @@ namespace AlveRel
 				return;
 
 			// get the device from the cell (that have to be one and only one)
-			ElterixAPI.IDevice recordSet = (ElterixAPI.IDevice)dataRow.GetSource();
+			ElterixAPI.IDevice recordSet = dataRow.GetSource();
 			if (recordSet != null)
 			{
 				int recordSetID = recordSet.Index;

@@ -970,7 +970,7 @@ namespace AlveRel
 
 			// The column must have a combo in ultraComboList. The value is then written without
 			// checking it against the list.
-			UltraCombo combo = (UltraCombo)ultraComboList[column];
+			UltraCombo combo = ultraComboList[column];
 			if(combo == null)
 				return false;
 

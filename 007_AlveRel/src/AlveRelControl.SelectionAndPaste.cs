@@ -57,7 +57,7 @@ namespace AlveRel
             {
                 UltraGridColumn column = cols[colIndex];
                 Infragistics.Win.UltraWinGrid.ColumnHeader colHeader = column.Header;
-                ElmetecDataColumn dsColumn = (ElmetecDataColumn)this.m_DataSource.GetDataColumn(column.Index);
+                ElmetecDataColumn dsColumn = this.m_DataSource.GetDataColumn(column.Index);
 
                 if (dsColumn.HasColumnHeaderColor)
                 {

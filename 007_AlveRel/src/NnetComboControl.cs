@@ -170,7 +170,7 @@ namespace AlveRel
 				showHeader = Convert.ToBoolean((string)oVal);
 			}
 
-			ultraCombo.DisplayLayout.Bands[0].ColHeadersVisible = (bool)showHeader;
+			ultraCombo.DisplayLayout.Bands[0].ColHeadersVisible = showHeader;
 
 			// Get (extra) column width specification
 

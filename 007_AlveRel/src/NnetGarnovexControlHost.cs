@@ -95,7 +95,7 @@ namespace AlveRel
         {
             get
             {
-                return Source as ElterixAPI.IDevice;
+                return Source;
             }
         }
 
@@ -180,12 +180,12 @@ namespace AlveRel
             }
 
             // Extract the name of the .Net module (assembly)
-            string moduleName = (Source as ElterixAPI.IDevice).FieldModulePath;
+            string moduleName = Source.FieldModulePath;
             if (moduleName == null)
                 return (false);
 
             // Extract the name of the class inside the module
-            string className = (Source as ElterixAPI.IDevice).FieldClassName;
+            string className = Source.FieldClassName;
             if (className == null)
                 return (false);
 

@@ -38,8 +38,8 @@ namespace AlveRel
 
         int IComparer.Compare(Object x, Object y)
         {
-            UltraGridCell gridCellx = (UltraGridCell)x as UltraGridCell;
-            UltraGridCell gridCelly = (UltraGridCell)y as UltraGridCell;
+            UltraGridCell gridCellx = (UltraGridCell)x;
+            UltraGridCell gridCelly = (UltraGridCell)y;
 
             // These values are built and then never used; ordering depends only on CompareCells.
             UltraCalcValue calcValuex = new UltraCalcValue(gridCellx.Value);
