@@ -1520,7 +1520,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 // node.
                 bool needToAddIdsInfo = !elem.AmIBundleByAttribute() && ((elem.Name == CoreTags.MAJORLINE) || (IsBundle && elem.IsChildOfInstancenderRoot()));
                 XDocument xaasReq = new XDocument(new XDeclaration("1.0", "utf-8", "yes"),
-                    needToAddIdsInfo ? elem.CreateXAASRequestFromResponse(null, GetPLID(), null, false) : xaasOnResponse.CreateXAASNode(false, (string)null)
+                    needToAddIdsInfo ? elem.CreateXAASRequestFromResponse(null, GetPLID(), null, false) : xaasOnResponse.CreateXAASNode(false, null)
                     );
                 ret.XAASRequest = xaasReq.ToString();
                 ret.XAASResponse = needToAddIdsInfo ? elem.ToString() : xaasOnResponse.ToString();

@@ -185,7 +185,7 @@ namespace Solbetia.CiscoCORE.Translator.Implementation
                 return null;
             // The first item created from the major line is the root, and the rest of the tree
             // hangs beneath it.
-            ConfigCoreItemHierarchical root = (ConfigCoreItemHierarchical)CreateHierarchicalCollection(elemMajorLine, true).First();
+            ConfigCoreItemHierarchical root = CreateHierarchicalCollection(elemMajorLine, true).First();
             if (root != null)
             {
                 root.IsBundleRoot = IsBundle;
