@@ -76,7 +76,7 @@ namespace Solbetia.DX.Net.Integ.Helpers
 
             // A deep hierarchy flattens each device into all of its BOM items. Otherwise each
             // device gives exactly one item.
-            List<BOMItem> bomItems = bUseDeepHerarchy ? deviceList.SelectMany((Func<IBaseDevice, IEnumerable<BOMItem>>) (device => BomAnalyzerService.GetBomItemsFromNodeHerarchical(device as DeviceData))).ToList<BOMItem>() : deviceList.Select<IBaseDevice, BOMItem>((Func<IBaseDevice, BOMItem>)(device => BomAnalyzerService.GetBomItemFromDevice(device))).ToList<BOMItem>();
+            List<BOMItem> bomItems = bUseDeepHerarchy ? deviceList.SelectMany(device => BomAnalyzerService.GetBomItemsFromNodeHerarchical(device as DeviceData)).ToList<BOMItem>() : deviceList.Select<IBaseDevice, BOMItem>(device => BomAnalyzerService.GetBomItemFromDevice(device)).ToList<BOMItem>();
 
             ElterixLogger.Instance?.DefaultLogger?.WriteInfo($"bomItems.Count = {bomItems.Count}");
 
