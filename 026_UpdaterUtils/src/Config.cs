@@ -62,7 +62,7 @@ namespace UpdaterUtils
         public static int GetVal(string category, string key, int defaultVal)
         {
             int result;
-            return int.TryParse(GetVal(category, key, (string)null), out result) ? result : defaultVal;
+            return int.TryParse(GetVal(category, key, null), out result) ? result : defaultVal;
         }
 
         public static bool SetVal(string category, string key, string val)
