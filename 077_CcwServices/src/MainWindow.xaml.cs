@@ -996,7 +996,7 @@ namespace CcwServices
             // rows follow the same key. Null or empty children stop the recursion.
             if (deviceEntityCollection == null || deviceEntityCollection.Count < 1 || deviceEntityCollection[0] == null)
                 return;
-            var dataView = System.Windows.Data.CollectionViewSource.GetDefaultView((ObservableCollection<DeviceEntityViewModel>)deviceEntityCollection);
+            var dataView = System.Windows.Data.CollectionViewSource.GetDefaultView(deviceEntityCollection);
             if (dataView == null)
                 return;
             dataView.SortDescriptions.Clear();
