@@ -104,8 +104,8 @@ namespace ReplaceMatrixAlternativesCtrl
                             // The products query was keyed by skusMap's keys, so each returned
                             // catalog number is expected to be in the map; one that isn't throws
                             // KeyNotFoundException.
-                            rd.Rebate = ((OriginalSku)skusMap[productCatalogNum]).Rebate;
-                            rd.Dap = ((OriginalSku)skusMap[productCatalogNum]).Dap;
+                            rd.Rebate = skusMap[productCatalogNum].Rebate;
+                            rd.Dap = skusMap[productCatalogNum].Dap;
                             catalogToIconMap.Add(productCatalogNum, rd);
                         }
                     });
