@@ -28,7 +28,7 @@ namespace Solbetia.CompositionHost
 
         public static object Create(Type modelType, Device device)
         {
-            return Create(modelType, (IDevice)new DeviceProxy(device));
+            return Create(modelType, new DeviceProxy(device));
         }
 
         public static object Create(Type modelType, IDevice device)
