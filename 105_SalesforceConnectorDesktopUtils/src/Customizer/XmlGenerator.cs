@@ -299,8 +299,8 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                     sb.Append(sbDxFile);
                     // Attributes created on the fly are given an empty value in the SFDC group so
                     // that they exist in the project.
-                    if(((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).IsDxAttributeAddedOntheFly((string)key))
-                        FormCustomizerBase.Context.Project.SetAttributeValue("SFDC", (string)key, "");
+                    if(((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).IsDxAttributeAddedOntheFly(key))
+                        FormCustomizerBase.Context.Project.SetAttributeValue("SFDC", key, "");
                 }
             }
             //*******Addition of the options to include the solution file
@@ -495,8 +495,8 @@ namespace SalesforceConnectorDesktopUtils.Customizer
                                     stringbuilder.Append(sfField);
                                 }                             
                             }
-                            if (((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).IsDxAttributeAddedOntheFly((string)dxAttribute))
-                                FormCustomizerBase.Context.Project.SetAttributeValue("SFDC", (string)dxAttribute, "");
+                            if (((CustomizerDataManager)FormCustomizer.GetCustomizer(_sysXmlPath).DataManager).IsDxAttributeAddedOntheFly(dxAttribute))
+                                FormCustomizerBase.Context.Project.SetAttributeValue("SFDC", dxAttribute, "");
                         }
                     }
                 }
