@@ -220,7 +220,7 @@ namespace CiscoIPToCPTranslatorProxy
                     channelType = (UserInfo != null && this.UserInfo.UserProfileResponse != null)  ?  this.UserInfo.UserProfileResponse.channelType : ChannelType.I,
                      billingAddress = billToType != null ? billToType.billingAddress : null,
                     Item = billToType != null ? billToType.Item : null,
-                    ItemElementName = billToType != null ? (ItemChoiceType)Extensions.Convert(billToType.ItemElementName) : ItemChoiceType.partnerSfdcId
+                    ItemElementName = billToType != null ? Extensions.Convert(billToType.ItemElementName) : ItemChoiceType.partnerSfdcId
                 }
             };
 
