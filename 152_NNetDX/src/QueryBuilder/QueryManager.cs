@@ -215,7 +215,7 @@ namespace NNetDX.QueryBuilder
       {
         foreach (DataRow row in dt.Rows)
         {
-          vendors[Int32.Parse(row[0].ToString())] = (String)row[1].ToString();
+          vendors[Int32.Parse(row[0].ToString())] = row[1].ToString();
         }
       }
       // Cached here for the string-id overload of GetPricelistsForSelectedVendors, which reads
