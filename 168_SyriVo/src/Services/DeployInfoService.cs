@@ -33,7 +33,7 @@ namespace SyriVo.Services
                     ret.Status = ResponseStatus.ServiceErrorResponseStatus;
 
                     // A body of "null" deserializes to null and leaves DeployInfo unset.
-                    var jObject = JsonConvert.DeserializeObject<DeployInfo>(await response.Content.ReadAsStringAsync()) as DeployInfo;
+                    var jObject = JsonConvert.DeserializeObject<DeployInfo>(await response.Content.ReadAsStringAsync());
 
                     if (jObject != null)
                     {
