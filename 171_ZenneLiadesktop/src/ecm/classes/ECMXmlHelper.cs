@@ -27,7 +27,7 @@ namespace ZenneLia.desktop.ecm.classes
                 xmlDoc.Load(context.SystemXmlPath);
                 // Only the first TargetURL element is updated; if none exists, indexing yields
                 // null and the assignment throws.
-                XmlNode node = (XmlNode)xmlDoc.DocumentElement.GetElementsByTagName("TargetURL")[0];
+                XmlNode node = xmlDoc.DocumentElement.GetElementsByTagName("TargetURL")[0];
                 node.InnerText = context.NewSystemURL;
                 xmlDoc.Save(context.SystemXmlPath);
 
@@ -64,7 +64,7 @@ namespace ZenneLia.desktop.ecm.classes
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(context.SystemXmlPath);
-            XmlNode node = (XmlNode)xmlDoc.DocumentElement.GetElementsByTagName("TargetURL")[0];
+            XmlNode node = xmlDoc.DocumentElement.GetElementsByTagName("TargetURL")[0];
             node.InnerText = context.NewSystemURL;
             xmlDoc.Save(context.SystemXmlPath);
         }
