@@ -224,7 +224,7 @@ namespace Solbetia.Configuration.ViewModel
                 SetSaveToHubMode(bValid);
 
                 // 1 enables the repository and 0 disables it, following the validation result.
-                DxAPI.Application.EnableProjectRepository(bValid ? (int)0X1 : (int)0X0);
+                DxAPI.Application.EnableProjectRepository(bValid ? 0X1 : 0X0);
             }
             finally
             {
