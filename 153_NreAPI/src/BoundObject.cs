@@ -126,9 +126,9 @@ namespace NreAPI
 				throw new Exception("BindToDevice is not allowed to engine created object.");
 			}
 			Module1.bev(GetType());
-			NreDevice* ptr = source.GetNreDevice();
+			NreDevice* sourceDevice = source.GetNreDevice();
 			// A null source device leaves the existing binding untouched.
-			if (ptr == null)
+			if (sourceDevice == null)
 			{
 				GC.KeepAlive(this);
 				return;
@@ -136,10 +136,10 @@ namespace NreAPI
 			NreDevice* nreDevice = GetNreDevice();
 			if (nreDevice != null)
 			{
-				NreApiContextWrapper* ptr2 = (NreApiContextWrapper*)Module1.bpf(nreDevice);
-				if (ptr2 != null)
+				NreApiContextWrapper* oldContext = (NreApiContextWrapper*)Module1.bpf(nreDevice);
+				if (oldContext != null)
 				{
-					List<BoundObject> list = Module1.avx((gk*)((long)ptr2 + 8L));
+					List<BoundObject> list = Module1.avx((gk*)((long)oldContext + 8L));
 					if (list != null && list.Contains(this))
 					{
 						// Loops so every duplicate entry is removed, not just the first.
@@ -154,16 +154,16 @@ namespace NreAPI
 			// Cleared before rebinding, so if the new device has no context the object ends
 			// unbound.
 			m_pNreSourceObj = null;
-			NreApiContextWrapper* ptr3 = Module1.bej(ptr);
-			if (ptr3 != null)
+			NreApiContextWrapper* newContext = Module1.bej(sourceDevice);
+			if (newContext != null)
 			{
-				List<BoundObject> contextObjects = Module1.avx((gk*)((long)ptr3 + 8L));
+				List<BoundObject> contextObjects = Module1.avx((gk*)((long)newContext + 8L));
 				if (contextObjects == null)
 				{
 					contextObjects = new List<BoundObject>();
-					Module1.awj((gk*)((long)ptr3 + 8L), contextObjects);
+					Module1.awj((gk*)((long)newContext + 8L), contextObjects);
 				}
-				m_pNreSourceObj = (NXIBaseObject*)ptr;
+				m_pNreSourceObj = (NXIBaseObject*)sourceDevice;
 				contextObjects.Add(this);
 			}
 			GC.KeepAlive(this);
