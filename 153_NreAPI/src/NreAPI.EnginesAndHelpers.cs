@@ -194,10 +194,10 @@ namespace NreAPI {
             Device name4Search = dev.Find(formOrFieldNamePath);
             if (name4Search == null)
                 return "";
-            object obj = name4Search.GetPropertyValue(propName);
-            if (obj == null)
+            object value = name4Search.GetPropertyValue(propName);
+            if (value == null)
                 return "";
-            return obj.ToString();
+            return value.ToString();
         }
         public string GetPropertyValue(string formOrFieldName, string propName) {
             Device dev = this.Source;
@@ -206,19 +206,19 @@ namespace NreAPI {
             Device name4Search = dev.Find(formOrFieldName);
             if (name4Search == null)
                 return "";
-            object obj = name4Search.GetPropertyValue(propName);
-            if (obj == null)
+            object value = name4Search.GetPropertyValue(propName);
+            if (value == null)
                 return "";
-            return obj.ToString();
+            return value.ToString();
         }
         public string GetPropertyValue(string propName) {
             Device dev = this.Source;
             if (dev == null)
                 return "";
-            object obj = dev.GetPropertyValue(propName);
-            if (obj == null)
+            object value = dev.GetPropertyValue(propName);
+            if (value == null)
                 return "";
-            return obj.ToString();
+            return value.ToString();
         }
         /// <summary>
         /// The device is looked up by index on each access, so the reader reflects whatever device
@@ -537,10 +537,10 @@ namespace NreAPI {
             // This key must match the one read in GetComponnd, or a generated compound will never
             // be found.
             string strKey = ".ElterixRuleCompound";
-            object obj = var[strKey];
+            object stored = var[strKey];
             // The compound is created only when the slot is empty or holds something that is not a
             // RuleCompound, so repeated calls keep the first compound and its rules.
-            if (obj == null || obj.GetType() != typeof(NreAPI.RuleCompound) && !obj.GetType().IsSubclassOf(typeof(NreAPI.RuleCompound)))
+            if (stored == null || stored.GetType() != typeof(NreAPI.RuleCompound) && !stored.GetType().IsSubclassOf(typeof(NreAPI.RuleCompound)))
                 var[strKey] = compoundCreator();
         }
         /// <summary>
@@ -551,13 +551,13 @@ namespace NreAPI {
             if (var == null)
                 return null;
             string strKey = ".ElterixRuleCompound";
-            object obj = var[strKey];
-            if (obj != null)
+            object stored = var[strKey];
+            if (stored != null)
             {
-                Type tp = obj.GetType();
+                Type tp = stored.GetType();
                 if (tp == typeof(RuleCompound) || tp.IsSubclassOf(typeof(RuleCompound)))
                 {
-                    return (RuleCompound)obj;
+                    return (RuleCompound)stored;
                 }
             }
             return null;
@@ -806,16 +806,16 @@ namespace NreAPI {
         /// </summary>
         public unsafe NreAPI.LinkPhysicalMedia PhysicalMedia { 
             get {
-                CLinkConfig* ptr = m_pLinkConfig;
-                if (ptr == null)
+                CLinkConfig* linkConfig = m_pLinkConfig;
+                if (linkConfig == null)
                     return null;
-                CLinkPhysicalMedia* ptr2 = NativeMethods.LinkConfig_GetPhysicalMedia(ptr);
-                if (ptr2 == null) {
+                CLinkPhysicalMedia* physicalMedia = NativeMethods.LinkConfig_GetPhysicalMedia(linkConfig);
+                if (physicalMedia == null) {
                     System.GC.KeepAlive(this);
                     return null;
                 }
                 System.GC.KeepAlive(this);
-                return new NreAPI.LinkPhysicalMedia(ptr2);
+                return new NreAPI.LinkPhysicalMedia(physicalMedia);
             }
         }
         public NreAPI.AggrHelper SrcAggrGroups { get { return m_SrcGroups; } }
