@@ -479,12 +479,12 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static void* SafeAllocate(ATL._ATL_SAFE_ALLOCA_IMPL.gf* allocator, uint nRequestedSize)
 	{
-		sbyte* ptr;
-		if ((ptr = (sbyte*)malloc(AddOrThrow(nRequestedSize, 8u))) != null)
+		sbyte* block;
+		if ((block = (sbyte*)malloc(AddOrThrow(nRequestedSize, 8u))) != null)
 		{
-			*((int*)ptr) = *(int*)allocator;
-			*(int*)allocator = (int)ptr;
-			return ptr + 8;
+			*((int*)block) = *(int*)allocator;
+			*(int*)allocator = (int)block;
+			return block + 8;
 		}
 		return null;
 	}
@@ -874,9 +874,9 @@ internal static partial class Module1
 		__POSITION* pos = (__POSITION*)(*(int*)((nint)actionList + 4));
 		while (pos != null)
 		{
-			__POSITION* ptr = pos;
+			__POSITION* node = pos;
 			pos = (__POSITION*)(*(int*)pos);
-			NreAPI.Option item = new NreAPI.Option((ElterixAction*)(*(int*)((nint)ptr + 8)));
+			NreAPI.Option item = new NreAPI.Option((ElterixAction*)(*(int*)((nint)node + 8)));
 			list.Add(item);
 		}
 		NreRuleEngine* ruleEngine;

@@ -194,10 +194,10 @@ namespace NreAPI
 					CIPv6Contaner* container = (CIPv6Contaner*)((byte*)this.m_pAddresses - 40);
 					if (container != null)
 					{
-						CLinkLocalAddress* ptr = container->get_LinkLocalAddress();
-						if (ptr != null)
+						CLinkLocalAddress* linkLocal = container->get_LinkLocalAddress();
+						if (linkLocal != null)
 						{
-							string result = new string(ptr->get_Address()->ucs2());
+							string result = new string(linkLocal->get_Address()->ucs2());
 							GC.KeepAlive(this);
 							return result;
 						}
@@ -222,10 +222,10 @@ namespace NreAPI
 					CIPv6Contaner* container = (CIPv6Contaner*)((byte*)this.m_pAddresses - 40);
 					if (container != null)
 					{
-						CLinkLocalAddress* ptr = container->get_LinkLocalAddress();
-						if (ptr != null)
+						CLinkLocalAddress* linkLocal = container->get_LinkLocalAddress();
+						if (linkLocal != null)
 						{
-							bool showLinkLocalAddress = ptr->get_ShowLinkLocalAddress();
+							bool showLinkLocalAddress = linkLocal->get_ShowLinkLocalAddress();
 							GC.KeepAlive(this);
 							return showLinkLocalAddress;
 						}
@@ -243,10 +243,10 @@ namespace NreAPI
 					CIPv6Contaner* container = (CIPv6Contaner*)((byte*)this.m_pAddresses - 40);
 					if (container != null)
 					{
-						CLinkLocalAddress* ptr = container->get_LinkLocalAddress();
-						if (ptr != null)
+						CLinkLocalAddress* linkLocal = container->get_LinkLocalAddress();
+						if (linkLocal != null)
 						{
-							ptr->set_ShowLinkLocalAddress(value);
+							linkLocal->set_ShowLinkLocalAddress(value);
 						}
 					}
 				}
@@ -674,8 +674,8 @@ namespace NreAPI
 			// unchanged; otherwise it returns the native result.
 			if (this.m_pPortConfig != null && port != null && port.m_pPortConfig != null)
 			{
-				CPortConfig* ptr = port.m_pPortConfig;
-				bool result = this.m_pPortConfig->CopyFrom(ptr);
+				CPortConfig* sourceConfig = port.m_pPortConfig;
+				bool result = this.m_pPortConfig->CopyFrom(sourceConfig);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -708,10 +708,10 @@ namespace NreAPI
 			{
 				if (this.m_pPortConfig != null)
 				{
-					CGeneralPortConfig* ptr = this.m_pPortConfig->get_General();
-					if (ptr != null)
+					CGeneralPortConfig* general = this.m_pPortConfig->get_General();
+					if (general != null)
 					{
-						string result = new string(ptr->get_AggregateGroup()->ucs2());
+						string result = new string(general->get_AggregateGroup()->ucs2());
 						GC.KeepAlive(this);
 						return result;
 					}
