@@ -906,22 +906,22 @@ internal partial class Module1
 
 	internal static void bli(Exception innerException, Exception nestedException)
 	{
-		throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
 	internal static void blj(string errorMessage)
 	{
-		throw new b.ModuleLoadException(errorMessage);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
 	internal static void blj(string errorMessage, Exception innerException)
 	{
-		throw new b.ModuleLoadException(errorMessage, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
 	internal static void blk(EventHandler handler)
 	{
-		b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+		CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
 
 	[SecuritySafeCritical]
@@ -981,26 +981,26 @@ internal partial class Module1
 
 	internal static void blx()
 	{
-		ask = b.Progress.Initial;
+		ask = CrtImplementationDetails.Progress.Initial;
 	}
 
 	internal static void bly()
 	{
-		ash = b.Progress.Initial;
+		ash = CrtImplementationDetails.Progress.Initial;
 	}
 
 	internal static void blz()
 	{
-		ary = b.Progress.Initial;
+		ary = CrtImplementationDetails.Progress.Initial;
 	}
 
 	internal static void bma()
 	{
-		asb = b.Progress.Initial;
+		asb = CrtImplementationDetails.Progress.Initial;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe void bmc(b.LanguageSupport* self)
+	internal static unsafe void bmc(CrtImplementationDetails.LanguageSupport* self)
 	{
 		bmr((rt*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		blt();
@@ -1008,7 +1008,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bmg(b.LanguageSupport* self)
+	internal static unsafe void bmg(CrtImplementationDetails.LanguageSupport* self)
 	{
 		bmr((rt*)self, "The C++ module failed to load during registration for the unload events.\n");
 		blk(bml);
@@ -1060,7 +1060,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bmm(b.LanguageSupport* self, Exception innerException)
+	internal static unsafe void bmm(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
 	{
 		try
 		{
@@ -1078,14 +1078,14 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static unsafe b.LanguageSupport* bmn(b.LanguageSupport* self)
+	internal static unsafe CrtImplementationDetails.LanguageSupport* bmn(CrtImplementationDetails.LanguageSupport* self)
 	{
 		bmt((rt*)self);
 		return self;
 	}
 
 	[SecurityCritical]
-	internal static unsafe void bmo(b.LanguageSupport* self)
+	internal static unsafe void bmo(CrtImplementationDetails.LanguageSupport* self)
 	{
 		bms((rt*)self);
 	}

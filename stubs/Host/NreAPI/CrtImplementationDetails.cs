@@ -1,10 +1,10 @@
-// Stands in for the C++/CLI runtime support every mixed assembly carries (<CrtImplementationDetails>,
-// decompiled as namespace b): module start-up state, load exceptions and the unload handlers.
+// Stands in for the C++/CLI runtime support every mixed assembly carries (<CrtImplementationDetails>):
+// module start-up state, load exceptions and the unload handlers.
 // Compiled into 153.
 using System;
 using System.Collections;
 
-namespace b
+namespace CrtImplementationDetails
 {
     internal enum Progress
     {

@@ -475,7 +475,7 @@ internal static unsafe partial class Module1
 
     internal static int asa, asg, asf;
     internal static bool asc, ase, asi, asj, asl;
-    internal static b.Progress ary, asb, ash, ask;
+    internal static CrtImplementationDetails.Progress ary, asb, ash, ask;
     internal static int __scrt_native_dllmain_reason = -1;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
 
