@@ -482,7 +482,7 @@ public bool IsSilent ()
 
 private bool ValidateDesignSheet ()
 {
-   if ((object) this.m_DesignSheet == null)
+   if (this.m_DesignSheet == null)
       return false;
 
    return true;
@@ -558,13 +558,13 @@ public bool GetFirstTableRow (Workbook workbook, [Optional] [DefaultParameterVal
       findOptions.LookInType = LookInType.Values;
       Cell TemporaryCell = workbook.Worksheets[PageName].Cells.FindStringContains("starttable", null, false, TemporaryCellArea);
 
-      if ((object) TemporaryCell == null)
+      if (TemporaryCell == null)
       {
          TemporaryCell = workbook.Worksheets[PageName].Cells.FindStringContains(".Header.", null, false, TemporaryCellArea);
-         if ((object) TemporaryCell == null)
+         if (TemporaryCell == null)
          {
                TemporaryCell = workbook.Worksheets[PageName].Cells.FindStringContains(".Footer.", null, false, TemporaryCellArea);
-               if ((object)TemporaryCell == null)
+               if (TemporaryCell == null)
                {
                   return false;
                }
@@ -590,7 +590,7 @@ public int GetTableTag (Workbook workbook, ref string TableTag, ref string PageN
    TemporaryCellArea.EndRow = 99;
    TemporaryCellArea.EndColumn = 0;
    Cell tmpCell = workbook.Worksheets[PageName].Cells.FindStringContains(TableTag, null, true, TemporaryCellArea);
-   if ((object) tmpCell == null)
+   if (tmpCell == null)
       return 0;
    else
       return tmpCell.Row;
@@ -767,10 +767,10 @@ private bool GetTemplateDefinedStyles (ref bool hasProjTotal, ref string projTot
                 cell = null;
                 cell2 = null;
                 cell = DesignSheet.Cells.FindString(bomGroup.m_Name + ".Header.Begin", null, findOptions);
-                if ((object)cell != null)
+                if (cell != null)
                 {
                     cell2 = DesignSheet.Cells.FindString(bomGroup.m_Name + ".Header.End", null, findOptions);
-                    if ((object)cell2 != null && checked(cell2.Row - cell.Row) > 1)
+                    if (cell2 != null && checked(cell2.Row - cell.Row) > 1)
                     {
                         bomRow = new bomRow();
                         bomRow.m_Name = bomGroup.m_Name + ".Header";
@@ -786,10 +786,10 @@ private bool GetTemplateDefinedStyles (ref bool hasProjTotal, ref string projTot
                 cell = null;
                 cell2 = null;
                 cell = DesignSheet.Cells.FindString(bomGroup.m_Name + ".Footer.Begin", null, findOptions);
-                if ((object)cell != null)
+                if (cell != null)
                 {
                     cell2 = DesignSheet.Cells.FindString(bomGroup.m_Name + ".Footer.End", null, findOptions);
-                    if ((object)cell2 != null && checked(cell2.Row - cell.Row) > 1)
+                    if (cell2 != null && checked(cell2.Row - cell.Row) > 1)
                     {
                         bomRow = new bomRow();
                         bomRow.m_Name = bomGroup.m_Name + ".Footer";
@@ -1091,7 +1091,7 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
 
             //Copy values of hidden columns
             for (int formulaRow = destRowStart; formulaRow <= destRowStop; formulaRow = checked(formulaRow + 1))
-                if (m_DesignSheet.Cells.Columns[formulaCol].IsHidden & (object)m_ActiveSheet.Cells[formulaRow, formulaCol].Value == null & (object)m_DesignSheet.Cells[sourceRowStart, formulaCol].Value != null)
+                if (m_DesignSheet.Cells.Columns[formulaCol].IsHidden & m_ActiveSheet.Cells[formulaRow, formulaCol].Value == null & m_DesignSheet.Cells[sourceRowStart, formulaCol].Value != null)
                     m_ActiveSheet.Cells[formulaRow, formulaCol].Copy(m_DesignSheet.Cells[sourceRowStart, formulaCol]);
         }
         SetFilesRowHeight(m_ActiveSheet.Cells);
@@ -1122,7 +1122,7 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
                     // row, wrapping within the source block, so a one-row design applies to every
                     // row.
                     Comment comment = this.m_DesignSheet.Comments[checked(sourceRowStart + (iDestRow - destRowStart) % rowsCount), iCol];
-            if ((object)comment != null)
+            if (comment != null)
             {
                         // Removes any comment on the active sheet at the source position before
                         // the copy is added at the destination.
@@ -1139,7 +1139,7 @@ private void CopyDefinedStyle (int sourceRowStart, int sourceRowStop, int destRo
 //Resize rows that contain embedded files
 private void SetFilesRowHeight (Aspose.Cells.Cells cells)
 {
-   if ((object) this.m_FileRows != null)
+   if (this.m_FileRows != null)
    {
       foreach (Cell row in this.m_FileRows)
       {
@@ -1935,7 +1935,7 @@ private short SearchChars (ref short start, ref string str_Renamed)
 public static void DeleteSheet(ref Worksheet xSheet) 
 {
     //Defined Names
-    if ((object)xSheet != null)
+    if (xSheet != null)
     {
         Workbook wb = xSheet.Workbook;
         LinkedList<int> routes = new LinkedList<int>();
@@ -2359,13 +2359,13 @@ private bool GetPLDescription (ref DOMDocument60 xmlDoc, ref string sPlDescripti
             short loopTo = checked((short)(nodeList.length - 1));
             for (nIndex = 0; nIndex <= loopTo; nIndex = checked((short)unchecked(nIndex + 1)))
             {
-                nodeAttr = (IXMLDOMAttribute)(object)nodeList[nIndex].attributes.getNamedItem("vendorName");
+                nodeAttr = (IXMLDOMAttribute)nodeList[nIndex].attributes.getNamedItem("vendorName");
                 if (nodeAttr != null)
                         sCurr = Conversions.ToString(Operators.ConcatenateObject(nodeAttr.nodeValue, " - "));
                 else
                     continue;
             
-                    nodeAttr = (IXMLDOMAttribute)(object)nodeList[nIndex].attributes.getNamedItem("priceListDescription1");
+                    nodeAttr = (IXMLDOMAttribute)nodeList[nIndex].attributes.getNamedItem("priceListDescription1");
                 if (nodeAttr != null)
                 {
                     if (Operators.ConditionalCompareObjectEqual(nodeAttr.nodeValue, "N/A(Offline)", false))
@@ -2403,7 +2403,7 @@ private bool GetPLDescription (ref DOMDocument60 xmlDoc, ref string sPlDescripti
         }
         else
         {
-            nodeAttr = (IXMLDOMAttribute)(object)nodeList.attributes.getNamedItem("freezePriceDate");
+            nodeAttr = (IXMLDOMAttribute)nodeList.attributes.getNamedItem("freezePriceDate");
             if (nodeAttr != null)
             {
                 sFreezeDate = Conversions.ToString(nodeAttr.value);
@@ -2420,7 +2420,7 @@ private bool GetPLDescription (ref DOMDocument60 xmlDoc, ref string sPlDescripti
 /// </summary>
 public void ClearEmbededRows ()
 {
-   if ((object) this.m_FileRows != null)
+   if (this.m_FileRows != null)
    {
       var loopTo = checked((short)(this.m_FileRows.Count - 1));
       for (short i = 0; i <= loopTo; i = checked((short)unchecked(i + 1)))
@@ -2502,7 +2502,7 @@ public short ConnectHeaderFooterToFields (ref Collection Groups)
         //Models Groups
         foreach (bomGroup objGrp in Groups)
         {
-            if ((object)objGrp.Body != null)
+            if (objGrp.Body != null)
             {
                 string tmpName = objGrp.m_Name + ".Header";
                 if (RowDefined(ref tmpName))
@@ -2517,15 +2517,15 @@ public short ConnectHeaderFooterToFields (ref Collection Groups)
                 {
                     Range r = GetRangeByName(this.DesignSheet, objFld.m_Name);
 
-                    if ((object)r != null)
+                    if (r != null)
                     {
-                        if ((object)objGrp.Header != null)
+                        if (objGrp.Header != null)
                             if (r.FirstRow >= headerRow.m_Row & r.FirstRow <= headerRow.m_EndRow)
                             {
                                 objGrp.Header.Add(objFld, objFld.m_Name);
                                 continue;
                             }
-                        if ((object)objGrp.Footer != null)
+                        if (objGrp.Footer != null)
                             if (r.FirstRow >= footerRow.m_Row & r.FirstRow <= footerRow.m_EndRow)
                                 objGrp.Footer.Add(objFld, objFld.m_Name);
                     }
