@@ -294,10 +294,10 @@ namespace SoldaLin.Find
 
 			foreach (string str in parts)
 			{
-				string str2 = str.Trim();
-				if (string.IsNullOrEmpty(str2))
+				string option = str.Trim();
+				if (string.IsNullOrEmpty(option))
 					continue;
-				_AutoreplaceTbl.Rows.Add(str2);
+				_AutoreplaceTbl.Rows.Add(option);
 			}
 			e.Cancel = false;
 		}

@@ -87,21 +87,21 @@ namespace SoldaLin.LinkExpert
             SelectedCellsCollection cells = this.ultraGrid.Selected.Cells;
             if ((cells != null) && (cells.Count != 0))
             {
-                foreach (UltraGridCell cell3 in cells)
+                foreach (UltraGridCell selectedCell in cells)
                 {
-                    if ((cell3.Row == null) && (cell3.Row.Cells == null))
+                    if ((selectedCell.Row == null) && (selectedCell.Row.Cells == null))
                     {
                         continue;
                     }
-                    UltraGridCell cell4 = cell3.Row.Cells[Resource.IDS_VLAN_ID];
-                    if (cell4 == null)
+                    UltraGridCell idCell = selectedCell.Row.Cells[Resource.IDS_VLAN_ID];
+                    if (idCell == null)
                     {
                         continue;
                     }
-                    int num2 = (int)cell4.Value;
-                    if (num2 != 0)
+                    int vlanId = (int)idCell.Value;
+                    if (vlanId != 0)
                     {
-                        list.Add(num2);
+                        list.Add(vlanId);
                     }
                 }
                 if (list.Count == 0)
@@ -112,10 +112,10 @@ namespace SoldaLin.LinkExpert
             }
             if (((this.ultraGrid.ActiveCell != null) && (this.ultraGrid.ActiveCell.Row != null)) && ((this.ultraGrid.ActiveCell.Row.Cells != null) && (this.ultraGrid.ActiveCell.Row.Cells[Resource.IDS_WRAPPER] != null)))
             {
-                int num3 = (int)this.ultraGrid.ActiveCell.Row.Cells[Resource.IDS_VLAN_ID].Value;
-                if (num3 != 0)
+                int vlanId = (int)this.ultraGrid.ActiveCell.Row.Cells[Resource.IDS_VLAN_ID].Value;
+                if (vlanId != 0)
                 {
-                    list.Add(num3);
+                    list.Add(vlanId);
                 }
                 if (list.Count == 0)
                 {
