@@ -147,63 +147,59 @@ namespace CustomReport
 
         private void cmdNav_Click(object eventSender, EventArgs eventArgs)
         {
-            // cmdNav is a button array. The clicked button's index picks the action: 0 help, 1
-            // cancel, 2 back, 3 next, 4 finish.
+            // cmdNav is a button array. The clicked button's index picks the action.
             int Index = cmdNav.GetIndex((Button)eventSender);
             short output;
-            short show_step;
+            short direction;
             switch (Index)
             {
                 // Help
-                case 0:
+                case BTN_HELP:
                     {
                         btnHelpClick();
                         break;
                     }
-                case 1:
+                case BTN_CANCEL:
                     {
                         Close();
                         break;
                     }
                 // << Back
-                case 2:
+                case BTN_BACK:
                     {
                         {
-                            var withBlock = this;
-                            show_step = 1;
+                            direction = DIR_BACK;
                             // The current step must pass validation before leaving it. The second
-                            // argument tells ValidateStep and SetStep the direction: 1 for back.
-                            if (ValidateStep(ref withBlock.mnCurStep, ref show_step))
+                            // argument tells ValidateStep and SetStep the direction.
+                            if (ValidateStep(ref mnCurStep, ref direction))
                             {
                                 // The checked conversion throws on short overflow instead of
                                 // wrapping around.
                                 output = checked((short)(mnCurStep - 1));
-                                show_step = 1;
-                                SetStep(ref output, ref show_step);
+                                direction = DIR_BACK;
+                                SetStep(ref output, ref direction);
                             }
                         }
 
                         break;
                     }
                 // Next >>
-                case 3:
+                case BTN_NEXT:
                     {
                         {
-                            var withBlock1 = this;
-                            // Converts the literal "2", the direction value for moving forward.
-                            show_step = (short)Conversions.ToInteger("2");
-                            if (ValidateStep(ref withBlock1.mnCurStep, ref show_step))
+                            direction = DIR_NEXT;
+                            if (ValidateStep(ref mnCurStep, ref direction))
                             {
                                 output = checked((short)(mnCurStep + 1));
-                                show_step = (short)Conversions.ToInteger("2");
-                                SetStep(ref output, ref show_step);
+                                direction = DIR_NEXT;
+                                SetStep(ref output, ref direction);
                             }
                         }
 
                         break;
                     }
                 // Finish
-                case 4:
+                case BTN_FINISH:
                     {
                         // Settings are saved and the form closes only when OnFinish succeeds. On
                         // failure the wizard stays open and m_Succeed is set to false.

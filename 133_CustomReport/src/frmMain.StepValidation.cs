@@ -27,7 +27,7 @@ namespace CustomReport
                 ret = true;
                 switch (CurrentStep)
                 {
-                    case 0: // choose template
+                    case STEP_0: // choose template
                         {
                             string filePath;
                             if (optNewReport.Checked)
@@ -195,11 +195,11 @@ namespace CustomReport
                             }
                             break;
                         }
-                    case 1:
+                    case STEP_1:
                         {
                             // ============================================================================================
                             // check that the report has enough fields and that the price field is the last one
-                            if (lstSelectedFields.Items.Count < 2 & Direction == 2)
+                            if (lstSelectedFields.Items.Count < 2 & Direction == DIR_NEXT)
                             {
                                 ret = false;
                                 Interaction.MsgBox("The report should have at least two fields.", MsgBoxStyle.Critical, "Custom Report Wizard");
@@ -350,7 +350,7 @@ namespace CustomReport
                             }
                             break;
                         }
-                    case 2: // grouping
+                    case STEP_2: // grouping
                         {
                             // Group order is checked before sheet breaks, so only one of the two
                             // messages is ever shown.
@@ -367,7 +367,7 @@ namespace CustomReport
 
                             break;
                         }
-                    case 3: // report setting
+                    case STEP_3: // report setting
                         {
                             break;
                         }
@@ -394,12 +394,12 @@ namespace CustomReport
             bool ret = default;
             switch (nStep)
             {
-                case 0:
+                case STEP_0:
                     {
                         break;
                     }
 
-                case 1:
+                case STEP_1:
                     {
                         // The flag is cleared only after load, validation and field setup all
                         // succeed. A failure returns early and leaves the flag set, so the next
@@ -427,7 +427,7 @@ namespace CustomReport
                         break;
                     }
 
-                case 2:
+                case STEP_2:
                     {
                         if (mdlGeneral.m_RefreshStep[1])
                         {
@@ -451,7 +451,7 @@ namespace CustomReport
                         break;
                     }
 
-                case 3:
+                case STEP_3:
                     {
                         if (mdlGeneral.m_RefreshStep[2])
                         {
@@ -474,34 +474,34 @@ namespace CustomReport
         }
 
         /// <summary>
-        /// Records nStep as the current step. Button 2 is off on the first step, button 3 is off on
-        /// the last (3), and button 4 follows mbFinishOK.
+        /// Records nStep as the current step. Back is off on the first step, Next is off on the
+        /// last, and Finish follows mbFinishOK.
         /// </summary>
         private void SetNavBtns(ref short nStep)
         {
             mnCurStep = nStep;
-            cmdNav[(short)0].Enabled = true;
-            if (mnCurStep == 0)
+            cmdNav[BTN_HELP].Enabled = true;
+            if (mnCurStep == STEP_0)
             {
-                cmdNav[(short)2].Enabled = false;
-                cmdNav[(short)3].Enabled = true;
+                cmdNav[BTN_BACK].Enabled = false;
+                cmdNav[BTN_NEXT].Enabled = true;
             }
-            else if (mnCurStep == 3)
+            else if (mnCurStep == STEP_3)
             {
-                cmdNav[(short)3].Enabled = false;
-                cmdNav[(short)2].Enabled = true;
+                cmdNav[BTN_NEXT].Enabled = false;
+                cmdNav[BTN_BACK].Enabled = true;
             }
             else
             {
-                cmdNav[(short)2].Enabled = true;
-                cmdNav[(short)3].Enabled = true;
+                cmdNav[BTN_BACK].Enabled = true;
+                cmdNav[BTN_NEXT].Enabled = true;
             }
 
             if (mbFinishOK)
-                cmdNav[(short)4].Enabled = true;
+                cmdNav[BTN_FINISH].Enabled = true;
             else
             {
-                cmdNav[(short)4].Enabled = false;
+                cmdNav[BTN_FINISH].Enabled = false;
             }
         }
 
