@@ -948,22 +948,13 @@ namespace galtaTia
 
         public short GetTotalCol()
         {
-            short fieldIndex;
-            {
-                ref var withBlock = ref m_ColFields;
-                var with2 = "price1";
-                fieldIndex = GetItemIndex(ref withBlock, with2);
-            }
+            short fieldIndex = GetItemIndex(ref m_ColFields, "price1");
             // price1 leads to the column after it. When neither field exists, 0 is returned.
             if (fieldIndex > 0)
                 fieldIndex = (short)(fieldIndex + 1);
             else
             {
-                {
-                    ref var withBlock1 = ref m_ColFields;
-                    var with3 = "finalPrice1";
-                    fieldIndex = (short)(GetItemIndex(ref withBlock1, with3) + 1);
-                }
+                fieldIndex = (short)(GetItemIndex(ref m_ColFields, "finalPrice1") + 1);
             }
 
             return fieldIndex;
@@ -1483,17 +1474,9 @@ namespace galtaTia
                             }
 
                             tempDataCell[Conversions.ToInteger(count)].col = (short)(j + k);
-                            {
-                                ref DataCell withBlock = ref tempDataCell[Conversions.ToInteger(count)];
-                                var with2 = tempField.m_Name;
-                                withBlock.IsReadOnly = GetReadOnlyField(data, with2);
-                            }
+                            tempDataCell[Conversions.ToInteger(count)].IsReadOnly = GetReadOnlyField(data, tempField.m_Name);
 
-                            {
-                                ref DataCell withBlock1 = ref tempDataCell[Conversions.ToInteger(count)];
-                                var with3 = tempField.m_Name;
-                                withBlock1.IsLookup = GetLookupField(with3, tempField.m_LookupValues);
-                            }
+                            tempDataCell[Conversions.ToInteger(count)].IsLookup = GetLookupField(tempField.m_Name, tempField.m_LookupValues);
 
                             if (tempDataCell[Conversions.ToInteger(count)].IsLookup)
                                 tempDataCell[Conversions.ToInteger(count)].LookupValues = tempField.m_LookupValues;
@@ -1904,27 +1887,15 @@ namespace galtaTia
         {
             short i;
 
-            {
-                ref var withBlock = ref m_ColFields;
-                object with2 = "finalPrice1";
-                i = GetItemIndex(ref withBlock, with2);
-                if (i > 0)
-                    return true;
-                {
-                    ref var withBlock1 = ref m_ColFields;
-                    object with3 = "price1";
-                    i = GetItemIndex(ref withBlock1, with3);
-                    if (i > 0)
-                        return true;
-                    {
-                        ref var withBlock2 = ref m_ColFields;
-                        object with4 = "TOTAL";
-                        i = GetItemIndex(ref withBlock2, with4);
-                        if (i > 0)
-                            return true;
-                    }
-                }
-            }
+            i = GetItemIndex(ref m_ColFields, "finalPrice1");
+            if (i > 0)
+                return true;
+            i = GetItemIndex(ref m_ColFields, "price1");
+            if (i > 0)
+                return true;
+            i = GetItemIndex(ref m_ColFields, "TOTAL");
+            if (i > 0)
+                return true;
 
             return false;
         }
@@ -2451,25 +2422,13 @@ namespace galtaTia
         {
             m_ExcelRep.HeaderRow = Conversions.ToString(m_ExcelRep.m_firstTableRow);
 
-            {
-                ref var withBlock = ref m_ColFields;
-                object with2 = "modelCatalogNum";
-                m_ExcelRep.CatNumCol = Conversions.ToString(GetItemIndex(ref withBlock, with2) + 1);
-            }
+            m_ExcelRep.CatNumCol = Conversions.ToString(GetItemIndex(ref m_ColFields, "modelCatalogNum") + 1);
 
-            {
-                ref var withBlock1 = ref m_ColFields;
-                object with3 = "Discount";
-                m_ExcelRep.DiscountCol = Conversions.ToString(GetItemIndex(ref withBlock1, with3) + 1);
-            }
+            m_ExcelRep.DiscountCol = Conversions.ToString(GetItemIndex(ref m_ColFields, "Discount") + 1);
 
             m_ExcelRep.ProjDiscountRow = Conversions.ToString(((dynamic)m_ExcelRep.m_colHeadersDefinedPos["ProjectDiscount"]).m_Row);
 
-            {
-                ref var withBlock2 = ref m_ColFields;
-                object with4 = "UseProjectDiscount";
-                m_ExcelRep.UseProjDiscountCol = Conversions.ToString(GetItemIndex(ref withBlock2, with4) + 1);
-            }
+            m_ExcelRep.UseProjDiscountCol = Conversions.ToString(GetItemIndex(ref m_ColFields, "UseProjectDiscount") + 1);
 
             m_ExcelRep.HasEditor = HasEditor();
         }
