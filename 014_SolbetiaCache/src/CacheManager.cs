@@ -152,8 +152,7 @@ namespace Solbetia.Cache
         public static string GetServerPath()
         {
             // The executable is expected in a memcached subfolder of the application directory.
-            var test = Path.Combine(Application.ActiveApplication.AppPath, @"memcached\memcached.exe");
-            return test;
+            return Path.Combine(Application.ActiveApplication.AppPath, @"memcached\memcached.exe");
         }
 
         /// <summary>
