@@ -216,8 +216,7 @@ namespace NREConfigurationServiceBase
                 else
                 {
                     //index can be <=0 for independant non cisco devices (ND)
-                    var resp = EnvelopeHandler.GenerateEnvelopResponse(index, null, null, cur, false, true);
-                    return resp;
+                    return EnvelopeHandler.GenerateEnvelopResponse(index, null, null, cur, false, true);
                 }
             }, request);
         }
@@ -247,8 +246,7 @@ namespace NREConfigurationServiceBase
                 else
                 {
                     //index can be <=0 for independant non cisco devices (ND)
-                    var resp = EnvelopeHandler.GenerateEnvelopResponse(index, null, null, cur, false, true);
-                    return resp;
+                    return EnvelopeHandler.GenerateEnvelopResponse(index, null, null, cur, false, true);
                 }
             }, request);
         }

@@ -87,27 +87,23 @@ namespace NREConfigurationServiceBase
 
         public static ConfigurationEnvelopeResponse GetInitialEnvelopeByProductID(ProductIDBasedRequest request)
         {
-            var ret = EnvelopeHandler.GetInitialEnvelopeByProductID(request);
-            return ret;
+            return EnvelopeHandler.GetInitialEnvelopeByProductID(request);
         }
 
         public static ConfigurationEnvelopeResponse GetInitialEnvelopeConfigurationByProductName(ProductNameBasedRequest request)
         {
-            var ret = EnvelopeHandler.GetInitialEnvelopeConfigurationByProductName(request);
-            return ret;
+            return EnvelopeHandler.GetInitialEnvelopeConfigurationByProductName(request);
         }
 
         public static ConfigurationEnvelopeResponse GetInitialEnvelopeConfigurationByXML(XMLBasedRequest request)
         {
-            var ret = EnvelopeHandler.GetInitialEnvelopeConfigurationByXML(request);
-            return ret;
+            return EnvelopeHandler.GetInitialEnvelopeConfigurationByXML(request);
         }
 
         public static ConfigurationEnvelopeResponse GetInitialEnvelopeConfigurationByXMLBased64(XMLBased64Request request)
         {
 
-            var ret =EnvelopeHandler.GetInitialEnvelopeConfigurationByXMLBase64(request);
-            return ret;
+            return EnvelopeHandler.GetInitialEnvelopeConfigurationByXMLBase64(request);
         }
 
     
