@@ -195,8 +195,7 @@ namespace ZenviNo
         {
             // Maps the reachable span onto 0..100, truncating; with Minimum 0 and Range 200, value
             // 101 gives 50.
-            int percentage = (int)(((value - this.scrollBar.Minimum) * 100) / (double)this.Range);
-            return percentage;
+            return (int)(((value - this.scrollBar.Minimum) * 100) / (double)this.Range);
         }
 
         private int PercentageToInt(int percentage)
