@@ -355,8 +355,7 @@ namespace ProxySettingHelper.Utils
             var configFile = Path.Combine(XmlPath, CONFIG_FILE);
             if (!File.Exists(configFile))
                 return null;
-            var ret = Decrypte(configFile);
-            return ret;
+            return Decrypte(configFile);
         }
 
         public static string XmlPath
