@@ -550,8 +550,7 @@ namespace RalnoTor
 
         public EcmList ExtractPhysicalLibraryNameFromUrl(string sharePointXmlPath, string fileUrl)
         {
-            EcmList el = new EcmList();            
-            return el;
+            return new EcmList();
         }
 
         #endregion
