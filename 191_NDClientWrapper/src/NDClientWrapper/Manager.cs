@@ -70,8 +70,7 @@ namespace NDClientWrapper
                 if (!File.Exists(cfgfile))
                     return null;
 
-                var doc = XDocument.Load(cfgfile);
-                return doc;
+                return XDocument.Load(cfgfile);
             }
             catch (Exception ex)
             {

@@ -1446,8 +1446,7 @@ namespace NDClientWrapper
         /// </summary>
         private bool EndsWithDeviceName(String str)
         {
-            bool res = str != null && (!string.IsNullOrEmpty(_deviceName) && str.IndexOf(_deviceName) != -1);
-            return res;
+            return str != null && (!string.IsNullOrEmpty(_deviceName) && str.IndexOf(_deviceName) != -1);
         }
 
         private bool EndsWithMore(String str)
