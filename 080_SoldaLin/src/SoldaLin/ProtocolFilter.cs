@@ -254,15 +254,15 @@ namespace SoldaLin
                 if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 {
                     Infragistics.Win.UltraWinGrid.UltraGrid ultraGrid = (Infragistics.Win.UltraWinGrid.UltraGrid)sender;
-                    if ((object)ultraGrid == null) return;
+                    if (ultraGrid == null) return;
 
                     Infragistics.Win.UIElement uiElement = ultraGrid.DisplayLayout.UIElement.ElementFromPoint(e.Location);
-                    if ((object)uiElement == null) return;
+                    if (uiElement == null) return;
 
                     Infragistics.Win.UltraWinGrid.UltraGridCell cell = (Infragistics.Win.UltraWinGrid.UltraGridCell)uiElement.GetContext(typeof(Infragistics.Win.UltraWinGrid.UltraGridCell));
                     // Requires an active cell, since the toggle acts on ActiveCell rather than on
                     // the cell under the pointer.
-                    if ((object)cell == null || (object)cell.Column == null || (object)ultraGrid.ActiveCell == null) return;
+                    if (cell == null || cell.Column == null || ultraGrid.ActiveCell == null) return;
 
                     if (cell.Column.DataType.Equals(Type.GetType("System.Boolean")))
                     {
@@ -301,15 +301,15 @@ namespace SoldaLin
 				if (e.Button == System.Windows.Forms.MouseButtons.Right)
 				{
                     Infragistics.Win.UltraWinGrid.UltraGrid ultraGrid = (Infragistics.Win.UltraWinGrid.UltraGrid)sender;
-                    if ((object)ultraGrid == null) return;
+                    if (ultraGrid == null) return;
 
 
                     Infragistics.Win.UIElement uiElement = ultraGrid.DisplayLayout.UIElement.ElementFromPoint(e.Location);
-                    if ((object)uiElement == null) return;
+                    if (uiElement == null) return;
 
                     Infragistics.Win.UltraWinGrid.ColumnHeader columnHeader = (Infragistics.Win.UltraWinGrid.ColumnHeader)uiElement.GetContext(typeof(Infragistics.Win.UltraWinGrid.ColumnHeader));
                     Infragistics.Win.UltraWinGrid.UltraGridColumn cell = (Infragistics.Win.UltraWinGrid.UltraGridColumn)uiElement.GetContext(typeof(Infragistics.Win.UltraWinGrid.UltraGridColumn));
-                    if ((object)cell == null && (object)columnHeader == null) return;
+                    if (cell == null && columnHeader == null) return;
 
                     // The right-click handler acts only on the "View" and "Edit" columns; other
                     // header clicks open no menu.
