@@ -102,8 +102,7 @@ namespace SoldaLin
                 // A null result from the module counts as success.
                 return true;
             }
-            bool bRes = System.Convert.ToBoolean(oRes);
-            return bRes;
+            return System.Convert.ToBoolean(oRes);
          }
         private bool GetDynamicDllData(ref string moduleName, ref string className)
         {

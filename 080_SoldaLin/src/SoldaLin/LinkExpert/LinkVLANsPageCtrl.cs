@@ -48,8 +48,7 @@ namespace SoldaLin.LinkExpert
             if (_portsModel == null || portVlanCtrl1 == null)
                 return false;
 
-            bool bRes = portVlanCtrl1.Init();
-            return bRes;
+            return portVlanCtrl1.Init();
         }
         /// <summary>
         /// Update controll
