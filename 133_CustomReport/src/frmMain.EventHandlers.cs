@@ -702,7 +702,7 @@ namespace CustomReport
                 {
                     lstOptionalFields.SetSelected(lstOptionalFields.SelectedIndex,true);
                 }
-            PicWiz[1].Refresh();
+            PicWiz[STEP_1].Refresh();
         }
 
         private void lstOptionalFields_OLEDragDrop(ref object Data, ref int Effect, ref short Button, ref short Shift, ref float x, ref float y)
@@ -742,7 +742,7 @@ namespace CustomReport
                 {
                     lstOptionalGrouping.SetSelected(lstOptionalGrouping.SelectedIndex,true);
                 }
-            PicWiz[2].Refresh();
+            PicWiz[STEP_2].Refresh();
 
         }
         public void ClearSelection(ref ListBox List)
@@ -776,7 +776,7 @@ namespace CustomReport
             ListBox optionalFields = lstOptionalFields;
             ClearSelection(ref optionalFields);
             lstOptionalFields = optionalFields;
-            PicWiz[1].Refresh();
+            PicWiz[STEP_1].Refresh();
         }
 
         private void lstSelectedFields_OLEDragDrop(ref object Data, ref int Effect, ref short Button, ref short Shift, ref float x, ref float y)
@@ -832,7 +832,7 @@ namespace CustomReport
             ListBox optionalGrouping = lstOptionalGrouping;
             ClearSelection(ref optionalGrouping);
             lstOptionalGrouping = optionalGrouping;
-            PicWiz[2].Refresh();
+            PicWiz[STEP_2].Refresh();
         }
 
         private void lstSelectedGrouping_OLEDragDrop(ref object Data, ref int Effect, ref short Button, ref short Shift, ref float x, ref float y)
