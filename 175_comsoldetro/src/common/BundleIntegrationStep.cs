@@ -107,11 +107,11 @@ namespace com.soldetro.common
 
 						if (other.GetEndpointPair() == segment.GetEndpointPair() && other.GetOrientation() != segment.GetOrientation() && other.GetCrossCoord() == segment.GetCrossCoord())
 						{
-							if (other.GetNextSegment() == segment.GetPreviousSegment() && other.GetNextSegment().GetOrientation().e())
+							if (other.GetNextSegment() == segment.GetPreviousSegment() && other.GetNextSegment().GetOrientation().IsNegative())
 							{
 								((EditableSegment)other.GetNextSegment()).FlipOrientation();
 							}
-							else if (other.GetPreviousSegment() == segment.GetNextSegment() && other.GetPreviousSegment().GetOrientation().d())
+							else if (other.GetPreviousSegment() == segment.GetNextSegment() && other.GetPreviousSegment().GetOrientation().IsPositive())
 							{
 								((EditableSegment)other.GetPreviousSegment()).FlipOrientation();
 							}

@@ -34,8 +34,8 @@ namespace com.soldetro.common
 			this.MinimumH = 0;
 			OrientedSegment lastH = this.EndH.GetLastNode();
 			OrientedSegment lastG = this.EndG.GetLastNode();
-			int flagH = lastH.GetOrientation().d() ? 1 : 0;
-			int flagG = lastG.GetOrientation().d() ? 1 : 0;
+			int flagH = lastH.GetOrientation().IsPositive() ? 1 : 0;
+			int flagG = lastG.GetOrientation().IsPositive() ? 1 : 0;
 			// If one last segment is followed directly by the other, the preceding side's flag is
 			// flipped. Only one of the two flips can happen.
 			if (lastH.GetNextSegment() == lastG)

@@ -10,17 +10,6 @@ namespace com.soldetro.common
 	/// </summary>
 	public class Direction : java.lang.Object
 	{
-		// The names the converted callers use for these members.
-		public int j() { return this.GetOrdinal(); }
-		public bool d() { return this.IsPositive(); }
-		public bool e() { return this.IsNegative(); }
-		public bool IsIncreasing() { return this.IsPositive(); }
-		public bool IsDecreasing() { return this.IsNegative(); }
-		public Direction i() { return this.Clockwise(); }
-		public Direction h() { return this.CounterClockwise(); }
-		public bool a() { return this.IsDefined(); }
-
-
 		public static Direction Right;
 
 		public static Direction Down;

@@ -72,19 +72,19 @@ namespace com.soldetro.common {
 			case 1:
 				// A neighbour is paired with a box side only when it belongs to the same endpoint
 				// pair and turns the matching way for this side.
-				if ((object)previous.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && previous.GetOrientation().d() == AttachedObject.GetOrientation().d()) {
+				if ((object)previous.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && previous.GetOrientation().IsPositive() == AttachedObject.GetOrientation().IsPositive()) {
 					constraints.MarkPair(previous, (OrientedSegment)startSide);
 				}
-				if ((object)next.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && next.GetOrientation().d() != AttachedObject.GetOrientation().d()) {
+				if ((object)next.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && next.GetOrientation().IsPositive() != AttachedObject.GetOrientation().IsPositive()) {
 					constraints.MarkPair(next, (OrientedSegment)endSide);
 				}
 				constraints.AddInequality((OrientedSegment)lowerSide, AttachedObject, -margin, -margin);
 				break;
 			case 2:
-				if ((object)previous.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && previous.GetOrientation().d() != AttachedObject.GetOrientation().d()) {
+				if ((object)previous.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && previous.GetOrientation().IsPositive() != AttachedObject.GetOrientation().IsPositive()) {
 					constraints.MarkPair(previous, (OrientedSegment)startSide);
 				}
-				if ((object)next.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && next.GetOrientation().d() == AttachedObject.GetOrientation().d()) {
+				if ((object)next.GetEndpointPair() == (object)AttachedObject.GetEndpointPair() && next.GetOrientation().IsPositive() == AttachedObject.GetOrientation().IsPositive()) {
 					constraints.MarkPair(next, (OrientedSegment)endSide);
 				}
 				constraints.AddInequality(AttachedObject, (OrientedSegment)upperSide, -margin, -margin);

@@ -183,7 +183,7 @@ namespace com.soldetro.common
 									valid = 0;
 								else
 								{
-									((RoutedPath)edgeRouter).SetStartPort(((RectangularShape)connectorBounds).GetSegmentForEdge(firstSegment.GetOrientation().i()));
+									((RoutedPath)edgeRouter).SetStartPort(((RectangularShape)connectorBounds).GetSegmentForEdge(firstSegment.GetOrientation().Clockwise()));
 									edgeRouter.GetFirstChild().SetStartCoord(edgeRouter.GetStartPort().GetCrossCoord());
 									edgeRouter.GetFirstChild().UpdateOrientation();
 								}
@@ -197,7 +197,7 @@ namespace com.soldetro.common
 									valid = 0;
 								else
 								{
-									((RoutedPath)edgeRouter).SetEndPort(((RectangularShape)connectorBounds).GetSegmentForEdge(lastSegment.GetOrientation().h()));
+									((RoutedPath)edgeRouter).SetEndPort(((RectangularShape)connectorBounds).GetSegmentForEdge(lastSegment.GetOrientation().CounterClockwise()));
 									edgeRouter.GetLastChild().SetEndCoord(edgeRouter.GetEndPort().GetCrossCoord());
 									edgeRouter.GetLastChild().UpdateOrientation();
 								}

@@ -29,7 +29,7 @@ namespace com.soldetro.common
         {
             // The stored orientation is the one before the segment's own direction, so each case
             // below picks the sign flips that bring that frame back to orientation 0.
-            this.Orientation = LayoutMath.PreviousDirection(segment.GetOrientation().j());
+            this.Orientation = LayoutMath.PreviousDirection(segment.GetOrientation().GetOrdinal());
             int num = this.Orientation;
             switch (num)
             {

@@ -95,7 +95,7 @@ namespace com.soldetro.common
 		{
 			// The orientation is one step before the segment's own direction, so both endpoints
 			// are rotated into the same frame.
-			orientation = LayoutMath.PreviousDirection(siteMark.GetOrientation().j());
+			orientation = LayoutMath.PreviousDirection(siteMark.GetOrientation().GetOrdinal());
 			TSPoint tSPoint = new TSPoint();
 			((OrientedSegment)siteMark).SetStartPoint(tSPoint);
 			OrientPoint(tSPoint);

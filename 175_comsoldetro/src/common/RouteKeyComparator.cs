@@ -60,11 +60,11 @@ namespace com.soldetro.common
 								break;
 							}
 
-							if (firstChain.GetDirection(index).j() < secondChain.GetDirection(index).j())
+							if (firstChain.GetDirection(index).GetOrdinal() < secondChain.GetDirection(index).GetOrdinal())
 							{
 								return -1;
 							}
-							else if (firstChain.GetDirection(index).j() > secondChain.GetDirection(index).j())
+							else if (firstChain.GetDirection(index).GetOrdinal() > secondChain.GetDirection(index).GetOrdinal())
 							{
 								return 1;
 							}

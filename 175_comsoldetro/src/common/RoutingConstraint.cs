@@ -30,7 +30,7 @@ namespace com.soldetro.common
 		{
 			this.cost = d1;
 			// Here enforcement is taken from the orientation of the first segment, not passed in.
-			this.enforced = first.GetOrientation().a();
+			this.enforced = first.GetOrientation().IsDefined();
 		}
 		
 

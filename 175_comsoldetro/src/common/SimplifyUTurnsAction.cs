@@ -80,7 +80,7 @@ namespace com.soldetro.common
                         // offsets then tie middle to its outer neighbours so the detour can
                         // collapse. With exactly three segments, this loop never runs and only the
                         // tail check below applies.
-                        if (start.GetOrientation().IsIncreasing() != end.GetOrientation().IsIncreasing())
+                        if (start.GetOrientation().IsPositive() != end.GetOrientation().IsPositive())
                         {
                             system.AddFixedOffset((OrientedSegment)outerStart, (OrientedSegment)middle, this.weight);
                             system.AddFixedOffset((OrientedSegment)middle, (OrientedSegment)outerEnd, this.weight);
@@ -94,7 +94,7 @@ namespace com.soldetro.common
                     // The last window uses the end port as its outer element, so the final segment
                     // is checked too.
                     outerEnd = (EditableSegment)(object)edge.GetEndPort();
-                    if (start.GetOrientation().IsIncreasing() != end.GetOrientation().IsIncreasing())
+                    if (start.GetOrientation().IsPositive() != end.GetOrientation().IsPositive())
                     {
                         system.AddFixedOffset((OrientedSegment)outerStart, (OrientedSegment)middle, this.weight);
                         system.AddFixedOffset((OrientedSegment)middle, (OrientedSegment)outerEnd, this.weight);
@@ -109,7 +109,7 @@ namespace com.soldetro.common
                     OrientedSegment nextSegment = firstSegment.GetNextSegment();
                     // The port neighbour is chosen by the direction of the adjacent segment, so
                     // the end segment lines up on the side the route leaves toward.
-                    if (nextSegment.GetOrientation().IsIncreasing())
+                    if (nextSegment.GetOrientation().IsPositive())
                     {
                         system.AddFixedOffset((OrientedSegment)firstSegment, edge.GetStartPort().GetReverseNeighbor(), this.weight);
                     }
@@ -122,7 +122,7 @@ namespace com.soldetro.common
                     OrientedSegment previousSegment = lastSegment.GetPreviousSegment();
                     // This mirrors the start-side check with the test inverted, because the route
                     // is walked backward from the end.
-                    if (previousSegment.GetOrientation().IsDecreasing())
+                    if (previousSegment.GetOrientation().IsNegative())
                     {
                         system.AddFixedOffset((OrientedSegment)lastSegment, edge.GetEndPort().GetReverseNeighbor(), this.weight);
                     }
