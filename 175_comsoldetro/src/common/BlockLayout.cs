@@ -154,7 +154,7 @@ namespace com.soldetro.common
 				node = (LayoutNode2)nodeIterator.next();
 				// Nodes whose payload starts and ends at the same place get no ports and so belong
 				// to no block.
-				if (node.GetPayload().GetStart() != node.GetPayload().GetEnd())
+				if (node.GetPayload().ComputeStart() != node.GetPayload().ComputeEnd())
 				{
 					node.CreatePorts();
 					ChooseSide(node);
@@ -440,7 +440,7 @@ namespace com.soldetro.common
 				{
 					LayoutNode2 node = (LayoutNode2)iterator.next();
 					node.originX = position;
-					node.GetPayload().SetPosition(position);
+					node.GetPayload().SetOriginalStart(position);
 				}
 			}
 

@@ -33,7 +33,7 @@ namespace com.soldetro.common
 
 				LayoutNode2 node = (LayoutNode2)enumerator.next();
 				// Pushes each node's originX into its payload.
-				node.GetPayload().a(node.originX);
+				node.GetPayload().SetOriginalStart(node.originX);
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace com.soldetro.common
 		public LayoutEdge ReverseEdge(LayoutEdge edge)
 		{
 			// The payload is updated before the endpoints swap.
-			edge.GetPayload().m();
+			edge.GetPayload().Flip();
 			TSNode sourceNode = edge.getSourceNode();
 			TSNode targetNode = edge.getTargetNode();
 			edge.setSourceNode(targetNode);
@@ -58,13 +58,13 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsSourceRightOfTarget(LayoutEdge edge)
 		{
-			return edge.GetSourceLayoutNode().GetPayload().i().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().h().GetCrossCoord();
+			return edge.GetSourceLayoutNode().GetPayload().GetLowLimit().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().GetHighLimit().GetCrossCoord();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsTargetRightOfSource(LayoutEdge edge)
 		{
-			return edge.GetSourceLayoutNode().GetPayload().h().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().i().GetCrossCoord();
+			return edge.GetSourceLayoutNode().GetPayload().GetHighLimit().GetCrossCoord() > edge.GetTargetLayoutNode().GetPayload().GetLowLimit().GetCrossCoord();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -88,8 +88,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AdjustEdgeDirection(LayoutEdge edge)
 		{
-			double forwardGap = (double)(edge.GetTargetLayoutNode().GetPayload().g() - ((LimitRange)edge.GetSourceLayoutNode().GetPayload()).GetLowValue());
-			double backwardGap = (double)(edge.GetSourceLayoutNode().GetPayload().g() - ((LimitRange)edge.GetTargetLayoutNode().GetPayload()).GetLowValue());
+			double forwardGap = (double)(edge.GetTargetLayoutNode().GetPayload().GetHighValue() - ((LimitRange)edge.GetSourceLayoutNode().GetPayload()).GetLowValue());
+			double backwardGap = (double)(edge.GetSourceLayoutNode().GetPayload().GetHighValue() - ((LimitRange)edge.GetTargetLayoutNode().GetPayload()).GetLowValue());
 			// Reverses when the target lies right of the source, or when they overlap the other
 			// way but the forward gap is smaller than the backward one.
 			if (this.IsTargetRightOfSource(edge) || (this.IsSourceRightOfTarget(edge) && forwardGap < backwardGap))

@@ -6,17 +6,6 @@ namespace com.soldetro.common
 	/// </summary>
 	public class SpacedRange : global::com.soldetro.common.LimitRange
 	{
-		// The names the converted callers use for these members.
-		public double GetStart() { return this.ComputeStart(); }
-		public double GetEnd() { return this.ComputeEnd(); }
-		public void SetPosition(double d) { this.SetOriginalStart(d); }
-		public void a(double d) { this.SetOriginalStart(d); }
-		public void m() { this.Flip(); }
-		public global::com.soldetro.common.OrientedSegment i() { return this.GetLowLimit(); }
-		public global::com.soldetro.common.OrientedSegment h() { return this.GetHighLimit(); }
-		public double g() { return this.GetHighValue(); }
-
-
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public SpacedRange(global::com.soldetro.common.LimitRange range) : base(range) {
 			OriginalStart = GetLowValue();
