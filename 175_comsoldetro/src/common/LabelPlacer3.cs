@@ -687,7 +687,7 @@ namespace com.soldetro.common
 			((GraphReference)this.labelOptions).SetGraph(this.GetGraph());
 			this.labelOptions.SetItems(labels);
 			this.labelOptions.SetEnabled2(enabled);
-			((LabelStore)this.labelOptions).SetEnabled(graphRegistry.u());
+			((LabelStore)this.labelOptions).SetEnabled(graphRegistry.UseSeed());
 			((LabelStore)this.labelOptions).SetLabels(groupBounds);
 			this.labelOptions.SetVerbose(graphRegistry.IsFinished());
 			this.labelOptions.SetVisible(false);
@@ -1039,7 +1039,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private com.soldetro.drawing.TSDGraph GetGraph()
 		{
-			return this.settings.t();
+			return this.settings.Graph();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -31,7 +31,7 @@ namespace com.soldetro.common
 			collectedItems = null;
 			pendingList = null;
 			this.settings = settings;
-			ownerGraph = settings.t();
+			ownerGraph = settings.Graph();
 			this.flag = flag;
 			this.collectedItems = new NodeSet();
 			this.connectorRegistry = null;

@@ -7,15 +7,6 @@ namespace com.soldetro.common
 	[global::IKVM.Attributes.SourceFile("(SynoFenCycleAdjustmentFunction.java:1)")]
 	public class LayoutSettings2 : global::com.soldetro.common.GraphObjectBase
 	{
-		// The names the converted callers use for these members.
-		public global::com.soldetro.drawing.TSDGraph t() { return this.Graph(); }
-		public bool u() { return this.UseSeed(); }
-		public global::com.soldetro.service.TSConstraintManager v() { return this.ConstraintManager(); }
-		public int w() { return this.PassCount(); }
-		public global::java.util.Set x() { return this.FixedNodes(); }
-		public double q() { return this.MinDistance(); }
-
-
 		private double bottomWeight;
 		private global::com.soldetro.common.LabelOptions options;
 		private global::java.util.Map edgeWeights;

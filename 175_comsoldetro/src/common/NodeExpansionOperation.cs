@@ -182,7 +182,7 @@ namespace com.soldetro.common
                 bool keepInside = true;
                 // Labels of the top graph are left free when that graph is routed; all others are
                 // pushed back inside the content rectangle.
-                if (label.getOwnerGraph() == settings.t() && settings.IsGraphRouted(settings.t()))
+                if (label.getOwnerGraph() == settings.Graph() && settings.IsGraphRouted(settings.Graph()))
                     keepInside = false;
                 TSCommonGraphLayoutHelper.updateLabelPosition(label);
                 TSConstRect labelBounds = label.getBounds();

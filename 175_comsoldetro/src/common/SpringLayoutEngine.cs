@@ -238,7 +238,7 @@ namespace com.soldetro.common
 		private void  CreateConnectorAnchors()
 		{
 			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
-			java.util.Iterator nodeIterator = settings.t().nodes().iterator();
+			java.util.Iterator nodeIterator = settings.Graph().nodes().iterator();
 			NodeList seeds = new NodeList();
 			while (nodeIterator.hasNext())
 			{
@@ -398,7 +398,7 @@ namespace com.soldetro.common
 		{
 			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
 			LayoutSolver layoutSolver = new LayoutSolver();
-			if (settings.w() == 2)
+			if (settings.PassCount() == 2)
 			{
 				layoutSolver.SetDegree(4 + (int) (System.Math.Log(this.nodeCount)));
 			}
@@ -436,9 +436,9 @@ namespace com.soldetro.common
 		private void  UpdateGroupBounds()
 		{
 			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
-			if (settings.v() != null && settings.v().numberOfConstraints() != 0)
+			if (settings.ConstraintManager() != null && settings.ConstraintManager().numberOfConstraints() != 0)
 			{
-				java.util.Iterator constraints = settings.v().getConstraints().iterator();
+				java.util.Iterator constraints = settings.ConstraintManager().getConstraints().iterator();
 				while (constraints.hasNext())
 				{
 					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) constraints.next();
@@ -573,11 +573,11 @@ namespace com.soldetro.common
             com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			int iterationsPerLevel = 10;
 			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
-			if (settings.w() == 0)
+			if (settings.PassCount() == 0)
 			{
 				iterationsPerLevel = 7;
 			}
-			else if (settings.w() == 1)
+			else if (settings.PassCount() == 1)
 			{
 			}
 			else
@@ -596,7 +596,7 @@ namespace com.soldetro.common
 			}
 			this.gravity = 0.1D;
 			this.damping = 0.8D;
-			if (settings.v() != null && settings.v().numberOfConstraints() > 0)
+			if (settings.ConstraintManager() != null && settings.ConstraintManager().numberOfConstraints() > 0)
 			{
 				iterationsPerLevel = (int) (iterationsPerLevel * 1.5);
 				this.damping = 0.6D;
@@ -625,7 +625,7 @@ namespace com.soldetro.common
 						BarnesHutSolver repulsionSolver = this.repulsion;
 						repulsionSolver.ForceLimit *= 1.5;
 						this.UpdateRepulsion(initialForceLimit);
-						if ((settings.v() == null || settings.v().numberOfConstraints() == 0) && overlapRemovalOn != 0)
+						if ((settings.ConstraintManager() == null || settings.ConstraintManager().numberOfConstraints() == 0) && overlapRemovalOn != 0)
 						{
 							this.RemoveOverlaps();
 						}
@@ -633,7 +633,7 @@ namespace com.soldetro.common
 					else if (this.temperature < 160.0D * this.edgeLength)
 					{
 						this.damping = 0.6D;
-						if ((settings.v() == null || settings.v().numberOfConstraints() == 0) && overlapRemovalOn != 0)
+						if ((settings.ConstraintManager() == null || settings.ConstraintManager().numberOfConstraints() == 0) && overlapRemovalOn != 0)
 						{
 							this.RemoveOverlaps();
 						}
@@ -650,7 +650,7 @@ namespace com.soldetro.common
 			}
 			// The final pass calls AdjustOverlaps(false), which differs from RemoveOverlaps only
 			// in the enabled flag. It runs only for unconstrained graphs.
-			if (settings.v() == null || settings.v().numberOfConstraints() == 0)
+			if (settings.ConstraintManager() == null || settings.ConstraintManager().numberOfConstraints() == 0)
 			{
 				if (overlapRemovalOn == 0 || finalOverlapPassOn != 0)
 				{
@@ -978,7 +978,7 @@ namespace com.soldetro.common
 				nodeAdapter.Threshold = tsdnode.getLocalCenterY() + randomSource.a();
 				nodeAdapter.Bias = tsdnode.getLocalCenterX();
 				nodeAdapter.Cost = tsdnode.getLocalCenterY();
-				if (tsDGraphLayoutInfo.u())
+				if (tsDGraphLayoutInfo.UseSeed())
 				{
 					nodeAdapter.Active = false;
 				}
@@ -992,7 +992,7 @@ namespace com.soldetro.common
 					closedNodes.add(nodeAdapter);
 				}
 			}
-            enumeration = tsDGraphLayoutInfo.x().iterator();
+            enumeration = tsDGraphLayoutInfo.FixedNodes().iterator();
 			while (enumeration.hasNext())
 			{
                 com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)enumeration.next();
@@ -1166,10 +1166,10 @@ namespace com.soldetro.common
 		private void  StrengthenConstrainedNodes(double meanWeight)
 		{
 			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
-			if (settings.v() != null && settings.v().numberOfConstraints() != 0)
+			if (settings.ConstraintManager() != null && settings.ConstraintManager().numberOfConstraints() != 0)
 			{
 				NodeList constrainedNodes = new NodeList();
-				java.util.Iterator iterator = settings.v().getConstraints().iterator();
+				java.util.Iterator iterator = settings.ConstraintManager().getConstraints().iterator();
 				while (iterator.hasNext())
 				{
 					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) iterator.next();
@@ -1350,9 +1350,9 @@ namespace com.soldetro.common
 		private void  CheckCircleConstraints()
 		{
             var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
-            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
-                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
 				while (enumeration.hasNext())
 				{
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
@@ -1393,9 +1393,9 @@ namespace com.soldetro.common
 		{
 			this.UpdateGroupBounds();
             LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
-            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
-                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
 				while (enumeration.hasNext())
 				{
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
@@ -1453,9 +1453,9 @@ namespace com.soldetro.common
 		private void  EnforceCircleConstraints()
 		{
             var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
-            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
-                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
 				while (enumeration.hasNext())
 				{
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
@@ -1547,9 +1547,9 @@ namespace com.soldetro.common
 			this.ApplyYConstraints();
 			this.CopyPositionsToGraph();
 			this.SavePositions();
-            if (tsDGraphLayoutInfo.v() != null)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null)
 			{
-                tsDGraphLayoutInfo.v().setFulfilled(true);
+                tsDGraphLayoutInfo.ConstraintManager().setFulfilled(true);
 			}
 			bool violated = true;
 			while (true)
@@ -1561,7 +1561,7 @@ namespace com.soldetro.common
 				this.xConstraints.SetTolerance(0.00005);
 				this.yConstraints.SetTolerance(0.00005);
 				LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + spacingMargin, 0.0D);
-                LayoutConstraintHelper.CheckConstraints(this.xConstraints, tsDGraphLayoutInfo.v(), 1, this.groupBounds);
+                LayoutConstraintHelper.CheckConstraints(this.xConstraints, tsDGraphLayoutInfo.ConstraintManager(), 1, this.groupBounds);
 				this.xConstraints.GetGraph().GetOrCreateSource();
 				this.CreateXConstraintSolver();
 				this.ApplyXConstraints();
@@ -1569,7 +1569,7 @@ namespace com.soldetro.common
 				transposer = new NodeTransposer(tsdgraph.nodes());
 				transposer.TransposeAll();
 				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, tsdgraph.nodes(), this.nodeSpacing, this.nodeSpacing);
-                violated = LayoutConstraintHelper.CheckConstraints(this.yConstraints, tsDGraphLayoutInfo.v(), 0, this.groupBounds);
+                violated = LayoutConstraintHelper.CheckConstraints(this.yConstraints, tsDGraphLayoutInfo.ConstraintManager(), 0, this.groupBounds);
 				this.yConstraints.GetGraph().GetOrCreateSource();
 				transposer.TransposeAll();
 				this.CreateYConstraintSolver();
@@ -1595,7 +1595,7 @@ namespace com.soldetro.common
 				TSArrayList hubs = new TSArrayList();
 				TSArrayList hubEdges = new TSArrayList();
 				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
-				java.util.Iterator iterator = settings.v().getConstraints().iterator();
+				java.util.Iterator iterator = settings.ConstraintManager().getConstraints().iterator();
 				while (iterator.hasNext())
 				{
 					com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint) iterator.next();
@@ -1942,9 +1942,9 @@ namespace com.soldetro.common
 			this.groupBounds = new com.soldetro.util.TSHashMap();
 			this.nodeGroups = new com.soldetro.util.TSHashMap();
 			this.groupMembers = new TSNoDuplicateList();
-            if (tsDGraphLayoutInfo.v() != null && tsDGraphLayoutInfo.v().numberOfConstraints() != 0)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
-                java.util.Iterator enumeration = tsDGraphLayoutInfo.v().getConstraints().iterator();
+                java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
 				while (enumeration.hasNext())
 				{
                     com.soldetro.service.TSConstraint constraint = (com.soldetro.service.TSConstraint)enumeration.next();
@@ -1980,11 +1980,11 @@ namespace com.soldetro.common
 					this.yConstraints = new ConstraintSolver3(variableCount);
 					this.xConstraints.SetTolerance(0.00005);
 					this.yConstraints.SetTolerance(0.00005);
-					if (tsDGraphLayoutInfo.v() != null)
+					if (tsDGraphLayoutInfo.ConstraintManager() != null)
 					{
-						tsDGraphLayoutInfo.v().setFulfilled(true);
+						tsDGraphLayoutInfo.ConstraintManager().setFulfilled(true);
 					}
-                    LayoutConstraintHelper.ResolveConstraintsAcrossGraphs(this.xConstraints, this.yConstraints, tsDGraphLayoutInfo.v(), this.groupBounds);
+                    LayoutConstraintHelper.ResolveConstraintsAcrossGraphs(this.xConstraints, this.yConstraints, tsDGraphLayoutInfo.ConstraintManager(), this.groupBounds);
 					this.xConstraints.GetGraph().GetOrCreateSource();
 					this.CreateXConstraintSolver();
 					this.yConstraints.GetGraph().GetOrCreateSource();
@@ -2122,12 +2122,12 @@ namespace com.soldetro.common
 		protected internal override void  Execute()
 		{
             var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
-            this.incremental = tsDGraphLayoutInfo.u();
+            this.incremental = tsDGraphLayoutInfo.UseSeed();
             this.nodeSpacing = tsDGraphLayoutInfo.GetNodeSpacing();
 			this.randomSource = new RandomCoordinates(tsDGraphLayoutInfo.GetEdgeStyle());
 			this.springFactor = tsDGraphLayoutInfo.GetFactor();
 			this.anchorStrength = tsDGraphLayoutInfo.GetNodeScale();
-			this.overlapTolerance = tsDGraphLayoutInfo.q();
+			this.overlapTolerance = tsDGraphLayoutInfo.MinDistance();
 			this.previousTemperature = - 1.0;
 			// A tolerance of zero or less skips the connector check entirely;
 			// CheckConnectorOffsets can only lower the tolerance to zero.
@@ -2135,14 +2135,14 @@ namespace com.soldetro.common
 			{
 				this.CheckConnectorOffsets();
 			}
-			com.soldetro.drawing.TSDGraph tsDGraph = tsDGraphLayoutInfo.t();
+			com.soldetro.drawing.TSDGraph tsDGraph = tsDGraphLayoutInfo.Graph();
 			NodeList referenceNodes = new NodeList();
 			this.closedGroups = new NodeList();
 			this.groupEdges = new NodeList();
             java.util.List tsglConstraints;
-            if (tsDGraphLayoutInfo.v() != null)
+            if (tsDGraphLayoutInfo.ConstraintManager() != null)
 			{
-                tsglConstraints = tsDGraphLayoutInfo.v().getConstraints();
+                tsglConstraints = tsDGraphLayoutInfo.ConstraintManager().getConstraints();
 			}
 			else
 			{
