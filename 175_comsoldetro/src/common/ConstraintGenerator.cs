@@ -250,11 +250,11 @@ namespace com.soldetro.common
 					double spacing;
 					if (orientation == 0)
 					{
-						spacing = (double) GetGeometry().a(left, right);
+						spacing = (double) GetGeometry().GetNodePairHorizontalSpace(left, right);
 					}
 					else
 					{
-						spacing = (double) GetGeometry().b(left, right);
+						spacing = (double) GetGeometry().GetNodePairVerticalSpace(left, right);
 					}
 					// Two grouped nodes use a centre distance of the larger of the doubled
 					// geometry value and the margin, less both half sizes: centre distance 60 with
@@ -263,12 +263,12 @@ namespace com.soldetro.common
 					{
 						if (orientation == 0)
 						{
-							spacing = (double) System.Math.Max(GetGeometry().i() * 2.0d, settings.BottomMargin());
+							spacing = (double) System.Math.Max(GetGeometry().GetVerticalBase() * 2.0d, settings.BottomMargin());
 							spacing -= left.getLocalWidth() / 2.0d + right.getLocalWidth() / 2.0d;
 						}
 						else
 						{
-							spacing = (double) System.Math.Max(GetGeometry().j() * 2.0d, settings.TopMargin());
+							spacing = (double) System.Math.Max(GetGeometry().GetVerticalOffset() * 2.0d, settings.TopMargin());
 							spacing -= left.getLocalHeight() / 2.0d + right.getLocalHeight() / 2.0d;
 						}
 					}

@@ -1332,11 +1332,11 @@ namespace com.soldetro.common
             // measured on the axis that matches the orientation.
             if (IsVertical())
             {
-                minSeparation = (double)settings.GetSpacing().b(largestNode, largestNode);
+                minSeparation = (double)settings.GetSpacing().GetNodePairVerticalSpace(largestNode, largestNode);
             }
             else
             {
-                minSeparation = (double)settings.GetSpacing().a(largestNode, largestNode);
+                minSeparation = (double)settings.GetSpacing().GetNodePairHorizontalSpace(largestNode, largestNode);
             }
         }
 

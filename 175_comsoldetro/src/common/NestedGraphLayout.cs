@@ -107,7 +107,7 @@ namespace com.soldetro.common
 			{
 				// When not rotated, edge spacing is the larger of the two spacing values and node
 				// spacing is zero.
-				anchorOptions.EdgeSpacing(global::java.lang.Math.max(settings.GetSpacing().e(), settings.GetSpacing().f()));
+				anchorOptions.EdgeSpacing(global::java.lang.Math.max(settings.GetSpacing().GetHorizontalOffset(), settings.GetSpacing().GetVerticalOffset()));
 				anchorOptions.NodeSpacing((double)0f);
 			}
 			// Balanced mode uses the max and min distances for border and edge spacing. Otherwise

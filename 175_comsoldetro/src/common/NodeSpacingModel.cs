@@ -10,17 +10,6 @@ namespace com.soldetro.common
 	/// </summary>
 	public class NodeSpacingModel : java.lang.Object
 	{
-		// The names the converted callers use for these members.
-		public virtual double a(TSDNode first, TSDNode second) { return GetNodePairHorizontalSpace(first, second); }
-		public virtual double b(TSDNode first, TSDNode second) { return GetNodePairVerticalSpace(first, second); }
-		public virtual double a() { return GetHorizontalSeparation(); }
-		public virtual double b() { return GetVerticalSeparation(); }
-		public virtual double e() { return GetHorizontalOffset(); }
-		public virtual double f() { return GetVerticalOffset(); }
-		public virtual double i() { return GetVerticalBase(); }
-		public virtual double j() { return GetVerticalOffset(); }
-
-
 		private double horizontalBase;
 
 		private double horizontalFactor;

@@ -2656,9 +2656,9 @@ namespace com.soldetro.common
 		{
 			if (levelDirection == 0 || levelDirection == 2)
 			{
-				return node.GetDrawingNode().getLocalHeight() + ((LayoutSpecification) options).GetSpacing().b(node.GetDrawingNode(), node.GetDrawingNode());
+				return node.GetDrawingNode().getLocalHeight() + ((LayoutSpecification) options).GetSpacing().GetNodePairVerticalSpace(node.GetDrawingNode(), node.GetDrawingNode());
 			}
-			return node.GetDrawingNode().getLocalWidth() + ((LayoutSpecification) options).GetSpacing().a(node.GetDrawingNode(), node.GetDrawingNode());
+			return node.GetDrawingNode().getLocalWidth() + ((LayoutSpecification) options).GetSpacing().GetNodePairHorizontalSpace(node.GetDrawingNode(), node.GetDrawingNode());
 		}
 
 		public virtual double ComputeBoundaryDistanceNegated(com.soldetro.drawing.geometry.TSConstPoint tscp, com.soldetro.drawing.geometry.TSConstRect tscr)
@@ -2883,9 +2883,9 @@ namespace com.soldetro.common
 		{
 			if (levelDirection == 0 || levelDirection == 2)
 			{
-				return ((LayoutSpecification) options).GetSpacing().b();
+				return ((LayoutSpecification) options).GetSpacing().GetVerticalSeparation();
 			}
-			return ((LayoutSpecification) options).GetSpacing().a();
+			return ((LayoutSpecification) options).GetSpacing().GetHorizontalSeparation();
 		}
 
 		/// <summary>
