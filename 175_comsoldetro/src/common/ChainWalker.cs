@@ -10,7 +10,7 @@ namespace com.soldetro.common
 	{
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.drawing.TSDEdge GetEdge() {
-			return router.m();
+			return router.GetEdge();
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -13,9 +13,9 @@ namespace com.soldetro.common
 		{
 			bool changed = false;
 			com.soldetro.common.ConnectorBounds2 connector;
-			if (edge.q().IsActive())
+			if (edge.GetSourceBox().IsActive())
 			{
-				connector = (com.soldetro.common.ConnectorBounds2)edge.q();
+				connector = (com.soldetro.common.ConnectorBounds2)edge.GetSourceBox();
 				// Overlaps is called with the connector's own owner as its argument.
 				if (connector != null && connector.GetOwner2().Overlaps(connector.GetOwner2()) && connector.GetAttachedEdge() != null)
 				{
@@ -23,9 +23,9 @@ namespace com.soldetro.common
 					changed = true;
 				}
 			}
-			if (edge.s().IsActive())
+			if (edge.GetTargetBox().IsActive())
 			{
-				connector = (com.soldetro.common.ConnectorBounds2)edge.s();
+				connector = (com.soldetro.common.ConnectorBounds2)edge.GetTargetBox();
 				if (connector != null && connector.GetOwner2().Overlaps(connector.GetOwner2()) && connector.GetAttachedEdge() != null)
 				{
 					((com.soldetro.common.RoutedPath)edge).SetEndPort(connector.GetAttachedEdge());

@@ -132,7 +132,7 @@ namespace com.soldetro.common
             OrthogonalEdgeRouter2 route = (OrthogonalEdgeRouter2)edge.CreateState();
             EdgeList path = GetPath(edge);
             RouteBuilder builder = new RouteBuilder(path);
-            builder.BuildRoute((RoutedPath)route, route.o());
+            builder.BuildRoute((RoutedPath)route, route.GetEndpointPairs());
             // Routes for inverted edges are built in stored order and then reversed, so they point
             // the way the edge points.
             if (edge.inverted)

@@ -271,7 +271,7 @@ namespace com.soldetro.common {
             for (java.util.Iterator it = aclayout.Edges().iterator(); it.hasNext(); ) {
                 OrthogonalEdgeRouter2 ke = (OrthogonalEdgeRouter2) it.next();
                 // Only edges whose owner graph is in the requested set are turned into chains.
-                if (set.contains(ke.m().getOwnerGraph())) {
+                if (set.contains(ke.GetEdge().getOwnerGraph())) {
                     ChainWalker edge = new ChainWalker(ke);
                     this.chains.@add(edge);
 
@@ -279,8 +279,8 @@ namespace com.soldetro.common {
                         this.chainBySegment.put(edge.GetEndpoint(i), edge);
                     }
 
-                    this.nodeByEndpoint.put(ke.b(), ke.m().getSourceNode());
-                    this.nodeByEndpoint.put(ke.c(), ke.m().getTargetNode());
+                    this.nodeByEndpoint.put(ke.GetSourceShape(), ke.GetEdge().getSourceNode());
+                    this.nodeByEndpoint.put(ke.GetTargetShape(), ke.GetEdge().getTargetNode());
                 }
             }
 

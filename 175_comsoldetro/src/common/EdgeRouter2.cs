@@ -221,7 +221,7 @@ namespace com.soldetro.common
 			iterator = list.iterator();
 			while (iterator.hasNext())
 			{
-				((global::com.soldetro.common.OrthogonalEdgeRouter2)iterator.next()).c(this.constraintSystem);
+				((global::com.soldetro.common.OrthogonalEdgeRouter2)iterator.next()).Apply(this.constraintSystem);
 			}
 			this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.BundleIntegrationStep(bundler.GetResults())));
 			bundler.Reset();
@@ -237,7 +237,7 @@ namespace com.soldetro.common
 			while (iterator.hasNext())
 			{
 				global::com.soldetro.common.OrthogonalEdgeRouter2 router = (global::com.soldetro.common.OrthogonalEdgeRouter2)iterator.next();
-				global::java.util.Iterator labelIterator = router.m().labels().iterator();
+				global::java.util.Iterator labelIterator = router.GetEdge().labels().iterator();
 				while (labelIterator.hasNext())
 				{
 					global::com.soldetro.drawing.TSEdgeLabel label = (global::com.soldetro.drawing.TSEdgeLabel)labelIterator.next();
@@ -247,7 +247,7 @@ namespace com.soldetro.common
 					{
 						continue;
 					}
-					router.a(label);
+					router.PositionLabel(label);
 				}
 				router.Apply(this.constraintSystem);
 			}

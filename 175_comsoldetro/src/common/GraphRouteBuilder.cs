@@ -60,7 +60,7 @@ namespace com.soldetro.common
 				OrthogonalEdgeRouter2 router = (OrthogonalEdgeRouter2)system.FindNode((object)edge);
 				if (router != null)
 				{
-					router.AddLabel(edgeLabel);
+					router.PositionLabel(edgeLabel);
 				}
 			}
 		}
@@ -208,7 +208,7 @@ namespace com.soldetro.common
 			OrthogonalEdgeRouter2 result;
 			// The route is added to the system only when SetEndpoints succeeds; failure returns
 			// null.
-			if (!router.SetEndpoints(source, target))
+			if (!router.BuildFromEdge(source, target))
 			{
 				result = null;
 			}
@@ -231,7 +231,7 @@ namespace com.soldetro.common
 			TBox source = GetOrCreateEndpointBox(edge.getSourceConnector(), (TSDNode)edge.getSourceNode(), (TBox)frame, clipper, (global::java.util.Map)boxes);
 			TBox target = GetOrCreateEndpointBox(edge.getTargetConnector(), (TSDNode)edge.getTargetNode(), (TBox)frame, clipper, (global::java.util.Map)boxes);
 			OrthogonalEdgeRouter2 router = new OrthogonalEdgeRouter2(edge, (TBox)frame, (EdgeList)new NodeList());
-			if (!router.SetEndpoints(source, target))
+			if (!router.BuildFromEdge(source, target))
 			{
 				router = null;
 			}

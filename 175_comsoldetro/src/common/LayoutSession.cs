@@ -205,7 +205,7 @@ namespace com.soldetro.common
 							// Edges whose ends could not be patched are collected for rerouting
 							// instead.
 							if (valid == 0)
-								reroute.add(edgeRouter.m());
+								reroute.add(edgeRouter.GetEdge());
 						}
 					}
 				}

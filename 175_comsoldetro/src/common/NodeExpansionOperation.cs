@@ -35,7 +35,7 @@ namespace com.soldetro.common
                 // their bends and clippings so a later routing step can redo them.
                 if (!reroutedEdges.contains(edge))
                 {
-                    router.u();
+                    router.ApplyToEdge();
                     return;
                 }
                 edge.discardAllPathNodes();

@@ -241,18 +241,18 @@ namespace com.soldetro.common
 			OrthogonalEdgeRouter2 previous = null;
 			if (this.inputSystem != null)
 			{
-				// The previous route is looked up by the route's size key; when found, the route
+				// The previous route is looked up by the route's edge; when found, the route
 				// is loaded relative to it.
-				previous = (OrthogonalEdgeRouter2)this.inputSystem.FindNode((object)route.GetSize());
+				previous = (OrthogonalEdgeRouter2)this.inputSystem.FindNode((object)route.GetEdge());
 			}
 			int loaded;
 			if (previous != null)
 			{
-				loaded = (route.a(source, target, previous) ? 1 : 0);
+				loaded = (route.CopyRouteBetween(source, target, previous) ? 1 : 0);
 			}
 			else
 			{
-				loaded = (route.b(source, target) ? 1 : 0);
+				loaded = (route.BuildFromEdge(source, target) ? 1 : 0);
 			}
 			return loaded != 0;
 		}
@@ -887,7 +887,7 @@ namespace com.soldetro.common
 					break;
 				}
 				OrthogonalEdgeRouter2 route = (OrthogonalEdgeRouter2)iterator.next();
-				route.c(this.constraintSystem);
+				route.Apply(this.constraintSystem);
 			}
 			return this.constraintSystem;
 		}

@@ -11,25 +11,6 @@ namespace com.soldetro.common
 
 	public class OrthogonalEdgeRouter2 : RoutedPath, IStateHolder
 	{
-		// The names the converted callers use for these members.
-		public TSDEdge m() { return this.GetEdge(); }
-		public TSDEdge GetSize() { return this.GetEdge(); }
-		public TBox q() { return this.GetSourceBox(); }
-		public TBox s() { return this.GetTargetBox(); }
-		public PathShape b() { return this.GetSourceShape(); }
-		public PathShape c() { return this.GetTargetShape(); }
-		public List o() { return this.GetEndpointPairs(); }
-		public void c(ConstraintSystem system) { this.Apply(system); }
-		public void a(TSEdgeLabel label) { this.PositionLabel(label); }
-		public void AddLabel(TSEdgeLabel label) { this.PositionLabel(label); }
-		public bool SetEndpoints(TBox source, TBox target) { return this.BuildFromEdge(source, target); }
-		public bool b(TBox source, TBox target) { return this.BuildFromEdge(source, target); }
-		public bool a(TBox source, TBox target, OrthogonalEdgeRouter2 other) { return this.CopyRouteBetween(source, target, other); }
-		public void a(ConstraintSystem system, ConnectorBounds2 connector) { this.AttachSourceToConnector(system, connector); }
-		public void b(ConstraintSystem system, ConnectorBounds2 connector) { this.AttachTargetToConnector(system, connector); }
-		public int u() { return this.ApplyToEdge(); }
-
-
 		private List endpointPairs;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

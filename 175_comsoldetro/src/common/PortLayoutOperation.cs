@@ -65,7 +65,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void mergeConnectorItems(OrthogonalEdgeRouter2 gNcIn)
 		{
-			TSDEdge edge = gNcIn.m();
+			TSDEdge edge = gNcIn.GetEdge();
 			TSNode node = edge.getSourceNode();
 			TSConnector connector = edge.getSourceConnector();
 			if (connector != null && node != null)
@@ -137,11 +137,11 @@ namespace com.soldetro.common
 			connectorBounds.RefreshPlacement(gNetwork);
 			if (atTarget)
 			{
-				gNcIn.b(gNetwork, connectorBounds);
+				gNcIn.AttachTargetToConnector(gNetwork, connectorBounds);
 			}
 			else
 			{
-				gNcIn.a(gNetwork, connectorBounds);
+				gNcIn.AttachSourceToConnector(gNetwork, connectorBounds);
 			}
 			connectorBounds.AttachToDirection(direction);
 			if (!lastCheck)
