@@ -79,14 +79,14 @@ namespace com.soldetro.common
 				switch (this.AttachMode)
 				{
 				case 1:
-					system.AddPrecedence(this.AttachedEdge, (OrientedSegment)crossLowSide);
+					system.AddOrdering(this.AttachedEdge, (OrientedSegment)crossLowSide);
 					break;
 				case 2:
-					system.AddPrecedence((OrientedSegment)crossHighSide, this.AttachedEdge);
+					system.AddOrdering((OrientedSegment)crossHighSide, this.AttachedEdge);
 					break;
 				case 3:
-					system.AddPrecedence((OrientedSegment)crossLowSide, this.AttachedEdge);
-					system.AddPrecedence(this.AttachedEdge, (OrientedSegment)crossHighSide);
+					system.AddOrdering((OrientedSegment)crossLowSide, this.AttachedEdge);
+					system.AddOrdering(this.AttachedEdge, (OrientedSegment)crossHighSide);
 					break;
 				}
 				// The minimum offset is clamped to zero or below, so a box that already overlaps
@@ -161,8 +161,8 @@ namespace com.soldetro.common
 			calculator.AddExcluded((java.util.Collection)this.GetChildren());
 			MarginFrameNode frame = (MarginFrameNode)system.FindNode((object)((PrinoVanObject)this.Payload).getOwnerGraph());
 			frame.PositionGuides(system, this.GetConnector().getWidth(), this.GetConnector().getHeight());
-			system.AddPrecedence((OrientedSegment)this.GetFirstSide(), (OrientedSegment)this.GetThirdSide());
-			system.AddPrecedence((OrientedSegment)this.GetFourthSide(), (OrientedSegment)this.GetSecondSide());
+			system.AddOrdering((OrientedSegment)this.GetFirstSide(), (OrientedSegment)this.GetThirdSide());
+			system.AddOrdering((OrientedSegment)this.GetFourthSide(), (OrientedSegment)this.GetSecondSide());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

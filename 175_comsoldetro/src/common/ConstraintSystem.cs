@@ -12,9 +12,8 @@ namespace com.soldetro.common
     [global::IKVM.Attributes.SourceFile(null)]
     public partial class ConstraintSystem : global::java.lang.Object
     {
-    	// The names the converted callers use for these members.
     	/// <summary>Runs a layout option on this system; the rules it adds are kept under its name.</summary>
-    	public bool a(ILayoutOption option)
+    	public bool Accept(ILayoutOption option)
     	{
     	    PushOperation(option.GetName());
     	    try
@@ -27,18 +26,8 @@ namespace com.soldetro.common
     	    }
     	}
 
-    	/// <summary>Drops the rules an operation added (equalities, inequalities and bounds).</summary>
-    	public void b(string operation) { ClearEqualities(operation); }
-    	public void e(string operation) { ClearInequalities(operation); }
-    	public void a(string operation) { ClearBounds(operation); }
-
     	/// <summary>Keeps the second segment at or after the first.</summary>
     	public void AddOrdering(OrientedSegment first, OrientedSegment second) { AddLowerBound(first, second, 0.0); }
-    	public void AddPrecedence(OrientedSegment first, OrientedSegment second) { AddOrdering(first, second); }
-    	public void f(OrientedSegment first, OrientedSegment second) { AddOrdering(first, second); }
-
-    	/// <summary>The connector segments that end on the given segment, or null.</summary>
-    	public List c(OrientedSegment segment) { return (List)levelMap.get(segment); }
 
 
         private Map linkSets;

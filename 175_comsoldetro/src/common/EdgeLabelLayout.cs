@@ -232,9 +232,9 @@ namespace com.soldetro.common
 			global::com.soldetro.common.NormalizationStep normalization = new global::com.soldetro.common.NormalizationStep(this.UseCompression && this.GetGraph2().GetLayoutMode() == 1);
 			normalization.SetMode(this.GetGraph2().PassCount());
 			session.Accept(normalization);
-			session.GetConstraintGraph().b("Labeling");
-			session.GetConstraintGraph().e("Labeling");
-			session.GetConstraintGraph().a("Labeling");
+			session.GetConstraintGraph().ClearEqualities("Labeling");
+			session.GetConstraintGraph().ClearInequalities("Labeling");
+			session.GetConstraintGraph().ClearBounds("Labeling");
 			registry.SetFinished(false);
 			global::com.soldetro.common.LabelPlacer3.InitializeStatics();
 			global::com.soldetro.common.LabelPlacer3 secondPlacer = new global::com.soldetro.common.LabelPlacer3(this.GetGraph2(), registry);

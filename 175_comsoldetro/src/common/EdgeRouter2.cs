@@ -223,7 +223,7 @@ namespace com.soldetro.common
 			{
 				((global::com.soldetro.common.OrthogonalEdgeRouter2)iterator.next()).Apply(this.constraintSystem);
 			}
-			this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.BundleIntegrationStep(bundler.GetResults())));
+			this.constraintSystem.Accept((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.BundleIntegrationStep(bundler.GetResults())));
 			bundler.Reset();
 			return list;
 		}
@@ -290,13 +290,13 @@ namespace com.soldetro.common
 				}
 				// The default operation receives the map from each edge to its routing edge, so it
 				// can look up the routing edge for any edge.
-				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, routingByEdge, this.clipper, this.flexiblePlacement)));
+				this.constraintSystem.Accept((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, routingByEdge, this.clipper, this.flexiblePlacement)));
 				iterator1 = system.Vertices().iterator();
 				while (iterator1.hasNext())
 				{
 					((global::com.soldetro.common.TBox)iterator1.next()).Accept(this.cache.GetSettings());
 				}
-				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.OrderingStep()));
+				this.constraintSystem.Accept((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.OrderingStep()));
 				this.LogDebug("Initializing diagram..");
 				iterator1 = this.constraintSystem.Nodes().iterator();
 				while (iterator1.hasNext())
@@ -315,7 +315,7 @@ namespace com.soldetro.common
 			else
 			{
 				// With no requests, only the default operation runs, with an empty map.
-				this.constraintSystem.a((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, new global::com.soldetro.util.TSHashMap(), this.clipper, this.flexiblePlacement)));
+				this.constraintSystem.Accept((global::com.soldetro.common.ILayoutOption)(new global::com.soldetro.common.DefaultOperation2(this.cache, new global::com.soldetro.util.TSHashMap(), this.clipper, this.flexiblePlacement)));
 			}
 			return true;
 		}

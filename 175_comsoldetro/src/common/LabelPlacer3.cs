@@ -621,13 +621,13 @@ namespace com.soldetro.common
 			// sides facing each other in both directions.
 			if (flag)
 			{
-				system.f((OrientedSegment)labelNode.GetFirstSide(), (OrientedSegment)nodeShape.GetThirdSide());
-				system.f((OrientedSegment)nodeShape.GetFirstSide(), (OrientedSegment)labelNode.GetThirdSide());
+				system.AddOrdering((OrientedSegment)labelNode.GetFirstSide(), (OrientedSegment)nodeShape.GetThirdSide());
+				system.AddOrdering((OrientedSegment)nodeShape.GetFirstSide(), (OrientedSegment)labelNode.GetThirdSide());
 			}
 			else
 			{
-				system.f((OrientedSegment)labelNode.GetFourthSide(), (OrientedSegment)nodeShape.GetSecondSide());
-				system.f((OrientedSegment)nodeShape.GetFourthSide(), (OrientedSegment)labelNode.GetSecondSide());
+				system.AddOrdering((OrientedSegment)labelNode.GetFourthSide(), (OrientedSegment)nodeShape.GetSecondSide());
+				system.AddOrdering((OrientedSegment)nodeShape.GetFourthSide(), (OrientedSegment)labelNode.GetSecondSide());
 			}
 		}
 
@@ -990,7 +990,7 @@ namespace com.soldetro.common
 			this.labelNodes = new com.soldetro.util.TSDList();
 			NodeExpansionOperation expansion;
 			expansion = new NodeExpansionOperation(this.registry, java.util.Collections.EMPTY_SET);
-			system.a((ILayoutOption)expansion);
+			system.Accept((ILayoutOption)expansion);
 			GraphRegistry graphRegistry;
 			graphRegistry = this.registry;
 

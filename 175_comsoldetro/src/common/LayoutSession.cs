@@ -51,7 +51,7 @@ namespace com.soldetro.common
 
 		public virtual bool Accept(ILayoutOption option)
 		{
-			return constraintGraph.a(option);
+			return constraintGraph.Accept(option);
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace com.soldetro.common
 		public virtual bool Run()
 		{
 			CollectItems();
-			return constraintGraph.a(new NodeExpansionOperation(settings, visitedItems));
+			return constraintGraph.Accept(new NodeExpansionOperation(settings, visitedItems));
 		}
 
 		public virtual bool IsIncluded(TSDGraph graph)

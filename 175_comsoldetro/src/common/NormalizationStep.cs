@@ -101,7 +101,7 @@ namespace com.soldetro.common
 					{
 						((EditableSegment)segment.GetNextSegment()).SetStartCoord(coordinate);
 					}
-					List attached = this.constraintSystem.c(segment);
+					List attached = this.constraintSystem.GetLevelSegments(segment);
 					if (attached != null)
 					{
 						Iterator enumerator = attached.iterator();
@@ -394,7 +394,7 @@ namespace com.soldetro.common
 			while (enumerator.hasNext())
 			{
 				EditableSegment segment = (EditableSegment)enumerator.next();
-				List attached = this.constraintSystem.c(segment);
+				List attached = this.constraintSystem.GetLevelSegments(segment);
 				if (attached != null && !attached.isEmpty())
 				{
 					Iterator enumerator2 = attached.iterator();

@@ -34,7 +34,7 @@ namespace com.soldetro.common
 				current = (OrientedSegment)iterator.next();
 				if (previous != null && previous.IsXDominant() == current.IsXDominant())
 				{
-					system.f(previous, current);
+					system.AddOrdering(previous, current);
 				}
 
 				previous = current;

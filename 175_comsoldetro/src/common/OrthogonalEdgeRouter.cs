@@ -877,7 +877,7 @@ namespace com.soldetro.common
 			{
 				// Bundles from the input system are merged before each route finalizes its
 				// constraints.
-				this.constraintSystem.a(new BundleIntegration(this.inputSystem));
+				this.constraintSystem.Accept(new BundleIntegration(this.inputSystem));
 			}
 			iterator = this.constraintSystem.Edges().iterator();
 			while (true)

@@ -448,8 +448,8 @@ namespace com.soldetro.common
 				system.AddInequality((OrientedSegment)this.GetFourthSide(), (OrientedSegment)this.GetSecondSide(), padding.getHeight(), padding.getHeight());
 				system.AddInequality((OrientedSegment)GetFirstSide(), (OrientedSegment)this.GetThirdSide(), padding.getWidth(), padding.getWidth());
 			}
-			system.f((OrientedSegment)GetFirstSide(), (OrientedSegment)this.GetThirdSide());
-			system.f((OrientedSegment)this.GetFourthSide(), (OrientedSegment)this.GetSecondSide());
+			system.AddOrdering((OrientedSegment)GetFirstSide(), (OrientedSegment)this.GetThirdSide());
+			system.AddOrdering((OrientedSegment)this.GetFourthSide(), (OrientedSegment)this.GetSecondSide());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
