@@ -38,8 +38,8 @@ public class LayoutHelperTests
         ItemListHolder2 holder = new ItemListHolder2();
         holder.SetItems(items);
         TwoPassSorter sorter = new TwoPassSorter();
-        sorter.a(holder);
-        sorter.c();
+        sorter.Initialize(holder);
+        sorter.RunStep();
         return first.GetRank();
     }
 

@@ -34,7 +34,7 @@ public class RoutingCircleTests
         SmallestCircleSolver solver = new SmallestCircleSolver();
 
         solver.Initialize(input);
-        solver.c();
+        solver.RunStep();
 
         Assert.Equal(5.0, ((CircleResult)solver.GetOutput()).GetRadius(), 6);
     }

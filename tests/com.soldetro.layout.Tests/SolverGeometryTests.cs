@@ -28,9 +28,9 @@ public class SolverGeometryTests
         input.SetItems(points);
         ConvexHullAlgorithm hull = new ConvexHullAlgorithm();
 
-        hull.a(input);
-        hull.c();
+        hull.Initialize(input);
+        hull.RunStep();
 
-        Assert.Equal(4, ((HullResult)hull.d()).GetPoints().size());
+        Assert.Equal(4, ((HullResult)hull.GetOutput()).GetPoints().size());
     }
 }

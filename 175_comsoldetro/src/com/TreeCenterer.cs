@@ -148,7 +148,7 @@ namespace com
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				private void LoadGraph()
 				{
-					DefaultLayoutOptions options = (DefaultLayoutOptions)e();
+					DefaultLayoutOptions options = (DefaultLayoutOptions)GetInput();
 					this.graph = options.Graph();
 				}
 
@@ -485,7 +485,7 @@ namespace com
 				{
 					int agreeing = 0;
 					int disagreeing = 0;
-					DefaultLayoutOptions options = (DefaultLayoutOptions)e();
+					DefaultLayoutOptions options = (DefaultLayoutOptions)GetInput();
 					java.util.Iterator iterator = options.GetNodeList().iterator();
 					while (true)
 					{

@@ -131,7 +131,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Initialize()
 		{
-			this.selectedEdges = new NodeSet((java.util.Collection)((EdgeListContext)this.e()).GetEdges());
+			this.selectedEdges = new NodeSet((java.util.Collection)((EdgeListContext)this.GetInput()).GetEdges());
 			this.InitializeDegrees();
 			this.InitializeBuckets();
 			this.removedNodes = new NodeSet();
@@ -293,7 +293,7 @@ namespace com.soldetro.common
 			}
 			ListLayoutResult result = new ListLayoutResult();
 			result.SetItemList(forwardEdges);
-			((AlgorithmBase)this).b((GraphObjectBase)result);
+			((AlgorithmBase)this).SetOutput((GraphObjectBase)result);
 		}
 	}
 }

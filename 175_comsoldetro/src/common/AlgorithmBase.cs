@@ -5,7 +5,7 @@ namespace com.soldetro.common
 	/// the settings or data to work on), is run, and leaves its result as its output.
 	/// The converted subclasses name their main step differently (Execute, ApplyLayout,
 	/// ExecuteLayout, Run, RunLayout, Solve, ...), and their callers start a step under any of
-	/// those names or c(); each of these names, when a subclass does not supply it, runs the step
+	/// those names or RunStep(); each of these names, when a subclass does not supply it, runs the step
 	/// once: every main-step hook in turn, of which the subclass overrides one.
 	/// The Reset/ResetState/ClearState/ClearCaches/ReleaseResources overrides only empty a step's
 	/// working maps; the base has nothing of its own to release.
@@ -19,7 +19,7 @@ namespace com.soldetro.common
 		private bool running;
 
 		/// <summary>Runs the step once, whichever main-step hook the subclass supplies.</summary>
-		public virtual void c()
+		public virtual void RunStep()
 		{
 			if (this.running)
 			{
@@ -41,7 +41,7 @@ namespace com.soldetro.common
 				this.BuildComponents();
 				this.LayoutRectangles();
 				this.ComputeSmallestCircle();
-				this.a();
+				this.PlaceLabelBoxes();
 				this.Apply();
 			}
 			finally
@@ -50,21 +50,21 @@ namespace com.soldetro.common
 			}
 		}
 
-		protected internal virtual void Execute() { this.c(); }
-		protected internal virtual void ApplyLayout() { this.c(); }
-		protected internal virtual void ExecuteLayout() { this.c(); }
-		protected internal virtual void RunLayout() { this.c(); }
-		protected internal virtual void Run() { this.c(); }
-		protected internal virtual void Solve() { this.c(); }
-		protected internal virtual void Compute() { this.c(); }
-		protected internal virtual void Optimize() { this.c(); }
-		protected internal virtual void BuildIntersections() { this.c(); }
-		protected internal virtual void BuildClusters() { this.c(); }
-		protected internal virtual void BuildComponents() { this.c(); }
-		protected internal virtual void LayoutRectangles() { this.c(); }
-		protected internal virtual void ComputeSmallestCircle() { this.c(); }
-		protected internal virtual void a() { this.c(); }
-		protected internal virtual void Apply() { this.c(); }
+		protected internal virtual void Execute() { this.RunStep(); }
+		protected internal virtual void ApplyLayout() { this.RunStep(); }
+		protected internal virtual void ExecuteLayout() { this.RunStep(); }
+		protected internal virtual void RunLayout() { this.RunStep(); }
+		protected internal virtual void Run() { this.RunStep(); }
+		protected internal virtual void Solve() { this.RunStep(); }
+		protected internal virtual void Compute() { this.RunStep(); }
+		protected internal virtual void Optimize() { this.RunStep(); }
+		protected internal virtual void BuildIntersections() { this.RunStep(); }
+		protected internal virtual void BuildClusters() { this.RunStep(); }
+		protected internal virtual void BuildComponents() { this.RunStep(); }
+		protected internal virtual void LayoutRectangles() { this.RunStep(); }
+		protected internal virtual void ComputeSmallestCircle() { this.RunStep(); }
+		protected internal virtual void PlaceLabelBoxes() { this.RunStep(); }
+		protected internal virtual void Apply() { this.RunStep(); }
 
 		protected internal virtual void Reset() { }
 		protected internal virtual void ResetState() { }
@@ -78,17 +78,10 @@ namespace com.soldetro.common
 			this.input = settings;
 		}
 
-		public void a(GraphObjectBase settings) { this.Initialize(settings); }
-		public void SetInput(GraphObjectBase settings) { this.Initialize(settings); }
-		public void SetLayoutInput(GraphObjectBase settings) { this.Initialize(settings); }
-		public void SetPipeline(GraphObjectBase settings) { this.Initialize(settings); }
-
 		public virtual GraphObjectBase GetInput()
 		{
 			return this.input;
 		}
-
-		public GraphObjectBase e() { return this.GetInput(); }
 
 		/// <summary>Keeps the step's result.</summary>
 		public virtual void SetOutput(GraphObjectBase result)
@@ -96,23 +89,15 @@ namespace com.soldetro.common
 			this.output = result;
 		}
 
-		public void b(GraphObjectBase result) { this.SetOutput(result); }
-
 		/// <summary>Takes a result given from outside as this step's result.</summary>
 		public virtual void ApplyResult(GraphObjectBase result)
 		{
 			this.SetOutput(result);
 		}
 
-		public void SetResult(GraphObjectBase result) { this.SetOutput(result); }
-
 		public virtual GraphObjectBase GetOutput()
 		{
 			return this.output;
 		}
-
-		public GraphObjectBase d() { return this.GetOutput(); }
-		public GraphObjectBase GetResult() { return this.GetOutput(); }
-		public GraphObjectBase GetLayoutResult() { return this.GetOutput(); }
 	}
 }

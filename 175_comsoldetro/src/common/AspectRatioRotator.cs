@@ -15,13 +15,13 @@ namespace com.soldetro.common
 
 		protected internal override void Execute()
 		{
-			com.soldetro.common.LayoutSettings2 settings = (com.soldetro.common.LayoutSettings2)this.e();
+			com.soldetro.common.LayoutSettings2 settings = (com.soldetro.common.LayoutSettings2)this.GetInput();
 			if (settings.ConstraintManager() == null || settings.ConstraintManager().numberOfConstraints() == 0)
 			{
 				com.soldetro.drawing.TSDGraph graph = settings.Graph();
 				com.soldetro.common.GraphRotator rotator = new com.soldetro.common.GraphRotator();
 				com.soldetro.common.RotationState rotation = new com.soldetro.common.RotationState(graph);
-				((com.soldetro.common.AlgorithmBase)rotator).a((com.soldetro.common.GraphObjectBase)rotation);
+				((com.soldetro.common.AlgorithmBase)rotator).Initialize((com.soldetro.common.GraphObjectBase)rotation);
 				graph.updateBounds();
 				com.soldetro.drawing.geometry.TSConstPoint center = graph.getLocalCenter();
 				rotation.SetCenter(center);
@@ -38,7 +38,7 @@ namespace com.soldetro.common
 				while (angle < global::java.lang.Math.PI)
 				{
 					rotation.SetAngle(angle);
-					rotator.c();
+					rotator.RunStep();
 					graph.updateBounds();
 					ratio = graph.getLocalWidth() / graph.getLocalHeight();
 					double difference = global::java.lang.Math.abs(ratio - targetRatio);
@@ -50,11 +50,11 @@ namespace com.soldetro.common
 					// Each trial turn is undone at once, so every trial starts from the original
 					// layout. Small floating errors can still build up.
 					rotation.SetAngle(-angle);
-					rotator.c();
+					rotator.RunStep();
 					angle = angle + 0.39269908169872414;
 				}
 				rotation.SetAngle(bestAngle);
-				rotator.c();
+				rotator.RunStep();
 				graph.updateBounds();
 			}
 		}

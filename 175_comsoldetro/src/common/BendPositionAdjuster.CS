@@ -173,7 +173,7 @@ namespace com.soldetro.common
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadContext()
         {
-            LayoutContext2 context = (LayoutContext2)this.e();
+            LayoutContext2 context = (LayoutContext2)this.GetInput();
             this.graph = context.Graph();
             this.layeredGraph = context.GetSettings();
             this.mode = context.GetMode();

@@ -270,9 +270,9 @@ namespace com.soldetro.common
 			pipeline.SetEnabled(false);
 			pipeline.SetItems(blocks);
 			pipeline.SetTarget(new BoundsSelector(this));
-			task.SetPipeline(pipeline);
+			task.Initialize(pipeline);
 			task.Execute();
-			GraphHolder holder = (GraphHolder)task.GetResult();
+			GraphHolder holder = (GraphHolder)task.GetOutput();
 			CollectionGraph constraintGraph = holder.GetGraph();
 			java.util.Iterator iterator = blocks.iterator();
 			// Right-leaning blocks are visited in list order, each placed strictly right of every

@@ -900,7 +900,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Run()
 		{
-			GraphSpacingMap spacingMap = (GraphSpacingMap)(object)this.e();
+			GraphSpacingMap spacingMap = (GraphSpacingMap)(object)this.GetInput();
 			List graphs = spacingMap.GetItems();
 			NodeSet graphSet = new NodeSet((Collection)graphs);
 			TSDList allEdges = new TSDList();
@@ -946,7 +946,7 @@ namespace com.soldetro.common
 			}
 			result.SetSecondList((List)discontinuousEdges);
 			result.SetFirstList(continuousEdges);
-			((AlgorithmBase)this).b((GraphObjectBase)result);
+			((AlgorithmBase)this).SetOutput((GraphObjectBase)result);
 		}
 
 		static BundleRouteLayout()

@@ -64,9 +64,9 @@ namespace com.soldetro.common
 			}
 			constraints.SetConverged(false);
 			constraints.SetStepSize(0.01);
-			((AlgorithmBase)solver).a((GraphObjectBase)constraints);
-			solver.c();
-			EdgeValueLookup positions = (EdgeValueLookup)solver.d();
+			((AlgorithmBase)solver).Initialize((GraphObjectBase)constraints);
+			solver.RunStep();
+			EdgeValueLookup positions = (EdgeValueLookup)solver.GetOutput();
 			iterator = this.circles.iterator();
 			while (iterator.hasNext())
 			{
@@ -87,9 +87,9 @@ namespace com.soldetro.common
 			((ItemGroup)pipeline).SetTarget((IWeightProvider)new CircleBoundsAdapter(this));
 			((ItemGroup)pipeline).SetEnabled(true);
 			((ItemGroup)pipeline).SetItems((java.util.Collection)this.circles);
-			task.a((GraphObjectBase)pipeline);
-			task.c();
-			GraphHolder holder = (GraphHolder)task.d();
+			task.Initialize((GraphObjectBase)pipeline);
+			task.RunStep();
+			GraphHolder holder = (GraphHolder)task.GetOutput();
 			return holder.GetGraph();
 		}
 
@@ -111,7 +111,7 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void Execute()
 		{
-			ListSource source = (ListSource)this.e();
+			ListSource source = (ListSource)this.GetInput();
 			this.circles = source.GetEntries();
 			this.PackHorizontally(false);
 			this.SwapCoordinates();

@@ -76,8 +76,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void BuildClusters()
 		{
-			com.soldetro.common.NodeStateBase state = (com.soldetro.common.NodeStateBase)e();
-			com.soldetro.common.DefaultLayoutBase layout = (com.soldetro.common.DefaultLayoutBase)d();
+			com.soldetro.common.NodeStateBase state = (com.soldetro.common.NodeStateBase)GetInput();
+			com.soldetro.common.DefaultLayoutBase layout = (com.soldetro.common.DefaultLayoutBase)GetOutput();
 			com.soldetro.util.TSDList clusters = new com.soldetro.util.TSDList();
 			// Clusters is installed as the layout's item list, so AddSingletonClusters appends to
 			// this same list.

@@ -222,7 +222,7 @@ namespace com.soldetro.common {
             int pairCount = ExtractPairs(pairs, firstPairs, secondPairs);
             pairs.clear();
             var differenceSolver = new DifferenceConstraintSolver();
-            differenceSolver.SetInput(solver);
+            differenceSolver.Initialize(solver);
             var values = new double[variableCount];
             CopySolvedValues(differenceSolver, variables, values);
             solver.ResetWeights();

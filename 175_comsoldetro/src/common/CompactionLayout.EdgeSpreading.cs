@@ -117,7 +117,7 @@ namespace com.soldetro.common
                         ConstraintData constraints = new ConstraintData();
                         constraints.SetHorizontalSpacing(nodePositions[node] - nodeWidths[node] / 2d);
                         constraints.SetVerticalSpacing(nodePositions[node] + nodeWidths[node] / 2d);
-                        segmentLayout.a(constraints);
+                        segmentLayout.Initialize(constraints);
                         if (alternateOrder[node])
                         {
                             TSArrayList freeRanges = new TSArrayList(nodeSegments[node].size());
@@ -161,8 +161,8 @@ namespace com.soldetro.common
                             }
                             constraints.SetHorizontalConstraints(freeRanges);
                             constraints.SetVerticalConstraints(fixedRanges);
-                            segmentLayout.c();
-                            Map solved = ((MapLayoutResult)segmentLayout.d()).GetResultMap();
+                            segmentLayout.RunStep();
+                            Map solved = ((MapLayoutResult)segmentLayout.GetOutput()).GetResultMap();
                             // freeIndex has to advance under exactly the same conditions that
                             // added entries to freeRanges. Otherwise values would be assigned to
                             // the wrong edge.
@@ -301,8 +301,8 @@ namespace com.soldetro.common
                             }
                             constraints.SetHorizontalConstraints(loopRanges);
                             constraints.SetVerticalConstraints(segmentRanges);
-                            segmentLayout.c();
-                            Map solvedLoops = ((MapLayoutResult)segmentLayout.d()).GetResultMap();
+                            segmentLayout.RunStep();
+                            Map solvedLoops = ((MapLayoutResult)segmentLayout.GetOutput()).GetResultMap();
                             Iterator resultIterator = selfLoops[node].iterator();
                             while (resultIterator.hasNext())
                             {

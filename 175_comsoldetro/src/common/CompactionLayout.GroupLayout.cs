@@ -541,9 +541,9 @@ namespace com.soldetro.common
 			orderingInput.SetEdges(constraintEdges);
 			// The ordering step receives only constraintEdges. Its result decides which of them
 			// reach the solver as separations, with lengths looked up per edge.
-			ordering.a(orderingInput);
-			ordering.c();
-			ListLayoutResult orderingResult = (ListLayoutResult)ordering.d();
+			ordering.Initialize(orderingInput);
+			ordering.RunStep();
+			ListLayoutResult orderingResult = (ListLayoutResult)ordering.GetOutput();
 			List orderedEdges = orderingResult.GetItemList();
 
 			Iterator orderedIterator = orderedEdges.iterator();
@@ -554,9 +554,9 @@ namespace com.soldetro.common
 			}
 
 			DifferenceConstraintSolver differenceSolver = new DifferenceConstraintSolver();
-			differenceSolver.a(solver);
-			differenceSolver.c();
-			EdgeValueLookup solution = (EdgeValueLookup)differenceSolver.d();
+			differenceSolver.Initialize(solver);
+			differenceSolver.RunStep();
+			EdgeValueLookup solution = (EdgeValueLookup)differenceSolver.GetOutput();
 
 			for (int g = 0; g < groupTotal; g++)
 			{
@@ -597,9 +597,9 @@ namespace com.soldetro.common
 				}
 			}
 
-			differenceSolver.a(solver);
-			differenceSolver.c();
-			solution = (EdgeValueLookup)differenceSolver.d();
+			differenceSolver.Initialize(solver);
+			differenceSolver.RunStep();
+			solution = (EdgeValueLookup)differenceSolver.GetOutput();
 
 			for (int g = 0; g < groupTotal; g++)
 			{

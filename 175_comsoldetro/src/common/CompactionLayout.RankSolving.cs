@@ -100,8 +100,8 @@ namespace com.soldetro.common
 		{
 			// The solver has to run before d() is read, because the lookup only holds values once
 			// it has been solved.
-			solver.c();
-			EdgeValueLookup lookup = (EdgeValueLookup)solver.d();
+			solver.RunStep();
+			EdgeValueLookup lookup = (EdgeValueLookup)solver.GetOutput();
 			int index = 0;
 			for (;index < variables.Length; index++)
 			{
@@ -899,9 +899,9 @@ namespace com.soldetro.common
 				solver.SetStepSize(java.lang.Math.max(solver.GetMaxViolation(true), java.lang.Math.max(step, this.minSpacing / 100)));
 			}
 			DifferenceConstraintSolver differenceSolver = new DifferenceConstraintSolver();
-			differenceSolver.a(solver);
-			differenceSolver.c();
-			EdgeValueLookup values = (EdgeValueLookup)differenceSolver.d();
+			differenceSolver.Initialize(solver);
+			differenceSolver.RunStep();
+			EdgeValueLookup values = (EdgeValueLookup)differenceSolver.GetOutput();
 			Iterator items = GetLayerList().iterator();
 			object layerItem;
 			for (; items.hasNext(); )
@@ -1044,8 +1044,8 @@ namespace com.soldetro.common
 			TwoPassSorter sorter = new TwoPassSorter();
 			ItemListHolder2 holder = new ItemListHolder2();
 			holder.SetItems(coordinates);
-			sorter.a(holder);
-			sorter.c();
+			sorter.Initialize(holder);
+			sorter.RunStep();
 			i = 0;
 			Iterator iter = coordinates.iterator();
 			for (; iter.hasNext(); )
@@ -1063,9 +1063,9 @@ namespace com.soldetro.common
 			pipeline.SetEnabled(false);
 			pipeline.SetTarget(new IndexedValueAccessor(this, firstValues, secondValues));
 			pipeline.SetComparator(new IndexOrderComparer(this, result));
-			task.a(pipeline);
-			task.c();
-			GraphHolder graphHolder = (GraphHolder)task.d();
+			task.Initialize(pipeline);
+			task.RunStep();
+			GraphHolder graphHolder = (GraphHolder)task.GetOutput();
 			CollectionGraph collectionGraph = graphHolder.GetGraph();
 			Map ranks = ComputeLongestPathRanks(collectionGraph);
 			Iterator nodes = collectionGraph.nodes().iterator();

@@ -181,9 +181,9 @@ namespace com.soldetro.common
 				pipeline.SetEnabled(false);
 				pipeline.SetTarget(new SegmentBoundsProvider(this));
 				pipeline.SetComparator(new SegmentXComparator(this));
-				task.a(pipeline);
-				task.c();
-				GraphHolder holder = (GraphHolder)task.d();
+				task.Initialize(pipeline);
+				task.RunStep();
+				GraphHolder holder = (GraphHolder)task.GetOutput();
 				CollectionGraph overlapGraph = holder.GetGraph();
 				java.util.Iterator iter = overlapGraph.edges().iterator();
 				while (iter.hasNext())
@@ -221,9 +221,9 @@ namespace com.soldetro.common
 			AcyclicOrderingAlgorithm ordering = new AcyclicOrderingAlgorithm();
 			context.SetGraph(network);
 			context.SetEdges(slotEdges);
-			ordering.a(context);
-			ordering.c();
-			ListLayoutResult ordered = (ListLayoutResult)ordering.d();
+			ordering.Initialize(context);
+			ordering.RunStep();
+			ListLayoutResult ordered = (ListLayoutResult)ordering.GetOutput();
 			java.util.Iterator orderedEdges = ordered.GetItemList().iterator();
 			while (orderedEdges.hasNext())
 			{
@@ -309,9 +309,9 @@ namespace com.soldetro.common
 			// The step is 1% of minSpacing; for example, a spacing of 20 gives a step of 0.2.
 			solver.SetStepSize(minSpacing / 100.0);
 			DifferenceConstraintSolver networkSolver = new DifferenceConstraintSolver();
-			networkSolver.a(solver);
-			networkSolver.c();
-			EdgeValueLookup result = (EdgeValueLookup)networkSolver.d();
+			networkSolver.Initialize(solver);
+			networkSolver.RunStep();
+			EdgeValueLookup result = (EdgeValueLookup)networkSolver.GetOutput();
 			for (int i = 0; i < groupTotal; i++)
 			{
 				groupPositions[i] = result.GetValue(networkNodes[i]);

@@ -8,7 +8,7 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeLayout()
 		{
-			global::com.soldetro.common.TreeLayoutSpecification spec = (global::com.soldetro.common.TreeLayoutSpecification)(object)this.e();
+			global::com.soldetro.common.TreeLayoutSpecification spec = (global::com.soldetro.common.TreeLayoutSpecification)(object)this.GetInput();
 			global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.discardEdgeConnectors(this.GetGraph(), spec.ExtraNodes());
 			this.fixedConnectors = new global::com.soldetro.common.NodeSet((global::java.util.Collection)spec.FixedNodes());
 			this.fixedConnectors.addAll((global::java.util.Collection)spec.ExtraNodes());

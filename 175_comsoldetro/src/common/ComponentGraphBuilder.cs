@@ -332,7 +332,7 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void BuildComponents()
 		{
-			LayoutOptions6 options = (LayoutOptions6)e();
+			LayoutOptions6 options = (LayoutOptions6)GetInput();
 			TSDGraph tsdg = options.Graph();
 			orthogonal = options.IsOrthogonal();
 			clipped = options.IsClipped();
@@ -342,7 +342,7 @@ namespace com.soldetro.common
 			results.SetNodeMap(copyMap);
 			results.SetNodeList(componentGraphs);
 			results.SetNodeSet(copiedFixedConnectors);
-			b(results);
+			SetOutput(results);
 		}
 
 		public virtual PrinoVan GetGraph3()

@@ -41,7 +41,7 @@ namespace com.soldetro.common {
         /// </summary>
         protected internal override void Execute()
         {
-            ExtendedLayoutOptions g2 = (ExtendedLayoutOptions)this.e();
+            ExtendedLayoutOptions g2 = (ExtendedLayoutOptions)this.GetInput();
             com.soldetro.drawing.TSDGraph graph = g2.Graph();
             NodeSet hashSet = new NodeSet();
             hashSet.@add(graph);

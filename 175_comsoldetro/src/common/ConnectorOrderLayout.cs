@@ -1005,7 +1005,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual EdgeRouteCache GetLayoutContext()
 		{
-			return (EdgeRouteCache)this.e();
+			return (EdgeRouteCache)this.GetInput();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1022,7 +1022,7 @@ namespace com.soldetro.common
 			int result = 0;
 			// Returns -1 when required state is missing, or when there are no edges and nothing
 			// else requires a run.
-			if (this.e() == null || this.GetGraph() == null || this.GetLayoutContext().GetEdges() == null || (!this.NeedsExtraPass() && this.GetLayoutContext().GetEdges().isEmpty()))
+			if (this.GetInput() == null || this.GetGraph() == null || this.GetLayoutContext().GetEdges() == null || (!this.NeedsExtraPass() && this.GetLayoutContext().GetEdges().isEmpty()))
 			{
 				result = -1;
 			}

@@ -83,8 +83,8 @@ namespace com.soldetro.common {
             graphResizer.SetInnerX(1E-10);
             graphResizer.SetOuterY(0.0);
             graphResizer.SetOuterX(1E-15);
-            graphResizer.AddExtraData(((HierarchicalLayoutSettings)(object)this.e()).GetNodeProperties());
-            graphResizer.AddAuxData(((HierarchicalLayoutSettings)(object)this.e()).GetEdgeProperties());
+            graphResizer.AddExtraData(((HierarchicalLayoutSettings)(object)this.GetInput()).GetNodeProperties());
+            graphResizer.AddAuxData(((HierarchicalLayoutSettings)(object)this.GetInput()).GetEdgeProperties());
             // The next-in-layer map must be built before the side lookup below uses IsNextInLayer.
             this.BuildNextNodeMap();
             java.util.Iterator enumerator = graph.edges().iterator();
@@ -128,8 +128,8 @@ namespace com.soldetro.common {
                 subJobs |= 8;
             }
             graphResizer.SetMode(subJobs);
-            ((AlgorithmBase)orderLayout).a((GraphObjectBase)graphResizer);
-            orderLayout.c();
+            ((AlgorithmBase)orderLayout).Initialize((GraphObjectBase)graphResizer);
+            orderLayout.RunStep();
             // Only the first and last layers are re-sorted by axis after ordering. Inner layers
             // keep the order the ordering layout gave them.
             this.SortLayer(0);
@@ -239,10 +239,10 @@ namespace com.soldetro.common {
             precedenceConstraintLayout.NodeGroupD(this.nodeGroupD);
             precedenceConstraintLayout.BottomMargin(this.settings.BottomMargin());
             precedenceConstraintLayout.TopMargin(this.settings.TopMargin());
-            ((AlgorithmBase)generator).a((GraphObjectBase)precedenceConstraintLayout);
-            generator.c();
+            ((AlgorithmBase)generator).Initialize((GraphObjectBase)precedenceConstraintLayout);
+            generator.RunStep();
             // The generator result gives the separation constraint graph.
-            ConstraintGraphHolder holder = (ConstraintGraphHolder)(object)generator.d();
+            ConstraintGraphHolder holder = (ConstraintGraphHolder)(object)generator.GetOutput();
             return holder.GetGraph();
         }
 
@@ -529,7 +529,7 @@ namespace com.soldetro.common {
             result.SetSecondaryList(this.nodeGroupB);
             result.SetTertiaryList(this.nodeGroupC);
             result.SetQuaternaryList(this.nodeGroupD);
-            ((AlgorithmBase)this).b((GraphObjectBase)result);
+            ((AlgorithmBase)this).SetOutput((GraphObjectBase)result);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -549,8 +549,8 @@ namespace com.soldetro.common {
             ((LayoutSpecification)orthogonalRouter).SetSpacing(this.settings.GetSpacing());
             orthogonalRouter.BottomMargin(this.settings.BottomMargin());
             orthogonalRouter.TopMargin(this.settings.TopMargin());
-            ((AlgorithmBase)placement).a((GraphObjectBase)orthogonalRouter);
-            placement.c();
+            ((AlgorithmBase)placement).Initialize((GraphObjectBase)orthogonalRouter);
+            placement.RunStep();
             // The chains are restored before crossing removal, so the crossing tests compare paths
             // against complete layers.
             this.RestoreReversedNodes(originalEdges);
@@ -955,15 +955,15 @@ namespace com.soldetro.common {
             ((LayoutSpecification)constrainedNodeLayoutAlgorithm).SetSpacing(this.settings.GetSpacing());
             constrainedNodeLayoutAlgorithm.SetBackwardEdgeMode(this.settings.GetBackwardEdgeMode());
             ((LayoutSettings2)constrainedNodeLayoutAlgorithm).Padding((double)0.0);
-            ((AlgorithmBase)blockLayout).a((GraphObjectBase)constrainedNodeLayoutAlgorithm);
-            blockLayout.c();
+            ((AlgorithmBase)blockLayout).Initialize((GraphObjectBase)constrainedNodeLayoutAlgorithm);
+            blockLayout.RunStep();
             // Component nodes are removed again so that the next component is laid out alone.
             // ComputeRanks inserts them all again later.
             enumerator = component.iterator();
             while (enumerator.hasNext()) {
                 g.remove((com.soldetro.graph.TSNode)(com.soldetro.drawing.TSDNode)enumerator.next());
             }
-            return (NodeIndexMap2)(object)blockLayout.d();
+            return (NodeIndexMap2)(object)blockLayout.GetOutput();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1111,8 +1111,8 @@ namespace com.soldetro.common {
             ((LayoutSpecification)planarLayout).SetNodeList(this.pathItems);
             planarLayout.SetBalanced(balanced);
             ((LayoutSettings2)planarLayout).Padding(this.settings.Padding());
-            ((AlgorithmBase)compaction).a((GraphObjectBase)planarLayout);
-            compaction.c();
+            ((AlgorithmBase)compaction).Initialize((GraphObjectBase)planarLayout);
+            compaction.RunStep();
             this.layoutContext.GetGraphVars().RollbackChanges();
             this.layoutContext.GetGraphVars().CommitChanges();
         }
@@ -1169,8 +1169,8 @@ namespace com.soldetro.common {
             ((GraphReference)context).SetGraph(graph);
             context.SetSettings(this.layeredGraph);
             context.SetMode(this.settings.GetLevelDirection());
-            ((AlgorithmBase)adjuster).a((GraphObjectBase)context);
-            adjuster.c();
+            ((AlgorithmBase)adjuster).Initialize((GraphObjectBase)context);
+            adjuster.RunStep();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1645,9 +1645,9 @@ namespace com.soldetro.common {
                 DrawingGraphContainer inserter = new DrawingGraphContainer();
                 ResultItemList collector = new ResultItemList();
                 inserter.SetGraph(graph);
-                ((AlgorithmBase)folder).a((GraphObjectBase)inserter);
-                folder.b((GraphObjectBase)collector);
-                folder.c();
+                ((AlgorithmBase)folder).Initialize((GraphObjectBase)inserter);
+                folder.SetOutput((GraphObjectBase)collector);
+                folder.RunStep();
                 java.util.Iterator enumerator = addedEdges.iterator();
                 while (enumerator.hasNext()) {
                     graph.discard((com.soldetro.graph.TSEdge)(com.soldetro.drawing.TSDEdge)enumerator.next());
@@ -2033,9 +2033,9 @@ namespace com.soldetro.common {
             solverOptions.SetLabels(this.constraints);
             solverOptions.SetDimensions(this.settings.GetLevelDirection());
             solverOptions.SetValueMap(this.nodeRanks.GetMap());
-            ((AlgorithmBase)solver).a((GraphObjectBase)solverOptions);
-            solver.c();
-            ConfigurableOptions result = (ConfigurableOptions)(object)solver.d();
+            ((AlgorithmBase)solver).Initialize((GraphObjectBase)solverOptions);
+            solver.RunStep();
+            ConfigurableOptions result = (ConfigurableOptions)(object)solver.GetOutput();
             // The items and options are kept for RemoveCrossingPaths, which marks constraints
             // unfulfilled through these maps.
             this.constraintItems = result.GetItems();
@@ -2050,9 +2050,9 @@ namespace com.soldetro.common {
             LayoutContext plresolver = new LayoutContext();
             plresolver.SetNodeMapper(this.layeredGraph);
             ((ObjectListHolder)plresolver).SetItems(this.constraintItems);
-            ((AlgorithmBase)maximumAlignmentPaths).a((GraphObjectBase)plresolver);
-            maximumAlignmentPaths.c();
-            MappedState result = (MappedState)(object)maximumAlignmentPaths.d();
+            ((AlgorithmBase)maximumAlignmentPaths).Initialize((GraphObjectBase)plresolver);
+            maximumAlignmentPaths.RunStep();
+            MappedState result = (MappedState)(object)maximumAlignmentPaths.GetOutput();
             this.pathItems = result.GetItems();
             // The map links each path item to its source item, which RemoveCrossingPaths uses to
             // find the constraint.
@@ -2327,9 +2327,9 @@ namespace com.soldetro.common {
             constrainedNodeLayout.SetConstraints(this.constraints);
             // SetGraph here takes the spacing model, not a graph.
             constrainedNodeLayout.SetGraph(this.settings.GetSpacing());
-            ((AlgorithmBase)constrainedNodeLayoutFactory).a((GraphObjectBase)constrainedNodeLayout);
-            constrainedNodeLayoutFactory.c();
-            this.layoutContext = (LayoutContext5)(object)constrainedNodeLayoutFactory.d();
+            ((AlgorithmBase)constrainedNodeLayoutFactory).Initialize((GraphObjectBase)constrainedNodeLayout);
+            constrainedNodeLayoutFactory.RunStep();
+            this.layoutContext = (LayoutContext5)(object)constrainedNodeLayoutFactory.GetOutput();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2384,20 +2384,20 @@ namespace com.soldetro.common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected internal override void Execute()
         {
-            this.settings = (HierarchicalLayoutSettings)(object)this.e();
+            this.settings = (HierarchicalLayoutSettings)(object)this.GetInput();
             com.soldetro.drawing.TSDGraph graph = this.GetGraph();
             // With an empty graph the result is an empty index map and no layering happens. The
             // labeling step and updateBounds below still run.
             if (graph.numberOfNodes() == 0)
             {
-                ((AlgorithmBase)this).b((GraphObjectBase)new NodeIndexMap(0));
+                ((AlgorithmBase)this).SetOutput((GraphObjectBase)new NodeIndexMap(0));
             } else if (graph.numberOfNodes() == 1 && graph.numberOfEdges() == 0 && this.settings.GetMode() != 1)
             {
                 // The only node gets index 0.
                 NodeIndexMap result = new NodeIndexMap(this.GetGraph().numberOfNodes());
                 com.soldetro.drawing.TSDNode theNode = (com.soldetro.drawing.TSDNode)(object)graph.nodes().get(0);
                 result.SetNodeIndex((com.soldetro.graph.TSNode)theNode, 0);
-                ((AlgorithmBase)this).b((GraphObjectBase)result);
+                ((AlgorithmBase)this).SetOutput((GraphObjectBase)result);
             } else
             {
                 // GetAxis maps level directions 1 and 3 to 0 and every other value to 1. Most
@@ -2486,8 +2486,8 @@ namespace com.soldetro.common {
                 LabelOptions labelOptions = this.settings.Options();
                 com.soldetro.drawing.TSDGraph origprocessed = labelOptions.Graph();
                 ((GraphReference)labelOptions).SetGraph(this.GetGraph());
-                labelLayout.a((GraphObjectBase)labelOptions);
-                labelLayout.c();
+                labelLayout.Initialize((GraphObjectBase)labelOptions);
+                labelLayout.RunStep();
                 ((GraphReference)labelOptions).SetGraph(origprocessed);
             }
             // Bounds are refreshed whichever branch ran.

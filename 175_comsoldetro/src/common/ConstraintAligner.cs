@@ -62,9 +62,9 @@ namespace com.soldetro.common
             pipeline.SetEnabled(true);
             pipeline.SetTarget(new ProfileBounds(this));
             pipeline.SetComparator(new OffsetComparator(this));
-            ((AlgorithmBase)ordering).a((GraphObjectBase)pipeline);
-            ordering.c();
-            CollectionGraph graph = ((GraphHolder)ordering.d()).GetGraph();
+            ((AlgorithmBase)ordering).Initialize((GraphObjectBase)pipeline);
+            ordering.RunStep();
+            CollectionGraph graph = ((GraphHolder)ordering.GetOutput()).GetGraph();
             int edgeCount = graph.numberOfEdges();
             Iterator iterator = graph.edges().iterator();
             var edgeIndex = 0;

@@ -31,7 +31,7 @@ namespace com.soldetro.common
 		protected internal override void Execute()
 		{
 			global::com.soldetro.drawing.TSDGraph graph = this.GetGraph();
-			global::com.soldetro.common.LayoutOptions2 options = (global::com.soldetro.common.LayoutOptions2)this.e();
+			global::com.soldetro.common.LayoutOptions2 options = (global::com.soldetro.common.LayoutOptions2)this.GetInput();
 			global::com.soldetro.service.TSConstraintManager constraintManager = options.ConstraintManager();
 			global::com.soldetro.drawing.TSDNode anchorNode = null;
 			global::com.soldetro.drawing.TSDGraph anchorGraph = null;
@@ -120,8 +120,8 @@ namespace com.soldetro.common
 			partitionOptions.SetMinimumSize(options.BorderSpacing());
 			partitionOptions.SetMaximumSize(options.EdgeSpacing2());
 			partitionOptions.SetFixed(options.IsEnabled());
-			((global::com.soldetro.common.AlgorithmBase)gridLayout).a((global::com.soldetro.common.GraphObjectBase)partitionOptions);
-			gridLayout.c();
+			((global::com.soldetro.common.AlgorithmBase)gridLayout).Initialize((global::com.soldetro.common.GraphObjectBase)partitionOptions);
+			gridLayout.RunStep();
 			// The offset becomes old anchor center minus new anchor center. Example: from (100,
 			// 50) to (30, 20) gives (70, 30), which moves the anchor back to (100, 50).
 			if (anchorGraph != null)

@@ -166,7 +166,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BuildLayerConstraints()
 		{
-			SpacingSettings2 settings = (SpacingSettings2) this.e();
+			SpacingSettings2 settings = (SpacingSettings2) this.GetInput();
 			TSDGraph graph = this.GetGraph();
 			// The start and end maps must be filled before any constraint lookup, so this runs
 			// before AddExtraConstraints.
@@ -312,7 +312,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Execute()
 		{
-			SpacingSettings2 settings = (SpacingSettings2) this.e();
+			SpacingSettings2 settings = (SpacingSettings2) this.GetInput();
 			// Spacing modes 1 and 3 select orientation 0; any other value selects 1.
 			orientation = 1;
 			if (settings.GetSpacing2() == 1 || settings.GetSpacing2() == 3)
@@ -323,7 +323,7 @@ namespace com.soldetro.common
 			AddExtraConstraints();
 			ConstraintGraphHolder holder = new ConstraintGraphHolder();
 			holder.SetGraph(constraintGraph);
-			b(holder);
+			SetOutput(holder);
 		}
 	}
 }

@@ -183,7 +183,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private java.util.List BuildComponents(java.util.List constraintEdgeList)
 		{
-			ConstraintGraphData graphData = (ConstraintGraphData)this.e();
+			ConstraintGraphData graphData = (ConstraintGraphData)this.GetInput();
 			TSArrayList arrayList = new TSArrayList(graphData.Pairs());
 			java.util.Iterator iterator = graphData.Chains().iterator();
 			for (;;)
@@ -466,7 +466,7 @@ namespace com.soldetro.common
 		private int CountNodes()
 		{
 			int count = 0;
-			java.util.List list = ((ConstraintGraphData)this.e()).Chains();
+			java.util.List list = ((ConstraintGraphData)this.GetInput()).Chains();
 			for (java.util.Iterator iterator = list.iterator(); iterator.hasNext();)
 			{
 				ShapeElement shape = (ShapeElement)iterator.next();
@@ -478,7 +478,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private java.util.List CreateConstraintNodes()
 		{
-			ConstraintGraphData graphData = (ConstraintGraphData)this.e();
+			ConstraintGraphData graphData = (ConstraintGraphData)this.GetInput();
 			java.util.List list = graphData.Chains();
 			// The total child count sets the initial capacity of both the node list and the map.
 			int capacity = this.CountNodes();
@@ -523,7 +523,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplyNodeGroups()
 		{
-			ConstraintGraphData graphData = (ConstraintGraphData)this.e();
+			ConstraintGraphData graphData = (ConstraintGraphData)this.GetInput();
 			java.util.Iterator iterator = graphData.Groups().iterator();
 			for (;;)
 			{

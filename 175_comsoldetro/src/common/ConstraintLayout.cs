@@ -174,13 +174,13 @@ namespace com.soldetro.common
 			TSConstraintManager tscm = info.ConstraintManager();
 			LayoutStep step = new LayoutStep();
 			DrawingGraphContainer container = new DrawingGraphContainer();
-			step.SetInput(container);
+			step.Initialize(container);
 			step.SetOutput(new ResultItemList());
 
 			NodeGroupingLayout grouping = new NodeGroupingLayout();
 			NodeValueLayout nodeValues = new NodeValueLayout(GetGraph().numberOfNodes());
 			nodeValues.SetLayoutAlgorithm(step);
-			grouping.SetInput(nodeValues);
+			grouping.Initialize(nodeValues);
 			grouping.SetOutput(new GroupResult());
 
 			// The helper graph must exist before the cluster pass, and nodeMap must be filled
@@ -232,7 +232,7 @@ namespace com.soldetro.common
 			}
 
 
-			layoutDelegate.SetInput(settings);
+			layoutDelegate.Initialize(settings);
 			layoutDelegate.SetOutput(binding);
 			layoutDelegate.Run();
 

@@ -298,8 +298,8 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Execute()
 		{
-			SpacingOptions options = (SpacingOptions) this.e();
-			ColumnList result = (ColumnList) d();
+			SpacingOptions options = (SpacingOptions) this.GetInput();
+			ColumnList result = (ColumnList) GetOutput();
 			TSDGraph graph = options.Graph();
 			double gap = (double) options.GetGap();
 			NodeList columns = new NodeList();

@@ -735,9 +735,9 @@ namespace com.soldetro.common
 
 			input.SetItems(placements);
 
-			sorter.a(input);
+			sorter.Initialize(input);
 
-			sorter.c();
+			sorter.RunStep();
 
 			Iterator iter = placements.iterator();
 

@@ -548,9 +548,9 @@ namespace com.soldetro.common
             model.SetConverged(true);
             model.SetStepSize(0.001);
             BaselineAdjuster solver = new BaselineAdjuster();
-            solver.a(model);
-            solver.c();
-            return (EdgeValueLookup)solver.d();
+            solver.Initialize(model);
+            solver.RunStep();
+            return (EdgeValueLookup)solver.GetOutput();
         }
 
         private void ApplyAlignmentConstraint(com.soldetro.service.layout.TSAlignmentConstraint constraint)
@@ -1256,9 +1256,9 @@ namespace com.soldetro.common
             columnSettings.Graph(anchorGraph);
             columnSettings.SetNodeList(new NodeList());
             columnSettings.SetSpacing(settings.GetSpacing());
-            columnLayout.a(columnSettings);
-            columnLayout.c();
-            componentLevels = (NodeIndexMap2)columnLayout.d();
+            columnLayout.Initialize(columnSettings);
+            columnLayout.RunStep();
+            componentLevels = (NodeIndexMap2)columnLayout.GetOutput();
             com.soldetro.util.TSSort.sort(columns, new NodeValueComparator(this));
         }
 
@@ -1465,9 +1465,9 @@ namespace com.soldetro.common
             EdgeListContext context = new EdgeListContext();
             context.SetGraph(graphCopy);
             context.SetEdges(levelEdges);
-            ordering.a(context);
-            ordering.c();
-            ListLayoutResult result = (ListLayoutResult)ordering.d();
+            ordering.Initialize(context);
+            ordering.RunStep();
+            ListLayoutResult result = (ListLayoutResult)ordering.GetOutput();
             NodeSet keptEdges = new NodeSet(result.GetItemList());
             NodeList removedEdges = new NodeList();
             Iterator edgeIterator = graphCopy.edges().iterator();
@@ -1517,8 +1517,8 @@ namespace com.soldetro.common
             listSettings.SetLimit(settings.GetPrimaryValue());
             listSettings.SetOffset(settings.GetLevelAlignment());
             assigner.ApplyResult(listSettings);
-            assigner.c();
-            levelMap = (NodeIndexMap2)assigner.d();
+            assigner.RunStep();
+            levelMap = (NodeIndexMap2)assigner.GetOutput();
         }
 
         private void NormalizeLevels()
@@ -1717,9 +1717,9 @@ namespace com.soldetro.common
             EdgeListContext context = new EdgeListContext();
             context.SetGraph(levelGraph);
             context.SetEdges(chainEdges);
-            ordering.a(context);
-            ordering.c();
-            ListLayoutResult result = (ListLayoutResult)ordering.d();
+            ordering.Initialize(context);
+            ordering.RunStep();
+            ListLayoutResult result = (ListLayoutResult)ordering.GetOutput();
             NodeSet chainEdgeSet = new NodeSet(chainEdges);
             NodeList backwardEdges = new NodeList();
             Iterator itemListIterator = result.GetItemList().iterator();
@@ -1808,7 +1808,7 @@ namespace com.soldetro.common
 
         protected internal override void ExecuteLayout()
         {
-            settings = (IntegerHolder)e();
+            settings = (IntegerHolder)GetInput();
             // Nodes already in the source list stay outside nodes, and so they are not leveled as
             // free nodes.
             NodeSet excludedNodes = new NodeSet(settings.SourceNodes());
@@ -1847,7 +1847,7 @@ namespace com.soldetro.common
             }
             // The final pass writes the levels into levelMap, which is handed on as the result.
             AssignLevels(backwardEdges, 1);
-            b(levelMap);
+            SetOutput(levelMap);
         }
     }
 }

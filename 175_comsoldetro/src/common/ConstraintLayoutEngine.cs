@@ -758,7 +758,7 @@ namespace com.soldetro.common
 			// The order matters: levels must exist before constraints use node start and end
 			// nodes, and constraints run before level alignment so they take priority and
 			// alignment then only does what is still feasible.
-			this.settings = (global::com.soldetro.common.LayoutSettings3)this.e();
+			this.settings = (global::com.soldetro.common.LayoutSettings3)this.GetInput();
 			this.Initialize();
 			this.BuildLevels();
 			this.ApplyConstraints();
@@ -770,7 +770,7 @@ namespace com.soldetro.common
 			result.SetNodeList(this.alignedGroups);
 			// True only when every applied constraint was met.
 			result.SetDirty(this.allFulfilled);
-			this.b(result);
+			this.SetOutput(result);
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace com.soldetro.common
 		{
 			// Reads the manager from the context before base.BuildComponents, which calls
 			// BuildGraph that uses it.
-			ConstraintLayoutContext context = (ConstraintLayoutContext)(object)e();
+			ConstraintLayoutContext context = (ConstraintLayoutContext)(object)GetInput();
 			constraintManager = context.GetConstraintManager();
 			base.BuildComponents();
 		}

@@ -190,9 +190,9 @@ namespace com.soldetro.common
 			}
 			SetInitialPositions();
 			FeasibleStartSolver solver = new FeasibleStartSolver();
-			solver.a(spacingModel);
-			solver.c();
-			ApplyValues((EdgeValueLookup)solver.d());
+			solver.Initialize(spacingModel);
+			solver.RunStep();
+			ApplyValues((EdgeValueLookup)solver.GetOutput());
 			constraints.Clear();
 			spacingModel = null;
 			constraints = null;

@@ -334,7 +334,7 @@ namespace com.soldetro.common
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected internal override void Solve()
         {
-            options = (LayoutOptions3)e();
+            options = (LayoutOptions3)GetInput();
             allFulfilled = true;
             compactions = new NodeList();
             constraintByItem = new TSHashMap();
@@ -355,7 +355,7 @@ namespace com.soldetro.common
             result.SetOptions(constraintByItem);
             // The result carries the items, whether every constraint held, and each item's
             // constraint.
-            b(result);
+            SetOutput(result);
         }
     }
 }

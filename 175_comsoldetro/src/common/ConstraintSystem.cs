@@ -2170,11 +2170,11 @@ namespace com.soldetro.common
             var holder = new GraphHolder2();
 
             holder.SetGraph(graph);
-            finder.a(holder);
+            finder.Initialize(holder);
 
-            finder.c();
+            finder.RunStep();
 
-            var groupMap = (GroupIndexMap)finder.d();
+            var groupMap = (GroupIndexMap)finder.GetOutput();
 
             var groupIterator = groupMap.GetGroups().iterator();
 

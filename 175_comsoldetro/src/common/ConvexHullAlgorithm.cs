@@ -19,9 +19,9 @@ namespace com.soldetro.common
 
 		protected internal override void Execute()
 		{
-			com.soldetro.common.ItemListHolder input = (com.soldetro.common.ItemListHolder)this.e();
+			com.soldetro.common.ItemListHolder input = (com.soldetro.common.ItemListHolder)this.GetInput();
 			com.soldetro.common.HullResult result = new com.soldetro.common.HullResult();
-			this.b((com.soldetro.common.GraphObjectBase)result);
+			this.SetOutput((com.soldetro.common.GraphObjectBase)result);
 			com.soldetro.drawing.geometry.TSConstPoint[] points = new com.soldetro.drawing.geometry.TSConstPoint[input.GetItems().size()];
 			int count = 0;
 			for (global::java.util.Iterator it = input.GetItems().iterator(); it.hasNext(); )

@@ -486,12 +486,12 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void Execute()
 		{
-			PointDataSource source = (PointDataSource)e();
+			PointDataSource source = (PointDataSource)GetInput();
 			com.soldetro.graph.PrinoVan prinovan = Triangulate(source.GetPoints());
 			GraphNodeMapping mapping = new GraphNodeMapping();
 			mapping.SetGraph(prinovan);
 			mapping.SetNodeMap(this.nodeMap);
-			b(mapping);
+			SetOutput(mapping);
 		}
 
 		[IKVM.Attributes.Throws(new string[] { "java.lang.Throwable" })]

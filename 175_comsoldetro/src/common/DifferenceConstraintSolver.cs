@@ -42,7 +42,7 @@ namespace com.soldetro.common
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			// Every variable starts as its own root; -1 is the root marker tested throughout.
 			java.util.Arrays.fill(this.parent, -1);
-			ConstraintSolver4 input = (ConstraintSolver4)this.e();
+			ConstraintSolver4 input = (ConstraintSolver4)this.GetInput();
 			double tolerance = (double)input.GetStepSize();
 			java.util.Iterator iterator = equalities.iterator();
 			while (iterator.hasNext())
@@ -123,7 +123,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void Solve()
 		{
-			ConstraintSolver4 input = (ConstraintSolver4)this.e();
+			ConstraintSolver4 input = (ConstraintSolver4)this.GetInput();
 			this.VariableCount = input.GetSize();
 			this.Solution = input.GetPositions();
 			double[] weights = input.GetWeights();
@@ -254,7 +254,7 @@ namespace com.soldetro.common
 			EdgeValueLookup result = new EdgeValueLookup();
 			result.SetValues(this.Solution);
 			result.SetIndex(input.GetIndexMap());
-			((AlgorithmBase)this).b((GraphObjectBase)result);
+			((AlgorithmBase)this).SetOutput((GraphObjectBase)result);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Run()
 		{
-			global::com.soldetro.common.GraphRegistry registry = (global::com.soldetro.common.GraphRegistry)this.e();
+			global::com.soldetro.common.GraphRegistry registry = (global::com.soldetro.common.GraphRegistry)this.GetInput();
 			registry.AddGraph(this.GetGraph());
 			// Registry options become the graph's data only when the graph has none yet, so
 			// existing data is kept.

@@ -374,7 +374,7 @@ namespace com.soldetro.common
 		protected internal override void ApplyLayout()
 		{
 			ResetCaches();
-			settings = (GraphValueSettings)e();
+			settings = (GraphValueSettings)GetInput();
 			rectNodeMap = new util.TSHashMap();
 			TSDGraph graph = GetGraph();
 			TSDGraphManager manager = (TSDGraphManager)graph.getOwnerGraphManager();

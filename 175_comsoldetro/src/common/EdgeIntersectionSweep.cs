@@ -29,7 +29,7 @@ namespace com.soldetro.common {
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			protected internal override   void BuildIntersections() {
-				ItemGroup    group = (ItemGroup)((AlgorithmBase)this).e();
+				ItemGroup    group = (ItemGroup)((AlgorithmBase)this).GetInput();
 				CollectionGraph.InitializeGraphTypes();
 				CollectionGraph graph = new CollectionGraph(group.GetItems());
 				TSTreeSet active = new TSTreeSet();
@@ -74,7 +74,7 @@ namespace com.soldetro.common {
 				}
 				GraphHolder holder = new GraphHolder();
 				holder.SetGraph(graph);
-				this.b((GraphObjectBase)holder);
+				this.SetOutput((GraphObjectBase)holder);
 			}
 		}
 }

@@ -186,7 +186,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual global::com.soldetro.common.LayoutSettings4 GetGraph2()
 		{
-			return (global::com.soldetro.common.LayoutSettings4)this.e();
+			return (global::com.soldetro.common.LayoutSettings4)this.GetInput();
 		}
 
 		/// <summary>
@@ -195,7 +195,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CheckReady()
 		{
-			return (this.e() == null || this.GetGraph() == null) ? -1 : 0;
+			return (this.GetInput() == null || this.GetGraph() == null) ? -1 : 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -154,10 +154,10 @@ namespace com.soldetro.common
 
 		protected internal override void Execute()
 		{
-			com.soldetro.common.LayoutContext4 context = (com.soldetro.common.LayoutContext4)(object)e();
+			com.soldetro.common.LayoutContext4 context = (com.soldetro.common.LayoutContext4)(object)GetInput();
 			com.soldetro.drawing.TSDGraph graph = context.Graph();
 			com.soldetro.common.OrthogonalConnectorRouter owner = context.GetOwner();
-			settings = (com.soldetro.common.LayoutSettings2)(object)owner.e();
+			settings = (com.soldetro.common.LayoutSettings2)(object)owner.GetInput();
 			AssignLayers(graph, context.GetNode());
 			// The edges are reversed here and kept in a list so that the loop below can undo
 			// exactly these edges.
@@ -165,7 +165,7 @@ namespace com.soldetro.common
 			settings.Graph(graph);
 			// The owner runs while backward edges point forward; afterwards every edge gets back
 			// its original direction.
-			owner.c();
+			owner.RunStep();
 			java.util.Iterator edgeIter = reversed.iterator();
 			while (edgeIter.hasNext())
 			{

@@ -31,7 +31,7 @@ namespace com.soldetro.common {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal virtual   void ResetCaches() {
-			this.settings = (GraphValueSettings)((AlgorithmBase)this).e();
+			this.settings = (GraphValueSettings)((AlgorithmBase)this).GetInput();
 			marginCache.clear();
 			this.scaleCache.clear();
 		}

@@ -155,9 +155,9 @@ namespace com.soldetro.common {
 			// Disabled means only overlaps not fully contained in the new range produce edges.
 			group.SetEnabled(false);
 			group.SetTarget((IWeightProvider)new DistanceSelector(this));
-			sweep.a((GraphObjectBase)group);
-			sweep.c();
-			holder = (GraphHolder)sweep.d();
+			sweep.Initialize((GraphObjectBase)group);
+			sweep.RunStep();
+			holder = (GraphHolder)sweep.GetOutput();
 			return holder.GetGraph();
 		}
 
@@ -234,7 +234,7 @@ namespace com.soldetro.common {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override   void ExecuteLayout() {
 			this.ResetCaches();
-			this.graphSettings = (GraphValueSettings)((AlgorithmBase)this).e();
+			this.graphSettings = (GraphValueSettings)((AlgorithmBase)this).GetInput();
 			TSDGraph    graph = this.GetGraph();
 			TSDGraphManager manager = (TSDGraphManager)graph.getOwnerGraphManager();
 			TSDGraph     previousAnchor = manager.getAnchorGraph();

@@ -18,7 +18,7 @@ namespace com.soldetro.common
 			// Each interrupt check sits between whole passes, so an interruption never leaves a
 			// partly built constraint graph.
 			global::com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			global::com.soldetro.common.SpacingModel model = (global::com.soldetro.common.SpacingModel)this.e();
+			global::com.soldetro.common.SpacingModel model = (global::com.soldetro.common.SpacingModel)this.GetInput();
 			global::com.soldetro.graph.PrinoVan prinoVan = new global::com.soldetro.graph.PrinoVan();
 			global::com.soldetro.common.SweepValueStore store = new global::com.soldetro.common.SweepValueStore();
 			((global::com.soldetro.common.GraphHolder2)store).SetGraph(prinoVan);
@@ -63,9 +63,9 @@ namespace com.soldetro.common
 				store.SetRightEdgeValue(backwardEdge, -equality.Weight);
 			}
 			global::com.soldetro.common.SlackBalancer balancer = new global::com.soldetro.common.SlackBalancer();
-			((global::com.soldetro.common.AlgorithmBase)balancer).a((global::com.soldetro.common.GraphObjectBase)store);
-			balancer.c();
-			global::com.soldetro.common.EdgeNodeValues values = (global::com.soldetro.common.EdgeNodeValues)balancer.d();
+			((global::com.soldetro.common.AlgorithmBase)balancer).Initialize((global::com.soldetro.common.GraphObjectBase)store);
+			balancer.RunStep();
+			global::com.soldetro.common.EdgeNodeValues values = (global::com.soldetro.common.EdgeNodeValues)balancer.GetOutput();
 			for (int j = 0; j < size; j++)
 			{
 				positions[j] = values.GetNodeValue(nodes[j]);
@@ -126,13 +126,13 @@ namespace com.soldetro.common
 		{
 			// The feasible start must be computed before the model is marked converged and handed
 			// to the adjuster.
-			global::com.soldetro.common.SpacingModel model = (global::com.soldetro.common.SpacingModel)this.e();
+			global::com.soldetro.common.SpacingModel model = (global::com.soldetro.common.SpacingModel)this.GetInput();
 			this.ComputeFeasibleStart();
 			global::com.soldetro.common.BaselineAdjuster adjuster = new global::com.soldetro.common.BaselineAdjuster();
 			((global::com.soldetro.common.ConstraintSolver4)model).SetConverged(true);
-			((global::com.soldetro.common.AlgorithmBase)adjuster).a((global::com.soldetro.common.GraphObjectBase)model);
-			adjuster.c();
-			this.b(adjuster.d());
+			((global::com.soldetro.common.AlgorithmBase)adjuster).Initialize((global::com.soldetro.common.GraphObjectBase)model);
+			adjuster.RunStep();
+			this.SetOutput(adjuster.GetOutput());
 		}
 	}
 }

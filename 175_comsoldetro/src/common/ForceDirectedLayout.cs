@@ -14,7 +14,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal virtual void ApplyForcePass(double primarySpacing, double secondarySpacing, int direction, bool layoutPassFirst)
 		{
-			NodeSizeSettings settings = (NodeSizeSettings) this.e();
+			NodeSizeSettings settings = (NodeSizeSettings) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = settings.Graph();
 			ConstraintSolver3 constraints = new ConstraintSolver3(graph.numberOfNodes());
 			// The second-to-last argument picks the axis for this pass.
@@ -111,9 +111,9 @@ namespace com.soldetro.common
 			}
 			model.SetConverged(true);
 			model.SetStepSize(0.01);
-			solver.a(model);
-			solver.c();
-			EdgeValueLookup values = (EdgeValueLookup) solver.d();
+			solver.Initialize(model);
+			solver.RunStep();
+			EdgeValueLookup values = (EdgeValueLookup) solver.GetOutput();
 			java.util.Iterator resultIterator = constraints.GetGraph().nodes().iterator();
 			while (true)
 			{
@@ -130,14 +130,14 @@ namespace com.soldetro.common
 		private void AddNodeGapConstraints(ConstraintSolver3 constraints)
 		{
 			double minimumGap = 0.02;
-			NodeSizeSettings settings = (NodeSizeSettings) this.e();
+			NodeSizeSettings settings = (NodeSizeSettings) this.GetInput();
 			NodeGapFinder finder = new NodeGapFinder();
 			LayoutContext3 context = new LayoutContext3();
 			context.Graph(settings.Graph());
 			context.SetEnabled(true);
-			finder.a(context);
-			finder.c();
-			ExtendedListHolder result = (ExtendedListHolder) finder.d();
+			finder.Initialize(context);
+			finder.RunStep();
+			ExtendedListHolder result = (ExtendedListHolder) finder.GetOutput();
 			java.util.List pairs = result.GetItems();
 			java.util.Iterator iterator = pairs.iterator();
 			while (true)
@@ -164,7 +164,7 @@ namespace com.soldetro.common
 		private void AddEdgeOrderConstraints(ConstraintSolver3 constraints, double spacing)
 		{
 			double minimumGap = 0.02;
-			NodeSizeSettings settings = (NodeSizeSettings) this.e();
+			NodeSizeSettings settings = (NodeSizeSettings) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = settings.Graph();
 			java.util.Iterator iterator = graph.edges().iterator();
 			while (true)
@@ -216,7 +216,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void ApplyLayout()
 		{
-			NodeSizeSettings settings = (NodeSizeSettings) this.e();
+			NodeSizeSettings settings = (NodeSizeSettings) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = settings.Graph();
 			double width = (double) settings.GetDefaultWidth();
 			double height = (double) settings.GetDefaultHeight();

@@ -84,10 +84,10 @@ namespace com.soldetro.common
 			((global::com.soldetro.common.LabelStore)settings.Options()).SetScale(settings.PassCount());
 			// This runs after the factory, so values from this task's own settings override what
 			// the factory derived.
-			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.e(), (global::com.soldetro.common.LayoutSettings2)settings);
-			layout.a(settings);
-			layout.c();
-			global::com.soldetro.common.LayoutResult layoutResult = (global::com.soldetro.common.LayoutResult)layout.d();
+			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.GetInput(), (global::com.soldetro.common.LayoutSettings2)settings);
+			layout.Initialize(settings);
+			layout.RunStep();
+			global::com.soldetro.common.LayoutResult layoutResult = (global::com.soldetro.common.LayoutResult)layout.GetOutput();
 			this.result.SetAuxiliaryList(layoutResult.GetAuxiliaryList());
 		}
 		
@@ -108,10 +108,10 @@ namespace com.soldetro.common
 			global::com.soldetro.common.LayoutSettings2 settings = (global::com.soldetro.common.LayoutSettings2)global::com.soldetro.common.CircularLayoutInputFactory.CreateCircularLayoutInput(this.serviceInput.GetServiceInput(), this.GetGraph(), constraintManager);
 			settings.Options(global::com.soldetro.common.LabelPlacementHelper.BuildLayoutData(this.serviceInput.GetServiceInput(), this.GetGraph(), false));
 			((global::com.soldetro.common.LabelStore)settings.Options()).SetScale(settings.PassCount());
-			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.e(), settings);
-			layout.a(settings);
-			layout.c();
-			global::com.soldetro.common.NodeValueTable values = (global::com.soldetro.common.NodeValueTable)layout.d();
+			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.GetInput(), settings);
+			layout.Initialize(settings);
+			layout.RunStep();
+			global::com.soldetro.common.NodeValueTable values = (global::com.soldetro.common.NodeValueTable)layout.GetOutput();
 			this.result.SetEdgeMap(values.GetNodeValues());
 			this.result.SetTertiaryList(values.GetTertiaryList());
 			this.result.SetQuaternaryList(values.GetQuaternaryList());
@@ -135,7 +135,7 @@ namespace com.soldetro.common
 			global::com.soldetro.drawing.TSDGraph graph = this.GetGraph();
 			global::com.soldetro.common.LayoutSettings2 settings = (global::com.soldetro.common.LayoutSettings2)global::com.soldetro.common.HierarchicalLayoutInputFactory.CreateSettings(this.serviceInput.GetServiceInput(), graph, constraintManager);
 			this.ApplyEdgePriorities(graph, settings);
-			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.e(), settings);
+			this.CopySettings((global::com.soldetro.common.LayoutSettings2)this.GetInput(), settings);
 			settings.Offset(this.serviceInput.Offset());
 			settings.Scale(this.serviceInput.Scale());
 			settings.Options(global::com.soldetro.common.LabelPlacementHelper.BuildLayoutData(this.serviceInput.GetServiceInput(), graph, false));
@@ -168,9 +168,9 @@ namespace com.soldetro.common
 			// The map indices are copied into a fresh hash map so the result does not share the
 			// engine's map.
 			global::com.soldetro.common.NestedGraphLayout layout = new global::com.soldetro.common.NestedGraphLayout();
-			layout.a(settings);
-			layout.c();
-			global::com.soldetro.common.NodeIndexMap indexMap = (global::com.soldetro.common.NodeIndexMap)layout.d();
+			layout.Initialize(settings);
+			layout.RunStep();
+			global::com.soldetro.common.NodeIndexMap indexMap = (global::com.soldetro.common.NodeIndexMap)layout.GetOutput();
 			this.result.SetNodeMap(new global::com.soldetro.util.TSHashMap(indexMap.GetNodeIndices()));
 			this.result.SetTertiaryList(indexMap.GetTertiaryList());
 			this.result.SetQuaternaryList(indexMap.GetQuaternaryList());
@@ -200,8 +200,8 @@ namespace com.soldetro.common
 			options.FixedNodes(this.movableConnectors);
 			options.SetPreserveEdgeRoutes(false);
 			options.SetAllowCrossing(true);
-			layout.a(options);
-			layout.c();
+			layout.Initialize(options);
+			layout.RunStep();
 		}
 		
 		/// <summary>
@@ -251,9 +251,9 @@ namespace com.soldetro.common
 		{
 			// Group lists are seeded from the input first, so styles that do not overwrite them
 			// still return the input groups.
-			this.serviceInput = (global::com.soldetro.common.ServiceLayoutInput)this.e();
+			this.serviceInput = (global::com.soldetro.common.ServiceLayoutInput)this.GetInput();
 			this.result = new global::com.soldetro.common.LayoutResult();
-			this.b(this.result);
+			this.SetOutput(this.result);
 			this.result.SetTertiaryList(this.serviceInput.NodeGroupC());
 			this.result.SetQuaternaryList(this.serviceInput.NodeGroupD());
 			this.result.SetPrimaryList(this.serviceInput.NodeGroupA());

@@ -31,7 +31,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void PropagateGraph(PrinoVan tsg)
         {
-            ((GraphContainer)this.e()).SetGraph(tsg);
+            ((GraphContainer)this.GetInput()).SetGraph(tsg);
         }
     }
 }

@@ -17,7 +17,7 @@ public abstract class GraphBoundElement : global::com.soldetro.common.AlgorithmB
     protected internal virtual global::com.soldetro.drawing.TSDGraph GetGraph() {
         // Assumes e() returns a GraphReference. Any other type throws on the cast, and the result
         // is null if no graph was set.
-        return ((global::com.soldetro.common.GraphReference)this.e()).Graph();
+        return ((global::com.soldetro.common.GraphReference)this.GetInput()).Graph();
     }
     #endregion
 }

@@ -71,14 +71,14 @@ namespace com.soldetro.common
 		{
 			// The fetched graph and the returned count are not used, so this step leaves no state
 			// behind.
-			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.e();
+			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.GetInput();
 			state.GetGraph();
 			this.CountGroupedItems();
 		}
 
 		private int CountGroupedItems()
 		{
-			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.e();
+			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.GetInput();
 			global::java.util.List groups = state.GetItems();
 			return CountItems(groups);
 		}
@@ -88,8 +88,8 @@ namespace com.soldetro.common
 			// The interrupt check's result is ignored, so it cannot stop the run here.
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			this.PrepareGraph();
-			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.e();
-			com.soldetro.common.ModelBinding binding = (com.soldetro.common.ModelBinding)this.d();
+			com.soldetro.common.LayoutState state = (com.soldetro.common.LayoutState)this.GetInput();
+			com.soldetro.common.ModelBinding binding = (com.soldetro.common.ModelBinding)this.GetOutput();
 			com.soldetro.graph.PrinoVan sourceGraph = state.GetGraph();
 			global::java.util.List groups = state.GetItems();
 			com.soldetro.graph.PrinoVan groupGraph = state.GetSecondaryGraph();

@@ -221,7 +221,7 @@ namespace com.soldetro.common
 					context.FixedNodes(this.copier.GetSelectedCopies());
 					context.ExtraNodes(this.copier.GetMarkedCopies());
 					context.SetNode(connectedNode);
-					((AlgorithmBase)reverser).SetInput(context);
+					((AlgorithmBase)reverser).Initialize(context);
 					reverser.Run();
 					result = reverser.GetOutput();
 				}
@@ -249,7 +249,7 @@ namespace com.soldetro.common
 					{
 						EdgeReverser reverser = new EdgeReverser();
 						LayoutContext4 context = new LayoutContext4(graph);
-						((AlgorithmBase)reverser).SetInput(context);
+						((AlgorithmBase)reverser).Initialize(context);
 						context.SetOwner(layout);
 						reverser.Run();
 					}
@@ -472,7 +472,7 @@ namespace com.soldetro.common
 				state.SetOptions(settings.Options());
 				ModelBinding modelBinding = new ModelBinding();
 				GraphCopier graphCopier = new GraphCopier();
-				((AlgorithmBase)graphCopier).SetInput(state);
+				((AlgorithmBase)graphCopier).Initialize(state);
 				graphCopier.SetOutput(modelBinding);
 				graphCopier.Run();
 				GraphCopyMap copyMap = modelBinding.GetBinding();

@@ -13,7 +13,7 @@ namespace com.soldetro.common
         /// </summary>
         protected internal virtual PrinoVan GetGraph()
         {
-            return ((GraphHolder2)this.e()).GetGraph();
+            return ((GraphHolder2)this.GetInput()).GetGraph();
         }
     }
 }

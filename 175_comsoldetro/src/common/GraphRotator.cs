@@ -14,7 +14,7 @@ namespace com.soldetro.common
 
 		protected internal override void Execute()
 		{
-			com.soldetro.common.RotationState state = (com.soldetro.common.RotationState)this.e();
+			com.soldetro.common.RotationState state = (com.soldetro.common.RotationState)this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = state.Graph();
 			double angle = state.GetAngle();
 			double cos = global::java.lang.StrictMath.cos(angle);

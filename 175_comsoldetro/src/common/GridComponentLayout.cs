@@ -228,9 +228,9 @@ namespace com.soldetro.common
             pipeline.SetComparator(new SwitchCenterComparer(this, horizontal));
             pipeline.SetTarget(new NodeExtentCalculator(this, horizontal, refine, ratio, margin));
             var sortingTask = new SortingTask();
-            sortingTask.a(pipeline);
-            sortingTask.c();
-            var holder = (GraphHolder) sortingTask.d();
+            sortingTask.Initialize(pipeline);
+            sortingTask.RunStep();
+            var holder = (GraphHolder) sortingTask.GetOutput();
             var collectionGraph = holder.GetGraph();
             var solver = new FeasibleStartSolver();
             var spacingModel = new SpacingModel(nodeList.size());
@@ -267,9 +267,9 @@ namespace com.soldetro.common
                 spacingModel.AddSeparation(node1, node2, separation);
                 spacingModel.AddPairWeight(node1, node2, 1.0);
             }
-            solver.a(spacingModel);
-            solver.c();
-            var lookup = (EdgeValueLookup) solver.d();
+            solver.Initialize(spacingModel);
+            solver.RunStep();
+            var lookup = (EdgeValueLookup) solver.GetOutput();
             double coordinateSum = 0.0;
             double valueSum = 0.0;
             var nodeListIterator = nodeList.iterator();
@@ -482,8 +482,8 @@ namespace com.soldetro.common
                 spreadOptions.SetVerticalGap(this.maximumSize);
                 spreadOptions.SetRectangles(arrayList);
                 var overlapRemover = new RectangleOverlapRemover();
-                overlapRemover.a(spreadOptions);
-                overlapRemover.c();
+                overlapRemover.Initialize(spreadOptions);
+                overlapRemover.RunStep();
 
                 nodeIterator = tDG1.nodes().iterator();
                 while (nodeIterator.hasNext()) {
@@ -635,7 +635,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override void Execute() {
             // Clamps scale to the range 0.02 to 50. A scale of 0 means 1.
-            this.options = (PartitionOptions) this.e();
+            this.options = (PartitionOptions) this.GetInput();
             this.compact = this.options.IsCompact();
             this.fixedLayout = this.options.IsFixed();
             this.maximumSize = this.options.MaximumSize();

@@ -83,7 +83,7 @@ namespace com.soldetro.common
 
 		protected internal override void Run()
 		{
-			this.options = (LabelOptions)this.e();
+			this.options = (LabelOptions)this.GetInput();
 			this.CollectLabels();
 			// With no labels the layout task is skipped, and so is the bounds update.
 			if (!this.labels.isEmpty())
@@ -95,8 +95,8 @@ namespace com.soldetro.common
 				layoutOptions.SetItems(this.labels);
 				layoutOptions.CopyLabelStates((LabelStore)this.options, this.labels);
 				layoutOptions.SetScale(this.options.GetScale());
-				task.a((GraphObjectBase)layoutOptions);
-				task.c();
+				task.Initialize((GraphObjectBase)layoutOptions);
+				task.RunStep();
 				this.UpdateGraphBounds();
 			}
 		}

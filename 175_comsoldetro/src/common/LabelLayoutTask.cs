@@ -15,11 +15,11 @@ namespace com.soldetro.common
 		{
 			// The first pass runs on the task's own settings, and its per-label cache feeds the
 			// second pass.
-			LayoutOptions5 options = (LayoutOptions5)this.e();
+			LayoutOptions5 options = (LayoutOptions5)this.GetInput();
 			LabelPlacer placer = new LabelPlacer();
-			((AlgorithmBase)placer).a((GraphObjectBase)options);
-			placer.c();
-			LabelListCache labelCache = (LabelListCache)placer.d();
+			((AlgorithmBase)placer).Initialize((GraphObjectBase)options);
+			placer.RunStep();
+			LabelListCache labelCache = (LabelListCache)placer.GetOutput();
 			LabelPlacer2 secondPlacer = new LabelPlacer2();
 			LabelListMap labelMap = new LabelListMap();
 			((GraphReference)labelMap).SetGraph(options.Graph());
@@ -39,9 +39,9 @@ namespace com.soldetro.common
 				TSLabel tslabel = (TSLabel)iterator.next();
 				labelMap.Put(tslabel, labelCache.Get(tslabel));
 			}
-			((AlgorithmBase)secondPlacer).a((GraphObjectBase)labelMap);
-			secondPlacer.c();
-			this.b(secondPlacer.d());
+			((AlgorithmBase)secondPlacer).Initialize((GraphObjectBase)labelMap);
+			secondPlacer.RunStep();
+			this.SetOutput(secondPlacer.GetOutput());
 		}
 	}
 }

@@ -1617,7 +1617,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Run()
 		{
-			options = (LayoutOptions5)e();
+			options = (LayoutOptions5)GetInput();
 			candidateCache = new LabelListCache();
 			// The fixed seed makes every run sample the same candidates for the same input, so
 			// layouts can be reproduced.
@@ -1645,7 +1645,7 @@ namespace com.soldetro.common
 			// This runs after every list is filled, so each candidate of a label with bounds is
 			// shifted inside them. The candidates are moved, never dropped.
 			KeepWithinBounds();
-			b((GraphObjectBase)candidateCache);
+			SetOutput((GraphObjectBase)candidateCache);
 		}
 
 		private Random random;

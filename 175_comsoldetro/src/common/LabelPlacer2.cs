@@ -749,9 +749,9 @@ namespace com.soldetro.common
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected internal override void a()
+		protected internal override void PlaceLabelBoxes()
 		{
-			this.labelMap = (LabelListMap)this.e();
+			this.labelMap = (LabelListMap)this.GetInput();
 			this.CollectLabelBoxes();
 			this.ownerDistances = new com.soldetro.util.TSHashMap();
 			int scale = this.labelMap.GetScale();
@@ -1063,7 +1063,7 @@ namespace com.soldetro.common
 			queue.addAll((java.util.Collection)this.labelBoxes);
 			grid.InsertAll((java.util.List)this.labelBoxes);
 			LabelData labelData = new LabelData();
-			this.b(labelData);
+			this.SetOutput(labelData);
 			NodeList placedLabels = new NodeList();
 			while (!queue.isEmpty())
 			{

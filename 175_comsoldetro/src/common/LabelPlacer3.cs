@@ -718,10 +718,10 @@ namespace com.soldetro.common
 				store = graphRegistry.GetData(tSDGraph);
 				((LabelStore)this.labelOptions).CopyFrom(store);
 			}
-			task.a((GraphObjectBase)this.labelOptions);
-			task.c();
+			task.Initialize((GraphObjectBase)this.labelOptions);
+			task.RunStep();
 
-			this.labelData = (LabelData)(object)task.d();
+			this.labelData = (LabelData)(object)task.GetOutput();
 			if (restoreCenters)
 			{
 				this.RestoreLabelCenters(map);

@@ -21,7 +21,7 @@ public class LayoutRestorer : GraphBoundElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected internal override void Apply()
 	{
-		AttributeMapHolder holder = (AttributeMapHolder)this.e();
+		AttributeMapHolder holder = (AttributeMapHolder)this.GetInput();
 		TSDGraph graph = holder.Graph();
 		this.originals = holder.GetAttributeMap();
 		this.RestoreGraph(graph);

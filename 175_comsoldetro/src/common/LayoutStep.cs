@@ -29,7 +29,7 @@ namespace com.soldetro.common
         {
             // The input object must be a DrawingGraphContainer and the output a ResultItemList;
             // either cast throws otherwise.
-            DrawingGraphContainer container = (DrawingGraphContainer)this.e();
+            DrawingGraphContainer container = (DrawingGraphContainer)this.GetInput();
             ClusterLayoutPass layoutPass = new ClusterLayoutPass();
             GraphWrapper graphWrapper = new GraphWrapper(container.GetGraph());
             CollectorStage collector = new CollectorStage();
@@ -38,7 +38,7 @@ namespace com.soldetro.common
             layoutPass.a(graphWrapper);
             layoutPass.b(collector);
             layoutPass.C();
-            ResultItemList result = (ResultItemList)this.d();
+            ResultItemList result = (ResultItemList)this.GetOutput();
             result.SetItems(collector.b());
         }
     }

@@ -16,17 +16,17 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal virtual java.util.List GetEdgeList()
 		{
-			return ((com.soldetro.common.LayoutSpecification)(object)e()).GetNodeList();
+			return ((com.soldetro.common.LayoutSpecification)(object)GetInput()).GetNodeList();
 		}
 
 		protected internal virtual com.soldetro.common.LayeredGraph GetOptions()
 		{
-			return ((com.soldetro.common.LayoutSpecification)(object)e()).GetLayoutRoot();
+			return ((com.soldetro.common.LayoutSpecification)(object)GetInput()).GetLayoutRoot();
 		}
 
 		protected internal virtual com.soldetro.common.NodeSpacingModel GetGeometry()
 		{
-			return ((com.soldetro.common.LayoutSpecification)(object)e()).GetSpacing();
+			return ((com.soldetro.common.LayoutSpecification)(object)GetInput()).GetSpacing();
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace com.soldetro.common
 		protected internal override void Execute()
 		{
 			global::com.soldetro.drawing.TSDGraph graph = this.GetGraph();
-			global::com.soldetro.common.HierarchicalLayoutSettings settings = (global::com.soldetro.common.HierarchicalLayoutSettings)this.e();
+			global::com.soldetro.common.HierarchicalLayoutSettings settings = (global::com.soldetro.common.HierarchicalLayoutSettings)this.GetInput();
 			global::com.soldetro.common.NodeIndexMap indexMap = new global::com.soldetro.common.NodeIndexMap(graph.numberOfNodes());
 			// Saved so they can be restored after the callback overwrites them with copy-side
 			// lists.
@@ -83,7 +83,7 @@ namespace com.soldetro.common
 			// Connectors are discarded before either sub-layout is configured.
 			global::com.soldetro.service.layout.TSCommonGraphLayoutHelper.discardEdgeConnectors(graph, this.GetObstacles());
 			global::com.soldetro.common.ConstrainedNodeLayout nodeLayout = new global::com.soldetro.common.ConstrainedNodeLayout();
-			nodeLayout.a(settings);
+			nodeLayout.Initialize(settings);
 			global::com.soldetro.common.ConstraintAnchorLayout anchorLayout = new global::com.soldetro.common.ConstraintAnchorLayout();
 			global::com.soldetro.common.LayoutOptions2 anchorOptions = new global::com.soldetro.common.LayoutOptions2();
 			if (settings.UseSeed())
@@ -125,7 +125,7 @@ namespace com.soldetro.common
 			anchorOptions.Rotated(settings.Rotated());
 			anchorOptions.Balanced(settings.Balanced());
 			anchorOptions.Padding(settings.Padding());
-			anchorLayout.a((global::com.soldetro.common.GraphObjectBase)anchorOptions);
+			anchorLayout.Initialize((global::com.soldetro.common.GraphObjectBase)anchorOptions);
 			global::com.soldetro.common.NestedGraphLayout.NestedLayoutCallback callback = new global::com.soldetro.common.NestedGraphLayout.NestedLayoutCallback(this, settings, indexMap);
 			global::com.soldetro.common.ConstraintLayoutOptions constraintOptions = new global::com.soldetro.common.ConstraintLayoutOptions(this.GetGraph(), settings.ConstraintManager());
 			if (!settings.NodeGroupA().isEmpty() || !settings.NodeGroupB().isEmpty() || !settings.NodeGroupC().isEmpty() || !settings.NodeGroupD().isEmpty())
@@ -156,8 +156,8 @@ namespace com.soldetro.common
 				constraintOptions.SetEdgeWeight(edge, ((global::com.soldetro.common.LayoutSettings2)settings).GetEdgeWeight(edge));
 				constraintOptions.SetEdgeCost(edge, ((global::com.soldetro.common.LayoutSettings2)settings).GetEdgeCost(edge));
 			}
-			callback.a(constraintOptions);
-			callback.c();
+			callback.Initialize(constraintOptions);
+			callback.RunStep();
 			// Bounds are refreshed before margins are adjusted so the node sizes read there
 			// reflect the layout.
 			graph.updateBounds();
@@ -190,7 +190,7 @@ namespace com.soldetro.common
 				labels = global::java.util.Collections.EMPTY_LIST;
 			}
 			indexMap.SetAuxiliaryList(labels);
-			this.b(indexMap);
+			this.SetOutput(indexMap);
 		}
 		/// <summary>
 		/// Bridges the copy graph used by the constraint layout and the working graph. It rewrites

@@ -23,9 +23,9 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void RunLayout()
 		{
-			this.options = (LayoutOptions)this.e();
+			this.options = (LayoutOptions)this.GetInput();
 			ListContainer result = new ListContainer();
-			this.b(result);
+			this.SetOutput(result);
 			this.graphs = new TSArrayList(this.options.GetElements());
 			this.graphManager = (TSDGraphManager)this.GetGraph().getOwnerGraphManager();
 			this.contactNodes.clear();
@@ -87,7 +87,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public NestedGraphLayout2(LayoutOptions layoutOptions)
 		{
-			this.a(layoutOptions);
+			this.Initialize((GraphObjectBase)layoutOptions);
 			this.Setup();
 			GC.KeepAlive(this);
 		}
@@ -122,7 +122,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Setup()
 		{
-			LayoutOptions layoutOptions = (LayoutOptions)this.e();
+			LayoutOptions layoutOptions = (LayoutOptions)this.GetInput();
 			if (layoutOptions != null)
 			{
 				this.Initialize(layoutOptions);
@@ -543,8 +543,8 @@ namespace com.soldetro.common
 					LayoutSettings5 settings = new LayoutSettings5();
 					settings.SetGraph(graph);
 					settings.SetSpacing(Math.min(spacing.GetMinHeight(), spacing.GetMinWidth()));
-					updater.a(settings);
-					updater.c();
+					updater.Initialize(settings);
+					updater.RunStep();
 				}
 				graph.updateBounds();
 			}
@@ -561,7 +561,7 @@ namespace com.soldetro.common
 			ContactNodeLayout layout = new ContactNodeLayout();
 			LayoutConstraintSettings constraintSettings = new LayoutConstraintSettings(scratchGraph, scratchConstraints);
 			constraintSettings.FixedNodes(fixedConnectors);
-			layout.a(constraintSettings);
+			layout.Initialize(constraintSettings);
 			ListIterator listIterator = this.graphs.listIterator(this.graphs.size());
 			while (listIterator.hasPrevious())
 			{
@@ -638,7 +638,7 @@ namespace com.soldetro.common
 						map.put(originalEdge, copyEdge);
 						map.put(copyEdge, originalEdge);
 					}
-					layout.c();
+					layout.RunStep();
 					edgeIterator = graph.nodes().iterator();
 					while (edgeIterator.hasNext())
 					{
@@ -816,8 +816,8 @@ namespace com.soldetro.common
 					constraintSettings.Scale(this.options.Scale());
 				}
 			}
-			nestedLayout.a(drawingSettings);
-			nestedLayout.c();
+			nestedLayout.Initialize(drawingSettings);
+			nestedLayout.RunStep();
 			iterator = this.graphs.iterator();
 			while (iterator.hasNext())
 			{
@@ -886,9 +886,9 @@ namespace com.soldetro.common
 					spacingMap.SetSpacing(graph, this.options.GetGraphData(graph));
 				}
 				BundleRouteLayout bundleLayout = new BundleRouteLayout();
-				bundleLayout.a(spacingMap);
-				bundleLayout.c();
-				LayoutNodeLists nodeLists = (LayoutNodeLists)bundleLayout.d();
+				bundleLayout.Initialize(spacingMap);
+				bundleLayout.RunStep();
+				LayoutNodeLists nodeLists = (LayoutNodeLists)bundleLayout.GetOutput();
 				routeCache.AddEdges(nodeLists.GetSecondList());
 				routeCache.SetHiddenFlag(true);
 				routeCache.SetFixedWidth(true);
@@ -945,8 +945,8 @@ namespace com.soldetro.common
 			{
 				routeCache.SetHiddenFlag(true);
 			}
-			connectorLayout.a(routeCache);
-			connectorLayout.c();
+			connectorLayout.Initialize(routeCache);
+			connectorLayout.RunStep();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1055,11 +1055,11 @@ namespace com.soldetro.common
 			settings.BottomMargin(this.options.BottomMargin());
 			settings.TopMargin(this.options.TopMargin());
 			EdgeSpacingLayout spacingLayout = new EdgeSpacingLayout();
-			spacingLayout.a(settings);
-			spacingLayout.c();
+			spacingLayout.Initialize(settings);
+			spacingLayout.RunStep();
 			EdgeBoundaryLayout boundaryLayout = new EdgeBoundaryLayout();
-			boundaryLayout.a(settings);
-			boundaryLayout.c();
+			boundaryLayout.Initialize(settings);
+			boundaryLayout.RunStep();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1393,8 +1393,8 @@ namespace com.soldetro.common
 				layoutSpacing.FixedNodes(spacing.FixedNodes());
 				layoutSpacing.SetSpacing(spacing.GetMinWidth());
 				layoutSpacing.SetMargin(spacing.GetMinHeight());
-				sideLayout.a(layoutSpacing);
-				sideLayout.c();
+				sideLayout.Initialize(layoutSpacing);
+				sideLayout.RunStep();
 				this.ResizeClusterNode(clusterGraph);
 			}
 		}
@@ -1406,9 +1406,9 @@ namespace com.soldetro.common
 			LayoutContext3 context = new LayoutContext3();
 			context.Graph(graph);
 			context.SetEnabled(horizontal);
-			finder.a(context);
-			finder.c();
-			ExtendedListHolder holder = (ExtendedListHolder)finder.d();
+			finder.Initialize(context);
+			finder.RunStep();
+			ExtendedListHolder holder = (ExtendedListHolder)finder.GetOutput();
 			return holder.GetItems();
 		}
 
@@ -1859,9 +1859,9 @@ namespace com.soldetro.common
 					state.SetSelected(node, true);
 				}
 			}
-			builder.a(state);
-			builder.b(result);
-			builder.c();
+			builder.Initialize(state);
+			builder.SetOutput(result);
+			builder.RunStep();
 			List clusters = result.GetItems();
 			Iterator clusterIterator = clusters.iterator();
 			while (clusterIterator.hasNext())
@@ -2039,7 +2039,7 @@ namespace com.soldetro.common
 				nodeSizes.SetUseDefaultSize(spacing.GetUseFixedSpacing());
 			}
 			ForceDirectedLayout forceLayout = new ForceDirectedLayout();
-			forceLayout.a(nodeSizes);
+			forceLayout.Initialize(nodeSizes);
 			ConstraintAnchorLayout anchorLayout = new ConstraintAnchorLayout();
 			LayoutOptions2 anchorOptions = new LayoutOptions2(this.groupNodeMap.size());
 			anchorOptions.UseSeed(this.options.UseSeed());
@@ -2118,16 +2118,16 @@ namespace com.soldetro.common
 			}
 			anchorOptions.Balanced(spacing.Balanced());
 			anchorOptions.Padding(spacing.Padding());
-			anchorLayout.a(anchorOptions);
+			anchorLayout.Initialize(anchorOptions);
 			ConstraintLayout constraintLayout = new ConstraintLayout();
 			ConstraintLayoutOptions constraintOptions = new ConstraintLayoutOptions(graph, spacing.ConstraintManager());
-			constraintLayout.a(constraintOptions);
+			constraintLayout.Initialize(constraintOptions);
 			constraintOptions.UseSeed(this.options.UseSeed());
 			constraintOptions.FixedNodes(spacing.FixedNodes());
 			constraintOptions.SetPrimaryLayout(forceLayout);
 			constraintOptions.SetSecondaryLayout(anchorLayout);
 			constraintOptions.Rotated(spacing.Rotated());
-			constraintLayout.c();
+			constraintLayout.RunStep();
 			// The constraint layout can move the parent node, so its center is put back.
 			if (parentNode != null)
 			{

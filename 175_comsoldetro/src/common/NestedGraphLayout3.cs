@@ -817,8 +817,8 @@ namespace com.soldetro.common
 				}
 			}
 			options.SetItems(labels);
-			task.a((GraphObjectBase)options);
-			task.c();
+			task.Initialize((GraphObjectBase)options);
+			task.RunStep();
 		}
 
 		/// <summary>
@@ -955,8 +955,8 @@ namespace com.soldetro.common
 				}
 			}
 			ConnectorOrderLayout connectorLayout = new ConnectorOrderLayout();
-			((AlgorithmBase)connectorLayout).a((GraphObjectBase)routeCache);
-			connectorLayout.c();
+			((AlgorithmBase)connectorLayout).Initialize((GraphObjectBase)routeCache);
+			connectorLayout.RunStep();
 		}
 
 		/// <summary>
@@ -1176,8 +1176,8 @@ namespace com.soldetro.common
 				AddReplacementConnectors(graph);
 			}
 			GeneralLayoutTask task = new GeneralLayoutTask();
-			((AlgorithmBase)task).a((GraphObjectBase)layoutInput);
-			task.c();
+			((AlgorithmBase)task).Initialize((GraphObjectBase)layoutInput);
+			task.RunStep();
 			Iterator iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
@@ -1191,7 +1191,7 @@ namespace com.soldetro.common
 			{
 				RestoreReplacedEdges(graph);
 			}
-			LayoutResult result = (LayoutResult)task.d();
+			LayoutResult result = (LayoutResult)task.GetOutput();
 			FinishGraphLabels(graph, result.GetAuxiliaryList());
 			// Style 1 saves per-node values for constraint checks. Style 4 saves per-edge values.
 			if (layoutTailor.getLayoutStyle(graph) == 1)
@@ -2183,9 +2183,9 @@ namespace com.soldetro.common
 				AcyclicOrderingAlgorithm ordering = new AcyclicOrderingAlgorithm();
 				EdgeListContext context = new EdgeListContext();
 				((GraphHolder2)context).SetGraph(hierarchicalGraph);
-				((AlgorithmBase)ordering).a((GraphObjectBase)context);
-				ordering.c();
-				ListLayoutResult orderingResult = (ListLayoutResult)ordering.d();
+				((AlgorithmBase)ordering).Initialize((GraphObjectBase)context);
+				ordering.RunStep();
+				ListLayoutResult orderingResult = (ListLayoutResult)ordering.GetOutput();
 				NodeSet forwardSet = new NodeSet((Collection)orderingResult.GetItemList());
 				hierarchicalTailor.setGraph(hierarchicalGraph);
 				int levelDirection = hierarchicalTailor.getLevelDirection();
@@ -2362,7 +2362,7 @@ namespace com.soldetro.common
 			options.BottomMargin(GetParentEdgeSpacing(outerGraph, true));
 			options.TopMargin(GetParentEdgeSpacing(outerGraph, false));
 			NestedGraphLayout2 nestedLayout = new NestedGraphLayout2(options);
-			nestedLayout.c();
+			nestedLayout.RunStep();
 			Iterator laidOutIterator = graphs.iterator();
 			while (laidOutIterator.hasNext())
 			{
@@ -2377,7 +2377,7 @@ namespace com.soldetro.common
 					movableConnectors.remove(edge.getTargetConnector());
 				}
 			}
-			ListContainer sideNodes = (ListContainer)nestedLayout.d();
+			ListContainer sideNodes = (ListContainer)nestedLayout.GetOutput();
 			TSConstRect localBounds = outerGraph.getLocalBounds();
 			preprocessor.RemoveDummyNodes(outerGraph);
 			outerGraph.updateBounds();
@@ -2512,8 +2512,8 @@ namespace com.soldetro.common
 				options.SetResizable(true);
 				options.SetMovable(true);
 				options.SetSelectable(true);
-				collector.a((GraphObjectBase)options);
-				collector.c();
+				collector.Initialize((GraphObjectBase)options);
+				collector.RunStep();
 			}
 		}
 
@@ -2648,8 +2648,8 @@ namespace com.soldetro.common
 					NodeBoundsUpdater updater = new NodeBoundsUpdater();
 					LayoutSettings5 settings = new LayoutSettings5();
 					((GraphReference)settings).SetGraph(member);
-					updater.a((GraphObjectBase)settings);
-					updater.c();
+					updater.Initialize((GraphObjectBase)settings);
+					updater.RunStep();
 				}
 			}
 		}
@@ -2745,8 +2745,8 @@ namespace com.soldetro.common
 					router.RouteEdges(orthogonalGraph);
 				}
 			}
-			((AlgorithmBase)nestedLayout).a((GraphObjectBase)settings);
-			nestedLayout.c();
+			((AlgorithmBase)nestedLayout).Initialize((GraphObjectBase)settings);
+			nestedLayout.RunStep();
 			routeIterator = graphs.iterator();
 			while (routeIterator.hasNext())
 			{
@@ -3670,8 +3670,8 @@ namespace com.soldetro.common
 			routeCache.SetDefaultHorizontalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
 			routeCache.SetDefaultVerticalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
 			routeCache.AddEdges((List)routedEdges);
-			((AlgorithmBase)connectorLayout).a((GraphObjectBase)routeCache);
-			connectorLayout.c();
+			((AlgorithmBase)connectorLayout).Initialize((GraphObjectBase)routeCache);
+			connectorLayout.RunStep();
 			int labelCount = graphManager.numberOfConnectorLabels() + graphManager.numberOfEdgeLabels() + graphManager.numberOfNodeLabels();
 			if (labelCount > 0 && bridge.IsPerformLabeling())
 			{
@@ -3715,8 +3715,8 @@ namespace com.soldetro.common
 				((LayoutSettings4)registry).SetDefaultGraphHorizontalSpacing(routingInput.getVerticalSpacingBetweenNodes() / 2.0);
 				registry.SetDefaultHorizontalSpacing(routingInput.getHorizontalSpacingBetweenEdges() / 2.0);
 				registry.SetDefaultVerticalSpacing(routingInput.getVerticalSpacingBetweenEdges() / 2.0);
-				((AlgorithmBase)labelLayout).a((GraphObjectBase)registry);
-				labelLayout.c();
+				((AlgorithmBase)labelLayout).Initialize((GraphObjectBase)registry);
+				labelLayout.RunStep();
 			}
 		}
 
@@ -3765,8 +3765,8 @@ namespace com.soldetro.common
 			LabelCollector collector = new LabelCollector();
 			LabelOptions options = LabelPlacementHelper.BuildLayoutData(bridge.GetInputData(), graphManager.getAnchorGraph(), true);
 			options.SetCollapsed(true);
-			collector.a((GraphObjectBase)options);
-			collector.c();
+			collector.Initialize((GraphObjectBase)options);
+			collector.RunStep();
 		}
 
 		/// <summary>
@@ -4290,7 +4290,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Run()
 		{
-			bridge = (LayoutServiceBridge)e();
+			bridge = (LayoutServiceBridge)GetInput();
 			graphManager = bridge.GetGraphManager();
 			bool maintainedParentCenter = graphManager.isMaintainParentNodeCenterOnMove();
 			// Turned off for the whole run. Methods such as LayoutSingleGraph save and restore
@@ -4314,7 +4314,7 @@ namespace com.soldetro.common
 				// The cache is sized by the total node count of all graphs, so it can hold one
 				// value per node.
 				nodeValueCache = new NodeValueCache(totalNodes);
-				((AlgorithmBase)this).b((GraphObjectBase)nodeValueCache);
+				((AlgorithmBase)this).SetOutput((GraphObjectBase)nodeValueCache);
 				SaveOriginalMargins();
 				CountNodes();
 				layoutTailor = new SynoFenInputTailor(bridge.GetInputData());

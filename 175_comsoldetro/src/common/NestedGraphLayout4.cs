@@ -202,7 +202,7 @@ namespace com.soldetro.common
         /// </summary>
         private void UpdateGraphBounds(Map labelsByGraph)
         {
-            DrawingSettings settings = (DrawingSettings)this.e();
+            DrawingSettings settings = (DrawingSettings)this.GetInput();
             ListIterator iterator = this.graphs.listIterator(this.graphs.size());
             while (iterator.hasPrevious())
             {
@@ -214,8 +214,8 @@ namespace com.soldetro.common
                 // Both arguments to min are the node spacing, so the result is always that
                 // spacing.
                 updaterSettings.SetSpacing(Math.min(graphSettings.GetNodeSpacing(), graphSettings.GetNodeSpacing()));
-                updater.a(updaterSettings);
-                updater.c();
+                updater.Initialize(updaterSettings);
+                updater.RunStep();
                 this.ReinsertLabels((List)labelsByGraph.get(graph));
                 graph.updateBounds();
             }
@@ -330,7 +330,7 @@ namespace com.soldetro.common
 
         private void LayoutNodes()
         {
-            DrawingSettings settings = (DrawingSettings)this.e();
+            DrawingSettings settings = (DrawingSettings)this.GetInput();
             // Nested graphs that are also laid out here keep their size and position from their
             // own hub, so they are not copied or written back directly.
             NodeSet graphSet = new NodeSet(this.graphs);
@@ -516,12 +516,12 @@ namespace com.soldetro.common
                 }
             }
             SpringLayoutEngine engine = new SpringLayoutEngine();
-            engine.a(this.constraintSettings);
+            engine.Initialize(this.constraintSettings);
             // Seed and scale are set after the settings are handed to the engine but before it
             // runs.
             this.constraintSettings.UseSeed(settings.GetIsActive());
             this.constraintSettings.SetNodeScale(settings.GetScale());
-            engine.c();
+            engine.RunStep();
             ListIterator resultIterator = this.graphs.listIterator(this.graphs.size());
             while (resultIterator.hasPrevious())
             {
@@ -560,7 +560,7 @@ namespace com.soldetro.common
                 this.borderNodeMaps[i] = new TSHashMap();
             }
             this.separationConstraints = new NodeList();
-            DrawingSettings settings = (DrawingSettings)this.e();
+            DrawingSettings settings = (DrawingSettings)this.GetInput();
             this.graphs = settings.GetEntries();
             Map labelsByGraph = this.DetachLabels(this.graphs);
             this.LayoutNodes();

@@ -16,7 +16,7 @@ namespace com.soldetro.common {
         protected internal override void Execute()
         {
             // The settings are cast to LayoutSettings6, so other settings types fail here.
-            LayoutSettings6 settings = (LayoutSettings6)this.e();
+            LayoutSettings6 settings = (LayoutSettings6)this.GetInput();
             TSDGraph tSDGraph = this.GetGraph();
             TSArrayList v = new TSArrayList(tSDGraph.numberOfNodes());
             java.util.Iterator vjt7 = tSDGraph.nodes().iterator();
@@ -34,8 +34,8 @@ namespace com.soldetro.common {
             spreadOptions.SetScale(settings.GetScaleFactor());
             ((SpreadOptions)spreadOptions).SetRectangles(v);
             RectangleOverlapRemover remover = new RectangleOverlapRemover();
-            ((AlgorithmBase)remover).a((GraphObjectBase)spreadOptions);
-            remover.c();
+            ((AlgorithmBase)remover).Initialize((GraphObjectBase)spreadOptions);
+            remover.RunStep();
             // Refreshes the graph bounds after the rectangles have been moved.
             tSDGraph.updateBounds();
         }

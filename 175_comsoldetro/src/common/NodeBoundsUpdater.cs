@@ -12,7 +12,7 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void Execute()
 		{
-			LayoutSettings5 settings = (LayoutSettings5)this.e();
+			LayoutSettings5 settings = (LayoutSettings5)this.GetInput();
 			List list;
 			// An explicit node list takes precedence over the graph's nodes.
 			if (settings.GetNodes() != null)
@@ -34,8 +34,8 @@ namespace com.soldetro.common
 			spreadOptions.SetScale(settings.GetSpacing());
 			spreadOptions.SetRectangles(tSVector);
 			RectangleLayoutSolver solver = new RectangleLayoutSolver();
-			solver.a((GraphObjectBase)spreadOptions);
-			solver.c();
+			solver.Initialize((GraphObjectBase)spreadOptions);
+			solver.RunStep();
 			iterator = list.iterator();
 			while (iterator.hasNext())
 			{

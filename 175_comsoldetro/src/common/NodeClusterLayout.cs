@@ -96,9 +96,9 @@ namespace com.soldetro.common
             input.SetPoints(centers);
             input.SetScale(1.5);
             ProximityGraphLayout layout = new ProximityGraphLayout();
-            layout.a((GraphObjectBase)input);
-            layout.c();
-            GraphNodeMap result = (GraphNodeMap)layout.d();
+            layout.Initialize((GraphObjectBase)input);
+            layout.RunStep();
+            GraphNodeMap result = (GraphNodeMap)layout.GetOutput();
             PrinoVan proximityGraph = result.GetGraph();
             Iterator nodeIterator = graph.nodes().iterator();
             while (true)
@@ -125,7 +125,7 @@ namespace com.soldetro.common
         /// <returns><c>true</c> if a group constraint contains the node.</returns>
         private bool IsInGroupConstraint(TSDNode node)
         {
-            GraphLayoutSettings settings = (GraphLayoutSettings)e();
+            GraphLayoutSettings settings = (GraphLayoutSettings)GetInput();
             bool found = false;
             List constraints = settings.GetNodeList();
             if (constraints != null)
@@ -263,7 +263,7 @@ namespace com.soldetro.common
             {
                 SmallestCircleSolver solver = new SmallestCircleSolver();
                 PathHolder input = new PathHolder();
-                solver.a((GraphObjectBase)input);
+                solver.Initialize((GraphObjectBase)input);
                 List centers = new TSArrayList(nodes.size());
                 Iterator iterator = nodes.iterator();
                 while (true)
@@ -275,8 +275,8 @@ namespace com.soldetro.common
                     centers.add(((TSDNode)iterator.next()).getLocalCenter());
                 }
                 input.SetPath(centers);
-                solver.c();
-                CircleResult circle = (CircleResult)solver.d();
+                solver.RunStep();
+                CircleResult circle = (CircleResult)solver.GetOutput();
                 center.setLocation(circle.GetCenter());
                 radius = circle.GetRadius();
             }
@@ -371,9 +371,9 @@ namespace com.soldetro.common
             DelaunayTriangulator triangulator = new DelaunayTriangulator();
             PointDataSource pointSource = new PointDataSource();
             pointSource.SetPoints(cells);
-            triangulator.a((GraphObjectBase)pointSource);
-            triangulator.c();
-            GraphNodeMapping triangulation = (GraphNodeMapping)triangulator.d();
+            triangulator.Initialize((GraphObjectBase)pointSource);
+            triangulator.RunStep();
+            GraphNodeMapping triangulation = (GraphNodeMapping)triangulator.GetOutput();
 
             TSDGraphManager graphManager = new TSDGraphManager();
             TSDGraph clusterGraph = graphManager.getAnchorGraph();
@@ -545,7 +545,7 @@ namespace com.soldetro.common
         /// <param name="groups">The groups of nodes.</param>
         private void ApplyGroupConstraints(List groups)
         {
-            GraphLayoutSettings settings = (GraphLayoutSettings)e();
+            GraphLayoutSettings settings = (GraphLayoutSettings)GetInput();
             // With no constraints, the groups pass through unchanged.
             if (settings.GetNodeList() != null && settings.GetNodeList().size() > 0)
             {
@@ -687,7 +687,7 @@ namespace com.soldetro.common
         /// </summary>
         protected internal override void ExecuteLayout()
         {
-            GraphLayoutSettings settings = (GraphLayoutSettings)e();
+            GraphLayoutSettings settings = (GraphLayoutSettings)GetInput();
             TSDGraph graph = settings.Graph();
             Iterator iterator;
             TSDNode node;
@@ -853,7 +853,7 @@ namespace com.soldetro.common
 
             groupIndex.SetPoints(centers);
             groupIndex.SetLengths(radii);
-            this.b((GraphObjectBase)groupIndex);
+            this.SetOutput((GraphObjectBase)groupIndex);
         }
 
         /// <summary>

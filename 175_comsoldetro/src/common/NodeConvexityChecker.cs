@@ -46,9 +46,9 @@ namespace com.soldetro.common
 			com.soldetro.common.ItemListHolder input = new com.soldetro.common.ItemListHolder();
 			input.SetItems(centers);
 			com.soldetro.common.ConvexHullAlgorithm hullAlgorithm = new com.soldetro.common.ConvexHullAlgorithm();
-			hullAlgorithm.a((com.soldetro.common.GraphObjectBase)input);
-			hullAlgorithm.c();
-			com.soldetro.common.HullResult result = (com.soldetro.common.HullResult)hullAlgorithm.d();
+			hullAlgorithm.Initialize((com.soldetro.common.GraphObjectBase)input);
+			hullAlgorithm.RunStep();
+			com.soldetro.common.HullResult result = (com.soldetro.common.HullResult)hullAlgorithm.GetOutput();
 			global::java.util.List hull = result.GetPoints();
 			com.soldetro.common.NodeList otherNodes = new com.soldetro.common.NodeList((global::java.util.Collection)graph.nodes());
 			((global::java.util.List)otherNodes).removeAll((global::java.util.Collection)new com.soldetro.common.NodeSet((global::java.util.Collection)tsnlc.getNodeList()));

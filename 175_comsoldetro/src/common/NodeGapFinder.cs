@@ -57,7 +57,7 @@ namespace com.soldetro.common {
 			double margin = 0.01;
 			java.util.List list = new NodeList();
 			LayoutContext3 context = (LayoutContext3)
-				e();
+				GetInput();
 			com.soldetro.drawing.TSDGraph tsdgraph = context.Graph();
 			useHorizontal = context.IsEnabled();
 			int nodeCount = tsdgraph.numberOfNodes();
@@ -119,7 +119,7 @@ namespace com.soldetro.common {
 			java.util.List pairs = this.BuildPairs();
 			ExtendedListHolder holder = new ExtendedListHolder();
 			holder.SetItems(pairs);
-			((AlgorithmBase)this).b(
+			((AlgorithmBase)this).SetOutput(
 				(GraphObjectBase)holder
 			);
 		}

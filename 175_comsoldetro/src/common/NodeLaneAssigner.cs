@@ -299,7 +299,7 @@ namespace com.soldetro.common
 
         private void ReadSettings()
         {
-            ListSettings settings = (ListSettings)this.e();
+            ListSettings settings = (ListSettings)this.GetInput();
             this.nodes = settings.GetItems();
             this.direction = settings.GetLimit();
             this.alignment = settings.GetOffset();
@@ -405,7 +405,7 @@ namespace com.soldetro.common
                 lanes = this.ComputeLanes();
             NodeIndexMap2 result = new NodeIndexMap2(lanes.size());
             result.SetMap(lanes);
-            this.b((GraphObjectBase)result);
+            this.SetOutput((GraphObjectBase)result);
         }
 
         public override void ApplyResult(GraphObjectBase result)

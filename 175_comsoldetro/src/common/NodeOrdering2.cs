@@ -112,9 +112,9 @@ namespace com.soldetro.common
 			group.SetItems(BuildOrder());
 			group.SetEnabled(pipeline.IsEnabled());
 			group.SetTarget(pipeline.GetTarget());
-			sweep.SetInput((GraphObjectBase)group);
+			sweep.Initialize((GraphObjectBase)group);
 			sweep.Run();
-			SetResult(sweep.GetResult());
+			SetOutput(sweep.GetOutput());
 		}
 	}
 }

@@ -37,9 +37,9 @@ namespace com.soldetro.common
                 pipeline.SetTarget(new ReversedKeySelector());
             }
             SortingTask task = new SortingTask();
-            task.a(pipeline);
-            task.c();
-            return ((GraphHolder)task.d()).GetGraph();
+            task.Initialize(pipeline);
+            task.RunStep();
+            return ((GraphHolder)task.GetOutput()).GetGraph();
         }
 
         /// <summary>

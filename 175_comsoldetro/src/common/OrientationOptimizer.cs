@@ -125,7 +125,7 @@ namespace com.soldetro.common
 
 		private void ReadOptions()
 		{
-			AdjustmentOptions options = (AdjustmentOptions)this.e();
+			AdjustmentOptions options = (AdjustmentOptions)this.GetInput();
 			this.tolerance = (double)options.GetTolerance();
 			this.nodes = options.GetTargetItems();
 			this.useCalipers = options.IsEnabled();
@@ -163,9 +163,9 @@ namespace com.soldetro.common
 			ItemListHolder holder = new ItemListHolder();
 			holder.SetItems(this.circlePoints);
 			ConvexHullAlgorithm hullAlgorithm = new ConvexHullAlgorithm();
-			hullAlgorithm.a((GraphObjectBase)holder);
-			hullAlgorithm.c();
-			HullResult hull = (HullResult)hullAlgorithm.d();
+			hullAlgorithm.Initialize((GraphObjectBase)holder);
+			hullAlgorithm.RunStep();
+			HullResult hull = (HullResult)hullAlgorithm.GetOutput();
 			// hullSize divides in ComputeCenter and is taken modulo in the caliper code. An empty
 			// node list would divide by zero there.
 			this.hullSize = hull.GetPoints().size();

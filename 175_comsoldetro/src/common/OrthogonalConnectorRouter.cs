@@ -533,7 +533,7 @@ namespace com.soldetro.common
 			}
 			((ConstraintSolver4)model).SetConverged(false);
 			model.SetStepSize(0.001);
-			solver.SetInput((GraphObjectBase)model);
+			solver.Initialize((GraphObjectBase)model);
 			solver.Execute();
 			EdgeValueLookup result = (EdgeValueLookup)solver.GetOutput();
 			Iterator nodeIterator = nodes.iterator();

@@ -179,9 +179,9 @@ namespace com.soldetro.common
             StronglyConnectedComponents components = new StronglyConnectedComponents();
             GraphHolder2 holder = new GraphHolder2();
             holder.SetGraph(prinoVan);
-            ((AlgorithmBase)components).a((GraphObjectBase)holder);
-            components.c();
-            GroupIndexMap groupIndexMap = (GroupIndexMap)components.d();
+            ((AlgorithmBase)components).Initialize((GraphObjectBase)holder);
+            components.RunStep();
+            GroupIndexMap groupIndexMap = (GroupIndexMap)components.GetOutput();
             List componentEdges = this.GroupEdgesByComponent(prinoVan, groupIndexMap);
             TSServiceInterruptHelper.isInterrupted();
             Iterator iterator2 = componentEdges.iterator();

@@ -97,7 +97,7 @@ namespace com.soldetro.common
 			GraphNodeMap nodeMap = new GraphNodeMap();
 			nodeMap.SetGraph(prinoVan);
 			nodeMap.SetNodeMap(tSHashMap2);
-			SetResult(nodeMap);
+			SetOutput(nodeMap);
 		}
 	}
 }

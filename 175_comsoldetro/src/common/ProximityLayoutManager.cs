@@ -83,9 +83,9 @@ namespace com.soldetro.common
 			options.SetClipped(groupByTree);
 			options.SetFixedNodes(this.excludedNodes);
 			ComponentGraphBuilder builder = CreateClusterBuilder();
-			builder.SetInput(options);
+			builder.Initialize(options);
 			builder.Run();
-			LayoutCollections collections = (LayoutCollections) builder.GetResult();
+			LayoutCollections collections = (LayoutCollections) builder.GetOutput();
 			clusters = collections.GetNodeList();
 			nodeMap = collections.GetNodeMap();
 			clusterNodes = collections.GetNodeSet();
@@ -140,13 +140,13 @@ namespace com.soldetro.common
 			options.SetRectangles(clusterBounds);
 			options.SetNodeList(clusters);
 			GridComponentLayout gridLayout = new GridComponentLayout();
-			gridLayout.SetInput(options);
+			gridLayout.Initialize(options);
 			gridLayout.Run();
 			AttributeMapHolder holder = new AttributeMapHolder();
 			holder.SetGraph(graph);
 			holder.SetAttributeMap(nodeMap);
 			LayoutRestorer restorer = new LayoutRestorer();
-			restorer.SetInput(holder);
+			restorer.Initialize(holder);
 			restorer.Run();
 		}
 		

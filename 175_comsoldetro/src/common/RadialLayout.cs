@@ -267,7 +267,7 @@ namespace com.soldetro.common
 					}
 				}
 
-				engine.c();
+				engine.RunStep();
 				iter = cluster.GetItems().iterator();
 				while (iter.hasNext())
 				{
@@ -353,7 +353,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private bool IsInGroupConstraint(com.soldetro.drawing.TSDNode node)
 		{
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			bool found = false;
 			if (parameters.ConstraintManager() != null)
 			{
@@ -418,7 +418,7 @@ namespace com.soldetro.common
 				rectangles.add(bounds);
 			}
 
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			ExtendedSpreadOptions options = new ExtendedSpreadOptions();
 			double gap = 1d;
 			if (this.padding > 0d)
@@ -442,7 +442,7 @@ namespace com.soldetro.common
 			options.SetRectangles(rectangles);
 			RectangleOverlapRemover remover = new RectangleOverlapRemover();
 			remover.Initialize(options);
-			remover.c();
+			remover.RunStep();
 			nodeIter = nodes.iterator();
 			while (nodeIter.hasNext())
 			{
@@ -920,7 +920,7 @@ namespace com.soldetro.common
 		private void LayoutClusters(bool incremental)
 		{
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = parameters.Graph();
 			com.soldetro.drawing.TSDGraphManager manager = new com.soldetro.drawing.TSDGraphManager();
 			((com.soldetro.util.events.TSBaseEventManager) manager.getEventManager()).setFireEvents(false);
@@ -1089,7 +1089,7 @@ namespace com.soldetro.common
 				}
 
 				layout.Initialize(settings);
-				layout.c();
+				layout.RunStep();
 			}
 			else if (!incremental || parameters.UseSeed())
 			{
@@ -1116,7 +1116,7 @@ namespace com.soldetro.common
 				nestedParameters.SetBalanceScale(parameters.GetBalanceScale());
 				nestedParameters.SetIgnoringSizes(true);
 				layout.Initialize(nestedParameters);
-				layout.c();
+				layout.RunStep();
 			}
 
 			// Runs after every branch, so clusters never overlap whichever layout placed them.
@@ -1367,7 +1367,7 @@ namespace com.soldetro.common
 		private void LayoutWithCircleConstraints(bool incremental)
 		{
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = parameters.Graph();
 			com.soldetro.service.layout.SynoFenConstraintManager constraintManager = new com.soldetro.service.layout.SynoFenConstraintManager();
 			java.util.Iterator clusterIter = this.clusters.iterator();
@@ -1451,7 +1451,7 @@ namespace com.soldetro.common
 				}
 			}
 
-			engine.c();
+			engine.RunStep();
 		}
 
 		private void RemoveClusterOverlaps(com.soldetro.drawing.TSDGraph graph)
@@ -1473,7 +1473,7 @@ namespace com.soldetro.common
 
 			source.SetEntries(circles);
 			algorithm.Initialize(source);
-			algorithm.c();
+			algorithm.RunStep();
 			java.util.Iterator circleIter = circles.iterator();
 			nodeIter = graph.nodes().iterator();
 			while (nodeIter.hasNext())
@@ -1903,7 +1903,7 @@ namespace com.soldetro.common
 
 		protected internal virtual bool TryLayoutNestedGraph()
 		{
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			if (parameters.AllowsRotation() && parameters.Options() != null)
 			{
 				LabelCollector collector = new LabelCollector();
@@ -1911,7 +1911,7 @@ namespace com.soldetro.common
 				com.soldetro.drawing.TSDGraph previousGraph = options.Graph();
 				options.SetGraph(this.GetGraph());
 				collector.Initialize(options);
-				collector.c();
+				collector.RunStep();
 				options.SetGraph(previousGraph);
 				return true;
 			}
@@ -1921,7 +1921,7 @@ namespace com.soldetro.common
 
 		protected internal virtual void CollectNodes()
 		{
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			int count = parameters.NodeGroupA().size() + parameters.NodeGroupB().size() + parameters.NodeGroupD().size() + parameters.NodeGroupC().size();
 			this.contactNodes = new com.soldetro.util.TSArrayList(count);
 			if (count > 0)
@@ -2029,7 +2029,7 @@ namespace com.soldetro.common
 				options.SetTargetItems(offsets);
 				options.SetEnabled(false);
 				optimizer.Initialize(options);
-				optimizer.c();
+				optimizer.RunStep();
 				java.util.Iterator offsetIter = offsets.iterator();
 				while (offsetIter.hasNext())
 				{
@@ -2043,7 +2043,7 @@ namespace com.soldetro.common
 
 		private java.util.List BuildClusters()
 		{
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = parameters.Graph();
 			ClusterBuilder builder = new ClusterBuilder();
 			ClusterOptions options = new ClusterOptions(graph);
@@ -2147,7 +2147,7 @@ namespace com.soldetro.common
 
 		private java.util.List BuildGroupClusters()
 		{
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			com.soldetro.drawing.TSDGraph graph = parameters.Graph();
 			NodeClusterLayout layout = new NodeClusterLayout();
 			GraphLayoutSettings settings = new GraphLayoutSettings(graph);
@@ -2161,8 +2161,8 @@ namespace com.soldetro.common
 			}
 
 			layout.Initialize(settings);
-			layout.c();
-			this.groupIndex = (NodeGroupIndex) layout.d();
+			layout.RunStep();
+			this.groupIndex = (NodeGroupIndex) layout.GetOutput();
 			return this.groupIndex.GetEdgeLists();
 		}
 
@@ -2183,7 +2183,7 @@ namespace com.soldetro.common
 				settings.SetNodes(innerNodes);
 				NodeBoundsUpdater updater = new NodeBoundsUpdater();
 				updater.Initialize(settings);
-				updater.c();
+				updater.RunStep();
 			}
 		}
 
@@ -2323,7 +2323,7 @@ namespace com.soldetro.common
 		protected internal override void Execute()
 		{
 			com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
-			LayoutParameters parameters = (LayoutParameters) this.e();
+			LayoutParameters parameters = (LayoutParameters) this.GetInput();
 			// Margins are half of the spacings, because two neighboring nodes or clusters each add
 			// their own margin.
 			this.nodeMargin = parameters.GetNodeSpacing() / 2d;
@@ -2369,7 +2369,7 @@ namespace com.soldetro.common
 
 					LayoutConstraintSettings contactSettings = new LayoutConstraintSettings(graph, constraintManager);
 					contactLayout.Initialize(contactSettings);
-					contactLayout.c();
+					contactLayout.RunStep();
 					nodeIter = graph.nodes().iterator();
 					while (nodeIter.hasNext())
 					{
@@ -2422,7 +2422,7 @@ namespace com.soldetro.common
 			}
 
 			NodeValueTable clusterIndexTable = new NodeValueTable(graph.numberOfNodes());
-			this.b(clusterIndexTable);
+			this.SetOutput(clusterIndexTable);
 			this.clusters = new com.soldetro.util.TSArrayList(groups.size());
 			// Cluster indices start at 1. groupIndex is read with the same 1-based index.
 			int clusterIndex = 1;
@@ -2529,7 +2529,7 @@ namespace com.soldetro.common
 			constraintOptions.SetSecondaryLayout(anchorLayout);
 			constraintOptions.Rotated(true);
 			constraintLayout.Initialize(constraintOptions);
-			constraintLayout.c();
+			constraintLayout.RunStep();
 			// Members return to the graph at their packed offsets plus the placeholder's final
 			// center, and the placeholder is removed.
 			java.util.Iterator placeholderIter = placeholders.iterator();

@@ -16,7 +16,7 @@ namespace com.soldetro.common
             this.verticalScale = 1f;
             this.horizontalScale = 1f;
             com.soldetro.common.SpreadOptions options;
-            options = ((com.soldetro.common.SpreadOptions)this.e());
+            options = ((com.soldetro.common.SpreadOptions)this.GetInput());
             this.spacing = ((double)options.GetScale());
             this.rectangles = options.GetRectangles();
             this.rectangleCount = rectangles.size();

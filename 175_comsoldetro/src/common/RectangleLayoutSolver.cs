@@ -63,9 +63,9 @@ namespace com.soldetro.common
 			l.SetComparator((global::java.util.Comparator)new global::com.soldetro.common.CenterXComparer2(this));
 			l.SetTarget((global::com.soldetro.common.IWeightProvider)new global::com.soldetro.common.VerticalExtentFunction(this));
 			global::com.soldetro.common.SortingTask m = new global::com.soldetro.common.SortingTask();
-			m.a(l);
-			m.c();
-			global::com.soldetro.common.GraphHolder o = (global::com.soldetro.common.GraphHolder)m.d();
+			m.Initialize(l);
+			m.RunStep();
+			global::com.soldetro.common.GraphHolder o = (global::com.soldetro.common.GraphHolder)m.GetOutput();
 			global::com.soldetro.common.CollectionGraph z = o.GetGraph();
 			global::com.soldetro.common.ConstraintSolver4 aa = this.CreateHorizontalSolver();
 			global::java.util.Iterator ab = z.edges().iterator();
@@ -85,9 +85,9 @@ namespace com.soldetro.common
 				aa.AddSeparation(ae, ak, al);
 			}
 			global::com.soldetro.common.DifferenceConstraintSolver am = new global::com.soldetro.common.DifferenceConstraintSolver();
-			am.a(aa);
-			am.c();
-			global::com.soldetro.common.EdgeValueLookup ao = (global::com.soldetro.common.EdgeValueLookup)am.d();
+			am.Initialize(aa);
+			am.RunStep();
+			global::com.soldetro.common.EdgeValueLookup ao = (global::com.soldetro.common.EdgeValueLookup)am.GetOutput();
 			global::java.util.Iterator ar = this.rectangles.iterator();
 			while (true)
 			{
@@ -110,9 +110,9 @@ namespace com.soldetro.common
 			l.SetComparator((global::java.util.Comparator)new global::com.soldetro.common.CenterYComparer(this));
 			l.SetTarget((global::com.soldetro.common.IWeightProvider)new global::com.soldetro.common.HorizontalExtentFunction(this));
 			global::com.soldetro.common.SortingTask m = new global::com.soldetro.common.SortingTask();
-			m.a(l);
-			m.c();
-			global::com.soldetro.common.GraphHolder o = (global::com.soldetro.common.GraphHolder)m.d();
+			m.Initialize(l);
+			m.RunStep();
+			global::com.soldetro.common.GraphHolder o = (global::com.soldetro.common.GraphHolder)m.GetOutput();
 			global::com.soldetro.common.CollectionGraph z = o.GetGraph();
 			global::com.soldetro.common.ConstraintSolver4 aa = this.CreateVerticalSolver();
 			global::java.util.Iterator ab = z.edges().iterator();
@@ -129,9 +129,9 @@ namespace com.soldetro.common
 				aa.AddSeparation(ae, ak, al);
 			}
 			global::com.soldetro.common.DifferenceConstraintSolver am = new global::com.soldetro.common.DifferenceConstraintSolver();
-			am.a(aa);
-			am.c();
-			global::com.soldetro.common.EdgeValueLookup ao = (global::com.soldetro.common.EdgeValueLookup)am.d();
+			am.Initialize(aa);
+			am.RunStep();
+			global::com.soldetro.common.EdgeValueLookup ao = (global::com.soldetro.common.EdgeValueLookup)am.GetOutput();
 			global::java.util.Iterator ar = this.rectangles.iterator();
 			while (true)
 			{
@@ -154,7 +154,7 @@ namespace com.soldetro.common
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void LayoutRectangles()
 		{
-			global::com.soldetro.common.SpreadOptions l = (global::com.soldetro.common.SpreadOptions)this.e();
+			global::com.soldetro.common.SpreadOptions l = (global::com.soldetro.common.SpreadOptions)this.GetInput();
 			spacing = (double)l.GetScale();
 			rectangles = l.GetRectangles();
 			rectangleCount = rectangles.size();

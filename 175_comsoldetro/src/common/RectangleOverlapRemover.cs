@@ -140,7 +140,7 @@ namespace com.soldetro.common
 			tsOverlapRemovingLayout.SetRectangles(irl);
 
 			RectPackingLayout packingLayout = new RectPackingLayout();
-			packingLayout.SetInput(tsOverlapRemovingLayout);
+			packingLayout.Initialize(tsOverlapRemovingLayout);
 
 			// perform the layout
 			packingLayout.Run();

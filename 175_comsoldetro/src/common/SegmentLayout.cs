@@ -339,7 +339,7 @@ namespace com.soldetro.common
 		{
 			// Input must be ConstraintData. Ordering has to be prepared before positions are
 			// computed.
-			ConstraintData constraints = (ConstraintData)this.e();
+			ConstraintData constraints = (ConstraintData)this.GetInput();
 			MapLayoutResult result = new MapLayoutResult();
 			this.horizontalConstraints = constraints.HorizontalConstraints();
 			this.verticalConstraints = constraints.VerticalConstraints();
@@ -347,7 +347,7 @@ namespace com.soldetro.common
 			this.verticalSpacing = (double)constraints.VerticalSpacing();
 			this.PrepareOrdering();
 			result.SetResultMap(this.ComputePositions());
-			this.b(result);
+			this.SetOutput(result);
 		}
 	}
 }

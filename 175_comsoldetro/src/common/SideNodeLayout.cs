@@ -421,9 +421,9 @@ namespace com.soldetro.common
 			}
 			model.SetConverged(true);
 			model.SetStepSize(0.01);
-			solver.a(model);
-			solver.c();
-			EdgeValueLookup values = (EdgeValueLookup) solver.d();
+			solver.Initialize(model);
+			solver.RunStep();
+			EdgeValueLookup values = (EdgeValueLookup) solver.GetOutput();
 			java.util.Iterator resultIterator = nodes.iterator();
 			while (true)
 			{
@@ -601,7 +601,7 @@ namespace com.soldetro.common
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void ApplyLayout()
 		{
-			this.spacing = (LayoutSpacing) this.e();
+			this.spacing = (LayoutSpacing) this.GetInput();
 			// Both spacings are doubled from the settings values.
 			this.horizontalSpacing = (double) (this.spacing.GetSpacing() * 2);
 			this.verticalSpacing = (double) (this.spacing.GetMargin() * 2);

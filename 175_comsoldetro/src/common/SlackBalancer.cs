@@ -460,9 +460,9 @@ namespace com.soldetro.common
             StronglyConnectedComponents scc = new StronglyConnectedComponents();
             GraphHolder2 holder = new GraphHolder2();
             holder.SetGraph(GetGraph());
-            scc.a(holder);
-            scc.c();
-            components = (GroupIndexMap)scc.d();
+            scc.Initialize(holder);
+            scc.RunStep();
+            components = (GroupIndexMap)scc.GetOutput();
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace com.soldetro.common
         protected internal override void Execute()
         {
             TSServiceInterruptHelper.isInterrupted();
-            sweepValues = (SweepValueStore)e();
+            sweepValues = (SweepValueStore)GetInput();
             widths = new EdgeNodeValues(GetGraph().numberOfNodes(), GetGraph().numberOfEdges());
             initializeValues();
             // Order matters: groups come from the full graph, balancing runs without edges between
@@ -557,7 +557,7 @@ namespace com.soldetro.common
             balanceEdges();
             restoreInterGroupEdges();
             shiftGroups();
-            b(widths);
+            SetOutput(widths);
         }
 
         #region PrivateFields

@@ -187,7 +187,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void ComputeSmallestCircle()
 		{
-			PathHolder input = (PathHolder) this.e();
+			PathHolder input = (PathHolder) this.GetInput();
 			java.util.List pointList = input.GetPath();
 			TSConstPoint[] points = new TSConstPoint[pointList.size()];
 			pointList.toArray((System.Object[]) points);
@@ -197,7 +197,7 @@ namespace com.soldetro.common
 			CircleResult result = new CircleResult();
 			// The result is published before the early returns, so empty input still yields an
 			// object.
-			b(result);
+			SetOutput(result);
 			if (count == 0)
 			{
 				return ;

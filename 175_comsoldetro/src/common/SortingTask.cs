@@ -14,7 +14,7 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override void Run()
         {
-            SortedPipeline pipeline = (SortedPipeline)this.e();
+            SortedPipeline pipeline = (SortedPipeline)this.GetInput();
             NodeList list = new NodeList(pipeline.GetItems());
 
             com.soldetro.util.TSSort.sort((java.util.List)list, pipeline.GetComparator());
@@ -26,9 +26,9 @@ namespace com.soldetro.common
             group.SetTarget(pipeline.GetTarget());
             // The sweep gets the sorted list with the same enabled flag and target, and its result
             // becomes this task's result.
-            sweep.a((GraphObjectBase)group);
-            sweep.c();
-            this.b(sweep.d());
+            sweep.Initialize((GraphObjectBase)group);
+            sweep.RunStep();
+            this.SetOutput(sweep.GetOutput());
         }
     }
 }

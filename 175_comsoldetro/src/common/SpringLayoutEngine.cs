@@ -196,7 +196,7 @@ namespace com.soldetro.common
 			// The scatter width grows with the estimated diameter, so larger graphs start more
 			// spread out.
 			double scatter = this.diameter * this.edgeLength * 30.0D;
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			if (settings.IsCenterNodes())
 			{
 				// A negative previous temperature tells ComputeForces to adopt the current
@@ -237,7 +237,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CreateConnectorAnchors()
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			java.util.Iterator nodeIterator = settings.Graph().nodes().iterator();
 			NodeList seeds = new NodeList();
 			while (nodeIterator.hasNext())
@@ -396,7 +396,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CreateSolver()
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			LayoutSolver layoutSolver = new LayoutSolver();
 			if (settings.PassCount() == 2)
 			{
@@ -435,7 +435,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  UpdateGroupBounds()
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			if (settings.ConstraintManager() != null && settings.ConstraintManager().numberOfConstraints() != 0)
 			{
 				java.util.Iterator constraints = settings.ConstraintManager().getConstraints().iterator();
@@ -572,7 +572,7 @@ namespace com.soldetro.common
 		{
             com.soldetro.util.TSServiceInterruptHelper.isInterrupted();
 			int iterationsPerLevel = 10;
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			if (settings.PassCount() == 0)
 			{
 				iterationsPerLevel = 7;
@@ -953,7 +953,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  BuildLayoutGraph(com.soldetro.drawing.TSDGraph tsdgraph)
 		{
-            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
 			nodeMap = new com.soldetro.util.TSHashMap(tsdgraph.numberOfNodes() * 2);
 			layoutGraph = new DefaultGraph();
             java.util.Iterator enumeration = tsdgraph.nodes().iterator();
@@ -1145,8 +1145,8 @@ namespace com.soldetro.common
 				options.SetTolerance(this.overlapTolerance);
 				options.SetTargetItems(offsetNodes);
 				options.SetEnabled(expand);
-				optimizer.a(options);
-				optimizer.c();
+				optimizer.Initialize(options);
+				optimizer.RunStep();
 				java.util.Iterator iterator = offsetNodes.iterator();
 				while (iterator.hasNext())
 				{
@@ -1165,7 +1165,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  StrengthenConstrainedNodes(double meanWeight)
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			if (settings.ConstraintManager() != null && settings.ConstraintManager().numberOfConstraints() != 0)
 			{
 				NodeList constrainedNodes = new NodeList();
@@ -1208,7 +1208,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  ApplyPositions(com.soldetro.drawing.TSDGraph tsdgraph)
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			int fixedFound = 0;
 			double maxX = - 1.0E+10;
 			double minX = 1.0E+10;
@@ -1243,8 +1243,8 @@ namespace com.soldetro.common
 					LayoutSettings5 boundsSettings = new LayoutSettings5();
 					boundsSettings.SetSpacing(this.nodeSpacing);
 					boundsSettings.SetGraph(tsdgraph);
-					boundsUpdater.a(boundsSettings);
-					boundsUpdater.c();
+					boundsUpdater.Initialize(boundsSettings);
+					boundsUpdater.RunStep();
 				}
 				else
 				{
@@ -1285,7 +1285,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  UpdateNestedGraphs()
 		{
-			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 			if (settings.FixedNodeList != null && settings.FixedNodeList.size() != 0)
 			{
 				NodeSet nestedGraphs = new NodeSet(settings.FixedNodeList);
@@ -1322,8 +1322,8 @@ namespace com.soldetro.common
 					LayoutSettings5 boundsSettings = new LayoutSettings5();
 					boundsSettings.SetGraph(boundsGraph);
 					boundsSettings.SetSpacing(12.0D);
-					boundsUpdater.a(boundsSettings);
-					boundsUpdater.c();
+					boundsUpdater.Initialize(boundsSettings);
+					boundsUpdater.RunStep();
 				}
 				graphIterator = settings.FixedNodeList.listIterator(settings.FixedNodeList.size());
 				while (graphIterator.hasPrevious())
@@ -1349,7 +1349,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  CheckCircleConstraints()
 		{
-            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
                 java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
@@ -1392,7 +1392,7 @@ namespace com.soldetro.common
 		private void  CheckGroupConstraints()
 		{
 			this.UpdateGroupBounds();
-            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            LayoutConstraintSettings tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
                 java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
@@ -1452,7 +1452,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  EnforceCircleConstraints()
 		{
-            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             if (tsDGraphLayoutInfo.ConstraintManager() != null && tsDGraphLayoutInfo.ConstraintManager().numberOfConstraints() != 0)
 			{
                 java.util.Iterator enumeration = tsDGraphLayoutInfo.ConstraintManager().getConstraints().iterator();
@@ -1533,7 +1533,7 @@ namespace com.soldetro.common
 		private void  SolveConstraintsIteratively()
 		{
 			double spacingMargin = 0.01;
-            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             com.soldetro.drawing.TSDGraph tsdgraph = this.GetGraph();
 			LayoutConstraintHelper.ApplyLayoutPass(this.xConstraints, tsdgraph.nodes(), this.nodeSpacing + spacingMargin, 0.0D);
 			this.CreateXConstraintSolver();
@@ -1591,7 +1591,7 @@ namespace com.soldetro.common
 		{
 			if (this.hasOrderConstraints)
 			{
-				LayoutConstraintSettings settings = (LayoutConstraintSettings) this.e();
+				LayoutConstraintSettings settings = (LayoutConstraintSettings) this.GetInput();
 				TSArrayList hubs = new TSArrayList();
 				TSArrayList hubEdges = new TSArrayList();
 				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
@@ -1686,7 +1686,7 @@ namespace com.soldetro.common
 					this.xConstraints.GetOrCreateVariable(variableIterator.next());
 				}
 				this.CreateXConstraintSolver();
-				ConstraintSolver4 xProblem = (ConstraintSolver4) this.xSolver.e();
+				ConstraintSolver4 xProblem = (ConstraintSolver4) this.xSolver.GetInput();
 				xProblem.ResetWeights();
                 xProblem.SetStepSize(0.005);
 				java.util.Iterator fitIterator = graph.nodes().iterator();
@@ -1697,8 +1697,8 @@ namespace com.soldetro.common
 					DetailedNode fitLayoutNode = (DetailedNode) this.nodeMap.get(fitNode);
 					xProblem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Score, 1.0);
 				}
-				this.xSolver.c();
-				EdgeValueLookup xValues = (EdgeValueLookup) this.xSolver.d();
+				this.xSolver.RunStep();
+				EdgeValueLookup xValues = (EdgeValueLookup) this.xSolver.GetOutput();
 				// Values are read relative to the source variable, so only differences are
 				// meaningful.
 				double origin = xValues.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
@@ -1730,8 +1730,8 @@ namespace com.soldetro.common
 					ValueWrapper pullVariable = this.xConstraints.GetVariable(pullNode);
 					xProblem.AddSquaredTerm(pullVariable.GetWrapped(), 0.0, 1.0);
 				}
-				this.xSolver.c();
-				xValues = (EdgeValueLookup) this.xSolver.d();
+				this.xSolver.RunStep();
+				xValues = (EdgeValueLookup) this.xSolver.GetOutput();
 				origin = xValues.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
 				iterator = graph.nodes().iterator();
 				while (iterator.hasNext())
@@ -1757,7 +1757,7 @@ namespace com.soldetro.common
 				LayoutConstraintHelper.ApplyLayoutPass(this.yConstraints, graph.nodes(), this.nodeSpacing, this.nodeSpacing);
 				transposer.TransposeAll();
 				this.CreateYConstraintSolver();
-				ConstraintSolver4 yProblem = (ConstraintSolver4) this.ySolver.e();
+				ConstraintSolver4 yProblem = (ConstraintSolver4) this.ySolver.GetInput();
 				yProblem.ResetWeights();
                 yProblem.SetStepSize(0.005);
 				iterator = graph.nodes().iterator();
@@ -1768,9 +1768,9 @@ namespace com.soldetro.common
 					DetailedNode yFitLayoutNode = (DetailedNode) this.nodeMap.get(yFitNode);
 					yProblem.AddSquaredTerm(yFitVariable.GetWrapped(), yFitLayoutNode.Threshold, 1.0);
 				}
-				this.ySolver.c();
-				yProblem = (ConstraintSolver4) this.ySolver.e();
-				EdgeValueLookup yValues = (EdgeValueLookup) this.ySolver.d();
+				this.ySolver.RunStep();
+				yProblem = (ConstraintSolver4) this.ySolver.GetInput();
+				EdgeValueLookup yValues = (EdgeValueLookup) this.ySolver.GetOutput();
 				origin = yValues.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
 				java.util.Iterator yIterator = this.components.iterator();
 				while (yIterator.hasNext())
@@ -1800,8 +1800,8 @@ namespace com.soldetro.common
 					ValueWrapper yPullVariable = this.yConstraints.GetVariable(yPullNode);
 					yProblem.AddSquaredTerm(yPullVariable.GetWrapped(), 0.0, 1.0);
 				}
-				this.ySolver.c();
-				yValues = (EdgeValueLookup) this.ySolver.d();
+				this.ySolver.RunStep();
+				yValues = (EdgeValueLookup) this.ySolver.GetOutput();
 				origin = yValues.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
 				yIterator = graph.nodes().iterator();
 				while (yIterator.hasNext())
@@ -1899,7 +1899,7 @@ namespace com.soldetro.common
 			constraints.SetConverged(true);
 			constraints.SetStepSize(0.01);
             constraints.SetEnabled(false);
-			this.xSolver.a(constraints);
+			this.xSolver.Initialize(constraints);
 			iterator = this.xConstraints.GetGraph().nodes().iterator();
 			while (iterator.hasNext())
 			{
@@ -1922,7 +1922,7 @@ namespace com.soldetro.common
 			constraints.SetConverged(true);
 			constraints.SetStepSize(0.01);
             constraints.SetEnabled(false);
-			this.ySolver.a(constraints);
+			this.ySolver.Initialize(constraints);
 			iterator = this.yConstraints.GetGraph().nodes().iterator();
 			while (iterator.hasNext())
 			{
@@ -1937,7 +1937,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void  InitializeConstraints()
 		{
-            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             this.hasOrderConstraints = false;
 			this.groupBounds = new com.soldetro.util.TSHashMap();
 			this.nodeGroups = new com.soldetro.util.TSHashMap();
@@ -2003,7 +2003,7 @@ namespace com.soldetro.common
 			if (this.hasOrderConstraints)
 			{
 				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
-				ConstraintSolver4 problem = (ConstraintSolver4) this.xSolver.e();
+				ConstraintSolver4 problem = (ConstraintSolver4) this.xSolver.GetInput();
 				problem.ResetWeights();
 				double violation = problem.GetMaxViolation(true);
 				if (violation >= problem.GetStepSize())
@@ -2026,8 +2026,8 @@ namespace com.soldetro.common
 						problem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Score, 1.0);
 					}
 				}
-				this.xSolver.c();
-				EdgeValueLookup values = (EdgeValueLookup) this.xSolver.d();
+				this.xSolver.RunStep();
+				EdgeValueLookup values = (EdgeValueLookup) this.xSolver.GetOutput();
 				double origin = values.GetValue(this.xConstraints.GetGraph().GetOrCreateSource());
 				java.util.Iterator readIterator = graph.nodes().iterator();
 				while (readIterator.hasNext())
@@ -2062,7 +2062,7 @@ namespace com.soldetro.common
 			if (this.hasOrderConstraints)
 			{
 				com.soldetro.drawing.TSDGraph graph = this.GetGraph();
-				ConstraintSolver4 problem = (ConstraintSolver4) this.ySolver.e();
+				ConstraintSolver4 problem = (ConstraintSolver4) this.ySolver.GetInput();
 				problem.ResetWeights();
 				double violation = problem.GetMaxViolation(true);
 				if (violation >= problem.GetStepSize())
@@ -2085,8 +2085,8 @@ namespace com.soldetro.common
 						problem.AddSquaredTerm(fitVariable.GetWrapped(), fitLayoutNode.Threshold, 1.0);
 					}
 				}
-				this.ySolver.c();
-				EdgeValueLookup values = (EdgeValueLookup) this.ySolver.d();
+				this.ySolver.RunStep();
+				EdgeValueLookup values = (EdgeValueLookup) this.ySolver.GetOutput();
 				double origin = values.GetValue(this.yConstraints.GetGraph().GetOrCreateSource());
 				java.util.Iterator readIterator = graph.nodes().iterator();
 				while (readIterator.hasNext())
@@ -2121,7 +2121,7 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override void  Execute()
 		{
-            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.e();
+            var tsDGraphLayoutInfo = (LayoutConstraintSettings)this.GetInput();
             this.incremental = tsDGraphLayoutInfo.UseSeed();
             this.nodeSpacing = tsDGraphLayoutInfo.GetNodeSpacing();
 			this.randomSource = new RandomCoordinates(tsDGraphLayoutInfo.GetEdgeStyle());

@@ -100,7 +100,7 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override void Execute()
 		{
-			LayoutContext context = (LayoutContext)e();
+			LayoutContext context = (LayoutContext)GetInput();
 			// The mapper must be set on the context before this step runs; MapNodes uses it for
 			// every node.
 			nodeMapper = context.GetNodeMapper();
@@ -121,7 +121,7 @@ namespace com.soldetro.common
 			MappedState state = new MappedState();
 			state.SetItems(list);
 			state.SetMap((Map)tSHashMap);
-			b((GraphObjectBase)state);
+			SetOutput((GraphObjectBase)state);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace com.soldetro.common
 		protected internal override void ApplyLayout()
 		{
 			// Center nodes is set on the shared settings and left set after the step.
-			LayoutConstraintSettings settings = (LayoutConstraintSettings)e();
+			LayoutConstraintSettings settings = (LayoutConstraintSettings)GetInput();
 			settings.SetCenterNodes(true);
 			SpringLayoutEngine engine = new SpringLayoutEngine();
 			// The seed flag is saved first because a converged layout forces it on for this run
@@ -32,8 +32,8 @@ namespace com.soldetro.common
 				settings.UseSeed(true);
 			}
 
-			engine.a(settings);
-			engine.c();
+			engine.Initialize(settings);
+			engine.RunStep();
 			settings.UseSeed(useSeed != 0);
 			com.soldetro.service.layout.TSCommonGraphLayoutHelper.discardEdgeConnectors(GetGraph(), GetObstacles());
 			// Connectors are discarded before the edges are straightened.
@@ -47,8 +47,8 @@ namespace com.soldetro.common
 				// The label options point at this graph only while labels are collected; the
 				// previous graph is put back afterwards.
 				options.SetGraph(GetGraph());
-				collector.a(options);
-				collector.c();
+				collector.Initialize(options);
+				collector.RunStep();
 				options.SetGraph(previousGraph);
 			}
 

@@ -122,7 +122,7 @@ namespace com.soldetro.common
             CollectComponents();
             GroupIndexMap result = new GroupIndexMap();
             result.SetGroups(components);
-            ((AlgorithmBase)this).b(result);
+            ((AlgorithmBase)this).SetOutput(result);
         }
     }
 }

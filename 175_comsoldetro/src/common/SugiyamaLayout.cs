@@ -759,9 +759,9 @@ namespace com.soldetro.common
 			}
 			problem.SetStepSize(0.01);
 			DifferenceConstraintSolver differenceSolver = new DifferenceConstraintSolver();
-			((AlgorithmBase) differenceSolver).a((GraphObjectBase) problem);
-			differenceSolver.c();
-			EdgeValueLookup result = (EdgeValueLookup) differenceSolver.d();
+			((AlgorithmBase) differenceSolver).Initialize((GraphObjectBase) problem);
+			differenceSolver.RunStep();
+			EdgeValueLookup result = (EdgeValueLookup) differenceSolver.GetOutput();
 			iterator = layeredGraph.nodes().iterator();
 			while (iterator.hasNext())
 			{
@@ -1435,8 +1435,8 @@ namespace com.soldetro.common
 				((LayoutSettings2) centererOptions).Graph(componentGraph);
 				centererOptions.SetLayoutRoot(layeredGraph);
 				centererOptions.SetNodeList(constraints);
-				((AlgorithmBase) centerer).a((GraphObjectBase) centererOptions);
-				centerer.c();
+				((AlgorithmBase) centerer).Initialize((GraphObjectBase) centererOptions);
+				centerer.RunStep();
 				iterator = componentNodes.iterator();
 				while (iterator.hasNext())
 				{
@@ -1523,9 +1523,9 @@ namespace com.soldetro.common
 			((LayoutSettings2) componentOptions).Graph(summaryGraph);
 			((LayoutSpecification) componentOptions).SetNodeList(new NodeList());
 			((LayoutSpecification) componentOptions).SetSpacing(((LayoutSpecification) options).GetSpacing());
-			((AlgorithmBase) componentLayout).a((GraphObjectBase) componentOptions);
-			componentLayout.c();
-			layoutResult = (NodeIndexMap2) componentLayout.d();
+			((AlgorithmBase) componentLayout).Initialize((GraphObjectBase) componentOptions);
+			componentLayout.RunStep();
+			layoutResult = (NodeIndexMap2) componentLayout.GetOutput();
 			com.soldetro.util.TSSort.sort((object[]) summaryNodes, componentComparator);
 			double offset = 0;
 			for (int k = 0; k < summaryGraph.numberOfNodes(); k++)
@@ -2358,9 +2358,9 @@ namespace com.soldetro.common
 			}
 			problem.SetStepSize(0.01);
 			DifferenceConstraintSolver differenceSolver = new DifferenceConstraintSolver();
-			((AlgorithmBase) differenceSolver).a((GraphObjectBase) problem);
-			differenceSolver.c();
-			EdgeValueLookup result = (EdgeValueLookup) differenceSolver.d();
+			((AlgorithmBase) differenceSolver).Initialize((GraphObjectBase) problem);
+			differenceSolver.RunStep();
+			EdgeValueLookup result = (EdgeValueLookup) differenceSolver.GetOutput();
 			java.util.Iterator layerIterator = constrainedLayerIndices.iterator();
 			while (layerIterator.hasNext())
 			{
@@ -2812,7 +2812,7 @@ namespace com.soldetro.common
 		/// </summary>
 		private void ReadOptions()
 		{
-			options = (LayoutOptions4) e();
+			options = (LayoutOptions4) GetInput();
 			strategy = options.GetIterations();
 			levelDirection = options.GetLevelDirection();
 			constraints = new NodeList();

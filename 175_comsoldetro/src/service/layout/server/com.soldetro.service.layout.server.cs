@@ -833,9 +833,9 @@ public class SynoFenService : java.lang.Object, TSService
                 AddSymmetricFixedNodeConstraints(tSDGraphManager, inputDataCopy);
                 LayoutServiceBridge bridge = new LayoutServiceBridge(inputDataCopy);
                 NestedGraphLayout3 layout = new NestedGraphLayout3();
-                ((AlgorithmBase)layout).SetLayoutInput(bridge);
+                ((AlgorithmBase)layout).Initialize(bridge);
                 layout.RunLayout();
-                layoutOutput = (NodeValueCache)layout.GetLayoutResult();
+                layoutOutput = (NodeValueCache)layout.GetOutput();
                 storeOutputData(graphManager);
                 graphManagerCopy = null;
                 layoutOutput = null;
