@@ -187,9 +187,9 @@ namespace com
 						NodeOffsetMap offsets = new NodeOffsetMap(this.graph.numberOfNodes(), this.graph.numberOfEdges());
 						visitor.a(true);
 						visitor.a(pathNodes);
-						runner.a(visitor);
-						runner.b(offsets);
-						runner.C();
+						runner.SetSource(visitor);
+						runner.SetSink(offsets);
+						runner.Run();
 
 						java.util.Iterator placeIterator = this.graph.nodes().iterator();
 

@@ -110,10 +110,10 @@ namespace com.soldetro.common
             LayoutPipeline2 pipeline = new LayoutPipeline2();
             GraphNodeSource source = new GraphNodeSource((PrinoVan)graph);
             NodeOrdering ordering = new NodeOrdering(graph.numberOfNodes());
-            ((LayoutPipeline)pipeline).a((IStepInput)source);
-            ((LayoutPipeline)pipeline).b((IStepInput)ordering);
-            ((LayoutPipeline)pipeline).C();
-            ordering = (NodeOrdering)((LayoutPipeline)pipeline).E();
+            ((LayoutPipeline)pipeline).SetSource((IStepInput)source);
+            ((LayoutPipeline)pipeline).SetSink((IStepInput)ordering);
+            ((LayoutPipeline)pipeline).Run();
+            ordering = (NodeOrdering)((LayoutPipeline)pipeline).GetParentOwner();
             AxisGroup group = this;
             group.order = new TSArrayList((Collection)ordering.d());
         }

@@ -9,12 +9,8 @@ namespace com.soldetro.common
 	/// </summary>
 	internal class ClusterBuilder : ComponentPacker, LayoutPipeline, ClusterPipeline
 	{
-		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
-		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
-		public int C() { return this.Run(); }
-		public AlgorithmData E() { return this.GetParentOwner(); }
-		public void SetSource(IStepInput input) { this.a(input); }
-		public void SetSink(IStepInput output) { this.b(output); }
+		public void SetSource(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void SetSink(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
 	}
 
 	/// <summary>The node and edge weights and the clustering mode of a ClusterOptions.</summary>

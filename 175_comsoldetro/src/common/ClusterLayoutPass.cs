@@ -6,14 +6,8 @@ namespace com.soldetro.common
 	/// </summary>
 	public class ClusterLayoutPass : ComponentFinder, LayoutPipeline
 	{
-		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
-		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
-		public int C() { return this.Run(); }
-		public AlgorithmData E() { return this.GetParentOwner(); }
-		public void SetSource(IStepInput input) { this.a(input); }
-		public void SetSink(IStepInput output) { this.b(output); }
-		public void SetTarget(IStepInput output) { this.b(output); }
-		public int Execute() { return this.Run(); }
+		public void SetSource(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void SetSink(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
 	}
 
 	/// <summary>The graph whose components a ClusterLayoutPass finds.</summary>

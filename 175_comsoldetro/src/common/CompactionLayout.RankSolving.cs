@@ -254,9 +254,9 @@ namespace com.soldetro.common
 			LayoutPipeline2 pipeline = new LayoutPipeline2();
 			GraphNodeSource source = new GraphNodeSource(graph);
 			NodeOrdering ordering = new NodeOrdering(graph.numberOfNodes());
-			pipeline.a(source);
-			pipeline.b(ordering);
-			pipeline.C();
+			pipeline.SetSource(source);
+			pipeline.SetSink(ordering);
+			pipeline.Run();
 			Map ranks = new TSHashMap();
 			Iterator nodes = ordering.d().iterator();
 			for (;nodes.hasNext();)

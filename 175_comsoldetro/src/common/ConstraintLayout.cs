@@ -191,8 +191,8 @@ namespace com.soldetro.common
 			GraphWrapper wrapper = new GraphWrapper(graph);
 			CollectorStage collector = new CollectorStage();
 			pass.SetSource(wrapper);
-			pass.SetTarget(collector);
-			pass.Execute();
+			pass.SetSink(collector);
+			pass.Run();
 
 			Iterator iter = GetGraph().nodes().iterator();
 			while (iter.hasNext())

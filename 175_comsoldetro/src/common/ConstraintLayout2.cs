@@ -515,11 +515,11 @@ namespace com.soldetro.common
 
 			NodeOrdering ordering = new NodeOrdering(graph.numberOfNodes());
 
-			orderPipeline.a(source);
+			orderPipeline.SetSource(source);
 
-			orderPipeline.b(ordering);
+			orderPipeline.SetSink(ordering);
 
-			orderPipeline.C();
+			orderPipeline.Run();
 
 			ClusterLayoutPass rankPass = new ClusterLayoutPass();
 
@@ -527,11 +527,11 @@ namespace com.soldetro.common
 
 			CollectorStage collector = new CollectorStage();
 
-			rankPass.a(wrapper);
+			rankPass.SetSource(wrapper);
 
-			rankPass.b(collector);
+			rankPass.SetSink(collector);
 
-			rankPass.C();
+			rankPass.Run();
 
 			int rankCount = collector.b().size();
 			List[] ranks = new List[rankCount];

@@ -1490,9 +1490,9 @@ namespace com.soldetro.common
             LayoutPipeline2 traversal = new LayoutPipeline2();
             GraphNodeSource source = new GraphNodeSource(graphCopy);
             NodeOrdering order = new NodeOrdering(graphCopy.numberOfNodes());
-            traversal.a(source);
-            traversal.b(order);
-            traversal.C();
+            traversal.SetSource(source);
+            traversal.SetSink(order);
+            traversal.Run();
             nodeToComponentIndex.clear();
             Iterator nodeIterator2 = GetGraph().nodes().iterator();
             while (nodeIterator2.hasNext())
@@ -1631,9 +1631,9 @@ namespace com.soldetro.common
             }
             visitor.a(startNodes);
             NodeOffsetMap edgeKinds = new NodeOffsetMap(GetGraph().numberOfNodes(), GetGraph().numberOfEdges());
-            runner.a(visitor);
-            runner.b(edgeKinds);
-            runner.C();
+            runner.SetSource(visitor);
+            runner.SetSink(edgeKinds);
+            runner.Run();
             com.soldetro.util.TSArrayList backwardEdges = new com.soldetro.util.TSArrayList(GetGraph().numberOfEdges());
             Iterator iterator2 = edgeKinds.d().iterator();
             while (iterator2.hasNext())

@@ -85,10 +85,10 @@ namespace com.soldetro.common
 		internal virtual void AssignLayers(com.soldetro.drawing.TSDGraph graph, com.soldetro.drawing.TSDNode preferredRoot)
 		{
 			com.soldetro.common.ClusterLayoutPass pass = new com.soldetro.common.ClusterLayoutPass();
-			((com.soldetro.common.LayoutPipeline)pass).a((com.soldetro.common.IStepInput)new com.soldetro.common.GraphWrapper(graph));
+			((com.soldetro.common.LayoutPipeline)pass).SetSource((com.soldetro.common.IStepInput)new com.soldetro.common.GraphWrapper(graph));
 			com.soldetro.common.CollectorStage collector = new com.soldetro.common.CollectorStage();
-			((com.soldetro.common.LayoutPipeline)pass).b((com.soldetro.common.IStepInput)collector);
-			((com.soldetro.common.LayoutPipeline)pass).C();
+			((com.soldetro.common.LayoutPipeline)pass).SetSink((com.soldetro.common.IStepInput)collector);
+			((com.soldetro.common.LayoutPipeline)pass).Run();
 			java.util.Iterator componentIter = collector.b().iterator();
 			while (componentIter.hasNext())
 			{

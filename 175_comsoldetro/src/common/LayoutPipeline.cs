@@ -10,18 +10,12 @@ namespace com.soldetro.common
 
 	/// <summary>
 	/// A graph algorithm of the graph library (a GraphProcessor) as the layout steps drive it:
-	/// a() gives the input, b() the object that receives the result, C() runs it and returns its
-	/// status, E() gives the result object back.
+	/// SetSource() gives the input, SetSink() the object that receives the result, Run() runs it
+	/// and returns its status, GetParentOwner() gives the result object back.
 	/// </summary>
 	public interface LayoutPipeline
 	{
-		void a(IStepInput input);
-
-		void b(IStepInput output);
-
-		int C();
-
-		AlgorithmData E();
+		AlgorithmData GetParentOwner();
 
 		void SetSource(IStepInput input);
 
@@ -33,9 +27,9 @@ namespace com.soldetro.common
 	/// <summary>The same driving of a graph algorithm, as the clustering steps name it.</summary>
 	public interface ClusterPipeline
 	{
-		void a(IStepInput input);
+		void SetSource(IStepInput input);
 
-		void b(IStepInput output);
+		void SetSink(IStepInput output);
 	}
 
 	/// <summary>The LayoutPipeline calls on a GraphProcessor.</summary>

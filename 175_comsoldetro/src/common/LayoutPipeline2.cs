@@ -6,12 +6,8 @@ namespace com.soldetro.common
 	/// </summary>
 	public class LayoutPipeline2 : TopologicalSortAlgorithm, LayoutPipeline
 	{
-		public void a(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
-		public void b(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
-		public int C() { return this.Run(); }
-		public AlgorithmData E() { return this.GetParentOwner(); }
-		public void SetSource(IStepInput input) { this.a(input); }
-		public void SetSink(IStepInput output) { this.b(output); }
+		public void SetSource(IStepInput input) { LayoutPipelineSupport.SetInput(this, input); }
+		public void SetSink(IStepInput output) { LayoutPipelineSupport.SetResult(this, output); }
 	}
 
 	/// <summary>The graph a LayoutPipeline2 sorts.</summary>
@@ -41,9 +37,9 @@ namespace com.soldetro.common
 	/// <summary>A LayoutPipeline2 as the constraint graph drives it, with pre- and post-node steps.</summary>
 	public class ComponentTraversal : LayoutPipeline2
 	{
-		public void addPreNodeAlgorithm(IStepInput input) { this.a(input); }
-		public void addPostNodeAlgorithm(IStepInput output) { this.b(output); }
-		public int preOrderNodes() { return this.C(); }
+		public void addPreNodeAlgorithm(IStepInput input) { this.SetSource(input); }
+		public void addPostNodeAlgorithm(IStepInput output) { this.SetSink(output); }
+		public int preOrderNodes() { return this.Run(); }
 	}
 
 	/// <summary>The order a ComponentTraversal found.</summary>

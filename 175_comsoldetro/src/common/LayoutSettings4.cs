@@ -218,9 +218,9 @@ namespace com.soldetro.common
 			LayoutPipeline2 pipeline = new LayoutPipeline2();
 			GraphNodeSource nodeSource = new GraphNodeSource(graph);
 			NodeOrdering ordering = new NodeOrdering(graph.numberOfNodes());
-			pipeline.a(nodeSource);
-			pipeline.b(ordering);
-			pipeline.C();
+			pipeline.SetSource(nodeSource);
+			pipeline.SetSink(ordering);
+			pipeline.Run();
 			// Lower bounds are pushed along out-edges in the order the pipeline gives, so each
 			// target must have its final lower bound only after all its sources have been handled.
 			// For example, a source with lower bound 10 and an edge of weight 5 lifts the target's

@@ -35,9 +35,9 @@ namespace com.soldetro.common
             CollectorStage collector = new CollectorStage();
             // The graph and collector are supplied before C() runs the pass, and the results are
             // read only after it returns.
-            layoutPass.a(graphWrapper);
-            layoutPass.b(collector);
-            layoutPass.C();
+            layoutPass.SetSource(graphWrapper);
+            layoutPass.SetSink(collector);
+            layoutPass.Run();
             ResultItemList result = (ResultItemList)this.GetOutput();
             result.SetItems(collector.b());
         }

@@ -616,9 +616,9 @@ namespace com.soldetro.common
                 }
                 options.a(convertedConstraints);
                 ClusterResult result = new ClusterResult();
-                ((ClusterPipeline)builder).a((IStepInput)options);
-                ((ClusterPipeline)builder).b((IStepInput)result);
-                int status = ((LayoutPipeline)builder).C();
+                ((ClusterPipeline)builder).SetSource((IStepInput)options);
+                ((ClusterPipeline)builder).SetSink((IStepInput)result);
+                int status = ((LayoutPipeline)builder).Run();
                 // Any nonzero status aborts the layout with an exception, and the groups are left
                 // unchanged.
                 if (status != 0)
@@ -626,7 +626,7 @@ namespace com.soldetro.common
                     string message = "Clustering eror " + status;
                     throw new TSServiceException(message);
                 }
-                result = (ClusterResult)((LayoutPipeline)builder).E();
+                result = (ClusterResult)((LayoutPipeline)builder).GetParentOwner();
                 Iterator fulfilledIterator = layoutConstraints.iterator();
                 while (true)
                 {
@@ -727,9 +727,9 @@ namespace com.soldetro.common
             ClusterLayoutPass componentPass = new ClusterLayoutPass();
             GraphWrapper graphInput = new GraphWrapper(graph);
             componentCollector = new CollectorStage();
-            ((LayoutPipeline)componentPass).a((IStepInput)graphInput);
-            ((LayoutPipeline)componentPass).b((IStepInput)componentCollector);
-            ((LayoutPipeline)componentPass).C();
+            ((LayoutPipeline)componentPass).SetSource((IStepInput)graphInput);
+            ((LayoutPipeline)componentPass).SetSink((IStepInput)componentCollector);
+            ((LayoutPipeline)componentPass).Run();
 
             // Must exist before the helper graphs are built, because both builders write their
             // node pairs into it.
@@ -763,9 +763,9 @@ namespace com.soldetro.common
             ClusterLayoutPass clusterPass = new ClusterLayoutPass();
             GraphWrapper clusterInput = new GraphWrapper(clusterGraph);
             CollectorStage clusterCollector = new CollectorStage();
-            ((LayoutPipeline)clusterPass).a((IStepInput)clusterInput);
-            ((LayoutPipeline)clusterPass).b((IStepInput)clusterCollector);
-            ((LayoutPipeline)clusterPass).C();
+            ((LayoutPipeline)clusterPass).SetSource((IStepInput)clusterInput);
+            ((LayoutPipeline)clusterPass).SetSink((IStepInput)clusterCollector);
+            ((LayoutPipeline)clusterPass).Run();
 
             List components = clusterCollector.b();
             List groups = new TSArrayList(components.size());

@@ -1060,9 +1060,9 @@ namespace com.soldetro.common
 				ClusterLayoutPass traversal = new ClusterLayoutPass();
 				GraphWrapper input = new GraphWrapper(clusterGraph);
 				CollectorStage collector = new CollectorStage();
-				traversal.a(input);
-				traversal.b(collector);
-				traversal.C();
+				traversal.SetSource(input);
+				traversal.SetSink(collector);
+				traversal.Run();
 				java.util.List components = collector.b();
 				bool connected = components.size() == 1;
 				OrthogonalConnectorRouter layout;
@@ -1673,9 +1673,9 @@ namespace com.soldetro.common
 			ChainFinder finder = new ChainFinder();
 			GraphAdapter input = new GraphAdapter(helperGraph);
 			ResultCollector collector = new ResultCollector();
-			finder.a(input);
-			finder.b(collector);
-			finder.C();
+			finder.SetSource(input);
+			finder.SetSink(collector);
+			finder.Run();
 			java.util.List chains = collector.b();
 			java.util.Iterator chainIter = chains.iterator();
 			while (chainIter.hasNext())
@@ -2114,17 +2114,17 @@ namespace com.soldetro.common
 			}
 
 			ClusterResult result = new ClusterResult();
-			((ClusterPipeline) builder).a(options);
-			((ClusterPipeline) builder).b(result);
+			((ClusterPipeline) builder).SetSource(options);
+			((ClusterPipeline) builder).SetSink(result);
 			// A nonzero status aborts the layout with an exception.
-			int status = ((LayoutPipeline) builder).C();
+			int status = ((LayoutPipeline) builder).Run();
 			if (status != 0)
 			{
 				string message = "Clustering eror " + status;
 				throw new com.soldetro.service.TSServiceException(message);
 			}
 
-			result = (ClusterResult) ((LayoutPipeline) builder).E();
+			result = (ClusterResult) ((LayoutPipeline) builder).GetParentOwner();
 			if (parameters.ConstraintManager() != null)
 			{
 				java.util.List constraints = parameters.ConstraintManager().getConstraints();

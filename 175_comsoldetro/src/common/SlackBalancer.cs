@@ -89,9 +89,9 @@ namespace com.soldetro.common
             LayoutPipeline2 traversal = new LayoutPipeline2();
             GraphNodeSource source = new GraphNodeSource(groupGraph);
             NodeOrdering ordering = new NodeOrdering(groupGraph.numberOfNodes());
-            traversal.a(source);
-            traversal.b(ordering);
-            traversal.C();
+            traversal.SetSource(source);
+            traversal.SetSink(ordering);
+            traversal.Run();
             Iterator groupIter = ordering.d().iterator();
             while (groupIter.hasNext())
             {

@@ -1616,9 +1616,9 @@ namespace com.soldetro.common
 				ClusterLayoutPass clusterPass = new ClusterLayoutPass();
 				GraphWrapper graphWrapper = new GraphWrapper(this.GetGraph());
 				CollectorStage collector = new CollectorStage();
-				clusterPass.a(graphWrapper);
-				clusterPass.b(collector);
-				clusterPass.C();
+				clusterPass.SetSource(graphWrapper);
+				clusterPass.SetSink(collector);
+				clusterPass.Run();
 				this.components = collector.b();
 				NodeSet hubSet = new NodeSet(hubs);
 				iterator = hubEdges.iterator();

@@ -574,9 +574,9 @@ namespace com.soldetro.dotnet
             ChainFinder pipeline = new ChainFinder();
             GraphAdapter input = new GraphAdapter(graph);
             ResultCollector output = new ResultCollector();
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
+            ((LayoutPipeline)pipeline).SetSource((IStepInput)input);
+            ((LayoutPipeline)pipeline).SetSink((IStepInput)output);
+            var num = ((LayoutPipeline)pipeline).Run();
             outputData.setValue(null, "biconnectedComponents:none:componentList", (object)output.b());
 
             outputData.setValue(null, "biconnectedComponents:none:articulationNodeList", (object)output.GetArticulationNodes());
@@ -710,9 +710,9 @@ namespace com.soldetro.dotnet
                 ((ClusterRecorder)input).a(edge, options.GetEdgeIndex(edge));
             }
 
-            ((ClusterPipeline)pipeline).a((IStepInput)input);
-            ((ClusterPipeline)pipeline).b((IStepInput)output);
-            var num1 = ((LayoutPipeline)pipeline).C();
+            ((ClusterPipeline)pipeline).SetSource((IStepInput)input);
+            ((ClusterPipeline)pipeline).SetSink((IStepInput)output);
+            var num1 = ((LayoutPipeline)pipeline).Run();
             outputData.setValue(null, "clustering:none:clusterList", (object)output.d());
             enumerator = graph.nodes().iterator();
 
@@ -760,9 +760,9 @@ namespace com.soldetro.dotnet
             ClusterLayoutPass pipeline = new ClusterLayoutPass();
             GraphWrapper input = new GraphWrapper(graph);
             CollectorStage output = new CollectorStage();
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
+            ((LayoutPipeline)pipeline).SetSource((IStepInput)input);
+            ((LayoutPipeline)pipeline).SetSink((IStepInput)output);
+            var num = ((LayoutPipeline)pipeline).Run();
             outputData.setValue(null, "connectedComponents:none:componentList", (object)output.b());
             Iterator enumerator = graph.nodes().iterator();
 
@@ -1375,9 +1375,9 @@ namespace com.soldetro.dotnet
             LayoutPipeline2 pipeline = new LayoutPipeline2();
             GraphNodeSource input = new GraphNodeSource(graph);
             NodeOrdering output = new NodeOrdering(graph.numberOfNodes());
-            ((LayoutPipeline)pipeline).a((IStepInput)input);
-            ((LayoutPipeline)pipeline).b((IStepInput)output);
-            var num = ((LayoutPipeline)pipeline).C();
+            ((LayoutPipeline)pipeline).SetSource((IStepInput)input);
+            ((LayoutPipeline)pipeline).SetSink((IStepInput)output);
+            var num = ((LayoutPipeline)pipeline).Run();
             // The acyclic result is published together with the node list and the order numbers,
             // so callers should check acyclic before relying on the ordering.
             outputData.setValue(null, "topologicalSort:none:acyclic", output.b());
