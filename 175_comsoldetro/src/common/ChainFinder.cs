@@ -18,10 +18,8 @@ namespace com.soldetro.common
 		}
 	}
 
-	/// <summary>What a ChainFinder found: b() the components (node lists), e() their edge lists with the edge count.</summary>
+	/// <summary>What a ChainFinder found: GetComponents() the components (node lists), BuildFilteredPair() their edge lists with the edge count.</summary>
 	public class ResultCollector : ConnectivityResult, IStepInput
 	{
-		public java.util.List b() { return this.GetComponents(); }
-		public com.soldetro.util.TSPair e() { return this.BuildFilteredPair(); }
 	}
 }

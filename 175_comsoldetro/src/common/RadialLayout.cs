@@ -1676,7 +1676,7 @@ namespace com.soldetro.common
 			finder.SetSource(input);
 			finder.SetSink(collector);
 			finder.Run();
-			java.util.List chains = collector.b();
+			java.util.List chains = collector.GetComponents();
 			java.util.Iterator chainIter = chains.iterator();
 			while (chainIter.hasNext())
 			{
@@ -1694,7 +1694,7 @@ namespace com.soldetro.common
 			// Records, for each edge of the segment, the index of the component it belongs to.
 			// TraceChain reads these through edgeComponents. Each call replaces the map, so it
 			// always reflects the last segment.
-			com.soldetro.util.TSPair components = collector.e();
+			com.soldetro.util.TSPair components = collector.BuildFilteredPair();
 			java.util.List componentList = (java.util.List) components.getFirstObject();
 			java.lang.Integer componentCount = (java.lang.Integer) components.getSecondObject();
 			this.edgeComponents = new com.soldetro.util.TSHashMap(componentCount.intValue());

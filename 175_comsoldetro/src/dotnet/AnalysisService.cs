@@ -577,7 +577,7 @@ namespace com.soldetro.dotnet
             ((LayoutPipeline)pipeline).SetSource((IStepInput)input);
             ((LayoutPipeline)pipeline).SetSink((IStepInput)output);
             var num = ((LayoutPipeline)pipeline).Run();
-            outputData.setValue(null, "biconnectedComponents:none:componentList", (object)output.b());
+            outputData.setValue(null, "biconnectedComponents:none:componentList", (object)output.GetComponents());
 
             outputData.setValue(null, "biconnectedComponents:none:articulationNodeList", (object)output.GetArticulationNodes());
             input.Clear();
