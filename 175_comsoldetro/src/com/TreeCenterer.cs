@@ -185,8 +185,8 @@ namespace com
 						ChainRunner runner = new ChainRunner();
 						OrderingVisitor visitor = new OrderingVisitor(this.graph);
 						NodeOffsetMap offsets = new NodeOffsetMap(this.graph.numberOfNodes(), this.graph.numberOfEdges());
-						visitor.a(true);
-						visitor.a(pathNodes);
+						visitor.SetUndirected(true);
+						visitor.SetPath(pathNodes);
 						runner.SetSource(visitor);
 						runner.SetSink(offsets);
 						runner.Run();
@@ -200,7 +200,7 @@ namespace com
 								break;
 							}
 							com.soldetro.drawing.TSDNode placed = (com.soldetro.drawing.TSDNode)placeIterator.next();
-							placed.setLocalCenterX(offsets.b(placed));
+							placed.setLocalCenterX(offsets.GetNodeIndex(placed));
 						}
 					}
 					else

@@ -1629,13 +1629,13 @@ namespace com.soldetro.common
                     startNodes.addLast(node);
                 }
             }
-            visitor.a(startNodes);
+            visitor.SetPath(startNodes);
             NodeOffsetMap edgeKinds = new NodeOffsetMap(GetGraph().numberOfNodes(), GetGraph().numberOfEdges());
             runner.SetSource(visitor);
             runner.SetSink(edgeKinds);
             runner.Run();
             com.soldetro.util.TSArrayList backwardEdges = new com.soldetro.util.TSArrayList(GetGraph().numberOfEdges());
-            Iterator iterator2 = edgeKinds.d().iterator();
+            Iterator iterator2 = edgeKinds.GetNodeList().iterator();
             while (iterator2.hasNext())
             {
                 com.soldetro.graph.TSNode node = (com.soldetro.graph.TSNode)iterator2.next();
@@ -1643,7 +1643,7 @@ namespace com.soldetro.common
                 while (outEdgeIterator.hasNext())
                 {
                     com.soldetro.graph.TSEdge edge = (com.soldetro.graph.TSEdge)outEdgeIterator.next();
-                    int kind = edgeKinds.b(edge);
+                    int kind = edgeKinds.GetEdgeWeight(edge);
                     // Edge kinds 1 and 2 are the ones collected as backward edges.
                     if (kind == 1 || kind == 2)
                     {
