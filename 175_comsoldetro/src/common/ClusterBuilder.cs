@@ -16,16 +16,16 @@ namespace com.soldetro.common
 	/// <summary>The node and edge weights and the clustering mode of a ClusterOptions.</summary>
 	public interface ClusterRecorder
 	{
-		void c(com.soldetro.graph.TSNode node, int weight);
+		void SetNodeRank(com.soldetro.graph.TSNode node, int weight);
 
-		void a(com.soldetro.graph.TSEdge edge, int weight);
+		void SetEdgeValue(com.soldetro.graph.TSEdge edge, int weight);
 
-		void c(int mode);
+		void SetDefaultValue(int mode);
 	}
 
 	/// <summary>
-	/// What to cluster: the graph, the least (b) and most (a) number of clusters, whether single
-	/// nodes are gathered (b(bool)), the weight and balance scales, the group constraints, the
+	/// What to cluster: the graph, the least (SetLevel2) and most (SetLimit) number of clusters,
+	/// whether single nodes are gathered (SetEnabled), the weight and balance scales, the group constraints, the
 	/// node and edge weights and the mode.
 	/// </summary>
 	internal class ClusterOptions : tsngraph::com.soldetro.common.LayoutContext, IStepInput, ClusterRecorder
@@ -34,28 +34,16 @@ namespace com.soldetro.common
 		{
 		}
 
-		public void a(int maximum) { this.SetLimit(maximum); }
-		public void b(int minimum) { this.SetLevel2(minimum); }
-		public void b(bool gatherSingles) { this.SetEnabled(gatherSingles); }
-		public void b(double weightScale) { this.SetWeight(weightScale); }
-		public void a(double balanceScale) { this.SetScale(balanceScale); }
-		public void a(java.util.List constraints) { this.SetItems(constraints); }
-		public void c(com.soldetro.graph.TSNode node, int weight) { this.SetNodeRank(node, weight); }
-		public void a(com.soldetro.graph.TSEdge edge, int weight) { this.SetEdgeValue(edge, weight); }
-		public void c(int mode) { this.SetDefaultValue(mode); }
+		void ClusterRecorder.SetEdgeValue(com.soldetro.graph.TSEdge edge, int weight) { this.SetEdgeValue(edge, weight); }
 	}
 
-	/// <summary>The clusters found (d()) and whether a group constraint was met (a(group)).</summary>
+	/// <summary>The clusters found (GetGroups()) and whether a group constraint was met (IsConstraintFulfilled(group)).</summary>
 	internal class ClusterResult : tsngraph::com.soldetro.common.NodeGroupIndex, IStepInput
 	{
-		public bool a(ConstraintGroup group) { return this.IsConstraintFulfilled(group); }
-		public java.util.List d() { return this.GetGroups(); }
 	}
 
-	/// <summary>A group constraint for the clustering: a(nodes) sets its nodes, a(mode) its kind.</summary>
+	/// <summary>A group constraint for the clustering: SetNodes(nodes) sets its nodes, SetMode(mode) its kind.</summary>
 	public class ConstraintGroup : NodeGroupConstraint
 	{
-		public void a(java.util.List nodes) { this.SetNodes(nodes); }
-		public void a(int mode) { this.SetMode(mode); }
 	}
 }

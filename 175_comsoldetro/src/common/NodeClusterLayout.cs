@@ -175,19 +175,19 @@ namespace com.soldetro.common
                     TSNode node = (TSNode)iterator.next();
                     mappedNodes.add(nodeMapping.get(node));
                 }
-                group.a(mappedNodes);
+                group.SetNodes(mappedNodes);
                 ((com.soldetro.service.TSConstraint)group).setPriority(nodeListConstraint.getPriority());
                 if (constraint is TSOpenGroupConstraint)
                 {
-                    group.a(OpenGroupType);
+                    group.SetMode(OpenGroupType);
                 }
                 else if (constraint is TSClosedGroupConstraint)
                 {
-                    group.a(ClosedGroupType);
+                    group.SetMode(ClosedGroupType);
                 }
                 else if (constraint is TSSeparateGroupConstraint)
                 {
-                    group.a(SeparateGroupType);
+                    group.SetMode(SeparateGroupType);
                 }
             }
             return group;
@@ -580,7 +580,7 @@ namespace com.soldetro.common
                     // nodes have no entry in nodeMapping, so they are dropped when the result is
                     // mapped back.
                     TSNode groupNode = groupGraph.addNode();
-                    ((ClusterRecorder)options).c(groupNode, 0);
+                    ((ClusterRecorder)options).SetNodeRank(groupNode, 0);
                     Iterator memberIterator = group.iterator();
                     while (true)
                     {
@@ -614,7 +614,7 @@ namespace com.soldetro.common
                         constraintMap.put(layoutConstraint, converted);
                     }
                 }
-                options.a(convertedConstraints);
+                options.SetItems(convertedConstraints);
                 ClusterResult result = new ClusterResult();
                 ((ClusterPipeline)builder).SetSource((IStepInput)options);
                 ((ClusterPipeline)builder).SetSink((IStepInput)result);
@@ -639,10 +639,10 @@ namespace com.soldetro.common
                     // Constraints of other kinds keep their fulfilled flag as it was.
                     if (constraintGroup != null)
                     {
-                        layoutConstraint.setFulfilled(result.a(constraintGroup));
+                        layoutConstraint.setFulfilled(result.IsConstraintFulfilled(constraintGroup));
                     }
                 }
-                List resultGroups = result.d();
+                List resultGroups = result.GetGroups();
                 // The caller's list is refilled in place, so ExecuteLayout sees the constrained
                 // groups.
                 groups.clear();

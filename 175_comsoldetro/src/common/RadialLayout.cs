@@ -614,19 +614,19 @@ namespace com.soldetro.common
 			{
 				com.soldetro.service.layout.TSNodeListConstraint nodeListConstraint = (com.soldetro.service.layout.TSNodeListConstraint) constraint;
 				group = new ConstraintGroup();
-				group.a(nodeListConstraint.getNodeList());
+				group.SetNodes(nodeListConstraint.getNodeList());
 				group.setPriority(nodeListConstraint.getPriority());
 				if (constraint is com.soldetro.service.layout.TSOpenGroupConstraint)
 				{
-					group.a(1);
+					group.SetMode(1);
 				}
 				else if (constraint is com.soldetro.service.layout.TSClosedGroupConstraint)
 				{
-					group.a(3);
+					group.SetMode(3);
 				}
 				else if (constraint is com.soldetro.service.layout.TSSeparateGroupConstraint)
 				{
-					group.a(2);
+					group.SetMode(2);
 				}
 			}
 
@@ -2049,13 +2049,13 @@ namespace com.soldetro.common
 			ClusterOptions options = new ClusterOptions(graph);
 			if (parameters.GetMaxLevel() >= parameters.GetStartLevel())
 			{
-				options.a(parameters.GetMaxLevel());
-				options.b(parameters.GetStartLevel());
+				options.SetLimit(parameters.GetMaxLevel());
+				options.SetLevel2(parameters.GetStartLevel());
 			}
 
-			options.b(parameters.Balanced());
-			options.b(parameters.GetWeightScale());
-			options.a(parameters.GetBalanceScale());
+			options.SetEnabled(parameters.Balanced());
+			options.SetWeight(parameters.GetWeightScale());
+			options.SetScale(parameters.GetBalanceScale());
 			com.soldetro.util.TSHashMap convertedConstraints;
 			if (parameters.ConstraintManager() != null)
 			{
@@ -2074,7 +2074,7 @@ namespace com.soldetro.common
 					}
 				}
 
-				options.a(clusterConstraints);
+				options.SetItems(clusterConstraints);
 			}
 			else
 			{
@@ -2088,7 +2088,7 @@ namespace com.soldetro.common
 				int weight = parameters.GetNodeWeight(node);
 				if (weight >= 0)
 				{
-					((ClusterRecorder) options).c(node, weight);
+					((ClusterRecorder) options).SetNodeRank(node, weight);
 				}
 			}
 
@@ -2099,18 +2099,18 @@ namespace com.soldetro.common
 				int weight = parameters.GetEdgeWeight2(edge);
 				if (weight >= 0)
 				{
-					((ClusterRecorder) options).a(edge, weight);
+					((ClusterRecorder) options).SetEdgeValue(edge, weight);
 				}
 			}
 
 			int passCount = parameters.PassCount();
 			if (passCount == 0)
 			{
-				((ClusterRecorder) options).c(0);
+				((ClusterRecorder) options).SetDefaultValue(0);
 			}
 			else if (passCount == 2)
 			{
-				((ClusterRecorder) options).c(2);
+				((ClusterRecorder) options).SetDefaultValue(2);
 			}
 
 			ClusterResult result = new ClusterResult();
@@ -2137,12 +2137,12 @@ namespace com.soldetro.common
 					{
 						// Marks each group constraint as fulfilled or not, based on the clustering
 						// result.
-						constraint.setFulfilled(result.a(group));
+						constraint.setFulfilled(result.IsConstraintFulfilled(group));
 					}
 				}
 			}
 
-			return result.d();
+			return result.GetGroups();
 		}
 
 		private java.util.List BuildGroupClusters()

@@ -252,7 +252,7 @@ namespace com.soldetro.dotnet
                 // ends up as errorCode 99.
                 NodeListConstraint constraint = (NodeListConstraint)enumerator.next();
                 ConstraintGroup group = new ConstraintGroup();
-                group.a(constraint.getNodeList());
+                group.SetNodes(constraint.getNodeList());
                 groups.add(group);
                 // Modes 1 to 3 are copied onto the group. For any other mode, the group keeps
                 // whatever default the ConstraintGroup constructor sets.
@@ -260,19 +260,19 @@ namespace com.soldetro.dotnet
                 {
                     case 2:
                         {
-                            group.a(2);
+                            group.SetMode(2);
                             break;
                         }
 
                     case 3:
                         {
-                            group.a(3);
+                            group.SetMode(3);
                             break;
                         }
 
                     case 1:
                         {
-                            group.a(1);
+                            group.SetMode(1);
                             break;
                         }
                 }
@@ -646,35 +646,35 @@ namespace com.soldetro.dotnet
             if (constraintManager != null)
             {
                 constraints = ConvertConstraints(constraintManager.getConstraints());
-                input.a(constraints);
+                input.SetItems(constraints);
             }
             // A value of 0 means no maximum was given, so the input's own default is kept.
             if (options.GetMaxNumberOfClusters() != 0)
             {
-                input.a(options.GetMaxNumberOfClusters());
+                input.SetLimit(options.GetMaxNumberOfClusters());
             }
 
-            input.b(options.GetMinNumberOfClusters());
-            input.a(options.GetBalance());
-            input.b(options.GetClusterSizeFactor());
+            input.SetLevel2(options.GetMinNumberOfClusters());
+            input.SetScale(options.GetBalance());
+            input.SetWeight(options.GetClusterSizeFactor());
 
             switch (options.GetQuality())
             {
                 case 0:
                     {
-                        ((ClusterRecorder)input).c(0);
+                        ((ClusterRecorder)input).SetDefaultValue(0);
                         break;
                     }
 
                 case 1:
                     {
-                        ((ClusterRecorder)input).c(1);
+                        ((ClusterRecorder)input).SetDefaultValue(1);
                         break;
                     }
 
                 case 2:
                     {
-                        ((ClusterRecorder)input).c(2);
+                        ((ClusterRecorder)input).SetDefaultValue(2);
                         break;
                     }
 
@@ -695,7 +695,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                ((ClusterRecorder)input).c(node, options.GetNodeRank(node));
+                ((ClusterRecorder)input).SetNodeRank(node, options.GetNodeRank(node));
             }
 
             enumerator = graph.edges().iterator();
@@ -707,13 +707,13 @@ namespace com.soldetro.dotnet
                 }
 
                 TSEdge edge = (TSEdge)enumerator.next();
-                ((ClusterRecorder)input).a(edge, options.GetEdgeIndex(edge));
+                ((ClusterRecorder)input).SetEdgeValue(edge, options.GetEdgeIndex(edge));
             }
 
             ((ClusterPipeline)pipeline).SetSource((IStepInput)input);
             ((ClusterPipeline)pipeline).SetSink((IStepInput)output);
             var num1 = ((LayoutPipeline)pipeline).Run();
-            outputData.setValue(null, "clustering:none:clusterList", (object)output.d());
+            outputData.setValue(null, "clustering:none:clusterList", (object)output.GetGroups());
             enumerator = graph.nodes().iterator();
 
             while (true)
@@ -745,7 +745,7 @@ namespace com.soldetro.dotnet
 
                     NodeListConstraint constraint = (NodeListConstraint)enumerator1.next();
                     ConstraintGroup group = (ConstraintGroup)enumerator.next();
-                    outputData.setValue(constraint, "clustering:constraint:fulfilled", output.a(group));
+                    outputData.setValue(constraint, "clustering:constraint:fulfilled", output.IsConstraintFulfilled(group));
                 }
 
             }
