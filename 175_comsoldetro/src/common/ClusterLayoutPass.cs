@@ -19,13 +19,10 @@ namespace com.soldetro.common
 	}
 
 	/// <summary>
-	/// The components a ClusterLayoutPass found: b() lists them (each a list of nodes) and
-	/// b(node) or GetNodeIndex(node) gives the number of the node's component.
+	/// The components a ClusterLayoutPass found: GetComponents() lists them (each a list of nodes)
+	/// and GetNodeValue(node) gives the number of the node's component.
 	/// </summary>
 	public class CollectorStage : ComponentIndex, IStepInput
 	{
-		public java.util.List b() { return this.GetComponents(); }
-		public int b(com.soldetro.graph.TSNode node) { return this.GetNodeValue(node); }
-		public int GetNodeIndex(com.soldetro.graph.TSNode node) { return this.GetNodeValue(node); }
 	}
 }

@@ -200,7 +200,7 @@ namespace com.soldetro.common
 				TSDNode node = (TSDNode) iter.next();
 				// Each drawing node gets the component index of its helper node, which is how
 				// nodes sharing constraints are grouped.
-				nodeValues.SetNodeValue(node, new java.lang.Integer(collector.GetNodeIndex((TSNode) nodeMap.get(node))));
+				nodeValues.SetNodeValue(node, new java.lang.Integer(collector.GetNodeValue((TSNode) nodeMap.get(node))));
 			}
 
 			LayoutDelegate layoutDelegate = new LayoutDelegate(this);

@@ -533,7 +533,7 @@ namespace com.soldetro.common
 
 			rankPass.Run();
 
-			int rankCount = collector.b().size();
+			int rankCount = collector.GetComponents().size();
 			List[] ranks = new List[rankCount];
 
 			for (int index = 0; index < rankCount; index++)
@@ -551,7 +551,7 @@ namespace com.soldetro.common
 
 				// Ranks reported by the collector start at 1, hence the minus one when indexing
 				// the array.
-				ranks[collector.b(node) - 1].add(child);
+				ranks[collector.GetNodeValue(node) - 1].add(child);
 			}
 
 			for (int index = 0; index < rankCount; index++)

@@ -89,7 +89,7 @@ namespace com.soldetro.common
 			com.soldetro.common.CollectorStage collector = new com.soldetro.common.CollectorStage();
 			((com.soldetro.common.LayoutPipeline)pass).SetSink((com.soldetro.common.IStepInput)collector);
 			((com.soldetro.common.LayoutPipeline)pass).Run();
-			java.util.Iterator componentIter = collector.b().iterator();
+			java.util.Iterator componentIter = collector.GetComponents().iterator();
 			while (componentIter.hasNext())
 			{
 				java.util.List component = (java.util.List)componentIter.next();

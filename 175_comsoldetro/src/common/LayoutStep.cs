@@ -39,7 +39,7 @@ namespace com.soldetro.common
             layoutPass.SetSink(collector);
             layoutPass.Run();
             ResultItemList result = (ResultItemList)this.GetOutput();
-            result.SetItems(collector.b());
+            result.SetItems(collector.GetComponents());
         }
     }
 }

@@ -518,7 +518,7 @@ namespace com.soldetro.common
                 // Also removes any edge whose endpoints lie in different connected parts of the
                 // input graph, so no group spans two parts. The cluster node is mapped back to its
                 // input node before the part lookup.
-                if (GetBoundaryDistance(candidate) > averageDistance || componentCollector.b((TSNode)this.nodeMap.get(candidate.getSourceNode())) != componentCollector.b((TSNode)this.nodeMap.get(candidate.getTargetNode())))
+                if (GetBoundaryDistance(candidate) > averageDistance || componentCollector.GetNodeValue((TSNode)this.nodeMap.get(candidate.getSourceNode())) != componentCollector.GetNodeValue((TSNode)this.nodeMap.get(candidate.getTargetNode())))
                 {
                     removedEdges.add(candidate);
                 }
@@ -754,7 +754,7 @@ namespace com.soldetro.common
                 TSDNode targetClusterNode = (TSDNode)this.nodeMap.get(this.nodeMap.get(edge.getTargetNode()));
                 // Proximity edges are added only inside one connected part, the same rule the
                 // cluster graph applies to its own edges.
-                if (componentCollector.b((TSNode)this.nodeMap.get(sourceClusterNode)) == componentCollector.b((TSNode)this.nodeMap.get(targetClusterNode)))
+                if (componentCollector.GetNodeValue((TSNode)this.nodeMap.get(sourceClusterNode)) == componentCollector.GetNodeValue((TSNode)this.nodeMap.get(targetClusterNode)))
                 {
                     clusterGraph.addEdge(sourceClusterNode, targetClusterNode);
                 }
@@ -767,7 +767,7 @@ namespace com.soldetro.common
             ((LayoutPipeline)clusterPass).SetSink((IStepInput)clusterCollector);
             ((LayoutPipeline)clusterPass).Run();
 
-            List components = clusterCollector.b();
+            List components = clusterCollector.GetComponents();
             List groups = new TSArrayList(components.size());
             Iterator componentIterator = components.iterator();
             while (true)

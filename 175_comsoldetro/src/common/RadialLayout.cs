@@ -1063,7 +1063,7 @@ namespace com.soldetro.common
 				traversal.SetSource(input);
 				traversal.SetSink(collector);
 				traversal.Run();
-				java.util.List components = collector.b();
+				java.util.List components = collector.GetComponents();
 				bool connected = components.size() == 1;
 				OrthogonalConnectorRouter layout;
 				if (connected && (parameters.ConstraintManager() == null || parameters.ConstraintManager().getConstraints().isEmpty()))

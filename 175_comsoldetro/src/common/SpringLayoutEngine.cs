@@ -1619,7 +1619,7 @@ namespace com.soldetro.common
 				clusterPass.SetSource(graphWrapper);
 				clusterPass.SetSink(collector);
 				clusterPass.Run();
-				this.components = collector.b();
+				this.components = collector.GetComponents();
 				NodeSet hubSet = new NodeSet(hubs);
 				iterator = hubEdges.iterator();
 				while (iterator.hasNext())

@@ -763,7 +763,7 @@ namespace com.soldetro.dotnet
             ((LayoutPipeline)pipeline).SetSource((IStepInput)input);
             ((LayoutPipeline)pipeline).SetSink((IStepInput)output);
             var num = ((LayoutPipeline)pipeline).Run();
-            outputData.setValue(null, "connectedComponents:none:componentList", (object)output.b());
+            outputData.setValue(null, "connectedComponents:none:componentList", (object)output.GetComponents());
             Iterator enumerator = graph.nodes().iterator();
 
             while (true)
@@ -774,7 +774,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                outputData.setValue(node, "connectedComponents:node:componentNumber", output.b(node));
+                outputData.setValue(node, "connectedComponents:node:componentNumber", output.GetNodeValue(node));
             }
 
             input.Clear();
