@@ -115,7 +115,7 @@ namespace com.soldetro.common
             ((LayoutPipeline)pipeline).Run();
             ordering = (NodeOrdering)((LayoutPipeline)pipeline).GetParentOwner();
             AxisGroup group = this;
-            group.order = new TSArrayList((Collection)ordering.d());
+            group.order = new TSArrayList((Collection)ordering.GetNodeList());
         }
     }
 }

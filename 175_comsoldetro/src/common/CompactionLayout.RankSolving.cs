@@ -258,7 +258,7 @@ namespace com.soldetro.common
 			pipeline.SetSink(ordering);
 			pipeline.Run();
 			Map ranks = new TSHashMap();
-			Iterator nodes = ordering.d().iterator();
+			Iterator nodes = ordering.GetNodeList().iterator();
 			for (;nodes.hasNext();)
 			{
 				TSNode node = (TSNode)nodes.next();

@@ -565,13 +565,13 @@ namespace com.soldetro.common
             ComponentTraversal traversal = new ComponentTraversal();
             GraphNodeSource source = new GraphNodeSource(prinoVan);
             NodeIndexAssigner target = new NodeIndexAssigner(prinoVan.numberOfNodes());
-            traversal.addPreNodeAlgorithm(source);
-            traversal.addPostNodeAlgorithm(target);
-            traversal.preOrderNodes();
+            traversal.SetSource(source);
+            traversal.SetSink(target);
+            traversal.Run();
             // The free nodes are returned in the order the post-node algorithm recorded them
             // during the traversal.
-            TSArrayList tsArrayList = new TSArrayList(target.getNodeList().size());
-            Iterator nodeListIterator = target.getNodeList().iterator();
+            TSArrayList tsArrayList = new TSArrayList(target.GetNodeList().size());
+            Iterator nodeListIterator = target.GetNodeList().iterator();
             while (nodeListIterator.hasNext())
             {
                 TSNode key = (TSNode)nodeListIterator.next();

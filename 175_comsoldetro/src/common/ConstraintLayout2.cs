@@ -541,7 +541,7 @@ namespace com.soldetro.common
 				ranks[index] = new NodeList();
 			}
 
-			Iterator nodeIter = ordering.d().iterator();
+			Iterator nodeIter = ordering.GetNodeList().iterator();
 
 			while (nodeIter.hasNext())
 			{

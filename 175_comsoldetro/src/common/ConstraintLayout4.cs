@@ -1505,7 +1505,7 @@ namespace com.soldetro.common
                     copy = merged;
                 }
                 // Merged nodes report the index of the node they were merged into.
-                nodeToComponentIndex.put(original, new Integer(order.b(copy)));
+                nodeToComponentIndex.put(original, new Integer(order.GetNodeNumber(copy)));
             }
         }
 

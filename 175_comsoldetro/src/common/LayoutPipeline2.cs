@@ -19,27 +19,19 @@ namespace com.soldetro.common
 	}
 
 	/// <summary>
-	/// The order a LayoutPipeline2 found: b() tells whether the graph was acyclic, d() or
-	/// GetNodes() lists the nodes in order, b(node) gives a node's number in it.
+	/// The order a LayoutPipeline2 found: IsAcyclic() tells whether the graph was acyclic,
+	/// GetNodeList() lists the nodes in order, GetNodeNumber(node) gives a node's number in it.
 	/// </summary>
 	public class NodeOrdering : AcyclicCheck, IStepInput
 	{
 		public NodeOrdering(int capacity) : base(capacity)
 		{
 		}
-
-		public bool b() { return this.IsAcyclic(); }
-		public java.util.List d() { return this.GetNodeList(); }
-		public java.util.List GetNodes() { return this.GetNodeList(); }
-		public int b(com.soldetro.graph.TSNode node) { return this.GetNodeNumber(node); }
 	}
 
 	/// <summary>A LayoutPipeline2 as the constraint graph drives it, with pre- and post-node steps.</summary>
 	public class ComponentTraversal : LayoutPipeline2
 	{
-		public void addPreNodeAlgorithm(IStepInput input) { this.SetSource(input); }
-		public void addPostNodeAlgorithm(IStepInput output) { this.SetSink(output); }
-		public int preOrderNodes() { return this.Run(); }
 	}
 
 	/// <summary>The order a ComponentTraversal found.</summary>
@@ -48,7 +40,5 @@ namespace com.soldetro.common
 		public NodeIndexAssigner(int capacity) : base(capacity)
 		{
 		}
-
-		public java.util.List getNodeList() { return this.GetNodeList(); }
 	}
 }

@@ -225,7 +225,7 @@ namespace com.soldetro.common
 			// target must have its final lower bound only after all its sources have been handled.
 			// For example, a source with lower bound 10 and an edge of weight 5 lifts the target's
 			// lower bound to 15.
-			Iterator orderIterator = ordering.d().iterator();
+			Iterator orderIterator = ordering.GetNodeList().iterator();
 			while (orderIterator.hasNext())
 			{
 				ConstraintNode node = (ConstraintNode) orderIterator.next();
@@ -247,7 +247,7 @@ namespace com.soldetro.common
 			// Upper bounds are pulled back along in-edges in the reverse order, the mirror of the
 			// forward pass. For example, a target with upper bound 20 and an edge of weight 5 caps
 			// the source at 15.
-			ArrayList reversedOrder = new ArrayList(ordering.d());
+			ArrayList reversedOrder = new ArrayList(ordering.GetNodeList());
 			Collections.reverse(reversedOrder);
 			Iterator reverseIterator = reversedOrder.iterator();
 			while (reverseIterator.hasNext())

@@ -77,8 +77,8 @@ namespace com.soldetro.common
 			((LayoutPipeline)traversal).SetSource((IStepInput)source);
 			((LayoutPipeline)traversal).SetSink((IStepInput)ordering);
 			((LayoutPipeline)traversal).Run();
-			TSArrayList result = new TSArrayList(ordering.GetNodes().size());
-			global::java.util.Iterator nodes = ordering.GetNodes().iterator();
+			TSArrayList result = new TSArrayList(ordering.GetNodeList().size());
+			global::java.util.Iterator nodes = ordering.GetNodeList().iterator();
 			while (nodes.hasNext())
 			{
 				((global::java.util.List)result).add(((PrinoVanObject)nodes.next()).getUserObject());

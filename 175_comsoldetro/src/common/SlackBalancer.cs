@@ -92,7 +92,7 @@ namespace com.soldetro.common
             traversal.SetSource(source);
             traversal.SetSink(ordering);
             traversal.Run();
-            Iterator groupIter = ordering.d().iterator();
+            Iterator groupIter = ordering.GetNodeList().iterator();
             while (groupIter.hasNext())
             {
                 TSNode groupNode = (TSNode)groupIter.next();

@@ -1380,8 +1380,8 @@ namespace com.soldetro.dotnet
             var num = ((LayoutPipeline)pipeline).Run();
             // The acyclic result is published together with the node list and the order numbers,
             // so callers should check acyclic before relying on the ordering.
-            outputData.setValue(null, "topologicalSort:none:acyclic", output.b());
-            outputData.setValue(null, "topologicalSort:none:nodeList", (object)output.d());
+            outputData.setValue(null, "topologicalSort:none:acyclic", output.IsAcyclic());
+            outputData.setValue(null, "topologicalSort:none:nodeList", (object)output.GetNodeList());
             Iterator enumerator = graph.nodes().iterator();
             while (true)
             {
@@ -1391,7 +1391,7 @@ namespace com.soldetro.dotnet
                 }
 
                 TSNode node = (TSNode)enumerator.next();
-                outputData.setValue(node, "topologicalSort:node:orderNumber", output.b(node));
+                outputData.setValue(node, "topologicalSort:node:orderNumber", output.GetNodeNumber(node));
             }
 
             input.Clear();
