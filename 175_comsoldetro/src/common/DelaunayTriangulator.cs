@@ -107,17 +107,17 @@ namespace com.soldetro.common
 			}
 			java.util.Iterator iterator = cells.iterator();
 			GridCell cell = (GridCell)iterator.next();
-			int minX = cell.a();
-			int maxX = cell.a();
-			int minY = cell.b();
-			int maxY = cell.b();
+			int minX = cell.GetColumn();
+			int maxX = cell.GetColumn();
+			int minY = cell.GetRow();
+			int maxY = cell.GetRow();
 			while (iterator.hasNext())
 			{
 				GridCell other = (GridCell)iterator.next();
-				minX = java.lang.Math.min(minX, other.a());
-				maxX = java.lang.Math.max(maxX, other.a());
-				minY = java.lang.Math.min(minY, other.b());
-				maxY = java.lang.Math.max(maxY, other.b());
+				minX = java.lang.Math.min(minX, other.GetColumn());
+				maxX = java.lang.Math.max(maxX, other.GetColumn());
+				minY = java.lang.Math.min(minY, other.GetRow());
+				maxY = java.lang.Math.max(maxY, other.GetRow());
 			}
 			int width = maxX - minX + 1;
 			int height = maxY - minY + 1;
@@ -133,7 +133,7 @@ namespace com.soldetro.common
 				cell = (GridCell)iterator.next();
 				// Several cells with equal coordinates share one point and therefore one node; the
 				// node maps back to the last such cell.
-				GridPoint point = this.FindOrInsertPoint(cell.a(), cell.b());
+				GridPoint point = this.FindOrInsertPoint(cell.GetColumn(), cell.GetRow());
 				com.soldetro.graph.TSNode tsnode = (com.soldetro.graph.TSNode)this.nodeMap.get(point);
 				if (tsnode == null)
 				{

@@ -1,6 +1,6 @@
 namespace com.soldetro.common
 {
-	/// <summary>A cell of a grid: its column (a) and row (b).</summary>
+	/// <summary>A cell of a grid: its column (GetColumn) and row (GetRow).</summary>
 	public class GridCell : java.lang.Object
 	{
 		private int column;
@@ -17,24 +17,14 @@ namespace com.soldetro.common
 			this.row = row;
 		}
 
-		public virtual int a()
+		public virtual int GetColumn()
 		{
 			return this.column;
 		}
 
-		public virtual int b()
+		public virtual int GetRow()
 		{
 			return this.row;
-		}
-
-		public virtual void a(int value)
-		{
-			this.column = value;
-		}
-
-		public virtual void b(int value)
-		{
-			this.row = value;
 		}
 
 		public virtual void SetColumn(int value)

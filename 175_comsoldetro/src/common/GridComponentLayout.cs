@@ -120,9 +120,9 @@ namespace com.soldetro.common
             for (int i3 = 0; i3 < state.first; ++i3) {
                 int i4;
                 if (horizontal) {
-                    i4 = state.buckets[i3].a();
+                    i4 = state.buckets[i3].GetColumn();
                 } else {
-                    i4 = state.buckets[i3].b();
+                    i4 = state.buckets[i3].GetRow();
                 }
 
                 if (i4 > i2) {
@@ -163,8 +163,8 @@ namespace com.soldetro.common
                 for (int j = 0; j < i1; ++j) {
                     if (this.grid[i][j] == 1) {
                         state.buckets[index] = new GridCell();
-                        state.buckets[index].a(j);
-                        state.buckets[index++].b(i);
+                        state.buckets[index].SetColumn(j);
+                        state.buckets[index++].SetRow(i);
                     }
                 }
             }

@@ -119,9 +119,9 @@ namespace com.soldetro.common
                                     break;
                                 }
                                 int x;
-                                x = (component.buckets[cellIndex].a() + component.second);
+                                x = (component.buckets[cellIndex].GetColumn() + component.second);
                                 int y;
-                                y = (component.buckets[cellIndex].b() + component.count);
+                                y = (component.buckets[cellIndex].GetRow() + component.count);
                                 global::com.soldetro.drawing.TSDNode node;
                                 node = ((global::com.soldetro.drawing.TSDNode)graph.addNode());
                                 node.setSize(90d, 90d);
@@ -369,9 +369,9 @@ namespace com.soldetro.common
                         break;
                     }
                     int x;
-                    x = (component.buckets[cellIndex].a() + component.second);
+                    x = (component.buckets[cellIndex].GetColumn() + component.second);
                     int y;
-                    y = (component.buckets[cellIndex].b() + component.count);
+                    y = (component.buckets[cellIndex].GetRow() + component.count);
                     occupancy[y][x] = 1;
                     cellIndex++;
                 }
@@ -394,9 +394,9 @@ namespace com.soldetro.common
                         break;
                     }
                     int x;
-                    x = (component.buckets[cellIndex].a() + offsetX);
+                    x = (component.buckets[cellIndex].GetColumn() + offsetX);
                     int y;
-                    y = (component.buckets[cellIndex].b() + offsetY);
+                    y = (component.buckets[cellIndex].GetRow() + offsetY);
                     if (x < 0 || y < 0 || x >= gridWidth || y >= gridHeight)
                     {
                         fits = 0;
@@ -452,9 +452,9 @@ namespace com.soldetro.common
                         break;
                     }
                     int x;
-                    x = (component.buckets[cellIndex].a() + component.second);
+                    x = (component.buckets[cellIndex].GetColumn() + component.second);
                     int y;
-                    y = (component.buckets[cellIndex].b() + component.count);
+                    y = (component.buckets[cellIndex].GetRow() + component.count);
                     occupancy[y][x] = 1;
                     cellIndex++;
                 }
@@ -505,24 +505,24 @@ namespace com.soldetro.common
                     {
                         break;
                     }
-                    if (component.buckets[cellIndex].a() < boundingBoxes[componentIndex].First)
+                    if (component.buckets[cellIndex].GetColumn() < boundingBoxes[componentIndex].First)
                     {
-                        boundingBoxes[componentIndex].First = component.buckets[cellIndex].a();
+                        boundingBoxes[componentIndex].First = component.buckets[cellIndex].GetColumn();
                     }
 
-                    if (component.buckets[cellIndex].b() < boundingBoxes[componentIndex].Second)
+                    if (component.buckets[cellIndex].GetRow() < boundingBoxes[componentIndex].Second)
                     {
-                        boundingBoxes[componentIndex].Second = component.buckets[cellIndex].b();
+                        boundingBoxes[componentIndex].Second = component.buckets[cellIndex].GetRow();
                     }
 
-                    if (component.buckets[cellIndex].a() > boundingBoxes[componentIndex].Third)
+                    if (component.buckets[cellIndex].GetColumn() > boundingBoxes[componentIndex].Third)
                     {
-                        boundingBoxes[componentIndex].Third = component.buckets[cellIndex].a();
+                        boundingBoxes[componentIndex].Third = component.buckets[cellIndex].GetColumn();
                     }
 
-                    if (component.buckets[cellIndex].b() > boundingBoxes[componentIndex].Fourth)
+                    if (component.buckets[cellIndex].GetRow() > boundingBoxes[componentIndex].Fourth)
                     {
-                        boundingBoxes[componentIndex].Fourth = component.buckets[cellIndex].b();
+                        boundingBoxes[componentIndex].Fourth = component.buckets[cellIndex].GetRow();
                     }
 
                     cellIndex++;

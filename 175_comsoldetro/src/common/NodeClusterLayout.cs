@@ -414,10 +414,10 @@ namespace com.soldetro.common
                 TSNode targetNode = edge.getTargetNode();
                 GridCell sourceCell = triangulation.GetMappedValue(sourceNode);
                 GridCell targetCell = triangulation.GetMappedValue(targetNode);
-                double sourceX = sourceCell.a();
-                double sourceY = sourceCell.b();
-                double targetX = targetCell.a();
-                double targetY = targetCell.b();
+                double sourceX = sourceCell.GetColumn();
+                double sourceY = sourceCell.GetRow();
+                double targetX = targetCell.GetColumn();
+                double targetY = targetCell.GetRow();
                 double edgeLengthSquared = (targetX - sourceX) * (targetX - sourceX) + (targetY - sourceY) * (targetY - sourceY);
                 bool keepEdge = true;
                 // Walks the edges at the source node only. Neighbors that touch just the target
@@ -440,8 +440,8 @@ namespace com.soldetro.common
                         neighbor = neighborEdge.getTargetNode();
                     }
                     GridCell neighborCell = triangulation.GetMappedValue(neighbor);
-                    double neighborX = neighborCell.a();
-                    double neighborY = neighborCell.b();
+                    double neighborX = neighborCell.GetColumn();
+                    double neighborY = neighborCell.GetRow();
                     double toSourceSquared = (neighborX - sourceX) * (neighborX - sourceX) + (neighborY - sourceY) * (neighborY - sourceY);
                     double toTargetSquared = (neighborX - targetX) * (neighborX - targetX) + (neighborY - targetY) * (neighborY - targetY);
                     // The edge's own endpoints would always pass the test, so they are skipped.

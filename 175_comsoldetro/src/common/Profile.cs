@@ -31,11 +31,11 @@ namespace com.soldetro.common
                 int row;
                 if (swappedFlag != 0)
                 {
-                    row = state.buckets[j].b();
+                    row = state.buckets[j].GetRow();
                 }
                 else
                 {
-                    row = state.buckets[j].a();
+                    row = state.buckets[j].GetColumn();
                 }
                 if (row > max)
                 {
@@ -69,13 +69,13 @@ namespace com.soldetro.common
                 int value;
                 if (swappedFlag != 0)
                 {
-                    rowIndex = state.buckets[j].b() - min;
-                    value = state.buckets[j].a();
+                    rowIndex = state.buckets[j].GetRow() - min;
+                    value = state.buckets[j].GetColumn();
                 }
                 else
                 {
-                    rowIndex = state.buckets[j].a() - min;
-                    value = state.buckets[j].b();
+                    rowIndex = state.buckets[j].GetColumn() - min;
+                    value = state.buckets[j].GetRow();
                 }
                 if (value > maxProfile[rowIndex])
                 {
