@@ -198,7 +198,7 @@ namespace com.soldetro.common
 			// least one triangle must not be released.
 			for (int sample = 0; sample < this.pointBound || bestIndex == -1; sample++)
 			{
-				int index = random.a(this.triangles.size());
+				int index = random.nextInt(this.triangles.size());
 				Triangle triangle = (Triangle)this.triangles.get(index);
 				if (!triangle.isRemoved)
 				{

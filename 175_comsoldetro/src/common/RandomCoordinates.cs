@@ -2,8 +2,8 @@ namespace com.soldetro.common
 {
 	/// <summary>
 	/// The random numbers of the layouts: Java's generator (a seed gives the same sequence each
-	/// time), with a() for a number in [0, 1), a(n) for a whole number below n, a(items, count) to
-	/// shuffle the first count items, and NextCoordinate(extent) for a position in [0, extent).
+	/// time), with nextDouble() for a number in [0, 1), nextInt(n) for a whole number below n,
+	/// Shuffle(items, count) to shuffle the first count items, and NextCoordinate(extent) for a position in [0, extent).
 	/// </summary>
 	public class RandomCoordinates : java.util.Random
 	{
@@ -15,17 +15,7 @@ namespace com.soldetro.common
 		{
 		}
 
-		public virtual double a()
-		{
-			return this.nextDouble();
-		}
-
-		public virtual int a(int bound)
-		{
-			return this.nextInt(bound);
-		}
-
-		public virtual void a(object[] items, int count)
+		public virtual void Shuffle(object[] items, int count)
 		{
 			for (int i = count - 1; i > 0; i--)
 			{

@@ -193,7 +193,7 @@ namespace com.soldetro.common
 			pointList.toArray((System.Object[]) points);
 			int count = pointList.size();
 			// Random order gives the expected linear running time of the incremental method.
-			new RandomCoordinates().a(points, count);
+			new RandomCoordinates().Shuffle(points, count);
 			CircleResult result = new CircleResult();
 			// The result is published before the early returns, so empty input still yields an
 			// object.

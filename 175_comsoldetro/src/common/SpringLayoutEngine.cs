@@ -70,7 +70,7 @@ namespace com.soldetro.common
 				// copy that is handed to the repulsion solver.
 				this.layoutGraph.nodes().toArray((System.Object[]) this.nodes);
 				java.lang.System.arraycopy(this.nodes, 0, this.shuffledNodes, 0, this.nodeCount);
-				this.randomSource.a((System.Object[]) this.shuffledNodes, this.nodeCount);
+				this.randomSource.Shuffle((System.Object[]) this.shuffledNodes, this.nodeCount);
 				// forces holds one row per axis (x, y and a third coordinate), and displacements
 				// holds x and y only. The third axis is solved per node in SolveDisplacements
 				// rather than through the sparse solver.
@@ -218,13 +218,13 @@ namespace com.soldetro.common
 				{
 					if (!this.incremental || node.Active)
 					{
-						node.Score = centerX + (this.randomSource.a() - 0.5D) * scatter;
-						node.Threshold = centerY + (this.randomSource.a() - 0.5D) * scatter;
+						node.Score = centerX + (this.randomSource.nextDouble() - 0.5D) * scatter;
+						node.Threshold = centerY + (this.randomSource.nextDouble() - 0.5D) * scatter;
 					}
 				}
 				// The third coordinate always starts random, including for fixed nodes. It only
 				// exists to let nodes pass each other during the simulation.
-				node.Upper = this.randomSource.a();
+				node.Upper = this.randomSource.nextDouble();
 				nodeIndex++;
 			}
 			this.InitializeAttraction();
@@ -276,7 +276,7 @@ namespace com.soldetro.common
 							EdgeBounds anchor = new EdgeBounds(layoutNode, otherLayoutNode);
 							anchor.SetX((connector.getCenterX() - node.getCenterX()) * offsetScale);
 							anchor.SetY((connector.getCenterY() - node.getCenterY()) * offsetScale);
-							anchor.SetZ(this.randomSource.a());
+							anchor.SetZ(this.randomSource.nextDouble());
 							anchor.SetWeight(this.connectorWeight);
 							this.connectorAnchors.add(anchor);
 							this.connectorAnchors.add(anchor.Reverse());
@@ -370,7 +370,7 @@ namespace com.soldetro.common
 				DetailedNode end = anchor.GetEnd();
                 end.Limit += (anchor.GetStart().Score + anchor.GetX() - end.Score)* anchor.GetWeight();
                 end.Margin += (anchor.GetStart().Threshold + anchor.GetY() - end.Threshold)* anchor.GetWeight();
-                end.Noise += (this.randomSource.a() - 0.5D);
+                end.Noise += (this.randomSource.nextDouble() - 0.5D);
                 // Anchor weight is scaled by the ratio of the old to the new temperature, so
                 // anchors stiffen as the system cools. The weights compound over the run.
                 anchor.SetWeight(anchor.GetWeight() * this.previousTemperature / this.temperature);
@@ -541,9 +541,9 @@ namespace com.soldetro.common
 					node.Threshold += node.Beta;
 					node.Upper += node.Height;
 					double noise = this.temperature;
-					node.Score += (this.randomSource.a() - 0.5D) * noise;
-					node.Threshold += (this.randomSource.a() - 0.5D) * noise;
-					node.Upper += (this.randomSource.a() - 0.5D) * noise;
+					node.Score += (this.randomSource.nextDouble() - 0.5D) * noise;
+					node.Threshold += (this.randomSource.nextDouble() - 0.5D) * noise;
+					node.Upper += (this.randomSource.nextDouble() - 0.5D) * noise;
 				}
 				moveIndex++;
 			}
@@ -974,8 +974,8 @@ namespace com.soldetro.common
 				}
 				// A random jitter is added so that nodes stacked at one point can separate. Bias
 				// and Cost keep the exact original centre.
-				nodeAdapter.Score = tsdnode.getLocalCenterX() + randomSource.a();
-				nodeAdapter.Threshold = tsdnode.getLocalCenterY() + randomSource.a();
+				nodeAdapter.Score = tsdnode.getLocalCenterX() + randomSource.nextDouble();
+				nodeAdapter.Threshold = tsdnode.getLocalCenterY() + randomSource.nextDouble();
 				nodeAdapter.Bias = tsdnode.getLocalCenterX();
 				nodeAdapter.Cost = tsdnode.getLocalCenterY();
 				if (tsDGraphLayoutInfo.UseSeed())
