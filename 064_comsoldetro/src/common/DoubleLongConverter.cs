@@ -22,25 +22,25 @@ namespace com.soldetro.common
 				// Exact class comparison, so subclasses and other Number types are rejected.
 				if (obj == ClassLiteral<java.lang.Double>.Value)
 				{
-					java.lang.Long obj2 = new java.lang.Long(((java.lang.Double)value).longValue());
+					java.lang.Long longValue = new java.lang.Long(((java.lang.Double)value).longValue());
 					// A Double whose truncated value differs from the Long result did not fit;
 					// e.g. 1e20 truncates to 1e20 but longValue clamps to Long.MAX_VALUE, so it
 					// throws. Fractions such as 2.7 pass as 2.
-					double num = NumberConverter2.Truncate(((java.lang.Double)value).doubleValue());
-					if (num != obj2.doubleValue())
+					double truncated = NumberConverter2.Truncate(((java.lang.Double)value).doubleValue());
+					if (truncated != longValue.doubleValue())
 					{
 						string text = new System.Text.StringBuilder().Append("Input string ").Append(value).Append(" is out of valid value ").Append("range for Long value type.")
 							.ToString();
 						throw new ConversionException(text);
 					}
-					return obj2;
+					return longValue;
 				}
 				if (obj == ClassLiteral<java.lang.Long>.Value)
 				{
 					return new java.lang.Double(((java.lang.Long)value).doubleValue());
 				}
-				string text2 = "Conversion is not defined for input class: ";
-				throw new InvalidInputTypeException(text2, obj);
+				string message = "Conversion is not defined for input class: ";
+				throw new InvalidInputTypeException(message, obj);
 			}
 			return null;
 		}

@@ -24,28 +24,26 @@ namespace com.soldetro.common
         [Throws(new[] {"com.soldetro.common.ConversionException"})]
         public override object Format(object obj1, object obj2, Locale l)
         {
-            object obj3 = null;
+            object result = null;
             if (obj1 != null)
             {
                 var getClass = Object.instancehelper_getClass(obj1);
                 if (getClass == ikvm.@internal.ClassLiteral<java.lang.String>.Value)
                 {
-                    obj3 = ParseNumber(obj1, l, obj2);
+                    result = ParseNumber(obj1, l, obj2);
                 }
                 else if (getClass == ikvm.@internal.ClassLiteral<Integer>.Value)
                 {
                     // Widened to long before being passed to the plain number format.
-                    obj3 = GetPlainFormat(l).format((long) ((Integer) obj1).intValue());
+                    result = GetPlainFormat(l).format((long) ((Integer) obj1).intValue());
                 }
                 else
                 {
-                    var str = "Conversion is not defined for input class: ";
-                    var obj4 = getClass;
                     // Only String and Integer are accepted; even other Number types throw.
-                    throw new InvalidInputTypeException(str, obj4);
+                    throw new InvalidInputTypeException("Conversion is not defined for input class: ", getClass);
                 }
             }
-            return obj3;
+            return result;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -38,39 +38,37 @@ namespace com.soldetro.common
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Throws(new[] { "com.soldetro.common.ConversionException" })]
-        protected internal virtual object ParseNumber(object obj1, Locale l, object obj2)
+        protected internal virtual object ParseNumber(object value, Locale l, object strict)
         {
             Number number = null;
-            if (obj1 != null)
+            if (value != null)
             {
-                var getClass = Object.instancehelper_getClass(obj1);
+                var getClass = Object.instancehelper_getClass(value);
                 if (getClass == ikvm.@internal.ClassLiteral<java.lang.String>.Value)
                 {
-                    var number2 = ParseNumber((string) obj1, l);
-                    var number3 = RoundValue(number2);
-                    var truncated = (double) NumberConverter.Truncate(number2);
+                    var parsed = ParseNumber((string) value, l);
+                    var rounded = RoundValue(parsed);
+                    var truncated = (double) NumberConverter.Truncate(parsed);
                     // In strict mode a fractional value such as "2.5" is rejected, not rounded.
-                    if (obj2 is Boolean && ((Boolean) obj2).booleanValue() && truncated != number2.doubleValue())
+                    if (strict is Boolean && ((Boolean) strict).booleanValue() && truncated != parsed.doubleValue())
                     {
-                        var str = new StringBuilder().append("Input string ").append(obj1).append(" is not a valid integer number.").toString();
-                        throw new ConversionException(str);
+                        var message = new StringBuilder().append("Input string ").append(value).append(" is not a valid integer number.").toString();
+                        throw new ConversionException(message);
                     }
                     // Range check: if rounding to the target type differs from plain rounding, the
                     // input did not fit. For Integer, 3000000000 comes back as
                     // Integer.MAX_VALUE, so it is rejected.
-                    if ((double) java.lang.Math.round(number2.doubleValue()) != number3.doubleValue())
+                    if ((double) java.lang.Math.round(parsed.doubleValue()) != rounded.doubleValue())
                     {
-                        var str2 = new StringBuilder().append("Input string ").append(obj1).append(" is out of valid value ").append("range for ").append(TypeName()).append(" value type.").toString();
-                        throw new ConversionException(str2);
+                        var message = new StringBuilder().append("Input string ").append(value).append(" is out of valid value ").append("range for ").append(TypeName()).append(" value type.").toString();
+                        throw new ConversionException(message);
                     }
                     // The rounded value is returned, so "2.6" gives 3 when not strict.
-                    number = number3;
+                    number = rounded;
                 }
                 else
                 {
-                    var str3 = "Conversion is not defined for input class: ";
-                    var obj3 = getClass;
-                    throw new InvalidInputTypeException(str3, obj3);
+                    throw new InvalidInputTypeException("Conversion is not defined for input class: ", getClass);
                 }
             }
             return number;
