@@ -29,19 +29,19 @@ public abstract class TSComparisonCondition : TSAbstractComparisonCondition, jav
     protected internal abstract bool isSatisfied(object obj1, object obj2, TSContext tsc, Comparator c);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public TSComparisonCondition(string str1, string str2, int i) {
+    public TSComparisonCondition(string valueID1, string valueID2, int i) {
         // The default is STRING_COMPARISON, which is also what the comparator constructor keeps.
         this.comparisonType = 0;
-        this.valueID1 = str1;
-        this.valueID2 = str2;
+        this.valueID1 = valueID1;
+        this.valueID2 = valueID2;
         this.comparisonType = i;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public TSComparisonCondition(string str1, string str2, Comparator c) {
+    public TSComparisonCondition(string valueID1, string valueID2, Comparator c) {
         this.comparisonType = 0;
-        this.valueID1 = str1;
-        this.valueID2 = str2;
+        this.valueID1 = valueID1;
+        this.valueID2 = valueID2;
         this.comparator = c;
     }
 

@@ -15,7 +15,7 @@ public class TSContainsCondition : TSStringComparisonCondition {
     private const long serialVersionUID = -4722732314103239323L;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public TSContainsCondition(string str1, string str2) : base(str1, str2) {
+    public TSContainsCondition(string valueID1, string valueID2) : base(valueID1, valueID2) {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,7 +15,7 @@ public class TSEndsWithCondition : TSStringComparisonCondition {
     private const long serialVersionUID = -3535397228540755600L;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public TSEndsWithCondition(string str1, string str2) : base(str1, str2) {
+    public TSEndsWithCondition(string valueID1, string valueID2) : base(valueID1, valueID2) {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

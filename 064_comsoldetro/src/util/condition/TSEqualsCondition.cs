@@ -11,15 +11,15 @@ namespace com.soldetro.util.condition {
         private const long serialVersionUID = 4066430122970843603L;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSEqualsCondition(string str1, string str2) : base(str1, str2, null) {
+        public TSEqualsCondition(string valueID1, string valueID2) : base(valueID1, valueID2, null) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSEqualsCondition(string str1, string str2, global::java.util.Comparator c) : base(str1, str2, c) {
+        public TSEqualsCondition(string valueID1, string valueID2, global::java.util.Comparator c) : base(valueID1, valueID2, c) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSEqualsCondition(string str1, string str2, int i) : base(str1, str2, i) {
+        public TSEqualsCondition(string valueID1, string valueID2, int i) : base(valueID1, valueID2, i) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -10,15 +10,15 @@ namespace com.soldetro.util.condition {
         private const long serialVersionUID = 8438978419942993273L;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSGreaterThanCondition(string str1, string str2) : base(str1, str2, null) {
+        public TSGreaterThanCondition(string valueID1, string valueID2) : base(valueID1, valueID2, null) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSGreaterThanCondition(string str1, string str2, global::java.util.Comparator c) : base(str1, str2, c) {
+        public TSGreaterThanCondition(string valueID1, string valueID2, global::java.util.Comparator c) : base(valueID1, valueID2, c) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSGreaterThanCondition(string str1, string str2, int i) : base(str1, str2, i) {
+        public TSGreaterThanCondition(string valueID1, string valueID2, int i) : base(valueID1, valueID2, i) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

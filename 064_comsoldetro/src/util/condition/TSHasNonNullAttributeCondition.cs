@@ -18,8 +18,8 @@ namespace com.soldetro.util.condition {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;
                 // An absent attribute and an attribute set to null both return null here, so the
                 // two cases are not told apart.
-                var obj2 = tSAttributedObject.getAttributeValue(attributeName);
-                if (obj2 != null) {
+                var value = tSAttributedObject.getAttributeValue(attributeName);
+                if (value != null) {
                     return true;
                 }
             }

@@ -37,25 +37,25 @@ namespace com.soldetro.util.condition {
             var num = 0;
             if (obj is global::com.soldetro.util.TSAttributedObject) {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;
-                object obj2;
+                object value;
                 // If valueId cannot be evaluated, the raw text is compared instead, which allows
                 // literal values.
                 if (valueId != null) {
                     try {
-                        obj2 = tsemi.evaluate(valueId, tSAttributedObject, tsc);
+                        value = tsemi.evaluate(valueId, tSAttributedObject, tsc);
                     } catch (global::com.soldetro.util.evaluator.TSEvaluationException) {
-                        obj2 = valueId;
+                        value = valueId;
                     }
                 } else {
                     // With a null valueId, a null entry in the list still matches through
                     // TSSystem.equals.
-                    obj2 = null;
+                    value = null;
                 }
 
                 var it = this.values.iterator();
                 // The loop stops at the first match.
                 while (it.hasNext() && num == 0) {
-                    num = global::com.soldetro.util.TSSystem.equals(obj2, it.next()) ? 1 : 0;
+                    num = global::com.soldetro.util.TSSystem.equals(value, it.next()) ? 1 : 0;
                 }
             }
 

@@ -10,15 +10,15 @@ namespace com.soldetro.util.condition {
         private const long serialVersionUID = 790238784933036523L;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSLessThanCondition(string str1, string str2) : base(str1, str2, null) {
+        public TSLessThanCondition(string valueID1, string valueID2) : base(valueID1, valueID2, null) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSLessThanCondition(string str1, string str2, global::java.util.Comparator c) : base(str1, str2, c) {
+        public TSLessThanCondition(string valueID1, string valueID2, global::java.util.Comparator c) : base(valueID1, valueID2, c) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSLessThanCondition(string str1, string str2, int i) : base(str1, str2, i) {
+        public TSLessThanCondition(string valueID1, string valueID2, int i) : base(valueID1, valueID2, i) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

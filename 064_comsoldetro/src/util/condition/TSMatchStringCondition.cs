@@ -17,9 +17,9 @@ namespace com.soldetro.util.condition {
         private int flags;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSMatchStringCondition(string str1, string str2, int i) {
-            this.valueId = str1;
-            this.regularExpression = str2;
+        public TSMatchStringCondition(string valueId, string regularExpression, int i) {
+            this.valueId = valueId;
+            this.regularExpression = regularExpression;
             this.flags = i;
         }
 
@@ -35,17 +35,17 @@ namespace com.soldetro.util.condition {
                         if (str != null) {
                             // The pattern text is itself evaluated against the object, so it can
                             // be drawn from an attribute.
-                            var str2 = tsemi.evaluateAsString(regularExpression, tSAttributedObject, tsc);
+                            var patternText = tsemi.evaluateAsString(regularExpression, tSAttributedObject, tsc);
                             // The pattern is compiled on every call with the stored
                             // java.util.regex flags. A malformed pattern is not caught by the
                             // handler below.
-                            var pattern = global::java.util.regex.Pattern.compile(str2, flags);
+                            var pattern = global::java.util.regex.Pattern.compile(patternText, flags);
                             var matcher = pattern.matcher(global::java.lang.CharSequence.Cast(str));
                             if (matcher.find()) {
-                                var str3 = matcher.group();
+                                var matched = matcher.group();
                                 // Comparing the found group with the whole input makes find() act
                                 // as a full match.
-                                if (string.Equals(str3, str)) {
+                                if (string.Equals(matched, str)) {
                                     num = 1;
                                 }
                             }

@@ -11,7 +11,7 @@ namespace com.soldetro.util.condition {
         private const long serialVersionUID = 3681569726086166154L;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TSStartsWithCondition(string str1, string str2) : base(str1, str2) {
+        public TSStartsWithCondition(string valueID1, string valueID2) : base(valueID1, valueID2) {
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -21,9 +21,9 @@ public abstract class TSStringComparisonCondition : TSAbstractComparisonConditio
     protected internal abstract bool isSatisfied(TSEvaluatorManagerInterface tsemi, object obj1, object obj2, TSContext tsc);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public TSStringComparisonCondition(string str1, string str2) {
-        this.valueID1 = str1;
-        this.valueID2 = str2;
+    public TSStringComparisonCondition(string valueID1, string valueID2) {
+        this.valueID1 = valueID1;
+        this.valueID2 = valueID2;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -44,18 +44,18 @@ namespace com.soldetro.util.condition {
             if (obj is global::com.soldetro.util.TSAttributedObject) {
                 var tSAttributedObject = (global::com.soldetro.util.TSAttributedObject) obj;
                 // Stays null when valueId is null, which can then match only a null target.
-                object obj2 = null;
+                object value = null;
                 if (valueId != null) {
                     try {
-                        obj2 = tsemi.evaluate(valueId, tSAttributedObject, tsc);
+                        value = tsemi.evaluate(valueId, tSAttributedObject, tsc);
                     } catch (global::com.soldetro.util.evaluator.TSEvaluationException) {
                         // If valueId cannot be evaluated, the raw text itself becomes the value to
                         // convert.
-                        obj2 = valueId;
+                        value = valueId;
                     }
                 }
 
-                return matchesTarget(obj2, target);
+                return matchesTarget(value, target);
             }
 
             return false;
