@@ -406,23 +406,23 @@ namespace com.soldetro.graph.xml
         private void ReadChildGraphRelation(Element element, bool readAll)
         {
             String id = TSXMLHelper.parseID(element);
-            String str = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("parent", element);
-            var tsgm = (com.soldetro.graph.PrinoVanMember) this.getObject(str);
+            String parentId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("parent", element);
+            var tsgm = (com.soldetro.graph.PrinoVanMember) this.getObject(parentId);
             // With readAll false, an unresolved parent is silently deferred to the second pass.
             // With readAll true, it is an error.
             if (tsgm == null && readAll)
             {
-                throw new com.soldetro.util.xml.TSObjectNotFoundException(str);
+                throw new com.soldetro.util.xml.TSObjectNotFoundException(parentId);
             }
             if (tsgm != null)
             {
-                String str2 = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("graph", element);
-                var tsg = (com.soldetro.graph.PrinoVan) this.getObject(str2);
+                String graphId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("graph", element);
+                var tsg = (com.soldetro.graph.PrinoVan) this.getObject(graphId);
                 // The child graph must already exist from ReadGraphs. Otherwise the relation fails
                 // in both passes.
                 if (tsg == null)
                 {
-                    throw new com.soldetro.util.xml.TSObjectNotFoundException(str2);
+                    throw new com.soldetro.util.xml.TSObjectNotFoundException(graphId);
                 }
                 var tse = (com.soldetro.graph.TSEdge) this.getObject(id);
                 // Relations whose ID is already registered are skipped, which keeps the second
@@ -520,19 +520,19 @@ namespace com.soldetro.graph.xml
         {
             String id = TSXMLHelper.parseID(element);
             int type = TSXMLHelper.parseType(element, 0);
-            String str = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("source", element);
+            String sourceId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("source", element);
             // Both endpoints must already be registered, from graphs or from earlier parts of the
             // file. An unknown ID fails before any edge is created.
-            var tsn = (com.soldetro.graph.TSNode) this.getObject(str);
-            if (tsn == null)
+            var sourceNode = (com.soldetro.graph.TSNode) this.getObject(sourceId);
+            if (sourceNode == null)
             {
-                throw new com.soldetro.util.xml.TSObjectNotFoundException(str);
+                throw new com.soldetro.util.xml.TSObjectNotFoundException(sourceId);
             }
-            String str2 = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("target", element);
-            var tsn2 = (com.soldetro.graph.TSNode) this.getObject(str2);
-            if (tsn2 == null)
+            String targetId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("target", element);
+            var targetNode = (com.soldetro.graph.TSNode) this.getObject(targetId);
+            if (targetNode == null)
             {
-                throw new com.soldetro.util.xml.TSObjectNotFoundException(str2);
+                throw new com.soldetro.util.xml.TSObjectNotFoundException(targetId);
             }
             // An existing edge with this ID is reused and only its details are re-read.
             var tse = (com.soldetro.graph.TSEdge) this.getObject(id);
@@ -541,8 +541,8 @@ namespace com.soldetro.graph.xml
                 // Manager-level edges are added through the graph manager rather than a single
                 // graph. Type 0 selects the untyped overload.
                 tse = type != 0
-                    ? this.getGraphManager().addEdge(type, tsn, tsn2)
-                    : this.getGraphManager().addEdge(tsn, tsn2);
+                    ? this.getGraphManager().addEdge(type, sourceNode, targetNode)
+                    : this.getGraphManager().addEdge(sourceNode, targetNode);
                 this.setID(id, tse);
             }
             // The shared edge reader is retargeted for each element before it parses the details.
