@@ -212,24 +212,24 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string GetDataName()
 		{
-			string text = (this.sourceNode != null) ? this.sourceNode.getText() : "";
-			string text2 = (this.sinkNode != null) ? this.sinkNode.getText() : "";
-			string text3 = (this.dummyStartNode != null) ? this.dummyStartNode.getText() : "";
-			string text4 = base.GetDataName();
-			StringBuilder stringBuilder = new StringBuilder(global::java.lang.String.instancehelper_length(text4) + global::java.lang.String.instancehelper_length(TSSystem.eol) * 4 + 64);
-			stringBuilder.append(text4);
+			string sourceText = (this.sourceNode != null) ? this.sourceNode.getText() : "";
+			string sinkText = (this.sinkNode != null) ? this.sinkNode.getText() : "";
+			string dummyStartText = (this.dummyStartNode != null) ? this.dummyStartNode.getText() : "";
+			string baseName = base.GetDataName();
+			StringBuilder stringBuilder = new StringBuilder(global::java.lang.String.instancehelper_length(baseName) + global::java.lang.String.instancehelper_length(TSSystem.eol) * 4 + 64);
+			stringBuilder.append(baseName);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tflowValue = ");
 			stringBuilder.append(this.flowValue);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tsource node = ");
-			stringBuilder.append(text);
+			stringBuilder.append(sourceText);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tsink node = ");
-			stringBuilder.append(text2);
+			stringBuilder.append(sinkText);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tdummy start node = ");
-			stringBuilder.append(text3);
+			stringBuilder.append(dummyStartText);
 			return stringBuilder.toString();
 		}
 	}
