@@ -111,12 +111,12 @@ namespace com.soldetro.util.evaluator {
                 }
                 else if (arguments.Length == 2) {
                     num2 = 0;
-                    var double2 = global::com.soldetro.util.evaluator.TSEvaluatorManager.convertToDouble(arguments[0]);
-                    var double3 = global::com.soldetro.util.evaluator.TSEvaluatorManager.convertToDouble(arguments[1]);
-                    if (double2 == null || double3 == null) {
+                    var first = global::com.soldetro.util.evaluator.TSEvaluatorManager.convertToDouble(arguments[0]);
+                    var second = global::com.soldetro.util.evaluator.TSEvaluatorManager.convertToDouble(arguments[1]);
+                    if (first == null || second == null) {
                         number = null;
                     } else if (string.Equals(DIVIDE, functionName)) {
-                        number = new global::java.lang.Double(double2.doubleValue() / double3.doubleValue());
+                        number = new global::java.lang.Double(first.doubleValue() / second.doubleValue());
                     } else {
                         // The result is returned as an integer only when both arguments are
                         // Integer, Long, or strings that parse as long.
@@ -127,15 +127,15 @@ namespace com.soldetro.util.evaluator {
                         }
 
                         if (string.Equals(ADD, functionName)) {
-                            number = new global::java.lang.Double(double2.doubleValue() + double3.doubleValue());
+                            number = new global::java.lang.Double(first.doubleValue() + second.doubleValue());
                         } else if (string.Equals(SUBTRACT, functionName)) {
-                            number = new global::java.lang.Double(double2.doubleValue() - double3.doubleValue());
+                            number = new global::java.lang.Double(first.doubleValue() - second.doubleValue());
                         } else if (string.Equals(MULTIPLY, functionName)) {
-                            number = new global::java.lang.Double(double2.doubleValue() * double3.doubleValue());
+                            number = new global::java.lang.Double(first.doubleValue() * second.doubleValue());
                         } else if (string.Equals(MAX, functionName)) {
-                            number = new global::java.lang.Double(global::java.lang.Math.max(double2.doubleValue(), double3.doubleValue()));
+                            number = new global::java.lang.Double(global::java.lang.Math.max(first.doubleValue(), second.doubleValue()));
                         } else if (string.Equals(MIN, functionName)) {
-                            number = new global::java.lang.Double(global::java.lang.Math.min(double2.doubleValue(), double3.doubleValue()));
+                            number = new global::java.lang.Double(global::java.lang.Math.min(first.doubleValue(), second.doubleValue()));
                         }
 
                         // The double is truncated to a Long. For example, add("2", 3) gives the
