@@ -64,28 +64,28 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override string GetDataName()
 		{
-			int num;
+			int componentCount;
 			if (components != null)
 			{
-				num = components.size();
+				componentCount = components.size();
 			}
 			else
 			{
-				num = 0;
+				componentCount = 0;
 			}
-			int num2;
+			int edgeComponentCount;
 			if (edgeComponents != null)
 			{
-				num2 = edgeComponents.size();
+				edgeComponentCount = edgeComponents.size();
 			}
 			else
 			{
-				num2 = 0;
+				edgeComponentCount = 0;
 			}
-			return new StringBuilder().append("\tcomponent list has ").append(num).append(" components")
+			return new StringBuilder().append("\tcomponent list has ").append(componentCount).append(" components")
 				.append(TSSystem.eol)
 				.append("\tedge component list has ")
-				.append(num2)
+				.append(edgeComponentCount)
 				.append(" components")
 				.toString();
 		}

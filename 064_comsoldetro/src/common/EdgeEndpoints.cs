@@ -59,27 +59,27 @@ namespace com.soldetro.common
 		/// </summary>
 		protected internal override string GetDataName()
 		{
-			string text;
+			string sourceText;
 			if (sourceNode != null)
 			{
-				text = sourceNode.getText();
+				sourceText = sourceNode.getText();
 			}
 			else
 			{
-				text = "";
+				sourceText = "";
 			}
-			string text2;
+			string targetText;
 			if (targetNode != null)
 			{
-				text2 = targetNode.getText();
+				targetText = targetNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				targetText = "";
 			}
-			return new StringBuilder().append("\tsource node = ").append(text).append(TSSystem.eol)
+			return new StringBuilder().append("\tsource node = ").append(sourceText).append(TSSystem.eol)
 				.append("\ttarget node = ")
-				.append(text2)
+				.append(targetText)
 				.toString();
 		}
 

@@ -165,26 +165,26 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string GetDataName()
 		{
-			string text;
+			string sourceText;
 			// An unset source or sink prints as an empty name instead of throwing.
 			if (this.sourceNode != null)
 			{
-				text = this.sourceNode.getText();
+				sourceText = this.sourceNode.getText();
 			}
 			else
 			{
-				text = "";
+				sourceText = "";
 			}
-			string text2;
+			string sinkText;
 			if (this.sinkNode != null)
 			{
-				text2 = this.sinkNode.getText();
+				sinkText = this.sinkNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				sinkText = "";
 			}
-			return new java.lang.StringBuilder().append(base.GetDataName()).append(TSSystem.eol).append("\tsource node = ").append(text).append(TSSystem.eol).append("\tsink node = ").append(text2).append(TSSystem.eol).append("\tdesired flow = ").append(this.desiredFlow).toString();
+			return new java.lang.StringBuilder().append(base.GetDataName()).append(TSSystem.eol).append("\tsource node = ").append(sourceText).append(TSSystem.eol).append("\tsink node = ").append(sinkText).append(TSSystem.eol).append("\tdesired flow = ").append(this.desiredFlow).toString();
 		}
 
 		[Throws(new string[]

@@ -171,26 +171,26 @@ namespace com.soldetro.common
 		/// <returns> A string describing this attributes class. </returns>
 		protected internal override string GetDataName()
 		{
-			string text;
+			string startText;
 			if (startNode != null)
 			{
-				text = startNode.getText();
+				startText = startNode.getText();
 			}
 			else
 			{
 				// A missing node prints as empty text instead of throwing.
-				text = "";
+				startText = "";
 			}
-			string text2;
+			string finishText;
 			if (finishNode != null)
 			{
-				text2 = finishNode.getText();
+				finishText = finishNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				finishText = "";
 			}
-			return "\tstart node = " + text + com.soldetro.util.TSSystem.eol + "\tfinishNode = " + text2;
+			return "\tstart node = " + startText + com.soldetro.util.TSSystem.eol + "\tfinishNode = " + finishText;
 		}
 
 		/// <summary>

@@ -79,25 +79,25 @@ public class PathSpec : global::com.soldetro.common.AbstractGraphObject {
     /// A missing start or finish node prints as an empty string instead of failing.
     /// </summary>
     protected internal override string GetDataName() {
-        string text;
+        string startText;
         if (((object)this.startNode) != null)
         {
-            text = this.startNode.getText();
+            startText = this.startNode.getText();
         }
         else
         {
-            text = "";
+            startText = "";
         }
-        string text2;
+        string finishText;
         if (((object)this.finishNode) != null)
         {
-            text2 = this.finishNode.getText();
+            finishText = this.finishNode.getText();
         }
         else
         {
-            text2 = "";
+            finishText = "";
         }
-        return new global::java.lang.StringBuilder().append("\tundirected = ").append(!this.directed).append(global::com.soldetro.util.TSSystem.eol).append("\tstart node = ").append(text).append(global::com.soldetro.util.TSSystem.eol).append("\tfinishNode = ").append(text2).toString();
+        return new global::java.lang.StringBuilder().append("\tundirected = ").append(!this.directed).append(global::com.soldetro.util.TSSystem.eol).append("\tstart node = ").append(startText).append(global::com.soldetro.util.TSSystem.eol).append("\tfinishNode = ").append(finishText).toString();
     }
 
 }

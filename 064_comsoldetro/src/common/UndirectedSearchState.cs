@@ -99,26 +99,26 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string GetDataName()
 		{
-			string text;
+			string startText;
 			// A missing start or finish node prints as an empty name instead of failing.
 			if (this.startNode != null)
 			{
-				text = this.startNode.getText();
+				startText = this.startNode.getText();
 			}
 			else
 			{
-				text = "";
+				startText = "";
 			}
-			string text2;
+			string finishText;
 			if (this.finishNode != null)
 			{
-				text2 = this.finishNode.getText();
+				finishText = this.finishNode.getText();
 			}
 			else
 			{
-				text2 = "";
+				finishText = "";
 			}
-			return new StringBuilder().append("\tundirected = ").append(!this.directed).append(TSSystem.eol).append("\tstart node = ").append(text).append(TSSystem.eol).append("\tfinishNode = ").append(text2).toString();
+			return new StringBuilder().append("\tundirected = ").append(!this.directed).append(TSSystem.eol).append("\tstart node = ").append(startText).append(TSSystem.eol).append("\tfinishNode = ").append(finishText).toString();
 		}
 
 		private bool directed;
