@@ -26,27 +26,27 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int compare(object obj, object obj1)
 		{
-			TSNode tsnode = (TSNode)obj;
-			TSNode tsnode2 = (TSNode)obj1;
+			TSNode node = (TSNode)obj;
+			TSNode other = (TSNode)obj1;
 			// The utility object must be a non-null java.lang.Double, or the cast or unboxing
 			// throws. A NaN utility fails both the greater-than and less-than tests, so it falls
 			// through to the ID comparison.
-			double num = (double)((java.lang.Double)tsnode.getUtilityObject()).doubleValue();
-			double num2 = (double)((java.lang.Double)tsnode2.getUtilityObject()).doubleValue();
+			double utility = (double)((java.lang.Double)node.getUtilityObject()).doubleValue();
+			double otherUtility = (double)((java.lang.Double)other.getUtilityObject()).doubleValue();
 			int result;
-			if (num > num2)
+			if (utility > otherUtility)
 			{
 				result = 1;
 			}
-			else if (num < num2)
+			else if (utility < otherUtility)
 			{
 				result = -1;
 			}
-			else if (tsnode.getID() > tsnode2.getID())
+			else if (node.getID() > other.getID())
 			{
 				result = 1;
 			}
-			else if (tsnode.getID() < tsnode2.getID())
+			else if (node.getID() < other.getID())
 			{
 				result = -1;
 			}

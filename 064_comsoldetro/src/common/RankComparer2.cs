@@ -31,14 +31,14 @@ namespace com.soldetro.common
 		{
 			// Casts without a type check, so a non-PathSearchState element throws
 			// ClassCastException during the sort.
-			int num = ((PathSearchState)obj).SecondValue();
-			int num2 = ((PathSearchState)obj1).SecondValue();
+			int value = ((PathSearchState)obj).SecondValue();
+			int otherValue = ((PathSearchState)obj1).SecondValue();
 			int result;
-			if (num > num2)
+			if (value > otherValue)
 			{
 				result = 1;
 			}
-			else if (num < num2)
+			else if (value < otherValue)
 			{
 				result = -1;
 			}
