@@ -20,13 +20,13 @@ namespace com.soldetro.common
 			PrinoVan ownerGraph = GetNode().getOwnerGraph();
 			// The array size is fixed at the node count at construction; nodes added later have no
 			// slot.
-			int num = ownerGraph.numberOfNodes();
-			nodeStates = new EdgeValueInfo[num];
-			int num2 = 0;
-			while (num2 < num)
+			int nodeCount = ownerGraph.numberOfNodes();
+			nodeStates = new EdgeValueInfo[nodeCount];
+			int i = 0;
+			while (i < nodeCount)
 			{
-				nodeStates[num2] = new EdgeValueInfo();
-				num2++;
+				nodeStates[i] = new EdgeValueInfo();
+				i++;
 			}
 		}
 

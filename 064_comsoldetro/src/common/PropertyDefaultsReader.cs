@@ -23,14 +23,14 @@ namespace com.soldetro.common
 		{
 			if (element != null)
 			{
-				string text = element.getAttribute("class");
-				string text2 = element.getAttribute("property");
-				string text3 = element.getAttribute("type");
-				string text4 = element.getAttribute("default");
+				string className = element.getAttribute("class");
+				string propertyName = element.getAttribute("property");
+				string typeName = element.getAttribute("type");
+				string defaultValue = element.getAttribute("default");
 				// Stores each default under the key "class.property:type", e.g. "Node.width:int".
 				// A missing attribute reads as an empty string, and a repeated key replaces the
 				// earlier default. The store must be set before Load runs.
-				this.tsdTemplateProperties.GetFieldValues().put((object) new java.lang.StringBuilder().append(text).append(".").append(text2).append(":").append(text3).toString(), (object) text4);
+				this.tsdTemplateProperties.GetFieldValues().put((object) new java.lang.StringBuilder().append(className).append(".").append(propertyName).append(":").append(typeName).toString(), (object) defaultValue);
 			}
 		}
 		
