@@ -253,11 +253,11 @@ namespace com.soldetro.service
 		public class ValueKey : java.lang.Object, java.io.Serializable.__Interface, ISerializable
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal ValueKey(object obj1, string str)
+			internal ValueKey(object target, string name)
 			{
 				{
-					this.target = obj1;
-					this.name = str;
+					this.target = target;
+					this.name = name;
 				}
 			}
 			

@@ -108,16 +108,16 @@ namespace com.soldetro.service.xml
                     Map.Entry entry = (Map.Entry)iterator2.next();
                     Element element2 = TSXMLUtilities.createElement("optionDefaults", element);
                     TSXMLUtilities.writeStringAttribute("type", entry.getKey().ToString(), element2);
-                    List list3 = (List)entry.getValue();
-                    Iterator iterator3 = list3.iterator();
+                    List descriptions = (List)entry.getValue();
+                    Iterator iterator3 = descriptions.iterator();
                     while (iterator3.hasNext())
                     {
-                        TSConstrainedOptionItemDescription tsconstrainedOptionItemDescription2 = (TSConstrainedOptionItemDescription)iterator3.next();
-                        string text = this.valueToString(tsconstrainedOptionItemDescription2.getDefault(), tsconstrainedOptionItemDescription2);
+                        TSConstrainedOptionItemDescription description = (TSConstrainedOptionItemDescription)iterator3.next();
+                        string text = this.valueToString(description.getDefault(), description);
                         if (text != null)
                         {
                             Element element3 = TSXMLUtilities.createElement("optionDefault", element2);
-                            TSXMLUtilities.writeStringAttribute("name", tsconstrainedOptionItemDescription2.getName(), element3);
+                            TSXMLUtilities.writeStringAttribute("name", description.getName(), element3);
                             TSXMLUtilities.writeStringAttribute("value", text, element3);
                         }
                     }
@@ -248,10 +248,10 @@ namespace com.soldetro.service.xml
             "java.io.FileNotFoundException"
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TSServiceInputDataXMLWriter(string str1, string str2) : base(str1)
+        public TSServiceInputDataXMLWriter(string fileName, string id) : base(fileName)
         {
             this.writingDefaults = true;
-            this.init(str2);
+            this.init(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
