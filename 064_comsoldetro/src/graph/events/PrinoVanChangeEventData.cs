@@ -26,8 +26,8 @@ namespace com.soldetro.graph.events
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public PrinoVanChangeEventData(object obj1, object obj2, object obj3)
-      : base(obj1, obj2, obj3)
+    public PrinoVanChangeEventData(object source, object oldObject, object newObject)
+      : base(source, oldObject, newObject)
     {
     }
 
@@ -190,8 +190,8 @@ namespace com.soldetro.graph.events
     static PrinoVanChangeEventData() => TSSingleEventData.EnsureInitialized4();
 
     [HideFromJava]
-    protected PrinoVanChangeEventData(SerializationInfo obj, StreamingContext obj1)
-      : base(obj, obj1)
+    protected PrinoVanChangeEventData(SerializationInfo info, StreamingContext context)
+      : base(info, context)
     {
     }
   }

@@ -55,11 +55,11 @@ namespace com.soldetro.util.events
 		
 		// Argument order is source, old, new; subclasses pass their three values straight through
 		// in that order.
-		public TSSingleEventData(object obj1, object obj2, object obj3) : base()
+		public TSSingleEventData(object source, object oldObject, object newObject) : base()
 		{
-			this.source = obj1;
-			this.oldObject = obj2;
-			this.newObject = obj3;
+			this.source = source;
+			this.oldObject = oldObject;
+			this.newObject = newObject;
 		}
 		
 		public override string toString()
