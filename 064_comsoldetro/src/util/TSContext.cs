@@ -158,11 +158,11 @@ namespace com.soldetro.util
             iterator = set.iterator();
             while (iterator.hasNext())
             {
-                global::System.Object obj2 = iterator.next();
-                global::com.soldetro.util.TSAttributedObject value = (global::com.soldetro.util.TSAttributedObject)map.get(obj2);
-                attributedObjectMap.put(obj2, value);
+                global::System.Object key = iterator.next();
+                global::com.soldetro.util.TSAttributedObject value = (global::com.soldetro.util.TSAttributedObject)map.get(key);
+                attributedObjectMap.put(key, value);
                 // Every restored attributed entry is marked fresh.
-                contextEntryStatusMap.put(obj2, "FRESH_ENTRY");
+                contextEntryStatusMap.put(key, "FRESH_ENTRY");
             }
         }
 

@@ -30,12 +30,12 @@ namespace com.soldetro.util
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static string validateFileName(string str1, string str2)
+		public static string validateFileName(string fileName, string defaultName)
 		{
 		    java.lang.StringBuffer stringBuffer = new StringBuffer();
-		    for (int i = 0; i < java.lang.String.instancehelper_length(str1); i++)
+		    for (int i = 0; i < java.lang.String.instancehelper_length(fileName); i++)
 		    {
-		        int character = java.lang.String.instancehelper_charAt(str1, i);
+		        int character = java.lang.String.instancehelper_charAt(fileName, i);
 		        // Character.isLetterOrDigit accepts non-ASCII letters, so accented names survive.
 		        if (java.lang.Character.isLetterOrDigit((char)character) || (character == 32))
 		        {
@@ -46,7 +46,7 @@ namespace com.soldetro.util
 		    string item = java.lang.String.instancehelper_trim(stringBuffer.toString());
 		    if (java.lang.String.instancehelper_length(item) == 0)
 		    {
-		        item = str2;
+		        item = defaultName;
 		    }
 
 		    return item;

@@ -14,11 +14,11 @@ namespace com.soldetro.util.swing.ui
         internal global::javax.swing.JTextField Source;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal ValueBindingListener(global::javax.swing.JCheckBox A_1, global::javax.swing.JTextField A_2, global::javax.swing.JTextField A_3) : base()
+        internal ValueBindingListener(global::javax.swing.JCheckBox checkBox, global::javax.swing.JTextField target, global::javax.swing.JTextField source) : base()
         {
-            this.CheckBox = A_1;
-            this.Target = A_2;
-            this.Source = A_3;
+            this.CheckBox = checkBox;
+            this.Target = target;
+            this.Source = source;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
