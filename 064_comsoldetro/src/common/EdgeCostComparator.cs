@@ -30,25 +30,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object first, object second)
 		{
-			TSEdge tSEdge = (TSEdge)first;
-			TSEdge tSEdge2 = (TSEdge)second;
+			TSEdge firstEdge = (TSEdge)first;
+			TSEdge secondEdge = (TSEdge)second;
 			// Edges order by cost first, then by ID, so two distinct edges of equal cost never
 			// compare as 0; a sorted set would otherwise drop one of them.
-			int num = costModel.GetEdgeValue(tSEdge);
-			int num2 = costModel.GetEdgeValue(tSEdge2);
-			if (num < num2)
+			int firstCost = costModel.GetEdgeValue(firstEdge);
+			int secondCost = costModel.GetEdgeValue(secondEdge);
+			if (firstCost < secondCost)
 			{
 				return -1;
 			}
-			if (num > num2)
+			if (firstCost > secondCost)
 			{
 				return 1;
 			}
-			if (tSEdge.getID() > tSEdge2.getID())
+			if (firstEdge.getID() > secondEdge.getID())
 			{
 				return 1;
 			}
-			if (tSEdge.getID() < tSEdge2.getID())
+			if (firstEdge.getID() < secondEdge.getID())
 			{
 				return -1;
 			}

@@ -28,26 +28,26 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object first, object second)
 		{
-			TSNode tSNode = (TSNode)first;
-			TSNode tSNode2 = (TSNode)second;
-			int num = ShortestPathAlgorithm3.DistanceOf(this.owner, tSNode);
-			int num2 = ShortestPathAlgorithm3.DistanceOf(this.owner, tSNode2);
-			if (num < num2)
+			TSNode firstNode = (TSNode)first;
+			TSNode secondNode = (TSNode)second;
+			int firstDistance = ShortestPathAlgorithm3.DistanceOf(this.owner, firstNode);
+			int secondDistance = ShortestPathAlgorithm3.DistanceOf(this.owner, secondNode);
+			if (firstDistance < secondDistance)
 			{
 				return -1;
 			} 
-			if (num > num2)
+			if (firstDistance > secondDistance)
 			{
 				return 1;
 			} 
 			// Without the ID tie-break, two different nodes at the same distance would compare
 			// equal, and the tree set would drop one of them. Distinct nodes are assumed to have
 			// distinct IDs.
-			if (tSNode.getID() < tSNode2.getID())
+			if (firstNode.getID() < secondNode.getID())
 			{
 				return -1;
 			} 
-			if (tSNode.getID() > tSNode2.getID())
+			if (firstNode.getID() > secondNode.getID())
 			{
 				return 1;
 			} 

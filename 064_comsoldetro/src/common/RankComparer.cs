@@ -27,16 +27,16 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compare(object b, object c)
 		{
-			int num = ((PathSearchState)b).FirstValue();
-			int num2 = ((PathSearchState)c).FirstValue();
+			int value = ((PathSearchState)b).FirstValue();
+			int otherValue = ((PathSearchState)c).FirstValue();
 			int result;
 			// Explicit comparisons are used instead of subtraction, which could overflow for
 			// values far apart.
-			if (num > num2)
+			if (value > otherValue)
 			{
 				result = 1;
 			}
-			else if (num < num2)
+			else if (value < otherValue)
 			{
 				result = -1;
 			}

@@ -26,13 +26,13 @@ namespace com.soldetro.service
 		public virtual int compare(object obj1, object obj2)
 		{
 			{
-				TSConstraint tsconstraint = (TSConstraint) obj1;
-				TSConstraint tsconstraint1 = (TSConstraint) obj2;
-				if (tsconstraint.getPriority() < tsconstraint1.getPriority())
+				TSConstraint constraint = (TSConstraint) obj1;
+				TSConstraint other = (TSConstraint) obj2;
+				if (constraint.getPriority() < other.getPriority())
 				{
 					return - 1;
 				}
-				if (tsconstraint.getPriority() > tsconstraint1.getPriority())
+				if (constraint.getPriority() > other.getPriority())
 				{
 					return 1;
 				}
