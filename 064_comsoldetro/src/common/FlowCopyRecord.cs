@@ -30,17 +30,17 @@ namespace com.soldetro.common
 		/// </summary>
 		internal override string DescribeOwner()
 		{
-			string text = "";
-			string text1 = "";
+			string copyText = "";
+			string originalText = "";
 			if (flowCopyNode != null)
 			{
-				text = flowCopyNode.getText();
+				copyText = flowCopyNode.getText();
 			}
 			if (flowOriginalNode != null)
 			{
-				text1 = flowOriginalNode.getText();
+				originalText = flowOriginalNode.getText();
 			}
-			return base.DescribeOwner() + TSSystem.eol + "\tflowCopyNode = " + text + TSSystem.eol + "\tflowOriginalNode = " + text1;
+			return base.DescribeOwner() + TSSystem.eol + "\tflowCopyNode = " + copyText + TSSystem.eol + "\tflowOriginalNode = " + originalText;
 		}
 	}
 

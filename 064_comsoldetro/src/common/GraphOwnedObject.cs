@@ -28,14 +28,14 @@ namespace com.soldetro.common
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
         {
-            string text = this.getClass().getName();
-            string text2 = this.DescribeOwner();
-            java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder(text.Length + text2.Length + com.soldetro.util.TSSystem.eol.Length * 3 + 3);
-            stringBuilder.append(text);
+            string className = this.getClass().getName();
+            string ownerText = this.DescribeOwner();
+            java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder(className.Length + ownerText.Length + com.soldetro.util.TSSystem.eol.Length * 3 + 3);
+            stringBuilder.append(className);
             stringBuilder.append(com.soldetro.util.TSSystem.eol);
             stringBuilder.append('{');
             stringBuilder.append(com.soldetro.util.TSSystem.eol);
-            stringBuilder.append(text2);
+            stringBuilder.append(ownerText);
             stringBuilder.append(com.soldetro.util.TSSystem.eol);
             stringBuilder.append('}');
             return stringBuilder.toString();

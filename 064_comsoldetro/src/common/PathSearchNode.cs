@@ -21,23 +21,23 @@ namespace com.soldetro.common
 		/// </summary>
 		internal override string DescribeOwner()
 		{
-			string text;
+			string edgeText;
 			// A node with no parent edge, such as the search start or an unreached node, prints an
 			// empty edge text.
 			if (ParentEdge != null)
 			{
-				text = ParentEdge.getText();
+				edgeText = ParentEdge.getText();
 			}
 			else
 			{
-				text = "";
+				edgeText = "";
 			}
-			string text2 = base.DescribeOwner();
+			string ownerText = base.DescribeOwner();
 			// Presizes for two line breaks, the parent edge text and 128 characters for labels,
 			// the cost and the flag.
-			int num = text2.Length + 2 * TSSystem.eol.Length + text.Length + 128;
-			StringBuilder stringBuilder = new StringBuilder(num);
-			stringBuilder.append(text2);
+			int capacity = ownerText.Length + 2 * TSSystem.eol.Length + edgeText.Length + 128;
+			StringBuilder stringBuilder = new StringBuilder(capacity);
+			stringBuilder.append(ownerText);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tcurrent cost = ");
 			stringBuilder.append(CurrentCost);
@@ -46,7 +46,7 @@ namespace com.soldetro.common
 			stringBuilder.append(Touched);
 			stringBuilder.append(TSSystem.eol);
 			stringBuilder.append("\tparent edge is ");
-			stringBuilder.append(text);
+			stringBuilder.append(edgeText);
 			return stringBuilder.ToString();
 		}
 

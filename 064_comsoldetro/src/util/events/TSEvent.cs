@@ -124,18 +124,18 @@ namespace com.soldetro.util.events
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
         {
-            string text = base.toString();
-            string text2 = this.getData() == null ? "" : this.getData().toString();
+            string baseText = base.toString();
+            string dataText = this.getData() == null ? "" : this.getData().toString();
             // Capacity is a size hint only. The extra 25 covers the fixed labels and line ends
             // approximately, and StringBuilder grows if it falls short.
-            java.lang.StringBuilder intRef_0000 = new java.lang.StringBuilder(text == null ? 64 : (java.lang.String.instancehelper_length(text) + java.lang.String.instancehelper_length(text2) + 25));
-            intRef_0000.append(text);
+            java.lang.StringBuilder intRef_0000 = new java.lang.StringBuilder(baseText == null ? 64 : (java.lang.String.instancehelper_length(baseText) + java.lang.String.instancehelper_length(dataText) + 25));
+            intRef_0000.append(baseText);
             intRef_0000.append(TSSystem.eol);
             intRef_0000.append("\tcontext = ");
             intRef_0000.append(this.getContext());
             intRef_0000.append(TSSystem.eol);
             intRef_0000.append("\tdata = ");
-            intRef_0000.append(text2);
+            intRef_0000.append(dataText);
             intRef_0000.append(TSSystem.eol);
             return intRef_0000.toString();
         }
