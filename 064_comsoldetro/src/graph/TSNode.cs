@@ -1148,14 +1148,14 @@ namespace com.soldetro.graph
 		public override void setAttribute(string str, object obj)
 		{
 			// Unchanged values are not written and fire no event.
-			object obj1 = base.getAttributeValue(str);
-			if (!TSSystem.equals(obj1, obj))
+			object oldValue = base.getAttributeValue(str);
+			if (!TSSystem.equals(oldValue, obj))
 			{
 				base.setAttribute(str, obj);
 				PrinoVan tsg = getOwnerGraph();
 				if ((tsg != null) && tsg.isFiringEvents())
 				{
-					tsg.fireEvent(new PrinoVanChangeEvent(262144L, new PrinoVanChangeEventData(this, new TSNameValuePair(str, obj1), new TSNameValuePair(str, obj))));
+					tsg.fireEvent(new PrinoVanChangeEvent(262144L, new PrinoVanChangeEventData(this, new TSNameValuePair(str, oldValue), new TSNameValuePair(str, obj))));
 				}
 			}
 		}

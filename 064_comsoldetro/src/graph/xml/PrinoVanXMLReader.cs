@@ -185,17 +185,17 @@ namespace com.soldetro.graph.xml
             // throws even when the edge already exists.
             var tse = (com.soldetro.graph.TSEdge) this.getObject(id);
             int type = TSXMLHelper.parseType(element, 0);
-            String str = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("source", element);
-            var tsn = (com.soldetro.graph.TSNode) this.getObject(str);
-            if (tsn == null)
+            String sourceId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("source", element);
+            var sourceNode = (com.soldetro.graph.TSNode) this.getObject(sourceId);
+            if (sourceNode == null)
             {
-                throw new com.soldetro.util.xml.TSObjectNotFoundException(str);
+                throw new com.soldetro.util.xml.TSObjectNotFoundException(sourceId);
             }
-            String str2 = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("target", element);
-            var tsn2 = (com.soldetro.graph.TSNode) this.getObject(str2);
-            if (tsn2 == null)
+            String targetId = com.soldetro.util.xml.TSXMLUtilities.parseStringAttribute("target", element);
+            var targetNode = (com.soldetro.graph.TSNode) this.getObject(targetId);
+            if (targetNode == null)
             {
-                throw new com.soldetro.util.xml.TSObjectNotFoundException(str2);
+                throw new com.soldetro.util.xml.TSObjectNotFoundException(targetId);
             }
             // Only a new edge is created and registered. A known ID reuses the existing edge.
             if (tse == null)
@@ -203,8 +203,8 @@ namespace com.soldetro.graph.xml
                 // These edges are added to this graph, unlike the manager-level edges in
                 // PrinoVanManagerXMLReader. Type 0 selects the untyped overload.
                 tse = type != 0
-                    ? this.getGraph().addEdge(type, tsn, tsn2)
-                    : this.getGraph().addEdge(tsn, tsn2);
+                    ? this.getGraph().addEdge(type, sourceNode, targetNode)
+                    : this.getGraph().addEdge(sourceNode, targetNode);
                 this.setID(id, tse);
             }
             // getEdgeReader may return the manager's edge reader, so a customised edge reader on
