@@ -944,7 +944,7 @@ namespace com.soldetro.common
                 int numsucc = 0;
                 int run = 0;
 
-                int num4 = 250;
+                int attemptLimit = 250;
                 int attempts = 0;
                 List pathEdges = FindShortestPath();
 
@@ -972,7 +972,7 @@ namespace com.soldetro.common
                             // A batch has 250 attempts. Each attempt records the current route,
                             // penalises its edges and searches again, so the next route tends to
                             // avoid those edges.
-                            while (num4 > attempts)
+                            while (attemptLimit > attempts)
                             {
                                 PathSearchState path = new PathSearchState();
                                 path.Entries(pathEdges);
@@ -1020,7 +1020,7 @@ namespace com.soldetro.common
                             // After a batch, the run continues only if at least 25% (first run) or
                             // 40% (later runs) of the batch's routes were new. With 250 attempts,
                             // that means at least 62.5 or 100 new routes.
-                            if (num4 * acceptDestQuota > numsucc)
+                            if (attemptLimit * acceptDestQuota > numsucc)
                             {
                                 phase = 0;
                             }
