@@ -39,12 +39,12 @@ namespace com.soldetro.common
 		}
 
 		/// <summary>
-		/// Sets the attribute str1 with value str2 in the given element.
+		/// Sets the attribute called name to value in the given element.
 		/// </summary>
-		public static void SetAttribute(string str1, string str2, Element e)
+		public static void SetAttribute(string name, string value, Element e)
 		{
 
-			e.setAttribute(str1, str2);
+			e.setAttribute(name, value);
 		}
 
 		/// <summary>

@@ -24,10 +24,10 @@ namespace com.soldetro.util
         {
         }
 
-        public TSConstPair(object obj1, object obj2)
+        public TSConstPair(object first, object second)
         {
-            first = obj1;
-            second = obj2;
+            this.first = first;
+            this.second = second;
         }
 
         protected internal virtual void setFirstObject(object obj)

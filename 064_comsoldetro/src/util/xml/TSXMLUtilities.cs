@@ -159,12 +159,12 @@ namespace com.soldetro.util.xml
 		/// <summary> Write string value</summary>
 		/// <param name="e">the Element to write the Attribute to.
 		/// </param>
-		/// <param name="str1">the name of the Attribute.
+		/// <param name="name">the name of the Attribute.
 		/// </param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void  writeStringAttribute(System.String str1, System.String str2, org.w3c.dom.Element e)
+		public static void  writeStringAttribute(System.String name, System.String value, org.w3c.dom.Element e)
 		{
-			e.setAttribute(str1, str2);
+			e.setAttribute(name, value);
 		}
 		
 		
