@@ -27,15 +27,15 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Nothing is recorded when dna yields no native device for the child. Otherwise the device is
-	/// processed through dnr before it is appended to nreDeviceList.
+	/// Nothing is recorded when CreateImportedDevice yields no native device for the child. Otherwise the device is
+	/// processed through RecordImportedDevice before it is appended to nreDeviceList.
 	/// </summary>
 	internal static unsafe void ImportChildDevice(NreDXNGNDImport* import, NDEngine.General.Device devRoot, NDEngine.General.Device contextDevice, NDEngine.Output.Device child, Dictionary<object, NDEngine.General.INode> toSourceMap, ATL.eh* syncgroupValue, aei* outList, CPtrList* nreDeviceList, aej* nreToConnectivityKeyMap)
 	{
-		NreDevice* nreDevice = dna(devRoot, child);
+		NreDevice* nreDevice = CreateImportedDevice(devRoot, child);
 		if (nreDevice != null)
 		{
-			dnr(import, contextDevice, nreDevice, child, toSourceMap, syncgroupValue, outList, nreToConnectivityKeyMap);
+			RecordImportedDevice(import, contextDevice, nreDevice, child, toSourceMap, syncgroupValue, outList, nreToConnectivityKeyMap);
 			epe(nreDeviceList, (void*)nreDevice);
 		}
 	}
@@ -46,10 +46,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe NreDevice* FindNreDevice(NreDXNGNDImport* import, NDEngine.General.Device device)
 	{
-		NreDevice* nreDevice = dnt(import, device, (NreDXNGNDImport.SearchNodeBy)1);
+		NreDevice* nreDevice = FindNreDeviceBy(import, device, (NreDXNGNDImport.SearchNodeBy)1);
 		if (nreDevice == null)
 		{
-			nreDevice = dnt(import, device, (NreDXNGNDImport.SearchNodeBy)0);
+			nreDevice = FindNreDeviceBy(import, device, (NreDXNGNDImport.SearchNodeBy)0);
 		}
 		return nreDevice;
 	}
@@ -805,7 +805,7 @@ internal partial class Module1
 		while (node != null)
 		{
 			OutputDevicePtr* item = (OutputDevicePtr*)((byte*)node + 8);
-			dck((zo*)item);
+			Destruct((zo*)item);
 			node = (aex.CNode*)*(int*)node;
 		}
 		*(int*)((byte*)list + 12) = 0;
@@ -823,7 +823,7 @@ internal partial class Module1
 	internal static unsafe void FreeNode(aex* list, aex.CNode* node)
 	{
 		OutputDevicePtr* item = (OutputDevicePtr*)((byte*)node + 8);
-		dck((zo*)item);
+		Destruct((zo*)item);
 		*(int*)node = *(int*)((byte*)list + 16);
 		*(int*)((byte*)list + 16) = (int)node;
 		*(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) - 1;

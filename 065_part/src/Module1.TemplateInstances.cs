@@ -544,7 +544,7 @@ internal partial class Module1
     /// Destructor helper. The variant is always cleared; its 16-byte storage is freed only when bit
     /// 0 of flags is set.
     /// </summary>
-    internal static unsafe void* dho(ATL.CComVariant* ptr, uint flags)
+    internal static unsafe void* __delDtor(ATL.CComVariant* ptr, uint flags)
     {
         VariantClear((tagVARIANT*)ptr);
         if ((flags & 1) != 0)
@@ -710,12 +710,12 @@ internal partial class Module1
         return emw(pElement1, pElement2);
     }
 
-    internal static unsafe int djq(ATL.CComVariant* e, tagVARIANT* pSrc)
+    internal static unsafe int Copy(ATL.CComVariant* e, tagVARIANT* pSrc)
     {
         return VariantCopy((tagVARIANT*)e, pSrc);
     }
 
-    internal static unsafe void djr(ATL.CComVariant* e, tagVARIANT* pSrc)
+    internal static unsafe void InternalCopy(ATL.CComVariant* e, tagVARIANT* pSrc)
     {
         // On copy failure the variant is left as VT_ERROR (10) holding the HRESULT before the
         // exception is thrown, so it never holds a half-copied value.
@@ -728,7 +728,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe ATL.CComVariant* djs(ATL.CComVariant* e, ATL.CComVariant* varSrc)
+    internal static unsafe ATL.CComVariant* op_Assign(ATL.CComVariant* e, ATL.CComVariant* varSrc)
     {
         // Self-assignment is skipped because VariantCopy would clear the source before copying it.
         if (e != varSrc)
@@ -935,16 +935,16 @@ internal partial class Module1
     /// <summary>
     /// A zero value is the empty time.
     /// </summary>
-    internal static unsafe ATL.CTime* dkq(ATL.CTime* e)
+    internal static unsafe ATL.CTime* ConstructTime(ATL.CTime* e)
     {
         *(long*)e = 0L;
         return e;
     }
 
     /// <summary>
-    /// A failed clear is turned into an exception, while dky ignores the result and dkx returns it.
+    /// A failed clear is turned into an exception, while Destruct ignores the result and Clear returns it.
     /// </summary>
-    internal static unsafe void dkr(ATL.CComVariant* e)
+    internal static unsafe void ClearThrow(ATL.CComVariant* e)
     {
         int num = VariantClear((tagVARIANT*)e);
         if (num < 0)
@@ -953,7 +953,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe ATL.CComVariant* djs(ATL.CComVariant* e, char* lpszSrc)
+    internal static unsafe ATL.CComVariant* op_Assign(ATL.CComVariant* e, char* lpszSrc)
     {
         // When the variant already holds this same BSTR pointer, nothing is done. Reallocating
         // would free the string being copied.
@@ -979,10 +979,10 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe ATL.CComVariant* dks(ATL.CComVariant* e, char* lpszSrc)
+    internal static unsafe ATL.CComVariant* ConstructVariant(ATL.CComVariant* e, char* lpszSrc)
     {
         *(short*)e = 0;
-        djs(e, lpszSrc);
+        op_Assign(e, lpszSrc);
         return e;
     }
 
@@ -1019,12 +1019,12 @@ internal partial class Module1
         return (CWinApp*)*(int*)((nint)AfxGetModuleState() + 4);
     }
 
-    internal static unsafe int dkx(ATL.CComVariant* e)
+    internal static unsafe int Clear(ATL.CComVariant* e)
     {
         return VariantClear((tagVARIANT*)e);
     }
 
-    internal static unsafe void dky(ATL.CComVariant* e)
+    internal static unsafe void Destruct(ATL.CComVariant* e)
     {
         VariantClear((tagVARIANT*)e);
     }
@@ -1087,20 +1087,20 @@ internal partial class Module1
         AfxThrowOleException(hr);
     }
 
-    internal static unsafe CRuntimeClass* dld()
+    internal static unsafe CRuntimeClass* _GetBaseClass()
     {
-        return erg();
+        return GetThisClass();
     }
 
-    internal static unsafe AFX_MSGMAP* dlj(NreDxClrHelperWpfImpl* e)
+    internal static unsafe AFX_MSGMAP* GetMessageMap(NreDxClrHelperWpfImpl* e)
     {
-        return dlk();
+        return GetThisMessageMap();
     }
 
     /// <summary>
     /// Moves keyboard focus to the next focusable element inside the hosted control.
     /// </summary>
-    internal static unsafe void dlm(NreDxClrHelperWpfImpl* e)
+    internal static unsafe void MoveFocusToControl(NreDxClrHelperWpfImpl* e)
     {
         System.Windows.FrameworkElement control = GetUserControl((adu*)((nint)e + 136));
         control.MoveFocus(new System.Windows.Input.TraversalRequest(System.Windows.Input.FocusNavigationDirection.Next));
@@ -1115,7 +1115,7 @@ internal partial class Module1
     /// Clear is found by reflection on the hosted object's runtime type. When that type has no
     /// Clear, the call does nothing.
     /// </summary>
-    internal static unsafe void dlq(NreDxClrHelperWpfImpl* e)
+    internal static unsafe void ClearHostedObject(NreDxClrHelperWpfImpl* e)
     {
         ads* handle = (ads*)((nint)e + 152);
         System.Reflection.MethodInfo clearMethod = GetHostedObject(handle).GetType().GetMethod("Clear");
@@ -1129,7 +1129,7 @@ internal partial class Module1
     /// Refresh is invoked with (string, int, int) in that order. The argument array must match that
     /// signature or Invoke throws.
     /// </summary>
-    internal static unsafe void dlq(NreDxClrHelperWpfImpl* e, ATL.eh* catalogNum, int productID, int graphicsID)
+    internal static unsafe void RefreshHostedObject(NreDxClrHelperWpfImpl* e, ATL.eh* catalogNum, int productID, int graphicsID)
     {
         ads* handle = (ads*)((nint)e + 152);
         System.Reflection.MethodInfo refreshMethod = GetHostedObject(handle).GetType().GetMethod("Refresh");
@@ -1147,9 +1147,9 @@ internal partial class Module1
     /// The base handler runs first, then the hosted WPF control is shown or hidden. Hidden keeps
     /// its layout space.
     /// </summary>
-    internal static unsafe void dlr(NreDxClrHelperWpfImpl* e, int bShow, uint nStatus)
+    internal static unsafe void OnShowWindow(NreDxClrHelperWpfImpl* e, int bShow, uint nStatus)
     {
-        erd((CWnd*)e);
+        Default((CWnd*)e);
         if (bShow != 0)
         {
             GetUserControl((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
@@ -1164,23 +1164,23 @@ internal partial class Module1
     /// Resizes the hosted child only when its handle exists. HWND_NOTOPMOST with SWP_NOMOVE |
     /// SWP_NOZORDER (6) changes only the size.
     /// </summary>
-    internal static unsafe void dls(NreDxClrHelperWpfImpl* e, uint nType, int cx, int cy)
+    internal static unsafe void OnSize(NreDxClrHelperWpfImpl* e, uint nType, int cx, int cy)
     {
         uint h = (uint)(*(int*)((nint)e + 128));
         if (h != 0)
         {
             SetWindowPos(h, -2, 0, 0, cx, cy, 6u);
         }
-        erd((CWnd*)e);
+        Default((CWnd*)e);
     }
 
     /// <summary>
     /// Invalidates with erase, then sends WM_PAINT (15) so the child repaints at once instead of
     /// waiting for the queue.
     /// </summary>
-    internal static unsafe void dlt(NreDxClrHelperWpfImpl* e, int x, int y)
+    internal static unsafe void OnMove(NreDxClrHelperWpfImpl* e, int x, int y)
     {
-        erd((CWnd*)e);
+        Default((CWnd*)e);
         uint h = (uint)(*(int*)((nint)e + 128));
         if (h != 0)
         {
@@ -1343,17 +1343,17 @@ internal partial class Module1
     /// <summary>
     /// Uses the raw HWND stored at offset 32 of the window object.
     /// </summary>
-    internal static unsafe void dmi(CWnd* e)
+    internal static unsafe void Enable(CWnd* e)
     {
         EnableWindow(*(int*)((nint)e + 32), 1);
     }
 
-    internal static unsafe void dmj(CWnd* e)
+    internal static unsafe void Disable(CWnd* e)
     {
         EnableWindow(*(int*)((nint)e + 32), 0);
     }
 
-    internal static unsafe void dmk(CWnd* e, CDataExchange* pDX)
+    internal static unsafe void DoDataExchange(CWnd* e, CDataExchange* pDX)
     {
     }
 
@@ -1362,19 +1362,19 @@ internal partial class Module1
         return SendMessageW(hWnd, Msg, wParam, lParam);
     }
 
-    internal static unsafe void dml(CWnd* e, int x, int y)
+    internal static unsafe void OnMove(CWnd* e, int x, int y)
     {
-        erd(e);
+        Default(e);
     }
 
-    internal static unsafe void dmm(CWnd* e, uint nType, int cx, int cy)
+    internal static unsafe void OnSize(CWnd* e, uint nType, int cx, int cy)
     {
-        erd(e);
+        Default(e);
     }
 
-    internal static unsafe void dmn(CWnd* e, int bShow, uint nStatus)
+    internal static unsafe void OnShowWindow(CWnd* e, int bShow, uint nStatus)
     {
-        erd(e);
+        Default(e);
     }
 
     /// <summary>
@@ -1393,18 +1393,18 @@ internal partial class Module1
         return (int)(*(int*)((nint)e + 12) - *(int*)((nint)e + 4));
     }
 
-    internal static unsafe void dmq(CWnd* e, tagRECT* lpRect)
+    internal static unsafe void GetClientRect(CWnd* e, tagRECT* lpRect)
     {
         GetClientRect(*(int*)((nint)e + 32), lpRect);
     }
 
-    internal static unsafe int dmr(CWnd* e, tagCREATESTRUCTW* lpCreateStruct)
+    internal static unsafe int OnCreate(CWnd* e, tagCREATESTRUCTW* lpCreateStruct)
     {
-        return erd(e);
+        return Default(e);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.aeg* dms(std.aeg* e, std.aeg* other)
+    internal static unsafe std.aeg* op_Assign(std.aeg* e, std.aeg* other)
     {
         return e;
     }
@@ -1413,24 +1413,24 @@ internal partial class Module1
     /// Collects the device's MAC addresses using the node map, then attaches them to the native
     /// device.
     /// </summary>
-    internal static unsafe void dnc(NDEngine.General.Device device, NDEngine.Output.Device child, System.Collections.Generic.Dictionary<object, NDEngine.General.INode> nodeMaps, NreDevice* pDevice)
+    internal static unsafe void AttachMACAddresses(NDEngine.General.Device device, NDEngine.Output.Device child, System.Collections.Generic.Dictionary<object, NDEngine.General.INode> nodeMaps, NreDevice* pDevice)
     {
         System.Collections.Generic.IEnumerable<string> macAddresses = NDEngine.Utils.NDSerializeHelper.GetMACAddressesEx(device, child, nodeMaps, true);
-        dnd(pDevice, macAddresses);
+        SetMACAddresses(pDevice, macAddresses);
     }
 
-    internal static unsafe void dni(DevicePtr* e)
+    internal static unsafe void ReleaseDevice(DevicePtr* e)
     {
-        dou((aem*)e);
+        Destruct((aem*)e);
     }
 
-    internal static unsafe void dnk(CloudManagedDevicePtr* e)
+    internal static unsafe void ReleaseCloudManagedDevice(CloudManagedDevicePtr* e)
     {
-        doq((ael*)e);
+        Destruct((ael*)e);
     }
 
-    internal static unsafe void dno(OutputDevicePtr* e)
+    internal static unsafe void ReleaseOutputDevice(OutputDevicePtr* e)
     {
-        dck((zo*)e);
+        Destruct((zo*)e);
     }
 }

@@ -20,16 +20,16 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::Default: there is no native window procedure to pass the message on to.</summary>
-    internal static int erd(CWnd* wnd) { return 0; }
+    internal static int Default(CWnd* wnd) { return 0; }
 
     /// <summary>CWnd::GetThisClass: the run-time class of MFC's window.</summary>
-    internal static CRuntimeClass* erg()
+    internal static CRuntimeClass* GetThisClass()
     {
         return (CRuntimeClass*)NativeHeap.Ptr(HostClass.Define("CWnd", HostClass.CObject));
     }
 
     /// <summary>CWnd::GetThisMessageMap: MFC's window map, with no base map and no entries here.</summary>
-    internal static AFX_MSGMAP* dlk()
+    internal static AFX_MSGMAP* GetThisMessageMap()
     {
         if (wndMessageMap == null) wndMessageMap = (AFX_MSGMAP*)NativeHeap.Alloc(8);
         return wndMessageMap;

@@ -52,7 +52,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Attaches the MAC addresses found for a device to it (one attribute, comma-separated).</summary>
-    internal static void dnd(NreDevice* device, IEnumerable<string> macAddresses)
+    internal static void SetMACAddresses(NreDevice* device, IEnumerable<string> macAddresses)
     {
         HostDevice d = NativeHeap.Get<HostDevice>(device);
         if (d == null || macAddresses == null) return;
@@ -61,11 +61,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>~OutputDevicePtr.</summary>
-    internal static void dck(zo* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
+    internal static void Destruct(zo* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
 
     /// <summary>~DevicePtr.</summary>
-    internal static void dou(aem* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
+    internal static void Destruct(aem* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
 
     /// <summary>~CloudManagedDevicePtr.</summary>
-    internal static void doq(ael* e) { if (*(int*)e != 0) FreeCloudManagedDeviceHandle(e); }
+    internal static void Destruct(ael* e) { if (*(int*)e != 0) FreeCloudManagedDeviceHandle(e); }
 }

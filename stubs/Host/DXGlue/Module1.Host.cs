@@ -177,7 +177,7 @@ internal unsafe partial class Module1
     /// its product model under the root's device (else in the drawing shown) and named as discovered;
     /// null when the library has no such product.
     /// </summary>
-    internal static NreDevice* dna(NDEngine.General.Device root, NDEngine.Output.Device child)
+    internal static NreDevice* CreateImportedDevice(NDEngine.General.Device root, NDEngine.Output.Device child)
     {
         HostProject project = NativeHost.Project;
         LibraryEntry entry = project == null || child == null || string.IsNullOrEmpty(child.productModel) ? null : project.Library.Find(child.productModel);
@@ -193,14 +193,14 @@ internal unsafe partial class Module1
     /// NreDXNGNDImport: records an imported device: it joins the imported list and its sync group is
     /// its connectivity key.
     /// </summary>
-    internal static void dnr(NreDXNGNDImport* import, NDEngine.General.Device context, NreDevice* device, NDEngine.Output.Device child, Dictionary<object, NDEngine.General.INode> toSourceMap, ATL.eh* syncGroup, aei* outList, aej* connectivityKeys)
+    internal static void RecordImportedDevice(NreDXNGNDImport* import, NDEngine.General.Device context, NreDevice* device, NDEngine.Output.Device child, Dictionary<object, NDEngine.General.INode> toSourceMap, ATL.eh* syncGroup, aei* outList, aej* connectivityKeys)
     {
         if (outList != null) dqj(outList, &device);
         if (connectivityKeys != null && syncGroup != null) SetAt(connectivityKeys, device, syncGroup);
     }
 
     /// <summary>NreDXNGNDImport: the project device of a discovered device, by its name or by its id (the device's index).</summary>
-    internal static NreDevice* dnt(NreDXNGNDImport* import, NDEngine.General.Device device, NreDXNGNDImport.SearchNodeBy by)
+    internal static NreDevice* FindNreDeviceBy(NreDXNGNDImport* import, NDEngine.General.Device device, NreDXNGNDImport.SearchNodeBy by)
     {
         HostProject project = NativeHost.Project;
         if (project == null || device == null) return null;
