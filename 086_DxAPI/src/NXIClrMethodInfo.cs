@@ -13,6 +13,6 @@ internal struct NXIClrMethodInfo
 	[SpecialName]
 	public unsafe static void Destroy(NXIClrMethodInfo* info)
 	{
-		dny(info);
+		Destruct(info);
 	}
 }

@@ -12,6 +12,6 @@ public struct NativeHandle
 	[SpecialName]
 	public unsafe static void Destroy(NativeHandle* handle)
 	{
-		dss(handle);
+		Destruct(handle);
 	}
 }

@@ -24,7 +24,7 @@ public partial class Application
 	/// <summary>Tells the host the assignment dialog (its window handle) is open.</summary>
 	public void OnAssignmentDialogOpened(IntPtr hWnd)
 	{
-		drd(unchecked((int)hWnd.ToInt64()));
+		SetAssignmentDialogWnd(unchecked((int)hWnd.ToInt64()));
 	}
 
 	/// <summary>

@@ -44,7 +44,7 @@ public partial class Application : IDisposable
 			{
 				return null;
 			}
-			GDrawing* drawing = drn(mainFrame);
+			GDrawing* drawing = CMainFrame_GetActiveDrawing(mainFrame);
 			if (drawing == null)
 			{
 				return null;
@@ -99,7 +99,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = dql();
+			int num = IsDesignProtected();
 			bool result = num != 0;
 			// Keeps this wrapper reachable until the native call has returned.
 			GC.KeepAlive(this);
@@ -112,10 +112,10 @@ public partial class Application : IDisposable
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
 		if (mainFrame != null)
 		{
-			CView* activeView = drl(mainFrame);
+			CView* activeView = CMainFrame_GetActiveView(mainFrame);
 			// The navigator is only invalidated when the view passes the runtime class check, so
 			// another kind of view is left alone.
-			if (activeView != null && dsl((CObject*)(void*)activeView, drk()) != 0)
+			if (activeView != null && CObject_IsKindOf((CObject*)(void*)activeView, GView_GetThisClass()) != 0)
 			{
 				drj((GView*)(void*)activeView, 0, 1, 1);
 			}
@@ -131,7 +131,7 @@ public partial class Application : IDisposable
 	{
 		get
 		{
-			NXIProject* nativeProject = dqp();
+			NXIProject* nativeProject = GetActiveProject();
 			if (nativeProject != null)
 			{
 				return new Project(nativeProject);
@@ -195,7 +195,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = ((0 != dqz(dqy())) ? 1 : 0);
+			int num = ((0 != LibraryOptions_GetShowEol(GetLibraryOptions())) ? 1 : 0);
 			bool result = (byte)num != 0;
 			GC.KeepAlive(this);
 			return result;
@@ -213,7 +213,7 @@ public partial class Application : IDisposable
 			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
 			if (0 != (nint)app)
 			{
-				int num = ((dqw(app) != 0) ? 1 : 0);
+				int num = ((GApp_GetInteractiveValidationMode(app) != 0) ? 1 : 0);
 				interactive = (byte)num != 0;
 			}
 			return interactive;
@@ -229,7 +229,7 @@ public partial class Application : IDisposable
 			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
 			if (0 != (nint)app)
 			{
-				int num = ((dqx(app) != 0) ? 1 : 0);
+				int num = ((GApp_GetForceValidation(app) != 0) ? 1 : 0);
 				forceValidation = (byte)num != 0;
 			}
 			return forceValidation;
@@ -271,7 +271,7 @@ public partial class Application : IDisposable
 		{
 			return false;
 		}
-		bool result = dnt(app);
+		bool result = GApp_StartMonitoring(app);
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -285,7 +285,7 @@ public partial class Application : IDisposable
 			{
 				return 0;
 			}
-			int result = dns(app);
+			int result = GApp_GetMonitoringResult(app);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -296,7 +296,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = dnq();
+			int num = IsRunningAsService();
 			byte b = ((num != 0) ? ((byte)1) : ((byte)0));
 			return b != 0;
 		}
@@ -333,7 +333,7 @@ public partial class Application : IDisposable
 
 	public unsafe void ProtocolFilterClosed()
 	{
-		GUFilterBar* filterBar = dqk();
+		GUFilterBar* filterBar = GetFilterBar();
 		if (filterBar != null)
 		{
 			// The protocol filter is reached through offset 12 of the filter bar; either pointer
@@ -341,33 +341,33 @@ public partial class Application : IDisposable
 			GUProtocolFilter* protocolFilter = *(GUProtocolFilter**)((nint)filterBar + 12);
 			if (protocolFilter != null)
 			{
-				dqg(protocolFilter);
+				GUProtocolFilter_Closed(protocolFilter);
 			}
 		}
 	}
 
 	public unsafe void ProtocolFilterRefreshView([MarshalAs(UnmanagedType.U1)] bool bVisible)
 	{
-		GUFilterBar* filterBar = dqk();
+		GUFilterBar* filterBar = GetFilterBar();
 		if (filterBar != null)
 		{
 			GUProtocolFilter* protocolFilter = *(GUProtocolFilter**)((nint)filterBar + 12);
 			if (protocolFilter != null)
 			{
 				int num = bVisible ? 1 : 0;
-				dqf(protocolFilter, num);
+				GUProtocolFilter_RefreshView(protocolFilter, num);
 			}
 		}
 	}
 
 	public unsafe void OnAssignmentDialogClosed()
 	{
-		drd(0);
+		SetAssignmentDialogWnd(0);
 	}
 
 	public unsafe void OnAccountTeamManagementDialogClosed()
 	{
-		drc(0);
+		SetAccountTeamManagementDialogWnd(0);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -395,7 +395,7 @@ public partial class Application : IDisposable
 
 	public void ClearGCache()
 	{
-		dke();
+		GCache_Clear();
 	}
 
 	/// <summary>
@@ -447,10 +447,10 @@ public partial class Application : IDisposable
 
 	public static unsafe void ResetPriceList()
 	{
-		NreRuleEngine* ruleEngine = (NreRuleEngine*)(void*)dps();
+		NreRuleEngine* ruleEngine = (NreRuleEngine*)(void*)GetRuleEngine();
 		if (ruleEngine != null)
 		{
-			dpr(ruleEngine);
+			NreRuleEngine_ResetPriceList(ruleEngine);
 		}
 	}
 
@@ -462,14 +462,14 @@ public partial class Application : IDisposable
 		{
 			return false;
 		}
-		int num = ((dpf(mainFrame, 0, -1) != 0) ? 1 : 0);
+		int num = ((CMainFrame_HasAdvisorOpen(mainFrame, 0, -1) != 0) ? 1 : 0);
 		return (byte)num != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool PrepareForBOM()
 	{
-		int num = dpe();
+		int num = PrepareProjectForBOM();
 		return num != 0;
 	}
 
@@ -521,7 +521,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			return djt() == CSelectTool.InSelect.Replace;
+			return CSelectTool_GetInSelect() == CSelectTool.InSelect.Replace;
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
@@ -530,11 +530,11 @@ public partial class Application : IDisposable
 			bool flag = true;
 			if (value == flag)
 			{
-				dol(CSelectTool.InSelect.Replace);
+				CSelectTool_SetInSelect(CSelectTool.InSelect.Replace);
 			}
 			else
 			{
-				dol(CSelectTool.InSelect.None);
+				CSelectTool_SetInSelect(CSelectTool.InSelect.None);
 			}
 		}
 	}
@@ -544,7 +544,7 @@ public partial class Application : IDisposable
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
 		if (mainFrame != null)
 		{
-			doj(mainFrame, paneID);
+			CMainFrame_ShowFindResults(mainFrame, paneID);
 		}
 	}
 
@@ -557,7 +557,7 @@ public partial class Application : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static unsafe bool UploadToDraviRia()
 	{
-		doa((CMainFrame*)(void*)AfxGetMainWnd());
+		CMainFrame_UploadToDraviRia((CMainFrame*)(void*)AfxGetMainWnd());
 		return true;
 	}
 
@@ -597,15 +597,15 @@ public partial class Application : IDisposable
 			switch (freezePricesMode)
 			{
 			case FreezePricesMode.FREEZE_ALL:
-				dnw(mainFrame);
+				CMainFrame_FreezeAllPrices(mainFrame);
 				break;
 			case FreezePricesMode.FREEZE_NEW:
-				dnv(mainFrame);
+				CMainFrame_FreezeNewPrices(mainFrame);
 				break;
 			default:
 				if (freezePricesMode == FreezePricesMode.UNFREEZE)
 				{
-					dnu(mainFrame);
+					CMainFrame_UnfreezePrices(mainFrame);
 				}
 				break;
 			}
@@ -618,7 +618,7 @@ public partial class Application : IDisposable
 	public unsafe bool CloseFavorite(string favoriteFullPathName)
 	{
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
-		GProjectTree* projectTree = ((mainFrame != null) ? dmz(mainFrame) : null);
+		GProjectTree* projectTree = ((mainFrame != null) ? CMainFrame_GetFavoritesTree(mainFrame) : null);
 		GC.KeepAlive(this);
 		if (projectTree == null)
 		{
@@ -639,7 +639,7 @@ public partial class Application : IDisposable
 
 	public static unsafe string GetReportTemplatePathOnRunTime()
 	{
-		return new string((char*)(void*)dsn(dmv()));
+		return new string((char*)(void*)CString_GetString(GetReportTemplatePath()));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -659,7 +659,7 @@ public partial class Application : IDisposable
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
 		if (mainFrame != null)
 		{
-			dsl((CObject*)(void*)mainFrame, dmh());
+			CObject_IsKindOf((CObject*)(void*)mainFrame, CMainFrame_GetThisClass());
 			*(int*)((nint)mainFrame + 18188) = (disableOldHelp ? 1 : 0);
 		}
 	}
@@ -669,7 +669,7 @@ public partial class Application : IDisposable
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
 		if (mainFrame != null)
 		{
-			dmg(mainFrame);
+			CMainFrame_ShowHideLibraryEOLDevices(mainFrame);
 		}
 	}
 
@@ -678,7 +678,7 @@ public partial class Application : IDisposable
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
 		if (mainFrame != null)
 		{
-			dmf(mainFrame, 1);
+			CMainFrame_DrawingCountryFlagsChanged(mainFrame, 1);
 		}
 	}
 
@@ -695,14 +695,14 @@ public partial class Application : IDisposable
 		{
 			return false;
 		}
-		int num = ((dlt(mainFrame) != 0) ? 1 : 0);
+		int num = ((CMainFrame_GetCCWOrderingSystemFlexFlag(mainFrame) != 0) ? 1 : 0);
 		return (byte)num != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool SyncProjectForBOM()
 	{
-		int num = dpe();
+		int num = PrepareProjectForBOM();
 		byte b = ((num != 0) ? ((byte)1) : ((byte)0));
 		return b != 0;
 	}
@@ -746,7 +746,7 @@ public partial class Application : IDisposable
 
 	public static void InitPriceWatcher()
 	{
-		dlr();
+		PriceWatcher_Init();
 	}
 
 	public static unsafe bool ExternalProjectSource
@@ -765,7 +765,7 @@ public partial class Application : IDisposable
 			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
 			if (app != null)
 			{
-				dlq(app, value ? 1 : 0);
+				GApp_SetExternalProjectSource(app, value ? 1 : 0);
 			}
 		}
 	}
@@ -849,18 +849,18 @@ public partial class Application : IDisposable
 		// Only acts once the application object exists in the module state.
 		if (*(int*)((nint)AfxGetModuleState() + 4) != 0)
 		{
-			dki(bStatus);
+			ProjectRepository_Enable(bStatus);
 		}
 	}
 
 	public static unsafe int AlignUnitsToScaleX(IntPtr wnd, int units)
 	{
-		return dkg((HWND__*)wnd.ToPointer(), units);
+		return DpiScaleX((HWND__*)wnd.ToPointer(), units);
 	}
 
 	public static unsafe int AlignUnitsToScaleY(IntPtr wnd, int units)
 	{
-		return dkf((HWND__*)wnd.ToPointer(), units);
+		return DpiScaleY((HWND__*)wnd.ToPointer(), units);
 	}
 
 	protected Application()
@@ -870,7 +870,7 @@ public partial class Application : IDisposable
 	private unsafe GProjectTree* GetFavoritesTree()
 	{
 		CMainFrame* mainFrame = (CMainFrame*)(void*)AfxGetMainWnd();
-		GProjectTree* result = ((mainFrame != null) ? dmz(mainFrame) : null);
+		GProjectTree* result = ((mainFrame != null) ? CMainFrame_GetFavoritesTree(mainFrame) : null);
 		GC.KeepAlive(this);
 		return result;
 	}

@@ -74,9 +74,9 @@ namespace DxAPI
         {
             unsafe
             {
-                // The state returned by duo is restored by dun afterwards; an exception between
+                // The state returned by SetCalculationState is restored by RestoreCalculationState afterwards; an exception between
                 // the two calls skips that restore.
-                int savedState = Module1.duo(0, 1, 0);
+                int savedState = Module1.SetCalculationState(0, 1, 0);
                 NreAPI.Device device = this.GetDevice();
                 if (null != device)
                 {
@@ -85,7 +85,7 @@ namespace DxAPI
                     results = new Dictionary<string, string>();
                     Module1.FillDeviceInfo(device, attrList, ref results);
                 }
-                Module1.dun(0, savedState);
+                Module1.RestoreCalculationState(0, savedState);
                 // Keeps this wrapper alive until the native calls finish, so its native object
                 // cannot be finalized mid-call.
                 GC.KeepAlive(this);
@@ -147,12 +147,12 @@ namespace DxAPI
         {
             unsafe
             {
-                int savedState = Module1.duo(0, 1, 0);
+                int savedState = Module1.SetCalculationState(0, 1, 0);
                 // Top-level children start at level 1 with an empty parentId. results must already
                 // be non-null because rows are added straight to it, and the method always returns
                 // true.
                 CollectDeviceChildrenInfoInternal(this.GetDevice(), attrList, 1, "", ref results);
-                Module1.dun(0, savedState);
+                Module1.RestoreCalculationState(0, savedState);
                 GC.KeepAlive(this);
             }
             return true;
@@ -178,7 +178,7 @@ namespace DxAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe static bool CollectShapesOBCInfo(List<DeviceShape> shapes, List<string> attrList, ref Dictionary<DeviceShape, DeviceShapeOBCInfo> results)
         {
-            int savedState = Module1.duo(0, 1, 0);
+            int savedState = Module1.SetCalculationState(0, 1, 0);
             DeviceShapeOBCInfo oneShapeOBCInfo;
             Dictionary<DeviceShape, NreAPI.Device> shapeDeviceDict = new Dictionary<DeviceShape, NreAPI.Device>();
             List<NreAPI.Device> devList = new List<NreAPI.Device>();            
@@ -209,7 +209,7 @@ namespace DxAPI
                 // non-null on entry.
                 results[i] = oneShapeOBCInfo;
             }
-            Module1.dun(0, savedState);
+            Module1.RestoreCalculationState(0, savedState);
             return true;
         }
         protected unsafe GInst* GetSource(NXIOriginator* originator)

@@ -29,8 +29,8 @@ namespace DxAPI
 				return Module1.NXIBase_IsAlive(source) ? new Drawing(source) : null;
 			}
 			NXIDrawing* drawing = int.TryParse(drawingKey, NumberStyles.Integer, CultureInfo.InvariantCulture, out id)
-				? Module1.NXIProject_GetDrawing(Module1.dqp(), id)
-				: Module1.NXIProject_FindDrawing(Module1.dqp(), drawingKey);
+				? Module1.NXIProject_GetDrawing(Module1.GetActiveProject(), id)
+				: Module1.NXIProject_FindDrawing(Module1.GetActiveProject(), drawingKey);
 			return drawing == null ? null : new Drawing((NXIBase*)drawing);
 		}
 

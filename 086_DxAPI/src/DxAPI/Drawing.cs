@@ -44,7 +44,7 @@ namespace DxAPI
                 GView* drawingView = this.GetGView();
                 if (null != drawingView)
                 {
-                    layerValue = (int)Module1.duq(drawingView);
+                    layerValue = (int)Module1.GView_GetActiveLayer(drawingView);
                 }
                 GC.KeepAlive(this);
                 return ((Layer)layerValue);
@@ -60,9 +60,9 @@ namespace DxAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool MoveDrawing(Drawing newParent)
         {
-            // A null return from dxn is treated as a failed move. newParent must be non-null,
+            // A null return from NXIDrawing_Move is treated as a failed move. newParent must be non-null,
             // because it is dereferenced here.
-            NXIDrawing* sourceObject = Module1.dxn(0, this.GetNXIDrawing(), (NXIBaseObject*)newParent.GetNXIDrawing(), 0, 0);
+            NXIDrawing* sourceObject = Module1.NXIDrawing_Move(0, this.GetNXIDrawing(), (NXIBaseObject*)newParent.GetNXIDrawing(), 0, 0);
             GC.KeepAlive(this);
             int moved;
             if (sourceObject == null)
@@ -108,7 +108,7 @@ namespace DxAPI
         public static Size GetViewportExt()
         {
             Size res;
-            int extent = Module1.dxi();
+            int extent = Module1.GetViewportExt();
             // The viewport is reported as a square, using the same extent for width and height.
             res = new Size(extent, extent);
             return res;
@@ -122,7 +122,7 @@ namespace DxAPI
         public static Size GetWindowExt()
         {
             Size res;
-            int extent = Module1.dxh();
+            int extent = Module1.GetWindowExt();
             res = new Size(extent, extent);
             return res;
         }
@@ -161,7 +161,7 @@ namespace DxAPI
             {
                 return false;
             }
-            Module1.dwh(sourceObject);
+            Module1.GView_ZoomToPage(sourceObject);
             GC.KeepAlive(this);
             return true;
         }
@@ -180,7 +180,7 @@ namespace DxAPI
             if (0u != filterAddress)
             {
                 GFilterSettings* filterSettings = (GFilterSettings*)filterAddress;
-                Module1.dvy(filterSettings);
+                Module1.GFilterSettings_Cleanup(filterSettings);
                 // The filter is cleaned up and freed, then the global is cleared to zero, so a
                 // second call finds nothing to free.
                 Module1.delete(filterSettings, 16u);
@@ -227,7 +227,7 @@ namespace DxAPI
             {
                 return false;
             }
-            Module1.dwi(sourceObject, 1, 1);
+            Module1.GView_Invalidate(sourceObject, 1, 1);
             GC.KeepAlive(this);
             return true;
         }
@@ -266,7 +266,7 @@ namespace DxAPI
                     CMainFrame* cMainFrame = (CMainFrame*)Module1.AfxGetMainWnd();
                     if (cMainFrame != null)
                     {
-                        Module1.dvl(cMainFrame, sourceObject);
+                        Module1.CMainFrame_ActivateDrawing(cMainFrame, sourceObject);
                     }
                     GC.KeepAlive(this);
                 }
@@ -278,8 +278,8 @@ namespace DxAPI
             {
                 return null;
             }
-            // Returns null unless the source object's runtime class passes the dxo type test.
-            if (0 == Module1.dsl((CObject*)this.m_pSource, Module1.dxo()))
+            // Returns null unless the source object's runtime class passes the NXIDrawing_GetThisClass type test.
+            if (0 == Module1.CObject_IsKindOf((CObject*)this.m_pSource, Module1.NXIDrawing_GetThisClass()))
             {
                 GC.KeepAlive(this);
                 return null;
@@ -328,7 +328,7 @@ namespace DxAPI
                 }
                 listId = otherListId;
             }
-            GObjList* objList = Module1.dur((GObjContainer*)sourceDrawing, listId);
+            GObjList* objList = Module1.GObjContainer_GetList((GObjContainer*)sourceDrawing, listId);
             GC.KeepAlive(this);
             return objList;
         }

@@ -19,7 +19,7 @@ namespace DxAPI
 		/// </summary>
 		public unsafe ApplyServiceItem CreateTree(int nScope, List<ServiceLevel> hwServices, List<ServiceLevel> swServices, List<Device> deviceList)
 		{
-			m_pActiveProject = Module1.dqp();
+			m_pActiveProject = Module1.GetActiveProject();
 			if (m_pActiveProject == null)
 			{
 				return null;

@@ -823,7 +823,7 @@ namespace DxAPI
 		{
 			// The document is reached through the MFC main window, so this only works where
 			// AfxGetMainWnd returns the application's main frame.
-			GDocBase* doc = Module1.dzm((CMainFrame*)Module1.AfxGetMainWnd());
+			GDocBase* doc = Module1.CMainFrame_GetActiveDocument((CMainFrame*)Module1.AfxGetMainWnd());
 			if ((GDocBase*)null != doc)
 			{
 				GNXGraphicStyle* nativeStyle = style.m_pGNXStyle;
@@ -844,7 +844,7 @@ namespace DxAPI
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static unsafe bool SetDocStyle(GraphicStyle style)
 		{
-			GDocBase* doc = Module1.dzm((CMainFrame*)Module1.AfxGetMainWnd());
+			GDocBase* doc = Module1.CMainFrame_GetActiveDocument((CMainFrame*)Module1.AfxGetMainWnd());
 			if ((GDocBase*)null != doc)
 			{
 				GNXGraphicStyle* nativeStyle = style.m_pGNXStyle;
@@ -1173,7 +1173,7 @@ namespace DxAPI
 
 		protected unsafe static GDocBase* GetGDoc()
 		{
-			return Module1.dzm((CMainFrame*)Module1.AfxGetMainWnd());
+			return Module1.CMainFrame_GetActiveDocument((CMainFrame*)Module1.AfxGetMainWnd());
 		}
 
 		/// <summary>

@@ -14,37 +14,37 @@ namespace DxAPI
             {
                 // The order of these checks matters: a class that derives from another must be
                 // tested before its base, or it would be wrapped as the less specific type.
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.ene()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.ene()))
                 {
                     return new GraphicTextShape((GGraphicalLabel*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.end()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.end()))
                 {
                     return new TextShape((GLabel*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.ebn()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.ebn()))
                 {
                     return new LinkShape((GLink*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.enc()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.enc()))
                 {
                     return new PolyShape((GPoly*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.enb()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.enb()))
                 {
                     return new DrawingShape((GDrawingInst*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.ena()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.ena()))
                 {
                     return new DeviceShape((GInst*)pSourceObj);
                 }
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.emz()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.emz()))
                 {
                     return new ContainerShape((GWiringCloset*)pSourceObj);
                 }
                 // Objects of this class become a TextShape when the emx test passes, using the
                 // object emw returns, and a RectShape otherwise.
-                if (0 != Module1.dsl((CObject*)pSourceObj, Module1.emy()))
+                if (0 != Module1.CObject_IsKindOf((CObject*)pSourceObj, Module1.emy()))
                 {
                     if (0 != Module1.emx((GObj*)pSourceObj))
                     {

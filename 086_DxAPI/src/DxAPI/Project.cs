@@ -54,7 +54,7 @@ namespace DxAPI
                 }
                 // Returns null when there is no main window or no active drawing, so callers must
                 // check for null.
-                drawing = Module1.drn(mainWnd);
+                drawing = Module1.CMainFrame_GetActiveDrawing(mainWnd);
                 if (null != drawing)
                 {
 
@@ -93,7 +93,7 @@ namespace DxAPI
         {
             // Returns null rather than an empty dictionary when the native project cannot be
             // resolved.
-            GProject* sourceObject = Module1.dwn((NXIBase*)this.GetNXIProject());
+            GProject* sourceObject = Module1.GetProjectDocument((NXIBase*)this.GetNXIProject());
             if (null == sourceObject)
             {
                 return null;
@@ -115,7 +115,7 @@ namespace DxAPI
         {
             GProject* sourceObject;
             IntPtr projectPtr;
-            sourceObject = Module1.dwn((NXIBase*)this.GetNXIProject());
+            sourceObject = Module1.GetProjectDocument((NXIBase*)this.GetNXIProject());
             if (null == sourceObject)
             {
                 return false;

@@ -11,7 +11,7 @@ internal static unsafe partial class Module1
         return handle;
     }
 
-    internal static void dss(ATL.NativeHandle* handle)
+    internal static void Destruct(ATL.NativeHandle* handle)
     {
         *(int*)handle = 0;
     }

@@ -24,26 +24,26 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CMainFrame::GetActiveDrawing.</summary>
-    internal static GDrawing* drn(CMainFrame* frame)
+    internal static GDrawing* CMainFrame_GetActiveDrawing(CMainFrame* frame)
     {
         HostMainFrame f = Frame(frame);
         return f == null ? null : (GDrawing*)DxClasses.Of(f.ActiveDrawing);
     }
 
     /// <summary>CMainFrame::GetActiveView: the view of the active drawing.</summary>
-    internal static CView* drl(CMainFrame* frame)
+    internal static CView* CMainFrame_GetActiveView(CMainFrame* frame)
     {
-        return (CView*)drn(frame);
+        return (CView*)CMainFrame_GetActiveDrawing(frame);
     }
 
     /// <summary>The run-time class of CMainFrame.</summary>
-    internal static CRuntimeClass* dmh()
+    internal static CRuntimeClass* CMainFrame_GetThisClass()
     {
         return DxClasses.Ptr(DxClasses.CMainFrame);
     }
 
     /// <summary>CMainFrame::ActivateDrawing.</summary>
-    internal static void dvl(CMainFrame* frame, NXIDrawing* drawing)
+    internal static void CMainFrame_ActivateDrawing(CMainFrame* frame, NXIDrawing* drawing)
     {
         HostMainFrame f = Frame(frame);
         HostDrawing d = NativeHeap.Get<HostDrawing>(drawing);
@@ -51,50 +51,50 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CMainFrame::GetFavoritesTree.</summary>
-    internal static GProjectTree* dmz(CMainFrame* frame)
+    internal static GProjectTree* CMainFrame_GetFavoritesTree(CMainFrame* frame)
     {
         HostMainFrame f = Frame(frame);
         return f == null ? null : (GProjectTree*)NativeHeap.Ptr(f.Favorites);
     }
 
     /// <summary>CMainFrame::GetActiveDocument: the open project.</summary>
-    internal static GDocBase* dzm(CMainFrame* frame)
+    internal static GDocBase* CMainFrame_GetActiveDocument(CMainFrame* frame)
     {
         return Frame(frame) == null ? null : (GDocBase*)DxClasses.Of(NativeHost.Project);
     }
 
-    /// <summary>Freeze prices: all devices (dnw), devices added from now on (dnv), none (dnu).</summary>
-    internal static void dnw(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.All); }
+    /// <summary>Freeze prices: all devices (CMainFrame_FreezeAllPrices), devices added from now on (CMainFrame_FreezeNewPrices), none (CMainFrame_UnfreezePrices).</summary>
+    internal static void CMainFrame_FreezeAllPrices(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.All); }
 
-    internal static void dnv(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.New); }
+    internal static void CMainFrame_FreezeNewPrices(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.New); }
 
-    internal static void dnu(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.None); }
+    internal static void CMainFrame_UnfreezePrices(CMainFrame* frame) { Frame(frame).SetFreezeMode(HostFreezeMode.None); }
 
     /// <summary>CMainFrame::ShowFindResults: shows the find-results pane.</summary>
-    internal static void doj(CMainFrame* frame, int paneId)
+    internal static void CMainFrame_ShowFindResults(CMainFrame* frame, int paneId)
     {
         Frame(frame).FindResultsPane = paneId;
     }
 
     /// <summary>CMainFrame::HasAdvisorOpen: the stand-in opens no advisor windows.</summary>
-    internal static int dpf(CMainFrame* frame, int kind, int index)
+    internal static int CMainFrame_HasAdvisorOpen(CMainFrame* frame, int kind, int index)
     {
         return 0;
     }
 
     /// <summary>The CCW ordering-system flex flag kept in the application data: not set.</summary>
-    internal static int dlt(CMainFrame* frame)
+    internal static int CMainFrame_GetCCWOrderingSystemFlexFlag(CMainFrame* frame)
     {
         return 0;
     }
 
     /// <summary>Library pane: show or hide end-of-life devices; country flags changed; upload to the
     /// design repository. The stand-in has no panes to redraw and no repository: nothing to do.</summary>
-    internal static void dmg(CMainFrame* frame) { }
+    internal static void CMainFrame_ShowHideLibraryEOLDevices(CMainFrame* frame) { }
 
-    internal static void dmf(CMainFrame* frame, int redraw) { }
+    internal static void CMainFrame_DrawingCountryFlagsChanged(CMainFrame* frame, int redraw) { }
 
-    internal static void doa(CMainFrame* frame) { }
+    internal static void CMainFrame_UploadToDraviRia(CMainFrame* frame) { }
 }
 
 internal static unsafe partial class Module1

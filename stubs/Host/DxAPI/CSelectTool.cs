@@ -13,13 +13,13 @@ public struct CSelectTool
 
 internal static unsafe partial class Module1
 {
-    internal static CSelectTool.InSelect djt()
+    internal static CSelectTool.InSelect CSelectTool_GetInSelect()
     {
         HostMainFrame f = HostMainFrame.Current;
         return f != null && f.ReplaceMode ? CSelectTool.InSelect.Replace : CSelectTool.InSelect.None;
     }
 
-    internal static void dol(CSelectTool.InSelect mode)
+    internal static void CSelectTool_SetInSelect(CSelectTool.InSelect mode)
     {
         HostMainFrame f = HostMainFrame.Current;
         if (f != null) f.ReplaceMode = mode == CSelectTool.InSelect.Replace;

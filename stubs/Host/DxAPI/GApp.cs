@@ -55,22 +55,22 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>GApp: interactive validation mode, forced validation: both on in the host's defaults.</summary>
-    internal static int dqw(GApp* app) { return App(app) != null ? 1 : 0; }
+    internal static int GApp_GetInteractiveValidationMode(GApp* app) { return App(app) != null ? 1 : 0; }
 
-    internal static int dqx(GApp* app) { return App(app) != null ? 1 : 0; }
+    internal static int GApp_GetForceValidation(GApp* app) { return App(app) != null ? 1 : 0; }
 
     /// <summary>GApp::StartMonitoring / GetMonitoringResult: counts the monitoring runs started.</summary>
-    internal static bool dnt(GApp* app)
+    internal static bool GApp_StartMonitoring(GApp* app)
     {
         if (App(app) == null) return false;
         monitoring++;
         return true;
     }
 
-    internal static int dns(GApp* app) { return monitoring; }
+    internal static int GApp_GetMonitoringResult(GApp* app) { return monitoring; }
 
     /// <summary>GApp::SetExternalProjectSource.</summary>
-    internal static void dlq(GApp* app, int value)
+    internal static void GApp_SetExternalProjectSource(GApp* app, int value)
     {
         *t_dt_external_project_source = value;
     }

@@ -14,7 +14,7 @@ internal static unsafe partial class Module1
     /// GObjContainer::GetList: the graphical objects of a drawing in one list: the foreground (and
     /// root) list holds the devices placed on it and the links between them; the background none.
     /// </summary>
-    internal static GObjList* dur(GObjContainer* container, GListId listId)
+    internal static GObjList* GObjContainer_GetList(GObjContainer* container, GListId listId)
     {
         HostDrawing d = NativeHeap.Get<HostDrawing>(container);
         if (d == null) return null;
@@ -24,7 +24,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>The run-time class of drawings (NXIDrawing).</summary>
-    internal static CRuntimeClass* dxo()
+    internal static CRuntimeClass* NXIDrawing_GetThisClass()
     {
         return DxClasses.Ptr(DxClasses.NXIDrawing);
     }
@@ -33,7 +33,7 @@ internal static unsafe partial class Module1
     /// Moves a drawing under another one (the stand-in keeps drawings in one list, so the move only
     /// records the new parent); the moved drawing, or null when either is no drawing of the project.
     /// </summary>
-    internal static NXIDrawing* dxn(int flags, NXIDrawing* drawing, ElterixAPI.NXIBaseObject* newParent, int a, int b)
+    internal static NXIDrawing* NXIDrawing_Move(int flags, NXIDrawing* drawing, ElterixAPI.NXIBaseObject* newParent, int a, int b)
     {
         HostDrawing d = NativeHeap.Get<HostDrawing>(drawing);
         HostDrawing parent = NativeHeap.Get<HostDrawing>(newParent);
@@ -50,9 +50,9 @@ internal static unsafe partial class Module1
     internal static void dwp(int what) { }
 
     /// <summary>Viewport and window extents of a drawing view, in logical units.</summary>
-    internal static int dxi() { return 1000; }
+    internal static int GetViewportExt() { return 1000; }
 
-    internal static int dxh() { return 1000; }
+    internal static int GetWindowExt() { return 1000; }
 }
 
 internal static unsafe partial class Module1

@@ -16,5 +16,5 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>GFilterSettings::Cleanup.</summary>
-    internal static void dvy(GFilterSettings* settings) { }
+    internal static void GFilterSettings_Cleanup(GFilterSettings* settings) { }
 }

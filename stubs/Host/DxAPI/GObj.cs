@@ -10,7 +10,7 @@ public struct GObj
 internal static unsafe partial class Module1
 {
     /// <summary>CObject::IsKindOf.</summary>
-    internal static int dsl(CObject* obj, CRuntimeClass* cls)
+    internal static int CObject_IsKindOf(CObject* obj, CRuntimeClass* cls)
     {
         return DxClasses.IsKindOf(obj, NativeHeap.Get<HostClass>(cls)) ? 1 : 0;
     }

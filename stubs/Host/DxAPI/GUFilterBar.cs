@@ -7,9 +7,9 @@ public unsafe struct GUFilterBar
 internal static unsafe partial class Module1
 {
     /// <summary>The main frame's filter bar: none.</summary>
-    internal static GUFilterBar* dqk() { return null; }
+    internal static GUFilterBar* GetFilterBar() { return null; }
 
-    internal static void dqg(GUProtocolFilter* filter) { }
+    internal static void GUProtocolFilter_Closed(GUProtocolFilter* filter) { }
 
-    internal static void dqf(GUProtocolFilter* filter, int visible) { }
+    internal static void GUProtocolFilter_RefreshView(GUProtocolFilter* filter, int visible) { }
 }

@@ -10,20 +10,20 @@ public struct GView
 internal static unsafe partial class Module1
 {
     /// <summary>The run-time class of drawing views.</summary>
-    internal static CRuntimeClass* drk()
+    internal static CRuntimeClass* GView_GetThisClass()
     {
         return DxClasses.Ptr(DxClasses.GView);
     }
 
     /// <summary>GView::GetActiveLayer: the foreground layer (1).</summary>
-    internal static int duq(GView* view)
+    internal static int GView_GetActiveLayer(GView* view)
     {
         return 1;
     }
 
-    internal static void dwh(GView* view) { }
+    internal static void GView_ZoomToPage(GView* view) { }
 
-    internal static void dwi(GView* view, int erase, int update) { }
+    internal static void GView_Invalidate(GView* view, int erase, int update) { }
 
     internal static void drj(GView* view, int a, int b, int c) { }
 }

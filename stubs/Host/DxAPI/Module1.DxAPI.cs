@@ -11,50 +11,50 @@ internal static unsafe partial class Module1
     private static readonly int[] states = new int[8];
 
     /// <summary>Whether the open project is protected against design changes (opened read-only).</summary>
-    internal static int dql()
+    internal static int IsDesignProtected()
     {
         return NativeHost.Project != null && NativeHost.Project.ReadOnly ? 1 : 0;
     }
 
     /// <summary>The host runs as a service, without its windows: the stand-in host always does.</summary>
-    internal static int dnq() { return 1; }
+    internal static int IsRunningAsService() { return 1; }
 
     /// <summary>The report settings and their template folder (Reports beside the host).</summary>
-    internal static CString* dmv()
+    internal static CString* GetReportTemplatePath()
     {
         return CString.Make(Path.Combine(HostMainFrame.AppPath, "Reports"));
     }
 
-    internal static char* dsn(CString* s) { return (char*)s->GetRawData; }
+    internal static char* CString_GetString(CString* s) { return (char*)s->GetRawData; }
 
     /// <summary>Units scaled to the window's DPI; the stand-in's screen is 96 DPI, so unchanged.</summary>
-    internal static int dkg(HWND__* wnd, int units) { return units; }
+    internal static int DpiScaleX(HWND__* wnd, int units) { return units; }
 
-    internal static int dkf(HWND__* wnd, int units) { return units; }
+    internal static int DpiScaleY(HWND__* wnd, int units) { return units; }
 
     /// <summary>Prepares (or syncs) the open project for a bill of materials: 1 when a project is open.</summary>
-    internal static int dpe() { return NativeHost.Project != null ? 1 : 0; }
+    internal static int PrepareProjectForBOM() { return NativeHost.Project != null ? 1 : 0; }
 
     /// <summary>The library options, and whether they show end-of-life devices (off by default).</summary>
-    internal static void* dqy() { return NativeHeap.Ptr(states); }
+    internal static void* GetLibraryOptions() { return NativeHeap.Ptr(states); }
 
-    internal static int dqz(void* options) { return 0; }
+    internal static int LibraryOptions_GetShowEol(void* options) { return 0; }
 
-    /// <summary>Sets a calculation state slot and returns its old value; dun puts it back.</summary>
-    internal static int duo(int slot, int value, int unused)
+    /// <summary>Sets a calculation state slot and returns its old value; RestoreCalculationState puts it back.</summary>
+    internal static int SetCalculationState(int slot, int value, int unused)
     {
         int old = states[slot];
         states[slot] = value;
         return old;
     }
 
-    internal static void dun(int slot, int old) { states[slot] = old; }
+    internal static void RestoreCalculationState(int slot, int old) { states[slot] = old; }
 
     /// <summary>The rule engine of the open project (the pointer NreAPI holds for it).</summary>
-    internal static void* dps() { return NativeHeap.Ptr(NativeHost.RuleEngine); }
+    internal static void* GetRuleEngine() { return NativeHeap.Ptr(NativeHost.RuleEngine); }
 
     /// <summary>NreRuleEngine::ResetPriceList: device prices read again from the library, frozen ones kept.</summary>
-    internal static void dpr(NreAPI.NreRuleEngine* engine)
+    internal static void NreRuleEngine_ResetPriceList(NreAPI.NreRuleEngine* engine)
     {
         HostRuleEngine e = NativeHeap.Get<HostRuleEngine>(engine);
         if (e == null) return;
@@ -70,15 +70,15 @@ internal static unsafe partial class Module1
 
     /// <summary>The graphics cache, the project repository switch, the price watcher, the panes'
     /// notifications: the stand-in keeps no caches or panes, so these have nothing to do.</summary>
-    internal static void dke() { }
+    internal static void GCache_Clear() { }
 
-    internal static void dki(int enable) { }
+    internal static void ProjectRepository_Enable(int enable) { }
 
-    internal static void dlr() { }
+    internal static void PriceWatcher_Init() { }
 
-    internal static void drc(int a) { }
+    internal static void SetAccountTeamManagementDialogWnd(int a) { }
 
-    internal static void drd(int a) { }
+    internal static void SetAssignmentDialogWnd(int a) { }
 
     internal static void drh(uint what, int a) { }
 

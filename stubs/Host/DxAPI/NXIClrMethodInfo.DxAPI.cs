@@ -2,7 +2,7 @@
 // host calls); its memory stays with the host heap. Compiled into DxAPI.
 internal static unsafe partial class Module1
 {
-    internal static void dny(NXIClrMethodInfo* info)
+    internal static void Destruct(NXIClrMethodInfo* info)
     {
         for (int i = 0; i < 16; i++) ((byte*)info)[i] = 0;
     }

@@ -10,13 +10,13 @@ public struct NXIProject
 internal static unsafe partial class Module1
 {
     /// <summary>The active project, or null when none is open.</summary>
-    internal static NXIProject* dqp()
+    internal static NXIProject* GetActiveProject()
     {
         return (NXIProject*)DxClasses.Of(NativeHost.Project);
     }
 
     /// <summary>The document (GProject) of a project object.</summary>
-    internal static GProject* dwn(NXIBase* project)
+    internal static GProject* GetProjectDocument(NXIBase* project)
     {
         return NativeHeap.Get<HostProject>(project) == null ? null : (GProject*)project;
     }

@@ -457,13 +457,13 @@ internal static class HostPages
 
     public static Size MaxSize
     {
-        get { return new Size(10 * Module1.dxi(), 10 * Module1.dxh()); }
+        get { return new Size(10 * Module1.GetViewportExt(), 10 * Module1.GetWindowExt()); }
     }
 
     public static Size SizeOf(HostDrawing d)
     {
         Size s;
-        return d != null && Sizes.TryGetValue(d, out s) ? s : new Size(Module1.dxi(), Module1.dxh());
+        return d != null && Sizes.TryGetValue(d, out s) ? s : new Size(Module1.GetViewportExt(), Module1.GetWindowExt());
     }
 }
 
