@@ -32,7 +32,7 @@ namespace DxAPI
 
 		private void ReleaseManaged()
 		{
-			epy();
+			DropSource();
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -140,13 +140,13 @@ namespace DxAPI
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Both branches end in epy; disposing only routes through ReleaseManaged first.
+			// Both branches end in DropSource; disposing only routes through ReleaseManaged first.
 			if (disposing)
 			{
 				ReleaseManaged();
 				return;
 			}
-			epy();
+			DropSource();
 		}
 
 		public void Dispose()

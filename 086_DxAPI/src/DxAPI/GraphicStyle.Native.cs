@@ -47,7 +47,7 @@ namespace DxAPI
 		}
 
 		/// <summary>Drops the reference to the native style.</summary>
-		private unsafe void eqb()
+		private unsafe void DropNativeStyle()
 		{
 			m_pGNXStyle = null;
 		}

@@ -10,7 +10,7 @@ namespace DxAPI
 	{
 		private void ReleaseNativeStyle()
 		{
-			this.eqb();
+			this.DropNativeStyle();
 		}
 
 		
@@ -19,7 +19,7 @@ namespace DxAPI
 			GNXGraphicStyle* nativeStyle;
 			if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 			{
-				Module1.edi(nativeStyle);
+				Module1.GNXGraphicStyle_Touch(nativeStyle);
 				// Keeps this wrapper reachable until the native call returns. Otherwise the
 				// finalizer path, Dispose(false), could release the native style during the call.
 				GC.KeepAlive(this);
@@ -33,7 +33,7 @@ namespace DxAPI
 			if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 			{
 				// Passes native state value 5 unchanged.
-				Module1.edh(nativeStyle, (GNXStyleState.State)5);
+				Module1.GNXGraphicStyle_SetState(nativeStyle, (GNXStyleState.State)5);
 				GC.KeepAlive(this);
 			}
 		}
@@ -47,7 +47,7 @@ namespace DxAPI
 			{
 				GNXGraphicStyle* nativeStyle;
 				// A style without a native object reports no outline.
-				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.eby(nativeStyle))
+				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.GNXGraphicStyle_HasOutLine(nativeStyle))
 				{
 					GC.KeepAlive(this);
 					return true;
@@ -62,7 +62,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.ebx(nativeStyle, value ? 1 : 0);
+					Module1.GNXGraphicStyle_SetOutLine(nativeStyle, value ? 1 : 0);
 					// Marks the outline as changed, alongside the write to the native style. Each
 					// setter marks its own property.
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_OutLine);
@@ -91,7 +91,7 @@ namespace DxAPI
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
 					uint color = GraphicStyle.ConvertToCOLORREF(value);
-					Module1.ebv(this.m_pGNXStyle, color);
+					Module1.GNXGraphicStyle_SetLineColor(this.m_pGNXStyle, color);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_LineColor);
 					GC.KeepAlive(this);
 				}
@@ -117,10 +117,10 @@ namespace DxAPI
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
-					// The enum value is converted through ebt before it is stored, so the native
+					// The enum value is converted through ConvertLineWidth before it is stored, so the native
 					// width differs from the enum's integer.
-					int num = Module1.ebt((int)value);
-					Module1.ebs(this.m_pGNXStyle, num);
+					int num = Module1.ConvertLineWidth((int)value);
+					Module1.GNXGraphicStyle_SetLineWidth(this.m_pGNXStyle, num);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_LineWidth);
 					GC.KeepAlive(this);
 				}
@@ -135,7 +135,7 @@ namespace DxAPI
 			get
 			{
 				GNXGraphicStyle* nativeStyle;
-				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.ebr(nativeStyle))
+				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.GNXGraphicStyle_SupportsArrow(nativeStyle))
 				{
 					GC.KeepAlive(this);
 					return true;
@@ -153,7 +153,7 @@ namespace DxAPI
 			{
 				return DxAPIArrowStyle.NoArrow;
 			}
-			DxAPIArrowStyle dxapiarrowStyle = GraphicStyle.ConvertToDxAPIArrowStyle(Module1.ebq(nativeStyle), side);
+			DxAPIArrowStyle dxapiarrowStyle = GraphicStyle.ConvertToDxAPIArrowStyle(Module1.GNXGraphicStyle_GetArrow(nativeStyle), side);
 			GC.KeepAlive(this);
 			return dxapiarrowStyle;
 		}
@@ -175,7 +175,7 @@ namespace DxAPI
 					lineArrowStyle = this.GetLineArrowStyle(DxAPILineSide.Left);
 				}
 				ArrowType arrowType = GraphicStyle.ConvertToArrowType(style, side, lineArrowStyle);
-				Module1.ebp(this.m_pGNXStyle, arrowType);
+				Module1.GNXGraphicStyle_SetArrow(this.m_pGNXStyle, arrowType);
 				if (DxAPILineSide.Left == side)
 				{
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_LineArrowStyleLeft);
@@ -198,7 +198,7 @@ namespace DxAPI
 			}
 			// The native style holds a single arrow size, so side is ignored and both ends report
 			// the same size.
-			ArrowSize arrowSize = Module1.ebj(nativeStyle);
+			ArrowSize arrowSize = Module1.GNXGraphicStyle_GetArrowSize(nativeStyle);
 			GC.KeepAlive(this);
 			return (DxAPIArrowSize)arrowSize;
 		}
@@ -212,7 +212,7 @@ namespace DxAPI
 			{
 				// This one size is shared by both ends, even though only the given side is marked
 				// as touched.
-				Module1.ebi(this.m_pGNXStyle, (ArrowSize)size);
+				Module1.GNXGraphicStyle_SetArrowSize(this.m_pGNXStyle, (ArrowSize)size);
 				if (DxAPILineSide.Left == side)
 				{
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_LineArrowSizeLeft);
@@ -284,7 +284,7 @@ namespace DxAPI
 							}
 						}
 					}
-					Module1.ebh(nativeStyle, gdipenStyle);
+					Module1.GNXGraphicStyle_SetLineStyle(nativeStyle, gdipenStyle);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_LineStyle);
 					GC.KeepAlive(this);
 				}
@@ -299,7 +299,7 @@ namespace DxAPI
 			get
 			{
 				GNXGraphicStyle* nativeStyle;
-				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.ebg(nativeStyle))
+				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.GNXGraphicStyle_SupportsLineRoundness(nativeStyle))
 				{
 					GC.KeepAlive(this);
 					return true;
@@ -317,7 +317,7 @@ namespace DxAPI
 			get
 			{
 				GNXGraphicStyle* nativeStyle;
-				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.ebb(nativeStyle))
+				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.GNXGraphicStyle_SupportsFill(nativeStyle))
 				{
 					GC.KeepAlive(this);
 					return true;
@@ -338,7 +338,7 @@ namespace DxAPI
 				{
 					return DxAPIFillType.FillNone;
 				}
-				GFillType result = Module1.ebd(nativeStyle);
+				GFillType result = Module1.GNXGraphicStyle_GetFillType(nativeStyle);
 				GC.KeepAlive(this);
 				return (DxAPIFillType)result;
 			}
@@ -348,7 +348,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.ebc(nativeStyle, (GFillType)value);
+					Module1.GNXGraphicStyle_SetFillType(nativeStyle, (GFillType)value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillType);
 					GC.KeepAlive(this);
 				}
@@ -375,7 +375,7 @@ namespace DxAPI
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
 					uint color = GraphicStyle.ConvertToCOLORREF(value);
-					Module1.eaz(this.m_pGNXStyle, color);
+					Module1.GNXGraphicStyle_SetFillColor(this.m_pGNXStyle, color);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillColor);
 					GC.KeepAlive(this);
 				}
@@ -394,7 +394,7 @@ namespace DxAPI
 					// Without a native style, it reads as fully opaque (255).
 					return 255;
 				}
-				byte b = Module1.eay(nativeStyle);
+				byte b = Module1.GNXGraphicStyle_GetFillAlpha(nativeStyle);
 				GC.KeepAlive(this);
 				return b;
 			}
@@ -404,7 +404,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.eax(nativeStyle, value);
+					Module1.GNXGraphicStyle_SetFillAlpha(nativeStyle, value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillAlphaBlend);
 					GC.KeepAlive(this);
 				}
@@ -430,7 +430,7 @@ namespace DxAPI
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
-					Module1.eav(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
+					Module1.GNXGraphicStyle_SetPatternForeColor(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillPatternForeColor);
 					GC.KeepAlive(this);
 				}
@@ -456,7 +456,7 @@ namespace DxAPI
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
-					Module1.eat(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
+					Module1.GNXGraphicStyle_SetPatternBackColor(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillPatternBackColor);
 					GC.KeepAlive(this);
 				}
@@ -485,7 +485,7 @@ namespace DxAPI
 				{
 					// The stored ID is offset by 1030, so 5 is stored as 1035. Any reader of the
 					// native value must subtract 1030 to get the caller's ID back.
-					Module1.ear(nativeStyle, value + 1030U);
+					Module1.GNXGraphicStyle_SetPattern(nativeStyle, value + 1030U);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillPatternResourceID);
 					GC.KeepAlive(this);
 				}
@@ -511,7 +511,7 @@ namespace DxAPI
 			{
 				if ((GNXGraphicStyle*)null != this.m_pGNXStyle)
 				{
-					Module1.eap(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
+					Module1.GNXGraphicStyle_SetGradientColor1(this.m_pGNXStyle, GraphicStyle.ConvertToCOLORREF(value));
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillGradientColor1);
 					GC.KeepAlive(this);
 				}
@@ -538,7 +538,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.eal(nativeStyle, (GRADIENT_TYPE)value);
+					Module1.GNXGraphicStyle_SetGradientType(nativeStyle, (GRADIENT_TYPE)value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillGradientType);
 					GC.KeepAlive(this);
 				}
@@ -555,7 +555,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.eaj(nativeStyle, value ? 1 : 0);
+					Module1.GNXGraphicStyle_SetGradientForward(nativeStyle, value ? 1 : 0);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillGradientForward);
 					GC.KeepAlive(this);
 				}
@@ -572,7 +572,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.eah(nativeStyle, value ? 1 : 0);
+					Module1.GNXGraphicStyle_SetGradientCentered(nativeStyle, value ? 1 : 0);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_FillGradientCentered);
 					GC.KeepAlive(this);
 				}
@@ -587,7 +587,7 @@ namespace DxAPI
 			get
 			{
 				GNXGraphicStyle* nativeStyle;
-				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.ead(nativeStyle))
+				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle) && 0 != Module1.GNXGraphicStyle_SupportsImageEffects(nativeStyle))
 				{
 					GC.KeepAlive(this);
 					return true;
@@ -608,7 +608,7 @@ namespace DxAPI
 				{
 					return 255;
 				}
-				byte b = Module1.eac(nativeStyle);
+				byte b = Module1.GNXGraphicStyle_GetImageAlpha(nativeStyle);
 				GC.KeepAlive(this);
 				return b;
 			}
@@ -618,7 +618,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.eab(nativeStyle, value);
+					Module1.GNXGraphicStyle_SetImageAlpha(nativeStyle, value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_ImageAlphaBlend);
 					GC.KeepAlive(this);
 				}
@@ -636,7 +636,7 @@ namespace DxAPI
 				{
 					return 0;
 				}
-				int result = Module1.eaa(nativeStyle);
+				int result = Module1.GNXGraphicStyle_GetContrast(nativeStyle);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -646,7 +646,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.dzz(nativeStyle, value);
+					Module1.GNXGraphicStyle_SetContrast(nativeStyle, value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_ImageContrast);
 					GC.KeepAlive(this);
 				}
@@ -664,7 +664,7 @@ namespace DxAPI
 				{
 					return 0;
 				}
-				int result = Module1.dzy(nativeStyle);
+				int result = Module1.GNXGraphicStyle_GetIntensity(nativeStyle);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -674,7 +674,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.dzx(nativeStyle, value);
+					Module1.GNXGraphicStyle_SetIntensity(nativeStyle, value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_ImageIntensity);
 					GC.KeepAlive(this);
 				}
@@ -692,7 +692,7 @@ namespace DxAPI
 				{
 					return 100;
 				}
-				uint result = Module1.dzw(nativeStyle);
+				uint result = Module1.GNXGraphicStyle_GetGamma(nativeStyle);
 				GC.KeepAlive(this);
 				return (int)result;
 			}
@@ -704,7 +704,7 @@ namespace DxAPI
 				{
 					// The value is cast to unsigned, so a negative value would arrive as a large
 					// number.
-					Module1.dzv(nativeStyle, (uint)value);
+					Module1.GNXGraphicStyle_SetGamma(nativeStyle, (uint)value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_ImageGamma);
 					GC.KeepAlive(this);
 				}
@@ -722,7 +722,7 @@ namespace DxAPI
 				{
 					return 0;
 				}
-				int result = Module1.dzu(nativeStyle);
+				int result = Module1.GNXGraphicStyle_GetSharpness(nativeStyle);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -732,7 +732,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle;
 				if ((GNXGraphicStyle*)null != (nativeStyle = this.m_pGNXStyle))
 				{
-					Module1.dzt(nativeStyle, value);
+					Module1.GNXGraphicStyle_SetSharpness(nativeStyle, value);
 					this.TouchProp(GraphicStyle.DxAPIStyleProp.Style_ImageSharpness);
 					GC.KeepAlive(this);
 				}
@@ -753,7 +753,7 @@ namespace DxAPI
 				{
 					return null;
 				}
-				GNXGraphicStyle* ptr = Module1.efd(nativeStyle);
+				GNXGraphicStyle* ptr = Module1.GNXGraphicStyle_GetShadowStyle(nativeStyle);
 				if ((GNXGraphicStyle*)null != ptr)
 				{
 					GC.KeepAlive(this);
@@ -771,31 +771,31 @@ namespace DxAPI
 					// Null clears the shadow.
 					if (null == value)
 					{
-						Module1.efc(pGNXStyle, null);
+						Module1.GNXGraphicStyle_SetShadowStyle(pGNXStyle, null);
 						GC.KeepAlive(this);
 					}
 					else
 					{
 						// A shadow style with FillNone, or with no native style, is treated like
-						// clearing the shadow, and efb is then always called.
+						// clearing the shadow, and GNXGraphicStyle_ShowShadow is then always called.
 						if (value.FillType != DxAPIFillType.FillNone)
 						{
 							GNXGraphicStyle* pGNXStyle2 = value.m_pGNXStyle;
 							if ((GNXGraphicStyle*)null != pGNXStyle2)
 							{
-								Module1.efc(this.m_pGNXStyle, pGNXStyle2);
-								// After copying in a shadow with a fill, efb is called only when
-								// efa reports nonzero for the source style.
-								if (0 != Module1.efa(value.m_pGNXStyle))
+								Module1.GNXGraphicStyle_SetShadowStyle(this.m_pGNXStyle, pGNXStyle2);
+								// After copying in a shadow with a fill, GNXGraphicStyle_ShowShadow is called only when
+								// GNXGraphicStyle_HasFill reports nonzero for the source style.
+								if (0 != Module1.GNXGraphicStyle_HasFill(value.m_pGNXStyle))
 								{
-									Module1.efb(this.m_pGNXStyle);
+									Module1.GNXGraphicStyle_ShowShadow(this.m_pGNXStyle);
 								}
 								GC.KeepAlive(this);
 								return;
 							}
 						}
-						Module1.efc(this.m_pGNXStyle, null);
-						Module1.efb(this.m_pGNXStyle);
+						Module1.GNXGraphicStyle_SetShadowStyle(this.m_pGNXStyle, null);
+						Module1.GNXGraphicStyle_ShowShadow(this.m_pGNXStyle);
 						GC.KeepAlive(this);
 					}
 				}
@@ -829,7 +829,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle = style.m_pGNXStyle;
 				if ((GNXGraphicStyle*)null != nativeStyle)
 				{
-					Module1.dzo(doc, nativeStyle);
+					Module1.GDocBase_GetDefaultStyle(doc, nativeStyle);
 					return true;
 				}
 			}
@@ -850,7 +850,7 @@ namespace DxAPI
 				GNXGraphicStyle* nativeStyle = style.m_pGNXStyle;
 				if ((GNXGraphicStyle*)null != nativeStyle)
 				{
-					Module1.dzn(doc, nativeStyle);
+					Module1.GDocBase_SetDefaultStyle(doc, nativeStyle);
 					return true;
 				}
 			}
@@ -1177,7 +1177,7 @@ namespace DxAPI
 		}
 
 		/// <summary>
-		/// Both branches end in eqb, so the native style is released from Dispose and from the
+		/// Both branches end in DropNativeStyle, so the native style is released from Dispose and from the
 		/// finalizer alike.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
@@ -1189,7 +1189,7 @@ namespace DxAPI
 			}
 			else
 			{
-				this.eqb();
+				this.DropNativeStyle();
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace DxAPI
 		}
 
 		/// <summary>Releases the wrapper's reference to its native object.</summary>
-		private unsafe void epy()
+		private unsafe void DropSource()
 		{
 			m_pSource = null;
 		}

@@ -141,7 +141,7 @@ namespace DxAPI
             {
                 return false;
             }
-            Module1.eji(xIProject);
+            Module1.NXIProject_InvalidateProjectLabels(xIProject);
             return true;
         }
         //---------------------------------------------------------------------------
@@ -160,7 +160,7 @@ namespace DxAPI
             {
                 return false;
             }
-            Module1.ejh(xIProject);
+            Module1.NXIProject_InvalidateDrawingLabels(xIProject);
             return true;
         }
         //---------------------------------------------------------------------------
@@ -179,7 +179,7 @@ namespace DxAPI
             {
                 return null;
             }
-            xIDrawing = Module1.ejd(sourceObject);
+            xIDrawing = Module1.NXIProject_CreateDrawing(sourceObject);
             if (xIDrawing == null)
             {
                 return null;
@@ -235,7 +235,7 @@ namespace DxAPI
             NXIProject* p = GetNXIProject();
             // Does nothing when the native project cannot be resolved.
             if (p != null)
-                Module1.eiw(p, isCOREOnly);
+                Module1.NXIProject_CheckCCWInfra(p, isCOREOnly);
         }
     }
 }

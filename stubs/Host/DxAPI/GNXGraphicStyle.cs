@@ -51,53 +51,53 @@ internal static unsafe partial class Module1
         if (S(dst) != null && S(src) != null) S(dst).CopyFrom(S(src));
     }
 
-    internal static void edi(GNXGraphicStyle* s) { S(s).Touched++; }
-    internal static void edh(GNXGraphicStyle* s, GNXStyleState.State state) { S(s).Set("State", state); }
-    internal static int eby(GNXGraphicStyle* s) { return S(s).Get("OutLine", 1); }
-    internal static void ebx(GNXGraphicStyle* s, int v) { S(s).Set("OutLine", v); }
-    internal static void ebv(GNXGraphicStyle* s, uint color) { S(s).Set("LineColor", color); }
+    internal static void GNXGraphicStyle_Touch(GNXGraphicStyle* s) { S(s).Touched++; }
+    internal static void GNXGraphicStyle_SetState(GNXGraphicStyle* s, GNXStyleState.State state) { S(s).Set("State", state); }
+    internal static int GNXGraphicStyle_HasOutLine(GNXGraphicStyle* s) { return S(s).Get("OutLine", 1); }
+    internal static void GNXGraphicStyle_SetOutLine(GNXGraphicStyle* s, int v) { S(s).Set("OutLine", v); }
+    internal static void GNXGraphicStyle_SetLineColor(GNXGraphicStyle* s, uint color) { S(s).Set("LineColor", color); }
     /// <summary>Line width of a DxAPILineWidth value, in tenths of a point (the enum counts from 0).</summary>
-    internal static int ebt(int lineWidth) { return (lineWidth + 1) * 10; }
-    internal static void ebs(GNXGraphicStyle* s, int width) { S(s).Set("LineWidth", width); }
-    internal static int ebr(GNXGraphicStyle* s) { return 1; }
-    internal static ArrowType ebq(GNXGraphicStyle* s) { return S(s).Get("Arrow", ArrowType.None); }
-    internal static void ebp(GNXGraphicStyle* s, ArrowType v) { S(s).Set("Arrow", v); }
-    internal static ArrowSize ebj(GNXGraphicStyle* s) { return S(s).Get("ArrowSize", ArrowSize.Medium); }
-    internal static void ebi(GNXGraphicStyle* s, ArrowSize v) { S(s).Set("ArrowSize", v); }
-    internal static void ebh(GNXGraphicStyle* s, uint penStyle) { S(s).Set("LineStyle", penStyle); }
-    internal static int ebg(GNXGraphicStyle* s) { return 1; }
-    internal static int ebb(GNXGraphicStyle* s) { return 1; }
-    internal static GFillType ebd(GNXGraphicStyle* s) { return S(s).Get("FillType", GFillType.FillNone); }
-    internal static void ebc(GNXGraphicStyle* s, GFillType v) { S(s).Set("FillType", v); }
-    internal static void eaz(GNXGraphicStyle* s, uint color) { S(s).Set("FillColor", color); }
-    internal static byte eay(GNXGraphicStyle* s) { return S(s).Get("FillAlpha", (byte)255); }
-    internal static void eax(GNXGraphicStyle* s, byte v) { S(s).Set("FillAlpha", v); }
-    internal static void eav(GNXGraphicStyle* s, uint color) { S(s).Set("PatternFore", color); }
-    internal static void eat(GNXGraphicStyle* s, uint color) { S(s).Set("PatternBack", color); }
-    internal static void ear(GNXGraphicStyle* s, uint resourceId) { S(s).Set("Pattern", resourceId); }
-    internal static void eap(GNXGraphicStyle* s, uint color) { S(s).Set("Gradient1", color); }
-    internal static void eal(GNXGraphicStyle* s, GRADIENT_TYPE v) { S(s).Set("GradientType", v); }
-    internal static void eaj(GNXGraphicStyle* s, int v) { S(s).Set("GradientForward", v); }
-    internal static void eah(GNXGraphicStyle* s, int v) { S(s).Set("GradientCentered", v); }
-    internal static int ead(GNXGraphicStyle* s) { return 1; }
-    internal static byte eac(GNXGraphicStyle* s) { return S(s).Get("ImageAlpha", (byte)255); }
-    internal static void eab(GNXGraphicStyle* s, byte v) { S(s).Set("ImageAlpha", v); }
-    internal static int eaa(GNXGraphicStyle* s) { return S(s).Get("Contrast", 0); }
-    internal static void dzz(GNXGraphicStyle* s, int v) { S(s).Set("Contrast", v); }
-    internal static int dzy(GNXGraphicStyle* s) { return S(s).Get("Intensity", 0); }
-    internal static void dzx(GNXGraphicStyle* s, int v) { S(s).Set("Intensity", v); }
-    internal static uint dzw(GNXGraphicStyle* s) { return S(s).Get("Gamma", 100u); }
-    internal static void dzv(GNXGraphicStyle* s, uint v) { S(s).Set("Gamma", v); }
-    internal static int dzu(GNXGraphicStyle* s) { return S(s).Get("Sharpness", 0); }
-    internal static void dzt(GNXGraphicStyle* s, int v) { S(s).Set("Sharpness", v); }
+    internal static int ConvertLineWidth(int lineWidth) { return (lineWidth + 1) * 10; }
+    internal static void GNXGraphicStyle_SetLineWidth(GNXGraphicStyle* s, int width) { S(s).Set("LineWidth", width); }
+    internal static int GNXGraphicStyle_SupportsArrow(GNXGraphicStyle* s) { return 1; }
+    internal static ArrowType GNXGraphicStyle_GetArrow(GNXGraphicStyle* s) { return S(s).Get("Arrow", ArrowType.None); }
+    internal static void GNXGraphicStyle_SetArrow(GNXGraphicStyle* s, ArrowType v) { S(s).Set("Arrow", v); }
+    internal static ArrowSize GNXGraphicStyle_GetArrowSize(GNXGraphicStyle* s) { return S(s).Get("ArrowSize", ArrowSize.Medium); }
+    internal static void GNXGraphicStyle_SetArrowSize(GNXGraphicStyle* s, ArrowSize v) { S(s).Set("ArrowSize", v); }
+    internal static void GNXGraphicStyle_SetLineStyle(GNXGraphicStyle* s, uint penStyle) { S(s).Set("LineStyle", penStyle); }
+    internal static int GNXGraphicStyle_SupportsLineRoundness(GNXGraphicStyle* s) { return 1; }
+    internal static int GNXGraphicStyle_SupportsFill(GNXGraphicStyle* s) { return 1; }
+    internal static GFillType GNXGraphicStyle_GetFillType(GNXGraphicStyle* s) { return S(s).Get("FillType", GFillType.FillNone); }
+    internal static void GNXGraphicStyle_SetFillType(GNXGraphicStyle* s, GFillType v) { S(s).Set("FillType", v); }
+    internal static void GNXGraphicStyle_SetFillColor(GNXGraphicStyle* s, uint color) { S(s).Set("FillColor", color); }
+    internal static byte GNXGraphicStyle_GetFillAlpha(GNXGraphicStyle* s) { return S(s).Get("FillAlpha", (byte)255); }
+    internal static void GNXGraphicStyle_SetFillAlpha(GNXGraphicStyle* s, byte v) { S(s).Set("FillAlpha", v); }
+    internal static void GNXGraphicStyle_SetPatternForeColor(GNXGraphicStyle* s, uint color) { S(s).Set("PatternFore", color); }
+    internal static void GNXGraphicStyle_SetPatternBackColor(GNXGraphicStyle* s, uint color) { S(s).Set("PatternBack", color); }
+    internal static void GNXGraphicStyle_SetPattern(GNXGraphicStyle* s, uint resourceId) { S(s).Set("Pattern", resourceId); }
+    internal static void GNXGraphicStyle_SetGradientColor1(GNXGraphicStyle* s, uint color) { S(s).Set("Gradient1", color); }
+    internal static void GNXGraphicStyle_SetGradientType(GNXGraphicStyle* s, GRADIENT_TYPE v) { S(s).Set("GradientType", v); }
+    internal static void GNXGraphicStyle_SetGradientForward(GNXGraphicStyle* s, int v) { S(s).Set("GradientForward", v); }
+    internal static void GNXGraphicStyle_SetGradientCentered(GNXGraphicStyle* s, int v) { S(s).Set("GradientCentered", v); }
+    internal static int GNXGraphicStyle_SupportsImageEffects(GNXGraphicStyle* s) { return 1; }
+    internal static byte GNXGraphicStyle_GetImageAlpha(GNXGraphicStyle* s) { return S(s).Get("ImageAlpha", (byte)255); }
+    internal static void GNXGraphicStyle_SetImageAlpha(GNXGraphicStyle* s, byte v) { S(s).Set("ImageAlpha", v); }
+    internal static int GNXGraphicStyle_GetContrast(GNXGraphicStyle* s) { return S(s).Get("Contrast", 0); }
+    internal static void GNXGraphicStyle_SetContrast(GNXGraphicStyle* s, int v) { S(s).Set("Contrast", v); }
+    internal static int GNXGraphicStyle_GetIntensity(GNXGraphicStyle* s) { return S(s).Get("Intensity", 0); }
+    internal static void GNXGraphicStyle_SetIntensity(GNXGraphicStyle* s, int v) { S(s).Set("Intensity", v); }
+    internal static uint GNXGraphicStyle_GetGamma(GNXGraphicStyle* s) { return S(s).Get("Gamma", 100u); }
+    internal static void GNXGraphicStyle_SetGamma(GNXGraphicStyle* s, uint v) { S(s).Set("Gamma", v); }
+    internal static int GNXGraphicStyle_GetSharpness(GNXGraphicStyle* s) { return S(s).Get("Sharpness", 0); }
+    internal static void GNXGraphicStyle_SetSharpness(GNXGraphicStyle* s, int v) { S(s).Set("Sharpness", v); }
 
     /// <summary>The shadow style: get, set (a copy, or none), whether a style casts one, make it visible.</summary>
-    internal static GNXGraphicStyle* efd(GNXGraphicStyle* s)
+    internal static GNXGraphicStyle* GNXGraphicStyle_GetShadowStyle(GNXGraphicStyle* s)
     {
         return S(s).Shadow == null ? null : (GNXGraphicStyle*)NativeHeap.Ptr(S(s).Shadow);
     }
 
-    internal static void efc(GNXGraphicStyle* s, GNXGraphicStyle* shadow)
+    internal static void GNXGraphicStyle_SetShadowStyle(GNXGraphicStyle* s, GNXGraphicStyle* shadow)
     {
         if (shadow == null) { S(s).Shadow = null; return; }
         HostStyle copy = new HostStyle();
@@ -105,9 +105,9 @@ internal static unsafe partial class Module1
         S(s).Shadow = copy;
     }
 
-    internal static int efa(GNXGraphicStyle* s) { return S(s).Get("FillType", GFillType.FillNone) != GFillType.FillNone ? 1 : 0; }
+    internal static int GNXGraphicStyle_HasFill(GNXGraphicStyle* s) { return S(s).Get("FillType", GFillType.FillNone) != GFillType.FillNone ? 1 : 0; }
 
-    internal static void efb(GNXGraphicStyle* s) { S(s).Set("ShadowVisible", 1); }
+    internal static void GNXGraphicStyle_ShowShadow(GNXGraphicStyle* s) { S(s).Set("ShadowVisible", 1); }
 
     private static HostStyle DocStyle(GDocBase* doc)
     {
@@ -118,7 +118,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>GDocBase::GetDefaultStyle / SetDefaultStyle.</summary>
-    internal static void dzo(GDocBase* doc, GNXGraphicStyle* s) { S(s).CopyFrom(DocStyle(doc)); }
+    internal static void GDocBase_GetDefaultStyle(GDocBase* doc, GNXGraphicStyle* s) { S(s).CopyFrom(DocStyle(doc)); }
 
-    internal static void dzn(GDocBase* doc, GNXGraphicStyle* s) { DocStyle(doc).CopyFrom(S(s)); }
+    internal static void GDocBase_SetDefaultStyle(GDocBase* doc, GNXGraphicStyle* s) { DocStyle(doc).CopyFrom(S(s)); }
 }

@@ -15,26 +15,26 @@ internal static unsafe partial class Module1
         return DxClasses.IsKindOf(obj, NativeHeap.Get<HostClass>(cls)) ? 1 : 0;
     }
 
-    internal static CRuntimeClass* ene() { return DxClasses.Ptr(DxClasses.GGraphicalLabel); }
+    internal static CRuntimeClass* GGraphicalLabel_GetThisClass() { return DxClasses.Ptr(DxClasses.GGraphicalLabel); }
 
-    internal static CRuntimeClass* end() { return DxClasses.Ptr(DxClasses.GLabel); }
+    internal static CRuntimeClass* GLabel_GetThisClass() { return DxClasses.Ptr(DxClasses.GLabel); }
 
-    internal static CRuntimeClass* ebn() { return DxClasses.Ptr(DxClasses.GLink); }
+    internal static CRuntimeClass* GLink_GetThisClass() { return DxClasses.Ptr(DxClasses.GLink); }
 
-    internal static CRuntimeClass* enc() { return DxClasses.Ptr(DxClasses.GPoly); }
+    internal static CRuntimeClass* GPoly_GetThisClass() { return DxClasses.Ptr(DxClasses.GPoly); }
 
-    internal static CRuntimeClass* enb() { return DxClasses.Ptr(DxClasses.GDrawingInst); }
+    internal static CRuntimeClass* GDrawingInst_GetThisClass() { return DxClasses.Ptr(DxClasses.GDrawingInst); }
 
-    internal static CRuntimeClass* ena() { return DxClasses.Ptr(DxClasses.GInst); }
+    internal static CRuntimeClass* GInst_GetThisClass() { return DxClasses.Ptr(DxClasses.GInst); }
 
-    internal static CRuntimeClass* emz() { return DxClasses.Ptr(DxClasses.GWiringCloset); }
+    internal static CRuntimeClass* GWiringCloset_GetThisClass() { return DxClasses.Ptr(DxClasses.GWiringCloset); }
 
-    internal static CRuntimeClass* emy() { return DxClasses.Ptr(DxClasses.GRect); }
+    internal static CRuntimeClass* GRect_GetThisClass() { return DxClasses.Ptr(DxClasses.GRect); }
 
     /// <summary>GRect::HasText / GetText: the stand-in's rectangles carry no text label.</summary>
-    internal static int emx(GObj* rect) { return 0; }
+    internal static int GRect_HasText(GObj* rect) { return 0; }
 
-    internal static GLabel* emw(GObj* rect) { return null; }
+    internal static GLabel* GRect_GetText(GObj* rect) { return null; }
 }
 
 /// <summary>Where the graphical objects lie on their drawings, and the attributes of links.</summary>

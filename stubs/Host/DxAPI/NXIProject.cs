@@ -22,7 +22,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>NXIProject::CreateDrawing: a new empty drawing at the end of the project.</summary>
-    internal static NXIDrawing* ejd(NXIProject* project)
+    internal static NXIDrawing* NXIProject_CreateDrawing(NXIProject* project)
     {
         HostProject p = NativeHeap.Get<HostProject>(project);
         if (p == null || p.ReadOnly) return null;
@@ -30,11 +30,11 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Invalidate the project's and the drawings' labels; check the CCW infrastructure: nothing drawn here.</summary>
-    internal static void eji(NXIProject* project) { }
+    internal static void NXIProject_InvalidateProjectLabels(NXIProject* project) { }
 
-    internal static void ejh(NXIProject* project) { }
+    internal static void NXIProject_InvalidateDrawingLabels(NXIProject* project) { }
 
-    internal static void eiw(NXIProject* project, bool coreOnly) { }
+    internal static void NXIProject_CheckCCWInfra(NXIProject* project, bool coreOnly) { }
 }
 
 internal static unsafe partial class Module1
