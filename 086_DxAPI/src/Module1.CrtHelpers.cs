@@ -126,7 +126,7 @@ internal partial class Module1
     internal static unsafe void ValidateStringCopy(void* _S1, uint _S1max, void* _S2, uint _N)
     {
         // Uses the same code-to-exception mapping as AfxCrtErrorCheck.
-        switch (cxe(_S1, _S1max, _S2, _N))
+        switch (memcpy_s(_S1, _S1max, _S2, _N))
         {
             case 0:
             case 80:

@@ -499,7 +499,7 @@ public partial class Application : IDisposable
 			{
 				if (handle != null)
 				{
-					wParam = chw(handle, NAuxiliaryAppXML);
+					wParam = ConstructNativeHandle(handle, NAuxiliaryAppXML);
 				}
 				constructed = true;
 			}

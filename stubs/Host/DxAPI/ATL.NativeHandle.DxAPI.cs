@@ -5,7 +5,7 @@ using Host;
 
 internal static unsafe partial class Module1
 {
-    internal static ATL.NativeHandle* chw(ATL.NativeHandle* handle, string text)
+    internal static ATL.NativeHandle* ConstructNativeHandle(ATL.NativeHandle* handle, string text)
     {
         *(int*)handle = NativeHeap.NewString(text);
         return handle;

@@ -25,7 +25,7 @@ internal static unsafe partial class Module1
     internal static void* CoTaskMemAlloc(uint size) { return (void*)Marshal.AllocCoTaskMem((int)size); }
 
     /// <summary>memcpy_s: 0, or 34 (ERANGE) when the destination is too small, 22 for a null pointer.</summary>
-    internal static int cxe(void* dst, uint dstMax, void* src, uint count)
+    internal static int memcpy_s(void* dst, uint dstMax, void* src, uint count)
     {
         if (count == 0) return 0;
         if (dst == null || src == null) return 22;
