@@ -87,7 +87,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe int UploadXmlToProjectXpert(NreDXClrHelperImplEx* e, eh* fileName)
 	{
-		string text = new string(ejr((gh*)fileName));
+		string text = new string(GetString((gh*)fileName));
 		// Returns 0 without starting an upload when the path does not exist.
 		if (!File.Exists(text))
 		{
@@ -101,7 +101,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void RunScreenHelp(NreDXClrHelperImplEx* e, eh* screenName)
 	{
-		HelpManager.RunHelp(new string(ejr((gh*)screenName)));
+		HelpManager.RunHelp(new string(GetString((gh*)screenName)));
 	}
 
 	internal static unsafe void RefreshPromotionXpertData(NreDXClrHelperImplEx* e)
@@ -127,7 +127,7 @@ internal unsafe partial class Module1
 			// update is skipped then.
 			if (ptr != null)
 			{
-				eqs(ptr);
+				CMainFrame_UpdatePromotionXpertPane(ptr);
 			}
 		}
 	}
@@ -257,11 +257,11 @@ internal unsafe partial class Module1
 	internal static unsafe int SetConfigurationData(NreDXClrHelperImplEx* e, eh* groupName, eh* nodeName, eh* value)
 	{
 		// Group and node names must be non-empty; an empty value is allowed.
-		if (!ems((gh*)groupName) && !ems((gh*)nodeName))
+		if (!IsEmpty((gh*)groupName) && !IsEmpty((gh*)nodeName))
 		{
-			string groupNameText = new string(ejr((gh*)groupName));
-			string nodeNameText = new string(ejr((gh*)nodeName));
-			string valueText = new string(ejr((gh*)value));
+			string groupNameText = new string(GetString((gh*)groupName));
+			string nodeNameText = new string(GetString((gh*)nodeName));
+			string valueText = new string(GetString((gh*)value));
 			XmlConfigurationManager.TrySetData(groupNameText, nodeNameText, valueText);
 			// Returns 1 whenever the names are present, whatever TrySetData reports.
 			return 1;
@@ -278,10 +278,10 @@ internal unsafe partial class Module1
 			return 0;
 		}
 		vendorStrIDList = new List<string>();
-		cqp(vendorIDS, ref vendorStrIDList);
+		CopyStringList(vendorIDS, ref vendorStrIDList);
 		if (vendorStrIDList != null && vendorStrIDList.Count != 0)
 		{
-			ProjectDbAccess projectDbAccess = new ProjectDbAccess(cqe());
+			ProjectDbAccess projectDbAccess = new ProjectDbAccess(GetProjectConnectionString());
 			if ((object)projectDbAccess == null)
 			{
 				return 0;
@@ -296,7 +296,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe int GetProjectAllDeviceCount(NreDXClrHelperImplEx* e)
 	{
-		ProjectDbAccess projectDbAccess = new ProjectDbAccess(cqe());
+		ProjectDbAccess projectDbAccess = new ProjectDbAccess(GetProjectConnectionString());
 		if ((object)projectDbAccess == null)
 		{
 			return 0;
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
 			// A zero handle at offset 4 means there is nothing to notify.
 			if (num != 0)
 			{
-				enz(num);
+				StepIt(num);
 			}
 		}
 	}
@@ -402,8 +402,8 @@ internal unsafe partial class Module1
 			return 0;
 		}
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		cpq(reportTemplateFlagsMap, dictionary);
-		AsposeWrapper.GetReportTempalteFlags(new string(ejr((gh*)fileName)), dictionary);
+		CopyStringMap(reportTemplateFlagsMap, dictionary);
+		AsposeWrapper.GetReportTempalteFlags(new string(GetString((gh*)fileName)), dictionary);
 		return 1;
 	}
 
@@ -480,11 +480,11 @@ internal unsafe partial class Module1
 	internal static unsafe int GetAllProjectNonGenericDevices(NreDXClrHelperImplEx* e, zk* pMap)
 	{
 		// Returns 0 when there is no current project to query.
-		if (elf() == null)
+		if (GetActiveProject() == null)
 		{
 			return 0;
 		}
-		ProjectDbAccess projectDbAccess = new ProjectDbAccess(cqe());
+		ProjectDbAccess projectDbAccess = new ProjectDbAccess(GetProjectConnectionString());
 		if ((object)projectDbAccess == null)
 		{
 			return 0;
@@ -813,7 +813,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool StringsEqual(eh* str1, eh* str2)
 	{
-		return emr(str1, ejr((gh*)str2)) == 0;
+		return Compare(str1, GetString((gh*)str2)) == 0;
 	}
 
 	[SecuritySafeCritical]
@@ -863,7 +863,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void SetAt(dh* e, NXISafePtr* key, NXISafePtr* newValue)
 	{
-		eoe(dgh(e, key), newValue);
+		op_Assign(dgh(e, key), newValue);
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(dh* e)

@@ -18,7 +18,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe OutputDevicePtr* AssignOutputDevice(OutputDevicePtr* target, OutputDevicePtr* source)
 	{
-		NDEngine.Output.Device device = dcz((zo*)source);
+		NDEngine.Output.Device device = GetOutputDevice((zo*)source);
 		// The native slot holds the GCHandle as a 4-byte int, so these helpers assume a 32-bit
 		// process.
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
@@ -36,7 +36,7 @@ internal partial class Module1
 		if (nreDevice != null)
 		{
 			RecordImportedDevice(import, contextDevice, nreDevice, child, toSourceMap, syncgroupValue, outList, nreToConnectivityKeyMap);
-			epe(nreDeviceList, (void*)nreDevice);
+			AddTail(nreDeviceList, (void*)nreDevice);
 		}
 	}
 
@@ -405,7 +405,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(abe* map, char* key, NXISafePtr* newValue)
 	{
-		eoe(duy(map, key), newValue);
+		op_Assign(duy(map, key), newValue);
 	}
 
 	internal static unsafe int IsEmpty(aei* list)
@@ -431,7 +431,7 @@ internal partial class Module1
 			// of what the add does to list nodes.
 			position = (__POSITION*)*(int*)position;
 			// The stored element sits 8 bytes into each node, after the next and previous links.
-			dqj(list, (NreDevice**)((byte*)node + 8));
+			AddTail(list, (NreDevice**)((byte*)node + 8));
 		}
 	}
 
@@ -462,7 +462,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aej* map, NreDevice* key, ATL.eh* newValue)
 	{
-		ejq(dvl(map, key), newValue);
+		op_Assign(dvl(map, key), newValue);
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(aej* map)
@@ -477,7 +477,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(abk* map, int key, NXISafePtr* newValue)
 	{
-		eoe(dvn(map, key), newValue);
+		op_Assign(dvn(map, key), newValue);
 	}
 
 	internal static unsafe int IsEmpty(acb* list)
@@ -596,11 +596,11 @@ internal partial class Module1
 	{
 		if ((*(int*)((byte*)ar + 24) & 1) == 0)
 		{
-			eah(ar, *(int*)((byte*)array + 4));
+			op_LeftShift(ar, *(int*)((byte*)array + 4));
 		}
 		else
 		{
-			eag(ar, (int*)((byte*)array + 4));
+			op_RightShift(ar, (int*)((byte*)array + 4));
 		}
 	}
 
@@ -640,11 +640,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Destruction is delegated to ekf; the association's storage itself is not released here.
+	/// Destruction is delegated to Destruct; the association's storage itself is not released here.
 	/// </summary>
 	internal static unsafe void Destruct(aby.CAssoc* assoc)
 	{
-		ekf((ATL.eh*)assoc);
+		Destruct((ATL.eh*)assoc);
 	}
 
 	internal static unsafe DevicePtr* AssignDevicePtr(DevicePtr* target, DevicePtr* source)
@@ -665,7 +665,7 @@ internal partial class Module1
 
 	internal static unsafe void Destruct(aby.CPair* pair)
 	{
-		ekf((ATL.eh*)pair);
+		Destruct((ATL.eh*)pair);
 	}
 
 	/// <summary>
@@ -702,7 +702,7 @@ internal partial class Module1
 		*(int*)((byte*)list + 16) = 0;
 		*(int*)((byte*)list + 8) = 0;
 		*(int*)((byte*)list + 4) = 0;
-		emj(*(int*)((byte*)list + 20));
+		FreeDataChain(*(int*)((byte*)list + 20));
 		*(int*)((byte*)list + 20) = 0;
 	}
 
@@ -717,7 +717,7 @@ internal partial class Module1
 		*(int*)((byte*)list + 16) = 0;
 		*(int*)((byte*)list + 8) = 0;
 		*(int*)((byte*)list + 4) = 0;
-		emj(*(int*)((byte*)list + 20));
+		FreeDataChain(*(int*)((byte*)list + 20));
 		*(int*)((byte*)list + 20) = 0;
 	}
 
@@ -759,7 +759,7 @@ internal partial class Module1
 		*(int*)((byte*)list + 16) = 0;
 		*(int*)((byte*)list + 8) = 0;
 		*(int*)((byte*)list + 4) = 0;
-		emj(*(int*)((byte*)list + 20));
+		FreeDataChain(*(int*)((byte*)list + 20));
 		*(int*)((byte*)list + 20) = 0;
 	}
 
@@ -785,13 +785,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void FreeAssoc(aeu* map, aeu.CAssoc* assoc)
 	{
-		ekf((ATL.eh*)assoc);
+		Destruct((ATL.eh*)assoc);
 		*(int*)((byte*)assoc + 8) = *(int*)((byte*)map + 16);
 		*(int*)((byte*)map + 16) = (int)assoc;
 		*(int*)((byte*)map + 12) = *(int*)((byte*)map + 12) - 1;
 		if (*(int*)((byte*)map + 12) == 0)
 		{
-			dvw(map);
+			RemoveAll(map);
 		}
 	}
 
@@ -812,7 +812,7 @@ internal partial class Module1
 		*(int*)((byte*)list + 16) = 0;
 		*(int*)((byte*)list + 8) = 0;
 		*(int*)((byte*)list + 4) = 0;
-		emj(*(int*)((byte*)list + 20));
+		FreeDataChain(*(int*)((byte*)list + 20));
 		*(int*)((byte*)list + 20) = 0;
 	}
 
@@ -840,7 +840,7 @@ internal partial class Module1
 	internal static unsafe void SetAt(aez* map, NreDevice* key, OutputDevicePtr* newValue)
 	{
 		OutputDevicePtr* slot = dtb(map, key);
-		NDEngine.Output.Device device = dcz((zo*)newValue);
+		NDEngine.Output.Device device = GetOutputDevice((zo*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
 	}
@@ -862,7 +862,7 @@ internal partial class Module1
 		*(int*)((byte*)list + 16) = 0;
 		*(int*)((byte*)list + 8) = 0;
 		*(int*)((byte*)list + 4) = 0;
-		emj(*(int*)((byte*)list + 20));
+		FreeDataChain(*(int*)((byte*)list + 20));
 		*(int*)((byte*)list + 20) = 0;
 	}
 
@@ -913,7 +913,7 @@ internal partial class Module1
 				// Each pass handles the smaller of what remains and the chunk limit. With
 				// 600000000 elements that is 536870911 and then 63129089.
 				uint chunk = (remaining >= MaxArchiveChunk) ? MaxArchiveChunk : remaining;
-				emp(ar, (void*)current, chunk * 4u);
+				Write(ar, (void*)current, chunk * 4u);
 				remaining -= chunk;
 				// The cursor advances by bytes, so the chunk is scaled by the 4-byte slot size.
 				current = (CStringArray**)((byte*)current + chunk * 4u);
@@ -927,7 +927,7 @@ internal partial class Module1
 				uint size = chunk * 4u;
 				// A short read means the archive ran out of data. Cause 3 is MFC's end-of-file
 				// cause.
-				if (emq(ar, (void*)current, size) != size)
+				if (Read(ar, (void*)current, size) != size)
 				{
 					AfxThrowArchiveException(3, 0);
 					break;
@@ -955,7 +955,7 @@ internal partial class Module1
 			while (remaining > 0u)
 			{
 				uint chunk = (remaining >= MaxArchiveChunk) ? MaxArchiveChunk : remaining;
-				emp(ar, (void*)current, chunk * 4u);
+				Write(ar, (void*)current, chunk * 4u);
 				remaining -= chunk;
 				current = (aei**)((byte*)current + chunk * 4u);
 			}
@@ -970,7 +970,7 @@ internal partial class Module1
 				uint size = chunk * 4u;
 				// Any read shorter than requested throws the end-of-file archive exception and
 				// stops the loop.
-				if (emq(ar, (void*)current, size) != size)
+				if (Read(ar, (void*)current, size) != size)
 				{
 					AfxThrowArchiveException(3, 0);
 					break;

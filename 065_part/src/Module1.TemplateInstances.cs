@@ -2,7 +2,7 @@ internal partial class Module1
 {
     internal static unsafe void SetAt(abh* e, int key, ATL.eh* newValue)
     {
-        ejq(dgp(e, key), newValue);
+        op_Assign(dgp(e, key), newValue);
     }
 
     internal static unsafe void SetAt(il* e, char* key, int newValue)
@@ -106,7 +106,7 @@ internal partial class Module1
         *(int*)((nint)e + 8) = 0;
         *(int*)((nint)e + 4) = 0;
         // Frees the block chain and nulls it, so repeated resets are harmless.
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
@@ -147,7 +147,7 @@ internal partial class Module1
         *(int*)((nint)e + 4) = 0;
         // Releases the node blocks only after the head, tail, count and free list are zeroed, then
         // nulls the block pointer so a second reset has nothing to free.
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
@@ -172,7 +172,7 @@ internal partial class Module1
         *(int*)((nint)e + 8) = 0;
         *(int*)((nint)e + 4) = 0;
         // Same reset order: clear the bookkeeping fields, then free the blocks.
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
@@ -208,7 +208,7 @@ internal partial class Module1
                         chunkCount = (int)remaining;
                     }
                     uint chunk = (uint)chunkCount;
-                    emp(ar, ptr, chunk * 4);
+                    Write(ar, ptr, chunk * 4);
                     remaining -= chunk;
                     ptr = (CMapStringToString**)((int)(chunk * 4) + (nint)ptr);
                 }
@@ -238,7 +238,7 @@ internal partial class Module1
                 uint byteCount = chunk * 4;
                 // A short read means the file ended early. The loop stops and the remaining count
                 // stays non-zero.
-                if (emq(ar, ptr2, byteCount) != byteCount)
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
@@ -281,7 +281,7 @@ internal partial class Module1
                         chunkCount = (int)remaining;
                     }
                     uint chunk = (uint)chunkCount;
-                    emp(ar, ptr, chunk * 4);
+                    Write(ar, ptr, chunk * 4);
                     remaining -= chunk;
                     ptr = (ElterixDevice**)((int)(chunk * 4) + (nint)ptr);
                 }
@@ -309,7 +309,7 @@ internal partial class Module1
                 }
                 uint chunk = (uint)chunkCount;
                 uint byteCount = chunk * 4;
-                if (emq(ar, ptr2, byteCount) != byteCount)
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
@@ -354,7 +354,7 @@ internal partial class Module1
                     // The byte count is computed once and reused to advance the pointer, so the
                     // pointer step and the write size always match.
                     uint num2 = (uint)num3 * 16;
-                    emp(ar, ptr, num2);
+                    Write(ar, ptr, num2);
                     num -= (uint)num3;
                     ptr = (ATL.CComVariant*)((int)num2 + (nint)ptr);
                 }
@@ -383,7 +383,7 @@ internal partial class Module1
                 uint num7 = (uint)num6;
                 uint num5 = num7 * 16;
                 uint num8 = num5;
-                if (emq(ar, ptr2, num8) != num8)
+                if (Read(ar, ptr2, num8) != num8)
                 {
                     break;
                 }
@@ -425,7 +425,7 @@ internal partial class Module1
                         chunkCount = (int)remaining;
                     }
                     uint chunk = (uint)chunkCount;
-                    emp(ar, ptr, chunk * 4);
+                    Write(ar, ptr, chunk * 4);
                     remaining -= chunk;
                     ptr = (NreLinkData**)((int)(chunk * 4) + (nint)ptr);
                 }
@@ -453,7 +453,7 @@ internal partial class Module1
                 }
                 uint chunk = (uint)chunkCount;
                 uint byteCount = chunk * 4;
-                if (emq(ar, ptr2, byteCount) != byteCount)
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
@@ -496,7 +496,7 @@ internal partial class Module1
                         num3 = (int)num;
                     }
                     uint num2 = (uint)num3 * 16;
-                    emp(ar, ptr, num2);
+                    Write(ar, ptr, num2);
                     num -= (uint)num3;
                     ptr = (SyncCCWNode*)((int)num2 + (nint)ptr);
                 }
@@ -525,7 +525,7 @@ internal partial class Module1
                 uint num7 = (uint)num6;
                 uint num5 = num7 * 16;
                 uint num8 = num5;
-                if (emq(ar, ptr2, num8) != num8)
+                if (Read(ar, ptr2, num8) != num8)
                 {
                     break;
                 }
@@ -556,7 +556,7 @@ internal partial class Module1
 
     internal static unsafe void DestructElement(abf.CAssoc* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     /// <summary>
@@ -564,37 +564,37 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestructElement(abh.CAssoc* e)
     {
-        ekf((ATL.eh*)((nint)e + 4));
+        Destruct((ATL.eh*)((nint)e + 4));
     }
 
     internal static unsafe void DestructElement(aca.CAssoc* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static unsafe void DestructElement(abf.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static unsafe void DestructElement(abh.CPair* e)
     {
-        ekf((ATL.eh*)((nint)e + 4));
+        Destruct((ATL.eh*)((nint)e + 4));
     }
 
     internal static unsafe void DestructElement(il.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static unsafe void DestructElement(zj.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static unsafe void DestructElement(aca.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static unsafe zj.CAssoc* ConstructAssocKey(zj.CAssoc* e, char* key)
@@ -707,7 +707,7 @@ internal partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        return emw(pElement1, pElement2);
+        return op_Equality(pElement1, pElement2);
     }
 
     internal static unsafe int Copy(ATL.CComVariant* e, tagVARIANT* pSrc)
@@ -772,7 +772,7 @@ internal partial class Module1
                         num3 = (int)num;
                     }
                     uint num2 = (uint)num3 * 16;
-                    emp(ar, ptr, num2);
+                    Write(ar, ptr, num2);
                     num -= (uint)num3;
                     ptr = (NXISafePtr*)((int)num2 + (nint)ptr);
                 }
@@ -800,7 +800,7 @@ internal partial class Module1
                 }
                 uint num7 = (uint)num6;
                 uint num5 = num7 * 16;
-                if (emq(ar, ptr2, num5) != num5)
+                if (Read(ar, ptr2, num5) != num5)
                 {
                     break;
                 }
@@ -860,7 +860,7 @@ internal partial class Module1
                         chunkCount = (int)remaining;
                     }
                     uint chunk = (uint)chunkCount;
-                    emp(ar, ptr, chunk * 4);
+                    Write(ar, ptr, chunk * 4);
                     remaining -= chunk;
                     ptr = (int*)((int)(chunk * 4) + (nint)ptr);
                 }
@@ -888,7 +888,7 @@ internal partial class Module1
                 }
                 uint chunk = (uint)chunkCount;
                 uint byteCount = chunk * 4;
-                if (emq(ar, ptr2, byteCount) != byteCount)
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
@@ -1136,7 +1136,7 @@ internal partial class Module1
         if (refreshMethod != null)
         {
             object[] args = new object[3];
-            args[0] = new string(ejr((ATL.gh*)catalogNum));
+            args[0] = new string(GetString((ATL.gh*)catalogNum));
             args[1] = productID;
             args[2] = graphicsID;
             refreshMethod.Invoke(GetHostedObjectConst(handle), args);

@@ -79,12 +79,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Copies the base part with ekl, then retargets e's existing handle at +4 to source's HubDAL
+    /// Copies the base part with op_Assign, then retargets e's existing handle at +4 to source's HubDAL
     /// object. No new handle is allocated, so e must already hold one.
     /// </summary>
     internal static unsafe CppElterixHubDAL* AssignElterixHubDal(CppElterixHubDAL* e, CppElterixHubDAL* source)
     {
-        ekl((IElterixHubDAL*)e, (IElterixHubDAL*)source);
+        op_Assign((IElterixHubDAL*)e, (IElterixHubDAL*)source);
         HubDAL hubDal = GetHubDal((gq*)((nint)source + 4));
         // Handles are kept as 32-bit ints and turned back into a GCHandle through IntPtr. The
         // stored value must come from GCHandle.ToIntPtr.
@@ -100,7 +100,7 @@ internal unsafe partial class Module1
     internal static int CanOpenNdsaNdr(CppElterixHubDAL* e, ATL.eh* ndrID, ATL.eh* ndrVersion)
     {
         CppElterixHubDAL* c = (CppElterixHubDAL*)((nint)e + 4);
-        return (GetHubDal((gq*)c) != null && DereferenceHubDal((gq*)c).CanOpenNdsaNdr(new string(ejr((ATL.gh*)ndrID)), new string(ejr((ATL.gh*)ndrVersion)))) ? 1 : 0;
+        return (GetHubDal((gq*)c) != null && DereferenceHubDal((gq*)c).CanOpenNdsaNdr(new string(GetString((ATL.gh*)ndrID)), new string(GetString((ATL.gh*)ndrVersion)))) ? 1 : 0;
     }
 
     [System.Security.SecuritySafeCritical]
@@ -200,8 +200,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CBCGPDigit.XSegment* AssignSegment(CBCGPDigit.XSegment* e, CBCGPDigit.XSegment* segment)
     {
-        emk((qx*)e, (qx*)segment);
-        emk((qx*)((nint)e + 56), (qx*)((nint)segment + 56));
+        op_Assign((qx*)e, (qx*)segment);
+        op_Assign((qx*)((nint)e + 56), (qx*)((nint)segment + 56));
         return e;
     }
 
@@ -214,9 +214,9 @@ internal unsafe partial class Module1
         *(int*)e = *(int*)src;
         *(double*)((nint)e + 8) = *(double*)((nint)src + 8);
         *(double*)((nint)e + 16) = *(double*)((nint)src + 16);
-        ekv((CBCGPBrush*)((nint)e + 24), (CBCGPBrush*)((nint)src + 24));
-        ekv((CBCGPBrush*)((nint)e + 704), (CBCGPBrush*)((nint)src + 704));
-        ekp((CBCGPPoint*)((nint)e + 1384), 0.0, 0.0, 0.0);
+        op_Assign((CBCGPBrush*)((nint)e + 24), (CBCGPBrush*)((nint)src + 24));
+        op_Assign((CBCGPBrush*)((nint)e + 704), (CBCGPBrush*)((nint)src + 704));
+        ConstructPoint((CBCGPPoint*)((nint)e + 1384), 0.0, 0.0, 0.0);
     }
 
     /// <summary>
@@ -230,15 +230,15 @@ internal unsafe partial class Module1
             data = new Solbetia.RoamingProfilesConfigurator.ConfigurationData();
         }
 
-        data.ProjectTemplatePath = new string(ejr((ATL.gh*)((nint)srcData + 8)));
-        data.ProjectPath = new string(ejr((ATL.gh*)((nint)srcData + 4)));
-        data.ReportTemplatePath = new string(ejr((ATL.gh*)((nint)srcData + 12)));
-        data.CustomizeReportPath = new string(ejr((ATL.gh*)((nint)srcData + 16)));
-        data.ReportOutputPath = new string(ejr((ATL.gh*)((nint)srcData + 20)));
-        data.DesignDocumentTemplatePath = new string(ejr((ATL.gh*)((nint)srcData + 24)));
-        data.DesignDocumentPath = new string(ejr((ATL.gh*)((nint)srcData + 28)));
-        data.UserDefinedQueryPath = new string(ejr((ATL.gh*)((nint)srcData + 32)));
-        data.HubDownloadFolder = new string(ejr((ATL.gh*)((nint)srcData + 36)));
+        data.ProjectTemplatePath = new string(GetString((ATL.gh*)((nint)srcData + 8)));
+        data.ProjectPath = new string(GetString((ATL.gh*)((nint)srcData + 4)));
+        data.ReportTemplatePath = new string(GetString((ATL.gh*)((nint)srcData + 12)));
+        data.CustomizeReportPath = new string(GetString((ATL.gh*)((nint)srcData + 16)));
+        data.ReportOutputPath = new string(GetString((ATL.gh*)((nint)srcData + 20)));
+        data.DesignDocumentTemplatePath = new string(GetString((ATL.gh*)((nint)srcData + 24)));
+        data.DesignDocumentPath = new string(GetString((ATL.gh*)((nint)srcData + 28)));
+        data.UserDefinedQueryPath = new string(GetString((ATL.gh*)((nint)srcData + 32)));
+        data.HubDownloadFolder = new string(GetString((ATL.gh*)((nint)srcData + 36)));
         return 1;
     }
 
@@ -282,7 +282,7 @@ internal unsafe partial class Module1
                     if (ptr2 != null)
                     {
                         Solbetia.WpfControls.Model.DeviceData deviceData = new Solbetia.WpfControls.Model.DeviceData(connectionString);
-                        cqg(deviceData, ptr2, connectionString, true);
+                        FillDeviceData(deviceData, ptr2, connectionString, true);
                         clrVxpDevList.Add(deviceData);
                     }
                 }
@@ -577,8 +577,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Appends every value of pNewList, each taken from a node's +8, in order through csc. The next
-    /// link is read before csc runs. A null list raises an invalid-argument exception.
+    /// Appends every value of pNewList, each taken from a node's +8, in order through AddTail. The next
+    /// link is read before AddTail runs. A null list raises an invalid-argument exception.
     /// </summary>
     internal static void AddTail(iv* e, iv* pNewList)
     {
@@ -593,7 +593,7 @@ internal unsafe partial class Module1
             {
                 iv.CNode* ptr2 = (iv.CNode*)ptr;
                 ptr = (__POSITION*)*(int*)ptr;
-                csc(e, (uint*)((nint)ptr2 + 8));
+                AddTail(e, (uint*)((nint)ptr2 + 8));
             }
             while (ptr != null);
         }
@@ -601,7 +601,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Walks the chain of links, then zeroes the count (+12), the field at +16, and the head and
-    /// tail fields (+4, +8). Finally the block at +20 is handed to emj and cleared.
+    /// tail fields (+4, +8). Finally the block at +20 is handed to FreeDataChain and cleared.
     /// </summary>
     internal static void RemoveAll(iv* e)
     {
@@ -618,14 +618,14 @@ internal unsafe partial class Module1
         *(int*)((nint)e + 16) = 0;
         *(int*)((nint)e + 8) = 0;
         *(int*)((nint)e + 4) = 0;
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
     /// <summary>
     /// The element count is handled first and the elements second, and the two passes must stay in
     /// this order. When the flag bit is clear, the count at +8 goes out through emm. When it is
-    /// set, the count comes from emn and csk resizes the array before SerializeElements fills the
+    /// set, the count comes from emn and SetSize resizes the array before SerializeElements fills the
     /// buffer at +4.
     /// </summary>
     internal static void Serialize(gx* e, CArchive* ar)
@@ -639,13 +639,13 @@ internal unsafe partial class Module1
             // The resize has to happen before the buffer pointer at +4 is read below, because a
             // resize can replace that buffer.
             uint num = (uint)emn(ar);
-            csk(e, (int)num, -1);
+            SetSize(e, (int)num, -1);
         }
         SerializeElements(ar, (CBCGPChartValue*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
 
     /// <summary>
-    /// This follows the same count-then-elements order as the other Serialize, with ctp doing the
+    /// This follows the same count-then-elements order as the other Serialize, with SetSize doing the
     /// resize.
     /// </summary>
     internal static void Serialize(oc* e, CArchive* ar)
@@ -657,7 +657,7 @@ internal unsafe partial class Module1
         else
         {
             uint num = (uint)emn(ar);
-            ctp(e, (int)num, -1);
+            SetSize(e, (int)num, -1);
         }
         SerializeElements(ar, (CBCGPRect*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
@@ -670,13 +670,13 @@ internal unsafe partial class Module1
     {
         if (e != src)
         {
-            ctq(e, *(int*)((nint)src + 8), -1);
+            SetSize(e, *(int*)((nint)src + 8), -1);
             CopyElements((CBCGPDigit.XSegment*)*(int*)((nint)e + 4), (CBCGPDigit.XSegment*)*(int*)((nint)src + 4), *(int*)((nint)src + 8));
         }
     }
 
     /// <summary>
-    /// This follows the same count-then-elements order, with ctq doing the resize.
+    /// This follows the same count-then-elements order, with SetSize doing the resize.
     /// </summary>
     internal static void Serialize(oo* e, CArchive* ar)
     {
@@ -687,24 +687,24 @@ internal unsafe partial class Module1
         else
         {
             uint num = (uint)emn(ar);
-            ctq(e, (int)num, -1);
+            SetSize(e, (int)num, -1);
         }
         SerializeElements(ar, (CBCGPDigit.XSegment*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
 
     internal static void DestructElement(gz.CAssoc* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static void DestructElement(CBCGPRestoredTabInfo* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static void DestructElement(gz.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
     internal static void RemoveAll(dj* e)
@@ -722,7 +722,7 @@ internal unsafe partial class Module1
         *(int*)((nint)e + 16) = 0;
         *(int*)((nint)e + 8) = 0;
         *(int*)((nint)e + 4) = 0;
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
@@ -753,7 +753,7 @@ internal unsafe partial class Module1
         *(int*)((nint)e + 16) = 0;
         *(int*)((nint)e + 8) = 0;
         *(int*)((nint)e + 4) = 0;
-        emj(*(int*)((nint)e + 20));
+        FreeDataChain(*(int*)((nint)e + 20));
         *(int*)((nint)e + 20) = 0;
     }
 
@@ -770,8 +770,8 @@ internal unsafe partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        // When bit 1 of the archive flags at +24 is clear, the elements are sent out with emp.
-        // When it is set, they are filled in with emq.
+        // When bit 1 of the archive flags at +24 is clear, the elements are sent out with Write.
+        // When it is set, they are filled in with Read.
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
             uint num = (uint)nCount;
@@ -780,7 +780,7 @@ internal unsafe partial class Module1
             {
                 uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
                 uint num3 = num2 * 4;
-                emp(ar, ptr, num3);
+                Write(ar, ptr, num3);
                 num -= num2;
                 ptr = (NXIBaseObject**)((nint)ptr + (int)num3);
             }
@@ -806,9 +806,9 @@ internal unsafe partial class Module1
                 num5 = num4;
             }
             uint num7 = num5 * 4;
-            // emq must return exactly the requested byte count. A short transfer leaves the loop
+            // Read must return exactly the requested byte count. A short transfer leaves the loop
             // and throws an archive exception, so the buffer may be only partly filled.
-            if (emq(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, num7) != num7)
             {
                 break;
             }
@@ -840,7 +840,7 @@ internal unsafe partial class Module1
             {
                 uint num2 = num >= 67108863u ? 67108863u : num;
                 uint num3 = num2 * 32;
-                emp(ar, ptr, num3);
+                Write(ar, ptr, num3);
                 num -= num2;
                 ptr = (CBCGPRect*)((nint)ptr + (int)num3);
             }
@@ -864,7 +864,7 @@ internal unsafe partial class Module1
                 num5 = num4;
             }
             uint num7 = num5 * 32;
-            if (emq(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, num7) != num7)
             {
                 break;
             }
@@ -896,7 +896,7 @@ internal unsafe partial class Module1
             {
                 uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
                 uint num3 = num2 * 4;
-                emp(ar, ptr, num3);
+                Write(ar, ptr, num3);
                 num -= num2;
                 ptr = (CBCGPChartSide3D**)((nint)ptr + (int)num3);
             }
@@ -920,7 +920,7 @@ internal unsafe partial class Module1
                 num5 = num4;
             }
             uint num7 = num5 * 4;
-            if (emq(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, num7) != num7)
             {
                 break;
             }
@@ -952,7 +952,7 @@ internal unsafe partial class Module1
             {
                 uint num2 = num >= 134217727u ? 134217727u : num;
                 uint num3 = num2 * 16;
-                emp(ar, ptr, num3);
+                Write(ar, ptr, num3);
                 num -= num2;
                 ptr = (CBCGPChartValue*)((nint)ptr + (int)num3);
             }
@@ -976,7 +976,7 @@ internal unsafe partial class Module1
                 num5 = num4;
             }
             uint num7 = num5 * 16;
-            if (emq(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, num7) != num7)
             {
                 break;
             }
@@ -1009,9 +1009,9 @@ internal unsafe partial class Module1
             {
                 nCount--;
                 // Each segment is two 56-byte halves, at +0 and +56, and each half is assigned
-                // through emk.
-                emk((qx*)((nint)pSrc + num), (qx*)pSrc);
-                emk((qx*)((nint)pSrc + num + 56), (qx*)((nint)pSrc + 56));
+                // through op_Assign.
+                op_Assign((qx*)((nint)pSrc + num), (qx*)pSrc);
+                op_Assign((qx*)((nint)pSrc + num + 56), (qx*)((nint)pSrc + 56));
                 pSrc = (CBCGPDigit.XSegment*)((nint)pSrc + 112);
             }
             while (nCount != 0);
@@ -1036,7 +1036,7 @@ internal unsafe partial class Module1
             {
                 uint num2 = num >= 19173961u ? 19173961u : num;
                 uint num3 = num2 * 112;
-                emp(ar, ptr, num3);
+                Write(ar, ptr, num3);
                 num -= num2;
                 ptr = (CBCGPDigit.XSegment*)((nint)ptr + (int)num3);
             }
@@ -1060,7 +1060,7 @@ internal unsafe partial class Module1
                 num5 = num4;
             }
             uint num7 = num5 * 112;
-            if (emq(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, num7) != num7)
             {
                 break;
             }
@@ -1076,7 +1076,7 @@ internal unsafe partial class Module1
 
     internal static void DestructElement(hc.CPair* e)
     {
-        ekf((ATL.eh*)e);
+        Destruct((ATL.eh*)e);
     }
 
 

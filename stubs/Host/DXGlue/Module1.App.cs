@@ -36,24 +36,24 @@ internal unsafe partial class Module1
     }
 
     /// <summary>IElterixHubDAL::operator=: the interface holds no data of its own.</summary>
-    internal static IElterixHubDAL* ekl(IElterixHubDAL* e, IElterixHubDAL* source) { return e; }
+    internal static IElterixHubDAL* op_Assign(IElterixHubDAL* e, IElterixHubDAL* source) { return e; }
 
     /// <summary>operator= of a digit segment's 56-byte half.</summary>
-    internal static qx* emk(qx* e, qx* source)
+    internal static qx* op_Assign(qx* e, qx* source)
     {
         if (e != source) Buffer.MemoryCopy(source, e, 56, 56);
         return e;
     }
 
     /// <summary>CBCGPBrush::operator= (680 bytes, as an arrow lays out its two brushes).</summary>
-    internal static CBCGPBrush* ekv(CBCGPBrush* e, CBCGPBrush* source)
+    internal static CBCGPBrush* op_Assign(CBCGPBrush* e, CBCGPBrush* source)
     {
         if (e != source) Buffer.MemoryCopy(source, e, 680, 680);
         return e;
     }
 
     /// <summary>CBCGPPoint(x, y, z).</summary>
-    internal static CBCGPPoint* ekp(CBCGPPoint* e, double x, double y, double z)
+    internal static CBCGPPoint* ConstructPoint(CBCGPPoint* e, double x, double y, double z)
     {
         double* p = (double*)e;
         p[0] = x;

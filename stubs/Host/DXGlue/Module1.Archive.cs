@@ -8,7 +8,7 @@ using Host;
 internal unsafe partial class Module1
 {
     /// <summary>CArchive::Write.</summary>
-    internal static void emp(CArchive* ar, void* buffer, uint count)
+    internal static void Write(CArchive* ar, void* buffer, uint count)
     {
         Stream s = NativeHeap.Get<Stream>(ar);
         if (s == null) AfxThrowArchiveException(1, null);
@@ -18,7 +18,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CArchive::Read: the bytes read (fewer at the end of the stream).</summary>
-    internal static uint emq(CArchive* ar, void* buffer, uint count)
+    internal static uint Read(CArchive* ar, void* buffer, uint count)
     {
         Stream s = NativeHeap.Get<Stream>(ar);
         if (s == null) return 0;
@@ -33,18 +33,18 @@ internal unsafe partial class Module1
     internal static void emm(CArchive* ar, uint count)
     {
         ushort word = count < 0xFFFF ? (ushort)count : (ushort)0xFFFF;
-        emp(ar, &word, 2u);
-        if (word == 0xFFFF) emp(ar, &count, 4u);
+        Write(ar, &word, 2u);
+        if (word == 0xFFFF) Write(ar, &count, 4u);
     }
 
     /// <summary>CArchive::ReadCount; a short read is MFC's end-of-file error (3).</summary>
     internal static uint emn(CArchive* ar)
     {
         ushort word;
-        if (emq(ar, &word, 2u) != 2u) AfxThrowArchiveException(3, null);
+        if (Read(ar, &word, 2u) != 2u) AfxThrowArchiveException(3, null);
         if (word != 0xFFFF) return word;
         uint count;
-        if (emq(ar, &count, 4u) != 4u) AfxThrowArchiveException(3, null);
+        if (Read(ar, &count, 4u) != 4u) AfxThrowArchiveException(3, null);
         return count;
     }
 }

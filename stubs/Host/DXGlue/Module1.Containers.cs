@@ -28,13 +28,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CString::Compare (ordinal, case-sensitive).</summary>
-    internal static int emr(ATL.eh* str, char* other)
+    internal static int Compare(ATL.eh* str, char* other)
     {
         return string.CompareOrdinal(new string(NativeHeap.Chars(*(int*)str)), other == null ? "" : new string(other));
     }
 
     /// <summary>CSimpleString::IsEmpty.</summary>
-    internal static bool ems(ATL.gh* str)
+    internal static bool IsEmpty(ATL.gh* str)
     {
         return *NativeHeap.Chars(*(int*)str) == '\0';
     }
@@ -59,7 +59,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Copies the map's pairs into a managed dictionary.</summary>
-    internal static void cpq(CMapStringToString* map, Dictionary<string, string> target)
+    internal static void CopyStringMap(CMapStringToString* map, Dictionary<string, string> target)
     {
         Dictionary<string, IntPtr> slots = map == null ? null : NativeHeap.Get<Dictionary<string, IntPtr>>(map);
         if (slots == null || target == null) return;
@@ -68,7 +68,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Copies the strings of a CStringList into a managed list (made when null).</summary>
-    internal static void cqp(CStringList* list, ref List<string> target)
+    internal static void CopyStringList(CStringList* list, ref List<string> target)
     {
         if (target == null) target = new List<string>();
         if (list == null) return;
@@ -110,14 +110,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>NXISafePtr::operator=: the reference (16 bytes) is copied.</summary>
-    internal static NXISafePtr* eoe(NXISafePtr* target, NXISafePtr* source)
+    internal static NXISafePtr* op_Assign(NXISafePtr* target, NXISafePtr* source)
     {
         if (target != source) Buffer.MemoryCopy(source, target, 16, 16);
         return target;
     }
 
     /// <summary>CMap&lt;CString, NreAttribute*&gt;::RemoveAll: its slots, hash table, free chain and blocks go.</summary>
-    internal static void dvw(aeu* map)
+    internal static void RemoveAll(aeu* map)
     {
         mapSlots.Remove((IntPtr)map);
         *(int*)((byte*)map + 4) = 0;
@@ -142,13 +142,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CPtrList::AddTail.</summary>
-    internal static __POSITION* epe(CPtrList* list, void* element)
+    internal static __POSITION* AddTail(CPtrList* list, void* element)
     {
         return ListAddTail(list, (long)element);
     }
 
     /// <summary>CList&lt;NreDevice*&gt;::AddTail.</summary>
-    internal static __POSITION* dqj(aei* list, NreDevice** element)
+    internal static __POSITION* AddTail(aei* list, NreDevice** element)
     {
         return ListAddTail(list, (long)*element);
     }
@@ -212,13 +212,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CArchive::operator&lt;&lt;(int).</summary>
-    internal static void eah(CArchive* ar, int value)
+    internal static void op_LeftShift(CArchive* ar, int value)
     {
         ArchiveWrite(ar, &value, 4u);
     }
 
     /// <summary>CArchive::operator&gt;&gt;(int&amp;).</summary>
-    internal static void eag(CArchive* ar, int* value)
+    internal static void op_RightShift(CArchive* ar, int* value)
     {
         if (ArchiveRead(ar, value, 4u) != 4u) AfxThrowArchiveException(3, null);
     }

@@ -16,7 +16,7 @@ internal unsafe partial class Module1
     /// product, name, catalog number, vendor, description, price, quantity and the drawing it sits
     /// on; with withComponents its attached devices become its components.
     /// </summary>
-    internal static void cqg(DeviceData data, NreDevice* device, string connectionString, bool withComponents)
+    internal static void FillDeviceData(DeviceData data, NreDevice* device, string connectionString, bool withComponents)
     {
         HostDevice d = NativeHeap.Get<HostDevice>(device);
         if (d != null) FillDeviceData(data, d, connectionString, withComponents);

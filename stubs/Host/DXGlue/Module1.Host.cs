@@ -25,7 +25,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CMainFrame: the PromotionXpert pane is redrawn with the new data; there is nothing to draw.</summary>
-    internal static void eqs(CMainFrame* frame) { }
+    internal static void CMainFrame_UpdatePromotionXpertPane(CMainFrame* frame) { }
 
     /// <summary>CMainFrame::ShowUploadErrors: the upload-errors pane only draws; the stand-in keeps no upload errors.</summary>
     internal static void ShowUploadErrors(CMainFrame* frame) { }
@@ -79,18 +79,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>GProgressDlg::StepIt: a step only redraws the bar.</summary>
-    internal static void enz(uint progressDlg) { }
+    internal static void StepIt(uint progressDlg) { }
 
     // ---- the open project
 
     /// <summary>The active project, or null when none is open.</summary>
-    internal static GProject* elf()
+    internal static GProject* GetActiveProject()
     {
         return (GProject*)NativeHeap.Ptr(NativeHost.Project);
     }
 
     /// <summary>The connection string of the active project's database.</summary>
-    internal static string cqe()
+    internal static string GetProjectConnectionString()
     {
         return GetActiveProjectConnectionString();
     }
@@ -159,7 +159,7 @@ internal unsafe partial class Module1
         BeldeTia.ConfigSetRequestParam param = null;
         Solbetia.CiscoCORE.Translator.Implementation.ICommunicator communicator = null;
         BribeTia.ParamsExplorer.GetCCWParamsFromEngine(ref param, ref communicator);
-        bool any = BribeTia.CommunicatorHelper.ParseToNreDevices(device => { if (deviceList != null) epe(deviceList, device); },
+        bool any = BribeTia.CommunicatorHelper.ParseToNreDevices(device => { if (deviceList != null) AddTail(deviceList, device); },
             response, configSets, unloaded, communicator, param);
         foreach (string part in unloaded) NativeHost.Log("Not loaded: " + part);
         return any ? 1 : 0;
@@ -195,7 +195,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void RecordImportedDevice(NreDXNGNDImport* import, NDEngine.General.Device context, NreDevice* device, NDEngine.Output.Device child, Dictionary<object, NDEngine.General.INode> toSourceMap, ATL.eh* syncGroup, aei* outList, aej* connectivityKeys)
     {
-        if (outList != null) dqj(outList, &device);
+        if (outList != null) AddTail(outList, &device);
         if (connectivityKeys != null && syncGroup != null) SetAt(connectivityKeys, device, syncGroup);
     }
 
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The output device an OutputDevicePtr's handle holds.</summary>
-    internal static NDEngine.Output.Device dcz(zo* handle)
+    internal static NDEngine.Output.Device GetOutputDevice(zo* handle)
     {
         return *(int*)handle == 0 ? null : (NDEngine.Output.Device)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }

@@ -8,7 +8,7 @@ using Host;
 internal unsafe partial class Module1
 {
     /// <summary>CPlex::FreeDataChain: each block of a list's nodes goes back to the host heap.</summary>
-    internal static void emj(int blocks)
+    internal static void FreeDataChain(int blocks)
     {
         while (blocks != 0)
         {
@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CList&lt;unsigned&gt;::AddTail: a node (a free one first) holding the value, linked after the tail.</summary>
-    internal static __POSITION* csc(iv* list, uint* value)
+    internal static __POSITION* AddTail(iv* list, uint* value)
     {
         byte* l = (byte*)list;
         int node = *(int*)(l + 16);
@@ -37,13 +37,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CArray&lt;CBCGPChartValue&gt;::SetSize (16-byte elements).</summary>
-    internal static void csk(gx* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 16); }
+    internal static void SetSize(gx* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 16); }
 
     /// <summary>CArray&lt;CBCGPRect&gt;::SetSize (32-byte elements).</summary>
-    internal static void ctp(oc* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 32); }
+    internal static void SetSize(oc* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 32); }
 
     /// <summary>CArray&lt;CBCGPDigit::XSegment&gt;::SetSize (112-byte elements).</summary>
-    internal static void ctq(oo* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 112); }
+    internal static void SetSize(oo* array, int newSize, int growBy) { CArraySetSize(array, newSize, growBy, 112); }
 
     /// <summary>
     /// CArray::SetSize as MFC does it: new elements start zeroed, the buffer grows by the grow-by
@@ -91,7 +91,7 @@ internal unsafe partial class Module1
     /// CompareElements for NXISafePtr (operator==): equal when both refer to the same host object,
     /// or, for copies naming none, when their 16 bytes are the same.
     /// </summary>
-    internal static int emw(NXISafePtr* first, NXISafePtr* second)
+    internal static int op_Equality(NXISafePtr* first, NXISafePtr* second)
     {
         if (first == second) return 1;
         object a = NativeHeap.Get<object>(first), b = NativeHeap.Get<object>(second);

@@ -6,7 +6,7 @@ using Host;
 internal unsafe partial class Module1
 {
     /// <summary>CSimpleStringT::GetString: the characters of the string the slot names.</summary>
-    internal static char* ejr(ATL.gh* str)
+    internal static char* GetString(ATL.gh* str)
     {
         return NativeHeap.Chars(*(int*)str);
     }
@@ -26,13 +26,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>~CStringT: the slot lets go of its string.</summary>
-    internal static void ekf(ATL.eh* str)
+    internal static void Destruct(ATL.eh* str)
     {
         *(int*)str = 0;
     }
 
     /// <summary>CStringT::operator=(const CStringT&amp;).</summary>
-    internal static ATL.eh* ejq(ATL.eh* str, ATL.eh* source)
+    internal static ATL.eh* op_Assign(ATL.eh* str, ATL.eh* source)
     {
         *(int*)str = *(int*)source;
         return str;
