@@ -445,7 +445,7 @@ internal unsafe partial class Module1
 				{
 					// Each folder id is stored as both key and value in the native map.
 					int num = (int)enumerator.Current;
-					*dkk(folders, num) = num;
+					*op_Subscript(folders, num) = num;
 				}
 				while (enumerator.MoveNext());
 			}
@@ -464,7 +464,7 @@ internal unsafe partial class Module1
 				do
 				{
 					int num = (int)enumerator.Current;
-					*dkk(folders, num) = num;
+					*op_Subscript(folders, num) = num;
 				}
 				while (enumerator.MoveNext());
 			}
@@ -505,7 +505,7 @@ internal unsafe partial class Module1
 					long current = enumerator.Current;
 					// Each device id maps to 1 or 0 for its boolean flag.
 					int item = (dictionary[current] ? true : false) ? 1 : 0;
-					*djz(pMap, (int)current) = item;
+					*op_Subscript(pMap, (int)current) = item;
 				}
 				while (enumerator.MoveNext());
 			}
@@ -863,7 +863,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void SetAt(dh* e, NXISafePtr* key, NXISafePtr* newValue)
 	{
-		op_Assign(dgh(e, key), newValue);
+		op_Assign(op_Subscript(e, key), newValue);
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(dh* e)

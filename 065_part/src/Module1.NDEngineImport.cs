@@ -405,7 +405,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(abe* map, char* key, NXISafePtr* newValue)
 	{
-		op_Assign(duy(map, key), newValue);
+		op_Assign(op_Subscript(map, key), newValue);
 	}
 
 	internal static unsafe int IsEmpty(aei* list)
@@ -441,7 +441,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetAt(aeh* map, char* key, aei* newValue)
 	{
-		*(int*)dvi(map, key) = (int)newValue;
+		*(int*)op_Subscript(map, key) = (int)newValue;
 	}
 
 	/// <summary>
@@ -462,7 +462,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aej* map, NreDevice* key, ATL.eh* newValue)
 	{
-		op_Assign(dvl(map, key), newValue);
+		op_Assign(op_Subscript(map, key), newValue);
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(aej* map)
@@ -477,7 +477,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(abk* map, int key, NXISafePtr* newValue)
 	{
-		op_Assign(dvn(map, key), newValue);
+		op_Assign(op_Subscript(map, key), newValue);
 	}
 
 	internal static unsafe int IsEmpty(acb* list)
@@ -487,7 +487,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aby* map, char* key, acb* newValue)
 	{
-		*(int*)dvt(map, key) = (int)newValue;
+		*(int*)op_Subscript(map, key) = (int)newValue;
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(aby* map)
@@ -516,7 +516,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetAt(aev* map, NreDevice* key, DevicePtr* newValue)
 	{
-		DevicePtr* slot = dwb(map, key);
+		DevicePtr* slot = op_Subscript(map, key);
 		NDEngine.General.Device device = GetDeviceValue((aem*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
@@ -534,7 +534,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aew* map, NreDevice* key, CloudManagedDevicePtr* newValue)
 	{
-		CloudManagedDevicePtr* slot = dwd(map, key);
+		CloudManagedDevicePtr* slot = op_Subscript(map, key);
 		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue((ael*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
@@ -565,7 +565,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aey* map, NxCompareKeyList* key, aex* newValue)
 	{
-		*(int*)dwi(map, key) = (int)newValue;
+		*(int*)op_Subscript(map, key) = (int)newValue;
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(aey* map)
@@ -616,7 +616,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(afb* map, NxCompareKeyList* key, afa* newValue)
 	{
-		*(int*)dwt(map, key) = (int)newValue;
+		*(int*)op_Subscript(map, key) = (int)newValue;
 	}
 
 	internal static unsafe __POSITION* GetStartPosition(afb* map)
@@ -776,7 +776,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(aeu* map, char* key, NreAttribute* newValue)
 	{
-		*(int*)dru(map, key) = (int)newValue;
+		*(int*)op_Subscript(map, key) = (int)newValue;
 	}
 
 	/// <summary>
@@ -839,7 +839,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetAt(aez* map, NreDevice* key, OutputDevicePtr* newValue)
 	{
-		OutputDevicePtr* slot = dtb(map, key);
+		OutputDevicePtr* slot = op_Subscript(map, key);
 		NDEngine.Output.Device device = GetOutputDevice((zo*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
@@ -885,7 +885,7 @@ internal partial class Module1
 
 	internal static unsafe void SetAt(afc* map, NreDevice* key, ChildPtr* newValue)
 	{
-		ChildPtr* slot = dtx(map, key);
+		ChildPtr* slot = op_Subscript(map, key);
 		NDEngine.Output.Child child = GetChildValue((aen*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = child;

@@ -2,17 +2,17 @@ internal partial class Module1
 {
     internal static unsafe void SetAt(abh* e, int key, ATL.eh* newValue)
     {
-        op_Assign(dgp(e, key), newValue);
+        op_Assign(op_Subscript(e, key), newValue);
     }
 
     internal static unsafe void SetAt(il* e, char* key, int newValue)
     {
-        *dgs(e, key) = newValue;
+        *op_Subscript(e, key) = newValue;
     }
 
     internal static unsafe void SetAt(hb* e, NreDevice* key, NreDevice* newValue)
     {
-        *(int*)der(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     internal static unsafe __POSITION* GetHeadPosition(yg* e)
@@ -55,7 +55,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(abz* e, int key, ElterixDevice* newValue)
     {
-        *(int*)dhd(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(abb* e, int key, CMapStringToString* newValue)
     {
-        *(int*)dic(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     internal static unsafe void RemoveAll(abc* e)
@@ -153,7 +153,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(abf* e, char* key, NreDevice* newValue)
     {
-        *(int*)dif(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     internal static unsafe void RemoveAll(dq* e)
@@ -829,7 +829,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(zk* e, int key, int newValue)
     {
-        *(int*)djz(e, key) = newValue;
+        *(int*)op_Subscript(e, key) = newValue;
     }
 
     /// <summary>
@@ -929,7 +929,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(zi* e, int key, int newValue)
     {
-        *(int*)dkk(e, key) = newValue;
+        *(int*)op_Subscript(e, key) = newValue;
     }
 
     /// <summary>

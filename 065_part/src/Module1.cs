@@ -535,7 +535,7 @@ internal unsafe partial class Module1
 
     internal static void SetAt(gz* e, char* key, CMapStringToString* newValue)
     {
-        *(int*)ctj(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     /// <summary>
@@ -573,7 +573,7 @@ internal unsafe partial class Module1
 
     internal static void SetAt(hc* e, char* key, EoxData* newValue)
     {
-        *(int*)ctk(e, key) = (int)newValue;
+        *(int*)op_Subscript(e, key) = (int)newValue;
     }
 
     /// <summary>

@@ -92,19 +92,19 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CMap&lt;NXISafePtr, NXISafePtr&gt;::operator[].</summary>
-    internal static NXISafePtr* dgh(dh* map, NXISafePtr* key)
+    internal static NXISafePtr* op_Subscript(dh* map, NXISafePtr* key)
     {
         return (NXISafePtr*)MapSlot(map, SafePtrKey(key), 16);
     }
 
     /// <summary>CMap&lt;CString, NXISafePtr&gt;::operator[].</summary>
-    internal static NXISafePtr* duy(abe* map, char* key)
+    internal static NXISafePtr* op_Subscript(abe* map, char* key)
     {
         return (NXISafePtr*)MapSlot(map, new string(key), 16);
     }
 
     /// <summary>CMap&lt;int, NXISafePtr&gt;::operator[].</summary>
-    internal static NXISafePtr* dvn(abk* map, int key)
+    internal static NXISafePtr* op_Subscript(abk* map, int key)
     {
         return (NXISafePtr*)MapSlot(map, key, 16);
     }

@@ -82,10 +82,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CMap&lt;int, int&gt;::operator[] (the device-flag map).</summary>
-    internal static int* djz(zk* map, int key) { return (int*)MapSlot(map, key, sizeof(int)); }
+    internal static int* op_Subscript(zk* map, int key) { return (int*)MapSlot(map, key, sizeof(int)); }
 
     /// <summary>CMap&lt;int, int&gt;::operator[] (the folder map).</summary>
-    internal static int* dkk(zi* map, int key) { return (int*)MapSlot(map, key, sizeof(int)); }
+    internal static int* op_Subscript(zi* map, int key) { return (int*)MapSlot(map, key, sizeof(int)); }
 
     /// <summary>
     /// CompareElements for NXISafePtr (operator==): equal when both refer to the same host object,

@@ -16,22 +16,22 @@ internal unsafe partial class Module1
         return (void*)slot;
     }
 
-    internal static void* der(hb* e, NreDevice* key) { return (void*)MapSlot(e, (long)key, 8); }
-    internal static ATL.eh* dgp(abh* e, int key) { return (ATL.eh*)MapSlot(e, key, sizeof(ATL.eh)); }
-    internal static int* dgs(il* e, char* key) { return (int*)MapSlot(e, new string(key), sizeof(int)); }
-    internal static void* dhd(abz* e, int key) { return (void*)MapSlot(e, key, 8); }
-    internal static void* dic(abb* e, int key) { return (void*)MapSlot(e, key, 8); }
-    internal static void* dif(abf* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
-    internal static void* dru(aeu* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
-    internal static OutputDevicePtr* dtb(aez* e, NreDevice* key) { return (OutputDevicePtr*)MapSlot(e, (long)key, sizeof(OutputDevicePtr)); }
-    internal static ChildPtr* dtx(afc* e, NreDevice* key) { return (ChildPtr*)MapSlot(e, (long)key, sizeof(ChildPtr)); }
-    internal static void* dvi(aeh* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
-    internal static ATL.eh* dvl(aej* e, NreDevice* key) { return (ATL.eh*)MapSlot(e, (long)key, sizeof(ATL.eh)); }
-    internal static void* dvt(aby* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
-    internal static DevicePtr* dwb(aev* e, NreDevice* key) { return (DevicePtr*)MapSlot(e, (long)key, sizeof(DevicePtr)); }
-    internal static CloudManagedDevicePtr* dwd(aew* e, NreDevice* key) { return (CloudManagedDevicePtr*)MapSlot(e, (long)key, sizeof(CloudManagedDevicePtr)); }
-    internal static void* dwi(aey* e, NxCompareKeyList* key) { return (void*)MapSlot(e, (long)key, 8); }
-    internal static void* dwt(afb* e, NxCompareKeyList* key) { return (void*)MapSlot(e, (long)key, 8); }
-    internal static void* ctj(gz* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
-    internal static void* ctk(hc* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static void* op_Subscript(hb* e, NreDevice* key) { return (void*)MapSlot(e, (long)key, 8); }
+    internal static ATL.eh* op_Subscript(abh* e, int key) { return (ATL.eh*)MapSlot(e, key, sizeof(ATL.eh)); }
+    internal static int* op_Subscript(il* e, char* key) { return (int*)MapSlot(e, new string(key), sizeof(int)); }
+    internal static void* op_Subscript(abz* e, int key) { return (void*)MapSlot(e, key, 8); }
+    internal static void* op_Subscript(abb* e, int key) { return (void*)MapSlot(e, key, 8); }
+    internal static void* op_Subscript(abf* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static void* op_Subscript(aeu* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static OutputDevicePtr* op_Subscript(aez* e, NreDevice* key) { return (OutputDevicePtr*)MapSlot(e, (long)key, sizeof(OutputDevicePtr)); }
+    internal static ChildPtr* op_Subscript(afc* e, NreDevice* key) { return (ChildPtr*)MapSlot(e, (long)key, sizeof(ChildPtr)); }
+    internal static void* op_Subscript(aeh* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static ATL.eh* op_Subscript(aej* e, NreDevice* key) { return (ATL.eh*)MapSlot(e, (long)key, sizeof(ATL.eh)); }
+    internal static void* op_Subscript(aby* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static DevicePtr* op_Subscript(aev* e, NreDevice* key) { return (DevicePtr*)MapSlot(e, (long)key, sizeof(DevicePtr)); }
+    internal static CloudManagedDevicePtr* op_Subscript(aew* e, NreDevice* key) { return (CloudManagedDevicePtr*)MapSlot(e, (long)key, sizeof(CloudManagedDevicePtr)); }
+    internal static void* op_Subscript(aey* e, NxCompareKeyList* key) { return (void*)MapSlot(e, (long)key, 8); }
+    internal static void* op_Subscript(afb* e, NxCompareKeyList* key) { return (void*)MapSlot(e, (long)key, 8); }
+    internal static void* op_Subscript(gz* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
+    internal static void* op_Subscript(hc* e, char* key) { return (void*)MapSlot(e, new string(key), 8); }
 }
