@@ -667,7 +667,7 @@ internal unsafe partial class Module1
 		return e;
 	}
 
-	internal static unsafe zo* AssignDevice(zo* e, zo* r)
+	internal static unsafe OutputDeviceRoot* AssignDevice(OutputDeviceRoot* e, OutputDeviceRoot* r)
 	{
 		Device device;
 		IntPtr address = new IntPtr(*(int*)e);
@@ -680,7 +680,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeDeviceHandle(zo* e)
+	internal static unsafe void FreeDeviceHandle(OutputDeviceRoot* e)
 	{
 		IntPtr address = new IntPtr(*(int*)e);
 		GCHandle gCHandle = (GCHandle)address;
@@ -690,7 +690,7 @@ internal unsafe partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe zo* AllocDeviceHandle(zo* e)
+	internal static unsafe OutputDeviceRoot* AllocDeviceHandle(OutputDeviceRoot* e)
 	{
 		IntPtr value = (nint)GCHandle.Alloc(null);
 		*(int*)e = (int)value.ToPointer();
@@ -817,7 +817,7 @@ internal unsafe partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe Device GetDevice(zo* e)
+	internal static unsafe Device GetDevice(OutputDeviceRoot* e)
 	{
 		IntPtr address = new IntPtr(*(int*)e);
 		GCHandle gCHandle = (GCHandle)address;

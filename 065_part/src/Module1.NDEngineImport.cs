@@ -18,7 +18,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe OutputDevicePtr* AssignOutputDevice(OutputDevicePtr* target, OutputDevicePtr* source)
 	{
-		NDEngine.Output.Device device = GetOutputDevice((zo*)source);
+		NDEngine.Output.Device device = GetOutputDevice((OutputDeviceRoot*)source);
 		// The native slot holds the GCHandle as a 4-byte int, so these helpers assume a 32-bit
 		// process.
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
@@ -56,12 +56,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseChild(ChildPtr* child)
 	{
-		FreeChildHandle((aen*)child);
+		FreeChildHandle((ChildRoot*)child);
 	}
 
 	internal static unsafe ChildPtr* AssignChildPtr(ChildPtr* target, ChildPtr* source)
 	{
-		NDEngine.Output.Child child = GetChildValue((aen*)source);
+		NDEngine.Output.Child child = GetChildValue((ChildRoot*)source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = child;
 		return target;
@@ -83,13 +83,13 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.General.CloudManagedDevice GetCloudManagedDevice(ael* pointer)
+	internal static unsafe NDEngine.General.CloudManagedDevice GetCloudManagedDevice(CloudManagedDeviceRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.General.CloudManagedDevice)handle.Target;
 	}
 
-	internal static unsafe ael* AssignCloudManagedDevice(ael* target, ael* source)
+	internal static unsafe CloudManagedDeviceRoot* AssignCloudManagedDevice(CloudManagedDeviceRoot* target, CloudManagedDeviceRoot* source)
 	{
 		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue(source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
@@ -99,7 +99,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ael* AssignCloudManagedDevice(ael* target, NDEngine.General.CloudManagedDevice value)
+	internal static unsafe CloudManagedDeviceRoot* AssignCloudManagedDevice(CloudManagedDeviceRoot* target, NDEngine.General.CloudManagedDevice value)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = value;
@@ -108,7 +108,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeCloudManagedDeviceHandle(ael* pointer)
+	internal static unsafe void FreeCloudManagedDeviceHandle(CloudManagedDeviceRoot* pointer)
 	{
 		// The slot is zeroed after Free so the released handle value is not read again as live.
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
@@ -118,7 +118,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ael* AllocCloudManagedDeviceHandle(ael* pointer)
+	internal static unsafe CloudManagedDeviceRoot* AllocCloudManagedDeviceHandle(CloudManagedDeviceRoot* pointer)
 	{
 		IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		*(int*)pointer = (int)handle.ToPointer();
@@ -126,13 +126,13 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.General.Device GetDevice(aem* pointer)
+	internal static unsafe NDEngine.General.Device GetDevice(DeviceRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.General.Device)handle.Target;
 	}
 
-	internal static unsafe aem* AssignDevice(aem* target, aem* source)
+	internal static unsafe DeviceRoot* AssignDevice(DeviceRoot* target, DeviceRoot* source)
 	{
 		NDEngine.General.Device device = GetDeviceValue(source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
@@ -142,7 +142,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe aem* AssignDevice(aem* target, NDEngine.General.Device value)
+	internal static unsafe DeviceRoot* AssignDevice(DeviceRoot* target, NDEngine.General.Device value)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = value;
@@ -151,7 +151,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeDeviceHandle(aem* pointer)
+	internal static unsafe void FreeDeviceHandle(DeviceRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		handle.Free();
@@ -160,7 +160,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe aem* AllocDeviceHandle(aem* pointer)
+	internal static unsafe DeviceRoot* AllocDeviceHandle(DeviceRoot* pointer)
 	{
 		IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		*(int*)pointer = (int)handle.ToPointer();
@@ -168,20 +168,20 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.Output.Child GetChild(aen* pointer)
+	internal static unsafe NDEngine.Output.Child GetChild(ChildRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.Output.Child)handle.Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.Output.Child GetChildValue(aen* pointer)
+	internal static unsafe NDEngine.Output.Child GetChildValue(ChildRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.Output.Child)handle.Target;
 	}
 
-	internal static unsafe aen* AssignChild(aen* target, aen* source)
+	internal static unsafe ChildRoot* AssignChild(ChildRoot* target, ChildRoot* source)
 	{
 		NDEngine.Output.Child child = GetChildValue(source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
@@ -191,7 +191,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe aen* AssignChild(aen* target, NDEngine.Output.Child value)
+	internal static unsafe ChildRoot* AssignChild(ChildRoot* target, NDEngine.Output.Child value)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = value;
@@ -200,7 +200,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeChildHandle(aen* pointer)
+	internal static unsafe void FreeChildHandle(ChildRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		handle.Free();
@@ -209,7 +209,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe aen* AllocChildHandle(aen* pointer)
+	internal static unsafe ChildRoot* AllocChildHandle(ChildRoot* pointer)
 	{
 		IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		*(int*)pointer = (int)handle.ToPointer();
@@ -373,7 +373,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe zo* AssignOutputDevice(zo* target, NDEngine.Output.Device value)
+	internal static unsafe OutputDeviceRoot* AssignOutputDevice(OutputDeviceRoot* target, NDEngine.Output.Device value)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = value;
@@ -381,14 +381,14 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.General.CloudManagedDevice GetCloudManagedDeviceValue(ael* pointer)
+	internal static unsafe NDEngine.General.CloudManagedDevice GetCloudManagedDeviceValue(CloudManagedDeviceRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.General.CloudManagedDevice)handle.Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NDEngine.General.Device GetDeviceValue(aem* pointer)
+	internal static unsafe NDEngine.General.Device GetDeviceValue(DeviceRoot* pointer)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)pointer));
 		return (NDEngine.General.Device)handle.Target;
@@ -517,7 +517,7 @@ internal partial class Module1
 	internal static unsafe void SetAt(aev* map, NreDevice* key, DevicePtr* newValue)
 	{
 		DevicePtr* slot = op_Subscript(map, key);
-		NDEngine.General.Device device = GetDeviceValue((aem*)newValue);
+		NDEngine.General.Device device = GetDeviceValue((DeviceRoot*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
 	}
@@ -535,7 +535,7 @@ internal partial class Module1
 	internal static unsafe void SetAt(aew* map, NreDevice* key, CloudManagedDevicePtr* newValue)
 	{
 		CloudManagedDevicePtr* slot = op_Subscript(map, key);
-		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue((ael*)newValue);
+		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue((CloudManagedDeviceRoot*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
 	}
@@ -649,7 +649,7 @@ internal partial class Module1
 
 	internal static unsafe DevicePtr* AssignDevicePtr(DevicePtr* target, DevicePtr* source)
 	{
-		NDEngine.General.Device device = GetDeviceValue((aem*)source);
+		NDEngine.General.Device device = GetDeviceValue((DeviceRoot*)source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = device;
 		return target;
@@ -657,7 +657,7 @@ internal partial class Module1
 
 	internal static unsafe CloudManagedDevicePtr* AssignCloudManagedDevicePtr(CloudManagedDevicePtr* target, CloudManagedDevicePtr* source)
 	{
-		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue((ael*)source);
+		NDEngine.General.CloudManagedDevice device = GetCloudManagedDeviceValue((CloudManagedDeviceRoot*)source);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)target));
 		handle.Target = device;
 		return target;
@@ -805,7 +805,7 @@ internal partial class Module1
 		while (node != null)
 		{
 			OutputDevicePtr* item = (OutputDevicePtr*)((byte*)node + 8);
-			Destruct((zo*)item);
+			Destruct((OutputDeviceRoot*)item);
 			node = (aex.CNode*)*(int*)node;
 		}
 		*(int*)((byte*)list + 12) = 0;
@@ -823,7 +823,7 @@ internal partial class Module1
 	internal static unsafe void FreeNode(aex* list, aex.CNode* node)
 	{
 		OutputDevicePtr* item = (OutputDevicePtr*)((byte*)node + 8);
-		Destruct((zo*)item);
+		Destruct((OutputDeviceRoot*)item);
 		*(int*)node = *(int*)((byte*)list + 16);
 		*(int*)((byte*)list + 16) = (int)node;
 		*(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) - 1;
@@ -840,7 +840,7 @@ internal partial class Module1
 	internal static unsafe void SetAt(aez* map, NreDevice* key, OutputDevicePtr* newValue)
 	{
 		OutputDevicePtr* slot = op_Subscript(map, key);
-		NDEngine.Output.Device device = GetOutputDevice((zo*)newValue);
+		NDEngine.Output.Device device = GetOutputDevice((OutputDeviceRoot*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = device;
 	}
@@ -855,7 +855,7 @@ internal partial class Module1
 		while (node != null)
 		{
 			ChildPtr* item = (ChildPtr*)((byte*)node + 8);
-			FreeChildHandle((aen*)item);
+			FreeChildHandle((ChildRoot*)item);
 			node = (afa.CNode*)*(int*)node;
 		}
 		*(int*)((byte*)list + 12) = 0;
@@ -873,7 +873,7 @@ internal partial class Module1
 	internal static unsafe void FreeNode(afa* list, afa.CNode* node)
 	{
 		ChildPtr* item = (ChildPtr*)((byte*)node + 8);
-		FreeChildHandle((aen*)item);
+		FreeChildHandle((ChildRoot*)item);
 		*(int*)node = *(int*)((byte*)list + 16);
 		*(int*)((byte*)list + 16) = (int)node;
 		*(int*)((byte*)list + 12) = *(int*)((byte*)list + 12) - 1;
@@ -886,7 +886,7 @@ internal partial class Module1
 	internal static unsafe void SetAt(afc* map, NreDevice* key, ChildPtr* newValue)
 	{
 		ChildPtr* slot = op_Subscript(map, key);
-		NDEngine.Output.Child child = GetChildValue((aen*)newValue);
+		NDEngine.Output.Child child = GetChildValue((ChildRoot*)newValue);
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)slot));
 		handle.Target = child;
 	}

@@ -1102,13 +1102,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void MoveFocusToControl(NreDxClrHelperWpfImpl* e)
     {
-        System.Windows.FrameworkElement control = GetUserControl((adu*)((nint)e + 136));
+        System.Windows.FrameworkElement control = GetUserControl((UserControlRoot*)((nint)e + 136));
         control.MoveFocus(new System.Windows.Input.TraversalRequest(System.Windows.Input.FocusNavigationDirection.Next));
     }
 
     internal static unsafe void dln(NreDxClrHelperWpfImpl* e)
     {
-        GetUserControlConst((adu*)((nint)e + 136));
+        GetUserControlConst((UserControlRoot*)((nint)e + 136));
     }
 
     /// <summary>
@@ -1117,7 +1117,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearHostedObject(NreDxClrHelperWpfImpl* e)
     {
-        ads* handle = (ads*)((nint)e + 152);
+        HostedObjectRoot* handle = (HostedObjectRoot*)((nint)e + 152);
         System.Reflection.MethodInfo clearMethod = GetHostedObject(handle).GetType().GetMethod("Clear");
         if (clearMethod != null)
         {
@@ -1131,7 +1131,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void RefreshHostedObject(NreDxClrHelperWpfImpl* e, ATL.eh* catalogNum, int productID, int graphicsID)
     {
-        ads* handle = (ads*)((nint)e + 152);
+        HostedObjectRoot* handle = (HostedObjectRoot*)((nint)e + 152);
         System.Reflection.MethodInfo refreshMethod = GetHostedObject(handle).GetType().GetMethod("Refresh");
         if (refreshMethod != null)
         {
@@ -1152,11 +1152,11 @@ internal partial class Module1
         Default((CWnd*)e);
         if (bShow != 0)
         {
-            GetUserControl((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
+            GetUserControl((UserControlRoot*)((nint)e + 136)).Visibility = System.Windows.Visibility.Visible;
         }
         else
         {
-            GetUserControl((adu*)((nint)e + 136)).Visibility = System.Windows.Visibility.Hidden;
+            GetUserControl((UserControlRoot*)((nint)e + 136)).Visibility = System.Windows.Visibility.Hidden;
         }
     }
 
@@ -1193,7 +1193,7 @@ internal partial class Module1
     /// The field holds a GCHandle as an int; the handle's target is the hosted object.
     /// </summary>
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object GetHostedObject(ads* e)
+    internal static unsafe object GetHostedObject(HostedObjectRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1201,7 +1201,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object GetHostedObjectConst(ads* e)
+    internal static unsafe object GetHostedObjectConst(HostedObjectRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1213,7 +1213,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe ads* SetHostedObject(ads* e, object t)
+    internal static unsafe HostedObjectRoot* SetHostedObject(HostedObjectRoot* e, object t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1226,7 +1226,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeHostedObjectHandle(ads* e)
+    internal static unsafe void FreeHostedObjectHandle(HostedObjectRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1239,7 +1239,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe ads* AllocHostedObjectHandle(ads* e)
+    internal static unsafe HostedObjectRoot* AllocHostedObjectHandle(HostedObjectRoot* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
@@ -1247,7 +1247,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Interop.HwndSource GetHwndSource(adt* e)
+    internal static unsafe System.Windows.Interop.HwndSource GetHwndSource(HwndSourceRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1256,7 +1256,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe adt* SetHwndSource(adt* e, System.Windows.Interop.HwndSource t)
+    internal static unsafe HwndSourceRoot* SetHwndSource(HwndSourceRoot* e, System.Windows.Interop.HwndSource t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1269,7 +1269,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeHwndSourceHandle(adt* e)
+    internal static unsafe void FreeHwndSourceHandle(HwndSourceRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1282,7 +1282,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe adt* AllocHwndSourceHandle(adt* e)
+    internal static unsafe HwndSourceRoot* AllocHwndSourceHandle(HwndSourceRoot* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
@@ -1290,7 +1290,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Controls.UserControl GetUserControl(adu* e)
+    internal static unsafe System.Windows.Controls.UserControl GetUserControl(UserControlRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1298,7 +1298,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Controls.UserControl GetUserControlConst(adu* e)
+    internal static unsafe System.Windows.Controls.UserControl GetUserControlConst(UserControlRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1307,7 +1307,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe adu* SetUserControl(adu* e, System.Windows.Controls.UserControl t)
+    internal static unsafe UserControlRoot* SetUserControl(UserControlRoot* e, System.Windows.Controls.UserControl t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1320,7 +1320,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeUserControlHandle(adu* e)
+    internal static unsafe void FreeUserControlHandle(UserControlRoot* e)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)e);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1333,7 +1333,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe adu* AllocUserControlHandle(adu* e)
+    internal static unsafe UserControlRoot* AllocUserControlHandle(UserControlRoot* e)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)e = (int)(void*)intPtr;
@@ -1421,16 +1421,16 @@ internal partial class Module1
 
     internal static unsafe void ReleaseDevice(DevicePtr* e)
     {
-        Destruct((aem*)e);
+        Destruct((DeviceRoot*)e);
     }
 
     internal static unsafe void ReleaseCloudManagedDevice(CloudManagedDevicePtr* e)
     {
-        Destruct((ael*)e);
+        Destruct((CloudManagedDeviceRoot*)e);
     }
 
     internal static unsafe void ReleaseOutputDevice(OutputDevicePtr* e)
     {
-        Destruct((zo*)e);
+        Destruct((OutputDeviceRoot*)e);
     }
 }

@@ -61,11 +61,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>~OutputDevicePtr.</summary>
-    internal static void Destruct(zo* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
+    internal static void Destruct(OutputDeviceRoot* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
 
     /// <summary>~DevicePtr.</summary>
-    internal static void Destruct(aem* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
+    internal static void Destruct(DeviceRoot* e) { if (*(int*)e != 0) FreeDeviceHandle(e); }
 
     /// <summary>~CloudManagedDevicePtr.</summary>
-    internal static void Destruct(ael* e) { if (*(int*)e != 0) FreeCloudManagedDeviceHandle(e); }
+    internal static void Destruct(CloudManagedDeviceRoot* e) { if (*(int*)e != 0) FreeCloudManagedDeviceHandle(e); }
 }

@@ -209,7 +209,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The output device an OutputDevicePtr's handle holds.</summary>
-    internal static NDEngine.Output.Device GetOutputDevice(zo* handle)
+    internal static NDEngine.Output.Device GetOutputDevice(OutputDeviceRoot* handle)
     {
         return *(int*)handle == 0 ? null : (NDEngine.Output.Device)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
     }

@@ -37,15 +37,15 @@ internal struct SyncCCWNode { }
 internal struct abd { internal struct CNode { } }
 internal struct abe { }
 internal struct abk { }
-internal struct ads { }
-internal struct adt { }
-internal struct adu { }
+internal struct HostedObjectRoot { }
+internal struct HwndSourceRoot { }
+internal struct UserControlRoot { }
 internal struct aeh { }
 internal struct aej { }
 internal struct aek { }
-internal struct ael { }
-internal struct aem { }
-internal struct aen { }
+internal struct CloudManagedDeviceRoot { }
+internal struct DeviceRoot { }
+internal struct ChildRoot { }
 internal struct aeo { }
 internal struct aep { }
 internal struct aeq { }
@@ -73,7 +73,7 @@ internal unsafe struct yh { internal void* pointer; }
 internal struct zl { }
 internal struct zm { }
 internal struct zn { }
-internal struct zo { }
+internal struct OutputDeviceRoot { }
 internal struct zp { }
 internal struct zq { }
 internal struct zr { }
