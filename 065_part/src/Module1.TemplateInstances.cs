@@ -336,34 +336,34 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             ATL.CComVariant* ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 134217727)
+                    int chunkCount;
+                    if (remaining >= 134217727)
                     {
-                        num3 = 134217727;
+                        chunkCount = 134217727;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
                     // The byte count is computed once and reused to advance the pointer, so the
                     // pointer step and the write size always match.
-                    uint num2 = (uint)num3 * 16;
-                    Write(ar, ptr, num2);
-                    num -= (uint)num3;
-                    ptr = (ATL.CComVariant*)((int)num2 + (nint)ptr);
+                    uint byteCount = (uint)chunkCount * 16;
+                    Write(ar, ptr, byteCount);
+                    remaining -= (uint)chunkCount;
+                    ptr = (ATL.CComVariant*)((int)byteCount + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             ATL.CComVariant* ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -371,27 +371,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 134217727)
+                int chunkCount;
+                if (remaining >= 134217727)
                 {
-                    num6 = 134217727;
+                    chunkCount = 134217727;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num7 = (uint)num6;
-                uint num5 = num7 * 16;
-                uint num8 = num5;
-                if (Read(ar, ptr2, num8) != num8)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 16;
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num7;
-                ptr2 = (ATL.CComVariant*)((int)num5 + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (ATL.CComVariant*)((int)byteCount + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -480,32 +479,32 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             SyncCCWNode* ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 134217727)
+                    int chunkCount;
+                    if (remaining >= 134217727)
                     {
-                        num3 = 134217727;
+                        chunkCount = 134217727;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3 * 16;
-                    Write(ar, ptr, num2);
-                    num -= (uint)num3;
-                    ptr = (SyncCCWNode*)((int)num2 + (nint)ptr);
+                    uint byteCount = (uint)chunkCount * 16;
+                    Write(ar, ptr, byteCount);
+                    remaining -= (uint)chunkCount;
+                    ptr = (SyncCCWNode*)((int)byteCount + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             SyncCCWNode* ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -513,27 +512,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 134217727)
+                int chunkCount;
+                if (remaining >= 134217727)
                 {
-                    num6 = 134217727;
+                    chunkCount = 134217727;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num7 = (uint)num6;
-                uint num5 = num7 * 16;
-                uint num8 = num5;
-                if (Read(ar, ptr2, num8) != num8)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 16;
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num7;
-                ptr2 = (SyncCCWNode*)((int)num5 + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (SyncCCWNode*)((int)byteCount + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -756,32 +754,32 @@ internal partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint remaining = (uint)nCount;
             NXISafePtr* ptr = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    int num3;
-                    if (num >= 134217727)
+                    int chunkCount;
+                    if (remaining >= 134217727)
                     {
-                        num3 = 134217727;
+                        chunkCount = 134217727;
                     }
                     else
                     {
-                        num3 = (int)num;
+                        chunkCount = (int)remaining;
                     }
-                    uint num2 = (uint)num3 * 16;
-                    Write(ar, ptr, num2);
-                    num -= (uint)num3;
-                    ptr = (NXISafePtr*)((int)num2 + (nint)ptr);
+                    uint byteCount = (uint)chunkCount * 16;
+                    Write(ar, ptr, byteCount);
+                    remaining -= (uint)chunkCount;
+                    ptr = (NXISafePtr*)((int)byteCount + (nint)ptr);
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
         else
         {
-            uint num4 = (uint)nCount;
+            uint remaining = (uint)nCount;
             NXISafePtr* ptr2 = pElements;
             if ((uint)nCount <= 0)
             {
@@ -789,26 +787,26 @@ internal partial class Module1
             }
             do
             {
-                int num6;
-                if (num4 >= 134217727)
+                int chunkCount;
+                if (remaining >= 134217727)
                 {
-                    num6 = 134217727;
+                    chunkCount = 134217727;
                 }
                 else
                 {
-                    num6 = (int)num4;
+                    chunkCount = (int)remaining;
                 }
-                uint num7 = (uint)num6;
-                uint num5 = num7 * 16;
-                if (Read(ar, ptr2, num5) != num5)
+                uint chunk = (uint)chunkCount;
+                uint byteCount = chunk * 16;
+                if (Read(ar, ptr2, byteCount) != byteCount)
                 {
                     break;
                 }
-                num4 -= num7;
-                ptr2 = (NXISafePtr*)((int)num5 + (nint)ptr2);
+                remaining -= chunk;
+                ptr2 = (NXISafePtr*)((int)byteCount + (nint)ptr2);
             }
-            while (num4 > 0);
-            if (num4 > 0)
+            while (remaining > 0);
+            if (remaining > 0)
             {
                 AfxThrowArchiveException(3, null);
             }
@@ -946,10 +944,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearThrow(ATL.CComVariant* e)
     {
-        int num = VariantClear((tagVARIANT*)e);
-        if (num < 0)
+        int hr = VariantClear((tagVARIANT*)e);
+        if (hr < 0)
         {
-            AtlThrow(num);
+            AtlThrow(hr);
         }
     }
 
@@ -1035,16 +1033,16 @@ internal partial class Module1
     /// </summary>
     internal static int HRESULT_FROM_WIN32(uint x)
     {
-        uint num;
+        uint hr;
         if ((int)x <= 0)
         {
-            num = x;
+            hr = x;
         }
         else
         {
-            num = ((x & 0xFFFFu) | 0x80070000u);
+            hr = ((x & 0xFFFFu) | 0x80070000u);
         }
-        return (int)num;
+        return (int)hr;
     }
 
     internal static unsafe int GetCount(CStringList* e)

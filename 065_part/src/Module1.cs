@@ -638,8 +638,8 @@ internal unsafe partial class Module1
         {
             // The resize has to happen before the buffer pointer at +4 is read below, because a
             // resize can replace that buffer.
-            uint num = (uint)emn(ar);
-            SetSize(e, (int)num, -1);
+            uint count = (uint)emn(ar);
+            SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPChartValue*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
@@ -656,8 +656,8 @@ internal unsafe partial class Module1
         }
         else
         {
-            uint num = (uint)emn(ar);
-            SetSize(e, (int)num, -1);
+            uint count = (uint)emn(ar);
+            SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPRect*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
@@ -686,8 +686,8 @@ internal unsafe partial class Module1
         }
         else
         {
-            uint num = (uint)emn(ar);
-            SetSize(e, (int)num, -1);
+            uint count = (uint)emn(ar);
+            SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPDigit.XSegment*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
     }
@@ -774,19 +774,19 @@ internal unsafe partial class Module1
         // When it is set, they are filled in with Read.
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint toWrite = (uint)nCount;
             NXIBaseObject** ptr = pElements;
-            while (num > 0)
+            while (toWrite > 0)
             {
-                uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
-                uint num3 = num2 * 4;
-                Write(ar, ptr, num3);
-                num -= num2;
-                ptr = (NXIBaseObject**)((nint)ptr + (int)num3);
+                uint writeChunk = toWrite >= MaxArchiveChunk ? MaxArchiveChunk : toWrite;
+                uint byteCount = writeChunk * 4;
+                Write(ar, ptr, byteCount);
+                toWrite -= writeChunk;
+                ptr = (NXIBaseObject**)((nint)ptr + (int)byteCount);
             }
             return;
         }
-        uint num4 = (uint)nCount;
+        uint remaining = (uint)nCount;
         NXIBaseObject** ptr2 = pElements;
         // nCount is cast to uint, so this stops only on zero. A negative count becomes a very
         // large unsigned value.
@@ -794,27 +794,27 @@ internal unsafe partial class Module1
         {
             return;
         }
-        uint num5;
+        uint chunk;
         while (true)
         {
-            if (num4 >= MaxArchiveChunk)
+            if (remaining >= MaxArchiveChunk)
             {
-                num5 = MaxArchiveChunk;
+                chunk = MaxArchiveChunk;
             }
             else
             {
-                num5 = num4;
+                chunk = remaining;
             }
-            uint num7 = num5 * 4;
+            uint byteCount = chunk * 4;
             // Read must return exactly the requested byte count. A short transfer leaves the loop
             // and throws an archive exception, so the buffer may be only partly filled.
-            if (Read(ar, ptr2, num7) != num7)
+            if (Read(ar, ptr2, byteCount) != byteCount)
             {
                 break;
             }
-            num4 -= num5;
-            ptr2 = (NXIBaseObject**)((nint)ptr2 + (int)(num5 * 4));
-            if (num4 <= 0)
+            remaining -= chunk;
+            ptr2 = (NXIBaseObject**)((nint)ptr2 + (int)(chunk * 4));
+            if (remaining <= 0)
             {
                 return;
             }
@@ -834,43 +834,43 @@ internal unsafe partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint toWrite = (uint)nCount;
             CBCGPRect* ptr = pElements;
-            while (num > 0)
+            while (toWrite > 0)
             {
-                uint num2 = num >= 67108863u ? 67108863u : num;
-                uint num3 = num2 * 32;
-                Write(ar, ptr, num3);
-                num -= num2;
-                ptr = (CBCGPRect*)((nint)ptr + (int)num3);
+                uint writeChunk = toWrite >= 67108863u ? 67108863u : toWrite;
+                uint byteCount = writeChunk * 32;
+                Write(ar, ptr, byteCount);
+                toWrite -= writeChunk;
+                ptr = (CBCGPRect*)((nint)ptr + (int)byteCount);
             }
             return;
         }
-        uint num4 = (uint)nCount;
+        uint remaining = (uint)nCount;
         CBCGPRect* ptr2 = pElements;
         if ((uint)nCount <= 0)
         {
             return;
         }
-        uint num5;
+        uint chunk;
         while (true)
         {
-            if (num4 >= 67108863)
+            if (remaining >= 67108863)
             {
-                num5 = 67108863u;
+                chunk = 67108863u;
             }
             else
             {
-                num5 = num4;
+                chunk = remaining;
             }
-            uint num7 = num5 * 32;
-            if (Read(ar, ptr2, num7) != num7)
+            uint byteCount = chunk * 32;
+            if (Read(ar, ptr2, byteCount) != byteCount)
             {
                 break;
             }
-            num4 -= num5;
-            ptr2 = (CBCGPRect*)((nint)ptr2 + (int)(num5 * 32));
-            if (num4 <= 0)
+            remaining -= chunk;
+            ptr2 = (CBCGPRect*)((nint)ptr2 + (int)(chunk * 32));
+            if (remaining <= 0)
             {
                 return;
             }
@@ -890,43 +890,43 @@ internal unsafe partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint toWrite = (uint)nCount;
             CBCGPChartSide3D** ptr = pElements;
-            while (num > 0)
+            while (toWrite > 0)
             {
-                uint num2 = num >= MaxArchiveChunk ? MaxArchiveChunk : num;
-                uint num3 = num2 * 4;
-                Write(ar, ptr, num3);
-                num -= num2;
-                ptr = (CBCGPChartSide3D**)((nint)ptr + (int)num3);
+                uint writeChunk = toWrite >= MaxArchiveChunk ? MaxArchiveChunk : toWrite;
+                uint byteCount = writeChunk * 4;
+                Write(ar, ptr, byteCount);
+                toWrite -= writeChunk;
+                ptr = (CBCGPChartSide3D**)((nint)ptr + (int)byteCount);
             }
             return;
         }
-        uint num4 = (uint)nCount;
+        uint remaining = (uint)nCount;
         CBCGPChartSide3D** ptr2 = pElements;
         if ((uint)nCount <= 0)
         {
             return;
         }
-        uint num5;
+        uint chunk;
         while (true)
         {
-            if (num4 >= MaxArchiveChunk)
+            if (remaining >= MaxArchiveChunk)
             {
-                num5 = MaxArchiveChunk;
+                chunk = MaxArchiveChunk;
             }
             else
             {
-                num5 = num4;
+                chunk = remaining;
             }
-            uint num7 = num5 * 4;
-            if (Read(ar, ptr2, num7) != num7)
+            uint byteCount = chunk * 4;
+            if (Read(ar, ptr2, byteCount) != byteCount)
             {
                 break;
             }
-            num4 -= num5;
-            ptr2 = (CBCGPChartSide3D**)((nint)ptr2 + (int)(num5 * 4));
-            if (num4 <= 0)
+            remaining -= chunk;
+            ptr2 = (CBCGPChartSide3D**)((nint)ptr2 + (int)(chunk * 4));
+            if (remaining <= 0)
             {
                 return;
             }
@@ -946,43 +946,43 @@ internal unsafe partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint toWrite = (uint)nCount;
             CBCGPChartValue* ptr = pElements;
-            while (num > 0)
+            while (toWrite > 0)
             {
-                uint num2 = num >= 134217727u ? 134217727u : num;
-                uint num3 = num2 * 16;
-                Write(ar, ptr, num3);
-                num -= num2;
-                ptr = (CBCGPChartValue*)((nint)ptr + (int)num3);
+                uint writeChunk = toWrite >= 134217727u ? 134217727u : toWrite;
+                uint byteCount = writeChunk * 16;
+                Write(ar, ptr, byteCount);
+                toWrite -= writeChunk;
+                ptr = (CBCGPChartValue*)((nint)ptr + (int)byteCount);
             }
             return;
         }
-        uint num4 = (uint)nCount;
+        uint remaining = (uint)nCount;
         CBCGPChartValue* ptr2 = pElements;
         if ((uint)nCount <= 0)
         {
             return;
         }
-        uint num5;
+        uint chunk;
         while (true)
         {
-            if (num4 >= 134217727)
+            if (remaining >= 134217727)
             {
-                num5 = 134217727u;
+                chunk = 134217727u;
             }
             else
             {
-                num5 = num4;
+                chunk = remaining;
             }
-            uint num7 = num5 * 16;
-            if (Read(ar, ptr2, num7) != num7)
+            uint byteCount = chunk * 16;
+            if (Read(ar, ptr2, byteCount) != byteCount)
             {
                 break;
             }
-            num4 -= num5;
-            ptr2 = (CBCGPChartValue*)((nint)ptr2 + (int)(num5 * 16));
-            if (num4 <= 0)
+            remaining -= chunk;
+            ptr2 = (CBCGPChartValue*)((nint)ptr2 + (int)(chunk * 16));
+            if (remaining <= 0)
             {
                 return;
             }
@@ -991,7 +991,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Copies nCount 112-byte segments. num holds the fixed distance from source to destination, so
+    /// Copies nCount 112-byte segments. toWrite holds the fixed distance from source to destination, so
     /// one moving pointer addresses both. For example, with dest at 0x2000 and src at 0x1000,
     /// element k is read from 0x1000 + 112k and written to 0x2000 + 112k.
     /// </summary>
@@ -1004,14 +1004,14 @@ internal unsafe partial class Module1
             {
                 AfxThrowInvalidArgException();
             }
-            int num = (int)((nint)pDest - (nint)pSrc);
+            int offset = (int)((nint)pDest - (nint)pSrc);
             do
             {
                 nCount--;
                 // Each segment is two 56-byte halves, at +0 and +56, and each half is assigned
                 // through op_Assign.
-                op_Assign((qx*)((nint)pSrc + num), (qx*)pSrc);
-                op_Assign((qx*)((nint)pSrc + num + 56), (qx*)((nint)pSrc + 56));
+                op_Assign((qx*)((nint)pSrc + offset), (qx*)pSrc);
+                op_Assign((qx*)((nint)pSrc + offset + 56), (qx*)((nint)pSrc + 56));
                 pSrc = (CBCGPDigit.XSegment*)((nint)pSrc + 112);
             }
             while (nCount != 0);
@@ -1030,43 +1030,43 @@ internal unsafe partial class Module1
         }
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            uint num = (uint)nCount;
+            uint toWrite = (uint)nCount;
             CBCGPDigit.XSegment* ptr = pElements;
-            while (num > 0)
+            while (toWrite > 0)
             {
-                uint num2 = num >= 19173961u ? 19173961u : num;
-                uint num3 = num2 * 112;
-                Write(ar, ptr, num3);
-                num -= num2;
-                ptr = (CBCGPDigit.XSegment*)((nint)ptr + (int)num3);
+                uint writeChunk = toWrite >= 19173961u ? 19173961u : toWrite;
+                uint byteCount = writeChunk * 112;
+                Write(ar, ptr, byteCount);
+                toWrite -= writeChunk;
+                ptr = (CBCGPDigit.XSegment*)((nint)ptr + (int)byteCount);
             }
             return;
         }
-        uint num4 = (uint)nCount;
+        uint remaining = (uint)nCount;
         CBCGPDigit.XSegment* ptr2 = pElements;
         if ((uint)nCount <= 0)
         {
             return;
         }
-        uint num5;
+        uint chunk;
         while (true)
         {
-            if (num4 >= 19173961)
+            if (remaining >= 19173961)
             {
-                num5 = 19173961u;
+                chunk = 19173961u;
             }
             else
             {
-                num5 = num4;
+                chunk = remaining;
             }
-            uint num7 = num5 * 112;
-            if (Read(ar, ptr2, num7) != num7)
+            uint byteCount = chunk * 112;
+            if (Read(ar, ptr2, byteCount) != byteCount)
             {
                 break;
             }
-            num4 -= num5;
-            ptr2 = (CBCGPDigit.XSegment*)((nint)ptr2 + (int)(num5 * 112));
-            if (num4 <= 0)
+            remaining -= chunk;
+            ptr2 = (CBCGPDigit.XSegment*)((nint)ptr2 + (int)(chunk * 112));
+            if (remaining <= 0)
             {
                 return;
             }
