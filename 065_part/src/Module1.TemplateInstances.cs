@@ -999,7 +999,7 @@ internal partial class Module1
 
     internal static unsafe int GetCount(CPtrList* e)
     {
-        return (int)(*(int*)((nint)e + 12));
+        return *(int*)((nint)e + 12);
     }
 
     internal static unsafe void** GetHead(CPtrList* e)
@@ -1047,7 +1047,7 @@ internal partial class Module1
 
     internal static unsafe int GetCount(CStringList* e)
     {
-        return (int)(*(int*)((nint)e + 12));
+        return *(int*)((nint)e + 12);
     }
 
     /// <summary>
@@ -1380,7 +1380,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int Width(CRect* e)
     {
-        return (int)(*(int*)((nint)e + 8) - *(int*)e);
+        return *(int*)((nint)e + 8) - *(int*)e;
     }
 
     /// <summary>
@@ -1388,7 +1388,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int Height(CRect* e)
     {
-        return (int)(*(int*)((nint)e + 12) - *(int*)((nint)e + 4));
+        return *(int*)((nint)e + 12) - *(int*)((nint)e + 4);
     }
 
     internal static unsafe void GetClientRect(CWnd* e, tagRECT* lpRect)

@@ -638,7 +638,7 @@ internal unsafe partial class Module1
         {
             // The resize has to happen before the buffer pointer at +4 is read below, because a
             // resize can replace that buffer.
-            uint count = (uint)emn(ar);
+            uint count = emn(ar);
             SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPChartValue*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
@@ -656,7 +656,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            uint count = (uint)emn(ar);
+            uint count = emn(ar);
             SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPRect*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
@@ -686,7 +686,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            uint count = (uint)emn(ar);
+            uint count = emn(ar);
             SetSize(e, (int)count, -1);
         }
         SerializeElements(ar, (CBCGPDigit.XSegment*)*(int*)((nint)e + 4), *(int*)((nint)e + 8));
