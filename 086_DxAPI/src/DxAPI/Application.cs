@@ -99,8 +99,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = IsDesignProtected();
-			bool result = num != 0;
+			bool result = IsDesignProtected() != 0;
 			// Keeps this wrapper reachable until the native call has returned.
 			GC.KeepAlive(this);
 			return result;
@@ -195,8 +194,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = ((0 != LibraryOptions_GetShowEol(GetLibraryOptions())) ? 1 : 0);
-			bool result = (byte)num != 0;
+			bool result = LibraryOptions_GetShowEol(GetLibraryOptions()) != 0;
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -213,8 +211,7 @@ public partial class Application : IDisposable
 			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
 			if (0 != (nint)app)
 			{
-				int num = ((GApp_GetInteractiveValidationMode(app) != 0) ? 1 : 0);
-				interactive = (byte)num != 0;
+				interactive = GApp_GetInteractiveValidationMode(app) != 0;
 			}
 			return interactive;
 		}
@@ -229,8 +226,7 @@ public partial class Application : IDisposable
 			GApp* app = *(GApp**)((nint)AfxGetModuleState() + 4);
 			if (0 != (nint)app)
 			{
-				int num = ((GApp_GetForceValidation(app) != 0) ? 1 : 0);
-				forceValidation = (byte)num != 0;
+				forceValidation = GApp_GetForceValidation(app) != 0;
 			}
 			return forceValidation;
 		}
@@ -296,9 +292,7 @@ public partial class Application : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			int num = IsRunningAsService();
-			byte b = ((num != 0) ? ((byte)1) : ((byte)0));
-			return b != 0;
+			return IsRunningAsService() != 0;
 		}
 	}
 
@@ -354,8 +348,7 @@ public partial class Application : IDisposable
 			GUProtocolFilter* protocolFilter = *(GUProtocolFilter**)((nint)filterBar + 12);
 			if (protocolFilter != null)
 			{
-				int num = bVisible ? 1 : 0;
-				GUProtocolFilter_RefreshView(protocolFilter, num);
+				GUProtocolFilter_RefreshView(protocolFilter, bVisible ? 1 : 0);
 			}
 		}
 	}
@@ -462,15 +455,13 @@ public partial class Application : IDisposable
 		{
 			return false;
 		}
-		int num = ((CMainFrame_HasAdvisorOpen(mainFrame, 0, -1) != 0) ? 1 : 0);
-		return (byte)num != 0;
+		return CMainFrame_HasAdvisorOpen(mainFrame, 0, -1) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool PrepareForBOM()
 	{
-		int num = PrepareProjectForBOM();
-		return num != 0;
+		return PrepareProjectForBOM() != 0;
 	}
 
 	public static Project? OpenProjectEx(string projectFilePath)
@@ -695,16 +686,13 @@ public partial class Application : IDisposable
 		{
 			return false;
 		}
-		int num = ((CMainFrame_GetCCWOrderingSystemFlexFlag(mainFrame) != 0) ? 1 : 0);
-		return (byte)num != 0;
+		return CMainFrame_GetCCWOrderingSystemFlexFlag(mainFrame) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool SyncProjectForBOM()
 	{
-		int num = PrepareProjectForBOM();
-		byte b = ((num != 0) ? ((byte)1) : ((byte)0));
-		return b != 0;
+		return PrepareProjectForBOM() != 0;
 	}
 
 	public static string ServicesDbFilePath => $"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)}\\{"Solbetia\\DesignXpert\\CCWDownloadedData\\services.db"}";
