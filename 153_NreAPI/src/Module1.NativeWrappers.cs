@@ -904,22 +904,22 @@ internal partial class Module1
 		return (__POSITION*)position;
 	}
 
-	internal static void bli(Exception innerException, Exception nestedException)
+	internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
 	{
 		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
-	internal static void blj(string errorMessage)
+	internal static void ThrowModuleLoadException(string errorMessage)
 	{
 		throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
-	internal static void blj(string errorMessage, Exception innerException)
+	internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
 	{
 		throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
-	internal static void blk(EventHandler handler)
+	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
 		CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
@@ -941,7 +941,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe int blo(void* cookie)
+	internal static unsafe int KeepAliveCallback(void* cookie)
 	{
 		GC.KeepAlive(int.MaxValue);
 		return 0;
@@ -949,9 +949,9 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blr()
+	internal static bool NeedsNativeInitialization()
 	{
-		if (!(blp() && !ase) && (!blq() || asl || __scrt_current_native_startup_state != __scrt_native_startup_state.uninitialized))
+		if (!(HasPerProcessInitialization() && !perProcessInitialized) && (!HasNativeInitialization() || nativeInitialized || __scrt_current_native_startup_state != __scrt_native_startup_state.uninitialized))
 		{
 			return false;
 		}
@@ -959,100 +959,100 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bls()
+	internal static bool IsModuleFlagSet()
 	{
-		return asc;
+		return moduleFlag;
 	}
 
-	internal static void blu()
+	internal static void ResetInitialized()
 	{
-		asg = 0;
+		initialized = 0;
 	}
 
-	internal static void blv()
+	internal static void ResetUninitialized()
 	{
-		asa = 0;
+		uninitialized = 0;
 	}
 
-	internal static void blw()
+	internal static void ResetIsDefaultDomain()
 	{
-		asj = false;
+		isDefaultDomain = false;
 	}
 
-	internal static void blx()
+	internal static void ResetPerAppDomainInitProgress()
 	{
-		ask = CrtImplementationDetails.Progress.Initial;
+		perAppDomainInitProgress = CrtImplementationDetails.Progress.Initial;
 	}
 
-	internal static void bly()
+	internal static void ResetPerProcessInitProgress()
 	{
-		ash = CrtImplementationDetails.Progress.Initial;
+		perProcessInitProgress = CrtImplementationDetails.Progress.Initial;
 	}
 
-	internal static void blz()
+	internal static void ResetVtablesInitProgress()
 	{
-		ary = CrtImplementationDetails.Progress.Initial;
+		vtablesInitProgress = CrtImplementationDetails.Progress.Initial;
 	}
 
-	internal static void bma()
+	internal static void ResetNativeInitProgress()
 	{
-		asb = CrtImplementationDetails.Progress.Initial;
+		nativeInitProgress = CrtImplementationDetails.Progress.Initial;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe void bmc(CrtImplementationDetails.LanguageSupport* self)
+	internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self)
 	{
-		bmr((rt*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		blt();
+		SetErrorMessage((rt*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomain();
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bmg(CrtImplementationDetails.LanguageSupport* self)
+	internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* self)
 	{
-		bmr((rt*)self, "The C++ module failed to load during registration for the unload events.\n");
-		blk(bml);
+		SetErrorMessage((rt*)self, "The C++ module failed to load during registration for the unload events.\n");
+		RegisterModuleUninitializer(DomainUnload);
 	}
 
 	[SecurityCritical]
-	internal static void bmi()
+	internal static void RunAppExitCallbacks()
 	{
 		_app_exit_callback();
 	}
 
 	[SecurityCritical]
-	internal static unsafe int bmj(void* cookie)
+	internal static unsafe int NativeExitCallback(void* cookie)
 	{
 		_exit_callback();
 		// Native exit callbacks run first; the C runtime is shut down only if this module started
 		// it, then the startup state is reset so a later load can start again.
-		ase = false;
-		if (asi)
+		perProcessInitialized = false;
+		if (nativeStartedByModule)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			asi = false;
+			nativeStartedByModule = false;
 		}
-		asl = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
 	[SecurityCritical]
 	[PrePrepareMethod]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal static void bml(object value, EventArgs e)
+	internal static void DomainUnload(object value, EventArgs e)
 	{
-		// Exchange on asa makes sure the unload work runs at most once per domain even if several
+		// Exchange on uninitialized makes sure the unload work runs at most once per domain even if several
 		// unload events fire.
-		if (asg != 0 && Interlocked.Exchange(ref asa, 1) == 0)
+		if (initialized != 0 && Interlocked.Exchange(ref uninitialized, 1) == 0)
 		{
 			// Only the last domain to unload, when the shared counter reaches zero, does the final
 			// native teardown.
-			bool isLast = Interlocked.Decrement(ref asf) == 0;
-			bmi();
+			bool isLast = Interlocked.Decrement(ref domainCount) == 0;
+			RunAppExitCallbacks();
 			if (isLast)
 			{
-				bmk();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -1060,33 +1060,33 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void bmm(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
+	internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
 	{
 		try
 		{
-			bool isLast = Interlocked.Decrement(ref asf) == 0;
-			bmi();
+			bool isLast = Interlocked.Decrement(ref domainCount) == 0;
+			RunAppExitCallbacks();
 			if (isLast)
 			{
-				bmk();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception nestedException)
 		{
-			bli(innerException, nestedException);
+			ThrowNestedModuleLoadException(innerException, nestedException);
 		}
 	}
 
 	[SecurityCritical]
-	internal static unsafe CrtImplementationDetails.LanguageSupport* bmn(CrtImplementationDetails.LanguageSupport* self)
+	internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
 	{
-		bmt((rt*)self);
+		AllocErrorMessage((rt*)self);
 		return self;
 	}
 
 	[SecurityCritical]
-	internal static unsafe void bmo(CrtImplementationDetails.LanguageSupport* self)
+	internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
 	{
-		bms((rt*)self);
+		FreeErrorMessage((rt*)self);
 	}
 }

@@ -473,21 +473,21 @@ internal static unsafe partial class Module1
 
     // ---- module start-up and shut-down (C++/CLI runtime)
 
-    internal static int asa, asg, asf;
-    internal static bool asc, ase, asi, asj, asl;
-    internal static CrtImplementationDetails.Progress ary, asb, ash, ask;
+    internal static int uninitialized, initialized, domainCount;
+    internal static bool moduleFlag, perProcessInitialized, nativeStartedByModule, isDefaultDomain, nativeInitialized;
+    internal static CrtImplementationDetails.Progress vtablesInitProgress, nativeInitProgress, perProcessInitProgress, perAppDomainInitProgress;
     internal static int __scrt_native_dllmain_reason = -1;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
 
     /// <summary>The native part of the module is loaded (the host loaded the assembly).</summary>
-    internal static bool blp() { return true; }
+    internal static bool HasPerProcessInitialization() { return true; }
     /// <summary>The C runtime of the host is initialized.</summary>
-    internal static bool blq() { return true; }
-    internal static void blt() { asc = true; }
-    internal static void bmk() { }
-    internal static void bmr(rt* self, string message) { }
-    internal static void bms(rt* self) { }
-    internal static void bmt(rt* self) { }
+    internal static bool HasNativeInitialization() { return true; }
+    internal static void InitializeDefaultDomain() { moduleFlag = true; }
+    internal static void UninitializeDefaultDomain() { }
+    internal static void SetErrorMessage(rt* self, string message) { }
+    internal static void FreeErrorMessage(rt* self) { }
+    internal static void AllocErrorMessage(rt* self) { }
     internal static void _exit_callback() { }
     internal static void _cexit() { }
     internal static void _app_exit_callback() { }
