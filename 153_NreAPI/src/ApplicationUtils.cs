@@ -11,37 +11,37 @@ namespace NreAPI
 	{
 		public static unsafe int GetExcludeVendorId()
 		{
-			NreRuleEngine* ruleEngine = (NreRuleEngine*)Module1.bov();
+			NreRuleEngine* ruleEngine = (NreRuleEngine*)Module1.GetRuleEngine();
 			// With no engine available, zero is returned rather than querying a null pointer.
 			if (ruleEngine == null)
 			{
 				return 0;
 			}
-			return Module1.bou(ruleEngine);
+			return Module1.GetExcludeVendorId(ruleEngine);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsMT()
 		{
 			// True only when the native flag reads zero; any nonzero value means false.
-			return ((Module1.bot() == 0) ? 1 : 0) != 0;
+			return ((Module1.GetSingleThreadFlag() == 0) ? 1 : 0) != 0;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsRuleEngineStarted()
 		{
-			return Module1.bom();
+			return Module1.IsRuleEngineStarted();
 		}
 
 		public static int IsEnableAlignedLightLibLogic()
 		{
-			return Module1.bok();
+			return Module1.IsEnableAlignedLightLibLogic();
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsUseExtendedSpiltLogicInCCWSync()
 		{
-			return Module1.boj();
+			return Module1.IsUseExtendedSpiltLogicInCCWSync();
 		}
 
 		internal ApplicationUtils()

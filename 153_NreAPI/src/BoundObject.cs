@@ -136,10 +136,10 @@ namespace NreAPI
 			NreDevice* nreDevice = GetNreDevice();
 			if (nreDevice != null)
 			{
-				NreApiContextWrapper* oldContext = (NreApiContextWrapper*)Module1.bpf(nreDevice);
+				NreApiContextWrapper* oldContext = (NreApiContextWrapper*)Module1.GetAttachedContext(nreDevice);
 				if (oldContext != null)
 				{
-					List<BoundObject> list = Module1.avx((gk*)((long)oldContext + 8L));
+					List<BoundObject> list = Module1.GetBoundObjectsOrNull((gk*)((long)oldContext + 8L));
 					if (list != null && list.Contains(this))
 					{
 						// Loops so every duplicate entry is removed, not just the first.
@@ -157,7 +157,7 @@ namespace NreAPI
 			NreApiContextWrapper* newContext = Module1.bej(sourceDevice);
 			if (newContext != null)
 			{
-				List<BoundObject> contextObjects = Module1.avx((gk*)((long)newContext + 8L));
+				List<BoundObject> contextObjects = Module1.GetBoundObjectsOrNull((gk*)((long)newContext + 8L));
 				if (contextObjects == null)
 				{
 					contextObjects = new List<BoundObject>();
@@ -209,7 +209,7 @@ namespace NreAPI
 			}
 			// The pointer is returned only if the native type check confirms it is a device;
 			// otherwise null.
-			if (Module1.bpe((CObject*)m_pNreSourceObj, Module1.bpk()) == 0)
+			if (Module1.IsKindOf((CObject*)m_pNreSourceObj, Module1.NreDeviceClass()) == 0)
 			{
 				GC.KeepAlive(this);
 				return null;

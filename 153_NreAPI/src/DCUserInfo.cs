@@ -27,11 +27,11 @@ namespace NreAPI
 		internal unsafe static DCUserInfo GenerateDCUserInfo(NXIDCUserInfo* info)
 		{
 			DCUserInfo dCUserInfo = new DCUserInfo();
-			char* userName = Module1.bny((ATL.am*)((long)info + 4L));
+			char* userName = Module1.GetString((ATL.am*)((long)info + 4L));
 			dCUserInfo.m_UserName = new string(userName);
-			char* password = Module1.bny((ATL.am*)((long)info + 8L));
+			char* password = Module1.GetString((ATL.am*)((long)info + 8L));
 			dCUserInfo.m_Password = new string(password);
-			char* domain = Module1.bny((ATL.am*)((long)info + 12L));
+			char* domain = Module1.GetString((ATL.am*)((long)info + 12L));
 			dCUserInfo.m_Domain = new string(domain);
 			return dCUserInfo;
 		}

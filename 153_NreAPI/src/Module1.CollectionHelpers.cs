@@ -11,7 +11,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool StringsEqual(ATL.ab* str1, ATL.ab* str2)
 	{
-		return boa(str1, bny((ATL.am*)str2)) == 0;
+		return Compare(str1, GetString((ATL.am*)str2)) == 0;
 	}
 
 	internal unsafe static int IsEmpty(ap* list)
@@ -62,15 +62,15 @@ internal partial class Module1
 		// the same order.
 		if ((archive->m_nMode & 1) == 0)
 		{
-			bnw(archive, (uint)array->m_nSize);
+			WriteCount(archive, (uint)array->m_nSize);
 		}
 		else
 		{
-			uint size = bnv(archive);
+			uint size = ReadCount(archive);
 			// The array is resized to the stored count before the element pass, so
 			// SerializeElements reads exactly into m_nSize slots. On store, only the count is
 			// written first, and the same element pass follows.
-			bcn(array, (int)size, -1);
+			SetSize(array, (int)size, -1);
 		}
 		SerializeElements(archive, array->m_pData, array->m_nSize);
 	}
@@ -105,11 +105,11 @@ internal partial class Module1
 	{
 		if ((ar->m_nMode & 1) == 0)
 		{
-			auz(ar, holder->m_pVars);
+			WriteInt(ar, holder->m_pVars);
 		}
 		else
 		{
-			auy(ar, &holder->m_pVars);
+			ReadInt(ar, &holder->m_pVars);
 		}
 	}
 
@@ -117,11 +117,11 @@ internal partial class Module1
 	{
 		if ((ar->m_nMode & 1) == 0)
 		{
-			auz(ar, holder->m_pVars);
+			WriteInt(ar, holder->m_pVars);
 		}
 		else
 		{
-			auy(ar, &holder->m_pVars);
+			ReadInt(ar, &holder->m_pVars);
 		}
 	}
 
@@ -129,11 +129,11 @@ internal partial class Module1
 	{
 		if ((ar->m_nMode & 1) == 0)
 		{
-			auz(ar, holder->m_pVars);
+			WriteInt(ar, holder->m_pVars);
 		}
 		else
 		{
-			auy(ar, &holder->m_pVars);
+			ReadInt(ar, &holder->m_pVars);
 		}
 	}
 
@@ -141,11 +141,11 @@ internal partial class Module1
 	{
 		if ((ar->m_nMode & 1) == 0)
 		{
-			auz(ar, holder->m_pVars);
+			WriteInt(ar, holder->m_pVars);
 		}
 		else
 		{
-			auy(ar, &holder->m_pVars);
+			ReadInt(ar, &holder->m_pVars);
 		}
 	}
 
@@ -153,11 +153,11 @@ internal partial class Module1
 	{
 		if ((ar->m_nMode & 1) == 0)
 		{
-			auz(ar, holder->m_pVars);
+			WriteInt(ar, holder->m_pVars);
 		}
 		else
 		{
-			auy(ar, &holder->m_pVars);
+			ReadInt(ar, &holder->m_pVars);
 		}
 	}
 
@@ -182,7 +182,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt(list->m_pBlocks);
+		FreeDataChain(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -203,7 +203,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt(list->m_pBlocks);
+		FreeDataChain(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -213,7 +213,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt(list->m_pBlocks);
+		FreeDataChain(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -234,7 +234,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt(list->m_pBlocks);
+		FreeDataChain(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -269,7 +269,7 @@ internal partial class Module1
 					// * 4 bytes always fits in a uint and stays within a signed 32-bit length.
 					// With 10 elements, one chunk of 40 bytes is written.
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (int*)((byte*)cursor + chunk * 4u);
 				}
@@ -288,7 +288,7 @@ internal partial class Module1
 					uint bytes = chunk * 4u;
 					// A short read means the archive ended before nCount elements arrived, so it
 					// raises an archive exception rather than leaving part of the buffer unfilled.
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -317,7 +317,7 @@ internal partial class Module1
 					// Pointers are treated as 4 bytes each, so this byte layout only holds for a
 					// 32-bit process. The stride of 4 must match the pointer size.
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NXIBaseObject**)((byte*)cursor + chunk * 4u);
 				}
@@ -334,7 +334,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -361,7 +361,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NreDevice**)((byte*)cursor + chunk * 4u);
 				}
@@ -378,7 +378,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -405,7 +405,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (ap**)((byte*)cursor + chunk * 4u);
 				}
@@ -422,7 +422,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -449,7 +449,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (NreUpdateDeviceTreeInfo**)((byte*)cursor + chunk * 4u);
 				}
@@ -466,7 +466,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -480,7 +480,7 @@ internal partial class Module1
 
 	internal unsafe static void CheckedMemcpy(void* _S1, uint _S1max, void* _S2, uint _N)
 	{
-		switch (bdj(_S1, _S1max, _S2, _N))
+		switch (memcpy_s(_S1, _S1max, _S2, _N))
 		{
 		// A result of 80 is accepted as success, just as 0 is. A result of 12 is reported as
 		// out-of-memory, and any other nonzero result throws invalid-argument.
@@ -526,7 +526,7 @@ internal partial class Module1
 
 	internal unsafe static void SetAt(CMapStringToString* map, char* key, char* newValue)
 	{
-		bnu(bxc(map, key), newValue);
+		Assign(GetValueSlot(map, key), newValue);
 	}
 
 	internal static int AfxCrtErrorCheck(int error)
@@ -595,7 +595,7 @@ internal partial class Module1
 		list->m_pNodeFree = null;
 		list->m_pNodeHead = null;
 		list->m_pNodeTail = null;
-		bnt(list->m_pBlocks);
+		FreeDataChain(list->m_pBlocks);
 		list->m_pBlocks = null;
 	}
 
@@ -625,7 +625,7 @@ internal partial class Module1
 				do
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor = (ClrNreRule**)((byte*)cursor + chunk * 4u);
 				}
@@ -642,7 +642,7 @@ internal partial class Module1
 				{
 					uint chunk = remaining >= (uint)(int.MaxValue / 4) ? (uint)(int.MaxValue / 4) : remaining;
 					uint bytes = chunk * 4u;
-					if (bnq(ar, cursor, bytes) != bytes)
+					if (Read(ar, cursor, bytes) != bytes)
 					{
 						AfxThrowArchiveException(3, null);
 					}
@@ -734,7 +734,7 @@ internal partial class Module1
 		}
 		// The context is created lazily on first request. It is then read back from the device, so
 		// the caller receives the instance the device actually holds.
-		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
+		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)GetAttachedContext((NXIBaseObject*)pDev);
 		if (wrapper == null)
 		{
 			NreApiContextWrapper* memory = (NreApiContextWrapper*)@new(16u);
@@ -746,7 +746,7 @@ internal partial class Module1
 				{
 					// If the allocation returned null, null is attached to the device, and the
 					// re-read below decides the result.
-					created = beg(memory);
+					created = ConstructContextWrapper(memory);
 				}
 				else
 				{
@@ -757,14 +757,14 @@ internal partial class Module1
 			finally
 			{
 				// The allocation is released only if the constructor throws. On success, ownership
-				// passes to the device through cay.
+				// passes to the device through AttachContext.
 				if (!constructed)
 				{
 					atr(memory);
 				}
 			}
-			cay((NXIBaseObject*)pDev, (NXIBaseObject*)created);
-			wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
+			AttachContext((NXIBaseObject*)pDev, (NXIBaseObject*)created);
+			wrapper = (NreApiContextWrapper*)GetAttachedContext((NXIBaseObject*)pDev);
 		}
 		return wrapper;
 	}
@@ -775,7 +775,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
+		NreApiContextWrapper* wrapper = (NreApiContextWrapper*)GetAttachedContext((NXIBaseObject*)pDev);
 		if (wrapper == null)
 		{
 			// When creation is not requested, a device without a context yields null, and nothing
@@ -791,7 +791,7 @@ internal partial class Module1
 			{
 				if (memory != null)
 				{
-					created = beg(memory);
+					created = ConstructContextWrapper(memory);
 				}
 				else
 				{
@@ -806,8 +806,8 @@ internal partial class Module1
 					atr(memory);
 				}
 			}
-			cay((NXIBaseObject*)pDev, (NXIBaseObject*)created);
-			wrapper = (NreApiContextWrapper*)bpf((NXIBaseObject*)pDev);
+			AttachContext((NXIBaseObject*)pDev, (NXIBaseObject*)created);
+			wrapper = (NreApiContextWrapper*)GetAttachedContext((NXIBaseObject*)pDev);
 		}
 		return wrapper;
 	}
@@ -817,7 +817,7 @@ internal partial class Module1
 		if (pCur != null)
 		{
 			// The variable store sits 4 bytes into the wrapper.
-			Variable variable = bah((ji*)((byte*)wrapper + 4));
+			Variable variable = GetVariableOrNull((ji*)((byte*)wrapper + 4));
 			if (variable != null)
 			{
 				try
@@ -843,7 +843,7 @@ internal partial class Module1
 	{
 		if (!(type == null))
 		{
-			NreRuleEngine* engine = (NreRuleEngine*)bov();
+			NreRuleEngine* engine = (NreRuleEngine*)GetRuleEngine();
 			if (engine != null)
 			{
 				// The engine's own context holds the cache, and it is created here if missing, so
@@ -878,7 +878,7 @@ internal partial class Module1
 		Dictionary<Type, BoundDxToNotifyRelations> dictionary = null;
 		unsafe
 		{
-			NreRuleEngine* engine = (NreRuleEngine*)bov();
+			NreRuleEngine* engine = (NreRuleEngine*)GetRuleEngine();
 			if (engine == null)
 			{
 				return null;

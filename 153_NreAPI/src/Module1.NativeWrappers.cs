@@ -202,7 +202,7 @@ internal partial class Module1
 		{
 			if (pReggy != null)
 			{
-				pReturn = bhd(pReggy, devIndex);
+				pReturn = ConstructClrExternalRule(pReggy, devIndex);
 				active = true;
 			}
 			else
@@ -220,7 +220,7 @@ internal partial class Module1
 		}
 		// The result, which may be null when allocation failed, is handed to the engine's
 		// collection at offset 4 either way.
-		bat((aq*)((nint)self + 4), (NXIBaseObject*)pReturn);
+		AddTail((aq*)((nint)self + 4), (NXIBaseObject*)pReturn);
 		return pReturn;
 	}
 
@@ -405,7 +405,7 @@ internal partial class Module1
 		// The external rule handle is at offset 112 and the device index is the second 32-bit
 		// field.
 		NreRuleClrExternalImpl* thisReference = (NreRuleClrExternalImpl*)((nint)self + 112);
-		if (bdl((ki*)thisReference) != null)
+		if (GetExternalRuleOrNull((ki*)thisReference) != null)
 		{
 			NreAPI.Device device = NreAPI.Device.GetDevice(*((int*)self + 1));
 			if (device != null)
@@ -428,7 +428,7 @@ internal partial class Module1
 	{
 		// -1 signals that no external rule is attached, so callers can tell it apart from a real
 		// order value.
-		NreAPI.ExternalRule rule = bdl((ki*)((nint)self + 112));
+		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ki*)((nint)self + 112));
 		if (rule == null)
 		{
 			return -1;
@@ -438,7 +438,7 @@ internal partial class Module1
 
 	internal static unsafe int GetExternalRuleMessageOrder(NreRuleClrExternalImpl* self)
 	{
-		NreAPI.ExternalRule rule = bdl((ki*)((nint)self + 112));
+		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ki*)((nint)self + 112));
 		if (rule == null)
 		{
 			return -1;
@@ -448,7 +448,7 @@ internal partial class Module1
 
 	internal static unsafe ki* AssignGCRoot(ki* self, ki* other)
 	{
-		NreAPI.ExternalRule weak = bdl(other);
+		NreAPI.ExternalRule weak = GetExternalRuleOrNull(other);
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
 		gcHandle.Target = weak;
@@ -545,7 +545,7 @@ internal partial class Module1
 	{
 		// Runs the destructor first; the 64-byte block is freed only when bit 0 of flags is set,
 		// so the same routine serves in-place and heap destruction.
-		ccv(self);
+		DestroySearchComponentNode(self);
 		if ((flags & 1) != 0)
 		{
 			delete(self, 64u);
@@ -581,7 +581,7 @@ internal partial class Module1
 		*((int*)self + 4) = 0;
 		*((int*)self + 2) = 0;
 		*((int*)self + 1) = 0;
-		bnt(*((ea.CNode**)self + 5));
+		FreeDataChain(*((ea.CNode**)self + 5));
 		*((int*)self + 5) = 0;
 	}
 
@@ -600,7 +600,7 @@ internal partial class Module1
 		*((int*)self + 4) = 0;
 		*((int*)self + 2) = 0;
 		*((int*)self + 1) = 0;
-		bnt(*((le.CNode**)self + 5));
+		FreeDataChain(*((le.CNode**)self + 5));
 		*((int*)self + 5) = 0;
 	}
 
@@ -652,7 +652,7 @@ internal partial class Module1
 					// stays within a 32-bit unsigned count; for example 600000000 elements go as
 					// 536870911 then 63129089.
 					uint chunk = ((remaining >= 536870911) ? 536870911u : remaining);
-					bnr(ar, cursor, chunk * 4u);
+					Write(ar, cursor, chunk * 4u);
 					remaining -= chunk;
 					cursor += chunk;
 				}
@@ -673,7 +673,7 @@ internal partial class Module1
 					byteCount = chunk * 4u;
 					// A short read means the archive ended early, so it is raised as an archive
 					// exception instead of leaving part of the array unfilled.
-					if (bnq(ar, cursor, byteCount) != byteCount)
+					if (Read(ar, cursor, byteCount) != byteCount)
 					{
 						AfxThrowArchiveException(3, 0);
 					}
@@ -708,7 +708,7 @@ internal partial class Module1
 		// out-of-memory HRESULT.
 		if (*(int*)src != 0 && ptr == null)
 		{
-			avt(-2147024882);
+			AtlThrow(-2147024882);
 		}
 		return self;
 	}
@@ -742,7 +742,7 @@ internal partial class Module1
 		{
 			*(short*)self = 10;
 			*(int*)((nint)self + 8) = result;
-			avt(result);
+			AtlThrow(result);
 		}
 		return self;
 	}
@@ -762,7 +762,7 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe CArchive* CopyArchive(CArchive* self, CArchive* arSrc)
 	{
-		bnn((ATL.ab*)((nint)self + 20));
+		DestroyString((ATL.ab*)((nint)self + 20));
 		return self;
 	}
 

@@ -73,7 +73,7 @@ internal static partial class Module1
 		*(int*)((nint)list + 16) = 0;
 		*(int*)((nint)list + 8) = 0;
 		*(int*)((nint)list + 4) = 0;
-		bnt((void*)(*(int*)((nint)list + 20)));
+		FreeDataChain((void*)(*(int*)((nint)list + 20)));
 		*(int*)((nint)list + 20) = 0;
 	}
 
@@ -97,7 +97,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, lpBuf, size);
+				Write(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (NreLinkData**)((int)size + (nint)lpBuf);
 			}
@@ -109,7 +109,7 @@ internal static partial class Module1
 			uint size = chunk * 4u;
 			// A short read means the archive ended early. It is reported as an archive exception
 			// with cause 3, not as partial data.
-			if (bnq(ar, lpBuf, size) != size)
+			if (Read(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -129,7 +129,7 @@ internal static partial class Module1
 
 	internal unsafe static void ReadArchiveExact(CArchive* ar, void* lpBuf, uint nCount)
 	{
-		if (bnq(ar, lpBuf, nCount) != nCount)
+		if (Read(ar, lpBuf, nCount) != nCount)
 		{
 			AfxThrowArchiveException(3, 0);
 		}
@@ -177,7 +177,7 @@ internal static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool StringEquals(ATL.ab* str1, char* psz2)
 	{
-		return boa(str1, psz2) == 0;
+		return Compare(str1, psz2) == 0;
 	}
 
 	internal unsafe static int GetVariantListCount(eq* list)
@@ -217,10 +217,10 @@ internal static partial class Module1
 	{
 		if ((*(int*)((nint)ar + 24) & 1) == 0)
 		{
-			auz(ar, *(int*)((nint)array + 4));
+			WriteInt(ar, *(int*)((nint)array + 4));
 			return;
 		}
-		auy(ar, (int*)((nint)array + 4));
+		ReadInt(ar, (int*)((nint)array + 4));
 	}
 
 	internal unsafe static void RemoveAllNodes(ap* list)
@@ -234,7 +234,7 @@ internal static partial class Module1
 		*(int*)((nint)list + 16) = 0;
 		*(int*)((nint)list + 8) = 0;
 		*(int*)((nint)list + 4) = 0;
-		bnt((void*)(*(int*)((nint)list + 20)));
+		FreeDataChain((void*)(*(int*)((nint)list + 20)));
 		*(int*)((nint)list + 20) = 0;
 	}
 
@@ -254,7 +254,7 @@ internal static partial class Module1
 		*(int*)((nint)list + 16) = 0;
 		*(int*)((nint)list + 8) = 0;
 		*(int*)((nint)list + 4) = 0;
-		bnt((void*)(*(int*)((nint)list + 20)));
+		FreeDataChain((void*)(*(int*)((nint)list + 20)));
 		*(int*)((nint)list + 20) = 0;
 	}
 
@@ -272,7 +272,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, lpBuf, size);
+				Write(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (int*)((int)size + (nint)lpBuf);
 			}
@@ -282,7 +282,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 			uint size = chunk * 4u;
-			if (bnq(ar, lpBuf, size) != size)
+			if (Read(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -311,7 +311,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 134217727u) ? 134217727u : remaining;
 				uint size = chunk * 16u;
-				bnr(ar, lpBuf, size);
+				Write(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (ATL.CComVariant*)((int)size + (nint)lpBuf);
 			}
@@ -321,7 +321,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 134217727u) ? 134217727u : remaining;
 			uint size = chunk * 16u;
-			if (bnq(ar, lpBuf, size) != size)
+			if (Read(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -492,7 +492,7 @@ internal static partial class Module1
 	internal unsafe static ATL.CComVariant* InitVariantFromString(ATL.CComVariant* variant, sbyte* lpszSrc)
 	{
 		*(short*)variant = 0;
-		avd(variant, lpszSrc);
+		ConstructVariant(variant, lpszSrc);
 		return variant;
 	}
 
@@ -579,7 +579,7 @@ internal static partial class Module1
 		*(int*)((nint)list + 16) = 0;
 		*(int*)((nint)list + 8) = 0;
 		*(int*)((nint)list + 4) = 0;
-		bnt((void*)(*(int*)((nint)list + 20)));
+		FreeDataChain((void*)(*(int*)((nint)list + 20)));
 		*(int*)((nint)list + 20) = 0;
 	}
 
@@ -612,7 +612,7 @@ internal static partial class Module1
 			{
 				uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 				uint size = chunk * 4u;
-				bnr(ar, lpBuf, size);
+				Write(ar, lpBuf, size);
 				remaining -= chunk;
 				lpBuf = (ElterixDevice**)((int)size + (nint)lpBuf);
 			}
@@ -622,7 +622,7 @@ internal static partial class Module1
 		{
 			uint chunk = (remaining >= 536870911u) ? 536870911u : remaining;
 			uint size = chunk * 4u;
-			if (bnq(ar, lpBuf, size) != size)
+			if (Read(ar, lpBuf, size) != size)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
@@ -643,7 +643,7 @@ internal static partial class Module1
 
 	internal unsafe static CRuntimeClass* GetClrNreRuleClass()
 	{
-		return bps();
+		return ClrNreRuleClass();
 	}
 
 	internal unsafe static ElterixFailureActionCode GetFailureAction(ClrNreRule* rule)
@@ -664,7 +664,7 @@ internal static partial class Module1
 
 	internal unsafe static void NormalizeRuleName(ClrNreRule* rule, ATL.ab* name)
 	{
-		bpp((ATL.am*)name);
+		Trim((ATL.am*)name);
 	}
 
 	internal unsafe static int GetRuleStatus(ClrNreRule* rule)
@@ -726,7 +726,7 @@ internal static partial class Module1
 
 	internal unsafe static NreRuleRuntime* CreateRuleRuntime(NreClrRuleCreatorImpl* creator, NreRuleDefinition* pRuleDef, NreDevice* pDevice)
 	{
-		return ayf(pRuleDef, pDevice);
+		return CreateRuleRuntime(pRuleDef, pDevice);
 	}
 
 	/// <summary>
@@ -771,10 +771,10 @@ internal static partial class Module1
 		{
 			CStringList.CNode* pNode = (CStringList.CNode*)pos;
 			pos = (__POSITION*)(*(int*)pos);
-			columnNames[index] = new string(bny((ATL.am*)((nint)pNode + 8)));
+			columnNames[index] = new string(GetString((ATL.am*)((nint)pNode + 8)));
 			index++;
 		}
-		string key = new string(bny((ATL.am*)keyName));
+		string key = new string(GetString((ATL.am*)keyName));
 		device.Variable[key] = columnNames;
 	}
 
@@ -792,7 +792,7 @@ internal static partial class Module1
 		ClrRuleRuntime* result;
 		try
 		{
-			result = axy(memory);
+			result = ConstructClrRuleRuntime(memory);
 		}
 		catch
 		{
@@ -804,7 +804,7 @@ internal static partial class Module1
 
 	internal unsafe static CRuntimeClass* GetClrRuleRuntimeClass()
 	{
-		return bqp();
+		return ClrRuleRuntimeClass();
 	}
 
 	/// <summary>
@@ -841,20 +841,20 @@ internal static partial class Module1
 	/// </summary>
 	internal unsafe static int SetAssemblyInfo(ClrRuleRuntime* runtime, ATL.ab* asmPath, ATL.ab* className)
 	{
-		bpp((ATL.am*)asmPath);
-		bpp((ATL.am*)className);
+		Trim((ATL.am*)asmPath);
+		Trim((ATL.am*)className);
 		ClrRuleRuntime* asmPathField = (ClrRuleRuntime*)((nint)runtime + 368);
-		if (bpx((ATL.am*)asmPathField))
+		if (IsNotEmpty((ATL.am*)asmPathField))
 		{
 			return 0;
 		}
 		ClrRuleRuntime* classNameField = (ClrRuleRuntime*)((nint)runtime + 372);
-		if (bpx((ATL.am*)classNameField))
+		if (IsNotEmpty((ATL.am*)classNameField))
 		{
 			return 0;
 		}
-		bnu(asmPath, (ATL.ab*)asmPathField);
-		bnu(className, (ATL.ab*)classNameField);
+		Assign(asmPath, (ATL.ab*)asmPathField);
+		Assign(className, (ATL.ab*)classNameField);
 		return 1;
 	}
 
@@ -880,18 +880,18 @@ internal static partial class Module1
 			list.Add(item);
 		}
 		NreRuleEngine* ruleEngine;
-		if ((ruleEngine = (NreRuleEngine*)bov()) == null)
+		if ((ruleEngine = (NreRuleEngine*)GetRuleEngine()) == null)
 		{
 			return 0;
 		}
-		NreRuleRuntimeBase* result = bqi(ruleEngine, (NreRuleRuntimeBase*)runtime);
+		NreRuleRuntimeBase* result = SetCurrentRuntime(ruleEngine, (NreRuleRuntimeBase*)runtime);
 		bool result2 = false;
 		NreAPI.Rule rule;
 		if ((rule = CreateRule(runtime)) != null)
 		{
 			result2 = rule.IsVreRule();
 		}
-		bqi(ruleEngine, result);
+		SetCurrentRuntime(ruleEngine, result);
 		return result2 ? 1 : 0;
 	}
 
@@ -906,7 +906,7 @@ internal static partial class Module1
 		{
 			return null;
 		}
-		if (bpe((CObject*)(*(int*)((nint)runtime + 36)), awm()) == 0)
+		if (IsKindOf((CObject*)(*(int*)((nint)runtime + 36)), awm()) == 0)
 		{
 			return null;
 		}
@@ -1118,6 +1118,6 @@ internal static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool StringNotEquals(ATL.ab* str1, ATL.ab* str2)
 	{
-		return boa(str1, bny((ATL.am*)str2)) != 0;
+		return Compare(str1, GetString((ATL.am*)str2)) != 0;
 	}
 }

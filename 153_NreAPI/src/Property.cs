@@ -18,7 +18,7 @@ namespace NreAPI
 				{
 					return 0;
 				}
-				int result = Module1.ccg((NreApiProperty*)ptr);
+				int result = Module1.GetPropertyId((NreApiProperty*)ptr);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -34,12 +34,12 @@ namespace NreAPI
 				}
 				// Rank and lengths apply only to array properties; other property kinds report
 				// zero.
-				if (Module1.bpe((CObject*)m_pBaseObj, Module1.ccd()) == 0)
+				if (Module1.IsKindOf((CObject*)m_pBaseObj, Module1.NreApiPropArrayClass()) == 0)
 				{
 					GC.KeepAlive(this);
 					return 0;
 				}
-				int result = Module1.ccb((NreApiPropArray*)m_pBaseObj);
+				int result = Module1.GetRank((NreApiPropArray*)m_pBaseObj);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -54,12 +54,12 @@ namespace NreAPI
 			{
 				return 0;
 			}
-			if (Module1.bpe((CObject*)m_pBaseObj, Module1.ccd()) == 0)
+			if (Module1.IsKindOf((CObject*)m_pBaseObj, Module1.NreApiPropArrayClass()) == 0)
 			{
 				GC.KeepAlive(this);
 				return 0;
 			}
-			int result = Module1.cca((NreApiPropArray*)m_pBaseObj, nDimension);
+			int result = Module1.GetLength((NreApiPropArray*)m_pBaseObj, nDimension);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -81,7 +81,7 @@ namespace NreAPI
 			{
 				return false;
 			}
-			if (Module1.ccf((NreApiProperty*)targetObj, (NreApiProperty*)sourceObj) == 0)
+			if (Module1.CopyValue((NreApiProperty*)targetObj, (NreApiProperty*)sourceObj) == 0)
 			{
 				GC.KeepAlive(this);
 				return false;

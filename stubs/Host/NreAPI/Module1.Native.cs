@@ -49,7 +49,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CPlex::FreeDataChain: the blocks of a list go back to the host heap.</summary>
-    internal static void bnt(void* blocks)
+    internal static void FreeDataChain(void* blocks)
     {
         NativeHeap.Free(blocks);
     }
@@ -76,7 +76,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>memcpy_s: 0, or 34 (ERANGE) when the destination is too small, 22 for a null pointer.</summary>
-    internal static int bdj(void* dst, uint dstMax, void* src, uint count)
+    internal static int memcpy_s(void* dst, uint dstMax, void* src, uint count)
     {
         if (count == 0) return 0;
         if (dst == null || src == null) return 22;
@@ -113,7 +113,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>AtlThrow.</summary>
-    internal static void avt(int hr)
+    internal static void AtlThrow(int hr)
     {
         throw new COMException("ATL error", hr);
     }
@@ -131,7 +131,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CArchive::Read: the bytes read.</summary>
-    internal static uint bnq(CArchive* ar, void* buffer, uint count)
+    internal static uint Read(CArchive* ar, void* buffer, uint count)
     {
         Stream s = ArchiveStream(ar);
         if (s == null) return 0;
@@ -142,7 +142,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CArchive::Write.</summary>
-    internal static void bnr(CArchive* ar, void* buffer, uint count)
+    internal static void Write(CArchive* ar, void* buffer, uint count)
     {
         Stream s = ArchiveStream(ar);
         if (s == null) AfxThrowArchiveException(1, null);
@@ -151,76 +151,76 @@ internal static unsafe partial class Module1
         s.Write(bytes, 0, (int)count);
     }
 
-    internal static void auz(CArchive* ar, int value)
+    internal static void WriteInt(CArchive* ar, int value)
     {
-        bnr(ar, &value, 4u);
+        Write(ar, &value, 4u);
     }
 
-    internal static void auy(CArchive* ar, int* value)
+    internal static void ReadInt(CArchive* ar, int* value)
     {
-        if (bnq(ar, value, 4u) != 4u) AfxThrowArchiveException(3, null);
+        if (Read(ar, value, 4u) != 4u) AfxThrowArchiveException(3, null);
     }
 
     /// <summary>CArchive::ReadCount.</summary>
-    internal static uint bnv(CArchive* ar)
+    internal static uint ReadCount(CArchive* ar)
     {
         uint count;
-        if (bnq(ar, &count, 4u) != 4u) AfxThrowArchiveException(3, null);
+        if (Read(ar, &count, 4u) != 4u) AfxThrowArchiveException(3, null);
         return count;
     }
 
     /// <summary>CArchive::WriteCount.</summary>
-    internal static void bnw(CArchive* ar, uint count)
+    internal static void WriteCount(CArchive* ar, uint count)
     {
-        bnr(ar, &count, 4u);
+        Write(ar, &count, 4u);
     }
 
     // ---- strings (ATL CString slots hold a host string handle)
 
     /// <summary>CSimpleString::GetString.</summary>
-    internal static char* bny(ATL.am* str)
+    internal static char* GetString(ATL.am* str)
     {
         return NativeHeap.Chars(str->Handle);
     }
 
     /// <summary>CString::Compare (ordinal, case-sensitive).</summary>
-    internal static int boa(ATL.ab* str, char* other)
+    internal static int Compare(ATL.ab* str, char* other)
     {
         return string.CompareOrdinal(new string(NativeHeap.Chars(str->Handle)), new string(other));
     }
 
     /// <summary>CString::operator=(const wchar_t*).</summary>
-    internal static void bnu(ATL.ab* str, char* value)
+    internal static void Assign(ATL.ab* str, char* value)
     {
         str->Handle = NativeHeap.NewString(new string(value));
     }
 
     /// <summary>Copies the first string into the second.</summary>
-    internal static void bnu(ATL.ab* source, ATL.ab* target)
+    internal static void Assign(ATL.ab* source, ATL.ab* target)
     {
         target->Handle = NativeHeap.NewString(new string(NativeHeap.Chars(source->Handle)));
     }
 
     /// <summary>CString::Trim, in place.</summary>
-    internal static void bpp(ATL.am* str)
+    internal static void Trim(ATL.am* str)
     {
         str->Handle = NativeHeap.NewString(new string(NativeHeap.Chars(str->Handle)).Trim());
     }
 
     /// <summary>True when the string is not empty.</summary>
-    internal static bool bpx(ATL.am* str)
+    internal static bool IsNotEmpty(ATL.am* str)
     {
         return *NativeHeap.Chars(str->Handle) != '\0';
     }
 
     /// <summary>CString destructor.</summary>
-    internal static void bnn(ATL.ab* str)
+    internal static void DestroyString(ATL.ab* str)
     {
         str->Handle = 0;
     }
 
     /// <summary>CMapStringToString::operator[]: the value slot of a key, made when missing.</summary>
-    internal static ATL.ab* bxc(CMapStringToString* map, char* key)
+    internal static ATL.ab* GetValueSlot(CMapStringToString* map, char* key)
     {
         Dictionary<string, IntPtr> slots = NativeHeap.Get<Dictionary<string, IntPtr>>(map);
         if (slots == null) return (ATL.ab*)NativeHeap.Alloc((uint)sizeof(ATL.ab));
@@ -264,7 +264,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CComVariant from an ANSI string: a BSTR variant.</summary>
-    internal static void avd(ATL.CComVariant* variant, sbyte* text)
+    internal static void ConstructVariant(ATL.CComVariant* variant, sbyte* text)
     {
         string s = text == null ? "" : new string(text);
         *(short*)variant = 8;
@@ -276,7 +276,7 @@ internal static unsafe partial class Module1
 
     // ---- run-time classes
 
-    internal static int bpe(CObject* obj, CRuntimeClass* cls)
+    internal static int IsKindOf(CObject* obj, CRuntimeClass* cls)
     {
         HostClass objClass = NativeHeap.ClassOf(obj);
         HostClass wanted = NativeHeap.Get<HostClass>(cls);
@@ -288,33 +288,33 @@ internal static unsafe partial class Module1
         return (CRuntimeClass*)NativeHeap.Ptr(cls);
     }
 
-    internal static CRuntimeClass* bps() { return ClassPtr(HostClass.ClrNreRule); }
+    internal static CRuntimeClass* ClrNreRuleClass() { return ClassPtr(HostClass.ClrNreRule); }
     internal static CRuntimeClass* awm() { return ClassPtr(HostClass.ClrNreRule); }
-    internal static CRuntimeClass* bqp() { return ClassPtr(HostClass.ClrRuleRuntime); }
-    internal static CRuntimeClass* bpk() { return ClassPtr(HostClass.NreDevice); }
-    internal static CRuntimeClass* ccd() { return ClassPtr(HostClass.NreApiPropArray); }
+    internal static CRuntimeClass* ClrRuleRuntimeClass() { return ClassPtr(HostClass.ClrRuleRuntime); }
+    internal static CRuntimeClass* NreDeviceClass() { return ClassPtr(HostClass.NreDevice); }
+    internal static CRuntimeClass* NreApiPropArrayClass() { return ClassPtr(HostClass.NreApiPropArray); }
 
     // ---- the rules engine
 
-    internal static void* bov()
+    internal static void* GetRuleEngine()
     {
         return NativeHeap.Ptr(NativeHost.RuleEngine);
     }
 
-    internal static int bou(NreRuleEngine* engine)
+    internal static int GetExcludeVendorId(NreRuleEngine* engine)
     {
         HostRuleEngine e = NativeHeap.Get<HostRuleEngine>(engine);
         return e == null ? 0 : e.ExcludeVendorId;
     }
 
     /// <summary>The host runs its rules on one thread: the single-thread flag is set.</summary>
-    internal static int bot() { return 1; }
-    internal static bool bom() { return NativeHost.RuleEngine != null; }
-    internal static int bok() { return 0; }
-    internal static bool boj() { return false; }
+    internal static int GetSingleThreadFlag() { return 1; }
+    internal static bool IsRuleEngineStarted() { return NativeHost.RuleEngine != null; }
+    internal static int IsEnableAlignedLightLibLogic() { return 0; }
+    internal static bool IsUseExtendedSpiltLogicInCCWSync() { return false; }
 
     /// <summary>Makes a run current and returns the one before it.</summary>
-    internal static NreRuleRuntimeBase* bqi(NreRuleEngine* engine, NreRuleRuntimeBase* runtime)
+    internal static NreRuleRuntimeBase* SetCurrentRuntime(NreRuleEngine* engine, NreRuleRuntimeBase* runtime)
     {
         HostRuleEngine e = NativeHeap.Get<HostRuleEngine>(engine);
         if (e == null) return null;
@@ -324,14 +324,14 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>A run of a rule definition on a device.</summary>
-    internal static NreRuleRuntime* ayf(NreRuleDefinition* definition, NreDevice* device)
+    internal static NreRuleRuntime* CreateRuleRuntime(NreRuleDefinition* definition, NreDevice* device)
     {
         HostDevice d = NativeHeap.Get<HostDevice>(device);
         return d == null ? null : (NreRuleRuntime*)NativeHeap.Ptr(new HostRuleRuntime(d), 376);
     }
 
     /// <summary>ClrRuleRuntime constructor, in place: status 0 and an unknown failure action.</summary>
-    internal static ClrRuleRuntime* axy(ClrRuleRuntime* memory)
+    internal static ClrRuleRuntime* ConstructClrRuleRuntime(ClrRuleRuntime* memory)
     {
         NativeHeap.SetClass(memory, HostClass.ClrRuleRuntime);
         *(int*)((byte*)memory + 360) = 0;
@@ -342,19 +342,19 @@ internal static unsafe partial class Module1
     // ---- the managed API's context of a device or of the engine
 
     /// <summary>NreApiContextWrapper constructor, in place: the three managed slots get handles.</summary>
-    internal static NreApiContextWrapper* beg(NreApiContextWrapper* memory)
+    internal static NreApiContextWrapper* ConstructContextWrapper(NreApiContextWrapper* memory)
     {
         return (NreApiContextWrapper*)HostApiContexts.Construct(memory);
     }
 
     /// <summary>The context block attached to a device or the engine, or null.</summary>
-    internal static void* bpf(void* obj)
+    internal static void* GetAttachedContext(void* obj)
     {
         return HostApiContexts.Get(obj);
     }
 
     /// <summary>Attaches a context block to a device or the engine; the engine's has a fourth slot.</summary>
-    internal static void cay(NXIBaseObject* obj, NXIBaseObject* wrapper)
+    internal static void AttachContext(NXIBaseObject* obj, NXIBaseObject* wrapper)
     {
         HostApiContexts.Attach(obj, wrapper);
     }
@@ -365,36 +365,36 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>The context's Variable, or null before one is made.</summary>
-    internal static Variable bah(ji* slot)
+    internal static Variable GetVariableOrNull(ji* slot)
     {
         return *(int*)slot == 0 ? null : (Variable)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
     }
 
-    internal static BoundEntityCompound avu(gj* slot) { return *(int*)slot == 0 ? null : GetBoundEntity(slot); }
-    internal static BoundEntityCompound avv(gj* slot) { return *(int*)slot == 0 ? null : ToBoundEntity(slot); }
+    internal static BoundEntityCompound GetBoundEntityOrNull(gj* slot) { return *(int*)slot == 0 ? null : GetBoundEntity(slot); }
+    internal static BoundEntityCompound ToBoundEntityOrNull(gj* slot) { return *(int*)slot == 0 ? null : ToBoundEntity(slot); }
     internal static gj* avw(gj* slot, BoundEntityCompound value) { return SetBoundEntity(slot, value); }
-    internal static List<BoundObject> avx(gk* slot) { return *(int*)slot == 0 ? null : GetBoundObjects(slot); }
+    internal static List<BoundObject> GetBoundObjectsOrNull(gk* slot) { return *(int*)slot == 0 ? null : GetBoundObjects(slot); }
     internal static gk* awj(gk* slot, List<BoundObject> value) { return SetBoundObjects(slot, value); }
     internal static string bex(Type type, string propName) { return GetDxName(type, propName); }
     internal static void bev(Type type) { RegisterBoundRelations(type); }
 
     // ---- properties
 
-    internal static int ccg(NreApiProperty* property)
+    internal static int GetPropertyId(NreApiProperty* property)
     {
         HostProperty p = NativeHeap.Get<HostProperty>(property);
         return p == null ? 0 : p.Id;
     }
 
     /// <summary>The rank of an array property's value.</summary>
-    internal static int ccb(NreApiPropArray* property)
+    internal static int GetRank(NreApiPropArray* property)
     {
         HostProperty p = NativeHeap.Get<HostProperty>(property);
         Array a = p == null ? null : p.Value as Array;
         return a == null ? 0 : a.Rank;
     }
 
-    internal static int cca(NreApiPropArray* property, int dimension)
+    internal static int GetLength(NreApiPropArray* property, int dimension)
     {
         HostProperty p = NativeHeap.Get<HostProperty>(property);
         Array a = p == null ? null : p.Value as Array;
@@ -402,7 +402,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Copies the value of the second property into the first.</summary>
-    internal static int ccf(NreApiProperty* target, NreApiProperty* source)
+    internal static int CopyValue(NreApiProperty* target, NreApiProperty* source)
     {
         HostProperty t = NativeHeap.Get<HostProperty>(target), s = NativeHeap.Get<HostProperty>(source);
         if (t == null || s == null) return 0;
@@ -413,22 +413,22 @@ internal static unsafe partial class Module1
     // ---- external rules engines
 
     /// <summary>NreRuleClrExternalImpl constructor, in place: the device index and the rule's managed slot.</summary>
-    internal static NreRuleClrExternalImpl* bhd(NreRuleClrExternalImpl* memory, int devIndex)
+    internal static NreRuleClrExternalImpl* ConstructClrExternalRule(NreRuleClrExternalImpl* memory, int devIndex)
     {
         *((int*)memory + 1) = devIndex;
         InitGCRoot((ki*)((byte*)memory + 112));
         return memory;
     }
 
-    internal static ExternalRule bdk(ki* slot) { return bdl(slot); }
+    internal static ExternalRule bdk(ki* slot) { return GetExternalRuleOrNull(slot); }
 
-    internal static ExternalRule bdl(ki* slot)
+    internal static ExternalRule GetExternalRuleOrNull(ki* slot)
     {
         return *(int*)slot == 0 ? null : (ExternalRule)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
     }
 
     /// <summary>CList::AddTail: a new node holding the item after the list's last node.</summary>
-    internal static void bat(aq* list, NXIBaseObject* item)
+    internal static void AddTail(aq* list, NXIBaseObject* item)
     {
         aq.CNode* node = (aq.CNode*)NativeHeap.Alloc((uint)(sizeof(aq.CNode) + sizeof(IntPtr)));
         *(NXIBaseObject**)((byte*)node + sizeof(aq.CNode)) = item;
@@ -450,7 +450,7 @@ internal static unsafe partial class Module1
     // ---- MFC containers
 
     /// <summary>CArray::SetSize.</summary>
-    internal static void bcn(jo* array, int size, int growBy)
+    internal static void SetSize(jo* array, int size, int growBy)
     {
         if (size > array->m_nMaxSize)
         {
@@ -467,7 +467,7 @@ internal static unsafe partial class Module1
     internal static void auq(ap* list) { RemoveAllNodes(list); }
 
     /// <summary>NreSearchComponentNode destructor: it holds nothing to release.</summary>
-    internal static void ccv(NreSearchComponentNode* node)
+    internal static void DestroySearchComponentNode(NreSearchComponentNode* node)
     {
     }
 

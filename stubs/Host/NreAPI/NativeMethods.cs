@@ -34,7 +34,7 @@ internal static unsafe class NativeMethods
 
     internal static int IsKindOf(CObject* obj, CRuntimeClass* cls)
     {
-        return Module1.bpe(obj, cls);
+        return Module1.IsKindOf(obj, cls);
     }
 
     private static CRuntimeClass* Cls(HostClass c)
@@ -79,7 +79,7 @@ internal static unsafe class NativeMethods
     internal static Variable GetVariableWrap(NreApiContext* context)
     {
         ji* slot = (ji*)context;
-        Variable variable = Module1.bah(slot);
+        Variable variable = Module1.GetVariableOrNull(slot);
         if (variable == null)
         {
             variable = new Variable();
@@ -526,7 +526,7 @@ internal unsafe class ExternalRuleRoot_Ref
     {
         get
         {
-            ExternalRule rule = Module1.bdl(slot);
+            ExternalRule rule = Module1.GetExternalRuleOrNull(slot);
             if (rule == null)
             {
                 rule = (ExternalRule)Activator.CreateInstance(typeof(ExternalRule), true);
