@@ -58,13 +58,13 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void axp(std.exception_ptr* self)
+    internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self)
     {
         __ExceptionPtrDestroy((void*)self);
     }
 
     [SpecialName()]
-    internal static unsafe std.exception_ptr* axq(std.exception_ptr* self, std.exception_ptr* _Rhs)
+    internal static unsafe std.exception_ptr* CopyExceptionPtr(std.exception_ptr* self, std.exception_ptr* _Rhs)
     {
         __ExceptionPtrCopy((void*)self, (void*)_Rhs);
         return self;
@@ -776,7 +776,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void bbr(void* p)
+    internal static unsafe void DeleteObject(void* p)
     {
         delete(p);
     }
@@ -902,7 +902,7 @@ internal partial class Module1
         *(int*)((nint)self + 20) = 0;
     }
 
-    internal static unsafe void* bcd(CPlex* self)
+    internal static unsafe void* GetPlexData(CPlex* self)
     {
         return (void*)((nint)self + 8);
     }
@@ -917,7 +917,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal static unsafe ATL.IAtlStringMgr* bcg()
+    internal static unsafe ATL.IAtlStringMgr* GetStringManager()
     {
         return AfxGetStringManager();
     }
@@ -1186,18 +1186,18 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void bdx(ec.CAssoc* self)
+    internal static unsafe void DestroyAssoc(ec.CAssoc* self)
     {
         ReleaseOption((bj*)((nint)self + 4));
     }
 
-    internal static unsafe void bdy(ec.CPair* self)
+    internal static unsafe void DestroyPair(ec.CPair* self)
     {
         ReleaseOption((bj*)((nint)self + 4));
     }
 
     /// <summary>
-    /// Sets the key, then gives the value slot an empty GCHandle that bdx must free later.
+    /// Sets the key, then gives the value slot an empty GCHandle that DestroyAssoc must free later.
     /// </summary>
     internal static unsafe ec.CAssoc* ToPointer(ec.CAssoc* self, ElterixAction* key)
     {
@@ -1213,7 +1213,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same as ToPointer(ec.CAssoc*, ElterixAction*), for the pair form. bdy releases the handle.
+    /// Same as ToPointer(ec.CAssoc*, ElterixAction*), for the pair form. DestroyPair releases the handle.
     /// </summary>
     internal static unsafe ec.CPair* ToPointer(ec.CPair* self, ElterixAction* keyval)
     {
@@ -1260,7 +1260,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal static unsafe void* beh(uint nSize)
+    internal static unsafe void* Allocate(uint nSize)
     {
         return @new(nSize);
     }
