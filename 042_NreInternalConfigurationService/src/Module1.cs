@@ -104,8 +104,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string CStringToString(ATL.ca* _from_obj)
     {
-        uint length = (uint)cgy((ATL.dq*)_from_obj);
-        char* chars = cgu((ATL.dq*)_from_obj);
+        uint length = (uint)GetLength((ATL.dq*)_from_obj);
+        char* chars = GetString((ATL.dq*)_from_obj);
         if (length > ((uint)(int.MaxValue)))
         {
             throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
@@ -151,7 +151,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* _scalar_deleting_destructor_(ElterixAutoProvisioningParams* self, uint flags)
     {
-        cfe(self);
+        DestroyAutoProvisioningParams(self);
         if ((flags & 1) != 0)
         {
             delete((void*)self, 96);
@@ -171,7 +171,7 @@ internal partial class Module1
         // overwrites its own entry. The recursion goes one level per tree depth.
         int value = pti.ProductID;
         key = pti.ProductID;
-        *bax(map, key) = value;
+        *NewMapping(map, key) = value;
         if (pti.Children != null)
         {
             List<Solbetia.Foundation.Configurator.ConfigurationServiceContract.ProductTreeItem>.Enumerator enumerator = pti.Children.GetEnumerator();
@@ -208,26 +208,26 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeCharBuffer(msclr.interop.details.dj* self)
     {
-        cgt((void*)(*(int*)self));
+        free((void*)(*(int*)self));
     }
 
     /// <summary>
-    /// Stores the buffer from cdp without freeing any previous one.
+    /// Stores the buffer from malloc without freeing any previous one.
     /// </summary>
     internal static unsafe msclr.interop.details.dj* AllocCharBuffer(msclr.interop.details.dj* self, uint _size)
     {
-        int buffer = cdp(_size);
+        int buffer = malloc(_size);
         *(int*)self = buffer;
         return self;
     }
 
     /// <summary>
-    /// True only when cdo returns 0, meaning the contents compare equal.
+    /// True only when Compare returns 0, meaning the contents compare equal.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringsEqual(ATL.ca* str1, ATL.ca* str2)
     {
-        int result = cdo(str1, cgu((ATL.dq*)str2));
+        int result = Compare(str1, GetString((ATL.dq*)str2));
         return (byte)((result == 0) ? 1 : 0) != 0;
     }
 
@@ -351,7 +351,7 @@ internal partial class Module1
 
     internal static unsafe void SetAt(df* self, int key, int newValue)
     {
-        *bax(self, key) = newValue;
+        *NewMapping(self, key) = newValue;
     }
 
     /// <summary>
@@ -375,15 +375,15 @@ internal partial class Module1
 
     internal static unsafe void Serialize(di* self, CArchive* ar)
     {
-        // Writes the int at offset 4 with bbm when the direction bit is clear. When it is set, bbl
+        // Writes the int at offset 4 with WriteInt when the direction bit is clear. When it is set, ReadInt
         // reads into that same field.
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            bbm(ar, *(int*)((nint)self + 4));
+            WriteInt(ar, *(int*)((nint)self + 4));
         }
         else
         {
-            bbl(ar, (int*)((nint)self + 4));
+            ReadInt(ar, (int*)((nint)self + 4));
         }
     }
 
@@ -391,11 +391,11 @@ internal partial class Module1
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            bbm(ar, *(int*)((nint)self + 4));
+            WriteInt(ar, *(int*)((nint)self + 4));
         }
         else
         {
-            bbl(ar, (int*)((nint)self + 4));
+            ReadInt(ar, (int*)((nint)self + 4));
         }
     }
 
@@ -403,11 +403,11 @@ internal partial class Module1
     {
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            bbm(ar, *(int*)((nint)self + 4));
+            WriteInt(ar, *(int*)((nint)self + 4));
         }
         else
         {
-            bbl(ar, (int*)((nint)self + 4));
+            ReadInt(ar, (int*)((nint)self + 4));
         }
     }
 
@@ -460,7 +460,7 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 4) = 0;
-        cgf(*(int*)((nint)self + 20));
+        FreeDataChain(*(int*)((nint)self + 20));
         *(int*)((nint)self + 20) = 0;
     }
 
@@ -484,7 +484,7 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 4) = 0;
-        cgf(*(int*)((nint)self + 20));
+        FreeDataChain(*(int*)((nint)self + 20));
         *(int*)((nint)self + 20) = 0;
     }
 
@@ -522,7 +522,7 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 4) = 0;
-        cgf(*(int*)((nint)self + 20));
+        FreeDataChain(*(int*)((nint)self + 20));
         *(int*)((nint)self + 20) = 0;
     }
 
@@ -550,7 +550,7 @@ internal partial class Module1
         }
 
         // Bit 1 of the int at offset 24 selects direction. When it is clear, the elements are
-        // written with cgd. When it is set, they are read with cge.
+        // written with Write. When it is set, they are read with Read.
         if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
             uint remaining = (uint)(nCount);
@@ -570,7 +570,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (ElterixDevice**)((int)((count) * 4u) + (nint)pElements);
             }
@@ -594,7 +594,7 @@ internal partial class Module1
                 uint bytes = unchecked(count * 4u);
                 // A short read means the archive ended early. It raises archive exception 3
                 // instead of leaving the tail of the array unfilled.
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -633,7 +633,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (NreDevice**)((int)((count) * 4u) + (nint)pElements);
             }
@@ -655,7 +655,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -715,7 +715,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (NXIBaseObject**)((int)((count) * 4u) + (nint)pElements);
             }
@@ -737,7 +737,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -798,7 +798,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void EnsureRead(CArchive* self, void* lpBuf, uint nCount)
     {
-        if (cge(self, lpBuf, nCount) != nCount)
+        if (Read(self, lpBuf, nCount) != nCount)
         {
             AfxThrowArchiveException(3, 0);
         }
@@ -830,7 +830,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (int*)((int)((count) * 4u) + (nint)pElements);
             }
@@ -852,7 +852,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -879,7 +879,7 @@ internal partial class Module1
     /// <summary>
     /// Walks the list without touching the elements, so nothing is destroyed per node. It then
     /// clears head, tail, count and free list, and releases the block chain at offset 20 through
-    /// cgf.
+    /// FreeDataChain.
     /// </summary>
     internal static unsafe void RemoveAll(dd* self)
     {
@@ -898,7 +898,7 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 4) = 0;
-        cgf(*(int*)((nint)self + 20));
+        FreeDataChain(*(int*)((nint)self + 20));
         *(int*)((nint)self + 20) = 0;
     }
 
@@ -996,13 +996,13 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 4) = 0;
-        cgf(*(int*)((nint)self + 20));
+        FreeDataChain(*(int*)((nint)self + 20));
         *(int*)((nint)self + 20) = 0;
     }
 
     internal static unsafe void SetAt(eb* self, ElterixDevice* key, ea* newValue)
     {
-        *(int*)bcv(self, key) = (int)newValue;
+        *(int*)NewMapping(self, key) = (int)newValue;
     }
 
     /// <summary>
@@ -1031,7 +1031,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (ElterixAction**)((int)((count) * 4u) + (nint)pElements);
             }
@@ -1053,7 +1053,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -1091,7 +1091,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (ea**)((int)((count) * 4u) + (nint)pElements);
             }
@@ -1113,7 +1113,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;
@@ -1152,7 +1152,7 @@ internal partial class Module1
                 }
 
                 uint count = (uint)(chunk);
-                cgd(ar, pElements, unchecked(count * 4u));
+                Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
                 pElements = (bj*)((int)((count) * 4u) + (nint)pElements);
             }
@@ -1174,7 +1174,7 @@ internal partial class Module1
 
                 uint count = (uint)(chunk);
                 uint bytes = unchecked(count * 4u);
-                if (cge(ar, pElements, bytes) != bytes)
+                if (Read(ar, pElements, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, 0);
                     break;

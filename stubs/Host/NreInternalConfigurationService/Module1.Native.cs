@@ -27,26 +27,26 @@ internal partial class Module1
     }
 
     /// <summary>malloc, as the 32-bit int the thunks keep.</summary>
-    internal static unsafe int cdp(uint size)
+    internal static unsafe int malloc(uint size)
     {
         return (int)NativeHeap.Alloc(size);
     }
 
     /// <summary>free.</summary>
-    internal static unsafe void cgt(void* p)
+    internal static unsafe void free(void* p)
     {
         NativeHeap.Free(p);
     }
 
     /// <summary>CPlex::FreeDataChain: a list's blocks go back to the host heap.</summary>
-    internal static unsafe void cgf(int blocks)
+    internal static unsafe void FreeDataChain(int blocks)
     {
         NativeHeap.Free((void*)blocks);
     }
 
     internal static void FreePlexChain(int blocks)
     {
-        cgf(blocks);
+        FreeDataChain(blocks);
     }
 
     internal static unsafe void __ExceptionPtrDestroy(void* exception)
@@ -60,7 +60,7 @@ internal partial class Module1
     }
 
     /// <summary>~ElterixAutoProvisioningParams: the parameters own nothing in the host.</summary>
-    internal static unsafe void cfe(ElterixAutoProvisioningParams* self)
+    internal static unsafe void DestroyAutoProvisioningParams(ElterixAutoProvisioningParams* self)
     {
     }
 
@@ -87,7 +87,7 @@ internal partial class Module1
     // ---- CArchive over the host stream it names
 
     /// <summary>CArchive::Write.</summary>
-    internal static unsafe void cgd(CArchive* ar, void* buffer, uint count)
+    internal static unsafe void Write(CArchive* ar, void* buffer, uint count)
     {
         Stream s = NativeHeap.Get<Stream>(ar);
         if (s == null) AfxThrowArchiveException(1, null);
@@ -97,7 +97,7 @@ internal partial class Module1
     }
 
     /// <summary>CArchive::Read: the bytes read.</summary>
-    internal static unsafe uint cge(CArchive* ar, void* buffer, uint count)
+    internal static unsafe uint Read(CArchive* ar, void* buffer, uint count)
     {
         Stream s = NativeHeap.Get<Stream>(ar);
         if (s == null) return 0;
@@ -109,24 +109,24 @@ internal partial class Module1
 
     internal static unsafe void ArchiveWrite(CArchive* ar, void* buffer, uint count)
     {
-        cgd(ar, buffer, count);
+        Write(ar, buffer, count);
     }
 
     internal static unsafe uint ArchiveRead(CArchive* ar, void* buffer, uint count)
     {
-        return cge(ar, buffer, count);
+        return Read(ar, buffer, count);
     }
 
     /// <summary>CArchive::operator&lt;&lt;(int).</summary>
-    internal static unsafe void bbm(CArchive* ar, int value)
+    internal static unsafe void WriteInt(CArchive* ar, int value)
     {
-        cgd(ar, &value, 4u);
+        Write(ar, &value, 4u);
     }
 
     /// <summary>CArchive::operator&gt;&gt;(int&amp;).</summary>
-    internal static unsafe void bbl(CArchive* ar, int* value)
+    internal static unsafe void ReadInt(CArchive* ar, int* value)
     {
-        if (cge(ar, value, 4u) != 4u) AfxThrowArchiveException(3, null);
+        if (Read(ar, value, 4u) != 4u) AfxThrowArchiveException(3, null);
     }
 
     // ---- CMap::operator[]: the value slot of a key, made on first use; the count at +12 follows
@@ -151,8 +151,8 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int* bax(df* map, int key) { return MapSlot(map, key); }
-    internal static unsafe int* bcv(eb* map, ElterixDevice* key) { return MapSlot(map, (int)key); }
+    internal static unsafe int* NewMapping(df* map, int key) { return MapSlot(map, key); }
+    internal static unsafe int* NewMapping(eb* map, ElterixDevice* key) { return MapSlot(map, (int)key); }
     internal static unsafe int* NewMapping(IntegerMap* map, int key) { return MapSlot(map, key); }
     internal static unsafe int* NewMapping(IntegerListMap* map, int key) { return MapSlot(map, key); }
     internal static unsafe int* NewMapping(ActionMap* map, ElterixAction* key) { return MapSlot(map, (int)key); }
@@ -160,19 +160,19 @@ internal partial class Module1
     // ---- ATL CString (a slot holding a host string handle)
 
     /// <summary>CSimpleString::GetString.</summary>
-    internal static unsafe char* cgu(ATL.dq* str)
+    internal static unsafe char* GetString(ATL.dq* str)
     {
         return NativeHeap.Chars(str->Handle);
     }
 
     /// <summary>CSimpleString::GetLength.</summary>
-    internal static unsafe int cgy(ATL.dq* str)
+    internal static unsafe int GetLength(ATL.dq* str)
     {
         return new string(NativeHeap.Chars(str->Handle)).Length;
     }
 
     /// <summary>CString::Compare (ordinal, case-sensitive).</summary>
-    internal static unsafe int cdo(ATL.ca* str, char* other)
+    internal static unsafe int Compare(ATL.ca* str, char* other)
     {
         return string.CompareOrdinal(new string(NativeHeap.Chars(str->Handle)), new string(other));
     }
