@@ -19,16 +19,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseActionOptionPair(ActionOptionPair* self)
     {
-        ReleaseOption((bj*)((nint)self + 4));
+        ReleaseOption((OptionHandle*)((nint)self + 4));
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe bj* SetAndRetrieveOption(bj* self, Option value)
+    internal static unsafe OptionHandle* SetAndRetrieveOption(OptionHandle* self, Option value)
     {
         // The slot holds the GCHandle as a 32-bit int. This replaces the target of the existing
         // handle and allocates no new one, so the slot must already hold a live handle, as
-        // AllocOption(bj*) sets up.
+        // AllocOption(OptionHandle*) sets up.
         System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
         GCHandle handle = (GCHandle)handlePtr;
         handle.Target = value;
@@ -37,7 +37,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void ReleaseOption(bj* self)
+    internal static unsafe void ReleaseOption(OptionHandle* self)
     {
         // The slot must hold a live handle here. Free on a zeroed or freed slot fails, which is
         // why the slot is reset to 0 right after.
@@ -49,7 +49,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical()]
-    internal static unsafe bj* AllocOption(bj* self)
+    internal static unsafe OptionHandle* AllocOption(OptionHandle* self)
     {
         // Allocates a handle with no target, so later SetAndRetrieveOption calls can set the Target without
         // allocating. Each call must be paired with one ReleaseOption, or the handle leaks.
@@ -332,19 +332,19 @@ internal partial class Module1
         return (NXIBaseObject**)((nint)node + 8);
     }
 
-    internal static unsafe int IsEmpty(dw* self)
+    internal static unsafe int IsEmpty(DeviceList* self)
     {
         return (*(int*)((nint)self + 12) == 0) ? 1 : 0;
     }
 
-    internal static unsafe __POSITION* GetHeadPosition(dw* self)
+    internal static unsafe __POSITION* GetHeadPosition(DeviceList* self)
     {
         return (__POSITION*)(*(int*)((nint)self + 4));
     }
 
-    internal static unsafe ElterixDevice** GetNext(dw* self, __POSITION** rPosition)
+    internal static unsafe ElterixDevice** GetNext(DeviceList* self, __POSITION** rPosition)
     {
-        dw.CNode* node = (dw.CNode*)(*(int*)rPosition);
+        DeviceList.CNode* node = (DeviceList.CNode*)(*(int*)rPosition);
         *(int*)rPosition = *(int*)node;
         return (ElterixDevice**)((nint)node + 8);
     }
@@ -412,7 +412,7 @@ internal partial class Module1
     }
 
     [SpecialName()]
-    internal static unsafe bj* AllocOption(bj* self, bj* other)
+    internal static unsafe OptionHandle* AllocOption(OptionHandle* self, OptionHandle* other)
     {
         // Copy construction. The new slot gets its own handle to the same target, so freeing
         // either slot leaves the other valid.
@@ -465,17 +465,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same reset as RemoveAll(dd*) for dw.
+    /// Same reset as RemoveAll(dd*) for DeviceList.
     /// </summary>
-    internal static unsafe void RemoveAll(dw* self)
+    internal static unsafe void RemoveAll(DeviceList* self)
     {
-        dw.CNode* node = default;
-        node = (dw.CNode*)(*(int*)((nint)self + 4));
+        DeviceList.CNode* node = default;
+        node = (DeviceList.CNode*)(*(int*)((nint)self + 4));
         if (node != null)
         {
             do
             {
-                node = (dw.CNode*)(*(int*)node);
+                node = (DeviceList.CNode*)(*(int*)node);
             }
             while (node != null);
         }
@@ -489,9 +489,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same as FreeNode(dd*), for dw nodes. Dropping the last element releases all memory via RemoveAll(dw*).
+    /// Same as FreeNode(dd*), for DeviceList nodes. Dropping the last element releases all memory via RemoveAll(DeviceList*).
     /// </summary>
-    internal static unsafe void FreeNode(dw* self, dw.CNode* node)
+    internal static unsafe void FreeNode(DeviceList* self, DeviceList.CNode* node)
     {
         *(int*)node = *(int*)((nint)self + 16);
         *(int*)((nint)self + 16) = (int)node;
@@ -928,7 +928,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical()]
-    internal static unsafe Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option GetOption(bj* self)
+    internal static unsafe Solbetia.Foundation.Configurator.ConfigurationServiceContract.Option GetOption(OptionHandle* self)
     {
         // Casts the target back to Option. A slot whose handle was allocated empty yields null.
         System.IntPtr handlePtr = new System.IntPtr(*(int*)self);
@@ -940,7 +940,7 @@ internal partial class Module1
     /// Copy assignment. The target is copied into the handle this slot already owns, and no handle
     /// is allocated or freed.
     /// </summary>
-    internal static unsafe bj* SetAndRetrieveOption(bj* self, bj* other)
+    internal static unsafe OptionHandle* SetAndRetrieveOption(OptionHandle* self, OptionHandle* other)
     {
         Option option;
         System.IntPtr handlePtr;
@@ -956,7 +956,7 @@ internal partial class Module1
     /// Takes a new handle on the value and overwrites the slot without freeing any handle already
     /// there. Use it only on an uninitialised slot.
     /// </summary>
-    internal static unsafe bj* AllocOption(bj* self, Option value)
+    internal static unsafe OptionHandle* AllocOption(OptionHandle* self, Option value)
     {
         System.IntPtr handlePtr = (System.IntPtr)GCHandle.Alloc(value);
         *(int*)self = (int)handlePtr.ToPointer();
@@ -1129,7 +1129,7 @@ internal partial class Module1
     /// Same chunked transfer as SerializeElements(ElterixDevice**), but over GCHandle slots. The raw handle ints are written or
     /// read, not the managed objects they refer to.
     /// </summary>
-    internal static unsafe void SerializeElements(CArchive* ar, bj* pElements, int nCount)
+    internal static unsafe void SerializeElements(CArchive* ar, OptionHandle* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1154,7 +1154,7 @@ internal partial class Module1
                 uint count = (uint)(chunk);
                 Write(ar, pElements, unchecked(count * 4u));
                 remaining = remaining - count;
-                pElements = (bj*)((int)((count) * 4u) + (nint)pElements);
+                pElements = (OptionHandle*)((int)((count) * 4u) + (nint)pElements);
             }
         }
         else
@@ -1181,19 +1181,19 @@ internal partial class Module1
                 }
 
                 remaining = remaining - count;
-                pElements = (bj*)((int)(count * 4) + (nint)pElements);
+                pElements = (OptionHandle*)((int)(count * 4) + (nint)pElements);
             }
         }
     }
 
     internal static unsafe void DestroyAssoc(ec.CAssoc* self)
     {
-        ReleaseOption((bj*)((nint)self + 4));
+        ReleaseOption((OptionHandle*)((nint)self + 4));
     }
 
     internal static unsafe void DestroyPair(ec.CPair* self)
     {
-        ReleaseOption((bj*)((nint)self + 4));
+        ReleaseOption((OptionHandle*)((nint)self + 4));
     }
 
     /// <summary>
@@ -1202,7 +1202,7 @@ internal partial class Module1
     internal static unsafe ec.CAssoc* ToPointer(ec.CAssoc* self, ElterixAction* key)
     {
         *(int*)self = (int)key;
-        AllocOption((bj*)((nint)self + 4));
+        AllocOption((OptionHandle*)((nint)self + 4));
         return self;
     }
 
@@ -1218,7 +1218,7 @@ internal partial class Module1
     internal static unsafe ec.CPair* ToPointer(ec.CPair* self, ElterixAction* keyval)
     {
         *(int*)self = (int)keyval;
-        AllocOption((bj*)((nint)self + 4));
+        AllocOption((OptionHandle*)((nint)self + 4));
         return self;
     }
 

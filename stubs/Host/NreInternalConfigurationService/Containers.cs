@@ -1,7 +1,7 @@
 // Stands in for the native host's MFC containers as NreInternalConfigurationService lays them out
 // (the 32-bit CList/CMap instances its thunks walk by offset: head at +4, tail at +8, count at +12,
 // free list at +16, blocks at +20; a list node's next at +0, previous at +4, element at +8).
-// Compiled into NreInternalConfigurationService; "dw" there is its own list, not the host's.
+// Compiled into NreInternalConfigurationService.
 public unsafe struct ListLayout
 {
     public int m_vtbl;
@@ -32,7 +32,7 @@ public struct dd { public ListLayout layout; public struct CNode { public ListNo
 /// <summary>CList&lt;int&gt; walked forward.</summary>
 public struct du { public ListLayout layout; public struct CNode { public ListNode node; } }
 /// <summary>CList&lt;ElterixDevice*&gt;.</summary>
-public struct dw { public ListLayout layout; public struct CNode { public ListNode node; } }
+public struct DeviceList { public ListLayout layout; public struct CNode { public ListNode node; } }
 /// <summary>CList of the engine's actions.</summary>
 public struct dy { public ListLayout layout; public struct CNode { public ListNode node; } }
 /// <summary>CMap&lt;int,int&gt;.</summary>

@@ -2,14 +2,14 @@
 // gcroot handle slots (a GCHandle kept as a 32-bit int), geometry, the layout's slot shapes, port
 // keys and the C++ runtime's placement-new tags. Compiled into NreInternalConfigurationService.
 /// <summary>gcroot&lt;Option^&gt;.</summary>
-public struct bj { public int handle; }
+public struct OptionHandle { public int handle; }
 public struct ServiceBehaviorHandle { public int handle; }
 public struct AttributeDictionaryHandle { public int handle; }
 public struct NativeHandle { public int handle; }
 /// <summary>A behavior's device checker: its vtable, then the behavior's handle at +4.</summary>
 public struct ServiceBehaviorCheckerMethod { public int m_vtbl; public ServiceBehaviorHandle behavior; }
 /// <summary>An action and the option it offers (the option's handle at +4).</summary>
-public struct ActionOptionPair { public int action; public bj option; }
+public struct ActionOptionPair { public int action; public OptionHandle option; }
 public struct ElterixAutoProvisioningParams { public int m_vtbl; }
 public struct ErrorPreventionHelperData { public int m_vtbl; public eb devices; }
 public struct NreContractTranslator { public int m_vtbl; }
