@@ -96,12 +96,12 @@ namespace NreAPI
 			}
 			// The compound sits at byte offset 12 of the context wrapper; this layout must match
 			// the native side.
-			if (Module1.ToBoundEntityOrNull((gj*)((long)context + 12L)) == null)
+			if (Module1.ToBoundEntityOrNull((BoundEntityHandle*)((long)context + 12L)) == null)
 			{
-				Module1.avw((gj*)((long)context + 12L), new BoundEntityCompound());
+				Module1.avw((BoundEntityHandle*)((long)context + 12L), new BoundEntityCompound());
 			}
 			BoundEntity<T, colType> boundEntity = new BoundEntity<T, colType>(factory, device, type, filterMethod);
-			Module1.GetBoundEntityOrNull((gj*)((long)context + 12L)).m_List.Add(boundEntity);
+			Module1.GetBoundEntityOrNull((BoundEntityHandle*)((long)context + 12L)).m_List.Add(boundEntity);
 			return boundEntity;
 		}
 
@@ -130,7 +130,7 @@ namespace NreAPI
 				return (T)(object)boundObject;
 			}
 			// The bound-object list sits at byte offset 8 of the context wrapper.
-			List<BoundObject> list = Module1.GetBoundObjectsOrNull((gk*)((long)context + 8L));
+			List<BoundObject> list = Module1.GetBoundObjectsOrNull((BoundObjectsHandle*)((long)context + 8L));
 			if (list == null)
 			{
 				GC.KeepAlive(this);

@@ -139,7 +139,7 @@ namespace NreAPI
 				NreApiContextWrapper* oldContext = (NreApiContextWrapper*)Module1.GetAttachedContext(nreDevice);
 				if (oldContext != null)
 				{
-					List<BoundObject> list = Module1.GetBoundObjectsOrNull((gk*)((long)oldContext + 8L));
+					List<BoundObject> list = Module1.GetBoundObjectsOrNull((BoundObjectsHandle*)((long)oldContext + 8L));
 					if (list != null && list.Contains(this))
 					{
 						// Loops so every duplicate entry is removed, not just the first.
@@ -157,11 +157,11 @@ namespace NreAPI
 			NreApiContextWrapper* newContext = Module1.bej(sourceDevice);
 			if (newContext != null)
 			{
-				List<BoundObject> contextObjects = Module1.GetBoundObjectsOrNull((gk*)((long)newContext + 8L));
+				List<BoundObject> contextObjects = Module1.GetBoundObjectsOrNull((BoundObjectsHandle*)((long)newContext + 8L));
 				if (contextObjects == null)
 				{
 					contextObjects = new List<BoundObject>();
-					Module1.awj((gk*)((long)newContext + 8L), contextObjects);
+					Module1.awj((BoundObjectsHandle*)((long)newContext + 8L), contextObjects);
 				}
 				m_pNreSourceObj = (NXIBaseObject*)sourceDevice;
 				contextObjects.Add(this);

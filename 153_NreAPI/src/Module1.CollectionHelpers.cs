@@ -560,7 +560,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ExternalRule GetExternalRule(ki* root)
+	internal unsafe static ExternalRule GetExternalRule(ExternalRuleHandle* root)
 	{
 		// The first 4 bytes of root hold an IntPtr form of a GCHandle. The handle must already be
 		// allocated, or FromIntPtr throws.
@@ -568,7 +568,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static ExternalRule ToExternalRule(ki* root)
+	internal unsafe static ExternalRule ToExternalRule(ExternalRuleHandle* root)
 	{
 		return (ExternalRule)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
 	}
@@ -817,7 +817,7 @@ internal partial class Module1
 		if (pCur != null)
 		{
 			// The variable store sits 4 bytes into the wrapper.
-			Variable variable = GetVariableOrNull((ji*)((byte*)wrapper + 4));
+			Variable variable = GetVariableOrNull((VariableHandle*)((byte*)wrapper + 4));
 			if (variable != null)
 			{
 				try
@@ -853,7 +853,7 @@ internal partial class Module1
 				{
 					// The handle to the type-to-relations dictionary lives 16 bytes into the
 					// engine wrapper.
-					kq* root = (kq*)((byte*)wrapper + 16);
+					BoundRelationsHandle* root = (BoundRelationsHandle*)((byte*)wrapper + 16);
 					Dictionary<Type, BoundDxToNotifyRelations> dictionary = GetBoundRelations(root);
 					if (dictionary == null)
 					{
@@ -890,7 +890,7 @@ internal partial class Module1
 			{
 				return null;
 			}
-			dictionary = GetBoundRelations((kq*)((byte*)wrapper + 16));
+			dictionary = GetBoundRelations((BoundRelationsHandle*)((byte*)wrapper + 16));
 		}
 		if (dictionary == null)
 		{
@@ -934,14 +934,14 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Dictionary<Type, BoundDxToNotifyRelations> GetBoundRelations(kq* root)
+	internal unsafe static Dictionary<Type, BoundDxToNotifyRelations> GetBoundRelations(BoundRelationsHandle* root)
 	{
 		return (Dictionary<Type, BoundDxToNotifyRelations>)GCHandle.FromIntPtr(new IntPtr(*(int*)root)).Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static kq* SetBoundRelations(kq* root, Dictionary<Type, BoundDxToNotifyRelations> relations)
+	internal unsafe static BoundRelationsHandle* SetBoundRelations(BoundRelationsHandle* root, Dictionary<Type, BoundDxToNotifyRelations> relations)
 	{
 		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
 		handle.Target = relations;

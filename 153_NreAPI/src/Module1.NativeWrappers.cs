@@ -14,7 +14,7 @@ internal partial class Module1
 {
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGCRoot(kq* self)
+	internal static unsafe void FreeGCRoot(BoundRelationsHandle* self)
 	{
 		// The native object stores the GCHandle as a 32-bit integer in its first field; freeing it
 		// and zeroing the field keeps a later free from hitting a released handle.
@@ -26,7 +26,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe kq* InitGCRoot(kq* self)
+	internal static unsafe BoundRelationsHandle* InitGCRoot(BoundRelationsHandle* self)
 	{
 		// Allocates an empty handle to a null target, so the target can be set later without
 		// reallocating; the native side owns the handle until the matching free runs.
@@ -37,7 +37,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGCRoot(gj* self)
+	internal static unsafe void FreeGCRoot(BoundEntityHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -47,7 +47,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gj* InitGCRoot(gj* self)
+	internal static unsafe BoundEntityHandle* InitGCRoot(BoundEntityHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -56,7 +56,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGCRoot(gk* self)
+	internal static unsafe void FreeGCRoot(BoundObjectsHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -66,7 +66,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gk* InitGCRoot(gk* self)
+	internal static unsafe BoundObjectsHandle* InitGCRoot(BoundObjectsHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -75,7 +75,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ji* AssignGCRoot(ji* self, NreAPI.Variable value)
+	internal static unsafe VariableHandle* AssignGCRoot(VariableHandle* self, NreAPI.Variable value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -85,7 +85,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGCRoot(ji* self)
+	internal static unsafe void FreeGCRoot(VariableHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -95,7 +95,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ji* InitGCRoot(ji* self)
+	internal static unsafe VariableHandle* InitGCRoot(VariableHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -405,7 +405,7 @@ internal partial class Module1
 		// The external rule handle is at offset 112 and the device index is the second 32-bit
 		// field.
 		NreRuleClrExternalImpl* thisReference = (NreRuleClrExternalImpl*)((nint)self + 112);
-		if (GetExternalRuleOrNull((ki*)thisReference) != null)
+		if (GetExternalRuleOrNull((ExternalRuleHandle*)thisReference) != null)
 		{
 			NreAPI.Device device = NreAPI.Device.GetDevice(*((int*)self + 1));
 			if (device != null)
@@ -419,7 +419,7 @@ internal partial class Module1
 					list = new List<string>();
 					device.Variable["NreSkipRules"] = list;
 				}
-				list.Add(bdk((ki*)thisReference).m_RuleID);
+				list.Add(bdk((ExternalRuleHandle*)thisReference).m_RuleID);
 			}
 		}
 	}
@@ -428,7 +428,7 @@ internal partial class Module1
 	{
 		// -1 signals that no external rule is attached, so callers can tell it apart from a real
 		// order value.
-		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ki*)((nint)self + 112));
+		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ExternalRuleHandle*)((nint)self + 112));
 		if (rule == null)
 		{
 			return -1;
@@ -438,7 +438,7 @@ internal partial class Module1
 
 	internal static unsafe int GetExternalRuleMessageOrder(NreRuleClrExternalImpl* self)
 	{
-		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ki*)((nint)self + 112));
+		NreAPI.ExternalRule rule = GetExternalRuleOrNull((ExternalRuleHandle*)((nint)self + 112));
 		if (rule == null)
 		{
 			return -1;
@@ -446,7 +446,7 @@ internal partial class Module1
 		return rule.m_nMessageOrder;
 	}
 
-	internal static unsafe ki* AssignGCRoot(ki* self, ki* other)
+	internal static unsafe ExternalRuleHandle* AssignGCRoot(ExternalRuleHandle* self, ExternalRuleHandle* other)
 	{
 		NreAPI.ExternalRule weak = GetExternalRuleOrNull(other);
 		IntPtr handle = new IntPtr(*((int*)self));
@@ -457,7 +457,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ki* AssignGCRoot(ki* self, NreAPI.ExternalRule value)
+	internal static unsafe ExternalRuleHandle* AssignGCRoot(ExternalRuleHandle* self, NreAPI.ExternalRule value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -467,7 +467,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeGCRoot(ki* self)
+	internal static unsafe void FreeGCRoot(ExternalRuleHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -479,7 +479,7 @@ internal partial class Module1
 	/// Unlike the overload without a value, this one allocates the handle already pointing at the
 	/// given rule.
 	/// </summary>
-	internal static unsafe ki* InitGCRoot(ki* self, NreAPI.ExternalRule value)
+	internal static unsafe ExternalRuleHandle* InitGCRoot(ExternalRuleHandle* self, NreAPI.ExternalRule value)
 	{
 		IntPtr allocated = (IntPtr)GCHandle.Alloc(value);
 		*(int*)self = (int)allocated.ToPointer();
@@ -488,7 +488,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ki* InitGCRoot(ki* self)
+	internal static unsafe ExternalRuleHandle* InitGCRoot(ExternalRuleHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();

@@ -534,14 +534,14 @@ internal static partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BoundEntityCompound GetBoundEntity(gj* handle)
+	internal unsafe static BoundEntityCompound GetBoundEntity(BoundEntityHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (BoundEntityCompound)gcHandle.Target;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BoundEntityCompound ToBoundEntity(gj* handle)
+	internal unsafe static BoundEntityCompound ToBoundEntity(BoundEntityHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (BoundEntityCompound)gcHandle.Target;
@@ -549,7 +549,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static gj* SetBoundEntity(gj* handle, BoundEntityCompound t)
+	internal unsafe static BoundEntityHandle* SetBoundEntity(BoundEntityHandle* handle, BoundEntityCompound t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;
@@ -557,7 +557,7 @@ internal static partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static List<BoundObject> GetBoundObjects(gk* handle)
+	internal unsafe static List<BoundObject> GetBoundObjects(BoundObjectsHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (List<BoundObject>)gcHandle.Target;
@@ -634,7 +634,7 @@ internal static partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static gk* SetBoundObjects(gk* handle, List<BoundObject> t)
+	internal unsafe static BoundObjectsHandle* SetBoundObjects(BoundObjectsHandle* handle, List<BoundObject> t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;
@@ -1109,7 +1109,7 @@ internal static partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Variable GetVariable(ji* handle)
+	internal unsafe static Variable GetVariable(VariableHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (Variable)gcHandle.Target;

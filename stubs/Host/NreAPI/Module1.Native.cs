@@ -365,16 +365,16 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>The context's Variable, or null before one is made.</summary>
-    internal static Variable GetVariableOrNull(ji* slot)
+    internal static Variable GetVariableOrNull(VariableHandle* slot)
     {
         return *(int*)slot == 0 ? null : (Variable)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
     }
 
-    internal static BoundEntityCompound GetBoundEntityOrNull(gj* slot) { return *(int*)slot == 0 ? null : GetBoundEntity(slot); }
-    internal static BoundEntityCompound ToBoundEntityOrNull(gj* slot) { return *(int*)slot == 0 ? null : ToBoundEntity(slot); }
-    internal static gj* avw(gj* slot, BoundEntityCompound value) { return SetBoundEntity(slot, value); }
-    internal static List<BoundObject> GetBoundObjectsOrNull(gk* slot) { return *(int*)slot == 0 ? null : GetBoundObjects(slot); }
-    internal static gk* awj(gk* slot, List<BoundObject> value) { return SetBoundObjects(slot, value); }
+    internal static BoundEntityCompound GetBoundEntityOrNull(BoundEntityHandle* slot) { return *(int*)slot == 0 ? null : GetBoundEntity(slot); }
+    internal static BoundEntityCompound ToBoundEntityOrNull(BoundEntityHandle* slot) { return *(int*)slot == 0 ? null : ToBoundEntity(slot); }
+    internal static BoundEntityHandle* avw(BoundEntityHandle* slot, BoundEntityCompound value) { return SetBoundEntity(slot, value); }
+    internal static List<BoundObject> GetBoundObjectsOrNull(BoundObjectsHandle* slot) { return *(int*)slot == 0 ? null : GetBoundObjects(slot); }
+    internal static BoundObjectsHandle* awj(BoundObjectsHandle* slot, List<BoundObject> value) { return SetBoundObjects(slot, value); }
     internal static string bex(Type type, string propName) { return GetDxName(type, propName); }
     internal static void bev(Type type) { RegisterBoundRelations(type); }
 
@@ -416,13 +416,13 @@ internal static unsafe partial class Module1
     internal static NreRuleClrExternalImpl* ConstructClrExternalRule(NreRuleClrExternalImpl* memory, int devIndex)
     {
         *((int*)memory + 1) = devIndex;
-        InitGCRoot((ki*)((byte*)memory + 112));
+        InitGCRoot((ExternalRuleHandle*)((byte*)memory + 112));
         return memory;
     }
 
-    internal static ExternalRule bdk(ki* slot) { return GetExternalRuleOrNull(slot); }
+    internal static ExternalRule bdk(ExternalRuleHandle* slot) { return GetExternalRuleOrNull(slot); }
 
-    internal static ExternalRule GetExternalRuleOrNull(ki* slot)
+    internal static ExternalRule GetExternalRuleOrNull(ExternalRuleHandle* slot)
     {
         return *(int*)slot == 0 ? null : (ExternalRule)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
     }

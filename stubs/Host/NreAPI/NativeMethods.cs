@@ -78,7 +78,7 @@ internal static unsafe class NativeMethods
     /// <summary>The context's Variable, made on first use.</summary>
     internal static Variable GetVariableWrap(NreApiContext* context)
     {
-        ji* slot = (ji*)context;
+        VariableHandle* slot = (VariableHandle*)context;
         Variable variable = Module1.GetVariableOrNull(slot);
         if (variable == null)
         {
@@ -515,11 +515,11 @@ internal static unsafe class NativeMethods
 /// </summary>
 internal unsafe class ExternalRuleRoot_Ref
 {
-    private readonly ki* slot;
+    private readonly ExternalRuleHandle* slot;
 
     public ExternalRuleRoot_Ref(ExternalRuleRoot* root)
     {
-        slot = (ki*)root;
+        slot = (ExternalRuleHandle*)root;
     }
 
     public ExternalRule Rule
