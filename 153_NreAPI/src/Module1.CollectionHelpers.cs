@@ -575,7 +575,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static gp* SetRuleFactory(gp* root, Func<Rule> factory)
+	internal unsafe static RuleFactoryHandle* SetRuleFactory(RuleFactoryHandle* root, Func<Rule> factory)
 	{
 		// This replaces the target of the existing handle instead of allocating a new one, so the
 		// handle's lifetime stays with its owner.

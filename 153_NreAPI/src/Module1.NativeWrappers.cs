@@ -107,7 +107,7 @@ internal partial class Module1
 		uint nDeviceID;
 		// The delegate handle sits at offset 36 and the device id at offset 32 of the native
 		// object; with no delegate or a zero id the copy hook reports 0 without building a device.
-		NreAPI.Device.PostCopyContentMethod user = GetGCRootTarget((jh*)((nint)self + 36));
+		NreAPI.Device.PostCopyContentMethod user = GetGCRootTarget((PostCopyContentMethodHandle*)((nint)self + 36));
 		if (user == null)
 		{
 			return 0;
@@ -122,7 +122,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.Device.PostCopyContentMethod GetGCRootTarget(jh* self)
+	internal static unsafe NreAPI.Device.PostCopyContentMethod GetGCRootTarget(PostCopyContentMethodHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.Device.PostCopyContentMethod)((GCHandle)handle).Target;
@@ -130,7 +130,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGCRoot(jh* self)
+	internal static unsafe void FreeGCRoot(PostCopyContentMethodHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -140,7 +140,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe jh* InitGCRoot(jh* self)
+	internal static unsafe PostCopyContentMethodHandle* InitGCRoot(PostCopyContentMethodHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -156,7 +156,7 @@ internal partial class Module1
 		{
 			return false;
 		}
-		NreAPI.Device.BoolDeviceMethod target = GetGCRootTarget((jg*)((nint)self + 4));
+		NreAPI.Device.BoolDeviceMethod target = GetGCRootTarget((BoolDeviceMethodHandle*)((nint)self + 4));
 		if (target == null)
 		{
 			return false;
@@ -166,7 +166,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.Device.BoolDeviceMethod GetGCRootTarget(jg* self)
+	internal static unsafe NreAPI.Device.BoolDeviceMethod GetGCRootTarget(BoolDeviceMethodHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.Device.BoolDeviceMethod)((GCHandle)handle).Target;
@@ -174,7 +174,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeGCRoot(jg* self)
+	internal static unsafe void FreeGCRoot(BoolDeviceMethodHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -184,7 +184,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe jg* InitGCRoot(jg* self)
+	internal static unsafe BoolDeviceMethodHandle* InitGCRoot(BoolDeviceMethodHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -229,7 +229,7 @@ internal partial class Module1
 		NreExternalClrEngineImpl* thisReference = (NreExternalClrEngineImpl*)((nint)self + 36);
 		// The mediator is created only once per engine; if the handle at offset 36 already holds
 		// one, success is returned without looking up the type again.
-		if (DerefGCRoot((ks*)thisReference) != null)
+		if (DerefGCRoot((ExternalEngineMediatorHandle*)thisReference) != null)
 		{
 			return 1;
 		}
@@ -245,19 +245,19 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		AssignGCRoot((ks*)thisReference, mediator);
+		AssignGCRoot((ExternalEngineMediatorHandle*)thisReference, mediator);
 		return 1;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.IExternalEngineMediator GetGCRootTarget(ks* self)
+	internal static unsafe NreAPI.IExternalEngineMediator GetGCRootTarget(ExternalEngineMediatorHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.IExternalEngineMediator DerefGCRoot(ks* self)
+	internal static unsafe NreAPI.IExternalEngineMediator DerefGCRoot(ExternalEngineMediatorHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.IExternalEngineMediator)((GCHandle)handle).Target;
@@ -265,7 +265,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ks* AssignGCRoot(ks* self, NreAPI.IExternalEngineMediator value)
+	internal static unsafe ExternalEngineMediatorHandle* AssignGCRoot(ExternalEngineMediatorHandle* self, NreAPI.IExternalEngineMediator value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -275,7 +275,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeGCRoot(ks* self)
+	internal static unsafe void FreeGCRoot(ExternalEngineMediatorHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -285,7 +285,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ks* InitGCRoot(ks* self)
+	internal static unsafe ExternalEngineMediatorHandle* InitGCRoot(ExternalEngineMediatorHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -293,14 +293,14 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.ExternalEngine GetGCRootTarget(kt* self)
+	internal static unsafe NreAPI.ExternalEngine GetGCRootTarget(ExternalEngineHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe NreAPI.ExternalEngine DerefGCRoot(kt* self)
+	internal static unsafe NreAPI.ExternalEngine DerefGCRoot(ExternalEngineHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (NreAPI.ExternalEngine)((GCHandle)handle).Target;
@@ -308,7 +308,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe kt* AssignGCRoot(kt* self, NreAPI.ExternalEngine value)
+	internal static unsafe ExternalEngineHandle* AssignGCRoot(ExternalEngineHandle* self, NreAPI.ExternalEngine value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -318,7 +318,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeGCRoot(kt* self)
+	internal static unsafe void FreeGCRoot(ExternalEngineHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -328,7 +328,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe kt* InitGCRoot(kt* self)
+	internal static unsafe ExternalEngineHandle* InitGCRoot(ExternalEngineHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();
@@ -349,20 +349,20 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe MethodInfo GetGCRootTarget(ku* self)
+	internal static unsafe MethodInfo GetGCRootTarget(MethodInfoHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (MethodInfo)((GCHandle)handle).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe MethodInfo DerefGCRoot(ku* self)
+	internal static unsafe MethodInfo DerefGCRoot(MethodInfoHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		return (MethodInfo)((GCHandle)handle).Target;
 	}
 
-	internal static unsafe ku* AssignGCRoot(ku* self, ku* other)
+	internal static unsafe MethodInfoHandle* AssignGCRoot(MethodInfoHandle* self, MethodInfoHandle* other)
 	{
 		MethodInfo methodInfo = DerefGCRoot(other);
 		IntPtr handle = new IntPtr(*((int*)self));
@@ -373,7 +373,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe ku* AssignGCRoot(ku* self, MethodInfo value)
+	internal static unsafe MethodInfoHandle* AssignGCRoot(MethodInfoHandle* self, MethodInfo value)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -383,7 +383,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeGCRoot(ku* self)
+	internal static unsafe void FreeGCRoot(MethodInfoHandle* self)
 	{
 		IntPtr handle = new IntPtr(*((int*)self));
 		GCHandle gcHandle = (GCHandle)handle;
@@ -393,7 +393,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe ku* InitGCRoot(ku* self)
+	internal static unsafe MethodInfoHandle* InitGCRoot(MethodInfoHandle* self)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)value.ToPointer();

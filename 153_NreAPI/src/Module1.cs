@@ -674,7 +674,7 @@ internal static partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeRuleFactoryHandle(gp* handle)
+	internal unsafe static void FreeRuleFactoryHandle(RuleFactoryHandle* handle)
 	{
 		// Freeing releases the factory delegate for collection. The slot is zeroed so that
 		// GetRuleFactory cannot reuse a freed handle.
@@ -685,7 +685,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static gp* AllocRuleFactoryHandle(gp* handle)
+	internal unsafe static RuleFactoryHandle* AllocRuleFactoryHandle(RuleFactoryHandle* handle)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)value;
@@ -740,7 +740,7 @@ internal static partial class Module1
 		{
 			return null;
 		}
-		Hashtable hashtable = GetAssemblyCache((ht*)((nint)creator + 4));
+		Hashtable hashtable = GetAssemblyCache((AssemblyCacheHandle*)((nint)creator + 4));
 		Assembly assembly;
 		if ((assembly = (Assembly)hashtable[assemblyPath]) == null)
 		{
@@ -911,7 +911,7 @@ internal static partial class Module1
 			return null;
 		}
 		Func<NreAPI.Rule> ruleFactory;
-		if ((ruleFactory = GetRuleFactory((gp*)(*(int*)((nint)runtime + 36) + 24))) == null)
+		if ((ruleFactory = GetRuleFactory((RuleFactoryHandle*)(*(int*)((nint)runtime + 36) + 24))) == null)
 		{
 			return null;
 		}
@@ -925,14 +925,14 @@ internal static partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Func<NreAPI.Rule> GetRuleFactory(gp* handle)
+	internal unsafe static Func<NreAPI.Rule> GetRuleFactory(RuleFactoryHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (Func<NreAPI.Rule>)gcHandle.Target;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Hashtable GetAssemblyCache(ht* handle)
+	internal unsafe static Hashtable GetAssemblyCache(AssemblyCacheHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (Hashtable)gcHandle.Target;
@@ -944,7 +944,7 @@ internal static partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static ht* SetAssemblyCache(ht* handle, Hashtable t)
+	internal unsafe static AssemblyCacheHandle* SetAssemblyCache(AssemblyCacheHandle* handle, Hashtable t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;
@@ -953,7 +953,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeAssemblyCacheHandle(ht* handle)
+	internal unsafe static void FreeAssemblyCacheHandle(AssemblyCacheHandle* handle)
 	{
 		// Frees the GCHandle, then zeroes the slot so the stale handle value is not read again.
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
@@ -963,7 +963,7 @@ internal static partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static ht* AllocAssemblyCacheHandle(ht* handle)
+	internal unsafe static AssemblyCacheHandle* AllocAssemblyCacheHandle(AssemblyCacheHandle* handle)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)value;
@@ -1033,7 +1033,7 @@ internal static partial class Module1
 	internal unsafe static int ShouldConsiderParent(UpdateDeviceInfoNodeImpl* node, ElterixDevice* pDevice)
 	{
 		UpdateDeviceInfoNode updateDeviceInfoNode;
-		if ((updateDeviceInfoNode = GetUpdateDeviceInfoNode((jb*)((nint)node + 8))) == null)
+		if ((updateDeviceInfoNode = GetUpdateDeviceInfoNode((UpdateDeviceInfoNodeHandle*)((nint)node + 8))) == null)
 		{
 			return 0;
 		}
@@ -1055,7 +1055,7 @@ internal static partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static UpdateDeviceInfoNode GetUpdateDeviceInfoNode(jb* handle)
+	internal unsafe static UpdateDeviceInfoNode GetUpdateDeviceInfoNode(UpdateDeviceInfoNodeHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		return (UpdateDeviceInfoNode)gcHandle.Target;
@@ -1063,7 +1063,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static jb* SetUpdateDeviceInfoNode(jb* handle, UpdateDeviceInfoNode t)
+	internal unsafe static UpdateDeviceInfoNodeHandle* SetUpdateDeviceInfoNode(UpdateDeviceInfoNodeHandle* handle, UpdateDeviceInfoNode t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;
@@ -1072,7 +1072,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeUpdateDeviceInfoNodeHandle(jb* handle)
+	internal unsafe static void FreeUpdateDeviceInfoNodeHandle(UpdateDeviceInfoNodeHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Free();
@@ -1081,7 +1081,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static jb* AllocUpdateDeviceInfoNodeHandle(jb* handle)
+	internal unsafe static UpdateDeviceInfoNodeHandle* AllocUpdateDeviceInfoNodeHandle(UpdateDeviceInfoNodeHandle* handle)
 	{
 		// The slot receives a new handle with a null target. The node is attached later through
 		// SetUpdateDeviceInfoNode.
@@ -1092,7 +1092,7 @@ internal static partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static jg* SetBoolDeviceMethod(jg* handle, Device.BoolDeviceMethod t)
+	internal unsafe static BoolDeviceMethodHandle* SetBoolDeviceMethod(BoolDeviceMethodHandle* handle, Device.BoolDeviceMethod t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;
@@ -1101,7 +1101,7 @@ internal static partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static jh* SetPostCopyContentMethod(jh* handle, Device.PostCopyContentMethod t)
+	internal unsafe static PostCopyContentMethodHandle* SetPostCopyContentMethod(PostCopyContentMethodHandle* handle, Device.PostCopyContentMethod t)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = t;

@@ -21,13 +21,13 @@ namespace Host
         public static List<ExternalRule> Validate(string module, string className, int deviceIndex, out int result)
         {
             byte* engine = (byte*)NativeHeap.Alloc(64);
-            Module1.InitGCRoot((ks*)(engine + 36));
+            Module1.InitGCRoot((ExternalEngineMediatorHandle*)(engine + 36));
             byte* methodInfo = (byte*)NativeHeap.Alloc(16);
             *(int*)(methodInfo + 4) = NativeHeap.NewString(module);
             *(int*)(methodInfo + 8) = NativeHeap.NewString(className);
             if (Module1.CreateMediator((NreExternalClrEngineImpl*)engine, (NXIClrMethodInfo*)methodInfo) == 0)
                 throw new ArgumentException("No mediator class " + className + " in " + module);
-            IExternalEngineMediator mediator = Module1.GetGCRootTarget((ks*)(engine + 36));
+            IExternalEngineMediator mediator = Module1.GetGCRootTarget((ExternalEngineMediatorHandle*)(engine + 36));
             Device device = Device.GetDevice(deviceIndex);
             if (!mediator.LoadConfiguration(device))
                 throw new InvalidOperationException(className + " could not load the configuration of device " + deviceIndex);

@@ -402,7 +402,7 @@ internal static unsafe class NativeMethods
     internal static ClrNreRule* ClrNreRule_Construct(ClrNreRule* memory)
     {
         NativeHeap.SetClass(memory, HostClass.ClrNreRule);
-        Module1.AllocRuleFactoryHandle((gp*)((byte*)memory + 24));
+        Module1.AllocRuleFactoryHandle((RuleFactoryHandle*)((byte*)memory + 24));
         return memory;
     }
 
@@ -413,7 +413,7 @@ internal static unsafe class NativeMethods
 
     internal static void RuleCreatorRoot_Assign(RuleCreatorRoot* root, Func<Rule> creator)
     {
-        Module1.SetRuleFactory((gp*)root, creator);
+        Module1.SetRuleFactory((RuleFactoryHandle*)root, creator);
     }
 
     internal static void NreRule_SetOrder(ElterixAPI.NreRule* rule, int order) { *(int*)((byte*)rule + 4) = order; }

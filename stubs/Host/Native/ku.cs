@@ -1,6 +1,0 @@
-// Stands in for the native host's gcroot instance "ku": a native slot holding a GCHandle of a managed object.
-// A pointer to it is what the wrappers hold; the host stand-in gives it meaning (see NativeHeap).
-public struct ku
-{
-    public int Handle;
-}
