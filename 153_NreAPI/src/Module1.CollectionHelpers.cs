@@ -19,21 +19,21 @@ internal partial class Module1
 		return list->m_nCount == 0 ? 1 : 0;
 	}
 
-	internal unsafe static int IsEmpty(aq* list)
+	internal unsafe static int IsEmpty(BaseObjectList* list)
 	{
 		return list->m_nCount == 0 ? 1 : 0;
 	}
 
-	internal unsafe static __POSITION* GetHeadPosition(aq* list)
+	internal unsafe static __POSITION* GetHeadPosition(BaseObjectList* list)
 	{
 		return (__POSITION*)list->m_pNodeHead;
 	}
 
-	internal unsafe static NXIBaseObject** GetNext(aq* list, __POSITION** rPosition)
+	internal unsafe static NXIBaseObject** GetNext(BaseObjectList* list, __POSITION** rPosition)
 	{
 		// The caller must pass a non-null position. The position is moved to the next node before
 		// the element is returned, and it becomes null after the tail.
-		aq.CNode* node = (aq.CNode*)*rPosition;
+		BaseObjectList.CNode* node = (BaseObjectList.CNode*)*rPosition;
 		*rPosition = (__POSITION*)node->pNext;
 		// The element is stored 8 bytes into the node, after the pNext and pPrev links. Changing
 		// the node layout breaks this offset and the matching offsets in the other GetNext and
@@ -41,12 +41,12 @@ internal partial class Module1
 		return (NXIBaseObject**)((byte*)node + 8);
 	}
 
-	internal unsafe static int GetSize(jo* array)
+	internal unsafe static int GetSize(IntArray* array)
 	{
 		return array->m_nSize;
 	}
 
-	internal unsafe static int* ElementAt(jo* array, int nIndex)
+	internal unsafe static int* ElementAt(IntArray* array, int nIndex)
 	{
 		if (nIndex >= 0 && nIndex < array->m_nSize)
 		{
@@ -56,7 +56,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal unsafe static void Serialize(jo* array, CArchive* archive)
+	internal unsafe static void Serialize(IntArray* array, CArchive* archive)
 	{
 		// The element count is written or read before the elements, and a loader must read it in
 		// the same order.
@@ -75,14 +75,14 @@ internal partial class Module1
 		SerializeElements(archive, array->m_pData, array->m_nSize);
 	}
 
-	internal unsafe static int IsEmpty(jp* list)
+	internal unsafe static int IsEmpty(NreDeviceList* list)
 	{
 		return list->m_nCount == 0 ? 1 : 0;
 	}
 
-	internal unsafe static NreDevice** GetHead(jp* list)
+	internal unsafe static NreDevice** GetHead(NreDeviceList* list)
 	{
-		jp.CNode* head = list->m_pNodeHead;
+		NreDeviceList.CNode* head = list->m_pNodeHead;
 		if (head == null)
 		{
 			// Calling this on an empty list throws, so callers should check IsEmpty first.
@@ -174,7 +174,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void RemoveAll(aq* list)
+	internal unsafe static void RemoveAll(BaseObjectList* list)
 	{
 		// This resets every link and then frees all node blocks at once. Any element pointer taken
 		// from this list becomes invalid afterward.
@@ -186,7 +186,7 @@ internal partial class Module1
 		list->m_pBlocks = null;
 	}
 
-	internal unsafe static void FreeNode(aq* list, aq.CNode* node)
+	internal unsafe static void FreeNode(BaseObjectList* list, BaseObjectList.CNode* node)
 	{
 		node->pNext = list->m_pNodeFree;
 		list->m_pNodeFree = node;
@@ -197,7 +197,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void RemoveAll(jp* list)
+	internal unsafe static void RemoveAll(NreDeviceList* list)
 	{
 		list->m_nCount = 0;
 		list->m_pNodeFree = null;
@@ -687,9 +687,9 @@ internal partial class Module1
 		return true;
 	}
 
-	internal unsafe static LINK_CONFIG** GetHead(km* list)
+	internal unsafe static LINK_CONFIG** GetHead(LinkConfigList* list)
 	{
-		km.CNode* head = list->m_pNodeHead;
+		LinkConfigList.CNode* head = list->m_pNodeHead;
 		if (head == null)
 		{
 			AfxThrowInvalidArgException();
@@ -697,31 +697,31 @@ internal partial class Module1
 		return (LINK_CONFIG**)((byte*)head + 8);
 	}
 
-	internal unsafe static __POSITION* GetHeadPosition(km* list)
+	internal unsafe static __POSITION* GetHeadPosition(LinkConfigList* list)
 	{
 		return (__POSITION*)list->m_pNodeHead;
 	}
 
-	internal unsafe static LINK_CONFIG** GetNext(km* list, __POSITION** rPosition)
+	internal unsafe static LINK_CONFIG** GetNext(LinkConfigList* list, __POSITION** rPosition)
 	{
-		km.CNode* node = (km.CNode*)*rPosition;
+		LinkConfigList.CNode* node = (LinkConfigList.CNode*)*rPosition;
 		*rPosition = (__POSITION*)node->pNext;
 		return (LINK_CONFIG**)((byte*)node + 8);
 	}
 
-	internal unsafe static int GetCount(kl* list)
+	internal unsafe static int GetCount(CLinkConfigList* list)
 	{
 		return list->m_nCount;
 	}
 
-	internal unsafe static __POSITION* GetHeadPosition(kl* list)
+	internal unsafe static __POSITION* GetHeadPosition(CLinkConfigList* list)
 	{
 		return (__POSITION*)list->m_pNodeHead;
 	}
 
-	internal unsafe static CLinkConfig** GetNext(kl* list, __POSITION** rPosition)
+	internal unsafe static CLinkConfig** GetNext(CLinkConfigList* list, __POSITION** rPosition)
 	{
-		kl.CNode* node = (kl.CNode*)*rPosition;
+		CLinkConfigList.CNode* node = (CLinkConfigList.CNode*)*rPosition;
 		*rPosition = (__POSITION*)node->pNext;
 		return (CLinkConfig**)((byte*)node + 8);
 	}

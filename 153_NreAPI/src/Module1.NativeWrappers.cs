@@ -220,7 +220,7 @@ internal partial class Module1
 		}
 		// The result, which may be null when allocation failed, is handed to the engine's
 		// collection at offset 4 either way.
-		AddTail((aq*)((nint)self + 4), (NXIBaseObject*)pReturn);
+		AddTail((BaseObjectList*)((nint)self + 4), (NXIBaseObject*)pReturn);
 		return pReturn;
 	}
 
@@ -619,7 +619,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void FreeNode(jp* self, jp.CNode* node)
+	internal static unsafe void FreeNode(NreDeviceList* self, NreDeviceList.CNode* node)
 	{
 		*(int*)node = *((int*)self + 4);
 		*((int*)self + 4) = (int)node;

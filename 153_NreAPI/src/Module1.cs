@@ -868,7 +868,7 @@ internal static partial class Module1
 	/// The engine's current runtime is switched to this one while the rule is created and queried.
 	/// The previous runtime is restored afterwards. Without an engine, the result is 0.
 	/// </summary>
-	internal unsafe static int IsVreRule(ClrSimpleRuleRuntime* runtime, gr* actionList)
+	internal unsafe static int IsVreRule(ClrSimpleRuleRuntime* runtime, ElterixActionList* actionList)
 	{
 		List<NreAPI.Option> list = new List<NreAPI.Option>();
 		__POSITION* pos = (__POSITION*)(*(int*)((nint)actionList + 4));
@@ -970,14 +970,14 @@ internal static partial class Module1
 		return handle;
 	}
 
-	internal unsafe static __POSITION* GetActionHeadPosition(gr* list)
+	internal unsafe static __POSITION* GetActionHeadPosition(ElterixActionList* list)
 	{
 		return (__POSITION*)(*(int*)((nint)list + 4));
 	}
 
-	internal unsafe static ElterixAction** GetNextAction(gr* list, __POSITION** rPosition)
+	internal unsafe static ElterixAction** GetNextAction(ElterixActionList* list, __POSITION** rPosition)
 	{
-		gr.CNode* node = (gr.CNode*)(*(int*)rPosition);
+		ElterixActionList.CNode* node = (ElterixActionList.CNode*)(*(int*)rPosition);
 		*(int*)rPosition = *(int*)node;
 		return (ElterixAction**)((nint)node + 8);
 	}

@@ -53,10 +53,10 @@ namespace Solbetia.NGConfigurator.NreMediator.Tests
         private static List<ExternalRule> Rules(byte* native)
         {
             var rules = new List<ExternalRule>();
-            aq* list = (aq*)(native + 4);
-            for (aq.CNode* node = list->m_pNodeHead; node != null; node = node->pNext)
+            BaseObjectList* list = (BaseObjectList*)(native + 4);
+            for (BaseObjectList.CNode* node = list->m_pNodeHead; node != null; node = node->pNext)
             {
-                byte* rule = *(byte**)((byte*)node + sizeof(aq.CNode));
+                byte* rule = *(byte**)((byte*)node + sizeof(BaseObjectList.CNode));
                 rules.Add((ExternalRule)GCHandle.FromIntPtr(new IntPtr(*(int*)(rule + 112))).Target);
             }
             return rules;

@@ -36,9 +36,9 @@ namespace Host
             result = mediator.Validate(new ExternalValidationParams(false, false, false, -1, external, null), device);
 
             List<ExternalRule> rules = new List<ExternalRule>();
-            for (aq.CNode* node = ((aq*)(engine + 4))->m_pNodeHead; node != null; node = node->pNext)
+            for (BaseObjectList.CNode* node = ((BaseObjectList*)(engine + 4))->m_pNodeHead; node != null; node = node->pNext)
             {
-                byte* rule = *(byte**)((byte*)node + sizeof(aq.CNode));
+                byte* rule = *(byte**)((byte*)node + sizeof(BaseObjectList.CNode));
                 int handle = rule == null ? 0 : *(int*)(rule + 112);
                 if (handle != 0) rules.Add((ExternalRule)GCHandle.FromIntPtr(new IntPtr(handle)).Target);
             }

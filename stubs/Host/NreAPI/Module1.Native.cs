@@ -428,10 +428,10 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CList::AddTail: a new node holding the item after the list's last node.</summary>
-    internal static void AddTail(aq* list, NXIBaseObject* item)
+    internal static void AddTail(BaseObjectList* list, NXIBaseObject* item)
     {
-        aq.CNode* node = (aq.CNode*)NativeHeap.Alloc((uint)(sizeof(aq.CNode) + sizeof(IntPtr)));
-        *(NXIBaseObject**)((byte*)node + sizeof(aq.CNode)) = item;
+        BaseObjectList.CNode* node = (BaseObjectList.CNode*)NativeHeap.Alloc((uint)(sizeof(BaseObjectList.CNode) + sizeof(IntPtr)));
+        *(NXIBaseObject**)((byte*)node + sizeof(BaseObjectList.CNode)) = item;
         node->pPrev = list->m_pNodeTail;
         if (list->m_pNodeTail != null) list->m_pNodeTail->pNext = node; else list->m_pNodeHead = node;
         list->m_pNodeTail = node;
@@ -450,7 +450,7 @@ internal static unsafe partial class Module1
     // ---- MFC containers
 
     /// <summary>CArray::SetSize.</summary>
-    internal static void SetSize(jo* array, int size, int growBy)
+    internal static void SetSize(IntArray* array, int size, int growBy)
     {
         if (size > array->m_nMaxSize)
         {
@@ -463,7 +463,7 @@ internal static unsafe partial class Module1
         if (growBy >= 0) array->m_nGrowBy = growBy;
     }
 
-    internal static void bcp(jp* list) { RemoveAll(list); }
+    internal static void bcp(NreDeviceList* list) { RemoveAll(list); }
     internal static void auq(ap* list) { RemoveAllNodes(list); }
 
     /// <summary>NreSearchComponentNode destructor: it holds nothing to release.</summary>

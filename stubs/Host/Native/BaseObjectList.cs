@@ -1,6 +1,6 @@
-// Stands in for the native host's MFC CList instance "kl": head, tail, count, free nodes and the
+// Stands in for the native host's MFC CList of NXIBaseObject pointers: head, tail, count, free nodes and the
 // blocks that hold the nodes; each node links to the next and previous ones, its element after them.
-public unsafe struct kl
+public unsafe struct BaseObjectList
 {
     public int m_vtbl;
     public CNode* m_pNodeHead;

@@ -1,6 +1,6 @@
-// Stands in for the native host's MFC CList instance "gr": head, tail, count, free nodes and the
+// Stands in for the native host's MFC CList of CLinkConfig pointers: head, tail, count, free nodes and the
 // blocks that hold the nodes; each node links to the next and previous ones, its element after them.
-public unsafe struct gr
+public unsafe struct CLinkConfigList
 {
     public int m_vtbl;
     public CNode* m_pNodeHead;

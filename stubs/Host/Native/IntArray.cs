@@ -1,5 +1,5 @@
-// Stands in for the native host's MFC CArray<int> instance "jo": data, size, capacity, growth.
-public unsafe struct jo
+// Stands in for the native host's MFC CArray<int>: data, size, capacity, growth.
+public unsafe struct IntArray
 {
     public int m_vtbl;
     public int* m_pData;

@@ -1,6 +1,6 @@
-// Stands in for the native host's MFC CList instance "km": head, tail, count, free nodes and the
+// Stands in for the native host's MFC CList of NreDevice pointers: head, tail, count, free nodes and the
 // blocks that hold the nodes; each node links to the next and previous ones, its element after them.
-public unsafe struct km
+public unsafe struct NreDeviceList
 {
     public int m_vtbl;
     public CNode* m_pNodeHead;
