@@ -73,7 +73,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the first field of the parent, or stores 0 when there is no parent.
     /// </summary>
-    internal static unsafe void axv(std._Iterator_base12* self, std._Container_base12* _Parent)
+    internal static unsafe void Adopt(std._Iterator_base12* self, std._Container_base12* _Parent)
     {
         if (_Parent != null)
         {
@@ -868,7 +868,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void bbz(CObject* self, CDumpContext* dc)
+    internal static unsafe void Dump(CObject* self, CDumpContext* dc)
     {
     }
 
