@@ -114,20 +114,20 @@ namespace com.soldetro.drawing.events
 			return listener;
 		}
 		
-		private void  onOptionChange(object obj1, object obj2, object obj3, string str)
+		private void  onOptionChange(object oldValue, object newValue, object owner, string key)
 		{
 			// A change is reported only for graph objects and only when old and new values differ,
 			// so options keyed by null or by a graph manager never fire events.
-			if (obj3 is PrinoVanObject && !TSSystem.equals(obj1, obj2))
+			if (owner is PrinoVanObject && !TSSystem.equals(oldValue, newValue))
 			{
-				TSEventManager tsevtmgr = getContextEventManager(obj3);
+				TSEventManager tsevtmgr = getContextEventManager(owner);
 				if (tsevtmgr != null)
 				{
 					// No event is built at all while the context event manager is not firing, so
 					// suspended changes are lost rather than queued.
 					if (tsevtmgr.isFiringEvents())
 					{
-						tsevtmgr.fireEvent(new TSServiceInputChangeEvent(1L, new TSServiceInputChangeEventData(obj3, str, this, obj1, obj2)));
+						tsevtmgr.fireEvent(new TSServiceInputChangeEvent(1L, new TSServiceInputChangeEventData(owner, key, this, oldValue, newValue)));
 					}
 				}
 			}
@@ -177,21 +177,21 @@ namespace com.soldetro.drawing.events
 		public override void  setOption(object obj, string str, object obj2)
 		{
 			java.util.Map map = (java.util.Map) getMap().get(obj);
-			object obj3;
+			object oldValue;
 			// The first option for an object creates its inner map, and the old value is then
 			// taken as null, so the first set of any option reports a change from null.
 			if (map == null)
 			{
 				map = new TSHashMap();
 				getMap().put(obj, (TSHashMap) map);
-				obj3 = null;
+				oldValue = null;
 			}
 			else
 			{
-				obj3 = map.get(str);
+				oldValue = map.get(str);
 			}
 			map.put(str, obj2);
-			onOptionChange(obj3, obj2, obj, str);
+			onOptionChange(oldValue, obj2, obj, str);
 		}
 		
 		/// <param name="obj">owner of the option
@@ -202,8 +202,8 @@ namespace com.soldetro.drawing.events
 		{
 			// The old value is read before the base removal, because afterwards it can no longer
 			// be looked up.
-			object obj2 = getValue(obj, str);
-			object obj3;
+			object oldValue = getValue(obj, str);
+			object newValue;
 			if (getServiceName() != null)
 			{
 				// The reported new value is the default from the service description, when the
@@ -212,23 +212,23 @@ namespace com.soldetro.drawing.events
 				TSConstrainedOptionItemDescription tscoid = (TSConstrainedOptionItemDescription) getServiceName().getServiceDescription().getInputDescription().getItem(str);
 				if (tscoid != null)
 				{
-					obj3 = tscoid.getDefault();
+					newValue = tscoid.getDefault();
 				}
 				else
 				{
-					obj3 = null;
+					newValue = null;
 				}
 			}
 			else
 			{
-				obj3 = null;
+				newValue = null;
 			}
 			base.remove(obj, str);
 			// Removing an option that had no value reports nothing.
-			if (obj2 != null)
+			if (oldValue != null)
 			{
 				
-				onOptionChange(obj2, obj3, obj, str);
+				onOptionChange(oldValue, newValue, obj, str);
 			}
 		}
 		
@@ -777,7 +777,7 @@ namespace com.soldetro.service.layout
 		
 		public override string convertValueToString(string str, object obj1, TSXMLWriter tsxmlw)
 		{
-			string str2 = null;
+			string result = null;
 			if ("TSPoint".Equals(str))
 			{
 				TSConstPoint tscp = (TSConstPoint) obj1;
@@ -785,14 +785,14 @@ namespace com.soldetro.service.layout
                 // a point at 3.5 and 7 becomes "3.5 7.0".
                 java.lang.StringBuilder sb = new java.lang.StringBuilder().append("").append(tscp.getX());
                 sb.append(' ');
-                str2 = sb.append(tscp.getY()).toString();
+                result = sb.append(tscp.getY()).toString();
 			}
 			else if ("TSSize".Equals(str))
 			{
 				TSConstSize tscs = (TSConstSize) obj1;
                 java.lang.StringBuilder sb = new java.lang.StringBuilder().append("").append(tscs.getWidth());
                 sb.append(' ');
-                str2 = sb.append(tscs.getHeight()).toString();
+                result = sb.append(tscs.getHeight()).toString();
 			}
 			else if ("List<TSPoint>".Equals(str))
 			{
@@ -816,14 +816,14 @@ namespace com.soldetro.service.layout
 							stringbuffer.append(' ');
 						}
 					}
-					str2 = stringbuffer.toString();
+					result = stringbuffer.toString();
 				}
 			}
 			else
 			{
-				str2 = base.convertValueToString(str, obj1, tsxmlw);
+				result = base.convertValueToString(str, obj1, tsxmlw);
 			}
-			return str2;
+			return result;
 		}
 		
 		public override object convertStringToValue(string str1, string str2, TSXMLReader tsxmlr)
