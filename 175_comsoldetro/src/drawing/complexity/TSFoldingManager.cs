@@ -149,7 +149,7 @@ namespace com.soldetro.drawing.complexity
 			EdgeResults.addAll(tsdlist);
 			iterator = EdgeResults.iterator();
 			TSEventManager tseventmanager = getGraphManager().getEventManager();
-			var flag1 = tseventmanager.isFiringEvents();
+			var wasFiringEvents = tseventmanager.isFiringEvents();
 			// Events and geometry updates stay off while the graph is inconsistent. Each node and
 			// edge event is fired with the saved firing state restored, so a listener always sees
 			// a node already in its new graph.
@@ -168,18 +168,18 @@ namespace com.soldetro.drawing.complexity
 				TSDNode tsdn2 = (TSDNode) iterator.next();
 				// An expanded node is collapsed before the move and expanded again after it, so
 				// its nested graph is moved with it as a unit.
-				var flag2 = TSNestingManager.isExpanded(tsdn2);
-				if (flag2)
+				var wasExpanded = TSNestingManager.isExpanded(tsdn2);
+				if (wasExpanded)
 				{
 					TSNestingManager.collapse(tsdn2);
 				}
 				tsdg1.remove((TSDNode) tsdn2);
 				tsdg2.insert((TSDNode) tsdn2);
-				if (flag2)
+				if (wasExpanded)
 				{
 					TSNestingManager.expand(tsdn2);
 				}
-				tseventmanager.setFireEvents(flag1);
+				tseventmanager.setFireEvents(wasFiringEvents);
 				TSEventManager tseventmanager1 = tsdgm.getEventManager();
 				tseventmanager1.fireEvent(new TSComplexityChangeEvent(NODE_FOLDED, new TSComplexityChangeEventData((Object) tsdn2, null, null)));
 				tsdn2.setMarked(false);
@@ -193,7 +193,7 @@ namespace com.soldetro.drawing.complexity
 				// in their final graphs and the graph manager can place each edge in the right
 				// graph.
 				tsdgm.insert((TSDEdge) tsdedge4, (TSDNode) tsdedge4.getSourceNode(), (TSDNode) tsdedge4.getTargetNode());
-				tseventmanager.setFireEvents(flag1);
+				tseventmanager.setFireEvents(wasFiringEvents);
 				TSEventManager tseventmanager2 = tsdgm.getEventManager();
 				tseventmanager2.fireEvent(new TSComplexityChangeEvent(EDGE_FOLDED, new TSComplexityChangeEventData((Object) tsdedge4, null, null)));
 			}
@@ -240,15 +240,15 @@ namespace com.soldetro.drawing.complexity
 				Iterator iterator = l.iterator();
 				// The first node decides the source graph that the others are compared with.
 				tsdg1 = (TSDGraph) ((TSDNode) iterator.next()).getOwnerGraph();
-				var flag1 = true;
+				var sameGraph = true;
 				if (tsdg1 == null)
 				{
-					flag1 = false;
+					sameGraph = false;
 				} else if (tsdg1.isHideGraph())
 				{
 					tsdg1 = tsdg1.hideFromGraph();
 				}
-				while (flag1 && iterator.hasNext())
+				while (sameGraph && iterator.hasNext())
 				{
 					TSDNode tsdn1 = (TSDNode) iterator.next();
 					TSDGraph tsdg2 = (TSDGraph) tsdn1.getOwnerGraph();
@@ -258,10 +258,10 @@ namespace com.soldetro.drawing.complexity
 					}
 					if (tsdg2 != tsdg1)
 					{
-						flag1 = false;
+						sameGraph = false;
 					}
 				}
-				if (!flag1)
+				if (!sameGraph)
 				{
 					graphManager.setBoundsUpdatingEnabled(true);
 					return false;
@@ -269,7 +269,7 @@ namespace com.soldetro.drawing.complexity
 			}
 			// Bounds updating stays disabled from the start and is enabled again on every path
 			// that reaches the end. The early return above enables it again before returning.
-			var flag2 = 0;
+			var folded = 0;
 			if (tsdn != null && tsdn.getOwner() == tsdg1)
 			{
 				// The folder node must sit in the source graph and either have no child graph or
@@ -288,7 +288,7 @@ namespace com.soldetro.drawing.complexity
 						NodeResults = tsdlist;
 						EdgeResults = tsdlist1;
 						fold(tsdg1, tsdn, l, flag);
-						flag2 = 1;
+						folded = 1;
 						tsdn.setFolderNode(true);
 						tsdg.updateBounds();
 						tsdg1.updateBounds();
@@ -305,7 +305,7 @@ namespace com.soldetro.drawing.complexity
 			}
 			graphManager.setBoundsUpdatingEnabled(true);
 			graphManager.updateBounds();
-			return flag2 != 0;
+			return folded != 0;
 		}
 		/// <summary> returns whether the given node is a folder/complexity node </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -322,7 +322,7 @@ namespace com.soldetro.drawing.complexity
 			TSDGraph tsdg = (TSDGraph) tsdn.getOwner();
 			TSDList tsdlist = new TSDList();
 			TSDList tsdlist1 = new TSDList();
-			var flag1 = 0;
+			var unfolded = 0;
 			if (isFolderNode(tsdn))
 			{
 				// A folder node in a hide graph is shown first, and the call repeats once on the
@@ -339,7 +339,7 @@ namespace com.soldetro.drawing.complexity
 					tsdlist.clear();
 					tsdlist1.clear();
 					TSDGraph tsdg1 = (TSDGraph) tsdn.getChildGraph();
-					var flag2 = true;
+					var wasBoundsUpdating = true;
 					if (tsdg1 != null)
 					{
 						TSPoint tspoint = new TSPoint(tsdg1.getLocalCenter());
@@ -351,7 +351,7 @@ namespace com.soldetro.drawing.complexity
 						{
 							tsexptransform = new TSExpTransform();
 							tsexptransform.copy(tsdg1.getTransform());
-							flag2 = tsdg1.isBoundsUpdatingEnabled();
+							wasBoundsUpdating = tsdg1.isBoundsUpdatingEnabled();
 							((TSDGraphManager) tsdg1.getOwnerGraphManager()).setBoundsUpdatingEnabled(false);
 						}
 						else
@@ -364,7 +364,7 @@ namespace com.soldetro.drawing.complexity
 						}
 						tsexptransform.transformPoint(tspoint, tspoint);
 						TSEventManager tseventmanager = getGraphManager().getEventManager();
-						var flag3 = tseventmanager.isFiringEvents();
+						var wasFiringEvents = tseventmanager.isFiringEvents();
 						graphManager.setGeometryChangeNotified(false);
 						graphManager.setBoundsUpdatingEnabled(false);
 						tsdg1.setLocalCenter(tspoint);
@@ -425,24 +425,24 @@ namespace com.soldetro.drawing.complexity
 							TSDEdge tsdedge1 = (TSDEdge) iterator1.next();
 							tsdgm.remove((TSDEdge) tsdedge1);
 						}
-						tseventmanager.setFireEvents(flag3);
+						tseventmanager.setFireEvents(wasFiringEvents);
 						iterator1 = tsdlist1.iterator();
 						while (iterator1.hasNext())
 						{
 							TSDNode tsdnode2 = (TSDNode) iterator1.next();
-								var flag4 = TSNestingManager.isExpanded(tsdnode2);
+								var wasExpanded = TSNestingManager.isExpanded(tsdnode2);
 							tseventmanager.setFireEvents(false);
-							if (flag4)
+							if (wasExpanded)
 							{
 								TSNestingManager.collapse(tsdnode2);
 							}
 							tsdg1.remove((TSDNode) tsdnode2);
 							tsdg.insert((TSDNode) tsdnode2);
-							if (flag4)
+							if (wasExpanded)
 							{
 								TSNestingManager.expand(tsdnode2);
 							}
-							tseventmanager.setFireEvents(flag3);
+							tseventmanager.setFireEvents(wasFiringEvents);
 							TSEventManager tseventmanager1 = tsdgm.getEventManager();
 							tseventmanager1.fireEvent(new TSComplexityChangeEvent(NODE_UNFOLDED, new TSComplexityChangeEventData((Object) tsdnode2, null, null)));
 						}
@@ -461,7 +461,7 @@ namespace com.soldetro.drawing.complexity
 							{
 								iterator1.remove();
 							}
-							tseventmanager.setFireEvents(flag3);
+							tseventmanager.setFireEvents(wasFiringEvents);
 							TSEventManager tseventmanager2 = tsdgm.getEventManager();
 							tseventmanager2.fireEvent(new TSComplexityChangeEvent(EDGE_UNFOLDED, new TSComplexityChangeEventData((Object) tsdedge2, null, null)));
 						}
@@ -469,20 +469,20 @@ namespace com.soldetro.drawing.complexity
 						{
 							hidingManager.hide(tsdlist3, tsdlist4);
 						}
-						tseventmanager.setFireEvents(flag3);
+						tseventmanager.setFireEvents(wasFiringEvents);
 						graphManager.setGeometryChangeNotified(true);
 						graphManager.setBoundsUpdatingEnabled(true);
 						graphManager.updateBounds();
 					}
-					((TSDGraphManager) tsdg1.getOwnerGraphManager()).setBoundsUpdatingEnabled(flag2);
+					((TSDGraphManager) tsdg1.getOwnerGraphManager()).setBoundsUpdatingEnabled(wasBoundsUpdating);
 				}
-				flag1 = 1;
+				unfolded = 1;
 			}
 			// On return, the results hold the nodes and edges moved out, or empty lists if tsdn
 			// was not a folder node.
 			NodeResults = tsdlist1;
 			EdgeResults = tsdlist;
-			return flag1 != 0;
+			return unfolded != 0;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void reset()
