@@ -208,33 +208,33 @@ namespace com.soldetro.drawing
             TSConstPoint localSourcePoint = getLocalSourcePoint();
             TSConstPoint localTargetPoint = getLocalTargetPoint();
             double x = localSourcePoint.getX();
-            double num = localTargetPoint.getX();
+            double targetX = localTargetPoint.getX();
             double y = localSourcePoint.getY();
-            double num2 = localTargetPoint.getY();
+            double targetY = localTargetPoint.getY();
             // This is a linear interpolation between the two endpoints only, so any bend points
             // are not taken into account.
-            return new TSConstPoint(x + d * (num - x), y + d * (num2 - y));
+            return new TSConstPoint(x + d * (targetX - x), y + d * (targetY - y));
         }
 
         public virtual double getLocalProjectionPoint(TSConstPoint tscp, TSPoint tsp)
         {
             TSConstPoint localSourcePoint = getLocalSourcePoint();
             TSConstPoint localTargetPoint = getLocalTargetPoint();
-            double num = localSourcePoint.getX();
-            double num2 = localSourcePoint.getY();
-            double num3 = localTargetPoint.getX();
-            double num4 = localTargetPoint.getY();
-            double num5 = num3 - num;
-            double num6 = num4 - num2;
+            double sourceX = localSourcePoint.getX();
+            double sourceY = localSourcePoint.getY();
+            double targetX = localTargetPoint.getX();
+            double targetY = localTargetPoint.getY();
+            double dx = targetX - sourceX;
+            double dy = targetY - sourceY;
             // Projection parameter t = (v·d)/|d|², where d runs source to target and v runs source
             // to the query point. A zero-length edge leaves t at 0, so the point snaps to the
             // source and the returned distance is 0.
-            double num7 = tscp.getX() - num;
-            double num8 = tscp.getY() - num2;
-            double num9 = num5 * num5 + num6 * num6;
+            double vx = tscp.getX() - sourceX;
+            double vy = tscp.getY() - sourceY;
+            double num9 = dx * dx + dy * dy;
             if (num9 != 0.0)
             {
-                num9 = (num7 * num5 + num8 * num6) / num9;
+                num9 = (vx * dx + vy * dy) / num9;
             }
             // t is clamped to [0,1] so the projection never leaves the segment. For source (0,0),
             // target (10,0) and query (15,3), t is 1.5, which clamps to 1, so tsp is (10,0) and 10
@@ -242,21 +242,21 @@ namespace com.soldetro.drawing
             if (num9 <= 0.0)
             {
                 num9 = 0.0;
-                tsp.setLocation(num, num2);
+                tsp.setLocation(sourceX, sourceY);
             }
             else if (num9 >= 1.0)
             {
                 num9 = 1.0;
-                tsp.setLocation(num3, num4);
+                tsp.setLocation(targetX, targetY);
             }
             else
             {
-                tsp.setLocation(num + num9 * num5, num2 + num9 * num6);
+                tsp.setLocation(sourceX + num9 * dx, sourceY + num9 * dy);
             }
             // Returns the distance along the edge from the source to the projected point, not the
             // distance from the query point to the edge. For query (4,7) on the edge above, t is
             // 0.4, tsp is (4,0) and 4 is returned.
-            return num9 * Math.sqrt(num5 * num5 + num6 * num6);
+            return num9 * Math.sqrt(dx * dx + dy * dy);
         }
 
         public virtual double getLocalRight()
