@@ -43,61 +43,61 @@ namespace com.soldetro.dotnet
 		/// </summary>
 		public virtual List GetItems()
 		{
-			TSArrayList tSArrayList = new TSArrayList();
+			TSArrayList sidetrackNodes = new TSArrayList();
 			WeightedEntry entry = this;
-			TSNode tSNode = (TSNode)this.outputData.getValue(null, @"sortedPaths:none:rootNode");
+			TSNode rootNode = (TSNode)this.outputData.getValue(null, @"sortedPaths:none:rootNode");
 			// Stops at the root node, so the root's own node is never added as a sidetrack.
-			while (entry.node != tSNode)
+			while (entry.node != rootNode)
 			{
-				tSArrayList.add(entry.node);
+				sidetrackNodes.add(entry.node);
 				entry = entry.parent;
 			}
-			Collections.reverse(tSArrayList);
-			TSArrayList tSArrayList2 = new TSArrayList();
-			TSNode tSNode2 = (TSNode)this.outputData.getValue(null, @"sortedPaths:none:startNode");
-			Iterator iterator = tSArrayList.iterator();
+			Collections.reverse(sidetrackNodes);
+			TSArrayList path = new TSArrayList();
+			TSNode current = (TSNode)this.outputData.getValue(null, @"sortedPaths:none:startNode");
+			Iterator iterator = sidetrackNodes.iterator();
 			while (iterator.hasNext())
 			{
-				TSNode tSNode3 = (TSNode)iterator.next();
-				TSEdge tSEdge = (TSEdge)this.outputData.getValue(tSNode3, @"sortedPaths:node:sidetrackEdge");
-				TSNode sourceNode = ((TSEdge)tSEdge).getSourceNode();
-				TSNode targetNode = ((TSEdge)tSEdge).getTargetNode();
+				TSNode sidetrackNode = (TSNode)iterator.next();
+				TSEdge sidetrackEdge = (TSEdge)this.outputData.getValue(sidetrackNode, @"sortedPaths:node:sidetrackEdge");
+				TSNode sourceNode = ((TSEdge)sidetrackEdge).getSourceNode();
+				TSNode targetNode = ((TSEdge)sidetrackEdge).getTargetNode();
 				// Tree edges may point either way, so each step follows whichever end is not the
 				// current node.
-				while (tSNode2 != sourceNode)
+				while (current != sourceNode)
 				{
-					TSEdge tSEdge2 = (TSEdge)this.outputData.getValue(tSNode2, @"sortedPaths:node:treeEdge");
-					tSArrayList2.add(tSEdge2);
-					if (tSNode2 == ((TSEdge)tSEdge2).getSourceNode())
+					TSEdge treeEdge = (TSEdge)this.outputData.getValue(current, @"sortedPaths:node:treeEdge");
+					path.add(treeEdge);
+					if (current == ((TSEdge)treeEdge).getSourceNode())
 					{
-						tSNode2 = ((TSEdge)tSEdge2).getTargetNode();
+						current = ((TSEdge)treeEdge).getTargetNode();
 					}
 					else
 					{
-						tSNode2 = ((TSEdge)tSEdge2).getSourceNode();
+						current = ((TSEdge)treeEdge).getSourceNode();
 					}
 				}
-				tSArrayList2.add(tSEdge);
-				tSNode2 = targetNode;
+				path.add(sidetrackEdge);
+				current = targetNode;
 			}
 
 			// After the last sidetrack, tree edges are followed until a node has no tree edge,
 			// which ends the path.
-			TSEdge tSEdge3 = (TSEdge)this.outputData.getValue(tSNode2, @"sortedPaths:node:treeEdge");
-			while (tSEdge3 != null)
+			TSEdge nextTreeEdge = (TSEdge)this.outputData.getValue(current, @"sortedPaths:node:treeEdge");
+			while (nextTreeEdge != null)
 			{
-				tSArrayList2.add(tSEdge3);
-				if (tSNode2 == ((TSEdge)tSEdge3).getSourceNode())
+				path.add(nextTreeEdge);
+				if (current == ((TSEdge)nextTreeEdge).getSourceNode())
 				{
-					tSNode2 = ((TSEdge)tSEdge3).getTargetNode();
+					current = ((TSEdge)nextTreeEdge).getTargetNode();
 				}
 				else
 				{
-					tSNode2 = ((TSEdge)tSEdge3).getSourceNode();
+					current = ((TSEdge)nextTreeEdge).getSourceNode();
 				}
-				tSEdge3 = (TSEdge)this.outputData.getValue(tSNode2, @"sortedPaths:node:treeEdge");
+				nextTreeEdge = (TSEdge)this.outputData.getValue(current, @"sortedPaths:node:treeEdge");
 			}
-			return tSArrayList2;
+			return path;
 		}
 
 		public WeightedEntry(TSServiceOutputData tssod, TSNode tsn, int num, WeightedEntry paths)
