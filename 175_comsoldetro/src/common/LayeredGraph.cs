@@ -164,9 +164,9 @@ namespace com.soldetro.common
         /// edges. It must run after CreateEdges and BuildLayers, since the chains have to exist.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DeactivateNodes(List list, List list2)
+        private void DeactivateNodes(List drawingNodes, List drawingEdges)
         {
-            Iterator iterator = list.iterator();
+            Iterator iterator = drawingNodes.iterator();
             while (true)
             {
                 if (!iterator.hasNext())
@@ -176,7 +176,7 @@ namespace com.soldetro.common
                 TSDNode nodeOriginal = (TSDNode)iterator.next();
                 GetNode(nodeOriginal).SetActive(false);
             }
-            iterator = list2.iterator();
+            iterator = drawingEdges.iterator();
             while (true)
             {
                 if (!iterator.hasNext())
@@ -241,7 +241,7 @@ namespace com.soldetro.common
                 TSDEdge tsdEdge = (TSDEdge)iterator.next();
                 LayoutNode source = (LayoutNode)nodeMap.get(tsdEdge.getSourceNode());
                 LayoutNode target = (LayoutNode)nodeMap.get(tsdEdge.getTargetNode());
-                int num2 = 0;
+                int reversed = 0;
                 // Chains always run from lower to higher rank. A reversed edge is swapped and
                 // marked so its direction can be recovered. For example, ranks 5 to 2 become 2 to
                 // 5 with fillers at 3 and 4.
@@ -250,9 +250,9 @@ namespace com.soldetro.common
                     LayoutNode swap = source;
                     source = target;
                     target = swap;
-                    num2 = 1;
+                    reversed = 1;
                 }
-                int num3 = 0;
+                int chainStarted = 0;
                 LayoutNode previous = source;
                 // An edge between equal or adjacent ranks adds no fillers, so the loop body never
                 // runs.
@@ -265,21 +265,21 @@ namespace com.soldetro.common
                         dummy.SetPlaced(true);
                         PortedEdge edge = (PortedEdge)addEdge((TSNode)previous, (TSNode)dummy);
                         edge.SetDrawingEdge(tsdEdge);
-                        edge.SetMarked(num2 != 0);
+                        edge.SetMarked(reversed != 0);
                         // edgeMap keeps only the first edge of each chain, the one leaving the
                         // lower-ranked end. GetChainNodes and GetChainEdges start walking from it.
-                        if (num3 == 0)
+                        if (chainStarted == 0)
                         {
                             edgeMap.put(tsdEdge, (object)edge);
-                            num3 = 1;
+                            chainStarted = 1;
                         }
                         previous = dummy;
                     }
                 }
                 PortedEdge lastEdge = (PortedEdge)addEdge((TSNode)previous, (TSNode)target);
                 lastEdge.SetDrawingEdge(tsdEdge);
-                lastEdge.SetMarked(num2 != 0);
-                if (num3 == 0)
+                lastEdge.SetMarked(reversed != 0);
+                if (chainStarted == 0)
                 {
                     edgeMap.put(tsdEdge, (object)lastEdge);
                 }
