@@ -32,28 +32,28 @@ namespace com.soldetro.common
 			// The link threshold is scaled by the inverse of the scale. A scale of 0 (or a
 			// negative scale clamped to 0) gives a factor of 1e10, so effectively every candidate
 			// qualifies.
-			double num2 = (num > 0)?(1 / num):(1e+10);
+			double linkFactor = (num > 0)?(1 / num):(1e+10);
 			NearestPointFinder finder = new NearestPointFinder();
 			finder.LoadPoints(list);
 			PrinoVan prinoVan = new PrinoVan();
-			TSHashMap tSHashMap = new TSHashMap(list.size());
+			TSHashMap nearestDistances = new TSHashMap(list.size());
 			// Holds both directions, point to node and node to point, so it needs room for twice
 			// as many entries.
-			TSHashMap tSHashMap2 = new TSHashMap(list.size() * 2);
+			TSHashMap pointNodeMap = new TSHashMap(list.size() * 2);
 
 			java.util.Iterator enumerator = list.iterator();
 			while (enumerator.hasNext())
 			{
 				TSConstPoint current = (TSConstPoint) enumerator.next();
 				TSNode tSNode = prinoVan.addNode();
-				tSHashMap2.put(current, tSNode);
-				tSHashMap2.put(tSNode, current);
-				TSConstPoint tSConstPoint = finder.FindNearestToPoint(current);
+				pointNodeMap.put(current, tSNode);
+				pointNodeMap.put(tSNode, current);
+				TSConstPoint nearest = finder.FindNearestToPoint(current);
 				// A lone point has no nearest neighbour and gets no distance entry. The second
 				// pass only runs for two or more points, so it never reads a missing entry.
-				if (tSConstPoint != null)
+				if (nearest != null)
 				{
-					tSHashMap.put(current, new java.lang.Double(current.distance(tSConstPoint)));
+					nearestDistances.put(current, new java.lang.Double(current.distance(nearest)));
 				}
 			}
 
@@ -63,30 +63,30 @@ namespace com.soldetro.common
 				while (enumerator2.hasNext())
 				{
 					TSConstPoint current2 = (TSConstPoint) enumerator2.next();
-					TSNode tSNode2 = (TSNode) tSHashMap2.get(current2);
-					double num3 = ((java.lang.Double) tSHashMap.get(current2)).doubleValue();
+					TSNode pointNode = (TSNode) pointNodeMap.get(current2);
+					double nearestDistance = ((java.lang.Double) nearestDistances.get(current2)).doubleValue();
 					// The search radius covers only twice this point's own distance. A neighbour
 					// whose own distance is larger can still link from its side of the pair.
-					java.util.List list2 = finder.FindPointsWithinRadius(current2.getX(), current2.getY(), num3*2*num2);
-					java.util.Iterator enumerator4 = list2.iterator();
+					java.util.List candidates = finder.FindPointsWithinRadius(current2.getX(), current2.getY(), nearestDistance*2*linkFactor);
+					java.util.Iterator enumerator4 = candidates.iterator();
 					while (enumerator4.hasNext())
 					{
-						TSConstPoint tSConstPoint2 = (TSConstPoint) enumerator4.next();
-						if (tSConstPoint2 != current2)
+						TSConstPoint candidate = (TSConstPoint) enumerator4.next();
+						if (candidate != current2)
 						{
-							double num4 = ((java.lang.Double) tSHashMap.get(tSConstPoint2)).doubleValue();
+							double candidateDistance = ((java.lang.Double) nearestDistances.get(candidate)).doubleValue();
 							// Two points link when their spacing is at most the sum of both
 							// nearest distances times the factor. For example, distances 3 and 5
 							// with scale 1 link points up to 8 apart.
-							double num5 = (double) ((num3 + num4)*num2);
-							if (current2.distance(tSConstPoint2) <= num5)
+							double linkDistance = (double) ((nearestDistance + candidateDistance)*linkFactor);
+							if (current2.distance(candidate) <= linkDistance)
 							{
-								TSNode tSNode3 = (TSNode) tSHashMap2.get(tSConstPoint2);
+								TSNode candidateNode = (TSNode) pointNodeMap.get(candidate);
 								// Each pair is found from both ends, so an edge is added only
 								// once.
-								if (!prinoVan.hasEdge(tSNode3, tSNode2))
+								if (!prinoVan.hasEdge(candidateNode, pointNode))
 								{
-									prinoVan.addEdge(tSNode2, tSNode3);
+									prinoVan.addEdge(pointNode, candidateNode);
 								}
 							}
 						}
@@ -96,7 +96,7 @@ namespace com.soldetro.common
 
 			GraphNodeMap nodeMap = new GraphNodeMap();
 			nodeMap.SetGraph(prinoVan);
-			nodeMap.SetNodeMap(tSHashMap2);
+			nodeMap.SetNodeMap(pointNodeMap);
 			SetOutput(nodeMap);
 		}
 	}
