@@ -77,10 +77,10 @@ namespace com.soldetro.common
             ValuedNode target = GetOrCreateNode(obj2);
             graph.BeginCheckpoint();
             double num = d;
-            int num2 = 0;
+            int feasible = 0;
             while (true)
             {
-                if (num2 != 0)
+                if (feasible != 0)
                 {
                     break;
                 }
@@ -91,7 +91,7 @@ namespace com.soldetro.common
                 }
                 else
                 {
-                    num2 = 1;
+                    feasible = 1;
                 }
             }
             graph.EndCheckpoint();
