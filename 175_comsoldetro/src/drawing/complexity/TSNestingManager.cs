@@ -320,7 +320,7 @@ namespace com.soldetro.drawing.complexity
 				// Events from the nested graph are muted while the collapse is carried out, so
 				// listeners see no half-done state. The earlier setting is restored before the
 				// single collapse event, type 2, is fired.
-				bool flag1 = tsdg.isFiringEvents();
+				bool wasFiringEvents = tsdg.isFiringEvents();
 				tsdg.setFireEvents(false);
 				TSDGraph tsdg1 = (TSDGraph)((PrinoVanObject)tsdn).getOwner();
 				TSDGraphManager tsdgraphmanager = (TSDGraphManager)tsdg1.getOwnerGraphManager();
@@ -336,9 +336,9 @@ namespace com.soldetro.drawing.complexity
 					tsdg2.setViewability(false);
 					tsdg2.setUnderAnchorGraph(false);
 				}
-				java.util.List list1 = tsdn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
-				tsdn.notifyAffectedLowestCommonGraphsOnCollapse(list1);
-				tsdg.setFireEvents(flag1);
+				java.util.List intergraphEdges = tsdn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
+				tsdn.notifyAffectedLowestCommonGraphsOnCollapse(intergraphEdges);
+				tsdg.setFireEvents(wasFiringEvents);
 				flag = true;
 			}
 			else
@@ -375,7 +375,7 @@ namespace com.soldetro.drawing.complexity
 					tsdn.setChildGraph((PrinoVan)tsdg);
 				}
 			}
-			bool flag1;
+			bool expanded;
 			// Expanding a node that is already expanded changes nothing and returns false. A new
 			// child graph created above still stays attached.
 			if (!ReferenceEquals(tsdg, null) && !isExpanded(tsdn))
@@ -387,8 +387,8 @@ namespace com.soldetro.drawing.complexity
 				// has them. Collapse clears both unconditionally.
 				if (((PrinoVanObject)tsdn.getOwnerGraph()).isViewable())
 				{
-					java.util.List list1 = getNestedGraphsWithin(tsdg);
-					java.util.Iterator iterator1 = list1.iterator();
+					java.util.List nestedGraphs = getNestedGraphsWithin(tsdg);
+					java.util.Iterator iterator1 = nestedGraphs.iterator();
 					while (iterator1.hasNext()) 
 					{
 						TSDGraph tsdg1 = (TSDGraph)iterator1.next();
@@ -397,8 +397,8 @@ namespace com.soldetro.drawing.complexity
 				}
 				if (((PrinoVanObject)tsdn.getOwnerGraph()).isUnderAnchorGraph())
 				{
-					java.util.List list2 = getNestedGraphsWithin(tsdg);
-					java.util.Iterator iterator2 = list2.iterator();
+					java.util.List nestedGraphs = getNestedGraphsWithin(tsdg);
+					java.util.Iterator iterator2 = nestedGraphs.iterator();
 					while (iterator2.hasNext()) 
 					{
 						TSDGraph tsdg2 = (TSDGraph)iterator2.next();
@@ -413,20 +413,20 @@ namespace com.soldetro.drawing.complexity
 				tsdn.setLocalOriginalHeight(tsdn.getLocalHeight());
 				java.util.List list = tsdn.buildIncidentIntergraphEdgeList(true, true, true, false, true);
 				tsdn.notifyAffectedLowestCommonGraphsOnExpand(list);
-				flag1 = true;
+				expanded = true;
 			}
 			else
 			{
-				flag1 = false;
+				expanded = false;
 			}
 			tsdgraph.setFireEvents(flag);
-			if (flag1)
+			if (expanded)
 			{
 				TSDGraph tsdgraph1 = tsdgraph;
 				TSComplexityChangeEvent.RegisterEventMetadata();
 				tsdgraph1.fireEvent(new TSComplexityChangeEvent(1L, new TSComplexityChangeEventData(tsdn, null, null)));
 			}
-			return flag1;
+			return expanded;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static TSRect expandRectWithMargins(PrinoVanMember tsgm, TSConstRect tscr)
