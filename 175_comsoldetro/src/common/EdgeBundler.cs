@@ -116,8 +116,8 @@ namespace com.soldetro.common
                 BundleChain chain = (BundleChain)iterator.next();
                 if (chain.HasCycle())
                 {
-                    List list2 = chain.Partition();
-                    RouteChains(list2, subdivision);
+                    List parts = chain.Partition();
+                    RouteChains(parts, subdivision);
                 }
                 else
                 {
@@ -233,12 +233,12 @@ namespace com.soldetro.common
                 paths.put(edge, list);
                 map.put(edge.GetEdge(), list);
             }
-            List list2 = CreateBundleConstraints();
+            List bundleConstraints = CreateBundleConstraints();
             BundleRouter bundleRouter = new BundleRouter();
             bundleRouter.AddConstraints(constraints, forceSplit, false);
-            bundleRouter.AddConstraints(list2, true, true);
-            List list3 = bundleRouter.BuildBundles((java.util.List)entries, (java.util.List)allPaths, (java.util.Map)map);
-            Iterator listIterator = list3.iterator();
+            bundleRouter.AddConstraints(bundleConstraints, true, true);
+            List bundles = bundleRouter.BuildBundles((java.util.List)entries, (java.util.List)allPaths, (java.util.Map)map);
+            Iterator listIterator = bundles.iterator();
             while (true)
             {
                 if (!listIterator.hasNext())
@@ -248,7 +248,7 @@ namespace com.soldetro.common
                 RouteBundle bundle = (RouteBundle)listIterator.next();
                 bundle.CollectShapes(graph);
             }
-            return list3;
+            return bundles;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -346,8 +346,8 @@ namespace com.soldetro.common
             // Results are cleared only after the bundles are built, so GetResults during that step
             // still shows the previous run.
             results = new TSArrayList();
-            List list2 = ChainGrouper.GroupConnectedNodes((java.util.List)list);
-            RouteAll(list2);
+            List groups = ChainGrouper.GroupConnectedNodes((java.util.List)list);
+            RouteAll(groups);
             LayoutBundles(list);
             List result = BuildRoutes();
             CollectResults(list);
