@@ -143,16 +143,16 @@ namespace com.soldetro.drawing
 		public virtual bool intersects(double tl_x, double tl_y, double br_x, double br_y, double centerCoordinateX, double centerCoordinateY, double width, double height)
 		{
 			bool result = false;
-			double num = centerCoordinateX - width / 2.0;
-			double num2 = centerCoordinateX + width / 2.0;
-			double num3 = centerCoordinateY + height / 2.0;
-			double num4 = centerCoordinateY - height / 2.0;
-			if (br_x >= num && num2 >= tl_x && br_y >= num4 && num3 >= tl_y)
+			double shapeLeft = centerCoordinateX - width / 2.0;
+			double shapeRight = centerCoordinateX + width / 2.0;
+			double shapeTop = centerCoordinateY + height / 2.0;
+			double shapeBottom = centerCoordinateY - height / 2.0;
+			if (br_x >= shapeLeft && shapeRight >= tl_x && br_y >= shapeBottom && shapeTop >= tl_y)
 			{
 				TSConstRect tSConstRect = new TSConstRect(tl_x, tl_y, br_x, br_y);
 				// This catches the case where the shape lies wholly inside the rect, since no edge
 				// would cross the outline then.
-				if (tSConstRect.contains(num, num4, num2, num3))
+				if (tSConstRect.contains(shapeLeft, shapeBottom, shapeRight, shapeTop))
 				{
 					result = true;
 				}
@@ -264,11 +264,11 @@ namespace com.soldetro.drawing
 			{
 				tSConstRect = new TSConstRect(0.0, 0.0, WIDTH, HEIGHT);
 			}
-			double num = rect.getWidth() / ((tSConstRect.getRight() - tSConstRect.getLeft()) / WIDTH);
-			double num2 = rect.getHeight() / ((tSConstRect.getTop() - tSConstRect.getBottom()) / HEIGHT);
-			double num3 = rect.getLeft() - tSConstRect.getLeft() * num / WIDTH;
-			double num4 = rect.getBottom() - tSConstRect.getBottom() * num2 / HEIGHT;
-			TSConstRect result = new TSConstRect(num3, num4, num3 + num, num4 + num2);
+			double boundingWidth = rect.getWidth() / ((tSConstRect.getRight() - tSConstRect.getLeft()) / WIDTH);
+			double boundingHeight = rect.getHeight() / ((tSConstRect.getTop() - tSConstRect.getBottom()) / HEIGHT);
+			double boundingLeft = rect.getLeft() - tSConstRect.getLeft() * boundingWidth / WIDTH;
+			double boundingBottom = rect.getBottom() - tSConstRect.getBottom() * boundingHeight / HEIGHT;
+			TSConstRect result = new TSConstRect(boundingLeft, boundingBottom, boundingLeft + boundingWidth, boundingBottom + boundingHeight);
 			return result;
 		}
 
