@@ -247,8 +247,8 @@ namespace com.soldetro.drawing.xml
 		{
 			// Hidden nodes and hidden edges are grouped by owner graph, so each graph gets a
 			// single hide call.
-			java.util.Map tSHashMap = new com.soldetro.util.TSHashMap(256);
-			java.util.Map tSHashMap2 = new com.soldetro.util.TSHashMap(256);
+			java.util.Map hiddenNodesByGraph = new com.soldetro.util.TSHashMap(256);
+			java.util.Map hiddenEdgesByGraph = new com.soldetro.util.TSHashMap(256);
 			if (getGraphManager() is TSDGraphManager)
 			{
 				Element element2 = TSXMLUtilities.findElement(element, "hiddenObjects");
@@ -271,13 +271,13 @@ namespace com.soldetro.drawing.xml
 						{
 							TSDNode tSDNode = (TSDNode) obj;
 							prinoVan = tSDNode.getOwnerGraph();
-							targetMap = tSHashMap;
+							targetMap = hiddenNodesByGraph;
 						}
 						else if (obj is TSDEdge)
 						{
 							TSDEdge tSDEdge = (TSDEdge) obj;
 							prinoVan = tSDEdge.getOwnerGraph();
-							targetMap = tSHashMap2;
+							targetMap = hiddenEdgesByGraph;
 						}
 						else
 						{
@@ -298,25 +298,25 @@ namespace com.soldetro.drawing.xml
 						}
 					}
 				}
-				iterator = tSHashMap.keySet().iterator();
+				iterator = hiddenNodesByGraph.keySet().iterator();
 				while (iterator.hasNext())
 				{
 					TSDGraph tSDGraph = (TSDGraph) iterator.next();
-					java.util.List l = (java.util.List) tSHashMap.get(tSDGraph);
-					java.util.List l2 = (java.util.List) tSHashMap2.get(tSDGraph);
+					java.util.List l = (java.util.List) hiddenNodesByGraph.get(tSDGraph);
+					java.util.List hiddenEdges = (java.util.List) hiddenEdgesByGraph.get(tSDGraph);
 					// Nodes and edges of the same graph are hidden together. The edge entry is
 					// then dropped so the next loop does not hide those edges again.
-					hide(tSDGraph, l, l2);
-					tSHashMap2.remove(tSDGraph);
+					hide(tSDGraph, l, hiddenEdges);
+					hiddenEdgesByGraph.remove(tSDGraph);
 				}
-				iterator = tSHashMap2.keySet().iterator();
+				iterator = hiddenEdgesByGraph.keySet().iterator();
 				while (iterator.hasNext())
 				{
-					TSDGraph tSDGraph2 = (TSDGraph) iterator.next();
-					java.util.List l3 = (java.util.List) tSHashMap2.get(tSDGraph2);
+					TSDGraph edgeGraph = (TSDGraph) iterator.next();
+					java.util.List edgesOnly = (java.util.List) hiddenEdgesByGraph.get(edgeGraph);
 					// These graphs have hidden edges but no hidden nodes, so the node list is
 					// null.
-					hide(tSDGraph2, null, l3);
+					hide(edgeGraph, null, edgesOnly);
 				}
 			}
 		}
@@ -406,18 +406,18 @@ namespace com.soldetro.drawing.xml
 				TSConstPoint localCenter = tsdn.getLocalCenter();
 				// The original margins are saved before the margin setters run and restored
 				// afterwards. This way the loaded current margins do not replace them.
-				double num = tailor.getOriginalLeftMargin();
-				double num2 = tailor.getOriginalRightMargin();
-				double num3 = tailor.getOriginalTopMargin();
-				double num4 = tailor.getOriginalBottomMargin();
+				double originalLeft = tailor.getOriginalLeftMargin();
+				double originalRight = tailor.getOriginalRightMargin();
+				double originalTop = tailor.getOriginalTopMargin();
+				double originalBottom = tailor.getOriginalBottomMargin();
 				tailor.setLeftMargin(TSXMLUtilities.parseDoubleAttribute("left", element2));
 				tailor.setRightMargin(TSXMLUtilities.parseDoubleAttribute("right", element2));
 				tailor.setTopMargin(TSXMLUtilities.parseDoubleAttribute("top", element2));
 				tailor.setBottomMargin(TSXMLUtilities.parseDoubleAttribute("bottom", element2));
-				tailor.setOriginalLeftMargin(num);
-				tailor.setOriginalRightMargin(num2);
-				tailor.setOriginalTopMargin(num3);
-				tailor.setOriginalBottomMargin(num4);
+				tailor.setOriginalLeftMargin(originalLeft);
+				tailor.setOriginalRightMargin(originalRight);
+				tailor.setOriginalTopMargin(originalTop);
+				tailor.setOriginalBottomMargin(originalBottom);
 				// Restores the node's centre, so changing the margins does not move the node.
 				tsdn.setLocalCenter(localCenter);
 			}
@@ -562,20 +562,20 @@ namespace com.soldetro.drawing.xml
 					java.util.Iterator iterator = getGraphManager().graphs(false).iterator();
 					while (iterator.hasNext())
 					{
-						TSDGraph tSDGraph2 = (TSDGraph) iterator.next();
+						TSDGraph graph = (TSDGraph) iterator.next();
 						// For a visible nested graph, the parent node's centre is saved and
 						// restored around the bounds update. Resizing then grows the node around
 						// its loaded position instead of shifting it.
-						if (tSDGraph2.getParent() is TSDNode && ((PrinoVanObject) tSDGraph2).isVisible())
+						if (graph.getParent() is TSDNode && ((PrinoVanObject) graph).isVisible())
 						{
-							TSDNode tSDNode = (TSDNode) tSDGraph2.getParent();
+							TSDNode tSDNode = (TSDNode) graph.getParent();
 							TSConstPoint center = tSDNode.getCenter();
-							tSDGraph2.updateBounds();
+							graph.updateBounds();
 							tSDNode.setCenter(center);
 						}
 						else
 						{
-							tSDGraph2.updateBounds();
+							graph.updateBounds();
 						}
 					}
 					// Label positions are updated last, after every graph has its final bounds.
