@@ -43,26 +43,26 @@ namespace com.soldetro.common
 					num = -1;
 				}
 				// Takes the shortest neighbouring segment of either segment, capped at 10000.
-				double num2 = 10000.0;
+				double shortestNeighbour = 10000.0;
 				if (first.GetPreviousSegment() != null)
 				{
-					num2 = global::System.Math.Min(num2, first.GetPreviousSegment().GetLength());
+					shortestNeighbour = global::System.Math.Min(shortestNeighbour, first.GetPreviousSegment().GetLength());
 				}
 				if (first.GetNextSegment() != null)
 				{
-					num2 = global::System.Math.Min(num2, first.GetNextSegment().GetLength());
+					shortestNeighbour = global::System.Math.Min(shortestNeighbour, first.GetNextSegment().GetLength());
 				}
 				if (second.GetPreviousSegment() != null)
 				{
-					num2 = global::System.Math.Min(num2, second.GetPreviousSegment().GetLength());
+					shortestNeighbour = global::System.Math.Min(shortestNeighbour, second.GetPreviousSegment().GetLength());
 				}
 				if (second.GetNextSegment() != null)
 				{
-					num2 = global::System.Math.Min(num2, second.GetNextSegment().GetLength());
+					shortestNeighbour = global::System.Math.Min(shortestNeighbour, second.GetNextSegment().GetLength());
 				}
-				double num3 = 0.01;
+				double reverseLimit = 0.01;
 				// When a neighbour is 0.01 long or shorter, the tie result is reversed.
-				if (num2 <= num3)
+				if (shortestNeighbour <= reverseLimit)
 				{
 					num = -num;
 				}
