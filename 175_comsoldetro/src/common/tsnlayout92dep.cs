@@ -316,8 +316,8 @@ namespace com.soldetro.common
 		private static void CollectLayoutObjects(TSHierarchicalLayoutInputTailor tslit, TSDGraph tsdg, HierarchicalLayoutSettings settings)
 		{
 			// The lists are sized to the full counts, so they never need to grow.
-			TSArrayList tSArrayList = new TSArrayList(tsdg.numberOfNodes());
-			TSArrayList tSArrayList1 = new TSArrayList(tsdg.numberOfEdges());
+			TSArrayList layoutNodes = new TSArrayList(tsdg.numberOfNodes());
+			TSArrayList layoutEdges = new TSArrayList(tsdg.numberOfEdges());
 			Iterator iterator = tsdg.nodes().iterator();
 			while (true)
 			{
@@ -330,7 +330,7 @@ namespace com.soldetro.common
 				{
 					continue;
 				}
-				tSArrayList.add(tSDNode);
+				layoutNodes.add(tSDNode);
 			}
 			iterator = tsdg.edges().iterator();
 			while (true)
@@ -344,10 +344,10 @@ namespace com.soldetro.common
 				{
 					continue;
 				}
-				tSArrayList1.add(tSDEdge);
+				layoutEdges.add(tSDEdge);
 			}
-			settings.SourceNodes(tSArrayList);
-			settings.TargetNodes(tSArrayList1);
+			settings.SourceNodes(layoutNodes);
+			settings.TargetNodes(layoutEdges);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -497,16 +497,16 @@ namespace com.soldetro.common
 			Iterator iterator1 = rankList.iterator();
 			while (iterator1.hasNext())
 			{
-				List list2 = (List)iterator1.next();
+				List rankNodes = (List)iterator1.next();
 				TSGNode previousNode = tSGNode;
 				// Only the first node of each column is chained to the previous column's first
 				// node, "gap" apart.
-				tSGNode = (TSGNode)list2.@get(0);
+				tSGNode = (TSGNode)rankNodes.@get(0);
 				if (previousNode != null)
 				{
 					LayoutConstraintHelper.HasSpacingConflict(solver, previousNode, tSGNode, gap);
 				}
-				LayoutConstraintHelper.HasDirectionalConflict(solver, list2, 0, 0);
+				LayoutConstraintHelper.HasDirectionalConflict(solver, rankNodes, 0, 0);
 			}
 			// Fresh objects act as virtual start and end variables that belong to no node.
 			ValueWrapper start = solver.GetOrCreateVariable(new java.lang.Object());
@@ -808,21 +808,21 @@ namespace com.soldetro.common
 						break;
 					}
 					TSDEdge tSDEdge = (TSDEdge)iterator.next();
-					TSDEdge tSDEdge1 = (TSDEdge)copyMap.GetEdgeCopy(tSDEdge);
+					TSDEdge edgeCopy = (TSDEdge)copyMap.GetEdgeCopy(tSDEdge);
 					// Edges without a stored weight get 1, from GetEdgeWeight3.
-					this.LayoutSettings.SetEdgeWeight(tSDEdge, this.LayoutSettings.GetEdgeWeight3(tSDEdge1));
+					this.LayoutSettings.SetEdgeWeight(tSDEdge, this.LayoutSettings.GetEdgeWeight3(edgeCopy));
 				}
 				NodeList arrayList = new NodeList();
 				Iterator iterator1 = tsdg.nodes().iterator();
 				while (iterator1.hasNext())
 				{
-					TSDNode tSDNode1 = (TSDNode)iterator1.next();
-					TSDNode tSDNode2 = (TSDNode)copyMap.GetNodeCopy(tSDNode1);
-					if (!this.Owner.ContactNodeSet.contains(tSDNode2))
+					TSDNode originalNode = (TSDNode)iterator1.next();
+					TSDNode nodeCopy = (TSDNode)copyMap.GetNodeCopy(originalNode);
+					if (!this.Owner.ContactNodeSet.contains(nodeCopy))
 					{
 						continue;
 					}
-					arrayList.add(tSDNode1);
+					arrayList.add(originalNode);
 				}
 				this.LayoutSettings.SourceNodes(arrayList);
 			}
