@@ -20,10 +20,10 @@ namespace com.soldetro.common {
 		{
 			global::com.soldetro.common.LabelBox labelBox = ((global::com.soldetro.common.ShapeBounds)(object)tSConstRect).GetShape();
 			global::java.lang.Double distance = (global::java.lang.Double)(object)global::com.soldetro.common.LabelPlacer2.GetLabelDistances(this.ownerRouter).get((object)labelBox);
-			double num2 = (double)((global::java.lang.Double)(object)((global::com.soldetro.util.TSConcreteAttributedObject)labelBox.GetLabel()).getAttributeValue("DISTANCE_TO_OWNER")).doubleValue();
+			double ownerDistance = (double)((global::java.lang.Double)(object)((global::com.soldetro.util.TSConcreteAttributedObject)labelBox.GetLabel()).getAttributeValue("DISTANCE_TO_OWNER")).doubleValue();
 			// Measures again only when there is no recorded distance yet, or the recorded one is
 			// more than 5 beyond the label's DISTANCE_TO_OWNER attribute.
-			if ((object)distance == null || distance.doubleValue() > num2 + 5.0)
+			if ((object)distance == null || distance.doubleValue() > ownerDistance + 5.0)
 			{
 				// The kinds are checked in order. A rectangle matching none of them is ignored.
 				if ((object)tSConstRect2 is global::com.soldetro.common.ConnectorBounds)
