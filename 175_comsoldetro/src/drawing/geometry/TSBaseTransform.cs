@@ -295,16 +295,16 @@ public class TSBaseTransform : Object,
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override int hashCode()
     {
-      long num1 = Double.doubleToLongBits(this.scaleX);
-      long num2 = Double.doubleToLongBits(this.scaleY);
-      long num3 = Double.doubleToLongBits(this.offsetX);
-      long num4 = Double.doubleToLongBits(this.offsetY);
+      long scaleXBits = Double.doubleToLongBits(this.scaleX);
+      long scaleYBits = Double.doubleToLongBits(this.scaleY);
+      long offsetXBits = Double.doubleToLongBits(this.offsetX);
+      long offsetYBits = Double.doubleToLongBits(this.offsetY);
       // This folds each double's 64-bit pattern into 32 bits the way Double.hashCode does, then
       // shifts each field by a different amount so that swapped fields hash differently.
-      int hash1 = (int) (num1 ^ (long) ((ulong) num1 >> 32));
-      int hash2 = (int) (num2 ^ (long) ((ulong) num2 >> 32));
-      int hash3 = (int) (num3 ^ (long) ((ulong) num3 >> 32));
-      int hash4 = (int) (num4 ^ (long) ((ulong) num4 >> 32));
+      int hash1 = (int) (scaleXBits ^ (long) ((ulong) scaleXBits >> 32));
+      int hash2 = (int) (scaleYBits ^ (long) ((ulong) scaleYBits >> 32));
+      int hash3 = (int) (offsetXBits ^ (long) ((ulong) offsetXBits >> 32));
+      int hash4 = (int) (offsetYBits ^ (long) ((ulong) offsetYBits >> 32));
       return hash1 ^ (int) ((uint) hash2 >> 8) ^ (int) ((uint) hash3 >> 16) ^ (int) ((uint) hash4 >> 24);
     }
 
