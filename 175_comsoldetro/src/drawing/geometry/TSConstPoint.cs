@@ -111,11 +111,11 @@ namespace com.soldetro.drawing.geometry
 
 		public virtual double distanceSquared(double x, double y)
 		{
-			double num = X - x;
-			double num2 = Y - y;
+			double dx = X - x;
+			double dy = Y - y;
 			// Skips the square root, so comparisons of distances stay cheap; (0,0) to (3,4) gives
 			// 25.
-			return num * num + num2 * num2;
+			return dx * dx + dy * dy;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,17 +126,17 @@ namespace com.soldetro.drawing.geometry
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual double distance(double x, double y)
 		{
-			double num = X - x;
-			double num2 = Y - y;
+			double dx = X - x;
+			double dy = Y - y;
 			// (0,0) to (3,4) gives 5.
-			return java.lang.Math.sqrt(num * num + num2 * num2);
+			return java.lang.Math.sqrt(dx * dx + dy * dy);
 		}
 
 		public static double distanceSquared(double x1, double y1, double x2, double y2)
 		{
-			double num = x1 - x2;
-			double num2 = y1 - y2;
-			return num * num + num2 * num2;
+			double dx = x1 - x2;
+			double dy = y1 - y2;
+			return dx * dx + dy * dy;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
