@@ -34,25 +34,25 @@ namespace com.soldetro.common
 		public virtual int compare(object a, object b)
 		{
 			// Every key must be in the map, or the lookup yields null and the call fails.
-			TSConnector tSConnector = (TSConnector)SideNodeLayout.GetConnectorMap(owner).get(a);
-			TSConnector tSConnector2 = (TSConnector)SideNodeLayout.GetConnectorMap(owner).get(b);
-			double num;
-			double num2;
+			TSConnector connectorA = (TSConnector)SideNodeLayout.GetConnectorMap(owner).get(a);
+			TSConnector connectorB = (TSConnector)SideNodeLayout.GetConnectorMap(owner).get(b);
+			double positionA;
+			double positionB;
 			if (horizontal)
 			{
-				num = (double) tSConnector.getLocalCenterX();
-				num2 = (double) tSConnector2.getLocalCenterX();
+				positionA = (double) connectorA.getLocalCenterX();
+				positionB = (double) connectorB.getLocalCenterX();
 			}
 			else
 			{
-				num = (double) tSConnector.getLocalCenterY();
-				num2 = (double) tSConnector2.getLocalCenterY();
+				positionA = (double) connectorA.getLocalCenterY();
+				positionB = (double) connectorB.getLocalCenterY();
 			}
-			if (num < num2)
+			if (positionA < positionB)
 			{
 				return -1;
 			}
-			if (num > num2)
+			if (positionA > positionB)
 			{
 				return 1;
 			}
