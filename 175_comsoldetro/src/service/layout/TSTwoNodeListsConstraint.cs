@@ -74,12 +74,12 @@ namespace com.soldetro.service.layout
 			{
 				// The first node of the first list sets the owner graph that every node in both
 				// lists must share; an unowned node fails the check.
-				TSDNode tSDNode = (TSDNode)firstNodeList.get(0);
+				TSDNode firstNode = (TSDNode)firstNodeList.get(0);
 				Iterator iterator = firstNodeList.iterator();
 				while (iterator.hasNext() && num != 0)
 				{
-					TSDNode tSDNode2 = (TSDNode)iterator.next();
-					if (!tSDNode2.isOwned() || tSDNode2.getOwnerGraph() != tSDNode.getOwnerGraph())
+					TSDNode node = (TSDNode)iterator.next();
+					if (!node.isOwned() || node.getOwnerGraph() != firstNode.getOwnerGraph())
 					{
 						num = 0;
 					}
@@ -87,8 +87,8 @@ namespace com.soldetro.service.layout
 				iterator = secondNodeList.iterator();
 				while (iterator.hasNext() && num != 0)
 				{
-					TSDNode tSDNode2 = (TSDNode)iterator.next();
-					if (!tSDNode2.isOwned() || tSDNode2.getOwnerGraph() != tSDNode.getOwnerGraph())
+					TSDNode node = (TSDNode)iterator.next();
+					if (!node.isOwned() || node.getOwnerGraph() != firstNode.getOwnerGraph())
 					{
 						num = 0;
 					}
