@@ -130,15 +130,15 @@ namespace com.soldetro.common
                 // The first list gets border nodes for the direction derived from the constraint's
                 // direction, while the second list gets border nodes for the constraint's own
                 // direction.
-                List list2 = this.MapNodes(((TSHasTwoNodeListsConstraint)tsconstraint).getFirstNodeList(), true, TSCommonGraphLayoutHelper.getDirection(tsseparationConstraint.getDirection(), true));
-                List list3 = this.MapNodes(((TSHasTwoNodeListsConstraint)tsconstraint).getSecondNodeList(), true, tsseparationConstraint.getDirection());
-                Iterator enumerator = list2.iterator();
+                List firstBorderNodes = this.MapNodes(((TSHasTwoNodeListsConstraint)tsconstraint).getFirstNodeList(), true, TSCommonGraphLayoutHelper.getDirection(tsseparationConstraint.getDirection(), true));
+                List secondBorderNodes = this.MapNodes(((TSHasTwoNodeListsConstraint)tsconstraint).getSecondNodeList(), true, tsseparationConstraint.getDirection());
+                Iterator enumerator = firstBorderNodes.iterator();
                 while (enumerator.hasNext())
                 {
                     object element2 = enumerator.next();
                     ((TSHasTwoNodeListsConstraint)tsconstraint2).addNodeToFirstList((TSNode)element2);
                 }
-                enumerator = list3.iterator();
+                enumerator = secondBorderNodes.iterator();
                 while (enumerator.hasNext())
                 {
                     object element3 = enumerator.next();
