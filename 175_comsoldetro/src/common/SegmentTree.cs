@@ -36,7 +36,7 @@ namespace com.soldetro.common {
 			// only with the last one kept.
 			global::com.soldetro.util.TSSort.sort((global::java.util.List)arrayList, (global::java.util.Comparator)new global::com.soldetro.common.PointXYComparator());
 			this.coordinates = new global::com.soldetro.common.NodeList();
-			global::com.soldetro.drawing.geometry.TSConstPoint tSConstPoint = null;
+			global::com.soldetro.drawing.geometry.TSConstPoint previous = null;
 			iterator = ((global::java.util.List)arrayList).iterator();
 			while (true)
 			{
@@ -44,13 +44,13 @@ namespace com.soldetro.common {
 				{
 					break;
 				}
-				global::com.soldetro.drawing.geometry.TSConstPoint tSConstPoint2 = (global::com.soldetro.drawing.geometry.TSConstPoint)(object)iterator.next();
+				global::com.soldetro.drawing.geometry.TSConstPoint point = (global::com.soldetro.drawing.geometry.TSConstPoint)(object)iterator.next();
 				// Points with equal x collapse to the first one seen, so coordinates holds
 				// strictly increasing x values.
-				if ((object)tSConstPoint == null || tSConstPoint2.getX() != tSConstPoint.getX())
+				if ((object)previous == null || point.getX() != previous.getX())
 				{
-					this.coordinates.add((object)tSConstPoint2);
-					tSConstPoint = tSConstPoint2;
+					this.coordinates.add((object)point);
+					previous = point;
 				}
 			}
 			// Building needs at least two coordinates, and the sentinels always supply them.
@@ -137,10 +137,10 @@ namespace com.soldetro.common {
 			// children share their boundary index.
 			if (i2 - i1 > 1)
 			{
-				double num = (double)((global::com.soldetro.drawing.geometry.TSConstPoint)(object)this.coordinates.get((2 * i1 + i2) / 3)).getX();
-				double num2 = (double)((global::com.soldetro.drawing.geometry.TSConstPoint)(object)this.coordinates.get((i1 + 2 * i2) / 3)).getX();
-				node.SetCurrentLower(num);
-				node.SetCurrentUpper(num2);
+				double lowerSplit = (double)((global::com.soldetro.drawing.geometry.TSConstPoint)(object)this.coordinates.get((2 * i1 + i2) / 3)).getX();
+				double upperSplit = (double)((global::com.soldetro.drawing.geometry.TSConstPoint)(object)this.coordinates.get((i1 + 2 * i2) / 3)).getX();
+				node.SetCurrentLower(lowerSplit);
+				node.SetCurrentUpper(upperSplit);
 				node.SetNext(this.Build(node, i1, (2 * i1 + i2) / 3));
 				node.SetUpperChild(this.Build(node, (2 * i1 + i2) / 3, (i1 + 2 * i2) / 3));
 				node.SetLowerChild(this.Build(node, (i1 + 2 * i2) / 3, i2));
