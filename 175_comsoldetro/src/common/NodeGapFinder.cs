@@ -65,8 +65,7 @@ namespace com.soldetro.common {
 			int index = 0;
 			java.util.Iterator iterator = tsdgraph.nodes().iterator();
 			while (iterator.hasNext()) {
-				object obj2 = iterator.next();
-				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)obj2;
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
 				double upper = (double)this.GetUpperCoordinate(node);
 				// Nodes wider than 3*margin are shrunk by margin at both ends so that touching
 				// borders still count as a gap; thinner nodes keep their borders.
@@ -88,8 +87,7 @@ namespace com.soldetro.common {
 
 			iterator = tsdgraph.nodes().iterator();
 			while (iterator.hasNext()) {
-				object obj3 = iterator.next();
-				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode) obj3;
+				com.soldetro.drawing.TSDNode node = (com.soldetro.drawing.TSDNode)iterator.next();
 				double lower = (double)this.GetLowerCoordinate(node);
 				if ((double)this.GetExtent(node) > 3.0 * margin) {
 					lower += margin;
