@@ -239,8 +239,7 @@ namespace com.soldetro.common {
 				// This loop walks the outEdges and widens the bounds by the nodes owning them.
 				iterator = owner.outEdges().iterator();
 				while (iterator.hasNext()) {
-					object obj2 = iterator.next();
-					LayoutEdge edge2 = (LayoutEdge)obj2;
+					LayoutEdge edge2 = (LayoutEdge)iterator.next();
 					LayoutNode2 other2 = edge2.ownerNode;
 					low = java.lang.Math.min(
 						low,
@@ -254,8 +253,7 @@ namespace com.soldetro.common {
 
 				iterator = owner.extraEdges.iterator();
 				while (iterator.hasNext()) {
-					object obj3 = iterator.next();
-					LayoutEdge edge3 = (LayoutEdge)obj3;
+					LayoutEdge edge3 = (LayoutEdge)iterator.next();
 					LayoutNode2 other3 = edge3.GetSourceLayoutNode();
 					low = java.lang.Math.min(
 						low,
