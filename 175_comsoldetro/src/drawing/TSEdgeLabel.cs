@@ -466,8 +466,8 @@ namespace com.soldetro.drawing
 		{
 			// The old value is read first so the change event carries both old and new; setting an
 			// equal value changes nothing and fires nothing.
-			object str2 = getAttributeValue(str);
-			if (!TSSystem.equals(str2, obj))
+			object oldValue = getAttributeValue(str);
+			if (!TSSystem.equals(oldValue, obj))
 			{
 				base.setAttribute(str, obj);
 				com.soldetro.graph.PrinoVan owner = getOwner() == null ? null : getOwner().getOwnerGraph();
@@ -475,7 +475,7 @@ namespace com.soldetro.drawing
 				{
 					com.soldetro.drawing.events.TSDrawingChangeEvent.Initialize();
 					com.soldetro.drawing.events.TSDrawingChangeEventData.InitializeType();
-					owner.fireEvent(new com.soldetro.drawing.events.TSDrawingChangeEvent(AttributeChangedEventType, new com.soldetro.drawing.events.TSDrawingChangeEventData(this, new com.soldetro.graph.events.TSNameValuePair(str, str2), new com.soldetro.graph.events.TSNameValuePair(str, obj))));
+					owner.fireEvent(new com.soldetro.drawing.events.TSDrawingChangeEvent(AttributeChangedEventType, new com.soldetro.drawing.events.TSDrawingChangeEventData(this, new com.soldetro.graph.events.TSNameValuePair(str, oldValue), new com.soldetro.graph.events.TSNameValuePair(str, obj))));
 				}
 			}
 		}
