@@ -75,8 +75,8 @@ namespace com.soldetro.common
 			{
 				vertexBySegment = new TSHashMap(CountEdges(l));
 			}
-			List list = new TSArrayList(25);
-			List list2 = new TSArrayList();
+			List flippedVertices = new TSArrayList(25);
+			List unflippedPaths = new TSArrayList();
 			Iterator iterator = l.iterator();
 			while (iterator.hasNext())
 			{
@@ -93,24 +93,24 @@ namespace com.soldetro.common
 						FlowVertex vertex = new FlowVertex(item2);
 						PutVertex(item2, vertex);
 						vertices.add(vertex);
-						list.add(vertex);
+						flippedVertices.add(vertex);
 						hasFlipped = 1;
 					}
 				}
 				if (hasFlipped == 0)
 				{
-					list2.add(item);
+					unflippedPaths.add(item);
 				}
 			}
 			// Arcs are updated only after every vertex exists, because Reconnect looks up the
 			// vertices of neighbouring segments.
-			iterator = list.iterator();
+			iterator = flippedVertices.iterator();
 			while (iterator.hasNext())
 			{
 				FlowVertex item3 = (FlowVertex)iterator.next();
 				item3.UpdateArcs(this);
 			}
-			iterator = list2.iterator();
+			iterator = unflippedPaths.iterator();
 			while (iterator.hasNext())
 			{
 				// Every path in the list must be a RoutedPath here, or the cast fails.
