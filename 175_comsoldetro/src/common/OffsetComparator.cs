@@ -21,13 +21,13 @@ namespace com.soldetro.common
             var profile2 = (Profile)second;
             // Orders profiles by the overlap offset adjusted by slack, comparing both directions
             // against each other.
-            var num = (double)(owner.ComputeOverlap(profile, profile2) + profile.slack - profile2.slack);
-            var num2 = (double)(owner.ComputeOverlap(profile2, profile) + profile2.slack - profile.slack);
-            if (num < num2)
+            var forwardOffset = (double)(owner.ComputeOverlap(profile, profile2) + profile.slack - profile2.slack);
+            var backwardOffset = (double)(owner.ComputeOverlap(profile2, profile) + profile2.slack - profile.slack);
+            if (forwardOffset < backwardOffset)
             {
                 return -1;
             }
-            if (num > num2)
+            if (forwardOffset > backwardOffset)
             {
                 return 1;
             }
