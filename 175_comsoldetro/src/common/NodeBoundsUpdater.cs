@@ -39,11 +39,11 @@ namespace com.soldetro.common
 			iterator = list.iterator();
 			while (iterator.hasNext())
 			{
-				TSDNode tSDNode2 = (TSDNode)iterator.next();
+				TSDNode node = (TSDNode)iterator.next();
 				// Only expanded nodes get their bounds reapplied.
-				if (tSDNode2.isExpanded())
+				if (node.isExpanded())
 				{
-					tSDNode2.setLocalBoundsInternal(tSDNode2.getLocalBounds());
+					node.setLocalBoundsInternal(node.getLocalBounds());
 				}
 			}
 			if (settings.Graph() != null)
