@@ -109,10 +109,10 @@ namespace com.soldetro.common
 					{
 						// Edges found in both passes are collected into maps first, because the
 						// graph must not change while other segments are still being scanned.
-						java.util.List list = CollectCovered(segment, nodeByValue, true);
-						if (list != null && list.size() > 0)
+						java.util.List covered = CollectCovered(segment, nodeByValue, true);
+						if (covered != null && covered.size() > 0)
 						{
-							outgoing.put(nodeByValue.get(segment), list);
+							outgoing.put(nodeByValue.get(segment), covered);
 						}
 					}
 				}
@@ -132,10 +132,10 @@ namespace com.soldetro.common
 				}
 				if (HasBlockingEdge(nodeByValue, segment, false))
 				{
-					java.util.List list2 = CollectCovered(segment, nodeByValue, false);
-					if (list2 != null && list2.size() > 0)
+					java.util.List covered = CollectCovered(segment, nodeByValue, false);
+					if (covered != null && covered.size() > 0)
 					{
-						incoming.put(nodeByValue.get(segment), list2);
+						incoming.put(nodeByValue.get(segment), covered);
 					}
 				}
 			}
