@@ -27,11 +27,11 @@ namespace com.soldetro.service.layout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int compare(object a, object b)
 		{
-			TSDEdge tSDEdge = (TSDEdge)a;
-			TSDEdge tSDEdge2 = (TSDEdge)b;
+			TSDEdge firstEdge = (TSDEdge)a;
+			TSDEdge secondEdge = (TSDEdge)b;
 			// Direction is ignored: taking the minimum makes source and target interchangeable.
-			long firstMinId = Math.min(((PrinoVanObject)tSDEdge.getSourceNode()).getID(), ((PrinoVanObject)tSDEdge.getTargetNode()).getID());
-			long secondMinId = Math.min(((PrinoVanObject)tSDEdge2.getSourceNode()).getID(), ((PrinoVanObject)tSDEdge2.getTargetNode()).getID());
+			long firstMinId = Math.min(((PrinoVanObject)firstEdge.getSourceNode()).getID(), ((PrinoVanObject)firstEdge.getTargetNode()).getID());
+			long secondMinId = Math.min(((PrinoVanObject)secondEdge.getSourceNode()).getID(), ((PrinoVanObject)secondEdge.getTargetNode()).getID());
 			int result;
 			if (firstMinId < secondMinId)
 			{
@@ -75,14 +75,14 @@ namespace com.soldetro.service.layout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int compare(object a, object b)
 		{
-			TSConstPoint tSConstPoint = (TSConstPoint)a;
-			TSConstPoint tSConstPoint2 = (TSConstPoint)b;
+			TSConstPoint firstPoint = (TSConstPoint)a;
+			TSConstPoint secondPoint = (TSConstPoint)b;
 			int result;
 			// Points in different half-planes are ordered by half-plane. The positive x-axis
 			// belongs to the lower half-plane, where it sorts first; the negative x-axis to the upper.
-			if (isLowerHalf(tSConstPoint) != isLowerHalf(tSConstPoint2))
+			if (isLowerHalf(firstPoint) != isLowerHalf(secondPoint))
 			{
-				if (isLowerHalf(tSConstPoint))
+				if (isLowerHalf(firstPoint))
 				{
 					// The first point lies in the lower half-plane, so it sorts after the second point.
 					result = 1;
@@ -96,7 +96,7 @@ namespace com.soldetro.service.layout
 			{
 				// This is the cross product x1*y2 - y1*x2. For (1,0) against (0,1) it is 1, so
 				// (1,0) sorts after (0,1).
-				double num = tSConstPoint.getX() * tSConstPoint2.getY() - tSConstPoint.getY() * tSConstPoint2.getX();
+				double num = firstPoint.getX() * secondPoint.getY() - firstPoint.getY() * secondPoint.getX();
 				if (num > 0f)
 				{
 					result = 1;
