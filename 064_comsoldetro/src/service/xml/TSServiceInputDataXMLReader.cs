@@ -334,10 +334,10 @@ namespace com.soldetro.service.xml
 			setRootNodeName((string)null);
 		}
 
-		public TSServiceInputDataXMLReader(string str1, string str2)
-			: base(str1)
+		public TSServiceInputDataXMLReader(string fileName, string rootNodeName)
+			: base(fileName)
 		{
-			setRootNodeName(str2);
+			setRootNodeName(rootNodeName);
 		}
 
 		public TSServiceInputDataXMLReader(java.net.URL url)
