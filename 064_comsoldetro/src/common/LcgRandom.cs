@@ -59,11 +59,11 @@ namespace com.soldetro.common
 			{
 				int i = NextInt(arrayLength - j) + j;
 				
-				object obj2 = array[j];
+				object swapped = array[j];
 				
 				array[j] = array[i];
 				
-				array[i] = obj2;
+				array[i] = swapped;
 			}
 		}
 		
