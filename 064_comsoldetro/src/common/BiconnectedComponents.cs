@@ -113,15 +113,15 @@ namespace com.soldetro.common
             /// </summary>
             private java.util.List shrinkArraySince(TSNode tsn)
             {
-                com.soldetro.util.TSArrayList tSArrayList = new com.soldetro.util.TSArrayList(stack.size());
+                com.soldetro.util.TSArrayList component = new com.soldetro.util.TSArrayList(stack.size());
                 TSNode s;
                 do
                 {
                     s = (TSNode)stack.removeLast();
-                    ((java.util.List)tSArrayList).add((object)s);
+                    ((java.util.List)component).add((object)s);
                 }
                 while ((object)s != (object)tsn);
-                return tSArrayList;
+                return component;
             }
 
             protected internal override void OnPreVisit(TSNode tsn)
@@ -144,8 +144,8 @@ namespace com.soldetro.common
                 // Any neighbour, including the parent, can lower the low value; lowering it
                 // through the parent is harmless because the test at the parent uses >=.
                 int height = GetPreorderNumber(otherNode);
-                int num = ((java.lang.Integer)minheights.get((object)tsn)).intValue();
-                if (height < num)
+                int low = ((java.lang.Integer)minheights.get((object)tsn)).intValue();
+                if (height < low)
                 {
                     minheights.put((object)tsn, (object)java.lang.Integer.valueOf(height));
                 }
@@ -179,11 +179,11 @@ namespace com.soldetro.common
                 else
                 {
                     TSNode parent = GetParentNode(tsn);
-                    int num = ((java.lang.Integer)minheights.get((object)tsn)).intValue();
+                    int subtreeLow = ((java.lang.Integer)minheights.get((object)tsn)).intValue();
                     // The subtree of tsn cannot reach above parent, so parent separates it. For
                     // example, with low 3 and parent preorder 3, the component is the popped
                     // subtree plus parent.
-                    if (num >= GetPreorderNumber(parent))
+                    if (subtreeLow >= GetPreorderNumber(parent))
                     {
                         articulationNodes.add((object)parent);
                         java.util.List l = shrinkArraySince(tsn);
@@ -194,10 +194,10 @@ namespace com.soldetro.common
                     {
                         // Otherwise the subtree reaches above parent, and its low value passes up
                         // to parent.
-                        int num2 = ((java.lang.Integer)minheights.get((object)parent)).intValue();
-                        if (num < num2)
+                        int parentLow = ((java.lang.Integer)minheights.get((object)parent)).intValue();
+                        if (subtreeLow < parentLow)
                         {
-                            minheights.put((object)parent, (object)java.lang.Integer.valueOf(num));
+                            minheights.put((object)parent, (object)java.lang.Integer.valueOf(subtreeLow));
                         }
                     }
                 }
