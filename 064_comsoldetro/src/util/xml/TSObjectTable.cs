@@ -102,9 +102,9 @@ namespace com.soldetro.util.xml
         /// </summary>
         public virtual String getID(Object obj)
         {
-            Object obj2 = this.objectToId.get(obj);
+            Object id = this.objectToId.get(obj);
             // The stored ID is returned through ToString. A missing object gives null.
-            return obj2 == null ? null : obj2.ToString();
+            return id == null ? null : id.ToString();
         }
 
         /// <summary>
