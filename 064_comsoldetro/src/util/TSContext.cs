@@ -68,13 +68,13 @@ namespace com.soldetro.util
             // reachable by key.
             if (containsKey("TS_REFERENCE_CONTEXT"))
             {
-                global::com.soldetro.util.TSContext tSContext = (global::com.soldetro.util.TSContext)get("TS_REFERENCE_CONTEXT");
-                tSContext.clear();
+                global::com.soldetro.util.TSContext referenceContext = (global::com.soldetro.util.TSContext)get("TS_REFERENCE_CONTEXT");
+                referenceContext.clear();
             }
             if (containsKey("TS_CONSTANT_CONTEXT"))
             {
-                global::com.soldetro.util.TSContext tSContext2 = (global::com.soldetro.util.TSContext)get("TS_CONSTANT_CONTEXT");
-                tSContext2.clear();
+                global::com.soldetro.util.TSContext constantContext = (global::com.soldetro.util.TSContext)get("TS_CONSTANT_CONTEXT");
+                constantContext.clear();
             }
             contextMap.clear();
             reverseMap.clear();
