@@ -48,34 +48,34 @@ namespace com.soldetro.graph
 		/// </summary>
 		private bool HasAncestor(TSChildGraphForestNode node, TSChildGraphForestNode ancestor)
 		{
-			TSChildGraphForestEdge tSChildGraphForestEdge = (TSChildGraphForestEdge)node.inEdge();
-			if (tSChildGraphForestEdge == null)
+			TSChildGraphForestEdge inEdge = (TSChildGraphForestEdge)node.inEdge();
+			if (inEdge == null)
 			{
 				return false;
 			}
 			bool found = false;
-			TSChildGraphForestNode tSChildGraphForestNode = (TSChildGraphForestNode)tSChildGraphForestEdge.getSourceNode();
-			if (tSChildGraphForestNode == ancestor)
+			TSChildGraphForestNode parent = (TSChildGraphForestNode)inEdge.getSourceNode();
+			if (parent == ancestor)
 			{
 				found = true;
 			}
-			else if (tSChildGraphForestNode.getGraph() != null && tSChildGraphForestNode.getGraph().isIntergraph())
+			else if (parent.getGraph() != null && parent.getGraph().isIntergraph())
 			{
 				// Under an intergraph the member is cast to an edge, so members here must be
 				// edges.
-				TSEdge tSEdge = (TSEdge)tSChildGraphForestEdge.getGraphMember();
-				if (tSEdge.getSourceNode().getOwnerGraph() != null && tSEdge.getSourceNode().getOwnerGraph().getChildGraphForestNode() != null)
+				TSEdge memberEdge = (TSEdge)inEdge.getGraphMember();
+				if (memberEdge.getSourceNode().getOwnerGraph() != null && memberEdge.getSourceNode().getOwnerGraph().getChildGraphForestNode() != null)
 				{
-					found = HasAncestor(tSEdge.getSourceNode().getOwnerGraph().getChildGraphForestNode(), ancestor);
+					found = HasAncestor(memberEdge.getSourceNode().getOwnerGraph().getChildGraphForestNode(), ancestor);
 				}
-				if (!found && tSEdge.getTargetNode().getOwnerGraph() != null && tSEdge.getTargetNode().getOwnerGraph().getChildGraphForestNode() != null)
+				if (!found && memberEdge.getTargetNode().getOwnerGraph() != null && memberEdge.getTargetNode().getOwnerGraph().getChildGraphForestNode() != null)
 				{
-					found = HasAncestor(tSEdge.getTargetNode().getOwnerGraph().getChildGraphForestNode(), ancestor);
+					found = HasAncestor(memberEdge.getTargetNode().getOwnerGraph().getChildGraphForestNode(), ancestor);
 				}
 			}
 			else
 			{
-				found = HasAncestor(tSChildGraphForestNode, ancestor);
+				found = HasAncestor(parent, ancestor);
 			}
 			return found;
 		}
@@ -97,12 +97,12 @@ namespace com.soldetro.graph
 
 		protected internal override void connect()
 		{
-			TSChildGraphForestNode tSChildGraphForestNode = (TSChildGraphForestNode)getSourceNode();
-			TSChildGraphForestNode tSChildGraphForestNode2 = (TSChildGraphForestNode)getTargetNode();
+			TSChildGraphForestNode source = (TSChildGraphForestNode)getSourceNode();
+			TSChildGraphForestNode target = (TSChildGraphForestNode)getTargetNode();
 			// Connects only if the target has no parent yet, is not the source and is not already
 			// above the source; otherwise the edge stays disconnected and the forest stays
 			// acyclic.
-			if (tSChildGraphForestNode2.inDegree() <= 0 && tSChildGraphForestNode != tSChildGraphForestNode2 && !HasAncestor(tSChildGraphForestNode, tSChildGraphForestNode2))
+			if (target.inDegree() <= 0 && source != target && !HasAncestor(source, target))
 			{
 				base.connect();
 			}
