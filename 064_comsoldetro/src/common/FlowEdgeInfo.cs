@@ -33,8 +33,8 @@ namespace com.soldetro.common
 		internal override string DescribeOwner()
 		{
 			// Missing linked edges print as empty strings.
-			string text = (flowOriginalEdge != null ? flowOriginalEdge.getText() : "");
-			string text2 = (originalEdge != null ? originalEdge.getText() : "");
+			string flowOriginalEdgeText = (flowOriginalEdge != null ? flowOriginalEdge.getText() : "");
+			string originalEdgeText = (originalEdge != null ? originalEdge.getText() : "");
 			string ret = base.DescribeOwner();
 			// Presizes the builder for the four added lines; 30 approximates the label text plus
 			// numbers and only affects initial capacity, not output.
@@ -46,10 +46,10 @@ namespace com.soldetro.common
 			stringBuilder.Append(flowValue);
 			stringBuilder.Append(TSSystem.eol);
 			stringBuilder.Append("\tflowOriginalEdge = ");
-			stringBuilder.Append(text);
+			stringBuilder.Append(flowOriginalEdgeText);
 			stringBuilder.Append(TSSystem.eol);
 			stringBuilder.Append("\toriginalEdge = ");
-			stringBuilder.Append(text2);
+			stringBuilder.Append(originalEdgeText);
 			stringBuilder.Append(TSSystem.eol);
 			stringBuilder.Append("\tcapacity = ");
 			stringBuilder.Append(capacity);
