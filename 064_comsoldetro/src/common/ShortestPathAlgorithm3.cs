@@ -338,19 +338,19 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasNegativeCosts()
 		{
-			int num = 0;
+			int negativeFound = 0;
 			java.util.Iterator iterator = this.GetGraph().edges().iterator();
 
-			while (iterator.hasNext() && num == 0)
+			while (iterator.hasNext() && negativeFound == 0)
 			{
-				TSEdge tSEdge = (TSEdge)iterator.next();
-				int num2 = this.GetEdgeCost(tSEdge);
-				if (num2 < 0)
+				TSEdge edge = (TSEdge)iterator.next();
+				int cost = this.GetEdgeCost(edge);
+				if (cost < 0)
 				{
-					num = 1;
+					negativeFound = 1;
 				}
 			}
-			return num != 0;
+			return negativeFound != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
