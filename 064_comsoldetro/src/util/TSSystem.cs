@@ -516,9 +516,9 @@ namespace com.soldetro.util
 			bool hasProtocol = false;
 			if (check != null && global::java.lang.String.instancehelper_trim(check).Length != 0)
 			{
-				for (int num2 = 0; num2 < TSSystem.VALID_PROTOCOLS.Length; num2++)
+				for (int i = 0; i < TSSystem.VALID_PROTOCOLS.Length; i++)
 				{
-					if (check.StartsWith(TSSystem.VALID_PROTOCOLS[num2] + ":", StringComparison.Ordinal))
+					if (check.StartsWith(TSSystem.VALID_PROTOCOLS[i] + ":", StringComparison.Ordinal))
 					{
 						hasProtocol = true;
 						break;
