@@ -48,7 +48,7 @@ namespace com.soldetro.util.evaluator
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "com.soldetro.util.evaluator.TSEvaluationException" })]
-		private object a(object[] m, TSAttributedObject n, TSContext o)
+		private object evaluateIf(object[] m, TSAttributedObject attributedObject, TSContext context)
 		{
 			// Any argument count other than 2 or 3 yields null.
 			object val = null;
@@ -58,18 +58,18 @@ namespace com.soldetro.util.evaluator
 				// "true" or any other value picks the else branch.
 				if (java.lang.Object.instancehelper_equals(m[0], java.lang.Boolean.TRUE))
 				{
-					val = ((IEvaluable)m[1]).Evaluate(n, o);
+					val = ((IEvaluable)m[1]).Evaluate(attributedObject, context);
 				}
 				else
 				{
-					val = ((IEvaluable)m[2]).Evaluate(n, o);
+					val = ((IEvaluable)m[2]).Evaluate(attributedObject, context);
 				}
 			}
 			else if (m.Length == 2)
 			{
 				if (java.lang.Object.instancehelper_equals(m[0], java.lang.Boolean.TRUE))
 				{
-					val = ((IEvaluable)m[1]).Evaluate(n, o);
+					val = ((IEvaluable)m[1]).Evaluate(attributedObject, context);
 				}
 				else
 				{
@@ -82,11 +82,11 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object a(object[] m)
+		private object evaluateToLowerCase(object[] m)
 		{
 			object val = null;
 			// Exactly one argument is required; any other count or a failed conversion yields
-			// null. The same rule holds for b, c and d.
+			// null. The same rule holds for evaluateToUpperCase, evaluateTrim and evaluateLength.
 			if (m.Length == 1)
 			{
 				try
@@ -102,7 +102,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object b(object[] m)
+		private object evaluateToUpperCase(object[] m)
 		{
 			object val = null;
 			if (m.Length == 1)
@@ -120,7 +120,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object c(object[] m)
+		private object evaluateTrim(object[] m)
 		{
 			object val = null;
 			if (m.Length == 1)
@@ -138,7 +138,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object d(object[] m)
+		private object evaluateLength(object[] m)
 		{
 			object val = null;
 			if (m.Length == 1)
@@ -158,7 +158,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object e(object[] m)
+		private object evaluateSubstring(object[] m)
 		{
 			object val = null;
 			if (m.Length == 2 || m.Length == 3)
@@ -194,7 +194,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object f(object[] m)
+		private object evaluateIndexOf(object[] m)
 		{
 			object val = null;
 			if (m.Length == 2 || m.Length == 3)
@@ -222,7 +222,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object g(object[] m)
+		private object evaluateLastIndexOf(object[] m)
 		{
 			object val = null;
 			if (m.Length == 2 || m.Length == 3)
@@ -251,7 +251,7 @@ namespace com.soldetro.util.evaluator
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "com.soldetro.util.evaluator.TSEvaluationException" })]
-		private object h(object[] m)
+		private object evaluateFormatDate(object[] m)
 		{
 			object val = null;
 			if (m.Length == 2)
@@ -274,18 +274,18 @@ namespace com.soldetro.util.evaluator
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "com.soldetro.util.evaluator.TSEvaluationException" })]
-		private object i(object[] m)
+		private object evaluateSplit(object[] m)
 		{
 			object val = null;
 			if (m.Length == 3)
 			{
 				string text = TSEvaluatorManager.convertToString(m[0]);
-				string text2 = TSEvaluatorManager.convertToString(m[1]);
+				string separator = TSEvaluatorManager.convertToString(m[1]);
 				int integer = TSEvaluatorManager.convertToInteger(m[2]);
 				// The separator is treated as a regular expression, so "." splits on every
 				// character; split("a.b", "\\.", 1) gives "b". Trailing empty pieces are dropped
 				// by Java's split.
-				string[] array = java.lang.String.instancehelper_split(text, text2);
+				string[] array = java.lang.String.instancehelper_split(text, separator);
 				// An index outside the pieces yields null instead of throwing.
 				if (array != null && integer >= 0 && integer < array.Length)
 				{
@@ -300,7 +300,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object j(object[] m)
+		private object evaluateString(object[] m)
 		{
 			object val = null;
 			try
@@ -343,7 +343,7 @@ namespace com.soldetro.util.evaluator
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object k(object[] m)
+		private object evaluateNumber(object[] m)
 		{
 			object val = null;
 			try
@@ -384,7 +384,7 @@ namespace com.soldetro.util.evaluator
 			}
 		}
 
-		private object l(object[] m)
+		private object evaluateNewline(object[] m)
 		{
 			// The arguments are ignored; the result is always a single line feed.
 			return "\n";
@@ -400,71 +400,71 @@ namespace com.soldetro.util.evaluator
 			string functionName = tsed.getFunctionName();
 			TSAttributedObject attributedObject = tsed.getAttributedObject();
 			object[] arguments = tsed.getArguments();
-			int num = 0;
+			int nullArgument = 0;
 			for (int i = 0; i < arguments.Length; i++)
 			{
 				if (arguments[i] == null)
 				{
-					num = 1;
+					nullArgument = 1;
 					break;
 				}
 			}
 			// Any null argument skips dispatch for every function, so the result is null even for
 			// functions that would ignore it (such as newline); a missing attributed object or
 			// function name does the same.
-			if (num == 0 && attributedObject != null && functionName != null)
+			if (nullArgument == 0 && attributedObject != null && functionName != null)
 			{
 				if (TO_LOWER_CASE.Equals(functionName))
 				{
-					val = a(arguments);
+					val = evaluateToLowerCase(arguments);
 				}
 				else if (TO_UPPER_CASE.Equals(functionName))
 				{
-					val = b(arguments);
+					val = evaluateToUpperCase(arguments);
 				}
 				else if (SUBSTRING.Equals(functionName))
 				{
-					val = e(arguments);
+					val = evaluateSubstring(arguments);
 				}
 				else if (LENGTH.Equals(functionName))
 				{
-					val = d(arguments);
+					val = evaluateLength(arguments);
 				}
 				else if (INDEX_OF.Equals(functionName))
 				{
-					val = f(arguments);
+					val = evaluateIndexOf(arguments);
 				}
 				else if (LAST_INDEX_OF.Equals(functionName))
 				{
-					val = g(arguments);
+					val = evaluateLastIndexOf(arguments);
 				}
 				else if (FORMAT_DATE.Equals(functionName))
 				{
-					val = h(arguments);
+					val = evaluateFormatDate(arguments);
 				}
 				else if (SPLIT.Equals(functionName))
 				{
-					val = i(arguments);
+					val = evaluateSplit(arguments);
 				}
 				else if (IF.Equals(functionName))
 				{
-					val = a(arguments, attributedObject, tsed.getContext());
+					val = evaluateIf(arguments, attributedObject, tsed.getContext());
 				}
 				else if (STRING.Equals(functionName))
 				{
-					val = j(arguments);
+					val = evaluateString(arguments);
 				}
 				else if (DOUBLE.Equals(functionName))
 				{
-					val = k(arguments);
+					val = evaluateNumber(arguments);
 				}
 				else if (NEWLINE.Equals(functionName))
 				{
-					val = l(arguments);
+					val = evaluateNewline(arguments);
 				}
 				else if (TRIM.Equals(functionName))
 				{
-					val = c(arguments);
+					val = evaluateTrim(arguments);
 				}
 			}
 			return val;
@@ -474,7 +474,7 @@ namespace com.soldetro.util.evaluator
 		public virtual bool evaluateArgument(string str, int i)
 		{
 			// Only the condition of "if" (argument 0) is evaluated up front; the branches reach
-			// a(m, n, o) still as IEvaluable and are evaluated there, so only the chosen branch
+			// evaluateIf still as IEvaluable and are evaluated there, so only the chosen branch
 			// runs. Every argument of every other function is evaluated before the call.
 			if (IF.Equals(str))
 			{
