@@ -20,9 +20,9 @@ namespace com.soldetro.common
 			internal TSVector2 a;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public VectorStorage(TSVector2 g, int i1, int i2) : base(i1, i2)
+			public VectorStorage(TSVector2 owner, int initialCapacity, int capacityIncrement) : base(initialCapacity, capacityIncrement)
 			{
-				this.a = g;
+				this.a = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -87,9 +87,9 @@ namespace com.soldetro.common
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TSVector2(int i1, int i2)
+		public TSVector2(int initialCapacity, int capacityIncrement)
 		{
-			this.Items = CreateStorage(i1, i2);
+			this.Items = CreateStorage(initialCapacity, capacityIncrement);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -119,7 +119,7 @@ namespace com.soldetro.common
 		// A zero capacity would also give a zero increment, so 10 is used instead; any other value
 		// grows by its own size, e.g. 8 grows by 8.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TSVector2(int i) : this(i, (i != 0) ? i : 10)
+		public TSVector2(int initialCapacity) : this(initialCapacity, (initialCapacity != 0) ? initialCapacity : 10)
 		{
 		}
 
