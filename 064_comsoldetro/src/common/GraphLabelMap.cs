@@ -113,16 +113,16 @@ namespace com.soldetro.common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public GraphLabelMap(int i1, int i2)
+        public GraphLabelMap(int nodeCount, int edgeCount)
         {
 nodeList = new global::com.soldetro.util.TSDList();
-edgeList = new global::com.soldetro.util.TSArrayList(i1);
-nodeIndexes = new global::com.soldetro.util.TSHashMap(i1);
-nodeOrders = new global::com.soldetro.util.TSHashMap(i1);
-edgeWeights = new global::com.soldetro.util.TSHashMap(i2);
-// A zero i2 divides by 1 instead, so the ratio stays finite.
-double ratio = (double)((double)i1 / (i2 == 0 ? 1 : i2));
-nodeParents = new global::com.soldetro.util.TSHashMap(global::IKVM.Runtime.ByteCodeHelper.d2i(global::java.lang.Math.ceil(i1 * ratio)));
+edgeList = new global::com.soldetro.util.TSArrayList(nodeCount);
+nodeIndexes = new global::com.soldetro.util.TSHashMap(nodeCount);
+nodeOrders = new global::com.soldetro.util.TSHashMap(nodeCount);
+edgeWeights = new global::com.soldetro.util.TSHashMap(edgeCount);
+// A zero edgeCount divides by 1 instead, so the ratio stays finite.
+double ratio = (double)nodeCount / (edgeCount == 0 ? 1 : edgeCount);
+nodeParents = new global::com.soldetro.util.TSHashMap(global::IKVM.Runtime.ByteCodeHelper.d2i(global::java.lang.Math.ceil(nodeCount * ratio)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
