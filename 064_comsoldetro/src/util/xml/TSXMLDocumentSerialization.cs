@@ -22,19 +22,19 @@ namespace com.soldetro.util.xml
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.Exception" })]
-		public static Document createDocument(string str, bool b1, bool b2)
+		public static Document createDocument(string resourceName, bool ignoringComments, bool ignoringWhitespace)
 		{
 			// A resource name without a leading slash gets one, so "a.xml" becomes "/a.xml" and is
 			// looked up from the root of the classpath, not from TSSystem's package. An empty
 			// string throws on charAt(0).
-			if (str != null && str.charAt(0) != '/')
+			if (resourceName != null && resourceName.charAt(0) != '/')
 			{
-				str = new StringBuilder().append('/').append(str).toString();
+				resourceName = new StringBuilder().append('/').append(resourceName).toString();
 			}
 			// A resource that is missing yields a null stream, and the failure then surfaces in
 			// the parse below.
-			InputStream s = ClassLiteral<TSSystem>.Value.getResourceAsStream(str);
-			return createDocument(s, b1, b2);
+			InputStream s = ClassLiteral<TSSystem>.Value.getResourceAsStream(resourceName);
+			return createDocument(s, ignoringComments, ignoringWhitespace);
 		}
 
 		[Throws(new string[] { "java.lang.ClassNotFoundException", "java.lang.InstantiationException", "java.lang.IllegalAccessException", "java.lang.NoSuchMethodException", "java.lang.reflect.InvocationTargetException", "org.xml.sax.SAXException", "java.io.IOException" })]
@@ -236,13 +236,13 @@ namespace com.soldetro.util.xml
 
 		[Throws(new string[] { "java.lang.Exception" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static Document createDocument(InputStream @is, bool b1, bool b2)
+		public static Document createDocument(InputStream @is, bool ignoringComments, bool ignoringWhitespace)
 		{
 			try
 			{
 				DocumentBuilderFactory documentBuilderFactory = DocumentBuilderFactory.newInstance();
-				documentBuilderFactory.setIgnoringComments(b1);
-				documentBuilderFactory.setIgnoringElementContentWhitespace(b2);
+				documentBuilderFactory.setIgnoringComments(ignoringComments);
+				documentBuilderFactory.setIgnoringElementContentWhitespace(ignoringWhitespace);
 				DisableExternalEntities(documentBuilderFactory);
 				DocumentBuilder documentBuilder = documentBuilderFactory.newDocumentBuilder();
 				return documentBuilder.parse(new BufferedInputStream(@is));
