@@ -38,12 +38,12 @@ namespace com.soldetro.common
 			tsdfsoperator.SetParentOwner(tstopologicalsortoperatornodeinfo);
 			tsdfsoperator.Run();
 			
-			TSNode tsnode = tstopologicalsortoperatordata.GetStartNode();
+			TSNode startNode = tstopologicalsortoperatordata.GetStartNode();
 			
-			TSNode tsnode1 = tstopologicalsortoperatordata.GetFinishNode();
+			TSNode current = tstopologicalsortoperatordata.GetFinishNode();
 			
 			// Index 0 means the traversal never labeled the finish node, so it was not reached.
-			if (tstopologicalsortoperatornodeinfo.GetNodeIndex(tsnode1) != 0)
+			if (tstopologicalsortoperatornodeinfo.GetNodeIndex(current) != 0)
 			{
 				tstopologicalsortoperatorresult.SetFound(true);
 				
@@ -51,19 +51,19 @@ namespace com.soldetro.common
 				// Walks from the finish node back toward the start node, taking the far end of
 				// each parent edge. This only ends if every reached node's parent chain leads to
 				// the start node.
-				while (tsnode1 != tsnode)
+				while (current != startNode)
 				{
-					TSEdge tsedge = tstopologicalsortoperatornodeinfo.GetParentEdge(tsnode1);
+					TSEdge parentEdge = tstopologicalsortoperatornodeinfo.GetParentEdge(current);
 					
-					((java.util.List) tsdlist).add(tsedge);
+					((java.util.List) tsdlist).add(parentEdge);
 					
-					if (tsedge.getSourceNode() == tsnode1)
+					if (parentEdge.getSourceNode() == current)
 					{
-						tsnode1 = tsedge.getTargetNode();
+						current = parentEdge.getTargetNode();
 					}
 					else
 					{
-						tsnode1 = tsedge.getSourceNode();
+						current = parentEdge.getSourceNode();
 					}
 				}
 				
