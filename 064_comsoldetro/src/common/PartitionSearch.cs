@@ -30,26 +30,26 @@ namespace com.soldetro.common
 				{
 					break;
 				}
-				List list2 = (List)enumerator.next();
+				List group = (List)enumerator.next();
 				ObjectLinkedList members = new ObjectLinkedList();
 				((List)groups).add((object)members);
-				Iterator enumerator2 = list2.iterator();
+				Iterator groupNodeIterator = group.iterator();
 				while (true)
 				{
-					if (!enumerator2.hasNext())
+					if (!groupNodeIterator.hasNext())
 					{
 						break;
 					}
-					com.soldetro.graph.TSNode groupNode = (com.soldetro.graph.TSNode)enumerator2.next();
-					List list3 = (List)groupNode.getUserObject();
-					Iterator enumerator3 = list3.iterator();
+					com.soldetro.graph.TSNode groupNode = (com.soldetro.graph.TSNode)groupNodeIterator.next();
+					List memberList = (List)groupNode.getUserObject();
+					Iterator memberIterator = memberList.iterator();
 					while (true)
 					{
-						if (!enumerator3.hasNext())
+						if (!memberIterator.hasNext())
 						{
 							break;
 						}
-						((List)members).add((object)data.GetNodeAlternate((com.soldetro.graph.TSNode)enumerator3.next()));
+						((List)members).add((object)data.GetNodeAlternate((com.soldetro.graph.TSNode)memberIterator.next()));
 					}
 				}
 			}
