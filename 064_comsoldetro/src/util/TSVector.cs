@@ -109,12 +109,12 @@ namespace com.soldetro.util
 		/// <summary> Constructs an empty vector with an initial storage capacity and
 		/// increment size.
 		/// </summary>
-		/// <param name="i1">the initial capacity.
+		/// <param name="initialCapacity">the initial capacity.
 		/// </param>
-		/// <param name="i2">the capacity increment size.
+		/// <param name="capacityIncrement">the capacity increment size.
 		/// </param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TSVector(int i1, int i2):base(i1, i2)
+		public TSVector(int initialCapacity, int capacityIncrement):base(initialCapacity, capacityIncrement)
 		{
 		}
 		
