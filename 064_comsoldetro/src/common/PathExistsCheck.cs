@@ -71,19 +71,19 @@ public class PathExistsCheck : global::com.soldetro.common.EdgeNormalizer {
         global::java.util.Iterator edgeIterator = prinoVan.edges().iterator();
         while (edgeIterator.hasNext())
         {
-            global::com.soldetro.graph.TSEdge tSEdge = (global::com.soldetro.graph.TSEdge)edgeIterator.next();
-            searchState.SetEdgeFlag(tSEdge, spec.GetEdgeFlag(context.GetEdgeAlternate(tSEdge)));
+            global::com.soldetro.graph.TSEdge edge = (global::com.soldetro.graph.TSEdge)edgeIterator.next();
+            searchState.SetEdgeFlag(edge, spec.GetEdgeFlag(context.GetEdgeAlternate(edge)));
         }
-        int num = pathExists.Run();
+        int returnCode = pathExists.Run();
         // Per-edge search state is cleared as soon as the run ends, even after a failing return
         // code.
         searchState.Clear();
-        if (num != 0)
+        if (returnCode != 0)
         {
             // A failing sub-run sets return code 99 on the context. Computation continues and the
             // method returns that code.
             context.SetReturnCode(99);
-            global::com.soldetro.util.TSSystem.println("Error in path exists. return code is " + num, 1);
+            global::com.soldetro.util.TSSystem.println("Error in path exists. return code is " + returnCode, 1);
         }
         if (searchResult.IsFound())
         {
@@ -98,33 +98,33 @@ public class PathExistsCheck : global::com.soldetro.common.EdgeNormalizer {
             global::java.util.Iterator edgeIterator2 = prinoVan.edges().iterator();
             while (edgeIterator2.hasNext())
             {
-                global::com.soldetro.graph.TSEdge tSEdge2 = (global::com.soldetro.graph.TSEdge)edgeIterator2.next();
-                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeFlag(tSEdge2, spec.GetEdgeFlag(context.GetEdgeAlternate(tSEdge2)));
-                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeValue(tSEdge2, 0);
+                global::com.soldetro.graph.TSEdge edge = (global::com.soldetro.graph.TSEdge)edgeIterator2.next();
+                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeFlag(edge, spec.GetEdgeFlag(context.GetEdgeAlternate(edge)));
+                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeValue(edge, 0);
             }
-            global::com.soldetro.util.TSDList tSDList = (global::com.soldetro.util.TSDList)searchResult.GetNodeList();
-            global::java.util.Iterator pathIterator = tSDList.iterator();
-            global::com.soldetro.util.TSDList tSDList2 = (global::com.soldetro.util.TSDList)outcome.GetMatches();
+            global::com.soldetro.util.TSDList route = (global::com.soldetro.util.TSDList)searchResult.GetNodeList();
+            global::java.util.Iterator pathIterator = route.iterator();
+            global::com.soldetro.util.TSDList matches = (global::com.soldetro.util.TSDList)outcome.GetMatches();
             while (pathIterator.hasNext())
             {
-                global::com.soldetro.graph.TSEdge tSEdge3 = (global::com.soldetro.graph.TSEdge)pathIterator.next();
-                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeValue(tSEdge3, 1);
+                global::com.soldetro.graph.TSEdge routeEdge = (global::com.soldetro.graph.TSEdge)pathIterator.next();
+                ((global::com.soldetro.common.SearchSettings)settings).SetEdgeValue(routeEdge, 1);
                 // Matches are filled with the route's edges mapped back to the caller's graph, in
                 // route order.
-                tSDList2.add(context.GetEdgeAlternate(tSEdge3));
+                matches.add(context.GetEdgeAlternate(routeEdge));
             }
-            num = shortestPaths.Run();
+            returnCode = shortestPaths.Run();
             settings.Clear();
-            if (num != 0)
+            if (returnCode != 0)
             {
                 context.SetReturnCode(99);
-                global::com.soldetro.util.TSSystem.println("Error in shortest paths. return code is " + num, 1);
+                global::com.soldetro.util.TSSystem.println("Error in shortest paths. return code is " + returnCode, 1);
             }
-            int num2 = tSDList.size();
+            int routeLength = route.size();
             // Success means no path uses fewer route edges than the route has. Example: a route of
             // 3 edges with distance 3 succeeds; with distance 2 a shorter path exists, so it
             // fails.
-            if (distances.GetCost() < num2)
+            if (distances.GetCost() < routeLength)
             {
                 outcome.SetSuccessful(false);
             }
