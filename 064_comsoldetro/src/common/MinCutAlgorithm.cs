@@ -115,8 +115,8 @@ namespace com.soldetro.common
 		{
 			NodeEdgeListAttributes attributes = (NodeEdgeListAttributes)GetContext();
 			FlowNodeRange range = (FlowNodeRange)GetOwner();
-			TSNode tSNode = range.GetSourceNode();
-			TSNode tSNode2 = range.GetSinkNode();
+			TSNode sourceNode = range.GetSourceNode();
+			TSNode sinkNode = range.GetSinkNode();
 			TSDList edgeList = attributes.EdgeList();
 			PrinoVan prinoVan = GetGraph();
 			MaxFlowSolver solver = new MaxFlowSolver();
@@ -140,35 +140,35 @@ namespace com.soldetro.common
 			Iterator enumerator = dList.iterator();
 			while (enumerator.hasNext())
 			{
-				TSNode tSNode3 = (TSNode)enumerator.next();
+				TSNode node = (TSNode)enumerator.next();
 				// All visited nodes are flagged before any edge is tested, so membership checks
 				// see the complete reachable set.
-				attributes.SetNodeFlag(tSNode3, true);
+				attributes.SetNodeFlag(node, true);
 			}
 			enumerator = dList.iterator();
 			while (enumerator.hasNext())
 			{
-				TSNode tSNode3 = (TSNode)enumerator.next();
-				Iterator enumerator2 = tSNode3.outEdges().iterator();
+				TSNode node = (TSNode)enumerator.next();
+				Iterator enumerator2 = node.outEdges().iterator();
 				while (enumerator2.hasNext())
 				{
-					TSEdge tSEdge = (TSEdge)enumerator2.next();
-					if (attributes.GetNodeFlag(tSEdge.getTargetNode()))
+					TSEdge edge = (TSEdge)enumerator2.next();
+					if (attributes.GetNodeFlag(edge.getTargetNode()))
 					{
-						if (tSEdge.getTargetNode() != attributes.GetNodeReference(tSNode))
+						if (edge.getTargetNode() != attributes.GetNodeReference(sourceNode))
 						{
 							continue;
 						}
-						if (tSEdge.getTargetNode() != attributes.GetNodeReference(tSNode2))
+						if (edge.getTargetNode() != attributes.GetNodeReference(sinkNode))
 						{
 							continue;
 						}
-						if (tSEdge.getSourceNode() == tSEdge.getTargetNode())
+						if (edge.getSourceNode() == edge.getTargetNode())
 						{
 							continue;
 						}
 					}
-					edgeList.add(tSEdge);
+					edgeList.add(edge);
 				}
 			}
 			flowState.Clear();
@@ -183,26 +183,26 @@ namespace com.soldetro.common
 			CutResult result = (CutResult)GetParentOwner();
 			// Edges are added after Initialize, so this list replaces whatever Prepare cleared.
 			result.Initialize(attributes.GetGraph2());
-			TSDList tSDList = (TSDList)result.GetEdgeList();
+			TSDList cutEdges = (TSDList)result.GetEdgeList();
 			int cost = 0;
-			TSDList tSDList2 = attributes.EdgeList();
-			Iterator enumerator = tSDList2.iterator();
+			TSDList edgeList = attributes.EdgeList();
+			Iterator enumerator = edgeList.iterator();
 			while (enumerator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
-				tSDList.add(attributes.GetEdgeAlternate(tSEdge));
+				TSEdge edge = (TSEdge)enumerator.next();
+				cutEdges.add(attributes.GetEdgeAlternate(edge));
 				// Cost sums original edge values of the cut edges. For example, values 3 and 5
 				// give cost 8.
-				cost += range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge));
+				cost += range.GetEdgeValue(attributes.GetEdgeAlternate(edge));
 			}
 			enumerator = GetGraph().edges().iterator();
 			while (enumerator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
+				TSEdge edge = (TSEdge)enumerator.next();
 				// Zero-value edges are appended to the list but add nothing to the cost.
-				if (range.GetEdgeValue(attributes.GetEdgeAlternate(tSEdge)) == 0 && !tSDList2.contains(tSEdge))
+				if (range.GetEdgeValue(attributes.GetEdgeAlternate(edge)) == 0 && !edgeList.contains(edge))
 				{
-					tSDList.add(attributes.GetEdgeAlternate(tSEdge));
+					cutEdges.add(attributes.GetEdgeAlternate(edge));
 				}
 			}
 			// When source equals sink there is no flow. Positive self-loops on that node are
@@ -212,11 +212,11 @@ namespace com.soldetro.common
 				enumerator = range.GetSourceNode().outEdges().iterator();
 				while (enumerator.hasNext())
 				{
-					TSEdge tSEdge = (TSEdge)enumerator.next();
-					if (tSEdge.getTargetNode() == tSEdge.getSourceNode() && range.GetEdgeValue(tSEdge) > 0)
+					TSEdge edge = (TSEdge)enumerator.next();
+					if (edge.getTargetNode() == edge.getSourceNode() && range.GetEdgeValue(edge) > 0)
 					{
-						tSDList.add(tSEdge);
-						cost += range.GetEdgeValue(tSEdge);
+						cutEdges.add(edge);
+						cost += range.GetEdgeValue(edge);
 					}
 				}
 			}
