@@ -311,31 +311,31 @@ namespace com.soldetro.common
 			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
 			PrinoVan prinoVan = network.GetGraph3();
 			Iterator enumerator = prinoVan.edges().iterator();
-			int debugFlag = 0;
+			int simpleCase = 0;
 			if (network.IsSimpleCase())
 			{
-				debugFlag = 1;
+				simpleCase = 1;
 			}
 			while (enumerator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
-				TSEdge tSEdge2 = network.GetResidualEdge(tSEdge);
-				int num;
-				if (tSEdge2 != null)
+				TSEdge edge = (TSEdge)enumerator.next();
+				TSEdge residualEdge = network.GetResidualEdge(edge);
+				int edgeValue;
+				if (residualEdge != null)
 				{
-					num = network.ReadEdgeFlow(tSEdge2);
+					edgeValue = network.ReadEdgeFlow(residualEdge);
 				}
 				else
 				{
-					TSNode tsnode = network.GetNodeLink(tSEdge.getTargetNode());
-					num = network.ReadNodeDistance(tsnode);
+					TSNode linkedNode = network.GetNodeLink(edge.getTargetNode());
+					edgeValue = network.ReadNodeDistance(linkedNode);
 				}
-				labeler.SetEdgeValue(tSEdge, num);
-				labeler.SetEdgeValue(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
-				if (debugFlag != 0)
+				labeler.SetEdgeValue(edge, edgeValue);
+				labeler.SetEdgeValue(((PathExistsAlgorithm)this).GetEdgeCopy(edge), -edgeValue);
+				if (simpleCase != 0)
 				{
-					network.AssignEdgeCost(tSEdge, num);
-					network.AssignEdgeCost(((PathExistsAlgorithm)this).GetEdgeCopy(tSEdge), -num);
+					network.AssignEdgeCost(edge, edgeValue);
+					network.AssignEdgeCost(((PathExistsAlgorithm)this).GetEdgeCopy(edge), -edgeValue);
 				}
 			}
 		}
@@ -352,50 +352,50 @@ namespace com.soldetro.common
 		{
 			PathResult pathResult = (PathResult)pathPart;
 			CostFlowNetwork network = (CostFlowNetwork)this.GetContext();
-			int debugFlag = 0;
+			int simpleCase = 0;
 			PrinoVan prinoVan = network.GetGraph3();
 			if (network.IsSimpleCase())
 			{
-				debugFlag = 1;
+				simpleCase = 1;
 			}
-			if (debugFlag != 0)
+			if (simpleCase != 0)
 			{
 				Iterator enumerator = prinoVan.edges().iterator();
 				while (enumerator.hasNext())
 				{
-					TSEdge tSEdge = (TSEdge)enumerator.next();
-					labeler.SetEdgeValue(tSEdge, network.ReadEdgeCost(tSEdge));
+					TSEdge edge = (TSEdge)enumerator.next();
+					labeler.SetEdgeValue(edge, network.ReadEdgeCost(edge));
 				}
 				if (pathResult.IsFound())
 				{
 					Iterator enumerator2 = pathResult.GetEdges().iterator();
-					int num = 0;
+					int pathCost = 0;
 					while (enumerator2.hasNext())
 					{
-						TSEdge tSEdge2 = (TSEdge)enumerator2.next();
-						num += network.ReadEdgeCost(tSEdge2) * amount;
+						TSEdge pathEdge = (TSEdge)enumerator2.next();
+						pathCost += network.ReadEdgeCost(pathEdge) * amount;
 					}
-					network.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + num);
+					network.SetTotalCost(((CostFlowNetwork)this.GetContext()).GetTotalCost() + pathCost);
 				}
 			}
 			// Must run after the cost sum above and before the potential update below. Both sides
 			// depend on the residual state it changes.
 			base.Augment(labeler, pathResult, amount);
-			if (debugFlag != 0)
+			if (simpleCase != 0)
 			{
 				NodeValueStore nodeStore = (NodeValueStore)pathResult;
 				Iterator enumerator3 = prinoVan.nodes().iterator();
 				while (enumerator3.hasNext())
 				{
-					TSNode tSNode = (TSNode)enumerator3.next();
-					network.AssignNodePotential(tSNode, network.ReadNodePotential(tSNode) + nodeStore.GetNodeValue(tSNode));
+					TSNode node = (TSNode)enumerator3.next();
+					network.AssignNodePotential(node, network.ReadNodePotential(node) + nodeStore.GetNodeValue(node));
 				}
 				Iterator enumerator4 = prinoVan.edges().iterator();
 				while (enumerator4.hasNext())
 				{
-					TSEdge tSEdge3 = (TSEdge)enumerator4.next();
-					network.AssignEdgeCost(tSEdge3, labeler.GetEdgeValue(tSEdge3));
-					labeler.SetEdgeValue(tSEdge3, labeler.GetEdgeValue(tSEdge3) + network.ReadNodePotential(tSEdge3.getSourceNode()) - network.ReadNodePotential(tSEdge3.getTargetNode()));
+					TSEdge edge = (TSEdge)enumerator4.next();
+					network.AssignEdgeCost(edge, labeler.GetEdgeValue(edge));
+					labeler.SetEdgeValue(edge, labeler.GetEdgeValue(edge) + network.ReadNodePotential(edge.getSourceNode()) - network.ReadNodePotential(edge.getTargetNode()));
 				}
 				if (TSSystem.isDebugLevelOn(3))
 				{
