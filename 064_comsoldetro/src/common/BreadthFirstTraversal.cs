@@ -49,49 +49,49 @@ namespace com.soldetro.common
 			Iterator iterator = tsarrayList.iterator();
 			while (iterator.hasNext())
 			{
-				TSNode tsnode = (TSNode)iterator.next();
-				if (!visited.contains(tsnode))
+				TSNode root = (TSNode)iterator.next();
+				if (!visited.contains(root))
 				{
 					ObjectLinkedList queue = new ObjectLinkedList();
-					((IDeque)queue).add(tsnode);
-					visited.add(tsnode);
+					((IDeque)queue).add(root);
+					visited.add(root);
 					while (!((List)queue).isEmpty())
 					{
-						TSNode tsnode2 = (TSNode)((IDeque)queue).removeFirst();
-						nodes.add(tsnode2);
-						nodeLabelTable.SetNodeIndex(tsnode2, index);
+						TSNode node = (TSNode)((IDeque)queue).removeFirst();
+						nodes.add(node);
+						nodeLabelTable.SetNodeIndex(node, index);
 						index++;
-						Iterator edgeIterator = tsnode2.outEdges().iterator();
+						Iterator edgeIterator = node.outEdges().iterator();
 						while (edgeIterator.hasNext())
 						{
-							TSEdge tsedge = (TSEdge)edgeIterator.next();
+							TSEdge outEdge = (TSEdge)edgeIterator.next();
 							// Out-edges are followed forward unless reversed; when reversed only
 							// undirected graphs or flagged edges allow it.
-							if (!reversed || undirected || traversalGraph.GetEdgeFlag(tsedge))
+							if (!reversed || undirected || traversalGraph.GetEdgeFlag(outEdge))
 							{
-								TSNode targetNode = tsedge.getTargetNode();
+								TSNode targetNode = outEdge.getTargetNode();
 								if (!visited.contains(targetNode))
 								{
 									visited.add(targetNode);
 									((IDeque)queue).add(targetNode);
-									nodeLabelTable.SetParentEdge(targetNode, tsedge);
+									nodeLabelTable.SetParentEdge(targetNode, outEdge);
 								}
 							}
 						}
-						edgeIterator = tsnode2.inEdges().iterator();
+						edgeIterator = node.inEdges().iterator();
 						while (edgeIterator.hasNext())
 						{
-							TSEdge tsedge2 = (TSEdge)edgeIterator.next();
+							TSEdge inEdge = (TSEdge)edgeIterator.next();
 							// In-edges are followed backward when reversed or undirected, or for a
 							// flagged edge in any mode.
-							if (reversed || undirected || traversalGraph.GetEdgeFlag(tsedge2))
+							if (reversed || undirected || traversalGraph.GetEdgeFlag(inEdge))
 							{
-								TSNode sourceNode = tsedge2.getSourceNode();
+								TSNode sourceNode = inEdge.getSourceNode();
 								if (!visited.contains(sourceNode))
 								{
 									visited.add(sourceNode);
 									((IDeque)queue).add(sourceNode);
-									nodeLabelTable.SetParentEdge(sourceNode, tsedge2);
+									nodeLabelTable.SetParentEdge(sourceNode, inEdge);
 								}
 							}
 						}
