@@ -9,13 +9,13 @@ namespace com.soldetro.common
 	public class TraversalState : DescribedBase
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TraversalState(int i1, int i2)
+		public TraversalState(int nodeCount, int edgeCount)
 		{
-			edgeByNode = (new com.soldetro.util.TSHashMap(i2));
-			objectSet = new ObjectHashSet(i2);
-			edgeIndices = (new com.soldetro.util.TSHashMap(i1 + i2));
-			edgeValues = (new com.soldetro.util.TSHashMap(i2));
-			nodeEdges = (new com.soldetro.util.TSHashMap(i1));
+			edgeByNode = (new com.soldetro.util.TSHashMap(edgeCount));
+			objectSet = new ObjectHashSet(edgeCount);
+			edgeIndices = (new com.soldetro.util.TSHashMap(nodeCount + edgeCount));
+			edgeValues = (new com.soldetro.util.TSHashMap(edgeCount));
+			nodeEdges = (new com.soldetro.util.TSHashMap(nodeCount));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
