@@ -22,25 +22,25 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int AddDegreeTwoEndpoints(TSEdge edge, TSDList degreeTwoNodes)
 		{
-			var tSNode = edge.getSourceNode();
-			var tSNode2 = edge.getTargetNode();
-			int num = 0;
+			var source = edge.getSourceNode();
+			var target = edge.getTargetNode();
+			int added = 0;
 			// A node counts as a chain node only if it has one in-edge and one out-edge and its
 			// neighbours differ. Merging a node whose in-neighbour is also its out-neighbour would
 			// produce a self-loop.
-			if (((tSNode.inDegree() == 1 && tSNode.outDegree() == 1) && ((tSNode.inEdge().getSourceNode() != tSNode.outEdge().getTargetNode()))))
+			if (((source.inDegree() == 1 && source.outDegree() == 1) && ((source.inEdge().getSourceNode() != source.outEdge().getTargetNode()))))
 			{
-				degreeTwoNodes.add(tSNode);
-				num++;
+				degreeTwoNodes.add(source);
+				added++;
 			}
 
-			if (((tSNode2.inDegree() == 1 && tSNode2.outDegree() == 1) && ((tSNode2.outEdge().getTargetNode() != tSNode2.inEdge().getSourceNode()))))
+			if (((target.inDegree() == 1 && target.outDegree() == 1) && ((target.outEdge().getTargetNode() != target.inEdge().getSourceNode()))))
 			{
-				degreeTwoNodes.add(tSNode2);
-				num++;
+				degreeTwoNodes.add(target);
+				added++;
 			}
 
-			return num;
+			return added;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,40 +290,40 @@ namespace com.soldetro.common
 
 			while (iterator.hasNext())
 			{
-				var tSEdge = (TSEdge)iterator.next();
-				var sourceNode = tSEdge.getSourceNode();
-				var targetNode = tSEdge.getTargetNode();
+				var edge = (TSEdge)iterator.next();
+				var sourceNode = edge.getSourceNode();
+				var targetNode = edge.getTargetNode();
 				// The replacement-node map makes each original node get exactly one copy, even
 				// when many edges share it.
 				if (state.GetReplacementNode(sourceNode) == null)
 				{
-					var tSNode = prinoVan.addNode();
+					var replacement = prinoVan.addNode();
 					if (TSSystem.isDebugLevelOn(3))
 					{
-						tSNode.setName(sourceNode.getName());
+						replacement.setName(sourceNode.getName());
 					}
 
-					state.SetLinkedNode(tSNode, sourceNode);
-					state.SetReplacementNode(sourceNode, tSNode);
+					state.SetLinkedNode(replacement, sourceNode);
+					state.SetReplacementNode(sourceNode, replacement);
 				}
 
 				if (state.GetReplacementNode(targetNode) == null)
 				{
-					var tSNode = prinoVan.addNode();
+					var replacement = prinoVan.addNode();
 					if (TSSystem.isDebugLevelOn(3))
 					{
-						tSNode.setName(targetNode.getName());
+						replacement.setName(targetNode.getName());
 					}
 
-					state.SetLinkedNode(tSNode, targetNode);
-					state.SetReplacementNode(targetNode, tSNode);
+					state.SetLinkedNode(replacement, targetNode);
+					state.SetReplacementNode(targetNode, replacement);
 				}
 
-				var tSEdge2 = prinoVan.addEdge(state.GetReplacementNode(sourceNode), state.GetReplacementNode(targetNode));
+				var copy = prinoVan.addEdge(state.GetReplacementNode(sourceNode), state.GetReplacementNode(targetNode));
 				// These links in both directions let TransferReversals copy reversal flags back to
 				// the original edges.
-				state.SetNextEdge(tSEdge2, tSEdge);
-				state.SetReversedEdge(tSEdge, tSEdge2);
+				state.SetNextEdge(copy, edge);
+				state.SetReversedEdge(edge, copy);
 			}
 
 			return prinoVan;
@@ -374,10 +374,10 @@ namespace com.soldetro.common
 		private void RestoreMultiEdges(PrinoVan graph, NetworkAction action)
 		{
 			var state = (NetworkState)GetContext();
-			var tSEdge = action.GetEdge();
-			bool flag = state.IsReversed(tSEdge);
-			var tSDList = action.GetEdges();
-			var iterator = tSDList.iterator();
+			var mergedEdge = action.GetEdge();
+			bool reversed = state.IsReversed(mergedEdge);
+			var parallelEdges = action.GetEdges();
+			var iterator = parallelEdges.iterator();
 			while (true)
 			{
 				if (!iterator.hasNext())
@@ -385,21 +385,21 @@ namespace com.soldetro.common
 					break;
 				}
 
-				var tSEdge2 = (TSEdge)iterator.next();
+				var parallelEdge = (TSEdge)iterator.next();
 				// If the merged edge was reversed, every parallel edge it stood for is reversed as
 				// well, since they all share the same direction.
-				if (flag)
+				if (reversed)
 				{
-					var sourceNode = tSEdge2.getSourceNode();
-					tSEdge2.setSourceNode(tSEdge2.getTargetNode());
-					tSEdge2.setTargetNode(sourceNode);
-					state.SetReversed(tSEdge2, true);
+					var sourceNode = parallelEdge.getSourceNode();
+					parallelEdge.setSourceNode(parallelEdge.getTargetNode());
+					parallelEdge.setTargetNode(sourceNode);
+					state.SetReversed(parallelEdge, true);
 				}
 
-				graph.insert(tSEdge2);
+				graph.insert(parallelEdge);
 			}
 
-			graph.discard(tSEdge);
+			graph.discard(mergedEdge);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
