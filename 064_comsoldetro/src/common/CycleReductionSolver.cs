@@ -546,35 +546,35 @@ namespace com.soldetro.common
 			var sourceNode = edge.getSourceNode();
 			var targetNode = edge.getTargetNode();
 			var iterator = sourceNode.outEdges().iterator();
-			int num = 0;
-			var tSDList = action.GetEdges();
+			int totalWeight = 0;
+			var parallelEdges = action.GetEdges();
 			var ownerGraph = edge.getOwnerGraph();
-			TSEdge tSEdge;
+			TSEdge parallelEdge;
 			while (iterator.hasNext())
 			{
-				tSEdge = (TSEdge)iterator.next();
-				if (tSEdge.getTargetNode() == targetNode)
+				parallelEdge = (TSEdge)iterator.next();
+				if (parallelEdge.getTargetNode() == targetNode)
 				{
-					tSDList.add(tSEdge);
+					parallelEdges.add(parallelEdge);
 					// The merged edge's weight is the sum of the parallel weights. Reversing it
 					// costs reversing all of them; weights 2 and 4 give 6.
-					num += state.GetWeight(tSEdge);
+					totalWeight += state.GetWeight(parallelEdge);
 				}
 			}
 
 			// Edges are removed in a second pass so that outEdges is not changed while it is being
 			// iterated.
-			iterator = tSDList.iterator();
+			iterator = parallelEdges.iterator();
 			while (iterator.hasNext())
 			{
-				tSEdge = (TSEdge)iterator.next();
-				ownerGraph.remove(tSEdge);
+				parallelEdge = (TSEdge)iterator.next();
+				ownerGraph.remove(parallelEdge);
 			}
 
-			var tSEdge2 = ownerGraph.addEdge(sourceNode, targetNode);
-			state.SetWeight(tSEdge2, num);
+			var mergedEdge = ownerGraph.addEdge(sourceNode, targetNode);
+			state.SetWeight(mergedEdge, totalWeight);
 			action.SetKind(1);
-			action.SetEdge(tSEdge2);
+			action.SetEdge(mergedEdge);
 			state.PushAction(action);
 		}
 
@@ -596,31 +596,31 @@ namespace com.soldetro.common
 		private void RestoreOppositeEdges(PrinoVan graph, NetworkAction action)
 		{
 			var state = (NetworkState)GetContext();
-			var tSDList = action.GetEdges();
-			var tSEdge = (TSEdge)tSDList.get(0);
-			var tSEdge2 = (TSEdge)tSDList.get(1);
-			var tSEdge3 = action.GetEdge();
-			var sourceNode = tSEdge.getSourceNode();
-			var targetNode = tSEdge.getTargetNode();
-			TSNode tSNode;
-			TSEdge tSEdge4;
-			// The pair is ordered so that tSEdge is the lighter edge and sourceNode/targetNode are
-			// its endpoints.
-			if (state.GetWeight(tSEdge2) < state.GetWeight(tSEdge))
+			var pair = action.GetEdges();
+			var lighterEdge = (TSEdge)pair.get(0);
+			var heavierEdge = (TSEdge)pair.get(1);
+			var residualEdge = action.GetEdge();
+			var sourceNode = lighterEdge.getSourceNode();
+			var targetNode = lighterEdge.getTargetNode();
+			TSNode swapNode;
+			TSEdge swapEdge;
+			// The pair is ordered so that lighterEdge really is the lighter edge and
+			// sourceNode/targetNode are its endpoints.
+			if (state.GetWeight(heavierEdge) < state.GetWeight(lighterEdge))
 			{
-				tSNode = sourceNode;
+				swapNode = sourceNode;
 				sourceNode = targetNode;
-				targetNode = tSNode;
-				tSEdge4 = tSEdge2;
-				tSEdge2 = tSEdge;
-				tSEdge = tSEdge4;
+				targetNode = swapNode;
+				swapEdge = heavierEdge;
+				heavierEdge = lighterEdge;
+				lighterEdge = swapEdge;
 			}
 
 			// If the weights were equal, the pair cancelled and no residual edge exists to
 			// discard.
-			if (tSEdge3 != null)
+			if (residualEdge != null)
 			{
-				graph.discard(tSEdge3);
+				graph.discard(residualEdge);
 			}
 
 			var pathSearch = new ShortestPathAlgorithm();
@@ -631,14 +631,14 @@ namespace com.soldetro.common
 			searchState.SetUndirected(false);
 			searchState.SetStartNode(sourceNode);
 			searchState.SetFinishNode(targetNode);
-			int num = pathSearch.Run();
+			int returnCode = pathSearch.Run();
 			searchState.Clear();
-			if (num != 0)
+			if (returnCode != 0)
 			{
 				((DisconnectedGraphData)state).SetReturnCode(99);
 				if (TSSystem.isDebugLevelOn(1))
 				{
-					TSSystem.println("Error in path exists alg. Return code = " + num, 1);
+					TSSystem.println("Error in path exists alg. Return code = " + returnCode, 1);
 				}
 			}
 
@@ -647,22 +647,22 @@ namespace com.soldetro.common
 			// heavier edge is reversed.
 			if (!searchResult.IsFound())
 			{
-				tSNode = tSEdge.getSourceNode();
-				tSEdge.setSourceNode(tSEdge.getTargetNode());
-				tSEdge.setTargetNode(tSNode);
-				state.SetReversed(tSEdge, true);
+				swapNode = lighterEdge.getSourceNode();
+				lighterEdge.setSourceNode(lighterEdge.getTargetNode());
+				lighterEdge.setTargetNode(swapNode);
+				state.SetReversed(lighterEdge, true);
 			}
 			else
 			{
-				tSNode = tSEdge2.getSourceNode();
-				tSEdge2.setSourceNode(tSEdge2.getTargetNode());
-				tSEdge2.setTargetNode(tSNode);
-				state.SetReversed(tSEdge2, true);
+				swapNode = heavierEdge.getSourceNode();
+				heavierEdge.setSourceNode(heavierEdge.getTargetNode());
+				heavierEdge.setTargetNode(swapNode);
+				state.SetReversed(heavierEdge, true);
 			}
 
 			searchResult.Clear();
-			graph.insert(tSEdge);
-			graph.insert(tSEdge2);
+			graph.insert(lighterEdge);
+			graph.insert(heavierEdge);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -774,35 +774,35 @@ namespace com.soldetro.common
 		private void RestoreDegreeTwoNode(PrinoVan graph, NetworkAction action)
 		{
 			var state = (NetworkState)GetContext();
-			var tSEdge = action.GetEdge();
-			bool flag = state.IsReversed(tSEdge);
-			var tSNode = action.GetNode();
-			var tSDList = action.GetEdges();
-			var tSEdge2 = (TSEdge)tSDList.get(0);
-			var tSEdge3 = (TSEdge)tSDList.get(1);
+			var mergedEdge = action.GetEdge();
+			bool reversed = state.IsReversed(mergedEdge);
+			var chainNode = action.GetNode();
+			var chainEdges = action.GetEdges();
+			var firstEdge = (TSEdge)chainEdges.get(0);
+			var secondEdge = (TSEdge)chainEdges.get(1);
 			// A reversed merged edge needs only one of the two chain edges reversed to break the
 			// same cycles. The lighter one is chosen.
-			if (flag)
+			if (reversed)
 			{
-				TSNode tSNode2;
-				if (state.GetWeight(tSEdge2) < state.GetWeight(tSEdge3))
+				TSNode swapNode;
+				if (state.GetWeight(firstEdge) < state.GetWeight(secondEdge))
 				{
-					tSNode2 = tSEdge2.getSourceNode();
-					tSEdge2.setSourceNode(tSEdge2.getTargetNode());
-					tSEdge2.setTargetNode(tSNode2);
-					state.SetReversed(tSEdge2, true);
+					swapNode = firstEdge.getSourceNode();
+					firstEdge.setSourceNode(firstEdge.getTargetNode());
+					firstEdge.setTargetNode(swapNode);
+					state.SetReversed(firstEdge, true);
 				}
 				else
 				{
-					tSNode2 = tSEdge3.getSourceNode();
-					tSEdge3.setSourceNode(tSEdge3.getTargetNode());
-					tSEdge3.setTargetNode(tSNode2);
-					state.SetReversed(tSEdge3, true);
+					swapNode = secondEdge.getSourceNode();
+					secondEdge.setSourceNode(secondEdge.getTargetNode());
+					secondEdge.setTargetNode(swapNode);
+					state.SetReversed(secondEdge, true);
 				}
 			}
 
-			graph.insert(tSNode);
-			graph.discard(tSEdge);
+			graph.insert(chainNode);
+			graph.discard(mergedEdge);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
