@@ -74,15 +74,15 @@ namespace com.soldetro.common
 				var iterator = graph.nodes().iterator();
 				while (iterator.hasNext())
 				{
-					var tSNode = (TSNode)iterator.next();
-					TSSystem.println("node: " + state.GetLinkedNode(tSNode).getName(), 3);
+					var node = (TSNode)iterator.next();
+					TSSystem.println("node: " + state.GetLinkedNode(node).getName(), 3);
 				}
 
 				var iterator2 = graph.edges().iterator();
 				while (iterator2.hasNext())
 				{
-					var tSEdge = (TSEdge)iterator2.next();
-					TSSystem.println("edge: " + state.GetLinkedNode(tSEdge.getSourceNode()).getName() + ", " + state.GetLinkedNode(tSEdge.getTargetNode()).getName(), 3);
+					var edge = (TSEdge)iterator2.next();
+					TSSystem.println("edge: " + state.GetLinkedNode(edge.getSourceNode()).getName() + ", " + state.GetLinkedNode(edge.getTargetNode()).getName(), 3);
 				}
 			}
 		}
@@ -90,20 +90,20 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int CountForwardEdges(PrinoVan graph, AcyclicSortData sortData)
 		{
-			int num = 0;
+			int forwardEdges = 0;
 			var iterator = graph.edges().iterator();
 			while (iterator.hasNext())
 			{
-				var tSEdge = (TSEdge)iterator.next();
+				var edge = (TSEdge)iterator.next();
 				// Counts edges that go from a lower sort position to a higher one. These are the
 				// edges kept as they are; the rest get reversed.
-				if (sortData.GetSortOrder(tSEdge.getSourceNode()) < sortData.GetSortOrder(tSEdge.getTargetNode()))
+				if (sortData.GetSortOrder(edge.getSourceNode()) < sortData.GetSortOrder(edge.getTargetNode()))
 				{
-					num++;
+					forwardEdges++;
 				}
 			}
 
-			return num;
+			return forwardEdges;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -730,13 +730,13 @@ namespace com.soldetro.common
 				edgeValues.SetEdgeValue2(item, state.GetWeight(item));
 			}
 
-			int num = sorter.Run();
-			if (num != 0)
+			int returnCode = sorter.Run();
+			if (returnCode != 0)
 			{
 				((DisconnectedGraphData)state).SetReturnCode(99);
 				if (TSSystem.isDebugLevelOn(1))
 				{
-					TSSystem.println("Error in topological heuristic alg. Return code = " + num, 1);
+					TSSystem.println("Error in topological heuristic alg. Return code = " + returnCode, 1);
 				}
 			}
 
@@ -755,17 +755,16 @@ namespace com.soldetro.common
 					return;
 				}
 
-				var tSEdge = (TSEdge)iterator.next();
+				var edge = (TSEdge)iterator.next();
 				// Edges that run against the sort order are reversed, which makes the graph follow
 				// the order.
-				if (sortData.GetSortOrder(tSEdge.getSourceNode()) > sortData.GetSortOrder(tSEdge.getTargetNode()))
+				if (sortData.GetSortOrder(edge.getSourceNode()) > sortData.GetSortOrder(edge.getTargetNode()))
 				{
-					state.SetReversed(tSEdge, true);
-					var sourceNode = tSEdge.getSourceNode();
-					var targetNode = tSEdge.getTargetNode();
-					var tSNode = sourceNode;
-					tSEdge.setSourceNode(targetNode);
-					tSEdge.setTargetNode(tSNode);
+					state.SetReversed(edge, true);
+					var sourceNode = edge.getSourceNode();
+					var targetNode = edge.getTargetNode();
+					edge.setSourceNode(targetNode);
+					edge.setTargetNode(sourceNode);
 				}
 			}
 		}
@@ -819,14 +818,14 @@ namespace com.soldetro.common
 			solver.SetOwner(subOptions);
 			solver.SetParentOwner(edgeLists);
 			subOptions.SetLevel3(options.CountEnabledSteps());
-			int num = solver.Run();
+			int returnCode = solver.Run();
 			subOptions.Clear();
-			if (num != 0)
+			if (returnCode != 0)
 			{
 				((DisconnectedGraphData)state).SetReturnCode(99);
 				if (TSSystem.isDebugLevelOn(1))
 				{
-					TSSystem.println("Error in recursive call. Return code = " + num, 1);
+					TSSystem.println("Error in recursive call. Return code = " + returnCode, 1);
 				}
 			}
 
@@ -839,13 +838,12 @@ namespace com.soldetro.common
 					return;
 				}
 
-				var tSEdge = (TSEdge)iterator.next();
-				state.SetReversed(tSEdge, true);
-				var sourceNode = tSEdge.getSourceNode();
-				var targetNode = tSEdge.getTargetNode();
-				var tSNode = sourceNode;
-				tSEdge.setSourceNode(targetNode);
-				tSEdge.setTargetNode(tSNode);
+				var edge = (TSEdge)iterator.next();
+				state.SetReversed(edge, true);
+				var sourceNode = edge.getSourceNode();
+				var targetNode = edge.getTargetNode();
+				edge.setSourceNode(targetNode);
+				edge.setTargetNode(sourceNode);
 			}
 		}
 
@@ -855,10 +853,10 @@ namespace com.soldetro.common
 			var state = (NetworkState)GetContext();
 			// Restore snapshots are numbered from 1000 in debug output so they are kept apart from
 			// the reduction snapshots.
-			int num = 1000;
+			int step = 1000;
 			if (TSSystem.isDebugLevelOn(3))
 			{
-				PrintGraph(graph, num);
+				PrintGraph(graph, step);
 			}
 
 			while (true)
@@ -872,8 +870,8 @@ namespace com.soldetro.common
 				RestoreAction(graph, action);
 				if (TSSystem.isDebugLevelOn(3))
 				{
-					num++;
-					PrintGraph(graph, num);
+					step++;
+					PrintGraph(graph, step);
 				}
 			}
 		}
