@@ -965,7 +965,7 @@ namespace com.soldetro.common
 		{
 			var state = (NetworkState)GetContext();
 			var iterator = graph.edges().iterator();
-			var tSDList = state.GetOutputEdges();
+			var outputEdges = state.GetOutputEdges();
 			while (true)
 			{
 				if (!iterator.hasNext())
@@ -973,13 +973,13 @@ namespace com.soldetro.common
 					break;
 				}
 
-				var tSEdge = (TSEdge)iterator.next();
+				var edge = (TSEdge)iterator.next();
 				// Reversal flags are copied onto the original edges, and reversed originals are
 				// added to the output list.
-				state.SetReversed(state.GetNextEdge(tSEdge), state.IsReversed(tSEdge));
-				if (state.IsReversed(tSEdge))
+				state.SetReversed(state.GetNextEdge(edge), state.IsReversed(edge));
+				if (state.IsReversed(edge))
 				{
-					tSDList.add(state.GetNextEdge(tSEdge));
+					outputEdges.add(state.GetNextEdge(edge));
 				}
 			}
 		}
@@ -1065,8 +1065,8 @@ namespace com.soldetro.common
 				var iterator = prinoVan.edges().iterator();
 				while (iterator.hasNext())
 				{
-					var tSEdge = (TSEdge)iterator.next();
-					edgeLists.SetBackwardEdge(tSEdge, false);
+					var edge = (TSEdge)iterator.next();
+					edgeLists.SetBackwardEdge(edge, false);
 				}
 			}
 		}
@@ -1092,9 +1092,9 @@ namespace com.soldetro.common
 			}
 			else
 			{
-				var tSDList = new TSDList();
-				tSDList.addAll(prinoVan.edges());
-				var graphToReduce = BuildSubgraph(tSDList);
+				var allEdges = new TSDList();
+				allEdges.addAll(prinoVan.edges());
+				var graphToReduce = BuildSubgraph(allEdges);
 				if (graphToReduce != null)
 				{
 					ReduceGraph(graphToReduce);
