@@ -76,48 +76,48 @@ namespace com.soldetro.common
         protected internal override int Compute()
         {
             global::com.soldetro.common.CandidateSearchSettings settings = (global::com.soldetro.common.CandidateSearchSettings)GetOwner();
-            global::com.soldetro.util.TSDList tSDList = settings.GetCandidateNodes();
-            global::com.soldetro.graph.TSNode tSNode = ((global::com.soldetro.common.PathSearchSettings)settings).GetStartNode();
-            global::com.soldetro.graph.TSNode tSNode2 = ((global::com.soldetro.common.PathSearchSettings)settings).GetFinishNode();
+            global::com.soldetro.util.TSDList candidates = settings.GetCandidateNodes();
+            global::com.soldetro.graph.TSNode startNode = ((global::com.soldetro.common.PathSearchSettings)settings).GetStartNode();
+            global::com.soldetro.graph.TSNode finishNode = ((global::com.soldetro.common.PathSearchSettings)settings).GetFinishNode();
             // Drops candidates before the start node; if the start is absent the list empties and
             // the finish is reported not found. The caller's list is consumed in place.
-            while (!tSDList.isEmpty() && tSDList.get(0) != tSNode)
+            while (!candidates.isEmpty() && candidates.get(0) != startNode)
             {
-                tSDList.remove(0);
+                candidates.remove(0);
             }
-            global::com.soldetro.util.TSHashMap tSHashMap = new global::com.soldetro.util.TSHashMap();
-            global::com.soldetro.util.TSHashMap tSHashMap2 = new global::com.soldetro.util.TSHashMap();
-            tSHashMap.put(tSNode, new global::java.lang.Integer(0));
+            global::com.soldetro.util.TSHashMap costs = new global::com.soldetro.util.TSHashMap();
+            global::com.soldetro.util.TSHashMap bestEdges = new global::com.soldetro.util.TSHashMap();
+            costs.put(startNode, new global::java.lang.Integer(0));
             // Stops on reaching the finish, so nodes listed after it are never expanded.
-            while (!tSDList.isEmpty() && tSDList.get(0) != tSNode2)
+            while (!candidates.isEmpty() && candidates.get(0) != finishNode)
             {
-                global::com.soldetro.graph.TSNode tSNode3 = (global::com.soldetro.graph.TSNode)tSDList.get(0);
-                tSDList.remove(0);
+                global::com.soldetro.graph.TSNode current = (global::com.soldetro.graph.TSNode)candidates.get(0);
+                candidates.remove(0);
                 // Nodes not yet reached from the start are skipped, so a candidate listed before
                 // its predecessors is never expanded.
-                if (tSHashMap.get(tSNode3) != null)
+                if (costs.get(current) != null)
                 {
-                    int nodeCost = ((global::java.lang.Integer)tSHashMap.get(tSNode3)).intValue();
-                    global::java.util.Iterator iterator = tSNode3.outEdges().iterator();
+                    int nodeCost = ((global::java.lang.Integer)costs.get(current)).intValue();
+                    global::java.util.Iterator iterator = current.outEdges().iterator();
                     while (iterator.hasNext())
                     {
-                        global::com.soldetro.graph.TSEdge tSEdge = (global::com.soldetro.graph.TSEdge)iterator.next();
-                        global::com.soldetro.graph.TSNode tSNode4 = tSEdge.getTargetNode();
-                        int cost = nodeCost + ((global::com.soldetro.common.PathSearchSettings)settings).GetEdgeValue(tSEdge);
+                        global::com.soldetro.graph.TSEdge edge = (global::com.soldetro.graph.TSEdge)iterator.next();
+                        global::com.soldetro.graph.TSNode target = edge.getTargetNode();
+                        int cost = nodeCost + ((global::com.soldetro.common.PathSearchSettings)settings).GetEdgeValue(edge);
                         // The finish node's own weight is not added, so cost counts intermediate
                         // nodes only. Example: edges 2 and 3 via a node of weight 5 give 10.
-                        if (tSNode2 != tSNode4)
+                        if (finishNode != target)
                         {
-                            cost += ((global::com.soldetro.common.PathSearchSettings)settings).GetNodeValue(tSNode4);
+                            cost += ((global::com.soldetro.common.PathSearchSettings)settings).GetNodeValue(target);
                         }
                         bool improves = false;
-                        if (tSHashMap.get(tSNode4) == null)
+                        if (costs.get(target) == null)
                         {
                             improves = true;
                         }
                         else
                         {
-                            int knownCost = ((global::java.lang.Integer)tSHashMap.get(tSNode4)).intValue();
+                            int knownCost = ((global::java.lang.Integer)costs.get(target)).intValue();
                             if (cost < knownCost)
                             {
                                 improves = true;
@@ -125,33 +125,33 @@ namespace com.soldetro.common
                         }
                         if (improves)
                         {
-                            tSHashMap.put(tSNode4, new global::java.lang.Integer(cost));
+                            costs.put(target, new global::java.lang.Integer(cost));
                             // Remembers the edge that gave the current best cost, used to rebuild
                             // the route.
-                            tSHashMap2.put(tSNode4, tSEdge);
+                            bestEdges.put(target, edge);
                         }
                     }
                 }
             }
             global::com.soldetro.common.PathResult pathResult = (global::com.soldetro.common.PathResult)GetParentOwner();
-            if (tSHashMap.get(tSNode2) == null)
+            if (costs.get(finishNode) == null)
             {
                 pathResult.SetFound(false);
             }
             else
             {
                 pathResult.SetFound(true);
-                int finishCost = ((global::java.lang.Integer)tSHashMap.get(tSNode2)).intValue();
+                int finishCost = ((global::java.lang.Integer)costs.get(finishNode)).intValue();
                 pathResult.SetCost(finishCost);
                 global::java.util.List list = pathResult.GetEdges();
-                global::com.soldetro.graph.TSNode tSNode5 = tSNode2;
+                global::com.soldetro.graph.TSNode node = finishNode;
                 // Follows stored edges back from the finish; prepending keeps the list in
                 // start-to-finish order.
-                while (tSNode5 != tSNode)
+                while (node != startNode)
                 {
-                    global::com.soldetro.graph.TSEdge tSEdge = (global::com.soldetro.graph.TSEdge)tSHashMap2.get(tSNode5);
-                    list.add(0, tSEdge);
-                    tSNode5 = tSEdge.getSourceNode();
+                    global::com.soldetro.graph.TSEdge edge = (global::com.soldetro.graph.TSEdge)bestEdges.get(node);
+                    list.add(0, edge);
+                    node = edge.getSourceNode();
                 }
             }
             return 0;
