@@ -48,18 +48,18 @@ namespace com.soldetro.graph
 		{
 			if (tsgm != null)
 			{
-				TSChildGraphForestEdge tSChildGraphForestEdge = tsgm.getChildGraphForestEdge();
-				if (tSChildGraphForestEdge != null)
+				TSChildGraphForestEdge forestEdge = tsgm.getChildGraphForestEdge();
+				if (forestEdge != null)
 				{
 					// The owner graph may not have a forest node yet; one is created on demand so
 					// the edge has a source to hang from.
-					TSChildGraphForestNode tSChildGraphForestNode = tsgm.getOwnerGraph().getChildGraphForestNode();
-					if (tSChildGraphForestNode == null)
+					TSChildGraphForestNode ownerGraphNode = tsgm.getOwnerGraph().getChildGraphForestNode();
+					if (ownerGraphNode == null)
 					{
-						tSChildGraphForestNode = addChildGraphForestNode(tsgm.getOwnerGraph());
+						ownerGraphNode = addChildGraphForestNode(tsgm.getOwnerGraph());
 					}
-					tSChildGraphForestEdge.setSourceNode(tSChildGraphForestNode);
-					insert(tSChildGraphForestEdge);
+					forestEdge.setSourceNode(ownerGraphNode);
+					insert(forestEdge);
 				}
 			}
 		}
@@ -93,24 +93,24 @@ namespace com.soldetro.graph
 
 		protected internal virtual TSChildGraphForestEdge addChildGraphForestEdge(PrinoVanMember tsgm, TSChildGraphForestNode tscgfn1, TSChildGraphForestNode tscgfn2)
 		{
-			TSChildGraphForestEdge tSChildGraphForestEdge = (TSChildGraphForestEdge)newEdge();
-			tSChildGraphForestEdge.setGraphMember(tsgm);
+			TSChildGraphForestEdge edge = (TSChildGraphForestEdge)newEdge();
+			edge.setGraphMember(tsgm);
 			// The member and edge point at each other; onDiscard on the edge relies on this back
 			// link to clear it.
-			tsgm.setChildGraphForestEdge(tSChildGraphForestEdge);
-			tSChildGraphForestEdge.setSourceNode(tscgfn1);
-			tSChildGraphForestEdge.setTargetNode(tscgfn2);
-			insert(tSChildGraphForestEdge);
-			return tSChildGraphForestEdge;
+			tsgm.setChildGraphForestEdge(edge);
+			edge.setSourceNode(tscgfn1);
+			edge.setTargetNode(tscgfn2);
+			insert(edge);
+			return edge;
 		}
 
 		protected internal virtual TSChildGraphForestNode addChildGraphForestNode(PrinoVan tsg)
 		{
-			TSChildGraphForestNode tSChildGraphForestNode = (TSChildGraphForestNode)newNode();
-			tSChildGraphForestNode.setGraph(tsg);
-			tsg.setChildGraphForestNode(tSChildGraphForestNode);
-			insert(tSChildGraphForestNode);
-			return tSChildGraphForestNode;
+			TSChildGraphForestNode node = (TSChildGraphForestNode)newNode();
+			node.setGraph(tsg);
+			tsg.setChildGraphForestNode(node);
+			insert(node);
+			return node;
 		}
 
 		protected internal override TSEdge newEdge()
@@ -153,53 +153,53 @@ namespace com.soldetro.graph
 			// so nothing changes.
 			if (!IsWithinGraph(tsgm.getOwnerGraph(), tsg))
 			{
-				TSChildGraphForestEdge tSChildGraphForestEdge = tsgm.getChildGraphForestEdge();
-				TSChildGraphForestNode tSChildGraphForestNode = null;
-				TSChildGraphForestNode tSChildGraphForestNode2 = null;
+				TSChildGraphForestEdge forestEdge = tsgm.getChildGraphForestEdge();
+				TSChildGraphForestNode ownerGraphNode = null;
+				TSChildGraphForestNode childGraphNode = null;
 				PrinoVan ownerGraph = tsgm.getOwnerGraph();
 				if (ownerGraph != null)
 				{
-					tSChildGraphForestNode = tsgm.getOwnerGraph().getChildGraphForestNode();
+					ownerGraphNode = tsgm.getOwnerGraph().getChildGraphForestNode();
 					// Forest nodes are only created for graphs of the same graph manager as this
 					// forest; foreign graphs get none.
-					if (tSChildGraphForestNode == null && ownerGraph.getOwnerGraphManager() == getOwner())
+					if (ownerGraphNode == null && ownerGraph.getOwnerGraphManager() == getOwner())
 					{
-						tSChildGraphForestNode = addChildGraphForestNode(ownerGraph);
+						ownerGraphNode = addChildGraphForestNode(ownerGraph);
 					}
 				}
 
 				if (tsg != null)
 				{
-					tSChildGraphForestNode2 = tsg.getChildGraphForestNode();
-					if (tSChildGraphForestNode2 == null && tsg.getOwnerGraphManager() == getOwner())
+					childGraphNode = tsg.getChildGraphForestNode();
+					if (childGraphNode == null && tsg.getOwnerGraphManager() == getOwner())
 					{
-						tSChildGraphForestNode2 = addChildGraphForestNode(tsg);
+						childGraphNode = addChildGraphForestNode(tsg);
 					}
 				}
 
-				if (tSChildGraphForestNode != null)
+				if (ownerGraphNode != null)
 				{
-					if (tSChildGraphForestNode2 != null)
+					if (childGraphNode != null)
 					{
 						// An existing edge is retargeted rather than rebuilt, keeping its identity
 						// for anyone holding it.
-						if (tSChildGraphForestEdge == null)
+						if (forestEdge == null)
 						{
-							addChildGraphForestEdge(tsgm, tSChildGraphForestNode, tSChildGraphForestNode2);
+							addChildGraphForestEdge(tsgm, ownerGraphNode, childGraphNode);
 						}
 						else
 						{
-							tSChildGraphForestEdge.setTargetNode(tSChildGraphForestNode2);
+							forestEdge.setTargetNode(childGraphNode);
 						}
 					}
-					else if (tSChildGraphForestEdge != null)
+					else if (forestEdge != null)
 					{
-						discard(tSChildGraphForestEdge);
+						discard(forestEdge);
 					}
 				}
-				else if (tSChildGraphForestEdge != null && tSChildGraphForestEdge.getOwner() == this)
+				else if (forestEdge != null && forestEdge.getOwner() == this)
 				{
-					discard(tSChildGraphForestEdge);
+					discard(forestEdge);
 				}
 			}
 		}
@@ -219,12 +219,12 @@ namespace com.soldetro.graph
 					Iterator iterator = ((java.util.List)objectList).iterator();
 					while (iterator.hasNext())
 					{
-						TSChildGraphForestEdge tSChildGraphForestEdge = (TSChildGraphForestEdge)iterator.next();
+						TSChildGraphForestEdge edge = (TSChildGraphForestEdge)iterator.next();
 						// Only edges leaving this node are restored; incoming ones wait until
 						// their own source graph is inserted.
-						if (tSChildGraphForestEdge.getSourceNode() == childGraphForestNode)
+						if (edge.getSourceNode() == childGraphForestNode)
 						{
-							insert(tSChildGraphForestEdge);
+							insert(edge);
 						}
 					}
 				}
@@ -240,14 +240,14 @@ namespace com.soldetro.graph
 				{
 					// Out edges are copied into a vector since remove alters the list being
 					// iterated.
-					TSVector tSVector = new TSVector(childGraphForestNode.outEdges());
-					Iterator iterator = ((java.util.List)tSVector).iterator();
+					TSVector outEdges = new TSVector(childGraphForestNode.outEdges());
+					Iterator iterator = ((java.util.List)outEdges).iterator();
 					while (iterator.hasNext())
 					{
-						TSEdge tSEdge = (TSEdge)iterator.next();
-						if (tSEdge.isOwned())
+						TSEdge edge = (TSEdge)iterator.next();
+						if (edge.isOwned())
 						{
-							remove(tSEdge);
+							remove(edge);
 						}
 					}
 					if (childGraphForestNode.isOwned())
@@ -273,42 +273,42 @@ namespace com.soldetro.graph
 		/// </summary>
 		internal virtual TSChildGraphForestNode FindCommonAncestor(TSChildGraphForestNode first, TSChildGraphForestNode second)
 		{
-			TSChildGraphForestNode tSChildGraphForestNode = null;
+			TSChildGraphForestNode ancestor = null;
 			if (first == second)
 			{
 				return first;
 			}
 			if (first != null && second != null)
 			{
-				TSChildGraphForestNode tSChildGraphForestNode2 = first;
-				tSChildGraphForestNode2.setVisited(true);
-				while (!tSChildGraphForestNode2.isRoot())
+				TSChildGraphForestNode current = first;
+				current.setVisited(true);
+				while (!current.isRoot())
 				{
-					tSChildGraphForestNode2 = (TSChildGraphForestNode)tSChildGraphForestNode2.inEdge().getSourceNode();
-					tSChildGraphForestNode2.setVisited(true);
+					current = (TSChildGraphForestNode)current.inEdge().getSourceNode();
+					current.setVisited(true);
 				}
-				tSChildGraphForestNode2 = second;
-				if (tSChildGraphForestNode2.isVisited())
+				current = second;
+				if (current.isVisited())
 				{
-					tSChildGraphForestNode = tSChildGraphForestNode2;
+					ancestor = current;
 				}
-				while (tSChildGraphForestNode == null && !tSChildGraphForestNode2.isRoot())
+				while (ancestor == null && !current.isRoot())
 				{
-					tSChildGraphForestNode2 = (TSChildGraphForestNode)tSChildGraphForestNode2.inEdge().getSourceNode();
-					if (tSChildGraphForestNode2.isVisited())
+					current = (TSChildGraphForestNode)current.inEdge().getSourceNode();
+					if (current.isVisited())
 					{
-						tSChildGraphForestNode = tSChildGraphForestNode2;
+						ancestor = current;
 					}
 				}
-				tSChildGraphForestNode2 = first;
-				tSChildGraphForestNode2.setVisited(false);
-				while (!tSChildGraphForestNode2.isRoot())
+				current = first;
+				current.setVisited(false);
+				while (!current.isRoot())
 				{
-					tSChildGraphForestNode2 = (TSChildGraphForestNode)tSChildGraphForestNode2.inEdge().getSourceNode();
-					tSChildGraphForestNode2.setVisited(false);
+					current = (TSChildGraphForestNode)current.inEdge().getSourceNode();
+					current.setVisited(false);
 				}
 			}
-			return tSChildGraphForestNode;
+			return ancestor;
 		}
 
 		/// <summary>
