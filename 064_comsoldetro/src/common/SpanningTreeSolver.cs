@@ -59,8 +59,8 @@ namespace com.soldetro.common
 					{
 						break;
 					}
-					TSEdge tSEdge = (TSEdge)it.next();
-					result.SetSelected(tSEdge, false);
+					TSEdge edge = (TSEdge)it.next();
+					result.SetSelected(edge, false);
 				}
 			}
 		}
@@ -75,56 +75,56 @@ namespace com.soldetro.common
 			totalCost = 0;
 			if (prinoVan.numberOfNodes() > 0)
 			{
-				TSNode tSNode = (TSNode)prinoVan.nodes().get(0);
+				TSNode nextNode = (TSNode)prinoVan.nodes().get(0);
 				ObjectHashSet visited = new ObjectHashSet();
 				treeEdges = new ObjectHashSet();
-				TSTreeSet tSTreeSet = new TSTreeSet((java.util.Comparator)new EdgeCostComparator(this, costGraph));
+				TSTreeSet queue = new TSTreeSet((java.util.Comparator)new EdgeCostComparator(this, costGraph));
 				int done = 0;
 				do
 				{
-					TSNode tSNode2 = tSNode;
-					((java.util.Set)visited).add((object)tSNode2);
-					Iterator it = tSNode2.outAndInEdgeIterator();
+					TSNode current = nextNode;
+					((java.util.Set)visited).add((object)current);
+					Iterator it = current.outAndInEdgeIterator();
 					while (true)
 					{
 						if (!it.hasNext())
 						{
 							break;
 						}
-						TSEdge tSEdge = (TSEdge)it.next();
-						if (!((java.util.Set)visited).contains((object)tSEdge.getOtherNode(tSNode2)))
+						TSEdge edge = (TSEdge)it.next();
+						if (!((java.util.Set)visited).contains((object)edge.getOtherNode(current)))
 						{
 							// Edges are queued only if they lead to an unvisited node, but the
 							// queue can still hold edges whose far end was visited later; those
 							// are skipped below.
-							tSTreeSet.add((object)tSEdge);
+							queue.add((object)edge);
 						}
 					}
-					if (tSTreeSet.isEmpty())
+					if (queue.isEmpty())
 					{
 						done = 1;
 						continue;
 					}
-					TSEdge tSEdge2;
+					TSEdge cheapest;
 					// Discards queued edges whose ends are both visited; the loop stops at the
 					// last queued edge, which is then checked again below.
 					do
 					{
-						tSEdge2 = (TSEdge)tSTreeSet.first();
-						tSTreeSet.remove((object)tSEdge2);
+						cheapest = (TSEdge)queue.first();
+						queue.remove((object)cheapest);
 					}
-					while (!tSTreeSet.isEmpty() && (((java.util.Set)visited).contains((object)tSEdge2.getSourceNode()) && ((java.util.Set)visited).contains((object)tSEdge2.getTargetNode())));
-					if (!((java.util.Set)visited).contains((object)tSEdge2.getSourceNode()))
+					while (!queue.isEmpty() && (((java.util.Set)visited).contains((object)cheapest.getSourceNode()) && ((java.util.Set)visited).contains((object)cheapest.getTargetNode())));
+					if (!((java.util.Set)visited).contains((object)cheapest.getSourceNode()))
 					{
-						tSNode = tSEdge2.getSourceNode();
-						treeEdges.add((object)tSEdge2);
-						totalCost += costGraph.GetEdgeValue(tSEdge2);
+						nextNode = cheapest.getSourceNode();
+						treeEdges.add((object)cheapest);
+						totalCost += costGraph.GetEdgeValue(cheapest);
 					}
-					else if (!((java.util.Set)visited).contains((object)tSEdge2.getTargetNode()))
+					else if (!((java.util.Set)visited).contains((object)cheapest.getTargetNode()))
 					{
-						tSNode = tSEdge2.getTargetNode();
-						treeEdges.add((object)tSEdge2);
-						totalCost += costGraph.GetEdgeValue(tSEdge2);
+						nextNode = cheapest.getTargetNode();
+						treeEdges.add((object)cheapest);
+						totalCost += costGraph.GetEdgeValue(cheapest);
 					}
 					else
 					{
@@ -153,7 +153,7 @@ namespace com.soldetro.common
 			PrinoVan prinoVan = costGraph.GetGraph();
 			((GraphAlgorithmData)result).Initialize(prinoVan);
 			result.SetCost(totalCost);
-			TSDList tSDList = (TSDList)result.GetEdges();
+			TSDList resultEdges = (TSDList)result.GetEdges();
 			// Iterating the graph's edges rather than treeEdges keeps the result list in graph
 			// edge order.
 			Iterator it = prinoVan.edges().iterator();
@@ -163,11 +163,11 @@ namespace com.soldetro.common
 				{
 					break;
 				}
-				TSEdge tSEdge = (TSEdge)it.next();
-				if (treeEdges.contains((object)tSEdge))
+				TSEdge edge = (TSEdge)it.next();
+				if (treeEdges.contains((object)edge))
 				{
-					tSDList.add((object)tSEdge);
-					result.SetSelected(tSEdge, true);
+					resultEdges.add((object)edge);
+					result.SetSelected(edge, true);
 				}
 			}
 		}
