@@ -26,34 +26,34 @@ public class GraphPathAlgorithm : EdgeNormalizer {
         DisconnectedGraphData context = GetContext();
         TSArrayList.InitializeStatics();
         // Iterates over a copy because addNode below changes the node set during the loop.
-        TSArrayList tSArrayList = new TSArrayList(prinoVan.nodes());
+        TSArrayList nodes = new TSArrayList(prinoVan.nodes());
         this.startNode = context.GetNodeReference(settings.GetStartNode());
         this.finishNode = context.GetNodeReference(settings.GetFinishNode());
         this.sameEndpoints = this.startNode == this.finishNode;
-        Iterator it = ((List) tSArrayList).iterator();
+        Iterator it = ((List) nodes).iterator();
         while (it.hasNext()) {
-            TSNode tSNode = (TSNode) it.next();
+            TSNode node = (TSNode) it.next();
             // Node costs are read from the original node, since the settings only know the
             // caller's graph.
-            int nodeCost = settings.GetNodeValue(context.GetNodeAlternate(tSNode));
+            int nodeCost = settings.GetNodeValue(context.GetNodeAlternate(node));
             if (nodeCost != 0) {
                 TSArrayList.InitializeStatics();
                 // The in-edges are copied before retargeting, because setTargetNode removes each
-                // edge from tSNode.inEdges().
-                TSArrayList tSArrayList2 = new TSArrayList(tSNode.inEdges());
+                // edge from node.inEdges().
+                TSArrayList inEdges = new TSArrayList(node.inEdges());
                 TSNode addNode = prinoVan.addNode();
-                TSEdge addEdge = prinoVan.addEdge(addNode, tSNode);
+                TSEdge addEdge = prinoVan.addEdge(addNode, node);
                 SetEdgeCost(addEdge, nodeCost);
                 // The split edge has no original, so it is dropped when the path is mapped back.
                 context.SetEdgeAlternate(addEdge, (TSEdge) null);
-                Iterator it2 = ((List) tSArrayList2).iterator();
+                Iterator it2 = ((List) inEdges).iterator();
                 while (it2.hasNext()) {
                     ((TSEdge) it2.next()).setTargetNode(addNode);
                 }
                 // The finish node's cost has to be paid on arrival, so the finish node moves to
                 // the new node, whose only exit is the cost edge. The start node is left as it is,
                 // so its own cost is not charged.
-                if (tSNode == this.finishNode) {
+                if (node == this.finishNode) {
                     this.finishNode = addNode;
                 }
             }
@@ -81,8 +81,8 @@ public class GraphPathAlgorithm : EdgeNormalizer {
             searchSettings.SetFinishNode(this.finishNode);
             Iterator it = prinoVan.edges().iterator();
             while (it.hasNext()) {
-                TSEdge tSEdge = (TSEdge) it.next();
-                searchSettings.SetEdgeValue(tSEdge, GetEdgeCost(tSEdge));
+                TSEdge edge = (TSEdge) it.next();
+                searchSettings.SetEdgeValue(edge, GetEdgeCost(edge));
             }
             int returnCode = search.Run();
             searchSettings.Clear();
@@ -97,9 +97,9 @@ public class GraphPathAlgorithm : EdgeNormalizer {
                 while (it2.hasNext()) {
                     // Edges with no original, such as split edges, are skipped, so the result
                     // holds only edges of the caller's graph.
-                    TSEdge tSEdge2 = context.GetEdgeAlternate((TSEdge) it2.next());
-                    if (tSEdge2 != null) {
-                        edges.add(tSEdge2);
+                    TSEdge originalEdge = context.GetEdgeAlternate((TSEdge) it2.next());
+                    if (originalEdge != null) {
+                        edges.add(originalEdge);
                     }
                 }
             }
@@ -110,8 +110,8 @@ public class GraphPathAlgorithm : EdgeNormalizer {
         result.SetCost(0);
     }
 
-    private void SetEdgeCost(TSEdge tSEdge, int i) {
-        this.edgeCosts.put(tSEdge, new Integer(i));
+    private void SetEdgeCost(TSEdge edge, int cost) {
+        this.edgeCosts.put(edge, new Integer(cost));
     }
 
     /// <summary>
@@ -156,14 +156,14 @@ public class GraphPathAlgorithm : EdgeNormalizer {
             pointSettings.SetFinishNode(this.finishNode);
             Iterator it = graph.edges().iterator();
             while (it.hasNext()) {
-                TSEdge tSEdge = (TSEdge) it.next();
-                pointSettings.SetEdgeValue(tSEdge, GetEdgeCost(tSEdge));
+                TSEdge edge = (TSEdge) it.next();
+                pointSettings.SetEdgeValue(edge, GetEdgeCost(edge));
             }
             if (i == 0) {
                 Iterator it2 = graph.nodes().iterator();
                 while (it2.hasNext()) {
-                    TSNode tSNode = (TSNode) it2.next();
-                    pointSettings.SetNodeValue(tSNode, settings.GetNodeValue(context.GetNodeAlternate(tSNode)));
+                    TSNode node = (TSNode) it2.next();
+                    pointSettings.SetNodeValue(node, settings.GetNodeValue(context.GetNodeAlternate(node)));
                 }
             }
             NodeValueStore nodeStore = new NodeValueStore();
@@ -180,9 +180,9 @@ public class GraphPathAlgorithm : EdgeNormalizer {
                 List edges = result.GetEdges();
                 Iterator it3 = nodeStore.GetEdges().iterator();
                 while (it3.hasNext()) {
-                    TSEdge tSEdge2 = context.GetEdgeAlternate((TSEdge) it3.next());
-                    if (tSEdge2 != null) {
-                        edges.add(tSEdge2);
+                    TSEdge originalEdge = context.GetEdgeAlternate((TSEdge) it3.next());
+                    if (originalEdge != null) {
+                        edges.add(originalEdge);
                     }
                 }
             }
@@ -193,19 +193,19 @@ public class GraphPathAlgorithm : EdgeNormalizer {
         result.SetCost(0);
     }
 
-    private int GetEdgeCost(TSEdge tSEdge) {
+    private int GetEdgeCost(TSEdge edge) {
         // Throws if the edge has no entry, so every working edge must be costed by AssignEdgeCosts
         // or SetEdgeCost first.
-        return ((Integer) this.edgeCosts.get(tSEdge)).intValue();
+        return ((Integer) this.edgeCosts.get(edge)).intValue();
     }
 
     /// <summary>
-    /// When z is false, removes the nodes the start cannot reach. When z is true, it searches
-    /// backward from the finish and removes the nodes that cannot reach it. If the other endpoint
-    /// is not reached at all, the whole graph is cleared, because no path exists.
+    /// When backward is false, removes the nodes the start cannot reach. When backward is true,
+    /// it searches backward from the finish and removes the nodes that cannot reach it. If the
+    /// other endpoint is not reached at all, the whole graph is cleared, because no path exists.
     /// </summary>
-    private void PruneUnreachable(bool z) {
-        int i = z ? 1 : 0;
+    private void PruneUnreachable(bool backward) {
+        int i = backward ? 1 : 0;
         PrinoVan graph = GetGraph();
         PathSearchSettings settings = (PathSearchSettings) GetOwner();
         DisconnectedGraphData context = GetContext();
@@ -226,31 +226,31 @@ public class GraphPathAlgorithm : EdgeNormalizer {
             context.SetReturnCode(99);
             TSSystem.println(new StringBuilder().append("Error in Reachable Nodes. Return code = ").append(returnCode).toString(), 1);
         }
-        bool z2 = true;
+        bool otherEndReached = true;
         if (i == 0 && !reachable.GetNodeList().contains(context.GetNodeReference(settings.GetFinishNode()))) {
-            z2 = false;
+            otherEndReached = false;
         }
         if (i != 0 && !reachable.GetNodeList().contains(context.GetNodeReference(settings.GetStartNode()))) {
-            z2 = false;
+            otherEndReached = false;
         }
-        if (!z2) {
+        if (!otherEndReached) {
             TSArrayList.InitializeStatics();
-            TSArrayList tSArrayList = new TSArrayList(graph.edges());
+            TSArrayList edgesCopy = new TSArrayList(graph.edges());
             TSArrayList.InitializeStatics();
-            TSArrayList tSArrayList2 = new TSArrayList(graph.nodes());
-            Iterator it = ((List) tSArrayList).iterator();
+            TSArrayList nodesCopy = new TSArrayList(graph.nodes());
+            Iterator it = ((List) edgesCopy).iterator();
             while (it.hasNext()) {
-                TSEdge tSEdge = (TSEdge) it.next();
+                TSEdge edge = (TSEdge) it.next();
                 // The original's reference is set to null before discarding, so nothing points at
                 // a discarded working edge.
-                context.SetEdgeReference(context.GetEdgeAlternate(tSEdge), (TSEdge) null);
-                graph.discard(tSEdge);
+                context.SetEdgeReference(context.GetEdgeAlternate(edge), (TSEdge) null);
+                graph.discard(edge);
             }
-            Iterator it2 = ((List) tSArrayList2).iterator();
+            Iterator it2 = ((List) nodesCopy).iterator();
             while (it2.hasNext()) {
-                TSNode tSNode = (TSNode) it2.next();
-                context.SetNodeReference(context.GetNodeAlternate(tSNode), (TSNode) null);
-                graph.discard(tSNode);
+                TSNode node = (TSNode) it2.next();
+                context.SetNodeReference(context.GetNodeAlternate(node), (TSNode) null);
+                graph.discard(node);
             }
         } else {
             ObjectHashSet.InitializeClass();
@@ -260,20 +260,20 @@ public class GraphPathAlgorithm : EdgeNormalizer {
             unreachableNodes.removeAll(reachableSet);
             Iterator it3 = unreachableNodes.iterator();
             while (it3.hasNext()) {
-                TSNode tSNode2 = (TSNode) it3.next();
+                TSNode unreachableNode = (TSNode) it3.next();
                 ObjectHashSet.InitializeClass();
                 // A set is used so that a self-loop, which appears in both out- and in-edges, is
                 // discarded only once.
-                ObjectHashSet incidentEdges = new ObjectHashSet(tSNode2.outEdges());
-                incidentEdges.addAll(tSNode2.inEdges());
+                ObjectHashSet incidentEdges = new ObjectHashSet(unreachableNode.outEdges());
+                incidentEdges.addAll(unreachableNode.inEdges());
                 Iterator it4 = incidentEdges.iterator();
                 while (it4.hasNext()) {
-                    TSEdge tSEdge2 = (TSEdge) it4.next();
-                    context.SetEdgeReference(context.GetEdgeAlternate(tSEdge2), (TSEdge) null);
-                    graph.discard(tSEdge2);
+                    TSEdge incidentEdge = (TSEdge) it4.next();
+                    context.SetEdgeReference(context.GetEdgeAlternate(incidentEdge), (TSEdge) null);
+                    graph.discard(incidentEdge);
                 }
-                context.SetNodeReference(context.GetNodeAlternate(tSNode2), (TSNode) null);
-                graph.discard(tSNode2);
+                context.SetNodeReference(context.GetNodeAlternate(unreachableNode), (TSNode) null);
+                graph.discard(unreachableNode);
             }
         }
         reachable.Clear();
@@ -320,13 +320,13 @@ public class GraphPathAlgorithm : EdgeNormalizer {
         DisconnectedGraphData context = GetContext();
         TSArrayList.InitializeStatics();
         // Copied first, so that the reverse edges added in the loop are not themselves reversed.
-        TSArrayList tSArrayList = new TSArrayList(prinoVan.edges());
-        Iterator it = ((List) tSArrayList).iterator();
+        TSArrayList edgesCopy = new TSArrayList(prinoVan.edges());
+        Iterator it = ((List) edgesCopy).iterator();
         while (it.hasNext()) {
-            TSEdge tSEdge = (TSEdge) it.next();
-            TSEdge original = context.GetEdgeAlternate(tSEdge);
+            TSEdge edge = (TSEdge) it.next();
+            TSEdge original = context.GetEdgeAlternate(edge);
             if (settings.IsUndirected() || settings.GetEdgeFlag(original)) {
-                TSEdge reverseEdge = prinoVan.addEdge(tSEdge.getTargetNode(), tSEdge.getSourceNode());
+                TSEdge reverseEdge = prinoVan.addEdge(edge.getTargetNode(), edge.getSourceNode());
                 context.SetEdgeAlternate(reverseEdge, original);
             }
         }
@@ -338,8 +338,8 @@ public class GraphPathAlgorithm : EdgeNormalizer {
         DisconnectedGraphData context = GetContext();
         Iterator it = prinoVan.edges().iterator();
         while (it.hasNext()) {
-            TSEdge tSEdge = (TSEdge) it.next();
-            SetEdgeCost(tSEdge, settings.GetEdgeValue(context.GetEdgeAlternate(tSEdge)));
+            TSEdge edge = (TSEdge) it.next();
+            SetEdgeCost(edge, settings.GetEdgeValue(context.GetEdgeAlternate(edge)));
         }
     }
 
@@ -452,12 +452,12 @@ public class GraphPathAlgorithm : EdgeNormalizer {
             if (weight < int.MaxValue) {
                 result.SetCost(weight);
                 result.SetFound(true);
-                TSDList tSDList = (TSDList) result.GetEdges();
+                TSDList resultEdges = (TSDList) result.GetEdges();
                 Iterator it = path.iterator();
                 while (it.hasNext()) {
-                    TSEdge tSEdge = context.GetEdgeAlternate((TSEdge) it.next());
-                    if (tSEdge != null) {
-                        tSDList.add(tSEdge);
+                    TSEdge originalEdge = context.GetEdgeAlternate((TSEdge) it.next());
+                    if (originalEdge != null) {
+                        resultEdges.add(originalEdge);
                     }
                 }
                 return;
