@@ -31,11 +31,11 @@ namespace com.soldetro.util.xml
 		/// Only records the file; no stream is opened until write() finds no writer set. Compressed
 		/// output turns indenting off.
 		/// </summary>
-		public TSTopLevelXMLWriter(File f, bool b1, bool b2)
+		public TSTopLevelXMLWriter(File f, bool useUnicode, bool useCompression)
 			: this((Writer)null)
 		{
-			int unicodeFlag = (b1 ? 1 : 0);
-			int compressedFlag = (b2 ? 1 : 0);
+			int unicodeFlag = (useUnicode ? 1 : 0);
+			int compressedFlag = (useCompression ? 1 : 0);
 			file = f;
 			unicode = (unicodeFlag != 0);
 			compressed = (compressedFlag != 0);
@@ -50,12 +50,12 @@ namespace com.soldetro.util.xml
 			setWriter(w);
 		}
 
-		public TSTopLevelXMLWriter(string str, bool b1, bool b2)
+		public TSTopLevelXMLWriter(string fileName, bool useUnicode, bool useCompression)
 			: this((Writer)null)
 		{
-			int unicodeFlag = (b1 ? 1 : 0);
-			int compressedFlag = (b2 ? 1 : 0);
-			file = new File(str);
+			int unicodeFlag = (useUnicode ? 1 : 0);
+			int compressedFlag = (useCompression ? 1 : 0);
+			file = new File(fileName);
 			unicode = (unicodeFlag != 0);
 			compressed = (compressedFlag != 0);
 			if (compressedFlag != 0)
@@ -121,36 +121,36 @@ namespace com.soldetro.util.xml
 		/// The first flag selects UTF-16 over UTF-8 and the second wraps the file stream in gzip.
 		/// Failures are printed and rethrown as TSRuntimeException with the cause attached.
 		/// </summary>
-		protected internal static Writer getWriterFromFile(File f, bool b1, bool b2)
+		protected internal static Writer getWriterFromFile(File f, bool useUnicode, bool useCompression)
 		{
-			int unicodeFlag = (b1 ? 1 : 0);
-			int compressedFlag = (b2 ? 1 : 0);
-			string str = "UTF-8";
+			int unicodeFlag = (useUnicode ? 1 : 0);
+			int compressedFlag = (useCompression ? 1 : 0);
+			string encoding = "UTF-8";
 			if (unicodeFlag != 0)
 			{
-				str = "UTF-16";
+				encoding = "UTF-16";
 			}
 			try
 			{
 				if (compressedFlag == 0)
 				{
-					return new OutputStreamWriter(new FileOutputStream(f), str);
+					return new OutputStreamWriter(new FileOutputStream(f), encoding);
 				}
-				return new OutputStreamWriter(new GZIPOutputStream(new FileOutputStream(f)), str);
+				return new OutputStreamWriter(new GZIPOutputStream(new FileOutputStream(f)), encoding);
 			}
 			catch (UnsupportedEncodingException exception)
 			{
 				TSSystem.printException(exception);
-				TSRuntimeException tSRuntimeException = new TSRuntimeException(exception.getMessage());
-				tSRuntimeException.setOriginalException(exception);
-				throw tSRuntimeException;
+				TSRuntimeException wrapped = new TSRuntimeException(exception.getMessage());
+				wrapped.setOriginalException(exception);
+				throw wrapped;
 			}
-			catch (IOException exception3)
+			catch (IOException exception)
 			{
-				TSSystem.printException(exception3);
-				TSRuntimeException tSRuntimeException2 = new TSRuntimeException(exception3.getMessage());
-				tSRuntimeException2.setOriginalException(exception3);
-				throw tSRuntimeException2;
+				TSSystem.printException(exception);
+				TSRuntimeException wrapped = new TSRuntimeException(exception.getMessage());
+				wrapped.setOriginalException(exception);
+				throw wrapped;
 			}
 		}
 
@@ -191,10 +191,10 @@ namespace com.soldetro.util.xml
 		/// <summary>
 		/// Opens the file immediately, replacing any current writer.
 		/// </summary>
-		public virtual void setFile(File f, bool b1, bool b2)
+		public virtual void setFile(File f, bool useUnicode, bool useCompression)
 		{
-			int unicodeFlag = (b1 ? 1 : 0);
-			int compressedFlag = (b2 ? 1 : 0);
+			int unicodeFlag = (useUnicode ? 1 : 0);
+			int compressedFlag = (useCompression ? 1 : 0);
 			setWriter(getWriterFromFile(f, unicodeFlag != 0, compressedFlag != 0));
 			if (compressedFlag != 0)
 			{
@@ -269,11 +269,11 @@ namespace com.soldetro.util.xml
 			return writer;
 		}
 
-		public virtual void setFileName(string str, bool b1, bool b2)
+		public virtual void setFileName(string fileName, bool useUnicode, bool useCompression)
 		{
-			int unicodeFlag = (b1 ? 1 : 0);
-			int compressedFlag = (b2 ? 1 : 0);
-			setFile(new File(str), unicodeFlag != 0, compressedFlag != 0);
+			int unicodeFlag = (useUnicode ? 1 : 0);
+			int compressedFlag = (useCompression ? 1 : 0);
+			setFile(new File(fileName), unicodeFlag != 0, compressedFlag != 0);
 		}
 
 		public virtual void setFileName(string str)
@@ -389,9 +389,9 @@ namespace com.soldetro.util.xml
 		/// <summary>
 		/// Registers globally through the static rule processor, affecting every writer.
 		/// </summary>
-		public static void addTemplateExclusion(string str1, string str2)
+		public static void addTemplateExclusion(string templateName, string value)
 		{
-			TemplateRuleProcessor.RegisterDefaultValue(str1, str2);
+			TemplateRuleProcessor.RegisterDefaultValue(templateName, value);
 		}
 
 		public virtual void setSchemaLocation(string str)
