@@ -465,13 +465,13 @@ namespace com.soldetro.graph
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual List buildIncidentIntergraphEdgeList(bool b1, bool b2, bool b3, bool b4, bool b5)
+		public virtual List buildIncidentIntergraphEdgeList(bool includeDirect, bool includeAnchored, bool includeHidden, bool includeNested, bool includeMeta)
 		{
-			int direct = b1 ? 1 : 0;
-			int meta = b5 ? 1 : 0;
-			int anchored = b2 ? 1 : 0;
-			int hidden = b3 ? 1 : 0;
-			int nested = b4 ? 1 : 0;
+			int direct = includeDirect ? 1 : 0;
+			int meta = includeMeta ? 1 : 0;
+			int anchored = includeAnchored ? 1 : 0;
+			int hidden = includeHidden ? 1 : 0;
+			int nested = includeNested ? 1 : 0;
 			ObjectLinkedList result = new ObjectLinkedList();
 			// The intergraph list comes from the owner graph's manager, else from the child
 			// graph's manager. With neither, only this node's own disconnected edges are examined.
@@ -498,9 +498,9 @@ namespace com.soldetro.graph
 								int targetIsThis = tsn1 == this ? 1 : 0;
 								int sourceNested = IsAncestorOf(tsn) ? 1 : 0;
 								int targetNested = IsAncestorOf(tsn1) ? 1 : 0;
-								// Edges touching this node count only when b1 is set. An edge is
-								// taken if viewable, or under an anchor graph with b2 set, or when
-								// b2 and b3 are both set.
+								// Edges touching this node count only when includeDirect is set. An edge
+								// is taken if viewable, or under an anchor graph with includeAnchored set,
+								// or when includeAnchored and includeHidden are both set.
 								if ((sourceIsThis != 0) || (targetIsThis != 0))
 								{
 									if (direct != 0)
@@ -641,7 +641,7 @@ namespace com.soldetro.graph
 			else
 			{
 				// No owner or child graph: only direct edges can exist, so nothing is returned
-				// unless b1 is set.
+				// unless includeDirect is set.
 				if (direct != 0)
 				{
 					Iterator i = DisconnectedEdgeList.iterator();
@@ -880,15 +880,15 @@ namespace com.soldetro.graph
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Obsolete]
-		public virtual List buildIncidentIntergraphEdgeList(bool b1, bool b2, bool b3, bool b4)
+		public virtual List buildIncidentIntergraphEdgeList(bool includeDirect, bool includeAnchored, bool includeNested, bool includeMeta)
 		{
-			// b2 is passed twice, so anchored and hidden are always equal in this overload.
+			// includeAnchored is passed twice, so anchored and hidden are always equal in this overload.
 			return buildIncidentIntergraphEdgeList(
-				b1, 
-				b2, 
-				b2, 
-				b3, 
-				b4);
+				includeDirect, 
+				includeAnchored, 
+				includeAnchored, 
+				includeNested, 
+				includeMeta);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
