@@ -83,9 +83,9 @@ namespace com.soldetro.util.swing.@ui
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void showErrorMessage(global::java.awt.Component c, string str1, string str2)
+		public static void showErrorMessage(global::java.awt.Component c, string messageKey, string titleKey)
 		{
-			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), JOptionPane.ERROR_MESSAGE);
+			JOptionPane.showMessageDialog(c, TSMessage.getString(messageKey), TSMessage.getString(titleKey), JOptionPane.ERROR_MESSAGE);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -330,39 +330,39 @@ namespace com.soldetro.util.swing.@ui
 			// The demo forces the cross-platform look and feel, so getVisibleLeft takes its
 			// generic branch.
 			UIManager.setLookAndFeel(UIManager.getCrossPlatformLookAndFeelClassName());
-			JFrame jFrame = new JFrame();
-			TSGroupSetPanel tSGroupSetPanel = new TSGroupSetPanel();
-			TSBorderedGroupPanel tSBorderedGroupPanel = new TSBorderedGroupPanel("Components");
-			((Container)tSGroupSetPanel).add((Component)(object)tSBorderedGroupPanel);
-			TSFieldSetPanel tSFieldSetPanel = new TSFieldSetPanel();
-			((Container)tSBorderedGroupPanel).add((Component)(object)tSFieldSetPanel);
-			((TSFieldSetPanel)tSFieldSetPanel).addSingleRowValue(null, getCheckBox("Detect Components"), null);
-			((TSFieldSetPanel)tSFieldSetPanel).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Constant Spacing: "), (JComponent)new JTextField(5), false, null);
-			((TSFieldSetPanel)tSFieldSetPanel).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Proportional Spacing: "), (JComponent)new JTextField(5), false, (JComponent)new JButton("test"));
-			TSBorderedGroupPanel tSBorderedGroupPanel2 = new TSBorderedGroupPanel("Disconnected Nodes");
-			((Container)tSGroupSetPanel).add((Component)(object)tSBorderedGroupPanel2);
-			TSFieldSetPanel tSFieldSetPanel2 = new TSFieldSetPanel();
-			((Container)tSBorderedGroupPanel2).add((Component)(object)tSFieldSetPanel2);
-			((TSFieldSetPanel)tSFieldSetPanel2).addSingleRowValue(null, getCheckBox("Detect Disconnected Nodes"), null);
-			((TSFieldSetPanel)tSFieldSetPanel2).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Constant Spacing: "), (JComponent)new JTextField(5), null);
-			((TSFieldSetPanel)tSFieldSetPanel2).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Proportional Spacing: "), (JComponent)new JTextField(5), null);
-			TSBorderedGroupPanel tSBorderedGroupPanel3 = new TSBorderedGroupPanel("Margin Spacing");
-			((Container)tSGroupSetPanel).add((Component)(object)tSBorderedGroupPanel3);
-			TSFieldSetPanel tSFieldSetPanel3 = new TSFieldSetPanel();
-			((Container)tSBorderedGroupPanel3).add((Component)(object)tSFieldSetPanel3);
-			((TSFieldSetPanel)tSFieldSetPanel3).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Left: "), (JComponent)new JTextField(5), false, null);
-			((TSFieldSetPanel)tSFieldSetPanel3).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Top: "), (JComponent)new JTextField(5), false, null);
-			((TSFieldSetPanel)tSFieldSetPanel3).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Right: "), (JComponent)new JTextField(5), false, null);
-			((TSFieldSetPanel)tSFieldSetPanel3).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Bottom: "), (JComponent)new JTextField(5), false, null);
-			((Container)jFrame).add((Component)(object)tSGroupSetPanel);
-			((Window)jFrame).pack();
-			((Window)jFrame).setVisible(true);
+			JFrame frame = new JFrame();
+			TSGroupSetPanel groupSet = new TSGroupSetPanel();
+			TSBorderedGroupPanel componentsGroup = new TSBorderedGroupPanel("Components");
+			((Container)groupSet).add((Component)(object)componentsGroup);
+			TSFieldSetPanel componentsFields = new TSFieldSetPanel();
+			((Container)componentsGroup).add((Component)(object)componentsFields);
+			((TSFieldSetPanel)componentsFields).addSingleRowValue(null, getCheckBox("Detect Components"), null);
+			((TSFieldSetPanel)componentsFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Constant Spacing: "), (JComponent)new JTextField(5), false, null);
+			((TSFieldSetPanel)componentsFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Proportional Spacing: "), (JComponent)new JTextField(5), false, (JComponent)new JButton("test"));
+			TSBorderedGroupPanel disconnectedNodesGroup = new TSBorderedGroupPanel("Disconnected Nodes");
+			((Container)groupSet).add((Component)(object)disconnectedNodesGroup);
+			TSFieldSetPanel disconnectedNodesFields = new TSFieldSetPanel();
+			((Container)disconnectedNodesGroup).add((Component)(object)disconnectedNodesFields);
+			((TSFieldSetPanel)disconnectedNodesFields).addSingleRowValue(null, getCheckBox("Detect Disconnected Nodes"), null);
+			((TSFieldSetPanel)disconnectedNodesFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Constant Spacing: "), (JComponent)new JTextField(5), null);
+			((TSFieldSetPanel)disconnectedNodesFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Proportional Spacing: "), (JComponent)new JTextField(5), null);
+			TSBorderedGroupPanel marginGroup = new TSBorderedGroupPanel("Margin Spacing");
+			((Container)groupSet).add((Component)(object)marginGroup);
+			TSFieldSetPanel marginFields = new TSFieldSetPanel();
+			((Container)marginGroup).add((Component)(object)marginFields);
+			((TSFieldSetPanel)marginFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Left: "), (JComponent)new JTextField(5), false, null);
+			((TSFieldSetPanel)marginFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Top: "), (JComponent)new JTextField(5), false, null);
+			((TSFieldSetPanel)marginFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Right: "), (JComponent)new JTextField(5), false, null);
+			((TSFieldSetPanel)marginFields).addSingleRowLabeledValue(null, (JComponent)(object)getLabel("Bottom: "), (JComponent)new JTextField(5), false, null);
+			((Container)frame).add((Component)(object)groupSet);
+			((Window)frame).pack();
+			((Window)frame).setVisible(true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void showWarningMessage(global::java.awt.Component c, string str1, string str2)
+		public static void showWarningMessage(global::java.awt.Component c, string messageKey, string titleKey)
 		{
-			JOptionPane.showMessageDialog(c, TSMessage.getString(str1), TSMessage.getString(str2), JOptionPane.WARNING_MESSAGE);
+			JOptionPane.showMessageDialog(c, TSMessage.getString(messageKey), TSMessage.getString(titleKey), JOptionPane.WARNING_MESSAGE);
 		}
 
 		public static void center(JDialog jd)
