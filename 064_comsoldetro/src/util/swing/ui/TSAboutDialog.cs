@@ -80,10 +80,10 @@ namespace com.soldetro.util.swing.ui
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public TSAboutDialog(global::java.awt.Frame f, global::javax.swing.ImageIcon ii, string str1, string str2) : base(f, str1, true)
+		public TSAboutDialog(global::java.awt.Frame f, global::javax.swing.ImageIcon ii, string title, string message) : base(f, title, true)
 		{
 			this.icon = ii;
-			this.message = str2;
+			this.message = message;
 			// icon and message are assigned before this call because initGUI reads both.
 			this.initGUI();
 		}
