@@ -77,10 +77,10 @@ namespace com.soldetro.graph
 
     [HideFromJava]
     protected PrinoVanObjectExtensions(
-      System.Runtime.Serialization.SerializationInfo obj,
-      System.Runtime.Serialization.StreamingContext obj1)
+      System.Runtime.Serialization.SerializationInfo info,
+      System.Runtime.Serialization.StreamingContext context)
     {
-      ikvm.@internal.Serialization.readObject((object) this, obj);
+      ikvm.@internal.Serialization.readObject((object) this, info);
     }
   }
 }
