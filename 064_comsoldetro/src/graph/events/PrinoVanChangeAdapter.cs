@@ -72,10 +72,10 @@ namespace com.soldetro.graph.events
 
     [HideFromJava]
     protected PrinoVanChangeAdapter(
-      System.Runtime.Serialization.SerializationInfo obj,
-      System.Runtime.Serialization.StreamingContext obj1)
+      System.Runtime.Serialization.SerializationInfo info,
+      System.Runtime.Serialization.StreamingContext context)
     {
-      ikvm.@internal.Serialization.readObject((object) this, obj);
+      ikvm.@internal.Serialization.readObject((object) this, info);
     }
   }
 }
