@@ -67,7 +67,7 @@ namespace com.soldetro.util.events
     }
 
     [HideFromJava]
-    protected TSEventModule(SerializationInfo obj, StreamingContext obj1) : base(obj, obj1)
+    protected TSEventModule(SerializationInfo info, StreamingContext context) : base(info, context)
     {
     }
   }
