@@ -5,7 +5,7 @@ namespace com.soldetro.util
     /// </summary>
     public class TSPair : TSConstPair
     {
-        public TSPair(object obj1, object obj2) : base(obj1, obj2)
+        public TSPair(object first, object second) : base(first, second)
         {
         }
 
