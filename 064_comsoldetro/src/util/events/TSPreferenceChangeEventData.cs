@@ -34,7 +34,7 @@ namespace com.soldetro.util.events
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TSPreferenceChangeEventData(object obj1, object obj2, object obj3) : base(obj1, obj2, obj3)
+        public TSPreferenceChangeEventData(object source, object oldObject, object newObject) : base(source, oldObject, newObject)
         {
         }
 
