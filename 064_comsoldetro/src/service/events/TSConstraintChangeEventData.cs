@@ -16,7 +16,7 @@ namespace com.soldetro.service.events
 		/// <summary>
 		/// Arguments are forwarded unchanged as source, old object and new object.
 		/// </summary>
-		public TSConstraintChangeEventData(object obj1, object obj2, object obj3) : base(obj1, obj2, obj3)
+		public TSConstraintChangeEventData(object source, object oldObject, object newObject) : base(source, oldObject, newObject)
 		{
 		}
 		
