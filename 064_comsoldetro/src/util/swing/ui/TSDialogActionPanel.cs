@@ -89,7 +89,7 @@ namespace com.soldetro.util.swing.ui
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected TSDialogActionPanel(global::System.Runtime.Serialization.SerializationInfo A_1, global::System.Runtime.Serialization.StreamingContext A_2) : base(A_1, A_2)
+		protected TSDialogActionPanel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 
