@@ -167,24 +167,24 @@ namespace com.soldetro.util
 				string message = Integer.toString(i);
 				throw new IndexOutOfBoundsException(message);
 			}
-			TSDListCell tSDListCell = cellInPosition(i);
-			object result = tSDListCell.getObject();
-			removeCell(tSDListCell);
+			TSDListCell cell = cellInPosition(i);
+			object result = cell.getObject();
+			removeCell(cell);
 			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool remove(object obj)
 		{
-			TSDListCell tSDListCell = searchObject(obj);
+			TSDListCell cell = searchObject(obj);
 			bool result;
-			if (tSDListCell == null)
+			if (cell == null)
 			{
 				result = false;
 			}
 			else
 			{
-				removeCell(tSDListCell);
+				removeCell(cell);
 				result = true;
 			}
 			return result;
@@ -302,58 +302,58 @@ namespace com.soldetro.util
 		[MethodImpl(MethodImplOptions.Synchronized | MethodImplOptions.NoInlining)]
 		protected internal virtual TSDListCell insertCell(TSDListCell tsdlc1, TSDListCell tsdlc2)
 		{
-			TSDListCell tSDListCell;
+			TSDListCell cell;
 			// A cell owned by another list is wrapped in a new cell owned by this one instead of
 			// being linked in directly, so the caller's cell is left unlinked and the returned
 			// cell is the one actually in the list.
 			if (tsdlc2.getOwnerList() != this)
 			{
-				tSDListCell = new TSDList.OwnedCell(this, tsdlc2);
+				cell = new TSDList.OwnedCell(this, tsdlc2);
 			}
 			else
 			{
-				tSDListCell = tsdlc2;
+				cell = tsdlc2;
 			}
 			if (tsdlc1 != null)
 			{
-				tSDListCell.setPrevious(tsdlc1);
-				tSDListCell.setNext(tsdlc1.getNext());
+				cell.setPrevious(tsdlc1);
+				cell.setNext(tsdlc1.getNext());
 				// When inserting after the tail, the tail reference must move to the new cell;
 				// otherwise the old successor's previous link is updated instead.
 				if (lastCell() == tsdlc1)
 				{
-					tsdlc1.setNext(lastCell(tSDListCell));
+					tsdlc1.setNext(lastCell(cell));
 				}
 				else
 				{
-					tsdlc1.getNext().setPrevious(tSDListCell);
-					tsdlc1.setNext(tSDListCell);
+					tsdlc1.getNext().setPrevious(cell);
+					tsdlc1.setNext(cell);
 				}
 				this.count++;
 			}
 			else
 			{
-				tSDListCell.setPrevious(null);
+				cell.setPrevious(null);
 				TSDListCell tsdlc3 = firstCell();
 				if (tsdlc3 == null)
 				{
 					// The list was empty, so the new cell becomes both head and tail and the count
 					// is reset to exactly one.
-					firstCell(lastCell(tSDListCell)).setNext(null);
+					firstCell(lastCell(cell)).setNext(null);
 					this.count = 1;
 				}
 				else
 				{
-					tsdlc3.setPrevious(tSDListCell);
-					tSDListCell.setNext(tsdlc3);
-					firstCell(tSDListCell);
+					tsdlc3.setPrevious(cell);
+					cell.setNext(tsdlc3);
+					firstCell(cell);
 					this.count++;
 				}
 			}
 			// Every structural change bumps modCount, which changeCount exposes so callers can
 			// detect that the list changed between two reads.
 			this.modCount += 1L;
-			return tSDListCell;
+			return cell;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -395,23 +395,23 @@ namespace com.soldetro.util
 		{
 			if (obj != null)
 			{
-				for (TSDListCell tSDListCell = this.head; tSDListCell != null; tSDListCell = tSDListCell.getNext())
+				for (TSDListCell cell = this.head; cell != null; cell = cell.getNext())
 				{
 					// The identity check runs first, so an element is found even when its equals
 					// does not report equality with itself.
-					if (obj == tSDListCell.getObject() || Object.instancehelper_equals(obj, tSDListCell.getObject()))
+					if (obj == cell.getObject() || Object.instancehelper_equals(obj, cell.getObject()))
 					{
-						return tSDListCell;
+						return cell;
 					}
 				}
 			}
 			else
 			{
-				for (TSDListCell tSDListCell = this.head; tSDListCell != null; tSDListCell = tSDListCell.getNext())
+				for (TSDListCell cell = this.head; cell != null; cell = cell.getNext())
 				{
-					if (tSDListCell.getObject() == null)
+					if (cell.getObject() == null)
 					{
-						return tSDListCell;
+						return cell;
 					}
 				}
 			}
@@ -550,14 +550,14 @@ namespace com.soldetro.util
 		public override int hashCode()
 		{
 			int num = 1;
-			TSDListCell tSDListCell = firstCell();
-			while (tSDListCell != null)
+			TSDListCell cell = firstCell();
+			while (cell != null)
 			{
 				// Uses the java.util.List hash formula, result = 31 * result + element hash, with
 				// null elements counting as 0. For elements hashing to 2 and 3 this gives (31 + 2)
 				// * 31 + 3 = 1026.
-				num = (int)((long)num * (long)31 + (long)((tSDListCell.getObject() == null) ? 0 : Object.instancehelper_hashCode(tSDListCell.getObject())));
-				tSDListCell = tSDListCell.getNext();
+				num = (int)((long)num * (long)31 + (long)((cell.getObject() == null) ? 0 : Object.instancehelper_hashCode(cell.getObject())));
+				cell = cell.getNext();
 			}
 			return num;
 		}
@@ -568,11 +568,11 @@ namespace com.soldetro.util
 			// Preallocates 32 characters per element. Null elements are skipped, and elements are
 			// joined with no separator.
 			StringBuilder stringBuilder = new StringBuilder(size() * 32);
-			for (TSDListCell tSDListCell = firstCell(); tSDListCell != null; tSDListCell = tSDListCell.getNext())
+			for (TSDListCell cell = firstCell(); cell != null; cell = cell.getNext())
 			{
-				if (tSDListCell.getObject() != null)
+				if (cell.getObject() != null)
 				{
-					stringBuilder.append(Object.instancehelper_toString(tSDListCell.getObject()));
+					stringBuilder.append(Object.instancehelper_toString(cell.getObject()));
 				}
 			}
 			return stringBuilder.toString();
@@ -584,28 +584,28 @@ namespace com.soldetro.util
 			int num = 0;
 			if (obj != null)
 			{
-				TSDListCell tSDListCell = this.head;
-				while (tSDListCell != null)
+				TSDListCell cell = this.head;
+				while (cell != null)
 				{
-					if (Object.instancehelper_equals(obj, tSDListCell.getObject()))
+					if (Object.instancehelper_equals(obj, cell.getObject()))
 					{
 						return num;
 					}
 					num++;
-					tSDListCell = tSDListCell.getNext();
+					cell = cell.getNext();
 				}
 			}
 			else
 			{
-				TSDListCell tSDListCell = this.head;
-				while (tSDListCell != null)
+				TSDListCell cell = this.head;
+				while (cell != null)
 				{
-					if (tSDListCell.getObject() == null)
+					if (cell.getObject() == null)
 					{
 						return num;
 					}
 					num++;
-					tSDListCell = tSDListCell.getNext();
+					cell = cell.getNext();
 				}
 			}
 			return -1;
@@ -618,28 +618,28 @@ namespace com.soldetro.util
 			int num = this.count - 1;
 			if (obj != null)
 			{
-				TSDListCell tSDListCell = this.tail;
-				while (tSDListCell != null)
+				TSDListCell cell = this.tail;
+				while (cell != null)
 				{
-					if (Object.instancehelper_equals(obj, tSDListCell.getObject()))
+					if (Object.instancehelper_equals(obj, cell.getObject()))
 					{
 						return num;
 					}
 					num--;
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			else
 			{
-				TSDListCell tSDListCell = this.tail;
-				while (tSDListCell != null)
+				TSDListCell cell = this.tail;
+				while (cell != null)
 				{
-					if (tSDListCell.getObject() == null)
+					if (cell.getObject() == null)
 					{
 						return num;
 					}
 					num--;
-					tSDListCell = tSDListCell.getPrevious();
+					cell = cell.getPrevious();
 				}
 			}
 			return -1;
@@ -720,18 +720,18 @@ namespace com.soldetro.util
 			}
 			else
 			{
-				TSDListCell tSDListCell = firstCell();
-				while (tSDListCell != null)
+				TSDListCell cell = firstCell();
+				while (cell != null)
 				{
 					// The successor is saved before removal, because removeCell clears the removed
 					// cell's links.
-					TSDListCell next = tSDListCell.getNext();
-					if (!c.contains(tSDListCell.getObject()))
+					TSDListCell next = cell.getNext();
+					if (!c.contains(cell.getObject()))
 					{
-						removeCell(tSDListCell);
+						removeCell(cell);
 						num = 1;
 					}
-					tSDListCell = next;
+					cell = next;
 				}
 			}
 			return num != 0;
@@ -745,9 +745,9 @@ namespace com.soldetro.util
 				string message = Integer.toString(i);
 				throw new IndexOutOfBoundsException(message);
 			}
-			TSDListCell tSDListCell = cellInPosition(i);
-			object @object = tSDListCell.getObject();
-			tSDListCell.setObject(obj);
+			TSDListCell cell = cellInPosition(i);
+			object @object = cell.getObject();
+			cell.setObject(obj);
 			return @object;
 		}
 
@@ -763,13 +763,13 @@ namespace com.soldetro.util
 			int remaining = toIndex - fromIndex;
 			// The copy is a separate TSArrayList, so later changes to this list do not show
 			// through it. The initial capacity is at least 1 even for an empty range.
-			TSArrayList tSArrayList = new TSArrayList((remaining != 0) ? remaining : 1);
+			TSArrayList result = new TSArrayList((remaining != 0) ? remaining : 1);
 			while (listIterator.hasNext() && remaining > 0)
 			{
-				tSArrayList.add(listIterator.next());
+				result.add(listIterator.next());
 				remaining--;
 			}
-			return tSArrayList;
+			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -777,11 +777,11 @@ namespace com.soldetro.util
 		{
 			object[] array = new object[Math.max(0, size())];
 			int num = 0;
-			TSDListCell tSDListCell = firstCell();
-			while (tSDListCell != null)
+			TSDListCell cell = firstCell();
+			while (cell != null)
 			{
-				array[num++] = tSDListCell.getObject();
-				tSDListCell = tSDListCell.getNext();
+				array[num++] = cell.getObject();
+				cell = cell.getNext();
 			}
 			return array;
 		}
@@ -794,12 +794,12 @@ namespace com.soldetro.util
 			{
 				objarr = (object[])(object)java.lang.reflect.Array.newInstance(Object.instancehelper_getClass(objarr).getComponentType(), count);
 			}
-			TSDListCell tSDListCell = firstCell();
+			TSDListCell cell = firstCell();
 			int next = 0;
-			while (tSDListCell != null)
+			while (cell != null)
 			{
-				objarr[next++] = tSDListCell.getObject();
-				tSDListCell = tSDListCell.getNext();
+				objarr[next++] = cell.getObject();
+				cell = cell.getNext();
 			}
 			// Following the java.util.Collection contract, the slot just past the last element is
 			// nulled when the given array is larger than needed.
@@ -818,9 +818,9 @@ namespace com.soldetro.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual bool contains(TSDListCell tsdlc)
 		{
-			for (TSDListCell tSDListCell = this.head; tSDListCell != null; tSDListCell = tSDListCell.getNext())
+			for (TSDListCell cell = this.head; cell != null; cell = cell.getNext())
 			{
-				if (tSDListCell == tsdlc)
+				if (cell == tsdlc)
 				{
 					return true;
 				}
@@ -897,11 +897,11 @@ namespace com.soldetro.util
 			if (size() == objarr.Length)
 			{
 				int num = 0;
-				TSDListCell tSDListCell = firstCell();
-				while (tSDListCell != null)
+				TSDListCell cell = firstCell();
+				while (cell != null)
 				{
-					tSDListCell.setObject(objarr[num]);
-					tSDListCell = tSDListCell.getNext();
+					cell.setObject(objarr[num]);
+					cell = cell.getNext();
 					num++;
 				}
 			}
@@ -927,13 +927,13 @@ namespace com.soldetro.util
 		{
 			// Starts from the base clone and relinks the elements into new cells owned by the
 			// copy, so the two lists do not share cells.
-			TSDList tSDList = (TSDList)base.clone();
-			tSDList.clear();
-			for (TSDListCell tSDListCell = firstCell(); tSDListCell != null; tSDListCell = tSDListCell.getNext())
+			TSDList copy = (TSDList)base.clone();
+			copy.clear();
+			for (TSDListCell cell = firstCell(); cell != null; cell = cell.getNext())
 			{
-				tSDList.insertObject(tSDList.lastCell(), tSDListCell.getObject());
+				copy.insertObject(copy.lastCell(), cell.getObject());
 			}
-			return tSDList;
+			return copy;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
