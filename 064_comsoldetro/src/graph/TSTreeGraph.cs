@@ -25,17 +25,17 @@ namespace com.soldetro.graph
 		/// </summary>
 		internal virtual List GetRootNodes()
 		{
-			TSDList tSDList = new TSDList();
+			TSDList roots = new TSDList();
 			Iterator iterator = nodes().iterator();
 			while (iterator.hasNext())
 			{
-				TSNode tSNode = (TSNode)iterator.next();
-				if (tSNode.isRoot())
+				TSNode node = (TSNode)iterator.next();
+				if (node.isRoot())
 				{
-					tSDList.add(tSNode);
+					roots.add(node);
 				}
 			}
-			return tSDList;
+			return roots;
 		}
 
 		/// <summary>
@@ -48,8 +48,8 @@ namespace com.soldetro.graph
 			Iterator iterator = tsn.outEdges().iterator();
 			while (iterator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)iterator.next();
-				checkTreeInvariant(tSEdge.getTargetNode());
+				TSEdge edge = (TSEdge)iterator.next();
+				checkTreeInvariant(edge.getTargetNode());
 			}
 		}
 
