@@ -34,8 +34,8 @@ public class ShortestPathRunner : GraphProcessor {
                     if (!it.hasNext() || i != 0) {
                         break;
                     }
-                    TSEdge tSEdge = (TSEdge) it.next();
-                    if (searchSettings.GetEdgeValue(tSEdge) < 0) {
+                    TSEdge edge = (TSEdge) it.next();
+                    if (searchSettings.GetEdgeValue(edge) < 0) {
                         i = 17;
                     }
                 }
@@ -44,8 +44,8 @@ public class ShortestPathRunner : GraphProcessor {
                     if (!it2.hasNext() || i != 0) {
                         break;
                     }
-                    TSNode tSNode = (TSNode) it2.next();
-                    if (searchSettings.GetNodeValue(tSNode) < 0) {
+                    TSNode node = (TSNode) it2.next();
+                    if (searchSettings.GetNodeValue(node) < 0) {
                         i = 17;
                     }
                 }
@@ -65,15 +65,15 @@ public class ShortestPathRunner : GraphProcessor {
         NodeValueStore nodeStore = new NodeValueStore();
         Iterator it = graph.nodes().iterator();
         while (it.hasNext()) {
-            TSNode tSNode = (TSNode) it.next();
-            pointSettings.SetNodeValue(tSNode, searchSettings.GetNodeValue(tSNode));
+            TSNode node = (TSNode) it.next();
+            pointSettings.SetNodeValue(node, searchSettings.GetNodeValue(node));
         }
         Iterator it2 = graph.edges().iterator();
         while (it2.hasNext()) {
-            TSEdge tSEdge = (TSEdge) it2.next();
+            TSEdge edge = (TSEdge) it2.next();
             // Edge flags are copied with the values, because they decide which edges are directed.
-            pointSettings.SetEdgeValue(tSEdge, searchSettings.GetEdgeValue(tSEdge));
-            pointSettings.SetEdgeFlag(tSEdge, searchSettings.GetEdgeFlag(tSEdge));
+            pointSettings.SetEdgeValue(edge, searchSettings.GetEdgeValue(edge));
+            pointSettings.SetEdgeFlag(edge, searchSettings.GetEdgeFlag(edge));
         }
         pointSettings.SetStartNode(searchSettings.GetStartNode());
         pointSettings.SetLevel(searchSettings.GetLevel());
