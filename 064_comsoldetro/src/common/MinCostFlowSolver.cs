@@ -23,14 +23,14 @@ namespace com.soldetro.common
 			Iterator enumerator = prinoVan.nodes().iterator();
 			while (enumerator.hasNext())
 			{
-				TSNode tSNode = (TSNode)enumerator.next();
-				TSSystem.println("node " + tSNode.getName() + " has original dist " + context.ReadNodePotential(tSNode) + " and transformed dist " + nodeStore.GetNodeValue(tSNode), 3);
+				TSNode node = (TSNode)enumerator.next();
+				TSSystem.println("node " + node.getName() + " has original dist " + context.ReadNodePotential(node) + " and transformed dist " + nodeStore.GetNodeValue(node), 3);
 			}
 			Iterator enumerator2 = prinoVan.edges().iterator();
 			while (enumerator2.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator2.next();
-				TSSystem.println("edge " + tSEdge.getSourceNode().getName() + ", " + tSEdge.getTargetNode().getName() + " has original cost " + context.ReadEdgeCost(tSEdge) + " and transformed cost " + labeler.GetEdgeValue(tSEdge), 3);
+				TSEdge edge = (TSEdge)enumerator2.next();
+				TSSystem.println("edge " + edge.getSourceNode().getName() + ", " + edge.getTargetNode().getName() + " has original cost " + context.ReadEdgeCost(edge) + " and transformed cost " + labeler.GetEdgeValue(edge), 3);
 			}
 		}
 
@@ -103,8 +103,8 @@ namespace com.soldetro.common
 				// always runs to the end. Both give the same result.
 				while (enumerator.hasNext() && negativeCapacity == 0)
 				{
-					TSEdge tSEdge = (TSEdge)enumerator.next();
-					if (augmentation.GetEdgeCapacity(tSEdge) < 0)
+					TSEdge edge = (TSEdge)enumerator.next();
+					if (augmentation.GetEdgeCapacity(edge) < 0)
 					{
 						negativeCapacity = 1;
 					}
@@ -112,8 +112,8 @@ namespace com.soldetro.common
 				Iterator enumerator2 = prinoVan.nodes().iterator();
 				while (enumerator2.hasNext())
 				{
-					TSNode tSNode = (TSNode)enumerator2.next();
-					if (augmentation.GetNodeCapacity(tSNode) < 0)
+					TSNode node = (TSNode)enumerator2.next();
+					if (augmentation.GetNodeCapacity(node) < 0)
 					{
 						negativeCapacity = 1;
 					}
@@ -142,8 +142,8 @@ namespace com.soldetro.common
 				Iterator enumerator = prinoVan.edges().iterator();
 				while (enumerator.hasNext())
 				{
-					TSEdge tSEdge = (TSEdge)enumerator.next();
-					aux.SetEdgeFlow(tSEdge, 0);
+					TSEdge edge = (TSEdge)enumerator.next();
+					aux.SetEdgeFlow(edge, 0);
 				}
 			}
 		}
@@ -164,8 +164,8 @@ namespace com.soldetro.common
 			Iterator enumerator = prinoVan.edges().iterator();
 			while (enumerator.hasNext() && num == 0)
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
-				if (auxNegativeCase.GetEdgeValue(tSEdge) < 0)
+				TSEdge edge = (TSEdge)enumerator.next();
+				if (auxNegativeCase.GetEdgeValue(edge) < 0)
 				{
 					num = 1;
 				}
@@ -173,8 +173,8 @@ namespace com.soldetro.common
 			Iterator enumerator2 = prinoVan.nodes().iterator();
 			while (enumerator2.hasNext() && num == 0)
 			{
-				TSNode tSNode = (TSNode)enumerator2.next();
-				if (auxNegativeCase.GetNodeValue(tSNode) < 0)
+				TSNode node = (TSNode)enumerator2.next();
+				if (auxNegativeCase.GetNodeValue(node) < 0)
 				{
 					num = 1;
 				}
@@ -202,16 +202,16 @@ namespace com.soldetro.common
 			Iterator enumerator = auxExternalGraphField.edges().iterator();
 			while (enumerator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
-				aux.SetEdgeFlow(tSEdge, augmentation.GetEdgeCapacity(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
-				aux.AssignEdgeFlow(tSEdge, augmentation.GetEdgeValue(((DisconnectedGraphData)aux).GetEdgeAlternate(tSEdge)));
+				TSEdge edge = (TSEdge)enumerator.next();
+				aux.SetEdgeFlow(edge, augmentation.GetEdgeCapacity(((DisconnectedGraphData)aux).GetEdgeAlternate(edge)));
+				aux.AssignEdgeFlow(edge, augmentation.GetEdgeValue(((DisconnectedGraphData)aux).GetEdgeAlternate(edge)));
 			}
 			Iterator enumerator2 = auxExternalGraphField.nodes().iterator();
 			while (enumerator2.hasNext())
 			{
-				TSNode tSNode = (TSNode)enumerator2.next();
-				aux.SetNodeDistance(tSNode, augmentation.GetNodeCapacity(aux.GetNodeAlternate(tSNode)));
-				aux.AssignNodeDistance(tSNode, augmentation.GetNodeValue(aux.GetNodeAlternate(tSNode)));
+				TSNode node = (TSNode)enumerator2.next();
+				aux.SetNodeDistance(node, augmentation.GetNodeCapacity(aux.GetNodeAlternate(node)));
+				aux.AssignNodeDistance(node, augmentation.GetNodeValue(aux.GetNodeAlternate(node)));
 			}
 			aux.SetNodeDistance(aux.GetSourceNode(), int.MaxValue);
 			aux.SetNodeDistance(aux.GetSinkNode(), int.MaxValue);
@@ -491,10 +491,10 @@ namespace com.soldetro.common
 			Iterator enumerator = auxExternalGraphField.edges().iterator();
 			while (enumerator.hasNext())
 			{
-				TSEdge tSEdge = (TSEdge)enumerator.next();
-				if (((DisconnectedGraphData)network).GetEdgeAlternate(tSEdge) != null)
+				TSEdge edge = (TSEdge)enumerator.next();
+				if (((DisconnectedGraphData)network).GetEdgeAlternate(edge) != null)
 				{
-					aux.SetEdgeFlow(((DisconnectedGraphData)network).GetEdgeAlternate(tSEdge), network.GetEdgeCapacity(tSEdge));
+					aux.SetEdgeFlow(((DisconnectedGraphData)network).GetEdgeAlternate(edge), network.GetEdgeCapacity(edge));
 				}
 			}
 			TSNode source = augmentation.GetSourceNode();
