@@ -145,10 +145,10 @@ namespace com.soldetro.common
 		{
 			PrinoVan prinoVan = this.GetGraph();
 			TSArrayList.InitializeStatics();
-			TSArrayList tSArrayList = new TSArrayList(prinoVan.nodes());
+			TSArrayList nodesCopy = new TSArrayList(prinoVan.nodes());
 			ObjectHashSet set = new ObjectHashSet(list);
 
-			java.util.Iterator iterator = tSArrayList.iterator();
+			java.util.Iterator iterator = nodesCopy.iterator();
 			while (iterator.hasNext())
 			{
 				TSNode tsn = (TSNode)iterator.next();
@@ -264,21 +264,21 @@ namespace com.soldetro.common
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool HasUndirectedEdges()
 		{
-			int num = this.undirected ? 1 : 0;
-			if (num == 0)
+			int hasUndirected = this.undirected ? 1 : 0;
+			if (hasUndirected == 0)
 			{
 				java.util.Iterator iterator = this.GetGraph().edges().iterator();
 
-				while (iterator.hasNext() && num == 0)
+				while (iterator.hasNext() && hasUndirected == 0)
 				{
-					TSEdge tSEdge = (TSEdge)iterator.next();
-					if (this.IsEdgeUndirected(tSEdge))
+					TSEdge edge = (TSEdge)iterator.next();
+					if (this.IsEdgeUndirected(edge))
 					{
-						num = 1;
+						hasUndirected = 1;
 					}
 				}
 			}
-			return num != 0;
+			return hasUndirected != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -413,12 +413,12 @@ namespace com.soldetro.common
 			while (iterator.hasNext())
 			{
 				TSEdge tse = (TSEdge)iterator.next();
-				TSEdge tSEdge = context.GetEdgeAlternate(tse);
-				if (settings.GetEdgeFlag(tSEdge))
+				TSEdge originalEdge = context.GetEdgeAlternate(tse);
+				if (settings.GetEdgeFlag(originalEdge))
 				{
 					this.SetEdgeUndirected(tse, true); 
 				}
-				this.SetEdgeCost(tse, settings.GetEdgeValue(tSEdge));
+				this.SetEdgeCost(tse, settings.GetEdgeValue(originalEdge));
 			}
 		}
 
@@ -489,13 +489,13 @@ namespace com.soldetro.common
 			while (iterator.hasNext())
 			{
 				TSNode tsn = (TSNode)iterator.next();
-				TSNode tSNode = context.GetNodeAlternate(tsn);
+				TSNode originalNode = context.GetNodeAlternate(tsn);
 				TSEdge tse = this.GetPredecessorEdge(tsn);
 				// Nodes left unreached get MaxValue, and they have no predecessor edge.
-				labels.SetDistance(tSNode, this.GetDistance(tsn));
+				labels.SetDistance(originalNode, this.GetDistance(tsn));
 				if (tse != null)
 				{
-					labels.SetPredecessorEdge(tSNode, context.GetEdgeAlternate(tse));
+					labels.SetPredecessorEdge(originalNode, context.GetEdgeAlternate(tse));
 				}
 			}
 		}
