@@ -114,42 +114,42 @@ namespace com.soldetro.util.preference
 		/// </summary>
 		private object ReadDefaultValue(Element preferenceElement)
 		{
-			string attribute = preferenceElement.getAttribute("default");
-			TSOrderedHashtable tSOrderedHashtable = ParseEnums(preferenceElement.getAttribute("enums"));
-			string attribute2 = preferenceElement.getAttribute("type");
+			string defaultText = preferenceElement.getAttribute("default");
+			TSOrderedHashtable enumValues = ParseEnums(preferenceElement.getAttribute("enums"));
+			string typeName = preferenceElement.getAttribute("type");
 			object result;
-			if (java.lang.String.instancehelper_equals(attribute, "none"))
+			if (java.lang.String.instancehelper_equals(defaultText, "none"))
 			{
 				result = null;
 			}
-			else if (tSOrderedHashtable != null)
+			else if (enumValues != null)
 			{
-				result = tSOrderedHashtable.get(attribute);
+				result = enumValues.get(defaultText);
 			}
-			else if (java.lang.String.instancehelper_equals(attribute2, "Boolean"))
+			else if (java.lang.String.instancehelper_equals(typeName, "Boolean"))
 			{
-				result = java.lang.Boolean.valueOf(attribute);
+				result = java.lang.Boolean.valueOf(defaultText);
 			}
-			else if (java.lang.String.instancehelper_equals(attribute2, "Integer") || java.lang.String.instancehelper_equals(attribute2, "Short") || java.lang.String.instancehelper_equals(attribute2, "Long"))
+			else if (java.lang.String.instancehelper_equals(typeName, "Integer") || java.lang.String.instancehelper_equals(typeName, "Short") || java.lang.String.instancehelper_equals(typeName, "Long"))
 			{
 				// Short and Long defaults are also stored as Integer, so values outside the int
 				// range throw.
-				result = new java.lang.Integer(attribute);
+				result = new java.lang.Integer(defaultText);
 			}
-			else if (java.lang.String.instancehelper_equals(attribute2, "Double"))
+			else if (java.lang.String.instancehelper_equals(typeName, "Double"))
 			{
-				result = new java.lang.Double(attribute);
+				result = new java.lang.Double(defaultText);
 			}
-			else if (java.lang.String.instancehelper_equals(attribute2, "String"))
+			else if (java.lang.String.instancehelper_equals(typeName, "String"))
 			{
-				result = attribute;
+				result = defaultText;
 			}
 			else
 			{
-				NodeList elementsByTagName = preferenceElement.getElementsByTagName("default");
-				Element element = (Element)elementsByTagName.item(0);
-				TSPreferenceXMLHelper xMLHelper = TSPreferenceXMLHelper.getXMLHelper(getFileName());
-				result = xMLHelper.readObject(element, attribute2);
+				NodeList defaultElements = preferenceElement.getElementsByTagName("default");
+				Element defaultElement = (Element)defaultElements.item(0);
+				TSPreferenceXMLHelper xmlHelper = TSPreferenceXMLHelper.getXMLHelper(getFileName());
+				result = xmlHelper.readObject(defaultElement, typeName);
 			}
 			return result;
 		}
@@ -189,17 +189,17 @@ namespace com.soldetro.util.preference
 		/// </summary>
 		public static TSPreferenceDescriptionReader getReader(string fileName)
 		{
-			TSPreferenceDescriptionReader tSPreferenceDescriptionReader;
+			TSPreferenceDescriptionReader reader;
 			if (readers.containsKey(fileName))
 			{
-				tSPreferenceDescriptionReader = (TSPreferenceDescriptionReader)readers.get(fileName);
+				reader = (TSPreferenceDescriptionReader)readers.get(fileName);
 			}
 			else
 			{
-				tSPreferenceDescriptionReader = new TSPreferenceDescriptionReader(fileName);
-				readers.put(fileName, tSPreferenceDescriptionReader);
+				reader = new TSPreferenceDescriptionReader(fileName);
+				readers.put(fileName, reader);
 			}
-			return tSPreferenceDescriptionReader;
+			return reader;
 		}
 
 		public virtual TSOptionItemDescriptionManager getPreferenceDescription()
