@@ -1606,10 +1606,10 @@ namespace galtaTia
                                     Interaction.IIf(Strings.Trim(tempField.m_FileExt) != "", tempField.m_FileExt, ".txt"))));
 
                             {
-                                ref DataCell withBlock = ref tempArr;
-                                withBlock.IsFile = true;
-                                withBlock.data = Value;
-                                withBlock.sFileName = mdlConstants.FormateFileName(ref VarArr);
+                                ref DataCell cell = ref tempArr;
+                                cell.IsFile = true;
+                                cell.data = Value;
+                                cell.sFileName = mdlConstants.FormateFileName(ref VarArr);
                             }
 
                             bool embedded = true;
@@ -1952,17 +1952,17 @@ namespace galtaTia
                         tempLastRow = (short)startRow;
 
                     {
-                        ref DataCell withBlock = ref TempData[i];
+                        ref DataCell cell = ref TempData[i];
                         ref int argrow = ref startRow;
                         int zrow = tempLastRow;
-                        string with2 = Conversions.ToString(totalLevel);
-                        short with3 = Conversions.ToShort(colTotal.SummingCol);
-                        short with4 = Conversions.ToShort(colTotal.HiddenCol);
-                        string with5 = m_ExcelRep.GetSubTotalFormula(ref argrow, ref zrow, ref with2, ref with3, ref with4);
-                        colTotal.HiddenCol = with4;
-                        colTotal.SummingCol = with3;
+                        string levelText = Conversions.ToString(totalLevel);
+                        short summingCol = Conversions.ToShort(colTotal.SummingCol);
+                        short hiddenCol = Conversions.ToShort(colTotal.HiddenCol);
+                        string formula = m_ExcelRep.GetSubTotalFormula(ref argrow, ref zrow, ref levelText, ref summingCol, ref hiddenCol);
+                        colTotal.HiddenCol = hiddenCol;
+                        colTotal.SummingCol = summingCol;
                         tempLastRow = (short)zrow;
-                        withBlock.data = with5;
+                        cell.data = formula;
                     }
                     if (Conversions.ToBoolean(Operators.AndObject(Operators.ConditionalCompareObjectNotEqual(colTotal.SumDivisor, string.Empty, false), Operators.ConditionalCompareObjectNotEqual(colTotal.SumDivider, string.Empty, false))))
                     {
@@ -1992,9 +1992,9 @@ namespace galtaTia
                     if (Conversions.ToBoolean(Operators.ConditionalCompareObjectEqual(colTotal.SummingCol, m_ExcelRep.FirstTotalCol, false)))
                     {
                         {
-                            ref DataCell withBlock1 = ref TempData[i];
+                            ref DataCell cell = ref TempData[i];
                             string groupName = oGroup.m_Name;
-                            withBlock1.data = Strings.Trim(GetNodeAttr(ref oNode, "header")) != "" ? Strings.Trim(GetNodeAttr(ref oNode, "header")) : Strings.Trim(GetNodeAttr(ref oNode, GetGroupHeader(ref groupName)));
+                            cell.data = Strings.Trim(GetNodeAttr(ref oNode, "header")) != "" ? Strings.Trim(GetNodeAttr(ref oNode, "header")) : Strings.Trim(GetNodeAttr(ref oNode, GetGroupHeader(ref groupName)));
                         }
                     }
 

@@ -313,7 +313,6 @@ namespace galtaTia
                 tempPathArr = (string[])Utils.CopyArray(tempPathArr, new string[Information.UBound(tempPathArr, 1) - 1 + 1]);
                 short iPath;
                 {
-                    var withBlock = arrPath;
                     short loopTo = checked((short)Information.UBound((Array)arrPath, 1));
                     // Each ".." anywhere in the path drops one more folder. With more ".." parts
                     // than folders the new array size goes negative, the call throws, and the
@@ -321,7 +320,7 @@ namespace galtaTia
                     for (iPath = checked((short)Information.LBound((Array)arrPath, 1)); iPath <= loopTo; iPath = checked((short)(iPath + 1)))
                     {
                         // case of using ..\ move one folder back
-                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(withBlock, new object[] { iPath }, null), "..", false))
+                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(arrPath, new object[] { iPath }, null), "..", false))
                             tempPathArr = (string[])Utils.CopyArray(tempPathArr, new string[Information.UBound(tempPathArr, 1) - 1 + 1]);
                     } 
                 }
@@ -329,14 +328,13 @@ namespace galtaTia
                 strPath = Conversions.ToString(Strings.Join(tempPathArr, @"\"));
                 short iPos;
                 {
-                    var withBlock1 = arrPath;
                     short loopTo1 = checked((short)Information.UBound((Array)arrPath, 1));
                     // Parts other than ".." are appended in order, so "." and empty parts from
                     // doubled separators stay in the result.
                     for (iPos = checked((short)Information.LBound((Array)arrPath, 1)); iPos <= loopTo1; iPos = checked((short)(iPos + 1)))
                     {
                         // replacing damaged path with updated one
-                        if (Operators.ConditionalCompareObjectNotEqual(NewLateBinding.LateIndexGet(withBlock1, new object[] { iPos }, null), "..", false))
+                        if (Operators.ConditionalCompareObjectNotEqual(NewLateBinding.LateIndexGet(arrPath, new object[] { iPos }, null), "..", false))
                             strPath = Conversions.ToString(Operators.ConcatenateObject(strPath + @"\", NewLateBinding.LateIndexGet(arrPath, new object[] { iPos }, null)));
                     } 
                 }
