@@ -245,7 +245,7 @@ namespace VExportNIF
 			short result = 0;
 			if (LableType == 1)
 			{
-				string str = "\"" + "Reposition Equipment Label" + "\"";
+				string prompt = "\"" + "Reposition Equipment Label" + "\"";
 				short MenuRow = 1;
 				while (pShape.get_CellExists("Actions.Menu[" + Strings.Trim(Conversion.Str(MenuRow)) + "]", 0) != 0)
 				{
@@ -258,11 +258,11 @@ namespace VExportNIF
 				}
 				if (result < 0)
 				{
-					if (pShape.get_CellExists("Controls.prompt", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt"].Formula, str, TextCompare: false) == 0)
+					if (pShape.get_CellExists("Controls.prompt", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt"].Formula, prompt, TextCompare: false) == 0)
 					{
 						result = 1;
 					}
-					else if (pShape.get_CellExists("Controls.prompt[2]", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, str, TextCompare: false) == 0)
+					else if (pShape.get_CellExists("Controls.prompt[2]", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, prompt, TextCompare: false) == 0)
 					{
 						result = 2;
 					}
@@ -270,12 +270,12 @@ namespace VExportNIF
 			}
 			else if (LableType == 2)
 			{
-				string str2 = "\"" + "Reposition Text" + "\"";
-				if (pShape.get_CellExists("Controls.Prompt", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt"].Formula, str2, TextCompare: false) == 0)
+				string prompt = "\"" + "Reposition Text" + "\"";
+				if (pShape.get_CellExists("Controls.Prompt", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt"].Formula, prompt, TextCompare: false) == 0)
 				{
 					result = 1;
 				}
-				else if (pShape.get_CellExists("Controls.Prompt[2]", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, str2, TextCompare: false) == 0)
+				else if (pShape.get_CellExists("Controls.Prompt[2]", 0) != 0 && Operators.CompareString(pShape["Controls.Prompt[2]"].Formula, prompt, TextCompare: false) == 0)
 				{
 					result = 2;
 				}
