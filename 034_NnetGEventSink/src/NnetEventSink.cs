@@ -243,14 +243,14 @@ namespace NnetGEventSink
             {
                 return null;
             }
-            ElterixDevice* ptr2 = CContainerFormView_GetRefreshHintDevice(ptr);
-            if (ptr2 == null)
+            ElterixDevice* devicePtr = CContainerFormView_GetRefreshHintDevice(ptr);
+            if (devicePtr == null)
             {
                 GC.KeepAlive(this);
                 return null;
             }
             GC.KeepAlive(this);
-            return new IDevice(ptr2);
+            return new IDevice(devicePtr);
 
         }
         /// <summary>
