@@ -1600,17 +1600,17 @@ namespace ExportNIF
 		}
 
 		//Remove "#" from the device name;
-		private static string RemoveDeviceNameNumber(ref string str1)
+		private static string RemoveDeviceNameNumber(ref string deviceName)
 		{
 			string functionReturnValue = null;
-			string st2 = str1;
+			string name = deviceName;
 			// The name is cut only when '#' appears after the first character. For example,
 			// "Router#3" becomes "Router", while "#3" stays unchanged.
-			if (Strings.InStr(1, str1, "#", CompareMethod.Binary) > 1) {
-				st2 = Strings.Left(str1, Strings.InStr(1, str1, "#", CompareMethod.Binary) - 1);
+			if (Strings.InStr(1, deviceName, "#", CompareMethod.Binary) > 1) {
+				name = Strings.Left(deviceName, Strings.InStr(1, deviceName, "#", CompareMethod.Binary) - 1);
 			}
 
-			functionReturnValue = st2;
+			functionReturnValue = name;
 
 			return functionReturnValue;
 		}
