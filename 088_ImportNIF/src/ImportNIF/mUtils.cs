@@ -503,18 +503,18 @@ ref string pOptionalErrorCaption, [Optional, DefaultParameterValue("Errors.Txt")
 ref MsgBoxStyle pButtons, [Optional, DefaultParameterValue("")]
 ref string pTitle)
         {
-            MsgBoxResult local_ShowMessage;
+            MsgBoxResult result;
             // In silent mode no dialog is shown. Any style containing the YesNo bit answers Yes,
             // and everything else answers Ok, so silent runs take the affirmative path.
             if (mUtils.gSilent)
             {
                 if ((pButtons & MsgBoxStyle.YesNo) == MsgBoxStyle.YesNo)
                 {
-                    local_ShowMessage = MsgBoxResult.Yes;
+                    result = MsgBoxResult.Yes;
                 }
                 else
                 {
-                    local_ShowMessage = MsgBoxResult.Ok;
+                    result = MsgBoxResult.Ok;
                 }
             }
             else
@@ -526,9 +526,9 @@ ref string pTitle)
                     // title. The chosen title is written back through pTitle.
                     pTitle = Conversions.ToString(Interaction.IIf(Operators.CompareString(Strings.Trim(mUtils.sApplicationDesc), "", false) == 0, ImportNIF.My.MyProject.Application.Info.Title, Strings.Trim(mUtils.sApplicationDesc)));
                 }
-                local_ShowMessage = Interaction.MsgBox(psMsg, pButtons, pTitle);
+                result = Interaction.MsgBox(psMsg, pButtons, pTitle);
             }
-            return local_ShowMessage;
+            return result;
         }
         /// <summary>
         /// Returns the text after the last backslash. A name with no backslash gives "", not the
