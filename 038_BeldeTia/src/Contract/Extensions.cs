@@ -532,7 +532,7 @@ namespace BeldeTia.Contract
                             // An item is renumbered only when it is a root or its parent also has
                             // a mapping; otherwise both ids stay as they were. For a root,
                             // curToReplace stays 0, so ParentID remains 0.
-                            if (payLoadElem.ParentID == (decimal)0 || mapSourceIDToCurId.TryGetValue(payLoadElem.ParentID, out curToReplace))
+                            if (payLoadElem.ParentID == 0 || mapSourceIDToCurId.TryGetValue(payLoadElem.ParentID, out curToReplace))
                             {
                                 payLoadElem.curID = outval;
                                 payLoadElem.ParentID = curToReplace;
@@ -615,11 +615,11 @@ namespace BeldeTia.Contract
         public static Dictionary<string, int> CompareMajorLines(IEnumerable<ConfigItem> list1,
                                                                 IEnumerable<ConfigItem> list2)
         {
-            var map1 = list1.Where(cur => cur.ParentID == (decimal)0)
+            var map1 = list1.Where(cur => cur.ParentID == 0)
                             .GroupBy(cur => cur.PartNumber)
                             .ToDictionary(cur => cur.Key, cur => cur.Count());
 
-            var map2 = list2.Where(cur => cur.ParentID == (decimal)0)
+            var map2 = list2.Where(cur => cur.ParentID == 0)
                             .GroupBy(cur => cur.PartNumber)
                             .ToDictionary(cur => cur.Key, cur => cur.Count());
 
@@ -733,7 +733,7 @@ namespace BeldeTia.Contract
 
                 // Install locations are compared only on root lines, and only when both sides have
                 // one. A null location on either side counts as a match.
-                if (cur.Value.ParentID == (decimal)0)
+                if (cur.Value.ParentID == 0)
                 {
                     if (cur.Value.InstallLocation != null && outCIVal.InstallLocation != null)
                     {
