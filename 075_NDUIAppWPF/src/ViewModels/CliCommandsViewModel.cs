@@ -110,7 +110,7 @@ namespace NDUIApp.WPF.ViewModels
             // Makes one entry per command and per feature criterion that has SysObjIds, with the
             // OIDs joined by commas; prefix "DD" maps to area "CALTEVEX", "CDS" to "CSA", and
             // anything else to "Generic".
-            IEnumerable<UICLICommandInfo> list1 = CliState.GetFilteredAllCommandsByConfiguration(discoveryConfiguration)?.Select(c => c.FeaturesCriteria?.Where(c1 => c1.SysObjIdsList != null).Select(c1 => new UICLICommandInfo() { 
+            IEnumerable<UICLICommandInfo> configuredCommands = CliState.GetFilteredAllCommandsByConfiguration(discoveryConfiguration)?.Select(c => c.FeaturesCriteria?.Where(c1 => c1.SysObjIdsList != null).Select(c1 => new UICLICommandInfo() { 
                 Command = c.Command, 
                 Vendor = ExtractVendor(c1), 
                 OID = String.Join(",", c1.SysObjIdsList), 
@@ -119,10 +119,10 @@ namespace NDUIApp.WPF.ViewModels
 
             // Dereferences discoveryConfiguration without a null check, so the constructor throws
             // on a null configuration.
-            IEnumerable<UICLICommandInfo> list2 = ParsingCompound.Inst?.GetUILists(discoveryConfiguration.ForceCLI);
+            IEnumerable<UICLICommandInfo> parsedCommands = ParsingCompound.Inst?.GetUILists(discoveryConfiguration.ForceCLI);
             // Uses whichever source is present; when both are present, Union also drops entries
             // that are reference-equal.
-            IEnumerable<UICLICommandInfo> list = (list1 != null) ? ((list2 != null) ? list2.Union(list1) : list1) : list2;
+            IEnumerable<UICLICommandInfo> list = (configuredCommands != null) ? ((parsedCommands != null) ? parsedCommands.Union(configuredCommands) : configuredCommands) : parsedCommands;
             if (list != null)
             {
                 var comparer = new UICLICommandInfoComparer();
