@@ -506,14 +506,14 @@ namespace NREConfigurationServiceBase
         /// cases. A tree item's extended price is its quantity times the unit price, for example 3
         /// units at 12.50 give 37.50. An option gets only the unit price.
         /// </summary>
-        private void UpdatePrices(List<ConsolidatedTreeItem> list, List<Option> list1)
+        private void UpdatePrices(List<ConsolidatedTreeItem> list, List<Option> options)
         {
             foreach (var item in list)
             {
-                item.ExtendedPrice = item.UserQty * (decimal)Convert.ToDecimal(Device.GetPriceByName(item.Name));
+                item.ExtendedPrice = item.UserQty * Convert.ToDecimal(Device.GetPriceByName(item.Name));
             }
 
-            foreach (var item in list1)
+            foreach (var item in options)
             {
                 item.Price = Convert.ToDecimal(Device.GetPriceByName(item.ProductName));
             }
