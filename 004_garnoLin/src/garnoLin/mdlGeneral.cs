@@ -24,15 +24,15 @@ namespace garnoLin
         {
             // FreeFile returns the next unused VB file number; checked makes the narrowing to
             // short throw rather than wrap.
-            short num = (short)checked(FileSystem.FreeFile());
-            FileSystem.FileOpen(num, FilePath, OpenMode.Input, OpenAccess.Default, OpenShare.Default, -1);
-            string str = null;
+            short fileNumber = (short)checked(FileSystem.FreeFile());
+            FileSystem.FileOpen(fileNumber, FilePath, OpenMode.Input, OpenAccess.Default, OpenShare.Default, -1);
+            string contents = null;
             // LineInput drops each line terminator, so the lines are joined with no separator; an
             // empty file returns null, not an empty string.
-            while (!FileSystem.EOF(num))
-                str += FileSystem.LineInput(num);
-            FileSystem.FileClose(new int[1] { num });
-            return str;
+            while (!FileSystem.EOF(fileNumber))
+                contents += FileSystem.LineInput(fileNumber);
+            FileSystem.FileClose(new int[1] { fileNumber });
+            return contents;
         }
         
         /// <summary>
@@ -95,9 +95,9 @@ namespace garnoLin
             catch (Exception exception1)
             {
                 ProjectData.SetProjectError(exception1);
-                var num = false;
+                var result = false;
                 ProjectData.ClearProjectError();
-                return num;
+                return result;
             }
         }
         

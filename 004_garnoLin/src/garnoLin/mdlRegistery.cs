@@ -168,7 +168,7 @@ namespace garnoLin
             object lpData = null;
             // samDesired requests read access only, so keys the user can read open without full
             // access rights.
-            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CURRENT_USER, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int openResult = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CURRENT_USER, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -182,7 +182,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_LOCAL_MACHINE, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int openResult = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_LOCAL_MACHINE, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -196,7 +196,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CLASSES_ROOT, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int openResult = mdlRegistery.RegOpenKeyEx((int)RegRootKeys.HKEY_CLASSES_ROOT, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
@@ -243,7 +243,7 @@ namespace garnoLin
         {
             int phkResult = 0;
             object lpData = null;
-            int num = mdlRegistery.RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
+            int openResult = mdlRegistery.RegOpenKeyEx((int)HKEY_LOC, ref sKeyName, 0, STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | KEY_ENUMERATE_SUB_KEYS | KEY_NOTIFY, ref phkResult);
             int result = mdlRegistery.QueryValueEx(phkResult, sValueName, ref lpData);
             object objectValue = RuntimeHelpers.GetObjectValue(lpData);
             mdlRegistery.RegCloseKey(phkResult);
