@@ -63,9 +63,9 @@ namespace EADGUI
         public CiscoConfigTab()
         {
             this.InitializeComponent();
-            string str = EADAPI.EADEngine.GetAppDir();
-            if (!str.Equals(string.Empty))
-                this.labelConfig4.Text = str + "\\NFXTFTPServer.exe";
+            string appDir = EADAPI.EADEngine.GetAppDir();
+            if (!appDir.Equals(string.Empty))
+                this.labelConfig4.Text = appDir + "\\NFXTFTPServer.exe";
         }
 
         protected override void LoadConfiguration()
@@ -156,10 +156,10 @@ namespace EADGUI
             // downloading is off.
             configuration.SetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TELNET, this.checkBoxDownloadCiscoConfigFiles.Checked && this.radioButtonConfigTelnetSSH.Checked ? "1" : "0");
             configuration.SetLocalParam(CiscoConfigTab.PULL_CONFIG_FILES_TFTP, this.checkBoxDownloadCiscoConfigFiles.Checked && this.radioButtonConfigTFTPSNMP.Checked ? "1" : "0");
-            string str = string.Empty;
+            string deviceList = string.Empty;
             if (this.listBoxSelectedDevices.Items.Count > 0)
-                str = string.Join(",", this.listBoxSelectedDevices.Items.Cast<object>()) + ",";
-            configuration.SetLocalParam(CiscoConfigTab.DEVICELIST_CONFIG_FILES, str);
+                deviceList = string.Join(",", this.listBoxSelectedDevices.Items.Cast<object>()) + ",";
+            configuration.SetLocalParam(CiscoConfigTab.DEVICELIST_CONFIG_FILES, deviceList);
             configuration.SetLocalParam(CiscoConfigTab.RETRIEVE_IP_PHONE, this.checkBoxRetrieveIPPhone.Checked ? "1" : "0");
             configuration.SetLocalParam(CiscoConfigTab.SAVE_CONFIG_FILES_PATH, this.checkBoxSaveCfgFiles.Checked ? this.textBoxConfigFileDir.Text : "");
             configuration.SetLocalParam(CiscoConfigTab.ANALYZE_CDS, this.checkBoxCDSAnalyze.Checked ? "1" : "0");
@@ -188,8 +188,8 @@ namespace EADGUI
             int index = 0;
             while (index < strArray.Length)
             {
-                string str = strArray[index];
-                this.listBoxSelectedDevices.Items.Add(str);
+                string device = strArray[index];
+                this.listBoxSelectedDevices.Items.Add(device);
                 checked { ++index; }
             }
         }
@@ -412,11 +412,11 @@ namespace EADGUI
                 bCanSwitchTab = true;
                 return false;
             }
-            bool flag = false;
+            bool loginExists = false;
             // A single Telnet/SSH login check covers both config download and CSA analysis.
             if ((this.radioButtonConfigTelnetSSH.Enabled && this.radioButtonConfigTelnetSSH.Checked || this.checkBoxCDSAnalyze.Enabled && this.checkBoxCDSAnalyze.Checked) && this.SettingsDlg.TelnetSSHTabControl1.IsTelnetSSHLoginExists(true))
-                flag = true;
-            if (this.radioButtonConfigTelnetSSH.Enabled && this.radioButtonConfigTelnetSSH.Checked && !flag)
+                loginExists = true;
+            if (this.radioButtonConfigTelnetSSH.Enabled && this.radioButtonConfigTelnetSSH.Checked && !loginExists)
             {
                 strErrorMsg = string.Format(Resources.IDS_TELNET_LOGIN_CONFIG_FILES, Environment.NewLine);
                 bCanSwitchTab = true;
@@ -424,7 +424,7 @@ namespace EADGUI
                 // settings are still accepted.
                 return true;
             }
-            if (this.checkBoxCDSAnalyze.Enabled && this.checkBoxCDSAnalyze.Checked && !flag)
+            if (this.checkBoxCDSAnalyze.Enabled && this.checkBoxCDSAnalyze.Checked && !loginExists)
             {
                 strErrorMsg = string.Format(Resources.IDS_CDS_CREDENTIALS_WARNING, Environment.NewLine);
                 bCanSwitchTab = true;

@@ -380,7 +380,7 @@ namespace EADGUI
 
 			private bool ValidateRowAndAddToList(ExtendedRowItem row, bool breakOnError)
             {
-				string str;
+				string message;
 				int errorsCountBefore = _errorsList.Count;
 				bool success = true;
 
@@ -407,28 +407,28 @@ namespace EADGUI
 
 				if (string.IsNullOrEmpty(row._fromIP) && string.IsNullOrEmpty(row._hostName))
 				{
-					str = string.Format("Please enter either a 'Host Name' or 'From Address'.");
-					_errorsList.Add(str);
+					message = string.Format("Please enter either a 'Host Name' or 'From Address'.");
+					_errorsList.Add(message);
 				}
 
 				if (!string.IsNullOrEmpty(row._fromIP) && !string.IsNullOrEmpty(row._hostName))
 				{
-					str = string.Format("Please enter either the 'From Address' {0} or the 'Host Name' {1}, but not both.", row._fromIP, row._hostName);
-					_errorsList.Add(str);
+					message = string.Format("Please enter either the 'From Address' {0} or the 'Host Name' {1}, but not both.", row._fromIP, row._hostName);
+					_errorsList.Add(message);
 				}
 
 				if (!string.IsNullOrEmpty(row._toIP))
 				{
 					if (!string.IsNullOrEmpty(row._hostName))
 					{
-						str = string.Format("You entered 'To Address' {0} and 'Host Name' {1}, but only one of them should be entered.", row._toIP, row._hostName);
-						_errorsList.Add(str);
+						message = string.Format("You entered 'To Address' {0} and 'Host Name' {1}, but only one of them should be entered.", row._toIP, row._hostName);
+						_errorsList.Add(message);
 					}
 
 					if (string.IsNullOrEmpty(row._fromIP))
 					{
-						str = string.Format("If you enter 'To Address' {0} you must enter 'From Address'.", row._toIP);
-						_errorsList.Add(str);
+						message = string.Format("If you enter 'To Address' {0} you must enter 'From Address'.", row._toIP);
+						_errorsList.Add(message);
 					}
 				}
 
@@ -441,15 +441,15 @@ namespace EADGUI
 					{
 						if(toIP < fromIP)
 						{
-							str = string.Format("Change the 'To Address' {0} , it should be larger then 'From Address' {1}.", row._toIP, row._fromIP);
-							_errorsList.Add(str);
+							message = string.Format("Change the 'To Address' {0} , it should be larger then 'From Address' {1}.", row._toIP, row._fromIP);
+							_errorsList.Add(message);
 							success = false;
 						}
 						else if ((toIP - fromIP) > MAX_DEVICE_RANGE)
 						{
-							str = string.Format("The device range, {0} - {1}, is very large and, therefore, may result in a longer discovery session."
+							message = string.Format("The device range, {0} - {1}, is very large and, therefore, may result in a longer discovery session."
 												+"\nYou can shorten the session time by pressing Cancel and changing the range values.", row._fromIP, row._toIP);
-							_warningsList.Add(str);
+							_warningsList.Add(message);
 						}
 					}
 
@@ -486,15 +486,15 @@ namespace EADGUI
 						if ((frstRow._toIP != EMPTY_IP && frstRow._toIP >= secRow._fromIP) || 
 							(frstRow._toIP == EMPTY_IP && frstRow._fromIP == secRow._fromIP))
 						{
-							string str = string.Format("IP {0} already exists.", IPUtilsServices.IPToStr(secRow._fromIP));
-							_errorsList.Add(str);
+							string message = string.Format("IP {0} already exists.", IPUtilsServices.IPToStr(secRow._fromIP));
+							_errorsList.Add(message);
 							success = false;
 						}
 					}
 					else if (!string.IsNullOrEmpty(frstRow._hostName) && !string.IsNullOrEmpty(secRow._hostName) && frstRow._hostName == secRow._hostName)
 					{
-						string str = string.Format("The Host Name {0} already exists.", secRow._hostName);
-						_errorsList.Add(str);
+						string message = string.Format("The Host Name {0} already exists.", secRow._hostName);
+						_errorsList.Add(message);
 						success = false;
 					}
 
