@@ -703,10 +703,10 @@ namespace NnetRevisionControl
                 object id = row.Cells[revisionIDColumnName].Value;
                 if (id != null && id.ToString() == this.m_LocalRevisionID)
                 {
-                    object obj = row.Cells[versionColumnName].Value;
-                    if (obj == null)
+                    object version = row.Cells[versionColumnName].Value;
+                    if (version == null)
                         break;
-                    strVersion = obj.ToString();
+                    strVersion = version.ToString();
                     break;
                 }
             }
@@ -716,7 +716,7 @@ namespace NnetRevisionControl
                 if (addLocal == true)
                 {
                     string projectGuid = projectID;
-                    int middleBar = projectGuid.LastIndexOf((char)'|');
+                    int middleBar = projectGuid.LastIndexOf('|');
                     if (middleBar > -1)
                         projectGuid = projectGuid.Substring(0, middleBar);
                     UltraGridRow row = grid.Rows.GetRowWithListIndex(0);
@@ -864,10 +864,10 @@ namespace NnetRevisionControl
         object id			     = row.Cells[revisionIDColumnName].Value;
         if (id != null && id.ToString() == this.m_LocalRevisionID)
         {
-          object obj = row.Cells[versionColumnName].Value;
-          if (obj == null)
+          object version = row.Cells[versionColumnName].Value;
+          if (version == null)
             break;
-          strVersion				 = obj.ToString();
+          strVersion				 = version.ToString();
           break;
         }
       }
@@ -877,7 +877,7 @@ namespace NnetRevisionControl
         if (addLocal == true)
         {
           string projectGuid		 = projectID;
-          int middleBar			 = projectGuid.LastIndexOf((char)'|');
+          int middleBar			 = projectGuid.LastIndexOf('|');
           if (middleBar > -1)
             projectGuid		 = projectGuid.Substring(0, middleBar);
           UltraGridRow row		 = grid.Rows.GetRowWithListIndex(0);
