@@ -24,14 +24,14 @@ namespace Utils
 
             string[] delimiterChars = { "," };
             string[] words = new string[numOfCells];
-            string text = "";
-            while ((text = strReader.ReadLine()) != null)
+            string line = "";
+            while ((line = strReader.ReadLine()) != null)
             {
                 // The REM test is case-insensitive, so lines starting with "rem" or "Remark" are
                 // skipped too.
-                if (!text.StartsWith("REM", StringComparison.CurrentCultureIgnoreCase))
+                if (!line.StartsWith("REM", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    words = text.Split(delimiterChars, StringSplitOptions.None); 
+                    words = line.Split(delimiterChars, StringSplitOptions.None); 
 
                     if (words.Length < 4) continue;
                     // For "A,S,10;20,B" the same {S,B} array is filed under both "10" and "20",
@@ -102,12 +102,12 @@ namespace Utils
 
             string[] delimiterChars = { "," };
             string[] words = new string[numOfCells];
-            string text = "";
-            while ((text = strReader.ReadLine()) != null)
+            string line = "";
+            while ((line = strReader.ReadLine()) != null)
             {
-                if (!text.StartsWith("REM", StringComparison.CurrentCultureIgnoreCase))
+                if (!line.StartsWith("REM", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    words = text.Split(delimiterChars, StringSplitOptions.None);
+                    words = line.Split(delimiterChars, StringSplitOptions.None);
                     if (words.Length > 1 &&!retDic.ContainsKey(words[0])) retDic.Add(words[0], words[1]);
                 }
             }
@@ -219,10 +219,10 @@ namespace Utils
             DataTable retTable = null;
             string[] delimiterChars = { "," };
             string[] words = new string[columnsTypes.Length];
-            string text = "";
-            while ((text = strReader.ReadLine()) != null)
+            string line = "";
+            while ((line = strReader.ReadLine()) != null)
             {
-                words = text.Split(delimiterChars, StringSplitOptions.None);
+                words = line.Split(delimiterChars, StringSplitOptions.None);
                 if (i == 0)
                 {
                     retTable = createDataTable(words, columnsTypes, tableName);
