@@ -627,19 +627,19 @@ namespace BeldeTia.Contract
             // values mean fewer. Parts with equal counts are left out.
             var additionalLines = map1.Select(cur =>
             {
-                int num = 0;
+                int difference = 0;
                 int prev = 0;
 
                 if (map2.TryGetValue(cur.Key, out prev))
                 {
-                    num = cur.Value - prev;
+                    difference = cur.Value - prev;
                 }
                 else
                 {
-                    num = cur.Value;
+                    difference = cur.Value;
                 }
 
-                return new Tuple<string, int>(cur.Key, num);
+                return new Tuple<string, int>(cur.Key, difference);
             }).Where(cur => cur.Item2 != 0);
 
             // Parts that appear only in list2 get the negated count. Example: two "X" roots only
@@ -647,8 +647,8 @@ namespace BeldeTia.Contract
             var missingLines = map2.Where(cur => !map1.ContainsKey(cur.Key)).
                                     Select(cur =>
                                     {
-                                        int num = -1 * cur.Value;
-                                        return new Tuple<string, int>(cur.Key, num);
+                                        int difference = -1 * cur.Value;
+                                        return new Tuple<string, int>(cur.Key, difference);
                                     });
 
             // Keys from both sources are distinct by construction, so ToDictionary will not see a
