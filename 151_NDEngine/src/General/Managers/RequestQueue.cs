@@ -46,19 +46,19 @@ namespace NDEngine.General.Managers
             {
                 // Requests with the same limit value share one list and one running set,
                 // regardless of their type.
-                int? num = req.MaxNumOfParallerRequests;
+                int? maxParallel = req.MaxNumOfParallerRequests;
 
-                if (num.HasValue)
+                if (maxParallel.HasValue)
                 {
                     LinkedList<IRequest> qForSpecReuquest = null;
-                    if (!requestsPerSize.TryGetValue(num.Value, out qForSpecReuquest))
+                    if (!requestsPerSize.TryGetValue(maxParallel.Value, out qForSpecReuquest))
                     {
                         qForSpecReuquest = new LinkedList<IRequest>();
-                        requestsPerSize.Add(num.Value, qForSpecReuquest);
+                        requestsPerSize.Add(maxParallel.Value, qForSpecReuquest);
                     }
 
                     qForSpecReuquest.AddLast(req);
-                    _log.Info(string.Format("{0}: add limited request", num.Value));
+                    _log.Info(string.Format("{0}: add limited request", maxParallel.Value));
                 }
                 else
                 {
