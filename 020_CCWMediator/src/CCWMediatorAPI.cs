@@ -591,30 +591,30 @@ namespace CCWMediator
             if (serviceLevelToItemMap == null) return true;//always true but should not occur
             if (items == null) return false; // no result, thus error.
 
-            // The flag is overwritten for each service level, so the last level found in the map
+            // The result is overwritten for each service level, so the last level found in the map
             // decides the result. Items with no known level leave it false.
-            bool flag = false;
+            bool matches = false;
 
             foreach (var sl in items.Where((ci) => !string.IsNullOrEmpty(ci.ServiceLevelCode)).Select((ci) => ci.ServiceLevelCode).Distinct())
             {
                 Contract.GetServiceDetailsItem svo = null;
                 if (serviceLevelToItemMap.TryGetValue(sl, out svo) && svo.BaseParams != null)
                 {
-                    flag = (svo.BaseParams.AdvHardwareReplacement == preference.AdvHardwareReplacement || String.IsNullOrEmpty(preference.AdvHardwareReplacement))
+                    matches = (svo.BaseParams.AdvHardwareReplacement == preference.AdvHardwareReplacement || String.IsNullOrEmpty(preference.AdvHardwareReplacement))
                     && (svo.BaseParams.OnsiteFieldEngineer == preference.OnsiteFieldEngineer || String.IsNullOrEmpty(preference.OnsiteFieldEngineer))
                     && (svo.BaseParams.ServiceProgramName == preference.ServiceProgramName || String.IsNullOrEmpty(preference.ServiceProgramName))
                     && ((svo.BaseParams.SoftwareUpdate == preference.SoftwareUpdate) || String.IsNullOrEmpty(preference.SoftwareUpdate));
                 }
             }
 
-            if (flag == false && source != null)
+            if (matches == false && source != null)
             {
                 Rule r = new Rule();
                 // Emits a rule message naming the device when its result does not match the
                 // preference or no service level matched.
                 r.UserMessage(string.Format("Service selection is not suitable, applying Cisco default services to {0}.", source.GetInstanceNameForBOM()));
             }
-            return flag;
+            return matches;
         }
 
         /// <summary>
