@@ -264,15 +264,15 @@ namespace SoldaLin.LinkExpert
                 {
                     if (!VlanManager.IsReservedVlanId(i))
                     {
-                        bool flag = false;
+                        bool taken = false;
                         foreach (UltraGridRow row in this.ultraGrid.Rows)
                         {
                             if (((int)row.Cells[Resource.IDS_VLAN_ID].Value) == i)
                             {
-                                flag = true;
+                                taken = true;
                             }
                         }
-                        if (!flag)
+                        if (!taken)
                         {
                             return i;
                         }
