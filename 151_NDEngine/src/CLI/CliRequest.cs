@@ -45,8 +45,8 @@ namespace NDEngine.CLI
             {
                 // A zero or negative setting leaves the default cap null; an exception here is
                 // logged so the type initializer does not fail.
-                var num = GlobalSettings.Instance.GetGlobalSetting<int>("MaxConcurrentCLIRequests", 5);
-                if (num > 0) _maxNumOfRequests = num;
+                var maxRequests = GlobalSettings.Instance.GetGlobalSetting<int>("MaxConcurrentCLIRequests", 5);
+                if (maxRequests > 0) _maxNumOfRequests = maxRequests;
             }
             catch (Exception ex)
             {
@@ -227,10 +227,10 @@ namespace NDEngine.CLI
         {
             get
             {
-                int? num = DiscoveryConfiguration?.NumConcurrentCLIRequests;
+                int? configuredMax = DiscoveryConfiguration?.NumConcurrentCLIRequests;
                 // A positive per-discovery value takes precedence over the global cap. For
                 // example, 0 or null falls back to the global setting.
-                return num > 0 ? num : _maxNumOfRequests;
+                return configuredMax > 0 ? configuredMax : _maxNumOfRequests;
             }
         }
 

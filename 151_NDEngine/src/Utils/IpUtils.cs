@@ -47,8 +47,8 @@ namespace NDEngine.Utils
             string[] ipAddressArr = new string[4];
             for (int i = 0; i < 4; i++)
             {
-                var num = longIP & mask;
-                ipAddressArr[3 - i] = num.ToString(); // 从低到高放置
+                var octet = longIP & mask;
+                ipAddressArr[3 - i] = octet.ToString(); // 从低到高放置
                 longIP = longIP >> 8;
             }
 
