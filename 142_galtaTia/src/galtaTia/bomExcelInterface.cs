@@ -2552,8 +2552,8 @@ public short ConnectHeaderFooterToFields (ref Collection Groups)
 public void CopyConditionalFormating()
 {
     //Iterate all conditionalFormattings of the current sheet
-    var num = m_DesignSheet.ConditionalFormattings.Count - 1;
-    for (int i = 0; i <= num; i = checked(i + 1))
+    var lastIndex = m_DesignSheet.ConditionalFormattings.Count - 1;
+    for (int i = 0; i <= lastIndex; i = checked(i + 1))
     {
         FormatConditionCollection condCollection = m_ActiveSheet.ConditionalFormattings[m_ActiveSheet.ConditionalFormattings.Add()];
         FormatConditionCollection origCondCollection = m_DesignSheet.ConditionalFormattings[i];
@@ -2606,8 +2606,8 @@ public void CopyConditionalFormating()
     public void DeleteConditionalFormating()
     {
         conditionsMap.Clear();
-        var num = m_ActiveSheet.ConditionalFormattings.Count - 1;
-        for (int i = 0; i <= num; i = checked(i + 1))
+        var lastIndex = m_ActiveSheet.ConditionalFormattings.Count - 1;
+        for (int i = 0; i <= lastIndex; i = checked(i + 1))
         {
             FormatConditionCollection condCollection = m_ActiveSheet.ConditionalFormattings[i];
             if (condCollection.RangeCount < 1)
