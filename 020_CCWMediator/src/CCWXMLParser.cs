@@ -32,11 +32,11 @@ namespace CCWMediator
                 {
                     // For example, "quote_12345.xml" gives ID "12345". "quote_.xml" ends in the
                     // underscore, and "12345.xml" has none, so both keep the whole name.
-                    int num = tempId.LastIndexOf('_');
-                    if ((num >= 0) && (num < tempId.Length - 1))
+                    int lastUnderscore = tempId.LastIndexOf('_');
+                    if ((lastUnderscore >= 0) && (lastUnderscore < tempId.Length - 1))
                     {
                         //take the last number as estimate id
-                        ret.ID = tempId.Substring(num + 1);
+                        ret.ID = tempId.Substring(lastUnderscore + 1);
                     }
                     else
                     {
