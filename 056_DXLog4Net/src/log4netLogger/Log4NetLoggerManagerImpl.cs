@@ -59,8 +59,8 @@ namespace DX.Log4Net.log4netLogger
             // path contains ".dummy."; the loop below closes and deletes them.
             Initialzie("dummy");
             // For Remove Dummies 
-            int num = LogManager.GetAllRepositories()[0].GetAppenders().Length;
-            for (int i = 0; i < num; i++)
+            int appenderCount = LogManager.GetAllRepositories()[0].GetAppenders().Length;
+            for (int i = 0; i < appenderCount; i++)
             {
                 if (LogManager.GetAllRepositories()[0].GetAppenders()[i] is RollingFileAppender)
                 {
