@@ -642,11 +642,11 @@ namespace CDSAPI
         /// </summary>
         private int GetNumericAttr(XmlNode node, int defaultVal)
         {
-            int num;
-            if (node == null || !int.TryParse(node.Value, out num))
-                num = defaultVal;
+            int value;
+            if (node == null || !int.TryParse(node.Value, out value))
+                value = defaultVal;
 
-            return num;
+            return value;
         }
 
         private void InitFromCDSUrlXml()
