@@ -157,10 +157,10 @@ namespace NDUIApp.WPF.ViewModels
             string firstSysOid = fc?.SysObjIdsList?.FirstOrDefault();
             if (!string.IsNullOrEmpty(firstSysOid))
             {
-                long num = Device.GetVendorNumberFromSysOID(firstSysOid);
-                if (num != 0)
+                long vendorNumber = Device.GetVendorNumberFromSysOID(firstSysOid);
+                if (vendorNumber != 0)
                 {
-                    vendor = NDEngine.Discovery.NddbDal.GetVendorName(num);
+                    vendor = NDEngine.Discovery.NddbDal.GetVendorName(vendorNumber);
                 }
             }
             if (string.IsNullOrEmpty(vendor))
