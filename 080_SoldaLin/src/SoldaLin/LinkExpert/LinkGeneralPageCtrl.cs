@@ -194,16 +194,16 @@ namespace SoldaLin.LinkExpert
 
             // The first link's description is the reference value. An empty LinkList throws here.
             String description = _model.LinkList[0].Description;
-            int num = 0;
+            int sameDescriptionCount = 0;
             foreach (LinkHelper link in _model.LinkList)
             {
                 if (description == link.Description)
-                    ++num;
+                    ++sameDescriptionCount;
             }
 
             //If need to update General page in multiple mode (more then one),
             // the link's description should be the same
-            textBoxLinkName.Enabled = (num == _model.LinkList.Count);
+            textBoxLinkName.Enabled = (sameDescriptionCount == _model.LinkList.Count);
             // The name is shown only when every link has the same description. Otherwise the box
             // stays disabled, and UpdateItem leaves the descriptions alone.
             if (textBoxLinkName.Enabled)
