@@ -715,16 +715,16 @@ namespace BeldeTia
                 // line's message.
                 if (map.Count == 0)
                 {
-                    var text = quote.QuoteLine.FirstOrDefault();
-                    if (text == null)
+                    var firstLine = quote.QuoteLine.FirstOrDefault();
+                    if (firstLine == null)
                     {
                         return;
                     }
-                    if (text.Message == null)
+                    if (firstLine.Message == null)
                     {
                         return;
                     }
-                    var info = text.Message.FirstOrDefault();
+                    var info = firstLine.Message.FirstOrDefault();
                     ParseMessage(ret, info);
                     return;
                 }
