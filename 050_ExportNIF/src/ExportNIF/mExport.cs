@@ -117,20 +117,20 @@ namespace ExportNIF
 
 		public static object CreateAcadApplicationObject()
 		{
-			object obj = null;
+			object acadApp = null;
 
-			obj = Interaction.CreateObject("AutoCAD.Application", "");
+			acadApp = Interaction.CreateObject("AutoCAD.Application", "");
 
-			return obj;
+			return acadApp;
 		}
 
 		public static object GetAcadApplicationObject()
 		{
-			object obj = null;
+			object acadApp = null;
 
-			obj = Interaction.GetObject(null, "AutoCAD.Application");
+			acadApp = Interaction.GetObject(null, "AutoCAD.Application");
 
-			return obj;
+			return acadApp;
 		}
 
 		public static bool PrevInstance()
