@@ -58,18 +58,18 @@ namespace ELTERIX.GARNOVEX.Foundation.ExtensionMethods
         {
             get
             {
-                object obj = TheDevice.Quantity;
+                object quantity = TheDevice.Quantity;
 				
-                if (obj == null)
+                if (quantity == null)
                 {
                     return 1;
                 }
-				if (!(obj is double))
+				if (!(quantity is double))
 				{
 					return 0;
 				}
 
-				return (int) (double)obj;
+				return (int) (double)quantity;
             }
             set { TheDevice.Quantity = value; }
         }
