@@ -342,9 +342,9 @@ namespace VImportNIF
                         pParentPageObj = (Page)NewLateBinding.LateIndexGet(pShapesArray, new object[] { 3, i }, null);
                         // LockGroup and LockSelect are cleared first because a locked shape cannot
                         // be selected or grouped.
-                        if (pShape.get_CellExists("LockGroup", 0) != 0)
+                        if (pShape.get_CellExists("LockGroup", mVisConst.visExistsAnywhere) != 0)
                             pShape["LockGroup"].set_ResultForce((short)VisUnitCodes.visNumber, 0d);
-                        if (pShape.get_CellExists("LockSelect", 0) != 0)
+                        if (pShape.get_CellExists("LockSelect", mVisConst.visExistsAnywhere) != 0)
                             pShape["LockSelect"].set_ResultForce((short)VisUnitCodes.visNumber, 0d);
                         // The selection is cleared before each group, otherwise shapes left from
                         // the previous pass would join this one.
