@@ -15,9 +15,9 @@ namespace ElterixAPI
         /// Ordinal, case-insensitive comparison, so "ABC" equals "abc" and culture rules never
         /// apply. Two nulls compare equal.
         /// </summary>
-        public static bool Equal(string str1, string psz2)
+        public static bool Equal(string psz1, string psz2)
         {
-            return string.Compare(str1, psz2, StringComparison.OrdinalIgnoreCase) == 0;
+            return string.Compare(psz1, psz2, StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         public int HasTable()
