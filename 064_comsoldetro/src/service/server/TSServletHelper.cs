@@ -53,7 +53,7 @@ namespace com.soldetro.service.server
 		{
 			try
 			{
-				java.io.ObjectInputStream objectInputStream = new java.io.ObjectInputStream(getInStream());
+				java.io.ObjectInputStream objectInputStream = new ServiceRequestObjectInputStream(getInStream());
 				TSServiceName serviceName = (TSServiceName)objectInputStream.readObject();
 				getServer().setServiceName(serviceName);
 				setServiceData((string)objectInputStream.readObject());
@@ -182,6 +182,25 @@ namespace com.soldetro.service.server
 			catch (IOException e)
 			{
 				TSSystem.printException(e);
+			}
+		}
+
+		// Object stream that resolves only service name classes; the service data that follows is a
+		// String, which the stream reads without resolving a class.
+		private sealed class ServiceRequestObjectInputStream : java.io.ObjectInputStream
+		{
+			internal ServiceRequestObjectInputStream(java.io.InputStream @is) : base(@is)
+			{
+			}
+
+			protected override Class resolveClass(java.io.ObjectStreamClass desc)
+			{
+				Class requestClass = base.resolveClass(desc);
+				if (!ikvm.runtime.Util.getClassFromTypeHandle(typeof(TSServiceName).TypeHandle).isAssignableFrom(requestClass))
+				{
+					throw new java.io.InvalidClassException(desc.getName(), "Unexpected class in service request.");
+				}
+				return requestClass;
 			}
 		}
 	}
