@@ -189,7 +189,7 @@ namespace com.soldetro.common
 			return new IteratorEnumeration(keySet());
 		}
 
-		public static void ValidateMap(Map other)
+		public static void ClearMap(Map other)
 		{
 			CollectionUtil.ClearMap(other);
 		}
