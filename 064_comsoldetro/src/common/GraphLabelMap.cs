@@ -120,9 +120,8 @@ edgeList = new global::com.soldetro.util.TSArrayList(nodeCount);
 nodeIndexes = new global::com.soldetro.util.TSHashMap(nodeCount);
 nodeOrders = new global::com.soldetro.util.TSHashMap(nodeCount);
 edgeWeights = new global::com.soldetro.util.TSHashMap(edgeCount);
-// A zero edgeCount divides by 1 instead, so the ratio stays finite.
-double ratio = (double)nodeCount / (edgeCount == 0 ? 1 : edgeCount);
-nodeParents = new global::com.soldetro.util.TSHashMap(global::IKVM.Runtime.ByteCodeHelper.d2i(global::java.lang.Math.ceil(nodeCount * ratio)));
+// Each node has at most one parent, so the parent map is sized like the other node maps.
+nodeParents = new global::com.soldetro.util.TSHashMap(nodeCount);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
