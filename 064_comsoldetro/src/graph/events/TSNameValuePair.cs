@@ -33,6 +33,6 @@ namespace com.soldetro.graph.events
 
     public virtual void setName(string name) => this.name = name;
 
-    public virtual void setName(object newValue) => this.value = newValue;
+    public virtual void setValue(object newValue) => this.value = newValue;
   }
 }
