@@ -63,6 +63,20 @@ public class GraphUtilTests
     }
 
     [Fact]
+    public void AddRemoveInsertListContainsWhatSetPutInAndNotWhatItReplaced()
+    {
+        TSAddRemoveInsertList list = new TSAddRemoveInsertList();
+        list.add("a");
+        list.add("b");
+
+        list.set(0, "c");
+
+        Assert.True(list.contains("c"));
+        Assert.False(list.contains("a"));
+        Assert.True(list.contains("b"));
+    }
+
+    [Fact]
     public void ServiceInputDataCloneHasItsOwnOptions()
     {
         TSServiceInputData data = new TSServiceInputData((TSServiceName)null);

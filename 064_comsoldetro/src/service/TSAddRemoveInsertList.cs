@@ -302,14 +302,20 @@ namespace com.soldetro.service
 		}
 		
 		/// <summary>
-		/// Replaces an element in the list only; the membership set is not updated for either the
-		/// old or the new element.
+		/// Replaces an element; the new element joins the membership set, and the old one leaves it
+		/// once no copy is left.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual new object set(int i, object obj)
 		{
 			{
-				return items.set(i, obj);
+				object o = items.set(i, obj);
+				itemSet.add(obj);
+				if (!items.contains(o))
+				{
+					itemSet.remove(o);
+				}
+				return o;
 			}
 		}
 		
