@@ -66,6 +66,18 @@ namespace com.soldetro.util.events
 			tsed.SetOwnerEvent(getOwnerEvent());
 		}
 
+		// The items follow the group to the event it is attached to, so their getType and
+		// getContext read from that event.
+		internal override void SetOwnerEvent(TSEvent tse)
+		{
+			base.SetOwnerEvent(tse);
+			Iterator it = dataList.iterator();
+			while (it.hasNext())
+			{
+				((TSEventData)it.next()).SetOwnerEvent(tse);
+			}
+		}
+
 		// Serialization:
 		protected TSGroupEventData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 			: base(info, context)
