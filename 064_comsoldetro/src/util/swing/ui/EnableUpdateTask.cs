@@ -22,10 +22,7 @@ namespace com.soldetro.util.swing.ui
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual void run()
 		{
-			if (this.listener.condition.ShouldDisable())
-			{
-				this.listener.component.setEnabled(this.listener.condition.ShouldDisable() ? false : true);
-			}
+			this.listener.component.setEnabled(this.listener.condition.ShouldDisable() ? false : true);
 		}
 	}
 }
