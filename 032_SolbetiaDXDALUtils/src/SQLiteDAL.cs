@@ -82,10 +82,10 @@ namespace Solbetia.DX.DAL.Utils
                     Transaction = null;
                 }
 
-                DbConnection.Close();
-                // ReleaseMemory frees SQLite's cached pages before Dispose, helping the file
-                // handle go away so the file can be replaced.
+                // ReleaseMemory frees SQLite's cached pages while the connection is still open
+                // (it throws once closed), helping the file handle go away so the file can be replaced.
                 DbConnection.ReleaseMemory();
+                DbConnection.Close();
                 DbConnection.Dispose();
                 DbConnection = null;
             }
