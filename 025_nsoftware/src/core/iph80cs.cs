@@ -382,7 +382,7 @@ namespace nsoftware.core
 
                     fixed (Char* subjectPtr = subjectBuffer)
                     {
-                        subjectName = ((iph80aj.CertNameToStr((*context).a, ref (*(*context).d).g, 0x20000003, subjectPtr, 2000) == 0)
+                        subjectName = ((iph80aj.CertNameToStr((*context).a, ref (*(*context).d).g, 0x20000003, subjectPtr, subjectBuffer.Length) == 0)
                                    ? ""
                                    : new String(subjectPtr));
 
