@@ -333,6 +333,7 @@ namespace BeldeTia.Services
                         if (!curItem.IsSubscription)
                             hwToSW[curItem.RefID] = curItem;
                     }
+                    resp.Items = new List<AttachServicesItem>();
                     foreach (var curBuff in localItems)
                     {
                         var hwItems = curBuff.Where<ConfigItem>((ConfigItem elem) => elem.ProductType != ProductType.SERVICE).ToList<ConfigItem>();
@@ -346,6 +347,7 @@ namespace BeldeTia.Services
                                 ++tmpGUID;
                                 sw.Add(new ConfigItem()
                                 {
+                                    curID = tmpGUID,
                                     ParentID = curHW.curID,
                                     PartNumber = swItem.ServicePartNumber,
                                     SericeDurationYears = swItem.DurationInMonths / 12,
@@ -357,6 +359,8 @@ namespace BeldeTia.Services
                                 });
                             }
                         }
+                        curAttached.Items = hwItems.Concat(sw).ToArray();
+                        resp.Items.Add(curAttached);
                     }
                 }
             }
