@@ -891,7 +891,7 @@ internal unsafe partial class Module1
 			// The next position is read before the element is appended, so the walk relies on the
 			// saved pointer rather than the current node.
 			ptr = (__POSITION*)(*(int*)ptr);
-			AddTailList(e, (ha*)(*(int*)((nint)ptr2 + 8)));
+			AddTail(e, (NreDevice**)((nint)ptr2 + 8));
 		}
 	}
 }

@@ -156,6 +156,38 @@ namespace NreDXClrHelperEx.Tests
             Assert.Contains("Devices of vendors : 0", HostCommand("Campus.xml", "counts", Glue.Assembly.Location));
         }
 
+        /// <summary>A host device list (MFC layout: head +4, tail +8, count +12; a node: next, previous, device).</summary>
+        private static unsafe int* DeviceList(params int[] devices)
+        {
+            int* list = (int*)NativeHeap.Alloc(28);
+            foreach (int device in devices)
+            {
+                int* node = (int*)NativeHeap.Alloc(16);
+                node[1] = list[2];
+                node[2] = device;
+                if (list[2] != 0) *(int*)list[2] = (int)node; else list[1] = (int)node;
+                list[2] = (int)node;
+                list[3]++;
+            }
+            return list;
+        }
+
+        /// <summary>Appending a list of two devices to a list of one gives the three devices in order.</summary>
+        [Fact]
+        public unsafe void AppendingADeviceListAddsItsDevicesAtTheTail()
+        {
+            int a = (int)NativeHeap.Alloc(64), b = (int)NativeHeap.Alloc(64), c = (int)NativeHeap.Alloc(64);
+            int* target = DeviceList(a), source = DeviceList(b, c);
+            Type list = Glue.Assembly.GetType("ha", true).MakePointerType();
+            Glue.GetMethod("AddTailList", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { list, list }, null)
+                .Invoke(null, new object[] { (IntPtr)target, (IntPtr)source });
+            var devices = new List<int>();
+            for (int node = target[1]; node != 0; node = *(int*)node) devices.Add(((int*)node)[2]);
+            Assert.Equal(new[] { a, b, c }, devices);
+            Assert.Equal(3, target[3]);
+            Assert.Equal(2, source[3]);
+        }
+
         /// <summary>Without saved locations, branding or CCW data the one default location is in the United States.</summary>
         [Fact]
         public void ADefaultLocationIsAlwaysGiven()

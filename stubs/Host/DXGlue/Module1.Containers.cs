@@ -153,6 +153,12 @@ internal unsafe partial class Module1
         return ListAddTail(list, (long)*element);
     }
 
+    /// <summary>CList&lt;NreDevice*&gt;::AddTail, for the glue's device lists of the other instance.</summary>
+    internal static __POSITION* AddTail(ha* list, NreDevice** element)
+    {
+        return ListAddTail(list, (long)*element);
+    }
+
     /// <summary>CList::RemoveAll: head, tail, count and free chain are cleared and the blocks freed.</summary>
     internal static void cti(dj* list)
     {
