@@ -16,11 +16,18 @@ namespace Solbetia.CiscoCORE.Translator.JARCommunicator
         {
             Process newProcess = System.Diagnostics.Process.Start(info);
             newProcess.EnableRaisingEvents = true;
-            processes.Add(newProcess);
-            // The Exited handler runs on another thread and changes the list; Dispose walks a copy.
+            lock (processes)
+            {
+                processes.Add(newProcess);
+            }
+            // The Exited handler runs on another thread and changes the list; every change and the
+            // copy that Dispose walks are made under the list's lock.
             newProcess.Exited += (sender, e) =>
             {
-                processes.Remove(newProcess);
+                lock (processes)
+                {
+                    processes.Remove(newProcess);
+                }
             };
 
             return newProcess;
@@ -46,7 +53,12 @@ namespace Solbetia.CiscoCORE.Translator.JARCommunicator
                 disposed = true;
                 // Kill failures, for example a process that exits between the check and the kill,
                 // are ignored so the remaining processes are still handled.
-                foreach (var process in processes.ToArray())
+                Process[] started;
+                lock (processes)
+                {
+                    started = processes.ToArray();
+                }
+                foreach (var process in started)
                 {
                     try
                     {
