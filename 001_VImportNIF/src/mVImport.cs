@@ -1048,22 +1048,22 @@ namespace VImportNIF
 
         private static string ExtractDelimiter(string SourceString, ref string TargetString)
         {
-            // Returns the text after the last "-" in SourceString, skipping one more character
-            // past it, and writes the prefix up to and including that "-" into TargetString. With
-            // "AB-CD-EF" the loop ends with current_pos at 6, so TargetString becomes "AB-CD-" and
-            // the result is the Len - 6 - 1 = 1 rightmost character, "F". With no "-" at all,
-            // current_pos stays 1 and TargetString gets the first character.
+            // Returns the text after the last "-" in SourceString, and writes the prefix up to and
+            // including that "-" into TargetString. With "AB-CD-EF" the loop ends with current_pos
+            // at 6, so TargetString becomes "AB-CD-" and the result is the Len - 6 = 2 rightmost
+            // characters, "EF". With no "-" at all, current_pos stays 0, TargetString is left as
+            // it was and the whole string is returned.
             string ExtractDelimiterRet = default;
-            short current_pos = 1, delimeter_pos;
+            short current_pos = 0, delimeter_pos;
             checked
             {
-                // The loop starts at 1 so the body runs at least once, then keeps moving
-                // current_pos to each later "-" until InStr returns 0.
-                for (delimeter_pos = 1; delimeter_pos != 0; delimeter_pos = (short)Strings.InStr(current_pos + 1, SourceString, "-", CompareMethod.Text))
+                // The loop starts at the first "-", then keeps moving current_pos to each later
+                // "-" until InStr returns 0.
+                for (delimeter_pos = (short)Strings.InStr(1, SourceString, "-", CompareMethod.Text); delimeter_pos != 0; delimeter_pos = (short)Strings.InStr(current_pos + 1, SourceString, "-", CompareMethod.Text))
                     current_pos = delimeter_pos;
                 if (current_pos != 0)
                     TargetString = Strings.Left(SourceString, current_pos);
-                ExtractDelimiterRet = Strings.Right(SourceString, Strings.Len(SourceString) - current_pos - 1);
+                ExtractDelimiterRet = Strings.Right(SourceString, Strings.Len(SourceString) - current_pos);
                 return ExtractDelimiterRet;
             }
         }

@@ -113,6 +113,18 @@ namespace VImportNIF.Tests
         }
 
         [Fact]
+        public void ExtractDelimiter_ReturnsTheTextAfterTheLastDash()
+        {
+            MethodInfo extract = typeof(mVImport).GetMethod("ExtractDelimiter", BindingFlags.NonPublic | BindingFlags.Static);
+            object[] args = { "AB-CD-EF", "" };
+            Assert.Equal("EF", extract.Invoke(null, args));
+            Assert.Equal("AB-CD-", args[1]);
+            args = new object[] { "ABCD", "" };
+            Assert.Equal("ABCD", extract.Invoke(null, args));
+            Assert.Equal("", args[1]);
+        }
+
+        [Fact]
         public void Import_ReportsAnEmptyNifFile()
         {
             string nif = Path.Combine(dir, "Empty.nif");
