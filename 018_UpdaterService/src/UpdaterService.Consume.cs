@@ -927,7 +927,7 @@ namespace UpdaterService
                             _log.Warn("Failed to build packages for update");
                             return false;
                         }
-                        if (TryEnterBuildState(guidData) && guidData.CurDownloadState == DownloadState.None)
+                        if (guidData.CurDownloadState == DownloadState.None && TryEnterBuildState(guidData))
                         {
                             StartBuildUpdate(guidData, ddsResponse, false);
                             return true;

@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Threading;
 using System.Xml.Linq;
@@ -176,6 +178,24 @@ namespace UpdaterService.Tests
             Assert.Equal(RegistrationStatus.Failed, status);
             Assert.Equal("Serial number SN-2002 is not registered for user bob.", message);
             Assert.Equal("SN-1001", _service.GetRegistrationInfo(id).SerialNumber);
+        }
+
+        [Fact]
+        public void AnOfflineUpdateDuringADownloadLeavesTheBuildStateFree()
+        {
+            var service = (UpdaterService)FormatterServices.GetUninitializedObject(typeof(UpdaterService));
+            var client = new ClientData { ID = Guid.NewGuid(), CurDownloadState = DownloadState.Downloading };
+            var data = new PersistServiceData { ClientDataDictionary = new SerializableSafeDictionary<Guid, ClientData>() };
+            data.ClientDataDictionary[client.ID] = client;
+            string folder = Directory.CreateDirectory(Path.Combine(_fx.Root, "offline", "@UpdateMe@")).FullName;
+            File.WriteAllText(Path.Combine(folder, "DesignXpert-2.0.0.0-Software.zip"), "");
+            const BindingFlags Instance = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(UpdaterService).GetField("_updaterFolder", Instance).SetValue(service, Path.GetDirectoryName(folder));
+            typeof(UpdaterService).GetField("_syncObj", Instance).SetValue(service, new object());
+            typeof(UpdaterService).GetProperty("ServiceData", Instance).SetValue(service, data);
+
+            Assert.False(service.UpdateFromLocalFolder(client.ID));
+            Assert.Equal(UpdateStatus.NotInUse, client.CurUpdateStatus);
         }
     }
 }
