@@ -117,9 +117,14 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
             if (string.IsNullOrEmpty(projId) || hubDal == null || !ParamHelper.IsAvailable || !HasConnection()) { return false; }
 
             ParamHelper.IsAvailable = false;
-            bool success = JNXImporter.DownloadProjectFromHub(projId, projName);
-            ParamHelper.IsAvailable = true;
-            return success;
+            try
+            {
+                return JNXImporter.DownloadProjectFromHub(projId, projName);
+            }
+            finally
+            {
+                ParamHelper.IsAvailable = true;
+            }
         }
 
         private static IEnumerable<object> SearchProject(object sender, string criteria)

@@ -1,0 +1,29 @@
+using System.Reflection;
+using Xunit;
+
+namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
+{
+    /// <summary>
+    /// The repository window's download (JNXBrowser's download callback, as the window's view model calls it).
+    /// </summary>
+    public class JNXBrowserTests : IClassFixture<HubUser>
+    {
+        readonly HubServer.HubServer hub;
+
+        public JNXBrowserTests(HubUser user)
+        {
+            hub = user.Hub;
+        }
+
+        [Fact]
+        public void ADownloadThatFailsOnTheNetwork_LeavesTheHubAvailableForTheNextOperation()
+        {
+            MethodInfo download = typeof(JNXBrowser).GetMethod("DownloadProject", BindingFlags.NonPublic | BindingFlags.Static);
+            hub.Stop(); // the Hub can no longer be reached
+
+            Assert.Throws<TargetInvocationException>(() => download.Invoke(null, new object[] { null, "P-7", "Office" }));
+
+            Assert.True(ParamHelper.IsAvailable);
+        }
+    }
+}
