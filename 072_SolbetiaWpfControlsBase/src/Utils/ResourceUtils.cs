@@ -500,7 +500,7 @@ namespace Solbetia.WpfControls.Base.Utils
             _configuratior44X46Resource
             ?? (_configuratior44X46Resource =
            
-            new BitmapImage(new Uri("pack://application:,,,/Solbetia.WpfControls.Base;component/Resources/configurator66X69.png", UriKind.RelativeOrAbsolute)));
+            new BitmapImage(new Uri("pack://application:,,,/Solbetia.WpfControls.Base;component/Resources/configurator44X46.png", UriKind.RelativeOrAbsolute)));
 
         /// <summary>
         /// Static close icons at 10, 14 and hover 14 pixels. Each keeps its own static cache.
