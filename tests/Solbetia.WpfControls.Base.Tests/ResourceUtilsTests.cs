@@ -20,5 +20,11 @@ namespace Solbetia.WpfControls.Base.Tests
         {
             Assert.EndsWith("/Resources/configurator44X46.png", ResourceUtils.Instance.IconConfiguratior44X46.UriSource.OriginalString);
         }
+
+        [Fact]
+        public void TheLargeConfiguratorIcon_IsTheLargeImage()
+        {
+            Assert.EndsWith("/Resources/configurator66X69.png", ResourceUtils.Instance.IconConfiguratior66X69.UriSource.OriginalString);
+        }
     }
 }

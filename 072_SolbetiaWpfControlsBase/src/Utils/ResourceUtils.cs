@@ -520,7 +520,7 @@ namespace Solbetia.WpfControls.Base.Utils
             _configuratior66X69Resource
             ?? (_configuratior66X69Resource =
                 
-            new BitmapImage(new Uri("pack://application:,,,/Solbetia.WpfControls.Base;component/Resources/Nlogo16x16.png", UriKind.RelativeOrAbsolute)));
+            new BitmapImage(new Uri("pack://application:,,,/Solbetia.WpfControls.Base;component/Resources/configurator66X69.png", UriKind.RelativeOrAbsolute)));
 
         public BitmapImage IconProperties21X22 =>
             _properties21X22Resource
