@@ -60,16 +60,15 @@ namespace SynoFen
          }
 
          this.checkBoxFitBackground.Checked = settings.fitBackgroundToPage;
-         // These values are set while the designer maximum of 35 still holds. The configured
-         // maximum below is applied only afterwards.
-         this.numericUpDownMarginLeft  .Value = (int)settings.pageMarginLeft;
-         this.numericUpDownMarginRight .Value = (int)settings.pageMarginRight;
-         this.numericUpDownMarginTop   .Value = (int)settings.pageMarginTop;
-         this.numericUpDownMarginBottom.Value = (int)settings.pageMarginBottom;
+         // The configured maximum replaces the designer maximum of 35 before the values are set.
          this.numericUpDownMarginLeft  .Maximum =
          this.numericUpDownMarginRight .Maximum =
          this.numericUpDownMarginTop   .Maximum =
          this.numericUpDownMarginBottom.Maximum = (int)settings.pageMarginMax;
+         this.numericUpDownMarginLeft  .Value = (int)settings.pageMarginLeft;
+         this.numericUpDownMarginRight .Value = (int)settings.pageMarginRight;
+         this.numericUpDownMarginTop   .Value = (int)settings.pageMarginTop;
+         this.numericUpDownMarginBottom.Value = (int)settings.pageMarginBottom;
 
          // Called directly because CheckedChanged does not fire when the chosen radio button was
          // already checked.
