@@ -62,6 +62,11 @@ namespace RenveRix.common.ftp
                     rc = Consts.ReturnCode.ErrorUnknown;
                     return false;
                 }
+                // Connect replaces the SFtp unlocked above with a new, connected one, so
+                // InitializeSftp runs on the session that OpenFile uses.
+                if (!Connect(host, username, password, ref sftp, ref rc))
+                    return false;
+
                 success = sftp.InitializeSftp();
                 if (success != true)
                 {
@@ -69,12 +74,6 @@ namespace RenveRix.common.ftp
                     ElterixLogger.Instance.DefaultLogger.WriteError("FTP: Fail to download file " + fileName + "\nError Xml:" + sftp.LastErrorXml);
                     return false;
                 }
-
-                // Connect throws away the SFtp that was unlocked and initialized above and creates
-                // a new one. As a result, InitializeSftp is never run on the connection that
-                // OpenFile uses.
-                if (!Connect(host, username, password, ref sftp, ref rc))
-                    return false;
 
 
                 string path = fileName;
