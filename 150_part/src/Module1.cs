@@ -1418,10 +1418,10 @@ internal partial class Module1
 					}
 					catch (OutOfMemoryException)
 					{
-						// On out-of-memory this falls back to growing by only 8 bytes past the
-						// current size. The count is raised by 4 while the block gains 2 entries'
-						// worth of bytes beyond the old size.
-						IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr(*__pexit_list_size * 4 + 8));
+						// On out-of-memory this falls back to growing by only 16 bytes past the
+						// current size, so the block gains the same 4 entries that the count is
+						// raised by.
+						IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr(*__pexit_list_size * 4 + 16));
 						// The end pointer is rebased by the distance the block moved, keeping the
 						// same used length in the new allocation.
 						end = (delegate*<void>*)((nint)grown.ToPointer() - (nint)begin + (nint)end);
