@@ -82,6 +82,10 @@ namespace NDEngine.General
         private volatile List<MatchMACInfoNode> matchMACInfoNodes;
         private volatile List<NDClientWrapper.CLIServerVersionInfo> storedCLIVersionInfo;
 
+        private Device()
+        {
+        }
+
         public Device(IPAddress ipAddr)
         {
             IP = ipAddr;
@@ -90,11 +94,14 @@ namespace NDEngine.General
             HopCount = 0;
             RunId = DiscoveryManager.Inst.CurrentRunId;            
         }
+        [XmlIgnore]
         public ProtocolCredentialsData<SnmpCredentialModel> SnmpCredentialsData { get; set; }
+        [XmlIgnore]
         public ProtocolCredentialsData<CliCredentialModel> CliCredentialsData { get; set; }
 
         public override DiscoveryManager.DiscoveryProgressAreaType ProgressAreaType { get { return DiscoveryManager.DiscoveryProgressAreaType.IPArea; } }
 
+        [XmlIgnore]
         [System.ComponentModel.Browsable(false)]
         public ConcurrentDictionary<AttributeType, String> Data { get; set; }
         [System.ComponentModel.Browsable(false)]
@@ -181,6 +188,7 @@ namespace NDEngine.General
             }
         }
 
+        [XmlIgnore]
         public ConcurrentDictionary<String, CLIServerVersionInfo> CachedCLIServiceInfos { get; private set; }
         [XmlIgnore]
         [System.ComponentModel.Browsable(false)]

@@ -61,6 +61,7 @@ namespace NDEngine.General
         /// Keyed by state name; each entry holds the last result for that state and the run id it
         /// was recorded in, so older runs stay visible but can be told apart.
         /// </summary>
+        [XmlIgnore]
         public Dictionary<string, Tuple<AsyncResult.ResultValue, int>> StateDictionary { get; set; }
 
         State _curState;
