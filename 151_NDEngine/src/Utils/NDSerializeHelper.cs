@@ -2697,9 +2697,9 @@ namespace NDEngine.Utils
 
                         Dictionary<string, string> portsToIntfPerNode = null;
                         string interfaceName = null;
-                        // Assumes portsToIntf is non-null here; both callers pass it only when it
-                        // was built.
-                        if (portsToIntf.TryGetValue(nodeId, out portsToIntfPerNode) && portsToIntfPerNode != null && portsToIntfPerNode.TryGetValue(sourcePort.LldpLocPortNum, out interfaceName))
+                        // portsToIntf is null when the ports tables could not be read; the port
+                        // mapping is then skipped.
+                        if (portsToIntf != null && portsToIntf.TryGetValue(nodeId, out portsToIntfPerNode) && portsToIntfPerNode != null && portsToIntfPerNode.TryGetValue(sourcePort.LldpLocPortNum, out interfaceName))
                         {
                             CreateOrUpdateInterfaceInfo(nodeId, exportContext, interfacesDT, interfaceName, false, ref interfaceInfo);
 
