@@ -28,8 +28,7 @@ namespace SyriVo.Services
                 }
                 else
                 {
-                    // Stays ServiceErrorResponseStatus even when DeployInfo is parsed; callers
-                    // must check DeployInfo, not only Status.
+                    // Stays ServiceErrorResponseStatus unless the body parses into DeployInfo.
                     ret.Status = ResponseStatus.ServiceErrorResponseStatus;
 
                     // A body of "null" deserializes to null and leaves DeployInfo unset.
@@ -38,6 +37,7 @@ namespace SyriVo.Services
                     if (jObject != null)
                     {
                         ret.DeployInfo = jObject;
+                        ret.Status = ResponseStatus.SuccessResponseStatus;
                     }
                 }
                 return ret;
