@@ -181,6 +181,7 @@ namespace SelriRia {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            s_Toolbars.Remove(this);
             base.Dispose(disposing);
         }
 

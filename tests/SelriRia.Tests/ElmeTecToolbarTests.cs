@@ -30,5 +30,16 @@ namespace SelriRia.Tests
             Assert.False(items[2].Enabled);
             Assert.Equal(new System.Drawing.Rectangle(10, 20, 300, 28), main.Bounds);
         }
+
+        [Fact]
+        public void AToolbarMadeAgainAfterTheFirstIsClosedIsTheOneFoundByItsName()
+        {
+            var first = new ElmeTecToolbar { ToolbarName = "Ports" };
+            first.Dispose();
+            var again = new ElmeTecToolbar { ToolbarName = "Ports" };
+
+            Assert.Same(again, ElmeTecToolbar.GetToolbar("Ports"));
+            again.Dispose();
+        }
     }
 }
