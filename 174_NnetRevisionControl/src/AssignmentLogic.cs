@@ -441,9 +441,8 @@ namespace NnetRevisionControl
                 // If WS failed parse error message from response status and return false.
                 if (response.ReturnValue == false)
                 {
-                    // The pending edits are accepted even on failure. GetIsChanged then reports
-                    // false, and the same edits are not sent again.
-                    m_dt.AcceptChanges();
+                    // The pending edits stay pending, so GetIsChanged still reports them and the
+                    // same edits can be sent again.
                     HandleProxyStatus(response.SxResponseStatus, ref errMsg);                    
                     return false;
                 }

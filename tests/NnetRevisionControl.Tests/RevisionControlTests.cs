@@ -163,6 +163,27 @@ public class RevisionControlTests
     }
 
     [Fact]
+    public void ApplyChanges_TheServerRefusesTheUpdate_KeepsTheEditsToSendAgain()
+    {
+        string newest, err, msg;
+        long id = Project("Lab", out newest);
+        var ctrl = new Control();
+        var alice = new AssignmentLogic("alice", "secret", Xml(Views), Xml(User("alice", "alice@example.com", "Manager")), "", "");
+        Assert.True(alice.GetTaskList(ctrl, "UNASSIGNED", out err), err);
+        // The same grid, now sent with a password the server no longer accepts.
+        var refused = new AssignmentLogic("alice", "changed", Xml(Views), Xml(User("alice", "alice@example.com", "Manager")), "", "") { m_dt = alice.m_dt };
+        DataTable conflicts;
+
+        refused.m_dt.Rows.Find(id)["ASSIGNMENT"] = "bob@example.com";
+
+        Assert.False(refused.ApplyChanges(ctrl, "UNASSIGNED", false, out msg, out err, out conflicts));
+        Assert.True(refused.GetIsChanged());
+        Assert.True(alice.ApplyChanges(ctrl, "UNASSIGNED", false, out msg, out err, out conflicts), err);
+        Assert.True(alice.GetTaskList(ctrl, "NON-VAS", out err), err);
+        Assert.Equal("bob@example.com", alice.m_dt.Rows.Find(id)["ASSIGNMENT"]);
+    }
+
+    [Fact]
     public void AssignmentDialog_UserWithoutAnEmail_IsToldTheActionFailed()
     {
         var messages = new List<string>();
