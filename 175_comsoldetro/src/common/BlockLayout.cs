@@ -284,7 +284,7 @@ namespace com.soldetro.common
 				{
 					continue;
 				}
-				double position = block.left;
+				double position = block.position;
 				DataNode blockNode = constraintGraph.GetNodeFor(block);
 				java.util.Iterator edgeIterator = blockNode.inEdges().iterator();
 				while (edgeIterator.hasNext())
@@ -307,7 +307,7 @@ namespace com.soldetro.common
 				{
 					continue;
 				}
-				double position = block.right;
+				double position = block.position;
 				DataNode blockNode = constraintGraph.GetNodeFor(block);
 				java.util.Iterator edgeIterator = blockNode.outEdges().iterator();
 				while (edgeIterator.hasNext())
