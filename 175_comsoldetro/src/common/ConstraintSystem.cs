@@ -230,7 +230,7 @@ namespace com.soldetro.common
 
         public virtual void Invalidate()
         {
-            upToDate = true;
+            upToDate = false;
         }
 
         /// <summary>
