@@ -14,4 +14,13 @@ public class SpacingTests
         Assert.True(task.Wait(10000), "no answer");
         Assert.Equal(100, size, 6);
     }
+
+    [Fact]
+    public void CombinedSpacingTakesTheProportionalPartAsThePercentageItShows()
+    {
+        TSConstSpacing spacing = new TSConstSpacing(2, 50);
+
+        Assert.EndsWith(": 50.0%", spacing.toString());
+        Assert.Equal(7, spacing.getCombinedSpacing(10), 6);
+    }
 }

@@ -72,12 +72,12 @@ namespace com.soldetro
 				{
 				}
 
-				// Constant part plus size times the proportional factor, used as given with no
-				// division, so constant 2 and proportional 0.5 give 2 + 10 * 0.5 = 7 for size 10.
+				// Constant part plus the proportional part, a percentage as toString shows it, of the
+				// size, so constant 2 and proportional 50 give 2 + 10 * 50 / 100 = 7 for size 10.
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				public double getCombinedSpacing(double d)
 				{
-					double combinedSpacing = (double)(getConstantSpacing() + (double)d * getProportionalSpacing());
+					double combinedSpacing = (double)(getConstantSpacing() + (double)d * getProportionalSpacing() / 100.0);
 					return combinedSpacing;
 				}
 
