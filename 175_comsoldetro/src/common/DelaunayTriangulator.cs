@@ -497,11 +497,11 @@ namespace com.soldetro.common
 		[IKVM.Attributes.Throws(new string[] { "java.lang.Throwable" })]
 		protected internal override void Reset()
 		{
-			// Clears entries instead of dropping the map, because a mapping built earlier may
-			// still hold this same map.
+			// Drops the map instead of clearing its entries, because a mapping built earlier may
+			// still hold this same map; the next run builds a new one.
 			if (this.nodeMap != null)
 			{
-				this.nodeMap.clear();
+				this.nodeMap = null;
 			}
 			base.Reset();
 		}
