@@ -99,6 +99,9 @@ namespace com.soldetro.common
             // The counter restarts per search so stamps handed out by NextStamp order only the
             // segments of this run.
             ResetCounter();
+            // Goal is cleared before seeding so a goal left over from an earlier search cannot
+            // prune this one in Enqueue.
+            Goal = null;
 
             java.util.Iterator forward = Forward.iterator();
 
@@ -109,9 +112,6 @@ namespace com.soldetro.common
                 EmitSegments((LayoutSlot)forward.next());
             }
 
-            // Goal is cleared before popping so a goal left over from an earlier search cannot
-            // prune this one in Enqueue.
-            Goal = null;
             SweepSegment2 segment = Queue.PopFirst();
 
             // A popped segment with no region has reached the target, so the loop stops at the
