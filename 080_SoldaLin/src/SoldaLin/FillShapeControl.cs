@@ -6,6 +6,9 @@ namespace SoldaLin
 {
     public partial class FillShapeControl : UserControl
     {
+        // True while InitControls loads a style, so the combo's handler does not write to it.
+        private bool m_bLoading;
+
         public FillShapeControl()
         {
             InitializeComponent();
@@ -34,13 +37,14 @@ namespace SoldaLin
                 return;
 
             
+            m_bLoading = true;
             switch (bFillControl? form.GStyle.FillType : form.GShadowStyle.FillType)
             {
                 // The combo has no "none" entry. A None fill shows as Solid Fill with a
                 // transparent color.
                 case DxAPI.DxAPIFillType.FillNone:
-                    // If the index changes, SelectedIndexChanged runs now and copies the
-                    // sub-controls' current colors into GActiveStyle.
+                    // If the index changes, SelectedIndexChanged runs now but writes nothing to
+                    // GActiveStyle while the style loads.
                     comboBoxFillEffects.SelectedIndex = 0;
                     solidFillControl.FillColor = Color.Transparent;
                     break;
@@ -58,6 +62,7 @@ namespace SoldaLin
                     comboBoxFillEffects.SelectedIndex = 2;
                     break;
             }
+            m_bLoading = false;
 
             // Called directly because SelectedIndexChanged does not fire when the index stays the
             // same.
@@ -115,7 +120,7 @@ namespace SoldaLin
         private void comboBoxFillEffects_SelectedIndexChanged(object sender, EventArgs e)
         {
             FormatShapeForm form = FormatShapeForm.Init;
-            if (form == null || form.Shape == null)
+            if (form == null || form.Shape == null || m_bLoading)
                 return;
 
             form.ApplyButtonEnabled = true;
