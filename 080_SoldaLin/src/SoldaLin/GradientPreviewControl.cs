@@ -569,18 +569,18 @@ namespace SoldaLin
 			// keep their type but still get the flags set below.
 			if ((gradientType >= DxAPIGradientType.Vertical) && (gradientType <= DxAPIGradientType.DiagonalDown))
 			{
-				switch (SelectedPreview)
+				switch (m_ShadingStyle)
 				{
-					case 0:
+					case ShadingStyles.Vertical:
 						shape.GActiveStyle.FillGradientType = DxAPIGradientType.Vertical;
 						break;
-					case 1:
+					case ShadingStyles.Horizontal:
 						shape.GActiveStyle.FillGradientType = DxAPIGradientType.Horizontal;
 						break;
-					case 2: 
+					case ShadingStyles.DiagonalUp:
 						shape.GActiveStyle.FillGradientType = DxAPIGradientType.DiagonalUp;
 						break;
-					case 3:
+					case ShadingStyles.DiagonalDown:
 						shape.GActiveStyle.FillGradientType = DxAPIGradientType.DiagonalDown;
 						break;
 				}
