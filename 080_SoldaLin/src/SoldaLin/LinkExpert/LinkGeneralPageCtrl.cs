@@ -219,13 +219,10 @@ namespace SoldaLin.LinkExpert
             if (_model == null || _model.LinkList == null)
                 return false;
 
-            // When the name box is disabled, no link is updated, including the port and media
-            // settings.
-            if (textBoxLinkName.Enabled)
-            {
-                foreach (LinkHelper link in _model.LinkList)
-                    UpdateItem(link);
-            }
+            // Every link is updated; UpdateItem leaves the descriptions alone when the name box is
+            // disabled.
+            foreach (LinkHelper link in _model.LinkList)
+                UpdateItem(link);
 
             return true;
         }
