@@ -199,6 +199,7 @@ namespace CiscoServices
             catch (IOException) { }
             catch (AuthenticationException) { }
             catch (ObjectDisposedException) { }
+            catch (AggregateException) { } // Mono's SslStream: a read cut off as the program ends
         }
 
         void Dispatch(HttpExchange ex)

@@ -75,7 +75,7 @@ namespace HubServer
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop() => _listener.Close();
+        public void Stop() => _listener.Stop();
 
         /// <summary>Holds the projects kept in the folder (one folder per project id: the project file and its data.json).</summary>
         public void Load(string folder, string owner)

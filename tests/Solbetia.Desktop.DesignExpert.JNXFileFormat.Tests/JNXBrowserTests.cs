@@ -6,7 +6,8 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
     /// <summary>
     /// The repository window's download (JNXBrowser's download callback, as the window's view model calls it).
     /// </summary>
-    public class JNXBrowserTests : IClassFixture<HubUser>
+    [Collection("Hub")]
+    public class JNXBrowserTests
     {
         readonly HubServer.HubServer hub;
 
@@ -20,8 +21,14 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
         {
             MethodInfo download = typeof(JNXBrowser).GetMethod("DownloadProject", BindingFlags.NonPublic | BindingFlags.Static);
             hub.Stop(); // the Hub can no longer be reached
-
-            Assert.Throws<TargetInvocationException>(() => download.Invoke(null, new object[] { null, "P-7", "Office" }));
+            try
+            {
+                Assert.Throws<TargetInvocationException>(() => download.Invoke(null, new object[] { null, "P-7", "Office" }));
+            }
+            finally
+            {
+                hub.Start();
+            }
 
             Assert.True(ParamHelper.IsAvailable);
         }

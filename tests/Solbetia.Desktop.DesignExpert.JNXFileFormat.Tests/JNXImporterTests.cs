@@ -54,7 +54,11 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat.Tests
     /// Importing a project from the Hub as the host does it (JNXImporter.DownloadProjectFromHub), over the Hub
     /// stand-in holding a project packed as the JNX export packs it: the project file beside its data.json.
     /// </summary>
-    public class JNXImporterTests : IDisposable, IClassFixture<HubUser>
+    [CollectionDefinition("Hub")]
+    public class HubCollection : ICollectionFixture<HubUser> { }
+
+    [Collection("Hub")]
+    public class JNXImporterTests : IDisposable
     {
         readonly string folder;
         readonly HubServer.HubServer hub;
