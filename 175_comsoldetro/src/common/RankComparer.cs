@@ -12,9 +12,8 @@ namespace com.soldetro.common
         {
             LinkedEdge first = (LinkedEdge)a;
             LinkedEdge second = (LinkedEdge)b;
-            // Compares by the start neighbour's cross coordinate in descending order and never
-            // returns 0 for two different edges, so equal values get an order that depends on
-            // which edge is passed first.
+            // Compares by the start neighbour's cross coordinate in descending order; equal values
+            // compare as 0, so the stable sort keeps their order.
             int result = 0;
             if (first != second)
             {
@@ -22,7 +21,7 @@ namespace com.soldetro.common
                 {
                     result = -1;
                 }
-                else
+                else if (first.GetNodeBase().GetStartNeighbor().GetCrossCoord() < second.GetNodeBase().GetStartNeighbor().GetCrossCoord())
                 {
                     result = 1;
                 }
