@@ -508,10 +508,32 @@ namespace Solbetia.SetDiscount
                                                           new XAttribute(Const.XML_CATALOG_NUM_ATTR, item.InstanceName),
                                                           new XAttribute(Const.SET_DISCOUNT_INDEX_ATTR, item.ID),
                                                           new XAttribute(Const.XML_DISCOUNT_ATTR, item.ActualDiscount.ToString()),
-                                                          new XAttribute(Const.XML_USE_PROJECT_DISCOUNT_ATTR, (item.UseProjectDiscount && item.SpecificDiscount.ToString().Equals(pProjDiscount)) ? "Yes" : "No")));
+                                                          new XAttribute(Const.XML_USE_PROJECT_DISCOUNT_ATTR, (item.UseProjectDiscount && item.SpecificDiscount.ToString().Equals(ProjectDiscountOf(item, pProjDiscount).ToString())) ? "Yes" : "No")));
                                     
 
             return output.ToString();
+        }
+
+        /// <summary>
+        /// The project discount for the item's kind, picked by its category as DiscountItem.SetDiscount picks it
+        /// </summary>
+        private float ProjectDiscountOf(DiscountItem pItem, DiscountInfo pProjDiscount)
+        {
+            string str = pItem.Category.ToLower().Trim();
+
+            if (str.Equals(Const.SOFTWARE_ITEM) || str.Equals(Const.SOFTWARE_CATEGORY))
+            {
+                return pProjDiscount.SoftwareDiscount;
+            }
+            if (str.Equals(Const.SERVICE_ITEM))
+            {
+                return pProjDiscount.ServiceDiscount;
+            }
+            if (str.StartsWith(Const.SUBSCRIPTION_CATEGORY))
+            {
+                return pProjDiscount.SubscriptionDiscount;
+            }
+            return pProjDiscount.HardwareDiscount;
         }
     }
 }
