@@ -61,26 +61,28 @@ namespace Solbetia.Foundation.Configurator.ConfigurationServiceContract.Extensio
         }
 
         /// <summary>
-        /// Concatenates pairs in list order, so the same pairs in another order give another hash;
-        /// equal tokens may hash differently.
+        /// Adds up the hashes of the pairs, so the same pairs in another order give the same hash,
+        /// as EqualsTo ignores their order.
         /// </summary>
         public static int GetHashCodeFrom(this BaseToken obj)
         {
-            string str = string.Empty;
+            int hash = 0;
             if (obj != null && obj.KeyValueList != null)
             {
                 foreach (var pair in obj.KeyValueList)
                 {
+                    string str = string.Empty;
                     if (pair.Key != null)
                         str += pair.Key;
                     // Key and value join without a separator, so "ab"+"c" and "a"+"bc" hash the
                     // same.
                     if (pair.Value != null)
                         str += pair.Value;
+                    hash += str.GetHashCode();
                 }
             }
 
-            return str.GetHashCode();
+            return hash;
         }
 
         public static string GetValue(this BaseToken obj, string key)
