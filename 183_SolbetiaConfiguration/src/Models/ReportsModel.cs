@@ -168,6 +168,7 @@ namespace Solbetia.Configuration.Models
                 catch (Exception ex)
                 {
                     JalreTix.ElterixLogger.Instance.DefaultLogger.WriteDebug("Save proxy config to xml failed", ex);
+                    return false;
                 }
             }
 
