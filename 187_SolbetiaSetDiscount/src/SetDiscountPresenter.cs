@@ -114,10 +114,17 @@ namespace Solbetia.SetDiscount
             // to every visible item, for all devices, and saves at once.
             if (bSilent)
             {
-                ApplyDiscount(bSilent);
-                // The results of ApplyDiscount and SaveData are not checked here, so silent mode
-                // returns true and sets ProjectOutput even if the discount step fails.
-                Model.SaveData(Model.List, Model.ProjectDiscounts, ref updatedXml, ref errMsg);
+                // A failed discount or save returns false and leaves ProjectOutput untouched.
+                if (!ApplyDiscount(bSilent))
+                {
+                    return false;
+                }
+
+                if (!Model.SaveData(Model.List, Model.ProjectDiscounts, ref updatedXml, ref errMsg))
+                {
+                    Logger.WriteError(errMsg);
+                    return false;
+                }
 
                 ProjectOutput = updatedXml;
             }
