@@ -7,18 +7,20 @@ namespace Solbetia.Configuration.Tests
 {
     public class ReportsModelTests
     {
-        [Fact]
-        public void Save_ReportsFailureWhenTheSettingsCannotBeWritten()
+        /// <summary>
+        /// Loads and saves the model in the host program, with a file where Mono's registry keeps the
+        /// given key under the suite's key, so writing that key fails; gives what the host printed.
+        /// </summary>
+        internal static string LoadAndSaveWithKeyUnwritable(string key, string model)
         {
             string home = Path.Combine(Path.GetTempPath(), "Solbetia.Configuration.Tests-" + Guid.NewGuid().ToString("N"));
-            // A file where Mono's registry keeps the Report Protection key, so writing that key fails.
             string keys = Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "solbetia", "solbetia designxpert");
             Directory.CreateDirectory(keys);
-            File.WriteAllText(Path.Combine(keys, "report protection"), "");
+            File.WriteAllText(Path.Combine(keys, key), "");
             File.WriteAllText(Path.Combine(home, "Office.xml"), "<Project Name=\"Office\" />");
             try
             {
-                var info = new ProcessStartInfo("mono", "Host.exe \"" + Path.Combine(home, "Office.xml") + "\" object Solbetia.Configuration.dll Solbetia.Configuration.Models.ReportsModel Load Save")
+                var info = new ProcessStartInfo("mono", "Host.exe \"" + Path.Combine(home, "Office.xml") + "\" object Solbetia.Configuration.dll Solbetia.Configuration.Models." + model + " Load Save")
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,
@@ -30,13 +32,19 @@ namespace Solbetia.Configuration.Tests
                 {
                     string output = p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
-                    Assert.Contains("ReportsModel.Save returned False", output);
+                    return output;
                 }
             }
             finally
             {
                 Directory.Delete(home, true);
             }
+        }
+
+        [Fact]
+        public void Save_ReportsFailureWhenTheSettingsCannotBeWritten()
+        {
+            Assert.Contains("ReportsModel.Save returned False", LoadAndSaveWithKeyUnwritable("report protection", "ReportsModel"));
         }
     }
 }

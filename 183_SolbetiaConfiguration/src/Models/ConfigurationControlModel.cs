@@ -153,7 +153,7 @@ namespace Solbetia.Configuration.Models
         #endregion
 
         /// <summary>
-        /// Writes every setting in sequence and returns false on the first exception, leaving the
+        /// Writes every setting in sequence and returns false on the first failure, leaving the
         /// values already written in place.
         /// </summary>
         public bool Save()
@@ -185,7 +185,8 @@ namespace Solbetia.Configuration.Models
 
                 // Force Validate is stored as a DWORD under the Validate All key, unlike the
                 // string "1"/"0" values under Replace Device.
-                SetRegistryIntValue("Force Validate", ForceValidationChecked ? 1 : 0);
+                if (!SetRegistryIntValue("Force Validate", ForceValidationChecked ? 1 : 0))
+                    return false;
 
                 // Only the hierarchical flag is stored; collated mode is implied by "0".
                 r.SetValue(regCurrentUser, @"SOFTWARE\Solbetia\Solbetia DesignXpert\Replace Device", "Set Discount Mode", HierarchicalDiscountChecked ? @"1" : @"0");
