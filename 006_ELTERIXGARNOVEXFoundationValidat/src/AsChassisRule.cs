@@ -114,11 +114,10 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
             foreach (ValidateableSKU componentNeedService in ComponentsNeedService)
             {
                 List<ValidateableSKU> componentTobeRemoved = new List<ValidateableSKU>();
-                // The list is re-created for each component, so after the loop it holds at most
-                // the last mismatching component. Earlier mismatches are not removed.
+                // Every mismatching component is collected, and all of them are removed after the
+                // loop.
                 foreach (ValidateableSKU component in componentNeedService.GetComponentsWithCategory(TriggerCategory))
                 {
-                    componentTobeRemoved = new List<ValidateableSKU>();
                     {
                         String value;
                         for (var index = 0; index < ListProperty.Count; index++)
