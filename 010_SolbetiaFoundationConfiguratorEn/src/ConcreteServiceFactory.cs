@@ -72,7 +72,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
             return new CCWConfigurationService(new CCWConfiguratorImpl(coreCommunicator)
                 , new ValidationProviderImlemenation(paramProvider, coreCommunicator, logger, autoApplyProvider), new GenerateEnvelopProviderImplementation(coreCommunicator)
                 , string.IsNullOrEmpty(connectionString) ? null : new ExternalItemsProviderImplementation(connectionString, excludeVendorID, priceProvider, autoApplyProvider, 
-                paramProvider, externalFilter, userBasedServiceProvider), logger);
+                paramProvider, externalFilter, userBasedServiceProvider, externalItemFilterEx), logger);
         }
     }
 }

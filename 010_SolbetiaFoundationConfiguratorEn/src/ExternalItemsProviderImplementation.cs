@@ -61,14 +61,16 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         private ExternalServiceProvider serviceProvider;
         private IUserBasedExternalServiceProvider userBasedServiceProvider;
         private IExternalItemFilter externalItemFilter;
+        private IExtendedItemFilterEx externalItemFilterEx;
 
         public ExternalItemsProviderImplementation(string connectionString, int excludeVendorId, IPriceProvider priceProvider, 
-            IApplicationProvider appProvider, IConfigSetParamProvider paramProvider, IExternalItemFilter externalFilter, IUserBasedExternalServiceProvider userBasedServiceProvider)
+            IApplicationProvider appProvider, IConfigSetParamProvider paramProvider, IExternalItemFilter externalFilter, IUserBasedExternalServiceProvider userBasedServiceProvider, IExtendedItemFilterEx externalItemFilterEx = null)
         {
             this.connectionString = connectionString;
             this.excludeVendorId = excludeVendorId;
             this.priceProvider = priceProvider;
             this.externalItemFilter = externalFilter;
+            this.externalItemFilterEx = externalItemFilterEx;
 
             DurationInMonth = true;
 
@@ -129,15 +131,19 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         }
 
         /// <summary>
-        /// Returns the subset of ids the tenant may use. An external filter takes precedence over
-        /// the envelope. No envelope filter means every id passes. An empty tenant list means none
-        /// passes.
+        /// Returns the subset of ids the tenant may use. An extended filter, given the envelope's
+        /// configuration filter, and then an external filter take precedence over the envelope. No
+        /// envelope filter means every id passes. An empty tenant list means none passes.
         /// </summary>
         private IEnumerable<int> AreProductIdsSupported(ConfigurationEnvelop envelop, IEnumerable<int> list)
         {
             if (list == null)
             {
                 return null;
+            }
+            if (externalItemFilterEx != null)
+            {
+                return externalItemFilterEx.AreProductIdsSupported(envelop == null ? null : envelop.ConfigurationFilter, list);
             }
             if(externalItemFilter != null)
             {
@@ -182,12 +188,12 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders
         }
 
         /// <summary>
-        /// True when either the external filter or the envelope's configuration filter can restrict
-        /// products.
+        /// True when the extended filter, the external filter or the envelope's configuration filter
+        /// can restrict products.
         /// </summary>
         private bool SupportedExternalFilter(ConfigurationEnvelop envelop)
         {
-            return externalItemFilter != null || ((envelop != null) && (envelop.ConfigurationFilter != null));
+            return externalItemFilterEx != null || externalItemFilter != null || ((envelop != null) && (envelop.ConfigurationFilter != null));
         }
 
         public bool IsMTMode

@@ -71,7 +71,7 @@ namespace Solbetia.Foundation.Configurator.EnvelopProviders.Tests
             Assert.DoesNotContain("POST /core/selections", cisco.Log);
         }
 
-        class Params : IEnvelopServiceParamProvider
+        internal class Params : IEnvelopServiceParamProvider
         {
             readonly ConfigSetRequestParam param;
             public Params(ConfigSetRequestParam param) { this.param = param; }
