@@ -11,7 +11,7 @@ using SynchronizableObject = ELTERIX.Advisors.Foundation.Synchronizer.Synchroniz
 
 namespace ELTERIX.Advisors.Foundation.ViewModel
 {
-    public class FoundationAdvisorViewModel : FoundationViewModel
+    public class FoundationAdvisorViewModel : FoundationViewModel, IDisposable
     {
         protected DelegateCommand _moveNextCommand;
         protected DelegateCommand _movePrevCommand;
@@ -82,11 +82,20 @@ namespace ELTERIX.Advisors.Foundation.ViewModel
         private void InitializeAdvisorVMs()
         {
             this.AdvisorViewModels = new ObservableCollection<FoundationViewModel>();
-            // ClassInitialized is static, so every FoundationViewModel built after this point gets
-            // this advisor's aggregator. With several advisors subscribed, the last handler to run
-            // wins. This advisor's own base constructor already ran, so it never triggers this
-            // handler.
+            // ClassInitialized is static, so every FoundationViewModel built after this point and
+            // before Dispose gets this advisor's aggregator. With several advisors subscribed, the
+            // last handler to run wins. This advisor's own base constructor already ran, so it
+            // never triggers this handler.
             FoundationViewModel.ClassInitialized += new EventHandler(GARNOVEXViewModel_ClassInitialized);
+        }
+
+        /// <summary>
+        /// Unsubscribes from the static ClassInitialized event, so a discarded advisor is no longer
+        /// kept alive and no longer hands its aggregator to new view models.
+        /// </summary>
+        public void Dispose()
+        {
+            FoundationViewModel.ClassInitialized -= new EventHandler(GARNOVEXViewModel_ClassInitialized);
         }
 
         private void GARNOVEXViewModel_ClassInitialized(object sender, EventArgs e)
