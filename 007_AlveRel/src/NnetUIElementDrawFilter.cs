@@ -255,6 +255,8 @@ namespace AlveRel
             System.Drawing.Point p = new System.Drawing.Point(drawParams.Element.Rect.X + (8 * (level + 1)), drawParams.Element.Rect.Y + 4);
 
             drawParams.Graphics.DrawImage(img, p);
+            img.Dispose();
+            stream.Dispose();
         }
 
         public void DrawCombo(ref UIElementDrawParams drawParams)
