@@ -339,6 +339,7 @@ namespace AlveRel
 
                 System.Drawing.Point p = new System.Drawing.Point(drawParams.Element.Rect.Left + startX, drawParams.Element.Rect.Top + startY);
                 drawParams.Graphics.DrawImage(img, p);
+                img.Dispose();
 
                 return true;
             }
