@@ -100,7 +100,8 @@ namespace SharePointConnector.ui.customizer
         }
 
         /// <summary>
-        /// Exceptions are only logged, so a failure can leave some screens or static URLs unset.
+        /// Exceptions are logged and passed on to the caller, so the wizard never opens with some
+        /// screens or static URLs unset.
         /// </summary>
         public override void InitCustomizer()
         {
@@ -137,6 +138,7 @@ namespace SharePointConnector.ui.customizer
             catch (Exception ex)
             {
                 JalreTix.ElterixLogger.Instance.DefaultLogger.WriteError(ex);
+                throw;
             }
         }
 
