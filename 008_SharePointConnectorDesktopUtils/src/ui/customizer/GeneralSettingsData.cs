@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net;
 using RenveRix.common.xml;
@@ -71,8 +72,8 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             Consts.ReturnCode errCode = Consts.ReturnCode.Success;
 
             AutomaticPathCreationData = new AutomaticPathCreationData();
-            // The error message and code returned by the lookup are not examined here.
-            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, sharePointSiteURL, out msgToDisplay, ref errCode);
+            // The lookup returns null when it fails; the screen then offers no library to pick.
+            AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, sharePointSiteURL, out msgToDisplay, ref errCode) ?? new List<DocLibHelper.SharePointListInfo>();
         }
 
         private void InitAutomaticPublishLocation(ICredentials cred, ECMXml xml)
@@ -83,6 +84,9 @@ namespace SharePointConnectorDesktopUtils.ui.customizer
             AutomaticPathCreationData = new AutomaticPathCreationData();
             // Uses SharePointSiteUrl, so it must run after that property is loaded.
             AutomaticPathCreationData.AvailableLibraries = SharePointConnector.DocLibHelper.GetAllDocumentLibraries(cred, SharePointSiteUrl, out msgToDisplay, ref errCode);
+            // The lookup returns null when it fails, and the wizard cannot open without the list.
+            if (AutomaticPathCreationData.AvailableLibraries == null)
+                throw new Exception("Failed to read the document libraries of SharePoint site '" + SharePointSiteUrl + "'.");
             // If the default value wasn't updated, make sure it still exists
             if (AutomaticPathCreationData.AvailableLibraries.Exists(s => s.LibraryTitle == xml.UploadDocumentLibraryName))
             {

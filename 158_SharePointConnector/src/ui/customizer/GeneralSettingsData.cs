@@ -24,8 +24,10 @@ namespace SharePointConnector.ui.customizer
             SharePointSiteUrl = sp.TargetUrl;
             string errMsg = "";
             Consts.ReturnCode rc = Consts.ReturnCode.Success;
-            // errMsg and rc are not checked; a null result would throw on the next line.
+            // The lookup returns null when it fails, and the wizard cannot open without the list.
             AvailableLibraries = DocLibHelper.GetAllDocumentLibraries(cred, SharePointSiteUrl, out errMsg, ref rc);
+            if (AvailableLibraries == null)
+                throw new System.Exception("Failed to read the document libraries of SharePoint site '" + SharePointSiteUrl + "'.");
             // Keeps the saved library only if it still exists on the site; otherwise
             // DefaultLibrary stays unset.
             if (AvailableLibraries.Exists(s => s.ListName == sp.UploadDocumentLibraryName))
