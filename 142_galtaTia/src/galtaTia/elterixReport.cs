@@ -716,6 +716,9 @@ namespace galtaTia
             }
             catch (Exception ex)
             {
+                // A code already set is kept; a failure after none was set is not reported as success.
+                if (functionReturnValue == 0)
+                    functionReturnValue = 1004;
             }
 
             return functionReturnValue;

@@ -1,0 +1,39 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace galtaTia.Tests
+{
+    public class elterixReportTests : IDisposable
+    {
+        readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bom-" + Guid.NewGuid().ToString("N"))).FullName;
+        readonly string xml = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(elterixReportTests).Assembly.Location), "Bom.xml"));
+
+        public void Dispose() => Directory.Delete(dir, true);
+
+        [Fact]
+        public void AReportThatCannotBeSaved_ReturnsAnErrorCode()
+        {
+            BomTemplate.Make(Path.Combine(dir, "BOM.xltx"));
+            // The report is to be saved under the name of a folder.
+            string report = Directory.CreateDirectory(Path.Combine(dir, "Report.xltx")).FullName;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            short status = 0, result;
+            try
+            {
+                result = elterixReport.GenerateReportDotNet(xml, Path.Combine(dir, "BOM.xltx").Replace('/', '\\'), 1, report.Replace('/', '\\'), 0, 0,
+                    Path.Combine(dir, "out").Replace('/', '\\'), "EXCEL", "", 0, 0, 0, "", "", ref status);
+            }
+            finally
+            {
+                // A failed report leaves the thread's culture as it set it.
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(1004, result);
+            Assert.Equal(1004, status);
+        }
+    }
+}
