@@ -490,7 +490,7 @@ namespace BeldeTia
             try
             {
                 // Quote[0] throws when the quote array is present but empty. The catch-all below
-                // then returns with ret only partly filled.
+                // then sets the exception's message as ret's error, whatever was filled before.
                 var quote = showQuoteType?.DataArea?.Quote[0];
                 if (quote == null)
                     return;
@@ -564,8 +564,9 @@ namespace BeldeTia
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                ret.ErrorMessage = ex.Message;
             }
         }
 
