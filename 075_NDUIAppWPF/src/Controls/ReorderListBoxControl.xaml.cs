@@ -71,9 +71,9 @@ namespace NDUIApp.WPF.Controls
             if (prop == null)
                 return null;
 
-            // Passing a null target reads the property as static. An instance property with that
-            // name would make GetValue throw.
-            object value = prop.GetValue(null);
+            // The wrapper is an instance property, so the dependency property is looked up by
+            // the name it was registered with on the target's type or a base type.
+            object value = DependencyPropertyDescriptor.FromName(propName, target.GetType(), target.GetType())?.DependencyProperty;
             return value as DependencyProperty;
         }
 
