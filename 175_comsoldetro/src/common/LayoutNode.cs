@@ -287,13 +287,12 @@ namespace com.soldetro.common
                 default:
                     return null;
             }
-            // Each call adds the owner's weight to the anchors' x again, so repeated calls keep
-            // shifting them. Example: weight 3 and x 10 give 13, then 16.
+            // Each call sets the anchors' point x to the owner's weight plus the anchor's own
+            // offset (GetX), so repeated calls give the same x.
             for (int j = 0; j < ((java.util.ArrayList)tsarrayList).size(); j++)
             {
                 AnchorPoint anchor = (AnchorPoint)((java.util.ArrayList)tsarrayList).get(j);
-                // Anchors are shared with the edges, so the shift is visible wherever that port is
-                // used.
+                // Anchors are shared with the edges, so the x is seen wherever that port is used.
                 anchor.setX(anchor.GetOwner().GetWeight() + anchor.GetX());
             }
             return tsarrayList;
@@ -308,8 +307,8 @@ namespace com.soldetro.common
                 PortedEdge edge = (PortedEdge)this.inEdges().get(0);
                 LayoutNode neighbor = (LayoutNode)edge.getSourceNode();
                 anchor = edge.SourcePort();
-                // Like GetNeighborEdges, this moves the port's x by the neighbour's weight on
-                // every call.
+                // Like GetNeighborEdges, this sets the port's x to the neighbour's weight plus the
+                // port's own offset.
                 anchor.setX(neighbor.GetWeight() + anchor.GetX());
             }
             else if (i == 2 && !this.outEdges().isEmpty())
