@@ -159,11 +159,10 @@ namespace DaldeTix
 
             if (HelpUtility.IsFileExist(helpFilePath))
             {
-                // Loading through XDocument rejects malformed XML before deserialization; that
-                // exception is thrown outside the try block.
-                string contents = XDocument.Load(helpFilePath).ToString();
                 try
                 {
+                    // Loading through XDocument rejects malformed XML before deserialization.
+                    string contents = XDocument.Load(helpFilePath).ToString();
                     // DeserializeObject returns null on failure instead of throwing, which leaves
                     // DXWindows null and sends RunHelp to the compiled help path.
                     DXWindows = XMLHandler.DeserializeObject<AllScreens>(contents);

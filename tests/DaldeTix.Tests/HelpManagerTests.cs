@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -61,6 +62,32 @@ namespace DaldeTix.Tests
         {
             Assert.Equal(mainHelp + "#DX_Welcome.htm", RunHelpAndReadWindow("No Such Screen"));
             Assert.Single(errors);
+        }
+
+        [Fact]
+        public void AMalformedConfigurationFileFallsBackToTheCompiledHelp()
+        {
+            string config = Path.Combine(Path.GetDirectoryName(typeof(HelpManager).Assembly.Location), "Help", "ConfigFile.xml");
+            string shipped = File.ReadAllText(config);
+            var instance = typeof(HelpManager).GetField("m_currInstance", BindingFlags.NonPublic | BindingFlags.Static);
+            object loaded = instance.GetValue(null);
+            AllScreens screens = HelpManager.DXWindows;
+            var dict = HelpManager.DXWindowsDict;
+            File.WriteAllText(config, "<AllScreens><Screens>");
+            instance.SetValue(null, null);
+            HelpManager.DXWindows = null;
+            try
+            {
+                Assert.Null(Record.Exception(() => HelpManager.RunHelp("Welcome")));
+                Assert.Contains("Could not load config file: DXWindows = null.", errors);
+            }
+            finally
+            {
+                File.WriteAllText(config, shipped);
+                instance.SetValue(null, loaded);
+                HelpManager.DXWindows = screens;
+                HelpManager.DXWindowsDict = dict;
+            }
         }
 
         [Fact]
