@@ -874,14 +874,23 @@ namespace UpdaterService
                     string targetPath = GetTargetPathFolder(clientData.ID);
                     DeleteAndClearAllClientAvailAndPrepData(clientData, targetPath);
                 }
+            }
 
-                _log.Info("Deleting private content files from old location...");
-                PrivateContentHelper.DeleteAllPrivateContentFiles();
+            _log.Info("Deleting private content files from old location...");
+            PrivateContentHelper.DeleteAllPrivateContentFiles();
 
-                SetPreparedFoldersLocation(newLocation);
-                ServiceData.SaveToFile();
-                _log.InfoFormat(@"Changed drop location successfully. <Updater Working Location: {0}>",
-                    ServiceData.UpdaterWorkingLocation);
+            SetPreparedFoldersLocation(newLocation);
+            ServiceData.SaveToFile();
+            _log.InfoFormat(@"Changed drop location successfully. <Updater Working Location: {0}>",
+                ServiceData.UpdaterWorkingLocation);
+
+            foreach (var guid in ServiceData.ClientDataDictionary.Keys)
+            {
+                ClientData clientData = ServiceData.GetClientData(guid);
+                if (clientData == null)
+                {
+                    continue;
+                }
 
                 NotifyStatusToGui(clientData, ServiceStatus.ReloadData, "");
 

@@ -197,5 +197,27 @@ namespace UpdaterService.Tests
             Assert.False(service.UpdateFromLocalFolder(client.ID));
             Assert.Equal(UpdateStatus.NotInUse, client.CurUpdateStatus);
         }
+
+        [Fact]
+        public void ANewDropLocationIsTakenWhileNoApplicationIsRegistered()
+        {
+            var service = (UpdaterService)FormatterServices.GetUninitializedObject(typeof(UpdaterService));
+            var data = new PersistServiceData { ClientDataDictionary = new SerializableSafeDictionary<Guid, ClientData>(), UpdaterWorkingLocation = Path.Combine(_fx.Root, "drop") };
+            const BindingFlags Instance = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(UpdaterService).GetProperty("ServiceData", Instance).SetValue(service, data);
+            string newLocation = Path.Combine(_fx.Root, "newdrop"), dbsRoot = Updater.DbInfoManager.DbsRootFolder, privateRoot = PrivateContentHelper.PrivateContentRootFolder;
+            PrivateContentHelper.PrivateContentRootFolder = Path.Combine(_fx.Root, "drop", "private");
+            try
+            {
+                typeof(UpdaterService).GetMethod("ChangePreparedUpdatesDropLocation", Instance).Invoke(service, new object[] { newLocation });
+            }
+            finally
+            {
+                Updater.DbInfoManager.DbsRootFolder = dbsRoot;
+                PrivateContentHelper.PrivateContentRootFolder = privateRoot;
+            }
+
+            Assert.Equal(newLocation, data.UpdaterWorkingLocation);
+        }
     }
 }
