@@ -44,8 +44,19 @@ namespace DaldeTix.Tests
                 form.Close();
             };
             Events.DisableHelp = flag => timer.Start();
-            HelpManager.RunHelp(screenName);
-            timer.Dispose();
+            // Mono's WebBrowser has no browser engine here and at times fails to navigate; unhandled, that
+            // failure ends the application's message loop and disposes the window before the dialog shows it.
+            System.Threading.ThreadExceptionEventHandler noEngine = (s, e) => { };
+            Application.ThreadException += noEngine;
+            try
+            {
+                HelpManager.RunHelp(screenName);
+            }
+            finally
+            {
+                Application.ThreadException -= noEngine;
+                timer.Dispose();
+            }
             return shown;
         }
 
