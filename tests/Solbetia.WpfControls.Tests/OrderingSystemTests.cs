@@ -33,6 +33,17 @@ namespace Solbetia.WpfControls.Tests
             Assert.Equal(new[] { expected }, opened);
         }
 
+        // The window's Open button is always shown: it is offered only once a row of the grid is selected.
+        [Fact]
+        public void OpenSelectedIsOfferedOnlyOnceARowIsSelected()
+        {
+            var vm = NewVm(null);
+            Assert.False(vm.OpenSelectedCommand.CanExecute(null));
+
+            vm.SelectConfigSet = new ConfigSetData { UploadID = "CS-1002", UploadType = OrderType.ORDER_INFO_TYPE_CCW };
+            Assert.True(vm.OpenSelectedCommand.CanExecute(null));
+        }
+
         // The window's log folder link: the folder as a file URI, and no link (null) without a folder.
         [Fact]
         public void LogFolderLinkIsTheFolderUri()

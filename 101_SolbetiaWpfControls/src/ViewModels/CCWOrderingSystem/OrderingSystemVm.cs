@@ -275,7 +275,7 @@ namespace Solbetia.WpfControls.ViewModels.CCWOrderingSystem
 
         public ICommand OpenSelectedCommand
         {
-            get { return _openSelectedCommand ?? (_openSelectedCommand = new RelayCommand(param => OpenSelectedCommandExecute())); }
+            get { return _openSelectedCommand ?? (_openSelectedCommand = new RelayCommand(param => OpenSelectedCommandExecute(), param => SelectConfigSet != null)); }
         }
 
         public ICommand ExportCommand
@@ -321,8 +321,8 @@ namespace Solbetia.WpfControls.ViewModels.CCWOrderingSystem
         {
             string url = string.Empty;
 
-            // SelectConfigSet must be set here. The delegate fills url and returns whether it may
-            // be opened. A failed launch is ignored.
+            // SelectConfigSet is set here: the command is offered only with a selection. The delegate
+            // fills url and returns whether it may be opened. A failed launch is ignored.
             if (DelegateConfigSetUrl(SelectConfigSet.UploadID, (int)SelectConfigSet.UploadType, ref url))
                 try { Process.Start(url); } catch {}
         }
