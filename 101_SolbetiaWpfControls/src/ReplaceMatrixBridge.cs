@@ -74,11 +74,11 @@ namespace Solbetia.WpfControls
             if (lstDevices == null)
                 return null;
 
-            // The callback is attached here but not invoked or detached. It stays attached, so a
-            // later InvokeReplaceMatrix or InvokeReplaceMatrixHistory call will use it and will
-            // not attach its own.
+            // The callback is detached again before returning, as the replace calls do, so a later
+            // InvokeReplaceMatrix or InvokeReplaceMatrixHistory call attaches its own.
             if (replaceDevicesFunc != null && EventReplaceDevices == null)
                 EventReplaceDevices += replaceDevicesFunc;
+            EventReplaceDevices -= replaceDevicesFunc;
 
             return lstDevices;
         }
