@@ -228,6 +228,13 @@ namespace Solbetia.Foundation.Logger.Log4Net
 
         private static Logger_deprecated _me = null;
 
-        private static Dictionary<string, bool> _toLog = new Dictionary<string, bool>();
+        /// <summary>
+        /// Both loggers write until Stop is called for them.
+        /// </summary>
+        private static Dictionary<string, bool> _toLog = new Dictionary<string, bool>
+        {
+            { LoggerTypes.DefaultLogger.ToString(), true },
+            { LoggerTypes.OneMessageLogger.ToString(), true }
+        };
     }
 }
