@@ -310,12 +310,12 @@ namespace Solbetia.Configuration.Models
             }
 
 
-            // This overwrites DeviceValidationChecked even when the registry value was just
-            // migrated.
+            // A value in the XML overrides the migrated registry value; without one,
+            // DeviceValidationChecked keeps the migrated value.
             XmlConfigurationManager.TryGetData(CONFIGURATION_GROUP_PARAMS.GENERAL, CONFIGURATION_PARAMS.ValidationInteractiveMode, out theValue);
             bool validationInteractiveMode = true;
-            bool.TryParse(theValue, out validationInteractiveMode);
-            DeviceValidationChecked = validationInteractiveMode;
+            if (bool.TryParse(theValue, out validationInteractiveMode))
+                DeviceValidationChecked = validationInteractiveMode;
         }
         private void LoadDefaultTemplate()
         {
