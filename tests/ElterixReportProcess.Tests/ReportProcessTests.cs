@@ -22,10 +22,10 @@ namespace ElterixReportProcess.Tests
         string Win(string name) => Path.Combine(dir, name).Replace('/', '\\');
 
         // Does what ReportDataSerialization.SerializeReportData and RunProcess do: the job goes to reportData.bin
-        // beside the program, which is started on that file's name (blanks masked by '*').
-        static void Run(ReportDataSerialization job)
+        // beside the program (or to the given file), which is started on that file's name (blanks masked by '*').
+        static void Run(ReportDataSerialization job, string data = null)
         {
-            string data = Path.Combine(exeDir, "reportData.bin");
+            data = data ?? Path.Combine(exeDir, "reportData.bin");
             using (var file = File.Create(data))
                 new BinaryFormatter().Serialize(file, job);
             var start = new ProcessStartInfo(Path.Combine(exeDir, "ElterixReportProcess.exe"), data.Replace(" ", "*")) { UseShellExecute = false };
@@ -93,6 +93,18 @@ namespace ElterixReportProcess.Tests
                 Assert.Equal("Grand total(USD)", book.Worksheet("Report").Cell("B14").GetString());
                 Assert.Equal(25800, book.Worksheet("Report").Cell("C14").GetDouble());
             }
+        }
+
+        [Fact]
+        public void TheJobIsReadFromTheDataFileNamedOnTheCommandLine()
+        {
+            BomTemplate.Make(Path.Combine(dir, "BOM.xltx"));
+            var job = new ReportDataSerializationVb();
+            job.Init(File.ReadAllText(Path.Combine(exeDir, "Bom.xml")), Win("BOM.xltx"), 1, "", 0, 0, Win("out"), "EXCEL", "", 0, 0, 0, "", "");
+
+            Run(job, Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "my job")).FullName, "reportData.bin"));
+
+            Assert.True(File.Exists(Path.Combine(dir, "out", "BOM.xltx")));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ElterixReportProcess
             // A path containing "*" is passed through MaskToString, and the result is used as the
             // data file path.
             string dataFile = args[0].Contains("*") ? ReportDataSerialization.MaskToString(args[0]) : args[0];
-            var data = ReportDataSerialization.DeSerializeReportData();                
+            var data = ReportDataSerialization.DeSerializeReportData(dataFile);                
             Run(dataFile, data);
         }
 

@@ -88,14 +88,14 @@ namespace ZenraFen
             return true;
         }
 
-        public static ReportDataSerialization DeSerializeReportData()
+        public static ReportDataSerialization DeSerializeReportData(string fileName)
         {
             Stream stream = null;
             ReportDataSerialization reportData = null;
             try
             {
                 IFormatter formatter = new BinaryFormatter();
-                stream = new FileStream(BinaryFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 reportData = (ReportDataSerialization)formatter.Deserialize(stream);
             }
             catch
