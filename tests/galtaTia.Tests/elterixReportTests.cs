@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using ClosedXML.Excel;
 using Xunit;
 
 namespace galtaTia.Tests
@@ -34,6 +35,24 @@ namespace galtaTia.Tests
 
             Assert.Equal(1004, result);
             Assert.Equal(1004, status);
+        }
+
+        [Fact]
+        public void ATemplateWithAnEmptyTitleCell_SkipsItsSection_AndSavesTheReport()
+        {
+            BomTemplate.Make(Path.Combine(dir, "BOM.xltx"));
+            using (var book = new XLWorkbook(Path.Combine(dir, "BOM.xltx")))
+            {
+                book.Worksheet(1).Cell("B1").Clear();
+                book.Save();
+            }
+            short status = 0;
+
+            Assert.Equal(0, elterixReport.GenerateReportDotNet(xml, Path.Combine(dir, "BOM.xltx").Replace('/', '\\'), 1, "", 0, 0,
+                Path.Combine(dir, "out").Replace('/', '\\'), "EXCEL", "", 0, 0, 0, "", "", ref status));
+
+            using (var book = new XLWorkbook(Path.Combine(dir, "out", "BOM.xltx")))
+                Assert.Equal("starttable", book.Worksheet(1).Cell("A6").GetString());
         }
     }
 }

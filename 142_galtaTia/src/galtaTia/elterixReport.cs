@@ -536,7 +536,7 @@ namespace galtaTia
                                 }
                                 else
                                 {
-                                    ((dynamic)m_ExcelRep.m_ActiveWorkbook.Worksheets)[m_colSheets[NodeList[j].attributes.getNamedItem("type").nodeValue]].Move(m_ExcelRep.m_ActiveWorkbook.Worksheets.Count);
+                                    m_ExcelRep.m_ActiveWorkbook.Worksheets[projectXMLPath].MoveTo(m_ExcelRep.m_ActiveWorkbook.Worksheets.Count - 1);
                                 }
 
 
