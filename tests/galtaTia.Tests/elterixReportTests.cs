@@ -54,5 +54,38 @@ namespace galtaTia.Tests
             using (var book = new XLWorkbook(Path.Combine(dir, "out", "BOM.xltx")))
                 Assert.Equal("starttable", book.Worksheet(1).Cell("A6").GetString());
         }
+
+        [Fact]
+        public void ATableOfContentsLink_ShowsACaptionWithQuotes()
+        {
+            BomTemplate.Make(Path.Combine(dir, "BOM.xltx"));
+            using (var book = new XLWorkbook(Path.Combine(dir, "BOM.xltx")))
+            {
+                IXLWorksheet s = book.Worksheet(1);
+                s.Row(8).InsertRowsAbove(1);
+                s.Cell("A8").Value = "rack";
+                s.Cell("A15").Value = "site.Header.Begin";
+                s.Cell("B16").Value = "Contents";
+                book.DefinedNames.Add("ELTERIX.HyperLink", s.Range("B16"));
+                s.Cell("A17").Value = "site.Header.End";
+                book.Save();
+            }
+            string report = xml.Replace("<group name=\"site\" subTotal=\"1\" />",
+                    "<group name=\"site\" subTotal=\"1\" createTOC=\"1\"><fields><field name=\"header\" dxName=\"Site\" position=\"Body\" /></fields></group><group name=\"rack\" />")
+                .Replace("<node group=\"site\" header=\"Building A\">", "<node group=\"site\" header=\"Building A\"><node group=\"rack\" header=\"Rack &quot;A&quot;\">")
+                .Replace("<node modelCatalogNum=\"ISR4331/K9\"", "</node><node group=\"rack\" header=\"Rack B\"><node modelCatalogNum=\"ISR4331/K9\"")
+                .Replace("unitPrice1=\"3100\" />", "unitPrice1=\"3100\" /></node>");
+            short status = 0;
+
+            Assert.Equal(0, elterixReport.GenerateReportDotNet(report, Path.Combine(dir, "BOM.xltx").Replace('/', '\\'), 1, "", 0, 0,
+                Path.Combine(dir, "out").Replace('/', '\\'), "EXCEL", "", 0, 0, 0, "", "", ref status));
+
+            using (var book = new XLWorkbook(Path.Combine(dir, "out", "BOM.xltx")))
+            {
+                // The site's contents: a link to each rack's row.
+                Assert.Equal("Rack \"A\"", book.Worksheet(1).Cell("B8").GetString());
+                Assert.Equal("Rack B", book.Worksheet(1).Cell("B9").GetString());
+            }
+        }
     }
 }

@@ -1206,7 +1206,7 @@ namespace galtaTia
                         // free row before the child is printed. The +1 turns the zero-based row
                         // into a one-based sheet row.
                         if (colHyperlinks != null)
-                            tmpRef1 = "=HYPERLINK(\"#B" + (m_ExcelRep.m_nextRowNum + 1) + "\",\"" + ((bomHyperlink)colHyperlinks[idx]).Caption + '\"' + ")";
+                            tmpRef1 = "=HYPERLINK(\"#B" + (m_ExcelRep.m_nextRowNum + 1) + "\",\"" + ((bomHyperlink)colHyperlinks[idx]).Caption.Replace("\"", "\"\"") + '\"' + ")";
                         
 
                         j = PrintChildren(ref tempNode, lLevel, lTotalLevel, indent);
@@ -1236,7 +1236,7 @@ namespace galtaTia
                                     m_ExcelRep.DesignSheet.Cells.Rows.RemoveAt(tempHyperlink.DesignRow);
 
                                 dynamic headerStyle = m_ExcelRep.m_colRowDefinedStyles[oGroup.m_Name + ".Header"];
-                                headerStyle.m_EndRow = headerStyle.m_EndRow - 1;
+                                headerStyle.m_EndRow = (short)(headerStyle.m_EndRow - 1);
                             }
                         }
                     }
@@ -1681,7 +1681,7 @@ namespace galtaTia
                     dynamic rowStyle = m_ExcelRep.m_colRowDefinedStyles[oGroup.m_Name + HeaderFooterSfx];
                     // The style end row grows by the inserted rows only, which is the count minus
                     // one.
-                    rowStyle.m_EndRow = rowStyle.m_EndRow + TempCounter - 1;
+                    rowStyle.m_EndRow = (short)(rowStyle.m_EndRow + TempCounter - 1);
                 }
 
                 rowName = oGroup.m_Name + HeaderFooterSfx;
