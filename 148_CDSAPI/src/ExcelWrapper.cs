@@ -507,6 +507,7 @@ namespace CDSAPI
                     xlCol.ColumnWidth = 6;
                 }
                 ExcelApp.ActiveWorkbook.SaveAs(path, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange, System.Type.Missing, System.Type.Missing, System.Type.Missing, Missing.Value, Missing.Value);
+                m_NewFileName = path;
             }
             catch (Exception ex)
             {
