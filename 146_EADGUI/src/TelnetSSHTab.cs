@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using NDOD;
 
@@ -140,7 +141,8 @@ namespace EADGUI
 
         /// <summary>
         /// Each field gets a trailing comma, so the three strings line up by position. Two logins
-        /// give names like "admin,NoUser,", and LoadLoginSettings splits them on ',' again.
+        /// give names like "admin,NoUser,", and LoadLoginSettings splits them on ',' again. A "\"
+        /// or "," inside a field is written with a "\" before it (see Escape).
         /// </summary>
         private void GetLoginSettings(out string username, out string password, out string enablePassword)
         {
@@ -152,9 +154,9 @@ namespace EADGUI
             {
                 if (_loginSettingsList[i] is LoginSettings settings)
                 {
-                    usernames.Append(settings.UserName + ",");
-                    passwords.Append(settings.Password + ",");
-                    enPasswords.Append(settings.EnPassword + ",");
+                    usernames.Append(Escape(settings.UserName) + ",");
+                    passwords.Append(Escape(settings.Password) + ",");
+                    enPasswords.Append(Escape(settings.EnPassword) + ",");
                 }
             }
 
@@ -171,9 +173,9 @@ namespace EADGUI
         /// </summary>
         private void LoadLoginSettings(string userNames, string passwords, string enPasswords)
         {
-            string[] u = userNames.Split(",".ToCharArray());
-            string[] p = passwords.Split(",".ToCharArray());
-            string[] enP = enPasswords.Split(",".ToCharArray());
+            string[] u = SplitEscaped(userNames);
+            string[] p = SplitEscaped(passwords);
+            string[] enP = SplitEscaped(enPasswords);
 
             // Only positions present in both the name and password lists are read, and entries
             // with an empty password are skipped.
@@ -210,6 +212,20 @@ namespace EADGUI
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Escapes "\" and "," inside a field, so that a comma in a name or password does not split
+        /// it when the list is read again. SplitEscaped splits on the other commas and reverses it.
+        /// </summary>
+        private static string Escape(string field)
+        {
+            return field.Replace("\\", "\\\\").Replace(",", "\\,");
+        }
+
+        private static string[] SplitEscaped(string fields)
+        {
+            return Regex.Split(fields, @"(?<=(?<!\\)(?:\\\\)*),").Select(f => Regex.Replace(f, @"\\([\\,])", "$1")).ToArray();
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using NDEngine;
@@ -55,6 +56,12 @@ internal partial class ADEngine
     private static string[] Items(string list)
     {
         return list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(i => i.Trim()).Where(i => i.Length > 0).ToArray();
+    }
+
+    /// <summary>The Telnet/SSH page's login fields: split on the commas that no "\" escapes, each field unescaped.</summary>
+    private static string[] Fields(string list)
+    {
+        return Regex.Split(list, @"(?<=(?<!\\)(?:\\\\)*),").Select(f => Regex.Replace(f, @"\\([\\,])", "$1")).ToArray();
     }
 
     /// <summary>"address/mask" or "from-to" or one address, as the network tab writes them.</summary>
@@ -125,7 +132,7 @@ internal partial class ADEngine
         if (order == "Telnet Only" || order == "Telnet First") protocols.Add(CliConnectionTypeEnum.Telnet);
         if (order.StartsWith("SSH") || order == "Telnet First") protocols.Add(CliConnectionTypeEnum.SSH);
         if (order == "SSH First") protocols.Add(CliConnectionTypeEnum.Telnet);
-        string[] users = Param(p, "TelnetUsername").Split(','), passwords = Param(p, "TelnetPassword").Split(','), enables = Param(p, "TelnetEnablePassword").Split(',');
+        string[] users = Fields(Param(p, "TelnetUsername")), passwords = Fields(Param(p, "TelnetPassword")), enables = Fields(Param(p, "TelnetEnablePassword"));
         int cliTimeout = IntParam(p, "TelnetTimeout", 5000), cliRetries = IntParam(p, "TelnetRetry", 2);
         foreach (CliConnectionTypeEnum protocol in protocols)
         {
