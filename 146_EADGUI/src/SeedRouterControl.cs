@@ -597,7 +597,7 @@ namespace EADGUI
                                 return false;
                             }
                         }
-                        else if (HOPS_COLUMN_INDEX == i)
+                        else if (HOPS_COLUMN_INDEX == gridColIndexMin + i)
                         {
                             if (!IPUtilsServices.IsHopCountLegal(strVal))
                             {
