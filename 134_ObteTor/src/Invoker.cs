@@ -39,6 +39,9 @@ namespace ObteTor
 
 		private static List<int> Successful;
 
+		/// <summary>Ids of the Excel processes the import dialog started.</summary>
+		internal static readonly List<int> StartedExcel = new List<int>();
+
 		private const string DX_APP_DATA = "Solbetia\\DesignXpert";
 		private const string REGISTRY_KEY = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\SolbeTia.exe";
 		private const string REGISTRY_VALUE = "Path";
@@ -134,11 +137,11 @@ namespace ObteTor
 			//How many Excel processes are open before we start this?
 			Process[] excelProcessesBeforeLoad = Process.GetProcessesByName("excel");
 			
-			// Any Excel process with no main window title is killed before the import starts,
-			// whether or not this plugin started it.
+			// An Excel process with no main window title that the import dialog started (left from
+			// an earlier import) is killed before the import starts; other programs' Excel is left.
 			foreach (Process process in excelProcessesBeforeLoad)
 			{
-				if (process.MainWindowTitle == "")//The user does not see this window (it is hidden)....so we must kill it.
+				if (process.MainWindowTitle == "" && StartedExcel.Contains(process.Id))//The user does not see this window (it is hidden)....so we must kill it.
 
 				{
 					process.Kill();
@@ -572,7 +575,7 @@ namespace ObteTor
 			{
 				foreach (Process process in excelProcessesBeforeLoad)
 				{
-					if (process.MainWindowTitle == "")//The user does not see this window (it is hidden)....so we must kill it.
+					if (process.MainWindowTitle == "" && StartedExcel.Contains(process.Id))//The user does not see this window (it is hidden)....so we must kill it.
 
 					{
 						process.Kill();

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -288,7 +289,10 @@ namespace ObteTor
 				}
 			}
 			Cursor OldCursor = Invoker.SetCursor();
+			// The Excel process this starts is noted, so that an import kills no other program's Excel.
+			int[] running = Process.GetProcessesByName("excel").Select(p => p.Id).ToArray();
 			OBJxlApp = new Excel.ApplicationClass();
+			Invoker.StartedExcel.AddRange(Process.GetProcessesByName("excel").Select(p => p.Id).Except(running));
 			try
 			{
 				// Workbooks.Add opens the file as a template, creating a new unsaved workbook and
