@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Runtime.Serialization;
 using com.soldetro.common;
+using com.soldetro.drawing.geometry;
 using com.soldetro.util;
 using Xunit;
 
@@ -23,5 +24,22 @@ public class ConstraintSystemTests
         system.Invalidate();
 
         Assert.True(system.EnsureUpdated());
+    }
+
+    [Fact]
+    public void BoundsSkipAPathThatIsNoRouter()
+    {
+        ConstraintSystem system = (ConstraintSystem)FormatterServices.GetUninitializedObject(typeof(ConstraintSystem));
+        TSArrayList vertices = new TSArrayList();
+        vertices.add(new BendNode(1.0, 2.0, null));
+        vertices.add(new BendNode(5.0, 7.0, null));
+        TSArrayList edges = new TSArrayList();
+        edges.add(new RoutedPath());
+        typeof(ConstraintSystem).GetField("vertices", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, vertices);
+        typeof(ConstraintSystem).GetField("edges", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, edges);
+
+        TSRect bounds = system.ComputeBounds();
+
+        Assert.Equal(new[] { 1.0, 2.0, 5.0, 7.0 }, new[] { bounds.getLeft(), bounds.getBottom(), bounds.getRight(), bounds.getTop() });
     }
 }

@@ -1889,7 +1889,12 @@ namespace com.soldetro.common
 
                 while (iterator.hasNext())
                 {
-                    var router = (OrthogonalEdgeRouter2)iterator.next();
+                    var router = iterator.next() as OrthogonalEdgeRouter2;
+
+                    if (router == null)
+                    {
+                        continue;
+                    }
 
                     var childIterator = router.GetChildren().iterator();
 
