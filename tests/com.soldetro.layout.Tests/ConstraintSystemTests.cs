@@ -42,4 +42,28 @@ public class ConstraintSystemTests
 
         Assert.Equal(new[] { 1.0, 2.0, 5.0, 7.0 }, new[] { bounds.getLeft(), bounds.getBottom(), bounds.getRight(), bounds.getTop() });
     }
+
+    [Fact]
+    public void BoundsTakeInALabelLeftOfAnEdgeOnTheLeftOnly()
+    {
+        ConstraintSystem system = (ConstraintSystem)FormatterServices.GetUninitializedObject(typeof(ConstraintSystem));
+        TSArrayList vertices = new TSArrayList();
+        vertices.add(new BendNode(0.0, 0.0, null));
+        vertices.add(new BendNode(10.0, 10.0, null));
+        // An edge along y = 5 with a 2 by 2 label centred 20 left of its start.
+        EditableSegment segment = new EditableSegment(new TSConstPoint(0.0, 5.0), new TSConstPoint(10.0, 5.0), Direction.Right);
+        segment.ExpandBounds(-20.0, 0.0, new TSConstRect(0.0, 0.0, 2.0, 2.0));
+        OrthogonalEdgeRouter2 router = (OrthogonalEdgeRouter2)FormatterServices.GetUninitializedObject(typeof(OrthogonalEdgeRouter2));
+        TSArrayList segments = new TSArrayList();
+        segments.add(segment);
+        typeof(ShapeElement).GetField("children", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(router, segments);
+        TSArrayList edges = new TSArrayList();
+        edges.add(router);
+        typeof(ConstraintSystem).GetField("vertices", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, vertices);
+        typeof(ConstraintSystem).GetField("edges", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, edges);
+
+        TSRect bounds = system.ComputeBounds();
+
+        Assert.Equal(new[] { -21.0, 0.0, 10.0, 10.0 }, new[] { bounds.getLeft(), bounds.getBottom(), bounds.getRight(), bounds.getTop() });
+    }
 }

@@ -1904,7 +1904,7 @@ namespace com.soldetro.common
 
                         segment.SetStartPoint(point);
 
-                        bounds.merge(point.getX() - segment.GetBoundMinX(), point.getY() - segment.GetBoundMinY(),
+                        bounds.merge(point.getX() + segment.GetBoundMinX(), point.getY() + segment.GetBoundMinY(),
                             point.getX() + segment.GetBoundMaxX(), point.getY() + segment.GetBoundMaxY());
 
                         segment.SetEndPoint(point);
