@@ -183,12 +183,6 @@ namespace ELTERIX.GARNOVEX.Foundation.ValidationRules
                             {
                                 changed = true;
                             }
-                            else
-                            {
-                                // Each attach overwrites the flag, so the result reflects only the
-                                // last attach attempt.
-                                changed = false;
-                            }
                         }
                     }
                 }
