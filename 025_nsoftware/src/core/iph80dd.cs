@@ -111,14 +111,22 @@ namespace nsoftware.core
                 request.d += count;
                 if (request.d == request.e) break;
             }
-            // A queued read is completed only when data it could receive is actually pending.
+            // A queued read is filled when data it could receive is actually pending, and completed
+            // when that fill lets it complete; otherwise it goes back on the queue.
             if (pendingReads.Count != 0)
             {
                 if (ReadPending())
                 {
                     iph80at pending = (iph80at)pendingReads.Dequeue();
-                    ((iph80ad)pending).c = true;
-                    pending.a(pending);
+                    if (FillRead(pending))
+                    {
+                        ((iph80ad)pending).c = true;
+                        pending.a(pending);
+                    }
+                    else
+                    {
+                        pendingReads.Enqueue(pending);
+                    }
                 }
             }
             // A request completes if the recording is exhausted, even with zero bytes, or if at
