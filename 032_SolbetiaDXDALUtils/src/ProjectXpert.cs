@@ -93,9 +93,10 @@ namespace Solbetia.DX.DAL.Utils
 			try
 			{
 				EndpointAddress _endpointaddress = new EndpointAddress(_configurationInIn.ProjectXpertEndpointAddress);
-				// This replaces the process-wide default proxy for every later WebRequest, and a
-				// null proxy argument clears it.
-				WebRequest.DefaultWebProxy = proxy;
+				// This replaces the process-wide default proxy for every later WebRequest; a null
+				// proxy argument leaves the earlier default in place.
+				if (proxy != null)
+					WebRequest.DefaultWebProxy = proxy;
 				BasicHttpBinding _binding = new BasicHttpBinding(BasicHttpSecurityMode.None);
 				// The binding is built with no security and then switched to Transport, so the
 				// endpoint address must be https.

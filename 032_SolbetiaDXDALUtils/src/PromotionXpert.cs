@@ -488,8 +488,9 @@ namespace Solbetia.DX.DAL.Utils
 
             var endpointAddress = new EndpointAddress(serviceData.PromotionXpertEndPointAdress);
             // Setting the default proxy affects every WebRequest in the process, not only this
-            // client.
-            WebRequest.DefaultWebProxy = proxy;
+            // client. A null proxy leaves the earlier default in place.
+            if (proxy != null)
+                WebRequest.DefaultWebProxy = proxy;
             // The binding is created with no security and then switched to Transport, so the
             // endpoint must be https.
             BasicHttpBinding basicHttpBinding = new BasicHttpBinding(BasicHttpSecurityMode.None);
