@@ -27,16 +27,15 @@ namespace Solbetia.Documents
         }
 
         /// <summary>
-        /// The font reference is copied from the style rather than cloned, so disposing either
-        /// object disposes the shared font. A null style leaves the font null and the colours
-        /// empty.
+        /// The text takes its own copy of the style's font, so disposing the text leaves the style
+        /// and other texts usable. A null style leaves the font null and the colours empty.
         /// </summary>
         public ElterixDocText(string text, IElterixDocStyle style)
         {
             Text = text;
 
             if (style == null) return;
-            Font = style.Font;
+            Font = (Font)style.Font?.Clone();
             Color = style.Color;
             BackgroundColor = style.BackgroundColor;
         }
@@ -59,7 +58,7 @@ namespace Solbetia.Documents
         #region ******************************** Disposable *******************************************
 
         /// <summary>
-        /// The first call disposes the font, including a font taken from a style; later calls do
+        /// The first call disposes the font, including the copy taken from a style; later calls do
         /// nothing.
         /// </summary>
         protected virtual void Dispose(bool disposing)
