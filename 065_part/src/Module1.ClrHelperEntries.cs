@@ -404,6 +404,13 @@ internal unsafe partial class Module1
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 		CopyStringMap(reportTemplateFlagsMap, dictionary);
 		AsposeWrapper.GetReportTempalteFlags(new string(GetString((gh*)fileName)), dictionary);
+		foreach (KeyValuePair<string, string> flag in dictionary)
+		{
+			fixed (char* key = flag.Key, value = flag.Value)
+			{
+				SetAt(reportTemplateFlagsMap, key, value);
+			}
+		}
 		return 1;
 	}
 

@@ -188,6 +188,33 @@ namespace NreDXClrHelperEx.Tests
             Assert.Equal(2, source[3]);
         }
 
+        /// <summary>The host's map of report template flags takes the values the template's named cells give.</summary>
+        [Fact]
+        public unsafe void ReportTemplateFlagsAreReturnedInTheHostsMap()
+        {
+            string template = Path.Combine(Path.GetTempPath(), "Flags-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                book.AddWorksheet("Report").Cell("B2").Value = "Yes";
+                book.DefinedNames.Add("ShowPrices", "Report!$B$2");
+                book.SaveAs(template);
+            }
+            try
+            {
+                int* fileName = (int*)NativeHeap.Alloc(4), slot = (int*)NativeHeap.Alloc(4);
+                *fileName = NativeHeap.NewString(template);
+                *slot = NativeHeap.NewString("No");
+                int* map = (int*)NativeHeap.Ptr(new Dictionary<string, IntPtr> { ["ShowPrices"] = (IntPtr)slot });
+                map[0] = map[3] = 1;
+                Assert.Equal(1, Call("GetReportTemplateFlags", IntPtr.Zero, (IntPtr)fileName, (IntPtr)map));
+                Assert.Equal("Yes", new string(NativeHeap.Chars(*(int*)NativeHeap.Get<Dictionary<string, IntPtr>>(map)["ShowPrices"])));
+            }
+            finally
+            {
+                File.Delete(template);
+            }
+        }
+
         /// <summary>Without saved locations, branding or CCW data the one default location is in the United States.</summary>
         [Fact]
         public void ADefaultLocationIsAlwaysGiven()
