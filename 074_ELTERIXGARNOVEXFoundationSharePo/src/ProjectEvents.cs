@@ -275,11 +275,9 @@ namespace ELTERIX.GARNOVEX.Foundation.SharePointForceMode
 			{
 				DxProjectStatus sharePointStatus = DxSharePointApplication.Instance.ProjectSharePointStatus;
 				ElterixLogger.Instance.DefaultLogger.WriteInfo("Project checkout status is " + sharePointStatus);
-				// Any known status leads to an undo of the old project's checkout before Save-As,
-				// so the original file is not left locked. DiscardCheckOut does nothing and
-				// returns false unless the status is CheckOut, so a checked-in project makes
-				// this hook return false.
-				if (sharePointStatus != DxProjectStatus.None)
+				// A checked-out project has its checkout undone before Save-As, so the original
+				// file is not left locked; a checked-in project needs nothing and Save-As goes on.
+				if (sharePointStatus == DxProjectStatus.CheckOut)
 				{
 					ElterixLogger.Instance.DefaultLogger.WriteInfo("Project is checked-out, going to check it in.");
 					bResult = DiscardCheckOut(oldProjectID, oldProjectName);
