@@ -1062,7 +1062,7 @@ namespace Solbetia.Desktop.DesignExpert.JNXFileFormat
                     new KeyValuePair<string, object>("model.Page", 1)
                 );
 
-            return HubDAL.GetInstance().AdvancedSearch(parameters.ToString());
+            return HubDAL.GetInstance().AdvancedSearch("?" + string.Join("&", parameters.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value))));
 
         }
 
