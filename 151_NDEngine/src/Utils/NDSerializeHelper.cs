@@ -68,13 +68,13 @@ namespace NDEngine.Utils
                     DataTable dataTable = JsonConvert.DeserializeObject<DataTable>(kvp.Value);
                     if (dataTable?.Rows != null)
                     {
-                        bool bClassFound = false;
+                        bool bClassFound = true;
                         EntityPhysicalClass curClass = EntityPhysicalClass.Unknown;
                         foreach (DataRow row in dataTable.Rows)
                         {
 
-                            // The flag is never set in this loop, so curClass stays Unknown unless
-                            // that changes.
+                            // The first row is the root entity: its class is read once and kept
+                            // as the root class of every serial in this table.
                             if (bClassFound)
                             {
                                 bClassFound = false;
