@@ -94,7 +94,7 @@ namespace NDEngine.CLI
                             // the callback is asked about every successful command.
                             if (funcShouldContinueMethod != null && !breakCliRequestsChainSwitch)
                                 // Ask the model whether to continue execution of the remaining commands.
-                                actionFromhShouldContinueMethod = funcShouldContinueMethod(command, result.Result[i]?.Result);
+                                actionFromhShouldContinueMethod = funcShouldContinueMethod(command, result.Result[i]?.Result) ?? actionFromhShouldContinueMethod;
 
                             if (cmdResultsForDelayedStage != null)
                             {
