@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using ElterixAPI;
 using NreAPI;
@@ -33,12 +34,14 @@ namespace GenericDC
 				return 0;
 				}
 
-			// Only the "default" reason is looked up, so transitions stored under another reason
-			// never match here.
+			// The "default" reason is looked up first; a transition stored under a named reason
+			// matches by its from and to states.
 			var key = new WorkFlowName(old_val, new_val, "default");
 
 			WorkFlowTransition wft = null;
 			res = mapWorkFlowTransitions.TryGetValue(key, out wft);
+			if (res == false)
+				res = mapWorkFlowTransitions.Values.Any(t => t.CurrentState == old_val && t.NextState == new_val);
 			// A change that is not a listed transition clears the choices instead of rejecting the
 			// value.
 			if (res == false)
