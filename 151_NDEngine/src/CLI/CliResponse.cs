@@ -412,6 +412,7 @@ namespace NDEngine.CLI
                     DeviceList.Inst.Remove(device);
 
                     Discovery.DbDal.DeleteDeviceByNodeId(device.Id);
+                    isRemoved = true;
                     return false;
                 }
             }
